@@ -1,0 +1,21 @@
+namespace tordenia.os.Park.Area
+{
+	/// <summary>
+	/// PayAt子表（1:CATone,2:自有,3:其他供应商）
+	/// </summary>
+	public enum PayAtType{
+		/// <summary>
+		/// The numbers are stored values, so existing members must not be renumbered.
+		/// </summary>
+		CATone=1,Park=2,Other=3
+	}
+	/// <summary>
+	/// 支付子表（1:支付宝,2:微信）
+	/// </summary>
+	public enum PaySystemType{
+		/// <summary>
+		/// Stored codes; keep the numbers stable.
+		/// </summary>
+		AliPay=1,WxPay=2
+	}
+}

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using tordenia.os.Util;
+
+namespace tordenia.os.Park.Brirafen
+{
+    public class BrirafenBusiness : BrirafenService
+    {
+        private BrirafenDao _berthDao;
+        //基于私有成员_bertnDao属性封装，只能在内部进行访问
+        private BrirafenDao BrirafenDao
+        {
+            // The DAO is created on first use and then reused; the check is not locked, so two
+            // threads may each create one.
+            get
+            {
+                if(_berthDao == null)
+                {
+                    //使用工厂模式产生一个
+                    _berthDao = ObjectFactory.GetDao<BrirafenDao>();
+                }
+                return _berthDao;
+            }
+        }
+        /// <summary>
+        /// The day string is passed through unchanged; its format is set by the DAO.
+        /// </summary>
+        public List<BrirafenUserinfo> GetBrirafenUserinfos(string day)
+        {
+            return BrirafenDao.GetBrirafenUserinfos(day);
+        }
+        
+        public List<BrirafenOpendate> GetBrirafenOpendate()
+        {
+            return BrirafenDao.GetBrirafenOpendate();
+        }
+    }
+}

@@ -1,0 +1,417 @@
+namespace tordenia.os.Park.Car
+{
+    using tordenia.os.Pub;
+    using tordenia.os.Pub.Operator;
+    using tordenia.os.Pub.Sync.HstParkEnter;
+    using tordenia.os.Util;
+    using System;
+    using System.IO;
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Only properties marked DataMember go over the wire. CardInOutID, ChargeSeqNo, OutDateTime,
+    /// CardStatus, PlateColor, CardNo, CardID and NumNo are not serialized, so they are empty on
+    /// the receiving side.
+    /// </summary>
+    [DataContract]
+    public class CarInDetailModel : ResultData, IDataModel
+    {
+        /// <summary>
+        /// Builds the entry record sent to the external platform. Each call looks up the operator,
+        /// and may look up the car and the controller, so it costs several service calls.
+        /// </summary>
+        public HstParkEnterModel ToHstParkEnterModel()
+        {
+            HstParkEnterModel model1 = new HstParkEnterModel();
+            model1.InOutFlag = 1;
+            model1.AutoId = this.InSeqNo;
+            // When no operator matches InWatcher, Uid is left unset. HZoperatorCode below still
+            // always carries the numeric id.
+            OperatorModel model2 = ObjectFactory.GetService<OperatorService>().GetOperatorByID(this.InWatcher);
+            if (model2 != null)
+            {
+                model1.Uid = model2.OperName;
+            }
+            model1.ParkingSpotId = Config.ParkID;
+            model1.BerthId = null;
+            model1.BusinessType = "1";
+            model1.ActType = "1";
+            model1.ActTime = DateUtil.ToLongText(this.InDate);
+            model1.CarNumber = this.InLicensePlate;
+            model1.PlateColor = this.PlateColor;
+            model1.MonthlyCertNumber = this.NumNo;
+            model1.CarType = "1";
+            // The car type is looked up only when NumNo is set, but the lookup is by CardNo. If no
+            // car matches, the default type "1" set above stays.
+            if (!string.IsNullOrEmpty(this.NumNo))
+            {
+                CarService service = ObjectFactory.GetService<CarService>();
+                CarModel model3 = service.GetCarByCardNo(this.CardNo);
+                if (model3 != null)
+                {
+                    model1.CarType = model3.CarTypeID.ToString();
+                }
+            }
+            // A non-empty NumNo is what marks a monthly parker here. It selects voucher type "21"
+            // and parking type "2", and otherwise "101" and "1". Keep this test identical to the
+            // ones at the car type and parking type steps.
+            if (!string.IsNullOrEmpty(this.NumNo))
+            {
+                model1.VoucherType = "21";
+            }
+            else
+            {
+                model1.VoucherType = "101";
+            }
+            // VoucherNo is null or empty for temporary parkers, matching NumNo.
+            model1.VoucherNo = this.NumNo;
+            model1.ControllerNo = this.InControllerNo;
+            Controller.ControllerService service2 = ObjectFactory.GetService<Controller.ControllerService>();
+            // When no controller matches, ControllerName, HZgateNo and HZentryNum are all left
+            // unset, while ControllerNo is still copied.
+            Controller.ControllerModel model4 = service2.GetControllerByNo(this.InControllerNo);
+            if (model4 != null)
+            {
+                model1.ControllerName = model4.FullName;
+            }
+            // InSeqNo is reused as AutoId, BizSn, BatchCode and HZuId. For example, an InSeqNo of
+            // 1052 yields "1052" for both string fields.
+            model1.BatchCode = this.InSeqNo.ToString();
+            model1.BizSn = this.InSeqNo;
+            model1.PlatformId = Config.SystemID;
+            model1.HZuId = this.InSeqNo.ToString();
+            if (model4 != null)
+            {
+                model1.HZgateNo = model4.WorkStationNo;
+            }
+            if (model4 != null)
+            {
+                model1.HZentryNum = model4.Address;
+            }
+            if (!string.IsNullOrEmpty(this.NumNo))
+            {
+                model1.HZparkingType = "2";
+            }
+            else
+            {
+                model1.HZparkingType = "1";
+            }
+            model1.HZfile = this.InPhoto;
+            model1.HZoperatorCode = this.InWatcher.ToString();
+            return model1;
+        }
+
+        [DataMember]
+        public long AutoID
+        {
+            get;
+            set;
+        }
+
+        public long CardInOutID
+        {
+            get;
+            set;
+        }
+
+        public int? ChargeSeqNo
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// The serialized name is CardInID, so renaming this property does not change the contract.
+        /// Changing the Name would break existing peers.
+        /// </summary>
+        [DataMember(Name="CardInID")]
+        public long InSeqNo
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public System.DateTime InDate
+        {
+            get;
+            set;
+        }
+
+        public System.DateTime OutDateTime
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public string InControllerNo
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public int InControlAddr
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public string InPhoto
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// The size is read from the file system on every get, including during serialization. A
+        /// missing file, or one that cannot be read, gives 0, and read failures are only logged.
+        /// The setter discards incoming values, so after deserialization the size is recomputed
+        /// from the local path.
+        /// </summary>
+        [DataMember]
+        public int InPhotoSize
+        {
+            get
+            {
+                try
+                {
+                    FileInfo info1 = new FileInfo(this.InPhoto);
+                    if (info1.Exists)
+                    {
+                        return (int) info1.Length;
+                    }
+                }
+                catch (Exception exception1)
+                {
+                    Logger.GetRoot().Error("停车场入场图片大小获取失败。", exception1);
+                }
+                return 0;
+            }
+            set
+            {
+            }
+        }
+
+        [DataMember]
+        public string InPlatePhoto
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public string InInCanvas
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public string InLicensePlate
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public int InWatcher
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public string InWatcherCardNo
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public string InRemark
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public string PhotoCertificate
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public int? AreaID
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public string Area
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public int? RecordType
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public int InPLCTypeID
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public string InPLCType
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public int? InPLCType2
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public bool IsHandIn
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public int? IsHandIn2
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public bool IsOffLineIn
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public int? IsOffLineIn2
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public bool IsRecgPlateIn
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public int? IsRecgPlateIn2
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public bool PhotoIsDel
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public int? PhotoIsDel2
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public bool PhotoIsSaveLocal
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public int? PhotoIsSaveLocal2
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public string ExchangeID
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public int PayStatus
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public string Remark
+        {
+            get;
+            set;
+        }
+
+        [DataMember]
+        public string Uploaded
+        {
+            get;
+            set;
+        }
+
+        public int CardStatus
+        {
+            get;
+            set;
+        }
+
+        public string PlateColor
+        {
+            get;
+            set;
+        }
+
+        public string CardNo
+        {
+            get;
+            set;
+        }
+
+        public string CardID
+        {
+            get;
+            set;
+        }
+
+        public string NumNo
+        {
+            get;
+            set;
+        }
+    }
+}

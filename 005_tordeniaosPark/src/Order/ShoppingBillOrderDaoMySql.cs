@@ -1,0 +1,6 @@
+namespace tordenia.os.Park.Order
+{
+    public class ShoppingBillOrderDaoMySql : ShoppingBillOrderDaoSqlServer
+    {
+    }
+}

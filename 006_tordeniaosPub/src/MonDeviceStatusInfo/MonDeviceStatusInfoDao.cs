@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace tordenia.os.Pub.MonDeviceStatusInfo
+{
+    /// <summary>
+    /// The only member returns the whole status-info list, with no filter.
+    /// </summary>
+    public interface MonDeviceStatusInfoDao
+    {
+        List<MonDeviceStatusInfoModel> GetMonDeviceStatusInfoList();
+    }
+}

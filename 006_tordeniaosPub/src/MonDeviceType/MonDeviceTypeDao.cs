@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace tordenia.os.Pub.MonDeviceType
+{
+    /// <summary>
+    /// The only member returns the whole device-type list, with no filter.
+    /// </summary>
+    public interface MonDeviceTypeDao
+    {
+        List<MonDeviceTypeModel> GetMonDeviceTypeList();
+    }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using System.ServiceModel;
+using tordenia.os.Util;
+using tordenia.os.Common;
+using System.Data.Common;
+
+namespace tordenia.os.Pub.MonDeviceType
+{
+    /// <summary>
+    /// Service for monitored device types. It has no [ServiceContract], so it is not a WCF
+    /// endpoint.
+    /// </summary>
+    public interface MonDeviceTypeService
+    {
+        /// <summary>
+        /// Returns all monitored device types.
+        /// </summary>
+        List<MonDeviceTypeModel> GetMonDeviceTypeList();
+    }
+}

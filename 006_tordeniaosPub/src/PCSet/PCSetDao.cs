@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace tordenia.os.Pub.PCSet
+{
+    public interface PCSetDao
+    {
+        PCSetModel GetPCSet(string pcNo);
+
+        /// <summary>
+        /// Returns a list filtered only by the lastDate cut-off.
+        /// </summary>
+        List<PCSetModel> GetUnupdatedStatusPCSet(DateTime lastDate);
+    }
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+namespace tordenia.os.Pub.Sync.Car
+{
+    public interface CarInOutDetailDao
+    {
+        /// <summary>
+        /// 获取待上车辆通行详情表
+        /// </summary>
+        /// <returns></returns>
+        List<CarInOutDetailModel> GetUploadCarOutDetailList();
+
+        /// <summary>
+        /// Takes the whole model rather than an ID, and returns an int.
+        /// </summary>
+        int UpdateUploadFlag(CarInOutDetailModel carInOutDetail);
+    }
+}

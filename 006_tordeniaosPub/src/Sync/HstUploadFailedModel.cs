@@ -1,0 +1,13 @@
+namespace tordenia.os.Pub.Sync
+{
+    /// <summary>
+    /// Declared as an interface, and GetUploadFailedList returns items of this type.
+    /// </summary>
+    public interface HstUploadFailedModel
+    {
+        /// <summary>
+        /// 1 来 2 去
+        /// </summary>
+        int InOutFlag { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using tordenia.os.Util;
+
+namespace tordenia.os.Pub.SysType
+{
+    /// <summary>
+    /// Takes every query from the SqlServer version unchanged and adds nothing of its own.
+    /// </summary>
+    public class SysTypeDaoMySql : SysTypeDaoSqlServer
+    {
+    }
+}

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using PELVOTO.Entity;
+namespace PELVOTO.Interface
+{
+	/// <summary>
+	/// 接口层Park_CarColor 的摘要说明。
+	/// </summary>
+	public interface IPark_CarColor
+	{
+		#region  成员方法
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		bool Exists(string ColorName,int ColorID);
+
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		int Add(Park_CarColor model);
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		bool Update(Park_CarColor model);
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		bool Delete(int ColorID);
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		Park_CarColor GetModel(int ColorID);
+
+         #endregion  成员方法
+        #region  绑定列表到GridView
+        /// <summary>
+        /// 得到一个对象实体
+        /// </summary>
+        IList<Park_CarColor> GetList();
+
+        /// <summary>
+        /// 获得列表数据
+        /// </summary>
+        IList<Park_CarColor> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
+        #endregion  绑定列表到GridView
+    }
+}

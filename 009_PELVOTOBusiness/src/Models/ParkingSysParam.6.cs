@@ -1,0 +1,9 @@
+#region
+#endregion
+
+namespace PELVOTO.Business.Models
+{
+    public partial class ParkingSysParam : ParamsBase
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace tordenia.os.Util
+{
+    public enum DBType
+    {
+        /// <summary>
+        /// Default is 0, so an unset field reads as Default.
+        /// </summary>
+        Default = 0,
+        Pls = 1,
+        Brirafen = 2
+    }
+}

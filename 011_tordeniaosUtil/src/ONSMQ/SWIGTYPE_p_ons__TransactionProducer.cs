@@ -1,0 +1,25 @@
+namespace tordenia.os.Util.ONSMQ {
+
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Holds a raw native pointer and never frees it. getCPtr maps null to a zero handle.
+/// </summary>
+public class SWIGTYPE_p_ons__TransactionProducer {
+  internal HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_ons__TransactionProducer(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_ons__TransactionProducer() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_ons__TransactionProducer obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+}

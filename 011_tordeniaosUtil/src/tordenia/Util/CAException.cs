@@ -1,0 +1,32 @@
+using System;
+
+namespace tordenia.Util
+{
+    /// <summary>
+    /// Exception carrying a numeric code alongside its message, so callers can return both as a
+    /// result object.
+    /// </summary>
+    public class CAException : Exception
+    {
+        public int Code { get; private set; }
+
+        public CAException(int code, string message) : base(message)
+        {
+            Code = code;
+        }
+
+        public CAException(int code, string message, Exception ex) : base(message, ex)
+        {
+            Code = code;
+        }
+
+        /// <summary>
+        /// Only the code and message are carried over; the inner exception and stack trace are left
+        /// out.
+        /// </summary>
+        public os.Util.ResResult ToResResult()
+        {
+            return new os.Util.ResResult(Code, Message);
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Web.Http;
+using log4net;
+using tordenia.os.Custom.BRIROTIA;
+using tordenia.os.Util;
+using Newtonsoft.Json.Linq;
+using System.Net.Http;
+namespace tordenia.WSConsole.Controllers
+{
+    public class BRIROTIABookingAddController : ApiController 
+    {
+        private BRIROTIAService service = ObjectFactory.GetService<BRIROTIAService>();
+
+        [HttpPost]
+        public string Post(HttpRequestMessage req)
+        {
+            try
+            {
+                var request = Request;
+                var path = Request.RequestUri.LocalPath;
+                //获得请求的原始数据
+                var content = Request.Content.ReadAsStringAsync().Result;
+                var json = JObject.Parse(content);
+                string data = json["data"].ToString();
+
+                // 解密Data字段
+                string jsonData = SecurityUtil.DecryptBy3Des(data, BRIROTIAConfig.Key, BRIROTIAConfig.IV);
+                int length = jsonData.LastIndexOf("}");
+                if (length < (jsonData.Length - 1))
+                {
+                    jsonData = jsonData.Remove(length + 1);
+                }
+
+                Logger.GetRoot().Info("API request -> BookingAdd: " + jsonData);
+                var reqData = ObjectFactory.JsonDeserialize<BookingAddReqModel>(jsonData);
+
+                var resModel = service.BookingAdd(reqData);
+                string result = ObjectFactory.JsonSerialize<ResModel<BookingAddResModel>>(resModel);
+
+                Logger.GetRoot().Info("API response -> BookingAdd: " + result);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
+        }
+    }
+}

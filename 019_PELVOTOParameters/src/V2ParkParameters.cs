@@ -1,0 +1,9 @@
+namespace PELVOTO.Parameters
+{
+    /// <summary>
+    /// Adds no settings of its own yet.
+    /// </summary>
+    public class V2ParkParameters : ParkParameters
+    {
+    }
+}

@@ -1,0 +1,118 @@
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Collections;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using System.Data.SqlClient;
+using System.Data.Sql;
+using MELTERIA.Interface;
+using MELTERIA.Entity;
+using MELTERIA.Factory;
+using System.Linq.Expressions;
+namespace MELTERIA.BLL
+{
+    public class Pub_AudioOrder2
+    {
+        public static Pub_AudioOrder2 Instance()
+        {
+            return new Pub_AudioOrder2();
+        }
+
+        private readonly IPub_AudioOrder2 dal = DataAccess.CreatePub_AudioOrder2();
+        public Pub_AudioOrder2() { }
+
+        #region Method
+        /// <summary>
+        /// 是否存在该记录
+        /// </summary>
+        /// <returns></returns>
+        public bool Exists()
+        {
+            return dal.Exists();
+        }
+
+        /// <summary>
+        /// 增加一条数据（如果主键为自增ID，返回ID值，否则自定义主键情况下直接返回TRUE或FALSE）
+        /// </summary>
+        public int Add(MELTERIA.Entity.Pub_AudioOrder2 model)
+        {
+            return dal.Add(model);
+        }
+
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public bool Update(MELTERIA.Entity.Pub_AudioOrder2 model)
+        {
+            return dal.Update(model);
+        }
+
+
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public bool Delete(int AutoId)
+        {
+
+            return dal.Delete(AutoId);
+        }
+        /// <summary>
+        /// 得到一个对象实体
+        /// </summary>
+        public MELTERIA.Entity.Pub_AudioOrder2 GetModel(int AutoId)
+        {
+
+            return dal.GetModel(AutoId);
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public IList<MELTERIA.Entity.Pub_AudioOrder2> GetList()
+        {
+            return dal.GetList();
+        }
+        /// <summary>
+        /// 靡定条件查询
+        /// </summary>
+        /// <param name="PageSize">每页大小</param>
+        /// <param name="PageIndex">页码</param>
+        /// <param name="Where">查询条件</param>
+        /// <param name="OrderBy">排序条件</param>
+        /// <param name="RecordCount">返回总记录数</param>
+        public IList<MELTERIA.Entity.Pub_AudioOrder2> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
+        {
+
+            return dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
+        }
+        public System.Collections.Hashtable GetList(int PageSize, int PageIndex, string Where, string sortField, string sortOrder)
+        {
+            int RecordCount = 0;
+            System.Collections.Hashtable ht = new System.Collections.Hashtable();
+
+            string OrderBy = "";
+            if (!string.IsNullOrWhiteSpace(sortField))
+            {
+                OrderBy = " order by " + sortField + " " + sortOrder;
+            }
+            else
+            {
+                OrderBy = "";
+            }
+            var log = dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
+            ht.Add("data", log);
+            if (log != null)
+            {
+                ht.Add("total", RecordCount);
+            }
+
+            return ht;
+        }
+
+        #endregion  Method
+    }
+}

@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using MELTERIA.Entity;
+using System.Collections;
+
+namespace MELTERIA.BLL
+{
+    public class Pub_AuditCheckPort
+    {
+        /// <summary>
+        /// 获取实例
+        /// </summary>
+        /// <returns>Pub_AuditCheckPort实例</returns>
+        public static Pub_AuditCheckPort Instance()
+        {
+            return new Pub_AuditCheckPort();
+        }
+
+        private readonly MELTERIA.Interface.IPub_AuditCheckPort dal = MELTERIA.Factory.DataAccess.CreatePub_AuditCheckPort();
+            
+        /// <summary>
+		/// 是否存在该记录
+		/// </summary>
+        public bool Exists(string CheckPortNo)
+		{
+            return dal.Exists(CheckPortNo);
+		}
+
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        /// <param name="model">实体类</param>
+        public void Add(Entity.Pub_AuditCheckPort model)
+        {
+            dal.Add(model);
+        }
+
+        /// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public bool Update(Entity.Pub_AuditCheckPort model)
+		{
+			return dal.Update(model);
+		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+        public bool Delete(string CheckPortNo)
+		{
+			return dal.Delete(CheckPortNo);
+		}
+        			
+        /// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+        public Entity.Pub_AuditCheckPort GetModel(string CheckPortNo)
+		{
+            return dal.GetModel(CheckPortNo);
+		}
+
+		/// <summary>
+        /// 获得全部数据
+        /// </summary>
+        /// <returns>结果集</returns>
+        public IList<Entity.Pub_AuditCheckPort> GetList()
+        {
+            return dal.GetList();
+        }
+
+        /// <summary>
+        /// 获得每页数据
+        /// </summary>
+        /// <param name="PageSize">每页记录集</param>
+        /// <param name="PageIndex">PageIndex</param>
+        /// <param name="Where"></param>
+        /// <param name="OrderBy"></param>
+        /// <param name="RecordCount">记录数</param>
+        /// <returns>结果集</returns>
+        public IList<Entity.Pub_AuditCheckPort> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
+        {
+            return dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
+        }
+
+        /// <summary>
+        /// 获取分页查询
+        /// </summary>
+        /// <param name="PageSize"></param>
+        /// <param name="PageIndex"></param>
+        /// <param name="Where"></param>
+        /// <param name="OrderBy"></param>
+        /// <returns>返回哈希表</returns>
+        public Hashtable GetList(int PageSize, int PageIndex, string Where, string sortField, string sortOrder)
+        {
+            int totalrecord = 0;
+
+            Hashtable ht = new Hashtable();
+
+            if (!string.IsNullOrWhiteSpace(sortField))
+            {
+                sortOrder = " order by " + sortField + " " + sortOrder;
+            }
+            else
+            {
+                sortOrder = "";
+            }
+            
+            var result = dal.GetList(PageSize, PageIndex, Where, sortOrder, ref totalrecord);
+
+            ht.Add("data", result);
+            if (result != null)
+            {
+                ht.Add("total", totalrecord);  
+            }
+
+            return ht;
+        }
+    }
+}

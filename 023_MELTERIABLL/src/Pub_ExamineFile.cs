@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using MELTERIA.Entity;
+using System.Collections;
+
+namespace MELTERIA.BLL
+{
+    public class Pub_ExamineFile
+    {
+
+        /// <summary>
+        /// 获取实例
+        /// </summary>
+        /// <returns>Pub_ExamineFile实例</returns>
+        public static Pub_ExamineFile Instance()
+        {
+            return new Pub_ExamineFile();
+        }
+
+        private readonly MELTERIA.Interface.IPub_ExamineFile dal = MELTERIA.Factory.DataAccess.CreatePub_ExamineFile();
+            
+        /// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public bool Exists(int AutoID)
+		{
+			return dal.Exists(AutoID);
+		}
+
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        /// <param name="model">实体类</param>
+        /// <returns>新增记录的Id</returns>
+        public int Add(Entity.Pub_ExamineFile model)
+        {
+            return dal.Add(model);
+        }
+
+        /// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public bool Update(Entity.Pub_ExamineFile model)
+		{
+			return dal.Update(model);
+		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public bool Delete(int AutoID)
+		{
+			return dal.Delete(AutoID);
+		}
+        			
+        /// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public Entity.Pub_ExamineFile GetModel(int AutoID)
+		{
+            return dal.GetModel(AutoID);
+		}
+
+		/// <summary>
+        /// 获得全部数据
+        /// </summary>
+        /// <returns>结果集</returns>
+        public IList<Entity.Pub_ExamineFile> GetList()
+        {
+            return dal.GetList();
+        }
+
+        /// <summary>
+        /// 获得每页数据
+        /// </summary>
+        /// <param name="PageSize">每页记录集</param>
+        /// <param name="PageIndex">PageIndex</param>
+        /// <param name="Where"></param>
+        /// <param name="OrderBy"></param>
+        /// <param name="RecordCount">记录数</param>
+        /// <returns>结果集</returns>
+        public IList<Entity.Pub_ExamineFile> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
+        {
+            return dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
+        }
+
+        /// <summary>
+        /// 获取分页查询
+        /// </summary>
+        /// <param name="PageSize"></param>
+        /// <param name="PageIndex"></param>
+        /// <param name="Where"></param>
+        /// <param name="OrderBy"></param>
+        /// <returns>返回哈希表</returns>
+        public Hashtable GetList(int PageSize, int PageIndex, string Where, string sortField, string sortOrder)
+        {
+            int totalrecord = 0;
+
+            Hashtable ht = new Hashtable();
+
+            if (!string.IsNullOrWhiteSpace(sortField))
+            {
+                sortOrder = " order by " + sortField + " " + sortOrder;
+            }
+            else
+            {
+                sortOrder = "";
+            }
+            
+            var result = dal.GetList(PageSize, PageIndex, Where, sortOrder, ref totalrecord);
+
+            ht.Add("data", result);
+            if (result != null)
+            {
+                ht.Add("total", totalrecord);  
+            }
+
+            return ht;
+        }
+    }
+}

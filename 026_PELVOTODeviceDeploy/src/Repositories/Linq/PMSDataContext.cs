@@ -1,0 +1,1193 @@
+#pragma warning disable 1591
+
+using System;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
+using System.Linq.Expressions;
+
+
+namespace PELVOTO.DeviceDeploy.Repositories.Linq
+{
+	/// <summary>
+	/// With no Name given, LINQ to SQL maps this class to a table named Sys_OperLog; renaming the
+	/// class changes the table it reads and writes.
+	/// </summary>
+	[global::System.Data.Linq.Mapping.TableAttribute()]
+	public class Sys_OperLog
+	{
+		
+		private int _AutoID;
+		
+		/// <summary>
+		/// OperID is a short while COperID and LMOperID on the settings tables are nullable shorts,
+		/// so an operator number written here must fit in 16 bits, -32768 to 32767.
+		/// </summary>
+		private short _OperID;
+		
+		/// <summary>
+		/// OperDateTime is a non-nullable DateTime, so a row built without setting it is inserted
+		/// with DateTime.MinValue, which a SQL Server datetime column cannot hold.
+		/// </summary>
+		private System.DateTime _OperDateTime;
+		
+		private string _WorkStationNo;
+		
+		private string _LogID1;
+		
+		/// <summary>
+		/// LogID2 and LogID3 are nullable ints while LogID1 is a string; a null here is stored as
+		/// SQL NULL, not as zero.
+		/// </summary>
+		private System.Nullable<int> _LogID2;
+		
+		private System.Nullable<int> _LogID3;
+		
+		private string _Description;
+		
+		/// <summary>
+		/// OperResult is a nullable byte, so only 0 to 255 or null can be stored.
+		/// </summary>
+		private System.Nullable<byte> _OperResult;
+		
+		private System.Nullable<int> _ErrorID;
+		
+		private string _ErrorDesc;
+		
+		
+		/// <summary>
+		/// The database assigns AutoID on insert and LINQ to SQL writes it back after
+		/// SubmitChanges, so any value set before inserting is never sent.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(IsPrimaryKey=true, IsDbGenerated=true)]
+		public int AutoID
+		{
+			get
+			{
+				return this._AutoID;
+			}
+			set
+			{
+				this._AutoID = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public short OperID
+		{
+			get
+			{
+				return this._OperID;
+			}
+			set
+			{
+				this._OperID = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.DateTime OperDateTime
+		{
+			get
+			{
+				return this._OperDateTime;
+			}
+			set
+			{
+				this._OperDateTime = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string WorkStationNo
+		{
+			get
+			{
+				return this._WorkStationNo;
+			}
+			set
+			{
+				this._WorkStationNo = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string LogID1
+		{
+			get
+			{
+				return this._LogID1;
+			}
+			set
+			{
+				this._LogID1 = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<int> LogID2
+		{
+			get
+			{
+				return this._LogID2;
+			}
+			set
+			{
+				this._LogID2 = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<int> LogID3
+		{
+			get
+			{
+				return this._LogID3;
+			}
+			set
+			{
+				this._LogID3 = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string Description
+		{
+			get
+			{
+				return this._Description;
+			}
+			set
+			{
+				this._Description = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<byte> OperResult
+		{
+			get
+			{
+				return this._OperResult;
+			}
+			set
+			{
+				this._OperResult = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<int> ErrorID
+		{
+			get
+			{
+				return this._ErrorID;
+			}
+			set
+			{
+				this._ErrorID = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string ErrorDesc
+		{
+			get
+			{
+				return this._ErrorDesc;
+			}
+			set
+			{
+				this._ErrorDesc = value;
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Field order in the mapped class does not matter to LINQ to SQL; columns are matched by
+	/// property name because no ColumnAttribute gives a Name.
+	/// </summary>
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="Park_PrintBillM")]
+	public class Park_PrintBillM
+	{
+		
+		private short _BillID;
+		
+		private short _DeviceID;
+		
+		private string _WorkStationNo;
+		
+		private System.Nullable<short> _CommType;
+		
+		private System.Nullable<short> _Address;
+		
+		private System.Nullable<short> _PrinterType;
+		
+		private string _PrinterTypeName;
+		
+		private System.Nullable<short> _TotalRows;
+		
+		private System.Nullable<short> _FrontBlank;
+		
+		private System.Nullable<short> _BackBlank;
+		
+		private System.Nullable<short> _COperID;
+		
+		/// <summary>
+		/// CDateTime and LMDateTime are nullable, so a record created but never modified can keep
+		/// both LM fields null.
+		/// </summary>
+		private System.Nullable<System.DateTime> _CDateTime;
+		
+		private System.Nullable<short> _LMOperID;
+		
+		private System.Nullable<System.DateTime> _LMDateTime;
+		
+		/// <summary>
+		/// BillID is generated by the database but is not the key, so LINQ to SQL reads it back
+		/// after an insert yet never uses it to identify a row; updates and deletes match on
+		/// DeviceID only.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(IsDbGenerated=true)]
+		public short BillID
+		{
+			get
+			{
+				return this._BillID;
+			}
+			set
+			{
+				this._BillID = value;
+			}
+		}
+		
+		/// <summary>
+		/// DeviceID alone is the key, so a data context tracks at most one printer setting per
+		/// device; attaching a second object with the same DeviceID fails, and changing DeviceID on
+		/// a loaded object does not move the row.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(IsPrimaryKey=true)]
+		public short DeviceID
+		{
+			get
+			{
+				return this._DeviceID;
+			}
+			set
+			{
+				this._DeviceID = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string WorkStationNo
+		{
+			get
+			{
+				return this._WorkStationNo;
+			}
+			set
+			{
+				this._WorkStationNo = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> CommType
+		{
+			get
+			{
+				return this._CommType;
+			}
+			set
+			{
+				this._CommType = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> Address
+		{
+			get
+			{
+				return this._Address;
+			}
+			set
+			{
+				this._Address = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> PrinterType
+		{
+			get
+			{
+				return this._PrinterType;
+			}
+			set
+			{
+				this._PrinterType = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string PrinterTypeName
+		{
+			get
+			{
+				return this._PrinterTypeName;
+			}
+			set
+			{
+				this._PrinterTypeName = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> TotalRows
+		{
+			get
+			{
+				return this._TotalRows;
+			}
+			set
+			{
+				this._TotalRows = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> FrontBlank
+		{
+			get
+			{
+				return this._FrontBlank;
+			}
+			set
+			{
+				this._FrontBlank = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> BackBlank
+		{
+			get
+			{
+				return this._BackBlank;
+			}
+			set
+			{
+				this._BackBlank = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> COperID
+		{
+			get
+			{
+				return this._COperID;
+			}
+			set
+			{
+				this._COperID = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<System.DateTime> CDateTime
+		{
+			get
+			{
+				return this._CDateTime;
+			}
+			set
+			{
+				this._CDateTime = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> LMOperID
+		{
+			get
+			{
+				return this._LMOperID;
+			}
+			set
+			{
+				this._LMOperID = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<System.DateTime> LMDateTime
+		{
+			get
+			{
+				return this._LMDateTime;
+			}
+			set
+			{
+				this._LMDateTime = value;
+			}
+		}
+	}
+	
+	/// <summary>
+	/// The table holds both the connection settings and the display texts of one board; property
+	/// names must match column names exactly, since no ColumnAttribute gives a Name.
+	/// </summary>
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="Park_LEDSet")]
+	public class Park_LEDSet
+	{
+		
+		private string _LEDNo;
+		
+		private short _DeviceID;
+		
+		private string _LEDName;
+		
+		private System.Nullable<short> _LEDMode;
+		
+		private System.Nullable<short> _LEDType;
+		
+		private System.Nullable<short> _CommType;
+		
+		private string _Channel;
+		
+		/// <summary>
+		/// Address here is a string, while Address2 and Address22 are nullable shorts, so code that
+		/// copies between them has to convert and handle text that is not a number.
+		/// </summary>
+		private string _Address;
+		
+		private System.Nullable<short> _ConnectType;
+		
+		private string _WorkStationNo;
+		
+		private System.Nullable<short> _ControlAddr;
+		
+		private System.Nullable<short> _LEDUsage;
+		
+		/// <summary>
+		/// Baudrate is stored as a short, so values above 32767 cannot be written to this column.
+		/// </summary>
+		private System.Nullable<short> _Baudrate;
+		
+		private string _FixedInfo;
+		
+		private System.Nullable<short> _LEDLen;
+		
+		/// <summary>
+		/// The Fst and Lst texts come in four sets: front and back, each with a static and a
+		/// dynamic part; each set has a matching AreaNo and Content column further down.
+		/// </summary>
+		private string _FstFrontStatic;
+		
+		private string _FstFrontDynamic;
+		
+		private string _FstBackStatic;
+		
+		private string _FstBackDynamic;
+		
+		private string _LstFrontStatic;
+		
+		private string _LstFrontDynamic;
+		
+		private string _LstBackStatic;
+		
+		private string _LstBackDynamic;
+		
+		private System.Nullable<short> _DisplayType;
+		
+		private System.Nullable<short> _DelaySecond;
+		
+		private System.Nullable<short> _ShiftRate;
+		
+		private string _Remark;
+		
+		private System.Nullable<short> _COperID;
+		
+		private System.Nullable<System.DateTime> _CDateTime;
+		
+		private System.Nullable<short> _LMOperID;
+		
+		private System.Nullable<System.DateTime> _LMDateTime;
+		
+		private string _AreaNoList;
+		
+		private System.Nullable<short> _Address2;
+		
+		/// <summary>
+		/// Each AreaNo is a string and each Content a nullable short, so an area left unset reads
+		/// back as null rather than zero.
+		/// </summary>
+		private string _FstFrontAreaNo;
+		
+		private System.Nullable<short> _FstFrontContent;
+		
+		private string _FstBackAreaNo;
+		
+		private System.Nullable<short> _FstBackContent;
+		
+		private string _LstFrontAreaNo;
+		
+		private System.Nullable<short> _LstFrontContent;
+		
+		private string _LstBackAreaNo;
+		
+		private System.Nullable<short> _LstBackContent;
+		
+		private System.Nullable<short> _Address22;
+		
+		private string _FixedInfo2;
+		
+		/// <summary>
+		/// ShowTime is a nullable bool, so code reading it must treat null separately from false.
+		/// </summary>
+		private System.Nullable<bool> _ShowTime;
+		
+		private System.Nullable<short> _ArrowPos;
+		
+		private System.Nullable<short> _ArrowOrient;
+		
+		private System.Nullable<short> _NumColor;
+		
+		private string _ControllerNo;
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string LEDNo
+		{
+			get
+			{
+				return this._LEDNo;
+			}
+			set
+			{
+				this._LEDNo = value;
+			}
+		}
+		
+		/// <summary>
+		/// DeviceID alone is the key, so each device has at most one LED setting row; LEDNo and
+		/// ControllerNo are ordinary columns and can repeat.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(IsPrimaryKey=true)]
+		public short DeviceID
+		{
+			get
+			{
+				return this._DeviceID;
+			}
+			set
+			{
+				this._DeviceID = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string LEDName
+		{
+			get
+			{
+				return this._LEDName;
+			}
+			set
+			{
+				this._LEDName = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> LEDMode
+		{
+			get
+			{
+				return this._LEDMode;
+			}
+			set
+			{
+				this._LEDMode = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> LEDType
+		{
+			get
+			{
+				return this._LEDType;
+			}
+			set
+			{
+				this._LEDType = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> CommType
+		{
+			get
+			{
+				return this._CommType;
+			}
+			set
+			{
+				this._CommType = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string Channel
+		{
+			get
+			{
+				return this._Channel;
+			}
+			set
+			{
+				this._Channel = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string Address
+		{
+			get
+			{
+				return this._Address;
+			}
+			set
+			{
+				this._Address = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> ConnectType
+		{
+			get
+			{
+				return this._ConnectType;
+			}
+			set
+			{
+				this._ConnectType = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string WorkStationNo
+		{
+			get
+			{
+				return this._WorkStationNo;
+			}
+			set
+			{
+				this._WorkStationNo = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> ControlAddr
+		{
+			get
+			{
+				return this._ControlAddr;
+			}
+			set
+			{
+				this._ControlAddr = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> LEDUsage
+		{
+			get
+			{
+				return this._LEDUsage;
+			}
+			set
+			{
+				this._LEDUsage = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> Baudrate
+		{
+			get
+			{
+				return this._Baudrate;
+			}
+			set
+			{
+				this._Baudrate = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string FixedInfo
+		{
+			get
+			{
+				return this._FixedInfo;
+			}
+			set
+			{
+				this._FixedInfo = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> LEDLen
+		{
+			get
+			{
+				return this._LEDLen;
+			}
+			set
+			{
+				this._LEDLen = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string FstFrontStatic
+		{
+			get
+			{
+				return this._FstFrontStatic;
+			}
+			set
+			{
+				this._FstFrontStatic = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string FstFrontDynamic
+		{
+			get
+			{
+				return this._FstFrontDynamic;
+			}
+			set
+			{
+				this._FstFrontDynamic = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string FstBackStatic
+		{
+			get
+			{
+				return this._FstBackStatic;
+			}
+			set
+			{
+				this._FstBackStatic = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string FstBackDynamic
+		{
+			get
+			{
+				return this._FstBackDynamic;
+			}
+			set
+			{
+				this._FstBackDynamic = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string LstFrontStatic
+		{
+			get
+			{
+				return this._LstFrontStatic;
+			}
+			set
+			{
+				this._LstFrontStatic = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string LstFrontDynamic
+		{
+			get
+			{
+				return this._LstFrontDynamic;
+			}
+			set
+			{
+				this._LstFrontDynamic = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string LstBackStatic
+		{
+			get
+			{
+				return this._LstBackStatic;
+			}
+			set
+			{
+				this._LstBackStatic = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string LstBackDynamic
+		{
+			get
+			{
+				return this._LstBackDynamic;
+			}
+			set
+			{
+				this._LstBackDynamic = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> DisplayType
+		{
+			get
+			{
+				return this._DisplayType;
+			}
+			set
+			{
+				this._DisplayType = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> DelaySecond
+		{
+			get
+			{
+				return this._DelaySecond;
+			}
+			set
+			{
+				this._DelaySecond = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> ShiftRate
+		{
+			get
+			{
+				return this._ShiftRate;
+			}
+			set
+			{
+				this._ShiftRate = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string Remark
+		{
+			get
+			{
+				return this._Remark;
+			}
+			set
+			{
+				this._Remark = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> COperID
+		{
+			get
+			{
+				return this._COperID;
+			}
+			set
+			{
+				this._COperID = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<System.DateTime> CDateTime
+		{
+			get
+			{
+				return this._CDateTime;
+			}
+			set
+			{
+				this._CDateTime = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> LMOperID
+		{
+			get
+			{
+				return this._LMOperID;
+			}
+			set
+			{
+				this._LMOperID = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<System.DateTime> LMDateTime
+		{
+			get
+			{
+				return this._LMDateTime;
+			}
+			set
+			{
+				this._LMDateTime = value;
+			}
+		}
+
+		/// <summary>
+		/// AreaNoList is stored as a single string, so any list it holds is packed and split by the
+		/// code that reads it, not by this mapping.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string AreaNoList
+		{
+			get
+			{
+				return this._AreaNoList;
+			}
+			set
+			{
+				this._AreaNoList = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> Address2
+		{
+			get
+			{
+				return this._Address2;
+			}
+			set
+			{
+				this._Address2 = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string FstFrontAreaNo
+		{
+			get
+			{
+				return this._FstFrontAreaNo;
+			}
+			set
+			{
+				this._FstFrontAreaNo = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> FstFrontContent
+		{
+			get
+			{
+				return this._FstFrontContent;
+			}
+			set
+			{
+				this._FstFrontContent = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string FstBackAreaNo
+		{
+			get
+			{
+				return this._FstBackAreaNo;
+			}
+			set
+			{
+				this._FstBackAreaNo = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> FstBackContent
+		{
+			get
+			{
+				return this._FstBackContent;
+			}
+			set
+			{
+				this._FstBackContent = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string LstFrontAreaNo
+		{
+			get
+			{
+				return this._LstFrontAreaNo;
+			}
+			set
+			{
+				this._LstFrontAreaNo = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> LstFrontContent
+		{
+			get
+			{
+				return this._LstFrontContent;
+			}
+			set
+			{
+				this._LstFrontContent = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string LstBackAreaNo
+		{
+			get
+			{
+				return this._LstBackAreaNo;
+			}
+			set
+			{
+				this._LstBackAreaNo = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> LstBackContent
+		{
+			get
+			{
+				return this._LstBackContent;
+			}
+			set
+			{
+				this._LstBackContent = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> Address22
+		{
+			get
+			{
+				return this._Address22;
+			}
+			set
+			{
+				this._Address22 = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string FixedInfo2
+		{
+			get
+			{
+				return this._FixedInfo2;
+			}
+			set
+			{
+				this._FixedInfo2 = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<bool> ShowTime
+		{
+			get
+			{
+				return this._ShowTime;
+			}
+			set
+			{
+				this._ShowTime = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> ArrowPos
+		{
+			get
+			{
+				return this._ArrowPos;
+			}
+			set
+			{
+				this._ArrowPos = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> ArrowOrient
+		{
+			get
+			{
+				return this._ArrowOrient;
+			}
+			set
+			{
+				this._ArrowOrient = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public System.Nullable<short> NumColor
+		{
+			get
+			{
+				return this._NumColor;
+			}
+			set
+			{
+				this._NumColor = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
+		public string ControllerNo
+		{
+			get
+			{
+				return this._ControllerNo;
+			}
+			set
+			{
+				this._ControllerNo = value;
+			}
+		}
+	}
+}
+#pragma warning restore 1591

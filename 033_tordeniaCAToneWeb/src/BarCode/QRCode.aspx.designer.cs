@@ -1,0 +1,13 @@
+namespace tordenia.CATone.Web.BarCode {
+    
+    
+    /// <summary>
+    /// QRCode 页.
+    /// </summary>
+    /// <remarks>
+    /// 自动生成的字段。
+    /// 若要进行修改，请将声明从设计器文件移到代码隐藏文件。
+    /// </remarks>
+    public partial class QRCode {
+    }
+}

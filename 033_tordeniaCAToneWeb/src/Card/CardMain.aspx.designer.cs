@@ -1,0 +1,7 @@
+namespace tordenia.CATone.Web.Card
+{
+    public partial class CardMain
+    {
+        protected global::tordenia.CATone.Web.Controls.TordeniaToolbar ucPageHeader;
+    }
+}

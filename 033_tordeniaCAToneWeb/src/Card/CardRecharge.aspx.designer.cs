@@ -1,0 +1,15 @@
+namespace tordenia.CATone.Web.Card
+{
+    public partial class CardRecharge
+    {
+        protected global::tordenia.CATone.Web.Controls.TordeniaToolbar ucPageHeader;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlCardList;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlRechargeFixAmountList;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divAliPay;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divWxPay;
+    }
+}

@@ -1,0 +1,13 @@
+namespace tordenia.CATone.Web.Guest
+{
+    public partial class GuestOrderList
+    {
+        protected global::tordenia.CATone.Web.Controls.TordeniaToolbar ucPageHeader;
+
+        protected global::tordenia.CATone.Web.Controls.TordeniaToolbarMenuItem menuShare;
+
+        protected global::tordenia.CATone.Web.Controls.NoRecord divEmpty;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divGuestOrderList;
+    }
+}

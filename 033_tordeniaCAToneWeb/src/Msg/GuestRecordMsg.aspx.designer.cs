@@ -1,0 +1,20 @@
+namespace tordenia.CATone.Web.Msg
+{
+    public partial class GuestRecordMsg
+    {
+        protected global::tordenia.CATone.Web.Controls.TordeniaToolbar ucPageHeader;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divOrderList;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divOrderList4Admin;
+        protected global::tordenia.CATone.Web.Controls.BreadcrumbNav breadcrumbNav;
+        protected global::System.Web.UI.WebControls.DropDownList ddlStatus;
+        protected global::tordenia.CATone.Web.Controls.OrganizationTree organizationTree;
+        protected global::System.Web.UI.WebControls.TextBox txtChargeTimeStart;
+        protected global::System.Web.UI.WebControls.TextBox txtChargeTimeEnd;
+        protected global::System.Web.UI.WebControls.LinkButton btnSearch;
+        protected global::System.Web.UI.WebControls.LinkButton btnReset;
+        protected global::System.Web.UI.WebControls.LinkButton btnExport;
+        protected global::System.Web.UI.WebControls.Label lblAmount;
+        protected global::tordenia.CATone.Web.Controls.TordeniaGridView gvOrderList;
+        protected global::tordenia.CATone.Web.Controls.NoRecord divEmpty;
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using tordenia.CATone.Common;
+using tordenia.CATone.WSModel;
+using tordenia.Util;
+
+namespace tordenia.CATone.Web.Search
+{
+    public partial class ChargeMain : PageBase
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                if (ClientSystem == ClientSystem.HTML5Android || ClientSystem == ClientSystem.HTML5iOS)
+                {
+                    ucPageHeader.Visible = false;  // Header行不显示
+                }
+            }
+        }
+    }
+}

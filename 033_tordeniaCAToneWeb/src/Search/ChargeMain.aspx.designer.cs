@@ -1,0 +1,7 @@
+namespace tordenia.CATone.Web.Search
+{
+    public partial class ChargeMain
+    {
+        protected global::tordenia.CATone.Web.Controls.TordeniaToolbar ucPageHeader;
+    }
+}

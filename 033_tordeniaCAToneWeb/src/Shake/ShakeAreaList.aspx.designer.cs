@@ -1,0 +1,7 @@
+namespace tordenia.CATone.Web.Shake
+{
+    public partial class ShakeAreaList
+    {
+        protected global::tordenia.CATone.Web.Controls.TordeniaToolbar ucPageHeader;
+    }
+}

@@ -1,0 +1,300 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Text.RegularExpressions;
+
+using TordeNia.CardSystem.Function;
+using TordeNia.CardSystem.Role.BLL;
+
+namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
+{
+    /// <summary>
+    /// 证件类型
+    /// </summary>
+    public class PubHRIdentityTypeInfo : BasePage
+    {
+        /// <summary>
+        /// The "method" request value names a public method on this page, which is found by
+        /// reflection and invoked with no arguments. Each handler writes its own response.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            string methodName = Request["method"];
+            Type t = this.GetType();
+            System.Reflection.MethodInfo m = t.GetMethod(methodName);
+
+            // An unknown method name throws here, outside the try below.
+            if (m == null) throw new Exception("method is null");
+            try
+            {
+                m.Invoke(this, null);
+            }
+            catch (Exception ex)
+            {
+                Hashtable ht = new Hashtable();
+                ht["error"] = -1;
+                ht["message"] = ex.Message;
+                ht["stackTrace"] = ex.StackTrace;
+            }
+            finally
+            {
+
+            }
+        }
+
+        /// <summary>
+        /// 查询
+        /// </summary>
+        public void SearchPubHRIdentityType()
+        {
+            string key = UBB.SafeCode(Request["key"]);
+            // pageIndex arrives zero-based and GetList takes it one-based. For example, 0 becomes
+            // 1. A missing value converts to 0 and so also becomes 1, and negatives are clamped to
+            // 1.
+            int pageIndex = Convert.ToInt32(Request["pageIndex"]);
+            pageIndex++;
+            int pageSize = Convert.ToInt32(Request["pageSize"]);
+            if (pageIndex < 1) { pageIndex = 1; }
+
+            string sortField = Request["sortField"];
+            string sortOrder = Request["sortOrder"];
+            // Only a plain identifier is kept as the sort field and only asc or desc (any case) as
+            // the order. Anything else becomes null.
+            if (!string.IsNullOrEmpty(sortField) && !Regex.IsMatch(sortField, @"^[A-Za-z_][A-Za-z0-9_]*$"))
+            {
+                sortField = null;
+            }
+            if (!string.IsNullOrEmpty(sortOrder)
+                && !string.Equals(sortOrder, "asc", StringComparison.OrdinalIgnoreCase)
+                && !string.Equals(sortOrder, "desc", StringComparison.OrdinalIgnoreCase))
+            {
+                sortOrder = null;
+            }
+
+            if (!string.IsNullOrWhiteSpace(key))
+            {
+                // Quotes are doubled so a name containing ' stays inside the SQL literal. A blank
+                // key is passed on unchanged, with no where clause.
+                key = " where (ITName like '%" + key.Replace("'", "''") + "%' ) ";
+            }
+            Hashtable hashtable = Pub_HR_IdentityType.Instance().GetList(pageSize, pageIndex, key, sortField, sortOrder);
+            string jsonString = Utils.JSON.Encode(hashtable);
+            Response.Write(jsonString);
+        }
+
+        /// <summary>
+        /// 保存／更新
+        /// </summary>
+        public void SavePubHRIdentityType()
+        {
+            string url = Request.Url.ToString();
+            string dataStr = Request["data"];
+            // data is a JSON array of objects, and each is saved separately. Every item writes its
+            // own result, so two items produce two texts run together.
+            ArrayList dataArr = (ArrayList)Utils.JSON.Decode(dataStr);
+            foreach (Hashtable o in dataArr)
+            {
+                // A missing or non-numeric ITID leaves id at 0, which means a new entry.
+                int id = 0;
+                try
+                {
+                    id = Convert.ToInt32(o["ITID"].ToString());
+                }
+                catch { }
+                Entity.Pub_HR_IdentityType m = new Entity.Pub_HR_IdentityType(o);
+
+                if (id < 1)
+                {
+                    // On a new entry the creator and the last modifier are the same operator and
+                    // time.
+                    m.CDateTime = DateTime.Now;
+                    m.COperID = pageMember.OperID;
+                    m.LMOperID = m.COperID;
+                    m.LMDateTime = m.CDateTime;
+                }
+                else
+                {
+                    // On an update the stored creator and creation time replace whatever the
+                    // client sent, and only the modifier is stamped.
+                    Entity.Pub_HR_IdentityType dm = Pub_HR_IdentityType.Instance().GetModel(id);
+                    m.CDateTime = dm.CDateTime;
+                    m.COperID = dm.COperID;
+                    m.LMDateTime = DateTime.Now;
+                    m.LMOperID = pageMember.OperID;
+                }
+                // Both branches refuse a duplicate name before any write.
+                if (id > 0)
+                {
+                    //存在相同名称
+                    bool isExist = Pub_HR_IdentityType.Instance().Exists(m.ITName, id);
+                    if (isExist)
+                    {
+                        Response.Write("已存在相同名称，请重新输入!");
+                    }
+                    else
+                    {
+                        try
+                        {
+                            Pub_HR_IdentityType.Instance().Update(m);
+                            Response.Write("success");
+                            // The cache is cleared only after Update succeeds, and a failed write
+                            // leaves it as is.
+                            DataCache.ClearCache();
+                            WriteLog("", "", (int)LogOP.系统设置, (int)LogOPCode.修改, T("证件类型"), m.ITName, 0, 0, "");
+                        }
+                        catch (Exception ex)
+                        {
+                            Response.Write(ex.Message.ToString());
+                        }
+                    }
+                }
+                else
+                {
+                    //存在相同名称
+                    bool isExist = Pub_HR_IdentityType.Instance().Exists(m.ITName, id);
+                    if (isExist)
+                    {
+                        Response.Write("已存在相同名称，请重新输入!");
+                    }
+                    else
+                    {
+                        try
+                        {
+                            Pub_HR_IdentityType.Instance().Add(m);
+                            Response.Write("success");
+                            DataCache.ClearCache();
+                            WriteLog("", "", (int)LogOP.系统设置, (int)LogOPCode.添加, T("证件类型"), m.ITName, 0, 0, "");
+                        }
+                        catch (Exception ex)
+                        {
+                            Response.Write(ex.Message.ToString());
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 删除
+        /// </summary>
+        public void RemovePubHRIdentityType()
+        {
+            string id = Request["id"];
+            if (string.IsNullOrEmpty(id)) return;
+            // id is a comma-separated list. Each entry is read before it is deleted so the log can
+            // carry its name. A non-numeric entry throws and stops the loop, but entries deleted
+            // before it stay deleted.
+            string[] idArray = id.Split(',');
+            for (int i = 0, j = idArray.Length; i < j; i++)
+            {
+                string strId = idArray[i];
+
+                Entity.Pub_HR_IdentityType m = Pub_HR_IdentityType.Instance().GetModel(Convert.ToInt32(strId));
+                Pub_HR_IdentityType.Instance().Delete(Convert.ToInt32(strId));
+                WriteLog("", "", (int)LogOP.系统设置, (int)LogOPCode.删除, T("证件类型"), m.ITName, 0, 0, "");
+            }
+        }
+
+        /// <summary>
+        /// 删除检查
+        /// </summary>
+        public void RemovePubHRIdentityTypeCheck()
+        {
+            // A non-numeric or missing id parses to 0.
+            string id = Request["id"];
+            int parsedId;
+            int.TryParse(id, out parsedId);
+            int total = 0;
+
+            IList<Entity.Pub_HR_IdentityType> list =
+                Pub_HR_IdentityType.Instance().GetList(100, 1, " where PITID=" + parsedId, "", ref total);
+
+            IList<Entity.Pub_HR_IdentityType> listData = Pub_HR_IdentityType.Instance().GetList();
+
+            // This writes how many entries have PITID equal to the id, so "0" means none point at
+            // it.
+            Response.Write(total.ToString());
+
+        }
+
+        /// <summary>
+        /// 获取
+        /// </summary>
+        public void GetPubHRIdentityTypeInfo()
+        {
+            try
+            {
+                string id = Request["id"];
+                Entity.Pub_HR_IdentityType u = Pub_HR_IdentityType.Instance().GetModel(Convert.ToInt32(id));
+                string jsonstring = Utils.JSON.Encode(u);
+                Response.Write(jsonstring);
+            }
+
+            catch (Exception ex)
+            {
+                Response.Write(ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 获取
+        /// </summary>
+        public void GetPubHRIdentityTypeInfoName()
+        {
+            try
+            {
+                string id = Request["id"];
+                Entity.Pub_HR_IdentityType u = Pub_HR_IdentityType.Instance().GetModel(Convert.ToInt32(id));
+                // On any error nothing is written.
+                Response.Write(u.ITName);
+            }
+
+            catch (Exception ex)
+            {
+
+            }
+        }
+
+        /// <summary>
+        /// 全部证件类型
+        /// </summary>
+        public void GetAll()
+        {
+            // Every call first brings the special bank document type in line with the customer
+            // code, so listing can add or delete a row. The code is read from the first row, and
+            // an empty result throws.
+            DataSet ds = Sys_InfoSet.Instance().GetCustomerCode();
+            string customer = ds.Tables[0].Rows[0]["ItemValue"].ToString();
+
+            if (!string.IsNullOrEmpty(customer) && customer == "MIDALIO")
+            {
+                bool temp = Pub_HR_IdentityType.Instance().Exists("建行证件");
+                if (!temp)
+                {
+                    DataSet dst = Pub_HR_IdentityType.Instance().GetMaxItid();
+                    int MaxITID = Convert.ToInt32(dst.Tables[0].Rows[0]["MaxITID"]) + 1;
+                    // Only the name and timestamps are set, and no operator is recorded.
+                    Entity.Pub_HR_IdentityType add = new Entity.Pub_HR_IdentityType
+                        {
+                            ITName = "建行证件",
+                            CDateTime = DateTime.Now,
+                            LMDateTime = DateTime.Now
+                        };
+                    Pub_HR_IdentityType.Instance().Add(add);
+                }
+            }
+            else
+            {
+                bool temp = Pub_HR_IdentityType.Instance().Exists("建行证件");
+                if (temp)
+                {
+                    // For any other customer code the entry is removed if present.
+                    Pub_HR_IdentityType.Instance().Delete("建行证件");
+                }
+            }
+            IList<Entity.Pub_HR_IdentityType> list = Pub_HR_IdentityType.Instance().GetList();
+            Response.Write(Utils.JSON.Encode(list));
+        }
+    }
+}

@@ -1,0 +1,99 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace ALROREN.AM.BLL
+{
+    /// <summary>
+    /// 电子地图设置主表
+    /// </summary>
+    public class Acss_MapSetM
+    {
+        public static Acss_MapSetM Instance()
+        {
+            return new Acss_MapSetM();
+        }
+        private readonly ALROREN.AM.Interface.IAcss_MapSetM dal = ALROREN.AM.Factory.DataAccess.CreateAcss_MapSetM();
+        public Acss_MapSetM()
+        { }
+
+
+        /// <summary>
+        /// 是否存在该记录
+        /// </summary>
+        public bool Exists()
+        {
+            return dal.Exists();
+        }
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public int Add(ALROREN.AM.Entity.Acss_MapSetM model)
+        {
+            return dal.Add(model);
+        }
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public bool Update(ALROREN.AM.Entity.Acss_MapSetM model)
+        {
+            return dal.Update(model);
+        }
+
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public bool Delete(int MapID)
+        {
+            return dal.Delete(MapID);
+        }
+        /// <summary>
+        /// 得到一个对象实体
+        /// </summary>
+        public ALROREN.AM.Entity.Acss_MapSetM GetModel(int MapID)
+        {
+            return dal.GetModel(MapID);
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public IList<ALROREN.AM.Entity.Acss_MapSetM> GetList()
+        {
+            return dal.GetList();
+        }
+
+        /// <summary>
+        /// 分页获取数据列表
+        /// </summary>
+        public IList<ALROREN.AM.Entity.Acss_MapSetM> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
+        {
+            return dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
+        }
+        #region //返回分页
+        public Hashtable GetList(int PageSize, int PageIndex, string Where, string sortField, string sortOrder)
+        {
+
+            int recordCount = 0;
+            Hashtable FT = new Hashtable();
+            #region
+            if (!string.IsNullOrWhiteSpace(sortField))
+            {
+                sortOrder = " order by " + sortField + " " + sortOrder;
+            }
+            else
+            {
+                sortOrder = "";
+            }
+            #endregion
+            //加入排序
+            IList<ALROREN.AM.Entity.Acss_MapSetM> data = dal.GetList(PageSize, PageIndex, Where, sortOrder, ref recordCount);
+            FT.Add("data", data);
+            if (data != null)
+            {
+                FT.Add("total", recordCount);
+            }
+            return FT;
+        }
+        #endregion
+    }
+}

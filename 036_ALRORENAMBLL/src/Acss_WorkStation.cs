@@ -1,0 +1,139 @@
+using ALROREN.AM.Entity;
+using ALROREN.AM.Factory;
+using ALROREN.AM.Interface;
+using System.Collections.Generic;
+using System.Collections;
+
+namespace ALROREN.AM.BLL
+{
+    /// <summary>
+    /// 工作站设置
+    /// </summary>
+	public class Acss_WorkStation
+	{
+         public static Acss_WorkStation Instance()
+        {
+            return new Acss_WorkStation();
+        }
+        private readonly IAcss_WorkStation dal=DataAccess.CreateAcss_WorkStation();
+		public Acss_WorkStation()
+		{}
+
+		private static string BuildOrderBy(string sortField, string sortOrder)
+		{
+			string direction = sortOrder != null && string.Equals(sortOrder.Trim(), "desc", System.StringComparison.OrdinalIgnoreCase) ? "desc" : "asc";
+			return " order by [" + sortField.Trim().Replace("]", "]]") + "] " + direction;
+		}
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public bool Exists(string WorkStationNo,string COMIP)
+		{
+			return dal.Exists(WorkStationNo,COMIP);
+		}
+
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public void Add(ALROREN.AM.Entity.Acss_WorkStation model)
+		{
+			dal.Add(model);
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public bool Update(ALROREN.AM.Entity.Acss_WorkStation model)
+		{
+			return dal.Update(model);
+		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public bool Delete(string WorkStationNo)
+		{
+			
+			return dal.Delete(WorkStationNo);
+		}
+        /// <summary>
+        /// 验证工作站是否可以删除
+        /// </summary>
+        /// <returns>
+        /// true 允许
+        /// false 不允许，工作站已经存在
+        /// </returns>
+        /// <remarks>
+        /// 注意验证规则
+        /// </remarks>
+        public bool DeleteCheck(string WorkStationNo)
+        {
+            return dal.DeleteCheck(WorkStationNo);
+        }
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public ALROREN.AM.Entity.Acss_WorkStation GetModel(string WorkStationNo)
+		{
+			
+			return dal.GetModel(WorkStationNo);
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public IList<ALROREN.AM.Entity.Acss_WorkStation> GetList()
+		{
+			return dal.GetList();
+		}
+
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		/// <param name="pageSize">每页多少条数据</param>
+		/// <param name="pageIndex">第几页</param>
+		/// <param name="strWhere">查询条件</param>
+		/// <param name="filedOrder">排序字段</param>
+		///  <param name="recordCount">记录总数</param>
+		/// <returns></returns>
+		public IList<ALROREN.AM.Entity.Acss_WorkStation> GetList(int PageSize,int PageIndex,string Where,string OrderBy, ref int RecordCount)
+		{
+			return dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
+		}
+
+        /// 获得前几行数据
+        /// </summary>
+        /// <param name="pageSize">每页多少条数据</param>
+        /// <param name="pageIndex">第几页</param>
+        /// <param name="strWhere">查询条件</param>
+        /// <param name="filedOrder">排序字段</param>
+        ///  <param name="recordCount">记录总数</param>
+        /// <returns></returns>
+        public Hashtable GetList(int PageSize, int PageIndex, string Where, string sortField, string sortOrder)
+        {
+            int RecordCount = 0;
+            Hashtable ht = new Hashtable();
+            if (!string.IsNullOrWhiteSpace(sortField))
+            {
+                sortOrder = BuildOrderBy(sortField, sortOrder);
+            }
+            else
+            {
+                sortOrder = "";
+            }
+
+            IList<ALROREN.AM.Entity.Acss_WorkStation> list = dal.GetList(PageSize, PageIndex, Where, sortOrder, ref RecordCount);
+            ht.Add("data", list);
+            if (list!=null)
+            {
+                ht.Add("total", RecordCount);
+            }
+            return ht;
+        }
+
+
+		#endregion  BasicMethod
+    }
+}

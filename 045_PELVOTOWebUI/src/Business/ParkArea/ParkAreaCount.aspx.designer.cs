@@ -1,0 +1,6 @@
+namespace PELVOTO.WebUI.Business.ParkArea {
+    
+    
+    public partial class ParkAreaCount {
+    }
+}

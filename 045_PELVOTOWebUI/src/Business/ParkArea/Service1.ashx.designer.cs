@@ -1,0 +1,2 @@
+namespace PELVOTO.WebUI.Business.ParkArea {
+}

@@ -1,0 +1,6 @@
+namespace PELVOTO.WebUI.Business.ParkAudit.PubAudioOrder {
+    
+    
+    public partial class SelectCard {
+    }
+}

@@ -1,0 +1,358 @@
+using System;
+using System.Web;
+using TordeNia.CardSystem.Function;
+using TordeNia.Common;
+using TordeNia.Web.Result;
+using TordeNia.Web.Providers;
+using System.Collections.Generic;
+using System.Linq;
+using TordeNia.CardSystem.Server;
+using TordeNia.CardSystem.Server.Packages;
+using System.Collections;
+using System.Data;
+using Newtonsoft.Json.Linq;
+using TordeNia.Web.BaseModel;
+using PELVOTO.BLL;
+using PELVOTO.Charge.Default;
+using PELVOTO.Custom;
+using NPOI.HSSF.UserModel;
+using PELVOTO.Parameters;
+
+namespace PELVOTO.WebUI.Business.ParkStoredCharge
+{
+    public class Service : PELVOTO.WebUI.Base.CardReaderHandler
+    {
+        private string WriteCard(DateTime expireDate, int sector,Card.UserParkCardBlock0 blk)
+        {
+            X2900AReqPackage wpack = new X2900AReqPackage();
+            wpack.SetSerial();
+            wpack.SectorNum = (byte)sector;
+            wpack.WritePurview = 0;
+            wpack.CardType = 0;
+            var newblock = new Card.UserParkCardBlock0(blk.Data);
+            newblock.ExpireDate = expireDate;
+            newblock.BasementExpireDate = expireDate;
+            wpack.Block0 = newblock;
+
+            ParkStringPack stringPack = new ParkStringPack();
+            return stringPack.Pack(wpack);
+        }
+
+        public ActionResult PlusMonth(string date, int num)
+        {
+            string newdate = DateTime.Parse(date).AddMonths(num).ToString("yyyy-MM-dd");
+            return new JsonResult { Data = newdate };
+        }
+
+        public ActionResult ComputeDate(string date, int months, int days)
+        {
+            DateTime curdate = DateTime.Parse(date);
+            DateTime tmp = curdate.AddMonths(months);
+
+            var tmp0 = System.Convert.ToDateTime(curdate.ToString("yyyy-MM-01 00:00:00"));
+            tmp0 = tmp0.AddMonths(1);
+            tmp0 = tmp0.AddDays(-1);
+            int t0 = tmp0.Day;
+            int t1 = curdate.Day;
+
+            if (t0 == t1)
+            {
+
+                tmp0 = System.Convert.ToDateTime(tmp.ToString("yyyy-MM-01 00:00:00"));
+                tmp0 = tmp0.AddMonths(1);
+                tmp = tmp0.AddDays(-1);
+            }
+
+            var ndate = new DateTime(tmp.Year, tmp.Month, 1);
+            ndate = ndate.AddMonths(1);
+            ndate = ndate.AddDays(-1);
+            int astodays = ndate.Day;
+
+            var t2 = tmp.AddDays(days);
+            string end = t2.ToString("yyyy-MM-dd");
+
+           
+
+            return new JsonResult { Data = new { EndDate = end, MonthCharge = (months + days/ (decimal)astodays).ToString() } };
+        }
+
+        public ActionResult GetProfiles()
+        {
+            var sysTypeProvider = new SysTypeProvider();
+            var invoiceTypes = sysTypeProvider.GetSysTypes("Invoice");
+            return new JsonResult
+            {
+                Data = invoiceTypes
+            };
+        }
+
+        /// <summary>
+        /// 获取售卡信息
+        /// </summary>
+        /// <param name="no">卡号</param>
+        /// <param name="pageIndex">当前页</param>
+        /// <param name="pageSize">每页数</param>
+        /// <returns></returns>
+        public ActionResult GetCards(string no, string pageIndex, string pageSize, string sortField = "", string sortOrder = "")
+        {
+            int pageindex = 0;
+            int pageSizeNum = 10;
+            try
+            {
+                pageindex = Convert.ToInt32(pageIndex);
+                pageSizeNum = Convert.ToInt32(pageSize);
+            }
+            catch (Exception)
+            {
+                pageindex = 0;
+                pageSizeNum = 10;
+            }
+
+            string sortString = "";
+            string sortField2 = "";
+            if (!string.IsNullOrWhiteSpace(sortField))
+            {
+                if (string.IsNullOrWhiteSpace(sortOrder))
+                {
+                    sortOrder = "desc";
+                }
+                else if (!sortOrder.Equals("asc", StringComparison.OrdinalIgnoreCase) && !sortOrder.Equals("desc", StringComparison.OrdinalIgnoreCase))
+                {
+                    sortOrder = "desc";
+                }
+                if (sortField == "CardNo")
+                {
+                    sortField2 = "A.CardNo";
+                }
+                else if (sortField == "CardID")
+                {
+                    sortField2 = "B.CardID";
+                }
+                else if (sortField == "NumNo")
+                {
+                    sortField2 = "B.NumNo";
+                }
+                else if (sortField == "ParkCardTypeID")
+                {
+                    sortField2 = "A.ParkCardTypeID";
+                }
+                else if (sortField == "ParkCardTypeName")
+                {
+                    sortField2 = "L.ItemValue,A.CardNo";
+                }
+                else if (sortField == "CardGroupTypeName")
+                {
+                    sortField2 = "H.ItemValue";
+                }
+                else if (sortField == "CardGroupType")
+                {
+                    sortField2 = "A.CardGroupType";
+                }
+                else if (sortField == "Reserved")
+                {
+                    sortField2 = "A.Reserved";
+                }
+                else if (sortField == "MonthTariff")
+                {
+                    sortField2 = "A.MonthTariff";
+                }
+                else if (sortField == "MonthTariffName")
+                {
+                    sortField2 = "I.TariffName";
+                }
+                else if (sortField == "FeePerMonth")
+                {
+                    sortField2 = "I.Charge";
+                }
+                else if (sortField == "HasBasement")
+                {
+                    sortField2 = "A.HasBasement";
+                }
+                else if (sortField == "BasementExpiry")
+                {
+                    sortField2 = "A.BasementExpiry";
+                }
+                else if (sortField == "LicensePlateNo")
+                {
+                    sortField2 = "C.LicensePlateNo";
+                }
+                else if (sortField == "CarTypeName")
+                {
+                    sortField2 = "D.CarTypeName";
+                }
+                else if (sortField == "BrandName")
+                {
+                    sortField2 = "G.BrandName";
+                }
+                else if (sortField == "GroupName")
+                {
+                    sortField2 = "E.GroupName";
+                }
+                else if (sortField == "GroupBerth")
+                {
+                    sortField2 = "E.GroupBerth";
+                }
+                else if (sortField == "GrantName")
+                {
+                    sortField2 = "F.GrantName";
+                }
+                else if (sortField == "ExpiryDate")
+                {
+                    sortField2 = "ExpiryDate";
+                }
+                else if (sortField == "BeforeMoney")
+                {
+                    sortField2 = "K.Balance";
+                }
+                else if (sortField == "BalanceDatetime")
+                {
+                    sortField2 = "K.BalanceDatetime";
+                }
+                else if (sortField == "StoredCarTypeID")
+                {
+                    sortField2 = "K.CarTypeId";
+                }
+                else if (sortField == "UserName")
+                {
+                    sortField2 = "J.FstName";
+                }
+                else
+                {
+                    sortField2 = "A.CardNo";
+                }
+
+                sortString = " order by ";
+                sortString += sortField2;
+                sortString += " ";
+                sortString += sortOrder;
+            }
+
+            string tempNo;
+            if (string.IsNullOrEmpty(no))
+                tempNo = string.Empty;
+            else
+                tempNo = no.Replace("'", "''");
+
+            string sql;
+            if (string.IsNullOrWhiteSpace(sortString))
+            {
+                sql =       @"Select top {1} A.CardNo,B.CardID,B.NumNo,A.ParkCardTypeID,L.ItemValue ParkCardTypeName,H.ItemValue CardGroupTypeName,
+	                A.CardGroupType,A.Reserved,A.MonthTariff,I.TariffName MonthTariffName,I.Charge FeePerMonth,
+	                A.HasBasement,A.BasementExpiry,J.FstName UserName,C.LicensePlateNo,D.CarTypeName,
+	                G.BrandName,E.GroupName,E.GroupBerth,F.GrantName,ExpiryDate,
+	                isNull(K.Balance,0.0) BeforeMoney,K.BalanceDatetime,K.CarTypeId StoredCarTypeID
+                From Park_CardInfo A
+                Inner Join Pub_CardInfo B on A.CardNo=B.CardNo
+                Left Join Park_CarInfo C on B.CardNo=C.CardNo              
+                Left Join Park_CarType D on C.CarType=D.CarTypeID
+                Left Join Park_UserGroupM E on A.UserGroupID=E.GroupID
+                Left Join Park_GrantM F on A.GrantID=F.AutoID
+                Left Join Park_CarBrand G on C.BrandID=G.BrandID
+                Left Join (Select * From Sys_TypeList Where SysType='CardGroupType' and LangID=1) H on A.CardGroupType=H.ItemID
+                Left Join Park_MonthTariff I on A.MonthTariff=I.TariffID
+                Left Join Pub_HR_User J on B.UserNo=J.UserNo
+                Left Join Park_RechargeBalance K on A.CardNo=K.CardNo
+                Left Join (Select * From Sys_TypeList Where SysType='FuncCardType' and LangID=1) L on A.ParkCardTypeID=L.ItemID
+                Left Join Pub_HR_Dept M on J.DeptID = M.DeptID
+                Left Join Pub_ExamineCompany N on cast(N.AutoID as varchar) = J.CompanyName
+                Where B.CardStatus<>6 And (N.FullName like '%{0}%' or M.DeptName like '%{0}%' or J.FstName like '%{0}%' 
+                or B.CardID like '%{0}%' or B.CardNo like '%{0}%' or B.NumNo like '%{0}%' or C.LicensePlateNo like '%{0}%') 
+                and A.CardNo not in
+                (
+                select top {2}  pk.CardNo 
+                from   Park_CardInfo pk 
+                join  Pub_CardInfo pb 
+                on pk.CardNo=pb.CardNo and pb.CardStatus<>6 and 
+                (pb.CardID like '%{0}%' or pb.CardNo like '%{0}%' or pb.NumNo like '%{0}%')
+                )
+                ";
+            }
+            else
+            {
+                sql =       @"Select top {1} A.CardNo,B.CardID,B.NumNo,A.ParkCardTypeID,L.ItemValue ParkCardTypeName,H.ItemValue CardGroupTypeName,
+	                A.CardGroupType,A.Reserved,A.MonthTariff,I.TariffName MonthTariffName,I.Charge FeePerMonth,
+	                A.HasBasement,A.BasementExpiry,J.FstName UserName,C.LicensePlateNo,D.CarTypeName,
+	                G.BrandName,E.GroupName,E.GroupBerth,F.GrantName,ExpiryDate,
+	                isNull(K.Balance,0.0) BeforeMoney,K.BalanceDatetime,K.CarTypeId StoredCarTypeID
+                From Park_CardInfo A
+                Inner Join Pub_CardInfo B on A.CardNo=B.CardNo
+                Left Join Park_CarInfo C on B.CardNo=C.CardNo              
+                Left Join Park_CarType D on C.CarType=D.CarTypeID
+                Left Join Park_UserGroupM E on A.UserGroupID=E.GroupID
+                Left Join Park_GrantM F on A.GrantID=F.AutoID
+                Left Join Park_CarBrand G on C.BrandID=G.BrandID
+                Left Join (Select * From Sys_TypeList Where SysType='CardGroupType' and LangID=1) H on A.CardGroupType=H.ItemID
+                Left Join Park_MonthTariff I on A.MonthTariff=I.TariffID
+                Left Join Pub_HR_User J on B.UserNo=J.UserNo
+                Left Join Park_RechargeBalance K on A.CardNo=K.CardNo
+                Left Join (Select * From Sys_TypeList Where SysType='FuncCardType' and LangID=1) L on A.ParkCardTypeID=L.ItemID
+                Left Join Pub_HR_Dept M on J.DeptID = M.DeptID
+                Left Join Pub_ExamineCompany N on cast(N.AutoID as varchar) = J.CompanyName
+                Where B.CardStatus<>6 And (N.FullName like '%{0}%' or M.DeptName like '%{0}%' or J.FstName like '%{0}%' 
+                or B.CardID like '%{0}%' or B.CardNo like '%{0}%' or B.NumNo like '%{0}%' or C.LicensePlateNo like '%{0}%') 
+                and A.CardNo not in
+                (
+                select top {2}  A.CardNo 
+                From Park_CardInfo A
+                Inner Join Pub_CardInfo B on A.CardNo=B.CardNo
+                Left Join Park_CarInfo C on B.CardNo=C.CardNo              
+                Left Join Park_CarType D on C.CarType=D.CarTypeID
+                Left Join Park_UserGroupM E on A.UserGroupID=E.GroupID
+                Left Join Park_GrantM F on A.GrantID=F.AutoID
+                Left Join Park_CarBrand G on C.BrandID=G.BrandID
+                Left Join (Select * From Sys_TypeList Where SysType='CardGroupType' and LangID=1) H on A.CardGroupType=H.ItemID
+                Left Join Park_MonthTariff I on A.MonthTariff=I.TariffID
+                Left Join Pub_HR_User J on B.UserNo=J.UserNo
+                Left Join Park_RechargeBalance K on A.CardNo=K.CardNo
+                Left Join (Select * From Sys_TypeList Where SysType='FuncCardType' and LangID=1) L on A.ParkCardTypeID=L.ItemID
+                Left Join Pub_HR_Dept M on J.DeptID = M.DeptID
+                Left Join Pub_ExamineCompany N on cast(N.AutoID as varchar) = J.CompanyName
+                Where B.CardStatus<>6 And (N.FullName like '%{0}%' or M.DeptName like '%{0}%' or J.FstName like '%{0}%' 
+                or B.CardID like '%{0}%' or B.CardNo like '%{0}%' or B.NumNo like '%{0}%' or C.LicensePlateNo like '%{0}%') 
+                 " + sortString +
+                 ") " + sortString;
+            }
+
+            sql = string.Format(sql, tempNo, pageSizeNum, pageindex * pageSizeNum);
+
+            string totalSql = string.Format("select count(*) totalCount from   Park_CardInfo pk join  Pub_CardInfo B" + System.Environment.NewLine +
+                                             "on pk.CardNo=B.CardNo and B.CardStatus<>6  ");
+
+            if (!string.IsNullOrWhiteSpace(no))
+            {
+                totalSql += string.Format(" and (B.CardID like '%{0}%' or B.CardNo like '%{0}%' or B.NumNo like '%{0}%') ", tempNo);
+            }
+
+
+            IEnumerable<object> res = Service.Query(sql);
+
+            int total = 0;
+            DataTable result1 = Service.QueryTable(totalSql);
+            if (result1 != null && result1.Rows != null && result1.Rows.Count > 0)
+            {
+                total = Convert.ToInt32(result1.Rows[0][0] == DBNull.Value ? "0" : result1.Rows[0][0]);
+            }
+
+            foreach (dynamic item in res)
+            {
+                if (item.FeePerMonth == null)
+                {
+                    int defaultMonthTariffId = Park_MonthTariff.Instance().GetDefaultMonthTariffId();
+                    var monthTariff = Park_MonthTariff.Instance().GetModel(defaultMonthTariffId);
+                    item.FeePerMonth = monthTariff.Charge;
+                    item.MonthTariffName = monthTariff.TariffName;
+                    item.MonthTariff = monthTariff.TariffID;
+                    Park_CardInfo.Instance().UpdateMonthTariff(item.CardNo, defaultMonthTariffId);
+                }
+            }
+
+
+
+
+            var dit = new Hashtable();
+            dit["data"] = res;
+            dit["total"] = total;
+            return new JsonResult { Data = dit };
+        }
+    }
+}

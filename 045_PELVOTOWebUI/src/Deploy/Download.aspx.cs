@@ -1,0 +1,18 @@
+using PELVOTO.BLL;
+using PELVOTO.WebUI.Common;
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+
+namespace PELVOTO.WebUI.Deploy
+{
+    public partial class Download : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+       
+        }
+    }
+}

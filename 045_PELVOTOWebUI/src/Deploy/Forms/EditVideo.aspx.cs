@@ -1,0 +1,25 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using PELVOTO.BLL;
+using PELVOTO.Business;
+using PELVOTO.DeviceDeploy.Models;
+using PELVOTO.Entity;
+using PELVOTO.Parameters.Query;
+using TordeNia.CardSystem.Function;
+using TordeNia.CardSystem.Server;
+using TordeNia.CardSystem.Role.WebUI;
+
+namespace PELVOTO.WebUI.Deploy.Forms
+{
+    public partial class EditVideo : BasePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+
+
+    }
+}

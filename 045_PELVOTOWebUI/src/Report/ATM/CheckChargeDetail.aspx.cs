@@ -1,0 +1,20 @@
+using TordeNia.CardSystem.Role.WebUI;
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+using TordeNia.Web.SharedServices.Forms;
+
+namespace PELVOTO.WebUI.Report.ATM
+{
+    //查看详落
+    public class CheckChargeDetail : PELVOTO.WebUI.Base.PageBase { 
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            
+        }
+
+    }
+}

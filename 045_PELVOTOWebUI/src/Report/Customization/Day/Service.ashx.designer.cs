@@ -1,0 +1,2 @@
+namespace PELVOTO.WebUI.Report.Customization.Day {
+}

@@ -1,0 +1,15 @@
+namespace PELVOTO.WebUI.Report.Day {
+    
+    
+    public partial class DailyTotalOperNamePrint {
+        
+        /// <summary>
+        /// Head1 控件。
+        /// </summary>
+        /// <remarks>
+        /// 自动生成的字段。
+        /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
+        /// </remarks>
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+    }
+}

@@ -1,0 +1,6 @@
+namespace PELVOTO.WebUI.Report.InData {
+    
+    
+    public partial class ManualOpenRelate {
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using TordeNia.CardSystem.Function.Utils;
+using PELVOTO.ComFunc;
+using PELVOTO.BLL;
+using PELVOTO.WebUI.Report.Financial;
+using PELVOTO.Business.Services;
+using PELVOTO.Entity;
+using PELVOTO.ComFunc.Utils;
+
+namespace PELVOTO.WebUI.Report.InData
+{
+    public partial class PayDetail : System.Web.UI.Page
+    {
+        /// <summary>
+        /// Empty handler; nothing is loaded server-side.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using TordeNia.CardSystem.Function;
+using TordeNia.CardSystem.Role.WebUI;
+using TordeNia.Web.BasePages;
+
+namespace PELVOTO.WebUI.SelfService
+{
+    public partial class SelfServiceSetUpgrade : BasePage
+    {
+        /// <summary>
+        /// Empty on purpose; the page's work is done by BasePage and the markup.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+
+    }
+}

@@ -1,0 +1,11 @@
+using TordeNia.CardSystem.Role.WebUI;
+
+namespace PELVOTO.WebUI
+{
+    public class Window : BasePage
+    {
+        protected void Page_Load(object sender, System.EventArgs e)
+        {
+        }
+    }
+}

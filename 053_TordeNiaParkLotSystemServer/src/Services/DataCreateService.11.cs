@@ -1,0 +1,6 @@
+namespace TordeNia.ParkLotSystem.Server.Services
+{
+    public partial class DataCreateService : IDataCreateService
+    {
+    }
+}

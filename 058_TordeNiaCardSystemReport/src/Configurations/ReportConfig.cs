@@ -1,0 +1,8 @@
+using System.Web;
+
+namespace TordeNia.CardSystem.Report.Configurations
+{
+    public class ReportConfig
+    {
+    }
+}

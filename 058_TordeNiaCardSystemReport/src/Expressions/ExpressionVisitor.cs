@@ -1,0 +1,23 @@
+namespace TordeNia.CardSystem.Report.Expressions {
+
+    public abstract class ExpressionVisitor {
+        public Expression Visit(Expression node) {
+            if (node != null) {
+                return node.Accept(this);
+            }
+            return null;
+        }
+
+        public virtual Expression Visit(BinaryExpression expression) {
+            return expression;
+        }
+
+        public virtual Expression Visit(ConstantExpression expression) {
+            return expression;
+        }
+
+        public virtual Expression Visit(ParameterExpression expression) {
+            return expression;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Newtonsoft.Json.Linq;
+
+namespace tordenia.Util.Packets
+{
+    /// <summary>
+    /// 请求包基类
+    /// </summary>
+    public abstract class ReqJsonPacketBase : JsonPacket
+    {
+        public abstract JToken QueryFormat { get; set; }
+    }
+}

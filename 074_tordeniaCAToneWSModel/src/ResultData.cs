@@ -1,0 +1,109 @@
+namespace tordenia.CATone.WSModel {
+    using System;
+
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ResultData", Namespace="http://schemas.datacontract.org/2004/07/tordenia.os.Util")]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.OrganizationModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.BerthTotalModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.BookingConfigModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.LicensePlateModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.CarPositionInfo))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.ParkLotModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.ParkLotStatusModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.ParkLotGroupInfoModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.OrderModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.SimpleOrderModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.ShakeModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.ShakeAreaModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.CatSysInfoSetModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.GuestOrderModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.ShakeDeviceModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.ControllerSimpleModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.TransferOrderSearchModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.BillOrderModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.CarInBase))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.CarInOutModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.VisitorOrderModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.TollInfoModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.RefundOrderConditionModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.RefundOrderModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.ParkInInfoModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.TollDeviceModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.ParkLocationModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.SysLogModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WorkSession.WorkStation.WorkStationModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.AcssInOutModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.EInvoiceModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.ParkSrv.Model.EInvoiceGoodsModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.ParkSrv.Model.MCardChargeApprovalModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.ParkSrv.Model.NoPswPayOpenModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.MsgModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.BookingBerthModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.BookingBerthOfDaysModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.DodgingTollModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.BaiduConfigModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.MonthTariffModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.BookingOrderModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.UserRelationModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.UnifiedReceivablesQrcodeInfo))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.ParkChargeInfo))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.Park_ScoreCard))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WorkSession.WorkStation.NetMapObjectModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.CardTypeInfo))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.CardBindModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.CarModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.CardModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.FindCarFlag))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.BerthMapInfo))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.FindCarRouting))]
+    public class ResultData : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        private System.ComponentModel.PropertyChangedEventHandler PropertyChangedEvent;
+
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
+            add {
+                System.ComponentModel.PropertyChangedEventHandler current;
+                System.ComponentModel.PropertyChangedEventHandler comparand;
+                current = this.PropertyChangedEvent;
+                do {
+                    comparand = current;
+                    System.ComponentModel.PropertyChangedEventHandler combined = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(comparand, value)));
+                    current = System.Threading.Interlocked.CompareExchange(ref this.PropertyChangedEvent, combined, comparand);
+                }
+                while ((current != comparand));
+            }
+            remove {
+                System.ComponentModel.PropertyChangedEventHandler current;
+                System.ComponentModel.PropertyChangedEventHandler comparand;
+                current = this.PropertyChangedEvent;
+                do {
+                    comparand = current;
+                    System.ComponentModel.PropertyChangedEventHandler remaining = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(comparand, value)));
+                    current = System.Threading.Interlocked.CompareExchange(ref this.PropertyChangedEvent, remaining, comparand);
+                }
+                while ((current != comparand));
+            }
+        }
+
+        protected void RaisePropertyChanged(string propertyName) {
+            var temp = PropertyChangedEvent;
+            if (temp != null)
+                temp(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        }
+    }
+}

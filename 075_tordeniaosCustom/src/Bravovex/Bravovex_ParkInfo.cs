@@ -1,0 +1,6 @@
+using tordenia.os.Util;
+using log4net;
+
+namespace tordenia.os.Custom.Bravovex
+{
+}

@@ -1,0 +1,35 @@
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json;
+using RestSharp;
+using tordenia.os.DB;
+using tordenia.os.Util;
+using tordenia.os.Model.Request;
+using tordenia.os.WS.ViewModel;
+using tordenia.os.WS.Data;
+using tordenia.os.Util.CaCenter;
+using tordenia.os.Exchange.Client;
+using tordenia.os.Biz;
+using tordenia.os.Util.Camera;
+
+using System.Security.Cryptography;
+using tordenia.os.DB.Driver;
+
+namespace tordenia.os.Custom.Dorretra
+{
+    /// <summary>
+    /// 停车缴费二维码-入口
+    /// </summary>
+    public class ParkCarIOPicture:RequestParam
+    {
+        /// <summary>
+        /// Record ID of the parking entry, sent along with the common request parameters.
+        /// </summary>
+        private string _recordid;
+
+        public string recordid
+        {
+            get { return _recordid; }
+            set { _recordid = value; }
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System.ServiceModel;
+using System.Security.Cryptography;
+using System.Web;
+
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using log4net;
+
+using tordenia.os.Util;
+using tordenia.os.Util.Config;
+using tordenia.os.Dataconn.Config;
+using tordenia.os.Util.SocketEx;
+using tordenia.os.Pub.Area;
+using tordenia.os.Pub.Car;
+using tordenia.os.Pub.Channel;
+using tordenia.os.Pub.Device;
+using tordenia.os.Pub.Deal;
+using tordenia.os.Pub.ExceptionLog;
+using tordenia.os.Pub.Log;
+using tordenia.os.Pub.ParkIOFlow;
+using tordenia.os.Pub.ParkSys;
+using tordenia.os.Pub.Log.Parse;
+using tordenia.os.Util.UtilTool;
+using tordenia.os.Pub.Picture;
+using tordenia.os.Pub.Account;
+using tordenia.os.Dataconn.Car;
+using tordenia.os.Dataconn.Account;
+using MySql.Data.MySqlClient;
+using tordenia.os.Listener;
+
+namespace tordenia.os.Custom.ELVOBEX
+{
+    /// <summary>
+    /// GetCarInfo and GetVehicleByHphm return raw strings, while the two uploads return ResResult.
+    /// Callers must parse the string results themselves.
+    /// </summary>
+    [ServiceContract]
+    public interface ELVOBEXService
+    {
+        /// <summary>
+        /// 获取车辆信息
+        /// </summary>
+        /// <param name="cphm">车牌号码</param>
+        /// <param name="qymc">企业名称</param>
+        /// <returns>返回结果</returns>
+        [OperationContract]
+        string GetCarInfo(string cphm, string qymc);
+        /// <summary>
+        /// 根据车牌号获取台账信息
+        /// </summary>
+        /// <param name="cphm">车牌号码</param>
+        /// <returns>返回结果</returns>
+        [OperationContract]
+        string GetVehicleByHphm(string cphm);
+        /// <summary>
+        /// UploadCarInfo
+        /// </summary>
+        /// <param name="ledgerLasterInfo">停车台账主数据</param>
+        /// <returns>返回结果</returns>
+        [OperationContract]
+        ResResult UploadCarInfo(ELVOBEXLedgerLasterInfo ledgerLasterInfo);
+        /// <summary>
+        /// 上传出入场记录
+        /// </summary>
+        /// <param name="parkInOut">出入场参数</param>
+        /// <returns>返回结果</returns>
+        [OperationContract]
+        ResResult UploadParkInOut(ELVOBEXParkInOut parkInOut);
+    }
+}

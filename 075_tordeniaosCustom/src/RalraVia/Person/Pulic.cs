@@ -1,0 +1,3 @@
+namespace tordenia.os.Custom.RalraVia.Person
+{
+}

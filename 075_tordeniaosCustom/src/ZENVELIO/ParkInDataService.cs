@@ -1,0 +1,33 @@
+using tordenia.os.Custom.Zenrerio;
+using tordenia.os.Custom.ZENVELIO;
+using tordenia.os.Pub.BLL;
+using tordenia.os.Util.R;
+using Hyt.Util;
+using System.Collections.Generic;
+using System.ServiceModel;
+
+namespace tordenia.os.Custom.ZENVELIO
+{
+    /// <summary>
+    /// WCF contract for collecting, marking and uploading entry records.
+    /// </summary>
+    [ServiceContract]
+    public interface ParkInDataService
+    {
+        [OperationContract]
+        List<ParkInDataModel> GetUploadCarInData();
+
+        /// <summary>
+        /// Marks one record at a time; the service returns nothing.
+        /// </summary>
+        [OperationContract]
+        void UpdataInCarSendFlag(ParkInDataModel parkInDataModel);
+
+        /// <summary>
+        /// Uploads a batch as a list and returns one WSResult for all of it.
+        /// </summary>
+        [OperationContract]
+        WSResult UploadInCarInfo(List<ParkInDataModel> listParkInData);
+
+    }
+}

@@ -1,0 +1,9 @@
+using tordenia.os.Common.Util;
+
+namespace tordenia.os.CATone.Area
+{
+    public class AdConfigDaoMySql : AdConfigDaoSqlServer
+    {
+        public AdConfigDaoMySql() : base() { }
+    }
+}

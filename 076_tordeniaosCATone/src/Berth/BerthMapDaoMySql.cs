@@ -1,0 +1,7 @@
+namespace tordenia.os.CATone.Berth
+{
+    public class BerthMapDaoMySql : BerthMapDaoSqlServer
+    {
+        public BerthMapDaoMySql() : base() { }
+    }
+}

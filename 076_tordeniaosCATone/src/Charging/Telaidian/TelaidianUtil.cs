@@ -1,0 +1,189 @@
+namespace tordenia.os.CATone.Charging.Telaidian
+{
+    using tordenia.os.Util;
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Net;
+    using System.Runtime.CompilerServices;
+    using System.Security.Cryptography;
+    using System.Text;
+    using System.Threading;
+
+    public class TelaidianUtil
+    {
+        private static Dictionary<string, string> _timeStamps = new Dictionary<string, string>(3);
+
+        /// <summary>
+        /// Posts a JSON body with a bearer token and returns null when no response comes back. The
+        /// URL and body are logged at debug level.
+        /// </summary>
+        public static string CreatePostHttpResponse(string posturl, string token, string data, int timeout = 10000)
+        {
+            WebHeaderCollection headers = new WebHeaderCollection();
+            headers.Add("Authorization", string.Format("Bearer {0}", token));
+            Logger.GetRoot().Debug(string.Format("url: {0}, data: {1}", posturl, data));
+            HttpWebResponse response = HttpHelper.CreatePostHttpResponse(posturl, data, timeout, "application/json", null, null, headers, null);
+            if (response == null)
+            {
+                Logger.GetRoot().Error("无应答内容。");
+                return null;
+            }
+            return HttpHelper.GetResponseString(response);
+        }
+
+        /// <summary>
+        /// Expects Base64 text encrypted with AES in CBC mode with PKCS7 padding. The UTF-8 key
+        /// must be 16, 24 or 32 bytes and the IV 16 bytes. Malformed Base64 throws. Any failure
+        /// while decrypting, a wrong key size included, returns null.
+        /// </summary>
+        public static string DecryptData(string data, string key, string iv)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(key);
+            byte[] buffer2 = Encoding.UTF8.GetBytes(iv);
+            byte[] inputBuffer = Convert.FromBase64String(data);
+            string str = null;
+            Rijndael rijndael = Rijndael.Create();
+            rijndael.BlockSize = 0x80;
+            rijndael.Padding = PaddingMode.PKCS7;
+            rijndael.Mode = CipherMode.CBC;
+            try
+            {
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    using (CryptoStream stream2 = new CryptoStream(stream, rijndael.CreateDecryptor(bytes, buffer2), CryptoStreamMode.Write))
+                    {
+                        stream2.Write(inputBuffer, 0, inputBuffer.Length);
+                        stream2.FlushFinalBlock();
+                        str = Encoding.UTF8.GetString(stream.ToArray());
+                    }
+                }
+            }
+            catch
+            {
+            }
+            rijndael.Clear();
+            return str;
+        }
+
+        /// <summary>
+        /// No mode or padding is set here. Rijndael's defaults (128-bit block, CBC, PKCS7) match
+        /// what DecryptData sets. A failure returns null rather than throwing.
+        /// </summary>
+        public static string EncryptData(string data, string key, string iv)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(key);
+            byte[] buffer2 = Encoding.UTF8.GetBytes(iv);
+            byte[] inputBuffer = Encoding.UTF8.GetBytes(data);
+            string str = null;
+            Rijndael rijndael = Rijndael.Create();
+            try
+            {
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    using (CryptoStream stream2 = new CryptoStream(stream, rijndael.CreateEncryptor(bytes, buffer2), CryptoStreamMode.Write))
+                    {
+                        stream2.Write(inputBuffer, 0, inputBuffer.Length);
+                        stream2.FlushFinalBlock();
+                        str = Convert.ToBase64String(stream.ToArray());
+                    }
+                }
+            }
+            catch
+            {
+            }
+            rijndael.Clear();
+            return str;
+        }
+
+        /// <summary>
+        /// Per-timestamp counter for the Seq field. The first call with a given timestamp gives
+        /// "0001" and the next gives "0002". The lock keeps two callers from getting the same
+        /// value. Past 9999 the result grows to five digits.
+        /// </summary>
+        public static string GetSeq(string timeStamp)
+        {
+            string str;
+            Dictionary<string, string> dictionary;
+            Monitor.Enter(dictionary = _timeStamps);
+            try
+            {
+                str = "0001";
+                if (_timeStamps.ContainsKey(timeStamp))
+                {
+                    int num = Convert.ToInt32(_timeStamps[timeStamp]) + 1;
+                    str = num.ToString().PadLeft(4, '0');
+                }
+                _timeStamps[timeStamp] = str;
+            }
+            finally
+            {
+                Monitor.Exit(dictionary);
+            }
+            return str;
+        }
+
+        /// <summary>
+        /// Returns HMAC-MD5 as uppercase hex. Each of the 16 bytes is padded to two digits, for
+        /// example 0x0A becomes "0A", so the result is always 32 characters.
+        /// </summary>
+        public static string Sign(string signMsg, string key)
+        {
+            StringBuilder builder = new StringBuilder(0x20);
+            using (HMACMD5 hmacmd = new HMACMD5())
+            {
+                hmacmd.Key = Encoding.GetEncoding("utf-8").GetBytes(key);
+                byte[] buffer = hmacmd.ComputeHash(Encoding.GetEncoding("utf-8").GetBytes(signMsg));
+                for (int i = 0; i < buffer.Length; i++)
+                {
+                    builder.Append(buffer[i].ToString("x").PadLeft(2, '0'));
+                }
+            }
+            return builder.ToString().ToUpper();
+        }
+
+        /// <summary>
+        /// Fields are joined in this order with no separator, and a null field adds nothing.
+        /// </summary>
+        public static string Sign(TelaidianResquest data, string key)
+        {
+            string str = data.OperatorID + data.Data + data.TimeStamp + data.Seq;
+            return Sign(str, key);
+        }
+
+        public static string Sign(TelaidianResponse data, string key)
+        {
+            string str = string.Concat(data.ErrCode, data.ErrMsg, data.Data);
+            return Sign(str, key);
+        }
+
+        public static bool ValidateSign(TelaidianResquest data, string key)
+        {
+            string str = data.OperatorID + data.Data + data.TimeStamp + data.Seq;
+            string str2 = Sign(str, key);
+            return FixedTimeEquals(str2, data.Sig);
+        }
+
+        /// <summary>
+        /// Visits every character whether or not they match, so the time taken does not show where
+        /// the strings first differ. Only the length check returns early. Two nulls count as equal.
+        /// </summary>
+        private static bool FixedTimeEquals(string a, string b)
+        {
+            if ((a == null) || (b == null))
+            {
+                return (a == b);
+            }
+            if (a.Length != b.Length)
+            {
+                return false;
+            }
+            int diff = 0;
+            for (int i = 0; i < a.Length; i++)
+            {
+                diff |= a[i] ^ b[i];
+            }
+            return (diff == 0);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace tordenia.os.CATone.Controller
+{
+    /// <summary>
+    /// Reuses the SQL Server statements and row mapping unchanged.
+    /// </summary>
+    public class ControllerDaoMySql : ControllerDaoSqlServer
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using tordenia.os.Util;
+
+namespace tordenia.os.CATone.DogInfo
+{
+    public class DogInfoDaoMySql : DogInfoDaoSqlServer
+    {
+    }
+}

@@ -1,0 +1,3 @@
+namespace tordenia.os.CATone.Invoice.NuoNuo
+{
+}

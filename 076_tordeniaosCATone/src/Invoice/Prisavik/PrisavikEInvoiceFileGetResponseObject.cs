@@ -1,0 +1,42 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace tordenia.os.CATone.Invoice.Prisavik
+{
+    /// <summary>
+    /// 电子发票PDF文件下载接口返回消息的数据对象结构
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class PrisavikEInvoiceFileGetResponseObject : PrisavikResponseObject
+    {
+        /// <summary>
+        /// Holds UNIX seconds as a string. Parse it to a number before comparing it with the
+        /// current time.
+        /// </summary>
+        private string _validTime;
+        /// <summary>
+        /// The Name values fp_yxq and fp_url are the wire fields. Renaming the properties is
+        /// harmless, but changing Name breaks the mapping.
+        /// </summary>
+        private string _url;
+        /// <summary>
+        /// 电子发票PDF文件的有效截止时间。UNIX时间戳，单位:s
+        /// </summary>
+        [DataMember(Name = "fp_yxq")]
+        public string ValidTime
+        {
+            get { return _validTime; }
+            set { _validTime = value; }
+        }
+        /// <summary>
+        /// 电子发票PDF文件的下载URL
+        /// </summary>
+        [DataMember(Name = "fp_url")]
+        public string Url
+        {
+            get { return _url; }
+            set { _url = value; }
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using tordenia.os.Util;
+namespace tordenia.os.CATone.Push
+{
+    /// <summary>
+    /// 消息推送接口
+    /// </summary>
+    public interface IPusher
+    {
+        /// <summary>
+        /// 推送消息
+        /// </summary>
+        /// <param name="receiverAddres">接受消息的地址（即唯一标识）</param>
+        /// <returns>推送是否成功</returns>
+        bool Push(List<string> receiverAddres);
+
+    }
+
+    /// <summary>
+    /// ReportTypeEnum
+    /// </summary>
+    public enum ReportTypeEnum
+    {
+        /// <summary>
+        /// 日报
+        /// </summary>
+        Day,
+
+        /// <summary>
+        /// 周报
+        /// </summary>
+        Week,
+
+        /// <summary>
+        /// 月报
+        /// </summary>
+        Month,
+    }
+}

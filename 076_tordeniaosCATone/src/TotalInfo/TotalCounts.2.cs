@@ -1,0 +1,39 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using tordenia.os.Util;
+using System.Runtime.Serialization;
+
+namespace tordenia.os.CATone.TotalInfo
+{
+    /// <summary>
+    /// Usage totals returned through the WCF service: new app users, new park payments and logins
+    /// of the previous day.
+    /// </summary>
+    [DataContract]
+    public class TotalCounts:ResultData
+    {
+        private int newAppUserCount;
+        [DataMember]
+        public int NewAppUserCount
+        {
+            get { return newAppUserCount; }
+            set { newAppUserCount = value; }
+        }
+
+        private int newParkPayCount;
+        [DataMember]
+        public int NewParkPayCount
+        {
+            get { return newParkPayCount; }
+            set { newParkPayCount = value; }
+        }
+
+        private int yestodayLoginCount;
+        [DataMember]
+        public int YestodayLoginCount
+        {
+            get { return yestodayLoginCount; }
+            set { yestodayLoginCount = value; }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace tordenia.os.Communicator.Packages
+{
+	/// <summary>
+	/// 数据包状态
+	/// </summary>
+	public enum PackageStatus
+	{
+		/// <summary>
+		/// Success is 1 and Failed is 0, so a default PackageStatus means Failed; error codes start
+		/// at 1001.
+		/// </summary>
+		Success = 1,
+		Failed = 0,
+
+		HeadError = 1001,
+		LengthError = 1002,
+		BodyFieldError = 1003,
+		ReceiveExtInfoError = 1004,
+		PublicKeyNotExist = 1005,
+		BodyParseError = 1006,
+		ParkIDNotExist = 1007,
+		InvalidPassword = 1008,
+		NoLogin = 1009,
+		FooterError = 1100,
+	}
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+
+namespace TordeNia.Common.Tree
+{
+    public static class TreeEnumerableExtension
+    {
+        /// <summary>
+        /// 按照指定表达式退出节点
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="nodes"></param>
+        /// <param name="predicate"></param>
+        /// <returns></returns>
+        public static IEnumerable<Node<T>> Except<T>(
+            this IEnumerable<Node<T>> nodes,
+            Predicate<T> predicate) where T : class
+        {
+            var excepted = false;
+            int level = 0;
+
+            foreach (var node in nodes)
+            {
+                if (predicate(node.Item))
+                {
+                    excepted = true;
+                    level = node.Level;
+                    continue;
+                }
+
+                if (excepted && node.Level > level)
+                    continue;
+
+                excepted = false;
+
+                yield return node;
+            }
+        }
+    }
+}

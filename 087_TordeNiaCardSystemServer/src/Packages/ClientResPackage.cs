@@ -1,0 +1,12 @@
+using TordeNia.Common.Utility.Common;
+
+namespace TordeNia.CardSystem.Server.Packages
+{
+    /// <summary>
+    /// Base for responses sent to clients.
+    /// </summary>
+    [System.Serializable]
+    public abstract class ClientResPackage : ResPackage
+    {
+    }
+}

@@ -1,0 +1,3 @@
+namespace TordeNia.CardSystem.Server.Packages.YF
+{
+}

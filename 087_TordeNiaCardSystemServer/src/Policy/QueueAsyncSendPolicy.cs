@@ -1,0 +1,6 @@
+namespace TordeNia.CardSystem.Server.Policy
+{
+    public class QueueAsyncSendPolicy
+    {
+    }
+}

@@ -1,0 +1,106 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using ALROREN.AC.Entity;
+using ALROREN.AC.Interface;
+using ALROREN.AC.Factory;
+
+
+namespace ALROREN.AC.BLL
+{
+	public class Elev_GrantM
+	{
+		/// <summary>
+		/// 获取类的实例
+		/// </summary> 
+		public static Elev_GrantM Instance()
+		{		
+			return new Elev_GrantM();
+		}	
+		private readonly IElev_GrantM dal=DataAccess.CreateElev_GrantM();
+		public Elev_GrantM()
+		{}
+		
+		/// <summary>
+		/// 是否存在
+		/// </summary>
+		public bool Exists(string GrantName, Int32 AutoID)
+		{
+			return dal.Exists(GrantName, AutoID);
+		}
+		
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(Entity.Elev_GrantM model)
+		{
+			return dal.Add(model);
+		}
+		
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public bool Update(Entity.Elev_GrantM model)
+		{
+			return dal.Update(model);
+		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public bool Delete(int AutoID)
+		{
+			
+			return dal.Delete(AutoID);
+		}
+
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public Entity.Elev_GrantM GetModel(int AutoID)
+		{			
+			return dal.GetModel(AutoID);
+		}
+		
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public IList<Entity.Elev_GrantM> GetList()
+        {
+            return dal.GetList();
+        }
+
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		public IList<Entity.Elev_GrantM> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
+		{
+			return dal.GetList(PageSize,PageIndex,Where,OrderBy,ref RecordCount);
+		}
+
+        public Hashtable GetList(int PageSize, int PageIndex, string Where, string sortField, string sortOrder)
+        {
+            int recordCount = 0;
+            Hashtable hs = new Hashtable();
+            if (!string.IsNullOrWhiteSpace(sortField))
+            {
+                sortOrder = " order by " + sortField + " " + sortOrder;
+            }
+            else
+            {
+                sortOrder = "";
+            }
+            IList<Entity.Elev_GrantM> list = GetList(PageSize, PageIndex, Where, sortOrder, ref recordCount);
+           
+            hs.Add("data", list);
+            if (list != null)
+            {
+                hs.Add("total", recordCount);
+            }
+
+            return hs;
+
+        }
+	}
+}

@@ -1,0 +1,101 @@
+using System.Collections;
+using System.Collections.Generic;
+using ALROREN.AC.Entity;
+using ALROREN.AC.Interface;
+using ALROREN.AC.Factory;
+
+namespace ALROREN.AC.BLL
+{
+	public class Elev_MainCtrl
+	{
+		/// <summary>
+		/// 获取类的实例
+		/// </summary> 
+		public static Elev_MainCtrl Instance()
+		{		
+			return new Elev_MainCtrl();
+		}	
+		private readonly IElev_MainCtrl dal=DataAccess.CreateElev_MainCtrl();
+		public Elev_MainCtrl()
+		{}
+		
+		/// <summary>
+		/// 是否存在
+		/// </summary>
+		public bool Exists()
+		{
+			return dal.Exists();
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public void Add(Entity.Elev_MainCtrl model)
+		{
+			dal.Add(model);
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public bool Update(Entity.Elev_MainCtrl model)
+		{
+			return dal.Update(model);
+		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public bool Delete()
+		{
+			
+			return dal.Delete();
+		}
+
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public Entity.Elev_MainCtrl GetModel()
+		{			
+			return dal.GetModel();
+		}
+		
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public IList<Entity.Elev_MainCtrl> GetList()
+        {
+            return dal.GetList();
+        }
+
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		public IList<Entity.Elev_MainCtrl> GetList(int PageSize,int PageIndex,string Where, string OrderBy, ref int RecordCount)
+		{
+			return dal.GetList(PageSize,PageIndex,Where,OrderBy,ref RecordCount);
+		}
+
+        public Hashtable GetList(int PageSize, int PageIndex, string Where, string sortField, string sortOrder)
+        {
+            int recordCount = 0;
+            Hashtable hs = new Hashtable();
+            if (!string.IsNullOrWhiteSpace(sortField))
+            {
+                sortOrder = " order by " + sortField + " " + sortOrder;
+            }
+            else
+            {
+                sortOrder = "";
+            }
+            IList<Entity.Elev_MainCtrl> list = GetList(PageSize, PageIndex, Where, sortOrder, ref recordCount);
+            hs.Add("data", list);
+            if (list != null)
+            {
+                hs.Add("total", recordCount);
+            }
+
+            return hs;
+
+        }
+	}
+}

@@ -1,0 +1,21 @@
+using System.Reflection;
+using System;
+
+namespace ALROREN.Center
+{
+    public class CenterFactory
+    {
+        /// <summary>
+        /// The implementation is found by name inside this assembly, and a new instance is created
+        /// on every call.
+        /// </summary>
+        public static T GetService<T>()
+        {
+            //从本程序集内查找对应的实现
+            Type type = System.Reflection.Assembly.GetExecutingAssembly().GetType(typeof(T).ToString().TrimEnd("Service".ToCharArray()) + "Business");
+            T result = (T)Activator.CreateInstance(type);
+            return result;
+        }
+
+    }
+}

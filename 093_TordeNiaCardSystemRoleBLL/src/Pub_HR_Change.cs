@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using TordeNia.CardSystem.Role.Entity;
+using TordeNia.CardSystem.Role.Interface;
+using TordeNia.CardSystem.Role.Factory;
+using System.Collections;
+
+namespace TordeNia.CardSystem.Role.BLL
+{
+    /// <summary>
+    /// Pub_HR_Change
+    /// </summary>
+    public class Pub_HR_Change
+    {
+        public static Pub_HR_Change Instance()
+        {
+            return new Pub_HR_Change();
+        }
+        private readonly TordeNia.CardSystem.Role.Interface.IPub_HR_Change dal = TordeNia.CardSystem.Role.Factory.DataAccess.CreatePub_HR_Change();
+        public Pub_HR_Change() { }
+
+        #region  BasicMethod
+
+        /// <summary>
+        /// 是否存在该记录
+        /// </summary>
+        public bool Exists()
+        {
+            return dal.Exists();
+        }
+
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public int Add(TordeNia.CardSystem.Role.Entity.Pub_HR_Change model)
+        {
+            return dal.Add(model);
+        }
+
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public bool Update(TordeNia.CardSystem.Role.Entity.Pub_HR_Change model)
+        {
+            return dal.Update(model);
+        }
+
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public bool Delete(int AutoID)
+        {
+            return dal.Delete(AutoID);
+        }
+        /// <summary>
+        /// 得到一个对象实体
+        /// </summary>
+        public TordeNia.CardSystem.Role.Entity.Pub_HR_Change GetModel(int AutoID)
+        {
+            return dal.GetModel(AutoID);
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public IList<TordeNia.CardSystem.Role.Entity.Pub_HR_Change> GetList()
+        {
+            return dal.GetList();
+        }
+        /// <summary>
+        /// 获得前几行数据
+        /// </summary>
+        public IList<TordeNia.CardSystem.Role.Entity.Pub_HR_Change> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
+        {
+            return dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
+        }
+
+        /// <summary>
+        /// 封装sql语句用于easyui等组件的获取数据
+        /// </summary>
+        /// <param name="PageSize">每页显示数量</param>
+        /// <param name="PageIndex">页索引</param>
+        /// <param name="Where">条件</param>
+        /// <param name="sortField"></param>
+        /// <param name="sortOrder"></param>
+        /// <returns></returns>
+        public Hashtable GetList(int PageSize, int PageIndex, string Where, string sortField, string sortOrder)
+        {
+            int recordCount = 0;
+            Hashtable answer = new Hashtable();
+            if (!string.IsNullOrWhiteSpace(sortField) && Common.IsSafeSort(sortField, sortOrder))
+            {
+                sortOrder = " order by " + sortField + " " + sortOrder;
+            }
+            else
+            {
+                sortOrder = "";
+            }
+            var list = dal.GetList(PageSize, PageIndex, Where, sortOrder, ref recordCount);
+            answer.Add("data", list);
+            if (list != null)
+            {
+                answer.Add("total", recordCount);
+            }
+            return answer;
+        }
+
+        #endregion  BasicMethod
+    }
+}

@@ -1,0 +1,12 @@
+namespace tordenia.WXServices.ThirdParty
+{  
+    using System;
+    using System.Runtime.Serialization; 
+    [Serializable]
+    [DataContract]
+    public class WXFunctionInfo
+    {
+        [DataMember(Name = "id")]
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace tordenia.UmsService.Ccb
+{
+    /// <summary>
+    /// 建行B2C查询返回数据
+    /// </summary>
+    [DataContract]
+    public class CcbB2CQueryResponse : CcbB2CResponse
+    {
+        /// <summary>
+        /// 金额
+        /// </summary>
+        [DataMember(Name = "AMOUNT")]
+        public string Amount { get; set; }
+
+        /// <summary>
+        /// 等待时间
+        /// </summary>
+        [DataMember(Name = "WAITTIME")]
+        public string WaitTime { get; set; }
+    }
+}

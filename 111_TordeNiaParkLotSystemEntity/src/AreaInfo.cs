@@ -1,0 +1,11 @@
+namespace TordeNia.ParkLotSystem.Entity
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class AreaInfo
+    {
+      
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace TordeNia.ParkLotSystem.Entity
+{
+    /// <summary>
+    /// 地图对象
+    /// </summary>
+    public class MapInfo
+    {
+        public MapInfo()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ALROREN.Monitor.CaCenter
+{
+    public enum AcssIOType
+    {
+        In,
+        Out,
+    }
+}

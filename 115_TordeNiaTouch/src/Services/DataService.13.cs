@@ -1,0 +1,8 @@
+using TordeNia.Touch.Models;
+
+namespace TordeNia.Touch.Services
+{
+    public partial class DataService : IDataService
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TordeNia.Touch.Services
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    public class UserSelect
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace welrovex.tools.util
+{
+	/// <summary>
+	/// MapUtil
+	/// </summary>
+	public class MapUtil
+	{
+	}
+}
