@@ -21,7 +21,7 @@ namespace TordeNia.CardSystem.Role.Interface
         /// <param name="Where">查询条件</param>
         /// <param name="OrderBy">排序字段</param>
         /// <param name="RecordCount">总行数</param>
-        DataSet GetList(string TableName, string PrimaryKey, int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        DataSet GetList(string TableName, string PrimaryKey, int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
 
         /// <summary>
         /// 通用方法：是否存在查询记录

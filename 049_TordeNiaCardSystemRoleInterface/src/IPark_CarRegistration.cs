@@ -58,6 +58,6 @@ namespace TordeNia.CardSystem.Role.Interface
         /// <summary>
         /// 获得前几行数据
         /// </summary>
-        IList<Park_CarRegistration> GetList(int pageSize, int pageIndex, string where, string orderBy, out int recordCount);
+        IList<Park_CarRegistration> GetList(int pageSize, int pageIndex, string where, string orderBy, ref int recordCount);
     }
 }

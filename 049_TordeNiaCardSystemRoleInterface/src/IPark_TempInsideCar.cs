@@ -47,6 +47,6 @@ namespace TordeNia.CardSystem.Role.Interface
         /// <summary>
         /// 获得前几行数据
         /// </summary>
-        IList<Park_TempInsideCar> GetList(int pageSize, int pageIndex, string where, string orderBy, out int recordCount);
+        IList<Park_TempInsideCar> GetList(int pageSize, int pageIndex, string where, string orderBy, ref int recordCount);
     }
 }

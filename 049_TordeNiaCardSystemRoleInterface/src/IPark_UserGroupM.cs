@@ -16,6 +16,6 @@ namespace TordeNia.CardSystem.Role.Interface
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        IList<Park_UserGroupM> GetList(int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        IList<Park_UserGroupM> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
     }
 }

@@ -43,6 +43,6 @@ namespace TordeNia.CardSystem.Role.Interface
         /// <summary>
         /// Returns one page of change records and the total match count through RecordCount.
         /// </summary>
-        IList<Pub_HR_Change> GetList(int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        IList<Pub_HR_Change> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
     }
 }

@@ -53,7 +53,7 @@ namespace TordeNia.CardSystem.Role.Interface
         /// <summary>
         /// 获得前几行数据
         /// </summary>
-        IList<Pub_HR_Dept> GetList(int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        IList<Pub_HR_Dept> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
 
         /// <summary>
         /// 业务的子公司唯一判断

@@ -83,11 +83,11 @@ namespace TordeNia.CardSystem.Role.Interface
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        IList<Pub_HR_User> GetList(int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        IList<Pub_HR_User> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
 
         /// <summary>
         /// Paged query that returns view rows instead of base entities, with the total match count.
         /// </summary>
-        IList<vw_Pub_HR_User> GetListVW(int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        IList<vw_Pub_HR_User> GetListVW(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
     }
 }

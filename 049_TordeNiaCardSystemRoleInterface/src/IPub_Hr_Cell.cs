@@ -42,11 +42,11 @@ namespace TordeNia.CardSystem.Role.Interface
         /// <summary>
         /// 获得前几行数据
         /// </summary>
-        IList<Pub_Hr_Cell> GetList(int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        IList<Pub_Hr_Cell> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
 
         /// <summary>
         /// Paged query that returns cell view rows, with the total match count.
         /// </summary>
-        IList<VW_HR_Cell> GetListVW(int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        IList<VW_HR_Cell> GetListVW(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
     }
 }

@@ -59,11 +59,11 @@ namespace TordeNia.CardSystem.Role.Interface
         /// <summary>
         /// 获得前几行数据
         /// </summary>
-        IList<Pub_Operator> GetList(int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        IList<Pub_Operator> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
 
         /// <summary>
         /// Paged query that returns operator view rows, with the total match count.
         /// </summary>
-        IList<VW_Operator> GetListVW(int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        IList<VW_Operator> GetListVW(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
     }
 }

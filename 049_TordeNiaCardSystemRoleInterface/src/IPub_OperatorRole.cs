@@ -42,6 +42,6 @@ namespace TordeNia.CardSystem.Role.Interface
         /// <summary>
         /// 获得前几行数据
         /// </summary>
-        IList<Pub_OperatorRole> GetList(int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        IList<Pub_OperatorRole> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
     }
 }

@@ -46,6 +46,6 @@ namespace TordeNia.CardSystem.Role.Interface
         /// <summary>
         /// 获得前几行数据
         /// </summary>
-        IList<Pub_Role_Resource> GetList(int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        IList<Pub_Role_Resource> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
     }
 }

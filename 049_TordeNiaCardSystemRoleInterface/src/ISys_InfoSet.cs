@@ -18,7 +18,7 @@ namespace TordeNia.CardSystem.Role.Interface
         /// <summary>
         /// 获得前几行数据
         /// </summary>
-        IList<Sys_InfoSet> GetList(int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        IList<Sys_InfoSet> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
 
         /// <summary>
         /// 加载客户编号

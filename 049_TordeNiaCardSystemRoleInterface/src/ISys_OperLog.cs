@@ -36,6 +36,6 @@ namespace TordeNia.CardSystem.Role.Interface
         /// <summary>
         /// 获得前几行数据
         /// </summary>
-        IList<Sys_OperLog> GetList(int PageSize, int PageIndex, string Where, string OrderBy, out int RecordCount);
+        IList<Sys_OperLog> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount);
     }
 }

@@ -103,14 +103,14 @@ namespace PELVOTO.Charge.PeriodComputer
                 return 0;
 
             // Spans longer than 24 hours count as cross-day; exactly 24 hours is still every-day.
-            TariffType type = span > H24 ? TariffType.Trans24H : TariffType.EveryDay;
+            TariffType type = span > H24 ? TariffType.GT24 : TariffType.LT24;
 
             Tables = _service.Search(areaNo, carType);
             if (Tables == null || Tables.Count() == 0)
                 throw new Exception("未找到给定区域和车型对应的收费表");
 
             if (Tables == null || Tables.Count() == 0)
-                throw new Exception(String.Format("未找到给定区域和车型对应的{0}表", type == TariffType.EveryDay ? "当天" : "跨天"));
+                throw new Exception(String.Format("未找到给定区域和车型对应的{0}表", type == TariffType.LT24 ? "当天" : "跨天"));
 
 
             var days = SplitDays(start, start + span);

@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using PELVOTO.Charge;
+using PELVOTO.Charge.Cards;
+using PELVOTO.Charge.Discount;
+using PELVOTO.Charge.PeriodComputer;
+using PELVOTO.Charge.Services;
+using Xunit;
+
+namespace PELVOTO.Tests
+{
+    public class ChargeTests
+    {
+        // A temporary car's stay priced on the default area's tariff: 5 for each started hour.
+        class TariffService : ICalculateDataService
+        {
+            public DateTime In;
+            public TimeSpan FreeTimeSpan;
+
+            public IOContext CreateIOContext(string credential, CredentialType credentialType)
+            {
+                var io = new IOContext { Card = new HCard { CardNo = credential } };
+                io.Add(new IORecord { CardNo = credential, InTime = In, Area = new Area { AreaNo = "01" } });
+                return io;
+            }
+
+            public IEnumerable<TariffTable> Search(string areaNo, int carType)
+            {
+                Assert.Equal(Area.DEFAULT_AREA_NO, areaNo);
+                var tables = new List<TariffTable>();
+                foreach (TariffType type in new[] { TariffType.LT24, TariffType.GT24 })
+                {
+                    var table = new TariffTable { Type = type, CalendarType = CalendarType.Normal, AreaNo = areaNo, CarType = carType };
+                    table.AddPeroid(new TariffPeriod { Start = new DateTime(1970, 1, 1), SectTime = TimeSpan.FromMinutes(15) });
+                    for (int slot = 0; slot < 96; slot++)
+                    {
+                        var row = table.NewRow();
+                        row.Start = new DateTime(1970, 1, 1).AddMinutes(15 * slot);
+                        row.End = row.Start.AddMinutes(15);
+                        for (int i = 0; i < 96; i++) row[i] = 5 * ((i + 4) / 4);
+                        table.Add(row);
+                    }
+                    tables.Add(table);
+                }
+                return tables;
+            }
+
+            public Calendar BuildCalendar() { return new Calendar(false, false); }
+
+            public CalculateContext BuildCalculateContext() { return new CalculateContext { FreeTimeSpan = FreeTimeSpan, DefaultCarType = 1 }; }
+
+            public IDiscountProvider GetDiscountProvider(DiscountCategory category) { throw new NotSupportedException(); }
+        }
+
+        static CalcResult Calculate(TariffService service, DateTime exit)
+        {
+            ICalculate calculate = new DefaultCalculate(service, new ComputerFactory(service));
+            return calculate.Calculate(new Parameters { Credential = "A001", CarType = -1, CalcEndTime = exit });
+        }
+
+        class ComputerFactory : ComputerAbstractFactory
+        {
+            readonly IComputeDataService _service;
+            public ComputerFactory(IComputeDataService service) { _service = service; }
+            public override ComputerBase CreateComputer() { return new DefaultComputer(_service); }
+            public override ComputerBase CreateRepeatComputer() { return new RepeatComputer(_service); }
+        }
+
+        [Fact]
+        public void StayOfTwoHoursTwentyPaysThreeStartedHours()
+        {
+            var service = new TariffService { In = new DateTime(2026, 3, 2, 8, 0, 0) };
+            CalcResult result = Calculate(service, new DateTime(2026, 3, 2, 10, 20, 30));
+
+            Assert.Equal(200, result.Status);
+            Assert.Equal(15m, result.TotalAmount);
+            Assert.Equal(new DateTime(2026, 3, 2, 10, 20, 0), result.CalcEndTime);
+        }
+
+        [Fact]
+        public void StayWithinFreeTimeIsRejectedAsFree()
+        {
+            var service = new TariffService { In = new DateTime(2026, 3, 2, 8, 0, 0), FreeTimeSpan = TimeSpan.FromMinutes(15) };
+            CalcResult result = Calculate(service, new DateTime(2026, 3, 2, 8, 10, 0));
+
+            Assert.Equal(ResultExceptionType.CarIsFree, result.Status);
+            Assert.Equal(0m, result.TotalAmount);
+        }
+    }
+}
