@@ -5,7 +5,6 @@ using System.Text;
 using System.Data.SqlClient;
 using TordeNia.CardSystem.Function;
 using ALROREN.AM.Interface;
-using ALROREN.AM.Enum;
 using ALROREN.AM.Entity;
 namespace ALROREN.AM.DAL
 {

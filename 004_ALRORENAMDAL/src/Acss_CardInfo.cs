@@ -231,7 +231,7 @@ namespace ALROREN.AM.DAL
             return tList;
         }
 
-        public IList<ALROREN.AM.Entity.VW_AcssCardInfo> GetListVW(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
+        public IList<MELTERIA.Entity.VW_AcssCardInfo> GetListVW(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
         {
             if (string.IsNullOrWhiteSpace(Where))
             {
@@ -249,18 +249,18 @@ namespace ALROREN.AM.DAL
             parameters[0].Value = PageSize;
             parameters[1].Value = PageIndex;
             parameters[2].Value = Where;
-            parameters[3].Value = "VW_AcssCardInfo";
+            parameters[3].Value = "MELTERIA.Entity.VW_AcssCardInfo";
             parameters[4].Value = "*";
             parameters[5].Value = OrderBy;
             parameters[6].Value = "CardNo";
 
             DataSet ds = DbHelperMSSQL.RunProcedure("Pageation", parameters, "ds");
-            IList<ALROREN.AM.Entity.VW_AcssCardInfo> tList = new List<ALROREN.AM.Entity.VW_AcssCardInfo>();
+            IList<MELTERIA.Entity.VW_AcssCardInfo> tList = new List<MELTERIA.Entity.VW_AcssCardInfo>();
             if (ds != null)
             {
                 if (ds.Tables[0] != null)
                 {
-                    tList = ALROREN.AM.Entity.VW_AcssCardInfo.GetList(ds.Tables[0]);
+                    tList = MELTERIA.Entity.VW_AcssCardInfo.GetList(ds.Tables[0]);
                 }
                 RecordCount = Convert.ToInt32(ds.Tables[1].Rows[0][0].ToString());
             }

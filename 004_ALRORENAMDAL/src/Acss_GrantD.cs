@@ -37,7 +37,7 @@ namespace ALROREN.AM.DAL
         /// <summary>
         /// 增加一条数据
         /// </summary>
-        public int Add(ALROREN.AM.Entity.Acss_GrantD model)
+        public int Add(MELTERIA.Entity.Acss_GrantD model)
         {
 
             int result = 0;
@@ -71,7 +71,7 @@ namespace ALROREN.AM.DAL
         /// <summary>
         /// 更新一条数据
         /// </summary>
-        public bool Update(ALROREN.AM.Entity.Acss_GrantD model)
+        public bool Update(MELTERIA.Entity.Acss_GrantD model)
         {
             int result = 0;
             SqlParameter[] parameters = {
@@ -119,7 +119,7 @@ namespace ALROREN.AM.DAL
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public ALROREN.AM.Entity.Acss_GrantD GetModel(int AutoID)
+        public MELTERIA.Entity.Acss_GrantD GetModel(int AutoID)
         {
 
             SqlParameter[] parameters = {
@@ -130,7 +130,7 @@ namespace ALROREN.AM.DAL
             {
                 if (dr.Read())
                 {
-                    return new ALROREN.AM.Entity.Acss_GrantD(dr);
+                    return new MELTERIA.Entity.Acss_GrantD(dr);
                 }
                 else
                 {
@@ -141,17 +141,17 @@ namespace ALROREN.AM.DAL
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public IList<ALROREN.AM.Entity.Acss_GrantD> GetList()
+        public IList<MELTERIA.Entity.Acss_GrantD> GetList()
         {
             SqlParameter[] parameters = new SqlParameter[] { };
-            IList<ALROREN.AM.Entity.Acss_GrantD> list = new List<ALROREN.AM.Entity.Acss_GrantD>();
+            IList<MELTERIA.Entity.Acss_GrantD> list = new List<MELTERIA.Entity.Acss_GrantD>();
             try
             {
                 using (IDataReader dr = DbHelperMSSQL.RunProcedure("Acss_GrantD_GetList", parameters))
                 {
                     while (dr.Read())
                     {
-                        list.Add(new ALROREN.AM.Entity.Acss_GrantD(dr));
+                        list.Add(new MELTERIA.Entity.Acss_GrantD(dr));
 
                     }
 
@@ -167,7 +167,7 @@ namespace ALROREN.AM.DAL
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public IList<ALROREN.AM.Entity.Acss_GrantD> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
+        public IList<MELTERIA.Entity.Acss_GrantD> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
         {
             if (string.IsNullOrWhiteSpace(Where))
             {
@@ -190,12 +190,12 @@ namespace ALROREN.AM.DAL
             parameters[5].Value = OrderBy;
             parameters[6].Value = "AutoID";
             DataSet ds = DbHelperMSSQL.RunProcedure("Pageation", parameters, "ds");
-            IList<ALROREN.AM.Entity.Acss_GrantD> rlist = new List<ALROREN.AM.Entity.Acss_GrantD>();
+            IList<MELTERIA.Entity.Acss_GrantD> rlist = new List<MELTERIA.Entity.Acss_GrantD>();
             if (ds != null)
             {
                 if (ds.Tables[0] != null)
                 {
-                    rlist = ALROREN.AM.Entity.Acss_GrantD.GetList(ds.Tables[0]);
+                    rlist = MELTERIA.Entity.Acss_GrantD.GetList(ds.Tables[0]);
                 }
                 RecordCount = Convert.ToInt32(ds.Tables[1].Rows[0][0].ToString());
             }

@@ -52,7 +52,7 @@ namespace ALROREN.AM.DAL
             return false;
         }
 
-        public long Add(ALROREN.AM.Entity.Acss_IORecord model)
+        public long Add(MELTERIA.Entity.Acss_IORecord model)
         {
             int flag = 0;
             SqlParameter[] parameters ={
@@ -79,7 +79,7 @@ namespace ALROREN.AM.DAL
             DbHelperMSSQL.RunProcedure("Acss_IORecord_ADD", parameters, out flag);
             return Convert.ToInt32(parameters[0].Value.ToString());
         }
-        public bool Update(ALROREN.AM.Entity.Acss_IORecord model)
+        public bool Update(MELTERIA.Entity.Acss_IORecord model)
         {
             int flag = 0;
             SqlParameter[] parameters ={
@@ -131,7 +131,7 @@ namespace ALROREN.AM.DAL
             }
         }
 
-        public ALROREN.AM.Entity.Acss_IORecord GetModel(long AutoID)
+        public MELTERIA.Entity.Acss_IORecord GetModel(long AutoID)
         {
             SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.BigInt)			};
@@ -141,28 +141,28 @@ namespace ALROREN.AM.DAL
             {
                 if (reader.Read())
                 {
-                    return new ALROREN.AM.Entity.Acss_IORecord(reader);
+                    return new MELTERIA.Entity.Acss_IORecord(reader);
                 }
             }
             return null;
         }
 
-        public IList<ALROREN.AM.Entity.Acss_IORecord> GetList()
+        public IList<MELTERIA.Entity.Acss_IORecord> GetList()
         {
             SqlParameter[] parameters ={};
-            IList<ALROREN.AM.Entity.Acss_IORecord> list = new List<ALROREN.AM.Entity.Acss_IORecord>();
+            IList<MELTERIA.Entity.Acss_IORecord> list = new List<MELTERIA.Entity.Acss_IORecord>();
 
             using (IDataReader reader = DbHelperMSSQL.RunProcedure("Acss_IORecord_GetList", parameters))
             {
                 while (reader.Read())
                 {
-                    list.Add(new ALROREN.AM.Entity.Acss_IORecord(reader));
+                    list.Add(new MELTERIA.Entity.Acss_IORecord(reader));
                 }
             }
             return list;
         }
 
-        public IList<ALROREN.AM.Entity.Acss_IORecord> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
+        public IList<MELTERIA.Entity.Acss_IORecord> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
         {
             if (string.IsNullOrWhiteSpace(Where))
             {
@@ -185,12 +185,12 @@ namespace ALROREN.AM.DAL
             parameters[5].Value = OrderBy;
             parameters[6].Value = "AutoID";
             DataSet reader = DbHelperMSSQL.RunProcedure("Pageation", parameters, "ds");
-            IList<ALROREN.AM.Entity.Acss_IORecord> list = new List<ALROREN.AM.Entity.Acss_IORecord>();
+            IList<MELTERIA.Entity.Acss_IORecord> list = new List<MELTERIA.Entity.Acss_IORecord>();
             if (reader != null)
             {
                 if (reader.Tables[0] != null)
                 {
-                    list = ALROREN.AM.Entity.Acss_IORecord.GetList(reader.Tables[0]);
+                    list = MELTERIA.Entity.Acss_IORecord.GetList(reader.Tables[0]);
                 }
                 RecordCount = Convert.ToInt32(reader.Tables[1].Rows[0][0].ToString());
             }

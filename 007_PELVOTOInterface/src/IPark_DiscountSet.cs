@@ -56,6 +56,7 @@ namespace PELVOTO.Interface
         /// Returns a DataTable rather than entities, filtered by a raw where string.
         /// </summary>
         DataTable GetExportData(string where);
+        DataTable GetVisitoCarRegisterExportData(string where);
         #endregion  绑定列表到GridView
     }
 }

@@ -16,6 +16,7 @@ namespace PELVOTO.Interface
         bool Update(Park_GrantM model);
         bool Delete(int AutoID);
         Park_GrantM GetModel(int AutoID);
+        Park_GrantM GetModel(string name);
         //根据指定授权ID的授权数据复制出一份新的授权数据（Park_GrantM、Park_GrantD）
         bool CopyParkGrantM(int AutoID, int COperID);
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using System.Web;
+using tordenia.Util.Result;
 
 namespace tordenia.os.Util
 {

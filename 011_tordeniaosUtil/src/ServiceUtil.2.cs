@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.ServiceModel.Configuration;
+using TordeNia.CardSystem.Server.Network;
 
 namespace tordenia.os.Util
 {

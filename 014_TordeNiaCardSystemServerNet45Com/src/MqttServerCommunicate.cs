@@ -101,9 +101,9 @@ namespace TordeNia.CardSystem.Server.Net45.Communicate.Mqtt
             // Each state change is logged with the address and port so lines from several servers
             // can be told apart.
             Logger.Info(string.Format("[{0}:{1}]MQTT服务 - 启动中......", ServerUri, Port));
-            Status = CommunicatorStatus.Starting;
-            // StartedHandler fires twice per Open: first here with Starting, then from
-            // OnServerStarted with Running.
+            Status = CommunicatorStatus.Connecting;
+            // StartedHandler fires twice per Open: first here with Connecting, then from
+            // OnServerStarted with Open.
             if (StartedHandler != null)
                 StartedHandler(this, new MqttServerStartedEventArgs(Status));
             var result = false;
@@ -152,7 +152,7 @@ namespace TordeNia.CardSystem.Server.Net45.Communicate.Mqtt
             {
                 // The returned task is not awaited, so this try only sees exceptions thrown before
                 // StartAsync hands back its task; a failure after that leaves the result true, and
-                // Running is only set later by OnServerStarted.
+                // Open is only set later by OnServerStarted.
                 _mqttServer.StartAsync(configuration);
                 // A true result means the start was requested, not that the server is listening
                 // yet.
@@ -160,7 +160,7 @@ namespace TordeNia.CardSystem.Server.Net45.Communicate.Mqtt
             }
             catch (Exception ex)
             {
-                Status = CommunicatorStatus.Stopped;
+                Status = CommunicatorStatus.Close;
                 Logger.Error(string.Format("[{0}:{1}]MQTT服务 - 启动失败时出现错误：", ServerUri, Port), ex);
             }
             return result;
@@ -168,7 +168,7 @@ namespace TordeNia.CardSystem.Server.Net45.Communicate.Mqtt
 
         private void OnServerStarted(EventArgs e)
         {
-            Status = CommunicatorStatus.Running;
+            Status = CommunicatorStatus.Open;
             Logger.Info(string.Format("[{0}:{1}]MQTT服务 - 已启动", ServerUri, Port));
             if (StartedHandler != null)
                 StartedHandler(this, new MqttServerStartedEventArgs(Status));
@@ -191,7 +191,7 @@ namespace TordeNia.CardSystem.Server.Net45.Communicate.Mqtt
             }
             Logger.Info(string.Format("[{0}:{1}]MQTT服务 - 客户端[{2}]断开连接", ServerUri, Port, e.ClientId));
             if (ClientDisconnectedHandler != null)
-                ClientDisconnectedHandler(this, new MqttServerClientDisconnectedEventArgs(e.ClientId, e.DisconnectType, e.Endpoint));
+                ClientDisconnectedHandler(this, new MqttServerClientDisconnectedEventArgs(e.ClientId, (TordeNia.CardSystem.Server.Communicate.Mqtt.MqttClientDisconnectType)e.DisconnectType, e.Endpoint));
         }
 
         private void OnServerClientConnected(MQTTnet.Server.MqttServerClientConnectedEventArgs e)
@@ -223,7 +223,7 @@ namespace TordeNia.CardSystem.Server.Net45.Communicate.Mqtt
             // mqttApplicationMessage.
             string _msg = e.ApplicationMessage.ConvertPayloadToString();
             MqttApplicationMessage mqttApplicationMessage = new MqttApplicationMessage(e.ApplicationMessage.Topic, e.ApplicationMessage.Payload);
-            MqttApplicationMessageReceivedReasonCode reasonCode = e.ReasonCode;
+            MqttApplicationMessageReceivedReasonCode reasonCode = (MqttApplicationMessageReceivedReasonCode)e.ReasonCode;
             Logger.Info(string.Format("[{0}:{1}]MQTT服务 - 客户端[{2}]发布消息:主题:{3},消息:{4}",ServerUri,Port, e.ClientId, _topic, _msg));
 
             if (ApplicationMessageReceivedHandler != null)
@@ -271,9 +271,9 @@ namespace TordeNia.CardSystem.Server.Net45.Communicate.Mqtt
         /// </summary>
         public virtual async void Close()
         {
-            // Status becomes Stopped before the stop completes, so Dispose will not call Close
+            // Status becomes Close before the stop completes, so Dispose will not call Close
             // again even if the stop is still running.
-            Status = CommunicatorStatus.Stopped;
+            Status = CommunicatorStatus.Close;
             if (_mqttServer != null)
             {
                 try
@@ -289,7 +289,7 @@ namespace TordeNia.CardSystem.Server.Net45.Communicate.Mqtt
         public void Dispose()
         {
             // Close is not awaited here, so Dispose may return before the server has stopped.
-            if (Status != CommunicatorStatus.Stopped)
+            if (Status != CommunicatorStatus.Close)
             {
                 Close();
             }

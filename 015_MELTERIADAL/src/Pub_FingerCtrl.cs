@@ -460,7 +460,7 @@ namespace MELTERIA.DAL
 	                            ,gt.Sunday
 	                            ,gt.Holiday ";
 
-            if (moduleType == ModuleType.Van.ToString("D"))
+            if (moduleType == ModuleType.AM.ToString("D"))
             {
                 sql = sql + @"from [dbo].[Acss_GrantM] m
                             inner join [dbo].[Acss_GrantD] d
@@ -546,7 +546,7 @@ namespace MELTERIA.DAL
 
             string sql = sqlStart + sqlTmp + sqlTmp2;
 
-            if (moduleType == ModuleType.Van.ToString("D"))
+            if (moduleType == ModuleType.AM.ToString("D"))
             {
                 sql = sql + @"inner join [dbo].[Acss_DoorSet] ds
                             on fc.ControllerNo=ds.ControllerNo 

@@ -424,7 +424,7 @@ namespace MELTERIA.DAL
 	                            where fg.AllGrant=1 and fg.ModuleType=@ModuleType
                             )
                             select * from [dbo].[Pub_FingerData] where UserNo in(";
-            if (moduleType == ((int)MELTERIA.Entity.ModuleType.Quart).ToString("D"))
+            if (moduleType == ((int)MELTERIA.Entity.ModuleType.AM).ToString("D"))
             {
                 sqlCommand += @"(select 
 		                            fe.UserNo

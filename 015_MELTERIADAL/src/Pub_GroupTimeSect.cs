@@ -190,7 +190,7 @@ namespace MELTERIA.DAL
         public List<Pub_GroupTimeUserGrant> GetGroupTimeUsers(List<string> controllerNos,string moduleType)
         {
             String strSql = "";
-            if(moduleType == ModuleType.CardSystem.ToString("D"))
+            if(moduleType == ModuleType.AM.ToString("D"))
             {
                 strSql += @"select  fe.UserNo
 		                            ,fe.EnrollNo

@@ -164,7 +164,7 @@ namespace MELTERIA.DAL
                 if (group!=null)
                 {
                     List<string> ctrlNos = new List<string>();
-                    List<Pub_VideoCtrl> videos = conn.Query<Pub_VideoCtrl>(" select * from Pub_VideoCtrl where VGroupID=@VGroupID ", new { VGroupID = group.AutoID },sqlTx).ToList();
+                    List<MELTERIA.Entity.Pub_VideoCtrl> videos = conn.Query<MELTERIA.Entity.Pub_VideoCtrl>(" select * from Pub_VideoCtrl where VGroupID=@VGroupID ", new { VGroupID = group.AutoID },sqlTx).ToList();
                     if (videos.Count>0)
                     {
                         ctrlNos.AddRange(videos.Select(ctrl => ctrl.ControllerNo));
@@ -191,7 +191,7 @@ namespace MELTERIA.DAL
                 {
                     List<string> ctrlNos = new List<string>();
                     // One query per group, so the cost grows with the number of groups.
-                    List<Pub_VideoCtrl> videos = conn.Query<Pub_VideoCtrl>(" select * from Pub_VideoCtrl where VGroupID=@VGroupID ", new { VGroupID = group.AutoID }).ToList();
+                    List<MELTERIA.Entity.Pub_VideoCtrl> videos = conn.Query<MELTERIA.Entity.Pub_VideoCtrl>(" select * from Pub_VideoCtrl where VGroupID=@VGroupID ", new { VGroupID = group.AutoID }).ToList();
                     if (videos.Count <= 0)
                     {
                         continue;

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using TordeNia.Common.Parameter;
 
 namespace PELVOTO.Parameters
 {

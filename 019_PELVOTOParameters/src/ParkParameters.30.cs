@@ -1,10 +1,9 @@
 using System.ComponentModel.DataAnnotations;
 using System.Configuration;
-using CA.Tools.DBConn;
 
 namespace PELVOTO.Parameters
 {
-    public class ParkParameters
+    public partial class ParkParameters
     {
         [Display(Name = "识别一次无牌车允许扫码XX次")]
         public int UnlicensedScanCodeTotal

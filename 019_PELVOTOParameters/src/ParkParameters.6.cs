@@ -1,4 +1,3 @@
-using ALROREN.Common;
 using System.ComponentModel.DataAnnotations;
 
 namespace PELVOTO.Parameters

@@ -118,7 +118,7 @@ namespace MELTERIA.BLL
 
             // The whole grant list is loaded once per call and searched in memory for each row of
             // the page.
-            IList<Acss_GrantM> grantLst = Acss_GrantM.Instance().GetList();
+            IList<MELTERIA.Entity.Acss_GrantM> grantLst = Acss_GrantM.Instance().GetList();
 
             // Data is walked before the null check below, so a null list from the data layer
             // throws here.

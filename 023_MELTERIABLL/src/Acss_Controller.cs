@@ -133,7 +133,7 @@ namespace MELTERIA.BLL
                 }
                 m.AutoID = -1;
                 m.DeviceID = iDeviceID;
-                m.ControllerNo = RegularExp.AutoNo(ControllerList[0].ControllerNo);
+                m.ControllerNo = TordeNia.CardSystem.Function.Common.GetAutoNo(ControllerList[0].ControllerNo);
                 m.AreaIDSName=Acss_AreaParams.GetsAreaNoByIDS(m.AreaIDS);
                 // LogicAddr is the template's value plus one.
                 m.LogicAddr += 1;

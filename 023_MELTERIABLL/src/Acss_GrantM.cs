@@ -55,7 +55,7 @@ namespace MELTERIA.BLL
         }
         public IList<Entity.Acss_GrantM> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
         {
-            return dal.GetList(PageSize, PageIndex, Where, OrderBy, out RecordCount);
+            return dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace MELTERIA.BLL
             var n = 0;
             var list = new Hashtable();
             sortOrder = BuildOrderBy(sortField, sortOrder);
-            IList<Entity.Acss_GrantM> sysList = dal.GetList(PageSize, PageIndex,Where, sortOrder, out n);
+            IList<Entity.Acss_GrantM> sysList = dal.GetList(PageSize, PageIndex,Where, sortOrder, ref n);
             list.Add("data", sysList);
             if (sysList != null)
             {

@@ -29,7 +29,7 @@ namespace MELTERIA.BLL
             Hashtable list = new Hashtable();
 
             pageVM.OrderByString = BuildOrderBy(pageVM.SortField, pageVM.SortOrder);
-            var roomList = dal.GetListByPage(pageVM, out n);
+            var roomList = dal.GetListByPage(pageVM, ref n);
             list.Add("data", roomList);
             list.Add("total", n);
             return list;
@@ -67,7 +67,7 @@ namespace MELTERIA.BLL
         }
         public IList<Entity.Elev_RoomManage> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
         {
-            return dal.GetList(PageSize, PageIndex, Where, OrderBy, out RecordCount);
+            return dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace MELTERIA.BLL
             var n = 0;
             var list = new Hashtable();
             sortOrder = BuildOrderBy(sortField, sortOrder);
-            var sysList = Common.Instance().GetList(new Entity.Elev_RoomManage(), "Elev_RoomManage", "AutoID", int.MaxValue, 1, Where, sortOrder, out n);
+            var sysList = Common.Instance().GetList(new Entity.Elev_RoomManage(), "Elev_RoomManage", "AutoID", int.MaxValue, 1, Where, sortOrder, ref n);
             list.Add("data", sysList);
             if (sysList != null)
             {

@@ -57,7 +57,7 @@ namespace MELTERIA.BLL
         }
         public IList<Entity.Park_CarRegistration> GetList(int pageSize, int pageIndex, string where, string orderBy, ref int recordCount)
         {
-            return dal.GetList(pageSize, pageIndex, where, orderBy, out recordCount);
+            return dal.GetList(pageSize, pageIndex, where, orderBy, ref recordCount);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace MELTERIA.BLL
             var n = 0;
             var list = new Hashtable();
             sortOrder = BuildOrderBy(sortField, sortOrder);
-            IList<Entity.Park_CarRegistration> sysList = dal.GetList(pageSize, pageIndex,Where, sortOrder, out n);
+            IList<Entity.Park_CarRegistration> sysList = dal.GetList(pageSize, pageIndex,Where, sortOrder, ref n);
             list.Add("data", sysList);
             if (sysList != null)
             {

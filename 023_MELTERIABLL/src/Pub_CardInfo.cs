@@ -305,7 +305,7 @@ namespace MELTERIA.BLL
                 case "f5"://读取远泽通卡号
                     {
                         ParkStringPack dataPack = new ParkStringPack();
-                        IX2888ResPack res = dataPack.UnPack(ResultID).Create<X2882ResPackage>();
+                        X2882ResPackage res = dataPack.UnPack(ResultID).Create<X2882ResPackage>();
                         iptype = res.CardPhysicsNo;
                         break;
                     }
@@ -361,7 +361,7 @@ namespace MELTERIA.BLL
                 case "f5"://读取远泽通卡号
                     {
                         ParkStringPack dataPack = new ParkStringPack();
-                        IX2888ResPack res = dataPack.UnPack(ResultID).Create<X2882ResPackage>();
+                        X2882ResPackage res = dataPack.UnPack(ResultID).Create<X2882ResPackage>();
                         iptype = res.CardPhysicsNo;
                         break;
                     }

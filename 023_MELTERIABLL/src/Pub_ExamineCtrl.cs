@@ -154,7 +154,7 @@ namespace MELTERIA.BLL
                 filter += string.Format(" and (ControllerNo like '%{0}%' or SerialNo like '%{0}%' or Address like '%{0}%' or FullName like '%{0}%') ", pageVM.Key.Replace("'", ""));
             }
             pageVM.Where = filter;
-            List<MELTERIA.Entity.Pub_ExamineCtrl> list = dal.GetListByPage(pageVM, out recordCount);
+            List<MELTERIA.Entity.Pub_ExamineCtrl> list = dal.GetListByPage(pageVM, ref recordCount);
             result.Add("data", list);
             result.Add("total", recordCount);
             return result;

@@ -164,7 +164,7 @@ namespace MELTERIA.BLL
             }
             sqlWhere += string.Format(" and ModuleType='{0}' ", (pageVM.ModuleType + "").Replace("\'", ""));
             pageVM.Where = sqlWhere;
-            var list = dal.GetListByPage(pageVM, out totalRecords);
+            var list = dal.GetListByPage(pageVM, ref totalRecords);
 
             ht.Add("data", list);
             ht.Add("total", totalRecords);

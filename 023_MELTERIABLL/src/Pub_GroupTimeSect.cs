@@ -64,7 +64,7 @@ namespace MELTERIA.BLL
                 model.CDateTime = DateTime.Now;
                 model.LMOperID = operId;
                 model.LMDateTime = DateTime.Now;
-                IList<Pub_DayTimeSect> dayTimeList = dayTimeDal.GetList(model.ModuleType);
+                List<MELTERIA.Entity.Pub_DayTimeSect> dayTimeList = dayTimeDal.GetList(model.ModuleType);
                 model.AcssGroupTimeConvertorDto = Pub_GroupTimeConvertorDto.ConvertToAcssTimeSectD(model, dayTimeList);
                 result = dal.Add(model);
             }
@@ -78,7 +78,7 @@ namespace MELTERIA.BLL
                 
                 model.LMOperID = operId;
                 model.LMDateTime = DateTime.Now;
-                IList<Pub_DayTimeSect> dayTimeList = dayTimeDal.GetList(model.ModuleType);
+                List<MELTERIA.Entity.Pub_DayTimeSect> dayTimeList = dayTimeDal.GetList(model.ModuleType);
                 model.AcssGroupTimeConvertorDto = Pub_GroupTimeConvertorDto.ConvertToAcssTimeSectD(model, dayTimeList);
                 result = dal.Update(model);
             }

@@ -118,7 +118,7 @@ namespace MELTERIA.BLL
                 sqlWhere += string.Format(" and UserName like '%{0}%' ", pageVM.Key.Replace("\'", ""));
             }
             pageVM.Where = sqlWhere;
-            var list = dal.GetListByPage(pageVM, out totalRecords);
+            var list = dal.GetListByPage(pageVM, ref totalRecords);
 
             ht.Add("data", list);
             ht.Add("total", totalRecords);

@@ -144,7 +144,7 @@ namespace MELTERIA.BLL
                 where += string.Format(" and ModuleType='{0}' ", pageVM.ModuleType.Replace("'", ""));
             }
             pageVM.Where = where;
-            var devList = dal.GetListByPage(pageVM, out n);
+            var devList = dal.GetListByPage(pageVM, ref n);
             list.Add("data", devList);
             list.Add("total", n);
             return list;

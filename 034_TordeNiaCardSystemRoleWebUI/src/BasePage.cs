@@ -373,7 +373,7 @@ namespace TordeNia.CardSystem.Role.WebUI
                 {
                     return true;
                 }
-                foreach (Pub_Role_Resource_Relation reltion in pageMember.role.purview)
+                foreach (Entity.Pub_Role_Resource_Relation reltion in pageMember.role.purview)
                 {
                     if (reltion.Role_Resource.Code.Trim() == codeno)
                     {

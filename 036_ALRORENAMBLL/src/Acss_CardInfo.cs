@@ -100,7 +100,7 @@ namespace ALROREN.AM.BLL
 		/// <param name="filedOrder">排序字段</param>
 		///  <param name="recordCount">记录总数</param>
 		/// <returns></returns>
-        public IList<VW_AcssCardInfo> GetListVW(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
+        public IList<MELTERIA.Entity.VW_AcssCardInfo> GetListVW(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
 		{
             return dal.GetListVW(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
 		}
@@ -126,9 +126,9 @@ namespace ALROREN.AM.BLL
             {
                 sortOrder = "";
             }
-            IList<VW_AcssCardInfo> list = dal.GetListVW(PageSize, PageIndex, Where, sortOrder, ref RecordCount);
+            IList<MELTERIA.Entity.VW_AcssCardInfo> list = dal.GetListVW(PageSize, PageIndex, Where, sortOrder, ref RecordCount);
             IList<ALROREN.AM.Entity.Acss_GrantM> grantList = Acss_GrantM.Instance().GetList();
-            foreach (VW_AcssCardInfo temp in list)
+            foreach (MELTERIA.Entity.VW_AcssCardInfo temp in list)
             {
                 string grantName = "";
                 if (temp.AllGrant || temp.CardTypeID==10)

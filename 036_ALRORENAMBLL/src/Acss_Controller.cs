@@ -200,7 +200,7 @@ namespace ALROREN.AM.BLL {
                 // -1 marks the model as not yet saved.
                 newController.AutoID = -1;
                 newController.DeviceID = MaxDevID; //设置最大的设备ID
-                newController.ControllerNo = RegularExp.AutoNo(list[0].ControllerNo);
+                newController.ControllerNo = TordeNia.CardSystem.Function.Common.GetAutoNo(list[0].ControllerNo);
                 newController.AreaIDSName = Acss_AreaParams.GetsAreaNoByIDS(newController.AreaIDS);
                 //设置新逻辑地址
                 newController.LogicAddr += 1;

@@ -76,7 +76,7 @@ namespace ALROREN.AM.BLL
         /// 获得数据列表
         /// </summary>
         public IList<Entity.Acss_CounsCtrlTimeGroup> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount) {
-            return dal.GetList(PageSize, PageIndex, Where, OrderBy, out RecordCount);
+            return dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
         }
            
         /// <summary>
@@ -86,7 +86,7 @@ namespace ALROREN.AM.BLL
             int totalCount = 0;
             Hashtable hashtable = new Hashtable();
             sortOrder = BuildOrderBy(sortField, sortOrder);
-            var List = dal.GetList(PageSize, PageIndex, Where, sortOrder, out totalCount);
+            var List = dal.GetList(PageSize, PageIndex, Where, sortOrder, ref totalCount);
             hashtable.Add("data", List);
             if (List!=null) {
                 hashtable.Add("total", totalCount);

@@ -164,7 +164,7 @@ namespace ALROREN.AM.BLL
             {
                 strWhere += string.Format(" and (CardID like '%{0}%' or UserName like '%{0}%') ", keyWord.Replace("'", ""));
             }
-            var dtData = dal.GetListByPage(PageSize, PageIndex, strWhere, sortOrder, out totalCount);
+            var dtData = dal.GetListByPage(PageSize, PageIndex, strWhere, sortOrder, ref totalCount);
             hashtable.Add("data", dtData);
             hashtable.Add("total", totalCount);
             return hashtable;

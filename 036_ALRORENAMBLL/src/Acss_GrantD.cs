@@ -33,14 +33,14 @@ namespace ALROREN.AM.BLL
 		/// <summary>
 		/// 增加一条数据
 		/// </summary>
-		public int Add(ALROREN.AM.Entity.Acss_GrantD model)
+		public int Add(MELTERIA.Entity.Acss_GrantD model)
 		{
 			return dal.Add(model);
 		}
 		/// <summary>
 		/// 更新一条数据
 		/// </summary>
-		public bool Update(ALROREN.AM.Entity.Acss_GrantD model)
+		public bool Update(MELTERIA.Entity.Acss_GrantD model)
 		{
 			return dal.Update(model);
 		}
@@ -55,7 +55,7 @@ namespace ALROREN.AM.BLL
 		/// <summary>
 		/// 得到一个对象实体
 		/// </summary>
-		public ALROREN.AM.Entity.Acss_GrantD GetModel(int AutoID)
+		public MELTERIA.Entity.Acss_GrantD GetModel(int AutoID)
 		{
 			
 			return dal.GetModel(AutoID);
@@ -64,14 +64,14 @@ namespace ALROREN.AM.BLL
 		/// <summary>
 		/// 获得数据列表
 		/// </summary>
-		public IList<ALROREN.AM.Entity.Acss_GrantD> GetList()
+		public IList<MELTERIA.Entity.Acss_GrantD> GetList()
 		{
 			return dal.GetList();
 		}
 		/// <summary>
 		/// 获得数据列表(分页)
 		/// </summary>
-		public IList<ALROREN.AM.Entity.Acss_GrantD> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
+		public IList<MELTERIA.Entity.Acss_GrantD> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
 		{
 			return dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
 		}
@@ -128,7 +128,7 @@ namespace ALROREN.AM.BLL
             //得到acss_timesectM列表
             IList<ALROREN.AM.Entity.Acss_TimeSectM> listtm = Acss_TimeSectM.Instance().GetList();
             //查询acss_grantd列表
-            IList<ALROREN.AM.Entity.Acss_GrantD> type = Instance().GetList(PageSize, PageIndex, Where, sortOrder, ref count);
+            IList<MELTERIA.Entity.Acss_GrantD> type = Instance().GetList(PageSize, PageIndex, Where, sortOrder, ref count);
 
             int tmpCount = 0;
             foreach (var tag in type)

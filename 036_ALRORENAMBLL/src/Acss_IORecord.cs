@@ -29,14 +29,14 @@ namespace ALROREN.AM.BLL
         /// <summary>
         /// 增加一条数据
         /// </summary>
-        public long Add(Entity.Acss_IORecord model)
+        public long Add(MELTERIA.Entity.Acss_IORecord model)
         {
             return dal.Add(model);
         }
         /// <summary>
         /// 更新一条数据
         /// </summary>
-        public bool Update(Entity.Acss_IORecord model)
+        public bool Update(MELTERIA.Entity.Acss_IORecord model)
         {
             return dal.Update(model);
         }
@@ -51,7 +51,7 @@ namespace ALROREN.AM.BLL
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public Entity.Acss_IORecord GetModel(long AutoID)
+        public MELTERIA.Entity.Acss_IORecord GetModel(long AutoID)
         {
             return dal.GetModel(AutoID);
         }
@@ -59,16 +59,16 @@ namespace ALROREN.AM.BLL
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public IList<Entity.Acss_IORecord> GetList()
+        public IList<MELTERIA.Entity.Acss_IORecord> GetList()
         {
             return dal.GetList();
         }
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public IList<Entity.Acss_IORecord> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
+        public IList<MELTERIA.Entity.Acss_IORecord> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
         {
-            return dal.GetList(PageSize, PageIndex, Where, OrderBy, out RecordCount);
+            return dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace ALROREN.AM.BLL
         /// </summary>
         public IList<Entity.VW_Acss_IORecord> GetListVW(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
         {
-            return dal.GetListVW(PageSize, PageIndex, Where, OrderBy, out RecordCount);
+            return dal.GetListVW(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace ALROREN.AM.BLL
             Hashtable hashtable = new Hashtable();
             sortOrder = BuildOrderBy(sortField, sortOrder);
 
-            IList<Entity.Acss_IORecord> List = dal.GetList(PageSize, PageIndex, Where, sortOrder, out totalCount);
+            IList<MELTERIA.Entity.Acss_IORecord> List = dal.GetList(PageSize, PageIndex, Where, sortOrder, ref totalCount);
             hashtable.Add("data", List);
             if (List != null)
             {

@@ -71,7 +71,7 @@ namespace ALROREN.AM.BLL
         /// 获得数据列表
         /// </summary>
         public IList<Entity.Acss_TimeSectState> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount) {
-            return dal.GetList(PageSize, PageIndex, Where, OrderBy, out RecordCount);
+            return dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
         }
         /// <summary>
         /// 获得数据列表Hashtable
@@ -81,7 +81,7 @@ namespace ALROREN.AM.BLL
             Hashtable hashtable = new Hashtable();
             sortOrder = BuildOrderBy(sortField, sortOrder);
 
-            IList<Entity.Acss_TimeSectState> List = dal.GetList(PageSize, PageIndex, Where, sortOrder, out totalCount);
+            IList<Entity.Acss_TimeSectState> List = dal.GetList(PageSize, PageIndex, Where, sortOrder, ref totalCount);
             hashtable.Add("data", List);
             if (List!=null) {
                 hashtable.Add("total", totalCount);
@@ -95,7 +95,7 @@ namespace ALROREN.AM.BLL
         public IList<Entity.Acss_TimeSectStateBak> GetBakListBySN(string sn)
         {
             int total = 0;
-            return dal.GetBakList(int.MaxValue, 1, string.Format("where sn='{0}' ", sn == null ? null : sn.Replace("'", "''")), "", out total);
+            return dal.GetBakList(int.MaxValue, 1, string.Format("where sn='{0}' ", sn == null ? null : sn.Replace("'", "''")), "", ref total);
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace ALROREN.AM.BLL
         public IList<Entity.Acss_TimeSectStateBak> GetBakListBySN(string sn, int state)
         {
             int total = 0;
-            return dal.GetBakList(int.MaxValue, 1, string.Format("where sn='{0}' and state={1} ", sn == null ? null : sn.Replace("'", "''"), state), "", out total);
+            return dal.GetBakList(int.MaxValue, 1, string.Format("where sn='{0}' and state={1} ", sn == null ? null : sn.Replace("'", "''"), state), "", ref total);
         }
 
         private static string BuildOrderBy(string sortField, string sortOrder)

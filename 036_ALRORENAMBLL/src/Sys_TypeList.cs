@@ -91,7 +91,7 @@ namespace ALROREN.AM.BLL
         /// </summary>
         public IList<Entity.Sys_TypeList> GetList(int PageSize, int PageIndex, string Where, string OrderBy, ref int RecordCount)
         {
-            return dal.GetList(PageSize, PageIndex, Where, OrderBy, out RecordCount);
+            return dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
         }
         /// <summary>
         /// 得到类型名称

@@ -201,7 +201,9 @@ namespace ALROREN.AM.Unity
                     }
                     stringBuilder.AppendFormat("{0}\r\n{1}", ex.Message, ex.StackTrace);
                 }
-                Log.Write(new LogMsg(DateTime.Now, Thread.CurrentThread.ManagedThreadId, logType, stringBuilder.ToString()));
+                // The file log keeps its own level names: a fault is written as an error.
+                TordeNia.Common.Log.LogType fileLogType = (TordeNia.Common.Log.LogType)Enum.Parse(typeof(TordeNia.Common.Log.LogType), logType == LogType.Fault ? "Error" : logType.ToString(), true);
+                Log.Write(new LogMsg(DateTime.Now, Thread.CurrentThread.ManagedThreadId, fileLogType, stringBuilder.ToString()));
             }
             catch (Exception )
             {

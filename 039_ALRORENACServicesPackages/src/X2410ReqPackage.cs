@@ -1,6 +1,5 @@
 using System;
 using TordeNia.CardSystem.Server.Packages;
-using ALROREN.AC.Services.Services;
 
 namespace ALROREN.AC.Services.Packages
 {

@@ -1,4 +1,3 @@
-using TordeNia.CardSystem.Server.Common;
 using TordeNia.CardSystem.Server.Packages;
 
 namespace ALROREN.AC.Services.Packages

@@ -1,5 +1,4 @@
 using System;
-using TordeNia.CardSystem.Server.Common;
 using TordeNia.CardSystem.Server.Packages;
 using System.Linq;
 

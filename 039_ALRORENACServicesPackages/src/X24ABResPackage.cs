@@ -1,4 +1,3 @@
-using ALROREN.AC.Services.Services;
 using TordeNia.CardSystem.Server.Packages;
 
 namespace ALROREN.AC.Services.Packages

@@ -396,7 +396,7 @@ namespace ALROREN.Center.Comm
         /// </summary>
         public static HttpWebResponse CreatePostHttpResponse(string posturl, string postData, int timeout = 0, string contentType= "application/x-www-form-urlencoded", string userAgent = null, CookieCollection cookies = null, WebHeaderCollection headers=null, Encoding encoding = null)
         {
-            CAHttpPostWebRequest request = new CAHttpPostWebRequest();
+            TordeNia.Common.CAHttpPostWebRequest request = new TordeNia.Common.CAHttpPostWebRequest();
             return request.GetResponse(posturl,postData, timeout, contentType, userAgent, cookies, headers, encoding);
         }
 

@@ -3,6 +3,8 @@ using System.Reflection;
 using System.ComponentModel;
 using System.Web;
 using TordeNia.CardSystem.Report.Result;
+using TordeNia.Web.Handlers;
+using TordeNia.Web.Result;
 
 namespace TordeNia.CardSystem.Report
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using TordeNia.Web.Handlers;
 
 namespace TordeNia.CardSystem.Report
 {

@@ -39,9 +39,9 @@ namespace MELTERIA.Entity
         }
 
 
-        public static IList<Park_AreaParams> GetList(DataTable dt)
+        public static IList<Pub_SysTableStruct> GetList(DataTable dt)
         {
-            IList<Park_AreaParams> list = new List<Park_AreaParams>();
+            IList<Pub_SysTableStruct> list = new List<Pub_SysTableStruct>();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 var dictionary = new System.Collections.Hashtable();
@@ -49,7 +49,7 @@ namespace MELTERIA.Entity
                 {
                     dictionary.Add(colum.ColumnName, dt.Rows[i][colum.ColumnName]);
                 }
-                list.Add(new Park_AreaParams(dictionary));
+                list.Add(new Pub_SysTableStruct(dictionary));
             }
             return list;
         }

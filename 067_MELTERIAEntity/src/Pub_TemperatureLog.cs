@@ -1,5 +1,4 @@
 using System;
-using MELTERIA.Entity.Controller;
 
 namespace MELTERIA.Entity
 {

@@ -7,7 +7,7 @@ using System.Xml.Linq;
 
 namespace tordenia.Util
 {
-    public class Config
+    public class Config : tordenia.os.Util.Config
     {
         private static bool? _isDebug;
 

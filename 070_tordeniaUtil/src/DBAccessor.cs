@@ -4,12 +4,12 @@ using System.Data.Common;
 using System.Data.OracleClient;
 using System.Data.SqlClient;
 
-namespace tordenia.Util
+namespace tordenia.os.Util
 {
     /// <summary>
     /// 数据访问接口
     /// </summary>
-    public abstract class DBAccessor : IDisposable
+    public abstract partial class DBAccessor : IDisposable
     {
         #region public 方法
 
@@ -420,7 +420,7 @@ namespace tordenia.Util
         /// 创建数据库脚本参数对象
         /// </summary>
         /// <returns>IDataParameter</returns>
-        public abstract IDataParameter NewParameter();
+        public abstract IDbDataParameter NewParameter();
 
         /// <summary>
         /// 创建数据库脚本参数对象
@@ -466,7 +466,7 @@ namespace tordenia.Util
         /// </summary>
         /// <param name="commandType">命令类型</param>
         /// <param name="commandText">SQL命令</param>
-        private void PrepareCommand(CommandType commandType, string commandText)
+        protected void PrepareCommand(CommandType commandType, string commandText)
         {
             _idbCommand.Connection = this.Connection;
             _idbCommand.CommandText = commandText;
@@ -483,44 +483,9 @@ namespace tordenia.Util
             {
                 AttachParameters(_idbCommand, this.Parameters);
             }
+            AttachConditions();
         }
         #endregion
-    }
-
-    public class DBAccessorSqlServer : DBAccessor
-    {
-        public DBAccessorSqlServer(string connectionString)
-            : base(connectionString)
-        {
-            // This supplies the connection the base class relies on. It starts without a
-            // connection string, which Open assigns.
-            this._idbConnection = new SqlConnection();
-        }
-
-        public override IDbDataAdapter NewDataAdapter()
-        {
-            return new SqlDataAdapter();
-        }
-
-        public override IDbCommand NewCommand()
-        {
-            return new SqlCommand();
-        }
-
-        public override IDataParameter NewParameter()
-        {
-            return new SqlParameter();
-        }
-
-        public override IDbDataParameter[] NewParameters(int paramsCount)
-        {
-            IDbDataParameter[] par = new IDbDataParameter[paramsCount];
-            for (int i = 0; i < paramsCount; i++)
-            {
-                par[i] = new SqlParameter();
-            }
-            return par;
-        }
     }
 
     /// <summary>

@@ -2,7 +2,7 @@ using System.Data;
 using System.Data.Odbc;
 using System.Data.Common;
 
-namespace tordenia.Util
+namespace tordenia.os.Util
 {
 	/// <summary>
 	/// ODBC form of DBAccessor. Every factory method returns the Odbc provider type.
@@ -24,7 +24,7 @@ namespace tordenia.Util
 			return new OdbcCommand();
 		}
 
-		public override IDataParameter NewParameter()
+		public override IDbDataParameter NewParameter()
 		{
 			return new OdbcParameter();
 		}

@@ -6,7 +6,7 @@ namespace tordenia.Util
     /// <summary>
     ///     日期转换函数
     /// </summary>
-    public class DateUtil
+    public class DateUtil : tordenia.os.Util.DateUtil
     {
         /// <summary>
         ///     长时间格式

@@ -12,7 +12,7 @@ namespace tordenia.Util
     /// <summary>
     /// 文件工具类
     /// </summary>
-    public class FileUtil
+    public class FileUtil : tordenia.os.Util.FileUtil
     {
         /// <summary>
         /// 在指定目录下获取指定日期下的所有文件名（完整路径）

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-namespace tordenia.Util
+namespace tordenia.os.Util
 {
     public class LogListView : ListView
     {

@@ -6,7 +6,7 @@ using System.Web;
 
 namespace tordenia.Util
 {
-    public class Logger
+    public class Logger : tordenia.os.Util.Logger
     {
         private static readonly ILog _Logger = LogManager.GetLogger(typeof(Logger));
         private static bool _HasInit = false;

@@ -11,14 +11,13 @@ using Newtonsoft.Json.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Configuration;
 using System.ServiceModel.Channels;
-using tordenia.Util.MessageInspector;
 using System.ServiceModel.Description;
 using System.Xml.Serialization;
 using System.Xml;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json.Bson;
 
-namespace tordenia.Util
+namespace tordenia.os.Util
 {
     /// <summary>
     /// Static helpers that create database accessors, DAO and business objects by naming
@@ -114,6 +113,9 @@ namespace tordenia.Util
                 case DataProvider.Oracle:
                     dbAcessor = new DBAccessorOracle(Config.Get(ownerFlag + "db.connection.string.oracle"));
                     break;
+                case DataProvider.MySql:
+                    dbAcessor = new DBAccessorMySql(Config.Get(ownerFlag + "db.connection.string.mysql"));
+                    break;
             }
             // The accessor is returned already open and is not kept here, so closing it is left to
             // the caller.
@@ -160,6 +162,17 @@ namespace tordenia.Util
 
             // The resolved type must declare a constructor taking a single string.
             return (T)Activator.CreateInstance(t, connectString);
+        }
+
+        /// <summary>
+        /// CS 系统使用 "Cs" 版本的数据访问对象，例如 "A.CarOutDao" 得到 "A.CarOutDaoCsSqlServer"
+        /// </summary>
+        public static T GetDao<T>(SystemType systemType)
+        {
+            Type type = typeof(T);
+            Type t = type.Module.Assembly.GetType(type.FullName + (systemType == SystemType.CS ? "Cs" : "") + CurrentDBType.ToString());
+
+            return (T)Activator.CreateInstance(t);
         }
 
         public static T GetDao<T>(DataProvider dbType ,string connectString)
@@ -210,6 +223,19 @@ namespace tordenia.Util
 
         public static T GetWebService<T>()
         {
+            return GetWebService<T>(null, true);
+        }
+
+        public static T GetCatWebService<T>(string endpointConfigurationName)
+        {
+            return GetWebService<T>(endpointConfigurationName, true);
+        }
+
+        /// <summary>
+        /// endpointConfigurationName 为空时取协定的 ConfigurationName；canGetFromCache 为 false 时新建代理并替换缓存
+        /// </summary>
+        public static T GetWebService<T>(string endpointConfigurationName, bool canGetFromCache)
+        {
             // One proxy per contract type is shared by all callers. The lock keeps lookup, reopen
             // and insert together, so two threads never add the same key, which Hashtable.Add
             // would reject.
@@ -217,7 +243,7 @@ namespace tordenia.Util
             {
                 #region 从已打开服务列表中获取服务代理
                 String key = typeof(T).FullName;
-                Object service = _webservices[key];
+                Object service = canGetFromCache ? _webservices[key] : null;
                 if (service != null)
                 {
                     try
@@ -239,7 +265,6 @@ namespace tordenia.Util
                     }
                 }
                 #endregion
-                string endpointConfigurationName = null;
                 ChannelFactory<T> factory = null;
 
                 // The first ServiceContract attribute's ConfigurationName names the client
@@ -248,6 +273,7 @@ namespace tordenia.Util
                 object[] attributes = typeof(T).GetCustomAttributes(typeof(ServiceContractAttribute), true);
                 foreach (ServiceContractAttribute attr in attributes)
                 {
+                    if (endpointConfigurationName != null) break;
                     endpointConfigurationName = attr.ConfigurationName;
                     break;
                 }
@@ -276,7 +302,7 @@ namespace tordenia.Util
 
                 // The proxy is cached only after creation succeeds, so a failure above leaves no
                 // entry and the next call tries again.
-                _webservices.Add(key, channel);
+                _webservices[key] = channel;
 
                 return channel;
             }
@@ -327,6 +353,11 @@ namespace tordenia.Util
             sw.Close();
             return str;
         }
+        public static string JsonSerializeNoFormat<T>(T t)
+        {
+            return JsonSerializeWithoutFormat<T>(t);
+        }
+
         public static string JsonSerializeWithFormat<T>(T t)
         {
             if (t == null)

@@ -9,26 +9,6 @@ using Newtonsoft.Json.Linq;
 
 namespace tordenia.Util
 {
-    /// <summary>
-    /// 页面内容类型
-    /// </summary>
-    public enum PageContentType
-    {
-        /// <summary>
-        /// JSON 内容
-        /// </summary>
-        Json,
-        /// <summary>
-        /// id=18&name=2222
-        /// </summary>
-        UrlParams,
-        /// <summary>
-        /// id = 18
-        /// name = 2200
-        /// </summary>
-        KeyValue
-    }
-
     public class PageParser
     {
         #region 属性

@@ -1,4 +1,4 @@
-namespace tordenia.Util
+namespace tordenia.os.Util
 {
 	public class PlsDaoBase : DaoBase
 	{

@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 
-namespace tordenia.Util
+namespace tordenia.os.Util
 {
 	public class SqlUtil
 	{
@@ -70,6 +70,19 @@ namespace tordenia.Util
             }
             else
                 return source.Replace("'", "''");
+        }
+
+        /// <summary>
+        /// 针对MySQL：引号与反斜杠需转义
+        /// </summary>
+        public static string GetValue4MySql(string source)
+        {
+            if (string.IsNullOrEmpty(source))
+            {
+                return source;
+            }
+            else
+                return source.Replace("\\", "\\\\").Replace("'", "''");
         }
 	}
 }

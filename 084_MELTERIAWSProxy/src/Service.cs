@@ -3,7 +3,8 @@ using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.ServiceModel;
 using System.Xml.Serialization;
-using MELTERIA.WSModel;
+using ALROREN.Center.WSModel;
+using TordeNia.ParkLotSystem.Entity;
 
 namespace MELTERIA.WSProxy
 {

@@ -66,7 +66,7 @@ namespace ALROREN.AC.BLL
                 model.DeviceID = DeviceID;
 
 
-                model.ControllerNo = list[0].ControllerNo.AutoNo();
+                model.ControllerNo = TordeNia.CardSystem.Function.Common.GetAutoNo(list[0].ControllerNo);
             }
             else
             {

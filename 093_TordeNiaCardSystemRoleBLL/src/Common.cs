@@ -19,6 +19,24 @@ namespace TordeNia.CardSystem.Role.BLL
         }
         private readonly ICommon dal = Factory.DataAccess.CreateCommon();
         public Common() { }
+
+        /// <summary>
+        /// Module an operation-log entry belongs to (Sys_OperLog.LogID2).
+        /// </summary>
+        public enum ModuleType
+        {
+            全局模块 = 0
+        }
+
+        /// <summary>
+        /// Kind of operation in an operation-log entry (Sys_OperLog.LogID3; BasePage.WriteLog reads 1/2/3).
+        /// </summary>
+        public enum OperType
+        {
+            新增 = 1,
+            修改 = 2,
+            删除 = 3
+        }
         #region ExtendedMethod 扩展方法 注意代码格式请不要修改
         /// <summary>
         /// 获取数据

@@ -1,5 +1,4 @@
 using System;
-using PELVOTO.Charge.Policies;
 
 namespace PELVOTO.Charge.Default
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using PELVOTO.Interface;
 using PELVOTO.Factory;
 using PELVOTO.Entity;
-using PELVOTO.Common.Helper;
 using System.Linq;
 using System.Collections;
 

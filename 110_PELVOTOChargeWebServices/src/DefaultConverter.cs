@@ -20,16 +20,16 @@ namespace PELVOTO.Charge.Web.Services
             ret.License = arg.License;
             ret.CarType = arg.CarType;
             ret.CalcEndTime = arg.CalcEndTime;
-            // The coupon credential is added only when a VIP credential type was given (not -1)
+            // The VIP credential is added only when a VIP credential type was given (not -1)
             // and the credential text is not blank.
             if (!(arg.VIPCredentialType == -1 || string.IsNullOrWhiteSpace(arg.VIPCredential)))
             {
-                var xx = new Charge.Discount.DiscountCredential(Discount.DiscountCategory.CouponDiscount);
+                var xx = new Charge.Discount.DiscountCredential(Discount.DiscountCategory.VIP);
                 xx.AddParam("Credential", arg.VIPCredential);
                 xx.AddParam("CredentialType", arg.VIPCredentialType);
                 ret.AddDiscountCredential(xx);
             }
-            // Credentials are added in a fixed order: the coupon first, then the parsed discounts,
+            // Credentials are added in a fixed order: the VIP credential first, then the parsed discounts,
             // then the earlier receipts.
             var discounts = ParseDiscounts(arg.Discounts);
             if (discounts != null)
@@ -41,7 +41,7 @@ namespace PELVOTO.Charge.Web.Services
             {                
                 // All earlier receipts are passed as one raw string inside a single
                 // repeated-payment credential.
-                var xx = new Charge.Discount.DiscountCredential(Discount.DiscountCategory.RepeatedPayment);
+                var xx = new Charge.Discount.DiscountCredential(Discount.DiscountCategory.Receipt);
                 xx.AddParam("Receipts", arg.Receipts);
                 ret.AddDiscountCredential(xx);
             }
@@ -75,7 +75,7 @@ namespace PELVOTO.Charge.Web.Services
                 // adds no credential.
                 if (TypeNum == 1 && item.ContainsKey("DeviceId") && item.ContainsKey("DiscountId"))
                 {
-                    var xx = new Charge.Discount.DiscountCredential(Discount.DiscountCategory.OutSystemDiscount);
+                    var xx = new Charge.Discount.DiscountCredential(Discount.DiscountCategory.Device);
                     xx.AddParam("DiscountId", int.Parse(item["DiscountId"].ToString()));
                     xx.AddParam("DeviceId", int.Parse(item["DeviceId"].ToString()));
                     list.Add(xx);
@@ -83,7 +83,7 @@ namespace PELVOTO.Charge.Web.Services
 
                 if (TypeNum == 4)
                 {
-                    var xx = new Charge.Discount.DiscountCredential(Discount.DiscountCategory.CityComplaintCenterDiscount);
+                    var xx = new Charge.Discount.DiscountCredential(Discount.DiscountCategory.Coupon);
                     // A Type 4 entry must carry DiscountId and BusinessId. If either is missing,
                     // the dictionary lookup throws KeyNotFoundException.
                     xx.AddParam("DiscountId", int.Parse(item["DiscountId"].ToString()));

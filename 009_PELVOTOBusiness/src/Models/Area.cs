@@ -218,7 +218,7 @@ namespace PELVOTO.Business.Models
         /// Both arguments are required. The casts to short throw or wrap only as the entity types
         /// allow; a null parent number becomes empty so the zone hangs off the tree root.
         /// </summary>
-        static void EntityToModel(Park_AreaParams entity, Area model)
+        static void EntityToModel(PELVOTO.Entity.Park_AreaParams entity, Area model)
         {
             if(entity == null || model == null)
                 throw new ArgumentNullException();
@@ -258,7 +258,7 @@ namespace PELVOTO.Business.Models
         /// Null model flags and codes are stored as false or 0. COperID and CDateTime must have
         /// values or this throws InvalidOperationException.
         /// </summary>
-        static void ModelToEntity(Area model, Park_AreaParams entity)
+        static void ModelToEntity(Area model, PELVOTO.Entity.Park_AreaParams entity)
         {
             if(model == null || entity == null)
                 throw new ArgumentNullException();

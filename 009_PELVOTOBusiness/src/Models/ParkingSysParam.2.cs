@@ -1,5 +1,4 @@
 using TordeNia.Common;
-using TordeNia.Common.ComboBox;
 using System.ComponentModel.DataAnnotations;
 using PELVOTO.BLL;
 namespace PELVOTO.Business.Models

@@ -5,8 +5,7 @@ using PELVOTO.Parameters;
 
 namespace PELVOTO.Business.Models
 {
-    [Obsolete("废弃的类,请用CA.AB.Parameters.ParkParameters", true)]
-    public class ParkingSysParam : ParamsBase
+    public partial class ParkingSysParam : ParamsBase
     {
         /// <summary>
         /// 未在规定时间进入场是否要求审批

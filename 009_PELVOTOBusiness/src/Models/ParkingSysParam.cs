@@ -1,5 +1,3 @@
-using PELVOTO.Business.Abstract;
-using PELVOTO.Entity.Repositories.Abstract;
 using PELVOTO.Parameters;
 using TordeNia.Common;
 using System;

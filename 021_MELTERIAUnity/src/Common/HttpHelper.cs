@@ -8,6 +8,7 @@ using System.Threading;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using System.Configuration;
+using TordeNia.Common;
 
 namespace MELTERIA.Unity.Common
 {

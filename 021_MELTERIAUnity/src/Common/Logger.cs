@@ -69,12 +69,12 @@ namespace MELTERIA.Unity.Common
         }
         public static void Debug(string msg)
         {
-            WriteLog(msg, null, LogType.debug);
+            WriteLog(msg, null, LogType.DEBUG);
         }
 
         public static void Info(string msg)
         {
-            WriteLog(msg, null, LogType.info);
+            WriteLog(msg, null, LogType.INFO);
         }
 
         /// <summary>
@@ -83,37 +83,37 @@ namespace MELTERIA.Unity.Common
         /// </summary>
         public static void Info(string msg, int skipFrames)
         {
-            WriteLog(msg, null, LogType.info, skipFrames);
+            WriteLog(msg, null, LogType.INFO, skipFrames);
         }
 
         public static void Warn(string msg)
         {
-            WriteLog(msg, null, LogType.warn);
+            WriteLog(msg, null, LogType.WARN);
         }
 
         public static void Warn(string msg, Exception ex)
         {
-            WriteLog(msg, ex, LogType.warn);
+            WriteLog(msg, ex, LogType.WARN);
         }
 
         public static void Error(string msg)
         {
-            WriteLog(msg, null, LogType.error);
+            WriteLog(msg, null, LogType.ERROR);
         }
 
         public static void Error(Exception ex)
         {
-            WriteLog(null, ex, LogType.error);
+            WriteLog(null, ex, LogType.ERROR);
         }
 
         public static void Error(Exception ex, int skipFrames)
         {
-            WriteLog(null, ex, LogType.error, skipFrames);
+            WriteLog(null, ex, LogType.ERROR, skipFrames);
         }
 
         public static void Error(string msg, Exception ex)
         {
-            WriteLog(msg, ex, LogType.error);
+            WriteLog(msg, ex, LogType.ERROR);
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace MELTERIA.Unity.Common
         private static void WriteLog(string msg, Exception ex, LogType logType, int skipFrames = 2)
         {
             // This relies on LogType values being ordered debug < info < warn < error.
-            if ((LogLevel.ToLower() == "info" && logType < LogType.info) || (LogLevel.ToLower() == "warn" && logType < LogType.warn) || (LogLevel.ToLower() == "error" && logType < LogType.error))
+            if ((LogLevel.ToLower() == "info" && logType < LogType.INFO) || (LogLevel.ToLower() == "warn" && logType < LogType.WARN) || (LogLevel.ToLower() == "error" && logType < LogType.ERROR))
             {
                 return;
             }

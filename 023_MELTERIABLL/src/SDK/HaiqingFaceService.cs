@@ -3,8 +3,6 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Web;
 using MELTERIA.Unity.Common;
-using TordeNia.CardSystem.Server.Entity;
-using TordeNia.CardSystem.Server.Interface;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography;

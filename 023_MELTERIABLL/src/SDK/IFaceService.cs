@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using Newtonsoft.Json.Linq;
-using MELTERIA.Entity.FaceRecord;
 
 namespace MELTERIA.BLL.SDK
 {

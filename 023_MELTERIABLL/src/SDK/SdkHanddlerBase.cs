@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MELTERIA.Entity;
 using MELTERIA.Unity.Common;
-using MELTERIA.Factory.Data;
 
 namespace MELTERIA.BLL.SDK
 {

@@ -321,7 +321,7 @@ namespace MELTERIA.BLL.SDK
                     SetVerifyMode(person);
                     // Permissions must be set before the face is sent, because they travel in the
                     // same package.
-                    code = service.AddFace(ip, pwd, person, imgdata, starttime, expriytime, out facenum);
+                    code = service.AddFace(ip, pwd, person, imgdata, starttime, expriytime, ref facenum);
                
                 }
                 if (code == 0)

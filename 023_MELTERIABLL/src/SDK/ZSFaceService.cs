@@ -6,7 +6,6 @@ using TordeNia.CardSystem.Server.Packages.ZS;
 using System.Web;
 using Newtonsoft.Json;
 using TordeNia.CardSystem.Server.Packages;
-using MELTERIA.Unity.Factory;
 using TordeNia.CardSystem.Server.Communicate.ZS;
 using MELTERIA.Factory;
 
@@ -27,7 +26,7 @@ namespace MELTERIA.BLL.SDK
             PageParser parser = null;
             try
             {
-                parser = new PageParser(context, PageContentType.JSON);
+                parser = new PageParser(context, PageContentType.Json);
                 parser.Parse(true);
 
                 // A QR push carries the serial number at package level here, while
@@ -59,7 +58,7 @@ namespace MELTERIA.BLL.SDK
             PageParser parser = null;
             try
             {
-                parser = new PageParser(context, PageContentType.JSON);
+                parser = new PageParser(context, PageContentType.Json);
                 parser.Parse(true);
                 
                 // Pushes name their event in "cmd" or, failing that, in "type"; if both are
@@ -211,7 +210,7 @@ namespace MELTERIA.BLL.SDK
             PageParser parser = null;
             try
             {
-                parser = new PageParser(context, PageContentType.JSON);
+                parser = new PageParser(context, PageContentType.Json);
                 parser.Parse(true);
 
                 var req = parser.JObjectParameters.ToObject<ZSPushFaceResultReqPackage>();

@@ -14,7 +14,7 @@ namespace PELVOTO.Common.Job
 
         System.Collections.Generic.IDictionary<string, object> _dic;
 
-        protected object Args { get { return _args; } }
+        protected dynamic Args { get { return _args; } }
         protected System.Collections.Generic.IDictionary<string, object> Dic { get { return _dic; } }
 
         protected abstract string Name { get; }

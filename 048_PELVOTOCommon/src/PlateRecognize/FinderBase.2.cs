@@ -10,7 +10,7 @@ namespace PELVOTO.Common.PlateRecognize
     /// Build creates patterns for one level. Find then looks up the patterns for level 1 and each
     /// level up to the plate length.
     /// </summary>
-    public abstract class FinderBase
+    public abstract partial class FinderBase
     {
         public FinderBase(IEnumerable<string> plates)
         {

@@ -5,14 +5,8 @@ using System.Text.RegularExpressions;
 
 namespace PELVOTO.Common.PlateRecognize
 {
-    public abstract class FinderBase
+    public abstract partial class FinderBase
     {
-        IEnumerable<string> _plates;
-        public FinderBase(IEnumerable<string> plates)
-        {
-            this._plates = plates;
-        }
-
         ISimilitudeCharacterProvider p;
         public ISimilitudeCharacterProvider SimilitudeCharacterProvider
         {
@@ -29,8 +23,6 @@ namespace PELVOTO.Common.PlateRecognize
         {
             return SimilitudeCharacterProvider == null ? plate : SimilitudeCharacterProvider.Apply(plate);
         }
-
-        protected abstract IEnumerable<string> BuildRegex(string plate, int level);
 
         IEnumerable<string> GetPlatesByRegex(string regex)
         {

@@ -1,4 +1,6 @@
 using TordeNia.CardSystem.Report.Result;
+using TordeNia.Web.Handlers;
+using TordeNia.Web.Result;
 
 namespace TordeNia.CardSystem.Report.Handlers
 {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using TordeNia.CardSystem.Report.Providers;
 using TordeNia.CardSystem.Report.Result;
+using TordeNia.Web.Handlers;
+using TordeNia.Web.Result;
 using System.Data;
 using TordeNia.Common.Localization;
 using System.Web.Script.Serialization;

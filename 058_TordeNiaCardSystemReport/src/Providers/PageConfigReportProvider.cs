@@ -42,7 +42,7 @@ namespace TordeNia.CardSystem.Report.Providers
         {
             this.CannotQueryRedList = CannotQueryRedList;
         }
-        public override ReportSource GetDataSource(Expressions.Filter filter)
+        public override ReportSource GetDataSource(Filter filter)
         {
             int pageIndex = filter.GetValue<int>("pageIndex");
             int pageSize = filter.GetValue<int>("pageSize");

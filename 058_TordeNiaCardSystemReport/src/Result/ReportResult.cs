@@ -1,4 +1,5 @@
 using System.Web;
+using TordeNia.Web.Result;
 using TordeNia.CardSystem.Report.Writers;
 
 namespace TordeNia.CardSystem.Report.Result

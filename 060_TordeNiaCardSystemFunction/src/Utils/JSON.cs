@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
 
 namespace TordeNia.CardSystem.Function.Utils

@@ -1,4 +1,5 @@
 using System;
+using BELRANOR.Packages.CardSystem.Rendania;
 
 namespace BELRANOR.Util.VideoSensors
 {

@@ -1,6 +1,8 @@
 using Newtonsoft.Json.Linq;
 using System.Linq;
 
+using tordenia.os.Util.CaCenter;
+
 namespace tordenia.Util.Packets
 {
     /// <summary>

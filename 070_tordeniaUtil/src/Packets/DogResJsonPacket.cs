@@ -2,6 +2,8 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
 
+using tordenia.os.Util.CaCenter;
+
 namespace tordenia.Util.Packets
 {
     /// <summary>

@@ -1,5 +1,7 @@
 using Newtonsoft.Json.Linq;
 
+using tordenia.os.Util.CaCenter;
+
 namespace tordenia.Util.Packets
 {
     public class EltaRoResJsonPacket : JsonPacket

@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
+using ALROREN.Center.Comm.Packets;
 
-namespace tordenia.Util.Packets
+namespace tordenia.os.Util.CaCenter
 {
     /// <summary>
     /// 请求包

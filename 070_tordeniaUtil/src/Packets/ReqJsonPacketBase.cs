@@ -1,6 +1,6 @@
 using Newtonsoft.Json.Linq;
 
-namespace tordenia.Util.Packets
+namespace tordenia.os.Util.CaCenter
 {
     /// <summary>
     /// 请求包基类

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Configuration;
 using TordeNia.Common.Data;
 using TordeNia.Web.Handlers;
+using TordeNia.CardSystem.Report;
 using TordeNia.Common.Log;
 using System.Web;
 using System.Web.UI;

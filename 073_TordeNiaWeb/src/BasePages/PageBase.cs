@@ -4,7 +4,6 @@ using System.Linq;
 using System.Configuration;
 using System.Data.Common;
 using System.Reflection;
-using TordeNia.Common.Web;
 using System.IO;
 using TordeNia.Common.Data;
 using TordeNia.Common.Log;

@@ -4,7 +4,6 @@ using System.Web.Script.Serialization;
 using TordeNia.Web.Result;
 using TordeNia.Common;
 using System.IO;
-using TordeNia.Common.Utility;
 
 namespace TordeNia.Web.Handlers
 {

@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Web;
 using System.Web.Script.Serialization;
 using TordeNia.Web.Result;
+using TordeNia.CardSystem.Report;
 using System.ComponentModel;
 
 namespace TordeNia.Web.Handlers

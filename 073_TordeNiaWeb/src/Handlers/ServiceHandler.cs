@@ -4,7 +4,6 @@ using TordeNia.Web.Translators;
 using System;
 using System.Linq;
 using System.Web;
-using TordeNia.Common.Entities;
 using TordeNia.Web.BasePages;
 using System.Configuration;
 using TordeNia.Common;

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Linq;
-using BELRANOR.Util.Constant;
 using System.Data.SqlClient;
 using System.Reflection;
 using System.Collections.Generic;

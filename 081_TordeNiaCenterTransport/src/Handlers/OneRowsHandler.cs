@@ -1,5 +1,4 @@
 using TordeNia.Center.Transport.Pakcages;
-using TordeNia.Center.Transport.Sources;
 using System;
 using System.Collections.Generic;
 using System.IO;

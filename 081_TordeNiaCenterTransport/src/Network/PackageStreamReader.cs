@@ -4,6 +4,7 @@ using System.Linq;
 using TordeNia.Center.Transport.Pakcages;
 using System.Web.Script.Serialization;
 using TordeNia.Common.Ajax;
+using TordeNia.CardSystem.Report;
 
 namespace TordeNia.Center.Transport.Network
 {

@@ -17,7 +17,7 @@ namespace TordeNia.Common.Job
         private ExpandoObject _args;
         private IDictionary<string, object> _dic;
         private ILog _log;
-        protected object Args { get { return this._args; } }
+        protected dynamic Args { get { return this._args; } }
         protected IDictionary<string, object> Dic { get { return this._dic; } }
         #endregion
 

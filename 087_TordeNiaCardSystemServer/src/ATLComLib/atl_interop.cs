@@ -9,7 +9,6 @@ namespace ATLComLib
     /// This interface is matched to the COM type by its GUID and by the DispId on each member, not
     /// by its name. Changing the GUID or any DispId breaks binding to the registered component.
     /// </summary>
-    [TypeIdentifier]
     [Guid("921C2EEC-8E25-4C77-B79A-BC8AB8AAA37E")]
     [ComImport]
     public interface ICSoftDog
@@ -33,7 +32,7 @@ namespace ATLComLib
     /// forwarded to the COM object. The DispIds must match the component's dispatch table.
     /// </summary>
     [Guid("f0019a9b-e545-41df-acdc-28cc24e3b56b")]
-    [TypeIdentifier, ComImport]
+    [ComImport]
     public interface ICommunicate
     {
         /// <summary>

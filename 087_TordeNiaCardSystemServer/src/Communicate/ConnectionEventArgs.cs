@@ -235,6 +235,13 @@ namespace TordeNia.CardSystem.Server.Communicate
         /// </summary>
         public const int ConnectFailed = -1;
 
+        // names the connections use for the same states
+        public const int Success = Connected;
+        public const int Open = Connected;
+        public const int Free = Connected;
+        public const int Opening = Connecting;
+        public const int Closed = Close;
+
         /// <summary>
         /// useEn picks English text in ToString. The default is Chinese.
         /// </summary>

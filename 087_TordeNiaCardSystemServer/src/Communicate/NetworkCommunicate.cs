@@ -24,6 +24,22 @@ namespace TordeNia.CardSystem.Server.Communicate
 
         public abstract IPack CreatePackageParser();
 
+        /// <summary>
+        /// 创建心跳包 (a communicator with a heartbeat package overrides this)
+        /// </summary>
+        public virtual Package CreateHealthCheckReqPackage()
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Packages arrive through the Received event; there is no pull receive here.
+        /// </summary>
+        public virtual Package Receive()
+        {
+            throw new NotSupportedException();
+        }
+
         #endregion
 
         #region IClient 成员

@@ -546,7 +546,7 @@ namespace TordeNia.CardSystem.Server.Communicate
       EventHandler<CommunicatorConnectingEventArgs> connecting = this.Connecting;
       if (connecting == null)
         return;
-      connecting(sender, new CommunicatorConnectingEventArgs(e.Status == CommunicatorStatus.Connecting ? CommunicatorConnectingType.Connecting : CommunicatorConnectingType.Disconnected, ProtocolType.Mqtt));
+      connecting(sender, new CommunicatorConnectingEventArgs(e.Status == CommunicatorStatus.Connecting ? CommunicatorConnectingType.Connecting : CommunicatorConnectingType.Closed, ProtocolType.Mqtt));
     }
 
     private void OnServerClientConnected(
@@ -596,7 +596,7 @@ namespace TordeNia.CardSystem.Server.Communicate
       EventHandler<PackageSendedEventArgs> sended = this.Sended;
       if (sended == null)
         return;
-      sended(sender, new PackageSendedEventArgs(e.SendType == 0 ? SendStatus.Success : SendStatus.RetrySend, ProtocolType.Mqtt, e.ClientId, e.ApplicationMessage.Topic, e.ApplicationMessage.ConvertPayloadToString()));
+      sended(sender, new PackageSendedEventArgs(e.SendType == 0 ? SendStatus.Success : SendStatus.Retry, ProtocolType.Mqtt, e.ClientId, e.ApplicationMessage.Topic, e.ApplicationMessage.ConvertPayloadToString()));
     }
   }
 }

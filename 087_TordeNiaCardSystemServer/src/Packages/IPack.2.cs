@@ -3,7 +3,7 @@ namespace TordeNia.CardSystem.Server.Packages
     /// <summary>
     /// 报文封装或解封接口
     /// </summary>
-    public interface IPack
+    public partial interface IPack
     {
         /// <summary>
         /// 报文封装

@@ -191,7 +191,7 @@ namespace TordeNia.CardSystem.Server.Packages
                 }
             }
 
-            return CommunicateFactory.Create(serverIp, _ServerPort, _LocalPort, _timeOut);
+            return CommunicateFactory.Create(serverIp, _ServerPort, _LocalPort, _timeOut, null);
         }
 
         protected virtual ICommunicate GetCom(string ServerIP, string ServerPort, string LocalPort, int itimeout)
@@ -205,7 +205,7 @@ namespace TordeNia.CardSystem.Server.Packages
 
             ushort.TryParse(serverPort, out _ServerPort);
             ushort.TryParse(localPort, out _LocalPort);
-            return CommunicateFactory.Create(serverIp, _ServerPort, _LocalPort, itimeout);
+            return CommunicateFactory.Create(serverIp, _ServerPort, _LocalPort, itimeout, null);
         }
 
         /// <summary>

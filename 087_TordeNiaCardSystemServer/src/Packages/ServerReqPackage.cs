@@ -1,4 +1,3 @@
-using TordeNia.Common.Utility.Common;
 
 
 namespace TordeNia.CardSystem.Server.Packages

@@ -1,4 +1,3 @@
-using TordeNia.CardSystem.Server.Consts;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

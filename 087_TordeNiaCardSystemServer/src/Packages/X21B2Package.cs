@@ -1,5 +1,4 @@
 using System;
-using TordeNia.CardSystem.Server.Consts;
 using System.ComponentModel.DataAnnotations;
 
 namespace TordeNia.CardSystem.Server.Packages

@@ -36,7 +36,7 @@ namespace PELVOTO.Charge.Default.Discount
         /// <returns></returns>
         public override IDiscountComputer GetDiscountComputer(DiscountCredential credential, RequestContext context)
         {
-            if (credential.Category != DiscountCategory.CouponDiscount)
+            if (credential.Category != DiscountCategory.Coupon)
                 return null;
             var discountId = credential.GetParam<int>("DiscountId");
             var businessId = credential.GetParam<int>("BusinessId");
@@ -114,7 +114,7 @@ namespace PELVOTO.Charge.Default.Discount
 
         public override bool Valid(DiscountCredential credential, RequestContext context)
         {
-            if (credential.Category != DiscountCategory.CouponDiscount)
+            if (credential.Category != DiscountCategory.Coupon)
                 return false;
 
             var discountId = credential.GetParam<int>("DiscountId");

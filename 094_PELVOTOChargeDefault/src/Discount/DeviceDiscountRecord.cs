@@ -12,7 +12,7 @@ namespace PELVOTO.Charge.Default.Discount
         /// Every device record reports the charge category, because the field is never reassigned
         /// and the Category override returns only this field.
         /// </summary>
-        private DiscountCategory _category = DiscountCategory.Charge;
+        private DiscountCategory _category = DiscountCategory.Device;
 
         private int _businessId;
 

@@ -1,6 +1,4 @@
 using PELVOTO.Charge.Discount;
-using TordeNia.Common.DAO;
-using PELVOTO.Charge.Detail;
 
 namespace PELVOTO.Charge.Default.Discount
 {

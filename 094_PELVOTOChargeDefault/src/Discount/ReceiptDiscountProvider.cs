@@ -64,7 +64,7 @@ namespace PELVOTO.Charge.Default.Discount
 
         public override IDiscountComputer GetDiscountComputer(DiscountCredential credential, RequestContext context)
         {
-            if (credential.Category != DiscountCategory.小票)
+            if (credential.Category != DiscountCategory.Receipt)
                 return null;
             string[] barcodes = GetValidReceipts(credential);
             IEnumerable<Receipt> receipts = ParseBarcode(barcodes);
@@ -159,7 +159,7 @@ namespace PELVOTO.Charge.Default.Discount
 
         public override bool Valid(DiscountCredential credential, RequestContext context)
         {
-            if (credential.Category != DiscountCategory.小票)
+            if (credential.Category != DiscountCategory.Receipt)
                 return false;
             string param = credential.GetParam<string>("Receipts");
             if (string.IsNullOrWhiteSpace(param))

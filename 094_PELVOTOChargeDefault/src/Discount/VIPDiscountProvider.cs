@@ -79,7 +79,7 @@ namespace PELVOTO.Charge.Default.Discount
             fields.CardNo = r.CardNo;
             fields.ScoreCardId = r.No;
             fields.ScorecardType = r.VIPLevel;
-            if (r.Type == DiscountType.ParkingStep)
+            if (r.Type == DiscountType.TimeSpan)
                 fields.ExchangeParktime = (int)r.Discount;
             else
             {

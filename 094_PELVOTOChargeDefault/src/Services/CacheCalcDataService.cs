@@ -176,17 +176,12 @@ namespace PELVOTO.Charge.Default.Services
             IOContext context = null;
             switch (credentialType)
             {
-                case CredentialType.Card:
-                case CredentialType.CIIS:
-                case CredentialType.License:
-                case CredentialType.QRCode:
-                case CredentialType.Palm:
-                case CredentialType.Face:
-                case CredentialType.Code:
+                case CredentialType.IC:
+                case CredentialType.ID:
+                case CredentialType.LicensePlate:
+                case CredentialType.BarCode:
                     context = BuildContextByCardId(credential, credentialType);
                     break;
-                case CredentialType.RMB:
-                case CredentialType.GiftRMB:
                 default:
                     throw new NotSupportedException("卡片物理类型暂不支持");
             }
@@ -202,8 +197,8 @@ namespace PELVOTO.Charge.Default.Services
             int[] materials = new int[] { };
             switch (credentialType)
             {
-                case CredentialType.Card:
-                case CredentialType.CIIS:
+                case CredentialType.IC:
+                case CredentialType.ID:
                     materials = new int[] { 1, 2, 49 };
                     break;
                 default:
@@ -234,7 +229,7 @@ namespace PELVOTO.Charge.Default.Services
             dynamic card = cards.FirstOrDefault();
             if (card == null)
             {
-                if (credentialType != CredentialType.License && credentialType != CredentialType.QRCode)
+                if (credentialType != CredentialType.LicensePlate && credentialType != CredentialType.BarCode)
                     throw new Exception("卡片未注册");
 
                 ic.Card = new HCard() { CardNo = credential, CardId = credential, CardMaterial = (int)credentialType, IsRegisted = false };
@@ -258,9 +253,8 @@ namespace PELVOTO.Charge.Default.Services
             // 构建已缴费缴费记录
             BuildPayRecord(ic);
 
-            if (ic.Card is PELVOTO.Charge.Cards.HCard && this.CalculateContext.HCardRepeatPayType == HCardRepeatPayType.AllHistory
-                || ic.Card is SCard && (this.CalculateContext.SCardRepeatPayType == SCardRepeatPayType.RecentHistory ||
-                (this.CalculateContext.SCardRepeatPayType == SCardRepeatPayType.RecentHistoryIncludePayed)))
+            if (ic.Card is PELVOTO.Charge.Cards.HCard && this.CalculateContext.HCardRepeatPayType != HCardRepeatPayType.NeedPay
+                || ic.Card is SCard && this.CalculateContext.SCardRepeatPayType != SCardRepeatPayType.NeedPay)
             {
                 BuildHistoryIO(ic);
                 BuildHistoryPayRecord(ic);
@@ -431,13 +425,13 @@ namespace PELVOTO.Charge.Default.Services
 
         public PELVOTO.Charge.Discount.IDiscountProvider GetDiscountProvider(DiscountCategory category)
         {
-            if (category == DiscountCategory.LocalWidgetDiscount)
+            if (category == DiscountCategory.Device)
                 return new DeviceDiscountProvider(_cm);
-            else if (category == DiscountCategory.VIPDiscount)
+            else if (category == DiscountCategory.VIP)
                 return new VIPDiscountProvider(_cm);
-            else if (category == DiscountCategory.ReceiptDiscount)
+            else if (category == DiscountCategory.Receipt)
                 return new ReceiptDiscountProvider(_cm);
-            if (category == DiscountCategory.CouponDiscount)
+            if (category == DiscountCategory.Coupon)
                 return new CouponDiscountProvider(_cm);
             return null;
         }

@@ -168,7 +168,7 @@ namespace PELVOTO.Charge.Default.Services
         private ConnectionManager _cm; 
         private Dictionary<string, Area> _areas = new Dictionary<string, Area>();
 
-        public DefaultCalcDataService(PELVOTO.Charge.ConnectionManager cm)
+        public DefaultCalcDataService(ConnectionManager cm)
             : base(cm)
         {
             _cm = cm;

@@ -5,8 +5,6 @@ using System;
 using System.Linq;
 using PELVOTO.Charge.Discount;
 using PELVOTO.Charge.Default.Discount;
-using PELVOTO.Charge.Fault;
-using PELVOTO.Charge.Default.Fault;
 using System.Dynamic;
 using TordeNia.Common;
 
@@ -120,7 +118,7 @@ namespace PELVOTO.Charge.Default.Services
                 //卡存在,并且是储蓄卡
                 //DeductMoney可能是负数，如果公交卡的储值金额不够抵扣，则数值上等于卡上余额，符号为负数
                 if (Context.IOContext.Card is IStorable
-                    && (Context.Parameters as CommitParameters).PayType == PayType.车补)
+                    && (Context.Parameters as CommitParameters).PayType == PayType.Storage)
                 {
                     //更新金额
                     var db = CM.GetDbContext();
@@ -199,7 +197,7 @@ namespace PELVOTO.Charge.Default.Services
                 data.AreaID = Context.IOContext.Current.AreaId;//收费区间ID
 
                 var db = CM.GetDbContext();
-                db.Insert(data, "Park_RepeatCharge");
+                db.Insert(data, table: "Park_RepeatCharge");
             }
         }
 
@@ -224,14 +222,14 @@ namespace PELVOTO.Charge.Default.Services
             data.DiscountParktime = calcResult.DiscountTimeSpan; //享受优惠停车时间
             // VIP discounts are left out of the discount money total, whereas Discount below takes
             // the calculator's overall discount amount.
-            data.DiscountMoney = calcResult.DiscountDetails.Where(i => i.Type != DiscountType.VIP).Sum(i => i.Discount); //享受优惠金额
+            data.DiscountMoney = calcResult.DiscountDetails.Where(i => i.Category != DiscountCategory.VIP).Sum(i => i.Discount); //享受优惠金额
             data.Discount = calcResult.DiscountAmount;  //器械优惠金金额 (设备优惠＋ctomer存的类型优惠）
             data.Aeceivable = calcResult.Amount;  //现金额 (原记费信息表的Aeceivable改名为  Amount更符合语义需要)
 
             var db = CM.GetDbContext();
             // Updates the existing in/out detail row matched by AutoId. No row is inserted if the
             // id does not exist.
-            db.Update(data, new string[] { "AutoId" }, "Park_InOutDataDetail");
+            db.Update(data, new string[] { "AutoId" }, table: "Park_InOutDataDetail");
         }
 
         /// <summary>

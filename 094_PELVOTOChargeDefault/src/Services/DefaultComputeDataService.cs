@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PELVOTO.Charge.PeriodComputer;
 using TordeNia.Common.Data;
-using TordeNia.Common.Data.SqlClient;
 using System.Dynamic;
 using System.Diagnostics;
 
@@ -105,12 +104,12 @@ namespace PELVOTO.Charge.Default.Services {
                         // CycleNo 96 is the last Plan row and 97 is the first Plus row; this
                         // boundary must match the one on the Plus branch.
                         subQ3 = q3.Where(t => (int)t.TariffID == id && t.CycleNo < 97);
-                        table.Type = TariffType.Plan;
+                        table.Type = TariffType.LT24;
                         BuildTable(table, subQ3);
                     }
                     else {
                         subQ3 = q3.Where(t => (int)t.TariffID == id && t.CycleNo > 96);
-                        table.Type = TariffType.Plus;
+                        table.Type = TariffType.GT24;
                         BuildTable(table, subQ3);
                     }
 
@@ -204,10 +203,10 @@ namespace PELVOTO.Charge.Default.Services {
             return _calendar;
         }
 
-        public virtual PELVOTO.Charge.Services.CalculateContext BuildCalculateContext() {
+        public virtual PELVOTO.Charge.CalculateContext BuildCalculateContext() {
             // Settings are loaded once per instance and reused by BuildCalendar.
             if (_context == null) {
-                var result = new PELVOTO.Charge.Services.CalculateContext();
+                var result = new PELVOTO.Charge.CalculateContext();
                 var otherSettings = _dbContext.Query(SQL_QUERY_CONTEXT_PARAMS);
                 dynamic settings = new ExpandoObject();
                 var param = settings as IDictionary<string, Object>;

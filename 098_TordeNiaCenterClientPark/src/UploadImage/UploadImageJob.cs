@@ -32,6 +32,11 @@ namespace TordeNia.Center.Client.Park.UploadImage
         private string _path;
         private UploadImageSection _section;
 
+        protected override string Name
+        {
+            get { return "UploadImageJob"; }
+        }
+
         public UploadImageJob(string args)
             : base(args)
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TordeNia.CardSystem.Function.Tools;
 
 namespace PELVOTO.Business.Models.Tariff
 {

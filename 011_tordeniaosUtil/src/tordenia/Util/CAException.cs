@@ -1,6 +1,6 @@
 using System;
 
-namespace tordenia.Util
+namespace tordenia.os.Util
 {
     /// <summary>
     /// Exception carrying a numeric code alongside its message, so callers can return both as a

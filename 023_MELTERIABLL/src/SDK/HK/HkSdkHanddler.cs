@@ -1,5 +1,4 @@
 using MELTERIA.Entity;
-using MELTERIA.BLL.Common;
 using MELTERIA.Factory;
 using MELTERIA.Unity.Common;
 using System;

@@ -89,7 +89,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         public void SearchDictCategorySon()
         {
             string Code = TordeNia.CardSystem.Function.UBB.SafeCode(Request["Code"]);
-            IList<Pub_Dict_Category> ls = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetALLListByCodeFromCache(Code);
+            IList<Entity.Pub_Dict_Category> ls = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetALLListByCodeFromCache(Code);
             string json = TordeNia.CardSystem.Function.Utils.JSON.Encode(ls);
             Response.Write(json);
         }
@@ -142,10 +142,10 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 catch
                 {
                 }
-                Pub_Dict_Category model = null;
+                Entity.Pub_Dict_Category model = null;
                 if (autoid < 1)
                 {
-                    model = new Pub_Dict_Category();
+                    model = new Entity.Pub_Dict_Category();
                     model.CreateTime = DateTime.Now;
                     model.LeafDepth = 0;
                 }
@@ -238,7 +238,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 string PID = hash["PID"].ToString();
                 PID = PID.Replace("-", "0");
                 PID = PID.Replace(",0", "");
-                Pub_Dict_Category fmodel = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(code);
+                Entity.Pub_Dict_Category fmodel = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(code);
                 if (PID != "0")
                 {
                     PID = fmodel.PIDS + "," + fmodel.AutoID.ToString() + "," + PID;
@@ -272,10 +272,10 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 catch
                 {
                 }
-                Pub_Dict_Category model = null;
+                Entity.Pub_Dict_Category model = null;
                 if (autoid < 1)
                 {
-                    model = new Pub_Dict_Category();
+                    model = new Entity.Pub_Dict_Category();
                     model.CreateTime = DateTime.Now;
                     model.LeafDepth = 0;
                 }
@@ -369,16 +369,16 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             string fullid = Request["FullID"].ToString().Trim();
             if (parentid < 1)
             {
-                Pub_Dict_Category model = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(Request["FullID"].ToString().Trim());
+                Entity.Pub_Dict_Category model = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(Request["FullID"].ToString().Trim());
                 parentid = model.AutoID;
             }
             string key = " where PID=" + parentid.ToString();
 
             int count = 0; //记录数(求不带Top语句记录的总数)
 
-            IList<Pub_Dict_Category> ls = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetList(10000, 1, key, " order by FullName asc ",  out count);
+            IList<Entity.Pub_Dict_Category> ls = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetList(10000, 1, key, " order by FullName asc ",  ref count);
             int i = 0;
-            foreach (Pub_Dict_Category model in ls)
+            foreach (Entity.Pub_Dict_Category model in ls)
             {
                 if (i < 1)
                 {
@@ -408,14 +408,14 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             }
             int count = 0; //记录数(求不带Top语句记录的总数)
 
-            IList<Pub_Dict_Category> ls = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetList(10000, 1, key, " order by FullName asc ",  out count);
+            IList<Entity.Pub_Dict_Category> ls = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetList(10000, 1, key, " order by FullName asc ",  ref count);
             if (ls.Count < 1)
             {
                 return;
             }
             int i = 0;
             string data = "{data:[";
-            foreach (Pub_Dict_Category model in ls)
+            foreach (Entity.Pub_Dict_Category model in ls)
             {
                 if (i < 1)
                 {
@@ -470,7 +470,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 Response.Write(T("父结点"));
                 return;
             }
-            Pub_Dict_Category model = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(id);
+            Entity.Pub_Dict_Category model = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(id);
             Response.Write(T(model.FullName));
         }
         private string GedPIDS()
@@ -495,7 +495,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             {
                 try
                 {
-                    Pub_Dict_Category model = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(Convert.ToInt32(spro[i]));
+                    Entity.Pub_Dict_Category model = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(Convert.ToInt32(spro[i]));
                     if (i > 0)
                     {
                         sb.Append("->");

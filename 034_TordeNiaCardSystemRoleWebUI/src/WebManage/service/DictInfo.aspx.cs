@@ -97,7 +97,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             //查询关键字
             String key = TordeNia.CardSystem.Function.UBB.SafeCode(Request["key"]);
             string Code = Request["Code"];
-            Pub_Dict_Category pdimodel= TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(Code);
+            Entity.Pub_Dict_Category pdimodel= TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(Code);
             int pids = pdimodel.AutoID;
             //分页参数
             int pageIndex = Convert.ToInt32(Request["pageIndex"]);
@@ -189,10 +189,10 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 catch
                 {
                 }
-                Pub_Dict_Info model = null;
+                Entity.Pub_Dict_Info model = null;
                 if (autoid < 1)
                 {
-                    model = new Pub_Dict_Info();
+                    model = new Entity.Pub_Dict_Info();
                     model.CreateTime = DateTime.Now;
                 }
                 else
@@ -267,7 +267,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             ArrayList list = (ArrayList)JSON.Decode(data);
             foreach (Hashtable hash in list)
             {
-                Pub_Dict_Category pdimodel = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(Code);
+                Entity.Pub_Dict_Category pdimodel = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(Code);
                 int pid = pdimodel.AutoID;
                 string fullname = hash["FullName"].ToString();
                 string pingying = "";
@@ -299,10 +299,10 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 catch
                 {
                 }
-                Pub_Dict_Info model = null;
+                Entity.Pub_Dict_Info model = null;
                 if (autoid < 1)
                 {
-                    model = new Pub_Dict_Info();
+                    model = new Entity.Pub_Dict_Info();
                     model.CreateTime = DateTime.Now;
                 }
                 else
@@ -398,14 +398,14 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             }
 
             int count = 0; //记录数(求不带Top语句记录的总数)
-            IList<Pub_Dict_Info> ls = TordeNia.CardSystem.Role.BLL.Pub_Dict_Info.Instance().GetList(10000, 1, key, "", out count);
+            IList<Entity.Pub_Dict_Info> ls = TordeNia.CardSystem.Role.BLL.Pub_Dict_Info.Instance().GetList(10000, 1, key, "", ref count);
             if (ls.Count < 1)
             {
                 return;
             }
             int i = 0;
             string data = "{data:[";
-            foreach (Pub_Dict_Info model in ls)
+            foreach (Entity.Pub_Dict_Info model in ls)
             {
                 if (i < 1)
                 {
@@ -424,7 +424,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         public void GetDictInfoInfo()
         {
             string id = Request["id"];
-            Pub_Dict_Info model = TordeNia.CardSystem.Role.BLL.Pub_Dict_Info.Instance().GetModel(Convert.ToInt32(id));
+            Entity.Pub_Dict_Info model = TordeNia.CardSystem.Role.BLL.Pub_Dict_Info.Instance().GetModel(Convert.ToInt32(id));
             string json = TordeNia.CardSystem.Function.Utils.JSON.Encode(model);
             Response.Write(json);
         }

@@ -15,12 +15,12 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 {
     public class Menu : BasePage
     {
-        IList<Pub_Role_Resource> list;
-        IList<Pub_Role_Resource> listuser;
+        IList<Entity.Pub_Role_Resource> list;
+        IList<Entity.Pub_Role_Resource> listuser;
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            list = Pub_Role_Resource.Instance().GetListByCache();
+            list = BLL.Pub_Role_Resource.Instance().GetListByCache();
             if (list != null)
             {
                 StringBuilder sb = new StringBuilder();
@@ -31,19 +31,19 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 }
                 else
                 {
-                    listuser = new List<Pub_Role_Resource>();
+                    listuser = new List<Entity.Pub_Role_Resource>();
                     try
                     {
-                        foreach (Pub_Role_Resource_Relation ent in this.pageMember.role.purview)
+                        foreach (Entity.Pub_Role_Resource_Relation ent in this.pageMember.role.purview)
                         {
                             GedPID(list.SingleOrDefault(a => a.AutoID == ent.ResourceID));
                         }
                     }
                     catch { }
                 }
-                listuser = listuser.Where(a => a.IsShowInMenu).OrderBy(b => b.OrderNum).ToList<Pub_Role_Resource>();
+                listuser = listuser.Where(a => a.IsShowInMenu).OrderBy(b => b.OrderNum).ToList<Entity.Pub_Role_Resource>();
                 int i = 0;
-                foreach (Pub_Role_Resource entity in listuser)
+                foreach (Entity.Pub_Role_Resource entity in listuser)
                 {
                     if (i > 0)
                     {
@@ -57,7 +57,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             }
         }
 
-        void GedPID(Pub_Role_Resource entity)
+        void GedPID(Entity.Pub_Role_Resource entity)
         {
             if (listuser.IndexOf(entity) < 0)
             {

@@ -101,7 +101,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             {
                 strWhere += string.Format(" and (UserNo like '%{0}%' or OperNo like '%{0}%' or OperName like '%{0}%') ", key.Replace("'", "''"));
             }
-            Hashtable ht = Pub_Operator.Instance().GetListVM(pageSize,
+            Hashtable ht = BLL.Pub_Operator.Instance().GetListVM(pageSize,
                 pageIndex, strWhere, sortField, sortOrder);
             string json = JSON.Encode(ht);
             W(json);
@@ -134,7 +134,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             {
                 strWhere += " and OperID in ("+listOperId+") ";
             }
-            Hashtable ht = Pub_Operator.Instance().GetListVM(pageSize,
+            Hashtable ht = BLL.Pub_Operator.Instance().GetListVM(pageSize,
                 pageIndex, strWhere, sortField, sortOrder);
             string json = JSON.Encode(ht);
             W(json);
@@ -221,10 +221,10 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     }
                     string CompanyIDStr = ht["CompanyIDStr"].ToString();
 
-                    Pub_Operator entity;
+                    Entity.Pub_Operator entity;
                     if (autoid < 1)
                     {
-                        entity = new Pub_Operator();
+                        entity = new Entity.Pub_Operator();
                         entity.CDateTime = cdatetime;
                         entity.COperID = coperid;
                         entity.LastLoginIP = lastloginip;
@@ -235,7 +235,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     }
                     else
                     {
-                        entity = Pub_Operator.Instance().GetModel(autoid);
+                        entity = BLL.Pub_Operator.Instance().GetModel(autoid);
                     }
                     entity.CardID = cardid;
                     entity.LangID = langid;
@@ -273,7 +273,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     if (autoid > 0)
                     {
                         CheckAccess("10020603");
-                        if (Pub_Operator.Instance().Exists(entity.UserNo, entity.OperNo, entity.OperName, autoid))
+                        if (BLL.Pub_Operator.Instance().Exists(entity.UserNo, entity.OperNo, entity.OperName, autoid))
                         {
                             W("已存在操作员编号或名称，请重新输入!");
                         }
@@ -281,7 +281,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                         {
                             try
                             {
-                                Pub_Operator.Instance().Update(entity, false);
+                                BLL.Pub_Operator.Instance().Update(entity, false);
                                 W("success");
                                 WriteLog("", "10020603", 13, 2, BasePage.T("操作员"), entity.OperName, 0, 0, "");
                                 DataCache.ClearCache();
@@ -295,7 +295,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     else
                     {
                         CheckAccess("10020602");
-                        if (Pub_Operator.Instance().Exists(entity.UserNo, entity.OperNo, entity.OperName, 0))
+                        if (BLL.Pub_Operator.Instance().Exists(entity.UserNo, entity.OperNo, entity.OperName, 0))
                         {
                             W("已存在操作员编号或名称，请重新输入!");
                         }
@@ -303,7 +303,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                         {
                             try
                             {
-                                autoid = Pub_Operator.Instance().Add(entity);
+                                autoid = BLL.Pub_Operator.Instance().Add(entity);
                                 W("success");
                                 WriteLog("", "10020602", 13, 1, BasePage.T("操作员"), entity.OperName, 0, 0, "");
                             }
@@ -332,8 +332,8 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             for (int i = 0, j = arrIds.Length; i < j; i++)
             {
                 string strId = arrIds[i];
-                Pub_Operator entity = Pub_Operator.Instance().GetModel(Convert.ToInt32(strId));
-                Pub_Operator.Instance().Delete(Convert.ToInt32(strId));
+                Entity.Pub_Operator entity = BLL.Pub_Operator.Instance().GetModel(Convert.ToInt32(strId));
+                BLL.Pub_Operator.Instance().Delete(Convert.ToInt32(strId));
                 WriteLog("", "10020604", 13, 3, BasePage.T("操作员"), entity.OperName, 0, 0, "");
             }
         }
@@ -341,7 +341,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         public void GetOperatorInfo()
         {
             string id = Request["id"];
-            Pub_Operator info = Pub_Operator.Instance().GetModel(Convert.ToInt32(id));
+            Entity.Pub_Operator info = BLL.Pub_Operator.Instance().GetModel(Convert.ToInt32(id));
             try
             {
                 info.Psw = DESEncrypt.Decrypt(info.Psw);
@@ -353,7 +353,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 
         public void GetAll()
         {
-            WJSON( Pub_Operator.Instance().GetListVM(int.MaxValue, 1, "", "", ""));
+            WJSON( BLL.Pub_Operator.Instance().GetListVM(int.MaxValue, 1, "", "", ""));
         }
 
         public void ChangePW()
@@ -372,14 +372,14 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     {
                         pageMember.SignKey = Guid.NewGuid().ToString().Replace("-", "");
                     }
-                    psw = Pub_Operator.Sign2(psw, pageMember.SignKey);
+                    psw = BLL.Pub_Operator.Sign2(psw, pageMember.SignKey);
                 }
                 if (pageMember.Psw.ToString() == psw)
                 {
                     try
                     {
                         pageMember.Psw = psw1;
-                        Pub_Operator.Instance().Update(pageMember, true);
+                        BLL.Pub_Operator.Instance().Update(pageMember, true);
                         W("sucess");
                     }
                     catch (Exception ex1)

@@ -116,7 +116,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         //获取月卡车导入文件中的所有数据
         public void GetImportPlateExcel()
         {
-            var result = new Result();
+            var result = new TempCarResult();
             List<ImportParkTempInsideCarExcelColumns> exceldatalistTemp = new List<ImportParkTempInsideCarExcelColumns>();
             try
             {
@@ -250,7 +250,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             try
             {
                 string data = Request["data"];
-                ArrayList list = (ArrayList)Utils.JSON.Decode(data);
+                ArrayList list = (ArrayList)Function.Utils.JSON.Decode(data);
                 bool bol = false;
                 foreach (Hashtable hashtable in list)
                 {
@@ -292,7 +292,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         {
 
             string data = Request["data"];
-            ArrayList list = (ArrayList)Utils.JSON.Decode(data);
+            ArrayList list = (ArrayList)Function.Utils.JSON.Decode(data);
             foreach (Hashtable hashtable in list)
             {
                 string photo = hashtable["Photo"].ToString();
@@ -508,7 +508,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             if (successTemp != null && successTemp.Count > 0)
             {
                 result.IsSuccess = true;
-                result.Data = Utils.JSON.Encode(successTemp);
+                result.Data = Function.Utils.JSON.Encode(successTemp);
             }
             else
             {

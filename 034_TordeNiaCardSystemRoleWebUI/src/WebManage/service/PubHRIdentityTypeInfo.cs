@@ -79,7 +79,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 key = " where (ITName like '%" + key.Replace("'", "''") + "%' ) ";
             }
             Hashtable hashtable = Pub_HR_IdentityType.Instance().GetList(pageSize, pageIndex, key, sortField, sortOrder);
-            string jsonString = Utils.JSON.Encode(hashtable);
+            string jsonString = Function.Utils.JSON.Encode(hashtable);
             Response.Write(jsonString);
         }
 
@@ -92,7 +92,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             string dataStr = Request["data"];
             // data is a JSON array of objects, and each is saved separately. Every item writes its
             // own result, so two items produce two texts run together.
-            ArrayList dataArr = (ArrayList)Utils.JSON.Decode(dataStr);
+            ArrayList dataArr = (ArrayList)Function.Utils.JSON.Decode(dataStr);
             foreach (Hashtable o in dataArr)
             {
                 // A missing or non-numeric ITID leaves id at 0, which means a new entry.
@@ -227,7 +227,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             {
                 string id = Request["id"];
                 Entity.Pub_HR_IdentityType u = Pub_HR_IdentityType.Instance().GetModel(Convert.ToInt32(id));
-                string jsonstring = Utils.JSON.Encode(u);
+                string jsonstring = Function.Utils.JSON.Encode(u);
                 Response.Write(jsonstring);
             }
 
@@ -294,7 +294,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 }
             }
             IList<Entity.Pub_HR_IdentityType> list = Pub_HR_IdentityType.Instance().GetList();
-            Response.Write(Utils.JSON.Encode(list));
+            Response.Write(Function.Utils.JSON.Encode(list));
         }
     }
 }

@@ -70,7 +70,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 int.TryParse(key, out buildID);
                 key = " where (BuildID=" + buildID + ") ";
             }
-            var ht = Pub_Hr_Cell.Instance().GetList(pageSize, pageIndex, key, sortField, sortOrder);
+            var ht = BLL.Pub_Hr_Cell.Instance().GetList(pageSize, pageIndex, key, sortField, sortOrder);
             string jsonStr = JSON.Encode(ht);
             Response.Write(jsonStr);
         }
@@ -86,7 +86,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             var arrayList = JSON.Decode(data) as ArrayList;
             foreach (Hashtable htable in arrayList)
             {
-                Pub_Hr_Cell model = new Pub_Hr_Cell(htable);
+                Entity.Pub_Hr_Cell model = new Entity.Pub_Hr_Cell(htable);
                 if (model.CellID < 1)
                 {
                     model.CDateTime = DateTime.Now;
@@ -96,7 +96,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 }
                 else
                 {
-                    Pub_Hr_Cell tmodel = Pub_Hr_Cell.Instance().GetModel(model.CellID);
+                    Entity.Pub_Hr_Cell tmodel = BLL.Pub_Hr_Cell.Instance().GetModel(model.CellID);
                     model.CDateTime = tmodel.CDateTime;
                     model.COperID = tmodel.COperID;
                     model.LMDateTime = DateTime.Now;
@@ -106,7 +106,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 if (model.CellID > 0)
                 {
 
-                    if (Pub_Hr_Cell.Instance().Exists(model.BuildID, model.Cells, model.CellNo, model.CellID))
+                    if (BLL.Pub_Hr_Cell.Instance().Exists(model.BuildID, model.Cells, model.CellNo, model.CellID))
                     {
                         WError("已存在相同编号或名称，请重新输入!");
                     }
@@ -114,7 +114,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     {
                         try
                         {
-                            Pub_Hr_Cell.Instance().Update(model);
+                            BLL.Pub_Hr_Cell.Instance().Update(model);
                             WJSON(model);
                             WriteLog("", "", 13, 2, BasePage.T("单元"), model.Cells, 0, 0, "");
 
@@ -127,7 +127,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 }
                 else
                 {
-                    if (Pub_Hr_Cell.Instance().Exists(model.BuildID, model.Cells, model.CellNo, model.CellID))
+                    if (BLL.Pub_Hr_Cell.Instance().Exists(model.BuildID, model.Cells, model.CellNo, model.CellID))
                     {
                         WError("已存在相同编号或名称，请重新输入!");
                     }
@@ -135,7 +135,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     {
                         try
                         {
-                            model.CellID = Pub_Hr_Cell.Instance().Add(model);
+                            model.CellID = BLL.Pub_Hr_Cell.Instance().Add(model);
                             WJSON(model);
                             WriteLog("", "", 13, 1, BasePage.T("单元"), model.Cells, 0, 0, "");
                         }
@@ -161,8 +161,8 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             {
                 String theId = iArry[i];
 
-                Pub_Hr_Cell model = Pub_Hr_Cell.Instance().GetModel(Convert.ToInt32(theId));
-                Pub_Hr_Cell.Instance().Delete(Convert.ToInt32(theId));
+                Entity.Pub_Hr_Cell model = BLL.Pub_Hr_Cell.Instance().GetModel(Convert.ToInt32(theId));
+                BLL.Pub_Hr_Cell.Instance().Delete(Convert.ToInt32(theId));
                 WriteLog("", "", 13, 3, BasePage.T("单元"), model.Cells, 0, 0, "");
 
             }
@@ -174,7 +174,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             int cellID;
             int.TryParse(ids, out cellID);
             int totalCount = 0;
-            IList<Pub_Hr_Room> list = Pub_Hr_Room.Instance().GetList(100, 1, " where CellID=" + cellID, "", ref totalCount);
+            IList<Entity.Pub_Hr_Room> list = BLL.Pub_Hr_Room.Instance().GetList(100, 1, " where CellID=" + cellID, "", ref totalCount);
             Response.Write(totalCount.ToString());
         }
 
@@ -186,7 +186,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             try
             {
                 string ids = Request["id"];
-                Pub_Hr_Cell model = Pub_Hr_Cell.Instance().GetModel(Convert.ToInt32(ids));
+                Entity.Pub_Hr_Cell model = BLL.Pub_Hr_Cell.Instance().GetModel(Convert.ToInt32(ids));
                 string jsonSting = JSON.Encode(model);
                 Response.Write(jsonSting);
             }
@@ -201,7 +201,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             int buildID;
             int.TryParse(Request["BuildID"], out buildID);
             int totalCount = 0;
-            IList<Pub_Hr_Cell> tlist = Pub_Hr_Cell.Instance().GetList(1, 1, " where BuildID=" + buildID, " order by CellNo desc ", ref totalCount);
+            IList<Entity.Pub_Hr_Cell> tlist = BLL.Pub_Hr_Cell.Instance().GetList(1, 1, " where BuildID=" + buildID, " order by CellNo desc ", ref totalCount);
             if (totalCount > 0)
             {
                 Response.Write((tlist[0].CellNo + 1).ToString());
@@ -217,7 +217,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             int buildID;
             int.TryParse(Request["BuildID"], out buildID);
             int totalCount = 0;
-            IList<Pub_Hr_Cell> tlist = Pub_Hr_Cell.Instance().GetList(int.MaxValue, 1, " where BuildID=" + buildID, " order by CellNo desc ", ref totalCount);
+            IList<Entity.Pub_Hr_Cell> tlist = BLL.Pub_Hr_Cell.Instance().GetList(int.MaxValue, 1, " where BuildID=" + buildID, " order by CellNo desc ", ref totalCount);
             Response.Write(JSON.Encode(tlist));
         }
 
@@ -229,7 +229,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             try
             {
                 string ids = Request["id"];
-                Pub_Hr_Cell model = Pub_Hr_Cell.Instance().GetModel(Convert.ToInt32(ids));
+                Entity.Pub_Hr_Cell model = BLL.Pub_Hr_Cell.Instance().GetModel(Convert.ToInt32(ids));
                 Response.Write(model.Cells);
             }
             catch (Exception)
@@ -243,7 +243,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         /// </summary>
         public void GetAll()
         {
-            IList<Pub_Hr_Cell> list = Pub_Hr_Cell.Instance().GetList();
+            IList<Entity.Pub_Hr_Cell> list = BLL.Pub_Hr_Cell.Instance().GetList();
             Response.Write(JSON.Encode(list));
         }
     }

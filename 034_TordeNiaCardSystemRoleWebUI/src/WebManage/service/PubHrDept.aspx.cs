@@ -82,7 +82,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             {
                 strWhere.AppendFormat(" AND (DeptName like '%{0}%' ) ", key.Replace("'", "''"));
             }
-            var ht = Pub_HR_Dept.Instance().GetList(pageSize, pageIndex, strWhere.ToString(), sortField, sortOrder);
+            var ht = BLL.Pub_HR_Dept.Instance().GetList(pageSize, pageIndex, strWhere.ToString(), sortField, sortOrder);
             string jsonStr = JSON.Encode(ht);
             Response.Write(jsonStr);
         }
@@ -116,8 +116,8 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 
                 }
 
-                Pub_HR_Dept pmodel = null;
-                Pub_HR_Dept model = new Pub_HR_Dept(htable);
+                Entity.Pub_HR_Dept pmodel = null;
+                Entity.Pub_HR_Dept model = new Entity.Pub_HR_Dept(htable);
                 if (tempID < 1)
                 {
                     model.CDateTime = DateTime.Now;
@@ -128,7 +128,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 }
                 else
                 {
-                    pmodel = Pub_HR_Dept.Instance().GetModel(tempID);
+                    pmodel = BLL.Pub_HR_Dept.Instance().GetModel(tempID);
                     model.CDateTime = pmodel.CDateTime;
                     model.COperID = pmodel.COperID;
                     model.LMDateTime = DateTime.Now;
@@ -138,7 +138,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 if (tempID > 0)
                 {
 
-                    if (Pub_HR_Dept.Instance().Exists(model.DeptName, tempID, model.PDeptID, OrgType))
+                    if (BLL.Pub_HR_Dept.Instance().Exists(model.DeptName, tempID, model.PDeptID, OrgType))
                     {
                         Response.Write("已存在相同名称，请重新输入!");
                     }
@@ -146,7 +146,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     {
                         try
                         {
-                            Pub_HR_Dept.Instance().Update(model);
+                            BLL.Pub_HR_Dept.Instance().Update(model);
                             Response.Write("success");
                             DataCache.ClearCache();
                             WriteLog("", "", 13, 2, BasePage.T("部门"), model.DeptName, 0, 0, "");
@@ -159,7 +159,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 }
                 else
                 {
-                    if (Pub_HR_Dept.Instance().Exists(model.DeptName, tempID, model.PDeptID, OrgType))
+                    if (BLL.Pub_HR_Dept.Instance().Exists(model.DeptName, tempID, model.PDeptID, OrgType))
                     {
                         Response.Write("已存在相同名称，请重新输入!");
                     }
@@ -167,7 +167,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     {
                         try
                         {
-                            Pub_HR_Dept.Instance().Add(model);
+                            BLL.Pub_HR_Dept.Instance().Add(model);
                             Response.Write("success");
 
                             DataCache.ClearCache();
@@ -194,8 +194,8 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             for (int i = 0, length = iArry.Length; i < length; i++)
             {
                 String theId = iArry[i];
-                Pub_HR_Dept pmodel = Pub_HR_Dept.Instance().GetModel(Convert.ToInt32(theId));
-                Pub_HR_Dept.Instance().Delete(Convert.ToInt32(theId));
+                Entity.Pub_HR_Dept pmodel = BLL.Pub_HR_Dept.Instance().GetModel(Convert.ToInt32(theId));
+                BLL.Pub_HR_Dept.Instance().Delete(Convert.ToInt32(theId));
                 WriteLog("", "", 13, 3, BasePage.T("部门"), pmodel.DeptName, 0, 0, "");
             }
         }
@@ -206,7 +206,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             int deptID;
             int.TryParse(ids, out deptID);
             int totalCount = 0;
-            IList<Pub_HR_Dept> list = Pub_HR_Dept.Instance().GetList(100, 1, " where PDeptID=" + deptID, "", ref totalCount);
+            IList<Entity.Pub_HR_Dept> list = BLL.Pub_HR_Dept.Instance().GetList(100, 1, " where PDeptID=" + deptID, "", ref totalCount);
             Response.Write(totalCount.ToString());
         }
 
@@ -218,7 +218,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             try
             {
                 string ids = Request["id"];
-                Pub_HR_Dept model = Pub_HR_Dept.Instance().GetModel(Convert.ToInt32(ids));
+                Entity.Pub_HR_Dept model = BLL.Pub_HR_Dept.Instance().GetModel(Convert.ToInt32(ids));
                 string jsonSting = JSON.Encode(model);
                 Response.Write(jsonSting);
             }
@@ -236,7 +236,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             try
             {
                 string ids = Request["id"];
-                Pub_HR_Dept model = Pub_HR_Dept.Instance().GetModel(Convert.ToInt32(ids));
+                Entity.Pub_HR_Dept model = BLL.Pub_HR_Dept.Instance().GetModel(Convert.ToInt32(ids));
                 Response.Write(model.DeptName);
             }
             catch (Exception)
@@ -268,7 +268,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 
 
 
-            IList<Pub_HR_Dept> list = Pub_HR_Dept.Instance().GetList(10000, 1, strWhere.ToString(), "", ref totalCount);
+            IList<Entity.Pub_HR_Dept> list = BLL.Pub_HR_Dept.Instance().GetList(10000, 1, strWhere.ToString(), "", ref totalCount);
             Response.Write(JSON.Encode(list));
         }
 

@@ -68,7 +68,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             {
                 key = " where (DutyName like '%" + key.Replace("'", "''") + "%' ) ";
             }
-            var ht = Pub_HR_Duty.Instance().GetList(pageSize, pageIndex, key, sortField, sortOrder);
+            var ht = BLL.Pub_HR_Duty.Instance().GetList(pageSize, pageIndex, key, sortField, sortOrder);
             string jsonStr = JSON.Encode(ht);
             Response.Write(jsonStr);
         }
@@ -94,7 +94,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 
 
                 }
-                Pub_HR_Duty model = new Pub_HR_Duty(htable);
+                Entity.Pub_HR_Duty model = new Entity.Pub_HR_Duty(htable);
                 if (tempID < 1)
                 {
                     model.CDateTime = DateTime.Now;
@@ -104,7 +104,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 }
                 else
                 {
-                    Pub_HR_Duty pmodel = Pub_HR_Duty.Instance().GetModel(tempID);
+                    Entity.Pub_HR_Duty pmodel = BLL.Pub_HR_Duty.Instance().GetModel(tempID);
                     model.CDateTime = pmodel.CDateTime;
                     model.COperID = pmodel.COperID;
                     model.LMDateTime = DateTime.Now;
@@ -114,7 +114,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 if (tempID > 0)
                 {
 
-                    if (Pub_HR_Duty.Instance().Exists(model.DutyName, tempID))
+                    if (BLL.Pub_HR_Duty.Instance().Exists(model.DutyName, tempID))
                     {
                         Response.Write("已存在相同名称，请重新输入!");
                     }
@@ -122,7 +122,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     {
                         try
                         {
-                            Pub_HR_Duty.Instance().Update(model);
+                            BLL.Pub_HR_Duty.Instance().Update(model);
                             Response.Write("success");
                             DataCache.ClearCache();
                             WriteLog("", "", 13, 2, BasePage.T("岗位"), model.DutyName, 0, 0, "");
@@ -135,7 +135,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 }
                 else
                 {
-                    if (Pub_HR_Duty.Instance().Exists(model.DutyName, tempID))
+                    if (BLL.Pub_HR_Duty.Instance().Exists(model.DutyName, tempID))
                     {
                         Response.Write("已存在相同名称，请重新输入!");
                     }
@@ -143,7 +143,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     {
                         try
                         {
-                            Pub_HR_Duty.Instance().Add(model);
+                            BLL.Pub_HR_Duty.Instance().Add(model);
                             Response.Write("success");
 
                             DataCache.ClearCache();
@@ -170,8 +170,8 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             for (int i = 0, length = iArry.Length; i < length; i++)
             {
                 String theId = iArry[i];
-                Pub_HR_Duty pmodel = Pub_HR_Duty.Instance().GetModel(Convert.ToInt32(theId));
-                Pub_HR_Duty.Instance().Delete(Convert.ToInt32(theId));
+                Entity.Pub_HR_Duty pmodel = BLL.Pub_HR_Duty.Instance().GetModel(Convert.ToInt32(theId));
+                BLL.Pub_HR_Duty.Instance().Delete(Convert.ToInt32(theId));
                 WriteLog("", "", 13, 3, BasePage.T("岗位"), pmodel.DutyName, 0, 0, "");
             }
         }
@@ -182,7 +182,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             int dutyID;
             int.TryParse(ids, out dutyID);
             int totalCount = 0;
-            IList<Pub_HR_Duty> list = Pub_HR_Duty.Instance().GetList(100, 1, " where PDutyID=" + dutyID, "", ref totalCount);
+            IList<Entity.Pub_HR_Duty> list = BLL.Pub_HR_Duty.Instance().GetList(100, 1, " where PDutyID=" + dutyID, "", ref totalCount);
             Response.Write(totalCount.ToString());
         }
 
@@ -194,7 +194,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             try
             {
                 string ids = Request["id"];
-                Pub_HR_Duty model = Pub_HR_Duty.Instance().GetModel(Convert.ToInt32(ids));
+                Entity.Pub_HR_Duty model = BLL.Pub_HR_Duty.Instance().GetModel(Convert.ToInt32(ids));
                 string jsonSting = JSON.Encode(model);
                 Response.Write(jsonSting);
             }
@@ -212,7 +212,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             try
             {
                 string ids = Request["id"];
-                Pub_HR_Duty model = Pub_HR_Duty.Instance().GetModel(Convert.ToInt32(ids));
+                Entity.Pub_HR_Duty model = BLL.Pub_HR_Duty.Instance().GetModel(Convert.ToInt32(ids));
                 Response.Write(model.DutyName);
             }
             catch (Exception)
@@ -226,7 +226,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         /// </summary>
         public void GetAll()
         {
-            IList<Pub_HR_Duty> list = Pub_HR_Duty.Instance().GetList();
+            IList<Entity.Pub_HR_Duty> list = BLL.Pub_HR_Duty.Instance().GetList();
             Response.Write(JSON.Encode(list));
         }
 

@@ -69,7 +69,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             {
                 key = " where (ITName like '%" + key.Replace("'", "''") + "%' ) ";
             }
-            var ht = Pub_Hr_FloorSet.Instance().GetList(pageSize, pageIndex, key, sortField, sortOrder);
+            var ht = BLL.Pub_Hr_FloorSet.Instance().GetList(pageSize, pageIndex, key, sortField, sortOrder);
             string jsonStr = JSON.Encode(ht);
             Response.Write(jsonStr);
         }
@@ -96,7 +96,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 
                     }
                     int totalCount = 0;
-                    IList<Pub_Hr_FloorSet> tlist = Pub_Hr_FloorSet.Instance().GetList(int.MaxValue, 1, " where CellID=" + cellID.ToString(), " order by FloorID", ref totalCount);
+                    IList<Entity.Pub_Hr_FloorSet> tlist = BLL.Pub_Hr_FloorSet.Instance().GetList(int.MaxValue, 1, " where CellID=" + cellID.ToString(), " order by FloorID", ref totalCount);
                     if (totalCount > 0)
                     {
                         string FloorNo = "";
@@ -106,11 +106,11 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                             FloorNo = htable["FloorNo" + j.ToString()].ToString();
                             FloorName = htable["FloorName" + j.ToString()].ToString();
                             bool isT;
-                            Pub_Hr_FloorSet pmodel = IsChange(tlist, FloorNo, FloorName, out isT);
+                            Entity.Pub_Hr_FloorSet pmodel = IsChange(tlist, FloorNo, FloorName, out isT);
                             if (isT)
                             {
                                 pmodel.FloorName = FloorName;
-                                Pub_Hr_FloorSet.Instance().Update(pmodel);
+                                BLL.Pub_Hr_FloorSet.Instance().Update(pmodel);
                             }
                         }
                     }
@@ -124,10 +124,10 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             }
         }
 
-        private Pub_Hr_FloorSet IsChange(IList<Pub_Hr_FloorSet> plist, string FloorNo, string FloorName, out bool State)
+        private Entity.Pub_Hr_FloorSet IsChange(IList<Entity.Pub_Hr_FloorSet> plist, string FloorNo, string FloorName, out bool State)
         {
             State = false;
-            Pub_Hr_FloorSet ret = plist.SingleOrDefault(a => a.FloorNo.ToString() == FloorNo);
+            Entity.Pub_Hr_FloorSet ret = plist.SingleOrDefault(a => a.FloorNo.ToString() == FloorNo);
             if (ret != null)
             {
                 if (ret.FloorName != FloorName)
@@ -147,7 +147,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             try
             {
                 string ids = Request["id"];
-                Pub_Hr_FloorSet model = Pub_Hr_FloorSet.Instance().GetModel(Convert.ToInt32(ids));
+                Entity.Pub_Hr_FloorSet model = BLL.Pub_Hr_FloorSet.Instance().GetModel(Convert.ToInt32(ids));
                 string jsonSting = JSON.Encode(model);
                 Response.Write(jsonSting);
             }
@@ -168,7 +168,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 int cellID;
                 int.TryParse(ids, out cellID);
                 int totalCount = 0;
-                WJSON(Pub_Hr_FloorSet.Instance().GetList(int.MaxValue, 1, " where CellID=" + cellID, " order by FloorID", ref totalCount));
+                WJSON(BLL.Pub_Hr_FloorSet.Instance().GetList(int.MaxValue, 1, " where CellID=" + cellID, " order by FloorID", ref totalCount));
             }
             catch (Exception ex)
             {
@@ -181,7 +181,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         /// </summary>
         public void GetAll()
         {
-            IList<Pub_Hr_FloorSet> list = Pub_Hr_FloorSet.Instance().GetList();
+            IList<Entity.Pub_Hr_FloorSet> list = BLL.Pub_Hr_FloorSet.Instance().GetList();
             Response.Write(JSON.Encode(list));
         }
 

@@ -78,7 +78,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 key = " where (PostName like '%" + key.Replace("'", "''") + "%' ) ";
             }
             Hashtable hashtable = Pub_HR_Post.Instance().GetList(pageSize, pageIndex, key, sortField, sortOrder);
-            string jsonString = Utils.JSON.Encode(hashtable);
+            string jsonString = Function.Utils.JSON.Encode(hashtable);
             Response.Write(jsonString);
         }
 
@@ -91,7 +91,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             string dataStr = Request["data"];
             // data is a JSON array of objects, and each is saved separately. Every item writes its
             // own result text.
-            ArrayList dataArr = (ArrayList)Utils.JSON.Decode(dataStr);
+            ArrayList dataArr = (ArrayList)Function.Utils.JSON.Decode(dataStr);
             foreach (Hashtable o in dataArr)
             {
                 // A missing or non-numeric PostID leaves id at 0, which means a new post.
@@ -222,7 +222,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             {
                 string id = Request["id"];
                 Entity.Pub_HR_Post u = Pub_HR_Post.Instance().GetModel(Convert.ToInt32(id));
-                string jsonstring = Utils.JSON.Encode(u);
+                string jsonstring = Function.Utils.JSON.Encode(u);
                 Response.Write(jsonstring);
             }
 
@@ -257,7 +257,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         public void GetAll()
         {
             IList<Entity.Pub_HR_Post> list = Pub_HR_Post.Instance().GetList();
-            Response.Write(Utils.JSON.Encode(list));
+            Response.Write(Function.Utils.JSON.Encode(list));
         }
     }
 }

@@ -526,7 +526,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 
             int count = 0;
 
-            var list = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().GetList(10000, 1, where, "", out count);
+            var list = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().GetList(10000, 1, where, "", ref count);
 
             if (list.Count < 1)
                 return;

@@ -51,7 +51,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             string where = " where RoleID=" + RoleID.ToString();
 
             int count = 0;
-            var list = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource_Relation.Instance().GetList(100000, 1, where, "", out count);
+            var list = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource_Relation.Instance().GetList(100000, 1, where, "", ref count);
 
             StringBuilder sb = new StringBuilder();
 
@@ -86,7 +86,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 
                 string where = " where RoleID=" + RoleID.ToString();
                 int count = 0;
-                var list3 = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource_Relation.Instance().GetList(100000, 1, where, "", out count);
+                var list3 = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource_Relation.Instance().GetList(100000, 1, where, "", ref count);
 
                 foreach (Pub_Role_Resource_Relation m in list3)
                 {
@@ -123,7 +123,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                //然后判断新增的权限中，如果新增的权限中，存在上级权限节点（原来没有），也要增加上级权限，这样才符合规则。
 
                 count = 0;
-                var list4 = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource_Relation.Instance().GetList(100000, 1, "where RoleID=" + RoleID.ToString(), "", out count);
+                var list4 = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource_Relation.Instance().GetList(100000, 1, "where RoleID=" + RoleID.ToString(), "", ref count);
 
                 if (count > 0)
                 {

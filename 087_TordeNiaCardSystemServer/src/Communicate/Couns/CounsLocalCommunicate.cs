@@ -1,5 +1,6 @@
 using System.Linq;
 using TordeNia.Common.Log;
+using TordeNia.CardSystem.Server.Packages;
 
 namespace TordeNia.CardSystem.Server.Communicate.Couns
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using TordeNia.CardSystem.Server.Packages;
 
 namespace TordeNia.CardSystem.Server.Communicate.Couns
 {

@@ -296,7 +296,7 @@ namespace TordeNia.CardSystem.Server.Communicate.Couns
 
             switch (e.RecievedStatus)
             {
-                case RecievedStatus.OK:
+                case RecievedStatus.Success:
                     if (e.Packages != null && e.Packages.Count > 0)
                     {
                         foreach (Packages.Couns.CounsPackage package in e.Packages)

@@ -243,7 +243,7 @@ namespace TordeNia.CardSystem.Server.Communicate.Couns
         {
             switch (e.RecievedStatus)
             {
-                case RecievedStatus.OK:
+                case RecievedStatus.Success:
                     if (e.Packages != null && e.Packages.Count > 0)
                     {
                         // The foreach casts each package to CounsPackage, so any other package

@@ -101,7 +101,7 @@ namespace TordeNia.CardSystem.Server.Communicate.KS
 
             WebHeaderCollection headers = new WebHeaderCollection();
             headers.Add("Cookie", string.Format("sessionID={0}", sessionId));
-            var response = HttpHelper.CreateGetHttpResponse(url, headers : headers);
+            var response = HttpHelper.CreateGetHttpResponse(url, 0, null, null, headers);
 
             if (response == null)
                 throw new Exception("服务器未应答");
@@ -359,7 +359,7 @@ namespace TordeNia.CardSystem.Server.Communicate.KS
 
             WebHeaderCollection headers = new WebHeaderCollection();
             headers.Add("Cookie", string.Format("sessionID={0}", sessionId));
-            var response = HttpHelper.CreateGetHttpResponse(url, headers: headers);
+            var response = HttpHelper.CreateGetHttpResponse(url, 0, null, null, headers);
 
             if (response == null)
                 throw new Exception("服务器未应答");

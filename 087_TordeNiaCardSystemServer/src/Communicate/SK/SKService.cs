@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Web;
 using TordeNia.Common.Log;
-using TordeNia.Common.Net;
 using TordeNia.CardSystem.Server.Communicate.Udp;
 using TordeNia.CardSystem.Server.Packages.SK;
 

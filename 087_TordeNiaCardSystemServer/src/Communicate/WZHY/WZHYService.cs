@@ -63,7 +63,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
             // password.
             Logger.Info(string.Format("正在登录设备:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             // A null response means the device gave no answer. It is reported as an exception
             // rather than as a WZHYResult, so callers must catch it.
             if (response == null)
@@ -112,7 +112,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在获取设备参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -162,7 +162,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在设置设备参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -205,7 +205,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在设备重启参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -245,7 +245,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在设备控制开闸参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -286,7 +286,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             // A snapshot reply is logged whole, so log size grows with whatever picture data the
             // device returns.
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -326,7 +326,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
             Logger.Info(string.Format("正在获取相机当前人脸照片参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
             // Face snapshots go through the same path, and the whole reply is logged.
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -371,7 +371,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在设置设备的网络地址参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -410,7 +410,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在获取获取设备时间参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -455,7 +455,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在设置设备时间参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -494,7 +494,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在获取设备当前卡号参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -535,7 +535,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在恢复设备所有参数配置参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -575,7 +575,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在添加名单参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -615,7 +615,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在删除名单参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -656,7 +656,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在删除所有白名单参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -695,7 +695,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在获取名单列表参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -739,7 +739,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在验证图片质量参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -784,7 +784,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在获取名单详情参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -830,7 +830,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在获取设备日志参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -864,7 +864,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在设置识别结果回调接口参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -898,7 +898,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在设置门禁时间段参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");
@@ -935,7 +935,7 @@ namespace TordeNia.CardSystem.Server.Communicate.WZHY
 
             Logger.Info(string.Format("正在设置特殊时间段参数:{0}\r\n{1}", url, HidePassword(jsonStr)));
 
-            var response = HttpHelper.CreatePostHttpResponseJson(urlStr: url, jsonStr: jsonStr, timeOut: 10000);
+            var response = HttpHelper.CreatePostHttpResponseJson(posturl: url, postData: jsonStr, timeout: 10000);
             if (response == null)
             {
                 throw new Exception("服务器未应答");

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using TordeNia.CardSystem.BLL;
 
 namespace TordeNia.CardSystem.Server.Packages.Couns
 {

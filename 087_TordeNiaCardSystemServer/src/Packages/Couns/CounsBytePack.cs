@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TordeNia.CardSystem.BLL;
 
 namespace TordeNia.CardSystem.Server.Packages.Couns
 {

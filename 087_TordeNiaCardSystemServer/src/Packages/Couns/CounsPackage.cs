@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using TordeNia.CardSystem.Server.Collections;
 using TordeNia.CardSystem.Server.Communicate;
 using System.Xml.Serialization;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Web.Script.Serialization;
-using TordeNia.CardSystem.Server.Collections;
 using TordeNia.CardSystem.Server.Communicate;
 using TordeNia.CardSystem.Server.Models;
 using Newtonsoft.Json;

@@ -1,5 +1,4 @@
 using System;
-using TordeNia.CardSystem.Server.Collections;
 using System.Xml.Serialization;
 
 namespace TordeNia.CardSystem.Server.Packages.Couns

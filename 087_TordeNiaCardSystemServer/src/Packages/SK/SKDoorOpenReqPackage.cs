@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using TordeNia.CardSystem.Server.SystemSet;
 
 namespace TordeNia.CardSystem.Server.Packages.SK
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using TordeNia.CardSystem.Server.SystemSet;
 
 namespace TordeNia.CardSystem.Server.Packages.SK
 {

@@ -1,4 +1,3 @@
-using TordeNia.CardSystem.Server.SystemSet;
 
 namespace TordeNia.CardSystem.Server.Packages.SK
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using TordeNia.Common;
-using TordeNia.CardSystem.Server.Packages.testChannelNet;
 
 namespace TordeNia.CardSystem.Server.Packages.YF
 {

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 
-using TordeNia.Common.Provider;
 
 namespace TordeNia.CardSystem.Server.Packages.ZS
 {

@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace tordenia.os.Util
+{
+    /// <summary>
+    /// 服务返回结果：ErrCode 0 表示成功；Data2 为单个对象，List 为列表，Total/RowIndex 为分页信息
+    /// </summary>
+    [DataContract]
+    public class ResResult
+    {
+        [DataMember]
+        public int ErrCode { get; set; }
+
+        [DataMember]
+        public string ErrMsg { get; set; }
+
+        [DataMember]
+        public bool Success { get; set; }
+
+        [DataMember]
+        public ResultData Data2 { get; set; }
+
+        [DataMember]
+        public List<ResultData> List { get; set; }
+
+        [DataMember]
+        public int Total { get; set; }
+
+        [DataMember]
+        public long RowIndex { get; set; }
+
+        public ResResult()
+        {
+        }
+
+        public ResResult(int errCode, string errMsg)
+        {
+            ErrCode = errCode;
+            ErrMsg = errMsg;
+        }
+
+        public ResResult(int errCode, string errMsg, ResultData data2)
+            : this(errCode, errMsg)
+        {
+            Data2 = data2;
+        }
+    }
+}

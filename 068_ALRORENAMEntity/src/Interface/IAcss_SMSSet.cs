@@ -1,0 +1,21 @@
+// DAL interface, its members taken from the data-access class Acss_SMSSet that implements it.
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+using System.Collections.Generic;
+using ALROREN.AM.Entity;
+
+namespace ALROREN.AM.Interface
+{
+    public interface IAcss_SMSSet
+    {
+        bool Exists();
+        long Add(ALROREN.AM.Entity.Acss_SMSSet model);
+        bool Update(ALROREN.AM.Entity.Acss_SMSSet model);
+        bool Delete(long AutoID);
+        ALROREN.AM.Entity.Acss_SMSSet GetModel(long AutoID);
+        IList<ALROREN.AM.Entity.Acss_SMSSet> GetList();
+        IList<ALROREN.AM.Entity.Acss_SMSSet> GetList(int PageSize, int PageIndex,string Where,string OrderBy, ref int RecordCount);
+    }
+}
