@@ -5,8 +5,8 @@ using System.Text;
 namespace tordenia.os.Util
 {
     /// <summary>
-    /// tordenia.os.Util's name for TordeNia.Common.SecurityUtil (the fullest copy), plus the digest
-    /// form FileUtil uses for archive passwords.
+    /// tordenia.os.Util's name for TordeNia.Common.SecurityUtil (the fullest copy), plus the digests
+    /// and the packet-body decryption its callers here use.
     /// </summary>
     public class SecurityUtil : TordeNia.Common.SecurityUtil
     {
@@ -18,6 +18,32 @@ namespace tordenia.os.Util
             using (MD5 md5 = MD5.Create())
             {
                 return Convert.ToBase64String(md5.ComputeHash(Encoding.UTF8.GetBytes(text)));
+            }
+        }
+
+        /// <summary>
+        /// MD5 of the UTF-8 text
+        /// </summary>
+        public static byte[] MD5Encrypt(string text)
+        {
+            using (MD5 md5 = MD5.Create())
+            {
+                return md5.ComputeHash(Encoding.UTF8.GetBytes(text));
+            }
+        }
+
+        /// <summary>
+        /// Decrypts an encrypted packet body with the RSA key (XML form) in setting
+        /// config.package.rsa.privateKey; without that key it throws.
+        /// </summary>
+        public static byte[] RsaDecrypt(byte[] data)
+        {
+            string key = Config.Get("config.package.rsa.privateKey");
+            if (string.IsNullOrEmpty(key)) throw new InvalidOperationException("config.package.rsa.privateKey 未配置");
+            using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+            {
+                rsa.FromXmlString(key);
+                return rsa.Decrypt(data, false);
             }
         }
     }

@@ -39,7 +39,7 @@ namespace MELTERIA.BLL
                 {
                     model.GrantControllerNoList.ForEach(d =>
                     {
-                        vGrantDDal.Add(new Pub_FingerGrantD
+                        vGrantDDal.Add(new MELTERIA.Entity.Pub_FingerGrantD
                         {
                             GrantID = numberNo,
                             ControllerNo = d,
@@ -96,7 +96,7 @@ namespace MELTERIA.BLL
                             var oldDetail = oldGrantDetails.FirstOrDefault(o => o.ControllerNo == d);
                             if (oldDetail == null)
                             {
-                                vGrantDDal.Add(new Pub_FingerGrantD
+                                vGrantDDal.Add(new MELTERIA.Entity.Pub_FingerGrantD
                                 {
                                     GrantID = model.AutoID,
                                     ControllerNo = d,

@@ -147,10 +147,10 @@ namespace BELRANOR.BLL
                 // Only 0 means normal. Any other value shows as fault.
                 cell.IsBrokenName = cell.IsBroken == 0 ? "正常" : "故障";
                 // A value outside the enum falls to default and shows as stopped, the same as
-                // Quiesce.
+                // Static.
                 switch ((RuningStatusEnum) cell.RunningStatus)
                 {
-                    case RuningStatusEnum.Quiesce:
+                    case RuningStatusEnum.Static:
                         cell.RunningStatusName = "静止";
                         break;
                     case RuningStatusEnum.Up:

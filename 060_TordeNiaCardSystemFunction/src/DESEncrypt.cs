@@ -22,7 +22,7 @@ namespace TordeNia.CardSystem.Function
         }
 
         /// <summary>
-        /// DES-CBC (PKCS7) of the UTF-8 text; key and IV are the first 8 bytes of the key text.
+        /// DES-CBC (PKCS7) of the UTF-8 text; key and IV are the first 8 bytes of the UTF-8 key text (zero-filled).
         /// </summary>
         public static string Encrypt(string Text, string sKey)
         {
@@ -74,7 +74,9 @@ namespace TordeNia.CardSystem.Function
 
         private static DESCryptoServiceProvider Create(string sKey)
         {
-            byte[] key = Encoding.UTF8.GetBytes((sKey ?? string.Empty).PadRight(8, '0').Substring(0, 8));
+            byte[] text = Encoding.UTF8.GetBytes(sKey ?? string.Empty);
+            byte[] key = new byte[8];
+            Array.Copy(text, key, Math.Min(8, text.Length));
             return new DESCryptoServiceProvider { Key = key, IV = key };
         }
 

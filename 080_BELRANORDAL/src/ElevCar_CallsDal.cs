@@ -104,7 +104,7 @@ namespace BELRANOR.DAL
                 , model.ObjFloor);
 
             sql.Append(" else ");
-            sql.Append(EntityExtention.GetInsertCommandText(model, table, ref values));
+            sql.Append(EntityExtention.GetInsertCommandText(model, table, out values));
             var parameters = new Hashtable();
             parameters.Add(sql.ToString(), values.ToArray());
             DbHelperMSSQL.ExecuteSqlTran(parameters);
@@ -129,7 +129,7 @@ namespace BELRANOR.DAL
                 , model.ObjFloor);
 
             sql.Append(" else ");
-            sql.Append(EntityExtention.GetInsertCommandText(model, table, ref values));
+            sql.Append(EntityExtention.GetInsertCommandText(model, table, out values));
             var parameters = new Hashtable();
             parameters.Add(sql.ToString(), values.ToArray());
             DbHelperMSSQL.ExecuteSqlTran(parameters);
@@ -253,7 +253,7 @@ namespace BELRANOR.DAL
             DataTable table = ds.Tables[0];
             table.TableName = "ElevCar_Calls";
             List<SqlParameter> values = null;
-            var sql = EntityExtention.GetUpdateCommandText(model, table, false, "AutoId", ref values);
+            var sql = EntityExtention.GetUpdateCommandText(model, table, false, "AutoId", out values);
 
             var parameters = new Hashtable();
             parameters.Add(sql.ToString(), values.ToArray());

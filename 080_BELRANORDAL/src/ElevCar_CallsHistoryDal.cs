@@ -30,7 +30,7 @@ namespace BELRANOR.DAL
             // ElevCar_CallsHistory.
             dataTable.TableName = "ElevCar_CallsHistory";
             List<SqlParameter> list = null;
-            var sqlInsert = model.GetInsertCommandText(dataTable, ref list);
+            var sqlInsert = model.GetInsertCommandText(dataTable, out list);
 
             var ht = new Hashtable();
             // ExecuteSqlTran takes a map of SQL text to its parameters, here a single insert

@@ -181,11 +181,7 @@ namespace MELTERIA
 
         public static bool NET_DVR_CloseAlarmChan_V30(int lAlarmHandle) { return NoDevice(); }
 
-        public static int NET_DVR_SerialStart(int lUserID, int lSerialPort, SERIALDATACALLBACK fSerialDataCallBack, uint dwUser)
-        {
-            _lastError = NET_DVR_NETWORK_FAIL_CONNECT;
-            return -1;
-        }
+        public static bool NET_DVR_SerialStart(int lUserID, int lSerialPort, SERIALDATACALLBACK fSerialDataCallBack, uint dwUser) { return NoDevice(); }
 
         public static bool NET_DVR_SerialSend(int lSerialHandle, int lChannel, string pSendBuf, uint dwBufSize) { return NoDevice(); }
         public static bool NET_DVR_SerialStop(int lSerialHandle) { return NoDevice(); }

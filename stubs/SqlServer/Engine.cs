@@ -29,13 +29,25 @@ namespace SqlServerStandIn
 
     class Engine : IDisposable
     {
-        readonly Server server; readonly Session sink; readonly SqliteConnection conn;
+        readonly Server server; readonly Session sink; readonly SqliteConnection conn; readonly string db;
         bool nocount; int trancount, tryDepth, depth; long rowcount;
 
         public Engine(Server server, string db, Session sink)
         {
-            this.server = server; this.sink = sink;
+            this.server = server; this.sink = sink; this.db = db;
             conn = server.Open(db);
+        }
+
+        int procVersion = -1;
+
+        /// <summary>sysobjects lists the procedures (kept by the server, not in SQLite) through temp.__procs.</summary>
+        void SyncProcs()
+        {
+            if (procVersion == server.ProcVersion) return;
+            procVersion = server.ProcVersion;
+            using var tx = conn.CreateCommand();
+            tx.CommandText = "DELETE FROM temp.__procs";
+            tx.ExecuteNonQuery();
             foreach (var p in server.Procs.Values) NonQuery("INSERT INTO temp.__procs(name) VALUES (@n)", p.Name);
         }
 
@@ -109,6 +121,8 @@ namespace SqlServerStandIn
                 if (m.StartsWith("no such table: ")) return new SqlError("Invalid object name '" + m.Substring(15) + "'.", 208);
                 if (m.StartsWith("no such column: ")) return new SqlError("Invalid column name '" + m.Substring(16) + "'.", 207);
                 if (m.StartsWith("UNIQUE constraint failed")) return new SqlError("Violation of PRIMARY KEY or UNIQUE KEY constraint. Cannot insert duplicate key (" + m.Substring(25) + ").", 2627);
+                var ex = System.Text.RegularExpressions.Regex.Match(m, @"^(?:table|view|index|trigger) (\S+) already exists");
+                if (ex.Success) return new SqlError("There is already an object named '" + ex.Groups[1].Value.Trim('"') + "' in the database.", 2714);
                 if (m.StartsWith("NOT NULL constraint failed")) return new SqlError("Cannot insert the value NULL into column '" + m.Substring(28) + "'.", 515);
             }
             return new SqlError(m, 50000);
@@ -156,7 +170,7 @@ namespace SqlServerStandIn
         }
 
         // ---------- transactions ----------
-        public void Begin() { if (trancount++ == 0) NonQuery("BEGIN"); }
+        public void Begin() { if (trancount++ == 0) NonQuery("BEGIN IMMEDIATE"); }
         public void Commit()
         {
             if (trancount == 0) throw new SqlError("The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.", 3902);
@@ -275,10 +289,12 @@ namespace SqlServerStandIn
                     }
                     break;
                 case TryStmt tr:
+                    SqlError caught = null;
                     tryDepth++;
-                    try { Exec(tr.Try, sc); tryDepth--; }
-                    catch (Exception e) when (e is SqlError || e is SqliteException || e is InvalidOperationException)
-                    { tryDepth--; var m = e as SqlError ?? Map(e); sc.Vars["@__errmsg"] = new Var { Value = m.Message }; Exec(tr.Catch, sc); }
+                    try { Exec(tr.Try, sc); }
+                    catch (Exception e) when (e is SqlError || e is SqliteException || e is InvalidOperationException) { caught = e as SqlError ?? Map(e); }
+                    finally { tryDepth--; }
+                    if (caught != null) { sc.Vars["@__errmsg"] = new Var { Value = caught.Message }; Exec(tr.Catch, sc); }
                     break;
                 case Simple si: ExecSimple(si.T, sc); break;
             }
@@ -330,6 +346,10 @@ namespace SqlServerStandIn
                         var args = TSql.SplitCommas(t, a, e);
                         if (t[0].U == "THROW" && args.Count < 2) throw new SqlError(sc.Vars.TryGetValue("@__errmsg", out var em) ? (string)em.Value : "error");
                         string msg = Convert.ToString(Eval(args[t[0].U == "THROW" ? 1 : 0], sc), CultureInfo.InvariantCulture);
+                        int argNo = 3;
+                        if (t[0].U == "RAISERROR")
+                            msg = System.Text.RegularExpressions.Regex.Replace(msg, @"%[-+ 0#]*\d*(?:\.\d+)?[hl]?[disuxXo]", mm =>
+                                argNo < args.Count ? Convert.ToString(Eval(args[argNo++], sc), CultureInfo.InvariantCulture) : mm.Value);
                         long sev = t[0].U == "THROW" ? 16 : args.Count > 1 ? Convert.ToInt64(Eval(args[1], sc)) : 16;
                         if (sev < 11) return;
                         if (tryDepth > 0 || t[0].U == "THROW") throw new SqlError(msg);
@@ -341,7 +361,14 @@ namespace SqlServerStandIn
                     if (t.Skip(1).Take(3).Any(y => y.Is("FUNCTION") || y.Is("TRIGGER"))) { Console.Error.WriteLine("stand-in: skipped " + TSql.Join(t.Take(4))); return; }
                     if (t[0].Is("CREATE") && (t[1].Is("TABLE") || t[1].Is("VIEW") || t[1].Is("INDEX") || t[1].Is("UNIQUE") || t[1].Is("NONCLUSTERED") || t[1].Is("CLUSTERED")))
                     {
-                        if (t[1].Is("TABLE")) { bool temp = t[2].Text.StartsWith("#"); Run(TSql.CreateTable(TSql.Rewrite(t), temp), sc, true); return; }
+                        if (t[1].Is("TABLE"))
+                        {
+                            var after = new List<string>();
+                            Run(TSql.CreateTable(TSql.Rewrite(t), t[2].Text.StartsWith("#"), after), sc, true);
+                            foreach (var a in after) NonQuery(a);
+                            server.LoadIdentity(db, conn);
+                            return;
+                        }
                         Run(TSql.Clean(t), sc); return;
                     }
                     if (t[0].Is("ALTER") && t[1].Is("TABLE"))
@@ -362,11 +389,17 @@ namespace SqlServerStandIn
                     {
                         var n = t.Last(x => x.Kind == K.Word || x.Kind == K.QName).Text;
                         server.Procs.TryRemove(n.ToLowerInvariant(), out _);
-                        NonQuery("DELETE FROM temp.__procs WHERE lower(name) = lower(@n)", n);
+                        System.Threading.Interlocked.Increment(ref server.ProcVersion);
                         return;
                     }
                     if (t.Count > 2 && (t[1].Is("FUNCTION") || t[1].Is("TRIGGER"))) return;
                     break;
+            }
+            if ((t[0].Kind == K.Word && !StmtWords.Contains(t[0].Text) || t[0].Kind == K.QName) && server.Procs.ContainsKey(Fn.ObjName(TSql.Join(t.TakeWhile(x => x.Kind != K.Str && x.Kind != K.Var && x.Kind != K.Num))).ToLowerInvariant()))
+            {
+                var e = new List<Tok> { new Tok(K.Word, "EXEC") }; e.AddRange(t);
+                ExecCall(e, sc);
+                return;
             }
             Run(t, sc);
         }
@@ -429,6 +462,7 @@ namespace SqlServerStandIn
         SqliteCommand Command(List<Tok> t, Scope sc, bool raw)
         {
             var rt = raw ? t : TSql.Rewrite(t);
+            if (rt.Any(x => x.IsName("sysobjects"))) SyncProcs();
             var cmd = conn.CreateCommand();
             cmd.CommandText = TSql.Join(rt);
             foreach (var name in rt.Where(x => x.Kind == K.Var).Select(x => x.Text).Distinct())
@@ -443,10 +477,33 @@ namespace SqlServerStandIn
             return Read(r, out names, out types);
         }
 
-        static List<object[]> Read(SqliteDataReader r, out List<string> names, out List<string> types)
+        static readonly System.Reflection.FieldInfo RecordField = typeof(SqliteDataReader).GetField("_record", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+        /// <summary>Declared column types in full ("decimal(18,2)"), the identity column's own type in place of INTEGER.</summary>
+        List<string> DeclTypes(SqliteDataReader r)
+        {
+            var res = new List<string>();
+            var rec = RecordField?.GetValue(r);
+            var stmt = rec?.GetType().GetProperty("Handle")?.GetValue(rec) as SQLitePCL.sqlite3_stmt;
+            for (int i = 0; i < r.FieldCount; i++)
+            {
+                string ty = null;
+                if (stmt != null)
+                {
+                    ty = SQLitePCL.raw.sqlite3_column_decltype(stmt, i).utf8_to_string();
+                    if (ty != null && ty.Equals("INTEGER", StringComparison.OrdinalIgnoreCase))
+                        ty = server.IdentityType(db, SQLitePCL.raw.sqlite3_column_table_name(stmt, i).utf8_to_string(), SQLitePCL.raw.sqlite3_column_origin_name(stmt, i).utf8_to_string()) ?? ty;
+                }
+                else { try { ty = r.GetDataTypeName(i); } catch { ty = ""; } if (ty is "INTEGER" or "REAL" or "TEXT" or "BLOB") ty = ""; }
+                res.Add(ty ?? "");
+            }
+            return res;
+        }
+
+        List<object[]> Read(SqliteDataReader r, out List<string> names, out List<string> types)
         {
             var rows = new List<object[]>();
-            names = new List<string>(); types = new List<string>();
+            names = new List<string>(); types = DeclTypes(r);
             for (int i = 0; i < r.FieldCount; i++)
             {
                 // SQLite names an unnamed expression by its text; SQL Server leaves it without a name.
@@ -458,13 +515,6 @@ namespace SqlServerStandIn
                 var row = new object[r.FieldCount];
                 for (int i = 0; i < row.Length; i++) row[i] = r.IsDBNull(i) ? null : r.GetValue(i);
                 rows.Add(row);
-            }
-            for (int i = 0; i < r.FieldCount; i++)
-            {
-                string ty;
-                try { ty = r.GetDataTypeName(i); } catch { ty = ""; }
-                if (ty is "INTEGER" or "REAL" or "TEXT" or "BLOB") ty = "";
-                types.Add(ty);
             }
             return rows;
         }
@@ -516,7 +566,7 @@ namespace SqlServerStandIn
             int bp = asAt + 1;
             def.Body = ParseBlock(t, ref bp, false);
             server.Procs[def.Name.ToLowerInvariant()] = def;
-            NonQuery("INSERT INTO temp.__procs(name) VALUES (@n)", def.Name);
+            System.Threading.Interlocked.Increment(ref server.ProcVersion);
         }
 
         ProcDef FindProc(string name, bool qualified = true)
@@ -563,7 +613,7 @@ namespace SqlServerStandIn
             if (i < t.Count && t[i].Kind == K.LP)
             {
                 var sql = Convert.ToString(Eval(t.GetRange(i + 1, TSql.Match(t, i) - i - 1), sc), CultureInfo.InvariantCulture);
-                Exec(Parse(sql ?? ""), new Scope());
+                try { Exec(Parse(sql ?? ""), new Scope()); } catch (ReturnSignal) { }
                 return;
             }
             string retVar = null;
@@ -595,7 +645,11 @@ namespace SqlServerStandIn
                     inner.Vars[pn] = new Var { Type = v?.Type, Value = Coerce(args[k].Value, v?.Type) };
                 }
                 try { Exec(Parse(args.Count > 0 ? args[0].Value as string ?? "" : ""), inner); } catch (ReturnSignal) { }
-                foreach (var o in outVars) if (o.Param != null && inner.Vars.TryGetValue(o.Param, out var v)) Assign(sc, o.Var, v.Value);
+                foreach (var o in outVars)
+                {
+                    var pn = o.Param ?? (o.Index >= 2 && inner.Vars.Count > o.Index - 2 ? inner.Vars.Keys.ElementAt(o.Index - 2) : null);
+                    if (pn != null && inner.Vars.TryGetValue(pn, out var v)) Assign(sc, o.Var, v.Value);
+                }
                 return;
             }
             var def = FindProc(name, false);

@@ -28,6 +28,7 @@ namespace SqlServerStandIn
             if (DateTime.TryParseExact(s, Formats, Inv, DateTimeStyles.AllowWhiteSpaces, out var r)) return r;
             if (Regex.IsMatch(s, @"^\d{4}[-/.]\d{1,2}[-/.]\d{1,2}") && DateTime.TryParse(s.Replace('.', '-'), Inv, DateTimeStyles.AllowWhiteSpaces, out r)) return r;
             if (Regex.IsMatch(s, @"^[A-Za-z]{3} ") && DateTime.TryParse(s, Inv, DateTimeStyles.AllowWhiteSpaces, out r)) return r;
+            if (Regex.IsMatch(s, @"^\d{1,4}[-/]\d{1,2}[-/]\d{1,4}") && DateTime.TryParse(s, Inv, DateTimeStyles.AllowWhiteSpaces, out r)) return r;
             return null;
         }
 
@@ -36,6 +37,7 @@ namespace SqlServerStandIn
         public static void Register(SqliteConnection c)
         {
             c.CreateFunction("__plus", (object a, object b) => Plus(a, b), true);
+            c.CreateFunction("__minus", (object a, object b) => Minus(a, b), true);
             c.CreateFunction("__len", (object s) => Nul(s) ? null : (object)(long)Str(s).TrimEnd(' ').Length, true);
             c.CreateFunction<object>("__charindex", a =>
             {
@@ -91,6 +93,27 @@ namespace SqlServerStandIn
         {
             var t = TSql.Tokenize(s).LastOrDefault(x => x.Kind == K.Word || x.Kind == K.QName);
             return t == null ? s.Trim() : t.Text;
+        }
+
+        static object Minus(object a, object b)
+        {
+            if (Nul(a) || Nul(b)) return null;
+            if (a is string sa && IsStoredDate(sa))
+            {
+                var da = ParseDate(sa).Value;
+                if (b is string sb && IsStoredDate(sb)) return FormatDate(new DateTime(1900, 1, 1) + (da - ParseDate(sb).Value));
+                return FormatDate(da.AddDays(-Convert.ToDouble(b is string bs ? double.Parse(bs, Inv) : b, Inv)));
+            }
+            object x = a is string s1 ? Num(s1) : a, y = b is string s2 ? Num(s2) : b;
+            return x is long lx && y is long ly ? lx - ly : (object)(Convert.ToDouble(x, Inv) - Convert.ToDouble(y, Inv));
+        }
+
+        static object Num(string s)
+        {
+            s = s.Trim();
+            if (long.TryParse(s, NumberStyles.Integer, Inv, out var l)) return l;
+            if (double.TryParse(s, NumberStyles.Float, Inv, out var d)) return d;
+            throw new InvalidOperationException("Conversion failed when converting the varchar value '" + s + "' to data type int.");
         }
 
         static object Plus(object a, object b)

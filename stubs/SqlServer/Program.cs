@@ -3,6 +3,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -14,6 +15,7 @@ namespace SqlServerStandIn
     class Server
     {
         public readonly ConcurrentDictionary<string, ProcDef> Procs = new();
+        public int ProcVersion;
         readonly HashSet<string> ready = new(StringComparer.OrdinalIgnoreCase);
         public string DataDir = "sqlserver-data";
         public List<string> Schemas = new();
@@ -29,9 +31,18 @@ namespace SqlServerStandIn
                 {
                     case "--port": port = int.Parse(args[++i]); break;
                     case "--data": s.DataDir = args[++i]; break;
-                    case "--schema": s.Schemas.Add(args[++i]); break;
+                    case "--schema":
+                        var f = args[++i];
+                        if (Directory.Exists(f)) s.Schemas.AddRange(Directory.GetFiles(f, "*.sql").OrderBy(x => x, StringComparer.Ordinal));
+                        else s.Schemas.Add(f);
+                        break;
+                    case "--schemas-under":
+                        foreach (var d in Directory.GetDirectories(args[++i]).OrderBy(x => x, StringComparer.Ordinal))
+                            if (Directory.Exists(Path.Combine(d, "db"))) s.Schemas.AddRange(Directory.GetFiles(Path.Combine(d, "db"), "*.sql").OrderBy(x => x, StringComparer.Ordinal));
+                        break;
                     case "--fresh": fresh = true; break;
-                    default: Console.Error.WriteLine("usage: SqlServer [--port N] [--data DIR] [--schema FILE.sql]... [--fresh]"); return 2;
+                    case "--exit-with-stdin": new Thread(() => { while (Console.In.Read() >= 0) { } Environment.Exit(0); }) { IsBackground = true }.Start(); break;
+                    default: Console.Error.WriteLine("usage: SqlServer [--port N] [--data DIR] [--schema FILE.sql|DIR]... [--schemas-under ROOT (ROOT/*/db/*.sql)] [--fresh] [--exit-with-stdin]"); return 2;
                 }
             }
             Directory.CreateDirectory(s.DataDir);
@@ -55,17 +66,30 @@ namespace SqlServerStandIn
             Fn.Register(c);
             using (var cmd = c.CreateCommand())
             {
-                cmd.CommandText = "PRAGMA journal_mode=WAL; PRAGMA busy_timeout=10000; CREATE TEMP TABLE __procs(name TEXT COLLATE NOCASE);" +
+                cmd.CommandText = "PRAGMA journal_mode=WAL; PRAGMA synchronous=NORMAL; PRAGMA busy_timeout=10000; CREATE TEMP TABLE __procs(name TEXT COLLATE NOCASE);" +
                     "CREATE TEMP VIEW sysobjects AS SELECT name COLLATE NOCASE AS name, rowid AS id, x AS xtype, x AS type FROM " +
-                    "(SELECT name, rowid, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' WHEN 'index' THEN 'K' ELSE 'TR' END AS x FROM main.sqlite_master WHERE name NOT LIKE 'sqlite%')" +
+                    "(SELECT name, rowid, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' WHEN 'index' THEN 'K' ELSE 'TR' END AS x FROM main.sqlite_master WHERE name NOT LIKE 'sqlite%' AND substr(name, 1, 2) <> '__')" +
                     " UNION ALL SELECT name, -rowid, 'P', 'P' FROM temp.__procs;";
                 cmd.ExecuteNonQuery();
             }
             lock (ready)
             {
-                if (ready.Add(db)) RunSchemas(db);
+                if (ready.Add(db)) { RunSchemas(db); LoadIdentity(db, c); }
             }
             return c;
+        }
+
+        readonly ConcurrentDictionary<string, string> identity = new(StringComparer.OrdinalIgnoreCase);
+
+        public string IdentityType(string db, string table, string col) =>
+            table != null && col != null && identity.TryGetValue(db + "|" + table + "|" + col, out var t) ? t : null;
+
+        public void LoadIdentity(string db, SqliteConnection c)
+        {
+            using var cmd = c.CreateCommand();
+            cmd.CommandText = "SELECT tbl, col, type FROM main.__identity";
+            try { using var r = cmd.ExecuteReader(); while (r.Read()) identity[db + "|" + r.GetString(0) + "|" + r.GetString(1)] = r.GetString(2); }
+            catch (SqliteException) { }
         }
 
         void RunSchemas(string db)
@@ -78,7 +102,7 @@ namespace SqlServerStandIn
                 {
                     sink.Reset();
                     e.RunBatch(batch);
-                    foreach (var m in sink.Errors) if (!m.Contains("already exists")) Console.Error.WriteLine(f + ": " + m);
+                    foreach (var m in sink.Errors) if (!m.Contains("already")) Console.Error.WriteLine(f + ": " + m);
                 }
             e.Dispose();
         }

@@ -33,6 +33,8 @@ namespace SqlServerStandIn
                     if (msg == null) break;
                     w = new W(); error = false;
                     if ((status & 0x08) != 0 && engine != null) engine.Reset();
+                    try
+                    {
                     switch (type)
                     {
                         case 0x12: PreLogin(); break;
@@ -43,6 +45,12 @@ namespace SqlServerStandIn
                         case 0x07: BulkLoad(msg); break;
                         case 0x06: Done(0xFD, 0x20, 0, 0); break;
                         default: Error("Unsupported TDS message type " + type, 40000); Done(0xFD, 2, 0, 0); break;
+                    }
+                    }
+                    catch (Exception e) when (!(e is IOException))
+                    {
+                        Console.Error.WriteLine("stand-in: " + e);
+                        w = new W(); Error(e.Message, 50000); Done(0xFD, 2, 0, 0);
                     }
                     Tds.Send(s, 0x04, w.ToArray());
                 }
@@ -274,7 +282,7 @@ namespace SqlServerStandIn
         {
             decl = (decl ?? "").ToLowerInvariant();
             bool anyStr = false, anyReal = false, anyBlob = false, anyInt = false; bool fitsInt = true; int maxStr = 0, scale = 0;
-            bool allDates = true, allDateLike = true, any = false;
+            bool allDates = true, allDateLike = true, any = false, allNumeric = true, allGuids = true;
             foreach (var row in rows)
             {
                 var v = row[c];
@@ -288,9 +296,16 @@ namespace SqlServerStandIn
                     anyStr = true; maxStr = Math.Max(maxStr, s.Length);
                     if (Fn.ParseDate(s) == null) allDates = false;
                     if (!Fn.IsStoredDate(s)) allDateLike = false;
+                    if (!double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out _)) allNumeric = false;
+                    if (!Guid.TryParse(s, out _)) allGuids = false;
                 }
+                if (v is byte[] gb && gb.Length != 16) allGuids = false;
+                if (v is long || v is double) allGuids = false;
+                if (v is byte[]) allNumeric = false;
             }
             string baseType = decl.Split('(')[0].Trim().Split(' ')[0];
+            if (!allNumeric && baseType is "bigint" or "int" or "integer" or "smallint" or "tinyint" or "bit" or "float" or "real" or "double" or "money" or "smallmoney" or "decimal" or "numeric") baseType = "";
+            if (!allGuids && baseType == "uniqueidentifier") baseType = "";
             switch (baseType)
             {
                 case "bigint": return TdsType.Int(8);
@@ -303,7 +318,7 @@ namespace SqlServerStandIn
                 case "decimal": case "numeric":
                     {
                         byte p = 18, sc = (byte)Math.Max(2, scale);
-                        var m = System.Text.RegularExpressions.Regex.Match(decl, @"\((\d+)\s*(?:,\s*(\d+))?\)");
+                        var m = System.Text.RegularExpressions.Regex.Match(decl, @"\(\s*(\d+)\s*(?:,\s*(\d+)\s*)?\)");
                         if (m.Success) { p = byte.Parse(m.Groups[1].Value); sc = m.Groups[2].Success ? byte.Parse(m.Groups[2].Value) : (byte)0; }
                         return new TdsType { Id = TdsType.DECN, Prec = p, Scale = sc };
                     }

@@ -209,6 +209,7 @@ namespace SqlServerStandIn
                     nt.AddRange(t.GetRange(i + 2, asAt - i - 2)); nt.Add(new Tok(K.RP, ")"));
                     t.RemoveRange(i, e - i + 1); t.InsertRange(i, nt); i--; continue;
                 }
+                if (call && x.Is("ERROR_MESSAGE") && Next(2)?.Kind == K.RP) { t.RemoveRange(i, 3); t.Insert(i, new Tok(K.Var, "@__errmsg")); continue; }
                 if (call && x.Is("OBJECT_ID"))
                 {
                     int e = Match(t, i + 1);
@@ -262,24 +263,24 @@ namespace SqlServerStandIn
         }
 
         /// <summary>
-        /// '+' is addition or string concatenation by the operands' types, known only at run time: each chain of
-        /// terms joined by + and - becomes nested __plus(a, b) calls (left to right, as T-SQL groups them).
+        /// '+' is addition or string concatenation by the operands' types, known only at run time (and datetime +/- days):
+        /// each chain of terms joined by + and - becomes nested __plus(a, b) / __minus(a, b) calls, left to right as T-SQL groups them.
         /// </summary>
         static List<Tok> Plus(List<Tok> t)
         {
-            if (!t.Any(x => x.Kind == K.Op && x.Text == "+")) return t;
+            if (!t.Any(x => x.Kind == K.Op && (x.Text == "+" || x.Text == "-"))) return t;
             var o = new List<Tok>();
             int i = 0;
             while (i < t.Count)
             {
-                if (ExprStart(o) && Chain(t, i, out int end, out var terms, out var ops) && ops.Contains("+"))
+                if (ExprStart(o) && Chain(t, i, out int end, out var terms, out var ops) && ops.Count > 0)
                 {
                     var e = Plus(terms[0]);
                     for (int k = 0; k < ops.Count; k++)
                     {
                         var n = new List<Tok>();
                         if (ops[k] == "+") { n.Add(new Tok(K.Word, "__plus")); n.Add(new Tok(K.LP, "(")); n.AddRange(e); n.Add(new Tok(K.Comma, ",")); n.AddRange(Plus(terms[k + 1])); n.Add(new Tok(K.RP, ")")); }
-                        else { n.Add(new Tok(K.LP, "(")); n.AddRange(e); n.Add(new Tok(K.RP, ")")); n.Add(new Tok(K.Op, "-")); n.Add(new Tok(K.LP, "(")); n.AddRange(Plus(terms[k + 1])); n.Add(new Tok(K.RP, ")")); }
+                        else { n.Add(new Tok(K.Word, "__minus")); n.Add(new Tok(K.LP, "(")); n.AddRange(e); n.Add(new Tok(K.Comma, ",")); n.AddRange(Plus(terms[k + 1])); n.Add(new Tok(K.RP, ")")); }
                         e = n;
                     }
                     o.AddRange(e); i = end; continue;
@@ -357,7 +358,7 @@ namespace SqlServerStandIn
         static readonly HashSet<string> CharTypes = new(StringComparer.OrdinalIgnoreCase) { "varchar", "nvarchar", "char", "nchar", "text", "ntext", "sysname", "xml" };
 
         /// <summary>CREATE TABLE: IDENTITY to an autoincrement rowid, no storage clauses, case-insensitive text.</summary>
-        public static List<Tok> CreateTable(List<Tok> t, bool temp)
+        public static List<Tok> CreateTable(List<Tok> t, bool temp, List<string> after)
         {
             int lp = t.FindIndex(x => x.Kind == K.LP);
             if (lp < 0) return t;
@@ -365,6 +366,8 @@ namespace SqlServerStandIn
             var defs = SplitCommas(t, lp + 1, rp);
             bool hasIdentity = defs.Any(d => d.Any(x => x.Is("IDENTITY")));
             var outDefs = new List<List<Tok>>();
+            var dateCols = new List<string>();
+            (string Col, string Type) identity = default;
             foreach (var def0 in defs)
             {
                 var def = Clean(def0);
@@ -388,7 +391,8 @@ namespace SqlServerStandIn
                         if (!def[i + 1].Is("max")) typeToks.AddRange(def.GetRange(i, e - i + 1));
                         i = e + 1;
                     }
-                    if (def.Any(x => x.Is("IDENTITY"))) nd.AddRange(Tokenize("INTEGER PRIMARY KEY AUTOINCREMENT"));
+                    if (type.ToLowerInvariant() is "datetime" or "smalldatetime" or "datetime2" or "date") dateCols.Add(def[0].Text);
+                    if (def.Any(x => x.Is("IDENTITY"))) { nd.AddRange(Tokenize("INTEGER PRIMARY KEY AUTOINCREMENT")); identity = (def[0].Text, type.ToLowerInvariant()); }
                     else
                     {
                         nd.Add(typeToks[0]);
@@ -417,6 +421,18 @@ namespace SqlServerStandIn
             r.Add(new Tok(K.LP, "("));
             for (int k = 0; k < outDefs.Count; k++) { if (k > 0) r.Add(new Tok(K.Comma, ",")); r.AddRange(outDefs[k]); }
             r.Add(new Tok(K.RP, ")"));
+            // datetime values written as text in another form are stored in the one sortable form (yyyy-MM-dd HH:mm:ss.fff)
+            string table = r[r[1].Is("TEMP") ? 3 : 2].Text;
+            // the identity column's own type (int, bigint, smallint ...), since SQLite's rowid column must be declared INTEGER
+            if (identity.Col != null)
+            {
+                after.Add("CREATE TABLE IF NOT EXISTS main.__identity(tbl TEXT COLLATE NOCASE, col TEXT COLLATE NOCASE, type TEXT, PRIMARY KEY (tbl, col))");
+                after.Add("INSERT OR REPLACE INTO main.__identity VALUES ('" + table.Replace("'", "''") + "', '" + identity.Col.Replace("'", "''") + "', '" + identity.Type.Replace("'", "''") + "')");
+            }
+            foreach (var c in dateCols)
+                foreach (var ev in new[] { "INSERT", "UPDATE OF \"" + c + "\"" })
+                    after.Add("CREATE " + (temp ? "TEMP " : "") + "TRIGGER \"__dt_" + table + "_" + c + "_" + ev.Split(' ')[0] + "\" AFTER " + ev + " ON \"" + table + "\" FOR EACH ROW WHEN typeof(NEW.\"" + c + "\") = 'text' AND NEW.\"" + c +
+                        "\" NOT GLOB '[0-9][0-9][0-9][0-9]-[0-9][0-9]-[0-9][0-9] [0-9][0-9]:[0-9][0-9]:[0-9][0-9].[0-9][0-9][0-9]' BEGIN UPDATE \"" + table + "\" SET \"" + c + "\" = __convert('datetime', NEW.\"" + c + "\") WHERE rowid = NEW.rowid; END");
             return r;
         }
 

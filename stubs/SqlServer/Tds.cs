@@ -211,7 +211,8 @@ namespace SqlServerStandIn
                         return utc.AddMinutes(BitConverter.ToInt16(d, n - 2));
                     }
                 case GUIDN: return new Guid(d);
-                case NVARCHAR: case NCHAR: case NTEXT: case XML: return Encoding.Unicode.GetString(d, 0, n);
+                case NVARCHAR: case NCHAR: case NTEXT: return Encoding.Unicode.GetString(d, 0, n);
+                case XML: return Encoding.Unicode.GetString(d, 0, n).TrimStart('\uFEFF');
                 case VARCHAR: case CHAR: case TEXT: return Tds.VarcharEncoding.GetString(d, 0, n);
                 case VARBIN: case BIN: case IMAGE: return d;
                 case 0x1F: return null;

@@ -86,7 +86,7 @@ namespace ALROREN.Tests
         {
             Package req = RoundTrip(new X24A6ReqPackage());
             Assert.Equal(0x24A6, req.Command);
-            Assert.Equal(0, req.GetData().Length);
+            Assert.Empty(req.GetData());
 
             var reply = new Package { Command = 0x24A6, ReqRes = 0x01, SrcAddr = 0x0001 };
             var rooms = Enumerable.Range(1, 24).Select(i => (byte)i).ToArray();

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using TordeNia.CardSystem.Function;
@@ -35,12 +34,12 @@ namespace Data.Tests
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
             dataDir = Path.Combine(Path.GetTempPath(), "sqlserver-standin-" + Guid.NewGuid().ToString("N"));
-            var schemas = Directory.GetFiles(Path.Combine(root, "060_TordeNiaCardSystemFunction", "db"), "*.sql").OrderBy(f => f)
-                .Select(f => " --schema \"" + f + "\"");
-            var psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + port + " --data \"" + dataDir + "\" --fresh" + string.Concat(schemas))
+            string schemas = " --schema \"" + Path.Combine(root, "060_TordeNiaCardSystemFunction", "db") + "\"";
+            var psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + port + " --data \"" + dataDir + "\" --fresh --exit-with-stdin" + schemas)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
+                RedirectStandardInput = true,
             };
             server = Process.Start(psi);
             string line = server.StandardOutput.ReadLine();

@@ -12,6 +12,17 @@ using Xunit;
 
 namespace Foundations.Tests
 {
+    public class ConfigJob : JobBase
+    {
+        public int Runs;
+        public ConfigJob(string args) : base(args) { }
+        protected override string Name { get { return "config"; } }
+        public int Interval { get { return (int)Args.interval; } }
+        public override void Run() { Runs++; }
+        public override void Stop() { }
+        public override string GetStatus() { return Runs.ToString(); }
+    }
+
     public class CommonTests
     {
         class CountingJob : JobBase
@@ -37,14 +48,19 @@ namespace Foundations.Tests
         }
 
         [Fact]
-        public void JobManagerRunsRegisteredJobsAndStopsThemOnDispose()
+        public void JobManagerBuildsEnabledConfiguredJobsRunsAndStopsThem()
         {
+            // App.config: one enabled job, one disabled, one whose type does not resolve.
+            var configured = JobManager.Instance.GetJobs().OfType<ConfigJob>().Single();
+            Assert.Equal(15, configured.Interval);
+
             var job = new CountingJob("{}");
             JobManager.Instance.RegistJob(job);
             try
             {
                 JobManager.Instance.Run();
                 Assert.Equal(1, job.Runs);
+                Assert.Equal(1, configured.Runs);
                 JobManager.Instance.Dispose();
                 Assert.Equal(1, job.Stops);
             }

@@ -6,7 +6,6 @@ using System.IO.Compression;
 using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
-using ikvm.extensions;
 
 namespace tordenia.os.Util.CaCenter
 {

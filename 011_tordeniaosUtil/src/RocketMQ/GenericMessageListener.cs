@@ -1,6 +1,7 @@
 using tordenia.os.Util.ONSMQ;
 using log4net;
 using System;
+using Action = tordenia.os.Util.ONSMQ.Action;
 
 namespace tordenia.os.Util.RocketMQ
 {

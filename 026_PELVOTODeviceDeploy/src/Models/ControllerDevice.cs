@@ -935,7 +935,7 @@ namespace PELVOTO.DeviceDeploy.Models
                     if (!SysParams.IsBus)
                     {
                         req.ParkNo = UInt16.Parse(dogInfo.PSymbol, System.Globalization.NumberStyles.AllowHexSpecifier);
-                        req.CardVersion = CardVersion.Old;
+                        req.CardVersion = CardVersion.Arm;
                     }
                     else
                     {
@@ -943,7 +943,7 @@ namespace PELVOTO.DeviceDeploy.Models
                         // catch turns that into the same park-symbol error.
                         var arr = Encoding.Default.GetBytes(dogInfo.PSymbol.Substring(0, 2));
                         req.ParkNo = (ushort)((arr[0] << 8) + arr[1]);
-                        req.CardVersion = CardVersion.New;
+                        req.CardVersion = CardVersion.Bus;
                     }
                 }
                 catch

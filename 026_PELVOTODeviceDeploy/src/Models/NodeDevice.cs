@@ -120,6 +120,11 @@ namespace PELVOTO.DeviceDeploy.Models
             get { return (ushort)(Address ?? 0); }
         }
 
+        protected override short GetAddress()
+        {
+            return (short)(this.Address ?? 0);
+        }
+
         /// <summary>
         /// A device is excluded from the clash check by ID, so a board saved again at its own
         /// address does not clash with itself. Controllers and counters clash only when both their

@@ -8,7 +8,6 @@ using PELVOTO.BLL;
 using PELVOTO.DeviceDeploy.Services;
 using System;
 using PELVOTO.Common;
-using PELVOTO.Custom.WsdlClass;
 using System.Configuration;
 
 namespace PELVOTO.DeviceDeploy.Models

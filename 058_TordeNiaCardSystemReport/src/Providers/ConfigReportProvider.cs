@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using System.Web;
 using System.Xml.Linq;
 
-using TordeNia.Common.DbAccessor;
 using TordeNia.CardSystem.Role.BLL;
 using TordeNia.Common;
 

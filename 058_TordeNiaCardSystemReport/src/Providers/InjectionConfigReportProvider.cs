@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 
 using TordeNia.Common;
-using TordeNia.Common.DbAccessor;
 using TordeNia.CardSystem.Report.Expressions;
 
 namespace TordeNia.CardSystem.Report.Providers
@@ -101,12 +100,12 @@ namespace TordeNia.CardSystem.Report.Providers
                     // Filter fields come first. A display field is added only if no filter field
                     // shares its name, so a shared name keeps the filter instance.
                     var fields = FilterFields.ToList();
-                    foreach (var field in DisplayFields)
+                    foreach (var @field in DisplayFields)
                     {
-                        var filterField = FilterFields.FirstOrDefault(p => p.Name == field.Name);
+                        var filterField = FilterFields.FirstOrDefault(p => p.Name == @field.Name);
                         if (filterField == null)
                         {
-                            fields.Add(field);
+                            fields.Add(@field);
                         }
                     }
                     _fields = (FilterFields == null && DisplayFields == null) ? Enumerable.Empty<Field>() : fields;

@@ -81,7 +81,7 @@ namespace TordeNia.CardSystem.Report.Providers
                 {
                     IEnumerable<Field> displayFields =
                         DisplayNames
-                        .Join(Fields, name => name, field => field.Name, (name, field) => field);
+                        .Join(Fields, name => name, @field => @field.Name, (name, @field) => @field);
                     PrepareDisplayFields(displayFields);
                     TranslateFields(displayFields);
                     _displayFields = displayFields;
@@ -109,7 +109,7 @@ namespace TordeNia.CardSystem.Report.Providers
             {
                 List<Field> filterFields =
                 FilterNames
-                    .Join(Fields, name => name, field => field.Name, (name, field) => field)
+                    .Join(Fields, name => name, @field => @field.Name, (name, @field) => @field)
                     .ToList();
                 PrepareFilterFields(filterFields);
                 TranslateFields(filterFields);

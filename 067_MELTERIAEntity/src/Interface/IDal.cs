@@ -997,6 +997,9 @@ namespace MELTERIA.Interface
         List<MELTERIA.Entity.Pub_VideoCtrl> GetList(List<string> controllerNos);
         List<MELTERIA.Entity.Pub_VideoCtrl> GetList();
         List<MELTERIA.Entity.Pub_VideoCtrl> GetListByModuleType(string moduleType);
+        List<MELTERIA.Entity.Park_VideoCtrl> GetParkVCtrl();
+        MELTERIA.Entity.Pub_VideoCtrl GetEnrollCtrl();
+        bool AddMonNotice(string devNo, string description, DateTime cDateTime);
     }
     public interface ISys_InfoSet
     {

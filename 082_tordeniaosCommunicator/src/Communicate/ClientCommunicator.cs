@@ -527,7 +527,7 @@ namespace tordenia.os.Communicator.Communicate
                 {
                     if (this.Connecting != null)
                     {
-                        this.Connecting(this._clientConnection, new CommunicatorConnectingEventArgs(tryOpen ? CommunicatorConnectingType.TryConnect : CommunicatorConnectingType.Connect));
+                        this.Connecting(this._clientConnection, new CommunicatorConnectingEventArgs(tryOpen ? CommunicatorConnectingType.ConnectRetry : CommunicatorConnectingType.Connecting));
                     }
                     // Open only starts the connect; ConnectSuccess or ConnectFailed comes later
                     // through ClientConnection_Received.

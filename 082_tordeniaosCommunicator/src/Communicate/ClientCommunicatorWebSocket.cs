@@ -539,7 +539,7 @@ namespace tordenia.os.Communicator.Communicate
 			{
 				//连接到主机。
 				if (this.Connecting != null)
-					this.Connecting(this._clientConnection, new CommunicatorConnectingEventArgs(tryOpen ? CommunicatorConnectingType.Retry : CommunicatorConnectingType.Begin));
+					this.Connecting(this._clientConnection, new CommunicatorConnectingEventArgs(tryOpen ? CommunicatorConnectingType.ConnectRetry : CommunicatorConnectingType.Connecting));
 
 				// Open returns before the connection exists. Login is started later from the
 				// ConnectSuccess receive status.

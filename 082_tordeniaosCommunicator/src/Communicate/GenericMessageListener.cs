@@ -2,6 +2,7 @@ using tordenia.os.Communicator.Packages;
 using tordenia.os.Util;
 using tordenia.os.Util.ONSMQ;
 using System;
+using Action = tordenia.os.Util.ONSMQ.Action;
 
 namespace tordenia.os.Communicator.Communicate
 {
@@ -48,7 +49,7 @@ namespace tordenia.os.Communicator.Communicate
             }
 
             // The message is committed even when the callback failed, so it is never redelivered.
-            return Action.commitMessage;
+            return Action.CommitMessage;
         }
     }
 }

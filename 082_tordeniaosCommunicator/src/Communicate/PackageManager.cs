@@ -4,7 +4,6 @@ using System.Threading;
 using System.Collections.Generic;
 using tordenia.os.Util;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.Exceptions;
 
 namespace tordenia.os.Communicator.Communicate
 {
@@ -118,7 +117,7 @@ namespace tordenia.os.Communicator.Communicate
                 foreach (PackageCountObject mp in resultObjects)
                 {
                     if (Status == PackageCountStatus.Closed) return;
-                    if (ServerConfig.Protocol == ProtocolType.WebSocket)
+                    if (ServerConfig.Protocol == 2) // WebSocket, as in HealthChecker
                     {
                         try
                         {

@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using tordenia.os.Communicator.Communicate;
-using tordenia.os.Communicator.Exceptions;
 using tordenia.os.Communicator.Packages;
 using tordenia.os.Util;
 

@@ -81,7 +81,7 @@ namespace tordenia.os.Communicator.Packages
         {
             // The key is either ObjectID or the version. Version 0 means no version, so the key is
             // an empty string.
-            get { return ServerConfig.PackageConfig.PackageKey == PackageKeyType.ObjectID ? ObjectID : (Version == 0 ? "" : Version.ToString()); }
+            get { return ServerConfig.PackageConfig.PackageKey == PackageKey.ObjectID ? ObjectID : (Version == 0 ? "" : Version.ToString()); }
         }
 
         private int _Timeout;

@@ -1,7 +1,6 @@
 using System;
 
 using tordenia.os.Communicator.Communicate;
-using tordenia.os.Communicator.Exceptions;
 using tordenia.os.Communicator.HealthCheck;
 using tordenia.os.Util;
 

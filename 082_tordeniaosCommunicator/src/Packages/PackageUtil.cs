@@ -1,10 +1,5 @@
 using System;
-using tordenia.os.Util.Serializer;
-using tordenia.os.Util.Serializer.Json;
 using tordenia.os.Util;
-using tordenia.os.Util.Encry;
-using tordenia.os.Util.IO.File;
-using tordenia.os.Util.Tar;
 using tordenia.os.Communicator.Communicate;
 using System.Security.Cryptography;
 

@@ -56,7 +56,7 @@ namespace tordenia.os.Communicator.WebSockets
                 // Idle sessions are not cleared, so a silent client stays connected until it
                 // closes or keepalive drops the TCP link; the interval of 120 has no effect while
                 // clearing is off.
-                ServerConfig config = new ServerConfig
+                SuperSocket.SocketBase.Config.ServerConfig config = new SuperSocket.SocketBase.Config.ServerConfig
                 {
                     Name = serverName,
                     MaxConnectionNumber = 5000,

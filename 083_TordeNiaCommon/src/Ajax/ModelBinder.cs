@@ -33,6 +33,9 @@ namespace TordeNia.Common.Ajax
                 object value;
                 if (!property.CanWrite || property.GetIndexParameters().Length > 0 || !lookup.TryGetValue(property.Name, out value))
                     continue;
+                // Nested objects and arrays are bound only onto properties of their own type.
+                if (value != null && !(value is IConvertible) && !property.PropertyType.IsInstanceOfType(value))
+                    continue;
                 property.SetValue(model, ConvertTo(value, property.PropertyType), null);
             }
         }

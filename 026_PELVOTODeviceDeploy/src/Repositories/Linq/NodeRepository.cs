@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PELVOTO.DeviceDeploy.Models;
 using PELVOTO.DeviceDeploy.Services;
-using Pub_Node = Pub_DeviceInfo;
 
 namespace PELVOTO.DeviceDeploy.Repositories.Linq
 {
@@ -13,7 +12,7 @@ namespace PELVOTO.DeviceDeploy.Repositories.Linq
     /// </summary>
     public class NodeRepository : RepositoryBase, IRepository<NodeBase>
     {
-        protected System.Data.Linq.Table<Pub_Node> Table
+        protected System.Data.Linq.Table<Pub_DeviceInfo> Table
         {
             get { return Context.Pub_DeviceInfo; }
         }
@@ -23,7 +22,7 @@ namespace PELVOTO.DeviceDeploy.Repositories.Linq
         /// </summary>
         /// <param name="model"></param>
         /// <param name="device"></param>
-        private void ModelToDevice(Pub_Node model, NodeBase device)
+        private void ModelToDevice(Pub_DeviceInfo model, NodeBase device)
         {
             // Anything that is not a RealNode is cast to VirtualNode, so a third NodeBase subtype
             // would fail here with a null reference.
@@ -49,7 +48,7 @@ namespace PELVOTO.DeviceDeploy.Repositories.Linq
             }
         }
 
-        private void DeviceToModel(NodeBase device, Pub_Node model)
+        private void DeviceToModel(NodeBase device, Pub_DeviceInfo model)
         {
             // Anything that is not a VirtualNode is treated as RealNode; a real node leaves
             // RealDeviceID untouched, so saving never clears an existing link.
@@ -149,7 +148,7 @@ namespace PELVOTO.DeviceDeploy.Repositories.Linq
         public bool Save(NodeBase record)
         {
             var result = true;
-            Pub_Node model;
+            Pub_DeviceInfo model;
             // A positive ID means update; zero or negative means insert. An update returns false
             // when the row no longer exists.
             if (record.ID > 0)
@@ -164,7 +163,7 @@ namespace PELVOTO.DeviceDeploy.Repositories.Linq
             }
             else
             {
-                model = new Pub_Node();
+                model = new Pub_DeviceInfo();
                 DeviceToModel(record, model);
                 Table.InsertOnSubmit(model);
                 Context.SubmitChanges();

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem.Function.Utils;
-using TordeNia.CardSystem.Server.Datastructure;
 using TordeNia.CardSystem.Role.BLL;
 using TordeNia.CardSystem.Role.Entity;
 

@@ -1,0 +1,80 @@
+-- Elevator-control tables and the procedures ALROREN.AC.DAL calls for elevator grants, controllers and the
+-- floor map (Pub_UptownStruct: a cell's floors and the relay each one drives); plain T-SQL, loaded by
+-- stubs/SqlServer. Paging uses the Pageation procedure of 060_TordeNiaCardSystemFunction/db.
+CREATE TABLE [dbo].[Elev_GrantM](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GrantID] [int] NULL,
+	[GrantName] [varchar](20) NOT NULL,
+	[DefaultGrant] [bit] NULL,
+	[Remark] [varchar](50) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Elev_GrantM_ADD]
+	@AutoID int OUTPUT,
+	@GrantID int,
+	@GrantName varchar(20),
+	@DefaultGrant bit,
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime
+AS
+	INSERT INTO [Elev_GrantM]([GrantID],[GrantName],[DefaultGrant],[Remark],[COperID],[CDateTime],[LMOperID],[LMDateTime])
+	VALUES (@GrantID,@GrantName,@DefaultGrant,@Remark,@COperID,@CDateTime,@LMOperID,@LMDateTime)
+	SET @AutoID = @@IDENTITY
+GO
+CREATE PROCEDURE [dbo].[Elev_GrantM_Update]
+	@AutoID int,
+	@GrantID int,
+	@GrantName varchar(20),
+	@DefaultGrant bit,
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime
+AS
+	UPDATE [Elev_GrantM] SET
+	[GrantID] = @GrantID,[GrantName] = @GrantName,[DefaultGrant] = @DefaultGrant,[Remark] = @Remark,[COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_GrantM_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Elev_GrantM] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_GrantM_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Elev_GrantM] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_GrantM_GetList]
+AS
+	SELECT * FROM [Elev_GrantM]
+GO
+CREATE TABLE [dbo].[Elev_Controller](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] [varchar](20) NOT NULL,
+	[MainCtrlNo] [varchar](20) NULL,
+	[DeviceID] [int] NULL,
+	[Address] [int] NULL,
+	[Remark] [varchar](50) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Elev_Controller_GetList]
+AS
+	SELECT * FROM [Elev_Controller]
+GO
+CREATE TABLE [dbo].[Pub_UptownStruct](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[PID] [int] NULL,
+	[ObjectID] [varchar](50) NULL,
+	[ModuleID] [varchar](50) NULL,
+	[Name] [varchar](50) NULL
+)
+GO

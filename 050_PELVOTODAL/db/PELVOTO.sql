@@ -1,0 +1,174 @@
+-- PELVOTO parking management: the tables (with the columns the code reads and writes) that the
+-- parameter store, the operator log-in and the fee service (calculate, commit) use.
+-- Loaded by stubs/SqlServer (--schemas-under); plain T-SQL.
+CREATE TABLE [dbo].[Sys_InfoSet](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[SysType] [varchar](20) NOT NULL,
+	[ItemName] [varchar](100) NOT NULL,
+	[ItemValue] [varchar](100) NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_Operator](
+	[OperID] [smallint] NOT NULL PRIMARY KEY,
+	[OperName] [varchar](20) NULL,
+	[Psw] [varchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_CarType](
+	[CarTariffID] [smallint] NOT NULL PRIMARY KEY,
+	[CarTypeName] [varchar](20) NULL,
+	[DefaultCharge] [bit] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_Calendar](
+	[Year] [int] NOT NULL,
+	[Month] [int] NOT NULL,
+	[Day] [int] NOT NULL,
+	[DayType] [int] NOT NULL
+)
+GO
+CREATE TABLE [dbo].[Park_TariffM](
+	[TariffID] [int] NOT NULL PRIMARY KEY,
+	[AreaNo] [varchar](20) NULL,
+	[CarType] [int] NULL,
+	[ChargeMode] [int] NULL,
+	[MaxCharge] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_ChargePeriod](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[TariffID] [int] NOT NULL,
+	[StTime] [datetime] NULL,
+	[EndTime] [datetime] NULL,
+	[SectTime] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_TariffD3](
+	[TariffID] [int] NOT NULL,
+	[CycleNo] [int] NOT NULL,
+	[StTime] [datetime] NULL,
+	[EndTime] [datetime] NULL,
+	[T0015] [smallint] NULL,[T0030] [smallint] NULL,[T0045] [smallint] NULL,[T0100] [smallint] NULL,
+	[T0115] [smallint] NULL,[T0130] [smallint] NULL,[T0145] [smallint] NULL,[T0200] [smallint] NULL,
+	[T0215] [smallint] NULL,[T0230] [smallint] NULL,[T0245] [smallint] NULL,[T0300] [smallint] NULL,
+	[T0315] [smallint] NULL,[T0330] [smallint] NULL,[T0345] [smallint] NULL,[T0400] [smallint] NULL,
+	[T0415] [smallint] NULL,[T0430] [smallint] NULL,[T0445] [smallint] NULL,[T0500] [smallint] NULL,
+	[T0515] [smallint] NULL,[T0530] [smallint] NULL,[T0545] [smallint] NULL,[T0600] [smallint] NULL,
+	[T0615] [smallint] NULL,[T0630] [smallint] NULL,[T0645] [smallint] NULL,[T0700] [smallint] NULL,
+	[T0715] [smallint] NULL,[T0730] [smallint] NULL,[T0745] [smallint] NULL,[T0800] [smallint] NULL,
+	[T0815] [smallint] NULL,[T0830] [smallint] NULL,[T0845] [smallint] NULL,[T0900] [smallint] NULL,
+	[T0915] [smallint] NULL,[T0930] [smallint] NULL,[T0945] [smallint] NULL,[T1000] [smallint] NULL,
+	[T1015] [smallint] NULL,[T1030] [smallint] NULL,[T1045] [smallint] NULL,[T1100] [smallint] NULL,
+	[T1115] [smallint] NULL,[T1130] [smallint] NULL,[T1145] [smallint] NULL,[T1200] [smallint] NULL,
+	[T1215] [smallint] NULL,[T1230] [smallint] NULL,[T1245] [smallint] NULL,[T1300] [smallint] NULL,
+	[T1315] [smallint] NULL,[T1330] [smallint] NULL,[T1345] [smallint] NULL,[T1400] [smallint] NULL,
+	[T1415] [smallint] NULL,[T1430] [smallint] NULL,[T1445] [smallint] NULL,[T1500] [smallint] NULL,
+	[T1515] [smallint] NULL,[T1530] [smallint] NULL,[T1545] [smallint] NULL,[T1600] [smallint] NULL,
+	[T1615] [smallint] NULL,[T1630] [smallint] NULL,[T1645] [smallint] NULL,[T1700] [smallint] NULL,
+	[T1715] [smallint] NULL,[T1730] [smallint] NULL,[T1745] [smallint] NULL,[T1800] [smallint] NULL,
+	[T1815] [smallint] NULL,[T1830] [smallint] NULL,[T1845] [smallint] NULL,[T1900] [smallint] NULL,
+	[T1915] [smallint] NULL,[T1930] [smallint] NULL,[T1945] [smallint] NULL,[T2000] [smallint] NULL,
+	[T2015] [smallint] NULL,[T2030] [smallint] NULL,[T2045] [smallint] NULL,[T2100] [smallint] NULL,
+	[T2115] [smallint] NULL,[T2130] [smallint] NULL,[T2145] [smallint] NULL,[T2200] [smallint] NULL,
+	[T2215] [smallint] NULL,[T2230] [smallint] NULL,[T2245] [smallint] NULL,[T2300] [smallint] NULL,
+	[T2315] [smallint] NULL,[T2330] [smallint] NULL,[T2345] [smallint] NULL,[T2400] [smallint] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_AreaParams](
+	[AreaID] [smallint] NOT NULL PRIMARY KEY,
+	[AreaNo] [varchar](20) NOT NULL,
+	[PAreaNO] [varchar](20) NULL,
+	[TariffID] [smallint] NULL,
+	[Remark] [varchar](50) NULL,
+	[IsBasement] [bit] NULL,
+	[ChargeSeparate] [bit] NULL,
+	[FreeArea] [bit] NULL,
+	[PaymentType] [smallint] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_CardInfo](
+	[CardNo] [varchar](20) NOT NULL PRIMARY KEY,
+	[CardID] [varchar](30) NULL,
+	[CardMaterial] [int] NULL,
+	[NumNo] [varchar](20) NULL,
+	[CardStatus] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_CardInfo](
+	[CardNo] [varchar](20) NOT NULL PRIMARY KEY,
+	[ParkCardTypeID] [int] NULL,
+	[CardGroupType] [int] NULL,
+	[ParkingArea] [varchar](200) NULL,
+	[ExpiryDate] [datetime] NULL,
+	[TimeLtdCarTypeID] [int] NULL,
+	[StoredLtdCarTypeID] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_RechargeBalance](
+	[CardNo] [varchar](20) NOT NULL PRIMARY KEY,
+	[Balance] [decimal](18, 2) NULL,
+	[BalanceDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_InPark](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NOT NULL,
+	[ParentID] [varchar](50) NULL,
+	[InDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_InOutDataDetail](
+	[AutoId] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ParentID] [varchar](50) NULL,
+	[CardNo] [varchar](20) NOT NULL,
+	[CardID] [varchar](30) NULL,
+	[CardMaterial] [int] NULL,
+	[CarType] [int] NULL,
+	[AreaID] [int] NULL,
+	[InDateTime] [datetime] NULL,
+	[OutDateTime] [datetime] NULL,
+	[InLicensePlate] [varchar](20) NULL,
+	[IsFree] [bit] NULL,
+	[ParkTime] [int] NULL,
+	[StDateTime] [datetime] NULL,
+	[EndDateTime] [datetime] NULL,
+	[ChargeTime] [int] NULL,
+	[PresentTime] [int] NULL,
+	[Charge] [decimal](18, 2) NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[DiscountParkTime] [int] NULL,
+	[DiscountMoney] [decimal](18, 2) NULL,
+	[Discount] [decimal](18, 2) NULL,
+	[Aeceivable] [decimal](18, 2) NULL,
+	[Charger] [int] NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[PayType] [smallint] NULL,
+	[Source] [varchar](50) NULL,
+	[SourceType] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_RepeatCharge](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardInId] [bigint] NULL,
+	[CardNo] [varchar](20) NULL,
+	[ParentID] [varchar](50) NULL,
+	[AreaID] [int] NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[ParkTime] [int] NULL,
+	[ChargeInDateTime] [datetime] NULL,
+	[ChargeOutDateTime] [datetime] NULL,
+	[ChargeTime] [int] NULL,
+	[Charge] [decimal](18, 2) NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[DiscountParkTime] [int] NULL,
+	[DiscountMoney] [decimal](18, 2) NULL,
+	[Discount] [decimal](18, 2) NULL,
+	[Aeceivable] [decimal](18, 2) NULL,
+	[Charger] [int] NULL,
+	[PayType] [smallint] NULL,
+	[Source] [varchar](50) NULL,
+	[SourceType] [int] NULL
+)
+GO

@@ -1,0 +1,78 @@
+-- Tables and procedures of the role DAL (TordeNia.CardSystem.Role.DAL) that the Roles tests use, in plain T-SQL
+-- for stubs/SqlServer (the paging procedure Pageation ships in 060_TordeNiaCardSystemFunction/db).
+CREATE TABLE [dbo].[Pub_HR_Dept](
+	[DeptID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DeptName] [varchar](100) NOT NULL,
+	[PDeptID] [smallint] NULL,
+	[Remark] [varchar](50) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[OrgType] [int] NOT NULL DEFAULT 0,
+	[CheckAttendance] [bit] NULL,
+	[IsSubsidy] [bit] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_HR_Dept_ADD]
+	@DeptID smallint OUTPUT,
+	@DeptName varchar(100),
+	@PDeptID smallint,
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@OrgType int,
+	@CheckAttendance bit,
+	@IsSubsidy bit
+AS
+	INSERT INTO [Pub_HR_Dept]([DeptName],[PDeptID],[Remark],[COperID],[CDateTime],[LMOperID],[LMDateTime],[OrgType],[CheckAttendance],[IsSubsidy])
+	VALUES (@DeptName,@PDeptID,@Remark,@COperID,@CDateTime,@LMOperID,@LMDateTime,@OrgType,@CheckAttendance,@IsSubsidy)
+	SET @DeptID = @@IDENTITY
+GO
+CREATE PROCEDURE [dbo].[Pub_HR_Dept_GetModel]
+	@DeptID smallint
+AS
+	SELECT * FROM [Pub_HR_Dept] WHERE DeptID = @DeptID
+GO
+CREATE TABLE [dbo].[Sys_OperLog](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ErrorID] [int] NULL,
+	[ErrorDesc] [varchar](100) NULL,
+	[OperID] [smallint] NULL,
+	[OperDateTime] [datetime] NULL,
+	[WorkStationNo] [varchar](20) NULL,
+	[LogID1] [char](8) NULL,
+	[LogID2] [int] NULL,
+	[LogID3] [int] NULL,
+	[Description] [varchar](100) NULL,
+	[OperResult] [tinyint] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Sys_OperLog_ADD]
+	@AutoID int OUTPUT,
+	@ErrorID int,
+	@ErrorDesc varchar(100),
+	@OperID smallint,
+	@OperDateTime datetime,
+	@WorkStationNo varchar(20),
+	@LogID1 char(8),
+	@LogID2 int,
+	@LogID3 int,
+	@Description varchar(100),
+	@OperResult tinyint
+AS
+	INSERT INTO [Sys_OperLog]([ErrorID],[ErrorDesc],[OperID],[OperDateTime],[WorkStationNo],[LogID1],[LogID2],[LogID3],[Description],[OperResult])
+	VALUES (@ErrorID,@ErrorDesc,@OperID,@OperDateTime,@WorkStationNo,@LogID1,@LogID2,@LogID3,@Description,@OperResult)
+	SET @AutoID = @@IDENTITY
+GO
+-- rows the park side uploads to the centre (081 RowsHandler / ImagesHandler write them with ParkCode)
+CREATE TABLE [dbo].[Park_InData](
+	[AutoID] [int] NOT NULL,
+	[ParkCode] [varchar](20) NULL,
+	[CardNo] [varchar](20) NULL,
+	[InDateTime] [datetime] NULL,
+	[InPic] [varchar](260) NULL
+)
+GO
