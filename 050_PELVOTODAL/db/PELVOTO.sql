@@ -80,11 +80,121 @@ CREATE TABLE [dbo].[Park_AreaParams](
 	[PAreaNO] [varchar](20) NULL,
 	[TariffID] [smallint] NULL,
 	[Remark] [varchar](50) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[AreaTime] [smallint] NULL,
 	[IsBasement] [bit] NULL,
 	[ChargeSeparate] [bit] NULL,
+	[ReviseNumber] [int] NULL,
+	[FreeAllCharge] [bit] NULL,
 	[FreeArea] [bit] NULL,
-	[PaymentType] [smallint] NULL
+	[CustomerCode] [varchar](50) NULL,
+	[Park_InData] [varchar](50) NULL,
+	[Park_InOutData] [varchar](50) NULL,
+	[FreeMinutes] [smallint] NULL,
+	[SiteID] [smallint] NULL,
+	[AreaType] [smallint] NULL,
+	[Total] [int] NULL,
+	[Used] [int] NULL,
+	[Available] [int] NULL,
+	[Reserve] [int] NULL,
+	[PaymentType] [smallint] NULL,
+	[UseParklotSys] [bit] NULL,
+	[NoStatistics] [bit] NULL,
+	[CanBookBerth] [bit] NULL,
+	[CanBookBerthCount] [int] NULL,
+	[SetMonthlyCardBerth] [bit] NULL,
+	[MonthlyCardBerthCount] [int] NULL
 )
+GO
+-- area CRUD procedures called by the DAL (PELVOTO.DAL.Park_AreaParams); the ref/out int is the rows affected
+CREATE PROCEDURE [dbo].[Park_AreaParams_ADD]
+	@PAreaNO varchar(20),
+	@TariffID smallint,
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@AreaID smallint,
+	@AreaTime smallint,
+	@IsBasement bit,
+	@ChargeSeparate bit,
+	@AreaNo varchar(20),
+	@ReviseNumber int,
+	@FreeAllCharge bit,
+	@FreeArea bit,
+	@CustomerCode varchar(50),
+	@Park_InData varchar(50),
+	@Park_InOutData varchar(50),
+	@FreeMinutes smallint,
+	@SiteID smallint,
+	@AreaType smallint,
+	@Total int,
+	@Used int,
+	@Available int,
+	@Reserve int,
+	@PaymentType smallint,
+	@UseParklotSys bit,
+	@NoStatistics bit,
+	@CanBookBerth bit,
+	@CanBookBerthCount int,
+	@SetMonthlyCardBerth bit,
+	@MonthlyCardBerthCount int
+AS
+	INSERT INTO [Park_AreaParams]([PAreaNO],[TariffID],[Remark],[COperID],[CDateTime],[LMOperID],[LMDateTime],[AreaID],[AreaTime],[IsBasement],[ChargeSeparate],[AreaNo],[ReviseNumber],[FreeAllCharge],[FreeArea],[CustomerCode],[Park_InData],[Park_InOutData],[FreeMinutes],[SiteID],[AreaType],[Total],[Used],[Available],[Reserve],[PaymentType],[UseParklotSys],[NoStatistics],[CanBookBerth],[CanBookBerthCount],[SetMonthlyCardBerth],[MonthlyCardBerthCount]) VALUES (@PAreaNO,@TariffID,@Remark,@COperID,@CDateTime,@LMOperID,@LMDateTime,@AreaID,@AreaTime,@IsBasement,@ChargeSeparate,@AreaNo,@ReviseNumber,@FreeAllCharge,@FreeArea,@CustomerCode,@Park_InData,@Park_InOutData,@FreeMinutes,@SiteID,@AreaType,@Total,@Used,@Available,@Reserve,@PaymentType,@UseParklotSys,@NoStatistics,@CanBookBerth,@CanBookBerthCount,@SetMonthlyCardBerth,@MonthlyCardBerthCount)
+GO
+CREATE PROCEDURE [dbo].[Park_AreaParams_Update]
+	@PAreaNO varchar(20),
+	@TariffID smallint,
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@AreaID smallint,
+	@AreaTime smallint,
+	@IsBasement bit,
+	@ChargeSeparate bit,
+	@AreaNo varchar(20),
+	@ReviseNumber int,
+	@FreeAllCharge bit,
+	@FreeArea bit,
+	@CustomerCode varchar(50),
+	@Park_InData varchar(50),
+	@Park_InOutData varchar(50),
+	@FreeMinutes smallint,
+	@SiteID smallint,
+	@AreaType smallint,
+	@Total int,
+	@Used int,
+	@Available int,
+	@Reserve int,
+	@PaymentType smallint,
+	@UseParklotSys bit,
+	@NoStatistics bit,
+	@CanBookBerth bit,
+	@CanBookBerthCount int,
+	@SetMonthlyCardBerth bit,
+	@MonthlyCardBerthCount int
+AS
+	UPDATE [Park_AreaParams] SET [PAreaNO] = @PAreaNO,[TariffID] = @TariffID,[Remark] = @Remark,[COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime,[AreaTime] = @AreaTime,[IsBasement] = @IsBasement,[ChargeSeparate] = @ChargeSeparate,[AreaNo] = @AreaNo,[ReviseNumber] = @ReviseNumber,[FreeAllCharge] = @FreeAllCharge,[FreeArea] = @FreeArea,[CustomerCode] = @CustomerCode,[Park_InData] = @Park_InData,[Park_InOutData] = @Park_InOutData,[FreeMinutes] = @FreeMinutes,[SiteID] = @SiteID,[AreaType] = @AreaType,[Total] = @Total,[Used] = @Used,[Available] = @Available,[Reserve] = @Reserve,[PaymentType] = @PaymentType,[UseParklotSys] = @UseParklotSys,[NoStatistics] = @NoStatistics,[CanBookBerth] = @CanBookBerth,[CanBookBerthCount] = @CanBookBerthCount,[SetMonthlyCardBerth] = @SetMonthlyCardBerth,[MonthlyCardBerthCount] = @MonthlyCardBerthCount WHERE [AreaID] = @AreaID
+GO
+CREATE PROCEDURE [dbo].[Park_AreaParams_Delete]
+	@AreaID smallint
+AS
+	DELETE FROM [Park_AreaParams] WHERE [AreaID] = @AreaID
+GO
+CREATE PROCEDURE [dbo].[Park_AreaParams_GetModel]
+	@AreaID smallint
+AS
+	SELECT * FROM [Park_AreaParams] WHERE [AreaID] = @AreaID
+GO
+CREATE PROCEDURE [dbo].[Park_AreaParams_GetList]
+AS
+	SELECT * FROM [Park_AreaParams] ORDER BY [AreaID]
 GO
 CREATE TABLE [dbo].[Pub_CardInfo](
 	[CardNo] [varchar](20) NOT NULL PRIMARY KEY,

@@ -32,11 +32,18 @@ namespace SqlServerStandIn
         readonly Server server; readonly Session sink; readonly SqliteConnection conn; readonly string db;
         bool nocount; int trancount, tryDepth, depth; long rowcount;
 
+        readonly object writeLock;
+
         public Engine(Server server, string db, Session sink)
         {
             this.server = server; this.sink = sink; this.db = db;
             conn = server.Open(db);
+            writeLock = server.WriteLock(db);
         }
+
+        // One writer per database at a time, waiting here rather than in SQLite's busy loop; a transaction holds it to its end.
+        void Enter() { if (!System.Threading.Monitor.TryEnter(writeLock, 30000)) throw new SqlError("Lock request time out period exceeded.", 1222); }
+        void Exit() => System.Threading.Monitor.Exit(writeLock);
 
         int procVersion = -1;
 
@@ -54,7 +61,7 @@ namespace SqlServerStandIn
         /// <summary>A pooled connection taken again: session settings back to their defaults, open work rolled back.</summary>
         public void Reset() { nocount = false; Rollback(); }
 
-        public void Dispose() { try { if (trancount > 0) NonQuery("ROLLBACK"); } catch { } conn.Dispose(); }
+        public void Dispose() { try { Rollback(); } catch { } conn.Dispose(); }
 
         void NonQuery(string sql, string arg = null)
         {
@@ -148,6 +155,7 @@ namespace SqlServerStandIn
             if (bulkTable == null) throw new SqlError("Bulk load without insert bulk", 4804);
             var sql = "INSERT INTO \"" + bulkTable + "\" (" + string.Join(",", cols.Select(c => "\"" + c + "\"")) + ") VALUES (" + string.Join(",", cols.Select((c, i) => "@p" + i)) + ")";
             bool own = trancount == 0;
+            Enter();
             if (own) NonQuery("BEGIN");
             try
             {
@@ -165,18 +173,23 @@ namespace SqlServerStandIn
                 if (own) NonQuery("ROLLBACK");
                 throw Map(e);
             }
-            finally { bulkTable = null; }
+            finally { bulkTable = null; Exit(); }
             return rows.Count;
         }
 
         // ---------- transactions ----------
-        public void Begin() { if (trancount++ == 0) NonQuery("BEGIN IMMEDIATE"); }
+        public void Begin()
+        {
+            if (trancount > 0) { trancount++; return; }
+            Enter();
+            try { NonQuery("BEGIN IMMEDIATE"); trancount = 1; } catch { Exit(); throw; }
+        }
         public void Commit()
         {
             if (trancount == 0) throw new SqlError("The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.", 3902);
-            if (--trancount == 0) NonQuery("COMMIT");
+            if (--trancount == 0) { try { NonQuery("COMMIT"); } finally { Exit(); } }
         }
-        public void Rollback() { if (trancount > 0) { trancount = 0; NonQuery("ROLLBACK"); } }
+        public void Rollback() { if (trancount > 0) { trancount = 0; try { NonQuery("ROLLBACK"); } finally { Exit(); } } }
 
         // ---------- parsing ----------
         static readonly HashSet<string> StmtWords = new(StringComparer.OrdinalIgnoreCase) { "SELECT", "INSERT", "UPDATE", "DELETE", "DECLARE", "SET", "IF", "ELSE", "BEGIN", "END", "EXEC", "EXECUTE", "RETURN", "CREATE", "DROP", "ALTER", "TRUNCATE", "WHILE", "PRINT", "COMMIT", "ROLLBACK", "RAISERROR", "THROW", "BREAK", "CONTINUE", "WITH" };
@@ -520,6 +533,14 @@ namespace SqlServerStandIn
         }
 
         void Run(List<Tok> t, Scope sc, bool raw = false)
+        {
+            bool write = !t[0].Is("SELECT");
+            if (write) Enter();
+            try { RunLocked(t, sc, raw); }
+            finally { if (write) Exit(); }
+        }
+
+        void RunLocked(List<Tok> t, Scope sc, bool raw)
         {
             using var cmd = Command(t, sc, raw);
             using var r = cmd.ExecuteReader();

@@ -16,6 +16,8 @@ namespace SqlServerStandIn
     {
         public readonly ConcurrentDictionary<string, ProcDef> Procs = new();
         public int ProcVersion;
+        readonly ConcurrentDictionary<string, object> writeLocks = new(StringComparer.OrdinalIgnoreCase);
+        public object WriteLock(string db) => writeLocks.GetOrAdd(db, _ => new object());
         readonly HashSet<string> ready = new(StringComparer.OrdinalIgnoreCase);
         public string DataDir = "sqlserver-data";
         public List<string> Schemas = new();

@@ -257,8 +257,11 @@ namespace SqlServerStandIn
                     else if (t[j].Kind == K.RP) { if (--d < 0) break; }
                     else if (d == 0 && (t[j].Is("UNION") || t[j].Is("EXCEPT") || t[j].Is("INTERSECT") || t[j].Kind == K.Semi)) break;
                 }
+                bool compound = (j < t.Count && t[j].Kind == K.Word) || (s > 0 && (t[s - 1].Is("UNION") || t[s - 1].Is("ALL") || t[s - 1].Is("EXCEPT") || t[s - 1].Is("INTERSECT")));
                 t.Insert(j, new Tok(K.Word, "LIMIT"));
                 t.InsertRange(j + 1, lim);
+                // TOP in one member of a UNION limits that member only: SQLite needs it as a subquery
+                if (compound) { t.Insert(j + 1 + lim.Count, new Tok(K.RP, ")")); t.InsertRange(s, Tokenize("SELECT * FROM (")); }
             }
         }
 

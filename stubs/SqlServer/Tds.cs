@@ -67,7 +67,6 @@ namespace SqlServerStandIn
         public static TdsType NVarChar(bool max) => new TdsType { Id = NVARCHAR, Len = max ? 0xFFFF : 8000, Plp = max };
         public static TdsType VarBinary(bool max) => new TdsType { Id = VARBIN, Len = max ? 0xFFFF : 8000, Plp = max };
 
-        public bool IsString => Id == NVARCHAR || Id == NCHAR || Id == VARCHAR || Id == CHAR || Id == TEXT || Id == NTEXT || Id == XML;
 
         public void WriteInfo(W w)
         {

@@ -6,6 +6,8 @@ using System.IO.Compression;
 using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
+using ikvm.extensions;
+using TordeNia.Common;
 
 namespace tordenia.os.Util.CaCenter
 {
@@ -29,7 +31,7 @@ namespace tordenia.os.Util.CaCenter
                 }
             }
 
-            HttpWebResponse getHttpWebResponse = caHttpGetWebRequest.GetResponse(url, 10000, null, null, webHeaderCollection, null);
+            HttpWebResponse getHttpWebResponse = caHttpGetWebRequest.GetResponse(url, 10000, null, null, webHeaderCollection);
 
             // The body is always decoded as UTF-8, whatever charset the server declares.
             Encoding encoding = Encoding.UTF8;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using tordenia.os.Util;
 using System.Linq;
 
 namespace ALROREN.AC.Services.Packages.Welsanor

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using tordenia.os.Util;
 using System.Text;
 
 namespace ALROREN.AC.Services.Packages.Welsanor
