@@ -21,7 +21,7 @@ namespace TordeNia.ParkLotSystem.BLL {
         /// <summary>
         /// Adds a parking space together with its probe record in one data layer call.
         /// </summary>
-        public int AddAndProbe(TordeNia.ParkLotSystem.Entity.PLS_ParkLotX model, PLS_ProbeInfo modelProbe) {
+        public int AddAndProbe(TordeNia.ParkLotSystem.Entity.PLS_ParkLotX model, Entity.PLS_ProbeInfo modelProbe) {
             return dal.AddAndProbe(model,modelProbe);
         }
         /// <summary>
@@ -60,7 +60,7 @@ namespace TordeNia.ParkLotSystem.BLL {
         /// <summary>
         /// Returns the node numbers already used by parking spaces.
         /// </summary>
-        public IList<PLS_NodeInfo> GetUsedNodeNO()
+        public IList<Entity.PLS_NodeInfo> GetUsedNodeNO()
         {
             return dal.GetUsedNodeNO();
         }

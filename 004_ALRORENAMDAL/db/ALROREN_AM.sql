@@ -101,3 +101,63 @@ CREATE PROCEDURE [dbo].[Acss_AreaParams_GetList]
 AS
 	SELECT * FROM [Acss_AreaParams]
 GO
+CREATE TABLE [dbo].[Acss_CardInfo](
+	[CardNo] [varchar](20) NOT NULL PRIMARY KEY,
+	[CardTypeID] [smallint] NULL,
+	[UserGroupID] [smallint] NULL,
+	[CardStatus] [smallint] NULL,
+	[IsMasterCard] [bit] NULL,
+	[HasPsw] [bit] NULL,
+	[Psw] [varchar](6) NULL,
+	[HolidayLevel] [smallint] NULL,
+	[AllGrant] [bit] NULL,
+	[GrantID] [int] NULL,
+	[StartDate] [datetime] NULL,
+	[ExpiryDate] [datetime] NULL,
+	[IssueDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[GrantStr] [varchar](250) NULL,
+	[AllCounsGrant] [bit] NULL,
+	[CounsGrantID] [int] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Acss_CardInfo_ADD]
+	@CardNo varchar(20),
+	@CardTypeID smallint,
+	@UserGroupID smallint,
+	@CardStatus smallint,
+	@IsMasterCard bit,
+	@HasPsw bit,
+	@Psw varchar(6),
+	@HolidayLevel smallint,
+	@AllGrant bit,
+	@GrantID int,
+	@StartDate datetime,
+	@ExpiryDate datetime,
+	@IssueDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@GrantStr varchar(250),
+	@AllCounsGrant bit,
+	@CounsGrantID int
+AS
+	INSERT INTO [Acss_CardInfo]([CardNo],[CardTypeID],[UserGroupID],[CardStatus],[IsMasterCard],[HasPsw],[Psw],[HolidayLevel],[AllGrant],[GrantID],[StartDate],[ExpiryDate],[IssueDateTime],[LMOperID],[LMDateTime],[GrantStr],[AllCounsGrant],[CounsGrantID])
+	VALUES (@CardNo,@CardTypeID,@UserGroupID,@CardStatus,@IsMasterCard,@HasPsw,@Psw,@HolidayLevel,@AllGrant,@GrantID,@StartDate,@ExpiryDate,@IssueDateTime,@LMOperID,@LMDateTime,@GrantStr,@AllCounsGrant,@CounsGrantID)
+GO
+CREATE PROCEDURE [dbo].[Acss_CardInfo_GetModel]
+	@CardNo varchar(20)
+AS
+	SELECT * FROM [Acss_CardInfo] WHERE CardNo = @CardNo
+GO
+-- cards inside an area (anti-passback) and the card register they join to
+CREATE TABLE [dbo].[Acss_InData](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardID] [varchar](20) NOT NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_CardInfo](
+	[CardID] [varchar](20) NOT NULL PRIMARY KEY,
+	[CardStatus] [smallint] NULL
+)
+GO

@@ -4,7 +4,6 @@ using ALROREN.Report.Providers;
 using TordeNia.Common;
 using TordeNia.Common.Data;
 using TordeNia.Common.Localization;
-using TordeNia.Common.Logging;
 using TordeNia.Web;
 using TordeNia.Web.Handlers;
 using TordeNia.Web.Result;

@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using Newtonsoft.Json.Linq;
 
 namespace tordenia.os.Util
 {
     /// <summary>
-    /// 服务返回结果：ErrCode 0 表示成功；Data2 为单个对象，List 为列表，Total/RowIndex 为分页信息
+    /// 服务返回结果：ErrCode 0 表示成功；Data2 为单个对象，List 为列表，Array 为字符串列表，Total/RowIndex 为分页信息
     /// </summary>
     [DataContract]
     public class ResResult
@@ -23,6 +24,14 @@ namespace tordenia.os.Util
 
         [DataMember]
         public List<ResultData> List { get; set; }
+
+        [DataMember]
+        public string[] Array { get; set; }
+
+        /// <summary>
+        /// JSON 数据(第三方接口的应答数据)；不参与 WCF 序列化
+        /// </summary>
+        public JToken Data { get; set; }
 
         [DataMember]
         public int Total { get; set; }

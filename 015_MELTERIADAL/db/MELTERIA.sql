@@ -85,16 +85,63 @@ GO
 CREATE TABLE [dbo].[Pub_ExamineOrder](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[AudioNo] [varchar](30) NOT NULL,
+	[CardNo] [varchar](20) NULL,
+	[CheckState] [smallint] NULL,
+	[CheckUserID] [int] NULL,
+	[CheckDate] [datetime] NULL,
+	[CheckStateInfo] [varchar](128) NULL,
+	[ApplyPersonCheckState] [smallint] NULL,
+	[ApplyPersonCheckDate] [datetime] NULL,
+	[ApplyPersonCheckInfo] [varchar](128) NULL,
+	[COperID] [smallint] NULL,
+	[CallBackState] [smallint] NULL,
+	[CallBackCOperID] [int] NULL,
+	[CallBackCDateTime] [datetime] NULL,
+	[Remark] [varchar](64) NULL,
 	[ApplyDate] [datetime] NULL,
 	[UsefulDate] [datetime] NULL,
 	[InvaliDate] [datetime] NULL,
-	[ApplyPersonID] [int] NULL,
 	[ExamineCompanyID] [int] NULL,
-	[ApplyPerson] [nvarchar](50) NULL,
-	[CallBackState] [int] NULL,
-	[UseCount] [int] NULL,
-	[Remark] [nvarchar](500) NULL
+	[ApplyPersonID] [int] NULL,
+	[ApplyCausation] [varchar](256) NULL,
+	[ExamineUserID] [int] NULL,
+	[BindType] [smallint] NULL,
+	[VisitedCell] [int] NULL,
+	[UseCount] [int] NULL
 )
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineOrder_ADD]
+	@AutoID int OUTPUT, @CardNo varchar(20), @CheckState smallint, @CheckUserID int, @CheckDate datetime, @CheckStateInfo varchar(128),
+	@ApplyPersonCheckState smallint, @ApplyPersonCheckDate datetime, @ApplyPersonCheckInfo varchar(128), @COperID smallint, @CallBackState smallint,
+	@AudioNo varchar(30), @CallBackCOperID int, @CallBackCDateTime datetime, @Remark varchar(64), @ApplyDate smalldatetime, @UsefulDate datetime,
+	@InvaliDate datetime, @ExamineCompanyID int, @ApplyPersonID int, @ApplyCausation varchar(256), @ExamineUserID int, @BindType smallint, @VisitedCell int
+AS
+	INSERT INTO [Pub_ExamineOrder]([CardNo],[CheckState],[CheckUserID],[CheckDate],[CheckStateInfo],[ApplyPersonCheckState],[ApplyPersonCheckDate],
+		[ApplyPersonCheckInfo],[COperID],[CallBackState],[AudioNo],[CallBackCOperID],[CallBackCDateTime],[Remark],[ApplyDate],[UsefulDate],[InvaliDate],
+		[ExamineCompanyID],[ApplyPersonID],[ApplyCausation],[ExamineUserID],[BindType],[VisitedCell],[UseCount])
+	VALUES (@CardNo,@CheckState,@CheckUserID,@CheckDate,@CheckStateInfo,@ApplyPersonCheckState,@ApplyPersonCheckDate,
+		@ApplyPersonCheckInfo,@COperID,@CallBackState,@AudioNo,@CallBackCOperID,@CallBackCDateTime,@Remark,@ApplyDate,@UsefulDate,@InvaliDate,
+		@ExamineCompanyID,@ApplyPersonID,@ApplyCausation,@ExamineUserID,@BindType,@VisitedCell,0)
+	SET @AutoID = @@IDENTITY
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineOrder_Update]
+	@AutoID int, @CardNo varchar(20), @CheckState smallint, @CheckUserID int, @CheckDate datetime, @CheckStateInfo varchar(128),
+	@ApplyPersonCheckState smallint, @ApplyPersonCheckDate datetime, @ApplyPersonCheckInfo varchar(128), @COperID smallint, @CallBackState smallint,
+	@AudioNo varchar(30), @CallBackCOperID int, @CallBackCDateTime datetime, @Remark varchar(64), @ApplyDate smalldatetime, @UsefulDate datetime,
+	@InvaliDate datetime, @ExamineCompanyID int, @ApplyPersonID int, @ApplyCausation varchar(256), @ExamineUserID int, @BindType smallint, @UseCount int, @VisitedCell int
+AS
+	UPDATE [Pub_ExamineOrder] SET [CardNo] = @CardNo,[CheckState] = @CheckState,[CheckUserID] = @CheckUserID,[CheckDate] = @CheckDate,
+		[CheckStateInfo] = @CheckStateInfo,[ApplyPersonCheckState] = @ApplyPersonCheckState,[ApplyPersonCheckDate] = @ApplyPersonCheckDate,
+		[ApplyPersonCheckInfo] = @ApplyPersonCheckInfo,[COperID] = @COperID,[CallBackState] = @CallBackState,[AudioNo] = @AudioNo,
+		[CallBackCOperID] = @CallBackCOperID,[CallBackCDateTime] = @CallBackCDateTime,[Remark] = @Remark,[ApplyDate] = @ApplyDate,
+		[UsefulDate] = @UsefulDate,[InvaliDate] = @InvaliDate,[ExamineCompanyID] = @ExamineCompanyID,[ApplyPersonID] = @ApplyPersonID,
+		[ApplyCausation] = @ApplyCausation,[ExamineUserID] = @ExamineUserID,[BindType] = @BindType,[UseCount] = @UseCount,[VisitedCell] = @VisitedCell
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineOrder_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Pub_ExamineOrder] WHERE AutoID = @AutoID
 GO
 -- the all-cards view, kept as a table here: the card, its holder and company, and the columns the checks read
 CREATE TABLE [dbo].[VW_CardInfoAll](
@@ -111,5 +158,320 @@ CREATE TABLE [dbo].[VW_CardInfoAll](
 	[CompanyName] [nvarchar](100) NULL,
 	[StartDateTime] [datetime] NULL,
 	[ExpiryDate] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_TimeSectD](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GroupID] [tinyint] NOT NULL,
+	[WeekNo] [tinyint] NOT NULL,
+	[Start1] [datetime] NULL, [End1] [datetime] NULL,
+	[Start2] [datetime] NULL, [End2] [datetime] NULL,
+	[Start3] [datetime] NULL, [End3] [datetime] NULL,
+	[Start4] [datetime] NULL, [End4] [datetime] NULL,
+	[Start5] [datetime] NULL, [End5] [datetime] NULL,
+	[Start6] [datetime] NULL, [End6] [datetime] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Acss_TimeSectD_ADD]
+	@AutoID smallint OUTPUT,
+	@GroupID tinyint, @WeekNo tinyint,
+	@Start1 datetime, @End1 datetime, @Start2 datetime, @End2 datetime, @Start3 datetime, @End3 datetime,
+	@Start4 datetime, @End4 datetime, @Start5 datetime, @End5 datetime, @Start6 datetime, @End6 datetime
+AS
+	INSERT INTO [Acss_TimeSectD]([GroupID],[WeekNo],[Start1],[End1],[Start2],[End2],[Start3],[End3],[Start4],[End4],[Start5],[End5],[Start6],[End6])
+	VALUES (@GroupID,@WeekNo,@Start1,@End1,@Start2,@End2,@Start3,@End3,@Start4,@End4,@Start5,@End5,@Start6,@End6)
+	SET @AutoID = @@IDENTITY
+GO
+CREATE PROCEDURE [dbo].[Acss_TimeSectD_Update]
+	@AutoID smallint,
+	@GroupID tinyint, @WeekNo tinyint,
+	@Start1 datetime, @End1 datetime, @Start2 datetime, @End2 datetime, @Start3 datetime, @End3 datetime,
+	@Start4 datetime, @End4 datetime, @Start5 datetime, @End5 datetime, @Start6 datetime, @End6 datetime
+AS
+	UPDATE [Acss_TimeSectD] SET [GroupID] = @GroupID,[WeekNo] = @WeekNo,[Start1] = @Start1,[End1] = @End1,[Start2] = @Start2,[End2] = @End2,
+	[Start3] = @Start3,[End3] = @End3,[Start4] = @Start4,[End4] = @End4,[Start5] = @Start5,[End5] = @End5,[Start6] = @Start6,[End6] = @End6
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_TimeSectD_GetModel]
+	@AutoID smallint
+AS
+	SELECT * FROM [Acss_TimeSectD] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_TimeSectD_GetModelByGroupID]
+	@GroupID int,
+	@WeekNo int
+AS
+	SELECT * FROM [Acss_TimeSectD] WHERE GroupID = @GroupID AND WeekNo = @WeekNo
+GO
+CREATE TABLE [dbo].[Pub_HR_User](
+	[UserID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[UserNo] [varchar](20) NOT NULL,
+	[FstName] [nvarchar](50) NULL,
+	[Gender] [int] NULL,
+	[EnableStudentAttendanceTotal] [bit] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_HR_Attendance](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[UserNo] [varchar](20) NOT NULL,
+	[PassTime] [datetime] NULL,
+	[ControllerNo] [varchar](20) NULL,
+	[AttendStatus] [int] NOT NULL,
+	[LeaveRemark] [nvarchar](200) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_HR_Leave](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[UserNo] [varchar](20) NOT NULL,
+	[StartTime] [datetime] NOT NULL,
+	[EndTime] [datetime] NOT NULL,
+	[Remark] [nvarchar](200) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE VIEW [dbo].[VW_Pub_HR_Attendance] AS
+	SELECT a.UserNo, u.FstName AS UserName, u.Gender, a.PassTime, a.ControllerNo, a.ControllerNo AS ControllerName, a.AttendStatus,
+		a.LeaveRemark, a.COperID, a.CDateTime, a.LMOperID, a.LMDateTime, u.EnableStudentAttendanceTotal
+	FROM Pub_HR_Attendance a LEFT JOIN Pub_HR_User u ON u.UserNo = a.UserNo
+GO
+CREATE VIEW [dbo].[VW_Pub_HR_Leave] AS
+	SELECT l.AutoID, l.UserNo, u.FstName AS UserName, u.Gender, l.StartTime, l.EndTime, l.Remark, l.COperID, l.CDateTime, l.LMOperID, l.LMDateTime,
+		u.EnableStudentAttendanceTotal
+	FROM Pub_HR_Leave l LEFT JOIN Pub_HR_User u ON u.UserNo = l.UserNo
+GO
+CREATE TABLE [dbo].[Pub_MonMapInfo](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[MapNo] [varchar](20) NOT NULL,
+	[MapName] [nvarchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_MonDeviceInfo](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DevNo] [varchar](20) NOT NULL,
+	[DevName] [nvarchar](100) NULL,
+	[TypeID] [int] NULL,
+	[ModuleID] [int] NULL,
+	[MapNo] [varchar](20) NULL,
+	[Address] [varchar](50) NULL,
+	[X] [int] NULL,
+	[Y] [int] NULL,
+	[IsView] [bit] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_MonDeviceStateInfo](
+	[StateID] [int] NOT NULL PRIMARY KEY,
+	[StateName] [nvarchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_MonDeviceDynamicState](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DevNo] [varchar](20) NOT NULL,
+	[StateID] [int] NULL,
+	[LMDateTime] [datetime] NULL,
+	[IsPrimary] [bit] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_MonDeviceDynamicState_ADD]
+	@AutoID int OUTPUT,
+	@DevNo varchar(20),
+	@StateID int,
+	@LMDateTime datetime,
+	@IsPrimary bit
+AS
+	INSERT INTO [Pub_MonDeviceDynamicState]([DevNo],[StateID],[LMDateTime],[IsPrimary]) VALUES (@DevNo,@StateID,@LMDateTime,@IsPrimary)
+	SET @AutoID = @@IDENTITY
+GO
+CREATE PROCEDURE [dbo].[Pub_MonDeviceDynamicState_Update]
+	@AutoID int,
+	@DevNo varchar(20),
+	@StateID int,
+	@LMDateTime datetime,
+	@IsPrimary bit
+AS
+	UPDATE [Pub_MonDeviceDynamicState] SET [DevNo] = @DevNo,[StateID] = @StateID,[LMDateTime] = @LMDateTime,[IsPrimary] = @IsPrimary WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_MonDeviceDynamicState_GetList]
+AS
+	SELECT AutoID,DevNo,StateID,LMDateTime,IsPrimary FROM [Pub_MonDeviceDynamicState]
+GO
+CREATE VIEW [dbo].[VW_MonDeviceDynamicState] AS
+	SELECT s.AutoID, s.DevNo, s.StateID, st.StateName, s.LMDateTime, d.DevName, d.TypeID, d.ModuleID, d.MapNo, d.Address, d.X, d.Y, d.IsView
+	FROM Pub_MonDeviceDynamicState s
+	JOIN Pub_MonDeviceInfo d ON d.DevNo = s.DevNo
+	LEFT JOIN Pub_MonDeviceStateInfo st ON st.StateID = s.StateID
+GO
+CREATE PROCEDURE [dbo].[Pub_MonDeviceDynamicState_GetModel]
+	@AutoID int
+AS
+	SELECT AutoID,DevNo,StateID,LMDateTime,IsPrimary FROM [Pub_MonDeviceDynamicState] WHERE AutoID = @AutoID
+GO
+CREATE TABLE [dbo].[Pub_CardInfo](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NOT NULL,
+	[CardID] [varchar](32) NULL,
+	[NumNo] [varchar](20) NULL,
+	[UserNo] [varchar](10) NULL,
+	[CardMaterial] [smallint] NULL,
+	[CardType] [smallint] NULL,
+	[CardStatus] [smallint] NULL,
+	[CntBalance] [decimal](9, 2) NULL,
+	[IssueDateTime] [datetime] NULL,
+	[StartDateTime] [datetime] NULL,
+	[ExpiryDateTime] [datetime] NULL,
+	[ChangeDateTime] [datetime] NULL,
+	[WebDel] [bit] NULL,
+	[WebUpdate] [bit] NULL,
+	[IssueOperID] [smallint] NULL,
+	[Remark] [varchar](50) NULL,
+	[RelateCardID] [varchar](20) NULL,
+	[RelateCardNo] [varchar](20) NULL,
+	[ElevatorCardNo] [varchar](20) NULL,
+	[HasSend] [bit] NULL,
+	[RelateNumNo] [varchar](20) NULL,
+	[CardStatusStr] [nvarchar](20) NULL,
+	[Issuer] [nvarchar](20) NULL,
+	[CardMaterialStr] [nvarchar](20) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_ADD]
+	@AutoID bigint OUTPUT, @IssueDateTime datetime, @StartDateTime datetime, @ExpiryDateTime datetime, @ChangeDateTime datetime,
+	@WebDel bit, @WebUpdate bit, @IssueOperID smallint, @Remark varchar(50), @RelateCardID varchar(20), @RelateCardNo varchar(20),
+	@CardNo varchar(20), @ElevatorCardNo varchar(20), @CardID varchar(32), @NumNo varchar(20), @UserNo varchar(10),
+	@CardMaterial smallint, @CardType smallint, @CardStatus smallint, @CntBalance decimal(9, 2)
+AS
+	INSERT INTO [Pub_CardInfo]([IssueDateTime],[StartDateTime],[ExpiryDateTime],[ChangeDateTime],[WebDel],[WebUpdate],[IssueOperID],[Remark],
+		[RelateCardID],[RelateCardNo],[CardNo],[ElevatorCardNo],[CardID],[NumNo],[UserNo],[CardMaterial],[CardType],[CardStatus],[CntBalance])
+	VALUES (@IssueDateTime,@StartDateTime,@ExpiryDateTime,@ChangeDateTime,@WebDel,@WebUpdate,@IssueOperID,@Remark,
+		@RelateCardID,@RelateCardNo,@CardNo,@ElevatorCardNo,@CardID,@NumNo,@UserNo,@CardMaterial,@CardType,@CardStatus,@CntBalance)
+	SET @AutoID = @@IDENTITY
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_GetModel]
+	@AutoID bigint
+AS
+	SELECT * FROM [Pub_CardInfo] WHERE AutoID = @AutoID
+GO
+CREATE TABLE [dbo].[Elev_GrantD](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GrantID] [int] NOT NULL,
+	[ControllerNo] [varchar](20) NOT NULL,
+	[TimeGroupID] [tinyint] NULL,
+	[GrantFloors] [varchar](255) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[GrantFloors2] [varchar](512) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Elev_GrantD_ADD]
+	@AutoID int OUTPUT, @GrantID int, @ControllerNo varchar(20), @TimeGroupID tinyint, @GrantFloors varchar(255),
+	@COperID smallint, @CDateTime datetime, @LMOperID smallint, @LMDateTime datetime, @GrantFloors2 varchar(512)
+AS
+	INSERT INTO [Elev_GrantD]([GrantID],[ControllerNo],[TimeGroupID],[GrantFloors],[COperID],[CDateTime],[LMOperID],[LMDateTime],[GrantFloors2])
+	VALUES (@GrantID,@ControllerNo,@TimeGroupID,@GrantFloors,@COperID,@CDateTime,@LMOperID,@LMDateTime,@GrantFloors2)
+	SET @AutoID = @@IDENTITY
+GO
+CREATE PROCEDURE [dbo].[Elev_GrantD_Update]
+	@AutoID int, @GrantID int, @ControllerNo varchar(20), @TimeGroupID tinyint, @GrantFloors varchar(255),
+	@COperID smallint, @CDateTime datetime, @LMOperID smallint, @LMDateTime datetime, @GrantFloors2 varchar(512)
+AS
+	UPDATE [Elev_GrantD] SET [GrantID] = @GrantID,[ControllerNo] = @ControllerNo,[TimeGroupID] = @TimeGroupID,[GrantFloors] = @GrantFloors,
+		[COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime,[GrantFloors2] = @GrantFloors2
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_GrantD_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Elev_GrantD] WHERE AutoID = @AutoID
+GO
+CREATE VIEW [dbo].[VW_Elev_GrantD] AS
+	SELECT g.AutoID, g.GrantID, g.ControllerNo, g.TimeGroupID, g.GrantFloors, g.COperID, g.CDateTime, g.LMOperID, g.LMDateTime, g.GrantFloors2
+	FROM Elev_GrantD g
+GO
+CREATE TABLE [dbo].[Pub_Operator](
+	[OperID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[UserNo] [varchar](10) NULL,
+	[OperNo] [varchar](10) NOT NULL,
+	[OperName] [varchar](30) NULL,
+	[Psw] [char](6) NULL,
+	[Status] [tinyint] NULL,
+	[LoginRoleID] [tinyint] NULL,
+	[OperDateTime] [datetime] NULL,
+	[LangID] [tinyint] NULL,
+	[LoginMode] [smallint] NULL,
+	[Remark] [varchar](50) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL,
+	[CardID] [varchar](20) NULL,
+	[QueryAuthority] [varchar](2) NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_VideoCtrl](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] [varchar](20) NOT NULL,
+	[FullName] [nvarchar](50) NULL,
+	[Vendor] [varchar](20) NULL,
+	[Address] [varchar](50) NULL,
+	[PortNo] [int] NULL,
+	[ModuleType] [varchar](10) NULL,
+	[VGroupID] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_FaceEnroll](
+	[UUID] [varchar](50) NOT NULL PRIMARY KEY,
+	[UserNo] [varchar](20) NULL,
+	[RegisterTime] [datetime] NULL,
+	[CardType] [smallint] NULL,
+	[CardID] [varchar](32) NULL,
+	[IDCard] [varchar](32) NULL,
+	[CertificationType] [smallint] NULL,
+	[EnableStudentAttendanceTotal] [bit] NULL,
+	[FaceImgData] [nvarchar](max) NULL,
+	[FaceFeature] [nvarchar](max) NULL,
+	[STATUS] [smallint] NULL,
+	[IsGuest] [bit] NULL,
+	[Remark] [nvarchar](200) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[FaceStrategyAllowID] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_FaceGrant](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[UUID] [varchar](50) NULL,
+	[UserID] [varchar](50) NULL,
+	[ModuleType] [varchar](10) NULL,
+	[AllGrant] [bit] NULL,
+	[GrantID] [int] NULL,
+	[GrantStr] [varchar](500) NULL,
+	[StartTime] [datetime] NULL,
+	[ExpiryTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_FaceAdd](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[UUID] [varchar](50) NULL,
+	[ControllerNo] [varchar](20) NULL,
+	[DownStatus] [int] NOT NULL DEFAULT 0,
+	[CDateTime] [datetime] NULL,
+	[ModifyTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_ExamineUser](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[UserName] [nvarchar](50) NULL,
+	[Mobile] [varchar](20) NULL,
+	[CompanyID] [int] NULL
 )
 GO

@@ -300,7 +300,7 @@ namespace TordeNia.ParkLotSystem.DAL{
         /// <summary>
         /// 增加一条数据
         /// </summary>
-        public int Add(Entity.PLS_LedInfo model,PLS_AreaInfo modelArea)
+        public int Add(Entity.PLS_LedInfo model,Entity.PLS_AreaInfo modelArea)
         {
             System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
             StringBuilder strSql = new StringBuilder();
@@ -519,7 +519,7 @@ namespace TordeNia.ParkLotSystem.DAL{
 			}
 		}
 
-        public bool Update(Entity.PLS_LedInfo model,PLS_AreaInfo entityArea)
+        public bool Update(Entity.PLS_LedInfo model,Entity.PLS_AreaInfo entityArea)
         {
             System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
             StringBuilder strSql = new StringBuilder();

@@ -8,7 +8,6 @@ using System.Collections;
 
 using System.Collections.Generic;
 using System.Linq;
-using System.Data.SqlServerCe;
 
 namespace TordeNia.ParkLotSystem.DAL
 {

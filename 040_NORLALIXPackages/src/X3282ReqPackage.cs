@@ -26,7 +26,7 @@ namespace NORLALIX.Packages
                 // A first byte of exactly 0x80 marks a device record; every other value is read as
                 // an offline record with area and reader bits.
                 return this.Data[0] == 0x80
-                           ? OfflineRecordType.DeviceRecord
+                           ? OfflineRecordType.OfflineEventRecord
                            : OfflineRecordType.OfflineRecord;
             }
         }

@@ -1,6 +1,5 @@
 using TordeNia.CardSystem.Report;
 using TordeNia.CardSystem.Report.Expressions;
-using TordeNia.CardSystem.Report.Models;
 using TordeNia.CardSystem.Report.Providers;
 
 namespace PELVOTO.ReportProvider

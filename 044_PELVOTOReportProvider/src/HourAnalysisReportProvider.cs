@@ -1,6 +1,5 @@
 using System.Data;
 using System.Linq;
-using TordeNia.CardSystem.Report.Models;
 using TordeNia.CardSystem.Report.Expressions;
 using TordeNia.CardSystem.Report.Providers;
 using TordeNia.CardSystem.Report;

@@ -1,5 +1,4 @@
 using TordeNia.CardSystem.Report;
-using TordeNia.CardSystem.Report.Models;
 using TordeNia.CardSystem.Report.Providers;
 using System;
 using System.Collections.Generic;

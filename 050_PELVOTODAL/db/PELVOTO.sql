@@ -104,9 +104,9 @@ CREATE TABLE [dbo].[Park_AreaParams](
 	[UseParklotSys] [bit] NULL,
 	[NoStatistics] [bit] NULL,
 	[CanBookBerth] [bit] NULL,
-	[CanBookBerthCount] [int] NULL,
+	[CanBookBerthCount] [int] NOT NULL DEFAULT (0),
 	[SetMonthlyCardBerth] [bit] NULL,
-	[MonthlyCardBerthCount] [int] NULL
+	[MonthlyCardBerthCount] [int] NOT NULL DEFAULT (0)
 )
 GO
 -- area CRUD procedures called by the DAL (PELVOTO.DAL.Park_AreaParams); the ref/out int is the rows affected
@@ -280,5 +280,40 @@ CREATE TABLE [dbo].[Park_RepeatCharge](
 	[PayType] [smallint] NULL,
 	[Source] [varchar](50) NULL,
 	[SourceType] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_InOutBlackList](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[PlateNo] [varchar](100) NOT NULL,
+	[BlackType] [int] NULL,
+	[StartDateTime] [datetime] NULL,
+	[EndDateTime] [datetime] NULL,
+	[BlackHintID] [int] NULL,
+	[Remark] [varchar](200) NULL,
+	[IsDelete] [bit] NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL,
+	[DelOperID] [int] NULL,
+	[DelDateTime] [datetime] NULL,
+	[UploadStatus] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_InOutBlackListHistory](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[PlateNo] [varchar](100) NOT NULL,
+	[BlackType] [int] NULL,
+	[StartDateTime] [datetime] NULL,
+	[EndDateTime] [datetime] NULL,
+	[BlackHintID] [int] NULL,
+	[Remark] [varchar](200) NULL,
+	[IsDelete] [bit] NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL,
+	[DelOperID] [int] NULL,
+	[DelDateTime] [datetime] NULL
 )
 GO

@@ -1,4 +1,3 @@
-using TordeNia.Common.Extension;
 using TordeNia.ParkLotSystem.Common;
 using TordeNia.ParkLotSystem.Server.Handlers;
 using TordeNia.ParkLotSystem.Server.Models;
@@ -11,9 +10,7 @@ using System.Linq;
 using System.Threading;
 using TordeNia.CardSystem.Server.Communicate;
 using TordeNia.CardSystem.Server.Packages;
-using TordeNia.ParkLotSystem.Common.Configuration;
 using TordeNia.CardSystem.Server.Packages.ParkLot;
-using TordeNia.ParkLotSystem.Common.Enums;
 
 namespace TordeNia.ParkLotSystem.Server
 {

@@ -1,5 +1,5 @@
 using TordeNia.CardSystem.Server.Packages.ParkLot;
-using TordeNia.ParkLotSystem.Common.UI;
+using TordeNia.ParkLotSystem.Common;
 using TordeNia.ParkLotSystem.Server.Handlers;
 using TordeNia.ParkLotSystem.Server.Services;
 using System;
@@ -32,7 +32,7 @@ namespace TordeNia.ParkLotSystem.Server
         /// <summary>
         /// 构造函数
         /// </summary>        
-        public CompositeBootstrapper(Handlers.IAcceptChange accept)
+        public CompositeBootstrapper(IAcceptChange accept)
             : base(accept)
         {
             // BuildProcesses only wires the Changed event, so it may run before the service

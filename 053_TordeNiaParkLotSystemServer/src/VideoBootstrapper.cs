@@ -6,8 +6,6 @@ using TordeNia.CardSystem.Server.Communicate;
 using TordeNia.CardSystem.Server.Packages;
 using TordeNia.CardSystem.Server.Packages.ParkLot;
 using TordeNia.ParkLotSystem.Common;
-using TordeNia.ParkLotSystem.Common.Configuration;
-using TordeNia.ParkLotSystem.Common.Enums;
 using TordeNia.ParkLotSystem.Server.Handlers;
 using TordeNia.ParkLotSystem.Server.Models;
 using TordeNia.ParkLotSystem.Server.Packages;

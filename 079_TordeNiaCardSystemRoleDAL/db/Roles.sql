@@ -76,3 +76,45 @@ CREATE TABLE [dbo].[Park_InData](
 	[InPic] [varchar](260) NULL
 )
 GO
+-- operators and roles, as the logon (checklogon / BLL Pub_Operator.GetModelRoleByName) reads them
+CREATE TABLE [dbo].[Pub_Operator](
+	[OperID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[UserNo] [varchar](20) NOT NULL DEFAULT '',
+	[OperNo] [varchar](20) NULL,
+	[OperName] [varchar](30) NOT NULL,
+	[Psw] [varchar](100) NULL,
+	[Status] [int] NULL,
+	[LoginRoleID] [int] NULL,
+	[OperDateTime] [datetime] NULL,
+	[LangID] [int] NULL,
+	[LoginMode] [int] NULL,
+	[Remark] [varchar](50) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL,
+	[CardID] [varchar](20) NULL,
+	[LoginCount] [int] NULL,
+	[LastLoginTime] [datetime] NULL,
+	[LastLoginIP] [varchar](50) NULL,
+	[AcceptEmail] [bit] NULL,
+	[EmailAddress] [varchar](100) NULL,
+	[SignKey] [varchar](50) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_Operator_GetModelByOperName]
+	@OperName varchar(30)
+AS
+	SELECT * FROM [Pub_Operator] WHERE OperName = @OperName
+GO
+CREATE TABLE [dbo].[Pub_Role_Info](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[FullName] [varchar](50) NULL,
+	[Remark] [varchar](50) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_Role_Info_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Pub_Role_Info] WHERE AutoID = @AutoID
+GO

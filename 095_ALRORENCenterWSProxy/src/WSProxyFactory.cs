@@ -1,4 +1,3 @@
-using ALROREN.Center.WSProxy.BlcPayService;
 using ALROREN.Center.WSProxy.FileWebServices;
 using System;
 using System.Collections;

@@ -65,4 +65,57 @@ namespace ALROREN.Center.WSModel
         [DataMember]
         public string ImgPath { get; set; }
     }
+
+    [DataContract(Name = "ResResult", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Util")]
+    [Serializable]
+    public class ResResult : IExtensibleDataObject
+    {
+        [NonSerialized]
+        private ExtensionDataObject extensionDataField;
+
+        public ExtensionDataObject ExtensionData
+        {
+            get { return this.extensionDataField; }
+            set { this.extensionDataField = value; }
+        }
+
+        [DataMember]
+        public int ErrCode { get; set; }
+        [DataMember]
+        public string ErrMsg { get; set; }
+        [DataMember]
+        public bool Success { get; set; }
+        [DataMember]
+        public ResultData Data2 { get; set; }
+        [DataMember]
+        public ResultData[] List { get; set; }
+        [DataMember]
+        public int Total { get; set; }
+        [DataMember]
+        public long RowIndex { get; set; }
+    }
+
+    [DataContract(Name = "EInvoiceModel", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Park.Invoice")]
+    [Serializable]
+    public class EInvoiceModel : ResultData
+    {
+    }
+
+    [DataContract(Name = "OutInfo", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.CATone")]
+    [Serializable]
+    public class OutInfo
+    {
+        [DataMember] public int AreaId { get; set; }
+        [DataMember] public int CardInId { get; set; }
+        [DataMember] public DateTime OutDate { get; set; }
+        [DataMember] public string CardNo { get; set; }
+        [DataMember] public int SourceType { get; set; }
+        [DataMember] public string Username { get; set; }
+        [DataMember] public string Mobile { get; set; }
+        [DataMember] public string Gatename { get; set; }
+        [DataMember] public string UserNo { get; set; }
+        [DataMember] public string GateNo { get; set; }
+        [DataMember] public string OpenMode { get; set; }
+        [DataMember] public string OpenModeName { get; set; }
+    }
 }

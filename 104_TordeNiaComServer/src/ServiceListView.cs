@@ -5,7 +5,7 @@ using TordeNia.Common.Configuration;
 using System.Web.Http.SelfHost;
 using System.Web.Http;
 
-namespace TordeNia.ComServer
+namespace tordenia.os.Util
 {
     /// <summary>
     /// Rows in Items and entries in _services share the same index; AddItem and ClearService keep

@@ -545,6 +545,17 @@ namespace TordeNia.ParkLotSystem.Entity
     public class IPEntity
     {
         /// <summary>
+        /// IsValid 的结果:0 均非法,1 仅结束合法,16 仅开始合法,17 合法
+        /// </summary>
+        public enum IPRangeState
+        {
+            None = 0,
+            End = 1,
+            Start = 16,
+            Full = 17
+        }
+
+        /// <summary>
         /// IP段实体
         /// </summary>
         public IPEntity()

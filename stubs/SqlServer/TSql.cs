@@ -231,7 +231,97 @@ namespace SqlServerStandIn
                 if (x.Is("TRUNCATE") && Next() != null && Next().Is("TABLE")) { t[i] = new Tok(K.Word, "DELETE"); t[i + 1] = new Tok(K.Word, "FROM"); continue; }
             }
             Top(t);
-            return Plus(t);
+            t = Plus(t);
+            return t.Count > 3 && (t[0].Is("UPDATE") || t[0].Is("DELETE")) ? UpdateFrom(t) : t;
+        }
+
+        class Source { public List<Tok> Join = new(), Table = new(), On; public string Name, Alias; }
+
+        /// <summary>
+        /// UPDATE x SET .. FROM .. / DELETE x FROM .. (T-SQL joins in UPDATE and DELETE): the target leaves the FROM list
+        /// (its join condition joins the WHERE); UPDATE then uses SQLite's UPDATE .. FROM, DELETE a rowid IN / EXISTS test.
+        /// </summary>
+        static List<Tok> UpdateFrom(List<Tok> t)
+        {
+            bool upd = t[0].Is("UPDATE");
+            int ti = upd ? 1 : 2;
+            if (!upd && !(t[1].Is("FROM") && t.Count > 4 && (t[2].Kind == K.Word || t[2].Kind == K.QName))) return t;
+            string target = t[ti].Text;
+            int d = 0, from = -1, where = t.Count;
+            for (int i = ti + 1; i < t.Count; i++)
+            {
+                if (t[i].Kind == K.LP) d++; else if (t[i].Kind == K.RP) d--;
+                else if (d == 0 && from < 0 && t[i].Is("FROM")) from = i;
+                else if (d == 0 && from >= 0 && t[i].Is("WHERE")) { where = i; break; }
+            }
+            if (from < 0 || (!upd && from != ti + 1)) return t;
+            // split the sources at top-level commas and JOINs
+            var src = new List<Source>(); var cur = new Source(); d = 0;
+            for (int i = from + 1; i < where; i++)
+            {
+                var x = t[i];
+                if (x.Kind == K.LP) d++; else if (x.Kind == K.RP) d--;
+                if (d == 0 && (x.Kind == K.Comma || x.Is("JOIN") || x.Is("INNER") || x.Is("LEFT") || x.Is("RIGHT") || x.Is("CROSS") || x.Is("FULL")) && (cur.Table.Count > 0 || cur.On != null))
+                { src.Add(cur); cur = new Source(); }
+                if (d == 0 && (x.Is("JOIN") || x.Is("INNER") || x.Is("LEFT") || x.Is("RIGHT") || x.Is("CROSS") || x.Is("FULL") || x.Is("OUTER"))) { cur.Join.Add(x); continue; }
+                if (d == 0 && x.Kind == K.Comma) continue;
+                if (d == 0 && x.Is("ON") && cur.On == null) { cur.On = new List<Tok>(); continue; }
+                (cur.On ?? cur.Table).Add(x);
+            }
+            src.Add(cur);
+            foreach (var e in src)
+            {
+                var names = e.Table.Where(x => !x.Is("AS")).ToList();
+                if (names.Count > 0 && names[0].Kind != K.LP) e.Name = names[0].Text;
+                if (names.Count > 1 && names[names.Count - 1].Kind != K.RP) e.Alias = names[names.Count - 1].Text;
+            }
+            int k = src.FindIndex(e => string.Equals(e.Alias, target, StringComparison.OrdinalIgnoreCase));
+            if (k < 0 && src.Count(e => string.Equals(e.Name, target, StringComparison.OrdinalIgnoreCase)) == 1) k = src.FindIndex(e => string.Equals(e.Name, target, StringComparison.OrdinalIgnoreCase));
+            var cond = new List<Tok>();
+            if (where < t.Count) { cond.Add(new Tok(K.LP, "(")); cond.AddRange(t.GetRange(where + 1, t.Count - where - 1)); cond.Add(new Tok(K.RP, ")")); }
+            string real = target, alias = null;
+            if (k >= 0)
+            {
+                real = src[k].Name; alias = src[k].Alias;
+                var moved = src[k].On ?? (k + 1 < src.Count && src[k + 1].Join.Count > 0 ? src[k + 1].On : null);
+                if (src[k].On == null && k + 1 < src.Count) { src[k + 1].Join.Clear(); src[k + 1].On = null; }
+                if (moved != null) { if (cond.Count > 0) cond.Add(new Tok(K.Word, "AND")); cond.Add(new Tok(K.LP, "(")); cond.AddRange(moved); cond.Add(new Tok(K.RP, ")")); }
+                src.RemoveAt(k);
+            }
+            var fromToks = new List<Tok>();
+            for (int i = 0; i < src.Count; i++)
+            {
+                if (i > 0 && src[i].Join.Count == 0) fromToks.Add(new Tok(K.Comma, ","));
+                fromToks.AddRange(src[i].Join); fromToks.AddRange(src[i].Table);
+                if (src[i].On != null) { fromToks.Add(new Tok(K.Word, "ON")); fromToks.AddRange(src[i].On); }
+            }
+            var r = new List<Tok>();
+            if (upd)
+            {
+                r.Add(t[0]); r.Add(new Tok(K.QName, real));
+                if (alias != null) { r.Add(new Tok(K.Word, "AS")); r.Add(new Tok(K.QName, alias)); }
+                // SET a.col = .. : SQLite takes the column name alone
+                d = 0;
+                for (int i = ti + 1; i < from; i++)
+                {
+                    if (t[i].Kind == K.LP) d++; else if (t[i].Kind == K.RP) d--;
+                    bool lhs = d == 0 && (t[i - 1].Is("SET") || t[i - 1].Kind == K.Comma);
+                    if (lhs && i + 2 < from && t[i + 1].Kind == K.Dot) i += 2;
+                    r.Add(t[i]);
+                }
+                if (fromToks.Count > 0) { r.Add(new Tok(K.Word, "FROM")); r.AddRange(fromToks); }
+                if (cond.Count > 0) { r.Add(new Tok(K.Word, "WHERE")); r.AddRange(cond); }
+                return r;
+            }
+            r.AddRange(Tokenize("DELETE FROM")); r.Add(new Tok(K.QName, real));
+            if (fromToks.Count == 0 && k >= 0) { if (cond.Count > 0) { r.Add(new Tok(K.Word, "WHERE")); r.AddRange(cond); } return r; }
+            r.Add(new Tok(K.Word, "WHERE"));
+            if (k >= 0) { r.AddRange(Tokenize("rowid IN (SELECT")); r.Add(new Tok(K.QName, alias ?? real)); r.AddRange(Tokenize(". rowid FROM")); r.Add(new Tok(K.QName, real)); if (alias != null) r.Add(new Tok(K.QName, alias)); if (fromToks.Count > 0) { r.Add(new Tok(K.Comma, ",")); } }
+            else r.AddRange(Tokenize("EXISTS (SELECT 1 FROM"));
+            r.AddRange(fromToks);
+            if (cond.Count > 0) { r.Add(new Tok(K.Word, "WHERE")); r.AddRange(cond); }
+            r.Add(new Tok(K.RP, ")"));
+            return r;
         }
 
         static void Top(List<Tok> t)

@@ -81,5 +81,30 @@ namespace ALROREN.Tests
             Assert.Equal(5, next.LogicAddr);
             Assert.Equal(-1, next.AutoID);
         }
+
+        [Fact]
+        public void CardIssue_StoresTheAccessCard_AndCardIsInDataSkipsCancelledCards()
+        {
+            var bll = ALROREN.AM.BLL.Acss_CardInfo.Instance();
+            bll.Add(new ALROREN.AM.Entity.Acss_CardInfo
+            {
+                CardNo = "0012345678", CardTypeID = 1, UserGroupID = 2, CardStatus = 3, AllGrant = false, GrantID = 5, GrantStr = "5",
+                StartDate = new DateTime(2024, 1, 1), ExpiryDate = new DateTime(2025, 1, 1), IssueDateTime = new DateTime(2024, 1, 1), LMDateTime = new DateTime(2024, 1, 1),
+            });
+            var card = bll.GetModel("0012345678");
+            Assert.Equal(5, card.GrantID);
+            Assert.Equal(new DateTime(2025, 1, 1), card.ExpiryDate);
+
+            foreach (var c in new[] { new { Id = "0012345678", Status = 3 }, new { Id = "0087654321", Status = 6 } })
+            {
+                DbHelperMSSQL.ExecuteSql("insert into Pub_CardInfo(CardID,CardStatus) values(@Id,@Status)", new SqlParameter("@Id", c.Id), new SqlParameter("@Status", c.Status));
+                DbHelperMSSQL.ExecuteSql("insert into Acss_InData(CardID) values(@Id)", new SqlParameter("@Id", c.Id));
+            }
+            Assert.True(bll.CardIsInData("0012345678"));
+            // a cancelled card (status 6) and a card not inside count as out
+            Assert.False(bll.CardIsInData("0087654321"));
+            Assert.False(bll.CardIsInData("0011111111"));
+            Assert.Throws<ArgumentNullException>(() => bll.CardIsInData(""));
+        }
     }
 }

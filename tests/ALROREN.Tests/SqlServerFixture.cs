@@ -11,12 +11,13 @@ namespace ALROREN.Tests
 {
     /// <summary>
     /// Starts stubs/SqlServer (the SQL Server stand-in) on a free 127.0.0.1 port with the access-management and
-    /// elevator schemas (004_ALRORENAMDAL/db, 043_ALRORENACDAL/db, Pageation of 060) and points DbHelperMSSQL at it.
+    /// elevator schemas (004_ALRORENAMDAL/db, 043_ALRORENACDAL/db, Pageation of 060) and the report filter table (008) and points DbHelperMSSQL at it.
     /// </summary>
     public sealed class SqlServerFixture : IDisposable
     {
         readonly Process server;
         readonly string dataDir;
+        public string ConnectionString { get; }
 
         public SqlServerFixture()
         {
@@ -42,7 +43,8 @@ namespace ALROREN.Tests
             string schemas = string.Concat(new[] {
                     Path.Combine(root, "060_TordeNiaCardSystemFunction", "db", "Pageation.sql"),
                     Path.Combine(root, "004_ALRORENAMDAL", "db", "ALROREN_AM.sql"),
-                    Path.Combine(root, "043_ALRORENACDAL", "db", "ALROREN_AC.sql") }
+                    Path.Combine(root, "043_ALRORENACDAL", "db", "ALROREN_AC.sql"),
+                    Path.Combine(root, "008_ALRORENReportWebUIReport", "db", "Pub_ReportFilter.sql") }
                 .Select(f => " --schema \"" + f + "\""));
             var psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + port + " --data \"" + dataDir + "\" --fresh" + schemas)
             {
@@ -53,7 +55,8 @@ namespace ALROREN.Tests
             string line = server.StandardOutput.ReadLine();
             if (line == null || !line.Contains("listening"))
                 throw new InvalidOperationException("SQL Server stand-in did not start: " + line);
-            DbHelperMSSQL.connectionString = "Data Source=127.0.0.1," + port + ";Initial Catalog=Alroren;User ID=sa;Password=x;Connect Timeout=15";
+            ConnectionString = "Data Source=127.0.0.1," + port + ";Initial Catalog=Alroren;User ID=sa;Password=x;Connect Timeout=15";
+            DbHelperMSSQL.connectionString = ConnectionString;
         }
 
         public void Dispose()

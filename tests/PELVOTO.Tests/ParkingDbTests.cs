@@ -138,5 +138,85 @@ namespace PELVOTO.Tests
             Assert.True(again.IsRepeated);
             Assert.Equal(0m, again.TotalAmount);
         }
+        // The DAL factory caches through HttpRuntime.Cache, which under Mono outside a web host swaps in the web
+        // configuration (the test's appSettings are gone afterwards), so this job runs in a domain of its own.
+        [StubFact]
+        public void AreasAreAddedEditedListedAndDeletedThroughTheBusinessLayer()
+        {
+            InOwnDomain(AreaJob);
+        }
+
+        // The domain is left to the process's end (unloading it under Mono can take the run down).
+        static void InOwnDomain(CrossAppDomainDelegate job)
+        {
+            var domain = AppDomain.CreateDomain("job", null, AppDomain.CurrentDomain.SetupInformation);
+            var runner = (JobRunner)domain.CreateInstanceAndUnwrap(typeof(JobRunner).Assembly.FullName, typeof(JobRunner).FullName);
+            string failure = runner.Run(job);
+            if (failure != null) throw new Xunit.Sdk.XunitException(failure);
+        }
+
+        class JobRunner : MarshalByRefObject
+        {
+            // Assertion exceptions do not cross domains, so the failure comes back as text.
+            public string Run(CrossAppDomainDelegate job)
+            {
+                try { job(); return null; }
+                catch (Exception ex) { return ex.ToString(); }
+            }
+        }
+
+        static void AreaJob()
+        {
+            TordeNia.CardSystem.Function.DbHelperMSSQL.connectionString = Conn;
+            Exec("delete from Park_AreaParams where AreaID in (11, 12)");
+            var areas = PELVOTO.BLL.Park_AreaParams.Instance();
+
+            Assert.False(areas.Exists("A11", 0));
+            areas.Add(new PELVOTO.Entity.Park_AreaParams { AreaID = 11, AreaNo = "A11", PAreaNO = "", Remark = "ground", PaymentType = 1, CDateTime = DateTime.Now });
+            areas.Add(new PELVOTO.Entity.Park_AreaParams { AreaID = 12, AreaNo = "A12", PAreaNO = "A11", Remark = "basement", IsBasement = true, PaymentType = 1, CDateTime = DateTime.Now });
+
+            // The number is taken once an area holds it, except by that area itself (an edit).
+            Assert.True(areas.Exists("A11", 0));
+            Assert.False(areas.Exists("A11", 11));
+
+            var sub = areas.GetModel(12);
+            Assert.Equal("A11", sub.PAreaNO);
+            Assert.True(sub.IsBasement);
+
+            sub.Remark = "basement B1";
+            Assert.True(areas.Update(sub));
+            Assert.Equal("basement B1", areas.GetModel(12).Remark);
+            Assert.Equal(new[] { "A11", "A12" }, areas.GetList().Where(i => i.AreaID == 11 || i.AreaID == 12).Select(i => i.AreaNo).ToArray());
+
+            Assert.True(areas.Delete(12));
+            Assert.Null(areas.GetModel(12));
+        }
+        [StubFact]
+        public void BlackListRefusesASecondEntryForAPlateAndDeletesBySettingAFlag()
+        {
+            InOwnDomain(BlackListJob);
+        }
+
+        static void BlackListJob()
+        {
+            TordeNia.CardSystem.Function.DbHelperMSSQL.connectionString = Conn;
+            Exec("delete from Park_InOutBlackList where PlateNo='BLK777'; delete from Park_InOutBlackListHistory where PlateNo='BLK777'");
+            var list = PELVOTO.BLL.Park_InOutBlackList.Instance();
+            var now = new DateTime(2026, 3, 2, 9, 0, 0);
+            var entry = new PELVOTO.Entity.Park_InOutBlackList { PlateNo = "BLK777", BlackType = 1, StartDateTime = now, EndDateTime = now.AddDays(30),
+                Remark = "unpaid", COperID = 7, CDateTime = now, LMOperID = 7, LMDateTime = now, DelDateTime = now };
+
+            Assert.False(list.Exists(false, 0, "BLK777"));
+            list.Add(entry);
+            list.AddHistory(entry);
+            var saved = list.GetList().Single(i => i.PlateNo == "BLK777");
+
+            // A new entry for the plate is refused; editing the entry itself is not.
+            Assert.True(list.Exists(false, 0, "BLK777"));
+            Assert.False(list.Exists(true, saved.AutoID, "BLK777"));
+
+            Assert.True(list.DelSetStatus(saved.AutoID));
+            Assert.True(list.GetModel(saved.AutoID).IsDelete);
+        }
     }
 }

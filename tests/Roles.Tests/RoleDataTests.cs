@@ -18,7 +18,8 @@ namespace Roles.Tests
     [Collection("SqlServer")]
     public class RoleDataTests
     {
-        public RoleDataTests(SqlServerFixture fixture) { }
+        readonly SqlServerFixture db;
+        public RoleDataTests(SqlServerFixture fixture) { db = fixture; }
 
         static Dept NewDept(string name, int parent) => new Dept
         {
@@ -61,7 +62,7 @@ namespace Roles.Tests
                 "<displayFields><field key='Description' value='What'/><field key='LogID3' value='Kind' total='true'/></displayFields>" +
                 "<filterFields><field key='WorkStationNo' value='Station'/></filterFields>" +
                 "<orderby>AutoID</orderby></report>");
-            var provider = new DefaultConfigReportProvider(config) { DataProvider = new DefaultDataProvider(), Translate = new Identity() };
+            var provider = new DefaultConfigReportProvider(config) { DataProvider = db.ReportData, Translate = new Identity() };
             var filter = new Filter("{\"fields\":[\"Description\",\"LogID3\"],\"filter\":{\"left\":\"WorkStationNo\",\"operator\":\"=\",\"right\":\"" + tag + "\"}}");
 
             ReportSource source = provider.GetDataSource(filter);

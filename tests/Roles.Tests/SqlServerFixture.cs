@@ -1,9 +1,23 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using TordeNia.CardSystem.Function;
+using TordeNia.CardSystem.Report.Providers;
+using Xunit.Abstractions;
+using TordeNia.Center.Transport.Handlers;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
 using Xunit;
+
+// Under Mono, once System.Web is touched (an HttpContext made, HttpRuntime.Cache read) ConfigurationManager serves
+// the (absent) web configuration instead of App.config. The database collection therefore runs first, and its
+// fixture reads everything the project's code takes from appSettings before System.Web is touched.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("Roles.Tests.DatabaseFirst", "Roles.Tests")]
+
 
 namespace Roles.Tests
 {
@@ -16,9 +30,16 @@ namespace Roles.Tests
         readonly Process server;
         readonly string dataDir;
         public string ConnectionString { get; } = ConfigurationManager.AppSettings["DBConnection"];
+        /// <summary>The report engine's provider over DBConnection (it reads the setting when made).</summary>
+        public DefaultDataProvider ReportData { get; } = new DefaultDataProvider();
+        /// <summary>The centre's handler chain for park uploads (rows, then images); the handlers read the transport section when made.</summary>
+        public Handler Transport { get; }
 
         public SqlServerFixture()
         {
+            RuntimeHelpers.RunClassConstructor(typeof(TordeNia.CardSystem.Role.Factory.DataAccess).TypeHandle);
+            DbHelperMSSQL.connectionString = ConnectionString;
+            Transport = new OneRowsHandler(ConnectionString) { Next = new ImagesHandler(ConnectionString) };
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Directory.Build.props")))
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
@@ -49,4 +70,12 @@ namespace Roles.Tests
 
     [CollectionDefinition("SqlServer")]
     public class SqlServerCollection : ICollectionFixture<SqlServerFixture> { }
+
+    public class DatabaseFirst : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(c => c.DisplayName.Contains("SqlServer") ? 0 : 1);
+        }
+    }
 }

@@ -1,5 +1,3 @@
-using PELVOTO.BLL.Print.BillService;
-using PELVOTO.BLL.RoleProvider;
 using TordeNia.Common.Data;
 using System;
 using System.Configuration;

@@ -1,10 +1,7 @@
 using PELVOTO.Recharge.Cards;
 using TordeNia.Common.Data;
-using TordeNia.Common.Extension;
 using System;
 using System.Linq;
-using TordeNia.Common.Office;
-using TordeNia.Common.Configure;
 using PELVOTO.Entity;
 using PELVOTO.BLL;
 using TordeNia.CardSystem.Role.WebUI;

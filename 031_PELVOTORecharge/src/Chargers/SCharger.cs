@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TordeNia.Common.Data;
-using TordeNia.Common.Extension;
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem.Role.WebUI;
 using PELVOTO.Recharge.Cards;

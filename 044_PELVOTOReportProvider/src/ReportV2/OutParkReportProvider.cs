@@ -1,9 +1,7 @@
-using ALROREN.Report.Extends;
 using ALROREN.Report.Models;
 using ALROREN.Report.Providers;
 using TordeNia.Common.Data;
 using TordeNia.Common.Localization;
-using TordeNia.Common.Models;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -11,13 +11,9 @@ using TordeNia.ParkLotSystem.BLL;
 using TordeNia.ParkLotSystem.Server.SDK.ZhenShi;
 using System.Threading;
 using TordeNia.CardSystem.Server.Packages.ParkLot;
-using TordeNia.ParkLotSystem.Server.Models.UC;
 using System.Runtime.Remoting.Metadata.W3cXsd2001;
-using TordeNia.ParkLotSystem.Server.Models.ViewModels;
 using System.Diagnostics;
 using System.Xml.Serialization;
-using TordeNia.ParkLotSystem.Server.UIForm;
-using TordeNia.ParkLotSystem.Server.Models.Config;
 
 namespace TordeNia.ParkLotSystem.Server.Handlers
 {
@@ -97,7 +93,7 @@ namespace TordeNia.ParkLotSystem.Server.Handlers
                         // plate for a departed space.
                         pl.TempPlateNo = string.Empty;
                         pl.ImgDataPath = state.ImgDataPath;
-                        PLS_ParkLotGroupStatus.Instance().DeleteByPlateNo(state.No, state.ImgDataPath);
+                        BLL.PLS_ParkLotGroupStatus.Instance().DeleteByPlateNo(state.No, state.ImgDataPath);
                         // Upload errors and exceptions are only logged; they never stop the loop
                         // or the device refresh that follows.
                         if (Settings.UploadParklotStatus)

@@ -44,16 +44,16 @@ namespace TordeNia.ParkLotSystem.Server.Handlers
             var sf = new ServiceFactory();
             if (Settings.ControlDeviceByPartner)
             {
-                base.ds = sf.CreateDataService2();
+                base.DataService = sf.CreateDataService2();
             }
             else
             {
-                base.ds = sf.CreateDataService();
+                base.DataService = sf.CreateDataService();
             }
 
             // Controllers are loaded once per handler instance. Controllers added afterwards are
             // not matched.
-            _cs = ds.CreateControllers();
+            _cs = DataService.CreateControllers();
         }
 
         public override void Process(TordeNia.CardSystem.Server.Packages.Package package)

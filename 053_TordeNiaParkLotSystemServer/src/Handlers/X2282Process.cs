@@ -29,15 +29,15 @@ namespace TordeNia.ParkLotSystem.Server.Handlers
             {
                 // The partner setting picks which data service builds the space list; the list is
                 // built once per instance.
-                fi = service.CreateDataService2();
+                DataService = service.CreateDataService2();
             }
             else
             {
-                fi = service.CreateDataService();
+                DataService = service.CreateDataService();
             }
             
             
-            _lots = fi.CreateParkLots();
+            _lots = DataService.CreateParkLots();
         }
 
         public override void Process(CardSystem.Server.Packages.Package package)

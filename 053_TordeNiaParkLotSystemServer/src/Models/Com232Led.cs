@@ -1,8 +1,6 @@
 using System;
 using TordeNia.CardSystem.Server.Packages;
 using TordeNia.CardSystem.Server.Packages.ParkLot;
-using TordeNia.ParkLotSystem.Server.SDK.DaHua;
-using TordeNia.ParkLotSystem.Server.SDK.DaHua.RS485;
 using TordeNia.ParkLotSystem.Common;
 using TordeNia.CardSystem.Server.Com;
 

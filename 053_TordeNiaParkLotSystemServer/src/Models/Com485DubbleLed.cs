@@ -1,7 +1,6 @@
 using TordeNia.ParkLotSystem.BLL;
 using TordeNia.ParkLotSystem.Common;
 using TordeNia.ParkLotSystem.Entity;
-using TordeNia.ParkLotSystem.Server.Models.Config;
 using System.Linq;
 using System;
 using System.Linq.Expressions;
@@ -241,7 +240,7 @@ namespace TordeNia.ParkLotSystem.Server.Models
             List<PLS_AreaTotalRemainSpace> nextMsgList = new List<PLS_AreaTotalRemainSpace>();
             // Counts are fetched fresh on every call, so each row build queries the area totals
             // again.
-            IList<PLS_AreaTotalRemainSpace> myList = PLS_AreaInfo.Instance().GetListTotalRemainSpace();
+            IList<PLS_AreaTotalRemainSpace> myList = BLL.PLS_AreaInfo.Instance().GetListTotalRemainSpace();
 
             //提取空闲车位数
             msgList = myList.Where(it => it.MapNo == this.MapNo && it.AreaName == objRowInfo.FirstSpaceTag1).ToList();

@@ -84,7 +84,7 @@ namespace TordeNia.ParkLotSystem.Server.Models
         /// <returns>bool</returns>
         public bool DownloadRemoteAddress(ushort address)
         {
-            X1203ReqPackage req = new X1203ReqPackage();
+            TordeNia.CardSystem.Server.Packages.ParkLot.X1203ReqPackage req = new TordeNia.CardSystem.Server.Packages.ParkLot.X1203ReqPackage();
             req.DestAddr = this.Address;
             req.RemoteAddress = address;
             // This goes through the package directly, not through this.SyncSend, so a failed reply

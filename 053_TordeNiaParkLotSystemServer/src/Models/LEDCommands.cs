@@ -1,4 +1,5 @@
 using System;
+using BELRANOR.Util;
 
 using System.Collections.Generic;
 using System.Linq;

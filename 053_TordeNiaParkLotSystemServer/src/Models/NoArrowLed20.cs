@@ -4,8 +4,6 @@ using TordeNia.CardSystem.Server.Packages;
 using TordeNia.CardSystem.Server.Packages.ParkLot;
 using TordeNia.ParkLotSystem.Common;
 using TordeNia.ParkLotSystem.Server.Packages;
-using TordeNia.ParkLotSystem.Server.SDK.DaHua;
-using TordeNia.ParkLotSystem.Server.SDK.DaHua.RS485;
 using System.Configuration;
 using TordeNia.ParkLotSystem.Server.SDK.ZhenShi;
 

@@ -72,7 +72,7 @@ namespace TordeNia.ParkLotSystem.Server.Services
                     {
                         var ret = (from lot in CreateParkLots()
                                    join pub in pubinfs
-                                   on new { Address = lot.Address, SubAddress = lot.SubAddress } 
+                                   on new { Address = (int)lot.Address, SubAddress = lot.SubAddress } 
                                    equals new { Address = (int)pub.Address, SubAddress = (int)pub.PartAddress }
                                    select new
                                    {

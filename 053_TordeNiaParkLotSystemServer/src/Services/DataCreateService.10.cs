@@ -40,7 +40,7 @@ namespace TordeNia.ParkLotSystem.Server.Services
         {
             var parkLotDets = new List<ParkLotDetectionDevEx>();
             //获取所有检测器
-            var parklotDetDevs = PLS_ParkLotDetectionDev.Instance().GetList();
+            var parklotDetDevs = BLL.PLS_ParkLotDetectionDev.Instance().GetList();
             foreach (var det in parklotDetDevs)
             {
                 // Each device is wrapped in its extended form before it is returned.
@@ -49,10 +49,10 @@ namespace TordeNia.ParkLotSystem.Server.Services
             }
             return parkLotDets;
         }
-        public IEnumerable<PLS_ParkLotDetectionDevItem> CreateParkLotDetectionDevItem()
+        public IEnumerable<Entity.PLS_ParkLotDetectionDevItem> CreateParkLotDetectionDevItem()
         {
-            var items = new List<PLS_ParkLotDetectionDevItem>();
-            var parklotDevsItems = PLS_ParkLotDetectionDevItem.Instance().GetListAll();
+            var items = new List<Entity.PLS_ParkLotDetectionDevItem>();
+            var parklotDevsItems = BLL.PLS_ParkLotDetectionDevItem.Instance().GetListAll();
             foreach (var item in parklotDevsItems)
             {
                 items.Add(item);

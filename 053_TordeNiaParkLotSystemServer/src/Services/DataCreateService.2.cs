@@ -1,7 +1,6 @@
 using TordeNia.ParkLotSystem.Server.Models;
 using System.Collections.Generic;
 using TordeNia.Common.Data;
-using TordeNia.Common.Data.QueryBuilder;
 using TordeNia.ParkLotSystem.Common;
 using Newtonsoft.Json;
 using TordeNia.ParkLotSystem.Entity;

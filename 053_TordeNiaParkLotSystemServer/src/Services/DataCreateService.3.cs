@@ -2,10 +2,7 @@ using System;
 using TordeNia.ParkLotSystem.Server.Models;
 using TordeNia.ParkLotSystem.Entity;
 using Newtonsoft.Json;
-using TordeNia.ParkLotSystem.Server.Helper;
 using TordeNia.ParkLotSystem.Common;
-using TordeNia.ParkLotSystem.Common.Interface;
-using TordeNia.ParkLotSystem.Entity.BasicEntity;
 
 namespace TordeNia.ParkLotSystem.Server.Services
 {

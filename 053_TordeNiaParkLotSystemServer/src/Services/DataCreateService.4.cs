@@ -1,8 +1,6 @@
 using TordeNia.ParkLotSystem.BLL;
 using TordeNia.ParkLotSystem.Common;
 using TordeNia.ParkLotSystem.Entity;
-using TordeNia.ParkLotSystem.Entity.CardSystem.OutsideOrder;
-using TordeNia.ParkLotSystem.Server.LedAipark;
 using TordeNia.ParkLotSystem.Server.Models;
 
 namespace TordeNia.ParkLotSystem.Server.Services

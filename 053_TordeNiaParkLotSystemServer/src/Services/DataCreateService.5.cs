@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TordeNia.ParkLotSystem.Server.Models;
 using TordeNia.Common.Data;
-using TordeNia.CardSystem.Server.WebApiCommon;
-using TordeNia.CardSystem.Server.Common;
 using System;
 using TordeNia.Common;
 

@@ -1,6 +1,5 @@
 using TordeNia.Common.Data;
 using TordeNia.ParkLotSystem.Entity;
-using TordeNia.ParkLotSystem.Interface.Common.Service;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using TordeNia.ParkLotSystem.Entity;
 using System;
 using System.Collections;
-using TordeNia.ParkLotSystem.Server.Common;
 using TordeNia.ParkLotSystem.Common;
 
 namespace TordeNia.ParkLotSystem.Server.Services

@@ -6,7 +6,6 @@ using TordeNia.ParkLotSystem.Server.Models;
 using TordeNia.Common.Data;
 using System.Configuration;
 using System.Data;
-using TordeNia.Common.Data.SqlClient;
 using TordeNia.ParkLotSystem.Common;
 using TordeNia.ParkLotSystem.Entity;
 using Newtonsoft.Json.Linq;

@@ -1,5 +1,6 @@
 using System.Linq;
 using TordeNia.ParkLotSystem.Server.Models;
+using TordeNia.ParkLotSystem.Server.Models.Enumerates;
 using TordeNia.ParkLotSystem.Entity;
 
 namespace TordeNia.ParkLotSystem.Server.Services

@@ -31,7 +31,7 @@ namespace TordeNia.ParkLotSystem.Server.Services
 		IEnumerable<TordeNia.ParkLotSystem.Entity.PLS_ParkLotDetectionDevItem> CreateParkLotDetectionDevItem();
     }
 
-    public interface IDataService : IDataCreateService
+    public partial interface IDataService : IDataCreateService
     {
         /// <summary>
         /// Settable flag that the service exposes for other components to read and change.

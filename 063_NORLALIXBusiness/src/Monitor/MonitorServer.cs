@@ -8,7 +8,6 @@ using NORLALIX.Packages;
 using NORLALIX.Entity;
 using TordeNia.CardSystem.Server.Packages;
 using TordeNia.CardSystem.Server.Communicate;
-using NORLALIX.Business.Model;
 using MELTERIA.BLL;
 using MELTERIA.Monitor.Monitor;
 using NORLALIX.Business.Notify;

@@ -126,7 +126,7 @@ namespace NORLALIX.Business.Notify
                         var notice = copiedQueue.Dequeue() as NoticePackage<X3282ReqPackage>;
                         switch (notice.NoticeType)
                         {
-                            case OfflineRecordType.IoRecord:
+                            case OfflineRecordType.OfflineRecord:
                                 {
                                     if (EnableNotifyGateFault)
                                     {
@@ -138,7 +138,7 @@ namespace NORLALIX.Business.Notify
                                     }
                                 }
                                 break;
-                            case OfflineRecordType.CardIssuerRecord:
+                            case OfflineRecordType.OfflineEventRecord:
                                 break;
                             default:
                                 break;

@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using ALROREN.Report.Expressions;
 using ALROREN.Report.Models;
 using TordeNia.Common.Data;
-using TordeNia.Common.Extension;
 using TordeNia.Common.Localization;
 
 namespace ALROREN.Report.Providers

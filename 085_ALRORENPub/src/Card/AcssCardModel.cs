@@ -2,8 +2,6 @@ using System;
 
 using System.Runtime.Serialization;
 
-using TordeNia.Common.Code;
-using TordeNia.Common.Util;
 
 namespace ALROREN.Pub.Card
 {

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using TordeNia.Common;
 using TordeNia.Common.Data;
-using ALROREN.Center.Comm.Log;
 using ALROREN.Center.Comm.Data;
 namespace ALROREN.Pub.Card {
     /// <summary>

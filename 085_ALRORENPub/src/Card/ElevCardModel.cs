@@ -1,7 +1,6 @@
 using ALROREN.Pub.User;
 using System;
 using System.Runtime.Serialization;
-using CA;
 
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using TordeNia;
-using TordeNia.Common.Utils;
 
 
 namespace ALROREN.Pub.Card

@@ -1,5 +1,4 @@
 using TordeNia;
-using TordeNia.Common.Utils;
 
 namespace ALROREN.Pub.CloudAsyncNotice
 {

@@ -1,4 +1,3 @@
-using ALROREN.Center.Comm.Collection;
 using ALROREN.Center.Comm.Data;
 using System.Data.SqlClient;
 using log4net;

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
-using TordeNia.Common.Utils;
-using TordeNia.TordeNiaFacade;
 using TordeNia.Common;
 
 using log4net;
 
-using TordeNia.Common.Mail;
-using TordeNia.Common.Sms;
 
 
 using TordeNia;

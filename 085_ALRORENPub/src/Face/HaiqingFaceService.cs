@@ -66,14 +66,14 @@ namespace ALROREN.Pub.Face
                 else
                 {
                     response.Message = "抓拍人脸图片应答超时";
-                    Logger.GetRoot().Error(string.Format("[{0}]抓拍人脸图片应答超时", request.IP));
+                    ALROREN.Center.Comm.Logger.GetRoot().Error(string.Format("[{0}]抓拍人脸图片应答超时", request.IP));
                 }
             }
             catch (Exception ex)
             {
                 response.Message = "抓拍人脸图片失败";
                 // The request itself may be null here, so its IP is read with a null check.
-                Logger.GetRoot().Error(string.Format("[{0}]抓拍人脸图片时出现错误：", request == null ? null : request.IP), ex);
+                ALROREN.Center.Comm.Logger.GetRoot().Error(string.Format("[{0}]抓拍人脸图片时出现错误：", request == null ? null : request.IP), ex);
             }
 
             return response;

@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using log4net;
-using TordeNia.Common.Utils;
-using TordeNia.TordeNiaFacade;
 using TordeNia.Common;
 
 using System.ServiceModel;
-using TordeNia.Common.Mail;
-using TordeNia.Common.Sms;
 
 
 

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using TordeNia.Common.Utils;
-using TordeNia.TordeNiaFacade;
 using TordeNia.Common;
 
 using TordeNia;

@@ -1,7 +1,6 @@
 using System;
 using System.ServiceModel;
 using TordeNia;
-using TordeNia.Common.Utils;
 
 namespace ALROREN.Pub.SysInfoSet
 {

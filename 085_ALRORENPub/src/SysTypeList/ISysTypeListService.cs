@@ -1,5 +1,4 @@
 using TordeNia;
-using TordeNia.Common.Utils;
 using System.ServiceModel;
 
 namespace ALROREN.Pub.SysTypeList

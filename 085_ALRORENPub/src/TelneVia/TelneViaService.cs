@@ -1,4 +1,3 @@
-using tordenia.os.Custom.SmartCare;
 using System.ServiceModel;
 
 namespace ALROREN.Pub.TelneVia

@@ -1,10 +1,7 @@
 using System.ServiceModel;
 using System.Collections.Generic;
 
-using TordeNia.TordeNiaFacade;
 using TordeNia;
-using TordeNia.Common.Utils;
-using TordeNia.Common.Login;
 using TordeNia.Common;
 
 

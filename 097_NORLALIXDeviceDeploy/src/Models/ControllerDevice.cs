@@ -877,7 +877,7 @@ namespace NORLALIX.DeviceDeploy.Models
                         total.Details.Add(new DeviceReadResult(status, string.Format(T("{0}通道控制机读取脱机记录[{1}]为远程开闸，不保存!"), this.Address, i)));
                         continue;
                     }
-                    if (res.RecordType == OfflineRecordType.IORecord)
+                    if (res.RecordType == OfflineRecordType.OfflineRecord)
                     {
                         var dbres = Gat2_IORecord.From(res, this.ControllerNo, operID);
                         try
@@ -1519,7 +1519,7 @@ namespace NORLALIX.DeviceDeploy.Models
         {
             p.DestAddr = this.Addr;
             // EnableTemperatureCheck is only checked for existence; its value is not used.
-            Sys_InfoSet result = MELTERIA.BLL.Sys_InfoSet.Instance().GetModelByItemName("System", "EnableTemperatureCheck");
+            MELTERIA.Entity.Sys_InfoSet result = MELTERIA.BLL.Sys_InfoSet.Instance().GetModelByItemName("System", "EnableTemperatureCheck");
             if (result == null)
             {
                 throw new Exception(T("测温参数不完整，请更新数据库脚本。"));

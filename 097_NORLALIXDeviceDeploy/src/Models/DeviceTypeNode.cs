@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using NORLALIX.DeviceDeploy.Operation;
 using TordeNia.Common.Tree;
 
 namespace NORLALIX.DeviceDeploy.Models

@@ -121,6 +121,11 @@ namespace NORLALIX.DeviceDeploy.Models
             }
         }
 
+        protected override short GetAddress()
+        {
+            return (short)(this.Address ?? 0);
+        }
+
         /// <summary>
         /// The address conflicts when another node board, or a controller with a set address,
         /// already uses it. Matching compares IDs only, so a controller with the same ID is

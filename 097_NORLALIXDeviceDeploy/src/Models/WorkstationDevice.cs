@@ -52,7 +52,7 @@ namespace NORLALIX.DeviceDeploy.Models
             {
                 // The IP is read from the PC settings list by PCNo, not from the IPAddress
                 // property. It is null when no entry matches.
-                var model = Pub_PCSet.Instance().GetList().FirstOrDefault(i => i.PCNo == PCNo);
+                var model = MELTERIA.BLL.Pub_PCSet.Instance().GetList().FirstOrDefault(i => i.PCNo == PCNo);
                 if (model != null)
                     return model.IPAddress;
                 return null;

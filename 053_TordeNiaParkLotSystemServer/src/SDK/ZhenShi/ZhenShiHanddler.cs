@@ -9,7 +9,6 @@ using TordeNia.ParkLotSystem.Common;
 using TordeNia.ParkLotSystem.DAL;
 using TordeNia.ParkLotSystem.Entity;
 using TordeNia.ParkLotSystem.Server.Models;
-using TordeNia.ParkLotSystem.Server.SDK.ImgCallback;
 using Microsoft.Win32;
 using VzClientSDKDemo;
 
@@ -66,7 +65,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
                                 // One range that is not fully set aborts the whole build. The
                                 // catch below logs it and leaves the list holding whatever was
                                 // added before the throw.
-                                if (ip.IsValid() != IPEntity.IPRangeState.Full)
+                                if (ip.IsValid() != (int)IPEntity.IPRangeState.Full)
                                 {
                                     //配置错误，抛出异常
                                     throw new Exception("区域相机启动网段设置错误");
@@ -574,7 +573,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
             var dev = item.Device;
             var direction = item.Direction;
 
-            PLS_ParkLotGroupStatus status = new PLS_ParkLotGroupStatus();
+            Entity.PLS_ParkLotGroupStatus status = new Entity.PLS_ParkLotGroupStatus();
             Log.Debug(string.Format("保存车牌识别结果：direction[{0}],IP[{1}],From[{2}],To[{3}]", direction, dev.IP, dev.From, dev.To));
             // A camera with no To value covers a single group. With a To value, direction 3 (up)
             // maps to To and any other direction maps to From.

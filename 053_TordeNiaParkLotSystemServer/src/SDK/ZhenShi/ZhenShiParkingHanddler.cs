@@ -2,13 +2,11 @@ using TordeNia.ParkLotSystem.BLL;
 using TordeNia.ParkLotSystem.Common;
 using TordeNia.ParkLotSystem.Entity;
 using TordeNia.ParkLotSystem.Server.Models;
-using Lib.Win32;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
-using Wcf.Common;
 
 namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
 {
@@ -95,7 +93,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
         /// <para>key：ParkLotNo</para>
         /// <para>value：状态信息</para>
         /// </summary>
-        private Dictionary<string, PLS_ParkLotStatus> _manualSnapCarList = new Dictionary<string, PLS_ParkLotStatus>();
+        private Dictionary<string, Entity.PLS_ParkLotStatus> _manualSnapCarList = new Dictionary<string, Entity.PLS_ParkLotStatus>();
         #endregion
 
         #region 构造
@@ -192,7 +190,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
 
                         if (VzParkingSdk.VzPGS_Sdk_GetDeviceVersion(lHandle, ref version) == 0)
                         {
-                            PLS_ParkLotDetectionDev.Instance().AddMac(devEx.IP, version.mac);
+                            BLL.PLS_ParkLotDetectionDev.Instance().AddMac(devEx.IP, version.mac);
 
                             ChangeLog(string.Format("添加IP为：{0}臻识相机的MAC地址：{1}", devEx.IP, version.mac), devEx.IP, true);
 
@@ -321,7 +319,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
                 int rowCount = 0;
                 string where = string.Empty;
                 where = string.Format(" where ip='{0}'", ip.Replace("'", "''"));
-                IList<PLS_ParkLotDetectionDev> devLst = PLS_ParkLotDetectionDev.Instance().GetList(int.MaxValue, 1, where, "", out rowCount);
+                IList<Entity.PLS_ParkLotDetectionDev> devLst = BLL.PLS_ParkLotDetectionDev.Instance().GetList(int.MaxValue, 1, where, "", ref rowCount);
                 // Only the first matching row is used. The model built here is not added to
                 // ParkLotDetectionDevExLst.
                 dev = (devLst == null || devLst.Count == 0) ? null : new ParkLotDetectionDevEx(devLst[0]);
@@ -409,7 +407,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
             int ret = VzParkingSdk.VzPGS_Sdk_SearchPlateResult(devEx.Handle, _searchPlateResultCB4ManualSnap, 500, IntPtr.Zero);
 
             //从字典中剔除
-            PLS_ParkLotStatus manualSnap;
+            Entity.PLS_ParkLotStatus manualSnap;
 
             // The entry is removed once read, so a later snap of the same space cannot return this
             // old image. If there is no entry, or it is null, the method returns an empty string.
@@ -467,7 +465,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
         #endregion
 
         #region 添加白名单
-        protected override bool AddWhitelist(ParkLotDetectionDevEx devEx, PLS_ParkLotDetectionDevItem devItem, PLS_ParkLotWhiteList whitelist)
+        protected override bool AddWhitelist(ParkLotDetectionDevEx devEx, Entity.PLS_ParkLotDetectionDevItem devItem, Entity.PLS_ParkLotWhiteList whitelist)
         {
             // The camera's list is loaded once and then cached. ClearTempWhitelist sets it back to
             // null so the next add or delete reads the camera again.
@@ -565,7 +563,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
         #endregion
 
         #region 删除白名单
-        protected override bool DeleteWhitelist(ParkLotDetectionDevEx devEx, PLS_ParkLotDetectionDevItem devItem)
+        protected override bool DeleteWhitelist(ParkLotDetectionDevEx devEx, Entity.PLS_ParkLotDetectionDevItem devItem)
         {
             bool isSuccess = true;
 
@@ -772,7 +770,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
         #endregion
 
         #region ConvertToPLS
-        private void ConvertToPLS(ParkLotDetectionDevEx devEx, VzParkingSdk.VZ_SINGLE_PARKING_INFO parkingInfo, int nLane, byte[] bigImage, bool isHand, out PLS_ParkLotStatus pls, out PLS_ParkLotGroupStatus groupStatus)
+        private void ConvertToPLS(ParkLotDetectionDevEx devEx, VzParkingSdk.VZ_SINGLE_PARKING_INFO parkingInfo, int nLane, byte[] bigImage, bool isHand, out Entity.PLS_ParkLotStatus pls, out Entity.PLS_ParkLotGroupStatus groupStatus)
         {
             string license = parkingInfo.license;
             int status = ConvertSpaceStatus(parkingInfo);
@@ -846,8 +844,8 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
                     // handles every space.
                     if (signalParkingInfo.isenable == 1)
                     {
-                        PLS_ParkLotStatus pls = null;
-                        PLS_ParkLotGroupStatus groupStatus = null;
+                        Entity.PLS_ParkLotStatus pls = null;
+                        Entity.PLS_ParkLotGroupStatus groupStatus = null;
 
                         ConvertToPLS(devEx, signalParkingInfo, nLane, image, false, out pls, out groupStatus);
 
@@ -923,8 +921,8 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
                         //车位状态信息
                         VzParkingSdk.VZ_SINGLE_PARKING_INFO signalParkingInfo = struParkingInfo.signalParkingInfo[i];
 
-                        PLS_ParkLotStatus pls = null;
-                        PLS_ParkLotGroupStatus groupStatus = null;
+                        Entity.PLS_ParkLotStatus pls = null;
+                        Entity.PLS_ParkLotGroupStatus groupStatus = null;
                         int nLane = i + 1;
 
                         string status = GetSpaceStatus(signalParkingInfo.parkingstatus);

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NORLALIX.DeviceDeploy.Models;
 using NORLALIX.DeviceDeploy.Services;
-using NORLALIX.DeviceDeploy.Operation;
 
 namespace NORLALIX.DeviceDeploy.Repositories.Linq
 {

@@ -23,7 +23,7 @@ namespace NORLALIX.DeviceDeploy.Repositories.Linq
         {
             device.WorkStationNo = model.WorkStationNo;
             device.FullName = model.FullName;
-            device.ID = (int)model.DeviceID;
+            device.ID = (short)model.DeviceID;
             device.PCNo = model.PCNo;
             device.COMIP = model.COMIP;
             device.COMPortNo = model.COMPortNo;

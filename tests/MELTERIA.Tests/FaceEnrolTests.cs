@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using TordeNia.CardSystem.Function;
+using Xunit;
+
+namespace MELTERIA.Tests
+{
+    /// <summary>A face enrolled through Pub_FaceEnroll: the download queue per face terminal and the card check, on the SQL Server stand-in.</summary>
+    [Collection("SqlServer")]
+    public class FaceEnrolTests
+    {
+        public FaceEnrolTests(SqlServerFixture fixture) { }
+
+        static MELTERIA.Entity.Pub_FaceEnroll Face(string uuid, string userNo, string cardId)
+        {
+            return new MELTERIA.Entity.Pub_FaceEnroll
+            {
+                UUID = uuid, UserNo = userNo, RegisterTime = DateTime.Now, CardType = 0, CardID = cardId, CertificationType = 1, Status = 1,
+                IsGuest = false, EnableStudentAttendanceTotal = true, COperID = 1, LMOperID = 1, FaceImgData = "aW1n",
+                Grants = new List<MELTERIA.Entity.Pub_FaceGrant> { new MELTERIA.Entity.Pub_FaceGrant { UUID = uuid, UserID = uuid, ModuleType = "171", AllGrant = true } }
+            };
+        }
+
+        [Fact]
+        public void EnrolledFace_IsQueuedForEveryTerminal_AndItsCardCannotBeEnrolledTwice()
+        {
+            foreach (var no in new[] { "V0001", "V0002" })
+                DbHelperMSSQL.ExecuteSql("insert into Pub_VideoCtrl(ControllerNo,FullName,Vendor,Address,PortNo,ModuleType) values(@No,@No,'HQ','127.0.0.1',80,'171')", new SqlParameter("@No", no));
+            var bll = new MELTERIA.BLL.Pub_FaceEnroll();
+            string error = null;
+
+            Assert.True(bll.Save(Face("F-1", "P001", "CARD77"), true, ref error));
+            Assert.Equal(new[] { "V0001", "V0002" }, bll.GetUnDownloadControllerList(new List<string> { "V0001", "V0002", "V0009" }, false).ToArray());
+            Assert.Equal("P001", bll.GetModel("F-1").UserNo);
+            Assert.Equal(1, Convert.ToInt32(DbHelperMSSQL.GetSingle("select AttendStatus from Pub_HR_Attendance where UserNo='P001'")));
+
+            Assert.False(bll.Save(Face("F-2", "P002", "CARD77"), true, ref error));
+            Assert.Contains("CARD77", error);
+        }
+    }
+}
