@@ -150,14 +150,38 @@ CREATE PROCEDURE [dbo].[Acss_CardInfo_GetModel]
 AS
 	SELECT * FROM [Acss_CardInfo] WHERE CardNo = @CardNo
 GO
--- cards inside an area (anti-passback) and the card register they join to
+-- cards inside an area (anti-passback) and the card register they join to (Pub_CardInfo as the MELTERIA DAL schema has it, with the cancel reason the shared card service writes)
 CREATE TABLE [dbo].[Acss_InData](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[CardID] [varchar](20) NOT NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_CardInfo](
-	[CardID] [varchar](20) NOT NULL PRIMARY KEY,
-	[CardStatus] [smallint] NULL
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NOT NULL,
+	[CardID] [varchar](32) NULL,
+	[NumNo] [varchar](20) NULL,
+	[UserNo] [varchar](10) NULL,
+	[CardMaterial] [smallint] NULL,
+	[CardType] [smallint] NULL,
+	[CardStatus] [smallint] NULL,
+	[CntBalance] [decimal](9, 2) NULL,
+	[IssueDateTime] [datetime] NULL,
+	[StartDateTime] [datetime] NULL,
+	[ExpiryDateTime] [datetime] NULL,
+	[ChangeDateTime] [datetime] NULL,
+	[WebDel] [bit] NULL,
+	[WebUpdate] [bit] NULL,
+	[IssueOperID] [smallint] NULL,
+	[Remark] [varchar](50) NULL,
+	[RelateCardID] [varchar](20) NULL,
+	[RelateCardNo] [varchar](20) NULL,
+	[ElevatorCardNo] [varchar](20) NULL,
+	[HasSend] [bit] NULL,
+	[RelateNumNo] [varchar](20) NULL,
+	[CardStatusStr] [nvarchar](20) NULL,
+	[Issuer] [nvarchar](20) NULL,
+	[CardMaterialStr] [nvarchar](20) NULL,
+	[ClearReason] [varchar](100) NULL
 )
 GO

@@ -36,6 +36,20 @@ namespace tordenia.os.Util
         }
 
         /// <summary>
+        /// 当前请求的客户端IP：经代理时取 X-Forwarded-For 的第一个地址
+        /// </summary>
+        public static string GetIpAddress()
+        {
+            HttpRequest request = HttpContext.Current.Request;
+            string forwarded = request.ServerVariables["HTTP_X_FORWARDED_FOR"];
+            if (!string.IsNullOrEmpty(forwarded))
+            {
+                return forwarded.Split(',')[0].Trim();
+            }
+            return request.UserHostAddress;
+        }
+
+        /// <summary>
         /// 下载图片到指定文件；timeout 不大于 0 时使用默认超时
         /// </summary>
         public static void DownloadPicture(string url, string fileFullName, int timeout)

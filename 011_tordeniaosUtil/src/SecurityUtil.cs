@@ -22,6 +22,45 @@ namespace tordenia.os.Util
         }
 
         /// <summary>
+        /// MD5 of the text (UTF-8) as lower-case hex
+        /// </summary>
+        public static string Md5Hash(string text)
+        {
+            return Md5Hash(text, Encoding.UTF8);
+        }
+
+        public static string Md5Hash(string text, Encoding encoding)
+        {
+            return ToHex(MD5Of(encoding.GetBytes(text)));
+        }
+
+        /// <summary>
+        /// MD5 of the text (UTF-8) as upper-case hex
+        /// </summary>
+        public static string Md5HashUpper(string text)
+        {
+            return Md5Hash(text).ToUpperInvariant();
+        }
+
+        public static string Md5HashUpper(byte[] data)
+        {
+            return ToHex(MD5Of(data)).ToUpperInvariant();
+        }
+
+        private static byte[] MD5Of(byte[] data)
+        {
+            using (MD5 md5 = MD5.Create())
+            {
+                return md5.ComputeHash(data);
+            }
+        }
+
+        private static string ToHex(byte[] bytes)
+        {
+            return BitConverter.ToString(bytes).Replace("-", "").ToLowerInvariant();
+        }
+
+        /// <summary>
         /// MD5 of the UTF-8 text
         /// </summary>
         public static byte[] MD5Encrypt(string text)

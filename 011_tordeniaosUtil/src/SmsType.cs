@@ -29,6 +29,19 @@ namespace tordenia.os.Util
         ApplyBookingOrder,  //提交预约单通知
         AgreeBookingOrder,  //同意预约单申请
         RejectBookingOrder,  //拒绝预约单申请
-        ParkDodgingTollPay //停车点逃车费缴费
+        ParkDodgingTollPay, //停车点逃车费缴费
+        // The kinds below are the ones the platform's visitor, booking, invoice and dodging-toll notices send.
+        Visitor_Apply_NeedApprove,
+        Visitor_Apply_NotApproveOK,
+        Visitor_Apply_Approve,
+        VisitorMessage,
+        VisitorMessageConfirm_1,
+        VisitorMessageConfirm_2,
+        BookingResult,
+        BookingSuccess,
+        BookingFail,
+        EInvoiceRemind,
+        电子发票余量提醒,
+        CarFugeDodgeTollInfo
     }
 }

@@ -395,24 +395,31 @@ CREATE VIEW [dbo].[VW_Elev_GrantD] AS
 	SELECT g.AutoID, g.GrantID, g.ControllerNo, g.TimeGroupID, g.GrantFloors, g.COperID, g.CDateTime, g.LMOperID, g.LMDateTime, g.GrantFloors2
 	FROM Elev_GrantD g
 GO
+-- the operator columns of the role DAL's table too, all but the key nullable, as the parts share one database in CI
 CREATE TABLE [dbo].[Pub_Operator](
 	[OperID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[UserNo] [varchar](10) NULL,
-	[OperNo] [varchar](10) NOT NULL,
+	[UserNo] [varchar](20) NULL,
+	[OperNo] [varchar](20) NULL,
 	[OperName] [varchar](30) NULL,
-	[Psw] [char](6) NULL,
-	[Status] [tinyint] NULL,
-	[LoginRoleID] [tinyint] NULL,
+	[Psw] [varchar](100) NULL,
+	[Status] [int] NULL,
+	[LoginRoleID] [int] NULL,
 	[OperDateTime] [datetime] NULL,
-	[LangID] [tinyint] NULL,
-	[LoginMode] [smallint] NULL,
+	[LangID] [int] NULL,
+	[LoginMode] [int] NULL,
 	[Remark] [varchar](50) NULL,
 	[COperID] [int] NULL,
 	[CDateTime] [datetime] NULL,
 	[LMOperID] [int] NULL,
 	[LMDateTime] [datetime] NULL,
 	[CardID] [varchar](20) NULL,
-	[QueryAuthority] [varchar](2) NULL
+	[QueryAuthority] [varchar](2) NULL,
+	[LoginCount] [int] NULL,
+	[LastLoginTime] [datetime] NULL,
+	[LastLoginIP] [varchar](50) NULL,
+	[AcceptEmail] [bit] NULL,
+	[EmailAddress] [varchar](100) NULL,
+	[SignKey] [varchar](50) NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_VideoCtrl](

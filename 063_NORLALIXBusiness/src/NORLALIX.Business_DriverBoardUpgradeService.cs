@@ -1,7 +1,6 @@
 using NORLALIX.DeviceDeploy;
 using NORLALIX.DeviceDeploy.Models;
 using TordeNia.CardSystem.Function;
-using TordeNia.Common.Filter;
 using TordeNia.Common.Localization;
 using System;
 using System.Collections.Generic;

@@ -21,7 +21,7 @@ namespace NORLALIX.Business
         public event EventHandler<ReadProgressEventArgs> ProgressChanged;
 
         protected int _progress;
-        protected Pub_Operator _pageMember;
+        protected TordeNia.CardSystem.Role.Entity.Pub_Operator _pageMember;
         protected ITranslate _translate;
         private IEnumerable<KeyValuePair<int, string>> _cardMaterials;
         private IEnumerable<KeyValuePair<int, string>> _gateIOModes;
@@ -30,7 +30,7 @@ namespace NORLALIX.Business
         protected int _specReadNum = 0;
 
         public ReadIOService(
-            Pub_Operator pageMember,
+            TordeNia.CardSystem.Role.Entity.Pub_Operator pageMember,
             List<ControllerDevice> devices, 
             bool readAll,
             int specReadNum,
@@ -198,9 +198,9 @@ namespace NORLALIX.Business
                 msg += "<tr>";
                 msg += "<td width='40px'>" + num + "</td>";
                 // Data that is not an IO record is treated as an event record.
-                if (detail.Data is Gat2_IORecord)
+                if (detail.Data is NORLALIX.Entity.Gat2_IORecord)
                 {
-                    Gat2_IORecord entity = detail.Data as Gat2_IORecord;
+                    NORLALIX.Entity.Gat2_IORecord entity = detail.Data as NORLALIX.Entity.Gat2_IORecord;
                     msg += "<td width='120px'>" + entity.CardID + "</td>";
                     // A code missing from the lookup gives a null Value, which prints as an empty
                     // cell.
@@ -210,7 +210,7 @@ namespace NORLALIX.Business
                 }
                 else
                 {
-                    Gat2_EventRecord eventRecord = detail.Data as Gat2_EventRecord;
+                    NORLALIX.Entity.Gat2_EventRecord eventRecord = detail.Data as NORLALIX.Entity.Gat2_EventRecord;
                     msg += "<td colspan='3'>" + GetGateStatusStr(eventRecord) + "</td>";
                     msg += "<td width='120px'>" + eventRecord.OccurDateTime + "</td>";
                 }
@@ -231,7 +231,7 @@ namespace NORLALIX.Business
         /// Lists only the set flags, each followed by a comma. The fixed "..." suffix marks the
         /// list as partial.
         /// </summary>
-        private string GetGateStatusStr(Gat2_EventRecord eventRecord)
+        private string GetGateStatusStr(NORLALIX.Entity.Gat2_EventRecord eventRecord)
         {
             StringBuilder stb = new StringBuilder(T("通道状态") + ":");
             if (eventRecord.FireSignal)

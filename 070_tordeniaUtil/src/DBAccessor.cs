@@ -492,7 +492,7 @@ namespace tordenia.os.Util
     /// Each instance owns one accessor, created lazily from ObjectFactory and shared by all its
     /// commands and transactions.
     /// </summary>
-    public class DaoBase
+    public partial class DaoBase
     {
         private DBAccessor _dbAccessor;
 

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-namespace tordenia.os.Util
+namespace tordenia.Util
 {
     public class LogListView : ListView
     {

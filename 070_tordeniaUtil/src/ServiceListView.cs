@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.ServiceModel;
 
-namespace tordenia.os.Util
+namespace tordenia.Util
 {
     /// <summary>
     /// This shows one row per service: name, status and address. Init must run first to create the

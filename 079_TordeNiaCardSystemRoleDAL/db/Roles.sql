@@ -109,12 +109,36 @@ AS
 GO
 CREATE TABLE [dbo].[Pub_Role_Info](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[FullName] [varchar](50) NULL,
-	[Remark] [varchar](50) NULL
+	[FullName] [varchar](50) NOT NULL,
+	[IsEnable] [bit] NOT NULL DEFAULT 1,
+	[Remark] [varchar](50) NOT NULL DEFAULT '',
+	[CreateTime] [datetime] NOT NULL,
+	[OperID] [int] NOT NULL DEFAULT 0
 )
 GO
 CREATE PROCEDURE [dbo].[Pub_Role_Info_GetModel]
 	@AutoID int
 AS
 	SELECT * FROM [Pub_Role_Info] WHERE AutoID = @AutoID
+GO
+-- resources (menus, buttons) and the ones each role holds
+CREATE TABLE [dbo].[Pub_Role_Resource](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[Code] [varchar](50) NULL,
+	[FullName] [varchar](50) NULL,
+	[URL] [varchar](200) NULL,
+	[PID] [int] NULL,
+	[PIDS] [varchar](200) NULL,
+	[IsLeaf] [bit] NULL,
+	[OrderNum] [int] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_Role_Resource_GetList]
+AS
+	SELECT * FROM [Pub_Role_Resource]
+GO
+CREATE TABLE [dbo].[Pub_Role_Resource_Relation](
+	[RoleID] [int] NOT NULL,
+	[ResourceID] [int] NOT NULL
+)
 GO

@@ -44,9 +44,9 @@ namespace ALROREN.AC.BLL
 		public int Add(Entity.Elev_FloorSelector model)
 		{
             if (ExistsAddress(model.AutoID, model.ControllerNo, model.Address))
-                throw new CAException(1000, "地址已存在");
+                throw new tordenia.os.Util.CAException(1000, "地址已存在");
             if (ExistsName(model.AutoID, model.ControllerNo, model.Name))
-                throw new CAException(1001, "名称已存在");
+                throw new tordenia.os.Util.CAException(1001, "名称已存在");
 		    return dal.Add(model);
 		}
 		
@@ -56,9 +56,9 @@ namespace ALROREN.AC.BLL
 		public bool Update(Entity.Elev_FloorSelector model)
 		{
             if (ExistsAddress(model.AutoID, model.ControllerNo, model.Address))
-                throw new CAException(1000, "地址已存在");
+                throw new tordenia.os.Util.CAException(1000, "地址已存在");
             if (ExistsName(model.AutoID, model.ControllerNo, model.Name))
-                throw new CAException(1001, "名称已存在");
+                throw new tordenia.os.Util.CAException(1001, "名称已存在");
              return dal.Update(model);
 		}
 

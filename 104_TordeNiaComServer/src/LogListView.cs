@@ -5,7 +5,7 @@ using TordeNia.Common.Configuration;
 
 using Color = System.Drawing.Color;
 
-namespace TordeNia.ComServer {
+namespace tordenia.os.Util {
     public class LogListView : ListView {
 
         public int LogListViewMaxRow { get; private set; }

@@ -97,7 +97,7 @@ namespace ALROREN.Tests
 
             foreach (var c in new[] { new { Id = "0012345678", Status = 3 }, new { Id = "0087654321", Status = 6 } })
             {
-                DbHelperMSSQL.ExecuteSql("insert into Pub_CardInfo(CardID,CardStatus) values(@Id,@Status)", new SqlParameter("@Id", c.Id), new SqlParameter("@Status", c.Status));
+                DbHelperMSSQL.ExecuteSql("insert into Pub_CardInfo(CardNo,CardID,CardStatus) values(@Id,@Id,@Status)", new SqlParameter("@Id", c.Id), new SqlParameter("@Status", c.Status));
                 DbHelperMSSQL.ExecuteSql("insert into Acss_InData(CardID) values(@Id)", new SqlParameter("@Id", c.Id));
             }
             Assert.True(bll.CardIsInData("0012345678"));

@@ -11,7 +11,7 @@ namespace ALROREN.Tests
 {
     /// <summary>
     /// Starts stubs/SqlServer (the SQL Server stand-in) on a free 127.0.0.1 port with the access-management and
-    /// elevator schemas (004_ALRORENAMDAL/db, 043_ALRORENACDAL/db, Pageation of 060) and the report filter table (008) and points DbHelperMSSQL at it.
+    /// elevator schemas (004_ALRORENAMDAL/db, 043_ALRORENACDAL/db, Pageation of 060) the report filter table (008) and the system settings (085) and points DbHelperMSSQL at it.
     /// </summary>
     public sealed class SqlServerFixture : IDisposable
     {
@@ -44,7 +44,8 @@ namespace ALROREN.Tests
                     Path.Combine(root, "060_TordeNiaCardSystemFunction", "db", "Pageation.sql"),
                     Path.Combine(root, "004_ALRORENAMDAL", "db", "ALROREN_AM.sql"),
                     Path.Combine(root, "043_ALRORENACDAL", "db", "ALROREN_AC.sql"),
-                    Path.Combine(root, "008_ALRORENReportWebUIReport", "db", "Pub_ReportFilter.sql") }
+                    Path.Combine(root, "008_ALRORENReportWebUIReport", "db", "Pub_ReportFilter.sql"),
+                    Path.Combine(root, "085_ALRORENPub", "db", "Pub.sql") }
                 .Select(f => " --schema \"" + f + "\""));
             var psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + port + " --data \"" + dataDir + "\" --fresh" + schemas)
             {

@@ -84,7 +84,7 @@ namespace PELVOTO.Business.Models
         /// </summary>
         public static IEnumerable<Area> Gets()
         {
-            IList<Park_AreaParams> entitys = Park_AreaParams.Instance().GetList();
+            IList<PELVOTO.Entity.Park_AreaParams> entitys = PELVOTO.BLL.Park_AreaParams.Instance().GetList();
             if(entitys != null)
             {
                 return entitys.Select(i =>
@@ -120,7 +120,7 @@ namespace PELVOTO.Business.Models
         {
             // Picks the lowest free AreaID in 1..24 from the sorted existing IDs. Example: IDs
             // {1,2,4} give 3; IDs {1,2,3} give 4; 24 taken IDs give 25, which Save rejects.
-            var ids = Park_AreaParams.Instance().GetList().ProcessNull().Select(i => i.AreaID).OrderBy(i => i).ToArray();
+            var ids = PELVOTO.BLL.Park_AreaParams.Instance().GetList().ProcessNull().Select(i => i.AreaID).OrderBy(i => i).ToArray();
             int id = 1;
             for(; id < 25; id++)
             {
@@ -139,7 +139,7 @@ namespace PELVOTO.Business.Models
         public static Area Get(int areaID)
         {
             Area r = null;
-            Park_AreaParams param = Park_AreaParams.Instance().GetModel(areaID);
+            PELVOTO.Entity.Park_AreaParams param = PELVOTO.BLL.Park_AreaParams.Instance().GetModel(areaID);
             if(param != null)
             {
                 r = new Area();
@@ -156,7 +156,7 @@ namespace PELVOTO.Business.Models
         public bool Save()
         {
             bool result = false;
-            Park_AreaParams entity = null;
+            PELVOTO.Entity.Park_AreaParams entity = null;
             if(this.AreaID == 0)
             {
                 int id = this.GenID();
@@ -166,20 +166,20 @@ namespace PELVOTO.Business.Models
 
                 this.AreaID = (short)id;
                 this.CDateTime = DateTime.Now;
-                entity = new Park_AreaParams();
+                entity = new PELVOTO.Entity.Park_AreaParams();
                 // ModelToEntity reads COperID.Value and CDateTime.Value, so the caller must set
                 // COperID before saving a new zone or this throws.
                 ModelToEntity(this, entity);
-                result = Park_AreaParams.Instance().Add(entity) > 0;
+                result = PELVOTO.BLL.Park_AreaParams.Instance().Add(entity) > 0;
             }
             else
             {
-                entity = Park_AreaParams.Instance().GetModel(this.AreaID);
+                entity = PELVOTO.BLL.Park_AreaParams.Instance().GetModel(this.AreaID);
                 if(entity != null)
                 {
                     this.LMDateTime = DateTime.Now;
                     ModelToEntity(this, entity);
-                    result = Park_AreaParams.Instance().Update(entity);
+                    result = PELVOTO.BLL.Park_AreaParams.Instance().Update(entity);
                 }
             }
             return result;
@@ -203,7 +203,7 @@ namespace PELVOTO.Business.Models
                     if(cur.HasChildren)
                         throw new Exception("有子节点,请先删除子节点");
 
-                    result = Park_AreaParams.Instance().Delete(this.AreaID);
+                    result = PELVOTO.BLL.Park_AreaParams.Instance().Delete(this.AreaID);
                 }
                 else
                 {

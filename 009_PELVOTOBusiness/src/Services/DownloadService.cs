@@ -41,7 +41,7 @@ namespace PELVOTO.Business.Services
                 if (_addrs.Contains(package.DestAddr))
                     continue;
 
-                AckPackage ack = package.SyncSend();
+                Package ack = package.SyncSend();
 
                 // A null ack means no reply; the address is marked failed before the throw
                 // decision so a continued run skips it.

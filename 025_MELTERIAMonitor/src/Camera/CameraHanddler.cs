@@ -56,7 +56,7 @@ namespace MELTERIA.Monitor.Camera
             // Reads the setting again on every call; the cached field is overwritten each time.
             get
             {
-                var systemModel = Sys_InfoSet.Instance().GetModelByAcss("Access");
+                var systemModel = MELTERIA.BLL.Sys_InfoSet.Instance().GetModelByAcss("Access");
                 enableFaceCamera = systemModel != null && systemModel.EnableFaceCamera;
 
                 return enableFaceCamera.Value;
@@ -576,7 +576,7 @@ namespace MELTERIA.Monitor.Camera
                               string.Format("  IPAddress = '{0}' ", clientIP.Replace("'", "''"));
             int totalCount = 0;
             // Reads at most 100 rows and returns the first non-empty camera IP found.
-            var list = MELTERIA.BLL.Pub_PCSet.Instance().GetList(100, 0, strWhere, "IPAddress", out totalCount).ToList();
+            var list = MELTERIA.BLL.Pub_PCSet.Instance().GetList(100, 0, strWhere, "IPAddress", ref totalCount).ToList();
 
 
             if (list.Count > 0)

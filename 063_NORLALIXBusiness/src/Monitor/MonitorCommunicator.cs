@@ -5,6 +5,8 @@ using NORLALIX.Util;
 using TordeNia.CardSystem.Server.Packages;
 using NORLALIX.Packages;
 using TordeNia.CardSystem.Server.Communicate;
+using PackageReceivedEventArgs = NORLALIX.Packages.PackageReceivedEventArgs;
+using PackageResponsedEventArgs = NORLALIX.Packages.PackageResponsedEventArgs;
 
 namespace NORLALIX.Business.Monitor
 {

@@ -20,7 +20,7 @@ using NORLALIX.Packages;
 using TordeNia.CardSystem.Function.Card;
 using System.Web.Script.Serialization;
 using TordeNia.CardSystem.Function;
-using MELTERIA.Monitor.SDK;
+using MELTERIA.BLL.SDK;
 using NORLALIX.Util;
 
 namespace NORLALIX.DeviceDeploy.Models
@@ -1056,7 +1056,7 @@ namespace NORLALIX.DeviceDeploy.Models
                         // is still saved.
                         if (guest != null && cardMode == 1 && ioRecord.InOutFlag == 2)//访客卡 并且 出场，默认执行下收卡的操作
                         {
-                            MELTERIA.BLL.Pub_ExamineOrder.Instance().Logout(guest);//完成或者下发超时后，通知授权平台访客已注销
+                            MELTERIA.BLL.Pub_ExamineOrder.Instance().Logout(guest, 0);//完成或者下发超时后，通知授权平台访客已注销
                         }
                     }
                     catch (Exception ex)

@@ -1,0 +1,44 @@
+-- Tables the shared services (ALROREN.Pub) read and write: system settings (Sys_InfoSet, as the MELTERIA DAL
+-- schema has it), and what a card cancel touches besides the card (Park_InData, Pub_CardOperate, Sys_OperLog;
+-- Park_InData and Sys_OperLog as the Role DAL schema has them, Park_InData with the plate and card material).
+-- The card register Pub_CardInfo stands in 004_ALRORENAMDAL/db. Plain T-SQL, loaded by stubs/SqlServer.
+CREATE TABLE [dbo].[Sys_InfoSet](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[SysType] [varchar](20) NOT NULL,
+	[ItemName] [varchar](100) NOT NULL,
+	[ItemValue] [varchar](100) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_InData](
+	[AutoID] [int] NOT NULL,
+	[ParkCode] [varchar](20) NULL,
+	[CardNo] [varchar](20) NULL,
+	[InDateTime] [datetime] NULL,
+	[InPic] [varchar](260) NULL,
+	[LicensePlate] [varchar](20) NULL,
+	[CardMaterial] [smallint] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_CardOperate](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NULL,
+	[OperDateTime] [datetime] NULL,
+	[CardOperType] [smallint] NULL,
+	[OperID] [smallint] NULL,
+	[ClearReason] [varchar](100) NULL
+)
+GO
+CREATE TABLE [dbo].[Sys_OperLog](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ErrorID] [int] NULL,
+	[ErrorDesc] [varchar](100) NULL,
+	[OperID] [smallint] NULL,
+	[OperDateTime] [datetime] NULL,
+	[WorkStationNo] [varchar](20) NULL,
+	[LogID1] [char](8) NULL,
+	[LogID2] [int] NULL,
+	[LogID3] [int] NULL,
+	[Description] [varchar](100) NULL,
+	[OperResult] [tinyint] NULL
+)
+GO

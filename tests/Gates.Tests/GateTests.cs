@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using NORLALIX.Business;
+using NORLALIX.Business.Monitor;
+using NORLALIX.DeviceDeploy.Models;
+using NORLALIX.Packages;
+using TordeNia.CardSystem.Function;
+using Xunit;
+
+namespace Gates.Tests
+{
+    [Collection("SqlServer")]
+    public class GateTests
+    {
+        readonly SqlServerFixture db;
+        public GateTests(SqlServerFixture db) { this.db = db; }
+
+        static int Count(string sql)
+        {
+            return Convert.ToInt32(DbHelperMSSQL.GetSingle(sql));
+        }
+
+        [Fact]
+        public void MonitorServer_StoresTheIoRecordAGateUploads_AndAcknowledgesIt()
+        {
+            db.Exec("insert into Gat2_Controller(ControllerNo, Address, FullName) values ('G05', 5, 'gate 5')");
+            using (var gate = new GateController())
+            {
+                MonitorServer.Instance().Start();
+                try
+                {
+                    // IO record (byte 0 not 0x80): reader 2, card material 1, card 12345678, 2026-01-02 03:04:05
+                    var data = new byte[15];
+                    data[0] = 0x21;
+                    data[2] = 0x01;
+                    new byte[] { 0, 0, 0, 0, 0x12, 0x34, 0x56, 0x78 }.CopyTo(data, 3);
+                    int seconds = (int)(new DateTime(2026, 1, 2, 3, 4, 5) - new DateTime(1970, 1, 1)).TotalSeconds;
+                    data[11] = (byte)(seconds >> 24); data[12] = (byte)(seconds >> 16); data[13] = (byte)(seconds >> 8); data[14] = (byte)seconds;
+                    using (var sender = new UdpClient())
+                    {
+                        var frame = GateController.Frame(0x3282, 2, 0, 5, 0, data);
+                        sender.Send(frame, frame.Length, new IPEndPoint(IPAddress.Loopback, gate.Port));
+                    }
+
+                    for (int i = 0; i < 50 && Count("select count(1) from Gat2_IORecord where ControllerNo='G05'") == 0; i++)
+                        Thread.Sleep(100);
+
+                    var row = DbHelperMSSQL.Query("select * from Gat2_IORecord where ControllerNo='G05'").Tables[0].Rows[0];
+                    Assert.Equal("0000000012345678", row["CardID"].ToString());
+                    Assert.Equal(2, Convert.ToInt32(row["InOutFlag"]));
+                    Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), Convert.ToDateTime(row["IODateTime"]));
+                    lock (gate.Sent)
+                        Assert.Contains(gate.Sent, p => p.Command == 0x3282 && p.DestAddr == 5);
+                }
+                finally
+                {
+                    MonitorServer.Instance().Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void DownloadAllowRight_SendsEveryGroupAndDay_WithTheStoredSections()
+        {
+            db.Exec("insert into Gat2_TimeSectM(GroupID, GroupName) values (1, 'staff')");
+            db.Exec("insert into Gat2_TimeSectD(GroupID, WeekNo, Start1, End1) values (1, 2, '2000-01-01 08:30:00', '2000-01-01 17:45:00')");
+            using (var gate = new GateController())
+            {
+                var result = new ControllerDevice { Address = 6 }.DownloadAllowRight();
+
+                Assert.True(result.Details.All(d => d.Status));
+                var sent = gate.Sent.Select(p => p.Create<X3211ReqPackage>()).ToList();
+                Assert.Equal(15 * 8, sent.Count);
+                Assert.All(sent, p => Assert.Equal(6, p.DestAddr));
+                var tuesday = sent.Single(p => p.Group == 1 && p.WeekNo == 2).GetData();
+                Assert.Equal(8 * 60 + 30, (tuesday[3] << 8) | tuesday[4]);
+                Assert.Equal(17 * 60 + 45, (tuesday[5] << 8) | tuesday[6]);
+            }
+        }
+
+        [Fact]
+        public void MainBoardUpgrade_SwitchesToUpgradeMode_SendsTheSectorsAndEnds()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, Enumerable.Range(0, 130).Select(i => (byte)(i % 0x70)).ToArray());
+            using (var gate = new GateController())
+            {
+                int sectorQueries = 0;
+                gate.Answer = p => p.Command == 0x1343
+                    ? GateController.Reply(p, 0, new[] { (byte)(sectorQueries++ == 0 ? SectorProgStatus.NORMAL_RUN : SectorProgStatus.UPGRADING) })
+                    : GateController.Reply(p, 0, new byte[0]);
+                var progress = new List<ControllerDownloadProgressEventArgs>();
+                var service = new MainControllerUpgradeService(new List<ControllerDevice> { new ControllerDevice { Address = 7 } }, file, null);
+                service.ProgressChanged += (s, e) => progress.Add(e);
+
+                service.Download();
+
+                Assert.Equal(new ushort[] { 0x1343, 0x1003, 0x1343, 0x1333, 0x1333, 0x1333, 0x1003 }, gate.Sent.Select(p => p.Command).ToArray());
+                Assert.True(progress.Last().Success);
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void MainBoardUpgrade_StopsWhenTheBoardHasNoProgram()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, new byte[10]);
+            using (var gate = new GateController())
+            {
+                gate.Answer = p => GateController.Reply(p, 0, new[] { (byte)SectorProgStatus.NONE });
+                var progress = new List<ControllerDownloadProgressEventArgs>();
+                var service = new MainControllerUpgradeService(new List<ControllerDevice> { new ControllerDevice { Address = 7 } }, file, null);
+                service.ProgressChanged += (s, e) => progress.Add(e);
+
+                service.Download();
+
+                Assert.Equal(new ushort[] { 0x1343 }, gate.Sent.Select(p => p.Command).ToArray());
+                Assert.False(progress.Single().Success);
+            }
+            File.Delete(file);
+        }
+    }
+}
