@@ -17,7 +17,7 @@ namespace tordenia.os.Pub
         /// 实体处理器
         /// </summary>
         [DataContract]
-        public class MonDeviceStatusInfoModel
+        public partial class MonDeviceStatusInfoModel
         {
             #region Attribute
 
@@ -108,7 +108,7 @@ namespace tordenia.os.Pub
     #region Dao接口
     namespace MonDeviceStatusInfo
     {
-        public interface MonDeviceStatusInfoDao
+        public partial interface MonDeviceStatusInfoDao
         {
             /// <summary>
             /// 获取 Pub_MonDeviceStateInfo 表数据

@@ -482,3 +482,44 @@ CREATE TABLE [dbo].[Pub_ExamineUser](
 	[CompanyID] [int] NULL
 )
 GO
+CREATE TABLE [dbo].[Pub_TemperatureCtrl](
+	[ControllerNo] [varchar](20) NOT NULL PRIMARY KEY,
+	[PControllerNo] [varchar](20) NULL,
+	[FullName] [nvarchar](50) NULL,
+	[Address] [varchar](50) NULL,
+	[PortNo] [int] NULL,
+	[LoginUserNo] [varchar](50) NULL,
+	[LoginPassword] [varchar](50) NULL,
+	[Vendor] [varchar](20) NULL,
+	[SerialNo] [varchar](50) NULL,
+	[CtrlType] [int] NULL,
+	[AlarmTip] [nvarchar](100) NULL,
+	[PhotoPath] [nvarchar](200) NULL,
+	[ModuleType] [int] NULL,
+	[IOFlag] [int] NULL,
+	[Remark] [nvarchar](100) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE VIEW [dbo].[VW_Pub_TemperatureCtrl] AS
+	SELECT t.* FROM Pub_TemperatureCtrl t
+GO
+CREATE TABLE [dbo].[Pub_MonNotice](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[Description] [nvarchar](500) NULL,
+	[CDateTime] [datetime] NULL,
+	[SourceType] [int] NULL,
+	[OperID] [int] NULL,
+	[Type] [int] NULL,
+	[Flag] [int] NULL
+)
+GO
+-- the access settings the monitor servers read at start (GetModelByAcss needs these three; the face camera is off)
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','CANBaudRate','0')
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','MenaceSignal','0')
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','RemotePort','0')
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','EnableFaceCamera','0')
+GO

@@ -78,3 +78,10 @@ CREATE TABLE [dbo].[Pub_UptownStruct](
 	[Name] [varchar](50) NULL
 )
 GO
+CREATE TABLE [dbo].[Elev_FloorSelector](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] [varchar](20) NOT NULL,
+	[Address] [smallint] NULL,
+	[Name] [varchar](20) NULL
+)
+GO

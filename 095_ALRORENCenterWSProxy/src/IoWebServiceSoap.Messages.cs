@@ -1,9 +1,6 @@
 // Written for the build: the message types of the I/O data-exchange (.asmx) service, in the form svcutil gives
 // them; their members are the ones IoWebServiceSoapClient fills and reads (strIn, strOut, a bool result).
 namespace ALROREN.Center.WSProxy {
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class queryBillInfoRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="queryBillInfo", Namespace="http://tempuri.org/", Order=0)]
@@ -12,9 +9,6 @@ namespace ALROREN.Center.WSProxy {
         public queryBillInfoRequest(queryBillInfoRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class queryBillInfoRequestBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
@@ -23,9 +17,6 @@ namespace ALROREN.Center.WSProxy {
         public string strOut;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class queryBillInfoResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="queryBillInfoResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -34,9 +25,6 @@ namespace ALROREN.Center.WSProxy {
         public queryBillInfoResponse(queryBillInfoResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class queryBillInfoResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
@@ -45,9 +33,6 @@ namespace ALROREN.Center.WSProxy {
         public string strOut;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class queryVIPInfoRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="queryVIPInfo", Namespace="http://tempuri.org/", Order=0)]
@@ -56,9 +41,6 @@ namespace ALROREN.Center.WSProxy {
         public queryVIPInfoRequest(queryVIPInfoRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class queryVIPInfoRequestBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
@@ -67,9 +49,6 @@ namespace ALROREN.Center.WSProxy {
         public string strOut;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class queryVIPInfoResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="queryVIPInfoResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -78,9 +57,6 @@ namespace ALROREN.Center.WSProxy {
         public queryVIPInfoResponse(queryVIPInfoResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class queryVIPInfoResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
@@ -89,9 +65,6 @@ namespace ALROREN.Center.WSProxy {
         public string strOut;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class queryCarNoInfoRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="queryCarNoInfo", Namespace="http://tempuri.org/", Order=0)]
@@ -100,9 +73,6 @@ namespace ALROREN.Center.WSProxy {
         public queryCarNoInfoRequest(queryCarNoInfoRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class queryCarNoInfoRequestBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
@@ -111,9 +81,6 @@ namespace ALROREN.Center.WSProxy {
         public string strOut;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class queryCarNoInfoResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="queryCarNoInfoResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -122,9 +89,6 @@ namespace ALROREN.Center.WSProxy {
         public queryCarNoInfoResponse(queryCarNoInfoResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class queryCarNoInfoResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
@@ -133,9 +97,6 @@ namespace ALROREN.Center.WSProxy {
         public string strOut;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class SetUseInfoRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="SetUseInfo", Namespace="http://tempuri.org/", Order=0)]
@@ -144,9 +105,6 @@ namespace ALROREN.Center.WSProxy {
         public SetUseInfoRequest(SetUseInfoRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class SetUseInfoRequestBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
@@ -155,9 +113,6 @@ namespace ALROREN.Center.WSProxy {
         public string strOut;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class SetUseInfoResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="SetUseInfoResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -166,9 +121,6 @@ namespace ALROREN.Center.WSProxy {
         public SetUseInfoResponse(SetUseInfoResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class SetUseInfoResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(Order=0)]

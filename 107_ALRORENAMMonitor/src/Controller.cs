@@ -13,6 +13,8 @@ using ALROREN.AM.Monitor.Handlers;
 using ALROREN.AM.Monitor.Handlers.AcssProcesses;
 using ALROREN.AM.Monitor.Models;
 
+using ILog = TordeNia.Common.Log.ILog;
+
 namespace ALROREN.AM.Monitor
 {
     /// <summary>

@@ -39,6 +39,14 @@ namespace DHNetSDK
         public DEV_EVENT_TRAFFIC_CAR_INFO stTrafficCar;
     }
 
+    public delegate void fSnapRev(int lLoginID, IntPtr pBuf, uint RevLen, uint EncodeType, uint CmdSerial, uint dwUser);
+
+    [StructLayout(LayoutKind.Sequential)]
+    public struct SNAP_PARAMS
+    {
+        public uint Channel, Quality, ImageSize, mode, InterSnap, CmdSerial;
+    }
+
     public static class DHClient
     {
         /// <summary>Error code "network".</summary>
@@ -62,5 +70,9 @@ namespace DHNetSDK
         }
 
         public static bool DHStopLoadPic(int lAnalyzerHandle) { return false; }
+
+        public static void DHSetSnapRevCallBack(fSnapRev OnSnapRevMessage, uint dwUser) { }
+        public static bool DHLogout(int lLoginID) { return false; }
+        public static bool DHSnapPicture(int lLoginID, SNAP_PARAMS par) { return false; }
     }
 }

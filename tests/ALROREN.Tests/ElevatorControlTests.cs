@@ -64,5 +64,21 @@ namespace ALROREN.Tests
             Assert.Equal(2, next.Address);
             Assert.Equal(4, next.DeviceID);
         }
+
+        [Fact]
+        public void FloorSelector_AddRejectsATakenAddressOrName_OnTheSameController()
+        {
+            DbHelperMSSQL.ExecuteSql("insert into Elev_FloorSelector(ControllerNo,Address,Name) values('E0000100',2,'Lift A')");
+            int id = Convert.ToInt32(DbHelperMSSQL.GetSingle("select AutoID from Elev_FloorSelector where ControllerNo='E0000100'"));
+            var bll = ALROREN.AC.BLL.Elev_FloorSelector.Instance();
+
+            var address = Assert.Throws<tordenia.os.Util.CAException>(() => bll.Add(new ALROREN.AC.Entity.Elev_FloorSelector { ControllerNo = "E0000100", Address = 2, Name = "Lift B" }));
+            Assert.Equal(1000, address.Code);
+            var name = Assert.Throws<tordenia.os.Util.CAException>(() => bll.Add(new ALROREN.AC.Entity.Elev_FloorSelector { ControllerNo = "E0000100", Address = 3, Name = "Lift A" }));
+            Assert.Equal(1001, name.Code);
+            // the selector itself and other controllers do not clash
+            Assert.False(bll.ExistsAddress(id, "E0000100", 2));
+            Assert.False(bll.ExistsAddress(0, "E0000200", 2));
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.BlackList
     /// 黑名单基础信息
     /// </summary>
     [DataContract]
-    public class BlackListBase
+    public partial class BlackListBase
     {
         /// <summary>
         /// Every property is a DataMember under its own name, so renaming one changes the

@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Card
     /// The lists and date ranges below are added on top.
     /// </summary>
     [System.Runtime.Serialization.DataContract]
-    public class CardConditionModel : CardBase
+    public partial class CardConditionModel : CardBase
     {
         /// <summary>
         /// CardMaterialIDs and CardTypeIDs are single strings, not lists. Any separator between IDs

@@ -9,30 +9,8 @@ namespace tordenia.os.Pub.Duty
     /// Data access for Pub_HR_Duty rows; the class passes itself to DBAccessor.Query as the row
     /// processor, so ProcessResultSet runs once per returned row.
     /// </summary>
-    public class DutyDaoSqlServer : DaoBase, DutyDao, DBResultSetProcessor
+    public partial class DutyDaoSqlServer : DaoBase, DutyDao, DBResultSetProcessor
     {
-        #region SQL_GET
-
-        /// <summary>
-        /// Shared SELECT with no WHERE or ORDER BY; callers append their own WHERE clause, so the
-        /// text must stay a complete statement that ends after the FROM table.
-        /// </summary>
-        private const string SQL_GET = @"
-            SELECT DutyID
-                  ,DutyName
-                  ,Status
-                  ,Remark
-                  ,COperID
-                  ,CDateTime
-                  ,LMOperID
-                  ,LMDateTime
-                  ,ThirdpartyId
-                  ,ThirdpartyDataId
-                  ,ThirdpartyPID
-                  ,ThisLeader
-              FROM Pub_HR_Duty
-        ";
-        #endregion
 
         /// <summary>
         /// 处理返回记录
@@ -133,43 +111,6 @@ namespace tordenia.os.Pub.Duty
         }
 
         /// <summary>
-        /// 增加岗位
-        /// </summary>
-        /// <param name="model">model</param>
-        /// <returns>int</returns>
-        public int AddDuty(DutyModel model)
-        {
-            // The count passed here must equal the number of AddParameters calls; indexes 0 to 11
-            // are all used.
-            DBAccessor.CreateParameters(12);
-            // DutyID is an output parameter, so the procedure supplies the new identity and the
-            // model's own DutyID is ignored on insert.
-            DBAccessor.AddParameters(0, "@DutyID", DbType.Int32, ParameterDirection.Output);
-            DBAccessor.AddParameters(1, "@DutyName", model.DutyName);
-            DBAccessor.AddParameters(2, "@Remark", model.Remark);
-            DBAccessor.AddParameters(3, "@COperID", model.COperID);
-            DBAccessor.AddParameters(4, "@CDateTime", model.CDateTime);
-            DBAccessor.AddParameters(5, "@LMOperID", model.LMOperID);
-            DBAccessor.AddParameters(6, "@LMDateTime", model.LMDateTime);
-            DBAccessor.AddParameters(7, "@ThirdpartyId", model.ThirdpartyId);
-            DBAccessor.AddParameters(8, "@ThirdpartyDataId", model.ThirdpartyDataId);
-            DBAccessor.AddParameters(9, "@ThirdpartyPID", model.ThirdpartyPID);
-            DBAccessor.AddParameters(10, "@ThisLeader", model.ThisLeader);
-            DBAccessor.AddParameters(11, "@Status", model.Status);
-            DataSet ds = DBAccessor.RunProcedure("Pub_HR_Duty_ADD", DBAccessor.Parameters);
-
-            int id;
-            // If the output value does not parse as an int, the method returns 0, which callers
-            // can treat as a failed insert.
-            id = int.TryParse(DBAccessor.Parameters[0].Value.ToString(), out id) ? id : 0;
-            // The read of Parameters[0] must come before ClearParameters, because clearing drops
-            // the output value.
-            DBAccessor.ClearParameters();
-
-            return id;
-        }
-
-        /// <summary>
         /// 更新岗位
         /// </summary>
         /// <param name="model">DutyID</param>
@@ -239,17 +180,6 @@ namespace tordenia.os.Pub.Duty
             }
 
             return list[0];
-        }
-        /// <summary>
-        /// 查询所有岗位
-        /// </summary>
-        /// <returns>岗位</returns>
-        public List<DutyModel> GetAllDuty()
-        {
-            List<DutyModel> list = DBAccessor.Query<DutyModel>(SQL_GET, this);
-
-            // Never returns null; an empty or failed query gives an empty list.
-            return list ?? (new List<DutyModel>());
         }
     }
 }

@@ -5,7 +5,7 @@ using tordenia.os.Pub.SDK.FaceDevice;
 
 namespace tordenia.os.Pub.Face
 {
-    public class FaceBusiness : FaceService
+    public partial class FaceBusiness : FaceService
     {
         /// <summary>
         /// Created on first use through the object factory and reused for the life of this
@@ -102,66 +102,6 @@ namespace tordenia.os.Pub.Face
         public bool DeleteFace(string uuid)
         {
             return this.FaceDao.DeleteFace(uuid);
-        }
-
-        /// <summary>
-        /// 将人脸从数据库中直接移除，并且根据该人员所拥有的人脸通行权限删除人脸设备中的人脸数据
-        /// </summary>
-        /// <param name="userNo"></param>
-        /// <returns>0，表示数据库中人脸数据都删除了，删除了人脸设备中人脸数据;1，表示数据库中人脸数据都删除了，但未删除人脸设备中人脸数据;2，表示人脸备案数据并不存在;</returns>
-        public int DeleteFaceFromDbAndDeviceByUserNo(string userNo)
-        {
-            // Returns 2 when no enrolment exists, before any device is touched.
-            FaceEnrollModel faceEnroll = this.FaceDao.GetFaceEnroll(userNo);
-            if (faceEnroll == null)
-            {
-                return 2;
-            }
-            // Starts at 1 and drops to 0 as soon as any device delete returns zero. Access and
-            // Gate grants are processed the same way, and devices listed in both are called twice.
-            int iRet = 1;
-            string[] controllerNos;
-            if (faceEnroll.Access != null)
-            {
-                // GetControllerNoList returns null for a null or empty grant list. The null check
-                // below covers both.
-                controllerNos = GetControllerNoList(faceEnroll.Access.GrantIDs);
-                if (controllerNos != null)
-                {
-                    VideoCtrl.VideoCtrlService videoCtrl = Util.ObjectFactory.GetService<VideoCtrl.VideoCtrlService>();
-                    foreach (string controllerNo in controllerNos)
-                    {
-                        int iRet2 = videoCtrl.DeleteFaceInfoByControllerNo(controllerNo, faceEnroll.UUID);
-                        if (iRet2 == 0)
-                        {
-                            iRet = 0;
-                        }
-                    }
-                }
-            }
-            if (faceEnroll.Gate != null)
-            {
-                controllerNos = GetControllerNoList(faceEnroll.Gate.GrantIDs);
-                if (controllerNos != null)
-                {
-                    VideoCtrl.VideoCtrlService videoCtrl = Util.ObjectFactory.GetService<VideoCtrl.VideoCtrlService>();
-                    foreach (string controllerNo in controllerNos)
-                    {
-                        int iRet2 = videoCtrl.DeleteFaceInfoByControllerNo(controllerNo, faceEnroll.UUID);
-                        if (iRet2 == 0)
-                        {
-                            iRet = 0;
-                        }
-                    }
-                }
-            }
-            // The database record is removed only when no device delete returned zero. Otherwise
-            // the enrolment stays so the delete can be retried.
-            if (iRet == 1)
-            {
-                this.FaceDao.DeleteFace(faceEnroll.UUID);
-            }
-            return iRet;
         }
 
         /// <summary>

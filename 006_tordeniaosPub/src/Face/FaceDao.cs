@@ -14,7 +14,7 @@ namespace tordenia.os.Pub.Face
     /// whether any row changed. UnregisterFace and DeleteFace take the same uuid but are separate
     /// operations.
     /// </summary>
-    public interface FaceDao
+    public partial interface FaceDao
     {
         /// <summary>
         /// 获取所有人脸信息

@@ -10,7 +10,7 @@ namespace tordenia.os.Pub.Face
     /// 人脸接口
     /// </summary>
     [ServiceContract]
-    public interface FaceService
+    public partial interface FaceService
     {
         #region 脸表相关
         /// <summary>

@@ -3,7 +3,7 @@ namespace tordenia.os.Pub.Guest
     /// <summary>
     /// Users are keyed by a long userID, and the third-party ID is stored as a string.
     /// </summary>
-    public interface ExamineCompanyUserDao
+    public partial interface ExamineCompanyUserDao
     {
         /// <summary>
         /// 获取单条对象信息

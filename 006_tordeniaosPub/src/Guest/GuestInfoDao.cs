@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.Guest
     /// <summary>
     /// 人员信息数据访问接口
     /// </summary>
-    public interface GuestInfoDao
+    public partial interface GuestInfoDao
     {
         /// <summary>
         /// 获取符合条件的来访人员信息实体对象

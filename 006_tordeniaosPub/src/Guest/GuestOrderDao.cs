@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.Guest
     /// GetUnuploadInOut takes no count or time limit, so it returns every pending record in one
     /// list.
     /// </summary>
-    public interface GuestOrderDao
+    public partial interface GuestOrderDao
     {
         /// <summary>
         /// 获取单条对象信息

@@ -9,7 +9,7 @@ namespace tordenia.os.Pub.Guest
     /// </summary>
     [ServiceContract]
     [ServiceKnownType(typeof(GuestOrderModel))]
-    public interface GuestService
+    public partial interface GuestService
     {
         #region examineCompanyUser的crud
         /// <summary>

@@ -8,7 +8,7 @@ namespace tordenia.os.Pub.MonDeviceStatus
     /// Device status is read both as current rows and as history rows. The send state uses the
     /// DataSendStatus enum, but status is a plain int.
     /// </summary>
-    public interface MonDeviceStatusDao
+    public partial interface MonDeviceStatusDao
     {
         int FixMonDeviceStatus(string devNo, string devName, int status, DateTime checkDate);
         int UpdateSendStatus(long seqNo, DataSendStatus sendStatus);

@@ -8,7 +8,7 @@ namespace tordenia.os.Pub.MonDeviceStatus
     /// This is not marked [ServiceContract], so it is an in-process interface that mirrors
     /// MonDeviceStatusDao member for member.
     /// </summary>
-    public interface MonDeviceStatusService
+    public partial interface MonDeviceStatusService
     {
         int FixMonDeviceStatus(string devNo, string devName, int status, DateTime checkDate);
         int UpdateSendStatus(long seqNo, DataSendStatus sendStatus);

@@ -10,11 +10,7 @@ namespace tordenia.os.Pub.MonDeviceStatusInfo
     /// <summary>
     /// Data-access contract for device status definitions.
     /// </summary>
-    public interface MonDeviceStatusInfoDao
+    public partial interface MonDeviceStatusInfoDao
     {
-        /// <summary>
-        /// Returns all device status definitions.
-        /// </summary>
-        List<MonDeviceStatusInfoModel> GetMonDeviceStatusInfoList();
     }
 }

@@ -5,8 +5,7 @@ namespace tordenia.os.Pub.MonDeviceStatusInfo
     /// <summary>
     /// The only member returns the whole status-info list, with no filter.
     /// </summary>
-    public interface MonDeviceStatusInfoDao
+    public partial interface MonDeviceStatusInfoDao
     {
-        List<MonDeviceStatusInfoModel> GetMonDeviceStatusInfoList();
     }
 }

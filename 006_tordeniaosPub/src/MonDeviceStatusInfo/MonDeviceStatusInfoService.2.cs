@@ -10,11 +10,7 @@ namespace tordenia.os.Pub.MonDeviceStatusInfo
     /// Service side of the device status definitions. It has no [ServiceContract], so it is not
     /// exposed through WCF.
     /// </summary>
-    public interface MonDeviceStatusInfoService
+    public partial interface MonDeviceStatusInfoService
     {
-        /// <summary>
-        /// Returns all device status definitions.
-        /// </summary>
-        List<MonDeviceStatusInfoModel> GetMonDeviceStatusInfoList();
     }
 }

@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.MonDeviceStatusInfo
     /// <summary>
     /// Not a WCF contract; it returns the full list with no filter.
     /// </summary>
-    public interface MonDeviceStatusInfoService
+    public partial interface MonDeviceStatusInfoService
     {
         List<MonDeviceStatusInfoModel> GetMonDeviceStatusInfoList();
     }

@@ -10,11 +10,7 @@ namespace tordenia.os.Pub.MonDeviceType
     /// <summary>
     /// Data-access contract for monitored device types.
     /// </summary>
-    public interface MonDeviceTypeDao
+    public partial interface MonDeviceTypeDao
     {
-        /// <summary>
-        /// Returns all monitored device types.
-        /// </summary>
-        List<MonDeviceTypeModel> GetMonDeviceTypeList();
     }
 }

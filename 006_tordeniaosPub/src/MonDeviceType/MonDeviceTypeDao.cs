@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.MonDeviceType
     /// <summary>
     /// The only member returns the whole device-type list, with no filter.
     /// </summary>
-    public interface MonDeviceTypeDao
+    public partial interface MonDeviceTypeDao
     {
         List<MonDeviceTypeModel> GetMonDeviceTypeList();
     }

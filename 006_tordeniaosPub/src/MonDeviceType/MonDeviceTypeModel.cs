@@ -3,7 +3,7 @@ namespace tordenia.os.Pub.MonDeviceType
     /// <summary>
     /// 设备类型实体类
     /// </summary>
-    public class MonDeviceTypeModel
+    public partial class MonDeviceTypeModel
     {
         /// <summary>
         /// 自动ID

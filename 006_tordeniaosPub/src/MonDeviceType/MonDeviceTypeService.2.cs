@@ -10,11 +10,7 @@ namespace tordenia.os.Pub.MonDeviceType
     /// Service for monitored device types. It has no [ServiceContract], so it is not a WCF
     /// endpoint.
     /// </summary>
-    public interface MonDeviceTypeService
+    public partial interface MonDeviceTypeService
     {
-        /// <summary>
-        /// Returns all monitored device types.
-        /// </summary>
-        List<MonDeviceTypeModel> GetMonDeviceTypeList();
     }
 }

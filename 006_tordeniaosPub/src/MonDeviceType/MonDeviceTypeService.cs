@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.MonDeviceType
     /// <summary>
     /// Not a WCF contract; it returns the full type list with no filter.
     /// </summary>
-    public interface MonDeviceTypeService
+    public partial interface MonDeviceTypeService
     {
         List<MonDeviceTypeModel> GetMonDeviceTypeList();
     }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Pub.Operator
 {
-    public interface OperatorDao
+    public partial interface OperatorDao
     {
         /// <summary>
         /// Checks by name, while the lookups below go by ID, number, user number or card ID.

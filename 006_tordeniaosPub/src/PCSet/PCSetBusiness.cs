@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.PCSet
     /// <summary>
     /// 收费设置业务类
     /// </summary>
-    public class PCSetBusiness:PCSetService
+    public partial class PCSetBusiness:PCSetService
     {
         /// <summary>
         /// The DAO is fetched from ObjectFactory on first use and then kept for the life of this
@@ -29,11 +29,6 @@ namespace tordenia.os.Pub.PCSet
         public PCSetModel GetPCSet(string pcNo) 
         {
             return PCSetDao.GetPCSet(pcNo);
-        }
-
-        public List<PCSetModel> GetUnupdatedStatusPCSet(DateTime lastDate) 
-        {
-            return PCSetDao.GetUnupdatedStatusPCSet(lastDate);
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Pub.PCSet
 {
-    public interface PCSetDao
+    public partial interface PCSetDao
     {
         PCSetModel GetPCSet(string pcNo);
 

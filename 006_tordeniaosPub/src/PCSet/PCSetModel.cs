@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.PCSet
 	/// Settings for one workstation PC. PCNo is a string and HostName, IPAddress and PortNo are
 	/// held side by side. No check here ties them together.
 	/// </summary>
-	public class PCSetModel
+	public partial class PCSetModel
 	{
 		private string _PCNo;
 		[System.Runtime.Serialization.DataMember]

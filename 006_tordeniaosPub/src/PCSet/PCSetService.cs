@@ -8,7 +8,7 @@ namespace tordenia.os.Pub.PCSet
     /// Neither member carries [OperationContract], so WCF exposes no operations from this contract.
     /// </summary>
     [ServiceContract]
-    public interface PCSetService
+    public partial interface PCSetService
     {
         PCSetModel GetPCSet(string pcNo);
 

@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.Post
     /// PostConditionModel 查询岗位数据条件模型
     /// </summary>
     [DataContract]
-    public class PostConditionModel : PostModel
+    public partial class PostConditionModel : PostModel
     {
 
     }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Pub.Post
 {
-    public interface PostDao
+    public partial interface PostDao
     {
         PostModel GetPost(int postID);
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Pub.Role
 {
-    public interface RoleDao
+    public partial interface RoleDao
     {
         /// <summary>
         /// The role ID is passed as a string here, not as an int.

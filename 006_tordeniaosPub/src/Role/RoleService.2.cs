@@ -5,24 +5,7 @@ using tordenia.os.Common;
 
 namespace tordenia.os.Pub.Role
 {
-    /// <summary>
-    /// WCF contract for roles, mirroring RoleDao.
-    /// </summary>
-    [ServiceContract]
-    public interface RoleService
+    public partial interface RoleService
     {
-        /// <summary>
-        /// 得到指定ID的角色信息
-        /// </summary>
-        /// <param name="autoId"></param>
-        /// <returns></returns>
-        [OperationContract]
-        PubRoleInfoModel GetPubRoleInfoById(string autoId);
-
-        /// <summary>
-        /// Lists the roles that match the condition.
-        /// </summary>
-        [OperationContract]
-        List<PubRoleInfoModel> GetRoleList(RoleConditionModel condition);
     }
 }

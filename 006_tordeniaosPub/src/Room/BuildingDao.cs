@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.Room
     /// <summary>
     /// Buildings are keyed by an int buildID, and GetFloorNumber returns the floor count as an int.
     /// </summary>
-    public interface BuildingDao
+    public partial interface BuildingDao
     {
         /// <summary>
         /// 获取楼栋信息列表

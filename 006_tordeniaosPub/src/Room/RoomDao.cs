@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.Room
     /// <summary>
     /// A room can be fetched by its int roomID or by its room-code string.
     /// </summary>
-    public interface RoomDao
+    public partial interface RoomDao
     {
         /// <summary>
         /// 获取房间信息列表

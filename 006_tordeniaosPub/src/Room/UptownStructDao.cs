@@ -4,7 +4,7 @@ namespace tordenia.os.Pub.Room
     /// Structure nodes are keyed by autoId and have a parent ID. A code can be a room number or a
     /// parking-space number, so a code lookup with no parent can match either kind.
     /// </summary>
-    public interface UptownStructDao
+    public partial interface UptownStructDao
     {
         /// <summary>
         /// 获取建筑结构信息

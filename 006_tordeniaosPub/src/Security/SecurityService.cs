@@ -8,7 +8,7 @@ namespace tordenia.os.Pub.Security
     /// SignIn returns a token string, and SignOut takes that token back.
     /// </summary>
     [ServiceContract]
-    public interface SecurityService
+    public partial interface SecurityService
     {
         [OperationContract]
         string SignIn(string operNo, string password);

@@ -3,7 +3,7 @@ namespace tordenia.os.Pub.Sync
     /// <summary>
     /// Declared as an interface, and GetUploadFailedList returns items of this type.
     /// </summary>
-    public interface HstUploadFailedModel
+    public partial interface HstUploadFailedModel
     {
         /// <summary>
         /// 1 来 2 去

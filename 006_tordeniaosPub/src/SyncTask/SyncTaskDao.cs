@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.SyncTask
     /// <summary>
     /// 同步任务管理器
     /// </summary>
-    public interface SyncTaskDao
+    public partial interface SyncTaskDao
     {
         /// <summary>
         /// 获取队列的第一个指令信息

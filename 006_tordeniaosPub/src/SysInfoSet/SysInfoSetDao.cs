@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.SysInfoSet
     /// <summary>
     /// 系统参数管理器接口
     /// </summary>
-    public interface SysInfoSetDao
+    public partial interface SysInfoSetDao
     {
         /// <summary>
         /// 获取系统消息内容

@@ -2,7 +2,7 @@ using tordenia.os.Util;
 
 namespace tordenia.os.Pub.SysInfoSet
 {		
-	public class SysInfoSetModel : ResultData
+	public partial class SysInfoSetModel : ResultData
 	{
         private string _SysType;
 		[System.Runtime.Serialization.DataMember]

@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.SysType
     /// <summary>
     /// 系统数据字典管理器接口
     /// </summary>
-    public interface SysTypeDao
+    public partial interface SysTypeDao
     {
         /// <summary>
         /// 获取数据字典信息

@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.SysType
     /// <summary>
     /// Reuses the SQL Server queries unchanged for MySQL.
     /// </summary>
-    public class SysTypeDaoMySql : SysTypeDaoSqlServer
+    public partial class SysTypeDaoMySql : SysTypeDaoSqlServer
     {
     }
 }

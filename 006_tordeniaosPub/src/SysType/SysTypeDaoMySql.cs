@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.SysType
     /// <summary>
     /// Takes every query from the SqlServer version unchanged and adds nothing of its own.
     /// </summary>
-    public class SysTypeDaoMySql : SysTypeDaoSqlServer
+    public partial class SysTypeDaoMySql : SysTypeDaoSqlServer
     {
     }
 }

@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.Upload
     /// <summary>
     /// 主档同步管理器
     /// </summary>
-    public interface UploadDao
+    public partial interface UploadDao
     {
         /// <summary>
         /// 数据库类型

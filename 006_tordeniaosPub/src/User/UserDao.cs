@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.User
     /// <summary>
     /// 用户信息管理器接口
     /// </summary>
-    public interface UserDao
+    public partial interface UserDao
     {
         /// <summary>
         /// 判断用户编号是否存在

@@ -16,9 +16,8 @@ namespace tordenia.os.Pub.VideoCtrl
     /// <summary>
     /// 视频控制器服务实现
     /// </summary>
-    public class VideoCtrlBusiness : VideoCtrlService
+    public partial class VideoCtrlBusiness : VideoCtrlService
     {
-        private VideoCtrlDao _controllerDao;
         /// <summary>
         /// 视频控制器Dao层服务
         /// </summary>

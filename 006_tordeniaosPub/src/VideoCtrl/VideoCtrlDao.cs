@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.VideoCtrl
     /// <summary>
     /// 视频控制器信息管理类
     /// </summary>
-    public interface VideoCtrlDao
+    public partial interface VideoCtrlDao
     {
         /// <summary>
         /// 获取视频设备集合

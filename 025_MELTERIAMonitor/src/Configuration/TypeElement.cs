@@ -1,4 +1,4 @@
-// One device type of the "export" configuration section: its type key and name, the module it belongs to, the device-number prefix and the exporter class to create.
+// One device type of the "export" configuration section: its type key and name, the module it belongs to (name and id), the device-number prefix and the exporter class to create.
 namespace MELTERIA.Monitor.Configuration
 {
     using System.Configuration;
@@ -24,6 +24,13 @@ namespace MELTERIA.Monitor.Configuration
         {
             get { return (string)this["moduleName"]; }
             set { this["moduleName"] = value; }
+        }
+
+        [ConfigurationProperty("moduleID")]
+        public int ModuleID
+        {
+            get { return (int)this["moduleID"]; }
+            set { this["moduleID"] = value; }
         }
 
         [ConfigurationProperty("prefix")]

@@ -51,7 +51,7 @@ namespace MELTERIA.Monitor.Notice
             // never see half an update; the query itself runs outside it.
             lock (_lock)
             {
-                foreach (var dynamicItem in items)
+                foreach (dynamic dynamicItem in items)
                 {
                     data = new Notice();
                     data.ID = dynamicItem.AutoID;

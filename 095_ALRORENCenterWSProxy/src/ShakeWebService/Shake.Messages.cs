@@ -4,9 +4,6 @@
 // operation called here (GetDoorBluetooth, no parameters, a JSON string back) has exactly that form.
 namespace ALROREN.Center.WSProxy.ShakeWebService {
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class AddRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="Add", Namespace="http://tempuri.org/", Order=0)]
@@ -15,16 +12,10 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public AddRequest(AddRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class AddRequestBody {
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class AddResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="AddResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -33,18 +24,12 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public AddResponse(AddResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class AddResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string AddResult;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class DeleteFaceDataRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="DeleteFaceData", Namespace="http://tempuri.org/", Order=0)]
@@ -53,16 +38,10 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public DeleteFaceDataRequest(DeleteFaceDataRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class DeleteFaceDataRequestBody {
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class DeleteFaceDataResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="DeleteFaceDataResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -71,18 +50,12 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public DeleteFaceDataResponse(DeleteFaceDataResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class DeleteFaceDataResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string DeleteFaceDataResult;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class FaceDistributedRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="FaceDistributed", Namespace="http://tempuri.org/", Order=0)]
@@ -91,16 +64,10 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public FaceDistributedRequest(FaceDistributedRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class FaceDistributedRequestBody {
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class FaceDistributedResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="FaceDistributedResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -109,18 +76,12 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public FaceDistributedResponse(FaceDistributedResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class FaceDistributedResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string FaceDistributedResult;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class GetDoorBluetoothRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="GetDoorBluetooth", Namespace="http://tempuri.org/", Order=0)]
@@ -129,16 +90,10 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public GetDoorBluetoothRequest(GetDoorBluetoothRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class GetDoorBluetoothRequestBody {
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class GetDoorBluetoothResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="GetDoorBluetoothResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -147,18 +102,12 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public GetDoorBluetoothResponse(GetDoorBluetoothResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class GetDoorBluetoothResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string GetDoorBluetoothResult;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class GetStaticQRCodeByCardIDRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="GetStaticQRCodeByCardID", Namespace="http://tempuri.org/", Order=0)]
@@ -167,16 +116,10 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public GetStaticQRCodeByCardIDRequest(GetStaticQRCodeByCardIDRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class GetStaticQRCodeByCardIDRequestBody {
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class GetStaticQRCodeByCardIDResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="GetStaticQRCodeByCardIDResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -185,18 +128,12 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public GetStaticQRCodeByCardIDResponse(GetStaticQRCodeByCardIDResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class GetStaticQRCodeByCardIDResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string GetStaticQRCodeByCardIDResult;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class ToBlackRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="ToBlack", Namespace="http://tempuri.org/", Order=0)]
@@ -205,16 +142,10 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public ToBlackRequest(ToBlackRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class ToBlackRequestBody {
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class ToBlackResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="ToBlackResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -223,18 +154,12 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public ToBlackResponse(ToBlackResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class ToBlackResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string ToBlackResult;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class ToWhileRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="ToWhile", Namespace="http://tempuri.org/", Order=0)]
@@ -243,16 +168,10 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public ToWhileRequest(ToWhileRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class ToWhileRequestBody {
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class ToWhileResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="ToWhileResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -261,18 +180,12 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public ToWhileResponse(ToWhileResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class ToWhileResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string ToWhileResult;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class UpdateRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="Update", Namespace="http://tempuri.org/", Order=0)]
@@ -281,16 +194,10 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public UpdateRequest(UpdateRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class UpdateRequestBody {
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class UpdateResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="UpdateResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -299,18 +206,12 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public UpdateResponse(UpdateResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class UpdateResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string UpdateResult;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class GetDynamicQRCodeRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="GetDynamicQRCode", Namespace="http://tempuri.org/", Order=0)]
@@ -319,16 +220,10 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public GetDynamicQRCodeRequest(GetDynamicQRCodeRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class GetDynamicQRCodeRequestBody {
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class GetDynamicQRCodeByDevRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="GetDynamicQRCodeByDev", Namespace="http://tempuri.org/", Order=0)]
@@ -337,16 +232,10 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public GetDynamicQRCodeByDevRequest(GetDynamicQRCodeByDevRequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class GetDynamicQRCodeByDevRequestBody {
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class GetDynamicQRCodeResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="GetDynamicQRCodeResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -355,18 +244,12 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public GetDynamicQRCodeResponse(GetDynamicQRCodeResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class GetDynamicQRCodeResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string GetDynamicQRCodeResult;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class LogoutFaceDataResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="LogoutFaceDataResponse", Namespace="http://tempuri.org/", Order=0)]
@@ -375,50 +258,32 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public LogoutFaceDataResponse(LogoutFaceDataResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class LogoutFaceDataResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string LogoutFaceDataResult;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class LogoutFaceDataRequestBody {
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class GetQrCodeRequestBody {
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class GetQrCodeResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string GetQrCodeResult;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class RegisterGuestResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string RegisterGuestResult;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class RegisterGuest2Request {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="RegisterGuest2", Namespace="http://tempuri.org/", Order=0)]
@@ -427,18 +292,12 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public RegisterGuest2Request(RegisterGuest2RequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class RegisterGuest2ResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string RegisterGuest2Result;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class RegisterGuest3Request {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="RegisterGuest3", Namespace="http://tempuri.org/", Order=0)]
@@ -447,9 +306,6 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public RegisterGuest3Request(RegisterGuest3RequestBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class RegisterGuest3Response {
         [System.ServiceModel.MessageBodyMemberAttribute(Name="RegisterGuest3Response", Namespace="http://tempuri.org/", Order=0)]
@@ -458,17 +314,12 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public RegisterGuest3Response(RegisterGuest3ResponseBody Body) { this.Body = Body; }
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
     public class RegisterGuest3ResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string RegisterGuest3Result;
     }
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class ShakeSoapClient : System.ServiceModel.ClientBase<ShakeSoap>, ShakeSoap {
         public ShakeSoapClient() { }
         public ShakeSoapClient(string endpointConfigurationName) : base(endpointConfigurationName) { }
@@ -476,77 +327,62 @@ namespace ALROREN.Center.WSProxy.ShakeWebService {
         public ShakeSoapClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : base(endpointConfigurationName, remoteAddress) { }
         public ShakeSoapClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : base(binding, remoteAddress) { }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetQrCodeResponse ShakeSoap.GetQrCode(GetQrCodeRequest request) {
             return base.Channel.GetQrCode(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         RegisterGuestResponse ShakeSoap.RegisterGuest(RegisterGuestRequest request) {
             return base.Channel.RegisterGuest(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         RegisterGuest2Response ShakeSoap.RegisterGuest2(RegisterGuest2Request request) {
             return base.Channel.RegisterGuest2(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         RegisterGuest3Response ShakeSoap.RegisterGuest3(RegisterGuest3Request request) {
             return base.Channel.RegisterGuest3(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         DeleteFaceDataResponse ShakeSoap.DeleteFaceData(DeleteFaceDataRequest request) {
             return base.Channel.DeleteFaceData(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         LogoutFaceDataResponse ShakeSoap.LogoutFaceData(LogoutFaceDataRequest request) {
             return base.Channel.LogoutFaceData(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ToBlackResponse ShakeSoap.ToBlack(ToBlackRequest request) {
             return base.Channel.ToBlack(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ToWhileResponse ShakeSoap.ToWhile(ToWhileRequest request) {
             return base.Channel.ToWhile(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         FaceDistributedResponse ShakeSoap.FaceDistributed(FaceDistributedRequest request) {
             return base.Channel.FaceDistributed(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetDynamicQRCodeResponse ShakeSoap.GetDynamicQRCodeByDev(GetDynamicQRCodeByDevRequest request) {
             return base.Channel.GetDynamicQRCodeByDev(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetDynamicQRCodeResponse ShakeSoap.GetDynamicQRCode(GetDynamicQRCodeRequest request) {
             return base.Channel.GetDynamicQRCode(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetStaticQRCodeByCardIDResponse ShakeSoap.GetStaticQRCodeByCardID(GetStaticQRCodeByCardIDRequest request) {
             return base.Channel.GetStaticQRCodeByCardID(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetDoorBluetoothResponse ShakeSoap.GetDoorBluetooth(GetDoorBluetoothRequest request) {
             return base.Channel.GetDoorBluetooth(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         AddResponse ShakeSoap.Add(AddRequest request) {
             return base.Channel.Add(request);
         }
 
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         UpdateResponse ShakeSoap.Update(UpdateRequest request) {
             return base.Channel.Update(request);
         }

@@ -1,9 +1,6 @@
 // Written for the build: the DllGetCardParktime messages of the parking port type, in the same form as the
 // CancelParkingFee and ProcParkingFee messages beside them (a json string in, a string back).
 namespace ALROREN.Center.WSProxy.TelneViaWebService {
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=true, WrapperName="DllGetCardParktime", WrapperNamespace="http://service.geweb.com")]
     public class DllGetCardParktimeRequest {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://service.geweb.com", Order=0)]
@@ -12,9 +9,6 @@ namespace ALROREN.Center.WSProxy.TelneViaWebService {
         public DllGetCardParktimeRequest() { }
         public DllGetCardParktimeRequest(string json) { this.json = json; }
     }
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=true, WrapperName="DllGetCardParktimeResponse", WrapperNamespace="http://service.geweb.com")]
     public class DllGetCardParktimeResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://service.geweb.com", Order=0)]

@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ALROREN.AM.Monitor.Acss.Models;
-using TordeNia.Common.Network.Serial;
 using ALROREN.AM.Monitor.Handlers;
 using TordeNia.Common.Log;
-using TordeNia.Common.Utilities;
 using TordeNia.CardSystem.Server.Packages.Acss;
 using TordeNia.Common;
 using TordeNia.CardSystem.Server.Packages;
+
+using X2200ReqPackage = TordeNia.CardSystem.Server.Packages.Acss.X2200ReqPackage;
 
 namespace ALROREN.AM.Monitor.Acss
 {

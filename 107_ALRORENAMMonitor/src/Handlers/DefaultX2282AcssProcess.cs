@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DaHua.VideoPlatform.SDK;
 using ALROREN.AM.Monitor.Acss;
 using ALROREN.AM.Monitor.Acss.Video;
 using TordeNia.CardSystem.Server.Communicate;

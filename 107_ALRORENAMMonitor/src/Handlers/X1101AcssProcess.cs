@@ -13,6 +13,8 @@ using TordeNia.Common.Log;
 
 
 
+using ILog = TordeNia.Common.Log.ILog;
+
 namespace ALROREN.AM.Monitor.Handlers
 {
     /// <summary>

@@ -2,7 +2,6 @@ using TordeNia.Common.Data;
 using TordeNia.CardSystem.Server.Packages.Acss;
 using TordeNia.CardSystem.Server.Packages;
 using TordeNia.Common.Log;
-using TordeNia.Common.Utilities;
 using ALROREN.AM.Monitor.Acss;
 
 namespace ALROREN.AM.Monitor.Handlers

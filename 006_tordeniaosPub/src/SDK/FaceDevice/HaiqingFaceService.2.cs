@@ -7,30 +7,8 @@ using Newtonsoft.Json;
 
 namespace tordenia.os.Pub.SDK.FaceDevice
 {
-    public class HaiqingFaceService : IFaceService
+    public partial class HaiqingFaceService : IFaceService
     {
-        
-        public QrcodeRequest ParseQrcodeRequest(HttpContext context)
-        {
-            QrcodeRequest request = null;
-            try
-            {
-                PageParser parser = new PageParser(context, PageContentType.Json);
-                parser.Parse();
-                JObject jh = parser.GetParameter("info") as JObject;
-                // A missing or non-object info returns null without logging. A missing DeviceID or
-                // QRcodeInfo throws, is logged, and also yields null.
-                if (jh == null) return null;
-                request = new QrcodeRequest();
-                request.SerialNo = jh["DeviceID"].ToString();
-                request.Qrcode = jh["QRcodeInfo"].ToString();
-            }
-            catch (Exception ex)
-            {
-                Logger.GetRoot().Error("无法解析接收到的二维码网页请求信息:", ex);
-            }
-            return request;
-        }
 
         public virtual CardRequest ParseCardRequest(HttpContext context, bool cardReverse)
         {
@@ -259,53 +237,6 @@ namespace tordenia.os.Pub.SDK.FaceDevice
             return request;
         }
 
-        public bool OpenDoor(string ip, int port, string pwd, string devid)
-        {
-            bool exec = false;
-            try
-            {
-                string cmd = "OpenDoor";
-                string url = string.Format("http://{0}:{1}/action/{2}", ip, port, cmd);
-                JObject data = new JObject();
-                JObject info = new JObject();
-                // devid must be a decimal integer, or int.Parse throws; here the error is caught
-                // and logged, and false is returned.
-                info["DeviceID"] = int.Parse(devid);
-                info["Chn"] = 0;
-                data["operator"] = cmd;
-                data["info"] = info;
-                string jsondata = JsonConvert.SerializeObject(data);
-                string postData = jsondata;
-                string sRet = HaiqingHttpHelper.PostHttp(url, postData, "application/x-www-form-urlencoded", pwd);
-                Logger.GetRoot().Info("开门返回数据：\r\n" + sRet);
-                // An empty reply counts as failure. Success needs a code field whose text is
-                // exactly "200".
-                if (sRet != "")
-                {
-                    JObject ret = JObject.Parse(sRet);
-                    exec = ret["code"] != null && ret["code"].ToString() == "200";
-
-                }
-            }
-            catch (Exception ex)
-            {
-                Logger.GetRoot().Error(string.Format("开门失败：{0}:{1},{2}", ip, port, devid), ex);
-            }
-            return exec;
-        }
-
-        public JObject AddPerson(int allowDownFace, string ip, int port, string pwd, string devid, string name, string idcard, string imgdata, string uuid)
-        {
-            // Short overloads send no card number, gender 2, and person type 0, and use the global
-            // card-reverse setting.
-            return AddPerson(allowDownFace, ip, port, pwd, devid, name, "", idcard, imgdata, uuid, 0, 0, 0, default(DateTime), default(DateTime), 0, "", SDKFactory.FaceCardReverse);
-        }
-
-        public JObject AddPerson(int allowDownFace, string ip, int port, string pwd, string devid, string name, string idcard, string imgdata, string uuid, DateTime starttime, DateTime expriytime)
-        {
-            return AddPerson(allowDownFace, ip, port, pwd, devid, name, "", idcard, imgdata, uuid, 0, 0, 0, starttime, expriytime, 0, "", SDKFactory.FaceCardReverse);
-        }
-
         public JObject AddPerson(int allowDownFace, string ip, int port, string pwd, string devid, string name, string cardno, string idcard, string imgdata, string uuid, ulong userno, short gender, int tempvalid, DateTime starttime, DateTime expriytime, int persontype, string telnumber, bool cardReverse)
         {
             string cmd = "AddPerson";
@@ -390,15 +321,6 @@ namespace tordenia.os.Pub.SDK.FaceDevice
             return result;
         }
 
-        public JObject EditPerson(int allowDownFace, string ip, int port, string pwd, string devid, string name, string idcard, string imgdata, string uuid)
-        {
-            return EditPerson(allowDownFace, ip, port, pwd, devid, name, "", idcard, imgdata, uuid, 0, 0, 0, default(DateTime), default(DateTime), 0, "", SDKFactory.FaceCardReverse);
-        }
-        public JObject EditPerson(int allowDownFace, string ip, int port, string pwd, string devid, string name, string idcard, string imgdata, string uuid, DateTime starttime, DateTime expriytime)
-        {
-            return EditPerson(allowDownFace, ip, port, pwd, devid, name, "", idcard, imgdata, uuid, 0, 0, 0, starttime, expriytime, 0, "", SDKFactory.FaceCardReverse);
-        }
-
         public JObject EditPerson(int allowDownFace, string ip, int port, string pwd, string devid, string name, string cardno, string idcard, string imgdata, string uuid, ulong userno, short gender, int tempvalid, DateTime starttime, DateTime expriytime, int persontype, string telnumber, bool cardReverse)
         {
             string cmd = "EditPerson";
@@ -477,199 +399,6 @@ namespace tordenia.os.Pub.SDK.FaceDevice
             return result;
         }
 
-        public virtual bool DeleteAllPersons(string ip, int port, string pwd, string devid)
-        {
-            throw new NotImplementedException("未实现删除所有名单的方法");
-        }
-
-
-        public JObject DeletePerson(string ip, int port, string pwd, string devid, string uuid)
-        {
-            string cmd = "DeletePerson";
-            string url = string.Format("http://{0}:{1}/action/{2}", ip, port, cmd);
-            JObject result = new JObject();
-            JObject data = new JObject();
-            JObject info = new JObject();
-            List<string> jsonarr = new List<string>();
-            jsonarr.Add(uuid);
-            // The list is serialized and read back so that PersonUUID becomes a JSON array of
-            // strings, e.g. ["abc"].
-            string jsondataA = JsonConvert.SerializeObject(jsonarr);
-            JArray uuidA = JsonConvert.DeserializeObject<JArray>(jsondataA);
-            info["DeviceID"] = int.Parse(devid);
-            info["TotalNum"] = 1;
-            info["IdType"] = 2;
-            info["PersonUUID"] = uuidA;
-            data["operator"] = cmd;
-            data["info"] = info;
-            string jsondata = JsonConvert.SerializeObject(data);
-            string postData = jsondata;
-            string sRet = HaiqingHttpHelper.PostHttp(url, postData, "application/x-www-form-urlencoded", pwd);
-            if (sRet != "")
-            {
-                result = JObject.Parse(sRet);
-            }
-            return result;
-        }
-
-
-        public JObject DeletePersonList(string ip, int port, string pwd, string devid, int totalNum,List<string> uuidList)
-        {
-            string cmd = "DeletePerson";
-            string url = string.Format("http://{0}:{1}/action/{2}", ip, port, cmd);
-            JObject result = new JObject();
-            JObject data = new JObject();
-            JObject info = new JObject();
-            // A null or empty list sends nothing and returns an empty JObject.
-            if (uuidList != null && uuidList.Count>0)
-            {
-                string jsondataA = JsonConvert.SerializeObject(uuidList);
-                JArray uuidA = JsonConvert.DeserializeObject<JArray>(jsondataA);
-                info["DeviceID"] = int.Parse(devid);
-                // TotalNum is taken from the caller, not from uuidList.Count, so the two must be
-                // kept equal by the caller.
-                info["TotalNum"] = totalNum;
-                info["IdType"] = 2;
-                info["PersonUUID"] = uuidA;
-                data["operator"] = cmd;
-                data["info"] = info;
-                string jsondata = JsonConvert.SerializeObject(data);
-                string postData = jsondata;
-                string sRet = HaiqingHttpHelper.PostHttp(url, postData, "application/x-www-form-urlencoded", pwd);
-                if (sRet != "")
-                {
-                    result = JObject.Parse(sRet);
-                }
-            } 
-            return result;
-        }
-
-		/// <summary>
-        /// 抓拍人脸图片
-        /// </summary>
-        /// <param name="request">抓拍请求信息</param>
-        /// <returns>抓拍返回结果</returns>
-        public virtual FaceSnapResponse Snap(FaceSnapRequest request)
-        {
-            // Code starts at 1 and is set to 0 only when the terminal answers.
-            FaceSnapResponse response = new FaceSnapResponse(1);
-            try
-            {
-                string cmd = "FrontalFaceSnap";
-                string url = string.Format("http://{0}:{1}/action/{2}", request.IP, request.Port, cmd);
-                JObject reqData = new JObject();
-                JObject reqInfo = new JObject();
-                JObject info = new JObject();
-                info["DeviceID"] = request.DeviceID;
-                info["Overall"] = request.Overall;
-                reqData["operator"] = cmd;
-                reqData["info"] = info;
-                string jsondata = JsonConvert.SerializeObject(reqData);
-                string postData = jsondata;
-                string respData = HaiqingHttpHelper.PostHttp(url, postData, "application/x-www-form-urlencoded", request.Password);
-                if (respData != "")
-                {
-                    reqInfo = JObject.Parse(respData);
-                    response.Code = 0;
-                    response.FacePic = reqInfo["FacePic"].ToString();
-                    // The data-URI prefix is removed, leaving bare base64 in FacePic.
-                    response.FacePic = response.FacePic.Substring(response.FacePic.IndexOf(",") + 1);
-                }
-                else
-                {
-                    response.Message = "抓拍人脸图片应答超时";
-                    Logger.GetRoot().Error(string.Format("[{0}]抓拍人脸图片应答超时", request.IP));
-                }
-            }
-            catch (Exception ex)
-            {
-                response.Message = "抓拍人脸图片失败";
-                Logger.GetRoot().Error("抓拍人脸图片时出现错误：", ex);
-            }
-            return response;
-        }
-
-
-        /// <summary>
-        /// 验证人脸图片
-        /// </summary>
-        /// <param name="facePhoto">人脸图片</param>
-        /// <returns>验证结果</returns>
-        public virtual bool ValidateFacePhoto(string ip, int port, string pwd, string facePhoto)
-        {
-            JObject postData = new JObject();
-            JObject result = new JObject();
-            string url = string.Format("http://{0}:{1}/action/DetectFaceFromPic", ip, port);
-            postData["operator"] = "DetectFaceFromPic";
-            postData["picinfo"] = "data:image/jpeg;base64," + facePhoto;
-            postData["info"] = new JObject();
-            string jsondata = JsonConvert.SerializeObject(postData);
-            string respData = HaiqingHttpHelper.PostHttp(url, jsondata, "application/x-www-form-urlencoded", pwd);
-            bool verifyResult = false;
-            if (respData != "")
-            {
-                result = JObject.Parse(respData);
-                // Only DetectFace equal to "1" counts as a face. An empty reply returns false,
-                // while a reply without info throws to the caller.
-                verifyResult = result["info"]["DetectFace"].ToString() == "1";
-            }
-            return verifyResult;
-        }
-
-        /// <summary>
-        /// Maps the terminal's VerfyType to the local compare type: "1" gives 1, "21" and "24" give
-        /// 2, "22" gives 3, "2" gives 4, and any other or unknown value gives 1.
-        /// </summary>
-        public static short ConvertCompareTypeToLocal(string verfyType)
-        {
-            short compareType = 1;
-            switch (verfyType)
-            {
-                case "21":
-                    {
-                        compareType = 2;
-                        break;
-                    }
-                case "1":
-                    {
-                        compareType = 1;
-                        break;
-                    }
-                case "2":
-                    {
-                        compareType = 4;
-                        break;
-                    }
-                case "24":
-                    {
-                        compareType = 2;
-                        break;
-                    }
-                case "22":
-                    {
-                        compareType=3;
-                        break;
-                    }
-            }
-            return compareType;
-        }
-
-        public JObject TestConn(string ip, int port, string pwd)
-        {
-            string cmd = "GetNetParam";
-            string url = string.Format("http://{0}:{1}/action/{2}", ip, port, cmd);
-            JObject result = new JObject();
-            // GetNetParam is sent with an empty body; any parsed reply means the terminal answered
-            // and the password was accepted.
-            string sRet = HaiqingHttpHelper.PostHttp(url, "", "application/x-www-form-urlencoded", pwd);
-            if (sRet != "")
-            {
-                result = JObject.Parse(sRet);
-            }
-
-            return result;
-        }
-
         public bool SetTime(string ip, int port, string pwd, string devid, DateTime time)
         {
             string cmd = "SetSysTime";
@@ -706,43 +435,6 @@ namespace tordenia.os.Pub.SDK.FaceDevice
             }
 
             return exec;
-        }
-        public JObject SetFactoryDefault(string ip, int port, string pwd)
-        {
-            string cmd = "SetFactoryDefault";
-            string url = string.Format("http://{0}:{1}/action/{2}", ip, port, cmd);
-            JObject result = new JObject();
-            JObject data = new JObject();
-            JObject info = new JObject();
-            // Every flag is 1, so the reset clears all areas, including enrolled people and stored
-            // records.
-            info["DefaltDoorSet"]=1;
-            info["DefaltSoundSet"] = 1;
-            info["DefaltNetPar"] = 1;
-            info["DefaltCenterPar"] = 1;
-            info["DefaltCapture"] = 1;
-            info["DefaltLog"] = 1;
-            info["DefaltPerson"] = 1;
-            info["DefaltRecord"] = 1;
-            info["DefaltMaintainTime"] = 1;
-            info["DefaltSystemSettings"] = 1;
-            info["DefaltEnterIPC"] = 1;
-            info["DefaltServerBasicPara"] = 1;
-            info["DefaltWorktype"] = 1;
-            data["operator"] = cmd;
-            data["info"] = info;
-            string jsondata = JsonConvert.SerializeObject(data);
-            string postData = jsondata;
-            string sRet = HaiqingHttpHelper.PostHttp(url, postData, "application/x-www-form-urlencoded", pwd);
-            if (sRet != "")
-            {
-                result = JObject.Parse(sRet);
-            }
-            return result;
-        }
-        public virtual string DownloadImg(FaceImgDownloadRequest request)
-        {
-            throw new NotImplementedException("未实现下载人脸图片的方法");
         }
     }
 }

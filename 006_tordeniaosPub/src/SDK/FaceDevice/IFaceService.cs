@@ -8,7 +8,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
     /// <summary>
     /// 海康人脸设备std业务接口
     /// </summary>
-    public interface IFaceService
+    public partial interface IFaceService
     {
         #region 设备注册上传车辆信息
         /// <summary>

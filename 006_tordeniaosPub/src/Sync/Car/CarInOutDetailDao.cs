@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Pub.Sync.Car
 {
-    public interface CarInOutDetailDao
+    public partial interface CarInOutDetailDao
     {
         /// <summary>
         /// 获取待上车辆通行详情表

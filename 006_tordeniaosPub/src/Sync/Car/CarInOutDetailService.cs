@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Pub.Sync.Car
 {
-    public interface CarInOutDetailService
+    public partial interface CarInOutDetailService
     {
         /// <summary>
         /// 获取待上车辆通行详情表

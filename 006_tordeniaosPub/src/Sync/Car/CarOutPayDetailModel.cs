@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.Sync.Car
     /// 出场付款详细信息
     /// </summary>
     [DataContract]
-    public class CarOutPayDetailModel
+    public partial class CarOutPayDetailModel
     {
         /// <summary>
         /// 支付类型

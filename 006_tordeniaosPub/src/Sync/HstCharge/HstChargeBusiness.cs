@@ -4,7 +4,7 @@ using tordenia.os.Util;
 
 namespace tordenia.os.Pub.Sync.HstCharge
 {		
-	public class HstChargeBusiness : HstChargeService
+	public partial class HstChargeBusiness : HstChargeService
 	{
 		private HstChargeDao _hstChargeDao;
 		private HstChargeDao HstChargeDao

@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.Sync.HstCharge
     /// <summary>
     /// Current and history (His) records have separate save and fetch pairs.
     /// </summary>
-    public interface HstChargeDao
+    public partial interface HstChargeDao
     {
         int SaveHstChargeSuccess(HstChargeModel uploadModel);
         List<HstChargeModel> GetUnuploadList();

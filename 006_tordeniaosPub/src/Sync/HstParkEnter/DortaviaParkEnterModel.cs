@@ -5,41 +5,8 @@ using tordenia.os.Util;
 
 namespace tordenia.os.Pub.Sync.HstParkEnter
 {
-    /// <summary>
-    /// 场库进场记录上报请求包
-    /// </summary>
-    [DataContract]
-    public class DortaviaParkEnterModel : DortaviaClientReqPackage
+    public partial class DortaviaParkEnterModel : DortaviaClientReqPackage
     {
-        /// <summary>
-        /// Business code 131 marks a car-park entry report; the constructor copies it into Code as
-        /// text.
-        /// </summary>
-        public const int PACKAGE_TYPE = 131;
-
-        /// <summary>
-        /// 终端业务操作流水记录列表 include(0..5000)
-        /// </summary>
-        [DataMember(Name="businessLogList")]
-        public virtual List<HstParkEnterModel> BusinessLogList {get; set;}
-
-
-        public DortaviaParkEnterModel()
-        {
-            Code = PACKAGE_TYPE.ToString();
-            // CommRequest is created here so ToXml can call CommRequest.ToXml without a null
-            // check.
-            CommRequest = new PackageHeadCommRequest();
-        }
-
-        /// <summary>
-        /// Various descriptions
-        /// </summary>
-        /// <returns></returns>
-        public override string GetPackageName()
-        {
-            return "场库进场记录上报请求";
-        }
 
         /// <summary>
         /// 返回类中的数据，以XML格式返回。
@@ -65,11 +32,6 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
                 ss += ((Package)log).ToXml();
             }
             return ss;
-        }
-
-        protected override string PackJson()
-        {
-            return ObjectFactory.JsonSerialize(this);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
     /// 场库进场记录上报。
     /// </summary>
     [DataContract]
-    public class DortaviaParkEnterModel : DortaviaClientReqPackage
+    public partial class DortaviaParkEnterModel : DortaviaClientReqPackage
     {
         #region 构造方法
         /// <summary>
@@ -66,30 +66,6 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
         }
 
         /// <summary>
-        /// 转换成XML字符串
-        /// </summary>
-        /// <returns>XML字符串</returns>
-        public override string ToXml()
-        {
-            string xml = string.Empty;
-            xml += string.Format("{0}: \r\n", "Head");
-            xml += string.Format("{0} = {1}\r\n", "Length", Length);
-            xml += string.Format("{0} = {1}\r\n", "Status", Status);
-            xml += string.Format("{0}: \r\n", "Body");
-            xml += string.Format("{0} = {1}\r\n", "流水号", SeqNo);
-            xml += string.Format("{0} = {1}\r\n", "业务编号", Code);
-            xml += string.Format("{0} = {1}", "通用请求字段", CommRequest.ToXml());
-            xml += string.Format("{0}: \r\n", "终端业务操作流水记录列表");
-            // BusinessLogList must be assigned before this runs. Each entry appends its own ToXml
-            // text in list order.
-            foreach (HstParkEnterModel item in BusinessLogList)
-            {
-                xml += item.ToXml();
-            }
-            return xml;
-        }
-
-        /// <summary>
         /// 将消息体转成JSON串
         /// </summary>
         /// <returns>json串</returns>
@@ -105,7 +81,7 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
     /// <summary>
     /// 场库进场记录业务类
     /// </summary>
-    public class HstParkEnterBusiness : HstParkEnterService
+    public partial class HstParkEnterBusiness : HstParkEnterService
     {
 
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Pub.Sync.HstParkEnter
 {
-    public interface HstParkEnterDao
+    public partial interface HstParkEnterDao
     {
         int AddParkEnter(HstParkEnterModel model);
         int Delete(DateTime startTime, DateTime endTime);

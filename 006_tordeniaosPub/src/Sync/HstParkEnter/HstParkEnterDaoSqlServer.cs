@@ -9,7 +9,7 @@ using tordenia.os.Communicator.Packages;
 
 namespace tordenia.os.Pub.Sync.HstParkEnter
 {
-    public class HstParkEnterDaoSqlServer : DaoBase, HstParkEnterDao, DBResultSetProcessor
+    public partial class HstParkEnterDaoSqlServer : DaoBase, HstParkEnterDao, DBResultSetProcessor
     {
         #region sql
         /// <summary>
@@ -98,92 +98,6 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
         public Object ProcessResultSet(DataRow row)
         {
             return ParkEnterProcessResultSet(row);
-        }
-        /// <summary>
-        /// 根据 DataRow 创建 HstParkEnterModel
-        /// </summary>
-        /// <param name="row"></param>
-        /// <returns></returns>
-        static public HstParkEnterModel ParkEnterProcessResultSet(DataRow row)
-        {
-            HstParkEnterModel model = new HstParkEnterModel();
-            model.Version = PackageUtil.NewSeqNo();
-            model.Status = PackageConfig.SuccessFlag;
-            model.CommandID = 129;
-            model.PlatformId = Convert.ToString(row["platformId"]);
-            model.BatchCode = Convert.ToString(row["batchCode"]);
-            if (row["bizSn"] != DBNull.Value)
-            {
-                model.BizSn = Convert.ToInt32(row["bizSn"]);
-            }
-            model.AutoId = Convert.ToInt32(row["AutoID"]);
-            model.Uid = Convert.ToString(row["Uid"]);
-            model.ParkingSpotId = Convert.ToString(row["ParkingSpotId"]);
-            model.BerthId = Convert.ToString(row["BerthId"]);
-            model.BusinessType = Convert.ToString(row["BusinessType"]);
-            model.ActType = Convert.ToString(row["ActType"]);
-            if (row["ActTime"] != DBNull.Value)
-            {
-                model.ActTime = Convert.ToDateTime(row["ActTime"]).ToLongText();
-            }
-            model.CarNumber = Convert.ToString(row["CarNumber"]);
-            if (row["PlateColor"] != DBNull.Value)
-            {
-                model.PlateColor = Convert.ToString(row["PlateColor"]);
-            }
-            if (HstConfig.IsEmptyCarLicense(model.CarNumber))
-            {
-                model.CarNumber = HstConfig.EmptyCarLicense;
-                model.PlateColor = "蓝色";
-            }
-            model.MonthlyCertNumber = Convert.ToString(row["MonthlyCertNumber"]);
-            model.CarType = Convert.ToString(row["CarType"]);
-            model.AddBerth = Convert.ToString(row["AddBerth"]);
-            model.VoucherType = Convert.ToString(row["VoucherType"]);
-            model.VoucherNo = Convert.ToString(row["VoucherNo"]);
-            model.ControllerNo = Convert.ToString(row["ControllerNo"]);
-            model.ControllerName = Convert.ToString(row["ControllerName"]);
-
-            #region 缺省值
-            if (row["UpdateTime"] != DBNull.Value)
-            {
-                model.UpdateTime = Convert.ToDateTime(row["UpdateTime"]);
-            }
-
-            model.TotRemainNum = Convert.ToString(row["Spot_totRemainNum"]);
-            model.MonthlyRemainNum = Convert.ToString(row["Spot_monthlyRemainNum"]);
-            model.GuesRemainNum = Convert.ToString(row["Spot_guesRemainNum"]);
-            #endregion
-
-            #region 缺省值
-            if (row["ActTime"] != DBNull.Value)
-            {
-                model.Spot_ActTime = Convert.ToDateTime(row["ActTime"]).ToLongText();
-            }
-            model.Spot_ParkingSpotId = Convert.ToString(row["Spot_ParkingSpotId"]);
-            model.Spot_TotBerthNum = Convert.ToString(row["Spot_TotBerthNum"]);
-            model.Spot_MonthlyBerthNum = Convert.ToString(row["Spot_MonthlyBerthNum"]);
-            model.Spot_GuesBerthNum = Convert.ToString(row["Spot_GuesBerthNum"]);
-            model.Spot_TotRemainNum = Convert.ToString(row["Spot_TotRemainNum"]);
-            model.Spot_MonthlyRemainNum = Convert.ToString(row["Spot_MonthlyRemainNum"]);
-            model.Spot_GuesRemainNum = Convert.ToString(row["Spot_GuesRemainNum"]);
-            model.Spot_PlatformId = Convert.ToString(row["Spot_PlatformId"]);
-            model.Spot_ComStatus = Convert.ToString(row["Spot_Status"]);
-            #endregion
-
-            model.HZuId = Convert.ToString(row["HZuId"]);
-            model.HZgateNo = Convert.ToString(row["HZgateNo"]);
-            model.HZentryNum = Convert.ToString(row["HZentryNum"]);
-            model.HZparkingType = Convert.ToString(row["HZparkingType"]);
-            model.HZfile = Convert.ToString(row["HZfile"]);
-            model.HZoperatorCode = Convert.ToString(row["HZoperatorCode"]);
-
-            if (row["PictureId"] != DBNull.Value)
-            {
-                model.PictureId = row["PictureId"].ToString();
-            }
-
-            return model;
         }
 
         /// <summary>
@@ -441,34 +355,11 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
             return DBAccessor.QueryArray<string>(string.Format(SQL_GET_ZENRERIO_UID, date.ToString("yyyy-MM-dd"), date.AddDays(1).ToString("yyyy-MM-dd")), 0);
         }
 
-        public HstParkEnterModel GetZenrerioParkEnter(string zenrerioUid)
-        {
-            var sql = string.Format(SQL_GET, 1) + " where HZuId='" + EscapeSql(zenrerioUid) + "'";
-            sql += " union all ";
-            sql += string.Format(SQL_GET_HIS, 1) + " where HZuId='" + EscapeSql(zenrerioUid) + "'";
-
-            var list = DBAccessor.Query<HstParkEnterModel>(sql, this, 0);
-            return list != null && list.Count != 0 ? list[0] : null;
-        }
-
         public int UpdateHzUidToUUid(string hzUid, string uuId)
         {
             string sql = string.Format("update HST_ParkEnter set HZuId='{1}' where HZuId='{0}'",
                                 EscapeSql(hzUid), EscapeSql(uuId));
             return DBAccessor.ExecuteNonQuery(sql);
-        }
-
-
-        /// <summary>
-        /// 根据Hzuid获取入场信息
-        /// </summary>
-        /// <param name="hzuId"></param>
-        /// <returns></returns>
-        public HstParkEnterModel GetEnterModel(string hzuId)
-        {
-            string sql = string.Format(SQL_GET, 1) + " where HZuId='" + EscapeSql(hzuId) + "'";
-            var list = DBAccessor.Query<HstParkEnterModel>(sql, this, 0);
-            return list != null && list.Count != 0 ? list[0] : null;
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ using System.ServiceModel;
 namespace tordenia.os.Pub.Sync.HstParkEnter
 {
     [ServiceContract]
-    public interface HstParkEnterService
+    public partial interface HstParkEnterService
     {
         #region 上传服务
         /// <summary>

@@ -15,7 +15,7 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
     /// success-update methods add logging, so one failing record does not raise an exception to the
     /// caller. Members are virtual so a derived type can replace single steps.
     /// </summary>
-    public class HstParkLeaveBusiness : HstParkLeaveService
+    public partial class HstParkLeaveBusiness : HstParkLeaveService
     {
         private HstParkLeaveDao _hstParkLeaveDao = null;
         private HstParkLeaveDao HstParkLeaveDao
@@ -156,76 +156,6 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
         }
 
         /// <summary>
-        /// 获取未上传的出场记录集合
-        /// </summary>
-        /// <returns></returns>        
-        public virtual List<HstParkLeaveModel> GetUnuploadList(int dataType = 0)
-        {
-            List<HstParkLeaveModel> list = this.HstParkLeaveDao.GetUnuploadList(dataType);
-            // Null and empty results come back unchanged, so callers must handle null. The
-            // parking-spot query is skipped when there is nothing to fill.
-            if (list == null || list.Count == 0)
-            {
-                return list;
-            }
-
-            HstParkingSpotService hstParkingSpotService = ObjectFactory.GetService<HstParkingSpotService>();
-            // Only the first parking-spot row is used as the source of remaining counts. With no
-            // rows, the records are returned without fill-in.
-            List<HstParkingSpot.HstParkingSpotModel> hstParkingSpotList = hstParkingSpotService.GetList();
-            if (hstParkingSpotList != null && hstParkingSpotList.Count > 0)
-            {
-                foreach (var item in list)
-                {
-                    //数据库中有停车点信息，跳过。
-                    if (!string.IsNullOrEmpty(item.TotRemainNum))
-                        continue;
-
-                    // All three counts are copied only when TotRemainNum is empty. A record that
-                    // already has TotRemainNum keeps its monthly and guest counts as they are,
-                    // even if those are empty. The records returned by the DAO are changed in
-                    // place.
-                    item.TotRemainNum = hstParkingSpotList[0].TotRemainNum;
-                    item.MonthlyRemainNum = hstParkingSpotList[0].MonthlyRemainNum;
-                    item.GuestRemainNum = hstParkingSpotList[0].GuesRemainNum;
-                }
-            }
-            return list;
-        }
-
-        /// <summary>
-        /// 获取指定时间段内未上传的出场记录集合
-        /// </summary>
-        /// <returns></returns>        
-        public virtual List<HstParkLeaveModel> GetUnuploadListByTime(DateTime start, DateTime end, int dataType = 0)
-        {
-            // Same null handling and remaining-count fill-in as GetUnuploadList; the time filter
-            // is left to the DAO.
-            List<HstParkLeaveModel> list = this.HstParkLeaveDao.GetUnuploadListByTime(start, end, dataType);
-            if (list == null || list.Count == 0)
-            {
-                return list;
-            }
-
-            HstParkingSpotService hstParkingSpotService = ObjectFactory.GetService<HstParkingSpotService>();
-            List<HstParkingSpot.HstParkingSpotModel> hstParkingSpotList = hstParkingSpotService.GetList();
-            if (hstParkingSpotList != null && hstParkingSpotList.Count > 0)
-            {
-                foreach (var item in list)
-                {
-                    //数据库中有停车点信息，跳过。
-                    if (!string.IsNullOrEmpty(item.TotRemainNum))
-                        continue;
-
-                    item.TotRemainNum = hstParkingSpotList[0].TotRemainNum;
-                    item.MonthlyRemainNum = hstParkingSpotList[0].MonthlyRemainNum;
-                    item.GuestRemainNum = hstParkingSpotList[0].GuesRemainNum;
-                }
-            }
-            return list;
-        }
-
-        /// <summary>
         /// 获取出场图片未上传的数据列表（不支持）
         /// </summary>
         /// <param name="dataType">数据格式，0 Json格式 1 xml格式</param>
@@ -305,38 +235,6 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
                 }
             }
             return count;
-        }
-
-        /// <summary>
-        /// 获取未上传的历史出场记录集合
-        /// </summary>
-        /// <returns></returns>        
-        public virtual List<HstParkLeaveModel> GetUnuploadHisList()
-        {
-            // Same fill-in as GetUnuploadList: only history records with an empty TotRemainNum
-            // take the counts of the first parking-spot row.
-            List<HstParkLeaveModel> list = this.HstParkLeaveDao.GetUnuploadHisList();
-            if (list == null || list.Count == 0)
-            {
-                return list;
-            }
-
-            HstParkingSpotService hstParkingSpotService = ObjectFactory.GetService<HstParkingSpotService>();
-            List<HstParkingSpot.HstParkingSpotModel> hstParkingSpotList = hstParkingSpotService.GetList();
-            if (hstParkingSpotList != null && hstParkingSpotList.Count > 0)
-            {
-                foreach (var item in list)
-                {
-                    //数据库中有停车点信息，跳过。
-                    if (!string.IsNullOrEmpty(item.TotRemainNum))
-                        continue;
-
-                    item.TotRemainNum = hstParkingSpotList[0].TotRemainNum;
-                    item.MonthlyRemainNum = hstParkingSpotList[0].MonthlyRemainNum;
-                    item.GuestRemainNum = hstParkingSpotList[0].GuesRemainNum;
-                }
-            }
-            return list;
         }
 
         public virtual HstParkTotalModel GetHstParkTotal(DateTime date)

@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
     /// Unlike the entry DAO, exit records can also be deleted one at a time by autoId.
     /// GetHstParkTotal lives here but returns the combined entry and exit totals for a date.
     /// </summary>
-    public interface HstParkLeaveDao
+    public partial interface HstParkLeaveDao
     {
         int AddParkLeave(HstParkLeaveModel model);
 

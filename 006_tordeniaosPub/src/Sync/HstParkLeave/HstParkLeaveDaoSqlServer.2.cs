@@ -8,89 +8,8 @@ using tordenia.os.Pub.Sync.HstParkingSpot;
 
 namespace tordenia.os.Pub.Sync.HstParkLeave
 {
-    public class HstParkLeaveDaoSqlServer : DaoBase, HstParkLeaveDao, DBResultSetProcessor
+    public partial class HstParkLeaveDaoSqlServer : DaoBase, HstParkLeaveDao, DBResultSetProcessor
     {
-        private const string SQL_GET = @"SELECT TOP {0} AutoId,uid,parkingSpotId,berthId,businessType,actType,actTime,carNumber,monthlyCertNumber,carType,
-                                                addBerth,payMoney,paymenType,voucherType,voucherNo,platformId,
-                                                parkingTimeLength,UpdateTime,
-                                                batchCode,bizSn,
-                                                Spot_actTime,Spot_parkingSpotId,Spot_totBerthNum,Spot_monthlyBerthNum,Spot_guesBerthNum,
-                                                Spot_totRemainNum,Spot_monthlyRemainNum,Spot_guesRemainNum,Spot_platformId,Spot_Status,
-                                                HZuId,HZgateNo,HZparkingType,HZentryNum,HZoutNum,HZarriveTime,HZfile,HZoperatorCode,PlateColor,
-                                                ControllerNo,ControllerName,Aeceivable,PictureId
-                                           FROM HST_ParkLeave";
-
-        private const string SQL_GET_HIS = @"SELECT TOP {0} AutoId,uid,parkingSpotId,berthId,businessType,actType,actTime,carNumber,monthlyCertNumber,carType,
-                                                addBerth,payMoney,paymenType,voucherType,voucherNo,platformId,
-                                                case when bizSn=0 then 0 else parkingTimeLength end parkingTimeLength,UpdateTime,
-                                                batchCode,bizSn,
-                                                Spot_actTime,Spot_parkingSpotId,Spot_totBerthNum,Spot_monthlyBerthNum,Spot_guesBerthNum,
-                                                Spot_totRemainNum,Spot_monthlyRemainNum,Spot_guesRemainNum,Spot_platformId,Spot_Status,
-                                                HZuId,HZgateNo,HZparkingType,HZentryNum,HZoutNum,HZarriveTime,HZfile,HZoperatorCode,PlateColor,
-                                                ControllerNo,ControllerName,Aeceivable,PictureId
-                                           FROM HST_ParkLeaveHistory";
-
-        private const string SQL_GET_TOTAL_NEW = @"
-                                                ----A
-                                                select 
-                                                (SELECT isnull(count(*),0) FROM HST_ParkLeaveHistory 
-                                                where ActTime>='{0}' and ActTime<'{1}' and isnull(HZuId,'')<>'') +
-                                                ----B
-                                                (SELECT isnull(count(*),0)  FROM HST_ParkLeave
-                                                where ActTime>='{0}' and ActTime<'{1}' and isnull(HZuId,'')<>'') as outNum ,
-                                                --离开记录数
-                                                ----C
-                                                (SELECT isnull(count(*),0) FROM HST_ParkEnterHistory
-                                                where ActTime>='{0}' and ActTime<'{1}' and isnull(HZuId,'')<>'') +
-                                                ----D
-                                                (SELECT isnull(count(*),0) FROM HST_ParkEnter
-                                                where ActTime>='{0}' and ActTime<'{1}' and isnull(HZuId,'')<>'') as inNum,
-                                                --到达记录数
-                                                --A+B+C+D=图片总数 
-                                                --E
-                                                (select isnull(count(*),0)
-                                                from Park_InData a inner join Park_InDataDetail b on a.CardInID=b.CardInID
-                                                where b.ChargeDateTime>'{0}' and b.ChargeDateTime<'{1}' and b.Amount>0) +
-                                                --F
-                                                (select isnull(count(*),0)
-                                                from vw_Park_InOutData a inner join vw_Park_InOutDataDetail b on a.CardInOutID=b.CardInOutID
-                                                where b.ChargeDateTime>'{0}' and b.ChargeDateTime<'{1}' and b.Amount>0) as payNum,
-                                                --E+F=帐单笔数
-                                                --G
-                                                (select  isnull(sum(b.Amount),0)
-                                                from Park_InData a inner join Park_InDataDetail b on a.CardInID=b.CardInID
-                                                where b.ChargeDateTime>'{0}' and b.ChargeDateTime<'{1}' and b.Amount>0) +
-                                                --H
-                                                (select isnull(sum(b.Amount),0) *100 
-                                                from vw_Park_InOutData a inner join vw_Park_InOutDataDetail b on a.CardInOutID=b.CardInOutID
-                                                where b.ChargeDateTime>'{0}' and b.ChargeDateTime<'{1}' and b.Amount>0) as payMoney
-                                                --G+H=总金额，系统单位：元*100 转为分
-                                                ";
-
-        private const string SQL_GET_ZENRERIO_UID = @"SELECT HZuId FROM HST_ParkLeave where ActTime>='{0} 00:00:00' and ActTime<'{1} 00:00:00' and isnull(HZuId,'')<>''
-                                     UNION ALL
-                                        SELECT HZuId FROM HST_ParkLeaveHistory where ActTime>='{0} 00:00:00' and ActTime<'{1} 00:00:00' and isnull(HZuId,'')<>''";
-
-        private string _yktType = "1";
-
-        private const string SQL_MOVE = @"
-                                        INSERT INTO HST_ParkLeaveHistory
-                                               (uid,parkingSpotId,berthId,businessType,actType,actTime,carNumber,monthlyCertNumber,carType,
-                                               addBerth,payMoney,paymenType,voucherType,voucherNo,platformId,parkingTimeLength,UpdateTime,batchCode,bizSn,
-                                               Spot_actTime,Spot_parkingSpotId,Spot_totBerthNum,Spot_monthlyBerthNum,Spot_guesBerthNum,
-                                               Spot_totRemainNum,Spot_monthlyRemainNum,Spot_guesRemainNum,Spot_platformId,Spot_Status,
-                                               HZuId,HZgateNo,HZparkingType,HZentryNum,HZoutNum,HZarriveTime,HZfile,HZoperatorCode,PlateColor,
-                                               ControllerNo,ControllerName,Aeceivable,PictureId)
-                                        SELECT uid,parkingSpotId,berthId,businessType,actType,actTime,carNumber,monthlyCertNumber,carType,
-                                               addBerth,payMoney,paymenType,voucherType,voucherNo,platformId,parkingTimeLength,getdate(),batchCode,bizSn,
-                                               Spot_actTime,Spot_parkingSpotId,Spot_totBerthNum,Spot_monthlyBerthNum,Spot_guesBerthNum,
-                                               Spot_totRemainNum,Spot_monthlyRemainNum,Spot_guesRemainNum,Spot_platformId,Spot_Status,
-                                               HZuId,HZgateNo,HZparkingType,HZentryNum,HZoutNum,HZarriveTime,HZfile,HZoperatorCode,PlateColor,
-                                               ControllerNo,ControllerName,Aeceivable,PictureId
-                                          FROM HST_ParkLeave
-                                         WHERE AutoID={0}
-                                        DELETE FROM HST_ParkLeave
-                                         WHERE AutoID={0}";
 
         private const string SQL_GET_UPLOAD_FAILED = @"SELECT TOP {0} '' as PictureId,AutoId,uid,parkingSpotId,berthId,businessType,actType,actTime,carNumber,monthlyCertNumber,carType,
                                                 addBerth,voucherType,voucherNo,UpdateTime,
@@ -122,33 +41,6 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
                                                 ControllerNo,ControllerName,0 as Aeceivable
                                            FROM HST_ParkEnter
                                           WHERE UpdateTime IS NULL AND ISNULL(UploadStatus,0)=2) aa";
-
-
-        private const string SQL_GET_UPLOAD_FAILED_COUNT = @"SELECT sum(cnt)
-                                           FROM (
-                                         SELECT count(*) as cnt
-                                           FROM HST_ParkLeave
-                                          WHERE UpdateTime IS NULL AND ISNULL(UploadStatus,0)=2
-                                      UNION ALL
-                                         SELECT count(*) as cnt
-                                           FROM HST_ParkEnter
-                                          WHERE UpdateTime IS NULL AND ISNULL(UploadStatus,0)=2) aa";
-
-        private const string SQL_GET_OUTCOUNT = @"select count(*) from HST_ParkLeaveHistory";
-
-        public HstParkLeaveDaoSqlServer()
-        {
-        }
-
-        public HstParkLeaveDaoSqlServer(string yktType)
-        {
-            _yktType = yktType;
-        }
-
-        private static string EscapeSqlText(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
 
         public object ProcessResultSet(System.Data.DataRow row)
         {
@@ -338,86 +230,7 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
             return rs;
         }
 
-        public List<HstParkLeaveModel> GetUnuploadList(int dataType = 0)
-        {
-            string strSql = null;
-
-            switch (dataType)
-            {
-                case 0:
-                    strSql = string.Format(@"{0} WHERE UpdateTime IS NULL order by actTime", string.Format(SQL_GET, HstConfig.MaxUpload));
-                    break;
-                case 1:
-                    strSql = string.Format(@"{0} WHERE UpdateTime IS NULL AND ISNULL(UploadStatus,0)=0 order by actTime", string.Format(SQL_GET, HstConfig.MaxUpload));
-                    break;
-                case 2:
-                    strSql = string.Format(@"{0} WHERE UpdateTime IS NULL AND ISNULL(UploadStatus,0)=2 order by actTime", string.Format(SQL_GET, HstConfig.MaxUpload));
-                    break;
-            }
-
-            return DBAccessor.Query<HstParkLeaveModel>(strSql, this, 0);
-        }
-
-
-        public List<HstParkLeaveModel> GetUnuploadListByTime(DateTime start, DateTime end, int dataType = 0)
-        {
-            string strSql = null;
-
-            switch (dataType)
-            {
-                case 0:
-                    strSql = string.Format(@"{0} WHERE UpdateTime IS NULL", string.Format(SQL_GET, HstConfig.MaxUpload));
-                    break;
-                case 1:
-                    strSql = string.Format(@"{0} WHERE UpdateTime IS NULL AND ISNULL(UploadStatus,0)=0 ", string.Format(SQL_GET, HstConfig.MaxUpload));
-                    break;
-                case 2:
-                    strSql = string.Format(@"{0} WHERE UpdateTime IS NULL AND ISNULL(UploadStatus,0)=2 ", string.Format(SQL_GET, HstConfig.MaxUpload));
-                    break;
-                case 3:
-                    strSql = string.Format(@"{0} WHERE UpdateTime IS NULL AND ParkingTimeLength>=0 ", string.Format(SQL_GET, HstConfig.MaxUpload));
-                    break;
-                case 4:
-                    strSql = string.Format(@"{0} WHERE UpdateTime IS NULL AND ISNULL(PictureUploadStatus,0)=1 ", string.Format(SQL_GET, HstConfig.MaxUpload));
-                    break;
-            }
-            strSql += string.Format(" and ActTime between '{0}' and '{1}' ", start.ToString("yyyy-MM-dd HH:mm:ss"), end.ToString("yyyy-MM-dd HH:mm:ss"));
-
-            return DBAccessor.Query<HstParkLeaveModel>(strSql, this, 0);
-        }
-
-        public int GetUploadFailedCount()
-        {
-            int rs = 0;
-            object obj = DBAccessor.ExecuteScalar(CommandType.Text, SQL_GET_UPLOAD_FAILED_COUNT);
-
-            if (obj != null)
-            {
-                Int32.TryParse(obj.ToString(), out rs);
-            }
-
-            return rs;
-        }
-
-        public int GetOutCount()
-        {
-            int rs = 0;
-            object obj = DBAccessor.ExecuteScalar(CommandType.Text, SQL_GET_OUTCOUNT);
-
-            if (obj != null)
-            {
-                Int32.TryParse(obj.ToString(), out rs);
-            }
-
-            return rs;
-        }
-        public List<HstUploadFailedModel> GetUploadFailedList()
-        {
-            string strSql = string.Format(@"{0} order by actTime", string.Format(SQL_GET_UPLOAD_FAILED, HstConfig.MaxUpload));
-            return DBAccessor.Query<HstUploadFailedModel>(strSql, new UploadFailedDBResultSetProcessor(), 0);
-        }
-
-        private class UploadFailedDBResultSetProcessor : DBResultSetProcessor
+        private partial class UploadFailedDBResultSetProcessor : DBResultSetProcessor
         {
 
             public object ProcessResultSet(System.Data.DataRow row)
@@ -449,13 +262,6 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
             return rs;
         }
 
-        public List<HstParkLeaveModel> GetUnuploadHisList()
-        {
-            string strSql = string.Format(@"{0} WHERE UploadStatus IS NULL OR UploadStatus = 0", string.Format(SQL_GET_HIS, HstConfig.MaxUpload));
-
-            return DBAccessor.Query<HstParkLeaveModel>(strSql, this, 0);
-        }
-
 
         public HstParkTotalModel GetHstParkTotal(DateTime date)
         {
@@ -483,7 +289,7 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
             return model;
         }
 
-        private class ParkTotalDBResultSetProcessor : DBResultSetProcessor
+        private partial class ParkTotalDBResultSetProcessor : DBResultSetProcessor
         {
 
             public object ProcessResultSet(System.Data.DataRow row)
@@ -518,29 +324,6 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
             string[] ids = DBAccessor.QueryArray<string>(strSql, 0);
 
             return ids;
-        }
-
-        public HstParkLeaveModel GetParkOut(string zenrerioUid)
-        {
-            string strSql = string.Format(SQL_GET, 1)
-                + " where HZuId='" + EscapeSqlText(zenrerioUid) + "'";
-            strSql += @" union all ";
-            strSql += string.Format(SQL_GET_HIS, 1)
-                + " where HZuId='" + EscapeSqlText(zenrerioUid) + "'";
-
-            List<HstParkLeaveModel> models = DBAccessor.Query<HstParkLeaveModel>(strSql, this, 0);
-
-            return (models != null && models.Count > 0) ? models[0] : null;
-        }
-
-        public HstParkLeaveModel GetParkOutModel(string zenrerioUid)
-        {
-            string strSql = string.Format(SQL_GET, 1)
-                + " where HZuId='" + EscapeSqlText(zenrerioUid) + "'";
-
-            List<HstParkLeaveModel> models = DBAccessor.Query<HstParkLeaveModel>(strSql, this, 0);
-
-            return (models != null && models.Count > 0) ? models[0] : null;
         }
 
         public int UpdatePictureId(string hzUid, string pictureId)

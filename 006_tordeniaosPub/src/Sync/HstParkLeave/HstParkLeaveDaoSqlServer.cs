@@ -10,7 +10,7 @@ using tordenia.os.Pub.Sync.HstParkingSpot;
 using tordenia.os.Pub.Sync.HstParkEnter;
 namespace tordenia.os.Pub.Sync.HstParkLeave
 {
-    public class HstParkLeaveDaoSqlServer : DaoBase, HstParkLeaveDao, DBResultSetProcessor
+    public partial class HstParkLeaveDaoSqlServer : DaoBase, HstParkLeaveDao, DBResultSetProcessor
     {
         /// <summary>
         /// Rows in HST_ParkLeave with a NULL UpdateTime have not yet been moved to history.
@@ -118,43 +118,6 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
                                          WHERE AutoID={0}";
 
         /// <summary>
-        /// Merges failed leave rows (InOutFlag 2) and failed enter rows (InOutFlag 1). Both UNION
-        /// ALL branches must list the same columns in the same order. Enter rows fill the
-        /// leave-only columns with null, copy actTime into HZarriveTime and report Aeceivable as 0.
-        /// TOP applies to the merged set, and the caller appends the ORDER BY after the alias aa.
-        /// </summary>
-        private const string SQL_GET_UPLOAD_FAILED = @"SELECT TOP {0} '' as PictureId,AutoId,uid,parkingSpotId,berthId,businessType,actType,actTime,carNumber,monthlyCertNumber,carType,
-                                                addBerth,voucherType,voucherNo,UpdateTime,
-                                                batchCode,bizSn,platformId,
-                                                payMoney,paymenType,parkingTimeLength,InOutFlag,
-                                                Spot_actTime,Spot_parkingSpotId,Spot_totBerthNum,Spot_monthlyBerthNum,Spot_guesBerthNum,
-                                                Spot_totRemainNum,Spot_monthlyRemainNum,Spot_guesRemainNum,Spot_platformId,Spot_Status,
-                                                HZuId,HZgateNo,HZparkingType,HZentryNum,HZoutNum,HZarriveTime,HZfile,HZoperatorCode,PlateColor,
-                                                ControllerNo,ControllerName,Aeceivable
-                                           FROM (
-                                         SELECT '' as PictureId, AutoId,uid,parkingSpotId,berthId,businessType,actType,actTime,carNumber,monthlyCertNumber,carType,
-                                                addBerth,voucherType,voucherNo,UpdateTime,
-                                                batchCode,bizSn,platformId,
-                                                payMoney,paymenType,parkingTimeLength,2 as InOutFlag,
-                                                Spot_actTime,Spot_parkingSpotId,Spot_totBerthNum,Spot_monthlyBerthNum,Spot_guesBerthNum,
-                                                Spot_totRemainNum,Spot_monthlyRemainNum,Spot_guesRemainNum,Spot_platformId,Spot_Status,
-                                                HZuId,HZgateNo,HZparkingType,HZentryNum,HZoutNum,HZarriveTime,HZfile,HZoperatorCode,PlateColor,
-                                                ControllerNo,ControllerName,Aeceivable
-                                           FROM HST_ParkLeave
-                                          WHERE UpdateTime IS NULL AND ISNULL(UploadStatus,0)=2
-                                      UNION ALL
-                                         SELECT '' as PictureId,AutoId,uid,parkingSpotId,berthId,businessType,actType,actTime,carNumber,monthlyCertNumber,carType,
-											addBerth,voucherType,voucherNo,UpdateTime,
-                                                batchCode,bizSn,platformId,
-                                                null as payMoney,null as paymenType,null as parkingTimeLength,1 as InOutFlag,
-                                                Spot_actTime,Spot_parkingSpotId,Spot_totBerthNum,Spot_monthlyBerthNum,Spot_guesBerthNum,
-                                                Spot_totRemainNum,Spot_monthlyRemainNum,Spot_guesRemainNum,Spot_platformId,Spot_Status,
-                                                HZuId,HZgateNo,HZparkingType,HZentryNum,null as HZoutNum,actTime as HZarriveTime,HZfile,HZoperatorCode,PlateColor,
-                                                ControllerNo,ControllerName,0 as Aeceivable
-                                           FROM HST_ParkEnter
-                                          WHERE UpdateTime IS NULL AND ISNULL(UploadStatus,0)=2) aa";
-
-        /// <summary>
         /// Each branch always returns one count row, so the sum is never NULL while both tables
         /// exist.
         /// </summary>
@@ -187,101 +150,6 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
         private static string EscapeSqlText(string value)
         {
             return value == null ? null : value.Replace("'", "''");
-        }
-
-        public object ProcessResultSet(DataRow row)
-        {
-            return ParkLeaveProcessResultSet(row);
-        }
-
-        /// <summary>
-        /// This is static so the upload-failed processor can build leave models from the merged
-        /// query. Columns are looked up by name, and a DataRow falls back to a case-insensitive
-        /// match, so "AutoID" finds AutoId. Convert.ToString turns a DBNull column into "".
-        /// </summary>
-        public static HstParkLeaveModel ParkLeaveProcessResultSet(DataRow row)
-        {
-            var model = new HstParkLeaveModel();
-
-            // Each model built from a row gets a fresh sequence number.
-            model.Version = PackageUtil.NewSeqNo();
-            model.Status = PackageConfig.SuccessFlag;
-            model.CommandID = 0x82;
-
-            model.BatchCode = Convert.ToString(row["batchCode"]);
-            if (row["bizSn"] != DBNull.Value)
-            {
-                model.BizSn = Convert.ToInt32(row["bizSn"]);
-            }
-
-            model.AutoId = Convert.ToInt32(row["AutoID"]);
-            model.Uid = Convert.ToString(row["Uid"]);
-            model.ParkingSpotId = Convert.ToString(row["ParkingSpotId"]);
-            model.BerthId = Convert.ToString(row["BerthId"]);
-            model.BusinessType = Convert.ToString(row["BusinessType"]);
-            model.ActType = Convert.ToString(row["ActType"]);
-            if (row["ActTime"] != DBNull.Value)
-            {
-                model.ActTime = DateUtil.ToLongText(Convert.ToDateTime(row["ActTime"]));
-            }
-            model.PlateColor = Convert.ToString(row["PlateColor"]);
-            model.CarNumber = Convert.ToString(row["CarNumber"]);
-            // PlateColor is read before this check, so for an empty plate the forced colour
-            // overrides whatever the row held.
-            if (HstConfig.IsEmptyCarLicense(model.CarNumber))
-            {
-                model.CarNumber = HstConfig.EmptyCarLicense;
-                model.PlateColor = "蓝色";
-            }
-            model.MonthlyCertNumber = Convert.ToString(row["MonthlyCertNumber"]);
-            model.CarType = Convert.ToString(row["CarType"]);
-            model.AddBerth = Convert.ToString(row["AddBerth"]);
-            model.PayMoney = Convert.ToString(row["PayMoney"]);
-            model.Aeceivable = Convert.ToString(row["Aeceivable"]);
-            model.PaymenType = Convert.ToString(row["PaymenType"]);
-            model.VoucherType = Convert.ToString(row["VoucherType"]);
-            model.VoucherNo = Convert.ToString(row["VoucherNo"]);
-            model.PlatformId = Convert.ToString(row["PlatformId"]);
-            model.ParkingTimeLength = Convert.ToString(row["ParkingTimeLength"]);
-            model.ControllerNo = Convert.ToString(row["ControllerNo"]);
-            model.ControllerName = Convert.ToString(row["ControllerName"]);
-            if (row["UpdateTime"] != DBNull.Value)
-            {
-                model.UpdateTime = Convert.ToDateTime(row["UpdateTime"]);
-            }
-
-            model.TotRemainNum = Convert.ToString(row["Spot_totRemainNum"]);
-            model.MonthlyRemainNum = Convert.ToString(row["Spot_monthlyRemainNum"]);
-            model.GuestRemainNum = Convert.ToString(row["Spot_guesRemainNum"]);
-
-            if (row["Spot_ActTime"] != DBNull.Value)
-            {
-                model.Spot_ActTime = DateUtil.ToLongText(Convert.ToDateTime(row["Spot_ActTime"]));
-            }
-            model.Spot_ParkingSpotId = Convert.ToString(row["Spot_ParkingSpotId"]);
-            model.Spot_TotBerthNum = Convert.ToString(row["Spot_TotBerthNum"]);
-            model.Spot_MonthlyBerthNum = Convert.ToString(row["Spot_MonthlyBerthNum"]);
-            model.Spot_GuesBerthNum = Convert.ToString(row["Spot_GuesBerthNum"]);
-            model.Spot_TotRemainNum = Convert.ToString(row["Spot_TotRemainNum"]);
-            model.Spot_MonthlyRemainNum = Convert.ToString(row["Spot_MonthlyRemainNum"]);
-            model.Spot_GuesRemainNum = Convert.ToString(row["Spot_GuesRemainNum"]);
-            model.Spot_PlatformId = Convert.ToString(row["Spot_PlatformId"]);
-            model.Spot_ComStatus = Convert.ToString(row["Spot_Status"]);
-            model.HZuId = Convert.ToString(row["HZuId"]);
-            model.HZgateNo = Convert.ToString(row["HZgateNo"]);
-            model.HZentryNum = Convert.ToString(row["HZentryNum"]);
-            model.HZparkingType = Convert.ToString(row["HZparkingType"]);
-            model.HZoutNum = Convert.ToString(row["HZoutNum"]);
-            model.HZarriveTime = Convert.ToString(row["HZarriveTime"]);
-            model.HZfile = Convert.ToString(row["HZfile"]);
-            model.HZoperatorCode = Convert.ToString(row["HZoperatorCode"]);
-            // Rows from the upload-failed query always carry an empty PictureId.
-            if (row["PictureId"] != DBNull.Value)
-            {
-                model.PictureId = row["PictureId"].ToString();
-            }
-
-            return model;
         }
 
         #region "HstParkLeaveDao Members"
@@ -352,45 +220,11 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
 
             return DBAccessor.ExecuteNonQuery(sb.ToString());
         }
-        /// <summary>
-        /// Updates every live row with that plate, not just the latest one.
-        /// </summary>
-        public int UpdateUploadStatus(string plateNo, int uploadStatus)
-        {
-            string sql = string.Format("update HST_ParkLeave set UploadStatus={1} where CarNumber='{0}'", EscapeSqlText(plateNo), uploadStatus);
-            return DBAccessor.ExecuteNonQuery(sql);
-        }
 
         public int UpdateUploadStatus(long autoId, int uploadStatus)
         {
             string sql = string.Format("update HST_ParkLeave set UploadStatus={1} where AutoID={0}", autoId, uploadStatus);
             return DBAccessor.ExecuteNonQuery(sql);
-        }
-
-        /// <summary>
-        /// Renames every live row that carries the old HZuId, not just one.
-        /// </summary>
-        public int UpdateHzUidToUUid(string hzUid,string uuId)
-        {
-            string sql = string.Format("update HST_ParkLeave set HZuId='{1}' where HZuId='{0}'", EscapeSqlText(hzUid), EscapeSqlText(uuId));
-            return DBAccessor.ExecuteNonQuery(sql);
-        }
-
-        /// <summary>
-        /// Looks up the enter history table by BizSn. It returns "" when no row matches or the
-        /// value is NULL. If several rows match, only the first value is used.
-        /// </summary>
-        public string GetHzidByBizsn(string bizSn)
-        {
-            string sql = string.Format("select HZuId from HST_ParkEnterHistory where BizSn='{0}'", EscapeSqlText(bizSn));
-            object result = DBAccessor.ExecuteScalar(CommandType.Text, sql);
-            return result == null || result == DBNull.Value ? "" : Convert.ToString(result.ToString());
-        }
-
-        public int SaveHstParkLeaveSuccess(HstParkLeaveModel model)
-        {
-            // Call this only after the record has been accepted, because the live row is removed.
-            return DBAccessor.ExecuteNonQuery(string.Format(SQL_MOVE, model.AutoId));
         }
 
         public int Delete(long autoId)
@@ -563,41 +397,10 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
             return DBAccessor.Query<HstUploadFailedModel>(sql, new UploadFailedDBResultSetProcessor(), 0); 
         }
 
-        private class UploadFailedDBResultSetProcessor : DBResultSetProcessor
+        private partial class UploadFailedDBResultSetProcessor : DBResultSetProcessor
         {
-            #region DBResultSetProcessor Members
-
-            public object ProcessResultSet(DataRow row)
-            {
-                HstUploadFailedModel model = null;
-                // A flag of 1 marks a row from HST_ParkEnter and goes to the enter parser. Every
-                // other value is treated as a leave row.
-                if (Convert.ToInt32(row["InOutFlag"]) == 1)
-                {
-                    // The enter parser receives the merged row with the leave-only columns set to
-                    // null.
-                    model = HstParkEnterDaoSqlServer.ParkEnterProcessResultSet(row);
-                }
-                else
-                {
-                    model = HstParkLeaveDaoSqlServer.ParkLeaveProcessResultSet(row);
-                }
-                // The leave parser doesn't read InOutFlag, so it is copied onto the model
-                // afterwards.
-                model.InOutFlag = Convert.ToInt32(row["InOutFlag"]);
-                return model;
-            }
 
             #endregion
-        }
-
-        /// <summary>
-        /// Marks the history row with UploadStatus 1, which keeps it out of GetUnuploadHisList.
-        /// That list takes only NULL or 0.
-        /// </summary>
-        public int SaveHisHstParkLeaveSuccess(HstParkLeaveModel model)
-        {
-            return DBAccessor.ExecuteNonQuery(string.Format(@"UPDATE HST_ParkLeaveHistory SET UploadStatus={0} WHERE AutoID={1}", 1, model.AutoId));
         }
 
 
@@ -615,75 +418,9 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
         /// <summary>
         /// Each total is left at its default when its column is DBNull.
         /// </summary>
-        private class ParkTotalDBResultSetProcessor : DBResultSetProcessor
+        private partial class ParkTotalDBResultSetProcessor : DBResultSetProcessor
         {
-            #region DBResultSetProcessor Members
 
-            public object ProcessResultSet(DataRow row)
-            {
-                HstParkTotalModel model = new HstParkTotalModel();
-
-                if (DBNull.Value != row["inNum"])
-                {
-                    model.ArriveNum = Convert.ToInt32(row["inNum"]);
-                }
-                if (DBNull.Value != row["outNum"])
-                {
-                    model.LeaveNum = Convert.ToInt32(row["outNum"]);
-                }
-                if (DBNull.Value != row["payNum"])
-                {
-                    model.PayNum = Convert.ToInt32(row["payNum"]);
-                }
-                if (DBNull.Value != row["payMoney"])
-                {
-                    // Convert.ToInt32 rounds a decimal sum to the nearest integer, with halves
-                    // going to the even neighbour: 1250.5 becomes 1250. A total above int.MaxValue
-                    // throws OverflowException.
-                    model.PayTotal = Convert.ToInt32(row["payMoney"]);
-                }
-                return model;
-            }
-
-            #endregion
-        }
-
-        /// <summary>
-        /// A date with any time of day covers 00:00 of that day up to, but not including, 00:00 of
-        /// the next. A time of 15:30, for example, still covers the whole day. The returned model
-        /// carries the day as yyyy-MM-dd in CheckDate.
-        /// </summary>
-        public HstParkTotalModel GetHstParkTotal(DateTime date)
-        {
-            string start = date.Date.ToString("yyyy-MM-dd 00:00:00");
-            string end = date.AddDays(1).Date.ToString("yyyy-MM-dd 00:00:00");
-            string sql;
-            if(_yktType=="1")
-                sql = string.Format(SQL_GET_TOTAL_NEW, start, end);
-            else
-                sql = string.Format(SQL_GET_TOTAL_NEW, start, end);
-
-            
-            List<HstParkTotalModel> totals = DBAccessor.Query<HstParkTotalModel>(sql, new ParkTotalDBResultSetProcessor(), 0);
-
-            // null is returned only if the query yields no row.
-            if (totals == null || totals.Count == 0)
-            {
-                return null;
-            }
-            HstParkTotalModel result = totals[0];
-            if (result != null)
-            {
-                result.CheckDate = date.ToString("yyyy-MM-dd");
-            }
-            return result;
-        }
-
-        public string[] GetZenrerioUIDs(DateTime date)
-        {
-            // Covers the given day from 00:00 up to 00:00 of the next day, across both the live
-            // and history tables.
-            return DBAccessor.QueryArray<string>(string.Format(SQL_GET_ZENRERIO_UID, date.ToString("yyyy-MM-dd"), date.AddDays(1).ToString("yyyy-MM-dd")), 0);
         }
 
 
@@ -719,15 +456,5 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
             }
             return hstParkLeaves[0];
         }
-
-        /// <summary>
-        /// Touches only the history table. Rows still in HST_ParkLeave keep their PictureId.
-        /// </summary>
-        public int UpdatePictureId(string hzUid, string pictureId)
-        {
-            string sql = string.Format("UPDATE HST_ParkLeaveHistory SET PictureId='{0}' WHERE HzUid='{1}'", EscapeSqlText(pictureId), EscapeSqlText(hzUid));
-            return DBAccessor.ExecuteNonQuery(sql);
-        }
-        #endregion
     }
 }

@@ -12,7 +12,7 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
     /// existing contract.
     /// </summary>
     [ServiceContract]
-    public interface HstParkLeaveService
+    public partial interface HstParkLeaveService
     {
         [OperationContract]
         int AddParkLeave(HstParkLeaveModel model);

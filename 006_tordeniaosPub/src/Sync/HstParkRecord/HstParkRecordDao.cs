@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.Sync.HstParkRecord
     /// <summary>
     /// 停车记录同步管理器
     /// </summary>
-    public interface HstParkRecordDao
+    public partial interface HstParkRecordDao
     {
         /// <summary>
         /// 保存停车记录

@@ -6,26 +6,7 @@ namespace tordenia.os.Pub.Sync.HstParkingSpot
     /// <summary>
     /// Parking-spot lookup that creates its data-access object on first use.
     /// </summary>
-    public class HstParkingSpotBusiness : HstParkingSpotService
+    public partial class HstParkingSpotBusiness : HstParkingSpotService
     {
-        private HstParkingSpotDao _hstParkingSpotDao;
-        private HstParkingSpotDao HstParkingSpotDao
-        {
-            get 
-            {
-                // Lazy creation has no lock, so two threads may each build a DAO; the last one
-                // assigned is kept.
-                if (_hstParkingSpotDao == null)
-                {
-                    _hstParkingSpotDao = ObjectFactory.GetDao<HstParkingSpotDao>();
-                }
-                return _hstParkingSpotDao;
-            }
-        }
-
-        public List<HstParkingSpotModel> GetList()
-        {
-            return HstParkingSpotDao.GetList();
-        }
     }
 }

@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Sync.HstParkingSpot
     /// Fetches the DAO from ObjectFactory on first use. That same instance is then reused for the
     /// life of this business object.
     /// </summary>
-    public class HstParkingSpotBusiness : HstParkingSpotService
+    public partial class HstParkingSpotBusiness : HstParkingSpotService
     {
         private HstParkingSpotDao _hstParkingSpotDao;
         private HstParkingSpotDao HstParkingSpotDao

@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.Sync.HstParkingSpot
     /// <summary>
     /// 停车场车位信息管理接口
     /// </summary>
-    public interface HstParkingSpotDao
+    public partial interface HstParkingSpotDao
     {
         /// <summary>
         /// 获取停车场车位集合

@@ -7,18 +7,10 @@ namespace tordenia.os.Pub.Sync.HstParkingSpot
 	/// <summary>
 	/// Read-only access to parking spots.
 	/// </summary>
-	public interface HstParkingSpotDao
+	public partial interface HstParkingSpotDao
 	{
-		List<HstParkingSpotModel> GetList();
 	}
-
-	/// <summary>
-	/// Exposes the parking-spot list over WCF.
-	/// </summary>
-	[System.ServiceModel.ServiceContract]
-	public interface HstParkingSpotService
+	public partial interface HstParkingSpotService
 	{
-		[System.ServiceModel.OperationContract]
-		List<HstParkingSpotModel> GetList();
 	}
 }

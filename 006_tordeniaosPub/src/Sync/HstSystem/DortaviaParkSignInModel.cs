@@ -10,7 +10,7 @@ namespace tordenia.os.Pub.Sync.HstSystem
     ///  停车场/采集设备签到请求
     /// </summary>
     [DataContract]
-    public class DortaviaParkSignInModel : DortaviaClientReqPackage
+    public partial class DortaviaParkSignInModel : DortaviaClientReqPackage
     {
         #region 构造方法
         /// <summary>
@@ -29,7 +29,6 @@ namespace tordenia.os.Pub.Sync.HstSystem
         }
         #endregion
 
-        #region 属性
         /// <summary>
         /// The DataMember names below are the JSON keys sent to the platform, so they must not
         /// follow property renames.
@@ -145,37 +144,6 @@ namespace tordenia.os.Pub.Sync.HstSystem
         {
             get { return _Price; }
             set { _Price = value; }
-        }
-        #endregion
-
-        /// <summary>
-        /// DortaviaParkSignInModel工厂方法
-        /// </summary>
-        /// <returns>DortaviaParkSignInModel</returns>
-        public static DortaviaParkSignInModel Create()
-        {
-            DortaviaParkSignInModel signIn = new DortaviaParkSignInModel();
-            // One new sequence number serves as both Version and SeqNo.
-            signIn.Version = PackageUtil.NewSeqNo();
-            signIn.Status = PackageConfig.SuccessFlag;
-            signIn.CommandID = PACKAGE_TYPE;
-            signIn.SeqNo = signIn.Version;
-            signIn.Uid = string.Empty;
-            // MerchantID is used as the parking spot id and SystemID as the platform id.
-            signIn.ParkingSpotId = Config.MerchantID;
-            signIn.PlatformId = Config.SystemID;
-            //交换通讯不用密码
-            signIn.Pwd = string.Empty;
-            // Location, address, opening hours and price all come from "park." configuration keys.
-            signIn.Longi = Config.Get("park.longi");
-            signIn.Lati = Config.Get("park.lati");
-            // The batch code is taken from the local time at the moment the message is built.
-            signIn.BatchCode = DateUtil.ToShortText(DateTime.Now);
-            signIn.Name = Config.ParkName;
-            signIn.Address = Config.Get("park.address");
-            signIn.OpenTime = Config.Get("park.opentime");
-            signIn.Price = Config.Get("park.price");
-            return signIn;
         }
 
         #region 方法

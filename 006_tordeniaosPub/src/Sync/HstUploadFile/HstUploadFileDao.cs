@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.Sync.HstUploadFile
     /// <summary>
     /// 上传文件同步管理器
     /// </summary>
-    public interface HstUploadFileDao
+    public partial interface HstUploadFileDao
     {
         /// <summary>
         /// 保存上传文件

@@ -1,7 +1,5 @@
 using System;
 using System.IO.Compression;
-using TordeNia.ParkLotSystem.Common.Devices;
-using TordeNia.ParkLotSystem.Entity.Models;
 using TordeNia.ParkLotSystem.FileServer.REST.Interface;
 using TordeNia.ParkLotSystem.Server.Models;
 using TordeNia.ParkLotSystem.Server.Services;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel.Web;
 using TordeNia.ParkLotSystem.Common;
-using TordeNia.ParkLotSystem.FileServer.REST.Common;
 using TordeNia.ParkLotSystem.FileServer.REST.Interface;
 using TordeNia.ParkLotSystem.FileServer.REST.Model;
 using TordeNia.ParkLotSystem.FileServer.ViewModels;
@@ -16,7 +15,6 @@ using TordeNia.ParkLotSystem.Server.Models;
 using Newtonsoft.Json;
 using TordeNia.ParkLotSystem.Entity;
 using TordeNia.ParkLotSystem.BLL;
-using TordeNia.ParkLotSystem.Server.DataProviders;
 using System.Collections;
 using TordeNia.CardSystem.Server.Packages;
 using System.Threading;
@@ -314,7 +312,7 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
 
         }
 
-        public bool UpdateParkLotGroupStatus(PLS_ParkLotGroupStatus entity)
+        public bool UpdateParkLotGroupStatus(Entity.PLS_ParkLotGroupStatus entity)
         {
             try
             {
@@ -541,7 +539,7 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
         /// <summary>
         /// 设置车位指示灯状态。
         /// </summary>
-        public ResBaseModel SetParkingLightStatus(PLS_ParkingLightInfo entity)
+        public ResBaseModel SetParkingLightStatus(Entity.PLS_ParkingLightInfo entity)
         {
             if (entity == null)
             {

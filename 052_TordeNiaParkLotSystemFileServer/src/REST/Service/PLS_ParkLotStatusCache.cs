@@ -2,7 +2,6 @@ using System;
 using TordeNia.ParkLotSystem.Entity;
 using TordeNia.ParkLotSystem.Common;
 using TordeNia.ParkLotSystem.DAL;
-using TordeNia.ParkLotSystem.Entity.Enum;
 
 namespace TordeNia.ParkLotSystem.FileServer.REST.Service
 {
@@ -62,8 +61,8 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
             set { lastInAutoID4Report = value; }
         }
 
-        PLS_ParkLotStatus parkLotStatus;
-        public PLS_ParkLotStatus ParkLotStatus
+        Entity.PLS_ParkLotStatus parkLotStatus;
+        public Entity.PLS_ParkLotStatus ParkLotStatus
         {
             get { return parkLotStatus; }
             set { parkLotStatus = value; }
@@ -72,11 +71,11 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
         /// <summary>
         /// ParkLotStatusFix
         /// </summary>
-        PLS_ParkLotStatus parkLotStatusFix;
+        Entity.PLS_ParkLotStatus parkLotStatusFix;
         /// <summary>
         /// Held apart from ParkLotStatus; nothing in this class copies one to the other.
         /// </summary>
-        public PLS_ParkLotStatus ParkLotStatusFix
+        public Entity.PLS_ParkLotStatus ParkLotStatusFix
         {
             get { return parkLotStatusFix; }
             set { parkLotStatusFix = value; }

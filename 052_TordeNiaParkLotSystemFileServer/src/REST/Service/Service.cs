@@ -35,7 +35,7 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
         /// 抓拍队列
         /// 用于暂时存储控制器图片FTP服务端发送抓拍信息
         /// </summary>
-        private static Queue<PLS_ParkLotStatus_Dev> _snapQueue = new Queue<PLS_ParkLotStatus_Dev>();
+        private static Queue<Entity.PLS_ParkLotStatus_Dev> _snapQueue = new Queue<PLS_ParkLotStatus_Dev>();
         /// <summary>
         /// 车位状态更新队列
         /// </summary>
@@ -47,7 +47,7 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
         /// <summary>
         /// 车位组状态更新队列
         /// </summary>
-        private static Queue<PLS_ParkLotGroupStatus> _parkLotGroupStatusUpdateQueue = new Queue<PLS_ParkLotGroupStatus>();
+        private static Queue<Entity.PLS_ParkLotGroupStatus> _parkLotGroupStatusUpdateQueue = new Queue<PLS_ParkLotGroupStatus>();
         /// <summary>
         /// 延迟过期信息队列
         /// </summary>
@@ -231,14 +231,14 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
     /// Status entry with the time it is to be processed and a flag marking whether it still needs
     /// writing.
     /// </summary>
-    public class PLS_ParkLotStatusEx : PLS_ParkLotStatus
+    public class PLS_ParkLotStatusEx : Entity.PLS_ParkLotStatus
     {
 
         /// <summary>
         /// Copies the listed base fields from entity, which must not be null. IsNeedUpdate always
         /// starts false, and ExecDate is the dt passed in.
         /// </summary>
-        public PLS_ParkLotStatusEx(PLS_ParkLotStatus entity, DateTime dt)
+        public PLS_ParkLotStatusEx(Entity.PLS_ParkLotStatus entity, DateTime dt)
         {
             ImgData = entity.ImgData;
             ImgDataPath = entity.ImgDataPath;

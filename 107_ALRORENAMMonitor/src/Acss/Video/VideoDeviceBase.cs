@@ -7,7 +7,7 @@ namespace ALROREN.AM.Monitor.Acss.Video
         /// Shared by all video devices and created on first use; the check here is unlocked, but
         /// the factory returns a single instance.
         /// </summary>
-        private static Services.IDataService _service;
+        private static IDataService _service;
         #endregion
 
         public abstract void Init();
@@ -17,7 +17,7 @@ namespace ALROREN.AM.Monitor.Acss.Video
         protected virtual void Log(string message)
         { }
 
-        protected static Services.IDataService Service
+        protected static IDataService Service
         {
             get
             {

@@ -18,7 +18,7 @@ namespace ALROREN.AM.Monitor.Acss.Video
         private VideoManager() 
         {
             _devices = new Dictionary<string, IVideoDevice>();
-            Services.IDataService service = ServiceFactory.Instance.CreateDataService();
+            IDataService service = ServiceFactory.Instance.CreateDataService();
             IEnumerable<IVideoDevice> q = service.CreateVideoDevices();
             
             foreach (IVideoDevice device in q)

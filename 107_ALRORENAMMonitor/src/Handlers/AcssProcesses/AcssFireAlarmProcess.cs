@@ -6,6 +6,8 @@ using TordeNia.CardSystem.Server.Packages.Acss;
 using TordeNia.CardSystem.Server.Packages;
 using System.Threading;
 
+using X2200ReqPackage = TordeNia.CardSystem.Server.Packages.Acss.X2200ReqPackage;
+
 namespace ALROREN.AM.Monitor.Handlers.AcssProcesses
 {
     public class AcssFireAlarmProcess:I2282AcssProcess
