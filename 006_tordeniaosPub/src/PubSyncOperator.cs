@@ -1,11 +1,8 @@
 using System;
 using System.Runtime.Serialization;
 using tordenia.os.Util;
-using tordenia.os.Pub.CilentPub;
 using tordenia.os.Communicator.Packages;
 using System.Data.SqlClient;
-using tordenia.os.Pub.Ipp;
-using tordenia.os.Pub.MonLog;
 
 namespace tordenia.os.Pub
 {

@@ -357,3 +357,21 @@ CREATE TABLE PLS_ReportLog_Fix (
     InImgThumsData IMAGE NULL,
     ImgDataPathIn NVARCHAR(200) NULL
 );
+GO
+
+-- PLS_ParkLotStatus_Update: stores a space's reported state (status, plate, time, pictures); the DAL reads the rows it changed.
+CREATE PROCEDURE [dbo].[PLS_ParkLotStatus_Update]
+	@ParkLotNo varchar(20),
+	@Status int,
+	@LicensePlateNo varchar(50),
+	@InDate datetime,
+	@ImgData image,
+	@ImgThumsData image,
+	@ImgDataPath varchar(128)
+AS
+BEGIN
+	UPDATE PLS_ParkLotStatus SET [Status]=@Status, LicensePlateNo=@LicensePlateNo, InDate=@InDate, ImgData=@ImgData,
+		ImgThumsData=@ImgThumsData, ImgDataPath=@ImgDataPath, StatusUpdateTime=getdate()
+	WHERE ParkLotNo=@ParkLotNo
+END
+GO

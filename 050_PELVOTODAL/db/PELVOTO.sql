@@ -317,3 +317,35 @@ CREATE TABLE [dbo].[Park_InOutBlackListHistory](
 	[DelDateTime] [datetime] NULL
 )
 GO
+CREATE TABLE [dbo].[Park_DiscountSet](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[BusinessID] [int] NULL,
+	[DiscountID] [int] NULL,
+	[DiscountName] [varchar](50) NULL,
+	[PresentType] [int] NULL,
+	[MaxValue] [decimal](18, 2) NULL,
+	[DiscountRate] [decimal](18, 2) NULL
+)
+GO
+CREATE TABLE [dbo].[Coupon](
+	[ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CouponNumber] [varchar](50) NOT NULL,
+	[CouponType] [int] NULL,
+	[Used] [bit] NULL,
+	[UsedTime] [datetime] NULL,
+	[BusinessId] [int] NULL,
+	[ExpiryDate] [datetime] NULL,
+	[MemoStr] [varchar](200) NULL,
+	[ImportDate] [datetime] NULL,
+	[EveryDayMaxNo] [int] NULL,
+	[MaxNo] [int] NULL,
+	[PrintTime] [datetime] NULL,
+	[HeadText] [varchar](200) NULL,
+	[FooterText] [varchar](200) NULL,
+	[PrintPCName] [varchar](50) NULL,
+	[MainId] [int] NULL,
+	[OperId] [int] NULL,
+	[PicType] [int] NOT NULL DEFAULT (0),
+	[Status] [int] NULL
+)
+GO

@@ -58,7 +58,7 @@ namespace TordeNia.ParkLotSystem.FileServer
                 string pass = TordeNia.ParkLotSystem.Common.DESEncrypt.Encrypt(passStr, skey);
                 string where = string.Format(" where OperNo='{0}' ", userName.Replace("'", "''"));
                 int countAll = 0;
-                IList<TordeNia.ParkLotSystem.Entity.Pls_Operator> dt = TordeNia.ParkLotSystem.BLL.Pls_Operator.Instance().GetList(1, 1, where, "", out countAll);
+                IList<TordeNia.ParkLotSystem.Entity.Pls_Operator> dt = TordeNia.ParkLotSystem.BLL.Pls_Operator.Instance().GetList(1, 1, where, "", ref countAll);
                 if (countAll > 0)
                 {
                     if (dt[0].Psw == pass)

@@ -949,6 +949,19 @@ namespace TordeNia.ParkLotSystem.Server
             get { return "1".Equals(ConfigurationManager.AppSettings["HasGroupDev"]); }
         }
 
+        /// <summary>
+        /// 是否有总指示灯（"1" 为有）；SetAl 为总指示灯在控制器上的地址（文件服务设置车位指示灯时先设总灯）
+        /// </summary>
+        public static bool HasALl
+        {
+            get { return "1".Equals(ConfigurationManager.AppSettings["HasALl"]); }
+        }
+
+        public static string SetAl
+        {
+            get { return ConfigurationManager.AppSettings["SetAl"]; }
+        }
+
         protected static System.Nullable<bool> _isAddZhenShiMac = null;
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Threading;
 using NORLALIX.Business.Monitor;
 
@@ -10,6 +11,13 @@ namespace NORLALIX.Business
     {
         static void Main()
         {
+            // Outside a web host Mono's HttpRuntime (used by the data cache) swaps in the web configuration
+            // system, which finds no settings here; keep the program's own config file in force.
+            var configSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object own = configSystem == null ? null : configSystem.GetValue(null);
+            System.Web.HttpRuntime.Cache.Get("");
+            if (configSystem != null) configSystem.SetValue(null, own);
+
             MonitorServer.Instance().Start();
             System.Console.WriteLine("gate monitor started, listening port " + MonitorServer.LocalPort);
             Thread.Sleep(Timeout.Infinite);

@@ -142,3 +142,37 @@ CREATE TABLE [dbo].[Pub_Role_Resource_Relation](
 	[ResourceID] [int] NOT NULL
 )
 GO
+-- dictionary categories (a tree: PID the parent, PIDS the ancestors)
+CREATE TABLE [dbo].[Pub_Dict_Category](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[OperID] [int] NOT NULL,
+	[Code] [nvarchar](256) NOT NULL,
+	[FullName] [nvarchar](256) NOT NULL,
+	[PIDS] [nvarchar](1024) NOT NULL,
+	[PID] [int] NOT NULL,
+	[IsLeaf] [bit] NOT NULL,
+	[LeafDepth] [int] NOT NULL,
+	[Remark] [nvarchar](256) NOT NULL,
+	[CreateTime] [datetime] NOT NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_Dict_Category_ADD]
+	@AutoID int OUTPUT,
+	@OperID int,
+	@Code nvarchar(256),
+	@FullName nvarchar(256),
+	@PIDS nvarchar(1024),
+	@PID int,
+	@IsLeaf bit,
+	@LeafDepth int,
+	@Remark nvarchar(256),
+	@CreateTime datetime
+AS
+	INSERT INTO [Pub_Dict_Category]([OperID],[Code],[FullName],[PIDS],[PID],[IsLeaf],[LeafDepth],[Remark],[CreateTime])
+	VALUES (@OperID,@Code,@FullName,@PIDS,@PID,@IsLeaf,@LeafDepth,@Remark,@CreateTime)
+	SET @AutoID = @@IDENTITY
+GO
+CREATE PROCEDURE [dbo].[Pub_Dict_Category_GetList]
+AS
+	SELECT * FROM [Pub_Dict_Category]
+GO

@@ -1,7 +1,8 @@
 -- Tables the shared services (ALROREN.Pub) read and write: system settings (Sys_InfoSet, as the MELTERIA DAL
 -- schema has it), and what a card cancel touches besides the card (Park_InData, Pub_CardOperate, Sys_OperLog;
 -- Park_InData and Sys_OperLog as the Role DAL schema has them, Park_InData with the plate and card material).
--- The card register Pub_CardInfo stands in 004_ALRORENAMDAL/db. Plain T-SQL, loaded by stubs/SqlServer.
+-- Visitor orders and visitors (Pub_ExamineOrder as the MELTERIA DAL schema has it; Pub_ExamineUser with the
+-- enable flag the guest service sets). The card register Pub_CardInfo stands in 004_ALRORENAMDAL/db. Plain T-SQL, loaded by stubs/SqlServer.
 CREATE TABLE [dbo].[Sys_InfoSet](
 	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[SysType] [varchar](20) NOT NULL,
@@ -40,5 +41,41 @@ CREATE TABLE [dbo].[Sys_OperLog](
 	[LogID3] [int] NULL,
 	[Description] [varchar](100) NULL,
 	[OperResult] [tinyint] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_ExamineOrder](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AudioNo] [varchar](30) NOT NULL,
+	[CardNo] [varchar](20) NULL,
+	[CheckState] [smallint] NULL,
+	[CheckUserID] [int] NULL,
+	[CheckDate] [datetime] NULL,
+	[CheckStateInfo] [varchar](128) NULL,
+	[ApplyPersonCheckState] [smallint] NULL,
+	[ApplyPersonCheckDate] [datetime] NULL,
+	[ApplyPersonCheckInfo] [varchar](128) NULL,
+	[COperID] [smallint] NULL,
+	[CallBackState] [smallint] NULL,
+	[CallBackCOperID] [int] NULL,
+	[CallBackCDateTime] [datetime] NULL,
+	[Remark] [varchar](64) NULL,
+	[ApplyDate] [datetime] NULL,
+	[UsefulDate] [datetime] NULL,
+	[InvaliDate] [datetime] NULL,
+	[ExamineCompanyID] [int] NULL,
+	[ApplyPersonID] [int] NULL,
+	[ApplyCausation] [varchar](256) NULL,
+	[ExamineUserID] [int] NULL,
+	[BindType] [smallint] NULL,
+	[VisitedCell] [int] NULL,
+	[UseCount] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_ExamineUser](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[UserName] [nvarchar](50) NULL,
+	[Mobile] [varchar](20) NULL,
+	[CompanyID] [int] NULL,
+	[IsEnable] [bit] NULL
 )
 GO

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using ALROREN.Pub;
 using ALROREN.Pub.Card;
+using ALROREN.Pub.Guest;
 using ALROREN.Pub.SysInfoSet;
 using TordeNia.CardSystem.Function;
 using Xunit;
@@ -64,6 +65,29 @@ namespace ALROREN.Tests
                 // a cancelled card cannot be cancelled again
                 Assert.ThrowsAny<Exception>(() => cards.CancelCard("C0900001", "again"));
                 Assert.Equal(1, Convert.ToInt32(DbHelperMSSQL.GetSingle("select count(*) from Pub_CardOperate where CardNo='C0900001'")));
+            }
+        }
+
+        [Fact]
+        public void VisitorCheckout_MarksTheOrderCalledBack_AndEnablesTheVisitor_CancelDeletesTheOrder()
+        {
+            DbHelperMSSQL.ExecuteSql("insert into Pub_ExamineUser(UserName,Mobile,IsEnable) values('Visitor','13800000000',0)");
+            long guestId = Convert.ToInt64(DbHelperMSSQL.GetSingle("select max(AutoID) from Pub_ExamineUser"));
+            DbHelperMSSQL.ExecuteSql("insert into Pub_ExamineOrder(AudioNo,CallBackState,ExamineUserID) values('V20240001',0," + guestId + ")");
+            long orderId = Convert.ToInt64(DbHelperMSSQL.GetSingle("select AutoID from Pub_ExamineOrder where AudioNo='V20240001'"));
+            using (var factory = new PubFactory(fixture.ConnectionString, 0))
+            {
+                var guests = factory.GetService<IGuestService>();
+                Assert.True(guests.ExistsOrder("V20240001"));
+                Assert.Equal(guestId, guests.GetExamineUserId("V20240001"));
+                Assert.Equal(0, guests.GetCallBackStatus("V20240001"));
+
+                Assert.Equal(1, guests.Logout(orderId, guestId, 7));
+                Assert.Equal(1, guests.GetCallBackStatus("V20240001"));
+                Assert.True(Convert.ToBoolean(DbHelperMSSQL.GetSingle("select IsEnable from Pub_ExamineUser where AutoID=" + guestId)));
+
+                Assert.Equal(1, guests.CancelVistor("V20240001"));
+                Assert.False(guests.ExistsOrder("V20240001"));
             }
         }
     }

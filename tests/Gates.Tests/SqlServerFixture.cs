@@ -21,6 +21,7 @@ namespace Gates.Tests
 
         public SqlServerFixture()
         {
+            KeepAppSettingsAfterHttpRuntime();
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Directory.Build.props")))
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
@@ -50,6 +51,19 @@ namespace Gates.Tests
                 throw new InvalidOperationException("SQL Server stand-in did not start: " + line);
             ConnectionString = "Data Source=127.0.0.1," + port + ";Initial Catalog=CardSystem;User ID=sa;Password=x;Connect Timeout=15";
             DbHelperMSSQL.connectionString = ConnectionString;
+        }
+
+        /// <summary>
+        /// Outside a web host, Mono's HttpRuntime (which DataCache uses) replaces the configuration system with
+        /// the web one, which finds no settings; the test run keeps reading its own config file instead.
+        /// </summary>
+        static void KeepAppSettingsAfterHttpRuntime()
+        {
+            var field = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            if (field == null) return;
+            object own = field.GetValue(null);
+            System.Web.HttpRuntime.Cache.Get("");
+            field.SetValue(null, own);
         }
 
         public void Exec(string sql)

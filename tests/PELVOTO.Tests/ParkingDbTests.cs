@@ -220,5 +220,38 @@ namespace PELVOTO.Tests
             Assert.True(list.DelSetStatus(saved.AutoID));
             Assert.True(list.GetModel(saved.AutoID).IsDelete);
         }
+        [StubFact]
+        public void PrintedCouponsAreNumberedListedWithTheirDiscountAndVoided()
+        {
+            InOwnDomain(CouponJob);
+        }
+
+        static void CouponJob()
+        {
+            TordeNia.CardSystem.Function.DbHelperMSSQL.connectionString = Conn;
+            Exec("delete from Coupon; delete from Park_DiscountSet where BusinessID=5;" +
+                 "insert into Park_DiscountSet (BusinessID, DiscountID, DiscountName, PresentType) values (5, 1, 'two hours free', 2)");
+            var coupons = new PELVOTO.BLL.CouponSet();
+            var printed = DateTime.Now;
+            var batch = Enumerable.Range(1, 2).Select(n => new PELVOTO.Entity.Coupon { CouponNumber = "TSTC" + n, CouponType = 1, BusinessId = 5,
+                ExpiryDate = printed.Date.AddDays(30), EveryDayMaxNo = n, MaxNo = n, HeadText = "mall", FooterText = "thanks", PrintTime = printed }).ToList();
+
+            Assert.True(coupons.Save(batch));
+
+            var next = coupons.GetCouponToMaxNo();
+            Assert.Equal(2, next.MaxNo);
+            Assert.Equal(2, next.EveryDayMaxNo);
+
+            string ids;
+            using (var db = new DbContext(Conn))
+                ids = string.Join(",", db.Query("select ID from Coupon order by ID").Select(i => Convert.ToString(i.ID)));
+            var listed = coupons.GetsCoupon(ids);
+            Assert.Equal(new[] { "TSTC1", "TSTC2" }, listed.Select(i => i.CouponNumber).ToArray());
+            Assert.All(listed, i => Assert.Equal("two hours free", i.DiscountName));
+
+            Assert.True(coupons.LogoutCoupon(listed[0].ID));
+            using (var db = new DbContext(Conn))
+                Assert.Equal(1, Convert.ToInt32(db.GetSingle<object>("select Status from Coupon where ID=" + listed[0].ID)));
+        }
     }
 }

@@ -1,4 +1,3 @@
-using tordenia.os.Pub.Auth;
 using tordenia.os.Util;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using tordenia.os.Communicator;
-using tordenia.os.Pub.Util;
 using tordenia.os.Util;
 
 namespace tordenia.os.Pub.Device

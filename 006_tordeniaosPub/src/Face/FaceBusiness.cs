@@ -51,40 +51,6 @@ namespace tordenia.os.Pub.Face
         }
 
         /// <summary>
-        /// 将人脸添加备案到系统数据库以及设备中去
-        /// </summary>
-        /// <param name="userInfo">人员实体数据</param>
-        /// <param name="model">备案人脸实体</param>
-        /// <param name="controllerNos">添加的设备，可以同时添加一个或多个备案至设备</param>
-        /// <returns>true，备案成功；false，备案失败</returns>
-        public bool AddFaceToDbAndDevice(User.UserModel userInfo, FaceEnrollModel model, string[] controllerNos)
-        {
-            string uuid;
-            // The database write comes first. If it fails, no device is contacted and the method
-            // returns false.
-            bool bSuccess = this.FaceDao.AddFace(model, out uuid);
-            if (!bSuccess)
-            {
-                return false;
-            }
-            if (controllerNos != null && controllerNos.Length > 0)
-            {
-                VideoCtrl.VideoCtrlService videoCtrl = Util.ObjectFactory.GetService<VideoCtrl.VideoCtrlService>();
-                // Every device is tried even after one fails. A zero from SaveFaceInfo only turns
-                // the result to false. The database record stays either way.
-                foreach (string controllerNo in controllerNos)
-                {
-                    int iRet = videoCtrl.SaveFaceInfo(userInfo, model, controllerNo);
-                    if (iRet == 0)
-                    {
-                        bSuccess = false;
-                    }
-                }
-            }
-            return bSuccess;
-        }
-
-        /// <summary>
         /// 将备案删除标记为已删除
         /// </summary>
         /// <param name="uuid">备案发行的uuid</param>
@@ -113,38 +79,6 @@ namespace tordenia.os.Pub.Face
         public bool UpdateFace(FaceEnrollModel model, out string uuid)
         {
             return this.FaceDao.UpdateFace(model, out uuid);
-        }
-
-        /// <summary>
-        /// 将人脸添加备案到系统数据库以及设备中去
-        /// </summary>
-        /// <param name="userInfo">人员实体数据</param>
-        /// <param name="model">备案人脸实体</param>
-        /// <param name="controllerNos">添加的设备，可以同时添加一个或多个备案至设备</param>
-        /// <returns>true，备案成功；false，备案失败</returns>
-        public bool UpdateFaceToDbAndDevice(User.UserModel userInfo, FaceEnrollModel model, string[] controllerNos)
-        {
-            string uuid;
-            // Same flow as AddFaceToDbAndDevice, but the database record is updated instead of
-            // added before pushing to each device.
-            bool bSuccess = this.FaceDao.UpdateFace(model, out uuid);
-            if (!bSuccess)
-            {
-                return false;
-            }
-            if (controllerNos != null && controllerNos.Length > 0)
-            {
-                VideoCtrl.VideoCtrlService videoCtrl = Util.ObjectFactory.GetService<VideoCtrl.VideoCtrlService>();
-                foreach (string controllerNo in controllerNos)
-                {
-                    int iRet = videoCtrl.SaveFaceInfo(userInfo, model, controllerNo);
-                    if (iRet == 0)
-                    {
-                        bSuccess = false;
-                    }
-                }
-            }
-            return bSuccess;
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ using System.Runtime.Serialization;
 
 using tordenia.os.Communicator;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Util;
 
 namespace tordenia.os.Pub.Sync

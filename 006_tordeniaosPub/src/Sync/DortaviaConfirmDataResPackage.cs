@@ -1,6 +1,6 @@
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Util;
 using System;
 using System.Runtime.Serialization;

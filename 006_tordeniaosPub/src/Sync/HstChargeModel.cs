@@ -1,9 +1,4 @@
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Pub.Charge;
-using tordenia.os.Pub.CilentPub;
-using tordenia.os.Pub.Config;
-using tordenia.os.Pub.HstCharge;
-using tordenia.os.Pub.MonLog;
 using tordenia.os.Util;
 using System.Runtime.Serialization;
 using System;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using tordenia.os.Util;
-using tordenia.os.CommunicatorV2;
 
 namespace tordenia.os.Pub.Upload
 {

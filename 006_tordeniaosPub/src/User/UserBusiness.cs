@@ -313,6 +313,11 @@ namespace tordenia.os.Pub.User
             return UserDao.DeleteFromIdentityNo(identityNo);
         }
 
+        public bool DeleteByUserNo(string userNo)
+        {
+            return UserDao.DeleteByUserNo(userNo);
+        }
+
         /// <summary>
         /// 根据人员编码的前缀自动生成人员编码。
         /// </summary>

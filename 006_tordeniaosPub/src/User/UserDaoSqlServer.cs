@@ -1330,6 +1330,13 @@ namespace tordenia.os.Pub.User
             return DBAccessor.ExecuteNonQuery(sql) > 0;
         }
 
+        public bool DeleteByUserNo(string userNo)
+        {
+            DBAccessor.CreateParameters(1);
+            DBAccessor.AddParameters(0, "@UserNo", userNo);
+            return DBAccessor.ExecuteNonQuery("delete from Pub_HR_User where UserNo=@UserNo") > 0;
+        }
+
         public string GetAutoUserNo(string prefix)
         {
             if (string.IsNullOrEmpty(prefix) || string.IsNullOrWhiteSpace(prefix) || prefix.Length != 2)

@@ -12,27 +12,9 @@ namespace tordenia.os.Pub.User
     /// </summary>
     public partial interface UserDao
     {
-        /// <summary>
-        /// Looks up a user's status by an id whose kind is set by idType.
-        /// </summary>
-        int GetUserStatusByID(string id, IDType idType);
-        UserPhotoModel GetPhotoInfoByID(string id, IDType idType);
-
-
-        string GetBankCardNoByID(string id, IDType idType);
     }
     public partial interface UserService
     {
-
-        [System.ServiceModel.OperationContract]
-        int GetUserStatusByID(string id, IDType idType);
-
-        [System.ServiceModel.OperationContract]
-        UserPhotoModel GetPhotoInfoByID(string id, IDType idType);
-
-
-        [System.ServiceModel.OperationContract]
-        string GetBankCardNoByID(string id, IDType idType);
 
     }
 }

@@ -1,7 +1,6 @@
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
 using tordenia.os.Pub.Face;
-using tordenia.os.Pub.Model;
 using tordenia.os.Pub.SDK;
 using tordenia.os.Pub.SDK.FaceDevice;
 using tordenia.os.Pub.User;

@@ -79,6 +79,12 @@ namespace tordenia.os.Pub.VideoCtrl
             return DBAccessor.Query<VideoCtrlModel>(SQL_GET, this);
         }
 
+        // IOFlag 1 is an entry device, 2 an exit device.
+        public List<VideoCtrlModel> GetOutVideoCtrlList()
+        {
+            return DBAccessor.Query<VideoCtrlModel>(SQL_GET + " where a.IOFlag = 2", this);
+        }
+
 
         public VideoCtrlModel GetVideoCtrlByDoorOtherID(string otherId)
         {

@@ -29,7 +29,7 @@ namespace MELTERIA.Monitor.SDK
             PageParser pageParser = null;
             try
             {
-                pageParser = new PageParser(context, PageContentType.Json);
+                pageParser = new PageParser(context, PageContentType.JObject);
                 pageParser.Parse(true);
                 JToken sendQrMsgToken = pageParser.JObjectParameters;
                 var pkg = sendQrMsgToken.ToObject<ZSPushQRResultReqPackage>();
@@ -59,7 +59,7 @@ namespace MELTERIA.Monitor.SDK
             PageParser pageParser = null;
             try
             {
-                pageParser = new PageParser(context, PageContentType.Json);
+                pageParser = new PageParser(context, PageContentType.JObject);
                 pageParser.Parse(true);
                 var cmdToken = pageParser.JObjectParameters["cmd"];
                 string cmd = null;
@@ -191,7 +191,7 @@ namespace MELTERIA.Monitor.SDK
             PageParser pageParser = null;
             try
             {
-                pageParser = new PageParser(context, PageContentType.Json);
+                pageParser = new PageParser(context, PageContentType.JObject);
                 pageParser.Parse(true);
                 var pkg = pageParser.JObjectParameters.ToObject<ZSPushFaceResultReqPackage>();
                 request = new FaceVerifyRequest();

@@ -1,3 +1,5 @@
+using PELVOTO.Setup.Config.ViewModels;
+
 namespace ALROREN.AM.Setup.Setting.ViewModels
 {
     using System;

@@ -1,6 +1,6 @@
 // Codes the server's models compare against (written for this build from their callers and the values the code documents):
 // LotState = a space's probe state (0 free, 1 taken, 2 fault, 3 no detector, 4 locked), IOFlag = magnetic in/out (1 in, 2 out),
-// LedType = the LED board type numbers DataCreateService builds boards from (8 two-row board, 10 booking board).
+// LedType = the LED board type numbers DataCreateService builds boards from (8 two-row board, 10 booking board; Server.Enum.LedType names them all).
 namespace TordeNia.ParkLotSystem.Server.Models
 {
     public enum LotState
@@ -30,6 +30,21 @@ namespace TordeNia.ParkLotSystem.Server.Models.Enumerates
 
 namespace TordeNia.ParkLotSystem.Server.Enum
 {
+    /// <summary>The LED board types the file server builds boards from (the numbers DataCreateService switches on).</summary>
+    public enum LedType
+    {
+        Arrow = 0,
+        Com485 = 1,
+        NoArrow = 2,
+        Com232 = 3,
+        ArrowWithBack = 4,
+        FreeLeft = 5,
+        FreeRight = 6,
+        Com485Dubble = 8,
+        NoArrow20 = 9,
+        BookingLed = 10,
+    }
+
     /// <summary>How an LED board is reached: straight over RS485, or through a camera's RS485 pass-through (LedBase.ConnectDevType 1).</summary>
     public enum ConnectDevType
     {

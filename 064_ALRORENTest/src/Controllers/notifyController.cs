@@ -1,7 +1,6 @@
 using ALROREN.Center.Comm;
 using ALROREN.Center.Comm.Packets;
 using ALROREN.Test.HttpServer;
-using ALROREN.Test.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

@@ -671,5 +671,32 @@ namespace tordenia.os.Pub.SDK.FaceDevice
         {
             throw new NotImplementedException();
         }
+
+        // This terminal keeps no access strategies.
+        public virtual JObject AddStrategy(string ip, int port, string pwd, string devid, FaceAccessStrategy faceAccessStrategy)
+        {
+            throw new NotImplementedException();
+        }
+
+        public virtual JObject BindStrategy(string ip, int port, string pwd, string devid, FacePersonsBindStrategyID strategy)
+        {
+            throw new NotImplementedException();
+        }
+
+        public virtual JObject UnbindStrategy(string ip, int port, string pwd, string devid, FacePersonsBindStrategyID strategy)
+        {
+            throw new NotImplementedException();
+        }
+
+        public virtual JObject DeleteStrategy(string ip, int port, string pwd, string devid, List<int> strategyIDs)
+        {
+            throw new NotImplementedException();
+        }
+
+        public virtual JObject GetFaceStrategyIDList(string ip, int port, string pwd, string devid)
+        {
+            throw new NotImplementedException();
+        }
     }
+
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Util;
 
 namespace tordenia.os.Pub.Sync.HstCharge

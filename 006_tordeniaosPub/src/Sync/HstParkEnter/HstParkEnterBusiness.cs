@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 //添加命名空间引用
-using tordenia.os.Data;
 using tordenia.os.Util;
 
 namespace tordenia.os.Pub.Sync.HstParkEnter
@@ -10,7 +9,7 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
     using System;
     using System.Runtime.Serialization;
     using tordenia.os.Communicator.Packages;
-    using tordenia.os.Communicator.ServerConfig;
+    using static tordenia.os.Communicator.ServerConfig;
     using tordenia.os.Util;
 
     /// <summary>

@@ -4,7 +4,7 @@ using System.Text;
 using System.Data;
 using tordenia.os.Util;
 using tordenia.os.Pub.Sync.HstParkingSpot;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Communicator.Packages;
 
 namespace tordenia.os.Pub.Sync.HstParkEnter

@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 using System.Text;
 using tordenia.os.Util;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Pub.Sync.HstParkingSpot;
 using tordenia.os.Pub.Sync.HstParkEnter;
 namespace tordenia.os.Pub.Sync.HstParkLeave

@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 
 //添加命名空间引用
-using tordenia.os.Data;
 using tordenia.os.Util;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 
 namespace tordenia.os.Pub.Sync.HstParkRecord
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using tordenia.os.Util;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 
 namespace tordenia.os.Pub.Sync.HstParkingSpot
 {

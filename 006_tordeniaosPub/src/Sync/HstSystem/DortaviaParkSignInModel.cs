@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using tordenia.os.Util;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 
 namespace tordenia.os.Pub.Sync.HstSystem
 {

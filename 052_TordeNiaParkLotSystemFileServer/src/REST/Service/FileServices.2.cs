@@ -39,7 +39,7 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
             // the image.
             if (model.Status == 1 || model.Status == 4)
             {
-                int status = model.Status.Value;
+                int status = model.Status;
                 model.Status = 1;
                 // Database errors retry every 5 seconds with no limit, so one failing report holds
                 // up this worker and every report queued behind it.

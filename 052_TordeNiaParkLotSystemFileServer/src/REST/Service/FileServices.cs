@@ -261,7 +261,7 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
                     // The time handed to the queued item is moved forward by
                     // MainWindow.RelayWriteFix seconds. The delayed-exit pass skips any item whose
                     // ExecDate is still later than the current time.
-                    var now = DateTime.Now.AddSeconds(MainWindow.RelayWriteFix);
+                    var now = DateTime.Now.AddSeconds(ViewModels.MainWindow.RelayWriteFix);
                     var item = new PLS_ParkLotStatusEx(entity, now);
 
                     if (!string.IsNullOrEmpty(item.ImgDataPath))
@@ -503,7 +503,7 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
             {
                 // A screen is matched by LedNo. LedName is used only when the request's LedNo is
                 // empty.
-                var arrowLed = ArrowLedList.FirstOrDefault(led => ledInfo.LedNo == led.LedNo || (string.IsNullOrEmpty(ledInfo.LedNo) && ledInfo.LedName == led.LedName));
+                var arrowLed = ArrowLedList.FirstOrDefault(led => ledInfo.LedNo == led.No || (string.IsNullOrEmpty(ledInfo.LedNo) && ledInfo.LedName == led.Name));
                 if (arrowLed == null)
                 {
                     throw new Exception(CommonFunction.GetTranslation("车位引导屏不存在"));
@@ -700,7 +700,7 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
             }
 
             // Only booking screens are searched, and only by exact LedNo.
-            var ledInfo = LedList.OfType<BookingLed>().FirstOrDefault(p => p.LedNo == ledNo);
+            var ledInfo = LedList.OfType<BookingLed>().FirstOrDefault(p => p.No == ledNo);
             if (ledInfo == null)
             {
                 return new ResBaseModel(0, "预约信息屏不存在");

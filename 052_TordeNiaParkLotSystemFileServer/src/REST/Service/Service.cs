@@ -35,7 +35,7 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
         /// 抓拍队列
         /// 用于暂时存储控制器图片FTP服务端发送抓拍信息
         /// </summary>
-        private static Queue<Entity.PLS_ParkLotStatus_Dev> _snapQueue = new Queue<PLS_ParkLotStatus_Dev>();
+        private static Queue<Entity.PLS_ParkLotStatus_Dev> _snapQueue = new Queue<Entity.PLS_ParkLotStatus_Dev>();
         /// <summary>
         /// 车位状态更新队列
         /// </summary>
@@ -47,7 +47,7 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
         /// <summary>
         /// 车位组状态更新队列
         /// </summary>
-        private static Queue<Entity.PLS_ParkLotGroupStatus> _parkLotGroupStatusUpdateQueue = new Queue<PLS_ParkLotGroupStatus>();
+        private static Queue<Entity.PLS_ParkLotGroupStatus> _parkLotGroupStatusUpdateQueue = new Queue<Entity.PLS_ParkLotGroupStatus>();
         /// <summary>
         /// 延迟过期信息队列
         /// </summary>
