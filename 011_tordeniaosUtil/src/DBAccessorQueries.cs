@@ -38,6 +38,34 @@ namespace tordenia.os.Util
             _conditions.Clear();
         }
 
+        /// <summary>
+        /// 增加参数(指定类型与方向，如存储过程的输出参数)
+        /// </summary>
+        public void AddParameters(int index, string paramName, DbType dbType, ParameterDirection direction)
+        {
+            AddParameters(index, paramName, null, dbType, direction);
+        }
+
+        public void AddParameters(int index, string paramName, object objValue, DbType dbType, ParameterDirection direction)
+        {
+            if (index < _idbParameters.Length)
+            {
+                _idbParameters[index].ParameterName = paramName;
+                _idbParameters[index].DbType = dbType;
+                _idbParameters[index].Direction = direction;
+                _idbParameters[index].Value = objValue ?? DBNull.Value;
+            }
+        }
+
+        /// <summary>
+        /// 执行存储过程，返回其结果集；输出参数的值留在 parameters 中
+        /// </summary>
+        public DataSet RunProcedure(string procedureName, IDbDataParameter[] parameters)
+        {
+            _idbParameters = parameters;
+            return ExecuteDataSet(CommandType.StoredProcedure, procedureName);
+        }
+
         protected void CreateCommand()
         {
             _idbCommand = NewCommand();

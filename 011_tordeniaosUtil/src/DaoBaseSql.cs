@@ -7,6 +7,19 @@ namespace tordenia.os.Util
     /// </summary>
     public partial class DaoBase
     {
+        /// <summary>
+        /// A value as an SQL literal for a VALUES list: NULL for null, quoted (escaped) text for strings
+        /// and dates, plain invariant text for numbers
+        /// </summary>
+        public string GetFieldValueSqlEx(object fieldValue)
+        {
+            if (fieldValue == null || fieldValue == DBNull.Value) return "NULL";
+            if (fieldValue is DateTime) return DBAccessor.GetFieldValueSql((DateTime)fieldValue);
+            if (fieldValue is bool) return (bool)fieldValue ? "1" : "0";
+            if (fieldValue is string) return "'" + DBAccessor.GetFieldValueSql((string)fieldValue) + "'";
+            return Convert.ToString(fieldValue, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
         public string GetFieldValueSql(string fieldValue)
         {
             return DBAccessor.GetFieldValueSql(fieldValue);

@@ -10,6 +10,27 @@ namespace tordenia.os.Util
     /// </summary>
     public class SecurityUtil : TordeNia.Common.SecurityUtil
     {
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, string> _tokens = new System.Collections.Concurrent.ConcurrentDictionary<string, string>();
+
+        /// <summary>
+        /// 签入：为操作员发一个新的签入标记(Token)并记住它
+        /// </summary>
+        public static string CreateToken(string operNo, string password)
+        {
+            string token = Guid.NewGuid().ToString("N");
+            _tokens[token] = operNo;
+            return token;
+        }
+
+        /// <summary>
+        /// 签出：作废签入标记
+        /// </summary>
+        public static void RemoveToken(string token)
+        {
+            string operNo;
+            if (token != null) _tokens.TryRemove(token, out operNo);
+        }
+
         /// <summary>
         /// MD5 of the UTF-8 text, as Base64
         /// </summary>

@@ -475,7 +475,13 @@ namespace tordenia.os.Common
         /// <summary>
         /// 复合认证
         /// </summary>
-        Composite
+        Composite,
+        /// <summary>
+        /// the names the Pub card-bind check (tordenia.os.Pub.Card) uses: mobile number, ID number, name
+        /// </summary>
+        CardBindMobileAuth = Mobile,
+        CardBindIdCode = 4,
+        CardBindName = 5
     }
     #endregion CardAuthType
 

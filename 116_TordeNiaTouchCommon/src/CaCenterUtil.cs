@@ -1,6 +1,7 @@
 namespace TordeNia.Touch.Common
 {
     using TordeNia.Common.Log;
+    using TordeNia.Common;
     using TordeNia.Touch.Services;
     using System;
     using System.Linq;

@@ -4,6 +4,7 @@ using System.IO;
 using ThoughtWorks.QRCode.Codec;
 using System.Drawing;
 using System.Drawing.Imaging;
+using TordeNia.Common;
 namespace TordeNia.Touch.Common
 {
     public class QRCodeUtil

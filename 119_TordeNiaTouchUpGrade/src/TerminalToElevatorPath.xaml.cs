@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using TordeNia.Touch.Helper;
 using TordeNia.Touch.Models;
 using TordeNia.Touch.Services;
 

@@ -203,13 +203,13 @@ namespace tordenia.os.Pub.Guest
             // ExecuteScalar returns the first column of the first row, so any existing row with
             // this OtherID routes to the update branch. An empty OtherID matches rows whose
             // OtherID is an empty string.
-            object orderResult = tordenia.os.Util.DBAccessor.ExecuteScalar(orderSql);
+            object orderResult = this.DBAccessor.ExecuteScalar(orderSql);
             //存在则更新，不存在就插入
             if (orderResult == null)
             {
                 try
                 {
-                    tordenia.os.Util.DBAccessor.BeginTransaction();
+                    this.DBAccessor.BeginTransaction();
                     string addUserSql = @"INSERT INTO [dbo].[Pub_ExamineUser]
 			        ([UserName]
                    ,[IdentityType]
@@ -243,7 +243,7 @@ namespace tordenia.os.Pub.Guest
                     // identity document.
                     DBAccessor.AddParameters(6, "@IdentityNo", info.LicensePlate);
                     DBAccessor.AddParameters(7, "@IsEnable", 0);//创建时默认出场
-                    Int64 userId = tordenia.os.Util.DBAccessor.ExecuteIdentity(addUserSql);
+                    Int64 userId = this.DBAccessor.ExecuteIdentity(addUserSql);
                     bool isAddUser = userId > 0;
                     // Parameters are shared state on the accessor, so they must be cleared before
                     // the next statement reuses it.

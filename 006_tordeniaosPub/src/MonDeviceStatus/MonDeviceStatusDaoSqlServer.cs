@@ -248,7 +248,7 @@ namespace tordenia.os.Pub.MonDeviceStatus
       string where = " WHERE 1=1";
       if(onlyUnupload)
       {
-        where += string.Format(" AND a.SendStatus = {0}", ((DataSendStatus) DataSendStatus.Unupload).ToString("D"));
+        where += string.Format(" AND a.SendStatus = {0}", ((DataSendStatus) DataSendStatus.Unsend).ToString("D"));
       }
       if(condition.SeqNo > 0)
       {

@@ -3,9 +3,8 @@ using System.Text;
 using System.Diagnostics;
 using System.Runtime.Serialization;
 
-using tordenia.os.Communicator;
-using tordenia.os.Communicator.Packages;
 using static tordenia.os.Communicator.ServerConfig;
+using tordenia.os.Communicator.Packages;
 using tordenia.os.Util;
 
 namespace tordenia.os.Pub.Sync

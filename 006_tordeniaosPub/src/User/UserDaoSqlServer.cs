@@ -1250,12 +1250,12 @@ namespace tordenia.os.Pub.User
 
         public int GetUserStatus(string userNo)
         {
-            return GetUserStatusByID(userNo, IDType.No);
+            return GetUserStatusByID(userNo, IDType.UserNo);
         }
 
         public int GetUserStatusByCardNo(string cardNo)
         {
-            return GetUserStatusByID(cardNo, IDType.Card);
+            return GetUserStatusByID(cardNo, IDType.CardNo);
         }
 
         /// <summary>
@@ -1406,13 +1406,13 @@ namespace tordenia.os.Pub.User
             id = SqlUtil.GetValue4SqlServer(id);
             switch (idType)
             {
-                case IDType.No:
+                case IDType.UserNo:
                     where = string.Format(" AND a.UserNo = '{0}'", id);
                     break;
-                case IDType.Card:
+                case IDType.CardNo:
                     where = string.Format(" AND b.CardNo = '{0}'", id);
                     break;
-                case IDType.Num:
+                case IDType.CardCode:
                     where = string.Format(" AND b.NumNo = '{0}'", id);
                     break;
                 case IDType.PersonNo:

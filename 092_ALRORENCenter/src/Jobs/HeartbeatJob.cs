@@ -6,7 +6,6 @@ using TordeNia.Common;
 using ALROREN.Center.Comm;
 using ALROREN.Center.Comm.Packets;
 using TordeNia.Common.Extensions;
-using TordeNia.Common.Converter;
 
 namespace ALROREN.Center.Jobs
 {

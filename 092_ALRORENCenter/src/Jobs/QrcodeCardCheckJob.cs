@@ -6,7 +6,6 @@ using System.Threading;
 using TordeNia.Common;
 using ALROREN.Center.Comm;
 using TordeNia.Common.Extensions;
-using TordeNia.Common.Converter;
 using ALROREN.Pub.Card;
 using ALROREN.Pub.SysInfoSet;
 

@@ -152,6 +152,7 @@ namespace ALROREN.AM.Monitor.Network
         void conn_Received(object sender, PackageEventArgs e)
         {
             var conn = sender as NetworkConnection;
+            this.OnPackageRecieved(e);
         }
 
         /// <summary>

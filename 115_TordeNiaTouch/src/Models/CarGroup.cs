@@ -1,6 +1,4 @@
 using System;
-using TordeNia.Common.Resources;
-using TordeNia.Touch.ServiceReference1;
 
 namespace TordeNia.Touch.Models
 {

@@ -15,7 +15,7 @@ namespace TordeNia.Touch.Models
     /// </summary>
     public class CardReader : IDisposable
     {
-        ILog log;
+        TordeNia.Common.Log.ILog log;
         ServiceFactory service;
         /// <summary>
         /// 停车场项目扇区

@@ -9,7 +9,7 @@ namespace TordeNia.Touch.Serial
     /// </summary>
     public class ScanSerial
     {
-        private static readonly Common.Log.ILog log = new ServiceFactory().CreateLog();
+        private static readonly TordeNia.Common.Log.ILog log = new ServiceFactory().CreateLog();
         public static SerialPBase serial;
         private static PortBase po;
         /// <summary>

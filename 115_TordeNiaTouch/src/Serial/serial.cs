@@ -3,7 +3,6 @@ using System.IO.Ports;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using Device;
 
 namespace TordeNia.Touch.Serial
 {

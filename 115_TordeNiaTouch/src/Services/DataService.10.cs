@@ -1,4 +1,3 @@
-using TordeNia.Common.UI;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -8,17 +7,11 @@ using System.IO;
 using System.Linq;
 using System.Data;
 using System.ServiceModel.Dispatcher;
-using TordeNia.Service;
 using TordeNia.Touch.Models;
-using TordeNia.Touch.Properties;
-using TordeNia.Touch.Services.Synchronization;
 using TordeNia.Common;
 using System.Drawing.Text;
 
 using TordeNia.Common.Data;
-using TordeNia.Common.Domain;
-using TordeNia.Service.Entities;
-using TordeNia.Touch.View.Pages;
 namespace TordeNia.Touch.Services
 {
     public partial class DataService : IDataService

@@ -214,7 +214,7 @@ f.ThumbImageData,f.MapNo,( case  when f.X IS NULL  then 0 else f.X end  ) as X,
                         File.WriteAllBytes(onePath, enumerable0.First().ImageData);
                     }
 
-                    var size = ImageHelper.GetDimensions(onePath);
+                    var size = tordenia.Util.FileUtil.GetDimensions(onePath);
                     combimy.ImageList.Add(new CombinedImage(onePath, size.Width, size.Height));
 
                     // The first ColumnNumber tiles form the top row, so their widths sum to the

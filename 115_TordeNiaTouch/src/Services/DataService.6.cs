@@ -8,7 +8,6 @@ using TordeNia.Common;
 using TordeNia.Common.Data;
 using TordeNia.Touch.Models;
 
-using TordeNia.Common.Utility;
 
 
 namespace TordeNia.Touch.Services

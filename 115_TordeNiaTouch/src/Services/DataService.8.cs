@@ -1,6 +1,4 @@
 using System;
-using TordeNia.Services;
-using TordeNia.Models;
 
 namespace TordeNia.Touch.Services
 {

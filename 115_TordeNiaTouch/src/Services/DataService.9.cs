@@ -1,18 +1,8 @@
-using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
-using TordeNia.Function.Common;
-using System.Device.Location;
-using Microsoft.Practices.Prism.PubSubEvents;
-using TordeNia.Touch.Events;
 using TordeNia.CardSystem;
 using System.Windows;
-using TordeNia.Function;
 using System.Windows.Threading;
 using TordeNia.Touch.Models;
 using TordeNia.Touch.Common;
-using TordeNia.CardSystem.BusinessEntities;
-using WebService.VideoService;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 

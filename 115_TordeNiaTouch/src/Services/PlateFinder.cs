@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TordeNia.Common.Data;
 using TordeNia.Touch.Models;
-using TordeNia.Task;
-using TordeNia.Encryptions;
 using System.Data;
-using TordeNia.Translations;
 
 namespace TordeNia.Touch.Services
 {

@@ -134,6 +134,9 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
 
         public string PictureId { get; set; }
 
+        // car type code stored in the record's CaldaFenCarType column
+        public int CaldaFenCarType { get; set; }
+
         public override string GetPackageName()
         {
             return "场库进场记录上报请求";

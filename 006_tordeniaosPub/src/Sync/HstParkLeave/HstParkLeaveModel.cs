@@ -214,6 +214,11 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
 
         public string PictureId { get; set; }
 
+        // car type code and source record id stored in the CaldaFenCarType/CaldaFenRecordId columns
+        public int CaldaFenCarType { get; set; }
+
+        public string CaldaFenRecordId { get; set; }
+
         public override string GetPackageName()
         {
             return "场库出场记录上报请求";

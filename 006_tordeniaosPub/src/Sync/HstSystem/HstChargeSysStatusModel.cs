@@ -1,6 +1,5 @@
-using tordenia.os.Communicator;
-using tordenia.os.Communicator.Packages;
 using static tordenia.os.Communicator.ServerConfig;
+using tordenia.os.Communicator.Packages;
 using tordenia.os.Util;
 using System;
 using System.Collections.Generic;

@@ -90,7 +90,7 @@ namespace tordenia.os.Pub.Sync.HstSystem
         /// </summary>
         public override void Response(ClientCommunicator clientCommunicator)
         {
-            tordenia.os.Util.Logger logger = tordenia.os.Util.Logger.GetRoot();
+            var logger = tordenia.os.Util.Logger.GetRoot();
             if (DateUtil.SetSystemTime(RevisedTime))
             {
                 logger.Info(string.Format("已成功校准系统时间【{0}】......", DateUtil.Format(RevisedTime)));
@@ -106,7 +106,7 @@ namespace tordenia.os.Pub.Sync.HstSystem
             int revisedIntervalMilliSecond = int.Parse(Config.Get("hst.sys.time.revise.interval")) * 1000;
             // Polls so that a stopped communicator ends the wait within about 200 ms, instead of
             // sleeping the full interval.
-            while (clientCommunicator.Status == CommunicatorStatus.Running && revisedIntervalMilliSecond > 0)
+            while (clientCommunicator.Status == CommunicatorStatus.Open && revisedIntervalMilliSecond > 0)
             {
                 System.Threading.Thread.Sleep(200);
 
@@ -114,7 +114,7 @@ namespace tordenia.os.Pub.Sync.HstSystem
             }
 
             // Nothing is sent once the communicator has stopped.
-            if (clientCommunicator.Status != CommunicatorStatus.Running)
+            if (clientCommunicator.Status != CommunicatorStatus.Open)
             {
                 return;
             }

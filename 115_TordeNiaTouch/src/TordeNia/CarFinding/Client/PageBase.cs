@@ -1,13 +1,7 @@
 using System.Windows;
 using TordeNia.Common;
-using TordeNia.Common.Resources;
-using TordeNia.Common.Services;
-using TordeNia.Services;
 using TordeNia.Touch.Models;
-using TordeNia.Touch.ServiceReference1;
 using TordeNia.Touch.Services;
-using TordeNia.CarFinding.Client.Properties;
-using TordeNia.Common.Models;
 using TordeNia.Touch;
 using TordeNia.Common.Data;
 

@@ -1,0 +1,28 @@
+-- Tables and procedures the tordenia.os.Pub services read and write that no other part's schema holds in
+-- the form they use. Pub_HR_Dept: the Role DAL's columns plus the sync, spelling-code, status and third-party
+-- columns DeptDaoSqlServer reads.
+-- Plain T-SQL, loaded by stubs/SqlServer.
+CREATE TABLE [dbo].[Pub_HR_Dept](
+	[DeptID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DeptName] [varchar](100) NOT NULL,
+	[PDeptID] [smallint] NULL,
+	[Remark] [varchar](50) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[OrgType] [int] NOT NULL DEFAULT 0,
+	[CheckAttendance] [bit] NULL,
+	[IsSubsidy] [bit] NULL,
+	[SyncType] [int] NULL,
+	[SyncVersion] [int] NULL,
+	[PYCode] [varchar](50) NULL,
+	[WBCode] [varchar](50) NULL,
+	[Status] [int] NOT NULL DEFAULT 1,
+	[ThirdpartyId] [varchar](50) NULL,
+	[ThirdpartyDataId] [varchar](50) NULL,
+	[ThirdpartyPID] [varchar](50) NULL,
+	[ThisLeader] [varchar](50) NULL,
+	[SuperLeader] [varchar](50) NULL
+)
+GO

@@ -1,0 +1,91 @@
+-- Tables the access monitor (107) reads and writes: doors, controllers, nodes, areas, locations, camera set,
+-- door status, IO records, open-mode names and the Access settings.
+CREATE TABLE [dbo].[Acss_Controller](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] [varchar](20) NOT NULL,
+	[NodeNo] [varchar](20) NULL,
+	[Address] [smallint] NULL,
+	[AreaNo] [varchar](20) NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_DoorSet](
+	[AutoID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] [varchar](20) NOT NULL,
+	[DoorNo] [tinyint] NOT NULL,
+	[RoomID] [smallint] NULL,
+	[SameRoomID] [smallint] NULL,
+	[IOFlag] [smallint] NULL,
+	[CameraNo] [varchar](20) NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_Node](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[NodeNo] [varchar](20) NOT NULL,
+	[ModuleID] [int] NULL,
+	[Address] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_AreaParams](
+	[AreaID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AreaNo] [varchar](20) NOT NULL,
+	[AreaName] [varchar](50) NULL,
+	[AreaIDS] [varchar](200) NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_UptownStruct](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[PID] [int] NOT NULL,
+	[FullName] [varchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_CameraSet](
+	[No] [varchar](20) NOT NULL PRIMARY KEY,
+	[Name] [varchar](50) NULL,
+	[IP] [varchar](50) NULL,
+	[UserName] [varchar](50) NULL,
+	[Password] [varchar](50) NULL,
+	[Port] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_DoorStatus](
+	[ControllerNo] [varchar](20) NOT NULL,
+	[DoorNo] [tinyint] NOT NULL,
+	[OpenMode] [int] NULL,
+	[UpdateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_IORecord](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] [varchar](20) NOT NULL,
+	[DoorNo] [tinyint] NOT NULL,
+	[CardID] [varchar](20) NULL,
+	[CardMaterial] [int] NULL,
+	[IODateTime] [datetime] NULL,
+	[OpenMode] [int] NULL,
+	[CollectDateTime] [datetime] NULL,
+	[Photo] [varchar](200) NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_InData](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardID] [varchar](20) NULL,
+	[AreaNo] [varchar](20) NULL,
+	[DoorID] [smallint] NULL,
+	[InDateTime] [datetime] NULL,
+	[OpenMode] [smallint] NULL,
+	[Times] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Sys_TypeList](
+	[SysType] [varchar](50) NOT NULL,
+	[ItemID] [int] NOT NULL,
+	[ItemName] [varchar](50) NULL,
+	[LangID] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Sys_InfoSet](
+	[SysType] [varchar](50) NOT NULL,
+	[ItemName] [varchar](50) NOT NULL,
+	[ItemValue] [varchar](200) NULL
+)
+GO

@@ -1,0 +1,156 @@
+using System;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.ServiceModel;
+using Xunit;
+
+namespace Services.Tests
+{
+    /// <summary>
+    /// Starts stubs/SqlServer (the SQL Server stand-in) on a free 127.0.0.1 port with the schema scripts the
+    /// tordenia.os service libraries read and write, points db.connection.string.sqlserver at it, and hosts
+    /// services the way the console does (ServiceHost, basicHttpBinding) on 127.0.0.1.
+    /// </summary>
+    public sealed class ServiceFixture : IDisposable
+    {
+        static readonly string[] SchemaDirs = { "006_tordeniaosPub", "015_MELTERIADAL", "079_TordeNiaCardSystemRoleDAL", "085_ALRORENPub" };
+        readonly Process server;
+        readonly string dataDir;
+        public string ConnectionString { get; }
+
+        public ServiceFixture()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Directory.Build.props")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            string dll = Path.Combine(root, "stubs", "SqlServer", "bin", "SqlServer.dll");
+            if (!File.Exists(dll))
+                using (var build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + Path.Combine(root, "stubs", "SqlServer", "SqlServer.csproj") + "\" -v q") { UseShellExecute = false }))
+                    build.WaitForExit();
+            int port = FreePort();
+            dataDir = Path.Combine(Path.GetTempPath(), "services-tests-sql-" + Guid.NewGuid().ToString("N"));
+            string schemas = "";
+            foreach (var d in SchemaDirs)
+                if (Directory.Exists(Path.Combine(root, d, "db")))
+                    schemas += " --schema \"" + Path.Combine(root, d, "db") + "\"";
+            server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + port + " --data \"" + dataDir + "\" --fresh --exit-with-stdin" + schemas)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardInput = true,
+            });
+            string line = server.StandardOutput.ReadLine();
+            if (line == null || !line.Contains("listening"))
+                throw new InvalidOperationException("SQL Server stand-in did not start: " + line);
+            ConnectionString = "Data Source=127.0.0.1," + port + ";Initial Catalog=Park;User ID=sa;Password=x;Connect Timeout=15";
+            SetAppSetting("db.connection.string.sqlserver", ConnectionString);
+        }
+
+        // Config.Get reads ConfigurationManager.AppSettings; the settings this run sets (the stand-in's port is
+        // only known now) are laid over the config file's through the configuration system's own hook.
+        static void SetAppSetting(string key, string value)
+        {
+            var field = typeof(ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var current = field.GetValue(null) as System.Configuration.Internal.IInternalConfigSystem;
+            var over = current as OverridingConfigSystem;
+            if (over == null)
+            {
+                ConfigurationManager.GetSection("appSettings");
+                current = (System.Configuration.Internal.IInternalConfigSystem)field.GetValue(null);
+                over = new OverridingConfigSystem(current);
+                field.SetValue(null, over);
+            }
+            over.Settings[key] = value;
+        }
+
+        sealed class OverridingConfigSystem : System.Configuration.Internal.IInternalConfigSystem
+        {
+            readonly System.Configuration.Internal.IInternalConfigSystem inner;
+            public readonly System.Collections.Specialized.NameValueCollection Settings;
+            public OverridingConfigSystem(System.Configuration.Internal.IInternalConfigSystem inner)
+            {
+                this.inner = inner;
+                Settings = new System.Collections.Specialized.NameValueCollection((System.Collections.Specialized.NameValueCollection)inner.GetSection("appSettings"));
+            }
+            public object GetSection(string configKey) => configKey == "appSettings" ? Settings : inner.GetSection(configKey);
+            public void RefreshConfig(string sectionName) => inner.RefreshConfig(sectionName);
+            public bool SupportsUserConfig => inner.SupportsUserConfig;
+        }
+
+        public static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        public void Exec(string sql)
+        {
+            using (var c = new SqlConnection(ConnectionString))
+            {
+                c.Open();
+                using (var cmd = new SqlCommand(sql, c)) cmd.ExecuteNonQuery();
+            }
+        }
+
+        public object Scalar(string sql)
+        {
+            using (var c = new SqlConnection(ConnectionString))
+            {
+                c.Open();
+                using (var cmd = new SqlCommand(sql, c)) return cmd.ExecuteScalar();
+            }
+        }
+
+        /// <summary>Hosts implementation type TImpl under contract TContract at http://127.0.0.1:port/name and opens a client.</summary>
+        public Hosted<TContract> Host<TContract, TImpl>()
+        {
+            var uri = new Uri("http://127.0.0.1:" + FreePort() + "/" + typeof(TContract).Name);
+            var host = new ServiceHost(typeof(TImpl), uri);
+            var binding = new BasicHttpBinding { MaxReceivedMessageSize = 1 << 24 };
+            host.AddServiceEndpoint(typeof(TContract), binding, "");
+            var debug = host.Description.Behaviors.Find<System.ServiceModel.Description.ServiceDebugBehavior>();
+            if (debug != null) debug.IncludeExceptionDetailInFaults = true;
+            host.Open();
+            var factory = new ChannelFactory<TContract>(binding, new EndpointAddress(uri));
+            return new Hosted<TContract>(host, factory);
+        }
+
+        public void Dispose()
+        {
+            SqlConnection.ClearAllPools();
+            try { if (!server.HasExited) server.Kill(); server.WaitForExit(5000); } catch (InvalidOperationException) { }
+            try { Directory.Delete(dataDir, true); } catch (IOException) { }
+        }
+    }
+
+    public sealed class Hosted<T> : IDisposable
+    {
+        readonly ServiceHost host;
+        readonly ChannelFactory<T> factory;
+        public T Client { get; }
+
+        public Hosted(ServiceHost host, ChannelFactory<T> factory)
+        {
+            this.host = host;
+            this.factory = factory;
+            Client = factory.CreateChannel();
+        }
+
+        public void Dispose()
+        {
+            try { ((IClientChannel)Client).Close(); } catch (CommunicationException) { ((IClientChannel)Client).Abort(); }
+            factory.Abort();
+            host.Abort();
+        }
+    }
+
+    [CollectionDefinition("Services")]
+    public class ServicesCollection : ICollectionFixture<ServiceFixture> { }
+}
