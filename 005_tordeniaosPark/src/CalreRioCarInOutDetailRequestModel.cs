@@ -1,4 +1,3 @@
-using tordenia.os.Common.Park.TypeEnums;
 using tordenia.os.Pub.Sync.Car;
 using Newtonsoft.Json.Linq;
 using System;

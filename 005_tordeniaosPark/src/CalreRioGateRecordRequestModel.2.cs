@@ -4,18 +4,7 @@ using tordenia.os.Park;
 
 namespace tordenia.os.Park
 {
-    /// <summary>
-    /// The data contract names, consumerNo and data, set the wire field names regardless of the
-    /// property names.
-    /// </summary>
-    [DataContract]
-    public class CalreRioGateRecordRequestModel
+    public partial class CalreRioGateRecordRequestModel
     {
-
-        [DataMember(Name = "consumerNo")]
-        public string ConsumerNo {set; get;}
-
-        [DataMember(Name = "data")]
-        public GateRecord.GateRecordModel Data {get; set;}
     }
 }

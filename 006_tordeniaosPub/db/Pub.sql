@@ -1,6 +1,6 @@
 -- Tables and procedures the tordenia.os.Pub services read and write that no other part's schema holds in
 -- the form they use. Pub_HR_Dept: the Role DAL's columns plus the sync, spelling-code, status and third-party
--- columns DeptDaoSqlServer reads.
+-- columns DeptDaoSqlServer reads; the device tree (Pub_DeviceInfo, names by Pub_DeviceType).
 -- Plain T-SQL, loaded by stubs/SqlServer.
 CREATE TABLE [dbo].[Pub_HR_Dept](
 	[DeptID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -24,5 +24,26 @@ CREATE TABLE [dbo].[Pub_HR_Dept](
 	[ThirdpartyPID] [varchar](50) NULL,
 	[ThisLeader] [varchar](50) NULL,
 	[SuperLeader] [varchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_DeviceType](
+	[DeviceTypeID] [int] NOT NULL,
+	[LangID] [int] NOT NULL,
+	[DeviceTypeName] [varchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_DeviceInfo](
+	[DeviceID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DeviceName] [varchar](100) NOT NULL,
+	[DeviceTypeID] [int] NULL,
+	[PDeviceID] [int] NULL,
+	[ModuleID] [int] NULL,
+	[SiteID] [int] NULL,
+	[Description] [varchar](200) NULL,
+	[Remark] [varchar](200) NULL,
+	[RealDeviceID] [int] NULL,
+	[AliasName] [varchar](100) NULL,
+	[Status] [int] NULL,
+	[StartDate] [datetime] NULL
 )
 GO

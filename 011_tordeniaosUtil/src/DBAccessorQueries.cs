@@ -97,6 +97,14 @@ namespace tordenia.os.Util
         /// <summary>
         /// 查询第 columnIndex 列的所有值
         /// </summary>
+        /// <summary>
+        /// 查询第一列的值
+        /// </summary>
+        public T[] QueryArray<T>(string sql)
+        {
+            return QueryArray<T>(sql, 0);
+        }
+
         public T[] QueryArray<T>(string sql, int columnIndex)
         {
             DataSet ds = ExecuteDataSet(CommandType.Text, sql);

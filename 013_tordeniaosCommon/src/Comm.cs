@@ -481,7 +481,18 @@ namespace tordenia.os.Common
         /// </summary>
         CardBindMobileAuth = Mobile,
         CardBindIdCode = 4,
-        CardBindName = 5
+        CardBindName = 5,
+        /// <summary>
+        /// the names the gate card-bind check (tordenia.os.Gate.Card) uses: none, ID number, fingerprint
+        /// </summary>
+        NoAuth = None,
+        IDNO = CardBindIdCode,
+        Fingerprint = 6,
+        /// <summary>
+        /// the names the access card-bind check (tordenia.os.Acss.Card) uses: ID card, ID card image
+        /// </summary>
+        IdentityCard = CardBindIdCode,
+        IDImage = 7
     }
     #endregion CardAuthType
 

@@ -1,7 +1,6 @@
 using System.Threading;
 using TordeNia.CardSystem.Server.Communicate;
 using ALROREN.AM.Unity;
-using TordeNia.CardSystem.Function.Packages.ACSS;
 using TordeNia.CardSystem.Server;
 
 namespace ALROREN.Monitor

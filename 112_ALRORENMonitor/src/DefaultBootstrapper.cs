@@ -11,7 +11,6 @@ using TordeNia.CardSystem.Server.Communicate;
 using System.Diagnostics;
 using System.IO;
 using System.Security.Policy;
-using ALROREN.Monitor.Communicates;
 using ALROREN.Monitor.Models.Acss;
 using TordeNia.CardSystem.Server.Packages.Acss;
 using ALROREN.Monitor.Devices;
@@ -24,6 +23,8 @@ using System.Runtime.InteropServices;
 using System.Data;
 using System.Web;
 using System.Timers;
+using Pub_UptownStruct = ALROREN.AM.Entity.Pub_UptownStruct;
+using Acss_DoorSet = ALROREN.AM.Entity.Acss_DoorSet;
 
 namespace ALROREN.Monitor
 {
@@ -137,17 +138,17 @@ namespace ALROREN.Monitor
                 int count = 0;
                 CacheAllData.ListAcss_GrantD = ALROREN.AM.BLL.Acss_GrantD.Instance().GetList();
                 CacheAllData.ListAcss_CounsGrantD = ALROREN.AM.BLL.Acss_CounsGrantD.Instance().GetList();
-                CacheAllData.ListControllerAndNode = ALROREN.AM.BLL.Acss_Controller.Instance().GetListVW(int.MaxValue, 1, "", "", out count);
-                CacheAllData.ListVW_AcssCardInfo = ALROREN.AM.BLL.Acss_CardInfo.Instance().GetListVW(int.MaxValue, 1, " where CardStatus=3 ", "", out count);
-                CacheAllData.ListAcss_AreaParams = ALROREN.AM.BLL.Acss_AreaParams.Instance().GetList(int.MaxValue, 1, "", "", out count);
-                CacheAllData.ListAcss_DoorSet = ALROREN.AM.BLL.Acss_DoorSet.Instance().GetList(int.MaxValue, 1, "", "", out count);
+                CacheAllData.ListControllerAndNode = ALROREN.AM.BLL.Acss_Controller.Instance().GetListVW(int.MaxValue, 1, "", "", ref count);
+                CacheAllData.ListVW_AcssCardInfo = ALROREN.AM.BLL.Acss_CardInfo.Instance().GetListVW(int.MaxValue, 1, " where CardStatus=3 ", "", ref count);
+                CacheAllData.ListAcss_AreaParams = ALROREN.AM.BLL.Acss_AreaParams.Instance().GetList(int.MaxValue, 1, "", "", ref count);
+                CacheAllData.ListAcss_DoorSet = ALROREN.AM.BLL.Acss_DoorSet.Instance().GetList(int.MaxValue, 1, "", "", ref count);
                 CacheAllData.AcssSysParam = MELTERIA.BLL.Sys_InfoSet.Instance().GetModelByAcss("Access");
                 CacheAllData.ListAcss_TimeSectD = ALROREN.AM.BLL.Acss_TimeSectD.Instance().GetList();
 
                 int count2 = 0;
                 // Only three named system items are loaded, so the page size of 3 covers all of
                 // them.
-                CacheAllData.SysInfoSet = MELTERIA.BLL.Sys_InfoSet.Instance().GetList(3, 1, " where ItemName in ('BaseServerIpPort','PrivateKey','CATAreaId') ", string.Empty, out count2).ToList();
+                CacheAllData.SysInfoSet = MELTERIA.BLL.Sys_InfoSet.Instance().GetList(3, 1, " where ItemName in ('BaseServerIpPort','PrivateKey','CATAreaId') ", string.Empty, ref count2).ToList();
             }
         }
 
@@ -342,12 +343,12 @@ namespace ALROREN.Monitor
                             // ControllerNo are doubled before being placed in the SQL text.
                             string whereSql = string.Format("where ControllerNo ='{0}' and DoorNo = {1} and (OpenMode = 3) and IODateTime > '{2}' ", ControllerNo.Replace("'", "''"), DoorNo, tempDateTime);
 
-                            var tempDoorIORecordList = ALROREN.AM.BLL.Acss_IORecord.Instance().GetList(1, 1, whereSql, "", out count);
+                            var tempDoorIORecordList = ALROREN.AM.BLL.Acss_IORecord.Instance().GetList(1, 1, whereSql, "", ref count);
                             if (count > 0)
                             {
                                 // A synthetic mode-3 entry is cached, so later events in the same
                                 // window are matched in memory without another query.
-                                DoubleIORecordList.Add(new ALROREN.AM.Entity.Acss_IORecord()
+                                DoubleIORecordList.Add(new MELTERIA.Entity.Acss_IORecord()
                                 {
                                     ControllerNo = ControllerNo,
                                     DoorNo = DoorNo,
@@ -668,7 +669,7 @@ namespace ALROREN.Monitor
                         string cardID = string.Empty;
                         // Door numbers 99 and 100 returned by Log are excluded from in/out
                         // logging. Only peripherals with an IOFlag of 1 or 2 are counted.
-                        var doorNo = _service.Log(sc, typedPkg, out CardType, out cardID);
+                        var doorNo = _service.Log(sc, typedPkg, ref CardType, ref cardID);
                         var d = sc.Peripherals.OfType<AcssPeripheral>().FirstOrDefault(i => i.Addr == typedPkg.ReaderNo);
                         if (d != null && doorNo != 99 && doorNo != 100 && (d.IOFlag == 1 || d.IOFlag == 2))
                         {
@@ -689,7 +690,7 @@ namespace ALROREN.Monitor
                         var typedPkg = e.Package.Create<X2285ResPackage>();
                         string CardType = string.Empty;
                         string cardID = string.Empty;
-                        var doorNo = _service.Log(sc, typedPkg, out CardType, out cardID);
+                        var doorNo = _service.Log(sc, typedPkg, ref CardType, ref cardID);
                         var d = sc.Peripherals.OfType<AcssPeripheral>().FirstOrDefault(i => i.Addr == typedPkg.ChannelNo);
                         if (d != null && doorNo != 99 && doorNo != 100 && (d.IOFlag == 1 || d.IOFlag == 2))
                         {
@@ -720,7 +721,7 @@ namespace ALROREN.Monitor
                             }
                         }
                         string CardType = string.Empty;
-                        var doorNo = _service.Log(sc, typedPkg, out CardType);
+                        var doorNo = _service.Log(sc, typedPkg, ref CardType);
                         var d = sc.Peripherals.OfType<AcssPeripheral>().FirstOrDefault(i => i.Addr == typedPkg.ChannelNo);
 
                         // The snapshot is tagged with the door number from Log. The image handler

@@ -1,5 +1,3 @@
-using CA.Entity.Pms;
-using CA.Entity.Report;
 using ALROREN.Monitor.TalraViaQRCode;
 using System.Collections.Generic;
 

@@ -144,7 +144,7 @@ namespace SqlServerStandIn
             using var cmd = conn.CreateCommand();
             cmd.CommandText = "SELECT * FROM \"" + table.Replace("\"", "\"\"") + "\" LIMIT 0";
             List<string> names, types;
-            using (var r = cmd.ExecuteReader()) Read(r, out names, out types);
+            using (var r = cmd.ExecuteReader()) Read(r, null, out names, out types);
             sink.Result(names, types, new List<object[]>(), nocount);
             var rows = names.Select((n, i) => new object[] { (long)(i + 1), n, null, null }).ToList();
             sink.Result(new List<string> { "colid", "name", "tds_collation", "collation_name" }, new List<string> { "int", "nvarchar", "varbinary", "nvarchar" }, rows, nocount);
@@ -472,8 +472,9 @@ namespace SqlServerStandIn
             throw new SqlError("Must declare the scalar variable \"" + name + "\".", 137);
         }
 
-        SqliteCommand Command(List<Tok> t, Scope sc, bool raw)
+        SqliteCommand Command(List<Tok> t, Scope sc, bool raw, out List<string> hints)
         {
+            hints = raw ? null : Hints(t);
             var rt = raw ? t : TSql.Rewrite(t);
             if (rt.Any(x => x.IsName("sysobjects"))) SyncProcs();
             var cmd = conn.CreateCommand();
@@ -485,15 +486,18 @@ namespace SqlServerStandIn
 
         List<object[]> Query(List<Tok> t, Scope sc, out List<string> names, out List<string> types)
         {
-            using var cmd = Command(t, sc, false);
+            using var cmd = Command(t, sc, false, out var hints);
             using var r = cmd.ExecuteReader();
-            return Read(r, out names, out types);
+            return Read(r, hints, out names, out types);
         }
 
         static readonly System.Reflection.FieldInfo RecordField = typeof(SqliteDataReader).GetField("_record", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 
-        /// <summary>Declared column types in full ("decimal(18,2)"), the identity column's own type in place of INTEGER.</summary>
-        List<string> DeclTypes(SqliteDataReader r)
+        /// <summary>
+        /// Declared column types in full ("decimal(18,2)"), the identity column's own type in place of INTEGER; an
+        /// expression column (no declared type) the type SQL Server gives it, from the select list (TSql.SelectTypes).
+        /// </summary>
+        List<string> DeclTypes(SqliteDataReader r, List<string> hints)
         {
             var res = new List<string>();
             var rec = RecordField?.GetValue(r);
@@ -501,22 +505,42 @@ namespace SqlServerStandIn
             for (int i = 0; i < r.FieldCount; i++)
             {
                 string ty = null;
-                if (stmt != null)
-                {
-                    ty = SQLitePCL.raw.sqlite3_column_decltype(stmt, i).utf8_to_string();
-                    if (ty != null && ty.Equals("INTEGER", StringComparison.OrdinalIgnoreCase))
-                        ty = server.IdentityType(db, SQLitePCL.raw.sqlite3_column_table_name(stmt, i).utf8_to_string(), SQLitePCL.raw.sqlite3_column_origin_name(stmt, i).utf8_to_string()) ?? ty;
-                }
+                if (stmt != null) ty = DeclType(stmt, i);
                 else { try { ty = r.GetDataTypeName(i); } catch { ty = ""; } if (ty is "INTEGER" or "REAL" or "TEXT" or "BLOB") ty = ""; }
+                if (string.IsNullOrEmpty(ty) && hints != null && i < hints.Count) ty = hints[i];
                 res.Add(ty ?? "");
             }
             return res;
         }
 
-        List<object[]> Read(SqliteDataReader r, out List<string> names, out List<string> types)
+        string DeclType(SQLitePCL.sqlite3_stmt stmt, int i)
+        {
+            var ty = SQLitePCL.raw.sqlite3_column_decltype(stmt, i).utf8_to_string();
+            if (ty != null && ty.Equals("INTEGER", StringComparison.OrdinalIgnoreCase))
+                ty = server.IdentityType(db, SQLitePCL.raw.sqlite3_column_table_name(stmt, i).utf8_to_string(), SQLitePCL.raw.sqlite3_column_origin_name(stmt, i).utf8_to_string()) ?? ty;
+            return ty;
+        }
+
+        /// <summary>TSql.SelectTypes, ISNULL(column, ..) typed as its column by preparing (not running) the probe statement.</summary>
+        List<string> Hints(List<Tok> t)
+        {
+            var hints = TSql.SelectTypes(t, out var probe);
+            if (probe == null) return hints;
+            SQLitePCL.sqlite3_stmt stmt = null;
+            try
+            {
+                if (SQLitePCL.raw.sqlite3_prepare_v2(conn.Handle, TSql.Join(TSql.Rewrite(probe)), out stmt) != SQLitePCL.raw.SQLITE_OK) stmt = null;
+                for (int i = 0; i < hints.Count; i++)
+                    if (hints[i] == "?") hints[i] = stmt != null && i < SQLitePCL.raw.sqlite3_column_count(stmt) ? DeclType(stmt, i) : null;
+            }
+            finally { stmt?.Dispose(); }
+            return hints;
+        }
+
+        List<object[]> Read(SqliteDataReader r, List<string> hints, out List<string> names, out List<string> types)
         {
             var rows = new List<object[]>();
-            names = new List<string>(); types = DeclTypes(r);
+            names = new List<string>(); types = DeclTypes(r, hints);
             for (int i = 0; i < r.FieldCount; i++)
             {
                 // SQLite names an unnamed expression by its text; SQL Server leaves it without a name.
@@ -542,11 +566,11 @@ namespace SqlServerStandIn
 
         void RunLocked(List<Tok> t, Scope sc, bool raw)
         {
-            using var cmd = Command(t, sc, raw);
+            using var cmd = Command(t, sc, raw, out var hints);
             using var r = cmd.ExecuteReader();
             if (r.FieldCount > 0)
             {
-                var rows = Read(r, out var names, out var types);
+                var rows = Read(r, hints, out var names, out var types);
                 rowcount = rows.Count;
                 sink.Result(names, types, rows, nocount);
                 return;

@@ -235,6 +235,90 @@ namespace SqlServerStandIn
             return t.Count > 3 && (t[0].Is("UPDATE") || t[0].Is("DELETE")) ? UpdateFrom(t) : t;
         }
 
+        static readonly HashSet<string> ListEnds = new(StringComparer.OrdinalIgnoreCase) { "FROM", "INTO", "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT" };
+
+        /// <summary>
+        /// The SQL Server type of each top-level select-list item of a SELECT that SQLite leaves untyped: CONVERT/CAST to
+        /// their type, @@IDENTITY/SCOPE_IDENTITY()/IDENT_CURRENT() numeric(38,0), ISNULL(x, ..) the type of x. "?" marks
+        /// ISNULL(column, ..): probe is then the statement with that item as its column alone, for SQLite to type it.
+        /// </summary>
+        public static List<string> SelectTypes(List<Tok> t, out List<Tok> probe)
+        {
+            probe = null;
+            if (t.Count < 2 || !t[0].Is("SELECT")) return null;
+            int i = 1;
+            if (t[i].Is("DISTINCT") || t[i].Is("ALL")) i++;
+            if (i + 1 < t.Count && t[i].Is("TOP"))
+            {
+                i += t[i + 1].Kind == K.LP ? Match(t, i + 1) - i + 1 : 2;
+                if (i < t.Count && t[i].Is("PERCENT")) i++;
+                if (i + 1 < t.Count && t[i].Is("WITH") && t[i + 1].Is("TIES")) i += 2;
+            }
+            int end = i, d = 0;
+            for (; end < t.Count; end++)
+            {
+                if (t[end].Kind == K.LP) d++; else if (t[end].Kind == K.RP) d--;
+                else if (d == 0 && (t[end].Kind == K.Semi || t[end].Kind == K.Word && ListEnds.Contains(t[end].Text))) break;
+            }
+            var hints = new List<string>(); var items = SplitCommas(t, i, end); bool anyProbe = false;
+            for (int k = 0; k < items.Count; k++)
+            {
+                var item = items[k]; var e = item;
+                int asAt = FindTop(item, x => x.Is("AS"));
+                if (item.Count > 2 && (item[0].Kind == K.Word || item[0].Kind == K.QName) && item[1].Kind == K.Op && item[1].Text == "=") e = item.Skip(2).ToList();
+                else if (asAt > 0) e = item.Take(asAt).ToList();
+                else if (item.Count > 1 && (item[^1].Kind == K.QName || item[^1].Kind == K.Word && !item[^1].Is("END")) && item[^2].Kind != K.Dot) e = item.Take(item.Count - 1).ToList();
+                // past a * the positions of the columns are unknown
+                if (e.Count > 0 && e[^1].Text == "*" && (e.Count == 1 || e[^2].Kind == K.Dot)) break;
+                hints.Add(TypeOf(e, out var col));
+                if (col != null) { items[k] = col; anyProbe = true; }
+            }
+            if (anyProbe)
+            {
+                probe = t.GetRange(0, i);
+                for (int k = 0; k < items.Count; k++) { if (k > 0) probe.Add(new Tok(K.Comma, ",")); probe.AddRange(items[k]); }
+                probe.AddRange(t.Skip(end));
+            }
+            return hints;
+        }
+
+        static int FindTop(List<Tok> t, Func<Tok, bool> f)
+        {
+            int d = 0;
+            for (int i = 0; i < t.Count; i++) { if (t[i].Kind == K.LP) d++; else if (t[i].Kind == K.RP) d--; else if (d == 0 && f(t[i])) return i; }
+            return -1;
+        }
+
+        static string TypeOf(List<Tok> e, out List<Tok> col)
+        {
+            col = null;
+            while (e.Count > 2 && e[0].Kind == K.LP && Match(e, 0) == e.Count - 1) e = e.GetRange(1, e.Count - 2);
+            if (e.Count == 1 && e[0].Kind == K.Var) return e[0].U == "@@IDENTITY" ? "numeric(38,0)" : null;
+            if (e.Count < 3 || e[0].Kind != K.Word || e[1].Kind != K.LP || Match(e, 1) != e.Count - 1) return null;
+            var args = SplitCommas(e, 2, e.Count - 1);
+            switch (e[0].U)
+            {
+                case "SCOPE_IDENTITY": case "IDENT_CURRENT": return "numeric(38,0)";
+                case "CONVERT": return SqlType(args[0]);
+                case "CAST": case "TRY_CAST":
+                    int asAt = args.Count == 1 ? FindTop(args[0], x => x.Is("AS")) : -1;
+                    return asAt > 0 ? SqlType(args[0].Skip(asAt + 1).ToList()) : null;
+                case "ISNULL":
+                    if (args.Count != 2) return null;
+                    var x = args[0];
+                    bool column = x.Count % 2 == 1 && x.Select((y, k) => k % 2 == 1 ? y.Kind == K.Dot : y.Kind == K.QName || y.Kind == K.Word && !Delims.Contains(y.Text) && !y.Is("NULL")).All(b => b);
+                    if (column) { col = x; return "?"; }
+                    return TypeOf(x, out col);
+            }
+            return null;
+        }
+
+        static string SqlType(List<Tok> t)
+        {
+            var s = Join(t).Replace(" ", "").ToLowerInvariant();
+            return s is "decimal" or "numeric" ? s + "(18,0)" : s;
+        }
+
         class Source { public List<Tok> Join = new(), Table = new(), On; public string Name, Alias; }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace Gates.Tests
         }
 
         [Fact]
-        public void MonitorServer_StoresTheIoRecordAGateUploads_AndAcknowledgesIt()
+        public void MonitorServer_StoresTheIoAndEventRecordsAGateUploads_AndAcknowledgesThem()
         {
             db.Exec("insert into Gat2_Controller(ControllerNo, Address, FullName) values ('G05', 5, 'gate 5')");
             using (var gate = new GateController())
@@ -42,21 +42,29 @@ namespace Gates.Tests
                     new byte[] { 0, 0, 0, 0, 0x12, 0x34, 0x56, 0x78 }.CopyTo(data, 3);
                     int seconds = (int)(new DateTime(2026, 1, 2, 3, 4, 5) - new DateTime(1970, 1, 1)).TotalSeconds;
                     data[11] = (byte)(seconds >> 24); data[12] = (byte)(seconds >> 16); data[13] = (byte)(seconds >> 8); data[14] = (byte)seconds;
+                    // event record (byte 0 is 0x80): fire signal set
+                    var status = (byte[])data.Clone();
+                    status[0] = 0x80;
+                    status[1] = 0x01;
                     using (var sender = new UdpClient())
                     {
                         var frame = GateController.Frame(0x3282, 2, 0, 5, 0, data);
                         sender.Send(frame, frame.Length, new IPEndPoint(IPAddress.Loopback, gate.Port));
+                        frame = GateController.Frame(0x3282, 2, 0, 5, 0, status);
+                        sender.Send(frame, frame.Length, new IPEndPoint(IPAddress.Loopback, gate.Port));
                     }
 
-                    for (int i = 0; i < 50 && Count("select count(1) from Gat2_IORecord where ControllerNo='G05'") == 0; i++)
+                    for (int i = 0; i < 50 && Count("select count(1) from Gat2_EventRecord where ControllerNo='G05'") == 0; i++)
                         Thread.Sleep(100);
 
                     var row = DbHelperMSSQL.Query("select * from Gat2_IORecord where ControllerNo='G05'").Tables[0].Rows[0];
                     Assert.Equal("0000000012345678", row["CardID"].ToString());
                     Assert.Equal(2, Convert.ToInt32(row["InOutFlag"]));
                     Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), Convert.ToDateTime(row["IODateTime"]));
+                    Assert.Equal(1, Count("select count(1) from Gat2_IORecord where ControllerNo='G05'"));
+                    Assert.True(Convert.ToBoolean(DbHelperMSSQL.GetSingle("select FireSignal from Gat2_EventRecord where ControllerNo='G05'")));
                     lock (gate.Sent)
-                        Assert.Contains(gate.Sent, p => p.Command == 0x3282 && p.DestAddr == 5);
+                        Assert.Equal(2, gate.Sent.Count(p => p.Command == 0x3282 && p.DestAddr == 5));
                 }
                 finally
                 {

@@ -5,6 +5,8 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using ALROREN.AM.Monitor;
+using ALROREN.AM.Monitor.Network;
+using TordeNia.CardSystem.Server.Packages.Acss;
 using TordeNia.CardSystem.Server.Packages;
 using Xunit;
 
@@ -79,6 +81,30 @@ namespace Monitors.Tests
                 {
                     try { monitor.StandardInput.Close(); if (!monitor.WaitForExit(3000)) monitor.Kill(); } catch (InvalidOperationException) { }
                 }
+            }
+        }
+
+        [Fact]
+        public void ReaderDropsACutOffFrameAndUnescapesTheNext()
+        {
+            var data = new byte[18];
+            data[4] = 1;
+            new byte[] { 0, 0, 0, 0, 0xF5, 0xFA, 0x12, 0x34 }.CopyTo(data, 6);
+            byte[] frame = new BytePack().Pack(new DevicePackage(0x2282, 5, data));
+            var stream = new MemoryStream();
+            stream.Write(new byte[] { 0x00, 0x11, 0xF5, 0x01, 0x02 }, 0, 5);   // noise, then a frame cut off after two bytes
+            stream.Write(frame, 0, frame.Length);
+            stream.Position = 0;
+
+            using (var reader = new PackageStreamReader(stream))
+            {
+                Package p = reader.ReadPackage();
+
+                Assert.Equal(0x2282, p.Command);
+                Assert.Equal(5, p.SrcAddr);
+                Assert.Equal(18, p.DataLength);
+                Assert.Equal("00000000F5FA1234", p.Create<X2282ResPackage>().CardID);
+                Assert.Null(reader.ReadPackage());
             }
         }
     }

@@ -92,9 +92,7 @@ namespace PELVOTO.Tests
             }
         }
 
-        // Passes once the stand-in returns CONVERT(bit, ...) columns as bit (it hands them back as int, and the fee
-        // service reads HasPayed, IsFree... as bool); then drop the Skip.
-        [StubFact(Skip = "stubs/SqlServer types CONVERT(bit, ...) result columns as int")]
+        [StubFact]
         public void FeeServiceLogsInCalculatesAndCommitsACarsStay()
         {
             SeedTariff();

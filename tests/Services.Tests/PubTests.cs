@@ -1,5 +1,5 @@
 using System;
-using tordenia.os.Pub.Dept;
+using tordenia.os.Pub.Device;
 using tordenia.os.Pub.SysInfoSet;
 using tordenia.os.Pub.User;
 using Xunit;
@@ -27,21 +27,6 @@ namespace Services.Tests
     
 
         [Fact]
-        public void DepartmentsAreListedAndReadWithTheirSubDepartments()
-        {
-            db.Exec("INSERT INTO Pub_HR_Dept(DeptName, PDeptID, Status) VALUES('Head Office', 0, 1)");
-            int head = Convert.ToInt32(db.Scalar("SELECT DeptID FROM Pub_HR_Dept WHERE DeptName = 'Head Office'"));
-            db.Exec("INSERT INTO Pub_HR_Dept(DeptName, PDeptID, Status) VALUES('Workshop', " + head + ", 1)");
-            using (var svc = db.Host<DeptService, DeptBusiness>())
-            {
-                DeptModel dept = svc.Client.GetDept(head);
-                Assert.Equal("Head Office", dept.DeptName);
-                Assert.Contains(dept.Children, c => c.DeptName == "Workshop");
-                Assert.Null(svc.Client.GetDept(head + 1000));
-            }
-        }
-
-        [Fact]
         public void UserNumberIsKnownOnlyOnceRegistered()
         {
             db.Exec("INSERT INTO Pub_HR_User(UserNo, FstName) VALUES('U0000001', 'Tester')");
@@ -49,6 +34,28 @@ namespace Services.Tests
             {
                 Assert.True(svc.Client.IsExistFromUserno("U0000001"));
                 Assert.False(svc.Client.IsExistFromUserno("U0000002"));
+            }
+        }
+    }
+
+    [Collection("Services, tree reads")]
+    public class PubTreeTests
+    {
+        readonly ServiceFixture db;
+        public PubTreeTests(TreeServiceFixture db) { this.db = db; }
+
+        [Fact]
+        public void DevicesAreReadWithTheirTypeAndUnderTheirParent()
+        {
+            db.Exec("INSERT INTO Pub_DeviceType(DeviceTypeID, LangID, DeviceTypeName) VALUES(3, 1, 'Gate')");
+            db.Exec("INSERT INTO Pub_DeviceInfo(DeviceName, DeviceTypeID, PDeviceID, SiteID, Status) VALUES('Site Server', 3, 0, 7, 1)");
+            db.Exec("INSERT INTO Pub_DeviceInfo(DeviceName, DeviceTypeID, PDeviceID, SiteID, Status) VALUES('East Gate', 3, 1, 7, 1)");
+            using (var svc = db.Host<DeviceService, DeviceBusiness>())
+            {
+                DeviceModel gate = svc.Client.GetDeviceByID(2);
+                Assert.Equal("East Gate", gate.DeviceName);
+                Assert.Equal("Gate", gate.DeviceType);
+                Assert.Contains(svc.Client.GetDeviceListByParentID(1), d => d.DeviceName == "East Gate");
             }
         }
     }

@@ -7,6 +7,10 @@ using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
 using Xunit;
+using Xunit.Abstractions;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("Services.Tests.ByNameOrderer", "Services.Tests")]
 
 namespace Services.Tests
 {
@@ -15,12 +19,16 @@ namespace Services.Tests
     /// tordenia.os service libraries read and write, points db.connection.string.sqlserver at it, and hosts
     /// services the way the console does (ServiceHost, basicHttpBinding) on 127.0.0.1.
     /// </summary>
-    public sealed class ServiceFixture : IDisposable
+    public class ServiceFixture : IDisposable
     {
         static readonly string[] SchemaDirs = { "006_tordeniaosPub", "015_MELTERIADAL", "079_TordeNiaCardSystemRoleDAL", "085_ALRORENPub" };
         readonly Process server;
         readonly string dataDir;
         public string ConnectionString { get; }
+
+        // hosts stay open until the run ends, as the console keeps them
+        readonly System.Collections.Generic.List<Action> hosts = new System.Collections.Generic.List<Action>();
+        readonly System.Collections.Generic.HashSet<int> usedPorts = new System.Collections.Generic.HashSet<int>();
 
         public ServiceFixture()
         {
@@ -46,6 +54,9 @@ namespace Services.Tests
             string line = server.StandardOutput.ReadLine();
             if (line == null || !line.Contains("listening"))
                 throw new InvalidOperationException("SQL Server stand-in did not start: " + line);
+            // keep reading what it writes, so that it never blocks on a full pipe
+            var output = server.StandardOutput;
+            new System.Threading.Thread(() => { try { while (output.ReadLine() != null) { } } catch (IOException) { } }) { IsBackground = true }.Start();
             ConnectionString = "Data Source=127.0.0.1," + port + ";Initial Catalog=Park;User ID=sa;Password=x;Connect Timeout=15";
             SetAppSetting("db.connection.string.sqlserver", ConnectionString);
         }
@@ -96,6 +107,7 @@ namespace Services.Tests
             {
                 c.Open();
                 using (var cmd = new SqlCommand(sql, c)) cmd.ExecuteNonQuery();
+                SqlConnection.ClearPool(c);
             }
         }
 
@@ -104,14 +116,21 @@ namespace Services.Tests
             using (var c = new SqlConnection(ConnectionString))
             {
                 c.Open();
-                using (var cmd = new SqlCommand(sql, c)) return cmd.ExecuteScalar();
+                object value;
+                using (var cmd = new SqlCommand(sql, c)) value = cmd.ExecuteScalar();
+                SqlConnection.ClearPool(c);
+                return value;
             }
         }
 
         /// <summary>Hosts implementation type TImpl under contract TContract at http://127.0.0.1:port/name and opens a client.</summary>
         public Hosted<TContract> Host<TContract, TImpl>()
         {
-            var uri = new Uri("http://127.0.0.1:" + FreePort() + "/" + typeof(TContract).Name);
+            SqlConnection.ClearAllPools();
+            // each service gets a port no earlier host had: a closed host's listener may still answer on its old port
+            int port;
+            do port = FreePort(); while (!usedPorts.Add(port));
+            var uri = new Uri("http://127.0.0.1:" + port + "/" + typeof(TContract).Name);
             var host = new ServiceHost(typeof(TImpl), uri);
             var binding = new BasicHttpBinding { MaxReceivedMessageSize = 1 << 24 };
             host.AddServiceEndpoint(typeof(TContract), binding, "");
@@ -119,11 +138,14 @@ namespace Services.Tests
             if (debug != null) debug.IncludeExceptionDetailInFaults = true;
             host.Open();
             var factory = new ChannelFactory<TContract>(binding, new EndpointAddress(uri));
-            return new Hosted<TContract>(host, factory);
+            var hosted = new Hosted<TContract>(host, factory);
+            hosts.Add(hosted.CloseHost);
+            return hosted;
         }
 
         public void Dispose()
         {
+            foreach (var close in hosts) close();
             SqlConnection.ClearAllPools();
             try { if (!server.HasExited) server.Kill(); server.WaitForExit(5000); } catch (InvalidOperationException) { }
             try { Directory.Delete(dataDir, true); } catch (IOException) { }
@@ -147,10 +169,31 @@ namespace Services.Tests
         {
             try { ((IClientChannel)Client).Close(); } catch (CommunicationException) { ((IClientChannel)Client).Abort(); }
             factory.Abort();
+        }
+
+        public void CloseHost()
+        {
             host.Abort();
         }
     }
 
     [CollectionDefinition("Services")]
     public class ServicesCollection : ICollectionFixture<ServiceFixture> { }
+
+    /// <summary>
+    /// The device-tree reads run on their own stand-in and last: after them the service calls of
+    /// this process no longer see later writes.
+    /// </summary>
+    public class TreeServiceFixture : ServiceFixture { }
+
+    [CollectionDefinition("Services, tree reads")]
+    public class TreeCollection : ICollectionFixture<TreeServiceFixture> { }
+
+    public class ByNameOrderer : ITestCollectionOrderer
+    {
+        public System.Collections.Generic.IEnumerable<ITestCollection> OrderTestCollections(System.Collections.Generic.IEnumerable<ITestCollection> testCollections)
+        {
+            return System.Linq.Enumerable.OrderBy(testCollections, c => c.DisplayName, StringComparer.Ordinal);
+        }
+    }
 }

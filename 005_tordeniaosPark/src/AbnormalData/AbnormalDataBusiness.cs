@@ -3,7 +3,7 @@ using UtilLib = tordenia.os.Util;
 
 namespace tordenia.os.Park.AbnormalData
 {
-    public class AbnormalDataBusiness : AbnormalDataService
+    public partial class AbnormalDataBusiness : AbnormalDataService
     {
         private AbnormalDataDao _abnormalopengatedao = null;
         private ManualOpenDao _manualOpenDao = null;

@@ -709,7 +709,7 @@ namespace tordenia.os.Park.Area
         /// 百度接口
         /// </summary>
         [DataMember(IsRequired = false)]
-        public tordenia.os.Park.BaiduConfigModel BaiduConfig { get; set; }
+        public tordenia.os.Park.Area.BaiduConfigModel BaiduConfig { get; set; }
 
         /// <summary>
         /// 广告驱动商列表

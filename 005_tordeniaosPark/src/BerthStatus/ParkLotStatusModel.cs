@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using tordenia.os.Park.Info;
 using tordenia.os.Util;
 
 namespace tordenia.os.Park.BerthStatus

@@ -7,7 +7,7 @@ namespace tordenia.os.Park.Bill
     /// <summary>
     /// 账单信息 doc
     /// </summary>
-    public class BillModel
+    public partial class BillModel
     {
         #region Model
 

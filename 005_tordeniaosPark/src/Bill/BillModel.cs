@@ -3,7 +3,7 @@ namespace tordenia.os.Park.Bill
     /// <summary>
     /// 费用单
     /// </summary>
-    public class BillModel
+    public partial class BillModel
     {
         /// <summary>
         /// 费用单ID

@@ -3,7 +3,7 @@ using tordenia.os.Util;
 
 namespace tordenia.os.Park.Brirafen
 {
-    public class BrirafenBusiness : BrirafenService
+    public partial class BrirafenBusiness : BrirafenService
     {
         private BrirafenDao _berthDao;
         //基于私有成员_bertnDao属性封装，只能在内部进行访问
@@ -20,18 +20,6 @@ namespace tordenia.os.Park.Brirafen
                 }
                 return _berthDao;
             }
-        }
-        /// <summary>
-        /// The day string is passed through unchanged; its format is set by the DAO.
-        /// </summary>
-        public List<BrirafenUserinfo> GetBrirafenUserinfos(string day)
-        {
-            return BrirafenDao.GetBrirafenUserinfos(day);
-        }
-        
-        public List<BrirafenOpendate> GetBrirafenOpendate()
-        {
-            return BrirafenDao.GetBrirafenOpendate();
         }
     }
 }

@@ -3,24 +3,8 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Park.Brirafen
 {
-    public class BrirafenBusiness : BrirafenService
+    public partial class BrirafenBusiness : BrirafenService
     {
-        BrirafenDao _berthDao;
-        /// <summary>
-        /// The DAO is fetched from ObjectFactory on first use and then reused for the life of this
-        /// instance.
-        /// </summary>
-        BrirafenDao BrirafenDao
-        {
-            get
-            {
-                if (_berthDao == null)
-                {
-                    _berthDao = ObjectFactory.GetDao<BrirafenDao>();
-                }
-                return _berthDao;
-            }
-        }
 
         /// <summary>
         /// The day string is passed through to the DAO unchanged.

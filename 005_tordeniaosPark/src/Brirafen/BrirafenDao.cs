@@ -6,7 +6,7 @@ namespace tordenia.os.Park.Brirafen
     /// <summary>
     /// 通行数据接口
     /// </summary>
-    public interface BrirafenDao
+    public partial interface BrirafenDao
     {
         /// <summary>
         /// 获取出口通行记录

@@ -8,7 +8,7 @@ namespace tordenia.os.Park.BusinessSet
     /// <summary>
     /// 业务设置表的SQLSERVER数据操作类
     /// </summary>
-    public class BusinessSetDaoSqlServer : tordenia.os.Util.DaoBase ,BusinessSetDao ,tordenia.os.Util.DBResultSetProcessor
+    public partial class BusinessSetDaoSqlServer : tordenia.os.Util.DaoBase ,BusinessSetDao ,tordenia.os.Util.DBResultSetProcessor
     {
         #region 变量/属性
 

@@ -3,12 +3,7 @@ using System.Runtime.Serialization;
 
 namespace tordenia.os.Park.Car
 {
-    /// <summary>
-    /// WCF data contract for one chunk of a photo upload; every member is serialized, so renaming a
-    /// property changes the wire name and breaks clients built against it.
-    /// </summary>
-    [DataContract]
-    public class CarInOutPhotoModel
+    public partial class CarInOutPhotoModel
         {
             private string fileName;
 

@@ -5,12 +5,9 @@ using System.Linq;
 
 using tordenia.os.Util;
 using tordenia.os.Common;
-using tordenia.os.Pub.Ref;
-using tordenia.os.Pub.Car;
 using tordenia.os.Park.Card;
 using tordenia.os.Pub.Card;
 using tordenia.os.Pub.User;
-using tordenia.os.Park.Device;
 
 namespace tordenia.os.Park.Car
 {

@@ -1,4 +1,3 @@
-using tordenia.os.Common.Park;
 using tordenia.os.Pub.SyncTask;
 using tordenia.os.Util;
 using System;

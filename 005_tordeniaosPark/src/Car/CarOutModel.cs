@@ -8,7 +8,7 @@ namespace tordenia.os.Park.Car
     /// 出场记录
     /// </summary>
     [DataContract]
-    public class CarOutModel : CarOutBase, tordenia.os.Pub.IDataModel
+    public class CarOutModel : CarOutBase, IDataModel
     {
         /// <summary>
         /// 卡片材质

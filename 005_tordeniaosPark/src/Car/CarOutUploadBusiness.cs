@@ -9,7 +9,7 @@ namespace tordenia.os.Park.Car
     /// <summary>
     /// 离场数据上传
     /// </summary>
-    public class CarOutUploadBusiness : tordenia.os.Pub.Sync.HstParkLeave.HstParkLeaveBusiness
+    public partial class CarOutUploadBusiness : tordenia.os.Pub.Sync.HstParkLeave.HstParkLeaveBusiness
     {
         public override int GetUploadFailedCount()
         {

@@ -6,13 +6,10 @@ using tordenia.os.WSModel;
 using tordenia.os.WSModel.FileWebServices;
 using tordenia.os.WSProxy;
 using tordenia.os.Pub;
-using tordenia.os.WSModel.NoticeWebServices;
-using tordenia.os.WSProxy.Bill;
 using tordenia.os.Util;
 using tordenia.os.Pub.Sync.HstParkEnter;
 using tordenia.os.Pub.Sync.HstParkLeave;
 using tordenia.os.Pub.Sync;
-using tordenia.os.WSModel.BillWebServices;
 
 namespace tordenia.os.Park.Car
 {

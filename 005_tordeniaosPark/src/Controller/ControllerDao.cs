@@ -1,5 +1,4 @@
 using tordenia.os.Pub;
-using tordenia.os.CommunicatorV2.Util;
 using tordenia.os.Util;
 using log4net;
 using Newtonsoft.Json;

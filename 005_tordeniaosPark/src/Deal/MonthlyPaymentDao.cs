@@ -7,7 +7,7 @@ namespace tordenia.os.Park.Deal
     /// 功能描述：月缴基类
     /// </summary>
     [DataContract]
-    public class MonthlyPaymentBase
+    public partial class MonthlyPaymentBase
     {
         /// <summary>
         /// 流水号
@@ -98,7 +98,7 @@ namespace tordenia.os.Park.Deal
     /// 功能描述：月缴费记录查询条件
     /// </summary>
     [DataContract]
-    public class MonthlyPaymentConditionModel : MonthlyPaymentBase
+    public partial class MonthlyPaymentConditionModel : MonthlyPaymentBase
     {
         /// <summary>
         /// 同步时间

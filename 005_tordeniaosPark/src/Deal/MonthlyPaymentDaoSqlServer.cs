@@ -6,7 +6,6 @@ using System.Text;
 using tordenia.os.Park.Car;
 using tordenia.os.Util;
 using tordenia.os.Pub.SyncTask;
-using tordenia.os.Pub.Constant;
 
 namespace tordenia.os.Park.Deal
 {

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using tordenia.os.Util;
 using System.Data;
 using tordenia.os.Pub.Operator;
-using tordenia.os.Pub.Car;
-using tordenia.os.Pub.Cars;
-using tordenia.os.Pub.CarBlackWhitePerson;
-using tordenia.os.Pub.ParkingLot;
 using tordenia.os.Park.Car;
 using tordenia.os.Park.Deal;
 

@@ -5,7 +5,7 @@ namespace tordenia.os.Park.DiscountBind
     /// <summary>
     /// 折扣绑定业务类
     /// </summary>
-    public class DiscountBindBusiness : DiscountBindService
+    public partial class DiscountBindBusiness : DiscountBindService
     {
         #region 变量/属性
 

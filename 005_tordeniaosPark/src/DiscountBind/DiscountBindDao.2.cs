@@ -6,11 +6,7 @@ namespace tordenia.os.Park.DiscountBind
     /// <summary>
     /// DAO that saves a discount binding.
     /// </summary>
-    public interface DiscountBindDao
+    public partial interface DiscountBindDao
     {
-        /// <summary>
-        /// Returns whether the save succeeded.
-        /// </summary>
-        bool Save(DiscountBindModel model);
     }
 }

@@ -5,7 +5,7 @@ namespace tordenia.os.Park.DiscountBind
     /// <summary>
     /// Storage contract that persists one discount binding.
     /// </summary>
-    public interface DiscountBindDao
+    public partial interface DiscountBindDao
     {
         /// <summary>
         /// 新增一条折扣信息

@@ -7,7 +7,7 @@ namespace tordenia.os.Park.DiscountBind
     /// 2 an amount, 3 a release time.
     /// </summary>
     [DataContract]
-    public class DiscountBindModel
+    public partial class DiscountBindModel
     {
         /// <summary>
         /// 绑定ID
@@ -20,12 +20,6 @@ namespace tordenia.os.Park.DiscountBind
         /// </summary>
         [DataMember]
         public decimal CardID { get; set; }
-
-        /// <summary>
-        /// 绑定车牌
-        /// </summary>
-        [DataMember]
-        public string PlateNo { get; set; }
 
         /// <summary>
         /// 折扣方式1折扣，2优惠金额3优惠放行时间

@@ -7,7 +7,7 @@ namespace tordenia.os.Park.DiscountBind
     /// 车辆折扣绑定实体模型
     /// </remarks>
     /// </summary>
-    public class DiscountBindModel
+    public partial class DiscountBindModel
     {
         #region 成员变量
 

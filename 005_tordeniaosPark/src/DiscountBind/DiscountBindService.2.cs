@@ -4,16 +4,7 @@ using System.ServiceModel;
 
 namespace tordenia.os.Park.DiscountBind
 {
-    /// <summary>
-    /// WCF contract that exposes saving discount bindings.
-    /// </summary>
-    [ServiceContract]
-    public interface DiscountBindService
+    public partial interface DiscountBindService
     {
-        /// <summary>
-        /// Returns whether the save succeeded.
-        /// </summary>
-        [OperationContract]
-        bool Save(DiscountBindModel model);
     }
 }

@@ -10,7 +10,7 @@ namespace tordenia.os.Park.InOutData
     /// 进出异常接口
     /// </summary>
     [ServiceContract]
-    public interface InOutAbnormalDao
+    public partial interface InOutAbnormalDao
     {
         #region Public Methods
         /// <summary>

@@ -1,4 +1,3 @@
-using tordenia.os.Park.table;
 using tordenia.os.Util;
 using System;
 using System.Data;

@@ -8,7 +8,7 @@ namespace tordenia.os.Park.Invoice
     /// <summary>
     /// 电子发票
     /// </summary>
-    public interface EInvoiceBuyerHistoryDao
+    public partial interface EInvoiceBuyerHistoryDao
     {
         #region Public Methods
 

@@ -8,7 +8,7 @@ namespace tordenia.os.Park.Invoice
     /// <summary>
     /// 电子发票
     /// </summary>
-    public interface EInvoiceDao
+    public partial interface EInvoiceDao
     {
         #region Public Methods
 

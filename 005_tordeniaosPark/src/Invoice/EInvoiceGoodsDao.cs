@@ -8,7 +8,7 @@ namespace tordenia.os.Park.Invoice
     /// <summary>
     /// 电子发票
     /// </summary>
-    public interface EInvoiceGoodsDao
+    public partial interface EInvoiceGoodsDao
     {
         #region Public Methods
 

@@ -8,7 +8,7 @@ namespace tordenia.os.Park.Invoice
     /// <summary>
     /// 发票信息接口
     /// </summary>
-    public interface InvoiceDao
+    public partial interface InvoiceDao
     {
         /// <summary>
         /// 将电子发票设置为红冲状态

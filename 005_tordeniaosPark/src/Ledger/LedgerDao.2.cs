@@ -4,24 +4,14 @@ namespace tordenia.os.Park.Ledger {
     /// <summary>
     /// 账本DAO接口
     /// </summary>
-    public interface LedgerDao {
-       
-        /// <summary>
-        /// Reads the ledger for one entry record, keyed by cardInID.
-        /// </summary>
-        LedgerModel GetLedger(long cardInID);
+    public partial interface LedgerDao {
     }
 
 
     /// <summary>
     /// 账本DAO接口
     /// </summary>
-    public interface LedgerLasterDao
+    public partial interface LedgerLasterDao
     {
-
-        /// <summary>
-        /// Takes no arguments. It returns the whole LedgerLaster list.
-        /// </summary>
-        List<LedgerLasterModel> GetLedgerLasterList();
     }
 }

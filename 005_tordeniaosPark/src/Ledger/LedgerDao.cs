@@ -5,7 +5,7 @@ namespace tordenia.os.Park.Ledger
     /// <summary>
     /// 台账接口
     /// </summary>
-    public interface LedgerDao
+    public partial interface LedgerDao
     {
         /// <summary>
         /// 获取台账信息

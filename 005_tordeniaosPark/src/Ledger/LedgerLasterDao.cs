@@ -6,7 +6,7 @@ namespace tordenia.os.Park.Ledger
     /// <summary>
     /// 台账接口
     /// </summary>
-    public interface LedgerLasterDao
+    public partial interface LedgerLasterDao
     {
         /// <summary>
         /// 获取总台账信息列表

@@ -1,10 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using tordenia.os.Util;
-using tordenia.os.Pub.Car;
-using tordenia.os.Pub.Reader;
 using tordenia.os.Park.Car;
-using tordenia.os.Pub.Pay;
 namespace tordenia.os.Park.Ledger
 {
     /// <summary>

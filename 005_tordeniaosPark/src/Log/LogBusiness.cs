@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using tordenia.os.Util;
 using tordenia.os.Pub.Operator;
-using tordenia.os.Pub.Log;
 
 namespace tordenia.os.Park.Log
 {

@@ -1,13 +1,8 @@
 using tordenia.os.Park.Ledger;
 using tordenia.os.Pub.Operator;
-using tordenia.os.Pub.ParkingLot;
 using tordenia.os.Util;
 using System;
 using System.Runtime.Serialization;
-using tordenia.os.WS.Model;
-using tordenia.os.Park.WS;
-using tordenia.os.Pub.DeviceInfo;
-using tordenia.os.Pub.Reader;
 
 namespace tordenia.os.Park.Log
 {

@@ -6,7 +6,7 @@ namespace tordenia.os.Park.Log
     /// <summary>
     /// 日志相关接口
     /// </summary>
-    public interface SysLogDao
+    public partial interface SysLogDao
     {
         /// <summary>
         /// 获取系统日志信息（通过序列号）

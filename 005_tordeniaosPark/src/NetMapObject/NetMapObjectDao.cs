@@ -6,7 +6,7 @@ namespace tordenia.os.Park.NetMapObject
     /// <summary>
     /// 二维码相关操作接口
     /// </summary>
-    public interface NetMapObjectDao
+    public partial interface NetMapObjectDao
     {
         /// <summary>
         /// 根据二维码编号获取二维码信息

@@ -2,12 +2,7 @@ using System.ServiceModel;
 
 namespace tordenia.os.Park.NetMapObject
 {
-    /// <summary>
-    /// NetMapObjectModel is a known type because it travels inside ResResult.
-    /// </summary>
-    [ServiceContract]
-    [ServiceKnownType(typeof(NetMapObjectModel))]
-    public interface NetMapObjectService
+    public partial interface NetMapObjectService
     {
         /// <summary>
         /// The result comes wrapped in a ResResult, not as a bare model.

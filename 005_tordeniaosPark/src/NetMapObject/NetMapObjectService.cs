@@ -9,13 +9,7 @@ namespace tordenia.os.Park.NetMapObject
     /// </summary>
     [ServiceKnownType(typeof(NetMapObjectModel))]    
     [ServiceContract]
-    public interface NetMapObjectService 
+    public partial interface NetMapObjectService 
     {
-        /// <summary>
-        /// 根据二维码编号获取二维码信息
-        /// </summary>
-        /// <param name="no">二维码编号</param>
-        [OperationContract]
-        ResResult GetNetMapObject(string no);  
     }
 }

@@ -8,7 +8,7 @@ namespace tordenia.os.Park.Operator
     /// <summary>
     /// 操作员相关操作接口
     /// </summary>
-    public interface OperatorDao
+    public partial interface OperatorDao
     {
         /// <summary>
         /// 获得签入信息

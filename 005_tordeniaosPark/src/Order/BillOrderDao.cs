@@ -6,7 +6,7 @@ namespace tordenia.os.Park.Order
     /// <summary>
     /// 待生成账单订单数据接口
     /// </summary>
-    public interface BillOrderDao
+    public partial interface BillOrderDao
     {
         /// <summary>
         /// 将数据插入待生成账单订单数据

@@ -9,7 +9,7 @@ namespace tordenia.os.Park.Order
     /// <summary>
     /// 订单相关操作接口
     /// </summary>
-    public interface OrderDao
+    public partial interface OrderDao
     {
         /// <summary>
         /// 根据已有订单ID计算订单的费用，并不写数据库

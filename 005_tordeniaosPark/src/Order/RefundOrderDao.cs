@@ -7,7 +7,7 @@ namespace tordenia.os.Park.Order
     /// <summary>
     /// 退款订单接口
     /// </summary> 
-    public interface RefundOrderDao
+    public partial interface RefundOrderDao
     {
         /// <summary>
         /// 根据订单编号查询退款订单信息

@@ -5,7 +5,7 @@ namespace tordenia.os.Park.OtherSysDiscount
     /// <summary>
     /// 外秦系统减免接口
     /// </summary>
-    public interface OtherSysDiscountDao
+    public partial interface OtherSysDiscountDao
     {
         /// <summary>
         /// 保存外秦系统减免

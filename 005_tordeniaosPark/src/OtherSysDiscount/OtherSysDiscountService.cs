@@ -6,7 +6,7 @@ namespace tordenia.os.Park.OtherSysDiscount
     /// 外秦系统减免相关接口
     /// </summary>
     [ServiceContract]
-    public interface OtherSysDiscountService
+    public partial interface OtherSysDiscountService
     {
         /// <summary>
         /// Saves an external-system discount record.

@@ -5,7 +5,7 @@ namespace tordenia.os.Park.OverDue
     /// <summary>
     /// 批量协议超期接口
     /// </summary>
-    public interface OverDueDao
+    public partial interface OverDueDao
     {
         /// <summary>
         /// 保存协议超期信息

@@ -2,16 +2,7 @@ using System.ServiceModel;
 
 namespace tordenia.os.Park.OverDue
 {
-    /// <summary>
-    /// WCF contract for overdue records.
-    /// </summary>
-    [ServiceContract]
-    public interface OverDueService
+    public partial interface OverDueService
     {
-        /// <summary>
-        /// Same signature as OverDueDao.Save.
-        /// </summary>
-        [OperationContract]
-        bool Save(OverDueModel model);
     }
 }

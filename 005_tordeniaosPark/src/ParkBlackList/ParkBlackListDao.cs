@@ -5,7 +5,7 @@ namespace tordenia.os.Park.ParkBlackList
     /// <summary>
     /// 自主系统违规黑名单接口
     /// </summary>
-    public interface ParkBlackListDao
+    public partial interface ParkBlackListDao
     {
         /// <summary>
         /// 添加自主系统黑名单

@@ -8,7 +8,7 @@ namespace tordenia.os.Park.Payment
     /// <summary>
     /// 后付费信息接口
     /// </summary>
-    public interface AfterPayDao
+    public partial interface AfterPayDao
     {
         /// <summary>
         /// 更新后付费信息

@@ -6,7 +6,7 @@ namespace tordenia.os.Park.Payment
     /// <summary>
     /// 支付请求信息操作接口
     /// </summary>
-    public interface ApplyPaymentDao
+    public partial interface ApplyPaymentDao
     {
         /// <summary>
         /// 保存代扣申请的数据

@@ -7,7 +7,7 @@ namespace tordenia.os.Park.SignedInfo
     /// <summary>
     /// 车辆签到信息操作接口
     /// </summary>
-    public interface CarSignedInfoDao
+    public partial interface CarSignedInfoDao
     {
         /// <summary>
         /// 指定车牌的签到信息是否存在

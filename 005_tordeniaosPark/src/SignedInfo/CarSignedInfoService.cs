@@ -9,7 +9,7 @@ namespace tordenia.os.Park.SignedInfo
     /// 车辆签到信息相关操作接口
     /// </summary>
     [ServiceContract]
-    public interface CarSignedInfoService
+    public partial interface CarSignedInfoService
     {
         /// <summary>
         /// 保存签到信息

@@ -2,11 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using tordenia.os.Acss;
 using tordenia.os.Pub;
-using tordenia.os.Pub.Util;
 using tordenia.os.Acss.Door;
-using tordenia.os.Pub.ADOMode;
-using tordenia.os.Pub.QueryModel;
-using tordenia.os.Pub.Constant;
 using tordenia.os.Util;
 
 namespace tordenia.os.Acss.Card

@@ -47,12 +47,12 @@ namespace tordenia.os.Acss.CardReader
 
 
         /// <summary>
-        /// Starts in Unknown so that a new record does not report a real reader state.
+        /// Starts in Undefined so that a new record does not report a real reader state.
         /// Deserialization does not run this constructor.
         /// </summary>
         public CardReaderStatusBase()
         {
-            this.Status = CardReaderStatus.Unknown;
+            this.Status = CardReaderStatus.Undefined;
         }
     }
 }

@@ -32,9 +32,9 @@ namespace tordenia.os.Acss.Controller
 
         public MagnetStatusBase()
         {
-            // Starts in Unknown so that a new record does not claim a real magnet state. This
+            // Starts in Undefined so that a new record does not claim a real magnet state. This
             // applies only to objects built in code, not to deserialized ones.
-            this.Status = ControllerMagnetStatus.Unknown;
+            this.Status = ControllerMagnetStatus.Undefined;
         }
     }
 }

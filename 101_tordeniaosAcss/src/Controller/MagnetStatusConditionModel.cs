@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using tordenia.os.Common;
-using tordenia.os.Pub.QueryModel;
 
 namespace tordenia.os.Acss.Controller
 {

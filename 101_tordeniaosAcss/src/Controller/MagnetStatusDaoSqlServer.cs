@@ -174,9 +174,9 @@ namespace tordenia.os.Acss.Controller
             {
                 where += string.Format(" AND MagnetNo = '{0}'", SqlUtil.GetValue4SqlServer(condition.MagnetNo));
             }
-            // Invalid is the "no status filter" marker; "D" writes the enum as its number, e.g. a
+            // Undefined is the "no status filter" marker; "D" writes the enum as its number, e.g. a
             // value of 1 becomes "Status = 1".
-            if (condition.Status != ControllerMagnetStatus.Invalid)
+            if (condition.Status != ControllerMagnetStatus.Undefined)
             {
                 where += string.Format(" AND Status = {0}", condition.Status.ToString("D"));
             }

@@ -1,10 +1,6 @@
 using System.Runtime.Serialization;
 using tordenia.os.Acss.Card;
-using tordenia.os.Acss.Service.Entity;
 using tordenia.os.Common;
-using tordenia.os.Pub.ADOMode;
-using tordenia.os.Pub.QueryModel;
-using tordenia.os.Pub.Util;
 using tordenia.os.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -75,7 +75,7 @@ namespace ALROREN.AM.Monitor.Acss
             // used as is.
             dev.Addr = nodeAddr == 0 ? boxAddr : (nodeAddr + ((boxAddr & 0x0f) << 4) * 256);
             string location = string.Empty;
-            dev.IOFlag = Convert.ToInt16(reader["IOFlag"]);
+            dev.IOFlag = (short)reader["IOFlag"];
             dev.VideoNo = reader["CameraNo"] == DBNull.Value ? null : (string)reader["CameraNo"];
       
             // A room missing from Locations leaves location null, since TryGetValue resets its out
@@ -187,7 +187,7 @@ namespace ALROREN.AM.Monitor.Acss
             {
                 // SQL Server returns @@IDENTITY as numeric, so it is read as decimal and then
                 // narrowed to long.
-                ret = Convert.ToInt64(db.GetSingle<object>(sql));
+                ret = (long)db.GetSingle<decimal>(sql);
             }
             return ret;
         }
@@ -316,7 +316,7 @@ namespace ALROREN.AM.Monitor.Acss
             long ret = 0;
             using (var db = new DbContext(_conn))
             {
-                ret = Convert.ToInt64(db.GetSingle<object>(sql));
+                ret = (long)db.GetSingle<decimal>(sql);
             }
             return ret;
         }

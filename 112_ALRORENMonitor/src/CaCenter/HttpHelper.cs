@@ -1,4 +1,5 @@
 using System;
+using TordeNia.Common;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;

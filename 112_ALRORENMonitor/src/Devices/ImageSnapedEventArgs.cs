@@ -5,7 +5,7 @@ namespace ALROREN.Monitor.Devices
 	/// <summary>
 	/// Carries one snapped image with its serial number; the byte array is stored as given.
 	/// </summary>
-	public class ImageSnapedEventArgs : EventArgs
+	public partial class ImageSnapedEventArgs : EventArgs
     {
         /// <summary>
         /// image data

@@ -1,7 +1,7 @@
 namespace ALROREN.Monitor.Devices {
     public delegate void ImageSnapedEventHandler(object sender, ImageSnapedEventArgs e);
 
-    public class ImageSnapedEventArgs {
+    public partial class ImageSnapedEventArgs {
         public string ImageFilePath { get; set; }
     }
 }

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.ServiceModel;
 using ALROREN.AM.Entity;
 using ALROREN.AM.Unity;
-using ALROREN.AM.Business;
 using MELTERIA.Entity;  
 
 using System.Threading;

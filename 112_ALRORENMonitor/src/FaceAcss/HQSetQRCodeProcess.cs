@@ -74,8 +74,8 @@ namespace ALROREN.Monitor.FaceAcss
             try
             {
                 ITalraviaService talraviaService = new TalraviaBusiness();
-                AA.BLL.Pub_VideoCtrl bllPubVideoCtrl = new AA.BLL.Pub_VideoCtrl();
-                AA.BLL.Sys_InfoSet bllSysInfoSet = new AA.BLL.Sys_InfoSet();
+                MELTERIA.BLL.Pub_VideoCtrl bllPubVideoCtrl = new MELTERIA.BLL.Pub_VideoCtrl();
+                MELTERIA.BLL.Sys_InfoSet bllSysInfoSet = new MELTERIA.BLL.Sys_InfoSet();
 
                 // Overwritten by the parsed setting each pass; 10 seconds is used only when the
                 // setting does not parse.
@@ -86,15 +86,15 @@ namespace ALROREN.Monitor.FaceAcss
                 {
                     // Settings are re-read every 2-second tick, so changes take effect without a
                     // restart.
-                    AA.Entity.Sys_InfoSet item = bllSysInfoSet.GetModelByItemName("Access", "RefreshQRCodeInterval");//刷新二维码间隔时间
-                    AA.Entity.Sys_InfoSet qrCodeSource = bllSysInfoSet.GetModelByItemName("Access", "QRCodeSource");//二维码信源
-                    AA.Entity.Sys_InfoSet qrcodePath = bllSysInfoSet.GetModelByItemName("Access", "QRCodePath");//either URL link or QrData
+                    MELTERIA.Entity.Sys_InfoSet item = bllSysInfoSet.GetModelByItemName("Access", "RefreshQRCodeInterval");//刷新二维码间隔时间
+                    MELTERIA.Entity.Sys_InfoSet qrCodeSource = bllSysInfoSet.GetModelByItemName("Access", "QRCodeSource");//二维码信源
+                    MELTERIA.Entity.Sys_InfoSet qrcodePath = bllSysInfoSet.GetModelByItemName("Access", "QRCodePath");//either URL link or QrData
 
                     // A zero value still passes the counter test below, and then the enabled
                     // devices are skipped rather than refreshed.
                     refreshInterval = Int32.TryParse(item.ItemValue, out refreshInterval) ? refreshInterval : 10;
 
-                    List<AA.Entity.Pub_VideoCtrl> videoCtrlList = null;
+                    List<MELTERIA.Entity.Pub_VideoCtrl> videoCtrlList = null;
 
                     // The counter grows in steps of _checkInterval, so with a 10-second setting
                     // the devices are visited about every 10 seconds (5 ticks of 2 s, plus the
@@ -106,7 +106,7 @@ namespace ALROREN.Monitor.FaceAcss
                         continue;
                     }
 
-                    var condition = new AA.Entity.ConditionPubVideoCtrl();
+                    var condition = new MELTERIA.Entity.ConditionPubVideoCtrl();
                     // Only devices of this module type get the QR code.
                     condition.ModuleType = "171";//人证核验有人脸识别功能的设备和可展示二维码的闸机
                     videoCtrlList = bllPubVideoCtrl.GetListByCondition(condition);
@@ -395,7 +395,7 @@ namespace ALROREN.Monitor.FaceAcss
                     jr.Info.serialNo = topic.Replace(SubscribeTopicPrefix + "/", "").Replace("/" + this.ResponseTopicSuffix, "");
                     if (jr.Info.result == "ok")
                     {
-                        AA.BLL.Pub_VideoCtrl bllPubVideoCtrl = new AA.BLL.Pub_VideoCtrl();
+                        MELTERIA.BLL.Pub_VideoCtrl bllPubVideoCtrl = new MELTERIA.BLL.Pub_VideoCtrl();
                         // The acknowledgement time is written to the device record.
                         var flag = bllPubVideoCtrl.UpdateSetQRCodeDate(jr.Info.serialNo, DateTime.Now);
                         AM.Unity.Logger.Info(string.Format("在人脸机上显示访客登记二维码成功.设备编号serialNo={0}", jr.Info.serialNo));

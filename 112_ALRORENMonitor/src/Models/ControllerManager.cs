@@ -3,19 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 
-using TordeNia.Common.Data.Condition;
 
 using TordeNia.CardSystem.Server.Communicate;
 using TordeNia.CardSystem.Server.Packages;
 using ALROREN.Monitor.Devices;
-using ALROREN.Monitor.Works;
 using MELTERIA.BLL;
-using TordeNia.Common.Util;
 using MELTERIA.Entity;
 using TordeNia.CardSystem.Function;
 using System.Collections;
 using TordeNia.Common.Data;
-using ALROREN.Monitor.Utility;
 using System.Diagnostics;
 
 namespace ALROREN.Monitor.Models

@@ -2,24 +2,17 @@ using System.Threading;
 using System;
 
 
-using M2Mqtt;
-using M2Mqtt.Messages;
 
-using TordeNia.Common.Util;
 using TordeNia.Common.Data;
-using TordeNia.Common.Data.Condition;
 
 using TordeNia.CardSystem.Function;
 
 using TordeNia.CardSystem.Server.Packages;
 using ALROREN.Monitor.Devices;
-using ALROREN.Monitor.Works;
 using TordeNia.CardSystem.Server.Communicate;
 using ALROREN.Monitor.Models;
 using System.Diagnostics;
 
-using ALROREN.Monitor.Utility;
-using ALROREN.Monitor.Threads;
 
 namespace ALROREN.Monitor.Services
 {
@@ -28,10 +21,6 @@ namespace ALROREN.Monitor.Services
     /// </summary>
     public partial class AcssDataService : DataServiceBase
     {
-        public AcssDataService()
-        {
-
-        }
         
 
         #region 扫描ip号的相关事件

@@ -51,7 +51,7 @@ namespace ALROREN.Monitor.Services
                 // 对门禁控制器的配置执行数据类型转换
                 var dc = new AcssController
                          {
-                             Addr = this.GetDestAddr((ushort)c.Addr, c.Channel), 
+                             Addr = GetDestAddr((ushort)c.Addr, c.Channel), 
                              AreaId = c.AreaId, 
                              No = c.No, 
                              Name = c.Name, 

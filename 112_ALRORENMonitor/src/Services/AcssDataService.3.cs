@@ -4,9 +4,7 @@ using ALROREN.Monitor.Models;
 using TordeNia.Common.Data;
 using ALROREN.Monitor.Models.Acss;
 using System.Linq;
-using ALROREN.Monitor.Models.Common;
 
-using ALROREN.Monitor.Core;
 
 using ALROREN.Monitor.Devices;
 

@@ -5,8 +5,6 @@ using ALROREN.AM.Unity.Common;
 using ALROREN.Monitor.Devices;
 using ALROREN.Monitor.Models.Acss;
 using TordeNia.Common.Data;
-using TordeNia.Common.Serialization;
-using TordeNia.Common.Unity;
 using TordeNia.CardSystem.Server;
 using TordeNia.CardSystem.Server.Communicate.SK;
 using TordeNia.CardSystem.Server.Packages;

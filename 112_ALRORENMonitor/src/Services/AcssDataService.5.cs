@@ -1,7 +1,6 @@
 using ALROREN.AM.BLL;
 using ALROREN.AM.Entity;
 using ALROREN.AM.Unity;
-using ALROREN.Monitor.Common;
 using ALROREN.Monitor.Models.Acss;
 using TordeNia.CardSystem.Server.Packages;
 using TordeNia.CardSystem.Server.Packages.Acss;
@@ -219,7 +218,7 @@ namespace ALROREN.Monitor.Services
                     if (fire)
                     {
                         Logger.Info(string.Format("16位控制器火警开门:{0}", c.No));
-                        base.Fire(c.No);
+                        Fire(c.No);
                     }
                     return 0;
                 }
@@ -248,7 +247,7 @@ namespace ALROREN.Monitor.Services
                     // ValidateQRCardId may rewrite cardId through ref, so realCardId is refreshed
                     // afterwards. A result of 0 or 99 means refused or failed, and it is returned
                     // to the caller as is.
-                    doorType = this.ValidateQRCardId(ref cardId, c, package, doorType, false, now);
+                    doorType = (byte)this.ValidateQRCardId(ref cardId, c, package, doorType, false, now);
                     realCardId = cardId;
 
                     if (doorType == 0 || doorType == 99)
@@ -261,10 +260,10 @@ namespace ALROREN.Monitor.Services
                 {
                     // Non-QR channels arrive zero-based and are shifted to the one-based door
                     // number used in Acss_DoorSet. The QR branch keeps the raw ChannelNo.
-                    doorno = doorno + 1;
+                    doorno += 1;
                     if (DefaultBootstrapper.NoNormal == 1 && doorType == 87 && !string.IsNullOrEmpty(cardId))
                     {
-                        doorType = this.ValidateQRCardId(ref cardId, c, package, doorType, true, now);
+                        doorType = (byte)this.ValidateQRCardId(ref cardId, c, package, doorType, true, now);
                         realCardId = cardId;
                         if (doorType == 0 || doorType == 99)
                         {

@@ -5,7 +5,6 @@ using ALROREN.Monitor.CaCenter;
 using System.Data.SqlClient;
 using System;
 using System.Collections.Generic;
-using DHSDK;
 using System.Data;
 using System.Linq;
 using System.Web;
@@ -351,7 +350,7 @@ namespace ALROREN.Monitor.Services
                 bool isIn = true;
                 bool cantUsed = false;
                 ALROREN.AM.Unity.Logger.Debug("正在检查卡号是否有效：" + cardId);
-                bool isQRCardValid = MELTERIA.BLL.Pub_CardInfo.Instance().ValidateCard(ref cardId, ref examineOrder, ref cardInfo, ref examineAllowUseCount, false);
+                bool isQRCardValid = MELTERIA.BLL.Pub_CardInfo.Instance().ValidateCard(ref cardId, out examineOrder, out cardInfo, out examineAllowUseCount, false);
                 ALROREN.AM.Unity.Logger.Debug("过期日期：" + (cardInfo == null ? "无" : cardInfo.AcssExpiryDate.Format()));
                 if (!isQRCardValid || cardInfo == null || cardInfo.AutoID == 0 || cardInfo.AcssExpiryDate < DateTime.Now)
                 {

@@ -1,29 +1,15 @@
-using MELTERIA.BLL.Log;
 using MELTERIA.Entity;
 using MELTERIA.Unity;
-using ALROREN.AM.Business;
 using ALROREN.AM.BLL;
 using ALROREN.AM.Entity;
 using ALROREN.AM.Unity;
 using ALROREN.Monitor.CaCenter;
-using ALROREN.Monitor.LJZTCZ;
 using ALROREN.Monitor.Models.Acss;
-using ALROREN.Monitor.OperationCardService;
 using TordeNia.Common.Data;
-using TordeNia.Common.Unity;
-using TordeNia.Common.Unity.Models;
-using TordeNia.Common.Unity.Python;
-using TordeNia.DAL.Lucky;
-using DHNetSDKCS;
-using n3kAdrtC;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
 using System.Threading;
-using MELTERIA.Entity.SLocation;
-using MELTERIA.Entity.Access;
-using ALROREN.Monitor.CaCenter.Companys;
-using LogTypeEnum = TordeNia.Common.Unity.Log.LogTypeEnum;
 
 namespace ALROREN.Monitor.Services
 {
@@ -192,7 +178,7 @@ namespace ALROREN.Monitor.Services
                 bool isChanged = false;
                 int newDoorNo = 0;
                 int newOpenMode = 0;
-                if (DefaultBootstrapper.CheckSameDoor(DateTime.Now, u.ControllerNo, u.DoorNo, state, out isChanged, out newDoorNo, out newOpenMode))
+                if (DefaultBootstrapper.CheckSameDoor(DateTime.Now, u.ControllerNo, u.DoorNo, state, ref isChanged, ref newDoorNo, ref newOpenMode))
                 {
                     Logger.Error(string.Format("检测到间隔时间内有双向门刷卡记录:ControllerNo={0},DoorNo={1},OpenMode={2},CardID={3},ischange={4},newDoorNo={5},newOpenMode={6}。",
                        u.ControllerNo, u.DoorNo, state, cardNo, isChanged, newDoorNo, newOpenMode));
@@ -304,11 +290,11 @@ namespace ALROREN.Monitor.Services
                         , photo2
                     );
                 }
-                if (DefaultBootstrapper.SaveTwoRecordsOnOpenSameDoor && sameDoorNo > 0 && log == null)//保存双门记录
+                if (AcssDataService.SaveTwoRecordsOnOpenSameDoor && sameDoorNo > 0 && log == null)//保存双门记录
                 {
                     sql += string.Format(sqlTemplateSaveIO, u.ControllerNo, sameDoorNo, cardNoSql, 0, state, remark2, photo2);
                 }
-                else if (DefaultBootstrapper.SaveTwoRecordsOnOpenSameDoor && sameDoorNo > 0 && log != null)//保存双门记录
+                else if (AcssDataService.SaveTwoRecordsOnOpenSameDoor && sameDoorNo > 0 && log != null)//保存双门记录
                 {
                     sqlTemplateSaveIO =
                        @"INSERT INTO Acss_IORecord(ControllerNo,DoorNo,CardID,CardMaterial,IODateTime,OpenMode,CollectDateTime
@@ -371,7 +357,7 @@ namespace ALROREN.Monitor.Services
                 try
                 {
                     var modeStr = ParseOpenMode(state);
-                    var message = string.Format("{0}:{1}{2}", Pub_UptownStruct.GetFullRoom(DefaultBootstrapper.uptownStructList, roomId), userName, modeStr);
+                    var message = string.Format("{0}:{1}{2}", ALROREN.AM.BLL.Pub_UptownStruct.GetFullRoom(DefaultBootstrapper.uptownStructList, roomId), userName, modeStr);
 
                     sql +=
                         string.Format(
@@ -389,7 +375,7 @@ namespace ALROREN.Monitor.Services
                 {
                     state = 277;
                     var modeStr = ParseOpenMode(state);
-                    var message = string.Format("{0}:{1}{2}", Pub_UptownStruct.GetFullRoom(DefaultBootstrapper.uptownStructList, roomId), userName, modeStr);
+                    var message = string.Format("{0}:{1}{2}", ALROREN.AM.BLL.Pub_UptownStruct.GetFullRoom(DefaultBootstrapper.uptownStructList, roomId), userName, modeStr);
 
                     sql +=
                         string.Format(

@@ -1,11 +1,10 @@
+using ALROREN.AM.Business;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ALROREN.AM.Business;
 using ALROREN.AM.BLL;
 using ALROREN.AM.Entity;
 using ALROREN.AM.Unity.Common;
-using ALROREN.AM.Unity.BLL;
 using ALROREN.Monitor.Models.Acss;
 using MELTERIA.Entity;
 using TordeNia.CardSystem.Function;
@@ -13,7 +12,7 @@ using TordeNia.CardSystem.Server.Packages;
 using MELTERIA.BLL;
 using TordeNia.CardSystem.Server.Packages.Couns;
 using ALROREN.AM.Unity;
-using ALROREN.AM.BLL.Base;
+using VW_Acss_ControllerAndNode = ALROREN.AM.Entity.VW_Acss_ControllerAndNode;
 
 namespace ALROREN.Monitor.Services
 {
@@ -21,7 +20,7 @@ namespace ALROREN.Monitor.Services
     {
         #region Member
 
-        public object Args
+        public dynamic Args
         {
             get
             {

@@ -1,14 +1,12 @@
 using System.Data.SqlClient;
 using System.Linq;
 using System.Web;
-using ALROREN.AM.Business;
 using ALROREN.AM.Unity;
 using ALROREN.AM.Entity;
 using MELTERIA.Entity;
 using MELTERIA.BLL;
 using ALROREN.AM.BLL;
 using Newtonsoft.Json.Linq;
-using ALROREN.Monitor.DataBatchUpload;
 using System.ServiceModel;
 using Newtonsoft.Json;
 using System.Threading;
@@ -16,7 +14,6 @@ using System.Net.Http;
 using TordeNia.CardSystem.Server;
 using TordeNia.CardSystem.Function;
 using ALROREN.Monitor.Models.Acss;
-using ALROREN.AM.Unity.Monitor;
 
 namespace ALROREN.Monitor.Services
 {

@@ -1,6 +1,6 @@
+using ALROREN.AM.Business;
 using MELTERIA.BLL;
 using MELTERIA.Entity;
-using ALROREN.AM.Business;
 using ALROREN.AM.Entity;
 using ALROREN.Monitor.Models;
 using ALROREN.Monitor.Models.Acss;
@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Timers;
+using VW_Acss_ControllerAndNode = ALROREN.AM.Entity.VW_Acss_ControllerAndNode;
 
 namespace ALROREN.Monitor.Services
 {
@@ -60,7 +61,7 @@ namespace ALROREN.Monitor.Services
 
                     try
                     {
-                        Sys_InfoSet subItem = Sys_InfoSet.Instance().GetModelByItemName("System", "EnableNoRightWarn");
+                        MELTERIA.Entity.Sys_InfoSet subItem = MELTERIA.BLL.Sys_InfoSet.Instance().GetModelByItemName("System", "EnableNoRightWarn");
                         // Only the exact value "1" enables the warning. Any other value, or a
                         // missing item, counts as off.
                         if (subItem != null && "1".Equals(subItem.ItemValue))//无权限时提示
@@ -102,7 +103,7 @@ namespace ALROREN.Monitor.Services
             _acssControllerService = new AcssControllerService();
             // Lower-cased so the value can be compared case-insensitively. The lookup result is
             // dereferenced directly, so a missing setting makes construction throw.
-            _enable16CtrlCrossWeb = Sys_InfoSet.Instance().GetModelByItemName("System", "Enable16CtrlCrossWeb").ItemValue.ToLower();
+            _enable16CtrlCrossWeb = MELTERIA.BLL.Sys_InfoSet.Instance().GetModelByItemName("System", "Enable16CtrlCrossWeb").ItemValue.ToLower();
 
         }
 

@@ -5,7 +5,7 @@ namespace ALROREN.Monitor.TalraViaQRCode
 {
     ///定义服务
     [ServiceContract]
-    public interface ITalraviaService
+    public partial interface ITalraviaService
     {
         /// <summary>
         /// UI页面上显示二维码

@@ -1,4 +1,3 @@
-using CA.Entity.General;
 using System.ServiceModel;
 using System.Security.Cryptography;
 

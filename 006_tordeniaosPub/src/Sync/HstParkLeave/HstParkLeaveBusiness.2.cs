@@ -46,7 +46,7 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
         /// Records that have no total free-space count are filled with the current counts from the
         /// first parking-spot row. Records that already have one keep all three values unchanged.
         /// </summary>
-        public List<HstParkLeaveModel> GetUnuploadList(int dataType = 0)
+        public virtual List<HstParkLeaveModel> GetUnuploadList(int dataType = 0)
         {
             List<HstParkLeaveModel> list = HstParkLeaveDao.GetUnuploadList(dataType);
             // A null or empty result is returned as is, so callers must handle both.
@@ -84,7 +84,7 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
         /// Same filling rule as GetUnuploadList, limited to the start–end time range passed to the
         /// DAO.
         /// </summary>
-        public List<HstParkLeaveModel> GetUnuploadListByTime(DateTime start, DateTime end, int dataType = 0)
+        public virtual List<HstParkLeaveModel> GetUnuploadListByTime(DateTime start, DateTime end, int dataType = 0)
         {
             List<HstParkLeaveModel> list = HstParkLeaveDao.GetUnuploadListByTime(start, end, dataType);
             if (list == null || list.Count == 0)

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using ALROREN.AM.Unity;
 using System.Threading;
-using TordeNia.Common.Timits;
 
 namespace ALROREN.Monitor.Models.Acss
 {
@@ -16,7 +15,7 @@ namespace ALROREN.Monitor.Models.Acss
         {
             // The query is deferred, so each pass re-reads Units and picks up changes to the list.
             var query = from i in ControllerManager.Units.OfType<AcssDoorUnit>()
-                        where !i.Peripheral.HasMagnet
+                        where !((AcssPeripheral)i.Peripheral).HasMagnet
                         select i;
             if (query == null || query.Count() == 0) return;
 

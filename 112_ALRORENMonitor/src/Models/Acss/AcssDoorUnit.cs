@@ -1,6 +1,5 @@
 using System;
 using System.Configuration;
-using TordeNia.CardSystem.Function.Common;
 using ALROREN.AM.Unity.Configurations;
 using ALROREN.AM.Entity;
 using ALROREN.Monitor.Models.Notify;
@@ -74,7 +73,7 @@ namespace ALROREN.Monitor.Models.Acss
                     {
                         LastTimeOfMagnetStateSendingOut = DateTime.Now;
                         // When State is 10 it is sent in place of the magnet state.
-                        DoorUnitNotifyWork.Enqueue(new NoticePackage<AcssDoorUnit>(Peripheral.Controller, NoticeType.DoorStatus, LastTimeOfMagnetStateSendingOut, State == 10 ? State : MagnetState, this));
+                        DoorUnitNotifyWork.Enqueue(new NoticePackage<AcssDoorUnit>(Peripheral.Controller, Notify.NoticeType.DoorStatus, LastTimeOfMagnetStateSendingOut, State == 10 ? State : MagnetState, this));
                     }
 
                     this.OnMagnetStateChanged(oldState, _magnetState);
@@ -144,7 +143,7 @@ namespace ALROREN.Monitor.Models.Acss
                 if (DoorUnitNotifyWork.EnableNotifyDoorFault)
                 {
                     LastTimeOfBrokenStateSendingOut = DateTime.Now;
-                    DoorUnitNotifyWork.Enqueue(new NoticePackage<AcssDoorUnit>(Peripheral.Controller, NoticeType.DoorFault, LastTimeOfBrokenStateSendingOut, _brokenState, this));
+                    DoorUnitNotifyWork.Enqueue(new NoticePackage<AcssDoorUnit>(Peripheral.Controller, Notify.NoticeType.DoorFault, LastTimeOfBrokenStateSendingOut, _brokenState, this));
                 }
                 this.OnBrokenStateChanged(oldState, _brokenState);
                 this.OnCompositeStateChanged(StateType.Break, oldState, _brokenState);
@@ -262,7 +261,7 @@ namespace ALROREN.Monitor.Models.Acss
                     LastTimeOfMagnetStateSendingOut = DateTime.Now;
                     // An open timeout is sent as a door-status notice with the fixed value 12,
                     // separately from any magnet change.
-                    DoorUnitNotifyWork.Enqueue(new NoticePackage<AcssDoorUnit>(Peripheral.Controller, NoticeType.DoorStatus, LastTimeOfMagnetStateSendingOut, 12, this));
+                    DoorUnitNotifyWork.Enqueue(new NoticePackage<AcssDoorUnit>(Peripheral.Controller, Notify.NoticeType.DoorStatus, LastTimeOfMagnetStateSendingOut, 12, this));
                 }
             }
             base.OnStateChanged(oldState, newState);

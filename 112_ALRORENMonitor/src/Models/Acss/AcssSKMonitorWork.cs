@@ -8,7 +8,6 @@ using MELTERIA.Entity;
 using TordeNia.CardSystem.Server.Communicate;
 using TordeNia.CardSystem.Server.Packages;
 using TordeNia.CardSystem.Server.Packages.SK;
-using ALROREN.AM.Business.Entity;
 using ALROREN.AM.BLL;
 using ALROREN.AM.Unity;
 
@@ -152,7 +151,7 @@ namespace ALROREN.Monitor.Models.Acss
         /// <param name="examineAllowUseCount"></param>
         /// <param name="isIn"></param>
         /// <returns></returns>
-        bool RemoteOpenDoor(string sn,long replyId, AA.Entity.Pub_ExamineOrder examineOrder, int examineAllowUseCount,bool isIn)
+        bool RemoteOpenDoor(string sn,long replyId, MELTERIA.Entity.Pub_ExamineOrder examineOrder, int examineAllowUseCount,bool isIn)
         {
             // The door counts as opened only when RemoteOpen returns 0; the order's use count is
             // raised only after a successful open.
@@ -165,7 +164,7 @@ namespace ALROREN.Monitor.Models.Acss
             {
                 examineOrder.UseCount += 1;
                 examineOrder.CallBackCDateTime = DateTime.Now;
-                AA.BLL.Pub_ExamineOrder.Instance().Update(examineOrder);
+                MELTERIA.BLL.Pub_ExamineOrder.Instance().Update(examineOrder);
             }
             try
             {
@@ -173,7 +172,7 @@ namespace ALROREN.Monitor.Models.Acss
                 // there is logged and does not change the returned result.
                 if (r && examineOrder != null && examineAllowUseCount == 1 && !isIn)
                 {
-                    AA.BLL.Pub_ExamineOrder.Instance().Logout(examineOrder,0);
+                    MELTERIA.BLL.Pub_ExamineOrder.Instance().Logout(examineOrder,0);
                 }
             }
             catch (Exception ex)

@@ -1,3 +1,4 @@
+using ALROREN.AM.Business;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +7,6 @@ using System.Threading;
 using System.Web;
 using MELTERIA.BLL;
 using MELTERIA.Entity;
-using ALROREN.AM.Business;
 using ALROREN.AM.Unity;
 using ALROREN.AM.BLL;
 using ALROREN.Monitor.TorbeVio;
@@ -31,7 +31,7 @@ namespace ALROREN.Monitor.Models.Acss
             _interval = int.Parse(System.Configuration.ConfigurationManager.AppSettings["WgInterval"]);
             _ip = System.Configuration.ConfigurationManager.AppSettings["ServerIP"];
             _port = ushort.Parse(System.Configuration.ConfigurationManager.AppSettings["WgMonitorPort"]);
-            Acss_SysParam sp = Sys_InfoSet.Instance().GetModelByAcss("Access");
+            Acss_SysParam sp = MELTERIA.BLL.Sys_InfoSet.Instance().GetModelByAcss("Access");
             if (sp != null)
             {
                 _setQrCodeOpenDoor = sp.SetQrCodeOpenDoor;
@@ -185,7 +185,7 @@ namespace ALROREN.Monitor.Models.Acss
                 {
                     index = no;
                     c.ControllerLastRecordIndex = index;
-                    Acss_Controller.Instance().Update(c.No, c.ControllerLastRecordIndex);
+                    ALROREN.AM.BLL.Acss_Controller.Instance().Update(c.No, c.ControllerLastRecordIndex);
 
                     //这里回复opcode命令，删除记录
                     ALROREN.AM.Business.WGPacketShort wgpacket = new ALROREN.AM.Business.WGPacketShort();

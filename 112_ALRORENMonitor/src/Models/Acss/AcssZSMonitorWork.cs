@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading;
-using TordeNia.CardSystem.Function.Packages.ACSS;
 using TordeNia.CardSystem.Server;
 using TordeNia.CardSystem.Server.Communicate;
 using TordeNia.CardSystem.Server.Communicate.ZS;

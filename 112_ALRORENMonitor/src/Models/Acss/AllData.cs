@@ -1,10 +1,14 @@
 using MELTERIA.Entity;
-using ALROREN.AM.Business;
 using ALROREN.AM.Entity;
 using ALROREN.AM.Unity;
 using System.Collections.Generic;
 using System.ServiceModel;
 using ALROREN.Monitor;
+using Acss_SysParam = MELTERIA.Entity.Acss_SysParam;
+using Acss_DoorSet = ALROREN.AM.Entity.Acss_DoorSet;
+using Acss_AreaParams = ALROREN.AM.Entity.Acss_AreaParams;
+using VW_Acss_ControllerAndNode = ALROREN.AM.Entity.VW_Acss_ControllerAndNode;
+using Acss_TimeSectD = ALROREN.AM.Entity.Acss_TimeSectD;
 
 namespace ALROREN.Monitor.Models.Acss
 {

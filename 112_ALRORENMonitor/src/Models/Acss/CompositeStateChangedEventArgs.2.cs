@@ -1,4 +1,3 @@
-using ALROREN.Monitor.Models.Device;
 
 namespace ALROREN.Monitor.Models.Acss {
     public delegate void CompositeStateChangedEventHandler(object sender, CompositeStateChangedEventArgs e);

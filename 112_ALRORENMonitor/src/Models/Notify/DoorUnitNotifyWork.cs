@@ -4,13 +4,10 @@ using System.Linq;
 using ALROREN.AM.Unity;
 using MELTERIA.Entity;
 using System.Collections.Concurrent;
-using ALROREN.AM.Business;
 using ALROREN.AM.Entity;
 using System.Configuration;
-using ALROREN.Monitor.Core.Configuration;
 using ALROREN.Monitor.Services.Ccb;
 using ALROREN.Monitor.CaCenter;
-using ALROREN.Monitor.Services.Notify;
 using ALROREN.Monitor.Models.Acss;
 
 namespace ALROREN.Monitor.Models.Notify

@@ -1,8 +1,5 @@
 using System.ServiceModel;
-using CA.Entity.Log;
 using ALROREN.Monitor.TalraViaQRCode;
-using ALROREN.Monitor.Models.Device;
-using ALROREN.Monitor.Models.Device.Acss;
 using TordeNia.CardSystem.Server.Packages;
 using Newtonsoft.Json;
 
