@@ -12,6 +12,9 @@ namespace MELTERIA.Entity
 	[Serializable]
 	public class Acss_GrantD
 	{
+        // Customer code a guest grant row belongs to, read by ALROREN.Monitor.
+        public virtual int CodeID { get; set; }
+
         /// <summary>
         /// 所有房间号，以英文逗号分割
         /// </summary>

@@ -11,6 +11,9 @@ namespace MELTERIA.Entity
     [Serializable]
     public class VW_AcssCardInfo
     {
+        // Door of the grant row (-1: every door), read by ALROREN.Monitor.
+        public virtual int DoorNo { get; set; }
+
         public VW_AcssCardInfo()
         {
 

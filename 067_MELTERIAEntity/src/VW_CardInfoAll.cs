@@ -12,6 +12,9 @@ namespace MELTERIA.Entity
 	[Serializable()]
 	public class VW_CardInfoAll
 	{
+        // Customer the card belongs to, read by ALROREN.Monitor's guest grant check.
+        public virtual int CustomerID { get; set; }
+
 		#region Private Members
 
 		private string _elevcardtypestr;

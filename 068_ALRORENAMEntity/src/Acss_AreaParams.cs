@@ -14,6 +14,9 @@ namespace ALROREN.AM.Entity
     [Serializable]
     public class Acss_AreaParams
     {
+        // Area above this one, read by ALROREN.Monitor.
+        public virtual string ParentAreaNo { get; set; }
+
         /// <summary>
         /// Public fields are never set by ConvertEntity or by EntityBase, which maps properties
         /// only.

@@ -9,6 +9,12 @@ namespace ALROREN.AM.Entity
     [Serializable]
     public class Acss_TimeSectD
     {
+        // One-slot-per-row view of the week row, as ALROREN.Monitor's grant check reads it.
+        public virtual int GroupWeek { get; set; }
+        public virtual int TimeSect { get; set; }
+        public virtual DateTime Start { get; set; }
+        public virtual DateTime End { get; set; }
+
         private int _autoid;
         public virtual int AutoID
         {

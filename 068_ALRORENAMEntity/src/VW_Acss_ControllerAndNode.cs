@@ -11,6 +11,9 @@ namespace ALROREN.AM.Entity
     [Serializable]
     public class VW_Acss_ControllerAndNode
     {
+        // Area above the controller's area, read by ALROREN.Monitor.
+        public virtual string ParentAreaNo { get; set; }
+
         #region Member Variables
         
         protected string _controllerno;

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Runtime.InteropServices;
 
-namespace TordeNia.ComServer {
+namespace TordeNia.Common {
     public class DateUtil {
 
         /// <summary>

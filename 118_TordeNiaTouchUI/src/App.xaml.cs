@@ -6,9 +6,7 @@ using System.Windows;
 using System.Reflection;
 using System.Threading;
 
-using TordeNia.Touch.Common.Communication;
 using TordeNia.Touch.Services;
-using TordeNia.Touch.Hardware;
 using TordeNia.Common;
 using TordeNia.Common.Log;
 

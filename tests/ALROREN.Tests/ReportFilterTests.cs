@@ -36,5 +36,14 @@ namespace ALROREN.Tests
 
             Assert.Throws<Exception>(() => handler.SaveFilter(" ", "{}"));
         }
+
+        [Fact]
+        public void SaveFilter_RefusesAReadonlyScheme()
+        {
+            TordeNia.CardSystem.Function.DbHelperMSSQL.ExecuteSql("insert into pub_reportfilter (OperID,ReportName,FilterName,Filter,[Readonly]) values (1,'CardReport','Fixed','{}',1)");
+
+            var e = Assert.Throws<Exception>(() => new CardReportHandler(fixture.ConnectionString).SaveFilter("Fixed", "{\"freeze\":1}"));
+            Assert.Equal("只读方案,不允许修改", e.Message);
+        }
     }
 }

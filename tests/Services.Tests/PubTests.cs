@@ -1,4 +1,5 @@
 using System;
+using tordenia.os.Pub.Dept;
 using tordenia.os.Pub.Device;
 using tordenia.os.Pub.SysInfoSet;
 using tordenia.os.Pub.User;
@@ -36,13 +37,6 @@ namespace Services.Tests
                 Assert.False(svc.Client.IsExistFromUserno("U0000002"));
             }
         }
-    }
-
-    [Collection("Services, tree reads")]
-    public class PubTreeTests
-    {
-        readonly ServiceFixture db;
-        public PubTreeTests(TreeServiceFixture db) { this.db = db; }
 
         [Fact]
         public void DevicesAreReadWithTheirTypeAndUnderTheirParent()
@@ -56,6 +50,20 @@ namespace Services.Tests
                 Assert.Equal("East Gate", gate.DeviceName);
                 Assert.Equal("Gate", gate.DeviceType);
                 Assert.Contains(svc.Client.GetDeviceListByParentID(1), d => d.DeviceName == "East Gate");
+            }
+        }
+
+        [Fact]
+        public void DepartmentsAreReadWithTheirSubDepartments()
+        {
+            db.Exec("INSERT INTO Pub_HR_Dept(DeptName, PDeptID, Status) VALUES('Head Office', 0, 1)");
+            int head = Convert.ToInt32(db.Scalar("SELECT DeptID FROM Pub_HR_Dept WHERE DeptName = 'Head Office'"));
+            db.Exec("INSERT INTO Pub_HR_Dept(DeptName, PDeptID, Status) VALUES('Workshop', " + head + ", 1)");
+            using (var svc = db.Host<DeptService, DeptBusiness>())
+            {
+                Assert.Equal("Head Office", svc.Client.GetDept(head).DeptName);
+                Assert.Contains(svc.Client.GetDeptList(new DeptConditionModel { PDeptID = head }), c => c.DeptName == "Workshop");
+                Assert.Null(svc.Client.GetDept(head + 1000));
             }
         }
     }

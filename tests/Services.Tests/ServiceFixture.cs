@@ -7,10 +7,8 @@ using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
 using Xunit;
-using Xunit.Abstractions;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
-[assembly: TestCollectionOrderer("Services.Tests.ByNameOrderer", "Services.Tests")]
 
 namespace Services.Tests
 {
@@ -21,7 +19,7 @@ namespace Services.Tests
     /// </summary>
     public class ServiceFixture : IDisposable
     {
-        static readonly string[] SchemaDirs = { "006_tordeniaosPub", "015_MELTERIADAL", "079_TordeNiaCardSystemRoleDAL", "085_ALRORENPub" };
+        static readonly string[] SchemaDirs = { "006_tordeniaosPub", "046_tordeniaosGate", "101_tordeniaosAcss", "015_MELTERIADAL", "079_TordeNiaCardSystemRoleDAL", "085_ALRORENPub" };
         readonly Process server;
         readonly string dataDir;
         public string ConnectionString { get; }
@@ -101,8 +99,11 @@ namespace Services.Tests
             return port;
         }
 
+        // The test's own statements run outside any ambient transaction (one can be left on
+        // the test thread), so that they are committed at once.
         public void Exec(string sql)
         {
+            using (new System.Transactions.TransactionScope(System.Transactions.TransactionScopeOption.Suppress))
             using (var c = new SqlConnection(ConnectionString))
             {
                 c.Open();
@@ -113,6 +114,7 @@ namespace Services.Tests
 
         public object Scalar(string sql)
         {
+            using (new System.Transactions.TransactionScope(System.Transactions.TransactionScopeOption.Suppress))
             using (var c = new SqlConnection(ConnectionString))
             {
                 c.Open();
@@ -179,21 +181,4 @@ namespace Services.Tests
 
     [CollectionDefinition("Services")]
     public class ServicesCollection : ICollectionFixture<ServiceFixture> { }
-
-    /// <summary>
-    /// The device-tree reads run on their own stand-in and last: after them the service calls of
-    /// this process no longer see later writes.
-    /// </summary>
-    public class TreeServiceFixture : ServiceFixture { }
-
-    [CollectionDefinition("Services, tree reads")]
-    public class TreeCollection : ICollectionFixture<TreeServiceFixture> { }
-
-    public class ByNameOrderer : ITestCollectionOrderer
-    {
-        public System.Collections.Generic.IEnumerable<ITestCollection> OrderTestCollections(System.Collections.Generic.IEnumerable<ITestCollection> testCollections)
-        {
-            return System.Linq.Enumerable.OrderBy(testCollections, c => c.DisplayName, StringComparer.Ordinal);
-        }
-    }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using TordeNia.Touch;
@@ -8,26 +9,30 @@ namespace Touch.Tests
 {
     public class RouteTests
     {
-        private static void Link(Vertex a, Vertex b)
+        // the road points as the data service hands them over: one point per line end, each holding a fresh
+        // vertex for the other end of its line
+        private static IEnumerable<Vertex> Roads(params int[][] lines)
         {
-            a.Neighbors.Add(b);
-            b.Neighbors.Add(a);
+            foreach (var l in lines)
+            {
+                var s = new Vertex(l[0], l[1]); s.Neighbors.Add(new Vertex(l[2], l[3]));
+                var e = new Vertex(l[2], l[3]); e.Neighbors.Add(new Vertex(l[0], l[1]));
+                yield return s;
+                yield return e;
+            }
         }
 
         [Fact]
         public void FindPath_TakesTheShorterOfTwoRoads()
         {
-            // two roads from (0,0) to (10,10): over (10,0), or the long way round over (0,30) and (30,30)
-            var a = new Vertex(0, 0); var b = new Vertex(10, 0); var c = new Vertex(10, 10);
-            var d = new Vertex(0, 30); var e = new Vertex(30, 30);
-            Link(a, b); Link(b, c); Link(a, d); Link(d, e); Link(e, c);
+            // two roads from (5,5) to (15,15): over (15,5), or the long way round over (5,35) and (35,35);
+            // the kiosk stands beside the road at (3,5), the car at (17,15)
+            var roads = Roads(new[] { 5, 5, 15, 5 }, new[] { 15, 5, 15, 15 }, new[] { 5, 5, 5, 35 },
+                new[] { 5, 35, 35, 35 }, new[] { 35, 35, 15, 15 }).ToList();
 
-            var path = new MapPathHelper().FindPath(new[] { a, b, c, d, e }, new Point(0, 0), new Point(10, 10)).ToList();
+            var path = new MapPathHelper().FindPath(roads, new Point(3, 5), new Point(17, 15));
 
-            var text = Vertex.ToString(path);
-            Assert.Contains("10,0", text);
-            Assert.DoesNotContain("30,30", text);
-            Assert.Equal("10,10", Vertex.ToString(new[] { path.Last() }));
+            Assert.Equal("3,5 5,5 15,5 15,15 17,15", Vertex.ToString(path));
         }
     }
 }

@@ -36,7 +36,7 @@ namespace tordenia.os.Park.BerthStatus
         /// </summary>
         public List<Package> GetUploadList()
         {
-            return StatusDao.GetList(DataSendStatus.NEW);
+            return StatusDao.GetList(DataSendStatus.Unsend);
         }
 
         public List<Package> GetStatusHistoryAfter(DateTime date)

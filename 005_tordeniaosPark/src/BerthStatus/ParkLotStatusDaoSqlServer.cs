@@ -206,7 +206,7 @@ namespace tordenia.os.Park.BerthStatus
         /// </summary>
         public int ResetSendStatus()
         {
-            String command = String.Format("UPDATE PLS_ParkLotStatus SET SendStatus={0} Where SendStatus={1}", DataSendStatus.NEW.ToString("D"), DataSendStatus.PROCESSING.ToString("D"));
+            String command = String.Format("UPDATE PLS_ParkLotStatus SET SendStatus={0} Where SendStatus={1}", DataSendStatus.Unsend.ToString("D"), DataSendStatus.Sending.ToString("D"));
 
             return DBAccessor.ExecuteNonQuery(command);
         }

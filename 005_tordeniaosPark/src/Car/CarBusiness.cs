@@ -22,24 +22,24 @@ namespace tordenia.os.Park.Car
         private CarOutDao _carOutDao;
         private WorkStationDao _workStationDao;
         private LockCarDao _lockCarDao;
-        private SystemType _systemType = SystemType.None;
+        private SystemType _systemType = SystemType.Undefined;
 
         #endregion
 
         #region 属性定义
 
         /// <summary>
-        /// Resolved lazily from Config.YktType the first time it is read while still None. If that
-        /// read or cast throws, UMP is used instead. Once resolved, the value is cached and the
+        /// Resolved lazily from Config.YktType the first time it is read while still Undefined. If that
+        /// read or cast throws, BS is used instead. Once resolved, the value is cached and the
         /// config is not read again.
         /// </summary>
         protected SystemType SystemType
         {
             get
             {
-                // None means "not yet resolved". Setting None through the setter makes the next
+                // Undefined means "not yet resolved". Setting Undefined through the setter makes the next
                 // read consult the config again.
-                if (_systemType == SystemType.None)
+                if (_systemType == SystemType.Undefined)
                 {
                     try
                     {
@@ -48,8 +48,8 @@ namespace tordenia.os.Park.Car
                     catch
                     {
                         // Any failure to read the configured type, whatever the exception, falls
-                        // back to UMP rather than propagating.
-                        _systemType = SystemType.UMP;
+                        // back to BS rather than propagating.
+                        _systemType = SystemType.BS;
                     }
                 }
 
@@ -145,7 +145,7 @@ namespace tordenia.os.Park.Car
         }
 
         /// <summary>
-        /// Passing SystemType.None behaves like the parameterless constructor, with the type
+        /// Passing SystemType.Undefined behaves like the parameterless constructor, with the type
         /// resolved from config later.
         /// </summary>
         public CarBusiness(SystemType systemType)

@@ -271,7 +271,12 @@ namespace tordenia.os.Park.Car
         /// </summary>
         /// <param name="dic"></param>
         /// <returns></returns>
+        DataTable GetJianfaDeviceAlarm();
         bool UpdateDeviceAlarmStatus(Dictionary<int, string> dic);
+        DataTable GetJianFaMonthCharge(DateTime dtStart, DateTime dtEnd);
+        DataTable GetJianFaCarInfo();
+        DataTable GetJianFaFixedIncome(DateTime dtQuery);
+        DataTable GetJianfaShiftRecord();
 
         /// <summary>
         /// 获取月租费信息集合

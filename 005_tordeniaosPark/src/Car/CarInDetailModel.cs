@@ -24,7 +24,7 @@ namespace tordenia.os.Park.Car
         {
             HstParkEnterModel model1 = new HstParkEnterModel();
             model1.InOutFlag = 1;
-            model1.AutoId = this.InSeqNo;
+            model1.AutoId = (int)this.InSeqNo;
             // When no operator matches InWatcher, Uid is left unset. HZoperatorCode below still
             // always carries the numeric id.
             OperatorModel model2 = ObjectFactory.GetService<OperatorService>().GetOperatorByID(this.InWatcher);
@@ -77,7 +77,7 @@ namespace tordenia.os.Park.Car
             // InSeqNo is reused as AutoId, BizSn, BatchCode and HZuId. For example, an InSeqNo of
             // 1052 yields "1052" for both string fields.
             model1.BatchCode = this.InSeqNo.ToString();
-            model1.BizSn = this.InSeqNo;
+            model1.BizSn = (int)this.InSeqNo;
             model1.PlatformId = Config.SystemID;
             model1.HZuId = this.InSeqNo.ToString();
             if (model4 != null)

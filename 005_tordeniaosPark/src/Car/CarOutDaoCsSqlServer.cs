@@ -118,7 +118,7 @@ namespace tordenia.os.Park.Car
 
             // 取得符合重发条件的记录
             string SQL_GET_CAR_OUT = string.Format(
-                this.SQL_GET_CAR_OUT, Config.LangID, "Top " + dataCount);
+                CarOutDaoSqlServer.SQL_GET_CAR_OUT, Config.LangID, "Top " + dataCount);
             // Both bounds come from two separate DateTime.Now reads and are formatted as text; the
             // comparison then follows the database's string-to-date conversion for that format.
             strSql = string.Format(strSql, SQL_GET_CAR_OUT, DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
@@ -138,7 +138,7 @@ namespace tordenia.os.Park.Car
         {
             // SQL_GET_CAR_OUT takes the language ID and a TOP clause; dataCount is placed into the
             // SQL as text, so it must be a positive integer.
-            string strSql = string.Format(this.SQL_GET_CAR_OUT,
+            string strSql = string.Format(CarOutDaoSqlServer.SQL_GET_CAR_OUT,
                 Config.LangID, "Top " + dataCount);
 
             // 上传失败或尚未发送的记录
@@ -181,7 +181,7 @@ namespace tordenia.os.Park.Car
         {
             // 取得未发送的离场记录
             string strSql = string.Format("{0} where SendFlag is null and  ISNULL(Park_InDataID,0) <> 0",
-                string.Format(this.SQL_GET_CAR_OUT,
+                string.Format(CarOutDaoSqlServer.SQL_GET_CAR_OUT,
                 Config.LangID, "Top " + dataCount));
             // Filters on entry time (InDateTime), not exit time, with both ends inclusive.
             strSql += string.Format(
@@ -208,7 +208,7 @@ namespace tordenia.os.Park.Car
         public override List<CarOutModel> GetUploadCarOutByUploaded(int dataCount, int dataType)
         {
             // Here Uploaded status 3 marks a failed upload, matching GetFailedUploadCount.
-            string strSql = string.Format(this.SQL_GET_CAR_OUT,
+            string strSql = string.Format(CarOutDaoSqlServer.SQL_GET_CAR_OUT,
                 Config.LangID, "Top " + dataCount);
 
             // 上传失败或尚未发送的记录
@@ -250,7 +250,7 @@ namespace tordenia.os.Park.Car
         {
             // 取得未发送的离场记录
             string strSql = string.Format("{0} where Uploaded is null and  ISNULL(Park_InDataID,0) <> 0",
-                string.Format(this.SQL_GET_CAR_OUT,
+                string.Format(CarOutDaoSqlServer.SQL_GET_CAR_OUT,
                 Config.LangID, "Top " + dataCount));
             // The window is on entry time and includes both ends. Only rows with Uploaded NULL are
             // taken, so rows marked 0 are left out here.
@@ -277,7 +277,7 @@ namespace tordenia.os.Park.Car
         {
             // Uses the same dataType meanings as GetUploadCarOutByUploaded, but applied to the
             // photo status column.
-            string strSql = string.Format(this.SQL_GET_CAR_OUT,
+            string strSql = string.Format(CarOutDaoSqlServer.SQL_GET_CAR_OUT,
                 Config.LangID, "Top " + dataCount);
 
             // 上传失败或尚未发送的记录
@@ -314,7 +314,7 @@ namespace tordenia.os.Park.Car
             // Only the value is quote-escaped; the column name is placed into the SQL as it is, so
             // field must be a known column name.
             string strSql = string.Format("{0} where {1}='{2}' and  ISNULL(Park_InDataID,0) <> 0",
-                string.Format(this.SQL_GET_CAR_OUT, Config.LangID, "Top " + dataCount), field, (fieldValue ?? string.Empty).Replace("'", "''"));
+                string.Format(CarOutDaoSqlServer.SQL_GET_CAR_OUT, Config.LangID, "Top " + dataCount), field, (fieldValue ?? string.Empty).Replace("'", "''"));
 
             return DBAccessor.Query<CarOutModel>(strSql, this);
         }
@@ -331,7 +331,7 @@ namespace tordenia.os.Park.Car
             // field is placed into the SQL unescaped and must be a column name; fieldValue is
             // quote-escaped, and null becomes an empty string.
             string strSql = string.Format("{0} where (ISNULL({1},99) !='{2}') and  ISNULL(Park_InDataID,0) <> 0",
-                string.Format(this.SQL_GET_CAR_OUT, Config.LangID, "Top " + dataCount), field, (fieldValue ?? string.Empty).Replace("'", "''"));
+                string.Format(CarOutDaoSqlServer.SQL_GET_CAR_OUT, Config.LangID, "Top " + dataCount), field, (fieldValue ?? string.Empty).Replace("'", "''"));
             // Both window bounds are inclusive and apply to entry time.
             strSql += string.Format(
                 " and InDateTime>='{0}' and InDateTime<='{1}'",

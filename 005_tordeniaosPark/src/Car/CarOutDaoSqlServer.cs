@@ -939,7 +939,7 @@ namespace tordenia.os.Park.Car
             StringBuilder sqlBuilder = new StringBuilder();
             sqlBuilder.AppendFormat(" select * from VW_Park_OutData_AH outdata where " +
                                     "exists(select top 1 1 from park_dataSyncAbnormal where syncType = {0} and tableName ='{1}' "
-                                    + "and tableDataId = outdata.cardInOutId and cdatetime>='{2}') ", (int)DataSyncType.OutData, "VW_Park_OutData_AH", lastDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                    + "and tableDataId = outdata.cardInOutId and cdatetime>='{2}') ", (int)DataSyncType.OutImage, "VW_Park_OutData_AH", lastDate.ToString("yyyy-MM-dd HH:mm:ss"));
             DataSet dataSet = DBAccessor.ExecuteDataSet(CommandType.Text, sqlBuilder.ToString());
             List<CarOutModel> lstCarOutModel = new List<CarOutModel>();
             if (dataSet != null && dataSet.Tables.Count > 0)
@@ -969,7 +969,7 @@ namespace tordenia.os.Park.Car
                                     "exists(select top 1 1 from park_dataSyncAbnormal where syncType = {0} and tableName ='{1}' "
                                     + "and tableDataId = outdata.cardInOutId and cdatetime>='{2}')\r\n";
             StringBuilder sqlBuilder = new StringBuilder();
-            sqlBuilder.AppendFormat(sqlTemple, (int)DataSyncType.InData, "VW_Park_InData_AH", lastDate.ToString("yyyy-MM-dd HH:mm:ss"));
+            sqlBuilder.AppendFormat(sqlTemple, (int)DataSyncType.InImage, "VW_Park_InData_AH", lastDate.ToString("yyyy-MM-dd HH:mm:ss"));
             DataSet dataSet = DBAccessor.ExecuteDataSet(CommandType.Text, sqlBuilder.ToString());
             List<CarInModel> lstCarOutModel = new List<CarInModel>();
             if (dataSet != null && dataSet.Tables.Count > 0)

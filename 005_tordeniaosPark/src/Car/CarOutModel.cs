@@ -317,7 +317,7 @@ namespace tordenia.os.Park.Car
 
             // 2 marks this record as an exit.
             model.InOutFlag = 2;
-            model.AutoId = this.OutSeqNo;
+            model.AutoId = (int)this.OutSeqNo;
             model.Uid = this.OutOperName;
             var detail = this.GetCarOutDetail();
             // Without a matching detail, the controller numbers, photo and watcher cannot be
@@ -411,7 +411,7 @@ namespace tordenia.os.Park.Car
             model.BatchCode = this.CardInOutID.ToString();
             // .Value throws InvalidOperationException when CardInOutID is null. A record without
             // CardInOutID cannot be converted.
-            model.BizSn = this.CardInOutID.Value;
+            model.BizSn = (int)this.CardInOutID.Value;
             model.PlatformId = tordenia.os.Util.Config.SystemID;
 
             model.HZuId = this.CardInOutID.ToString();

@@ -309,7 +309,7 @@ namespace tordenia.os.Park.Card
             ResResult res = new ResResult();
 
             // 卡类型为空
-            if (parkCardType == ParkCardType.None)
+            if (parkCardType == ParkCardType.Undefined)
             {
                 res.ErrCode = Constants.FAILURE;
                 res.ErrMsg = "必须指定车卡类型";
@@ -392,7 +392,7 @@ namespace tordenia.os.Park.Card
             ResResult res = new ResResult();
 
             // 卡类型为空
-            if (parkCardType == ParkCardType.None)
+            if (parkCardType == ParkCardType.Undefined)
             {
                 res.ErrCode = Constants.FAILURE;
                 res.ErrMsg = "必须指定车卡类型";
@@ -410,7 +410,7 @@ namespace tordenia.os.Park.Card
             // When no check is configured, validation succeeds before any database lookup,
             // whatever authValue is.
             CardAuthType authType = CardBindCheckItem.GetAuthType();
-            if (authType == CardAuthType.UnAuth)
+            if (authType == CardAuthType.None)
             {
 
                 // 不认证
@@ -429,7 +429,7 @@ namespace tordenia.os.Park.Card
                 {
                     switch (authType)
                     {
-                        case CardAuthType.MobileAuth:
+                        case CardAuthType.Mobile:
 
                             // 通过卡类型验证额外的待检查项目
                             if (cardList[0].UserInfo != null && cardList[0].UserInfo.Mobile.Equals(authValue))
@@ -444,7 +444,7 @@ namespace tordenia.os.Park.Card
 
                             break;
 
-                        case CardAuthType.DynamicPassAuth:
+                        case CardAuthType.Password:
 
                             // 动态口令验证
                             res.ErrCode = Constants.FAILURE;
@@ -595,13 +595,13 @@ namespace tordenia.os.Park.Card
                 parkCardDao = ObjectFactory.GetDao<Card.CardDao>(pcModel.DBConnection);
                 // Deleting all cards and inserting the new ones run in one transaction, so a
                 // failure rolls back to the old cards instead of leaving a half-empty table.
-                parkCardDao.BeginTransaction();
+                ((DaoBase)parkCardDao).BeginTransaction();
                 parkCardDao.DeleteAllCards();
                 foreach (CardModel card in cardList)
                 {
                     parkCardDao.AddCard(card);
                 }
-                parkCardDao.CommitTransaction();
+                ((DaoBase)parkCardDao).CommitTransaction();
                 return new ResResult(0, "卡信息同步成功");
             }
             catch (Exception ex)
@@ -610,7 +610,7 @@ namespace tordenia.os.Park.Card
                 // in that case there is no transaction to roll back.
                 if (parkCardDao != null)
                 {
-                    parkCardDao.RollbackTransaction();
+                    ((DaoBase)parkCardDao).RollbackTransaction();
                 }
                 Logger.GetRoot().Error("卡信息同步失败：", ex);
                 return new ResResult(Constants.FAILURE, ex.Message);
@@ -768,9 +768,9 @@ namespace tordenia.os.Park.Card
             {
                 // Each DAO opens its own transaction, and they commit one after another below. If
                 // a later commit fails after an earlier one succeeded, the earlier changes stay.
-                this.UserDao.BeginTransaction();
-                this.CardDao.BeginTransaction();
-                this.CarDao.BeginTransaction();
+                ((DaoBase)this.UserDao).BeginTransaction();
+                ((DaoBase)this.CardDao).BeginTransaction();
+                ((DaoBase)this.CarDao).BeginTransaction();
 
                 #region 用户信息
                 // An empty UserNo marks a user that is not yet stored; it gets a new number and is
@@ -817,9 +817,9 @@ namespace tordenia.os.Park.Card
                 }
                 #endregion
 
-                this.UserDao.CommitTransaction();
-                this.CardDao.CommitTransaction();
-                this.CarDao.CommitTransaction();
+                ((DaoBase)this.UserDao).CommitTransaction();
+                ((DaoBase)this.CardDao).CommitTransaction();
+                ((DaoBase)this.CarDao).CommitTransaction();
 
                 return true;
             }
@@ -827,9 +827,9 @@ namespace tordenia.os.Park.Card
             {
                 // Rollback runs on all three DAOs, including ones whose transaction may not have
                 // begun when the exception was thrown.
-                this.UserDao.RollbackTransaction();
-                this.CardDao.RollbackTransaction();
-                this.CarDao.RollbackTransaction();
+                ((DaoBase)this.UserDao).RollbackTransaction();
+                ((DaoBase)this.CardDao).RollbackTransaction();
+                ((DaoBase)this.CarDao).RollbackTransaction();
                 Logger.GetRoot().Error("增加/更新卡信息、用户信息时出现错误：", ex);
                 return false;
             }

@@ -404,7 +404,7 @@ namespace tordenia.os.Park.Card
             // ParkCardTypeID. Other group types leave EffectiveTimes unset.
             switch (model.CardGroupTypeID)
             {
-                case (int) tordenia.os.Common.CardGroupType.FixCar: // 固定车卡
+                case (int) tordenia.os.Common.CardGroupType.Monthly: // 固定车卡
                     model.EffectiveTimes = "00000000";
                     break;
 
@@ -673,7 +673,7 @@ namespace tordenia.os.Park.Card
             string sql = null;
             // The identity number is resolved to UserNo values through a subquery on
             // Pub_HR_User.PersonNo.
-            if (idType == IDType.UserIdentityNo)
+            if (idType == IDType.PersonNo)
             {
                 sql = string.Format("{0} WHERE a.CardStatus<>6 AND a.UserNo IN ({1})", string.Format(SQL_GET, Config.LangID), string.Format(SQL_GET_USER_NO, EscapeSqlValue(id)));
             }
@@ -752,7 +752,7 @@ namespace tordenia.os.Park.Card
         public CardModel GetMemberCardByID(string id, IDType idType)
         {
             string sql = null;
-            if (idType == IDType.UserIdentityNo)
+            if (idType == IDType.PersonNo)
             {
                 // SqlGetMember already ends with a WHERE clause, so this uses AND where
                 // GetCardByID uses WHERE.
@@ -847,7 +847,7 @@ namespace tordenia.os.Park.Card
         public string GetCardStatusByID(string id, IDType idType)
         {
             string sql = null;
-            if (idType == IDType.UserIdentityNo)
+            if (idType == IDType.PersonNo)
             {
                 // This appends AND directly onto SQL_GET_STATUS, which has no WHERE clause.
                 sql = string.Format("{0} AND a.CardStatus<>6 AND a.UserNo IN ({1})", SQL_GET_STATUS, string.Format(SQL_GET_USER_NO, EscapeSqlValue(id)));
@@ -906,16 +906,16 @@ namespace tordenia.os.Park.Card
                     where = string.Format(" AND a.CardNo = '{0}'", id);
                     break;
 
-                case IDType.CardNumNo:
+                case IDType.CardCode:
                     where = string.Format(" AND a.NumNo = '{0}'", id);
                     break;
 
                 // This branch leaves the clause null, which adds nothing when concatenated. The
                 // callers build the identity-number filter themselves.
-                case IDType.UserIdentityNo:
+                case IDType.PersonNo:
                     break;
 
-                case IDType.CarPlateNo:
+                case IDType.LicensePlate:
                     where = string.Format(" AND ((a.CardMaterial=4 AND a.CardID='{0}') OR (a.CardMaterial<>4 AND (c.LicensePlateNo='{0}' OR c.LicensePlateNo2='{0}')))", id);
                     break;
 

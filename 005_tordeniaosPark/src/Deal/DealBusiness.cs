@@ -306,8 +306,8 @@ namespace tordenia.os.Park.Deal
             // empty, or when the type is ID2 and the converted condition has no positive PayerID.
             // Callers must tell null (a query that cannot match) apart from an empty list (a query
             // that matched nothing).
-            if (condition != null && condition.IDType != IDType.None
-                && (string.IsNullOrEmpty(condition.ID) || (condition.IDType == IDType.ID2 && mCondition != null && mCondition.PayerID <= 0)))
+            if (condition != null && condition.IDType != IDType.Undefined
+                && (string.IsNullOrEmpty(condition.ID) || (condition.IDType == IDType.UserNo && mCondition != null && mCondition.PayerID <= 0)))
                 return null;
 
             // Monthly-pass payments come first in the combined list, then stored-value records.

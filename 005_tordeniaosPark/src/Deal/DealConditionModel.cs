@@ -68,17 +68,17 @@ namespace tordenia.os.Park.Deal
                         queryModel.PayerID = GetPayerIDByUserNo();
                     }
                     break;
-                case tordenia.os.Common.IDType.CarNo:
+                case tordenia.os.Common.IDType.CardNo:
                     {
                         queryModel.CardNo = ID;
                     }
                     break;
-                case tordenia.os.Common.IDType.ColorCarNo:
+                case tordenia.os.Common.IDType.CardCode:
                     {
                         queryModel.CardCode = ID;
                     }
                     break;
-                case tordenia.os.Common.IDType.PersonalNO:
+                case tordenia.os.Common.IDType.PersonNo:
                     {
                         queryModel.PayerPerNo = ID;
                     }
@@ -110,17 +110,17 @@ namespace tordenia.os.Park.Deal
                         queryModel.PayerID = GetPayerIDByUserNo();
                     }
                     break;
-                case tordenia.os.Common.IDType.CarNo:
+                case tordenia.os.Common.IDType.CardNo:
                     {
                         queryModel.CardNo = ID;
                     }
                     break;
-                case tordenia.os.Common.IDType.ColorCarNo:
+                case tordenia.os.Common.IDType.CardCode:
                     {
                         queryModel.CardCode = ID;
                     }
                     break;
-                case tordenia.os.Common.IDType.PersonalNO:
+                case tordenia.os.Common.IDType.PersonNo:
                     {
                         queryModel.PayerPerNo = ID;
                     }

@@ -453,16 +453,16 @@ namespace tordenia.os.Park.Deal
             // which reads the balance table directly.
             switch (idType)
             {
-                case IDType.用户ID:
+                case IDType.UserNo:
                     sql = string.Format("{0} AND a.UserNo = '{1}'", SQL_GET_BALANCE, SqlValue(id));
                     break;
-                case IDType.卡号:
+                case IDType.CardNo:
                     sql = string.Format(SQL_GET_BALANCE_BY_CARDNO, SqlValue(id));
                     break;
-                case IDType.车牌号:
+                case IDType.CardCode:
                     sql = string.Format("{0} AND a.NumNo = '{1}'", SQL_GET_BALANCE, SqlValue(id));
                     break;
-                case IDType.车场卡编号:
+                case IDType.PersonNo:
                     // The person number is resolved to UserNo by a subquery. IN accepts several
                     // matching users, and ExecuteScalar returns only the first balance.
                     sql = string.Format("{0} AND a.UserNo IN ({1})", SQL_GET_BALANCE, string.Format(SQL_GET_USER_NO, SqlValue(id)));

@@ -144,9 +144,9 @@ namespace tordenia.os.Park.DeviceStatus
         /// </summary>
         public List<tordenia.os.Communicator.Packages.Package> GetUploadAlarmList()
         {
-            // Only alarms whose send status is None are returned, meaning those not yet marked as
+            // Only alarms whose send status is Unsend are returned, meaning those not yet marked as
             // sent.
-            return this.DeviceStatusDao.GetAlarmList(tordenia.os.Common.DataSendStatus.None);
+            return this.DeviceStatusDao.GetAlarmList(tordenia.os.Common.DataSendStatus.Unsend);
         }
 
         /// <summary>
@@ -187,7 +187,7 @@ namespace tordenia.os.Park.DeviceStatus
         public int UpdateSendStatus(List<tordenia.os.Communicator.Packages.Package> packages)
         {
             // Without an explicit status, the packages are marked Sent.
-            return this.DeviceStatusDao.UpdateSendStatus(packages, DataSendStatus.Sent);
+            return this.DeviceStatusDao.UpdateSendStatus(packages, DataSendStatus.Sended);
         }
 
 

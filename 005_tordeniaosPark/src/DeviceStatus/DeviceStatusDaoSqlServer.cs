@@ -92,7 +92,7 @@ namespace tordenia.os.Park.DeviceStatus
             {
                 model.RetractTime = Convert.ToDateTime(row["OperDate"]);
             }
-            model.SendStatus = DataSendStatus.PENDING;
+            model.SendStatus = DataSendStatus.Unsend;
             // Replaces the stored fault code in Description with text and a Reason, so it must run
             // after Description is set.
             ResetModel(model);
@@ -189,8 +189,8 @@ namespace tordenia.os.Park.DeviceStatus
 
         public int UpdateSendStatus(AlarmUploadReqPackage package, DataSendStatus sendStatus)
         {
-            // NIL means "keep the status already on the package" instead of writing a fixed one.
-            var sStatus = sendStatus == DataSendStatus.NIL ? package.SendStatus : sendStatus;
+            // Undefined means "keep the status already on the package" instead of writing a fixed one.
+            var sStatus = sendStatus == DataSendStatus.Undefined ? package.SendStatus : sendStatus;
 
             return this.DBAccessor.ExecuteNonQuery(string.Format("UPDATE Pub_MonDeviceDynamicState SET SendStatus={0} Where AutoID={1}",
                 sStatus.ToString("D"),
@@ -203,7 +203,7 @@ namespace tordenia.os.Park.DeviceStatus
         /// </summary>
         public int UpdateFlag(AlarmUploadReqPackage package, DataSendStatus sendStatus)
         {
-            var sStatus = sendStatus == DataSendStatus.NIL ? package.SendStatus : sendStatus;
+            var sStatus = sendStatus == DataSendStatus.Undefined ? package.SendStatus : sendStatus;
 
             return this.DBAccessor.ExecuteNonQuery(string.Format("UPDATE Pub_MonNotice SET Flag={0} Where AutoID={1}",
                 sStatus.ToString("D"),
@@ -211,15 +211,15 @@ namespace tordenia.os.Park.DeviceStatus
         }
 
         /// <summary>
-        /// Moves rows left in SENDING back to PENDING so they are picked up and sent again.
+        /// Moves rows left in Sending back to Unsend so they are picked up and sent again.
         /// </summary>
         public int ResetSendStatus()
         {
-            return this.DBAccessor.ExecuteNonQuery(string.Format("UPDATE Pub_MonDeviceDynamicState SET SendStatus={0} Where SendStatus={1}", DataSendStatus.PENDING.ToString("D"), DataSendStatus.SENDING.ToString("D")));
+            return this.DBAccessor.ExecuteNonQuery(string.Format("UPDATE Pub_MonDeviceDynamicState SET SendStatus={0} Where SendStatus={1}", DataSendStatus.Unsend.ToString("D"), DataSendStatus.Sending.ToString("D")));
         }
         public int ResetFlag()
         {
-            return this.DBAccessor.ExecuteNonQuery(string.Format("UPDATE Pub_MonNotice SET Flag={0} Where Flag={1}", DataSendStatus.PENDING.ToString("D"), DataSendStatus.SENDING.ToString("D")));
+            return this.DBAccessor.ExecuteNonQuery(string.Format("UPDATE Pub_MonNotice SET Flag={0} Where Flag={1}", DataSendStatus.Unsend.ToString("D"), DataSendStatus.Sending.ToString("D")));
         }
 
         public int UpdateMonDeviceInfos()
@@ -417,7 +417,7 @@ namespace tordenia.os.Park.DeviceStatus
                 {
                     model.OccurTime = Convert.ToDateTime(row["TroubleDateTime"].ToString());
                 }
-                model.SendStatus = DataSendStatus.PENDING;
+                model.SendStatus = DataSendStatus.Unsend;
 
                 return model;
             }

@@ -26,7 +26,7 @@ namespace tordenia.os.Park.Invoice
             // returned. Ordering by AutoID keeps the pages stable.
             string sql = string.Format("{0} {1} ORDER BY a.AutoID limit {2},{3}", SQL_GET, where, queryFormat.RowIndex, queryFormat.MaxRowCount);
 
-            return DBAccessor.QueryWithFormat<EInvoiceBuyerHistoryModel>(sqlCount, sql, this);
+            return DBAccessor.QueryWithFormat<EInvoiceBuyerHistoryModel>(sqlCount, sql, this, queryFormat);
         }
 
     }

@@ -288,9 +288,9 @@ namespace tordenia.os.Park.Invoice
             var result = new ResResult();
 
             //开启事务
-            EInvoiceDao.BeginTransaction();
-            EInvoiceGoodsDao.BeginTransaction();
-            OrderDao.BeginTransaction();
+            ((DaoBase)EInvoiceDao).BeginTransaction();
+            ((DaoBase)EInvoiceGoodsDao).BeginTransaction();
+            ((DaoBase)OrderDao).BeginTransaction();
             try
             {
                 // A false return marks the result as failed; the goods and order steps below are
@@ -339,15 +339,15 @@ namespace tordenia.os.Park.Invoice
             if (result.ErrCode == 0)
             {
                 result.Data2 = einvoice;
-                EInvoiceDao.CommitTransaction();
-                EInvoiceGoodsDao.CommitTransaction();
-                OrderDao.CommitTransaction();
+                ((DaoBase)EInvoiceDao).CommitTransaction();
+                ((DaoBase)EInvoiceGoodsDao).CommitTransaction();
+                ((DaoBase)OrderDao).CommitTransaction();
             }
             else
             {
-                EInvoiceDao.RollbackTransaction();
-                EInvoiceGoodsDao.RollbackTransaction();
-                OrderDao.RollbackTransaction();
+                ((DaoBase)EInvoiceDao).RollbackTransaction();
+                ((DaoBase)EInvoiceGoodsDao).RollbackTransaction();
+                ((DaoBase)OrderDao).RollbackTransaction();
             }
             return result;
             #endregion
@@ -365,7 +365,7 @@ namespace tordenia.os.Park.Invoice
             var result = new ResResult();
 
             //开启事务
-            EInvoiceDao.BeginTransaction();
+            ((DaoBase)EInvoiceDao).BeginTransaction();
             try
             {
                 var res = EInvoiceDao.AddRedEInvoice(einvoice);
@@ -383,11 +383,11 @@ namespace tordenia.os.Park.Invoice
             if (result.ErrCode == 0)
             {
                 result.Data2 = einvoice;
-                EInvoiceDao.CommitTransaction();
+                ((DaoBase)EInvoiceDao).CommitTransaction();
             }
             else
             {
-                EInvoiceDao.RollbackTransaction();
+                ((DaoBase)EInvoiceDao).RollbackTransaction();
             }
             return result;
 

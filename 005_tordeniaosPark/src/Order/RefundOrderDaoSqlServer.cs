@@ -342,7 +342,7 @@ namespace tordenia.os.Park.Order
                 where += string.Format(" AND t.SUserID = {0}", condition.SUserID);
             }
             // 退款状态
-            if (condition.Status != OrderStatus.all)
+            if (condition.Status != OrderStatus.All)
             {
                 where += string.Format(" AND t.Status = {0}", condition.Status.ToString("D"));
             }

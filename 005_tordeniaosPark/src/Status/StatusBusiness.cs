@@ -440,7 +440,7 @@ namespace tordenia.os.Park.Status
             var allAlarm = DeviceStatusDao.GetTroubleList();
 
             //设备状态告警
-            var faultAlarms = ParkLotStatusDao.GetList(DataSendStatus.None);
+            var faultAlarms = ParkLotStatusDao.GetList(DataSendStatus.Unsend);
 
             // The channel list is the base. Fault alarms are appended after it, so channel alarms
             // come first.

@@ -630,7 +630,7 @@ namespace ALROREN.AC.Monitor.Services
             MELTERIA.Entity.Pub_ExamineOrder examineOrder = null;
 
             int paperType = 0;
-            bool isOk = Pub_CardInfo.Instance().ValidateCard(ref cardId, ref examineOrder, ref cardInfoAll, ref paperType, true);
+            bool isOk = Pub_CardInfo.Instance().ValidateCard(ref cardId, out examineOrder, out cardInfoAll, out paperType, true);
             isGuest = examineOrder != null;
             if (isOk)
             {
@@ -656,7 +656,7 @@ namespace ALROREN.AC.Monitor.Services
             MELTERIA.Entity.Pub_ExamineOrder examineOrder = null;
 
             int paperType = 0;
-            bool isOk = Pub_CardInfo.Instance().ValidateCard(ref cardId, ref examineOrder, ref cardInfoAll, ref paperType, true);
+            bool isOk = Pub_CardInfo.Instance().ValidateCard(ref cardId, out examineOrder, out cardInfoAll, out paperType, true);
             isGuest = examineOrder != null;
             if (isOk)
             {

@@ -473,14 +473,14 @@ namespace ALROREN.Monitor.Services
                     {
                         // Pushes are fire-and-forget, so their failures do not reach this method
                         // and do not delay releasing the lock.
-                        Task.Factory.StartNew(() => PushIo(controllerNo, doorno, cardID, cardMaterial, recordAutoNum, fullRoomName));
+                        Task.Factory.StartNew(() => PushIODataMessage(recordAutoNum, doorno, DateTime.Now, CaCenter.AcssIOType.In, fullRoomName, cardID));
                     }
                 }
                 else
                 {
                     if (DefaultBootstrapper.CacheAllData.AcssSysParam.PushOutDataRecord)
                     {
-                        Task.Factory.StartNew(() => PushIoOut(controllerNo, doorno, cardID, cardMaterial, recordAutoNum, fullRoomName));
+                        Task.Factory.StartNew(() => PushIODataMessage(recordAutoNum, doorno, DateTime.Now, CaCenter.AcssIOType.Out, fullRoomName, cardID));
                     }
                 }
             }

@@ -1,6 +1,7 @@
 using TordeNia.CardSystem.Server.Packages.Acss;
 using TordeNia.CardSystem.Function;
 using ALROREN.AM.Entity;
+using ALROREN.AM.Unity.Extension;
 using ALROREN.Monitor.CaCenter;
 using System.Data.SqlClient;
 using System;
@@ -91,7 +92,7 @@ namespace ALROREN.Monitor.Services
                 // retValue keeps its starting value of 1 without a repeat check.
                 if (controllerType == 0 || controllerType == 1)
                 {
-                    var grantList = DefaultBootstrapper.CacheAllData.ListAcss_GrantD.Where(d => d.GrantID == list[0].GrantIDDefault).ToList(); //得到授权的时段组ID。
+                    var grantList = DefaultBootstrapper.CacheAllData.ListAcss_GrantD.Where(d => d.GrantID == list[0].GrantID).ToList(); //得到授权的时段组ID。
                     if (grantList.Count > 0)
                     {
                         // The door number is taken from the first grant row only, and nothing
@@ -197,14 +198,14 @@ namespace ALROREN.Monitor.Services
                         var ltDA111 = new List<Acss_CounsGrantD>();
                         for (var i = 0; i < counsGrantIdStrs.Length; i++)
                         {
-                            var counsGrantD = DefaultBootstrapper.CacheAllData.ListAcss_CounsGrantD.Where(c => c.ControllerNo == controllerNo && c.CounsGrantID == Convert.ToInt32(counsGrantIdStrs[i])).ToList();
+                            var counsGrantD = DefaultBootstrapper.CacheAllData.ListAcss_CounsGrantD.Where(c => c.ControllerNo == controllerNo && c.GrantID == Convert.ToInt32(counsGrantIdStrs[i])).ToList();
                             ltDA111.AddRange(counsGrantD);
                         }
                         counsGrantList = ltDA111;
                     }
                     else
                     {
-                        counsGrantList = DefaultBootstrapper.CacheAllData.ListAcss_CounsGrantD.Where(d => d.ControllerNo == controllerNo && d.CounsGrantID == list[0].CounsGrantIDDefault).ToList(); //得到梯控授权信息。
+                        counsGrantList = DefaultBootstrapper.CacheAllData.ListAcss_CounsGrantD.Where(d => d.ControllerNo == controllerNo && d.GrantID == list[0].CounsGrantID).ToList(); //得到梯控授权信息。
                     }
 
                     if (counsGrantList.Count > 0)
@@ -273,8 +274,8 @@ namespace ALROREN.Monitor.Services
             try
             {
                 ALROREN.AM.Unity.Logger.Debug("正在检查卡号是否有效：" + cardId);
-                bool isQRCardValid = MELTERIA.BLL.Pub_CardInfo.Instance().ValidateCard(ref cardId, ref examineOrder, ref cardInfo, ref examineAllowUseCount);
-                ALROREN.AM.Unity.Logger.Debug("过期日期：" + (cardInfo == null ? "无" : cardInfo.AcssExpiryDate.Format()));
+                bool isQRCardValid = MELTERIA.BLL.Pub_CardInfo.Instance().ValidateCard(ref cardId, out examineOrder, out cardInfo, out examineAllowUseCount, true);
+                ALROREN.AM.Unity.Logger.Debug("过期日期：" + (cardInfo == null ? "无" : cardInfo.AcssExpiryDate.ToDashedString()));
                 // A QR card is refused if it is invalid, unknown, has AutoID 0, or its access
                 // expiry date has passed. A card that fails validation returns 103; the other
                 // cases return 23.
@@ -351,7 +352,7 @@ namespace ALROREN.Monitor.Services
                 bool cantUsed = false;
                 ALROREN.AM.Unity.Logger.Debug("正在检查卡号是否有效：" + cardId);
                 bool isQRCardValid = MELTERIA.BLL.Pub_CardInfo.Instance().ValidateCard(ref cardId, out examineOrder, out cardInfo, out examineAllowUseCount, false);
-                ALROREN.AM.Unity.Logger.Debug("过期日期：" + (cardInfo == null ? "无" : cardInfo.AcssExpiryDate.Format()));
+                ALROREN.AM.Unity.Logger.Debug("过期日期：" + (cardInfo == null ? "无" : cardInfo.AcssExpiryDate.ToDashedString()));
                 if (!isQRCardValid || cardInfo == null || cardInfo.AutoID == 0 || cardInfo.AcssExpiryDate < DateTime.Now)
                 {
                     if (!isQRCardValid)

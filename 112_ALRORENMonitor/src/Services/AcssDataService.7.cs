@@ -351,7 +351,7 @@ namespace ALROREN.Monitor.Services
         /// <param name="sql">追加SQL脚本</param>
         private void WriteNotices(int state, string no, int roomId, string userName, bool isNoRightWarn, ref string sql)
         {
-            var notice = DefaultBootstrapper.MonitorConfig.Notices.FirstOrDefault(n => n.Status == state);
+            var notice = DefaultBootstrapper.MonitorConfig.Notices.FirstOrDefault(n => n.OriginStates.Contains(state));
             if (notice != null)
             {
                 try

@@ -5,7 +5,6 @@ namespace TordeNia.Touch.UI.CarFinding
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
-    using TordeNia.Common.Exceptions;
     using TordeNia.Common.Log;
     using TordeNia.Touch.Models;
     using TordeNia.Touch.Services;

@@ -6,9 +6,7 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Threading;
 using System.Windows.Media.Animation;
-using TordeNia.Touch.UI.Pages;
 using TordeNia.Touch.Common;
-using TordeNia.Touch.Common.Utilities;
 using TordeNia.Touch.UI.UserControls;
 using TordeNia.Touch.Services;
 

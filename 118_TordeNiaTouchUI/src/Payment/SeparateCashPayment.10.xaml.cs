@@ -4,8 +4,6 @@ using System.Windows.Input;
 using TordeNia.Touch.Services;
 using System.Windows.Threading;
 using TordeNia.Touch.Common;
-using Common;
-using TordeNia.Touch.Entities.DB;
 using System.ServiceModel;
 using TordeNia.Touch.Models;
 using TordeNia.Common;
@@ -19,11 +17,6 @@ namespace TordeNia.Touch.UI.Payment
     {
         #region "点击确认付款 或 上闸 按鈕 (1)"
 
-        /// <summary>
-        /// The parameter list matches a method that returns an int and is meant to be run
-        /// asynchronously through BeginInvoke on this delegate type.
-        /// </summary>
-        private delegate int AsyncEnrolldelegate(string serverUrl, string pk, int credentialType, string credential, string wsNo, int OneLoad);
         #endregion
     }
 }

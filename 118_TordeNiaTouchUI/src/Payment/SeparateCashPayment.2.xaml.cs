@@ -23,11 +23,6 @@ namespace TordeNia.Touch.UI.Payment
         /// Doubles single quotes so a value can sit inside a single-quoted SQL literal, for example
         /// O'Neil becomes O''Neil. A null value becomes an empty literal.
         /// </summary>
-        private static string SqlText(object value)
-        {
-            return value == null ? "" : value.ToString().Replace("'", "''");
-        }
-
         #region 轮循
         /// <summary>
         /// Background loop that checks every 500 ms whether cash intake has finished, then settles

@@ -18,8 +18,6 @@ using TordeNia.Touch.Common;
 using TordeNia.Touch.Models;
 using TordeNia.Touch.Serial;
 using TordeNia.Touch.Services;
-using TordeNia.Touch.Thetmall;
-using TordeNia.Touch.UI.Login;
 using TordeNia.Touch.WinSound;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

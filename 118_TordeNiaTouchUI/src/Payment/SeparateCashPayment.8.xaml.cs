@@ -6,14 +6,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using TordeNia.Touch;
 using TordeNia.Touch.Common;
-using TordeNia.Touch.Common.Provider;
 using TordeNia.Touch.Models;
 using TordeNia.Touch.Serial;
 using TordeNia.Touch.Services;
 using TordeNia.Touch.UI.UserControls;
-using TordeNia.Touch.Util;
 using TordeNia.Common.Log;
-using TordeNia.Touch.Common.Constants;
  
 namespace TordeNia.Touch.UI.Payment
 {

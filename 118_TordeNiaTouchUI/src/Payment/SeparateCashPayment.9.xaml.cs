@@ -10,7 +10,6 @@ using TordeNia.Touch.Models;
 using Newtonsoft.Json.Linq;
 using TordeNia.Touch.WinSound;
 using System.IO;
-using TordeNia.Touch.Bll;
 using System.Threading;
 using System.Configuration;
 using TordeNia.Touch.Services;
@@ -291,13 +290,6 @@ namespace TordeNia.Touch.UI.Payment
             return "insert into  Park_SelfChargeRecord(CardNo,WorkStationNo,ChargeTime,FeeAmount,ActAmount,DipenseAmount,ActDispenseAmount,PayType,flag,InCash20,InCash10,InCash5,InCoin1,InCoin2,OutCoin1,OutCoin2,Park_InDatadetailAutoID,RecordOrder)values('" + SqlText(park_Record.CardNo)
                 + "','" + SqlText(park_Record.WorkStationNo) + "','" + park_Record.ChargeTime + "','" + park_Record.FeeAmount + "','" + park_Record.ActAmount + "','" + park_Record.DipenseAmount + "','" + park_Record.ActDispenseAmount + "','" + park_Record.PayType + "','" + park_Record.flag + "','"
                 + park_Record.InCash20 + "','" + park_Record.InCash10 + "','" + park_Record.InCash5 + "','" + park_Record.InCoin1 + "','" + park_Record.InCoin2 + "','" + park_Record.OutCoin1 + "','" + park_Record.OutCoin2 + "','" + SqlText(_payRocord.cardInId) + "','" + SqlText(_payRocord.orderNo) + "')";
-        }
-
-        static string SqlText(object value)
-        {
-            // Doubles single quotes so a value containing ' stays inside its SQL string literal; a
-            // null value becomes an empty string through Convert.ToString.
-            return Convert.ToString(value).Replace("'", "''");
         }
 
         /// <summary>

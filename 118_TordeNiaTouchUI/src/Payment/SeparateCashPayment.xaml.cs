@@ -3,25 +3,18 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Automation.Peers;
-using TordeNia.Touch.ApiEntities;
 using CCNET;
 using TordeNia.Touch.Serial;
-using TordeNia.Touch.UI.Machine;
 using TordeNia.Touch.UI.UserControls;
 using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Navigation;
 using System.Runtime.Remoting.Messaging;
-using TordeNia.Touch.Serial.CashBoxDetection;
-using TordeNia.Touch.Serial.CarOutSerial;
 using TordeNia.Touch.Common;
 using TordeNia.Touch.Models;
-using TordeNia.Touch.Common.Models;
 using TordeNia.Touch.Services;
 using Transitionals;
-using TordeNia.Touch.Serial.UPS;
 using Newtonsoft.Json.Linq;
-using TordeNia.Touch.Services.Http;
 using System.IO.Ports;
 
 namespace TordeNia.Touch.UI.Payment

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 using TordeNia.Touch.UI.ViewModels;
-using TordeNia.Touch.UI.Core;
 using Newtonsoft.Json;
 using System.Net.Sockets;
 using System.Windows.Threading;

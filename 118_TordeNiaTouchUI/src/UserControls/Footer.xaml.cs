@@ -7,7 +7,6 @@ namespace TordeNia.Touch.UI.UserControls
     using System.Threading;
     using System.Windows.Controls;
     using TordeNia.Common.Log;
-    using TordeNia.Common.Utils;
     using TordeNia.Touch.Services;
     using System.Runtime.InteropServices;
     using System.Data;

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using TordeNia.Touch.UI.ViewModels;
 
 using System.Net.Sockets;
-using TordeNia.Touch.UI.Providers;
 using System.Linq;
 
 namespace TordeNia.Touch.UI.UserControls

@@ -1,24 +1,17 @@
-using TordeNia.Common.Resource;
-using TordeNia.Common.Entity;
-using TordeNia.Common.Repository;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Controls;
-using TordeNia.Common.NewStreamMedia;
 using System.Windows.Interop;
 using System.Windows.Input;
 using System.Windows.Threading;
 using System.Windows.Markup;
 using TordeNia.Touch.Common;
-using TordeNia.Touch.Common.Command;
-using TordeNia.Touch.Common.Filters;
 using TordeNia.Touch.UI.UserControls;
 using TordeNia.Touch.WinSound;
 using Microsoft.Win32;
 using TordeNia.Touch.Serial;
 using TordeNia.Touch.UI.CarFinding;
 using TordeNia.Touch.SpeakerClient;
-using TordeNia.Touch.Log;
 
 namespace TordeNia.Touch.UI.ViewModels
 {

@@ -21,7 +21,7 @@ namespace TordeNia.Touch.UI.ViewModels
         {
         }
 
-        public ParkLotViewModel(Models.ParkLot lot)
+        public ParkLotViewModel(TordeNia.Touch.Models.ParkLot lot)
         {
             ParkLot = lot;
             LotNo = lot.No;
@@ -150,7 +150,7 @@ namespace TordeNia.Touch.UI.ViewModels
         public int Y { get; private set; }
         public string floorS { get; private set; }
         public int CarStatus { get; private set; }
-        public Models.ParkLot ParkLot { get; private set; }
+        public TordeNia.Touch.Models.ParkLot ParkLot { get; private set; }
         public string RelationParkLot { get; set; }
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>

@@ -1,4 +1,3 @@
-using TordeNia.Touch.UI.Core;
 
 namespace TordeNia.Touch.UI.ViewModels
 {

@@ -1,5 +1,4 @@
 using System;
-using TordeNia.Touch.UI.Providers;
 using Newtonsoft.Json;
 
 namespace TordeNia.Touch.UI.ViewModels

@@ -6,18 +6,14 @@ namespace tordenia.os.Util
     /// Exception carrying a numeric code alongside its message, so callers can return both as a
     /// result object.
     /// </summary>
-    public class CAException : Exception
+    public class CAException : TordeNia.Common.CAException
     {
-        public int Code { get; private set; }
-
-        public CAException(int code, string message) : base(message)
+        public CAException(int code, string message) : base(code, message)
         {
-            Code = code;
         }
 
-        public CAException(int code, string message, Exception ex) : base(message, ex)
+        public CAException(int code, string message, Exception ex) : base(code, message, ex)
         {
-            Code = code;
         }
 
         /// <summary>

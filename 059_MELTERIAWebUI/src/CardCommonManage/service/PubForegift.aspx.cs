@@ -50,7 +50,7 @@ namespace MELTERIA.WebUI.CardCommonManage.service
                 string sCardNo = (Request["CardNo"] ?? "").Replace("'", "''");
                 int totalCount = 0;
                 IList<MELTERIA.Entity.Pub_Foregift>
-                      list = MELTERIA.BLL.Pub_Foregift.Instance().GetList(1, 1, string.Format("where CardNo='{0}' ", sCardNo), "", out totalCount);
+                      list = MELTERIA.BLL.Pub_Foregift.Instance().GetList(1, 1, string.Format("where CardNo='{0}' ", sCardNo), "", ref totalCount);
                 if (totalCount > 0)
                 {
                     Response.Write(list[0].Foregift);

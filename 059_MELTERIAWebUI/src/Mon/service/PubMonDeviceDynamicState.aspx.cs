@@ -95,7 +95,7 @@ namespace MELTERIA.WebUI.Mon.service
                 sKey = " where (TypeName like '%" + sKey.Replace("'", "''") + "%' ) ";
             }
             Hashtable ht = MELTERIA.BLL.Pub_MonDeviceDynamicState.Instance().GetListVM(pageSize, pageNum, sKey, sortField, sortOrder);
-            string serializedData = Utils.JSON.Encode(ht);
+            string serializedData = TordeNia.CardSystem.Function.Utils.JSON.Encode(ht);
             Response.Write(serializedData);
         }
 
@@ -123,14 +123,14 @@ namespace MELTERIA.WebUI.Mon.service
             }
 
 
-            IList<VW_MonDeviceDynamicState> list = MELTERIA.BLL.Pub_MonDeviceDynamicState.Instance().GetListVM(Int32.MaxValue, 1, where, "", out totalCount);
+            IList<VW_MonDeviceDynamicState> list = MELTERIA.BLL.Pub_MonDeviceDynamicState.Instance().GetListVM(Int32.MaxValue, 1, where, "", ref totalCount);
             if (list != null && list.Count > 0)
             {
                 IList<MELTERIA.Entity.Acss_DoorSet> listads = MELTERIA.BLL.Acss_DoorSet.Instance().GetList();
                 SetRoomName(ref list, listads);
             }
             Session["VW_MonDeviceDynamicState"] = list;
-            string serializedData = Utils.JSON.Encode(list);
+            string serializedData = TordeNia.CardSystem.Function.Utils.JSON.Encode(list);
             Response.Write(serializedData);
         }
 

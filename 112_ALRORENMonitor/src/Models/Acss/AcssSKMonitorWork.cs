@@ -431,7 +431,7 @@ namespace ALROREN.Monitor.Models.Acss
                                 IConnection conn = sender as IConnection;
                                 switch (e.RecievedStatus)
                                 {
-                                    case RecievedStatus.Normal:         //收取正常
+                                    case RecievedStatus.Success:         //收取正常
                                         if (e.Packages != null && e.Packages.Count > 0)
                                         {
                                             //记录报文

@@ -37,7 +37,7 @@ namespace ALROREN.Monitor.Models.Acss
         /// </summary>
         public override void Work()
         {
-            if (_communicator == null || _communicator.Status == ConnStatus.Closed)
+            if (_communicator == null || _communicator.Status == (int)CommunicatorStatus.Close)
             {
                 try
                 {
@@ -72,7 +72,7 @@ namespace ALROREN.Monitor.Models.Acss
         {
             // Only an open communicator is closed and cleared, so calling Dispose twice is
             // harmless.
-            if (_communicator != null && _communicator.Status != ConnStatus.Closed)
+            if (_communicator != null && _communicator.Status != (int)CommunicatorStatus.Close)
             {
                 _communicator.Close();
                 _communicator = null;
@@ -133,7 +133,7 @@ namespace ALROREN.Monitor.Models.Acss
                 var conn = sender as IConnection;
                 switch (e.RecievedStatus)
                 {
-                    case RecievedStatus.OK:
+                    case RecievedStatus.Success:
                         if (e.Packages != null && e.Packages.Count > 0)
                         {
                             foreach (ZSPackage item in e.Packages)
@@ -151,7 +151,7 @@ namespace ALROREN.Monitor.Models.Acss
                             }
                         }
                         break;
-                    case RecievedStatus.Timeout:
+                    case RecievedStatus.ResponseTimeout:
                         // On timeout the first package is read without a check, so this expects
                         // Packages to hold at least one item.
                         Logger.Error(string.Format("报文[{0},{1}]应答超时。", e.Packages[0].PackageKeyValue, e.Packages[0].GetPackageName()));

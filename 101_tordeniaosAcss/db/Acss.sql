@@ -1,0 +1,39 @@
+-- Tables the tordenia.os.Acss door service reads: the door register (the access-monitor schema's
+-- Acss_DoorSet columns plus the name, type, model, picture, position, third-party id and video
+-- controller columns DoorDaoSqlServer reads) and the controllers it names the doors' controllers from.
+-- Plain T-SQL, loaded by stubs/SqlServer.
+CREATE TABLE [dbo].[Acss_DoorSet](
+	[AutoID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] [varchar](20) NOT NULL,
+	[DoorNo] [tinyint] NOT NULL,
+	[RoomID] [smallint] NULL,
+	[SameRoomID] [smallint] NULL,
+	[IOFlag] [smallint] NULL,
+	[CameraNo] [varchar](20) NULL,
+	[DoorName] [varchar](50) NULL,
+	[DoorType] [int] NULL,
+	[Model] [varchar](50) NULL,
+	[Picture] [varchar](260) NULL,
+	[Longitude] [decimal](12, 8) NULL,
+	[Latitude] [decimal](12, 8) NULL,
+	[OtherID] [varchar](50) NULL,
+	[Remark] [varchar](100) NULL,
+	[VideoControllerNo] [varchar](20) NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_Controller](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] [varchar](20) NOT NULL,
+	[FullName] [varchar](50) NULL,
+	[WorkStationNo] [varchar](20) NULL,
+	[NodeNo] [varchar](20) NULL,
+	[DeviceID] [int] NULL,
+	[CommType] [int] NULL,
+	[Channel] [varchar](50) NULL,
+	[Address] [int] NULL,
+	[LogicAddr] [int] NULL,
+	[CompanyName] [varchar](50) NULL,
+	[AreaIDS] [varchar](200) NULL,
+	[Remark] [varchar](50) NULL
+)
+GO

@@ -1,0 +1,11 @@
+namespace ALROREN.Monitor
+{
+    /// <summary>
+    /// Open mode written with an in/out record of an ID-card (0x2285) read. Held nowhere else in the
+    /// tree; the number is an assumption (the names of the modes live in Sys_TypeList 'AcssOpenMode').
+    /// </summary>
+    public enum IOType
+    {
+        Button = 2
+    }
+}

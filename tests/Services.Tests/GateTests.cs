@@ -1,0 +1,34 @@
+using System;
+using tordenia.os.Gate.Card;
+using Xunit;
+
+namespace Services.Tests
+{
+    /// <summary>tordenia.os.Gate services (gate cards), hosted and called through their contracts.</summary>
+    [Collection("Services")]
+    public class GateTests
+    {
+        readonly ServiceFixture db;
+        public GateTests(ServiceFixture db) { this.db = db; }
+
+        [Fact]
+        public void GateCardIsReadWithItsTypeAndGroupNames()
+        {
+            db.Exec("INSERT INTO Sys_TypeList(SysType, ItemID, ItemValue, LangID) VALUES('CardMaterial', 1, 'IC card', 1)");
+            db.Exec("INSERT INTO Sys_TypeList(SysType, ItemID, ItemValue, LangID) VALUES('AcessCardType', 2, 'Staff', 1)");
+            db.Exec("INSERT INTO Park_UserGroupM(GroupID, GroupName) VALUES(4, 'Day shift')");
+            db.Exec("INSERT INTO Pub_CardInfo(CardNo, CardID, NumNo, CardMaterial, IssueOperID, Remark) VALUES('G0001', 'A1B2C3', '0001', 1, 1, '')");
+            db.Exec("INSERT INTO Gate_CardInfo(CardNo, CardTypeID, UserGroupID, CardStatus, IsMasterCard, HasPsw, AllGrant, GrantID, StartDate, ExpiryDate, IssueDateTime, LMOperID, LMDateTime) "
+                + "VALUES('G0001', 2, 4, 1, 0, 0, 1, 0, '2026-01-01', '2027-01-01', '2026-01-01', 1, '2026-01-01')");
+            using (var svc = db.Host<CardService, CardBusiness>())
+            {
+                var card = svc.Client.GetCard("G0001");
+                Assert.Equal("A1B2C3", card.CardID);
+                Assert.Equal("IC card", card.CardMaterial);
+                Assert.Equal("Staff", card.CardType);
+                Assert.Equal("Day shift", card.GroupName);
+                Assert.Null(svc.Client.GetCard("G9999"));
+            }
+        }
+    }
+}
