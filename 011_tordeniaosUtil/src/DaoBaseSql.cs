@@ -8,6 +8,11 @@ namespace tordenia.os.Util
     public partial class DaoBase
     {
         /// <summary>
+        /// Connection string a DAO was built with; it hands it on to the DAOs it creates
+        /// </summary>
+        protected string _connectString;
+
+        /// <summary>
         /// A value as an SQL literal for a VALUES list: NULL for null, quoted (escaped) text for strings
         /// and dates, plain invariant text for numbers
         /// </summary>

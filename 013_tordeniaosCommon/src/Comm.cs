@@ -38,6 +38,10 @@ namespace tordenia.os.Common
         /// Compared as a string, not an int, so it only matches the text "1".
         /// </summary>
         public const string SEND_TYPE_RETRY = "1";
+        /// <summary>
+        /// ResResult.ErrCode of a failed call (0 is success)
+        /// </summary>
+        public const int FAILURE = 1;
         public const int RESPONSE_RESULT_OK = 1;
         public const int RESPONSE_RESULT_NG = 0;
         /// <summary>
@@ -153,6 +157,7 @@ namespace tordenia.os.Common
         public const int CardCode = 3;   //车辆ID
         public const int Monthly = 4;    //月卡免费
         public const int TimeLtd = 5;    //时间免费
+        public const int StoredValue = 6; //储值卡 (number set here: the code names none)
     }
 
     public class ParkLotStatus
@@ -492,7 +497,8 @@ namespace tordenia.os.Common
         /// the names the access card-bind check (tordenia.os.Acss.Card) uses: ID card, ID card image
         /// </summary>
         IdentityCard = CardBindIdCode,
-        IDImage = 7
+        IDImage = 7,
+        TwoDimCodeAuth = 8 //二维码扫描验证 (number set here: the code names none)
     }
     #endregion CardAuthType
 
@@ -879,6 +885,46 @@ namespace tordenia.os.Common
     }
     #endregion LockCarStatus
 
+    #region MQCommandGetTaskStatus
+    /// <summary>
+    /// State of a Pub_MQCommandGetTask task; Init (0): its records are not yet copied to Pub_MQTaskTempData
+    /// </summary>
+    public enum MQCommandGetTaskStatus
+    {
+        Init = 0
+    }
+    #endregion MQCommandGetTaskStatus
+
+    #region ErrorCode
+    /// <summary>
+    /// Result code of the Pub_MQTaskTempData_AddBatch procedure
+    /// </summary>
+    public enum ErrorCode
+    {
+        ERROR_CODE_OK = 0
+    }
+    #endregion ErrorCode
+
+    #region UploadStatus
+    /// <summary>
+    /// Result an uploader reports for a record: 1 sent, 2 failed
+    /// </summary>
+    public enum UploadStatus
+    {
+        Failure = 2
+    }
+    #endregion UploadStatus
+
+    #region DataPackageStatus
+    /// <summary>
+    /// PackageHead.Status of a package this side sends as a request
+    /// </summary>
+    public enum DataPackageStatus
+    {
+        Request = 1
+    }
+    #endregion DataPackageStatus
+
     #region MonDeviceType
     public enum MonDeviceType
     {
@@ -971,6 +1017,10 @@ namespace tordenia.os.Common
         /// 访客卡
         /// </summary>
         Visitor = 28,
+        /// <summary>
+        /// 会员访客卡 (number set here: the code names none)
+        /// </summary>
+        VisitorMember = 30,
 
         /// <summary>
         /// Vip卡
@@ -1117,7 +1167,17 @@ namespace tordenia.os.Common
         AllinpayPay = 51,
         CmbMchordersPay = 52,
         IcbcPay = 53,
-        TttfPay = 54
+        TttfPay = 54,
+        // numbers 55 to 59 and -2 are set here: the code names these pay systems without numbers
+        YYCloudPay = 55,
+        WxMini = 56,
+        Balance = 57,
+        BalanceV3 = 58,
+        CloudPay = 59,
+        /// <summary>
+        /// 查询参数专用值
+        /// </summary>
+        all = -2
     }
     #endregion PayType
 

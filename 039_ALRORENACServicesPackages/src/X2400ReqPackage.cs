@@ -1,5 +1,6 @@
-// Written for the build: request 0x2400 (floor control), here only with the floor-bitmap helper that the
-// 0x2412 and 0x241C requests call as X2400ReqPackage.GetFloorNoHex.
+// Written for the build: request 0x2400 (floor control) with the floor-bitmap helper that the 0x2412 and 0x241C
+// requests call as X2400ReqPackage.GetFloorNoHex, and the fields ALROREN.AC.Monitor sets. The byte layout is
+// assumed (no source names it): control type, 8 floor-bitmap bytes, open time in seconds.
 using TordeNia.CardSystem.Server.Packages;
 
 namespace ALROREN.AC.Services.Packages
@@ -10,6 +11,33 @@ namespace ALROREN.AC.Services.Packages
         {
             Command = (ushort)0x2400;
             ReqRes = 0x00;
+            Data = new byte[10];
+        }
+
+        /// <summary>
+        /// 控制类型
+        /// </summary>
+        public byte CtrlType
+        {
+            get { return Data[0]; }
+            set { Data[0] = value; }
+        }
+
+        /// <summary>
+        /// 楼层号（逗号分隔），写成 8 字节楼层位图
+        /// </summary>
+        public string FloorNo
+        {
+            set { GetFloorNoHex(value, "1", "00000000").CopyTo(Data, 1); }
+        }
+
+        /// <summary>
+        /// 开放时间（秒）
+        /// </summary>
+        public int OpenTime
+        {
+            get { return Data[9]; }
+            set { Data[9] = (byte)value; }
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using TordeNia.CardSystem.Server.Communicate;
-using ALROREN.AC.Monitor.Models.Communicate;
 using ALROREN.AC.Monitor.Services;
 using ALROREN.Monitor;
 using ALROREN.Monitor.Models;
@@ -16,7 +15,6 @@ using ALROREN.Monitor.Models.Acss;
 using ALROREN.Monitor.Services;
 using TordeNia.CardSystem.Server.Packages.Acss;
 using AcssDataService = ALROREN.Monitor.Services.AcssDataService;
-using DataService = ALROREN.Monitor.Services.DataService;
 
 namespace ALROREN.AC.Monitor
 {
@@ -59,7 +57,7 @@ namespace ALROREN.AC.Monitor
 			// ServerPort must be set and parse as a ushort, or construction throws.
 			_serverPort = ushort.Parse(ConfigurationManager.AppSettings["ServerPort"]);
 			_comm = CreateComm();
-			_cm = new ControllerManager(_comm, Logger);
+			_cm = new ControllerManager(_comm);
 		}
 
 	    private ICommunicate _comm1;
@@ -153,7 +151,8 @@ namespace ALROREN.AC.Monitor
 				var controller = (AcssController)e.Controller;
 				var message = e.Package.Create<X2282ResPackage>();
 
-				var id = _service.Log(controller, message);
+				string realCardId = null;
+				var id = _service.Log(controller, message, ref realCardId);
 			}
 		}
 

@@ -147,7 +147,7 @@ namespace PELVOTO.Tests
         }
 
         // The domain is left to the process's end (unloading it under Mono can take the run down).
-        static void InOwnDomain(CrossAppDomainDelegate job)
+        internal static void InOwnDomain(CrossAppDomainDelegate job)
         {
             var domain = AppDomain.CreateDomain("job", null, AppDomain.CurrentDomain.SetupInformation);
             var runner = (JobRunner)domain.CreateInstanceAndUnwrap(typeof(JobRunner).Assembly.FullName, typeof(JobRunner).FullName);

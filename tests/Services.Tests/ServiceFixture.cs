@@ -19,7 +19,7 @@ namespace Services.Tests
     /// </summary>
     public class ServiceFixture : IDisposable
     {
-        static readonly string[] SchemaDirs = { "006_tordeniaosPub", "046_tordeniaosGate", "101_tordeniaosAcss", "015_MELTERIADAL", "079_TordeNiaCardSystemRoleDAL", "085_ALRORENPub" };
+        static readonly string[] SchemaDirs = { "005_tordeniaosPark", "006_tordeniaosPub", "046_tordeniaosGate", "101_tordeniaosAcss", "015_MELTERIADAL", "079_TordeNiaCardSystemRoleDAL", "085_ALRORENPub" };
         readonly Process server;
         readonly string dataDir;
         public string ConnectionString { get; }

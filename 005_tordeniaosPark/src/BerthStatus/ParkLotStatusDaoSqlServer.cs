@@ -104,10 +104,10 @@ namespace tordenia.os.Park.BerthStatus
         private static void ProcessParkLogStatusResultSet(System.Data.DataRow row, AlarmUploadReqPackage model)
         {
             model.AutoID = Convert.ToInt32(row["AutoID"]);
-            model.ObjectType = Convert.ToInt32(MonDeviceType.PARK);;//停车位状态为车位状态设备
+            model.ObjectType = Convert.ToInt32(MonDeviceType.Berth);;//停车位状态为车位状态设备
             model.Reason = Convert.ToInt32(row["Status"].ToString());//停车状态，暂时认定为同一种类型
-            model.Level = (int)AlarmLevel.INFO;//报警事件固定为一般事件
-            model.Type = (int)AlarmType.DEVICE;
+            model.Level = (int)AlarmLevel.Info;//报警事件固定为一般事件
+            model.Type = (int)AlarmType.DeviceAlarm;
             model.ObjectID = row["ParkLotNo"].ToString();
 
             // Status values outside -1..2 leave Description unset.

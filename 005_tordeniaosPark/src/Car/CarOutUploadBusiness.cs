@@ -157,13 +157,13 @@ namespace tordenia.os.Park.Car
             tordenia.os.Park.Car.CarService srv = tordenia.os.Util.ObjectFactory.GetService<tordenia.os.Park.Car.CarService>();
             // Failure becomes SendFailed. Any other int is cast straight to CarInOutUploadStatus,
             // so the numeric values of the two enums must line up.
-            return srv.UpdateCarOutDataUploadStatus(autoId, uploadStatus == (int)UploadStatus.Failure ? CarInOutUploadStatus.SendFailed : (CarInOutUploadStatus)uploadStatus);
+            return srv.UpdateCarOutDataUploadStatus(autoId, uploadStatus == (int)tordenia.os.Common.UploadStatus.Failure ? CarInOutUploadStatus.SendFailed : (CarInOutUploadStatus)uploadStatus);
         }
 
         public override int UpdateUploadParkLeavePhotoStatus(long autoId, int uploadStatus)
         {
             tordenia.os.Park.Car.CarService srv = tordenia.os.Util.ObjectFactory.GetService<tordenia.os.Park.Car.CarService>();
-            return srv.UpdateCarOutPhotoStatus(autoId, uploadStatus == (int)UploadStatus.Failure ? CarInOutUploadStatus.SendFailed : (CarInOutUploadStatus)uploadStatus);
+            return srv.UpdateCarOutPhotoStatus(autoId, uploadStatus == (int)tordenia.os.Common.UploadStatus.Failure ? CarInOutUploadStatus.SendFailed : (CarInOutUploadStatus)uploadStatus);
         }
     }
 

@@ -554,7 +554,7 @@ namespace tordenia.os.Park.Deal
         public List<InChargeCenterModel> GetInChargeCenterDataListByTask(MQCommandGetTaskModel task, bool isTemporary, int count, DateTime? startDate, DateTime? endDate)
         {
             //首先查询出最新的结果到临时数据表
-            if (task.Status == (int)MQCommandGetTaskStatus.Init)
+            if (task.Status == (int)tordenia.os.Common.MQCommandGetTaskStatus.Init)
             {
                 StringBuilder sqlData = new StringBuilder();
                 sqlData.AppendFormat(@" SELECT *,(select top 1 CarTypeName from Park_CarType where CarTypeID=CarType) CarTypeName
@@ -630,7 +630,7 @@ namespace tordenia.os.Park.Deal
                 }
             }
             //首先查询出最新的结果到临时数据表
-            if (task.Status == (int)MQCommandGetTaskStatus.Init)
+            if (task.Status == (int)tordenia.os.Common.MQCommandGetTaskStatus.Init)
             {
                 StringBuilder sqlData = new StringBuilder();
                 sqlData.AppendFormat(@" SELECT *,(select top 1 CarTypeName from Park_CarType where CarTypeID=CarType) CarTypeName 

@@ -360,7 +360,7 @@ namespace tordenia.os.Park.Deal
         {
             //initialize task data
             //任务初始化状态
-            if (task.Status == (int)MQCommandGetTaskStatus.Init)
+            if (task.Status == (int)tordenia.os.Common.MQCommandGetTaskStatus.Init)
             {
                 StringBuilder strSqlop = new StringBuilder();
                 strSqlop.Append(" SELECT AutoID FROM Park_InOutChargeCenter c ");
@@ -381,7 +381,7 @@ namespace tordenia.os.Park.Deal
                 int result = SyncTaskBus.AddBatchMQTaskTempData((int)task.AutoID,
                     "Park_InOutChargeCenter", "AutoID", strSqlop.ToString());
 
-                if (result != (int)ErrorCode.ERROR_CODE_OK)
+                if (result != (int)tordenia.os.Common.ErrorCode.ERROR_CODE_OK)
                 {
                     throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, result));
                 }
@@ -434,7 +434,7 @@ namespace tordenia.os.Park.Deal
 
             // In the Init state the same id list is registered as task temp data first, so the
             // following read finds them; any other status reads only ids already registered.
-            if (task.Status == (int)MQCommandGetTaskStatus.Init)
+            if (task.Status == (int)tordenia.os.Common.MQCommandGetTaskStatus.Init)
             {
                 StringBuilder tempsql = new StringBuilder();
                 tempsql.AppendFormat(@" SELECT *,(select top 1 CarTypeName from Park_CarType where CarTypeID=CarType) CarTypeName 
@@ -443,7 +443,7 @@ namespace tordenia.os.Park.Deal
                 tempsql.Append(" and AutoID is not null ");
                 var SyncTaskBus = new SyncTaskBusiness();
                 int result = SyncTaskBus.AddBatchMQTaskTempData((int)task.AutoID, "Park_InOutChargeCenter", "AutoID", tempsql.ToString());
-                if (result != (int)ErrorCode.ERROR_CODE_OK)
+                if (result != (int)tordenia.os.Common.ErrorCode.ERROR_CODE_OK)
                 {
                     throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, result));
                 }

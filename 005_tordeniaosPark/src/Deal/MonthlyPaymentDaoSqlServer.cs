@@ -502,7 +502,7 @@ namespace tordenia.os.Park.Deal
         {
             // Only the Init status takes the snapshot. Any other status reuses the ids already
             // stored for task.AutoID, so records added later are not picked up by this task.
-            if (task.Status == (int)MQCommandGetTaskStatus.Init)
+            if (task.Status == (int)tordenia.os.Common.MQCommandGetTaskStatus.Init)
             {
                 StringBuilder sqlIds = new StringBuilder();
                 sqlIds.Append(" SELECT MonthlyChargeID FROM Park_MonthlyCharge c ");
@@ -518,7 +518,7 @@ namespace tordenia.os.Park.Deal
                 int errorCode = comm.AddBatchMQTaskTempData(task.AutoID, "Park_MonthlyCharge", "MonthlyChargeID", sqlIds.ToString());
                 // A failed snapshot aborts the whole call, so no data is returned for a task whose
                 // id list was not stored.
-                if (errorCode != (int)ErrorCode.ERROR_CODE_OK)
+                if (errorCode != (int)tordenia.os.Common.ErrorCode.ERROR_CODE_OK)
                 {
                     throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, errorCode));
                 }
@@ -553,14 +553,14 @@ namespace tordenia.os.Park.Deal
                 return new List<MonthlyPaymentModel>();
             // On the Init status, only the listed ids that really exist in Park_MonthlyCharge are
             // snapshotted for the task.
-            if (task.Status == (int)MQCommandGetTaskStatus.Init)
+            if (task.Status == (int)tordenia.os.Common.MQCommandGetTaskStatus.Init)
             {
                 StringBuilder sqlIds = new StringBuilder();
                 sqlIds.Append(" SELECT MonthlyChargeID FROM Park_MonthlyCharge c ");
                 sqlIds.AppendFormat(" WHERE c.MonthlyChargeID in ({0}) ", idList);
                 SyncTaskBusiness comm = new SyncTaskBusiness();
                 int errorCode = comm.AddBatchMQTaskTempData(task.AutoID, "Park_MonthlyCharge", "MonthlyChargeID", sqlIds.ToString());
-                if (errorCode != (int)ErrorCode.ERROR_CODE_OK)
+                if (errorCode != (int)tordenia.os.Common.ErrorCode.ERROR_CODE_OK)
                 {
                     throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, errorCode));
                 }

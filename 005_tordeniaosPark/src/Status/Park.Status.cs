@@ -69,14 +69,14 @@ namespace tordenia.os.Park.Status
             try
             {
                 // Trim strips the padding from the fixed-width field before parsing. A bad time
-                // aborts the reply with time_format_error, and no end package is sent.
+                // aborts the reply with BodyFieldError, and no end package is sent.
                 timeStart = DateUtil.FromLong(this.ObjectID.Trim());
             }
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法解析[{0}]同步起始时间。", ex);
 
-                throw new PackageException(PackageStatus.time_format_error);
+                throw new PackageException(PackageStatus.BodyFieldError);
             }
 
             // 告警

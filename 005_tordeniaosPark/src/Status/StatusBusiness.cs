@@ -398,14 +398,14 @@ namespace tordenia.os.Park.Status
             }
             else if (condition.ObjectType > 0)
             {
-                // An ObjectType other than Channel or Parking leaves both flags false, so the
+                // An ObjectType other than ParkController or Berth leaves both flags false, so the
                 // result is an empty list.
                 switch (condition.ObjectType)
                 {
-                    case (int)MonDeviceType.Channel:
+                    case (int)MonDeviceType.ParkController:
                         _checkDevice = true;
                         break;
-                    case (int)MonDeviceType.Parking:
+                    case (int)MonDeviceType.Berth:
                         _checkBerth = true;
                         break;
                     default:
@@ -491,10 +491,10 @@ namespace tordenia.os.Park.Status
             int count = 0;
             switch ((MonDeviceType)package.ObjectType)
             {
-                case MonDeviceType.Parking:
+                case MonDeviceType.Berth:
                     count += ParkLotStatusDao.UpdateSendStatus(package, sendStatus);
                     break;
-                case MonDeviceType.Channel:
+                case MonDeviceType.ParkController:
                     count += DeviceStatusDao.UpdateFlag(package, sendStatus);
                     break;
                 default:

@@ -18,7 +18,7 @@ using VW_Elev_ControllerAndNode = ALROREN.AC.Entity.VW_Elev_ControllerAndNode;
 
 namespace ALROREN.AC.Monitor.Services
 {
-    public class DefaultDataService : IDataService
+    public class DefaultDataService : Interface.IDataService
     {
         public static string FirstFloorNo
         {
@@ -681,7 +681,7 @@ namespace ALROREN.AC.Monitor.Services
             string floorNo = null;
             VW_CardInfoAll cardInfoAll = null;
             int paperType = 0;
-            bool isOk = Pub_CardInfo.Instance().ValidateGuest(audioNo, examineOrder, ref cardInfoAll, ref paperType, true);
+            bool isOk = Pub_CardInfo.Instance().ValidateGuest(audioNo, examineOrder, out cardInfoAll, out paperType, true);
             if (isOk)
             {
                 ret = ControlElev(cardInfoAll, examineOrder, audioNo, ref openMode, (byte)10, ref controllerNo, ref floorNo,0, 0);
@@ -999,7 +999,7 @@ namespace ALROREN.AC.Monitor.Services
         /// <param name="ctrlType"></param>
         /// <param name="controllerNo"></param>
         /// <returns></returns>
-        private IList<ALROREN.AC.Entity.Elev_GrantD> GetGrantDetail(VW_CardInfoAll cardInfoAll, byte ctrlType, string controllerNo)
+        private IList<MELTERIA.Entity.Elev_GrantD> GetGrantDetail(VW_CardInfoAll cardInfoAll, byte ctrlType, string controllerNo)
         {
             string sql = $"where (GrantID={cardInfoAll.GrantID1}";
             if (cardInfoAll.GrantID2 > 0) sql += $" or GrantID={cardInfoAll.GrantID2}";
@@ -1019,7 +1019,7 @@ namespace ALROREN.AC.Monitor.Services
                 return null;
 
             //权限体系里的楼层要重新根据控制器管理的楼层合并
-            IList<ALROREN.AC.Entity.Elev_GrantD> elevtrolDList = new List<ALROREN.AC.Entity.Elev_GrantD>();
+            IList<MELTERIA.Entity.Elev_GrantD> elevtrolDList = new List<MELTERIA.Entity.Elev_GrantD>();
             foreach (var elevGrantd in elevGrantD)
             {
                 var corresElevGrantd = elevtrolDList.FirstOrDefault(a => a.ControllerNo == elevGrantd.ControllerNo);

@@ -2,7 +2,6 @@ using System.Configuration;
 using MELTERIA.Unity.Common;
 using ALROREN.AC.Monitor.Interface;
 using ALROREN.AM.Monitor.Configuration;
-using ALROREN.Monitor.Models.Services;
 
 namespace ALROREN.AC.Monitor.Services
 {

@@ -140,6 +140,15 @@ namespace ALROREN.Monitor.Services
             catch { }
         }
 
+        /// <summary>
+        /// Stores the door's group state as its room's common state (the elevator monitor calls this when the
+        /// group state changes).
+        /// </summary>
+        public void UpdateCommonState(AcssDoorUnit u)
+        {
+            _acssControllerService.UpdateCommonState(u.ControllerNo, u.RoomID, u.GroupState);
+        }
+
         public void LogStateChange(StateType type, AcssDoorUnit u)
         {
             var state = 0;
