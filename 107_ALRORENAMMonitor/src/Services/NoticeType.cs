@@ -1,10 +1,13 @@
 namespace ALROREN.AM.Monitor.Services
 {
     /// <summary>
-    /// Notice kinds; Alarm is the only value, stored as 1.
+    /// Notice kinds, stored as Pub_MonNotice.Type.
     /// </summary>
     public enum NoticeType
     {
-        Alarm = 1
+        // Pub_MonNotice.Type: 0 and 1 are what 005's device status writes (abnormal, alarm); 2 is taken for control notices
+        Abnormal = 0,
+        Alarm = 1,
+        Control = 2
     }
 }
