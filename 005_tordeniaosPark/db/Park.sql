@@ -29,11 +29,26 @@ CREATE TABLE [dbo].[Park_CardInfo](
 	[StoredLtdCarTypeID] [int] NULL
 )
 GO
+-- Park_CarInfo: the columns CarDaoSqlServer and CarInfoDaoSqlServer read and write
 CREATE TABLE [dbo].[Park_CarInfo](
-	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[CardNo] [varchar](20) NOT NULL,
+	[CarID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NULL,
 	[LicensePlateNo] [nvarchar](20) NULL,
-	[LicensePlateNo2] [nvarchar](20) NULL
+	[LicensePlateNo2] [nvarchar](20) NULL,
+	[CarType] [smallint] NULL,
+	[BrandID] [smallint] NULL,
+	[ColorID] [smallint] NULL,
+	[GroupID] [smallint] NULL,
+	[Description] [nvarchar](200) NULL,
+	[Photo] [image] NULL,
+	[uploaded] [int] NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[CarDot] [varchar](50) NULL,
+	[PlateColor] [nvarchar](10) NULL,
+	[PlateColor2] [nvarchar](10) NULL
 )
 GO
 CREATE TABLE [dbo].[Park_MonthTariff](
