@@ -1,61 +1,25 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using TordeNia.CardSystem.Function;
+using Tests.Shared;
 using Xunit;
 
 namespace MELTERIA.Tests
 {
     /// <summary>
-    /// Starts stubs/SqlServer (the SQL Server stand-in) on a free 127.0.0.1 port with the MELTERIA one-card
-    /// schema (015_MELTERIADAL/db, Pageation of 060) and points DbHelperMSSQL at it.
+    /// The SQL Server stand-in with the MELTERIA one-card schema (015_MELTERIADAL/db, Pageation of 060);
+    /// DbHelperMSSQL points at it.
     /// </summary>
     public sealed class SqlServerFixture : IDisposable
     {
-        readonly Process server;
-        readonly string dataDir;
+        readonly SqlServerStandIn server = new SqlServerStandIn("Melteria",
+            "060_TordeNiaCardSystemFunction/db/Pageation.sql", "015_MELTERIADAL/db/MELTERIA.sql");
 
         public SqlServerFixture()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "Directory.Build.props")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            string project = Path.Combine(root, "stubs", "SqlServer", "SqlServer.csproj");
-            string dll = Path.Combine(root, "stubs", "SqlServer", "bin", "SqlServer.dll");
-            if (!File.Exists(dll))
-                using (var build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + project + "\" -v q") { UseShellExecute = false }))
-                    build.WaitForExit();
-
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            dataDir = Path.Combine(Path.GetTempPath(), "melteria-sql-" + Guid.NewGuid().ToString("N"));
-            string schemas = string.Concat(new[] {
-                    Path.Combine(root, "060_TordeNiaCardSystemFunction", "db", "Pageation.sql"),
-                    Path.Combine(root, "015_MELTERIADAL", "db", "MELTERIA.sql") }
-                .Select(f => " --schema \"" + f + "\""));
-            var psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + port + " --data \"" + dataDir + "\" --fresh" + schemas)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-            };
-            server = Process.Start(psi);
-            string line = server.StandardOutput.ReadLine();
-            if (line == null || !line.Contains("listening"))
-                throw new InvalidOperationException("SQL Server stand-in did not start: " + line);
-            DbHelperMSSQL.connectionString = "Data Source=127.0.0.1," + port + ";Initial Catalog=Melteria;User ID=sa;Password=x;Connect Timeout=15";
+            DbHelperMSSQL.connectionString = server.ConnectionString;
         }
 
-        public void Dispose()
-        {
-            System.Data.SqlClient.SqlConnection.ClearAllPools();
-            try { if (!server.HasExited) server.Kill(); server.WaitForExit(5000); } catch (InvalidOperationException) { }
-            try { Directory.Delete(dataDir, true); } catch (IOException) { }
-        }
+        public void Dispose() => server.Dispose();
     }
 
     [CollectionDefinition("SqlServer")]

@@ -1,61 +1,24 @@
 using System;
 using System.Data;
-using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using tordenia.os.Util;
+using Tests.Shared;
 using Xunit;
 
 namespace Util.Tests
 {
-    /// <summary>Starts stubs/SqlServer (the SQL Server stand-in) on a free 127.0.0.1 port with an empty database.</summary>
-    public sealed class SqlServerStandIn : IDisposable
+    /// <summary>The SQL Server stand-in with an empty database.</summary>
+    public sealed class EmptyDatabase : IDisposable
     {
-        private readonly Process _server;
-        private readonly string _dataDir;
-        public string ConnectionString { get; private set; }
-
-        public SqlServerStandIn()
-        {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "Directory.Build.props")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            string dll = Path.Combine(root, "stubs", "SqlServer", "bin", "SqlServer.dll");
-            if (!File.Exists(dll))
-                using (Process build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + Path.Combine(root, "stubs", "SqlServer", "SqlServer.csproj") + "\" -v q") { UseShellExecute = false }))
-                    build.WaitForExit();
-
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            _dataDir = Path.Combine(Path.GetTempPath(), "util-tests-sql-" + Guid.NewGuid().ToString("N"));
-            _server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + port + " --data \"" + _dataDir + "\" --fresh --exit-with-stdin")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardInput = true,
-            });
-            string line = _server.StandardOutput.ReadLine();
-            if (line == null || !line.Contains("listening"))
-                throw new InvalidOperationException("SQL Server stand-in did not start: " + line);
-            ConnectionString = "Data Source=127.0.0.1," + port + ";Initial Catalog=Park;User ID=sa;Password=x;Connect Timeout=15";
-        }
-
-        public void Dispose()
-        {
-            System.Data.SqlClient.SqlConnection.ClearAllPools();
-            try { if (!_server.HasExited) _server.Kill(); _server.WaitForExit(5000); } catch (InvalidOperationException) { }
-            try { Directory.Delete(_dataDir, true); } catch (IOException) { }
-        }
+        private readonly SqlServerStandIn _server = new SqlServerStandIn("Park");
+        public string ConnectionString => _server.ConnectionString;
+        public void Dispose() => _server.Dispose();
     }
 
-    public class DBAccessorTests : IClassFixture<SqlServerStandIn>
+    public class DBAccessorTests : IClassFixture<EmptyDatabase>
     {
-        private readonly SqlServerStandIn _db;
+        private readonly EmptyDatabase _db;
 
-        public DBAccessorTests(SqlServerStandIn db) { _db = db; }
+        public DBAccessorTests(EmptyDatabase db) { _db = db; }
 
         private class NameProcessor : DBResultSetProcessor
         {

@@ -6,10 +6,11 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 
-namespace Monitors.Tests
+namespace Tests.Shared
 {
     /// <summary>
-    /// Starts stubs/SqlServer (the SQL Server stand-in) on a free 127.0.0.1 port with the given schema scripts.
+    /// Starts stubs/SqlServer (the SQL Server stand-in) on 127.0.0.1 (a free port unless one is given) with the given
+    /// schema scripts or folders (paths from the repository root). Linked into each test project that needs a database.
     /// </summary>
     public sealed class SqlServerStandIn : IDisposable
     {
@@ -18,20 +19,22 @@ namespace Monitors.Tests
         public string ConnectionString { get; }
         public static readonly string Root = FindRoot();
 
-        public SqlServerStandIn(string database, params string[] schemaFiles)
+        public SqlServerStandIn(string database, params string[] schemaFiles) : this(database, FreePort(), schemaFiles) { }
+
+        public SqlServerStandIn(string database, int port, params string[] schemaFiles)
         {
             string project = Path.Combine(Root, "stubs", "SqlServer", "SqlServer.csproj");
             string dll = Path.Combine(Root, "stubs", "SqlServer", "bin", "SqlServer.dll");
             if (!File.Exists(dll))
                 using (var build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + project + "\" -v q") { UseShellExecute = false }))
                     build.WaitForExit();
-            int port = FreePort();
-            dataDir = Path.Combine(Path.GetTempPath(), "monitors-sql-" + Guid.NewGuid().ToString("N"));
+            dataDir = Path.Combine(Path.GetTempPath(), "sqlserver-" + Guid.NewGuid().ToString("N"));
             string schemas = string.Concat(schemaFiles.Select(f => " --schema \"" + Path.Combine(Root, f) + "\""));
-            server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + port + " --data \"" + dataDir + "\" --fresh" + schemas)
+            server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + port + " --data \"" + dataDir + "\" --fresh --exit-with-stdin" + schemas)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
+                RedirectStandardInput = true,
             });
             string line = server.StandardOutput.ReadLine();
             if (line == null || !line.Contains("listening"))
