@@ -84,7 +84,16 @@ CREATE TABLE [dbo].[Acss_Controller](
 	[LogicAddr] [int] NULL,
 	[CompanyName] [varchar](50) NULL,
 	[AreaIDS] [varchar](200) NULL,
-	[Remark] [varchar](50) NULL
+	[Remark] [varchar](50) NULL,
+	[AreaNo] [varchar](20) NULL,
+	[FullName] [varchar](100) NULL,
+	[MainCtrlNo] [varchar](20) NULL,
+	[MagnetTime] [int] NULL,
+	[ControllerLastRecordIndex] [int] NULL,
+	[NeedQueryDoorStatus] [bit] NULL,
+	[DoorStatusQueryInterval] [int] NULL,
+	[FireAlert] [bit] NULL,
+	[CheckAttendance] [bit] NULL
 )
 GO
 CREATE PROCEDURE [dbo].[Acss_Controller_GetList]
@@ -94,7 +103,8 @@ GO
 CREATE TABLE [dbo].[Acss_AreaParams](
 	[AreaID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[AreaNo] [varchar](20) NOT NULL,
-	[AreaName] [varchar](50) NULL
+	[AreaName] [varchar](50) NULL,
+	[AreaIDS] [varchar](200) NULL
 )
 GO
 CREATE PROCEDURE [dbo].[Acss_AreaParams_GetList]

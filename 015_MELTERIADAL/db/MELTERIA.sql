@@ -430,7 +430,8 @@ CREATE TABLE [dbo].[Pub_VideoCtrl](
 	[Address] [varchar](50) NULL,
 	[PortNo] [int] NULL,
 	[ModuleType] [varchar](10) NULL,
-	[VGroupID] [int] NULL
+	[VGroupID] [int] NULL,
+	[SerialNo] [varchar](50) NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_FaceEnroll](

@@ -75,7 +75,8 @@ CREATE TABLE [dbo].[Pub_UptownStruct](
 	[PID] [int] NULL,
 	[ObjectID] [varchar](50) NULL,
 	[ModuleID] [varchar](50) NULL,
-	[Name] [varchar](50) NULL
+	[Name] [varchar](50) NULL,
+	[FullName] [varchar](200) NULL
 )
 GO
 CREATE TABLE [dbo].[Elev_FloorSelector](

@@ -51,7 +51,15 @@ CREATE TABLE [dbo].[Acss_DoorStatus](
 	[ControllerNo] [varchar](20) NOT NULL,
 	[DoorNo] [tinyint] NOT NULL,
 	[OpenMode] [int] NULL,
-	[UpdateTime] [datetime] NULL
+	[UpdateTime] [datetime] NULL,
+	[Connected] [int] NULL,
+	[ConnectedChangeTime] [datetime] NULL,
+	[Opened] [int] NULL,
+	[OpenedChangeTime] [datetime] NULL,
+	[OpenedTimeout] [int] NULL,
+	[OpenedTimeoutChangeTime] [datetime] NULL,
+	[Broken] [int] NULL,
+	[BrokenChangeTime] [datetime] NULL
 )
 GO
 CREATE TABLE [dbo].[Acss_IORecord](

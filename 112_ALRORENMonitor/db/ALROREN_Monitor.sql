@@ -36,7 +36,9 @@ CREATE TABLE [dbo].[Acss_DoorSet](
 	[FirstCard] [int] NULL,
 	[MultiCount] [int] NULL,
 	[CardInterval] [int] NULL,
-	[AntiFollow] [int] NULL
+	[AntiFollow] [int] NULL,
+	[VideoControllerNo] [varchar](20) NULL,
+	[HasMagnet] [bit] NULL
 )
 GO
 -- doors that share a room with another door

@@ -5,9 +5,10 @@ namespace ALROREN.AM.Monitor.Configuration
 {
     /// <summary>
     /// Root of the "monitor" section; the four required elements must all be present or loading the
-    /// section fails.
+    /// section fails. It extends the monitor server's section (maps, notices, timeouts), so the elevator monitor,
+    /// whose services read this one and whose works (112) read that one, binds "monitor" once for both.
     /// </summary>
-    public class MonitorSection:ConfigurationSection
+    public class MonitorSection:ALROREN.AM.Unity.Configurations.MonitorSection
     {
         [ConfigurationProperty("conn",IsRequired=true)]
         public ConnectionElement Connection
