@@ -1,7 +1,5 @@
 -- Tables and procedures the monitor server (112) reads at start beyond 060 Pageation.sql, 015 MELTERIA.sql and
--- 004 ALROREN_AM.sql (load those first). Not complete yet: with these the DefaultBootstrapper constructor runs;
--- Init's device query (AcssDataService.SQL_QUERY_DEVICES) still needs more columns on Acss_Controller,
--- Acss_AreaParams and Pub_VideoCtrl than the 004/015 scripts define.
+-- 004 ALROREN_AM.sql (load those first) and 107's monitor tables (load those after this script).
 CREATE TABLE [dbo].[Pub_UptownStruct](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[PID] [int] NULL,
