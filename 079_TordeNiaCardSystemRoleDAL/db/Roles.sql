@@ -99,7 +99,9 @@ CREATE TABLE [dbo].[Pub_Operator](
 	[LastLoginIP] [varchar](50) NULL,
 	[AcceptEmail] [bit] NULL,
 	[EmailAddress] [varchar](100) NULL,
-	[SignKey] [varchar](50) NULL
+	[SignKey] [varchar](50) NULL,
+	[AQReportScope] [tinyint] NOT NULL DEFAULT 0,
+	[AQReportDeptID] [int] NOT NULL DEFAULT 0
 )
 GO
 CREATE PROCEDURE [dbo].[Pub_Operator_GetModelByOperName]

@@ -10,6 +10,7 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
+using Tests.Shared;
 using Xunit;
 
 // Under Mono, once System.Web is touched (an HttpContext made, HttpRuntime.Cache read) ConfigurationManager serves
@@ -27,8 +28,7 @@ namespace Roles.Tests
     /// </summary>
     public sealed class SqlServerFixture : IDisposable
     {
-        readonly Process server;
-        readonly string dataDir;
+        readonly SqlServerStandIn server;
         public string ConnectionString { get; } = ConfigurationManager.AppSettings["DBConnection"];
         /// <summary>The report engine's provider over DBConnection (it reads the setting when made).</summary>
         public DefaultDataProvider ReportData { get; } = new DefaultDataProvider();
@@ -40,31 +40,13 @@ namespace Roles.Tests
             RuntimeHelpers.RunClassConstructor(typeof(TordeNia.CardSystem.Role.Factory.DataAccess).TypeHandle);
             DbHelperMSSQL.connectionString = ConnectionString;
             Transport = new OneRowsHandler(ConnectionString) { Next = new ImagesHandler(ConnectionString) };
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "Directory.Build.props")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            string project = Path.Combine(root, "stubs", "SqlServer", "SqlServer.csproj");
-            string dll = Path.Combine(root, "stubs", "SqlServer", "bin", "SqlServer.dll");
-            if (!File.Exists(dll))
-                using (var build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + project + "\" -v q") { UseShellExecute = false }))
-                    build.WaitForExit();
-
             int port = int.Parse(new System.Data.SqlClient.SqlConnectionStringBuilder(ConnectionString).DataSource.Split(',')[1]);
-            dataDir = Path.Combine(Path.GetTempPath(), "sqlserver-roles-" + Guid.NewGuid().ToString("N"));
-            string args = "\"" + dll + "\" --port " + port + " --data \"" + dataDir + "\" --fresh --exit-with-stdin"
-                + " --schema \"" + Path.Combine(root, "060_TordeNiaCardSystemFunction", "db", "Pageation.sql") + "\""
-                + " --schema \"" + Path.Combine(root, "079_TordeNiaCardSystemRoleDAL", "db") + "\"";
-            server = Process.Start(new ProcessStartInfo("dotnet", args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
-            string line = server.StandardOutput.ReadLine();
-            if (line == null || !line.Contains("listening"))
-                throw new InvalidOperationException("SQL Server stand-in did not start: " + line);
+            server = new SqlServerStandIn("CardSystemRoles", port, "060_TordeNiaCardSystemFunction/db/Pageation.sql", "079_TordeNiaCardSystemRoleDAL/db");
         }
 
         public void Dispose()
         {
-            System.Data.SqlClient.SqlConnection.ClearAllPools();
-            try { if (!server.HasExited) server.Kill(); server.WaitForExit(5000); } catch (InvalidOperationException) { }
-            try { Directory.Delete(dataDir, true); } catch (IOException) { }
+            server.Dispose();
         }
     }
 

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="ALROREN.Report.WebUI.Report.HandlerV2" %>

@@ -1,0 +1,42 @@
+// Stand-in for the xsp4 web server: the command line of xsp4 (--port, --root, --address) serving a site folder.
+using System;
+using System.IO;
+
+namespace WebHost
+{
+    /// <summary>
+    /// mono WebHost.exe --root SITE [--port 8080] [--address 127.0.0.1]: serves SITE until standard input ends or a
+    /// line "quit" is read. Prints "listening http://ADDRESS:PORT/" once the site's application domain is up.
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string root = ".", address = "127.0.0.1";
+            int port = 8080;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                switch (args[i])
+                {
+                    case "--root": root = args[i + 1]; break;
+                    case "--port": port = int.Parse(args[i + 1]); break;
+                    case "--address": address = args[i + 1]; break;
+                    default: Console.Error.WriteLine("usage: WebHost --root SITE [--port N] [--address A]"); return 2;
+                }
+            }
+            root = Path.GetFullPath(root);
+            string self = typeof(SiteHost).Assembly.Location;
+            string copy = Path.Combine(root, "bin", Path.GetFileName(self));
+            Directory.CreateDirectory(Path.Combine(root, "bin"));
+            if (!File.Exists(copy) || File.GetLastWriteTimeUtc(copy) < File.GetLastWriteTimeUtc(self))
+                File.Copy(self, copy, true);
+            using (var site = new SiteHost(root, address, port))
+            {
+                Console.WriteLine("listening " + site.BaseUrl);
+                string line;
+                while ((line = Console.ReadLine()) != null && line.Trim() != "quit") { }
+            }
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,184 @@
+// Stand-in for the xsp4 web server (Debian's mono-xsp4 4.2 does not start on Mono 6.8): serves an ASP.NET site folder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Threading;
+using System.Web;
+using System.Web.Hosting;
+
+namespace WebHost
+{
+    /// <summary>
+    /// Serves a site folder over HTTP on 127.0.0.1 through ASP.NET's own hosting runtime (System.Web.Hosting: an
+    /// application domain on the folder, requests handed to HttpRuntime), the runtime xsp4 hands its requests to.
+    /// Used because Debian's mono-xsp4 4.2 does not start on Mono 6.8 (it needs Mono.Security's removed TLS types).
+    /// The folder's bin/ must hold this assembly (the application domain loads the host from it; Program copies it there).
+    /// </summary>
+    public sealed class SiteHost : IDisposable
+    {
+        readonly HttpListener listener = new HttpListener();
+        readonly AppHost host;
+        readonly Thread loop;
+
+        public string BaseUrl { get; }
+
+        public SiteHost(string siteDir, string address, int port)
+        {
+            host = (AppHost)ApplicationHost.CreateApplicationHost(typeof(AppHost), "/", siteDir);
+            BaseUrl = "http://" + address + ":" + port + "/";
+            listener.Prefixes.Add(BaseUrl);
+            listener.Start();
+            loop = new Thread(Serve) { IsBackground = true };
+            loop.Start();
+        }
+
+        void Serve()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = listener.GetContext(); } catch (Exception) { return; }
+                var req = new Exchange
+                {
+                    Method = ctx.Request.HttpMethod,
+                    RawUrl = ctx.Request.RawUrl,
+                    RemotePort = ctx.Request.RemoteEndPoint.Port,
+                    LocalPort = ctx.Request.LocalEndPoint.Port,
+                };
+                foreach (string name in ctx.Request.Headers)
+                    req.Headers.Add(new[] { name, ctx.Request.Headers[name] });
+                using (var ms = new MemoryStream())
+                {
+                    ctx.Request.InputStream.CopyTo(ms);
+                    req.Body = ms.ToArray();
+                }
+                Exchange resp;
+                try { resp = host.Process(req); }
+                catch (Exception e) { resp = new Exchange { Status = 500, Body = System.Text.Encoding.UTF8.GetBytes(e.ToString()) }; }
+                ctx.Response.StatusCode = resp.Status;
+                foreach (var h in resp.Headers)
+                {
+                    if (string.Equals(h[0], "Content-Length", StringComparison.OrdinalIgnoreCase)) continue;
+                    if (string.Equals(h[0], "Content-Type", StringComparison.OrdinalIgnoreCase)) { ctx.Response.ContentType = h[1]; continue; }
+                    if (string.Equals(h[0], "Location", StringComparison.OrdinalIgnoreCase)) { ctx.Response.RedirectLocation = h[1]; continue; }
+                    try { ctx.Response.Headers.Add(h[0], h[1]); } catch (ArgumentException) { }
+                }
+                ctx.Response.ContentLength64 = resp.Body.Length;
+                ctx.Response.OutputStream.Write(resp.Body, 0, resp.Body.Length);
+                ctx.Response.Close();
+            }
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
+        }
+
+        /// <summary>One request or response, carried between the test domain and the site's domain.</summary>
+        [Serializable]
+        public class Exchange
+        {
+            public string Method;
+            public string RawUrl;
+            public int RemotePort, LocalPort;
+            public int Status = 200;
+            public List<string[]> Headers = new List<string[]>();
+            public byte[] Body = new byte[0];
+        }
+
+        /// <summary>Lives in the site's application domain and runs each request through HttpRuntime.</summary>
+        public class AppHost : MarshalByRefObject
+        {
+            public override object InitializeLifetimeService() { return null; }
+
+            public Exchange Process(Exchange req)
+            {
+                var wr = new WorkerRequest(req);
+                HttpRuntime.ProcessRequest(wr);
+                wr.Done.WaitOne(30000);
+                return wr.Response;
+            }
+        }
+
+        class WorkerRequest : SimpleWorkerRequest
+        {
+            readonly Exchange req;
+            readonly string path, query, filePath, pathInfo;
+            readonly MemoryStream body = new MemoryStream();
+            public readonly Exchange Response = new Exchange();
+            public readonly ManualResetEvent Done = new ManualResetEvent(false);
+
+            public WorkerRequest(Exchange req) : base(Page(req.RawUrl), Query(req.RawUrl), TextWriter.Null)
+            {
+                this.req = req;
+                int q = req.RawUrl.IndexOf('?');
+                path = q < 0 ? req.RawUrl : req.RawUrl.Substring(0, q);
+                query = q < 0 ? "" : req.RawUrl.Substring(q + 1);
+                // /dir/page.ashx/extra: the file path ends at the first segment with an extension
+                filePath = path;
+                pathInfo = "";
+                int slash = 0;
+                while ((slash = path.IndexOf('/', slash + 1)) > 0)
+                {
+                    string head = path.Substring(0, slash);
+                    if (head.Substring(head.LastIndexOf('/') + 1).Contains("."))
+                    {
+                        filePath = head;
+                        pathInfo = path.Substring(slash);
+                        break;
+                    }
+                }
+            }
+
+            static string Page(string raw) { int q = raw.IndexOf('?'); return (q < 0 ? raw : raw.Substring(0, q)).TrimStart('/'); }
+            static string Query(string raw) { int q = raw.IndexOf('?'); return q < 0 ? "" : raw.Substring(q + 1); }
+
+            string Header(string name)
+            {
+                foreach (var h in req.Headers)
+                    if (string.Equals(h[0], name, StringComparison.OrdinalIgnoreCase)) return h[1];
+                return null;
+            }
+
+            public override string GetHttpVerbName() { return req.Method; }
+            public override string GetUriPath() { return path; }
+            public override string GetFilePath() { return filePath; }
+            public override string GetPathInfo() { return pathInfo; }
+            public override string GetQueryString() { return query; }
+            public override string GetRawUrl() { return req.RawUrl; }
+            public override string GetFilePathTranslated() { return MapPath(filePath); }
+            public override string GetLocalAddress() { return "127.0.0.1"; }
+            public override int GetLocalPort() { return req.LocalPort; }
+            public override string GetRemoteAddress() { return "127.0.0.1"; }
+            public override int GetRemotePort() { return req.RemotePort; }
+            public override string GetKnownRequestHeader(int index) { return Header(GetKnownRequestHeaderName(index)); }
+            public override string GetUnknownRequestHeader(string name) { return Header(name); }
+            public override string[][] GetUnknownRequestHeaders()
+            {
+                var list = new List<string[]>();
+                foreach (var h in req.Headers)
+                    if (GetKnownRequestHeaderIndex(h[0]) < 0) list.Add(h);
+                return list.ToArray();
+            }
+            public override byte[] GetPreloadedEntityBody() { return req.Body; }
+            public override bool IsEntireEntityBodyIsPreloaded() { return true; }
+            public override int ReadEntityBody(byte[] buffer, int size) { return 0; }
+
+            public override void SendStatus(int statusCode, string statusDescription) { Response.Status = statusCode; }
+            public override void SendKnownResponseHeader(int index, string value) { Response.Headers.Add(new[] { GetKnownResponseHeaderName(index), value }); }
+            public override void SendUnknownResponseHeader(string name, string value) { Response.Headers.Add(new[] { name, value }); }
+            public override void SendResponseFromMemory(byte[] data, int length) { body.Write(data, 0, length); }
+            public override void SendResponseFromFile(string filename, long offset, long length)
+            {
+                using (var f = File.OpenRead(filename)) { f.Seek(offset, SeekOrigin.Begin); var b = new byte[length]; f.Read(b, 0, b.Length); body.Write(b, 0, b.Length); }
+            }
+            public override void FlushResponse(bool finalFlush) { }
+            public override void EndOfRequest()
+            {
+                Response.Body = body.ToArray();
+                Done.Set();
+            }
+        }
+    }
+}

@@ -1,0 +1,165 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using TordeNia.CardSystem.Role.WebUI;
+using Tests.Shared;
+using Xunit;
+
+namespace Roles.Tests
+{
+    /// <summary>
+    /// The management site (034's folder: WebManage, the report pages of 008) served over HTTP on a free loopback
+    /// port, against the SQL Server stand-in with the role schema (079/db) and the site's procedures (034/db).
+    /// </summary>
+    public sealed class SiteFixture : IDisposable
+    {
+        public SqlServerStandIn Db { get; }
+        public WebSite Site { get; }
+        readonly string root;
+
+        public SiteFixture()
+        {
+            Db = new SqlServerStandIn("CardSystem", "060_TordeNiaCardSystemFunction/db/Pageation.sql",
+                "079_TordeNiaCardSystemRoleDAL/db", "034_TordeNiaCardSystemRoleWebUI/db");
+
+            // the site folder as it is, with its bin/ and its Web.config pointed at the stand-in
+            string site = Path.Combine(SqlServerStandIn.Root, "034_TordeNiaCardSystemRoleWebUI");
+            root = Path.Combine(Path.GetTempPath(), "site-roles-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "bin"));
+            foreach (var entry in new[] { "Global.asax", "Lang", "WebManage", "report" })
+                Symlink(Path.Combine(site, entry), Path.Combine(root, entry));
+            foreach (var dll in Directory.GetFiles(Path.Combine(site, "bin")))
+                Symlink(dll, Path.Combine(root, "bin", Path.GetFileName(dll)));
+            File.WriteAllText(Path.Combine(root, "Web.config"), File.ReadAllText(Path.Combine(site, "Web.config"))
+                .Replace("Data Source=127.0.0.1,14330;Initial Catalog=CardSystem;User ID=sa;Password=x;Connect Timeout=15", Db.ConnectionString));
+            try { Site = new WebSite(root); }
+            catch { Db.Dispose(); throw; }
+        }
+
+        static void Symlink(string target, string link)
+        {
+            using (var ln = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ln", "-s \"" + target + "\" \"" + link + "\"") { UseShellExecute = false }))
+                ln.WaitForExit();
+        }
+
+        /// <summary>Adds an operator with no role; the password is stored as the site stores it.</summary>
+        public string AddOperator(string password)
+        {
+            string name = "op" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Db.Scalar("insert into Pub_Operator(UserNo, OperNo, OperName, Psw, Remark, CardID, LastLoginIP, LoginRoleID) values('', @p0, @p0, @p1, '', '', '', 0)",
+                name, DESEncrypt.Encrypt(password));
+            return name;
+        }
+
+        public void Dispose()
+        {
+            Site.Dispose();
+            Db.Dispose();
+            try { Directory.Delete(root, true); } catch (IOException) { }
+        }
+    }
+
+    [CollectionDefinition("Site")]
+    public class SiteCollection : ICollectionFixture<SiteFixture> { }
+
+    [Collection("Site")]
+    public class SiteTests
+    {
+        readonly SiteFixture site;
+        public SiteTests(SiteFixture fixture) { site = fixture; }
+
+        HttpWebResponse Send(string method, string path, CookieContainer cookies, string form = null)
+        {
+            var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + path.TrimStart('/'));
+            req.Method = method;
+            req.AllowAutoRedirect = false;
+            req.CookieContainer = cookies;
+            req.Timeout = 60000;
+            if (form != null)
+            {
+                byte[] data = Encoding.UTF8.GetBytes(form);
+                req.ContentType = "application/x-www-form-urlencoded";
+                req.ContentLength = data.Length;
+                using (var s = req.GetRequestStream()) s.Write(data, 0, data.Length);
+            }
+            try { return (HttpWebResponse)req.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { return (HttpWebResponse)e.Response; }
+        }
+
+        static string Text(HttpWebResponse resp)
+        {
+            using (resp) using (var r = new StreamReader(resp.GetResponseStream(), Encoding.UTF8)) return r.ReadToEnd();
+        }
+
+        static string Form(params string[] pairs)
+        {
+            var sb = new StringBuilder();
+            for (int i = 0; i < pairs.Length; i += 2)
+                sb.Append(i == 0 ? "" : "&").Append(pairs[i]).Append('=').Append(Uri.EscapeDataString(pairs[i + 1]));
+            return sb.ToString();
+        }
+
+        [Fact]
+        public void Logon_RefusesAWrongPassword_ThenLogsOn_AndTheOperatorChangesThePassword()
+        {
+            string name = site.AddOperator("s3cret");
+            var cookies = new CookieContainer();
+
+            string refused = Text(Send("POST", "/WebManage/Logon.aspx", cookies, Form("username", name, "psw", "guess")));
+            Assert.Contains("用户名或密码错误!", refused);
+            Assert.Null(cookies.GetCookies(new Uri(site.Site.BaseUrl))["tordeniainfo"]);
+
+            using (var logon = Send("POST", "/WebManage/Logon.aspx", cookies, Form("username", name, "psw", "s3cret")))
+            {
+                Assert.Equal(HttpStatusCode.Found, logon.StatusCode);
+                Assert.Equal(name, DESEncrypt.Decrypt(cookies.GetCookies(new Uri(site.Site.BaseUrl))["tordeniainfo"].Value));
+            }
+
+            string changed = Text(Send("POST", "/WebManage/service/ChangePW.ashx", cookies,
+                Form("data", "[{\"UserName\":\"" + name + "\",\"Psw\":\"s3cret\",\"Psw1\":\"n3w-pass\"}]")));
+            Assert.Equal("sucess", changed);
+            Assert.Equal(DESEncrypt.Encrypt("n3w-pass"), site.Db.Scalar("select Psw from Pub_Operator where OperName=@p0", name));
+            Assert.Equal("旧密码不正确,请重试!", Text(Send("POST", "/WebManage/service/ChangePW.ashx", cookies,
+                Form("data", "[{\"UserName\":\"" + name + "\",\"Psw\":\"s3cret\",\"Psw1\":\"other\"}]"))));
+        }
+
+        [Fact]
+        public void ManagementListPage_AnswersTheDongleRefusal_EvenWhenLoggedOn()
+        {
+            string name = site.AddOperator("s3cret");
+            var cookies = new CookieContainer();
+            Send("POST", "/WebManage/Logon.aspx", cookies, Form("username", name, "psw", "s3cret")).Dispose();
+
+            string page = Text(Send("GET", "/WebManage/service/Operator.aspx?method=SearchOperator", cookies));
+            Assert.Equal("<script language='javascript'>alert('加密狗出错!');top.location.href='/WebManage/Logon.aspx'</script>", page);
+        }
+
+        [Fact]
+        public void Report_OperationLog_RendersAsHtmlAndExcel_ForALoggedOnOperator()
+        {
+            string name = site.AddOperator("s3cret");
+            site.Db.Scalar("insert into Sys_OperLog(OperID, OperDateTime, Description, LogID1, LogID2, LogID3, OperResult) values(1, @p0, @p1, 'WEB', 1, 1, 0)",
+                new DateTime(2026, 3, 4, 5, 6, 7), "report-row-" + name);
+            string filter = Uri.EscapeDataString("{\"fields\":[\"OperID\",\"OperDateTime\",\"Description\"],\"pageIndex\":0,\"pageSize\":50}");
+            string url = "/report/Handler-v3.ashx/OperLog?action=Query&filter=" + filter + "&type=";
+
+            using (var anonymous = Send("GET", url + "print", new CookieContainer()))
+                Assert.Equal(507, (int)anonymous.StatusCode);
+
+            // the report pages know the operator by the logon cookie's name
+            var cookies = new CookieContainer();
+            cookies.Add(new Cookie("tordeniainfo", name, "/", "127.0.0.1"));
+            string html = Text(Send("GET", url + "print", cookies));
+            Assert.Contains("report-row-" + name, html);
+            Assert.Contains("<table", html);
+
+            using (var excel = Send("GET", url + "excel", cookies))
+            {
+                Assert.Equal("application/vnd.ms-excel", excel.ContentType);
+                Assert.Contains(".xls", excel.Headers["content-disposition"]);
+                Assert.Contains("report-row-" + name, Text(excel));
+            }
+        }
+    }
+}
