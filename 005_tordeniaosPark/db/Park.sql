@@ -26,7 +26,9 @@ CREATE TABLE [dbo].[Park_CardInfo](
 	[SumFree] [int] NULL,
 	[CurFree] [int] NULL,
 	[ClearDateTime] [datetime] NULL,
-	[StoredLtdCarTypeID] [int] NULL
+	[StoredLtdCarTypeID] [int] NULL,
+	[HasSend] [bit] NULL,
+	[ItemId] varchar(50) NULL
 )
 GO
 -- Park_CarInfo: the columns CarDaoSqlServer and CarInfoDaoSqlServer read and write
@@ -66,4 +68,635 @@ CREATE TABLE [dbo].[Sync_Signin](
 	[OperCard] [varchar](20) NULL,
 	[Signin_Date] [varchar](14) NULL
 )
+GO
+-- black and white lists as the park's list DAOs (BlackListDaoSqlServer, WhiteListDaoSqlServer) write and read them;
+-- the white list's start and end are timestamps (WhiteListModel.startTime/endTime are long)
+CREATE TABLE [dbo].[Park_BlackList](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CarNo] [nvarchar](20) NOT NULL,
+	[CustCode] [varchar](50) NULL,
+	[PropertyCode] [varchar](50) NULL,
+	[BlackDescription] [nvarchar](200) NULL,
+	[IsAllowEnter] [int] NULL,
+	[CarType] [int] NULL,
+	[CarNoColor] [int] NULL,
+	[CarColor] [int] NULL,
+	[CarMaker] [int] NULL,
+	[CarMakerType] [nvarchar](50) NULL,
+	[CertificateId] [varchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_WhiteList](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CarNo] [nvarchar](20) NOT NULL,
+	[WhiteDescription] [nvarchar](200) NULL,
+	[Visitor] [nvarchar](50) NULL,
+	[VisitTypeId] [int] NULL,
+	[StartTime] [bigint] NULL,
+	[EndTime] [bigint] NULL,
+	[IsFree] [int] NULL,
+	[CarType] [int] NULL,
+	[CarNoColor] [int] NULL,
+	[CarColor] [int] NULL,
+	[CarMaker] [int] NULL,
+	[CarMakerType] [nvarchar](50) NULL,
+	[CertificateId] [varchar](50) NULL
+)
+GO
+-- the day brief (TotalDaoSqlServer.DayBriefQuery) over the exit charge rows (Park_InOutDataDetail, as the PELVOTO DAL
+-- schema has it) and the cars still in (Park_InData): pay types 2 cash, 5 Alipay, 7 WeChat, 13/14 POS (tordenia.os.Common.PayType).
+-- The figures the tables hold no column for (rate, score, mobile time, remembered payment, self-pay count) come back NULL.
+CREATE PROCEDURE [dbo].[VW_Park_Day_Brief_Query]
+	@Begin datetime,
+	@End datetime
+AS
+	SELECT CONVERT(varchar(10), @Begin, 120) AS stat_date
+		,SUM(CASE WHEN PayType = 2 THEN Amount ELSE 0 END) AS cash
+		,NULL AS DiscountRate
+		,SUM(ISNULL(Discount, 0)) AS Discount
+		,NULL AS ScoreDiscount
+		,NULL AS MobileTimeAmount
+		,NULL AS MobileScoreAmount
+		,SUM(CASE WHEN PayType = 7 THEN Amount ELSE 0 END) AS MobileWXAmount
+		,SUM(CASE WHEN PayType = 5 THEN Amount ELSE 0 END) AS MobileAlipayAmount
+		,SUM(CASE WHEN PayType IN (13, 14) THEN Amount ELSE 0 END) AS POSAmount
+		,NULL AS LastPaidAmount
+		,NULL AS SelfPayCount
+		,(SELECT COUNT(*) FROM Park_InData WHERE InDateTime BETWEEN @Begin AND @End)
+			+ (SELECT COUNT(*) FROM Park_InOutDataDetail WHERE InDateTime BETWEEN @Begin AND @End) AS InCount
+		,COUNT(*) AS OutCount
+		,SUM(ISNULL(DiscountMoney, 0)) AS DiscountAmount
+		,SUM(CASE WHEN IsFree = 1 THEN ISNULL(Charge, 0) ELSE 0 END) AS FreeAmount
+		,SUM(ISNULL(Amount, 0)) AS Total
+	FROM Park_InOutDataDetail
+	WHERE OutDateTime BETWEEN @Begin AND @End
+GO
+-- bookings (BookingOrderDaoSqlServer's columns; Credential is the plate) and the entry detail rows of the cars
+-- still in (the columns the in-park queries of CarInDaoSqlServer and AreaDaoSqlServer read, and those of the PELVOTO entity)
+CREATE TABLE [dbo].[Park_BookingOrder](
+	[OrderNo] [varchar](50) NOT NULL PRIMARY KEY,
+	[StoreNo] [varchar](50) NULL,
+	[Credential] [nvarchar](50) NULL,
+	[CredentialType] [int] NULL,
+	[StartTime] [datetime] NULL,
+	[EndTime] [datetime] NULL,
+	[Type] [int] NULL,
+	[Status] [int] NULL,
+	[CardInId] [bigint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMDateTime] [datetime] NULL,
+	[ApplyCausation] [nvarchar](200) NULL,
+	[COperID] [int] NULL,
+	[MOperId] [int] NULL,
+	[InOutCount] [int] NULL,
+	[ApplyDate] [datetime] NULL,
+	[ApplyComp] [nvarchar](100) NULL,
+	[CertificateType] [int] NULL,
+	[CertificateNo] [varchar](50) NULL,
+	[ApplyPerson] [nvarchar](50) NULL,
+	[BookingDeptName] [nvarchar](100) NULL,
+	[BookingPerson] [nvarchar](50) NULL,
+	[BookingPersonTel] [varchar](30) NULL,
+	[Telphone] [varchar](30) NULL,
+	[Buffer] [int] NULL,
+	[Remark] [nvarchar](200) NULL,
+	[OrderClose] [int] NULL,
+	[ApplyNo] [varchar](50) NULL,
+	[Period] [int] NULL,
+	[InTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_InDataDetail](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardInID] [bigint] NULL,
+	[CardNo] [varchar](20) NULL,
+	[InDateTime] [datetime] NULL,
+	[InControlAddr] [int] NULL,
+	[Photo_In] [varchar](260) NULL,
+	[InCanvas_In] [varchar](260) NULL,
+	[InLicensePlate] [nvarchar](20) NULL,
+	[Watch_In] [int] NULL,
+	[InRemark] [nvarchar](200) NULL,
+	[InControllerNo] [varchar](20) NULL,
+	[InControllerName] [nvarchar](50) NULL,
+	[AreaID] [int] NULL,
+	[Charge] [decimal](18, 2) NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[PayType] [smallint] NULL,
+	[ChargeSeqNo] int NULL,
+	[OutDateTime] datetime NULL,
+	[OutControlAddr] int NULL,
+	[Photo_Out] varchar(260) NULL,
+	[InCanvas_Out] varchar(260) NULL,
+	[OutLicensePlate] nvarchar(20) NULL,
+	[Watch_Out] int NULL,
+	[OutRemark] nvarchar(200) NULL,
+	[OutRemarkID] int NULL,
+	[Photo_Certificate] varchar(260) NULL,
+	[ParkTime] int NULL,
+	[ChargeTime] int NULL,
+	[PresentTime] int NULL,
+	[RecordType] int NULL,
+	[CurrencyID] int NULL,
+	[PsamCardNo] varchar(50) NULL,
+	[PayCardNo] varchar(50) NULL,
+	[IsFree] bit NULL,
+	[IsCenterCharge] bit NULL,
+	[StDateTime] datetime NULL,
+	[EndDateTime] datetime NULL,
+	[Charger] int NULL,
+	[ChargeDateTime] datetime NULL,
+	[IsOwner] bit NULL,
+	[InOutFlag] int NULL,
+	[PAutoID] bigint NULL,
+	[InPLCType] int NULL,
+	[InOutPLCType] int NULL,
+	[TollID] int NULL,
+	[OutControllerNo] varchar(20) NULL,
+	[ChargeWorkStationNo] varchar(20) NULL,
+	[IsHandIn] bit NULL,
+	[IsHandOut] bit NULL,
+	[IsOffLineIn] bit NULL,
+	[IsOffLineOut] bit NULL,
+	[IsRecgPlateIn] bit NULL,
+	[IsRecgPlateOut] bit NULL,
+	[PhotoIsDel] bit NULL,
+	[PhotoIsSaveLocal] bit NULL,
+	[Remark] nvarchar(200) NULL,
+	[ExchangeId] varchar(50) NULL,
+	[PayStatus] int NULL,
+	[PlatePhoto_In] varchar(260) NULL,
+	[PlatePhoto_Out] varchar(260) NULL,
+	[Uploaded] int NULL,
+	[HasSend] int NULL
+)
+GO
+-- free spaces at a past moment (AreaDaoSqlServer.GetSpecificTimeSpaces): the figures GetRealtimeStallInfo reads now,
+-- taken over the cars in at @dt, whether still in (Park_InData / Park_InDataDetail) or out since (Park_InOutDataDetail)
+CREATE PROCEDURE [dbo].[park_GetSpecificTimeSpaces]
+	@dt datetime
+AS
+	SELECT (SELECT SUM(ISNULL(p.Total, 0)) FROM Park_AreaParams p) AS Total
+		,(SELECT SUM(ISNULL(p.Reserve, 0)) FROM Park_AreaParams p) AS Reserve
+		,(SELECT COUNT(0) FROM Park_InData i LEFT JOIN Park_CardInfo c ON i.CardNo = c.CardNo
+			WHERE i.InDateTime <= @dt AND ISNULL(c.ParkCardTypeID, 6) < 21)
+			+ (SELECT COUNT(0) FROM Park_InOutDataDetail o LEFT JOIN Park_CardInfo c ON o.CardNo = c.CardNo
+			WHERE o.InDateTime <= @dt AND o.OutDateTime > @dt AND ISNULL(c.ParkCardTypeID, 6) < 21) AS TempUsed
+		,(SELECT COUNT(0) FROM Park_BookingOrder b WHERE b.StartTime <= @dt AND @dt <= b.EndTime
+			AND b.Credential NOT IN (SELECT InLicensePlate FROM Park_InDataDetail WHERE InDateTime <= @dt AND InLicensePlate IS NOT NULL)
+			AND b.Credential NOT IN (SELECT InLicensePlate FROM Park_InOutDataDetail WHERE InDateTime <= @dt AND OutDateTime > @dt AND InLicensePlate IS NOT NULL)) AS BookingNotInPark
+		,ISNULL((SELECT TOP 1 ItemValue FROM Sys_InfoSet WHERE SysType = 'Parking' AND ItemName = 'MonthReserve'), '0') AS MCardReserveChecked
+		,CASE ISNULL((SELECT TOP 1 ItemValue FROM Sys_InfoSet WHERE SysType = 'Parking' AND ItemName = 'MonthReserve'), '0') WHEN '1' THEN 0
+			ELSE (SELECT COUNT(0) FROM Park_InData i LEFT JOIN Park_CardInfo c ON i.CardNo = c.CardNo
+				WHERE i.InDateTime <= @dt AND c.ParkCardTypeID > 25 AND ISNULL(c.Reserved, 0) = 0)
+				+ (SELECT COUNT(0) FROM Park_InOutDataDetail o LEFT JOIN Park_CardInfo c ON o.CardNo = c.CardNo
+				WHERE o.InDateTime <= @dt AND o.OutDateTime > @dt AND c.ParkCardTypeID > 25 AND ISNULL(c.Reserved, 0) = 0) END AS MCardWithoutReservePropInPark
+GO
+-- an area's e-invoice account (EInvoiceAccountDaoSqlServer; the columns are the model's members)
+CREATE TABLE [dbo].[Pay_EInvoiceAccount](
+	[Account] [nvarchar](200) NULL,
+	[AreaID] [int] NOT NULL PRIMARY KEY,
+	[ParkTaxRate] [decimal](18, 4) NULL,
+	[ParkGoodsCode] [nvarchar](200) NULL,
+	[ParkGoodsName] [nvarchar](200) NULL,
+	[Password] [nvarchar](200) NULL,
+	[PlatformType] [int] NULL,
+	[TaxDiskType] [int] NULL,
+	[TaxNoVersion] [nvarchar](200) NULL,
+	[SoldName] [nvarchar](200) NULL,
+	[SoldAddress] [nvarchar](200) NULL,
+	[SoldTel] [nvarchar](200) NULL,
+	[SoldBank] [nvarchar](200) NULL,
+	[SoldBankAccount] [nvarchar](200) NULL,
+	[Kpr] [nvarchar](200) NULL,
+	[Skr] [nvarchar](200) NULL,
+	[Fhr] [nvarchar](200) NULL,
+	[TerminalCode] [nvarchar](200) NULL,
+	[EInvoicePollingTimes] [int] NULL,
+	[EInvoicePollingInterval] [int] NULL,
+	[ServerCertFile] [nvarchar](200) NULL,
+	[ServerCertFilePsw] [nvarchar](200) NULL,
+	[ClientCertFile] [nvarchar](200) NULL,
+	[ClientCertFilePsw] [nvarchar](200) NULL,
+	[EnableRemainRemind] [bit] NULL,
+	[EnableInvoiceRed] [bit] NULL,
+	[RemainNumber] [int] NULL,
+	[RemindNumber] [int] NULL,
+	[RemindMobile] [nvarchar](200) NULL,
+	[RemindUserID] [nvarchar](200) NULL,
+	[MsgSrc] [nvarchar](200) NULL,
+	[NotifyUrl] [nvarchar](200) NULL,
+	[RealPropertyAddress] [nvarchar](200) NULL,
+	[DetailAddress] [nvarchar](200) NULL,
+	[CrossCityFlag] [int] NULL,
+	[Unit] [int] NULL,
+	[FavouredPolicyFlag] [int] NULL,
+	[AppKey] [nvarchar](200) NULL,
+	[AppSecret] [nvarchar](200) NULL,
+	[AccessToken] [nvarchar](200) NULL,
+	[ExtensionNumber] [int] NULL,
+	[BusinessModel] [int] NULL,
+	[SpecificFactor] [int] NULL,
+	[ZeroTaxFlag] [int] NULL,
+	[AppPre] [nvarchar](200) NULL,
+	[PublicKey] [nvarchar](200) NULL,
+	[PrivateKey] [nvarchar](200) NULL
+)
+GO
+-- the in/out black list as BlackListDaoSqlServer.IsBlackList reads it: the plates of Park_InOutBlackList (PELVOTO DAL
+-- schema) not cancelled (ParkBlackListDaoSqlServer.CancelBlacklist sets IsDelete)
+CREATE VIEW [dbo].[VW_Park_InOutBlackList]
+AS
+	SELECT AutoID, PlateNo, BlackType, StartDateTime, EndDateTime, Remark
+	FROM Park_InOutBlackList
+	WHERE ISNULL(IsDelete, 0) = 0
+GO
+-- shift hand-overs (OperatorDaoSqlServer.GetHandOver / UpdateHandOverStatus; the other columns are those the
+-- PELVOTO shift manager (048 ShiftMaster) writes)
+CREATE TABLE [dbo].[Park_ExchangeWorkMaster](
+	[ExchangeWorkID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ExchangeDate] [datetime] NULL,
+	[OperID] [int] NULL,
+	[UploadStatus] [int] NULL,
+	[WorkstationNo] [varchar](20) NULL,
+	[TotalReceivable] [decimal](18, 2) NULL,
+	[TotalRealable] [decimal](18, 2) NULL,
+	[TotalFreeCharge] [decimal](18, 2) NULL,
+	[TotalConsume] [decimal](18, 2) NULL,
+	[WorkDate] [datetime] NULL,
+	[DiscountCount] [decimal](18, 2) NULL,
+	[DiscountCharge] [decimal](18, 2) NULL,
+	[DiscountParktime] [int] NULL,
+	[DiscountReality] [decimal](18, 2) NULL,
+	[CardPayCharge] [decimal](18, 2) NULL,
+	[CardPayAmount] [decimal](18, 2) NULL,
+	[PTFYXAmount] [decimal](18, 2) NULL,
+	[PTFAlipayAmount] [decimal](18, 2) NULL,
+	[ScoreCardDiscountReality] [decimal](18, 2) NULL,
+	[ExchangeID] [varchar](50) NULL
+)
+GO
+
+-- the cars' exits (CarOutDaoSqlServer, TotalDaoSqlServer): one row a stay in Park_InOutData, its lane passes in
+-- Park_InOutDataDetail (050); the moved-out older years stand in Park_InOutData2 / Park_InOutDataDetail2
+CREATE TABLE [dbo].[Park_InOutData](
+	[CardInOutID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[LeaveDateTime] [datetime] NULL,
+	[Park_InDataID] [bigint] NULL,
+	[CardNo] [varchar](20) NULL,
+	[CardID] [varchar](30) NULL,
+	[CardMaterial] [smallint] NULL,
+	[LicensePlate] [varchar](20) NULL,
+	[InDateTime] [datetime] NULL,
+	[AreaID] [int] NULL,
+	[ParkTime] [int] NULL,
+	[PresentTime] [int] NULL,
+	[TariffID] [int] NULL,
+	[Charge] [decimal](18,2) NULL,
+	[CounterAct] [int] NULL,
+	[Amount] [decimal](18,2) NULL,
+	[Remark] [nvarchar](200) NULL,
+	[Checked] [bit] NULL,
+	[HasEdit] [bit] NULL,
+	[HwPlate] [varchar](20) NULL,
+	[CarPlace] [varchar](50) NULL,
+	[CarType] [int] NULL,
+	[PlateColor] [varchar](20) NULL,
+	[InTypeID] [int] NULL,
+	[OutTypeID] [int] NULL,
+	[SendFlag] [int] NULL,
+	[HasSend] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_InOutData2](
+	[CardInOutID] [bigint] NOT NULL,
+	[LeaveDateTime] [datetime] NULL,
+	[Park_InDataID] [bigint] NULL,
+	[CardNo] [varchar](20) NULL,
+	[CardID] [varchar](30) NULL,
+	[CardMaterial] [smallint] NULL,
+	[LicensePlate] [varchar](20) NULL,
+	[InDateTime] [datetime] NULL,
+	[AreaID] [int] NULL,
+	[ParkTime] [int] NULL,
+	[PresentTime] [int] NULL,
+	[TariffID] [int] NULL,
+	[Charge] [decimal](18,2) NULL,
+	[CounterAct] [int] NULL,
+	[Amount] [decimal](18,2) NULL,
+	[Remark] [nvarchar](200) NULL,
+	[Checked] [bit] NULL,
+	[HasEdit] [bit] NULL,
+	[HwPlate] [varchar](20) NULL,
+	[CarPlace] [varchar](50) NULL,
+	[CarType] [int] NULL,
+	[PlateColor] [varchar](20) NULL,
+	[InTypeID] [int] NULL,
+	[OutTypeID] [int] NULL,
+	[SendFlag] [int] NULL,
+	[HasSend] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_InOutDataDetail2](
+	[AutoID] [bigint] NOT NULL,
+	[CardNo] [varchar](20) NULL,
+	[InDateTime] [datetime] NULL,
+	[InLicensePlate] [nvarchar](20) NULL,
+	[ChargeSeqNo] [int] NULL,
+	[InControlAddr] [int] NULL,
+	[Photo_In] [varchar](260) NULL,
+	[InCanvas_In] [varchar](260) NULL,
+	[Watch_In] [int] NULL,
+	[InRemark] [nvarchar](200) NULL,
+	[OutDateTime] [datetime] NULL,
+	[OutControlAddr] [int] NULL,
+	[Photo_Out] [varchar](260) NULL,
+	[InCanvas_Out] [varchar](260) NULL,
+	[OutLicensePlate] [nvarchar](20) NULL,
+	[Watch_Out] [int] NULL,
+	[OutRemark] [nvarchar](200) NULL,
+	[OutRemarkID] [int] NULL,
+	[Photo_Certificate] [varchar](260) NULL,
+	[AreaID] [int] NULL,
+	[ParkTime] [int] NULL,
+	[ChargeTime] [int] NULL,
+	[PresentTime] [int] NULL,
+	[RecordType] [int] NULL,
+	[Charge] [decimal](18,2) NULL,
+	[Amount] [decimal](18,2) NULL,
+	[PayType] [smallint] NULL,
+	[CurrencyID] [int] NULL,
+	[PsamCardNo] [varchar](50) NULL,
+	[PayCardNo] [varchar](50) NULL,
+	[IsFree] [bit] NULL,
+	[IsCenterCharge] [bit] NULL,
+	[StDateTime] [datetime] NULL,
+	[EndDateTime] [datetime] NULL,
+	[Charger] [int] NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[IsOwner] [bit] NULL,
+	[InOutFlag] [int] NULL,
+	[PAutoID] [bigint] NULL,
+	[InPLCType] [int] NULL,
+	[InOutPLCType] [int] NULL,
+	[TollID] [int] NULL,
+	[InControllerNo] [varchar](20) NULL,
+	[OutControllerNo] [varchar](20) NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[IsHandIn] [bit] NULL,
+	[IsHandOut] [bit] NULL,
+	[IsOffLineIn] [bit] NULL,
+	[IsOffLineOut] [bit] NULL,
+	[IsRecgPlateIn] [bit] NULL,
+	[IsRecgPlateOut] [bit] NULL,
+	[PhotoIsDel] [bit] NULL,
+	[PhotoIsSaveLocal] [bit] NULL,
+	[Remark] [nvarchar](200) NULL,
+	[ExchangeId] [varchar](50) NULL,
+	[PayStatus] [int] NULL,
+	[PlatePhoto_In] [varchar](260) NULL,
+	[PlatePhoto_Out] [varchar](260) NULL,
+	[Uploaded] [int] NULL,
+	[HasSend] [int] NULL,
+	[CardInOutID] [bigint] NULL,
+	[Park_InDataDetailID] [bigint] NULL,
+	[BillSN] [varchar](50) NULL,
+	[Discount] [decimal](18,2) NULL,
+	[Aeceivable] [decimal](18,2) NULL,
+	[CarType] [int] NULL,
+	[ScoreDiscount] [decimal](18,2) NULL,
+	[ShoppingBillDiscount] [decimal](18,2) NULL,
+	[OtherDiscount] [decimal](18,2) NULL,
+	[SendFlag] [int] NULL
+)
+GO
+-- lookups the in/out record queries join: free-exit remarks, lane controllers, abnormal in/out types, charges paid
+-- at the charge centre while the car is in
+CREATE TABLE [dbo].[Park_OutRemark](
+	[OutRemID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[OutRemark] [int] NULL,
+	[Remark] [nvarchar](100) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_Controller](
+	[ControllerNo] [varchar](20) NOT NULL PRIMARY KEY,
+	[DeviceID] [varchar](50) NULL,
+	[ControllerName] [nvarchar](50) NULL,
+	[AreaID] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_ExceptType](
+	[TypeID] [int] NOT NULL PRIMARY KEY,
+	[TypeName] [nvarchar](50) NULL,
+	[Remark] [nvarchar](100) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_InChargeCenter](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardInID] [bigint] NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[PayType] [smallint] NULL
+)
+GO
+-- the sync batches' record keys (CarInDaoSqlServer.InsertParkInOutGuIDValue / GetCarInGuid)
+CREATE TABLE [dbo].[Park_UploadParkInOutGuID](
+	[CardInID] [varchar](50) NOT NULL PRIMARY KEY,
+	[UpLoadGuID] [varchar](50) NULL
+)
+GO
+-- pay orders (OrderDaoSqlServer): open orders in Pay_Order, paid or cancelled ones moved to Pay_OrderHistory
+-- (NoticeParkTime: the order code writes it unset as 0001-01-01, which only datetime2 holds, and the stand-in hands
+-- every date column out as datetime; so it stands as text, which the order reader's Convert.ToDateTime takes as well)
+CREATE TABLE [dbo].[Pay_Order](
+	[OrderNo] [varchar](30) NULL,
+	[BarCode] [varchar](50) NULL,
+	[VoucherType] [int] NULL,
+	[CardInId] [bigint] NULL,
+	[PayType] [int] NULL,
+	[Aeceivable] [decimal](18, 2) NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[Status] [int] NULL,
+	[SourceFlag] [int] NULL,
+	[InDate] [datetime] NULL,
+	[SettlementRate] [decimal](18, 4) NULL,
+	[SettlementFee] [decimal](18, 2) NULL,
+	[OutDate] [datetime] NULL,
+	[WorkstationNo] [varchar](50) NULL,
+	[OperID] [int] NULL,
+	[ChargeSeqNo] [int] NULL,
+	[CardID] [varchar](30) NULL,
+	[CardMaterial] [int] NULL,
+	[CardNo] [varchar](20) NULL,
+	[ScoreMoney] [decimal](18, 2) NULL,
+	[ShoppingMoney] [decimal](18, 2) NULL,
+	[DiscountMoney] [decimal](18, 2) NULL,
+	[PaymentPlatformDiscountMoney] [decimal](18, 2) NULL,
+	[Trade_No] [varchar](64) NULL,
+	[Trade_Time] [datetime] NULL,
+	[Alipay] [varchar](50) NULL,
+	[LicensePlate] [varchar](20) NULL,
+	[ChargeStartTime] [datetime] NULL,
+	[CDateTime] [datetime] NULL,
+	[ChargeType] [int] NULL,
+	[Remark] [nvarchar](200) NULL,
+	[IsGroupCharge] [bit] NULL,
+	[GroupID] [int] NULL,
+	[NoticeParkResult] [int] NULL,
+	[NoticeParkTime] [varchar](23) NULL,
+	[AreaID] [int] NULL,
+	[PayRequestSource] [int] NULL,
+	[EInvoiceID] [bigint] NULL,
+	[PayMonth] [int] NULL,
+	[PayRequestNum] [int] NULL,
+	[BeforeAmount] [decimal](18, 2) NULL,
+	[AfterAmount] [decimal](18, 2) NULL,
+	[PresentAmount] [decimal](18, 2) NULL,
+	[PurposeType] [int] NULL,
+	[HasTransfered] [bit] NULL,
+	[TransferTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Pay_OrderHistory](
+	[OrderNo] [varchar](30) NULL,
+	[BarCode] [varchar](50) NULL,
+	[VoucherType] [int] NULL,
+	[CardInId] [bigint] NULL,
+	[PayType] [int] NULL,
+	[Aeceivable] [decimal](18, 2) NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[Status] [int] NULL,
+	[SourceFlag] [int] NULL,
+	[InDate] [datetime] NULL,
+	[SettlementRate] [decimal](18, 4) NULL,
+	[SettlementFee] [decimal](18, 2) NULL,
+	[OutDate] [datetime] NULL,
+	[WorkstationNo] [varchar](50) NULL,
+	[OperID] [int] NULL,
+	[ChargeSeqNo] [int] NULL,
+	[CardID] [varchar](30) NULL,
+	[CardMaterial] [int] NULL,
+	[CardNo] [varchar](20) NULL,
+	[ScoreMoney] [decimal](18, 2) NULL,
+	[ShoppingMoney] [decimal](18, 2) NULL,
+	[DiscountMoney] [decimal](18, 2) NULL,
+	[PaymentPlatformDiscountMoney] [decimal](18, 2) NULL,
+	[Trade_No] [varchar](64) NULL,
+	[Trade_Time] [datetime] NULL,
+	[Alipay] [varchar](50) NULL,
+	[LicensePlate] [varchar](20) NULL,
+	[ChargeStartTime] [datetime] NULL,
+	[CDateTime] [datetime] NULL,
+	[ChargeType] [int] NULL,
+	[Remark] [nvarchar](200) NULL,
+	[IsGroupCharge] [bit] NULL,
+	[GroupID] [int] NULL,
+	[NoticeParkResult] [int] NULL,
+	[NoticeParkTime] [varchar](23) NULL,
+	[AreaID] [int] NULL,
+	[PayRequestSource] [int] NULL,
+	[EInvoiceID] [bigint] NULL,
+	[PayMonth] [int] NULL,
+	[PayRequestNum] [int] NULL,
+	[BeforeAmount] [decimal](18, 2) NULL,
+	[AfterAmount] [decimal](18, 2) NULL,
+	[PresentAmount] [decimal](18, 2) NULL,
+	[PurposeType] [int] NULL,
+	[HasTransfered] [bit] NULL,
+	[TransferTime] [datetime] NULL
+)
+GO
+-- the fee worked out for a car still in, waiting to be paid (Calc_ParkingCharge2 writes it, Post_ParkingCharge2 posts or drops it)
+CREATE TABLE [dbo].[Park_InChargeTemp](
+	[CardId] [varchar](50) NOT NULL PRIMARY KEY,
+	[CardInID] [bigint] NULL,
+	[InDateTime] [datetime] NULL,
+	[OutDateTime] [datetime] NULL,
+	[Aeceivable] [decimal](18, 2) NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[ChargeSeqNo] [int] NULL,
+	[WSNo] [varchar](50) NULL,
+	[CDateTime] [datetime] NULL
+)
+GO
+-- the parking fee of a car still in (OrderDaoSqlServer.CalcOrderByCardID), @CardId being its plate or its card's ID:
+-- the tariff of its area (Park_AreaParams.TariffID, Park_ChargePeriod as TariffDaoSqlServer reads it) over the time
+-- from its entry to @OutTime: free minutes, the first section, then each started section, at most MaxCharge; less
+-- what the stay has paid already. Returns no row when the car is not in.
+CREATE PROCEDURE [dbo].[Calc_ParkingCharge2]
+	@CardId varchar(50),
+	@CarType int,
+	@CardMaterial int,
+	@CtrlAddr int,
+	@CtrlNo varchar(20),
+	@AreaID int,
+	@OutTime datetime,
+	@OperID int,
+	@WSNo varchar(50),
+	@StorageCardRepeat int,
+	@ChargeFlag int
+AS
+BEGIN
+	DECLARE @CardInID bigint
+	DECLARE @InTime datetime
+	DECLARE @Area int
+	SELECT TOP 1 @CardInID = CardInID, @InTime = InDateTime, @Area = AreaID FROM Park_InData
+		WHERE LicensePlate = @CardId OR CardNo IN (SELECT CardNo FROM Pub_CardInfo WHERE CardID = @CardId)
+		ORDER BY InDateTime DESC
+	IF @CardInID IS NULL
+		RETURN
+	DECLARE @Minutes int
+	SET @Minutes = DATEDIFF(minute, @InTime, @OutTime)
+	DECLARE @Free int, @FstTime int, @FstCharge int, @SectTime int, @SectCharge int, @MaxCharge int
+	SELECT TOP 1 @Free = ISNULL(c.FreeMinutes, 0), @FstTime = ISNULL(c.FstSectTime, 0), @FstCharge = ISNULL(c.FstSectCharge, 0)
+		,@SectTime = ISNULL(c.SectTime, 0), @SectCharge = ISNULL(c.SectCharge, 0), @MaxCharge = c.MaxCharge
+		FROM Park_ChargePeriod c INNER JOIN Park_AreaParams p ON c.TariffID = p.TariffID
+		WHERE p.AreaID = @Area ORDER BY c.AutoID
+	DECLARE @Charge decimal(18, 2)
+	SET @Charge = 0
+	IF @Minutes > ISNULL(@Free, 0)
+	BEGIN
+		SET @Charge = @FstCharge
+		IF @Minutes > @FstTime AND @SectTime > 0
+			SET @Charge = @Charge + CEILING((@Minutes - @FstTime) * 1.0 / @SectTime) * @SectCharge
+		IF @MaxCharge IS NOT NULL AND @MaxCharge > 0 AND @Charge > @MaxCharge
+			SET @Charge = @MaxCharge
+	END
+	DECLARE @Paid decimal(18, 2)
+	DECLARE @Seq int
+	SELECT @Paid = ISNULL(SUM(Amount), 0), @Seq = COUNT(*) FROM Park_InDataDetail WHERE CardInID = @CardInID AND PayType IS NOT NULL
+	DECLARE @Amount decimal(18, 2)
+	SET @Amount = @Charge - @Paid
+	IF @Amount < 0
+		SET @Amount = 0
+	DELETE FROM Park_InChargeTemp WHERE CardId = @CardId
+	INSERT INTO Park_InChargeTemp(CardId, CardInID, InDateTime, OutDateTime, Aeceivable, Amount, ChargeSeqNo, WSNo, CDateTime)
+		VALUES(@CardId, @CardInID, @InTime, @OutTime, @Charge, @Amount, @Seq + 1, @WSNo, GETDATE())
+	SELECT @CardId AS CardID, @CardInID AS CardInId, @Charge AS Aeceivable, @Amount AS Amount, @InTime AS InDateTime, @OutTime AS OutDateTime
+		,@Seq + 1 AS ChargeSeqNo, 0 AS ScoreDiscount, 0 AS ShoppingBillDiscount
+END
+GO
+-- posts the fee Calc_ParkingCharge2 worked out (OrderDaoSqlServer.Pay / CancelPay): @PostFlag 2 records it as paid on
+-- the stay's latest entry pass (the in-park queries add up these amounts), 0 drops it; either way the waiting fee goes
+CREATE PROCEDURE [dbo].[Post_ParkingCharge2]
+	@CardId varchar(50),
+	@PostFlag int,
+	@PayType int = NULL,
+	@BusinessNumber varchar(50) = NULL,
+	@POSNumber varchar(50) = NULL
+AS
+BEGIN
+	IF @PostFlag = 2
+	BEGIN
+		DECLARE @CardInID bigint
+		DECLARE @Amount decimal(18, 2)
+		DECLARE @Charge decimal(18, 2)
+		DECLARE @Seq int
+		DECLARE @WSNo varchar(50)
+		SELECT @CardInID = CardInID, @Amount = Amount, @Charge = Aeceivable, @Seq = ChargeSeqNo, @WSNo = WSNo FROM Park_InChargeTemp WHERE CardId = @CardId
+		UPDATE Park_InDataDetail SET ChargeSeqNo = @Seq, Charge = @Charge, Amount = ISNULL(Amount, 0) + @Amount, PayType = @PayType
+			,ChargeDateTime = GETDATE(), ChargeWorkStationNo = @WSNo
+			WHERE AutoID = (SELECT MAX(AutoID) FROM Park_InDataDetail WHERE CardInID = @CardInID)
+	END
+	DELETE FROM Park_InChargeTemp WHERE CardId = @CardId
+END
 GO

@@ -47,3 +47,23 @@ CREATE TABLE [dbo].[Pub_DeviceInfo](
 	[StartDate] [datetime] NULL
 )
 GO
+-- the visitors' companies (ExamineCompanyDaoSqlServer; the visitor queries of GuestInfoDaoSqlServer / GuestOrderDaoSqlServer join it)
+CREATE TABLE [dbo].[Pub_ExamineCompany](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[FullName] [nvarchar](100) NULL,
+	[RoomID] [int] NULL,
+	[AbbrCode] [varchar](50) NULL,
+	[ContactPerson] [nvarchar](50) NULL,
+	[PhoneNo] [varchar](30) NULL,
+	[EcoType] [int] NULL,
+	[RegisteredMoney] [decimal](18, 2) NULL,
+	[RegisteredCounty] [nvarchar](50) NULL,
+	[LegalRepresentative] [nvarchar](50) NULL,
+	[CompanyOwner] [nvarchar](50) NULL,
+	[Insway] [int] NULL,
+	[TradeType] [int] NULL,
+	[CompanyLicence] [varchar](50) NULL,
+	[OtherID] [varchar](64) NULL,
+	[UnitNumber] [varchar](50) NULL
+)
+GO

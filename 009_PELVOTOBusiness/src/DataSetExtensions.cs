@@ -43,7 +43,7 @@ namespace PELVOTO.Business
             return v;
         }
 
-        public static IEnumerable<object> ToListDynamic(this DataTable table)
+        public static IEnumerable<dynamic> ToListDynamic(this DataTable table)
         {
             List<object> v = new List<object>();
             if(table == null || table.Rows == null)return v;

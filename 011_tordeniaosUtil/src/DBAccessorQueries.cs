@@ -86,6 +86,23 @@ namespace tordenia.os.Util
         }
 
         /// <summary>
+        /// 按命令类型(如存储过程)查询，第一个结果集的每行由处理器转换
+        /// </summary>
+        public List<T> Query<T>(CommandType commandType, string commandText, DBResultSetProcessor processor)
+        {
+            DataSet ds = ExecuteDataSet(commandType, commandText);
+            List<T> list = new List<T>();
+            if (ds.Tables.Count > 0)
+            {
+                foreach (DataRow dr in ds.Tables[0].Rows)
+                {
+                    list.Add((T)processor.ProcessResultSet(dr));
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
         /// 执行插入语句并返回新记录的标识值
         /// </summary>
         public virtual long ExecuteIdentity(string commandText)

@@ -12,5 +12,10 @@ namespace tordenia.os.Util
         public long RowIndex { get; set; }
 
         public List<T> List { get; set; }
+
+        /// <summary>
+        /// 附加结果(如合计金额)
+        /// </summary>
+        public string[] Array { get; set; }
     }
 }

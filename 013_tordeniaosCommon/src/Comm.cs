@@ -521,6 +521,11 @@ namespace tordenia.os.Common
         /// </summary>
         LicensePlate = 4,
         BankCard = 7,
+        // the park order code (005) names these materials; no number stands for them anywhere, so they follow on
+        时租卡,
+        月居民卡和员工卡,
+        代金卷,
+        支付码,
     }
     #endregion CardMaterial
 
@@ -803,7 +808,12 @@ namespace tordenia.os.Common
         /// <summary>
         /// 预约停车费用
         /// </summary>
-        ParkBookCharge
+        ParkBookCharge,
+        // names the park order code (005) uses for the same charges
+        PayCharge = ParkCharge,
+        MCardCharge = MonthlyCharge,
+        // 5 is ParkDodgingTollPay in the centre's copy of this enum (103); this one has no number anywhere
+        MCardQuery = 6
 
     }
     #endregion ChargeType
@@ -980,7 +990,15 @@ namespace tordenia.os.Common
         /// <summary>
         /// 退款失败
         /// </summary>
-        RefundFail = 5
+        RefundFail = 5,
+        // names the park order code (005) uses for the same states
+        OrderPaycomplete = SuccessPay,
+        Paid = SuccessPay,
+        OrderCancel = CancelPay,
+        PayCancel = CancelPay,
+        OrderRefundIng = RefundIng,
+        OrderRefundComplete = RefundSuccess,
+        OrderRefundFail = RefundFail
     }
     #endregion OrderStatus
     #region ParkCardType
@@ -1177,7 +1195,15 @@ namespace tordenia.os.Common
         /// <summary>
         /// 查询参数专用值
         /// </summary>
-        all = -2
+        all = -2,
+        // names the park order code (005) uses: Unknow is its "no pay type given", ALL/ALIPAY/Cash stand for all/AliPay/CashPay;
+        // the client ("Plus") WeChat and Alipay payments have no number anywhere, so they follow on
+        Unknow = Undefined,
+        ALL = all,
+        ALIPAY = AliPay,
+        Cash = CashPay,
+        WXPlus = 60,
+        AliPlus
     }
     #endregion PayType
 
@@ -1308,7 +1334,19 @@ namespace tordenia.os.Common
         /// <summary>
         /// 系统账户
         /// </summary>
-        SysUser = 99
+        SysUser = 99,
+        // operator roles the park order code (005) names; no number stands for them anywhere, so they follow on
+        Cashier,
+        Lijiajun,
+        Captain,
+        Operations,
+        Conductor,
+        Commander,
+        Broadcast,
+        InvoiceMaster,
+        Admin,
+        CompanyOwner,
+        Yc
     };
     #endregion UserType
 }

@@ -107,7 +107,10 @@ CREATE TABLE [dbo].[Pub_ExamineOrder](
 	[ExamineUserID] [int] NULL,
 	[BindType] [smallint] NULL,
 	[VisitedCell] [int] NULL,
-	[UseCount] [int] NULL
+	[UseCount] [int] NULL,
+	[QrCode] varchar(200) NULL,
+	[UploadStatus] int NULL,
+	[UploadTime] datetime NULL
 )
 GO
 CREATE PROCEDURE [dbo].[Pub_ExamineOrder_ADD]
@@ -208,7 +211,16 @@ CREATE TABLE [dbo].[Pub_HR_User](
 	[UserNo] [varchar](20) NOT NULL,
 	[FstName] [nvarchar](50) NULL,
 	[Gender] [int] NULL,
-	[EnableStudentAttendanceTotal] [bit] NULL
+	[EnableStudentAttendanceTotal] [bit] NULL,
+	[SndName] nvarchar(50) NULL,
+	[IdentityType] int NULL,
+	[IdentityNo] varchar(50) NULL,
+	[Mobile] varchar(20) NULL,
+	[EmployeeType] int NULL,
+	[PersonNo] varchar(50) NULL,
+	[CompanyName] nvarchar(100) NULL,
+	[OtherID] varchar(64) NULL,
+	[PersonCode] varchar(64) NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_HR_Attendance](
@@ -480,7 +492,32 @@ CREATE TABLE [dbo].[Pub_ExamineUser](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[UserName] [nvarchar](50) NULL,
 	[Mobile] [varchar](20) NULL,
-	[CompanyID] [int] NULL
+	[CompanyID] [int] NULL,
+	[IdentityType] int NULL,
+	[IdentityNo] varchar(50) NULL,
+	[Gender] int NULL,
+	[HomeAddr] nvarchar(200) NULL,
+	[CompanyName] nvarchar(100) NULL,
+	[OfficePhone] varchar(30) NULL,
+	[CompanyAddr] nvarchar(200) NULL,
+	[CompanyCode] varchar(50) NULL,
+	[Email] varchar(100) NULL,
+	[Photo] varchar(260) NULL,
+	[LicensePlateNo] varchar(20) NULL,
+	[LicensePlateNoPhotoPath] varchar(260) NULL,
+	[IdentityPhotoPath] varchar(260) NULL,
+	[IdentityPhotoPath2] varchar(260) NULL,
+	[Indate] datetime NULL,
+	[Remark] nvarchar(200) NULL,
+	[Birthday] datetime NULL,
+	[Census] nvarchar(100) NULL,
+	[EmployeeType] int NULL,
+	[EntrancePersonType] int NULL,
+	[Position] nvarchar(50) NULL,
+	[OtherID] varchar(64) NULL,
+	[PersonCode] varchar(64) NULL,
+	[IsEnable] int NULL,
+	[UploadStatus] int NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_TemperatureCtrl](

@@ -1,13 +1,9 @@
 using tordenia.os.Acss;
-using tordenia.os.Base;
 using tordenia.os.CATone;
 using tordenia.os.Common;
 using tordenia.os.Gate;
-using tordenia.os.Gate.PublicVehicle;
 using tordenia.os.Park;
-using tordenia.os.WSModel.Gate.PublicVehicle;
 using tordenia.os.WSProxy;
-using GReaderApi.Function;
 using System;
 
 namespace tordenia.WSConsole

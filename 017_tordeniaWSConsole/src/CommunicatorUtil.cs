@@ -1,6 +1,5 @@
 using tordenia.os.Communicator;
 using tordenia.os.Communicator.Communicate;
-using tordenia.os.Communicator.ONS;
 using tordenia.os.Custom.PELRIRIO;
 using tordenia.os.Util;
 using tordenia.os.Util.ONSMQ;

@@ -14,7 +14,7 @@ using Newtonsoft.Json.Linq;
 
 namespace tordenia.WSConsole
 {
-    public class WSConsoler
+    public partial class WSConsoler
     {
         #region Property
         /// <summary>
@@ -64,7 +64,7 @@ namespace tordenia.WSConsole
                 MonthCombine.Create().Run();
 
             //启动中央系统下发注册服务
-            if (!ServiceUtil.IgnoreAuthentication && ServiceUtil.GetServiceMode() == ServiceMode.LAN)
+            if (!ServiceUtil.IgnoreAuthentication && (ServiceUtil.GetServiceMode() == ServiceMode.LAN || ServiceUtil.GetServiceMode() == ServiceMode.Single))
             {
                 WSProxyFactory.GetAllAreaParams();
                 tordenia.os.CATone.Area.AreaService areaService = ObjectFactory.GetService<tordenia.os.CATone.Area.AreaService>();
@@ -101,6 +101,8 @@ namespace tordenia.WSConsole
                 AutoRefundManager.GetManager().Start();
                 AbnomalEInvoiceManager.GetManage().Start();
                 tordenia.os.CATone.IntercomRecord.IntercomRequestValidator.GetManager().Start();
+                //基于WebService的WebSocket服务端
+                tordenia.os.CATone.Server.CatWebSocketUtil.StartService();
                 tordenia.os.CATone.SysInfoSet.SysInfoSetService sysInfoSetService = ObjectFactory.GetService<tordenia.os.CATone.SysInfoSet.SysInfoSetService>();
                 if ("1".Equals(sysInfoSetService.GetMonSystemType().ErrMsg))
                 {
@@ -256,6 +258,8 @@ namespace tordenia.WSConsole
             ParkPayNoticeManager.GetManager().Stop();
             AutoRefundManager.GetManager().Stop();
             AbnomalEInvoiceManager.GetManage().Stop();
+            //基于WebService的WebSocket服务端
+            tordenia.os.CATone.Server.CatWebSocketUtil.CloseService();
             tordenia.os.CATone.IntercomRecord.IntercomRequestValidator.GetManager().Stop();
 
             if (ThirdAppUtil.ThirdTokenEnabled)

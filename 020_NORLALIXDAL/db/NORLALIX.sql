@@ -78,7 +78,9 @@ CREATE TABLE Sys_TypeList (
     SysType VARCHAR(50) NULL,
     ItemID INT NULL,
     ItemValue NVARCHAR(100) NULL,
-    LangID INT NULL
+    LangID INT NULL,
+    CardTypeItemId varchar(20) NULL,
+    ItemName varchar(50) NULL
 );
 GO
 CREATE TABLE Pub_TemperatureCtrl (
@@ -115,7 +117,11 @@ CREATE TABLE Gat2_IORecord (
     TemperatureAlarm BIT NULL,
     TemperaturePhoto NVARCHAR(200) NULL,
     TemperatureCDateTime DATETIME NULL,
-    IsGuest BIT NULL
+    IsGuest BIT NULL,
+    Uploaded int NULL,
+    UploadTime datetime NULL,
+    AlarmUploadStatus int NULL,
+    AlarmUploadTime datetime NULL
 );
 GO
 CREATE TABLE Gat2_EventRecord (

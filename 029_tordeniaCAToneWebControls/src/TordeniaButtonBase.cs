@@ -1,6 +1,5 @@
 using System;
 using System.Web.UI;
-using tordenia.Util.Extension;
 using System.Text;
 using System.IO;
 using System.Web.UI.WebControls;

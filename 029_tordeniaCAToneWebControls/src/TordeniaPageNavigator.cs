@@ -13,19 +13,19 @@ namespace tordenia.CATone.Web.Controls
         public TordeniaPageNavigator()
         {
             base.Align = PageNavigatorAlign.Right;
-            base.HtmlType = PageNavigatorHtmlType.Button;
+            base.HtmlType = PageNavigatorHtmlType.UL;
         }
 
         public TordeniaPageNavigator(object dataSource) : base(dataSource)
         {
             base.Align = PageNavigatorAlign.Right;
-            base.HtmlType = PageNavigatorHtmlType.Button;
+            base.HtmlType = PageNavigatorHtmlType.UL;
         }
 
         public TordeniaPageNavigator(object dataSource, int pageNo) : base(dataSource, pageNo)
         {
             base.Align = PageNavigatorAlign.Right;
-            base.HtmlType = PageNavigatorHtmlType.Button;
+            base.HtmlType = PageNavigatorHtmlType.UL;
         }
     }
 }

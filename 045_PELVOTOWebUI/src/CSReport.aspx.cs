@@ -15,11 +15,11 @@ namespace PELVOTO.WebUI
                 string loginstate = "";
                 string username = Request["username"];//登录名
                 string userpsw;//登陆密码
-                userpsw = DESEncrypt.Encrypt(UBB.SafeCode(Request["psw"]));
+                userpsw = TordeNia.CardSystem.Role.WebUI.DESEncrypt.Encrypt(UBB.SafeCode(Request["psw"]));
 
                 if (Session[RoleConfig.RoleSessionName] == null)
                 {
-                    loginstate = WebManage.service.checklogon.AutoLogin(Context, username, userpsw, "Year");
+                    loginstate = TordeNia.CardSystem.Role.WebUI.WebManage.service.checklogon.AutoLogin(Context, username, userpsw, "Year");
                     if (loginstate == "100")
                     {
                         rcheck = true;

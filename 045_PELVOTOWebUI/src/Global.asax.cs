@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Reflection;
-using MELTERIA.WSModel;
 using MELTERIA.WSProxy;
 
 namespace PELVOTO.WebUI
@@ -81,6 +80,8 @@ namespace PELVOTO.WebUI
                 if (sessionModule != null)
                 {
                     FieldInfo fi = typeof(System.Web.SessionState.SessionStateModule).GetField("_store", BindingFlags.NonPublic | BindingFlags.Instance);
+                    // Mono's SessionStateModule has no _store field (nor the runtime fields below): nothing to rename there
+                    if (fi == null) break;
                     //在这里设置应用程序名
                     System.Web.SessionState.SessionStateStoreProviderBase store = (System.Web.SessionState.SessionStateStoreProviderBase)fi.GetValue(sessionModule);
                     if (store == null)

@@ -24,7 +24,7 @@ namespace PELVOTO.WebUI
         public ActionResult Logon(string uid, string psw, string callback)
         {
             string result = TordeNia.CardSystem.Role.WebUI.WebManage.service.checklogon.AutoLogin(System.Web.HttpContext.Current, uid, psw, "Year");
-            kp<bool, string> kp = new kp<bool, string>(result == "100", result == "100" ? null : result);
+            TordeNia.Common.KeyValue<bool, string> kp = new TordeNia.Common.KeyValue<bool, string>(result == "100", result == "100" ? null : result);
 
             System.Web.Script.Serialization.JavaScriptSerializer jsSerializer = new System.Web.Script.Serialization.JavaScriptSerializer();
             string sKP = jsSerializer.Serialize(kp);

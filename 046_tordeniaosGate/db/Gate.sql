@@ -48,7 +48,8 @@ CREATE TABLE [dbo].[Pub_CardInfo](
 	[Issuer] [nvarchar](20) NULL,
 	[CardMaterialStr] [nvarchar](20) NULL,
 	[ClearReason] [varchar](100) NULL,
-	[SourceUserNo] [varchar](10) NULL
+	[SourceUserNo] [varchar](10) NULL,
+	[UploadStatus] [int] NULL
 )
 GO
 CREATE TABLE [dbo].[Sys_TypeList](
@@ -57,7 +58,8 @@ CREATE TABLE [dbo].[Sys_TypeList](
 	[ItemID] [int] NOT NULL,
 	[ItemName] [varchar](50) NULL,
 	[ItemValue] [nvarchar](100) NULL,
-	[LangID] [int] NULL
+	[LangID] [int] NULL,
+	[CardTypeItemId] varchar(20) NULL
 )
 GO
 CREATE TABLE [dbo].[Park_UserGroupM](

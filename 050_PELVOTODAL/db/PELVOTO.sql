@@ -17,7 +17,8 @@ GO
 CREATE TABLE [dbo].[Park_CarType](
 	[CarTariffID] [smallint] NOT NULL PRIMARY KEY,
 	[CarTypeName] [varchar](20) NULL,
-	[DefaultCharge] [bit] NULL
+	[DefaultCharge] [bit] NULL,
+	[CarTypeID] int NULL
 )
 GO
 CREATE TABLE [dbo].[Park_Calendar](
@@ -38,9 +39,22 @@ GO
 CREATE TABLE [dbo].[Park_ChargePeriod](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[TariffID] [int] NOT NULL,
+	[PeriodName] [varchar](10) NULL,
 	[StTime] [datetime] NULL,
 	[EndTime] [datetime] NULL,
-	[SectTime] [int] NULL
+	[FreeMinutes] [smallint] NULL,
+	[FstSectTime] [smallint] NULL,
+	[FstSectCharge] [int] NULL,
+	[SectTime] [int] NULL,
+	[SectCharge] [int] NULL,
+	[FixCharge] [int] NULL,
+	[MaxCharge] [int] NULL,
+	[Remark] [varchar](50) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[FixMin] [smallint] NULL
 )
 GO
 CREATE TABLE [dbo].[Park_TariffD3](
@@ -211,7 +225,11 @@ CREATE TABLE [dbo].[Park_CardInfo](
 	[ParkingArea] [varchar](200) NULL,
 	[ExpiryDate] [datetime] NULL,
 	[TimeLtdCarTypeID] [int] NULL,
-	[StoredLtdCarTypeID] [int] NULL
+	[StoredLtdCarTypeID] [int] NULL,
+	[CurExpiry] [datetime] NULL,
+	[MonthTariff] [int] NULL,
+	[UserGroupID] [int] NULL,
+	[Reserved] [bit] NULL
 )
 GO
 CREATE TABLE [dbo].[Park_RechargeBalance](
@@ -224,7 +242,8 @@ CREATE TABLE [dbo].[Park_InPark](
 	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[CardNo] [varchar](20) NOT NULL,
 	[ParentID] [varchar](50) NULL,
-	[InDateTime] [datetime] NULL
+	[InDateTime] [datetime] NULL,
+	[AreaID] [int] NULL
 )
 GO
 CREATE TABLE [dbo].[Park_InOutDataDetail](
@@ -255,7 +274,56 @@ CREATE TABLE [dbo].[Park_InOutDataDetail](
 	[ChargeWorkStationNo] [varchar](20) NULL,
 	[PayType] [smallint] NULL,
 	[Source] [varchar](50) NULL,
-	[SourceType] [int] NULL
+	[SourceType] [int] NULL,
+	[ChargeSeqNo] int NULL,
+	[InControlAddr] int NULL,
+	[Photo_In] varchar(260) NULL,
+	[InCanvas_In] varchar(260) NULL,
+	[Watch_In] int NULL,
+	[InRemark] nvarchar(200) NULL,
+	[OutControlAddr] int NULL,
+	[Photo_Out] varchar(260) NULL,
+	[InCanvas_Out] varchar(260) NULL,
+	[OutLicensePlate] nvarchar(20) NULL,
+	[Watch_Out] int NULL,
+	[OutRemark] nvarchar(200) NULL,
+	[OutRemarkID] int NULL,
+	[Photo_Certificate] varchar(260) NULL,
+	[RecordType] int NULL,
+	[CurrencyID] int NULL,
+	[PsamCardNo] varchar(50) NULL,
+	[PayCardNo] varchar(50) NULL,
+	[IsCenterCharge] bit NULL,
+	[IsOwner] bit NULL,
+	[InOutFlag] int NULL,
+	[PAutoID] bigint NULL,
+	[InPLCType] int NULL,
+	[InOutPLCType] int NULL,
+	[TollID] int NULL,
+	[InControllerNo] varchar(20) NULL,
+	[OutControllerNo] varchar(20) NULL,
+	[IsHandIn] bit NULL,
+	[IsHandOut] bit NULL,
+	[IsOffLineIn] bit NULL,
+	[IsOffLineOut] bit NULL,
+	[IsRecgPlateIn] bit NULL,
+	[IsRecgPlateOut] bit NULL,
+	[PhotoIsDel] bit NULL,
+	[PhotoIsSaveLocal] bit NULL,
+	[Remark] nvarchar(200) NULL,
+	[ExchangeId] varchar(50) NULL,
+	[PayStatus] int NULL,
+	[PlatePhoto_In] varchar(260) NULL,
+	[PlatePhoto_Out] varchar(260) NULL,
+	[Uploaded] int NULL,
+	[HasSend] int NULL,
+	[CardInOutID] bigint NULL,
+	[Park_InDataDetailID] bigint NULL,
+	[BillSN] varchar(50) NULL,
+	[ScoreDiscount] decimal(18,2) NULL,
+	[ShoppingBillDiscount] decimal(18,2) NULL,
+	[OtherDiscount] decimal(18,2) NULL,
+	[SendFlag] int NULL
 )
 GO
 CREATE TABLE [dbo].[Park_RepeatCharge](
@@ -324,7 +392,8 @@ CREATE TABLE [dbo].[Park_DiscountSet](
 	[DiscountName] [varchar](50) NULL,
 	[PresentType] [int] NULL,
 	[MaxValue] [decimal](18, 2) NULL,
-	[DiscountRate] [decimal](18, 2) NULL
+	[DiscountRate] [decimal](18, 2) NULL,
+	[Remark] [varchar](200) NULL
 )
 GO
 CREATE TABLE [dbo].[Coupon](
@@ -347,5 +416,190 @@ CREATE TABLE [dbo].[Coupon](
 	[OperId] [int] NULL,
 	[PicType] [int] NOT NULL DEFAULT (0),
 	[Status] [int] NULL
+)
+GO
+-- tariff masters and charge periods as the DAL reads and writes them (PELVOTO.DAL.Park_TariffM / Park_ChargePeriod)
+CREATE PROCEDURE [dbo].[Park_TariffM_GetModel]
+	@TariffID smallint
+AS
+	SELECT * FROM [Park_TariffM] WHERE [TariffID] = @TariffID
+GO
+CREATE PROCEDURE [dbo].[Park_TariffM_GetList]
+AS
+	SELECT * FROM [Park_TariffM] ORDER BY [TariffID]
+GO
+CREATE PROCEDURE [dbo].[Park_ChargePeriod_ADD]
+	@AutoID int output,
+	@TariffID smallint,
+	@PeriodName varchar(10),
+	@StTime datetime,
+	@EndTime datetime,
+	@FreeMinutes smallint,
+	@FstSectTime smallint,
+	@FstSectCharge int,
+	@SectTime smallint,
+	@SectCharge int,
+	@FixCharge int,
+	@MaxCharge int,
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@FixMin smallint
+AS
+	INSERT INTO [Park_ChargePeriod]([TariffID],[PeriodName],[StTime],[EndTime],[FreeMinutes],[FstSectTime],[FstSectCharge],[SectTime],[SectCharge],[FixCharge],[MaxCharge],[Remark],[COperID],[CDateTime],[LMOperID],[LMDateTime],[FixMin]) VALUES (@TariffID,@PeriodName,@StTime,@EndTime,@FreeMinutes,@FstSectTime,@FstSectCharge,@SectTime,@SectCharge,@FixCharge,@MaxCharge,@Remark,@COperID,@CDateTime,@LMOperID,@LMDateTime,@FixMin)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Park_ChargePeriod_Update]
+	@AutoID smallint,
+	@TariffID smallint,
+	@PeriodName varchar(10),
+	@StTime datetime,
+	@EndTime datetime,
+	@FreeMinutes smallint,
+	@FstSectTime smallint,
+	@FstSectCharge int,
+	@SectTime smallint,
+	@SectCharge int,
+	@FixCharge int,
+	@MaxCharge int,
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@FixMin smallint
+AS
+	UPDATE [Park_ChargePeriod] SET [TariffID] = @TariffID,[PeriodName] = @PeriodName,[StTime] = @StTime,[EndTime] = @EndTime,[FreeMinutes] = @FreeMinutes,[FstSectTime] = @FstSectTime,[FstSectCharge] = @FstSectCharge,[SectTime] = @SectTime,[SectCharge] = @SectCharge,[FixCharge] = @FixCharge,[MaxCharge] = @MaxCharge,[Remark] = @Remark,[COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime,[FixMin] = @FixMin WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Park_ChargePeriod_Delete]
+	@AutoID smallint
+AS
+	DELETE FROM [Park_ChargePeriod] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Park_ChargePeriod_GetModel]
+	@AutoID smallint
+AS
+	SELECT * FROM [Park_ChargePeriod] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Park_ChargePeriod_GetList]
+AS
+	SELECT * FROM [Park_ChargePeriod] ORDER BY [AutoID]
+GO
+-- month-card charges (031 MCharger: charge writes a row, undo moves the newest row to the abnormal table)
+CREATE TABLE [dbo].[Park_MonthlyCharge](
+	[MonthlyChargeID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NOT NULL,
+	[ChargeType] [int] NULL,
+	[PayDateTime] [datetime] NULL,
+	[PayMonth] [int] NULL,
+	[PayDay] [int] NULL,
+	[PreExpiry] [datetime] NULL,
+	[CurExpiry] [datetime] NULL,
+	[Preferential] [smallint] NULL,
+	[Receivable] [decimal](18, 2) NULL,
+	[Paicl] [decimal](18, 2) NULL,
+	[CurrencyID] [int] NULL,
+	[BankID] [int] NULL,
+	[PaymentType] [int] NULL,
+	[Account] [varchar](50) NULL,
+	[Payer] [varchar](50) NULL,
+	[Charger] [int] NULL,
+	[Remark] [varchar](200) NULL,
+	[GiftMonth] [int] NULL,
+	[CurBasementExpiry] [int] NULL,
+	[PrvBasementExpiry] [int] NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[Invoice] [varchar](50) NULL,
+	[HasSend] [bit] NULL,
+	[Berth] [varchar](50) NULL,
+	[Source] [int] NULL,
+	[PayType] [int] NULL,
+	[BillSN] [varchar](50) NULL,
+	[UploadStatus] [int] NULL,
+	[PayTypeName] [varchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_MonthlyChargeAbnormal](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[MonthlyChargeID] [int] NULL,
+	[CardNo] [varchar](20) NULL,
+	[ChargeType] [int] NULL,
+	[PayDateTime] [datetime] NULL,
+	[PayMonth] [int] NULL,
+	[CurExpiry] [datetime] NULL,
+	[Preferential] [smallint] NULL,
+	[Receivable] [decimal](18, 2) NULL,
+	[Paicl] [decimal](18, 2) NULL,
+	[PreExpiry] [datetime] NULL,
+	[CurrencyID] [int] NULL,
+	[BankID] [int] NULL,
+	[PaymentType] [int] NULL,
+	[Account] [varchar](50) NULL,
+	[Payer] [varchar](50) NULL,
+	[Charger] [int] NULL,
+	[GiftMonth] [int] NULL,
+	[CurBasementExpiry] [int] NULL,
+	[PrvBasementExpiry] [int] NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[Invoice] [varchar](50) NULL,
+	[HasSend] [bit] NULL,
+	[PayDay] [int] NULL,
+	[Berth] [varchar](50) NULL,
+	[Source] [int] NULL,
+	[PayType] [int] NULL,
+	[Remark] [varchar](200) NULL,
+	[AbnormalType] [int] NULL,
+	[AbnormalOccurTime] [datetime] NULL,
+	[AbnormalOpUserID] [int] NULL
+)
+GO
+-- stored-card recharges (031 SCharger): the columns the charge writes and the ones undo reads
+CREATE TABLE [dbo].[Park_Recharge](
+	[ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NOT NULL,
+	[ChargeTime] [datetime] NULL,
+	[PayAmount] [decimal](18, 2) NULL,
+	[Discount] [decimal](18, 2) NULL,
+	[DepositMoney] [decimal](18, 2) NULL,
+	[PreBalance] [decimal](18, 2) NULL,
+	[PostBalance] [decimal](18, 2) NULL,
+	[OperId] [int] NULL,
+	[WorkStationId] [varchar](20) NULL,
+	[Memo] [varchar](200) NULL,
+	[BuildDateTime] [datetime] NULL,
+	[BuildMoney] [decimal](18, 2) NULL,
+	[PresentMoney] [decimal](18, 2) NULL,
+	[ActualMoney] [decimal](18, 2) NULL,
+	[BeforeMoney] [decimal](18, 2) NULL,
+	[AfterMoney] [decimal](18, 2) NULL,
+	[Charger] [int] NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[RechargeMemo] [varchar](200) NULL,
+	[BuildType] [int] NULL,
+	[Source] [int] NULL,
+	[PaymentType] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_RechargeAbnormal](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ID] [int] NULL,
+	[CardNo] [varchar](20) NULL,
+	[BuildDateTime] [datetime] NULL,
+	[BuildMoney] [decimal](18, 2) NULL,
+	[PresentMoney] [decimal](18, 2) NULL,
+	[ActualMoney] [decimal](18, 2) NULL,
+	[BeforeMoney] [decimal](18, 2) NULL,
+	[AfterMoney] [decimal](18, 2) NULL,
+	[Charger] [int] NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[RechargeMemo] [varchar](200) NULL,
+	[BuildType] [int] NULL,
+	[Source] [int] NULL,
+	[PaymentType] [int] NULL,
+	[AbnormalType] [int] NULL,
+	[AbnormalOccurTime] [datetime] NULL,
+	[AbnormalOpUserID] [int] NULL
 )
 GO

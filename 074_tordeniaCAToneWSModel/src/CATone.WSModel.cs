@@ -66,7 +66,6 @@ namespace tordenia.CATone.WSModel {
     using System;
     using System.Runtime.Serialization;
     using System.ComponentModel;
-    using tordenia.os.CATone.Order;
 
 
 
@@ -495,7 +494,6 @@ namespace tordenia.CATone.WSModel {
 }
 namespace tordenia.CATone.WSModel
 {
-    using tordenia.os.CATone.Token;
     using System;
     using System.Runtime.Serialization;
 
@@ -626,7 +624,6 @@ namespace tordenia.CATone.WSModel
     }
 }
 namespace tordenia.CATone.WSModel {
-    using tordenia.os.CATone.Server;
     using System;
     using System.Runtime.Serialization;
     [System.Serializable]
@@ -653,7 +650,6 @@ namespace tordenia.CATone.WSModel {
 }
 namespace tordenia.CATone.WSModel
 {
-    using tordenia.os.CATone.Car;
     using System;
     using System.Runtime.Serialization;
     [System.Serializable]
@@ -668,7 +664,6 @@ namespace tordenia.CATone.WSModel
 {
     using System;
     using System.Runtime.Serialization;
-    using tordenia.os.CATone.Comments;
 
     [Serializable, DataContract(Name = "CommentModel", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.CATone.Comments")]
     [System.CodeDom.Compiler.GeneratedCode("System.Runtime.Serialization", "4.0.0.0")]

@@ -1,4 +1,3 @@
-using tordenia.Model;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;

@@ -2,7 +2,6 @@ using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.Runtime.Serialization;
-using tordenia.Model;
 
 namespace tordenia.CATone.WSModel
 {

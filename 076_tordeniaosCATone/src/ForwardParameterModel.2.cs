@@ -4,19 +4,12 @@ namespace tordenia.os.CATone
     using System.Net;
     using System.Runtime.Serialization;
     using System.Threading;
-
-    /// <summary>
-    /// Settings for forwarding one web request, optionally split into numbered packets. Every
-    /// member is optional in the data contract.
-    /// </summary>
-    [DataContract]
-    public class ForwardParameterModel
+    public partial class ForwardParameterModel
     {
         /// <summary>
         /// Shared sequence counter for all instances. It is guarded by _currSeqNoLock.
         /// </summary>
         private static long _currSeqNo = 0L;
-        private static object _currSeqNoLock = new object();
         private string _address;
         private string _data;
         private int _requestType;
@@ -78,46 +71,6 @@ namespace tordenia.os.CATone
                 }
             }
         }
-        [DataMember(IsRequired=false)]
-        public string Address
-        {
-            get => 
-                this._address;
-            set => 
-                this._address = value;
-        }
-        [DataMember(IsRequired=false)]
-        public string ContentType
-        {
-            get => 
-                this._contentType;
-            set => 
-                this._contentType = value;
-        }
-        [DataMember(IsRequired=false)]
-        public int CurrPackNo
-        {
-            get => 
-                this._currPackNo;
-            set => 
-                this._currPackNo = value;
-        }
-        [DataMember(IsRequired=false)]
-        public string Data
-        {
-            get => 
-                this._data;
-            set => 
-                this._data = value;
-        }
-        [DataMember(IsRequired=false)]
-        public long ForwardSeqNo
-        {
-            get => 
-                this._forwardSeqNo;
-            set => 
-                this._forwardSeqNo = value;
-        }
         /// <summary>
         /// WebHeaderCollection is serialised as part of the contract, so the headers travel with
         /// the request settings.
@@ -129,50 +82,6 @@ namespace tordenia.os.CATone
                 this._headers;
             set => 
                 this._headers = value;
-        }
-        [DataMember(IsRequired=false)]
-        public long PackNo
-        {
-            get => 
-                this._packNo;
-            set => 
-                this._packNo = value;
-        }
-        /// <summary>
-        /// Together with CurrPackNo and PackNo, this describes the position of this part in a split
-        /// transfer.
-        /// </summary>
-        [DataMember(IsRequired=false)]
-        public int PackTotal
-        {
-            get => 
-                this._packTotal;
-            set => 
-                this._packTotal = value;
-        }
-        [DataMember(IsRequired=false)]
-        public int RequestMethod
-        {
-            get => 
-                this._requestMethod;
-            set => 
-                this._requestMethod = value;
-        }
-        [DataMember(IsRequired=false)]
-        public int RequestType
-        {
-            get => 
-                this._requestType;
-            set => 
-                this._requestType = value;
-        }
-        [DataMember(IsRequired=false)]
-        public int Timeout
-        {
-            get => 
-                this._timeout;
-            set => 
-                this._timeout = value;
         }
     }
 }

@@ -8,7 +8,7 @@ namespace tordenia.os.CATone
     /// 请求转发模型
     /// </summary>
     [DataContract]
-    public class ForwardParameterModel
+    public partial class ForwardParameterModel
     {
         private string address;
         private string data;
@@ -82,15 +82,6 @@ namespace tordenia.os.CATone
             set { this.contentType = value; }
             get { return this.contentType; }
         }
-        /// <summary>
-        /// Http自定义头
-        /// </summary>
-        [DataMember(IsRequired = false)]
-        public WebHeaderCollection Headers
-        {
-            set { this.headers = value; }
-            get { return this.headers; }
-        }
 
         /// <summary>
         /// 转发序列号
@@ -130,58 +121,6 @@ namespace tordenia.os.CATone
             set { this.packTotal = value; }
             get { return this.packTotal; }
         }
-
-        public ForwardParameterModel()
-        {
-            // These defaults apply only to the parameterless constructor and to the (address,
-            // data) constructor that chains to it.
-            Timeout = 10000;
-            ContentType = "application/x-www-form-urlencoded";
-        }
-
-        public ForwardParameterModel(string address, string data)
-            : this()
-        {
-            Address = address;
-            Data = data;
-        }
-
-        /// <summary>
-        /// This constructor does not chain to this(). Timeout and ContentType take exactly the
-        /// arguments, so 0 or null is kept as given.
-        /// </summary>
-        public ForwardParameterModel(string address, string data, int timeout, string contentType)
-        {
-            Address = address;
-            Data = data;
-            Timeout = timeout;
-            ContentType = contentType;
-        }
-
-        /// <summary>
-        /// One counter per process, shared by all instances. It starts again at 0 after a restart.
-        /// </summary>
-        private static long _currSeqNo = 0;
         private static Object _currSeqNoLock = new Object();
-        /// <summary>
-        /// The lock stops concurrent callers from reading the same value before it is incremented.
-        /// The post-increment returns the old value, so the first call gives 0, then 1, 2, and so
-        /// on.
-        /// </summary>
-        public static long NewSeqNo()
-        {
-            lock (_currSeqNoLock)
-            {
-                try
-                {
-                    return _currSeqNo++;
-                }
-                catch (Exception)
-                {
-                    _currSeqNo = 1;
-                    return _currSeqNo;
-                }
-            }
-        }
     }
 }

@@ -7,7 +7,7 @@ namespace tordenia.os.CATone
     /// Adds a free-text Result message to ResultData.
     /// </summary>
     [DataContract]
-    public class ForwardResultModel : ResultData
+    public partial class ForwardResultModel : ResultData
     {
         public ForwardResultModel()
         {
@@ -17,11 +17,6 @@ namespace tordenia.os.CATone
         {
             this.Result = result;
         }
-        /// <summary>
-        /// 返回的信息详情
-        /// </summary>
-        [DataMember]
-        public string Result { get; set; }
 
     }
 }

@@ -3,12 +3,7 @@ using System.Runtime.Serialization;
 
 namespace tordenia.os.CATone
 {
-    /// <summary>
-    /// 进场信息
-    /// </summary>
-    [DataContract]
-    [Serializable]
-    public class InInfo
+    public partial class InInfo
     {
         /// <summary>
         /// [Serializable] makes binary and SOAP formatters copy these private fields directly,
@@ -177,77 +172,6 @@ namespace tordenia.os.CATone
         {
             get { return freetime; }
             set { freetime = value; }
-        }
-
-        /// <summary>
-        /// 默认构造函数
-        /// </summary>
-        public InInfo()
-        {
-        }
-
-        /// <summary>
-        /// This is the base of the constructor chain; every overload below sets these six values
-        /// through it before adding its own.
-        /// </summary>
-        public InInfo(int areaId, int cardInId, string cardNo, string licensePlate, DateTime inDate, string bookingNo)
-        {
-            AreaId = areaId;
-            CardInId = cardInId;
-            CardNo = cardNo;
-            LicensePlate = licensePlate;
-            InDate = inDate;
-            BookingNo = bookingNo;
-        }
-
-        /// <summary>
-        /// Only UserId is added here; SourceType, the owner and gate fields, PlateColor and
-        /// FreeTime keep their defaults.
-        /// </summary>
-        public InInfo(int areaId, int cardInId, string cardNo, string licensePlate, DateTime inDate, string bookingNo, int userId)
-            : this(areaId, cardInId, cardNo, licensePlate, inDate, bookingNo)
-        {
-            UserId = userId;
-        }
-
-
-
-        /// <summary>
-        /// This overload sets plate colour and free time but leaves SourceType at 0 and UserName,
-        /// Mobile, GateName, UserNo, GateNo, OpenMode and OpenModeName null.
-        /// </summary>
-        public InInfo(int areaId, int cardInId, string cardNo, string licensePlate, DateTime inDate, string bookingNo, int userId, string plateColor, int freeTime)
-            : this(areaId, cardInId, cardNo, licensePlate, inDate, bookingNo, userId)
-        {
-            PlateColor = plateColor;
-            FreeTime = freeTime;
-        }
-
-
-        /// <summary>
-        /// This branch sets the owner and gate name but not PlateColor or FreeTime, so entries
-        /// built this way carry a null colour and zero free time.
-        /// </summary>
-        public InInfo(int areaId, int cardInId, string cardNo, string licensePlate, DateTime inDate, string bookingNo, int userId, int sourceType, string username, string mobile, string gatename)
-            : this(areaId, cardInId, cardNo, licensePlate, inDate, bookingNo, userId)
-        {
-            SourceType = sourceType;
-            UserName = username;
-            Mobile = mobile;
-            GateName = gatename;
-        }
-
-        /// <summary>
-        /// This chains through the eleven-argument overload, so PlateColor and FreeTime are still
-        /// not set; a caller needing all fields must assign those two afterwards.
-        /// </summary>
-        public InInfo(int areaId, int cardInId, string cardNo, string licensePlate, DateTime inDate, string bookingNo, int userId, int sourceType, string username, string mobile, string gatename, string userNo, string gateNo, string openMode, string openModeName)
-            : this(areaId, cardInId, cardNo, licensePlate, inDate, bookingNo, userId, sourceType, username, mobile, gatename)
-        {
-            UserNo = userNo;
-            GateNo = gateNo;
-            OpenMode = openMode;
-            OpenModeName = openModeName;
         }
     }
 }

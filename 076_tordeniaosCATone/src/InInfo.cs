@@ -8,77 +8,8 @@ namespace tordenia.os.CATone
     /// </summary>
     [Serializable]
     [DataContract]
-    public class InInfo
+    public partial class InInfo
     {
-        /// <summary>
-        /// 场区id
-        /// </summary>
-        [DataMember]
-        public int AreaId { get; set; }
-
-        /// <summary>
-        /// 停车编号
-        /// </summary>
-        public int CardInId { get; set; }
-
-        /// <summary>
-        /// 车卡号码
-        /// </summary>
-        public string CardNo { get; set; }
-
-        /// <summary>
-        /// 车牌号码
-        /// </summary>
-        public string LicensePlate { get; set; }
-
-        /// <summary>
-        /// 入场时间
-        /// </summary>
-        public DateTime InDate { get; set; }
-
-        /// <summary>
-        /// 预约编号
-        /// </summary>
-        public string BookingNo { get; set; }
-
-        /// <summary>
-        /// 用户id
-        /// </summary>
-        public int UserId { get; set; }
-
-        /// <summary>
-        /// 预约类型
-        /// </summary>
-        public int SourceType { get; set; }
-        /// <summary>
-        /// 姓名
-        /// </summary>
-        public string UserName { get; set; }
-        /// <summary>
-        /// 手机号码
-        /// </summary>
-        public string Mobile { get; set; }
-
-        /// <summary>
-        /// 门岗
-        /// </summary>
-        public string GateName { get; set; }
-        //创建用户备案号
-        public string UserNo { get; set; }
-
-        //入场设备相对码
-        public string GateNo { get; set; }
-
-        //开闸方式相对编码
-        public string OpenMode { get; set; }
-
-        //开闸方式
-        public string OpenModeName { get; set; }
-        //车牌颜色相对码
-        public string PlateColor { get; set; }
-
-        //免费时长
-        public int FreeTime { get; set; }
 
         /// <summary>
         /// Properties that no constructor sets keep their defaults, 0 or null.

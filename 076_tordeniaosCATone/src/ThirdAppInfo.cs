@@ -6,7 +6,7 @@ namespace tordenia.os.CATone
     /// Third-party app credentials plus the platform number, endpoint, cached token and product
     /// code used when calling that app.
     /// </summary>
-    public class ThirdAppInfo : AppUserInfo
+    public partial class ThirdAppInfo : AppUserInfo
     {
         public string PlatformNo { get; set; }
         public string Url { get; set; }

@@ -4,16 +4,7 @@ using tordenia.os.Util;
 using System.Net;
 using tordenia.os.CATone.Token;
 using Newtonsoft.Json.Linq;
-using tordenia.os.CATone.Center;
-using tordenia.os.CATone.Mission;
-using tordenia.os.CATone.System;
 using Newtonsoft.Json;
-using tordenia.os.CATone.Manager;
-using tordenia.os.CATone.CAConfig.Exit;
-using tordenia.os.CATone.CAConfig.Inlet;
-using tordenia.os.Park.Common;
-using tordenia.os.Park.DevComm;
-using tordenia.os.CATone.Device;
 using Newtonsoft.Json.Converters;
 
 namespace tordenia.os.CATone

@@ -15,6 +15,8 @@ using tordenia.os.Park.BusinessSet;
 using tordenia.os.Park.TollData;
 using tordenia.os.Park.Car;
 using tordenia.os.CATone.Area;
+using AreaService = tordenia.os.Park.Area.AreaService;
+using AreaDao = tordenia.os.CATone.Area.AreaDao;
 using tordenia.os.CATone.Third.Privoro;
 using tordenia.os.CATone.Invoice.TCIS;
 using tordenia.os.CATone.Invoice.Prisavik;
@@ -26,7 +28,7 @@ namespace tordenia.os.CATone {
     /// All state is static and shared by the whole process. Proxies are cached by park and type,
     /// and area parameters by main-area ID, with backup areas held inside their master.
     /// </summary>
-    public class WSProxyFactory {
+    public partial class WSProxyFactory {
         /// <summary>
         /// 保存已打开的服务：key=WS的url#DTO对象类型的FullName
         /// </summary>
@@ -65,48 +67,6 @@ namespace tordenia.os.CATone {
             }
         }
 
-        #region 中央服务接口：订单处理
-
-        /// <summary>
-        /// 获取订单处理WebService
-        /// </summary>
-        /// <param name="parkId"></param>
-        /// <returns></returns>
-        public static WSProxy.OrderHanddleSoapClient GetOrderHanddleSoap(int parkId) {
-            // Key is the park ID followed directly by the type's full name, e.g. 12 and "A.B" give
-            // "12A.B". So a proxy is cached once per park and service type for the whole process.
-            string key = parkId + typeof(WSProxy.OrderHanddleSoapClient).FullName;
-            WSProxy.OrderHanddleSoapClient ws = _webservices[key] as WSProxy.OrderHanddleSoapClient;
-            if (ws != null) {
-                try {
-                    // Opening a Created channel works. A Faulted one cannot be reopened, so Open
-                    // throws and the catch drops the entry so a fresh proxy is built below.
-                    if (ws.State != CommunicationState.Opened) {
-                        ws.Open();
-                    }
-
-                    return ws;
-                }
-                catch (Exception ex) {
-                    // The removal keeps the Add below from throwing on an existing key when a
-                    // stale proxy is replaced.
-                    _webservices.Remove(key);
-                    Logger.GetRoot().Warn("从已打开服务列表中获取收费标准定义服务失败。", ex);
-                }
-            }
-
-            // An unknown park throws here, so nothing is cached for it.
-            AreaParamsModel areaParams = GetAreaParams(parkId);
-            WSProxy.OrderHanddleSoapClient newWs = new WSProxy.OrderHanddleSoapClient();
-            EndpointAddress ea = CreateEndpointAddress(newWs.Endpoint.Address, areaParams.ServiceUrl);
-            // The default client built above only supplies the configured binding and the address
-            // template; the cached client gets the rewritten address.
-            ws = new WSProxy.OrderHanddleSoapClient(newWs.Endpoint.Binding, ea);
-            _webservices.Add(key, ws);
-
-            return ws;
-        }
-        #endregion
 
         #region 公共服务接口
 
@@ -198,55 +158,9 @@ namespace tordenia.os.CATone {
         public static Acss.Card.CardService GetAcssCardWebService(int parkId) {
             return GetWebService<Acss.Card.CardService>(parkId, "BasicHttpBinding_AcssCardService");
         }
-        #endregion
 
-        #region 具体业务方法
-
-        /// <summary>
-        /// 根据车场ID从缓存中获取WebService代理对象（内部使用！！！）
-        /// </summary>
-        /// <typeparam name="T">泛型类型</typeparam>
-        /// <param name="parkId">车场ID</param>
-        /// <param name="endpointConfigurationName">WebService的终结点配置名称</param>
-        /// <returns></returns>
-        public static T GetWebService<T>(int parkId, string endpointConfigurationName) {
-            string key = parkId + typeof(T).FullName;
-            object ws = _webservices[key];
-            if (ws != null) {
-                // 更新失效的服务代理对象
-                try {
-                    ICommunicationObject comObj = (ICommunicationObject)ws;
-                    if (comObj.State != CommunicationState.Opened) {
-                        comObj.Open();
-                    }
-                    return (T)ws;
-                }
-                catch (Exception ex) {
-                    _webservices.Remove(key);
-                    Logger.GetRoot().Warn("从已打开服务列表中获取服务代理失败。", ex);
-                }
-            }
-
-            AreaParamsModel areaParams = GetAreaParams(parkId);
-            // The name must match a client endpoint in the config file, or ChannelFactory throws.
-            // The address is rewritten before CreateChannel because a channel takes its address
-            // when it is created.
-            ChannelFactory<T> factory = new ChannelFactory<T>(endpointConfigurationName);
-            factory.Endpoint.Address = CreateEndpointAddress(factory.Endpoint.Address, areaParams.ServiceUrl);
-            // A new factory is made per call, so this normally adds the behavior carrying this
-            // area's key and secret. If the endpoint config already attaches an InspectorBehavior,
-            // that one stays and this area's key and secret are not applied.
-            InspectorBehavior ib = factory.Endpoint.Behaviors.Find<InspectorBehavior>();
-            if (ib == null) {
-                factory.Endpoint.Behaviors.Add(new InspectorBehavior(areaParams.AppKey, areaParams.AppSecret));
-            }
-            // Channels from CreateChannel implement ICommunicationObject, which the cast on reuse
-            // relies on.
-            ws = factory.CreateChannel();
-            _webservices.Add(key, ws);
-
-            return (T)ws;
-        }
+#endregion
+#region 具体业务方法
 
         #endregion
 
@@ -549,29 +463,6 @@ namespace tordenia.os.CATone {
             }
         }
 
-        /// <summary>
-        /// 获取计费档组配置列表
-        /// </summary>
-        /// <param name="areaId">场区ID</param>
-        public static List<ChargingConfigModel> GetChargingConfigList(int areaId) {
-            AreaParamsModel areaParams = WSProxyFactory.GetAreaParams(areaId);
-            if (areaParams != null) {
-                return areaParams.ChargingConfigList;
-            }
-            return null;
-        }
-
-        /// <summary>
-        /// 更新计费档组配置列表
-        /// </summary>
-        /// <param name="areaId">场区ID</param>
-        /// <param name="chargingConfigList">计费档组配置列表</param>
-        public static void UpdateChargingConfigList(int areaId, List<ChargingConfigModel> chargingConfigList) {
-            AreaParamsModel areaParams = WSProxyFactory.GetAreaParams(areaId);
-            if (areaParams != null) {
-                areaParams.ChargingConfigList = chargingConfigList;
-            }
-        }
 
 
         #region 广告相关
@@ -1022,23 +913,6 @@ namespace tordenia.os.CATone {
             };
         }
         private static bool _hasRegisterCacheProxy = false;
-
-        /// <summary>
-        /// 创建一个终结点头
-        /// </summary>
-        /// <param name="oldEndpointAddress"></param>
-        /// <param name="newServiceUrl"></param>
-        /// <returns></returns>
-        private static EndpointAddress CreateEndpointAddress(EndpointAddress oldEndpointAddress, string newServiceUrl) {
-            // Every occurrence of the configured base in the endpoint URI is replaced,
-            // case-sensitively, by ServiceUrl. For example, base "X" in "X/Park.svc" with
-            // ServiceUrl "Y" gives "Y/Park.svc". If the base does not occur in the URI, the
-            // address stays as configured.
-            string oldIpPort = Config.Get("system.wsproxy.baseAddress");
-            string newUri = oldEndpointAddress.Uri.OriginalString.Replace(oldIpPort, newServiceUrl);
-            if (string.IsNullOrEmpty(newUri)) throw new NotSupportedException("this url isn`t Null or Empty!");
-            return new EndpointAddress(newUri);
-        }
         #endregion
     }
 }

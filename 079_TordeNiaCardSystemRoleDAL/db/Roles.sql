@@ -73,7 +73,28 @@ CREATE TABLE [dbo].[Park_InData](
 	[ParkCode] [varchar](20) NULL,
 	[CardNo] [varchar](20) NULL,
 	[InDateTime] [datetime] NULL,
-	[InPic] [varchar](260) NULL
+	[InPic] [varchar](260) NULL,
+	[CardInID] bigint NULL,
+	[ThirdBusinessId] varchar(50) NULL,
+	[CardMaterial] smallint NULL,
+	[LicensePlate] varchar(20) NULL,
+	[AreaID] int NULL,
+	[ParkTime] int NULL,
+	[PresentTime] int NULL,
+	[TariffID] int NULL,
+	[Charge] decimal(18,2) NULL,
+	[CounterAct] int NULL,
+	[Amount] decimal(18,2) NULL,
+	[Remark] nvarchar(200) NULL,
+	[Confirmed] bit NULL,
+	[Checked] bit NULL,
+	[HasEdit] bit NULL,
+	[HwPlate] varchar(20) NULL,
+	[CarPlace] varchar(50) NULL,
+	[CarType] int NULL,
+	[PlateColor] varchar(20) NULL,
+	[InTypeID] int NULL,
+	[HasSend] int NULL
 )
 GO
 -- operators and roles, as the logon (checklogon / BLL Pub_Operator.GetModelRoleByName) reads them

@@ -1,4 +1,3 @@
-using tordenia.os.Web;
 using System;
 
 namespace tordenia.CATone.Common

@@ -26,6 +26,13 @@ namespace tordenia.CATone.Common
     using CatSysInfoSetModel = tordenia.CATone.WSModel.CatSysInfoSetModel;
     using ResResult = tordenia.CATone.WSModel.ResResult;
     using SysInfoSetModel = tordenia.CATone.WSModel.SysInfoSetModel;
+    using Config = tordenia.Util.Config;
+    using FileUtil = tordenia.Util.FileUtil;
+    using HttpHelper = tordenia.Util.HttpHelper;
+    using Logger = tordenia.Util.Logger;
+    using ObjectFactory = tordenia.Util.ObjectFactory;
+    using ResultData = tordenia.CATone.WSModel.ResultData;
+    using SysInfoSetService = tordenia.os.CATone.SysInfoSet.SysInfoSetService;
 
     public static class AppUtil
     {
@@ -468,7 +475,7 @@ namespace tordenia.CATone.Common
             {
                 CAToneBerthWebService webService = ObjectFactory.GetWebService<CAToneBerthWebService>();
                 ResResult result = webService.GetBerthMapInfo(areaId, mapNo);
-                if (result.Data != null)
+                if (result.Data2 != null)
                 {
                     return (result.Data as BerthMapInfo);
                 }

@@ -1,6 +1,5 @@
 using System;
 using tordenia.Util;
-using tordenia.CATone.Common.Thread;
 
 namespace tordenia.CATone.Common
 {

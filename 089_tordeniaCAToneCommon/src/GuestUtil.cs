@@ -4,10 +4,12 @@ using tordenia.CATone.WSProxy;
 using tordenia.os.Pub;
 using tordenia.os.Util;
 using tordenia.Util;
+using ResResult = tordenia.CATone.WSModel.ResResult;
 using tordenia.AlipayServices.Msg;
 using tordenia.WXServices.Msg;
 using Newtonsoft.Json;
 using System.Web;
+using ObjectFactory = tordenia.Util.ObjectFactory;
 
 namespace tordenia.CATone.Common
 {

@@ -7,6 +7,11 @@ using tordenia.os.Util;
 using tordenia.Util;
 using tordenia.CATone.WSProxy;
 using tordenia.CATone.WSModel;
+using Config = tordenia.Util.Config;
+using DateUtil = tordenia.Util.DateUtil;
+using Logger = tordenia.Util.Logger;
+using ObjectFactory = tordenia.Util.ObjectFactory;
+using ResResult = tordenia.CATone.WSModel.ResResult;
 
 namespace tordenia.CATone.Common
 {

@@ -5,7 +5,6 @@ using System.Configuration;
 using System.Web;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
-using tordenia.AlipayServices.WapPay;
 using tordenia.Util;
 using Aop.Api;
 using Aop.Api.Response;
@@ -48,7 +47,7 @@ namespace tordenia.AlipayServices
             OrderModel model = result.Data as OrderModel;
             // Only an order still awaiting payment goes on. A missing order or any other status
             // returns code 1 without contacting the payment service.
-            if (model == null || model.Status != OrderStatus.待支付)
+            if (model == null || model.Status != OrderStatus.WaitingPay)
             {
                 return new ResResult(1, "订单已在别处取消");
             }
@@ -154,7 +153,7 @@ namespace tordenia.AlipayServices
                 return result;
             }
             OrderModel model = result.Data as OrderModel;
-            if (model == null || model.Status != OrderStatus.待支付)
+            if (model == null || model.Status != OrderStatus.WaitingPay)
             {
                 return new ResResult(1, "订单已在别处取消");
             }
@@ -420,19 +419,19 @@ namespace tordenia.AlipayServices
             string desc = "";
             switch (chargeType)
             {
-                case ChargeType.临时车:
+                case ChargeType.ParkCharge:
                     desc = "缴停车费";
                     break;
-                case ChargeType.月租车:
+                case ChargeType.MonthlyCharge:
                     desc = "缴月卡费";
                     break;
-                case ChargeType.储值车:
+                case ChargeType.SCardCharge:
                     desc = "储值卡充值";
                     break;
-                case ChargeType.预约:
+                case ChargeType.PropertyCharge:
                     desc = "缴物业费";
                     break;
-                case ChargeType.预约停车:
+                case ChargeType.ParkBookCharge:
                     desc = "缴停车预约费";
                     break;
                 default:

@@ -16,7 +16,8 @@ namespace tordenia.WXServices
             string accessToken = WXAccessTokenManager.GetManager().AccessToken.Token;
             string mediaUrl = string.Format("https://api.weixin.qq.com/cgi-bin/media/get?access_token={0}&media_id={1}", accessToken, mediaId);
 
-            return HttpHelper.DownloadPicture(mediaUrl, savePath, -1);
+            HttpHelper.DownloadPicture(mediaUrl, savePath, -1);
+            return true;
         }
 
         public static string GetMediaBase64(string mediaId, bool refreshToken)

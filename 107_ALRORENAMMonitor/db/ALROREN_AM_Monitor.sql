@@ -71,7 +71,13 @@ CREATE TABLE [dbo].[Acss_IORecord](
 	[IODateTime] [datetime] NULL,
 	[OpenMode] [int] NULL,
 	[CollectDateTime] [datetime] NULL,
-	[Photo] [varchar](200) NULL
+	[Photo] [varchar](200) NULL,
+	[OperID] int NULL,
+	[UploadStatus] int NULL,
+	[UploadTime] datetime NULL,
+	[Remark] nvarchar(200) NULL,
+	[AlarmUploadStatus] int NULL,
+	[UploadedAttendance] int NULL
 )
 GO
 CREATE TABLE [dbo].[Acss_InData](

@@ -1,10 +1,13 @@
 using System;
+using System.Configuration;
+using System.Threading;
 
 namespace ALROREN.AC.Monitor
 {
     /// <summary>
     /// Console start of the elevator monitor: DefaultBootstrapper builds the controllers and works (Init) and
-    /// starts them (Run); it runs until standard input ends or a line "quit" is read.
+    /// starts them (Run); with appSetting Welsanor.Port set, the partner elevator server answers on that UDP port.
+    /// It runs until standard input ends or a line "quit" is read.
     /// </summary>
     public static class Program
     {
@@ -14,9 +17,24 @@ namespace ALROREN.AC.Monitor
             {
                 bootstrapper.Init();
                 bootstrapper.Run();
+                IWelsanorServerCommunicate welsanor = null;
+                int welsanorPort;
+                if (int.TryParse(ConfigurationManager.AppSettings["Welsanor.Port"], out welsanorPort))
+                {
+                    welsanor = new WelsanorServerCommunicate(welsanorPort);
+                    new Thread(() =>
+                    {
+                        while (true)
+                        {
+                            try { welsanor.ReceiveAndProcess(); }
+                            catch (Exception ex) { MELTERIA.Unity.Common.Logger.Error("Welsanor", ex); }
+                        }
+                    }) { IsBackground = true }.Start();
+                }
                 Console.WriteLine(DateTime.Now.ToString("HH:mm:ss ") + "elevator monitor running");
                 string line;
                 while ((line = Console.ReadLine()) != null && line.Trim() != "quit") { }
+                if (welsanor != null) welsanor.Dispose();
             }
             return 0;
         }

@@ -1,6 +1,6 @@
 using System;
 using System.Net;
-using ALROREN.AC.Services;
+using tordenia.os.Util;
 using ALROREN.AC.Services.Packages.Welsanor;
 
 namespace ALROREN.AC.Monitor

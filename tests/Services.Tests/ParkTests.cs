@@ -1,10 +1,19 @@
 using System;
+using tordenia.os.Park.Area;
+using tordenia.os.Park.BlackList;
+using tordenia.os.Park.Deal;
 using tordenia.os.Park.Operator;
+using tordenia.os.Park.Total;
+using tordenia.os.Park.WhiteList;
+using tordenia.os.Util;
 using Xunit;
+using ParkCardBusiness = tordenia.os.Park.Card.CardBusiness;
+using ParkCardService = tordenia.os.Park.Card.CardService;
 
 namespace Services.Tests
 {
-    /// <summary>tordenia.os.Park services (operator sign-in), hosted and called through their contracts.</summary>
+    /// <summary>tordenia.os.Park services (operator sign-in, park cards, black and white lists), hosted and called
+    /// through their contracts, or reached through ObjectFactory where the console reaches them that way.</summary>
     [Collection("Services")]
     public class ParkTests
     {
@@ -23,6 +32,140 @@ namespace Services.Tests
                 Assert.Equal("T2", last.TerminalID);
                 Assert.Equal(new DateTime(2026, 1, 6, 7, 30, 0), last.SignInDate);
                 Assert.Null(svc.Client.GetLastSignInByOperNo("0008"));
+            }
+        }
+
+        [Fact]
+        public void MonthlyCardChargeMovesTheExpiryOfMonthlyCardsOnly()
+        {
+            db.Exec("INSERT INTO Sys_TypeList(SysType, ItemID, ItemValue, LangID) VALUES('FuncCardType', 26, 'Monthly', 1)");
+            db.Exec("INSERT INTO Park_MonthTariff(TariffID, TariffName) VALUES(3, 'Resident')");
+            db.Exec("INSERT INTO Pub_CardInfo(CardNo, CardID, NumNo, CardMaterial, CardStatus, IssueOperID, Remark) VALUES('P0026', 'C26', '0026', 1, 1, 1, '')");
+            db.Exec("INSERT INTO Park_CardInfo(CardNo, ParkCardTypeID, MonthTariff, ExpiryDate) VALUES('P0026', 26, 3, '2026-01-31')");
+            db.Exec("INSERT INTO Pub_CardInfo(CardNo, CardID, NumNo, CardMaterial, CardStatus, IssueOperID, Remark) VALUES('P0006', 'C06', '0006', 1, 1, 1, '')");
+            db.Exec("INSERT INTO Park_CardInfo(CardNo, ParkCardTypeID, ExpiryDate) VALUES('P0006', 6, '2026-01-31')");
+            using (var svc = db.Host<ParkCardService, ParkCardBusiness>())
+            {
+                var paidUntil = new DateTime(2026, 2, 28, 23, 59, 59);
+                Assert.True(svc.Client.UpdateParkCardInfo(paidUntil, "P0026"));
+                Assert.False(svc.Client.UpdateParkCardInfo(paidUntil, "P0006"));
+
+                var monthly = svc.Client.GetCard("P0026");
+                Assert.Equal("Monthly", monthly.ParkCardType);
+                Assert.Equal("Resident", monthly.MonthTariff);
+                Assert.Equal(paidUntil, monthly.ExpiryDate);
+                Assert.Equal(new DateTime(2026, 1, 31), svc.Client.GetCard("P0006").ExpiryDate);
+            }
+        }
+
+        [Fact]
+        public void PlatesAreListedAndUnlistedOnTheBlackAndWhiteLists()
+        {
+            // the console's list download handler reaches the list DAOs through ObjectFactory
+            BlackListDao black = ObjectFactory.GetDao<BlackListDao>();
+            WhiteListDao white = ObjectFactory.GetDao<WhiteListDao>();
+            Assert.Equal(1, black.AddBlackList(new BlackListModel { carNo = "B12345", custCode = "C1", propertyCode = "P1", blackDescription = "unpaid", carType = 1, carNoColor = 2, carColor = 3, carMaker = 4, carMakerType = "sedan", certificateId = "X" }));
+            Assert.Equal(1, white.AddWhiteList(new WhiteListModel { carNo = "W67890", whiteDescription = "visitor", visitor = "Wang", visitTypeId = 1, startTime = 1767225600000, endTime = 1767312000000, isFree = 1, carType = 1, carNoColor = 2, carColor = 3, carMaker = 4, carMakerType = "van", certificateId = "Y" }));
+
+            var blackEntry = Assert.Single(black.GetBlackModelByLicensePlate("B12345"));
+            Assert.Equal("unpaid", blackEntry.blackDescription);
+            Assert.Empty(black.GetBlackModelByLicensePlate("W67890"));
+            var whiteEntry = Assert.Single(white.GetWhiteListModelByLicensePlate("W67890"));
+            Assert.Equal(1767312000000, whiteEntry.endTime);
+            Assert.Equal(1, whiteEntry.isFree);
+
+            Assert.Equal(1, black.DeleteBlackList("B12345"));
+            Assert.Equal(1, white.DeleteWhiteList("W67890"));
+            Assert.Empty(black.GetBlackModelByLicensePlate("B12345"));
+            Assert.Empty(white.GetWhiteListModelByLicensePlate("W67890"));
+        }
+
+        [Fact]
+        public void DayBriefSumsTheDaysExitChargesByPayType()
+        {
+            const string detail = "INSERT INTO Park_InOutDataDetail(CardNo, InDateTime, OutDateTime, Charge, Amount, Discount, DiscountMoney, IsFree, PayType) VALUES";
+            db.Exec(detail + "('D1', '2026-03-01 08:00', '2026-03-01 09:00', 10, 10, 0, 0, 0, 2)");
+            db.Exec(detail + "('D2', '2026-03-01 08:30', '2026-03-01 11:00', 15, 12, 3, 3, 0, 7)");
+            db.Exec(detail + "('D3', '2026-02-28 20:00', '2026-03-01 07:00', 8, 0, 0, 0, 1, 2)");
+            db.Exec(detail + "('D4', '2026-03-02 08:00', '2026-03-02 09:00', 50, 50, 0, 0, 0, 5)");
+            db.Exec("INSERT INTO Park_InData(AutoID, CardNo, InDateTime) VALUES(1, 'D5', '2026-03-01 18:00')");
+            using (var svc = db.Host<TotalService, TotalBusiness>())
+            {
+                var brief = svc.Client.DayBriefQuery(new DateTime(2026, 3, 1), new DateTime(2026, 3, 1, 23, 59, 59));
+                Assert.Equal("2026-03-01", brief.stat_date);
+                Assert.Equal(3, brief.OutCount);
+                Assert.Equal(3, brief.InCount);
+                Assert.Equal(22m, brief.Total);
+                Assert.Equal(10m, brief.cash);
+                Assert.Equal(12m, brief.MobileWXAmount);
+                Assert.Equal(0m, brief.MobileAlipayAmount);
+                Assert.Equal(3m, brief.Discount);
+                Assert.Equal(8m, brief.FreeAmount);
+            }
+        }
+
+        [Fact]
+        public void FreeSpacesAtAPastMomentLeaveOutTheCarsThenInAndTheBookingsNotYetIn()
+        {
+            db.Exec("INSERT INTO Park_AreaParams(AreaID, AreaNo, Total, Reserve) VALUES(1, 'A', 50, 5)");
+            db.Exec("INSERT INTO Park_AreaParams(AreaID, AreaNo, Total, Reserve) VALUES(2, 'B', 50, 5)");
+            db.Exec("INSERT INTO Park_CardInfo(CardNo, ParkCardTypeID, Reserved) VALUES('S-M1', 26, 0)");
+            // still in: a temporary car and an unreserved monthly car
+            db.Exec("INSERT INTO Park_InData(AutoID, CardNo, InDateTime) VALUES(11, 'S-T1', '2026-01-10 10:00')");
+            db.Exec("INSERT INTO Park_InData(AutoID, CardNo, InDateTime) VALUES(12, 'S-M1', '2026-01-10 09:00')");
+            db.Exec("INSERT INTO Park_InDataDetail(CardInID, CardNo, InDateTime, InLicensePlate) VALUES(11, 'S-T1', '2026-01-10 10:00', 'P-T1')");
+            // out since: one was in at noon, one had left by then
+            db.Exec("INSERT INTO Park_InOutDataDetail(CardNo, InDateTime, OutDateTime, InLicensePlate) VALUES('S-T2', '2026-01-10 11:00', '2026-01-10 13:00', 'P-T2')");
+            db.Exec("INSERT INTO Park_InOutDataDetail(CardNo, InDateTime, OutDateTime, InLicensePlate) VALUES('S-T3', '2026-01-10 08:00', '2026-01-10 11:30', 'P-T3')");
+            // bookings running at noon: one not yet in, one whose car was in
+            db.Exec("INSERT INTO Park_BookingOrder(OrderNo, Credential, StartTime, EndTime, Status) VALUES('BK1', 'P-B1', '2026-01-10 11:00', '2026-01-10 14:00', 1)");
+            db.Exec("INSERT INTO Park_BookingOrder(OrderNo, Credential, StartTime, EndTime, Status) VALUES('BK2', 'P-T2', '2026-01-10 11:00', '2026-01-10 14:00', 1)");
+
+            AreaService areas = ObjectFactory.GetService<AreaService>();
+            var spaces = areas.GetSpecificTimeSpaces(new DateTime(2026, 1, 10, 12, 0, 0));
+            Assert.Equal(100, spaces.Total);
+            Assert.Equal(10, spaces.Reserve);
+            Assert.Equal(2, spaces.TempUsed);
+            Assert.Equal(1, spaces.BookingNotInPark);
+            Assert.False(spaces.MCardReserveChecked);
+            Assert.Equal(1, spaces.MCardWithoutReservePropInPark);
+            Assert.Equal(86, spaces.Available);
+        }
+
+        [Fact]
+        public void StoredValueRechargeIsRecordedAndTheBalanceReadInCents()
+        {
+            db.Exec("INSERT INTO Park_RechargeBalance(CardNo, Balance) VALUES('S0777', 112.50)");
+            using (var svc = db.Host<DealService, DealBusiness>())
+            {
+                Assert.Equal(1, svc.Client.Recharge(new RechargeModel
+                {
+                    CardNo = "S0777", RechargeDate = new DateTime(2026, 5, 1, 9, 0, 0), BuildMoney = 100m, PresentMoney = 10m, ActualMoney = 100m,
+                    BeforeMoney = 2.5m, AfterMoney = 112.5m, Charger = 7, ChargeWorkStationNo = "WS1", RechargeMemo = "counter", BuildType = 2, Source = "1", PaymentType = 2
+                }));
+                Assert.Equal(11250, svc.Client.GetRechargeBalanceByCardNo("S0777"));
+                Assert.Equal(0, svc.Client.GetRechargeBalanceByCardNo("S0000"));
+            }
+            Assert.Equal(112.5, Convert.ToDouble(db.Scalar("SELECT AfterMoney FROM Park_Recharge WHERE CardNo='S0777'")));
+        }
+
+        [Fact]
+        public void ShiftHandOversAreListedUntilMarkedUploaded()
+        {
+            db.Exec("INSERT INTO Pub_Operator(OperName, OperNo) VALUES('Zhao', '0031')");
+            long operId = Convert.ToInt64(db.Scalar("SELECT OperID FROM Pub_Operator WHERE OperNo='0031'"));
+            db.Exec("INSERT INTO Park_ExchangeWorkMaster(ExchangeDate, OperID) VALUES('2026-06-01 08:00', " + operId + ")");
+            db.Exec("INSERT INTO Park_ExchangeWorkMaster(ExchangeDate, OperID, UploadStatus) VALUES('2026-06-01 20:00', " + operId + ", 0)");
+            using (var svc = db.Host<OperatorService, OperatorBusiness>())
+            {
+                var pending = svc.Client.GetHandOver(0);
+                Assert.Equal(2, pending.Count);
+                Assert.All(pending, h => Assert.Equal("Zhao", h.OperName));
+                var morning = Assert.Single(pending, h => h.ExchangeDate == new DateTime(2026, 6, 1, 8, 0, 0));
+
+                Assert.True(svc.Client.UpdateHandOverStatus(morning.ExchangeWorkId));
+                Assert.Equal(new DateTime(2026, 6, 1, 20, 0, 0), Assert.Single(svc.Client.GetHandOver(10)).ExchangeDate);
+                Assert.False(svc.Client.UpdateHandOverStatus(999));
             }
         }
     }

@@ -1,8 +1,12 @@
 using System;
 using tordenia.os.Pub.Dept;
+using PubCardBusiness = tordenia.os.Pub.Card.CardBusiness;
+using PubCardService = tordenia.os.Pub.Card.CardService;
 using tordenia.os.Pub.Device;
+using tordenia.os.Pub.Guest;
 using tordenia.os.Pub.SysInfoSet;
 using tordenia.os.Pub.User;
+using tordenia.os.Util;
 using Xunit;
 
 namespace Services.Tests
@@ -65,6 +69,39 @@ namespace Services.Tests
                 Assert.Contains(svc.Client.GetDeptList(new DeptConditionModel { PDeptID = head }), c => c.DeptName == "Workshop");
                 Assert.Null(svc.Client.GetDept(head + 1000));
             }
+        }
+
+        [Fact]
+        public void LoggedOutCardIsMarkedCancelledAndTheOperationLogged()
+        {
+            db.Exec("INSERT INTO Pub_CardInfo(CardNo, CardID, NumNo, CardMaterial, CardStatus, IssueOperID, Remark) VALUES('U0042', 'E42', '0042', 1, 1, 1, '')");
+            using (var svc = db.Host<PubCardService, PubCardBusiness>())
+            {
+                Assert.Equal(1, svc.Client.GetCard("U0042").Status);
+                Assert.Equal(0, svc.Client.LogoutCard("U0042").ErrCode);
+                Assert.Equal(6, svc.Client.GetCard("U0042").Status);
+            }
+            Assert.Equal(3L, Convert.ToInt64(db.Scalar("SELECT CardOperType FROM Pub_CardOperate WHERE CardNo='U0042'")));
+        }
+            [Fact]
+        public void AVisitorsApplicationIsSavedAnsweredAndUploadedOnce()
+        {
+            // the console's visitor audit hands on the visitor and the application, then the answer under the same OtherID
+            GuestService guests = ObjectFactory.GetService<GuestService>();
+            Assert.True(guests.SaveGuestData(new GuestInfoModel { OtherID = "V-77", UserName = "Visitor Qian", Mobile = "13800000077", LicensePlate = "V7701", Remark = "supplier" },
+                new GuestOrderModel { OrderNo = "202605010001", ApplyDate = new DateTime(2026, 5, 1, 9, 0, 0), InvaliDate = new DateTime(2026, 5, 1, 18, 0, 0), ApplyCausation = "meeting" }));
+            var fresh = Assert.Single(guests.GetNewGuestInfoByNum(10), g => g.OtherID == "V-77");
+            Assert.Equal("Visitor Qian", fresh.UserName);
+            Assert.Equal("V7701", fresh.LicensePlate);
+            Assert.Equal(0L, Convert.ToInt64(db.Scalar("SELECT IsEnable FROM Pub_ExamineUser WHERE OtherID = 'V-77'")));
+
+            Assert.True(guests.SaveGuestData(new GuestInfoModel { OtherID = "V-77", IsEnable = 1 },
+                new GuestOrderModel { InvaliDate = new DateTime(2026, 5, 1, 20, 0, 0), CallBackState = 1 }));
+            Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT IsEnable FROM Pub_ExamineUser WHERE OtherID = 'V-77'")));
+            Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT CallBackState FROM Pub_ExamineOrder WHERE AudioNo = '202605010001'")));
+
+            Assert.Equal(0, guests.UpdateGuestInfoUploadStatus(fresh.AutoID, 1).ErrCode);
+            Assert.DoesNotContain(guests.GetNewGuestInfoByNum(10), g => g.OtherID == "V-77");
         }
     }
 }

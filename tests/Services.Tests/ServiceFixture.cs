@@ -6,6 +6,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
+using Tests.Shared;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -13,15 +14,14 @@ using Xunit;
 namespace Services.Tests
 {
     /// <summary>
-    /// Starts stubs/SqlServer (the SQL Server stand-in) on a free 127.0.0.1 port with the schema scripts the
+    /// Starts stubs/SqlServer (the SQL Server stand-in, through the shared SqlServerStandIn) with the schema scripts the
     /// tordenia.os service libraries read and write, points db.connection.string.sqlserver at it, and hosts
     /// services the way the console does (ServiceHost, basicHttpBinding) on 127.0.0.1.
     /// </summary>
     public class ServiceFixture : IDisposable
     {
-        static readonly string[] SchemaDirs = { "005_tordeniaosPark", "006_tordeniaosPub", "046_tordeniaosGate", "101_tordeniaosAcss", "015_MELTERIADAL", "079_TordeNiaCardSystemRoleDAL", "085_ALRORENPub" };
-        readonly Process server;
-        readonly string dataDir;
+        static readonly string[] SchemaDirs = { "005_tordeniaosPark/db", "006_tordeniaosPub/db", "046_tordeniaosGate/db", "101_tordeniaosAcss/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "085_ALRORENPub/db", "050_PELVOTODAL/db", "020_NORLALIXDAL/db", "107_ALRORENAMMonitor/db" };
+        readonly SqlServerStandIn server;
         public string ConnectionString { get; }
 
         // hosts stay open until the run ends, as the console keeps them
@@ -30,32 +30,10 @@ namespace Services.Tests
 
         public ServiceFixture()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "Directory.Build.props")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            string dll = Path.Combine(root, "stubs", "SqlServer", "bin", "SqlServer.dll");
-            if (!File.Exists(dll))
-                using (var build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + Path.Combine(root, "stubs", "SqlServer", "SqlServer.csproj") + "\" -v q") { UseShellExecute = false }))
-                    build.WaitForExit();
-            int port = FreePort();
-            dataDir = Path.Combine(Path.GetTempPath(), "services-tests-sql-" + Guid.NewGuid().ToString("N"));
-            string schemas = "";
-            foreach (var d in SchemaDirs)
-                if (Directory.Exists(Path.Combine(root, d, "db")))
-                    schemas += " --schema \"" + Path.Combine(root, d, "db") + "\"";
-            server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + port + " --data \"" + dataDir + "\" --fresh --exit-with-stdin" + schemas)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardInput = true,
-            });
-            string line = server.StandardOutput.ReadLine();
-            if (line == null || !line.Contains("listening"))
-                throw new InvalidOperationException("SQL Server stand-in did not start: " + line);
-            // keep reading what it writes, so that it never blocks on a full pipe
-            var output = server.StandardOutput;
-            new System.Threading.Thread(() => { try { while (output.ReadLine() != null) { } } catch (IOException) { } }) { IsBackground = true }.Start();
-            ConnectionString = "Data Source=127.0.0.1," + port + ";Initial Catalog=Park;User ID=sa;Password=x;Connect Timeout=15";
+            server = new SqlServerStandIn("Park", SchemaDirs);
+            // no connection joins an ambient transaction (Mono can leave one on the test thread, and the stand-in has no DTC);
+            // the code's own BeginTransaction/Commit are unaffected
+            ConnectionString = server.ConnectionString + ";Enlist=false";
             SetAppSetting("db.connection.string.sqlserver", ConnectionString);
         }
 
@@ -148,9 +126,7 @@ namespace Services.Tests
         public void Dispose()
         {
             foreach (var close in hosts) close();
-            SqlConnection.ClearAllPools();
-            try { if (!server.HasExited) server.Kill(); server.WaitForExit(5000); } catch (InvalidOperationException) { }
-            try { Directory.Delete(dataDir, true); } catch (IOException) { }
+            server.Dispose();
         }
     }
 

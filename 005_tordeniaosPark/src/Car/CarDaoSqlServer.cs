@@ -207,6 +207,79 @@ namespace tordenia.os.Park.Car
             return GetPhoto("WHERE LicensePlateNo=@LicensePlateNo", "@LicensePlateNo", licensePlate);
         }
 
+        private object Scalar(string sql, params object[] nameValues)
+        {
+            DBAccessor.CreateParameters(nameValues.Length / 2);
+            for (int i = 0; i < nameValues.Length / 2; i++)
+            {
+                DBAccessor.AddParameters(i, (string)nameValues[2 * i], nameValues[2 * i + 1] ?? DBNull.Value);
+            }
+            object obj = DBAccessor.ExecuteScalar(sql);
+            DBAccessor.ClearParameters();
+            return obj;
+        }
+
+        private static string Text(object value)
+        {
+            return value == null || DBNull.Value == value ? string.Empty : Convert.ToString(value);
+        }
+
+        /// <summary>
+        /// 入场岗亭编号: the entry controller of the plate's current entry (Park_InData and its detail row)
+        /// </summary>
+        public string GetInControllerNo(string carNumber)
+        {
+            return Text(Scalar("SELECT TOP 1 b.InControllerNo FROM Park_InData a INNER JOIN Park_InDataDetail b ON a.CardInID=b.CardInID "
+                + "WHERE a.LicensePlate=@LicensePlate ORDER BY a.InDateTime DESC", "@LicensePlate", carNumber));
+        }
+
+        /// <summary>
+        /// 离场岗亭编号: the column type names ("InControllerNo" or "OutControllerNo") of the plate's last exit record
+        /// </summary>
+        public string GetOutControllerNo(string carNumber, string type)
+        {
+            if (type != "InControllerNo" && type != "OutControllerNo")
+                throw new ArgumentOutOfRangeException("type");
+            return Text(Scalar("SELECT TOP 1 " + type + " FROM Park_InOutDataDetail WHERE OutLicensePlate=@LicensePlate ORDER BY OutDateTime DESC",
+                "@LicensePlate", carNumber));
+        }
+
+        public string GetPlateColor(string carNumber)
+        {
+            return Text(Scalar("SELECT TOP 1 PlateColor FROM Park_InData WHERE LicensePlate=@LicensePlate ORDER BY InDateTime DESC", "@LicensePlate", carNumber));
+        }
+
+        public string GetCarType(string carNumber)
+        {
+            return Text(Scalar("SELECT TOP 1 CarType FROM Park_InData WHERE LicensePlate=@LicensePlate ORDER BY InDateTime DESC", "@LicensePlate", carNumber));
+        }
+
+        /// <summary>
+        /// "1" when the plate has a booking whose time span holds now (Park_BookingOrder, Credential is the plate), else "0"
+        /// </summary>
+        public string IsBookingCar(string carNumber)
+        {
+            object count = Scalar("SELECT COUNT(0) FROM Park_BookingOrder WHERE Credential=@LicensePlate AND StartTime<=GETDATE() AND GETDATE()<=EndTime",
+                "@LicensePlate", carNumber);
+            return Convert.ToInt32(count) > 0 ? "1" : "0";
+        }
+
+        /// <summary>
+        /// 实收金额: the amounts charged at the exits between start and end
+        /// </summary>
+        public double GetSsMoney(DateTime start, DateTime end)
+        {
+            object sum = Scalar("SELECT SUM(Amount) FROM Park_InOutDataDetail WHERE OutDateTime BETWEEN @Start AND @End", "@Start", start, "@End", end);
+            return sum == null || DBNull.Value == sum ? 0 : Convert.ToDouble(sum);
+        }
+
+        public long GetParkTimeByPlateNo(string plateNo, long cardInOutId)
+        {
+            object parkTime = Scalar("SELECT TOP 1 ParkTime FROM Park_InOutData WHERE LicensePlate=@LicensePlate AND CardInOutID=@CardInOutID",
+                "@LicensePlate", plateNo, "@CardInOutID", cardInOutId);
+            return parkTime == null || DBNull.Value == parkTime ? 0 : Convert.ToInt64(parkTime);
+        }
+
         private static NotSupportedException Unsupported(string member)
         {
             return new NotSupportedException("CarDaoSqlServer." + member + ": the table it reads is named by no code in the suite");
@@ -214,16 +287,11 @@ namespace tordenia.os.Park.Car
 
         public List<CarModel> GetCarListByTask(MQCommandGetTaskModel task, int count, DateTime? startDate, DateTime? endDate, bool? hasCarDot) => throw Unsupported("GetCarListByTask");
         public List<CarModel> GetCarListByIds(MQCommandGetTaskModel task, List<string> recordIds) => throw Unsupported("GetCarListByIds");
-        public string GetInControllerNo(string carNumber) => throw Unsupported("GetInControllerNo");
-        public string GetOutControllerNo(string carNumber, string type) => throw Unsupported("GetOutControllerNo");
         public bool UpdatCarDotUploadStatus(int carId, int status) => throw Unsupported("UpdatCarDotUploadStatus");
         public string GetAeceivable(string carNumber) => throw Unsupported("GetAeceivable");
-        public string GetPlateColor(string carNumber) => throw Unsupported("GetPlateColor");
         public string GetDiscount(string carNumber) => throw Unsupported("GetDiscount");
         public string GetAmount(string carNumber) => throw Unsupported("GetAmount");
         public string GetIsFree(string carNumber) => throw Unsupported("GetIsFree");
-        public string GetCarType(string carNumber) => throw Unsupported("GetCarType");
-        public string IsBookingCar(string carNumber) => throw Unsupported("IsBookingCar");
         public FreeCarModel GetFreeCarByCardNo(string cardNo) => throw Unsupported("GetFreeCarByCardNo");
         public FreeCarModel GetFreeCarByLicensePlate(string licensePlate) => throw Unsupported("GetFreeCarByLicensePlate");
         public List<FreeCarModel> GetFreeCarList(FreeCarConditionModel condition) => throw Unsupported("GetFreeCarList");
@@ -289,7 +357,5 @@ namespace tordenia.os.Park.Car
         public DataTable GetCaltavioPicFile(int type) => throw Unsupported("GetCaltavioPicFile");
         public int UpdatePicFileStatus(int type, string cardId) => throw Unsupported("UpdatePicFileStatus");
         public bool IsMonthCar(string licensePlate) => throw Unsupported("IsMonthCar");
-        public double GetSsMoney(DateTime start, DateTime end) => throw Unsupported("GetSsMoney");
-        public long GetParkTimeByPlateNo(string plateNo, long cardInOutId) => throw Unsupported("GetParkTimeByPlateNo");
     }
 }

@@ -16,7 +16,7 @@ namespace tordenia.os.Park.Invoice
             // LIMIT takes offset then row count, so RowIndex 20 with MaxRowCount 10 returns rows
             // 21 to 30 in UpdateTime order.
             string sql = string.Format("{0} {1} ORDER BY a.UpdateTime DESC limit {2},{3}", SQL_GET, condClause, queryFormat.RowIndex, queryFormat.MaxRowCount);
-            return DBAccessor.QueryWithFormat<EInvoiceModel>(countSql, sql, this);
+            return DBAccessor.QueryWithFormat<EInvoiceModel>(countSql, sql, this, null);
         }
     }
 }

@@ -234,6 +234,16 @@ namespace tordenia.os.Park.Invoice
             }
         }
 
+        public EInvoiceModel GetEInvoiceByEInvoiceNumber(int areaId, string einvoiceNumber)
+        {
+            DBAccessor.CreateParameters(2);
+            DBAccessor.AddParameters(0, "@AreaID", areaId);
+            DBAccessor.AddParameters(1, "@EInvoiceNumber", einvoiceNumber ?? "");
+            List<EInvoiceModel> einvoices = DBAccessor.Query<EInvoiceModel>(SQL_GET + " WHERE a.AreaID = @AreaID AND a.EInvoiceNumber = @EInvoiceNumber", this);
+            DBAccessor.ClearParameters();
+            return (einvoices == null || einvoices.Count == 0) ? null : einvoices[0];
+        }
+
         public virtual DBQueryResult<EInvoiceModel> GetEInvoiceList(EInvoiceModel condition, DBQueryFormat queryFormat)
         {
             #region Sql

@@ -708,6 +708,21 @@ namespace tordenia.os.Park.Order
                     {1} WHERE a.workStationNo = '{2}' AND a.Status = {3} AND (a.ChargeType={4} or a.ChargeType = {5}) ORDER BY a.Trade_Time DESC,a.orderNo DESC", SQL_GET_SIMPLE, SQL_GET_SIMPLE_HISTORY, GetFieldValueSql(workStationNo), OrderStatus.OrderPaycomplete.ToString("D"), ChargeType.MCardCharge.ToString("D"), ChargeType.MCardQuery.ToString("D")), new SimpleOrderDBResultSetProcessor());
         }
 
+        /// <summary>
+        /// 探针用S卡(储值卡)订单列表
+        /// </summary>
+        public List<SimpleOrderModel> GetSimpleSCardOrderList(string workStationNo)
+        {
+            DBAccessor.CreateParameters(1);
+            DBAccessor.AddParameters(0, "@WorkStationNo", workStationNo ?? "");
+            List<SimpleOrderModel> list = DBAccessor.Query<SimpleOrderModel>(string.Format(@"
+                    {0} WHERE a.workStationNo = @WorkStationNo AND a.Status = {2} AND a.ChargeType={3}
+                    UNION ALL
+                    {1} WHERE a.workStationNo = @WorkStationNo AND a.Status = {2} AND a.ChargeType={3} ORDER BY a.Trade_Time DESC,a.orderNo DESC", SQL_GET_SIMPLE, SQL_GET_SIMPLE_HISTORY, OrderStatus.OrderPaycomplete.ToString("D"), ChargeType.SCardCharge.ToString("D")), new SimpleOrderDBResultSetProcessor());
+            DBAccessor.ClearParameters();
+            return list;
+        }
+
         public List<SimpleOrderModel> GetSimpleOrderList(PayType payType, string workStationNo)
         {
             return DBAccessor.Query<SimpleOrderModel>(string.Format(@"
@@ -1578,6 +1593,44 @@ WHERE billID = '{1}' "
         /// 根据支付编号、车牌号、入场时间和停车场编码获取当前小车代缴金额订单
         /// </summary>
         /// <returns></returns>
+        /// <summary>
+        /// 根据辖区ID和停车场订单号，查询当前订单
+        /// </summary>
+        public OrderModel GetCurrOrder(int areaId, string orderNo)
+        {
+            return GetOrderFrom(SQL_GET, areaId, orderNo);
+        }
+
+        /// <summary>
+        /// 根据辖区ID和停车场订单号，查询历史订单
+        /// </summary>
+        public OrderModel GetHistoryOrder(int areaId, string orderNo)
+        {
+            return GetOrderFrom(SQL_GET_HISTORY, areaId, orderNo);
+        }
+
+        private OrderModel GetOrderFrom(string sqlGet, int areaId, string orderNo)
+        {
+            DBAccessor.CreateParameters(2);
+            DBAccessor.AddParameters(0, "@OrderNo", orderNo ?? "");
+            DBAccessor.AddParameters(1, "@AreaID", areaId);
+            List<OrderModel> list = DBAccessor.Query<OrderModel>(sqlGet + " WHERE a.OrderNo = @OrderNo AND a.AreaID = @AreaID", this);
+            DBAccessor.ClearParameters();
+            return (list != null && list.Count != 0) ? list[0] : null;
+        }
+
+        /// <summary>
+        /// 判断交易流水号是否存在(当前和历史订单)
+        /// </summary>
+        public bool ExistsTradeNo(string tradeNo)
+        {
+            DBAccessor.CreateParameters(1);
+            DBAccessor.AddParameters(0, "@TradeNo", tradeNo ?? "");
+            object resultVal = DBAccessor.ExecuteScalar("SELECT (SELECT COUNT(1) FROM Pay_Order WHERE Trade_No = @TradeNo) + (SELECT COUNT(1) FROM Pay_OrderHistory WHERE Trade_No = @TradeNo)");
+            DBAccessor.ClearParameters();
+            return resultVal != null && DBNull.Value != resultVal && Convert.ToInt32(resultVal) > 0;
+        }
+
         public OrderModel GetCurrDispaidOrder(int payType, string licensePlate, long cardInId, string workstationNo)
         {
             // The most recently created matching current order is returned.

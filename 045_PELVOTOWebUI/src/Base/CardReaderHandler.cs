@@ -6,9 +6,7 @@ using PELVOTO.Parameters;
 using TordeNia.CardSystem.Server.Dog;
 using TordeNia.Common.Data;
 using ALROREN.Center.Comm;
-using TordeNia.CardSystem.Server.Json;
 using TordeNia.Common.Extensions;
-using TordeNia.Common.Json;
 using PELVOTO.Business;
 using TordeNia.Common.Localization;
 

@@ -5,8 +5,6 @@ using System.Web;
 using ALROREN.Report.Providers;
 using ALROREN.Report.Models;
 using TordeNia.Web.Handlers;
-using TordeNia.DataAccess;
-using ALROREN.Report.Core;
 using TordeNia.Common.Localization;
 
 namespace PELVOTO.WebUI.Base

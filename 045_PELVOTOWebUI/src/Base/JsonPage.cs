@@ -8,6 +8,7 @@ using PELVOTO.Entity;
 using System.Linq;
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem.Role.WebUI;
+using TordeNia.CardSystem.Report;
 
 namespace PELVOTO.WebUI.Base
 {

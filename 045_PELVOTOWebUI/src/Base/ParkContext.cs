@@ -5,8 +5,6 @@ using TordeNia.CardSystem.Role.WebUI;
 using TordeNia.Common.Data;
 using System.Configuration;
 using System.Data.SqlClient;
-using PELVOTO.Context;
-using PELVOTO.DbLog;
 
 namespace PELVOTO.WebUI.Base
 {

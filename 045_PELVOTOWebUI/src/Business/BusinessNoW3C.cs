@@ -6,7 +6,6 @@ using TordeNia.CardSystem.Function.Utils;
 using TordeNia.CardSystem.Server;
 using PELVOTO.BLL;
 using PELVOTO.Entity;
-using TordeNia.Common.Web;
 namespace PELVOTO.WebUI.Business
 {
     public class BusinessNoW3C : MasterPage

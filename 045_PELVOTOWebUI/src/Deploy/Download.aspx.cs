@@ -1,5 +1,4 @@
 using PELVOTO.BLL;
-using PELVOTO.WebUI.Common;
 using System;
 using System.Web;
 using System.Web.UI;

@@ -5,15 +5,11 @@ using TordeNia.Common;
 using ALROREN.Report.Providers;
 using ALROREN.Report.Models;
 using TordeNia.Common.Extensions;
-using PELVOTO.BLL.LogOper;
-using PELVOTO.BLL.Common;
 using PELVOTO.Common;
-using TordeNia.Common.Portal.Entities;
 using PELVOTO.WebUI.Base;
 using PELVOTO.WebUI.Report;
 using TordeNia.Common.Localization;
 using TordeNia.Web.Result;
-using PELVOTO.BLL.ParamSetting;
 namespace PELVOTO.WebUI.Monitor
 {
     public class service : DefaultService

@@ -1,7 +1,6 @@
 using PELVOTO.Entity;
 using PELVOTO.WebUI.Reports.ParkExchange;
 using TordeNia.CardSystem.Function;
-using TordeNia.CardSystem.Role.WebUI.Handlers;
 using TordeNia.Web.BasePages;
 using System;
 using System.Collections;

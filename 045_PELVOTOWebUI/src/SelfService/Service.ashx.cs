@@ -16,6 +16,7 @@ using System.Text;
 using System.Net;
 using System.Net.Sockets;
 using System.Drawing.Imaging;
+using Utils = TordeNia.CardSystem.Function.Utils;
 
 namespace PELVOTO.WebUI.SelfService
 {
@@ -101,7 +102,7 @@ WHERE SysType = 'SelfService_default' ", data.Replace("'","''"));
             {
                 return new JsonResult()
                 {
-                    Data = new co<bool, string>(false,"恢复默认配置值失败")
+                    Data = new TordeNia.Common.KeyValue<bool, string>(false,"恢复默认配置值失败")
                 };
             }
             else
@@ -113,7 +114,7 @@ WHERE SysType = 'SelfService_default' ", data.Replace("'","''"));
 
                 return new JsonResult()
                 {
-                    Data = new co<bool, string>(true, "恢复默认配置值成功")
+                    Data = new TordeNia.Common.KeyValue<bool, string>(true, "恢复默认配置值成功")
                 };
             }
         }
@@ -123,7 +124,7 @@ WHERE SysType = 'SelfService_default' ", data.Replace("'","''"));
         {
             JsonResult result = new JsonResult()
             {
-                Data = new co<bool, string>(true, "保存成功")
+                Data = new TordeNia.Common.KeyValue<bool, string>(true, "保存成功")
             };
             try
             {
@@ -154,7 +155,7 @@ WHERE SysType = 'SelfService_default' ", data.Replace("'","''"));
             {
                 result = new JsonResult()
                 {
-                    Data = new co<bool, string>(true, "保存失败." + ex.Message)
+                    Data = new TordeNia.Common.KeyValue<bool, string>(true, "保存失败." + ex.Message)
                 };
             }
 
@@ -169,7 +170,7 @@ WHERE SysType = 'SelfService_default' ", data.Replace("'","''"));
         {
             JsonResult result = new JsonResult()
             {
-                Data = new co<bool, string>(true, "升级通知下发成功")
+                Data = new TordeNia.Common.KeyValue<bool, string>(true, "升级通知下发成功")
             };
             try
             {
@@ -189,7 +190,7 @@ WHERE SysType = 'SelfService_default' ", data.Replace("'","''"));
             {
                 result = new JsonResult()
                 {
-                    Data = new co<bool, string>(true, "升级通知下发失败." + ex.Message)
+                    Data = new TordeNia.Common.KeyValue<bool, string>(true, "升级通知下发失败." + ex.Message)
                 };
             }
 

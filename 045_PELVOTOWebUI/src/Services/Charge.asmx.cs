@@ -9,7 +9,6 @@ using System.Web.Services.Protocols;
 using PELVOTO.WebUI.Base;
 using System.Transactions;
 using PELVOTO.BLL;
-using ExtraWorks.Json;
 using PELVOTO.Entity;
 
 using NPOI.SS.UserModel;
@@ -18,23 +17,14 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.Util;
 using NPOI.HSSF.Util;
 using TordeNia.CardSystem.Function;
-using PELVOTO.Com.Pub.Cache;
-using PELVOTO.Cache;
-using FS.Core.Model.Local;
 using MELTERIA.WSProxy;
 
 using PELVOTO.DeviceDeploy;
-using PELVOTO.Context;
-using CA.RechargeProc;
 using PELVOTO.Charge;
 using PELVOTO.Charge.Web.Services;
 using PELVOTO.Charge.Default.Discount;
 using PELVOTO.Charge.Default;
-using PELVOTO.Charge.Default.Discount.Confirmation;
 using PELVOTO.Charge.Default.Services;
-using PELVOTO.Charge.Default.DataAccess.Repositories;
-using PELVOTO.Charge.Default.DataAccess;
-using PELVOTO.Charge.Default.DataAccess.Sql;
 
 namespace PELVOTO.WebUI.Services
 {

@@ -1,5 +1,4 @@
 using tordenia.os.Custom.AlriRex;
-using tordenia.os.Exchange.Client;
 using System.Runtime.Serialization;
 
 namespace tordenia.os.Custom.AlriRex

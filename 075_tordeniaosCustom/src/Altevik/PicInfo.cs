@@ -1,14 +1,8 @@
 using System.IO;
 using Newtonsoft.Json;
 using tordenia.os.Util;
-using tordenia.os.Pub.Sync.HstLot;
-using tordenia.os.Pub.Sync.HstPark;
-using tordenia.os.Pub.Sync.HstParkCfg;
-using tordenia.os.Pub.Sync.HstParkLot;
-using tordenia.os.Pub.Sync.HstParkLotZ;
 using tordenia.os.Pub.Sync.HstParkEnter;
 using tordenia.os.Pub.Sync.HstParkLeave;
-using tordenia.os.Pub.Sync.HstTimeRule;
 
 namespace tordenia.os.Custom.Altevik
 {

@@ -3,27 +3,9 @@ using System.ServiceModel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using log4net;
-using Jayrock.JsonRpc;
 
-using tordenia.os.Dataconn;
-using tordenia.os.Dataconn.Account;
-using tordenia.os.Dataconn.Car;
-using tordenia.os.Dataconn.Config;
-using tordenia.os.Pub.Account;
-using tordenia.os.Pub.Area;
-using tordenia.os.Pub.Car;
-using tordenia.os.Pub.Channel;
 using tordenia.os.Pub.Device;
-using tordenia.os.Pub.Deal;
-using tordenia.os.Pub.ExceptionLog;
-using tordenia.os.Pub.Log;
-using tordenia.os.Pub.ParkIOFlow;
-using tordenia.os.Pub.ParkSys;
 using tordenia.os.Util;
-using tordenia.os.Util.UtilTool;
-using tordenia.os.Util.Config;
-using tordenia.os.Pub.Picture;
-using tordenia.os.Pub.Log.Parse;
 
 namespace tordenia.os.Custom.BELMEVO
 {

@@ -1,4 +1,3 @@
-using tordenia.os.Exchange.Client;
 using System.Runtime.Serialization;
 
 namespace tordenia.os.Custom.BELMEVO

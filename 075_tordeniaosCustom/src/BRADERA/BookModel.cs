@@ -2,9 +2,6 @@ using System;
 using Newtonsoft.Json;
 using tordenia.os.Pub;
 using tordenia.os.Util;
-using tordenia.os.Pub.Sync.HstAlarmCall;
-using tordenia.os.Pub.Sync.CarInfos;
-using tordenia.os.Pub.Sync.CarInfo;
 using tordenia.os.Communicator;
 
 namespace tordenia.os.Custom.BRADERA

@@ -5,6 +5,7 @@ using System.Net;
 using tordenia.os.Util;
 
 using Newtonsoft.Json.Linq;
+using HttpPostData = TordeNia.Common.HttpPostData;
 
 namespace tordenia.os.Custom.Baidu {
     /// <summary>

@@ -14,7 +14,7 @@ namespace tordenia.os.Custom.Baidu
     /// unless set.
     /// </summary>
     [DataContract]
-    public class BaiduParkLotStatusList
+    public partial class BaiduParkLotStatusList
     {
         private string parkID;
         private List<BaiduParkLotStatus> infoList;
@@ -51,7 +51,7 @@ namespace tordenia.os.Custom.Baidu
     }
 
     [DataContract]
-    public class BaiduParkLotStatus
+    public partial class BaiduParkLotStatus
     {
         private string carPlotID;
         private string floor;

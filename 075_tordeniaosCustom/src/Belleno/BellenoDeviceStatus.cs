@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 
-using tordenia.os.Pub.Sync.Device;
 using tordenia.os.Util;
 
 namespace tordenia.os.Custom.Belleno

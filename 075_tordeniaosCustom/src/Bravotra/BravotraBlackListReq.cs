@@ -1,4 +1,3 @@
-using tordenia.os.Acss.Data;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 

@@ -7,7 +7,7 @@ namespace tordenia.os.Custom.Bravotra
     /// Properties serialize under their own names, so each name is a wire field. lotTypeValue and
     /// lotTypeText must agree: 0 goes with InLot, 1 with OutLot.
     /// </summary>
-    public class BravotraCarLotReq
+    public partial class BravotraCarLotReq
     {
         /// <summary>
         /// 固定值

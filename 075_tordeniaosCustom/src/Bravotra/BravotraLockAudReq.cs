@@ -5,7 +5,7 @@ namespace tordenia.os.Custom.Bravotra
     /// <summary>
     /// 地锁
     /// </summary>
-    public class BravotraLockAudReq
+    public partial class BravotraLockAudReq
     {
         /// <summary>
         /// 地锁唯一标识

@@ -2,7 +2,6 @@ using tordenia.os.Park.Deal;
 using tordenia.os.Park.VideoSet;
 using tordenia.os.Pub.Sync.HstParkEnter;
 using tordenia.os.Pub.Sync.HstParkLeave;
-using tordenia.os.Pub.Sync.HstPassOrder;
 using tordenia.os.Util;
 using System;
 using System.Runtime.Serialization;

@@ -4,7 +4,7 @@ using System.Web;
 
 namespace tordenia.os.Custom.CaldaFen
 {
-    public class CaldaFenConfig
+    public partial class CaldaFenConfig
     {
         //接口响应状态枚举
         public const string SUCESS = "CODE_SUCCESS"; //成功

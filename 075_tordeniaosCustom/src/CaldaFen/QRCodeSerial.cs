@@ -6,7 +6,7 @@ namespace tordenia.os.Custom.CaldaFen
     /// The wire names come from JsonProperty. Renaming a C# property leaves the JSON field names
     /// unchanged.
     /// </summary>
-    public class QRCodeSerial
+    public partial class QRCodeSerial
     {
         /// <summary>
         /// 时间戳

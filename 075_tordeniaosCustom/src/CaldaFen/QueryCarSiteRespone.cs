@@ -4,7 +4,6 @@ using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using Newtonsoft.Json;
 using tordenia.os.Util;
-using tordenia.os.Service;
 
 namespace tordenia.os.Custom.CaldaFen
 {

@@ -5,7 +5,7 @@ namespace tordenia.os.Custom.CyveLia
     /// <summary>
     /// 飞凡业务综合处理类
     /// </summary>
-    public class CyveLiaBusiness : CyveLiaService
+    public partial class CyveLiaBusiness : CyveLiaService
     {
         /// <summary>
         /// 获取月卡用户信息

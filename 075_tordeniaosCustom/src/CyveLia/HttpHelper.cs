@@ -2,7 +2,7 @@ using tordenia.os.Util;
 
 namespace tordenia.os.Custom.CyveLia
 {
-    public  class HttpHelper
+    public  class HttpHelper : tordenia.os.Util.HttpHelper
     {
         public const string HTTP_GET = "GET";
         public const string HTTP_POST = "POST";

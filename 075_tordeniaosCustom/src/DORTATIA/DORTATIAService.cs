@@ -1,6 +1,6 @@
 using tordenia.os.Custom.DORTATIA;
+using VehicleInfo = tordenia.os.Custom.ELRORIA.VehicleInfo;
 using tordenia.os.Util;
-using tordenia.os.Util.R;
 using System.ServiceModel;
 
 namespace tordenia.os.Custom.DORTATIA

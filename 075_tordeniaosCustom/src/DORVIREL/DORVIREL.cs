@@ -5,8 +5,6 @@ namespace tordenia.os.Custom.DORVIREL
   using tordenia.os.Util;
   using tordenia.os.Park.Deal;
   using tordenia.os.Park.Car;
-  using tordenia.os.Park.Car.Warn;
-  using tordenia.os.Park.Mcu.Car;
   using Newtonsoft.Json;
   using System.Web;
 

@@ -1,8 +1,5 @@
-using tordenia.os.Common.Control.Dialog;
 using tordenia.os.Park;
 using tordenia.os.Util;
-using tordenia.os.Util.gen;
-using tordenia.os.WSProxy.Custom;
 using RestSharp;
 
 namespace tordenia.os.Custom.DORVIREL

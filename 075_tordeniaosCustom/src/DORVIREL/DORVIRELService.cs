@@ -1,10 +1,6 @@
 using System.ServiceModel;
 using System.ServiceModel.Web;
-using tordenia.os.Pub.Park;
-using tordenia.os.Pub.Car;
 using tordenia.os.Pub.Dept;
-using tordenia.os.Pub.Equip;
-using tordenia.os.Pub.Log;
 using tordenia.os.Park.Car;
 using tordenia.os.Pub.Operator;
 

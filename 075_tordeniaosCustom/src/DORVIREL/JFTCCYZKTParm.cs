@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using tordenia.os.Common.Control.Dialog;
 using tordenia.os.Park;
 using tordenia.os.Util;
-using tordenia.os.Util.gen;
-using tordenia.os.WSProxy.Custom;
 using RestSharp;
 
 namespace tordenia.os.Custom.DORVIREL

@@ -1,5 +1,4 @@
 using tordenia.os.Park.Dalrobex;
-using tordenia.os.Pub.Authority;
 using tordenia.os.Util;
 using Npgsql;
 using System;

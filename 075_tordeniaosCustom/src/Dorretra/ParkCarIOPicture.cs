@@ -1,18 +1,10 @@
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using RestSharp;
-using tordenia.os.DB;
 using tordenia.os.Util;
-using tordenia.os.Model.Request;
-using tordenia.os.WS.ViewModel;
-using tordenia.os.WS.Data;
 using tordenia.os.Util.CaCenter;
-using tordenia.os.Exchange.Client;
-using tordenia.os.Biz;
-using tordenia.os.Util.Camera;
 
 using System.Security.Cryptography;
-using tordenia.os.DB.Driver;
 
 namespace tordenia.os.Custom.Dorretra
 {

@@ -3,11 +3,6 @@ using System.Data.Common;
 
 using Newtonsoft.Json;
 using tordenia.os.Util;
-using tordenia.os.Pub.Park;
-using tordenia.os.Pub.Message;
-using tordenia.os.ACSS.Park;
-using tordenia.os.ACSS.Guest;
-using tordenia.os.Pub.SystemConfig;
 using tordenia.os.Pub;
 using tordenia.os.Pub.Dept;
 using System.Security.Cryptography;

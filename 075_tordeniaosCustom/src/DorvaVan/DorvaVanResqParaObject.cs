@@ -1,4 +1,3 @@
-using tordenia.os.Pub.Bean;
 using tordenia.os.Util;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,4 @@
 using tordenia.os.Pub;
-using tordenia.os.Pub.BLL;
-using tordenia.os.Pub.Car;
-using tordenia.os.Pub.Park;
 using tordenia.os.Util;
 using System.ServiceModel;
 

@@ -7,26 +7,8 @@ using Newtonsoft.Json.Linq;
 using log4net;
 
 using tordenia.os.Util;
-using tordenia.os.Util.Config;
-using tordenia.os.Dataconn.Config;
-using tordenia.os.Util.SocketEx;
-using tordenia.os.Pub.Area;
-using tordenia.os.Pub.Car;
-using tordenia.os.Pub.Channel;
 using tordenia.os.Pub.Device;
-using tordenia.os.Pub.Deal;
-using tordenia.os.Pub.ExceptionLog;
-using tordenia.os.Pub.Log;
-using tordenia.os.Pub.ParkIOFlow;
-using tordenia.os.Pub.ParkSys;
-using tordenia.os.Pub.Log.Parse;
-using tordenia.os.Util.UtilTool;
-using tordenia.os.Pub.Picture;
-using tordenia.os.Pub.Account;
-using tordenia.os.Dataconn.Car;
-using tordenia.os.Dataconn.Account;
 using MySql.Data.MySqlClient;
-using tordenia.os.Listener;
 
 namespace tordenia.os.Custom.ELVOBEX
 {

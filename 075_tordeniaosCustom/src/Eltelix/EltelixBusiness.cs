@@ -2,7 +2,6 @@ using System;
 using System.Net;
 using System.Text;
 using tordenia.os.Custom.Zenrerio;
-using tordenia.os.Park.Release;
 using tordenia.os.Pub;
 using tordenia.os.Util;
 using Newtonsoft.Json;

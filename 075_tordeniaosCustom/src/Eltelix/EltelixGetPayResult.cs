@@ -153,6 +153,7 @@ namespace tordenia.os.Custom.Eltelix
         public int discountAmount { get; set; }
     }
 
+#if REPEATED_COPY // EltelixCheckDailyBillReq stands fuller in EltelixCheckDailyBillReq.cs
     /// <summary>
     /// 2)	补缴记录核对-checkDailyBill
     /// </summary>
@@ -168,6 +169,7 @@ namespace tordenia.os.Custom.Eltelix
             get;set;
         }
     }
+#endif
 
     /// <summary>
     /// 补缴记录核对model

@@ -5,7 +5,6 @@ using tordenia.os.Park.OverDue;
 using tordenia.os.Util;
 using tordenia.os.Util.CaCenter;
 using tordenia.os.Util.EMQ;
-using tordenia.os.Util.QRCode;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Concurrent;

@@ -1,7 +1,4 @@
 using tordenia.os.Custom.Zenrerio;
-using tordenia.os.Pub.Car;
-using tordenia.os.Pub.Park;
-using tordenia.os.Util.R;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 

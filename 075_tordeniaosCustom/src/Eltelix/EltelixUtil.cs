@@ -11,6 +11,7 @@ using System.Runtime.Serialization;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Parameters;
+using HttpPostData = TordeNia.Common.HttpPostData;
 
 namespace tordenia.os.Custom.Eltelix
 {

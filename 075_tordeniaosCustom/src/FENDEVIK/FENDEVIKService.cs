@@ -1,7 +1,6 @@
 using tordenia.os.Custom.FENDEVIK;
 using tordenia.os.Pub.Code;
 using System.ServiceModel;
-using WSProxy;
 
 namespace tordenia.os.Custom.FENDEVIK
 {

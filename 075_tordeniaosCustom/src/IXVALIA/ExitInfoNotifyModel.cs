@@ -6,7 +6,7 @@ namespace tordenia.os.Custom.IXVALIA
     /// 车辆出场通知
     /// </summary>
     [DataContract]
-    public class ExitInfoNotifyModel
+    public partial class ExitInfoNotifyModel
     {
         /// <summary>
         /// The JSON names keep the PascalCase of the properties. OutTime is a plain string, so it

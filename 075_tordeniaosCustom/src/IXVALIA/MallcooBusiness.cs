@@ -8,7 +8,7 @@ namespace tordenia.os.Custom.IXVALIA
     /// <summary>
     /// 商场无感支付业务
     /// </summary>
-    public class MallcooBusiness : MallcooService
+    public partial class MallcooBusiness : MallcooService
     {
         /// <summary>
         /// 车辆入场通知

@@ -1,7 +1,6 @@
 using System;
 
 using tordenia.os.Util;
-using tordenia.os.Pub.Bean;
 using tordenia.os.Pub;
 
 namespace tordenia.os.Custom.Ixridex

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Linq;
 using tordenia.os.Util;
 using tordenia.os.Park.Booking;
-using tordenia.os.Pub.Sync.HstParkBookingInfo;
 
 namespace tordenia.os.Custom.JALRENO
 {

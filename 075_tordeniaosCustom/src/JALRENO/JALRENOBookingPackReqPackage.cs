@@ -1,6 +1,5 @@
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.Utils;
 using tordenia.os.Pub;
 using tordenia.os.Util;
 using System;

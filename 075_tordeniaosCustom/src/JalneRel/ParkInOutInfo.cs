@@ -1,5 +1,4 @@
 using tordenia.os.Acss;
-using tordenia.os.Libs;
 using tordenia.os.Util;
 using System.Runtime.Serialization;
 

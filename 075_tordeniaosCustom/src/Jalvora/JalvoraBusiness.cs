@@ -1,4 +1,3 @@
-using tordenia.os.Pub.Park;
 using tordenia.os.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using tordenia.os.Pub.Sync.HstTariffInfoCfg;
 
 namespace tordenia.os.Custom.Jalvora
 {

@@ -4,22 +4,7 @@ using System.Runtime.Serialization;
 using System.Resources;
 using tordenia.os.Util;
 using tordenia.os.WSProxy;
-using tordenia.os.Service;
-using tordenia.os.Comp.AutoSocket;
-using tordenia.os.Pub.Sync.HstP2r;
-using tordenia.os.Pub.Sync.HstPark;
-using tordenia.os.Pub.Sync.HstData;
-using tordenia.os.Pub.Sync.HstEvent;
-using tordenia.os.Pub.Sync.HstLotP2r;
-using tordenia.os.Pub.Sync.HstParkPay;
-using tordenia.os.Pub.Sync.HstPhysicsP2r;
 using tordenia.os.Pub.Sync.HstParkLeave;
-using tordenia.os.Pub.Sync.HstCarTypeCfg;
-using tordenia.os.Pub.Sync.HstCarSiteDev;
-using tordenia.os.Pub.Sync.HstCarSiteP2r;
-using tordenia.os.Pub.Sync.HstControllerCfg;
-using tordenia.os.Pub.Sync.HstControllerCfgZ;
-using tordenia.os.Ver3Proxy;
 
 namespace tordenia.os.Custom.Jalvora
 {

@@ -6,9 +6,6 @@ namespace tordenia.os.Custom.Kpt
   using tordenia.os.Util;
   using tordenia.os.Park.Deal;
   using tordenia.os.Park.Car;
-  using tordenia.os.Park.Mcu.Car;
-  using tordenia.os.Park.Car.Warn;
-  using tordenia.os.Park.Mcu;
   using tordenia.os.Park.Area;
 
   [DataContract]

@@ -7,44 +7,10 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using tordenia.os.Util;
-using tordenia.os.Util.Config;
-using tordenia.os.Dataconn.Config;
-using tordenia.os.Util.SocketEx;
-using tordenia.os.Util.UtilTool;
-using tordenia.os.Util.SegMent;
-using tordenia.os.Pub.Area;
-using tordenia.os.Pub.Car;
-using tordenia.os.Pub.Channel;
 using tordenia.os.Pub.Device;
-using tordenia.os.Pub.Deal;
-using tordenia.os.Pub.ExceptionLog;
-using tordenia.os.Pub.Log;
-using tordenia.os.Pub.ParkIOFlow;
-using tordenia.os.Pub.ParkSys;
-using tordenia.os.Pub.Log.Parse;
-using tordenia.os.Pub.Picture;
-using tordenia.os.Pub.Alarm;
-using tordenia.os.Pub.VideoStructReco;
-using tordenia.os.Pub.Image;
-using tordenia.os.Pub.CarPark;
-using tordenia.os.Pub.OnsitePatrol;
 using tordenia.os.Pub.Face;
-using tordenia.os.Pub.Stream;
-using tordenia.os.Pub.Person;
-using tordenia.os.Pub.Account;
-using tordenia.os.Device.Param;
-using tordenia.os.Device.Const.Channel;
-using tordenia.os.Device.Const.Device;
-using tordenia.os.Pub.DevOperation;
-using tordenia.os.Pub.Demo;
-using tordenia.os.Pub.Data;
-using tordenia.os.Pub.DataForm;
-using tordenia.os.Pub.Condition;
-using tordenia.os.Pub.ParkContral;
 
-using tordenia.os.Dataconn.Deal;
 using System.Security.Cryptography;
-using tordenia.os.Ca;
 
 namespace tordenia.os.Custom.LANVAREN
 {

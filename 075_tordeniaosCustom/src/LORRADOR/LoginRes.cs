@@ -70,6 +70,12 @@ namespace tordenia.os.Custom.LORRADOR
         /// <summary>
         /// Returns no binary body; this reply is carried through its XML form.
         /// </summary>
+        public override void SetBody(byte[] body)
+        {
+            // like HBRes: the server only sends this reply, so a byte body is never parsed into it
+            throw new System.NotSupportedException();
+        }
+
         protected override byte[] PackBody()
         {
             return null;

@@ -7,7 +7,7 @@ namespace tordenia.os.Custom.Landedor
     /// Builds the signed query strings for calls to the platform. The method name is both signed
     /// and sent, so the two must match.
     /// </summary>
-    public class HttpHelper
+    public class HttpHelper : tordenia.os.Util.HttpHelper
     {
         /// <summary>
         /// 请求方式GET

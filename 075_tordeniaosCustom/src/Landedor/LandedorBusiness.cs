@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using tordenia.os.Util;
 using tordenia.os.Util.CaCenter;
 using tordenia.os.WSProxy;
-using tordenia.os.Custom.Common;
 using tordenia.os.Custom.Landedor.Upload;
 using tordenia.os.Park.Deal;
 using tordenia.os.Park.Area;

@@ -167,7 +167,7 @@ namespace tordenia.os.Custom.Landedor
                     // 返回时段 HH
                     return int.Parse(times[0]);
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     // 失败，返回0：默认值
                     return 0;
@@ -193,7 +193,7 @@ namespace tordenia.os.Custom.Landedor
                     // 返回时段 mm
                     return int.Parse(times[1]);
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     // 失败，返回1：默认值
                     return 1;
@@ -369,7 +369,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get(""));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 10;
                 }
@@ -387,7 +387,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get(""));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 10;
                 }
@@ -404,7 +404,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get(""));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 10;
                 }
@@ -421,7 +421,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get(""));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 10;
                 }
@@ -438,7 +438,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get(""));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 10;
                 }
@@ -457,7 +457,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get("landedor.upload.realtimeSpaces.interval"));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 10;
                 }
@@ -474,7 +474,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get(""));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 86380;
                 }
@@ -491,7 +491,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get(""));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 10;
                 }
@@ -508,7 +508,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get(""));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 10;
                 }
@@ -525,7 +525,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get(""));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 10;
                 }
@@ -542,7 +542,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get(""));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 5;
                 }
@@ -559,7 +559,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get(""));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 10;
                 }
@@ -576,7 +576,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get(""));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 5;
                 }
@@ -590,7 +590,7 @@ namespace tordenia.os.Custom.Landedor
                 {
                     return int.Parse(Util.Config.Get(""));
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 0;
                 }
@@ -967,7 +967,7 @@ namespace tordenia.os.Custom.Landedor
                     // change together.
                     return int.Parse(Util.Config.Get("landedor.upload.realtimeSpaces.timeout")) * 1000;
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return 10000;
                 }
@@ -987,7 +987,7 @@ namespace tordenia.os.Custom.Landedor
                 // Returns the configured text as it is. The default directory is used only if
                 // Config.Get throws.
                 try { return FileDirectory = Util.Config.Get("FileDirectory"); }
-                catch (System.Exception) { return FileDirectory = "D:\\landedor\\file\\"; }
+                catch (global::System.Exception) { return FileDirectory = "D:\\landedor\\file\\"; }
             }
         }
         #endregion
@@ -1004,7 +1004,7 @@ namespace tordenia.os.Custom.Landedor
                 // Same rule as FileDirectory. The path is expected to end with a backslash, as the
                 // default does.
                 try { return FileDirectoryBackup = Util.Config.Get("FileDirectoryBackup"); }
-                catch (System.Exception) { return FileDirectoryBackup = "D:\\landedor\\Backup\\"; }
+                catch (global::System.Exception) { return FileDirectoryBackup = "D:\\landedor\\Backup\\"; }
             }
         }
         #endregion
@@ -1018,7 +1018,7 @@ namespace tordenia.os.Custom.Landedor
             {
                 string mchId = string.Empty;
                 try { return mchId = "<MCH_ID>"; }
-                catch (System.Exception) { return mchId = "<MCH_ID>"; }
+                catch (global::System.Exception) { return mchId = "<MCH_ID>"; }
             }
         }
         /// <summary>
@@ -1030,7 +1030,7 @@ namespace tordenia.os.Custom.Landedor
             {
                 string key = string.Empty;
                 try { return key = "<MCH_KEY>"; }
-                catch (System.Exception) { return key = "<MCH_KEY>"; }
+                catch (global::System.Exception) { return key = "<MCH_KEY>"; }
             }
         }
         /// <summary>
@@ -1042,7 +1042,7 @@ namespace tordenia.os.Custom.Landedor
             {
                 string parkingId = string.Empty;
                 try { return parkingId = "<PARKING_ID>"; }
-                catch (System.Exception) { return parkingId = "<PARKING_ID>"; }
+                catch (global::System.Exception) { return parkingId = "<PARKING_ID>"; }
             }
         }
         #endregion

@@ -31,8 +31,8 @@ namespace tordenia.os.Custom.Landedor
             DESCryptoServiceProvider dsp = new DESCryptoServiceProvider();
             dsp.Mode = CipherMode.ECB;
             dsp.Padding = PaddingMode.PKCS7;
-            dsp.Key = System.Text.Encoding.UTF8.GetBytes(sKey);
-            dsp.IV = System.Text.Encoding.UTF8.GetBytes(sKey);
+            dsp.Key = global::System.Text.Encoding.UTF8.GetBytes(sKey);
+            dsp.IV = global::System.Text.Encoding.UTF8.GetBytes(sKey);
             MemoryStream mStream = new MemoryStream();
             CryptoStream cStream = new CryptoStream(mStream, dsp.CreateEncryptor(), CryptoStreamMode.Write);
             cStream.Write(inBytes, 0, inBytes.Length);
@@ -52,8 +52,8 @@ namespace tordenia.os.Custom.Landedor
             {
                 byte[] inbuf = Convert.FromBase64String(str);
                 DESCryptoServiceProvider dsp = new DESCryptoServiceProvider();
-                dsp.Key = System.Text.Encoding.UTF8.GetBytes(sKey);
-                dsp.IV = System.Text.Encoding.UTF8.GetBytes(sKey);
+                dsp.Key = global::System.Text.Encoding.UTF8.GetBytes(sKey);
+                dsp.IV = global::System.Text.Encoding.UTF8.GetBytes(sKey);
                 dsp.Mode = CipherMode.ECB;
                 dsp.Padding = PaddingMode.PKCS7;
                 MemoryStream ms = new MemoryStream();

@@ -2,23 +2,10 @@ using System.ServiceModel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using tordenia.os.Util;
-using tordenia.os.Pub.Car;
-using tordenia.os.Util.SocketEx;
-using tordenia.os.Pub.Channel;
 using tordenia.os.Pub.Device;
-using tordenia.os.Pub.Deal;
-using tordenia.os.Pub.ExceptionLog;
-using tordenia.os.Pub.Log;
-using tordenia.os.Pub.ParkContral;
-using tordenia.os.Pub.ParkIOFlow;
-using tordenia.os.Pub.ParkSys;
-using tordenia.os.Pub.Account;
-using tordenia.os.Pub.Person;
 using tordenia.os.Custom.Landedor.Upload;
-using tordenia.os.Util.Config;
 using System.Collections.Generic;
 using tordenia.os.Util.CaCenter;
-using tordenia.os.Pub.Area;
 
 using System.Web;
 

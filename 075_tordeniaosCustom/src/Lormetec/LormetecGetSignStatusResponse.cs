@@ -2,8 +2,6 @@ using System.Collections.Concurrent;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using tordenia.os.Util;
-using tordenia.os.Pub.ParkChargeRule;
-using tordenia.os.CATone.ParkingMessage;
 
 namespace tordenia.os.Custom.Lormetec
 {

@@ -1,9 +1,7 @@
 using tordenia.os.Util;
-using tordenia.os.Pub.Park;
 using System.Runtime.Serialization;
 using tordenia.os.Pub.Dept;
 using tordenia.os.Pub.User;
-using tordenia.os.ACSS.User;
 using tordenia.os.Pub.Guest;
 
 namespace tordenia.os.Custom.Lormetro

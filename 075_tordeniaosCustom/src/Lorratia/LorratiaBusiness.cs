@@ -11,7 +11,7 @@ namespace tordenia.os.Custom.Lorratia {
     /// ProcessResultSet maps the rows for GetCarInAndOutData, which passes this instance as the row
     /// processor.
     /// </summary>
-    public class LorratiaBusiness : DaoBase, LorratiaService, DBResultSetProcessor {
+    public partial class LorratiaBusiness : DaoBase, LorratiaService, DBResultSetProcessor {
         /// <summary>
         /// Send and parse failures are not thrown. Each yields a STATUS_FAILURE response stamped
         /// with the local time.

@@ -1,9 +1,7 @@
 using System.Runtime.Serialization;
 using tordenia.os.Util;
 using Newtonsoft.Json.Linq;
-using tordenia.os.Util.JsonConvert;
 using Entities = tordenia.os.CATone.Entities;
-using tordenia.os.Pub.Entities;
 
 namespace tordenia.os.Custom.Lorratia
 {

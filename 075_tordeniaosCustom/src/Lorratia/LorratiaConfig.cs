@@ -7,7 +7,7 @@ namespace tordenia.os.Custom.Lorratia
     /// <summary>
     /// 商业街配置类
     /// </summary>
-    public class LorratiaConfig
+    public partial class LorratiaConfig
     {
         #region parameters
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using tordenia.os.Util;
 using Newtonsoft.Json;
 
 /*                   ★★★★★高新区服务平台接口★★★★★                      */
@@ -233,6 +234,7 @@ namespace tordenia.os.Custom.Lorratia
             base.Msg = msg;
         }
     }
+#if REPEATED_COPY // LorratiaCarInAndOutModel stands (as the class the business fills) in LorratiaCarInAndOutModel.cs
     /// <summary>
     /// 停车库 Parking warehouse 
     /// 科技园附属商业街：进出场信息接口实体封装
@@ -313,6 +315,7 @@ namespace tordenia.os.Custom.Lorratia
         /// </summary>
         public string NeedReturnnsInfo { get; set; }
     }
+#endif
 
     /// <summary>
     /// 商业街服务接口

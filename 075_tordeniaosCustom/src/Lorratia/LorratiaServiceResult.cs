@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using tordenia.os.Util;
 
 
 namespace tordenia.os.Custom.Lorratia

@@ -3,29 +3,13 @@ using System.Security.Cryptography;
 using System.Web;
 using System.ServiceModel;
 using System.Collections.Generic;
-using tordenia.os.Pub.Area;
-using tordenia.os.Pub.Car;
-using tordenia.os.Pub.Channel;
 using tordenia.os.Pub.Device;
-using tordenia.os.Pub.ExceptionLog;
-using tordenia.os.Pub.Log;
-using tordenia.os.Pub.ParkIOFlow;
-using tordenia.os.Pub.ParkSys;
 using tordenia.os.Util;
-using tordenia.os.Util.UtilTool;
 using log4net;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using tordenia.os.Util.Config;
-using tordenia.os.Dataconn.Config;
-using tordenia.os.Pub.Deal;
-using tordenia.os.Pub.Picture;
-using tordenia.os.Util.SocketEx;
-using tordenia.os.Pub.Account;
-using tordenia.os.Pub.Log.Parse;
-using tordenia.os.Pub.Person;
 using MySql.Data.MySqlClient;
 
 namespace tordenia.os.Custom.LorvoVia

@@ -6,7 +6,6 @@ namespace tordenia.os.Custom.MIBEVIK
   using System.Runtime.Serialization;
   using tordenia.os.Util;
   using tordenia.os.Park.Car;
-  using tordenia.os.Park.Car.Warn;
   using tordenia.os.Park.Area;
   using Newtonsoft.Json;
   using log4net;

@@ -6,7 +6,6 @@ using System.IO;
 using tordenia.os.Util;
 using System.Net;
 using tordenia.os.Park.Controller;
-using tordenia.os.Park.Park;
 using log4net;
 using tordenia.os.Park.Car;
 using tordenia.os.Pub.Device;
@@ -14,9 +13,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Text;
 using tordenia.os.Custom.aliyun_api_gateway_sdk.Util;
-using tordenia.os.Custom.aliyun_api_gateway_sdk.Client;
 using Newtonsoft.Json;
-using tordenia.os.Pub.Helpers;
 using tordenia.os.Custom.Valnoto;
 namespace tordenia.os.Custom.MIBEVIK
 {

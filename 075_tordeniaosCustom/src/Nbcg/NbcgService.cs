@@ -1,5 +1,4 @@
 using tordenia.os.Custom.Nbcg;
-using tordenia.os.Custom.Nbcg.Model;
 using tordenia.os.Util;
 using System.Security.Cryptography;
 using System.ServiceModel;

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Text;
+using HttpPostData = TordeNia.Common.HttpPostData;
 
 namespace tordenia.os.Custom.Norvolia
 {

@@ -3,6 +3,7 @@ using System.Net;
 using Newtonsoft.Json;
 using tordenia.os.Util;
 using System.Collections.Generic;
+using HttpPostData = TordeNia.Common.HttpPostData;
 
 namespace tordenia.os.Custom.Obsadex
 {

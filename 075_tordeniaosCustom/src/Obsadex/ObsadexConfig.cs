@@ -5,7 +5,7 @@ using System.Web.Services;
 
 namespace tordenia.os.Custom.Obsadex
 {
-    public class ObsadexConfig
+    public partial class ObsadexConfig
     {
         public const int SUCCESS = 200;
         public const int FAIL = -1;

@@ -1,12 +1,9 @@
 using System;
 using System.Runtime.Serialization;
 using tordenia.os.Acss.Door;
-using tordenia.os.Acss.Light;
-using tordenia.os.Acss.Voice;
 using tordenia.os.Pub.Guest;
 using tordenia.os.Pub.Room;
 using tordenia.os.Util;
-using tordenia.os.Acss.DDC;
 using tordenia.os.Acss.DoorStatus;
 using tordenia.os.Acss.Card;
 

@@ -2,8 +2,6 @@ using System;
 using System.Web;
 using Newtonsoft.Json;
 using tordenia.os.Pub.Guest;
-using tordenia.os.Pub.Park;
-using tordenia.os.Pub.CarInfo;
 using System.Runtime.Serialization;
 namespace tordenia.os.Custom.PELDEDEX
 {

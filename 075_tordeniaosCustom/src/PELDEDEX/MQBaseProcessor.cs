@@ -2,10 +2,9 @@ using System;
 using tordenia.os.Util;
 using Newtonsoft.Json;
 using tordenia.os.Util.ONSMQ;
+using Action = tordenia.os.Util.ONSMQ.Action;
 using tordenia.os.Util.RocketMQ;
-using tordenia.os.Util.RocketMQ.OnsSendResult;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.Packages.Mq;
 using tordenia.os.Park.Car;
 
 namespace tordenia.os.Custom.PELDEDEX

@@ -3,7 +3,6 @@ using System.Text;
 using tordenia.os.Util;
 using tordenia.os.Util.RocketMQ;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.Packages.Mq;
 using tordenia.os.Pub.SyncTask;
 
 namespace tordenia.os.Custom.PELDEDEX

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using log4net;
 using tordenia.os.Util;
-using tordenia.os.Custom.SELSAREX.RocketMQ;
-using tordenia.os.Park.Setting;
 using tordenia.os.Park.Controller;
 using tordenia.os.Util.CaCenter;
 using tordenia.os.Park.Car;

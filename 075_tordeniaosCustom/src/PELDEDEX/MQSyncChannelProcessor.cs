@@ -4,15 +4,10 @@ using log4net;
 using tordenia.os.Util;
 using tordenia.os.Util.RocketMQ;
 using tordenia.os.Park.Controller;
-using tordenia.os.Park.Vehicle;
-using tordenia.os.Park.Motor;
 using tordenia.os.Gate;
-using tordenia.os.CommunicatorV2;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using welrovex_tools;
 using tordenia.os.Park;
-using tordenia.os.WSServicePro;
 
 namespace tordenia.os.Custom.PELDEDEX
 {

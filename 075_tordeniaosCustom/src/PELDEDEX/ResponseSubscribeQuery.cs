@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using log4net;
 using Newtonsoft.Json;
-using welrovex_tools;
 using tordenia.os.Util;
 namespace tordenia.os.Custom.PELDEDEX
 {

@@ -120,7 +120,7 @@ namespace tordenia.os.Custom.PELRIRIO
                             }
                             else if (item.payType == 3)//云账户支付当长期处理
                             {
-                                CardModel cardModel = CardService.GetMemberCardByID(item.licensePlateNumber, IDType.CardNO);
+                                CardModel cardModel = CardService.GetMemberCardByID(item.licensePlateNumber, IDType.CardNo);
                                 if (cardModel != null && cardModel.ParkCardTypeID == 26)
                                 {
                                     MonthlyPaymentModel monPay = new MonthlyPaymentModel();

@@ -1,7 +1,6 @@
 using tordenia.os.Common;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Custom.Common;
 using tordenia.os.Park.Card;
 using tordenia.os.Park.Deal;
 using tordenia.os.Util;
@@ -102,7 +101,7 @@ namespace tordenia.os.Custom.PELRIRIO
                         DealService dealService = ObjectFactory.GetService<DealService>();
                         foreach (Datas item in ServerReqData.request_data.data)
                         {
-                            CardModel cardModel = cardService.GetMemberCardByID(item.plate_no, IDType.PlateNumber);
+                            CardModel cardModel = cardService.GetMemberCardByID(item.plate_no, IDType.LicensePlate);
                             if (cardModel != null && cardModel.ParkCardTypeID == 26)//长期用户卡类型id == 26
                             {
                                 MonthlyPaymentModel monthlyPaymentModel = new MonthlyPaymentModel();

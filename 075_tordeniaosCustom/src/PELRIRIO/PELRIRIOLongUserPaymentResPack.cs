@@ -1,5 +1,4 @@
 using tordenia.os.Common;
-using tordenia.os.Custom.Common;
 using tordenia.os.Park.Card;
 using tordenia.os.Util;
 using System;

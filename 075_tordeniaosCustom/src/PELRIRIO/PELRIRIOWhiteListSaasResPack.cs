@@ -1,9 +1,7 @@
 using System;
 using System.Text;
-using tordenia.os.CommunicatorV2;
 using tordenia.os.Pub;
 using tordenia.os.Util;
-using tordenia.os.Park.BlackWhiteList;
 using tordenia.os.Acss;
 using tordenia.os.Park;
 

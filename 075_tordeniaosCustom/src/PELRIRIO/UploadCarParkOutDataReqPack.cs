@@ -6,7 +6,6 @@ using tordenia.os.Util;
 using tordenia.os.Pub;
 using tordenia.os.Park.Car;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.Packages.Mq;
 
 using Newtonsoft.Json;
 

@@ -1,4 +1,3 @@
-using pSpace;
 using System;
 using System.Collections.Generic;
 using System.Text;

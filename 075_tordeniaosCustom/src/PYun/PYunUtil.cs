@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using HttpPostData = TordeNia.Common.HttpPostData;
 
 namespace tordenia.os.Custom.PYun
 {

@@ -4,8 +4,6 @@ using System.Web;
 using tordenia.os.Util;
 using tordenia.os.Park.Car;
 using Newtonsoft.Json;
-using tordenia.os.Park.Query;
-using tordenia.os.Park.ControlDevice;
 using Newtonsoft.Json.Linq;
 using System.Collections.Concurrent;
 using tordenia.os.Custom;

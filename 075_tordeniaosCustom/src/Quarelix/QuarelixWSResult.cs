@@ -4,7 +4,7 @@ namespace tordenia.os.Custom.Quarelix
 {
     #region WSResult
     [DataContract]
-    public class QuarelixWSResult
+    public partial class QuarelixWSResult
     {
         private string _status;
         [DataMember(Name = "status")]

@@ -11,6 +11,7 @@ using tordenia.os.Custom.RalraVia.Village;
 using tordenia.os.Util;
 using log4net;
 using Newtonsoft.Json;
+using HttpPostData = TordeNia.Common.HttpPostData;
 
 
 namespace tordenia.os.Custom.RalraVia

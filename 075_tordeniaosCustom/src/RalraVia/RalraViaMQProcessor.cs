@@ -13,17 +13,7 @@ using tordenia.os.Pub.Face;
 using tordenia.os.Pub.Room;
 using tordenia.os.Custom.RalraVia.Snap;
 using tordenia.os.Pub.Guest;
-using Util;
-using tordenia.os.Pub.UserHouse;
-using TordeniaService;
-using tordenia.os.Park.Taking;
-using Park.Taking.Pub;
-using tordenia.os.Park.Vehicle;
-using tordenia.os.Park.Pub.Vehicle;
-using Agbox.Jsonrpc;
-using Park.Online;
 using tordenia.os.Custom.RalraVia;
-using tordenia.os.Custom.RalraVia.Vehicle;
 
 namespace tordenia.os.Custom.RalraVia
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ServiceModel;
 using tordenia.os.Util;
-using tordenia.os.Util.R;
 
 namespace tordenia.os.Custom.SHHQV2
 {

@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using welrovex.tools.algorithmic;
 using java.lang;
 using java.security.interfaces;
-using welrovex.tools.exception;
 using welrovex.tools.util;
 using System.Text;
 

@@ -1,7 +1,6 @@
 using System;
 using tordenia.os.Util;
 using System.Net;
-using tordenia.os.Util.ServiceInterface.Common;
 using Newtonsoft.Json.Linq;
 using System.Web;
 

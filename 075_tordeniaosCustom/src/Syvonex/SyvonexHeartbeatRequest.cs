@@ -1,7 +1,5 @@
 using System.Runtime.Serialization;
 using System;
-using tordenia.os.Pub.Park;
-using tordenia.os.Park.Cfg;
 
 namespace tordenia.os.Custom.Syvonex
 {

@@ -1,20 +1,10 @@
 using System;
 using System.Runtime.Serialization;
-using tordenia.os.CommunicatorV2.Packet;
 using tordenia.os.Park.Bill;
-using tordenia.os.Park.Reserve;
 using tordenia.os.Util;
 using tordenia.os.Custom.Syvonex;
-using tordenia.os.Park.Syvonex;
-using tordenia.os.Park.Bill.Payment;
-using tordenia.os.Pub.Car;
 using Newtonsoft.Json;
 using RestSharp;
-using tordenia.os.Acss.Plate;
-using tordenia.os.Pub.Preg;
-using tordenia.os.Park.Color;
-using tordenia.os.Pub.PlateColor;
-using tordenia.os.WSProxy.CallService;
 using Newtonsoft.Json.Linq;
 using System.Web;
 

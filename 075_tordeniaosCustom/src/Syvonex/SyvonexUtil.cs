@@ -1,5 +1,3 @@
-using tordenia.os.CATone.Parking;
-using tordenia.os.Pub.Car3.TrafficRec;
 using tordenia.os.Util;
 using ikvm.extensions;
 using Newtonsoft.Json;

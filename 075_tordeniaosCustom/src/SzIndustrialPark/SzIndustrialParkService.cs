@@ -3,22 +3,9 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography;
 using tordenia.os.Util;
-using tordenia.os.Util.UtilTool;
-using tordenia.os.Util.Config;
-using tordenia.os.Pub.Car;
 using tordenia.os.Pub.Device;
-using tordenia.os.Pub.Deal;
-using tordenia.os.Pub.ExceptionLog;
-using tordenia.os.Pub.Log;
-using tordenia.os.Pub.ParkSys;
-using tordenia.os.Pub.Picture;
 using log4net;
-using tordenia.os.Pub.Person;
-using tordenia.os.Pub.ParkIOFlow;
 using Newtonsoft.Json.Serialization;
-using tordenia.os.Pub.Account;
-using tordenia.os.Pub.Area;
-using tordenia.os.Pub.Channel;
 
 namespace tordenia.os.Custom.SzIndustrialPark
 {

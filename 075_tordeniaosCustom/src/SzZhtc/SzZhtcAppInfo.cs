@@ -1,4 +1,3 @@
-using tordenia.os.Pub.Setting;
 
 namespace tordenia.os.Custom.SzZhtc
 {

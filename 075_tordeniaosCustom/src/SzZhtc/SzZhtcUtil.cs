@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using tordenia.os.Pub.Setting;
 using tordenia.os.Util;
 
 using tordenia.os.Park.Car;

@@ -1,7 +1,6 @@
 using tordenia.os.Util;
 using IKVM.Runtime;
 using welrovex.tools.algorithmic;
-using welrovex.tools.exception;
 using welrovex.tools.util;
 using System;
 

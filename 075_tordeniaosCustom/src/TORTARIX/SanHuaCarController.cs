@@ -4,9 +4,6 @@ using System.Data.Common;
 
 using Newtonsoft.Json;
 using tordenia.os.Util;
-using tordenia.os.Pub.Park;
-using tordenia.os.Pub.CarLogo;
-using tordenia.os.ACSS.Park;
 using System.Security.Cryptography;
 
 namespace tordenia.os.Custom.TORTARIX

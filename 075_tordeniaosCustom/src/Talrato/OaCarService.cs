@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using tordenia.os.Util.R;
 
 namespace tordenia.os.Custom.Talrato
 {

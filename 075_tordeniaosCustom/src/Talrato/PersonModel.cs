@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using tordenia.os.Pub.Dept;
 namespace tordenia.os.Custom.Talrato
 {
     /// <summary>

@@ -1,9 +1,5 @@
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.Transactions;
-using tordenia.os.Control.Devices;
 using tordenia.os.Park;
-using tordenia.os.Park.ControlDevice;
-using tordenia.os.Plugin;
 using tordenia.os.Util;
 using log4net;
 using Newtonsoft.Json;

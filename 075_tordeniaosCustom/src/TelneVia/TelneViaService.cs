@@ -1,5 +1,3 @@
-using tordenia.os.Util.R;
-using Hyt.Service;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 

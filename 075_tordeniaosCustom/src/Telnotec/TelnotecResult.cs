@@ -1,5 +1,4 @@
 using tordenia.os.Custom.Dorretra;
-using tordenia.os.DB;
 using tordenia.os.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using tordenia.os.Pub.Guest;
-using tordenia.os.Pub.Park;
 namespace tordenia.os.Custom.Teltara
 {
     #region ==注销签到上传==

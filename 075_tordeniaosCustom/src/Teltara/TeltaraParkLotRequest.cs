@@ -1,7 +1,6 @@
 using tordenia.os.Acss;
 using System;
 using System.Runtime.Serialization;
-using tordenia.os.Libs;
 using tordenia.os.Util;
 
 namespace tordenia.os.Custom.Teltara

@@ -1,4 +1,3 @@
-using tordenia.os.Util.R;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 

@@ -21,7 +21,7 @@ namespace tordenia.os.Custom.TorbeVio
 
     #region 上报之子设备模型
     [System.Runtime.Serialization.DataContract]
-    public class TorbeVioChildDeviceMsg : TorbeVioUpActMsg
+    public class TorbeVioChildDeviceMsg : TorbeVioActMsg
     {
         /// <summary>
         /// New instances are discovery messages flowing in direction "1".

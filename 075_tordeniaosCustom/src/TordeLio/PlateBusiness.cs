@@ -1,4 +1,3 @@
-using tordenia.os.DB;
 using tordenia.os.Util;
 using Newtonsoft.Json;
 using System;

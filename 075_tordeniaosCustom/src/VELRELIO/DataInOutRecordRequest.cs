@@ -1,11 +1,9 @@
 using System;
 using System.Runtime.Serialization;
 using tordenia.os.Park;
-using tordenia.os.Park.Base;
 using tordenia.os.Park.Car;
 using tordenia.os.Util;
 using System.IO;
-using tordenia.os.Pub.Base;
 
 namespace tordenia.os.Custom.VELRELIO
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using tordenia.os.Util;
 using System.Net;
+using HttpPostData = TordeNia.Common.HttpPostData;
 
 namespace tordenia.os.Custom.VELROTIX
 {

@@ -1,6 +1,5 @@
 using tordenia.os.Custom.VELROTIX;
 using tordenia.os.Util;
-using Hyt.Service;
 using Newtonsoft.Json.Linq;
 using System.ServiceModel;
 

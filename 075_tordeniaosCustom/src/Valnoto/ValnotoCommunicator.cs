@@ -1,7 +1,6 @@
 using System;
 using tordenia.os.Util;
 using System.Runtime.Serialization;
-using tordenia.os.Pub.Sync.HstFault;
 
 namespace tordenia.os.Custom.Valnoto
 {

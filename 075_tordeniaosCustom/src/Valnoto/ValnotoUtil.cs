@@ -2,14 +2,11 @@ using System;
 using System.Runtime.Serialization;
 using System.Text;
 using tordenia.os.Util;
-using tordenia.os.Custom.aliyun_api_gateway_sdk.Client;
 using Newtonsoft.Json;
-using tordenia.os.Pub.Helpers;
 using System.Collections.Generic;
 using tordenia.os.Custom.aliyun_api_gateway_sdk.Util;
 using System.IO;
 using tordenia.os.Park.Controller;
-using tordenia.os.Park.Park;
 using log4net;
 using tordenia.os.Park.Car;
 

@@ -7,7 +7,7 @@ namespace tordenia.os.Custom.Valvotor
     /// Every getter reads configuration on each access and caches nothing. SUCCESS and FAIL are
     /// strings, so compare them as strings.
     /// </summary>
-    public class ValvotorConfig
+    public partial class ValvotorConfig
     {
         public const string SUCCESS = "200";
         public const string FAIL = "0";

@@ -1,10 +1,4 @@
-using tordenia.os.Pub.Sync.HstEvidentiaryImg;
-using tordenia.os.Pub.Media;
-using tordenia.os.Pub.Sync.HstEvidentiaryVideo;
 using tordenia.os.Util;
-using tordenia.os.Pub.Sync.HstAlarmCall;
-using tordenia.os.Pub.Sync.CarInfos;
-using tordenia.os.Pub.Sync.CarInfo;
 using System.Runtime.Serialization;
 using tordenia.os.Communicator;
 

@@ -1,17 +1,12 @@
 using System.Collections.Generic;
 using System.ServiceModel;
 using tordenia.os.Util;
-using tordenia.os.Dataconn.Config;
-using tordenia.os.Pub.Log;
-using tordenia.os.Util.UtilTool;
-using tordenia.os.Pub.Car;
-using tordenia.os.Dataconn.Car;
 using tordenia.os.Pub.Device;
-using tordenia.os.Dataconn.Device;
 using tordenia.os.Custom.VelraTix;
 
 namespace tordenia.os.Custom.VelraTix
 {
+#if REPEATED_COPY // CarInDataModel stands fuller (and is the one used) in CarInDataModel.cs
     /// <summary>
     /// 车辆入场数据
     /// </summary>
@@ -43,6 +38,7 @@ namespace tordenia.os.Custom.VelraTix
         /// </summary>
         public string LicensePlate { get; set; }
     }
+#endif
 
     // 接口定义
     public interface CarInDataDao

@@ -1,6 +1,4 @@
 using tordenia.os.Park.Car;
-using tordenia.os.Park.Park;
-using tordenia.os.Pub.Helpers;
 using tordenia.os.Util;
 using System;
 using System.Collections.Generic;

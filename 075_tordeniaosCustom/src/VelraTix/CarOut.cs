@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using System.ServiceModel;
 using tordenia.os.Util;
-using tordenia.os.Dataconn.Config;
-using tordenia.os.Pub.Log;
-using tordenia.os.Util.UtilTool;
-using tordenia.os.Pub.Car;
-using tordenia.os.Dataconn.Car;
 using tordenia.os.Pub.Device;
-using tordenia.os.Dataconn.Device;
 
 namespace tordenia.os.Custom.VelraTix
 {
+#if REPEATED_COPY // CarOutDataModel stands fuller (and is the one used) in CarOutDataModel.cs
     /// <summary>
     /// 车辆出场数据
     /// </summary>
@@ -54,6 +49,7 @@ namespace tordenia.os.Custom.VelraTix
         /// </summary>
         public string LicensePlate { get; set; }
     }
+#endif
 
     // 接口定义
     public interface CarOutDataDao

@@ -1,5 +1,4 @@
 using tordenia.os.Util;
-using tordenia.os.Pub.Helpers;
 using System;
 using System.Collections.Generic;
 

@@ -1,9 +1,5 @@
 using System.Runtime.Serialization;
 using tordenia.os.Util;
-using tordenia.os.Model.Request;
-using tordenia.os.Model.Response;
-using tordenia.os.Exchange.Client;
-using tordenia.os.DB;
 
 namespace tordenia.os.Custom.VelraTix
 {

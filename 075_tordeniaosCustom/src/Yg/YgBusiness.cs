@@ -2,8 +2,6 @@ using System;
 using System.Net;
 using Newtonsoft.Json;
 using tordenia.os.Util;
-using tordenia.os.Util.Data;
-using tordenia.os.Util.Threading;
 using tordenia.os.Park.Area;
 
 namespace tordenia.os.Custom.Yg

@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Runtime.Serialization;
-using tordenia.os.Park.Sync.ExitCar;
 
 namespace tordenia.os.Custom.ZENVELIO
 {

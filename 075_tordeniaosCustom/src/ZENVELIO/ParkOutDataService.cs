@@ -1,9 +1,5 @@
 using tordenia.os.Custom.Zenrerio;
 using tordenia.os.Custom.ZENVELIO;
-using tordenia.os.Pub.BLL;
-using tordenia.os.Util.R;
-using Hyt.BLL.Parking;
-using Hyt.Util;
 using System.Collections.Generic;
 using System.ServiceModel;
 

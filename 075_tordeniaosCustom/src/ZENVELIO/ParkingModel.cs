@@ -1,4 +1,3 @@
-using tordenia.os.Park.Base;
 using Newtonsoft.Json.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;

@@ -1,7 +1,6 @@
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using tordenia.os.Util;
-using tordenia.os.Util.Config;
 using tordenia.os.Custom.ZalreLin;
 
 namespace tordenia.os.Custom.ZalreLin

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using tordenia.os.Dataconn;
-using tordenia.os.Dataconn.Config;
 using tordenia.os.Pub.Device;
-using tordenia.os.Pub.Log;
-using tordenia.os.Util.UtilTool;
 
 namespace tordenia.os.Custom.Zalronia
 {
+#if REPEATED_COPY // PersonnelCardInfo stands fuller (and is the one used) in PersonnelCardInfo.cs
     /// <summary>
     /// 人员（储位）IC卡
     /// </summary>
@@ -36,6 +33,7 @@ namespace tordenia.os.Custom.Zalronia
         /// </summary>
         public int device { get; set; }
     }
+#endif
 
     /// <summary>
     /// Data-access side for IC cards. It is not a WCF contract, so it is only reachable in-process.

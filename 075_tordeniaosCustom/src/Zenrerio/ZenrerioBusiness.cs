@@ -1,13 +1,11 @@
 using tordenia.os.Util;
-using tordenia.os.Common.BaseService;
 using tordenia.os.Pub;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Net;
-using tordenia.os.Park.Model;
-using tordenia.os.Park.Logic;
 using tordenia.os.Park.Payment;
+using HttpPostData = TordeNia.Common.HttpPostData;
 
 namespace tordenia.os.Custom.Zenrerio
 {

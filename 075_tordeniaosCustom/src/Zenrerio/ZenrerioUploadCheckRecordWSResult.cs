@@ -1,4 +1,3 @@
-using tordenia.os.Park.CheckAccount;
 using System;
 using System.Runtime.Serialization;
 

@@ -1,5 +1,3 @@
-using tordenia.os.CommunicatorV2.Packages;
-using tordenia.os.Pub.Org;
 using tordenia.os.Pub.User;
 using System.Runtime.Serialization;
 

@@ -1,12 +1,10 @@
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Util;
 using tordenia.os.Pub;
 using tordenia.os.Custom.ZenvoVan2;
 using System.Runtime.Serialization;
 using tordenia.os.Pub.Guest;
 using tordenia.os.Pub.User;
-using tordenia.os.Pub.Enum;
 
 namespace tordenia.os.Custom.ZenvoVan
 {

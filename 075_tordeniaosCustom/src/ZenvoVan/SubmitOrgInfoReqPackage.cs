@@ -1,4 +1,3 @@
-using tordenia.os.Custom.TorbeVio.PackageService;
 using tordenia.os.Util;
 using System.Runtime.Serialization;
 

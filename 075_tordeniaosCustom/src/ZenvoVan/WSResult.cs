@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using tordenia.os.Park.Record;
 using System.Runtime.Serialization;
 using tordenia.os.Pub.User;
 

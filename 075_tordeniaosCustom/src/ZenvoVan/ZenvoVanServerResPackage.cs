@@ -1,5 +1,4 @@
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Util;
 using System;
 using System.Runtime.Serialization;

@@ -1,7 +1,4 @@
 using System;
-using tordenia.os.Resolver.Adapter.DataAccess;
-using tordenia.os.Resolver.Adapter.Business;
-using tordenia.os.Resolver.DataOperation;
 using tordenia.os.Util;
 using tordenia.os.Pub;
 using tordenia.os.Pub.Company;

@@ -1,5 +1,4 @@
 using tordenia.os.Pub.Company;
-using tordenia.os.Pub.Enum;
 using tordenia.os.Util;
 using System.Runtime.Serialization;
 

@@ -6,7 +6,7 @@ namespace tordenia.os.Custom.Zsl
     /// <summary>
     /// Getters fall back to defaults when a value is null or empty. Nothing is cached.
     /// </summary>
-    public class ZslConfig
+    public partial class ZslConfig
     {
         /// <summary>
         /// 是否要发送拍照图片base64

@@ -1,7 +1,3 @@
-using tordenia.BO;
-using tordenia.os.CatBiz;
-using tordenia.os.CommunicatorV2;
-using tordenia.os.Park.Acss;
 using tordenia.os.Park.Area;
 using tordenia.os.Util;
 using tordenia.os.WSProxy;
@@ -12,9 +8,6 @@ using System.Collections;
 using System.Collections.Generic;
 using tordenia.os.Park.Order;
 using System.ServiceModel;
-using tordenia.os.Cache;
-using tordenia.os.Adapter;
-using tordenia.os.CommunicatorV2.model;
 using System.Linq;
 
 namespace tordenia.os.CATone.AcssInOut

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using tordenia.os.Util;
 using tordenia.os.Common;
-using tordenia.os.Common.FlowDef;
-using tordenia.os.Pub.Framework;
-using tordenia.os.WSModel.Common;
-using tordenia.os.WSProxy.Acss;
 
 namespace tordenia.os.CATone.AcssInOut
 {

@@ -6,7 +6,7 @@ namespace tordenia.os.CATone.AcssInOut
 {
 	//出入场查询条件模型类(仅用于WCF)
 	[DataContract]
-	public class AcssInOutCondition
+	public partial class AcssInOutCondition
 	{
 		//AreaId
 		[DataMember]

@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.AcssInOut
     /// Only members marked DataMember, here and in CarInBase, travel over the data contract.
     /// </summary>
     [DataContract]
-    public class AcssInOutModel:CarInBase
+    public partial class AcssInOutModel:CarInBase
     {
         private int _cardInId;
         private DateTime _ioDate;

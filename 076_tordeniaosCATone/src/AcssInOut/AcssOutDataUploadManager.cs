@@ -5,7 +5,6 @@ using System.Web.SessionState;
 
 using tordenia.os.Pub;
 using tordenia.os.Util;
-using tordenia.os.CATone.WSModel;
 using tordenia.os.CATone.AcssInOut;
 
 namespace tordenia.os.CATone.AcssInOut

@@ -10,53 +10,8 @@ namespace tordenia.os.CATone.Ad
     /// Routes each call to the AdService implementation picked by the vendor code, and turns any
     /// exception into an error result instead of letting it reach the caller.
     /// </summary>
-    public class AdBusiness:AdService
+    public partial class AdBusiness:AdService
     {
-        /// <summary>
-        /// 初始化场区信息
-        /// </summary>
-        /// <param name="adVendor"></param>
-        /// <returns></returns>
-        public ResResult InitParkInfo(AdVendorModel adVendor)
-        {
-            // Any exception from the lookup or the vendor call gives ErrCode 1, logged with the
-            // area ID.
-            ResResult res = null;
-            try
-            {
-                AdService adService = AdUtil.GetAdService(adVendor.Vendor);
-                res = adService.InitParkInfo(adVendor);
-            }
-            catch (Exception ex)
-            {
-                res = new ResResult(1, "车场信息初始化失败");
-                Logger.GetRoot().Error(string.Format("车场信息初始化时出现错误:场区ID={0}", adVendor.AreaID), ex);
-            }
-            return res;
-        }
-        /// <summary>
-        /// 获取广告信息
-        /// </summary>
-        /// <param name="adVendor"></param>
-        /// <param name="adConfig"></param>
-        /// <returns></returns>
-        public ResResult GetAdInfo(AdVendorModel adVendor, AdConfigModel adConfig)
-        {
-            // Same pattern as InitParkInfo, except the log line carries the area and page from
-            // adConfig.
-            ResResult res = null;
-            try
-            {
-                AdService adService = AdUtil.GetAdService(adVendor.Vendor);
-                res = adService.GetAdInfo(adVendor, adConfig);
-            }
-            catch (Exception ex)
-            {
-                res = new ResResult(1, "获取广告信息失败");
-                Logger.GetRoot().Error(string.Format("获取广告信息时出现错误:场区ID={0},页面={1}", adConfig.AreaID, adConfig.Page), ex);
-            }
-            return res;
-        }
         /// <summary>
         /// 获取场区的广告信息
         /// </summary>

@@ -3,11 +3,7 @@ using System.Web;
 using System.ServiceModel;
 using tordenia.os.Util;
 using tordenia.os.Common;
-using tordenia.os.Park.Roster;
-using tordenia.os.Park.Rule;
 using tordenia.os.Park.Area;
-using tordenia.os.Park.User;
-using tordenia.os.Park.Common;
 using System.Security.Cryptography;
 using tordenia.os.WSProxy;
 

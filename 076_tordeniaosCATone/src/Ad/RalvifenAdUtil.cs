@@ -1,7 +1,6 @@
 using tordenia.os.Util;
 using System;
 using Newtonsoft.Json.Linq;
-using tordenia.os.Pub.Calc;
 
 namespace tordenia.os.CATone.Ad
 {

@@ -1,4 +1,3 @@
-using tordenia.os.CommunicatorV2;
 using tordenia.os.Util;
 
 namespace tordenia.os.CATone.Ad

@@ -1,5 +1,4 @@
 using tordenia.os.Park.Area;
-using tordenia.os.Pub.Messaging;
 using tordenia.os.Util;
 using Newtonsoft.Json.Linq;
 using System;

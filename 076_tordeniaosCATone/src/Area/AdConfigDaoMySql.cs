@@ -1,4 +1,3 @@
-using tordenia.os.Common.Util;
 
 namespace tordenia.os.CATone.Area
 {

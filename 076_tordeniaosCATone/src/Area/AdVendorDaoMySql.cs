@@ -1,7 +1,4 @@
 using System;
-using tordenia.os.Park.Carowner;
-using tordenia.os.Adapter;
-using tordenia.os.Common.Enumerate;
 using tordenia.os.CATone.Area;
 using tordenia.os.Util;
 using tordenia.os.Park.Area;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using tordenia.os.Util;
-using tordenia.os.Common.Enumerate;
 using tordenia.os.Park.Area;
 using System.Web;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using tordenia.os.Park;
 using tordenia.os.Park.Area;
-using tordenia.os.CommunicatorV2;
 using tordenia.os.Util;
 using tordenia.os.Util.CaCenter;
 using tordenia.os.Park.Berth;
@@ -15,14 +14,11 @@ using tordenia.os.CATone.Car;
 using tordenia.os.CATone.Log;
 using Newtonsoft.Json.Linq;
 using tordenia.os.Park.NetMapObject;
-using tordenia.os.Park.Role;
 using tordenia.os.WSProxy;
-using tordenia.os.CATone.Report;
 using System.Drawing;
 using System.Threading;
 using NPOI.XSSF.UserModel;
 using NPOI.SS.UserModel;
-using tordenia.os.Park.Command;
 
 namespace tordenia.os.CATone.Area
 {

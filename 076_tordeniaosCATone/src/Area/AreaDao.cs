@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using tordenia.os.Park.Area;
 using tordenia.os.Util;
 using tordenia.os.Common;
-using tordenia.os.Park.User;
 
 namespace tordenia.os.CATone.Area
 {

@@ -5,11 +5,8 @@ using System.Text;
 using System.Data.SqlClient;
 using System.Data.Common;
 using tordenia.os.Pub;
-using tordenia.os.Pub.Auth;
-using tordenia.os.Pub.Framework;
 using tordenia.os.Util;
 using tordenia.os.Common;
-using tordenia.os.WSModel.Common;
 using tordenia.os.Park.Area;
 
 namespace tordenia.os.CATone.Area

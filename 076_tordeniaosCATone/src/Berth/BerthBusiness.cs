@@ -7,7 +7,6 @@ using tordenia.os.Park.BerthStatus;
 using tordenia.os.CATone.Car;
 using tordenia.os.Util.CaCenter;
 using Newtonsoft.Json.Linq;
-using tordenia.os.Common.Berth;
 using tordenia.os.WSProxy;
 
 namespace tordenia.os.CATone.Berth

@@ -4,13 +4,7 @@ using System.Runtime.Serialization;
 
 namespace tordenia.os.CATone.Berth
 {
-    /// <summary>
-    /// WCF data contract for guiding a driver back to a parked car. It carries up to three map
-    /// legs, numbered 1 to 3, and each leg has its own map number, path, descriptions and size.
-    /// Every field is a string, so callers must parse the sizes and ids themselves.
-    /// </summary>
-    [DataContractAttribute()]
-   public class FindCarRouting: ResultData
+   public partial class FindCarRouting: ResultData
     {
         /// <summary>
         /// The entry time is sent as text rather than DateTime, so its format is whatever the

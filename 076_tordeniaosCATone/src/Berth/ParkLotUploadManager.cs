@@ -5,7 +5,6 @@ using tordenia.os.Pub;
 using tordenia.os.Util;
 using tordenia.os.Park.BerthStatus;
 using tordenia.os.CATone.Berth;
-using tordenia.os.Pub.MQ;
 
 namespace tordenia.os.CATone.Berth
 {

@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 
 namespace tordenia.os.CATone.Berth
 {
-    public class PathInfo
+    public partial class PathInfo
     {
         private string path;
         private string mapNo;

@@ -9,18 +9,14 @@ using tordenia.os.Util;
 using tordenia.os.Park;
 using tordenia.os.Park.Area;
 using tordenia.os.Park.Booking;
-using tordenia.os.Park.Carport;
 using tordenia.os.Park.Controller;
 using tordenia.os.Park.Operator;
-using tordenia.os.Park.Record;
 using tordenia.os.Acss;
 using tordenia.os.Util.CaCenter;
 using tordenia.os.CATone.Msg;
-using tordenia.os.CATone.Attendant;
 using tordenia.os.CATone.User;
 using tordenia.os.CATone.Controller;
 using tordenia.os.CATone.Server;
-using tordenia.os.CATone.AttendantParamConfig;
 
 namespace tordenia.os.CATone.Booking
 {

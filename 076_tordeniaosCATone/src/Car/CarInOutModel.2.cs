@@ -2,11 +2,7 @@ using System;
 
 namespace tordenia.os.CATone.Car
 {
-    /// <summary>
-    /// 车辆进出信息
-    /// </summary>
-    [System.Runtime.Serialization.DataContract]
-    public class CarInOutModel : tordenia.os.Park.Car.CarInBase
+    public partial class CarInOutModel : tordenia.os.Park.Car.CarInBase
     {
         /// <summary>
         /// 卡种类型
@@ -82,30 +78,6 @@ namespace tordenia.os.CATone.Car
         /// </summary>
         [System.Runtime.Serialization.DataMember]
         public DateTime OutTimeEnd { get; set; }
-
-        /// <summary>
-        /// 车辆进出信息
-        /// </summary>
-        public CarInOutModel()
-        {
-
-	    }
-
-        /// <summary>
-        /// 车辆进出信息
-        /// </summary>
-        public CarInOutModel(int areaId, int cardInId, string cardNo, string licensePlate, DateTime inDate, 
-            int userId, string plateColor, int freeTime)
-        {
-            this.AreaID = areaId;
-            this.SeqNo = cardInId;
-            this.CardNo = cardNo;
-            this.LicensePlate = licensePlate;
-            this.InDate = inDate;
-            this.UserID = userId;
-            this.PlateColor = plateColor;
-            this.FreeTime = freeTime;
-        }
     }
 
 

@@ -5,7 +5,7 @@ namespace tordenia.os.CATone.Car
     /// <summary>
     /// ParkOutEvent数据访问接口（MySql实现）
     /// </summary>
-    public class ParkOutEventDaoMySql : ParkOutEventDaoSqlServer
+    public partial class ParkOutEventDaoMySql : ParkOutEventDaoSqlServer
     {
         public override DBQueryResult<ParkOutEventModel> GetParkOutEventList(ParkOutEventModel condition, DBQueryFormat queryFormat)
         {

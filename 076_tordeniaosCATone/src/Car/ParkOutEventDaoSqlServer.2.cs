@@ -10,31 +10,8 @@ namespace tordenia.os.CATone.Car
     /// <summary>
     /// 出场事件记录Dao实现-SQLServer数据库
     /// </summary>
-    public class ParkOutEventDaoSqlServer : DaoBase, ParkOutEventDao, DBResultSetProcessor
+    public partial class ParkOutEventDaoSqlServer : DaoBase, ParkOutEventDao, DBResultSetProcessor
     {
-        /// <summary>
-        /// Kept as an instance field rather than a constant; the two statistics methods below also
-        /// pass this text, with CommandType.StoredProcedure.
-        /// </summary>
-        private string SQL_INSERT = @"
-                            INSERT INTO Cat_ParkOutEvent
-                                       (AreaID,ControllerNo,ControllerName,DeviceID,LicensePlate,EventID,EventTime
-                                       ,EventType,EventValue,CardInID,Remark,CDateTime)
-                                 VALUES(
-                                       @AreaID,@ControllerNo,@ControllerName,@DeviceID,@LicensePlate,@EventID,@EventTime
-                                       ,@EventType,@EventValue,@CardInID,@Remark,@CDateTime)";
-
-        protected const string SQL_GET = @"
-                SELECT AutoID,AreaID,ControllerNo,ControllerName,DeviceID,LicensePlate,EventID,EventTime
-                       ,EventType,EventValue,CardInID,Remark,CDateTime
-                  FROM Cat_ParkOutEvent";
-        /// <summary>
-        /// Only the projection; callers append " FROM (inner query) AS alias" so RowNum numbers the
-        /// already-filtered rows, newest EventID first, for paging.
-        /// </summary>
-        private const string SQL_GET_WITH_ROWNUM = @"
-                 SELECT (ROW_NUMBER() OVER(ORDER BY EventID DESC,EventTime DESC)) AS RowNum,AutoID,AreaID,ControllerNo,ControllerName,DeviceID,LicensePlate,EventID,EventTime
-                       ,EventType,EventValue,CardInID,Remark,CDateTime";
 
         /// <summary>
         /// Maps one Cat_ParkOutEvent row. Every column except CardInID and CDateTime must be
@@ -131,25 +108,9 @@ namespace tordenia.os.CATone.Car
 
             return sb.ToString();
         }
-        #endregion
 
-        #region 查询数据
-        /// <summary>
-        /// 获取满足条件的数据记录
-        /// </summary>
-        public virtual DBQueryResult<ParkOutEventModel> GetParkOutEventList(ParkOutEventModel condition, DBQueryFormat queryFormat)
-        {
-            // The same WHERE text feeds both the count and the page query so the total matches the
-            // rows paged over.
-            string whereSql = GetWhere(condition);
-            string sqlCount = string.Format(@"SELECT COUNT(1) AS rownum FROM Cat_ParkOutEvent {0}"
-                                , whereSql);
-            // Example result: "SELECT ROW_NUMBER() ... FROM (SELECT ... FROM Cat_ParkOutEvent
-            // WHERE 1=1 AND AreaID=3) AS tempCat_ParkOutEvent".
-            string sqlGet = string.Format(@"{0} FROM ({1} {2}) AS tempCat_ParkOutEvent", SQL_GET_WITH_ROWNUM
-                                        , SQL_GET, whereSql);
-            return DBAccessor.QueryWithFormat<ParkOutEventModel>(sqlCount, sqlGet, this, queryFormat);
-        }
+#endregion
+#region 查询数据
         #endregion
 
         #region 增删改数据

@@ -1,20 +1,15 @@
 using System;
 using System.Collections.Generic;
-using tordenia.os.Dao;
 using tordenia.os.Util;
 using tordenia.os.WSModel;
 using tordenia.os.WSProxy;
 using tordenia.os.Common;
-using tordenia.os.CommunicatorV2;
 using tordenia.os.Pub.User;
 using tordenia.os.Util.CaCenter;
 using tordenia.os.Park.Card;
 using tordenia.os.Park.Area;
 using Newtonsoft.Json.Linq;
-using tordenia.os.Pub.Alarm;
-using tordenia.os.Util.MonthlyCardPay;
 using Newtonsoft.Json;
-using tordenia.os.Pub.Message;
 
 namespace tordenia.os.CATone.Card
 {

@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using tordenia.os.Util;
-using tordenia.os.CATone.Common;
-using tordenia.os.Park.Card.MonthlyCard;
-using tordenia.os.Park.Pay;
 
 namespace tordenia.os.CATone.Card
 {

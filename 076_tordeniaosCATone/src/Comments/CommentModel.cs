@@ -9,7 +9,7 @@ namespace tordenia.os.CATone.Comments
     /// changes the contract seen by clients.
     /// </summary>
     [DataContract]
-    public class CommentModel:ResultData
+    public partial class CommentModel:ResultData
     {
         private long _autoId;
         /// <summary>

@@ -115,7 +115,7 @@ namespace tordenia.os.CATone.Comments
     /// <summary>
     /// MySQL adds nothing and reuses the SQL Server SQL as it stands.
     /// </summary>
-    internal class CommentReplyDaoMySql : CommentReplyDaoSqlServer
+    internal partial class CommentReplyDaoMySql : CommentReplyDaoSqlServer
     {
        
     }

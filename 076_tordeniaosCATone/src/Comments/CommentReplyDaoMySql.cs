@@ -6,7 +6,7 @@ namespace tordenia.os.CATone.Comments
     /// <summary>
     /// Inherits all behaviour from CommentReplyDaoSqlServer and adds none.
     /// </summary>
-    class CommentReplyDaoMySql : CommentReplyDaoSqlServer
+    partial class CommentReplyDaoMySql : CommentReplyDaoSqlServer
     {
     }
 }

@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.Controller {
     /// </summary>
     [ServiceKnownType(typeof(ControllerModel))]
     [ServiceContract]
-    public interface ControllerService {
+    public partial interface ControllerService {
         /// <summary>
         /// Fetches the area's controllers and stores them; opFrom records where the request came
         /// from.

@@ -1,19 +1,14 @@
 using log4net;
 using tordenia.os.Util;
 using tordenia.os.Park.Car;
-using tordenia.os.Park.ParkController;
 using tordenia.os.Park.Order;
 using tordenia.os.Park.Area;
-using tordenia.os.Park.Area.Controller;
 using tordenia.os.Communicator;
-using tordenia.os.CATone.CarBlackWhite;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
 using tordenia.os.Common;
-using tordenia.os.Common.enums;
 using System.Linq;
-using tordenia.os.ACSS.A1700;
 
 namespace tordenia.os.CATone.DodgingPayRecord
 {

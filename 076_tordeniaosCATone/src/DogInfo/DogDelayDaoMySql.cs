@@ -1,7 +1,6 @@
 using tordenia.os.Util;
 using tordenia.os.Pub;
 using tordenia.os.Common;
-using tordenia.os.Park.User;
 using tordenia.os.Park.Area;
 
 namespace tordenia.os.CATone.DogInfo

@@ -11,7 +11,7 @@ namespace tordenia.os.CATone.DynamicCode
     /// <summary>
     /// 动态口令信息DAO  (SQLServer实现)
     /// </summary>
-    public class DynamicCodeDaoSqlServer : DaoBase, DynamicCodeDao, DBResultSetProcessor
+    public partial class DynamicCodeDaoSqlServer : DaoBase, DynamicCodeDao, DBResultSetProcessor
     {
         /// <summary>
         /// 根据条件查询记录
@@ -142,25 +142,6 @@ namespace tordenia.os.CATone.DynamicCode
             // descending, can number the filtered rows for paging.
             string sql = string.Format("{0} FROM ({1} {2}) AS tempCat_DynamicCodes", SQL_GET_WITH_ROWNUM, SQL_GET, whereSql.ToString());
             return this.DBAccessor.QueryWithFormat<DynamicCodeModel>(sqlCount, sql, this, queryFormat);
-        }
-
-        /// <summary>
-        /// 动态口令信息
-        /// <param name="model">要增加的动态口令数据</param>
-        /// </summary>
-        public int AddDynamicCode(DynamicCodeModel model)
-        {
-            DBAccessor.CreateParameters(6);
-            DBAccessor.AddParameters(0, "@AreaID", model.AreaID);
-            DBAccessor.AddParameters(1, "@DynamicCode", model.DynamicCode);
-            DBAccessor.AddParameters(2, "@CtrlDeviceID", model.CtrlDeviceID);
-            DBAccessor.AddParameters(3, "@UseDate", model.UseDate);
-            DBAccessor.AddParameters(4, "@ExpireDate", model.ExpireDate);
-            DBAccessor.AddParameters(5, "@CDateTime", model.CreateDate);
-
-            int effectNum = DBAccessor.ExecuteNonQuery(SQL_INSERT);
-            DBAccessor.ClearParameters();
-            return effectNum;
         }
 
         /// <summary>

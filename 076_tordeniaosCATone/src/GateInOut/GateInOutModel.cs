@@ -1,8 +1,6 @@
 using System.Runtime.Serialization;
 using tordenia.os.Park.Car;
 using tordenia.os.Util;
-using tordenia.os.CommunicatorV2;
-using tordenia.os.CommunicatorV2.Package.Client;
 
 namespace tordenia.os.CATone.GateInOut
 {

@@ -1,4 +1,3 @@
-using tordenia.os.Park.GateInOut;
 using tordenia.os.Util;
 using System.ServiceModel;
 

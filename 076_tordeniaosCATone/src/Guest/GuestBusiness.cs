@@ -5,15 +5,12 @@ using tordenia.os.WSProxy;
 using tordenia.os.CATone.Msg;
 using tordenia.os.CATone.User;
 using tordenia.os.Pub.SysType;
-using tordenia.os.CATone.Cloud.Tencent;
 using tordenia.os.Util.CaCenter;
 using tordenia.os.Park.Area;
 using tordenia.os.Common;
 using tordenia.os.CATone.Area;
-using tordenia.os.CATone.Firm;
+using AreaDao = tordenia.os.CATone.Area.AreaDao;
 using System.Threading;
-using tordenia.os.CATone.CarUser;
-using tordenia.os.CATone.CarSpace;
 using System.ServiceModel;
 
 namespace tordenia.os.CATone.Guest

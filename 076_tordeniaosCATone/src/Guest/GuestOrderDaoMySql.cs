@@ -1,6 +1,5 @@
 using tordenia.os.Util;
 
-using tordenia.os.CATone.Common;
 
 namespace tordenia.os.CATone.Guest
 {

@@ -3,7 +3,6 @@ namespace tordenia.os.CATone.IntercomAdminDevice
     using System;
     using System.Collections.Generic;
     using System.Runtime.Serialization;
-    using tordenia.os.Pub.DataSource;
     using tordenia.os.Util;
 
     #region 数据模型

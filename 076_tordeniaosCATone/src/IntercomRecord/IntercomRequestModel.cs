@@ -12,7 +12,7 @@ namespace tordenia.os.CATone.IntercomRecord
     /// that type's own contract.
     /// </summary>
     [DataContract]
-    public class IntercomRequestModel : ResultData
+    public partial class IntercomRequestModel : ResultData
     {
         private long _requestID;
         private int _areaID;

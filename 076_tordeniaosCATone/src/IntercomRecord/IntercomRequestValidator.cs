@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.IntercomRecord
     /// <summary>
     /// 对讲请求检测器
     /// </summary>
-    public class IntercomRequestValidator : IDisposable
+    public partial class IntercomRequestValidator : IDisposable
     {
         #region 变量定义
         private bool _isRunning = false;
@@ -151,198 +151,11 @@ namespace tordenia.os.CATone.IntercomRecord
             NoticeList = new Hashtable();
             HeartCheckList = new Hashtable();
         }
-        #endregion
 
-        #region 检测器相关操作
-        /// <summary>
-        /// 开始
-        /// </summary>
-        public void Start()
-        {
-            if (_isRunning)
-            {
-                return;
-            }
-            _isRunning = true;
-            #region 查询现存的Request
-            try
-            {
-                if (!_initDB)
-                {
-                    IntercomRequestModel requestFilter = new IntercomRequestModel();
-                    // Status 2 means waiting for an answer (see CheckRequest).
-                    requestFilter.Status = 2;
-                    DBQueryResult<IntercomRequestModel> rsRequest = IntercomRequestDao.GetIntercomRequestList(requestFilter, null);
-                    if (rsRequest != null && rsRequest.List != null && rsRequest.List.Count > 0)
-                    {
-                        foreach (var item in rsRequest.List)
-                        {
-                            // Hashtable.Add throws on a repeated RequestID. That aborts startup
-                            // through the catch below and leaves _initDB false.
-                            NoticeList.Add(item.RequestID, item);
-                        }
-                    }
-                    IntercomRecordModel recordFilter = new IntercomRecordModel();
-                    recordFilter.Statuses = "3,4";
-                    DBQueryResult<IntercomRecordModel> rsRecord = IntercomRecordDao.GetIntercomRecordList(recordFilter, null);
-                    if (rsRecord != null && rsRecord.List != null && rsRecord.List.Count > 0)
-                    {
-                        foreach (var item in rsRecord.List)
-                        {
-                            if (item.Status == 3)
-                            {
-                                NoticeList.Add(item.RequestID, item);
-                            }
-                            else
-                            {
-                                // Calls already connected when loading get a fresh heart deadline
-                                // counted from startup, not from their last heartbeat.
-                                item.HeartTime = DateTime.Now.AddSeconds(IntercomHeartTime);
-                                HeartCheckList.Add(item.RequestID, item);
-                            }
-                        }
-                    }
-                    // When no call is ringing, no threads start. Loaded heart checks then wait for
-                    // a later Start. That later Start always launches the threads, because _initDB
-                    // is now true.
-                    _initDB = true;
-                    //如果没有呼叫中的请求，则直接退出
-                    if (NoticeList.Count == 0)
-                    {
-                        _isRunning = false;
-                        return;
-                    }
-                }
-            }
-            catch (Exception exp)
-            {
-                Logger.GetRoot().Error("获取呼叫中的对讲请求列表时出现错误，对讲请求检测器无法启动。", exp);
-                _isRunning = false;
-                return;
-            }
-            #endregion
-            // These are foreground threads, so they keep the process alive until Stop sets
-            // _isRunning to false.
-            Thread trd;
-            trd = new Thread(CheckRequest);
-            trd.Start();
-            trd = new Thread(CheckHeart);
-            trd.Start();
-            //删除无效的对讲订阅记录
-            trd = new Thread(DeleteIntercomSubscribe);
-            trd.Start();
-            Logger.GetRoot().Info("对讲请求检测器已启动。");
-        }
-        private void CheckRequest()
-        {
-            IntercomRecordService intercomService = ObjectFactory.GetService<IntercomRecordService>();
-            while (_isRunning)
-            {
-                if (NoticeList.Count == 0)
-                {
-                    // Idle tables are polled once a second and busy ones every 200 ms.
-                    Thread.Sleep(1000);
-                    continue;
-                }
-                Thread.Sleep(200);
-                try
-                {
-                    ArrayList removeList = new ArrayList();
-                    IntercomRequestModel[] rsArray = null;
-                    // Take a snapshot under the lock, so the service calls below run without
-                    // holding it while other callers add or remove entries.
-                    lock (NoticeList)
-                    {
-                        rsArray = new IntercomRequestModel[NoticeList.Count];
-                        NoticeList.Values.CopyTo(rsArray, 0);
-                    }
-                    
-                    foreach (IntercomRequestModel request in rsArray)
-                    {
-                        IntercomRequestModel requestModel = request;
-                        // Example: a request made at 10:00:00 with a valid time of 300 s counts as
-                        // expired after 10:05:00.
-                        if (requestModel.RequestDateTime.AddSeconds(IntercomValidTime) < DateTime.Now)
-                        {
-                            //无效了
-                            if (requestModel.Status == 2)
-                            {
-                                //等待响应的对讲请求，需要更新为忽略
-                                intercomService.AllIgnoreIntercomRequest(requestModel);
-                                Logger.GetRoot().Info(string.Format("忽略超时未处理的对讲请求！【请求={0},场区={1},控制器={2},请求时间={3}】", requestModel.RequestID, requestModel.AreaID, requestModel.DeviceNo, DateUtil.Format(requestModel.RequestDateTime)));
-                            }
-                            else if (requestModel.Status == 3)
-                            {
-                                //对讲建立中的，需要删除对讲记录，并记录记录
-                                intercomService.UpdateIntercomRecord(((IntercomRecordModel)requestModel).RecordID, 5);
-                            }
-                            // Every expired entry is dropped, whatever its status. Only statuses 2
-                            // and 3 trigger a service call.
-                            removeList.Add(requestModel);
-                        }
-                    }
-                    // Entries are removed after the loop, through RemoveRequest, which takes the
-                    // lock.
-                    foreach (object o in removeList)
-                    {
-                        IntercomRequestModel removeModel = (IntercomRequestModel)o;
-                        RemoveRequest(removeModel.RequestID);
-                    }
-
-            
-                }
-                catch (Exception exp)
-                {
-                    Logger.GetRoot().Error("对讲请求检测时出现错误。", exp);
-                }
-            }
-            Logger.GetRoot().Info("对讲请求检测器已停止。");
-        }
-        private void CheckHeart()
-        {
-            IntercomRecordService intercomRecordService = ObjectFactory.GetService<IntercomRecordService>();
-            while (_isRunning)
-            {
-                if (HeartCheckList.Count == 0)
-                {
-                    Thread.Sleep(1000);
-                    continue;
-                }
-                Thread.Sleep(200);
-                try
-                {
-                    ArrayList removeList = new ArrayList();
-                    IntercomRecordModel[] rsArray = null;
-                    lock (HeartCheckList)
-                    {
-                        rsArray = new IntercomRecordModel[HeartCheckList.Count];
-                        HeartCheckList.Values.CopyTo(rsArray, 0);
-                    }
-                    foreach (IntercomRecordModel record in rsArray)
-                    {
-                        IntercomRecordModel recordModel = record;
-                        // HeartTime is a deadline. Example: with a heart time of 10 s, a call last
-                        // refreshed at 10:00:00 is hung up after 10:00:10.
-                        if (recordModel.HeartTime < DateTime.Now)
-                        {
-
-                            intercomRecordService.StopIntercom(recordModel.RecordID, "心跳超时，挂断本通话");
-                            removeList.Add(recordModel);
-                        }
-                    }
-                    foreach (object o in removeList)
-                    {
-                        IntercomRecordModel removeModel = (IntercomRecordModel)o;
-                        RemoveHeartCheck(removeModel.RequestID);
-                    }
-                }
-                catch (Exception exp)
-                {
-                    Logger.GetRoot().Error("对讲心跳检测时出现错误。", exp);
-                }
-            }
-            Logger.GetRoot().Info("对讲心跳检测器已停止。");
-        }
+#endregion
+#region 检测器相关操作
+#region 查询现存的Request
+#endregion
         /// <summary>
         /// 定时删除对讲订阅
         /// </summary>
@@ -453,25 +266,6 @@ namespace tordenia.os.CATone.IntercomRecord
             lock (HeartCheckList)
             {
                 HeartCheckList.Remove(requestId);
-            }
-        }
-
-        /// <summary>
-        /// 刷新心跳时间
-        /// </summary>
-        /// <param name="requestId">请求编号</param>
-        public void RefreshHeart(long requestId)
-        {
-            IntercomRecordModel record;
-            lock (HeartCheckList)
-            {
-                // The Hashtable indexer returns null for a missing key, so unknown ids are
-                // ignored.
-                record = (IntercomRecordModel)HeartCheckList[requestId];
-                if (record != null)
-                {
-                    record.HeartTime = DateTime.Now.AddSeconds(IntercomHeartTime);
-                }
             }
         }
 

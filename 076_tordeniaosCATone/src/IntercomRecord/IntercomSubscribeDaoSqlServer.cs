@@ -348,12 +348,4 @@ namespace tordenia.os.CATone.IntercomRecord
             return DBAccessor.ExecuteNonQuery(string.Format("Delete from Cat_IntercomSubscribe where CDateTime < {0}", GetFieldValueSql(date)));
         }
     }
-
-    /// <summary>
-    /// MySQL reuses the SQL Server statements unchanged, including ROW_NUMBER() OVER.
-    /// </summary>
-    public class IntercomSubscribeDaoMySql : IntercomSubscribeDaoSqlServer
-    {
-
-    }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using tordenia.os.Data;
 using tordenia.os.Park.Order;
 using tordenia.os.Util;
 using tordenia.os.Common;
@@ -14,10 +13,9 @@ namespace tordenia.os.CATone.Invoice
     /// A single background thread drains a queue of orders to invoice, and retries or drops each
     /// one depending on the outcome.
     /// </summary>
-    public class AutoOpenInvoiceManager:IDisposable
+    public partial class AutoOpenInvoiceManager:IDisposable
     {
         private static AutoOpenInvoiceManager _manager = null;
-        private static object _lockManager = new object();
 
         private OrderDao _orderDao;
         private OrderDao OrderDao
@@ -44,9 +42,6 @@ namespace tordenia.os.CATone.Invoice
                 return _licensePlateDao;
             }
         }
-
-        Queue<OrderModel> NoticeList { get; set; }
-        bool _isRunning = false;
 
         private AutoOpenInvoiceManager()
         {
@@ -266,24 +261,7 @@ namespace tordenia.os.CATone.Invoice
             return result;
         }
 
-        public void Stop()
-        {
-            if (_manager == null)
-                return;
-            Logger.GetRoot().Info("自动开票管理器正在停止中......");
-
-            // The loop exits after its current iteration, and queued orders are discarded, not
-            // persisted.
-            _isRunning = false;
-            NoticeList.Clear();
-        }
-
-        #region IDisposable 成员
-
-        public void Dispose()
-        {
-            Stop();
-        }
+#region IDisposable 成员
 
         #endregion
     }

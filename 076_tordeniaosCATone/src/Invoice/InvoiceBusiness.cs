@@ -5,27 +5,14 @@ using System.Text;
 using tordenia.os.Util;
 using tordenia.os.Pub;
 using tordenia.os.Park;
-using tordenia.os.WSProxy.CacheManager;
-using tordenia.os.Base;
-using tordenia.os.WSProxy.WSProxy;
 using System.Threading;
-using tordenia.os.WSProxy.AreaService;
 using tordenia.os.Util.CaCenter;
-using tordenia.os.CATone.Common;
-using tordenia.os.CATone.Common.CommunicatorV2;
-using tordenia.os.CATone.Common.WSProxy;
-using tordenia.os.CATone.Common.Pub;
 using tordenia.os.CATone.Area;
 using tordenia.os.CATone.Msg;
 using tordenia.os.CATone.Invoice.TCIS;
 using tordenia.os.CATone.Invoice.Prisavik;
-using tordenia.os.CATone.Common.Model.User;
-using tordenia.os.CATone.Common.Model.User.Member;
-using tordenia.os.CATone.Common.Util;
-using tordenia.os.CATone.Pub;
 using tordenia.os.CATone.Invoice.Ums;
 using tordenia.os.CATone.Invoice.NuoNuo;
-using tordenia.os.CATone.CaCenter;
 using tordenia.os.CATone.Invoice.GuoXin;
 using tordenia.os.CATone.Invoice.NuoNuoSdk;
 using tordenia.os.Park.Invoice;
@@ -33,14 +20,13 @@ using tordenia.os.Park.Area;
 using tordenia.os.WSProxy;
 using tordenia.os.CATone.Invoice.PrisaVikJiuFu;
 using tordenia.os.CATone.Invoice.PiaoTong;
-using tordenia.os.Util.Enums;
 
 namespace tordenia.os.CATone.Invoice
 {
     /// <summary>
     /// 电子发票模块业务
     /// </summary>
-    public class InvoiceBusiness : InvoiceService
+    public partial class InvoiceBusiness : InvoiceService
     {
         /// <summary>
         /// 电子发票服务
@@ -61,11 +47,6 @@ namespace tordenia.os.CATone.Invoice
                 return _invoiceService;
             }
         }
-
-        /// <summary>
-        /// 消息
-        /// </summary>
-        private MsgDao _msgDao;
         private MsgDao MsgDao
         {
             get
@@ -754,19 +735,7 @@ namespace tordenia.os.CATone.Invoice
             return result;
         }
 
-
-
-        #region 电子发票冲红
-        /// <summary>
-        /// 电子发票红冲
-        /// </summary>
-        /// <param name="eInvoice">发票信息</param>
-        /// <param name="areaParams">分区参数</param>
-        /// <returns>操作结果</returns>
-        public ResResult InvoiceRed(EInvoiceModel eInvoice, AreaParamsModel areaParams)
-        {
-            return InvoiceRed(eInvoice, areaParams, null);
-        }
+#region 电子发票冲红
         /// <summary>
         /// 电子发票红冲
         /// </summary>

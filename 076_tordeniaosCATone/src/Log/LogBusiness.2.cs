@@ -13,97 +13,12 @@ namespace tordenia.os.CATone.Log
     /// <summary>
     /// Log业务
     /// </summary>
-    public class LogBusiness : LogService
+    public partial class LogBusiness : LogService
     {
-        #region [私有成员操作符]
 
-        /// <summary>
-        /// 系统操作日志存取接口(延迟实例化)
-        /// </summary>
-        private OperLogDao _operLogDao;
-        /// <summary>
-        /// The DAO is created on first use. With no connection string it uses the default factory,
-        /// otherwise it uses the database type and connection string passed to the constructor.
-        /// </summary>
-        private OperLogDao OperLogDao
-        {
-            get
-            {
-                if (_operLogDao == null)
-                {
-                    if (string.IsNullOrEmpty(_connectString))
-                    {
-                        _operLogDao = ObjectFactory.GetDao<OperLogDao>();
-                    }
-                    else
-                    {
-                        _operLogDao = ObjectFactory.GetDao2<OperLogDao>(_dbType, _connectString);
-                    }
-                }
-                return _operLogDao;
-            }
-        }
-
-        /// <summary>
-        /// 系统升级日志存取接口(延迟实例化)
-        /// </summary>
-        private UpgradeLogDao _upgradeLogDao;
-        /// <summary>
-        /// Creation follows the same rules as OperLogDao. The two DAOs are created separately, each
-        /// on its own first use.
-        /// </summary>
-        private UpgradeLogDao UpgradeLogDao
-        {
-            get
-            {
-                if (_upgradeLogDao == null)
-                {
-                    if (string.IsNullOrEmpty(_connectString))
-                    {
-                        _upgradeLogDao = ObjectFactory.GetDao<UpgradeLogDao>();
-                    }
-                    else
-                    {
-                        _upgradeLogDao = ObjectFactory.GetDao2<UpgradeLogDao>(_dbType, _connectString);
-                    }
-                }
-                return _upgradeLogDao;
-            }
-        }
-
-        /// <summary>
-        /// 数据库类型
-        /// </summary>
-        private DataProvider _dbType = DataProvider.SqlServer;
-
-        /// <summary>
-        /// 连接字符串
-        /// </summary>
-        private string _connectString = null;
-
-        #endregion
-
-        #region [构造方法]
-
-        /// <summary>
-        /// 构造方法
-        /// </summary>
-        public LogBusiness()
-        {
-        }
-
-        /// <summary>
-        /// 构造方法
-        /// </summary>
-        /// <param name="dbType">数据库类型</param>
-        /// <param name="connectString">连接字符串</param>
-        public LogBusiness(DataProvider dbType, string connectString)
-        {
-            // This constructor points both DAOs at another database. A null or empty connectString
-            // falls back to the default DAOs.
-            _dbType = dbType;
-            _connectString = connectString;
-        }
+#region [私有成员操作符]
+#endregion
+#region [构造方法]
         #endregion
 
         #region [公共方法（实现LogService接口）]

@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.Log
     /// 操作日志实体类
     /// </summary>
 	[DataContract]
-    public class OperLogModel : ResultData
+    public partial class OperLogModel : ResultData
     {
         #region 属性
         ///<summary>
@@ -22,12 +22,6 @@ namespace tordenia.os.CATone.Log
         ///</summary>
 		[DataMember]
 		public int OperID { get; set; }
-      
-        ///<summary>
-        /// 日志时间
-        ///</summary>
-        [DataMember]
-		public DateTime? OperDateTime { get; set; }
       
         ///<summary>
         /// 客户端

@@ -1,8 +1,6 @@
 using System.Xml.Schema;
 using tordenia.os.Common;
-using tordenia.os.Pub.Crypto;
 using tordenia.os.Util;
-using tordenia.os.Util.SqlDbUtils;
 
 namespace tordenia.os.CATone.Log
 {

@@ -195,38 +195,4 @@ namespace tordenia.os.CATone.Msg
 
 namespace tordenia.os.CATone.Msg
 {
-    /// <summary>
-    /// 微信平台模板消息配置数据访问类
-    /// </summary>
-    public interface TempMsgConfigDao
-    {
-
-        /// <summary>
-        /// 获取微信平台模板消息配置
-        /// </summary>
-        /// <param name="tempId"></param>
-        /// <returns></returns>
-        TempMsgConfigModel GetTempMsgConfig(int tempId);
-
-        /// <summary>
-        /// 获取微信平台模板消息配置
-        /// </summary>
-        /// <param name="msgType"></param>
-        /// <param name="platformType"></param>
-        /// <returns></returns>
-        TempMsgConfigModel GetTempMsgConfig(int msgType, int platformType);
-
-        /// <summary>
-        /// 获取微信平台模板消息配置列表
-        /// </summary>
-        /// <returns></returns>
-        List<TempMsgConfigModel> GetTempMsgConfigList();
-
-        /// <summary>
-        /// 修改平台模板ID
-        /// </summary>
-        /// <param name="tempId"></param>
-        /// <returns></returns>
-        int UpdatePlatformTempID(int tempId, string platformTempId);
-    }
 }

@@ -5,7 +5,7 @@ namespace tordenia.os.CATone.Msg
     /// <summary>
     /// 模板信息字段数据访问类
     /// </summary>
-    public interface TempMsgFieldDao
+    public partial interface TempMsgFieldDao
     {
         #region 模板信息字段
         
@@ -20,13 +20,6 @@ namespace tordenia.os.CATone.Msg
         /// </summary>
         /// <returns></returns>
         List<TempMsgFieldModel> GetTempMsgFieldList(int msgType, int platformType);
-
-        /// <summary>
-        /// 添加模板信息字段
-        /// </summary>
-        /// <param name="field"></param>
-        /// <returns></returns>
-        int AddTempMsgField(TempMsgFieldModel field);
 
         /// <summary>
         /// 删除模板信息字段

@@ -16,9 +16,9 @@ using System.Linq;
 using tordenia.os.CATone.LicensePlate;
 using tordenia.os.CATone.Booking;
 using System.Transactions;
-using tordenia.os.CATone.Common;
 using tordenia.os.CATone.Car;
 using tordenia.os.CATone.Area;
+using AreaDao = tordenia.os.CATone.Area.AreaDao;
 using tordenia.os.CATone.TotalInfo;
 using tordenia.os.CATone.Card;
 

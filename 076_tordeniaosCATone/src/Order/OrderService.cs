@@ -8,7 +8,6 @@ using tordenia.os.Common;
 using tordenia.os.Park;
 using tordenia.os.Park.Order;
 using tordenia.os.CATone.DodgingToll;
-using tordenia.os.CommunicatorV2;
 
 namespace tordenia.os.CATone.Order
 {
@@ -579,19 +578,6 @@ namespace tordenia.os.CATone.Order
         [OperationContract]
         ResResult ReshowQrcode(int areaId, string plateNo);
         #endregion
-    }
-
-    /// <summary>
-    /// 支付锁Dao
-    /// </summary>
-    public interface PayLockDao
-    {
-        /// <summary>
-        /// 申请支付锁
-        /// </summary>
-        /// <param name="lockInfo">锁信息</param>
-        /// <returns>锁id</returns>
-        long Lock(PayLockModel lockInfo);
     }
 
     #endregion

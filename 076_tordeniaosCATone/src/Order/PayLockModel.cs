@@ -1,20 +1,12 @@
 using System;
 using System.Runtime.Serialization;
+using tordenia.os.Util;
 
 namespace tordenia.os.CATone.Order
 {
     [DataContract]
-    public class PayLockModel : ResultData
+    public partial class PayLockModel : ResultData
     {
-        /// <summary>
-        /// 自动编号
-        /// </summary>
-        [DataMember]
-        public long AutoID
-        {
-            get;
-            set;
-        }
 
         /// <summary>
         /// 停车场编号

@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.Order
     /// <summary>
     /// 停车支付上传管理器
     /// </summary>
-    public class PaymentRecordUploadManager
+    public partial class PaymentRecordUploadManager
     {
         /// <summary>
         /// 停车缴费记录上传处理器列表
@@ -23,69 +23,11 @@ namespace tordenia.os.CATone.Order
         /// Processor中保存的最大记录数
         /// </summary>
         private static int _maxRecordCount = 0;
-        /// <summary>
-        /// Processor中保存的最大记录数
-        /// </summary>
-        public static int MaxRecordCount
-        {
-            get
-            {
-                // A positive value is cached, so the setting is read only once. A missing,
-                // unparsable or non-positive value falls back to 1000.
-                if (_maxRecordCount > 0)
-                {
-                    return _maxRecordCount;
-                }
-                String value = Config.Get("PaymentRecord.Upload.MaxRecordCount.OnProcessor");
-                if (!String.IsNullOrEmpty(value))
-                {
-                    try
-                    {
-                        // Parse failures are ignored and fall through to the default below.
-                        _maxRecordCount = int.Parse(value);
-                    }
-                    catch (Exception) { }
-                }
-                if (_maxRecordCount <= 0)
-                {
-                    _maxRecordCount = 1000;//默认1000条
-                }
-                return _maxRecordCount;
-            }
-        }
 
         /// <summary>
         /// 最大支持的Process个数
         /// </summary>
         private static int _maxProcessorCount = 0;
-        /// <summary>
-        /// 最大支持的Process个数
-        /// </summary>
-        public static int MaxProcessorCount
-        {
-            get
-            {
-                // Same rule as MaxRecordCount: cached once positive, default 10.
-                if (_maxProcessorCount > 0)
-                {
-                    return _maxProcessorCount;
-                }
-                String value = Config.Get("PaymentRecord.Upload.MaxProcessorCount");
-                if (!String.IsNullOrEmpty(value))
-                {
-                    try
-                    {
-                        _maxProcessorCount = int.Parse(value);
-                    }
-                    catch (Exception) { }
-                }
-                if (_maxProcessorCount <= 0)
-                {
-                    _maxProcessorCount = 10;//默认10个
-                }
-                return _maxProcessorCount;
-            }
-        }
 
         /// <summary>
         /// 上传Processors

@@ -1,6 +1,5 @@
 using System;
 using tordenia.os.Util;
-using tordenia.os.CATone.UnifiedReceivables;
 using System.Runtime.Serialization;
 using Newtonsoft.Json.Linq;
 

@@ -7,14 +7,8 @@ namespace tordenia.os.CATone.Push
     /// <summary>
     /// 邮件推送者
     /// </summary>
-    public class EmailPusher : IPusher
+    public partial class EmailPusher : IPusher
     {
-        private readonly string _attachmentFilePath;
-
-        public EmailPusher(string attachmentFilePath)
-        {
-            _attachmentFilePath = attachmentFilePath;
-        }
 
         /// <summary>
         /// Returns false without sending when there are no receivers or no attachment path.

@@ -15,25 +15,4 @@ namespace tordenia.os.CATone.Push
         bool Push(List<string> receiverAddres);
 
     }
-
-    /// <summary>
-    /// ReportTypeEnum
-    /// </summary>
-    public enum ReportTypeEnum
-    {
-        /// <summary>
-        /// 日报
-        /// </summary>
-        Day,
-
-        /// <summary>
-        /// 周报
-        /// </summary>
-        Week,
-
-        /// <summary>
-        /// 月报
-        /// </summary>
-        Month,
-    }
 }

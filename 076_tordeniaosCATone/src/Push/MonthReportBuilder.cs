@@ -15,37 +15,13 @@ namespace tordenia.os.CATone.Push
     /// <summary>
     /// 月报表生成器
     /// </summary>
-    public class MonthReportBuilder : PushReportBuilder
+    public partial class MonthReportBuilder : PushReportBuilder
     {
         /// <summary>
         /// Receives the report recipients and hands them to the base builder; PushReport later
         /// passes them to the pusher.
         /// </summary>
         public MonthReportBuilder(List<string> receiverAddres) : base(receiverAddres) { }
-
-        /// <summary>
-        /// 获取上月的报表数据
-        /// </summary>
-        /// <returns></returns>
-        public override ResResult GetReportData()
-        {
-            Logger.GetRoot().Info("获取月报表数据...");
-            DateTime now = DateTime.Now;
-            // Truncating to the first of the month makes the range independent of the day and time
-            // the job runs.
-            DateTime today = new DateTime(now.Year, now.Month, 1);
-            DateTime oldDay = today.AddMonths(-1);
-            CarService carService = ObjectFactory.GetService<CarService>();
-            ResResult result = carService.GetParkDayBriefReport(0, oldDay, today);
-            // Returning null on a missing list lets CreateReportFile return an empty path and skip
-            // writing a file.
-            if (result == null || result.List == null)
-            {
-                Logger.GetRoot().Info("月报表数据为空...");
-                return null;
-            }
-            return result;
-        }
 
         /// <summary>
         /// 生成报表文件
@@ -253,18 +229,6 @@ namespace tordenia.os.CATone.Push
             }
             Logger.GetRoot().InfoFormat("生成月报表文件[{0}]", excelPath);
             return excelPath;
-        }
-
-        /// <summary>
-        ///推送报表
-        /// </summary>
-        /// <returns></returns>
-        public override bool PushReport(IPusher pusher)
-        {
-            if (!pusher.Push(ReceiverAddres)) { return false; }
-            Logger.GetRoot().Info("推送月报表数据...");
-
-            return true;
         }
 
         private static void CreateCell(NPOI.SS.UserModel.IRow row, int cellIndex, string value, NPOI.SS.UserModel.ICellStyle cellStyle)

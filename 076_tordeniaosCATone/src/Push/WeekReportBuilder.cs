@@ -14,31 +14,12 @@ namespace tordenia.os.CATone.Push
     /// Builds the weekly summary spreadsheet covering the seven days before the current week's
     /// Monday.
     /// </summary>
-    public class WeekReportBuilder : PushReportBuilder
+    public partial class WeekReportBuilder : PushReportBuilder
     {
         public WeekReportBuilder(List<string> receiverAddres)
             : base(receiverAddres)
         {
 
-        }
-
-        public override ResResult GetReportData()
-        {
-            Logger.GetRoot().Info("获取周报表数据...");
-            // Example: on Wednesday the 10th this gives Monday the 8th at midnight, and lastDate
-            // becomes Monday the 1st.
-            DateTime date = DateTimeExtensions.StartOfWeek(DateTime.Now, DayOfWeek.Monday);
-            DateTime lastDate = date.AddDays(-7);
-            CarService service = ObjectFactory.GetService<CarService>();
-            ResResult result = service.GetParkDayBriefReport(0, lastDate, date);
-            // Returns null instead of an empty result, so CreateReportFile returns an empty file
-            // name.
-            if (result == null || result.List == null)
-            {
-                Logger.GetRoot().Info("周报表数据为空...");
-                return null;
-            }
-            return result;
         }
 
         /// <summary>
@@ -239,20 +220,6 @@ namespace tordenia.os.CATone.Push
             }
             Logger.GetRoot().Info("推送周报表数据...");
             return true;
-        }
-
-        /// <summary>
-        /// 创建单元格
-        /// </summary>
-        /// <param name="row"></param>
-        /// <param name="cellIndex"></param>
-        /// <param name="value"></param>
-        /// <param name="cellStyle"></param>
-        private static void CreateCell(IRow row, int cellIndex, string value, ICellStyle cellStyle)
-        {
-            ICell cell = row.CreateCell(cellIndex, CellType.String);
-            cell.SetCellValue(value);
-            cell.CellStyle = cellStyle;
         }
 
 

@@ -5,7 +5,6 @@ using tordenia.os.WSProxy;
 using Newtonsoft.Json.Linq;
 using tordenia.os.Park;
 using tordenia.os.Common;
-using tordenia.os.CATone.Intercom;
 using tordenia.os.Pub.Room;
 using tordenia.os.Acss.Door;
 

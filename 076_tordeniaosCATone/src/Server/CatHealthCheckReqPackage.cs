@@ -12,59 +12,16 @@ namespace tordenia.os.CATone.Server
     /// <summary>
     /// 心跳检查请求包
     /// </summary>
-    public class CatHealthCheckReqPackage : ClientReqPackage
+    public partial class CatHealthCheckReqPackage : ClientReqPackage
     {
         #region 消息格式类型定义
         /// <summary>
         /// 数据类型
         /// </summary>
         public const int PACKAGE_TYPE = 0x1002;
-        #endregion
 
-        #region 消息体定义
-        /// <summary>
-        /// 停车场ID
-        /// </summary>
-        [DataMember]
-        public int ParkID { get; set; }
-        /// <summary>
-        /// 当前系统时间
-        /// </summary>
-        public string CurrentTime { get; set; }
-        /// <summary>
-        /// 当前心跳检查时间间隔（单位：秒）
-        /// </summary>
-        public int CurrentCheckInterval { get; set; }
-        /// <summary>
-        /// 客户端软件编码
-        /// </summary>
-        public string SoftNo { get; set; }
-        /// <summary>
-        /// 客户端软件版本
-        /// </summary>
-        public string SoftVersion { get; set; }
-        /// <summary>
-        /// 当前客户端的收费规则编号
-        /// </summary>
-        public string TariffNo { get; set; }
-        /// <summary>
-        /// 当前客户端的时间日历编号
-        /// </summary>
-        public string CalendarNo { get; set; }
-        /// <summary>
-        /// 车场当前剩余车位 -1：未知；
-        /// </summary>
-        public int ParkAvailable { get; set; }
-        /// <summary>
-        /// 当前客户端的免费离开时长（单位：分钟）
-        /// </summary>
-        [DataMember]
-        public int FreeLeaveMinutes { get; set; }
-        /// <summary>
-        /// BUleTooth Secret
-        /// </summary>
-        [DataMember(IsRequired=false)]
-        public string BlueSecret { get; set; }
+#endregion
+#region 消息体定义
         #endregion
         /// <summary>
         /// 获取消息包名称

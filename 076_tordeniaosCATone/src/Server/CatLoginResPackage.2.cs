@@ -7,30 +7,8 @@ namespace tordenia.os.CATone.Server
     /// <summary>
     /// Reply to a login; it has a header only and no body.
     /// </summary>
-    public class CatLoginResPackage : ServerResPackage
+    public partial class CatLoginResPackage : ServerResPackage
     {
-        public const int PACKAGE_TYPE = 0x8001;
-
-        public override string GetPackageName()
-        {
-            return "登录上线应答";
-        }
-
-        /// <summary>
-        /// An empty body means Length covers the header alone.
-        /// </summary>
-        protected override byte[] PackBody()
-        {
-            return null;
-        }
-        public override void SetBody(byte[] body)
-        {
-
-        }
-        public static Package Create()
-        {
-            return Create(PackageUtil.NewSeqNo());
-        }
         public static Package Create(int version)
         {
             return new CatLoginResPackage { Version = version, CommandID = CatLoginResPackage.PACKAGE_TYPE };

@@ -6,7 +6,7 @@ namespace tordenia.os.CATone.Server
     /// <summary>
     /// 服务器登录上线应答
     /// </summary>
-    public class CatLoginResPackage : ServerResPackage
+    public partial class CatLoginResPackage : ServerResPackage
     {
         /// <summary>
         /// 包类型
@@ -56,37 +56,8 @@ namespace tordenia.os.CATone.Server
             return Create(PackageUtil.NewSeqNo());
         }
 
-        /// <summary>
-        /// 创建包
-        /// </summary>
-        /// <param name="version">版本号</param>
-        public static Package Create(int version)
-        {
-            // CommandID is fixed to PACKAGE_TYPE, which identifies this reply.
-            return new CatLoginResPackage()
-            {
-                Version = version,
-                CommandID = PACKAGE_TYPE
-            };
-        }
-        #endregion
-
-        #region toString
-        /// <summary>
-        /// Lists only header fields as name = value lines joined by CRLF, with no CRLF after the
-        /// last one. There is no body to show.
-        /// </summary>
-        public override String ToXml()
-        {
-            string s = string.Empty;
-
-            s += string.Format("{0}: \r\n", "Head");
-            s += string.Format("{0} = {1}\r\n", "Version", Version);
-            s += string.Format("{0} = {1}\r\n", "Length", Length);
-            s += string.Format("{0} = {1}\r\n", "Status", Status);
-            s += string.Format("{0} = {1}", "CommandID", CommandID);
-            return s;
-        }
+#endregion
+#region toString
         #endregion
     }
 }

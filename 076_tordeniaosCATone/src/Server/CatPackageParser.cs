@@ -3,7 +3,7 @@ using tordenia.os.Communicator.Packages;
 using tordenia.os.Util;
 namespace tordenia.os.CATone.Server
 {
-    public class CatPackageParser : PackageParser
+    public partial class CatPackageParser : PackageParser
     {
         /// <summary>
         /// Returns an empty package for a command ID. Requests are 0x1001–0x1003 and responses

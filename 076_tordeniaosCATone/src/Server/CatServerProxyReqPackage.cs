@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Util;
 using tordenia.os.Util.CaCenter;
 using Newtonsoft.Json.Linq;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using tordenia.os.Communicator;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.PackModels;
 using tordenia.os.Util;
 
 namespace tordenia.os.CATone.Server
@@ -12,18 +11,13 @@ namespace tordenia.os.CATone.Server
     /// <summary>
     /// 服务器代理应答协议包
     /// </summary>
-    public class CatServerProxyResPackage : ClientResPackage
+    public partial class CatServerProxyResPackage : ClientResPackage
     {
         #region 属性
         /// <summary>
         /// 指令ID 
         /// </summary>
         public new const int PACKAGE_TYPE = 32771;
-
-        /// <summary>
-        /// 代理数据
-        /// </summary>
-        public string ProxyData { get; set; }
          #endregion
 
         #region 重写方法
@@ -78,25 +72,6 @@ namespace tordenia.os.CATone.Server
         public static Package Create(int version)
         {
             return Create(version, Config.ParkID);
-        }
-
-        /// <summary>
-        /// 创建
-        /// </summary>
-        /// <param name="version">协议包序列号</param>
-        /// <param name="proxyData">代理数据</param>
-        /// <returns>该类实例</returns>
-        public static Package Create(int version, string proxyData)
-        {
-            // Always marked as successful. The command ID is this package's type.
-            return new CatServerProxyResPackage
-            {
-                Version = version,
-                Status = ServerConfig.PackageConfig.SuccessFlag,
-                CommandID = PACKAGE_TYPE,
-
-                ProxyData = proxyData
-            };
         }
 
         /// <summary>

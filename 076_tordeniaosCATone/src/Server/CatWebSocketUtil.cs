@@ -9,7 +9,7 @@ namespace tordenia.os.CATone.Server
 	/// <summary>
 	/// WebSocket工具类
 	/// </summary>
-    public class CatWebSocketUtil
+    public partial class CatWebSocketUtil
     {
 		private static ICaWebSocketServer _server = null;
 

@@ -26,28 +26,6 @@ namespace tordenia.os.CATone.Server
         [OperationContract]
         ResResult SendTcpRequest(TcpProxyDataModel proxyData, int timeout);
 
-        /// <summary>
-        /// 向指定Tcp请求地址发送数据
-        /// </summary>
-        /// <param name="parkId">车场Id</param>
-        /// <param name="requestUrl">请求地址</param>
-        /// <param name="reqData">请求数据</param>
-        /// <param name="timeout">超时时间</param>
-        /// <returns>响应结果</returns>
-        string SendTcpRequest(int parkId, string requestUrl, string reqData, int timeout = 10000);
-
-        /// <summary>
-        /// 向指定Http请求地址发送数据
-        /// </summary>
-        /// <param name="id">包县Id</param>
-        /// <param name="key">key</param>
-        /// <param name="parkId">车场Id</param>
-        /// <param name="requestUrl">请求地址</param>
-        /// <param name="reqData">请求数据</param>
-        /// <param name="timeout">超时时间</param>
-        /// <returns>响应结果</returns>
-        ResJsonPacket SendHttpRequest(int id, string key, int parkId, string requestUrl, JObject reqData, int timeout = 10000);
-
 
         /// <summary>
         /// 转发下行至下位机

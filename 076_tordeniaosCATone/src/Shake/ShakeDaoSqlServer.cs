@@ -7,11 +7,8 @@ using System.Data;
 
 namespace tordenia.os.CATone.Shake
 {
-    public class ShakeDaoSqlServer : DaoBase, ShakeDao, DBResultSetProcessor
+    public partial class ShakeDaoSqlServer : DaoBase, ShakeDao, DBResultSetProcessor
     {
-        protected const string SQL_GET = "SELECT a.UserID,a.ShakeID,a.DeviceSN,a.CDateTime,a.LMDateTime FROM Cat_ShakeInfo a";
-
-        private const string SQL_GET_AREA = "SELECT a.ShakeID,a.AreaID,a.Mobile,a.CDateTime,a.LMDateTime FROM Cat_ShakeAreaList a";
         #region DBResultSetProcessor Members
 
         public object ProcessResultSet(DataRow row)
@@ -95,12 +92,6 @@ namespace tordenia.os.CATone.Shake
         {
             List<ShakeModel> shakeModelList = DBAccessor.Query<ShakeModel>(string.Format("{0} WHERE ShakeID IN (SELECT TOP 1 ShakeID FROM Cat_ShakeAreaList WHERE Mobile='{1}')", SQL_GET, GetFieldValueSql(mobile)), this);
             return null != shakeModelList && shakeModelList.Count > 0 ? shakeModelList[0] : null;
-        }
-
-        public List<ShakeAreaModel> GetShakeAreaList(int userId)
-        {
-            return DBAccessor.Query<ShakeAreaModel>(string.Format("{0},Cat_ShakeInfo b WHERE a.ShakeID=b.ShakeID AND b.UserId={1}", SQL_GET_AREA, userId),
-                new ShakeAreaProcessResultSet());
         }
 
         public ShakeAreaModel GetShakeArea(int userId, int areaId)

@@ -6,15 +6,10 @@ using tordenia.os.Util;
 
 namespace tordenia.os.CATone.Shake
 {
-    public class ShakeDeviceDaoSqlServer : DaoBase, ShakeDeviceDao, DBResultSetProcessor
+    public partial class ShakeDeviceDaoSqlServer : DaoBase, ShakeDeviceDao, DBResultSetProcessor
     {
-        #region SQL 语句
 
-        /// <summary>
-        /// Base query with alias a; callers append joins or a WHERE clause after it, so the alias
-        /// must stay a.
-        /// </summary>
-        private const String SQL_GET = @"SELECT a.BDID,a.DeviceType,a.DeviceNo,a.DeviceName,a.AreaID FROM Cat_ShakeDevice a";
+#region SQL 语句
         /// <summary>
         /// SQL：新增
         /// </summary>
@@ -63,19 +58,6 @@ namespace tordenia.os.CATone.Shake
         }
 
         /// <summary>
-        /// 根据BDID获取设备列表
-        /// </summary>
-        /// <param name="bdidList"></param>
-        /// <returns></returns>
-        public List<ShakeDeviceModel> GetShakeDeviceList(string[] bdidList)
-        {
-            // The IN clause comes from SqlUtil; what an empty or null array produces depends on
-            // that helper.
-            string inString = SqlUtil.GetSqlWhere("a.BDID", bdidList);
-            return DBAccessor.Query<ShakeDeviceModel>(string.Format("{0} WHERE {1}", SQL_GET, inString), this, 0);
-        }
-
-        /// <summary>
         /// 删除摇摇设备
         /// </summary>
         /// <param name="areaId"></param>
@@ -86,29 +68,6 @@ namespace tordenia.os.CATone.Shake
             // before AddShakeDevice.
             string sqlString = String.Format("DELETE FROM Cat_ShakeDevice WHERE AreaID={0}", areaId);
             return DBAccessor.ExecuteNonQuery(sqlString);
-        }
-
-        /// <summary>
-        /// 添加摇摇设备关系
-        /// </summary>
-        /// <param name="shakeDeviceModel"></param>
-        /// <returns></returns>
-        public int AddShakeDevice(ShakeDeviceModel shakeDeviceModel)
-        {
-            // Parameters live on the shared DBAccessor, so they are cleared after the insert. If
-            // ExecuteNonQuery throws, ClearParameters is skipped and they remain for the next
-            // call.
-            DBAccessor.CreateParameters(5);
-            DBAccessor.AddParameters(0, "@BDID", shakeDeviceModel.BDID);
-            // Passed as the enum value; ProcessResultSet reads it back with Convert.ToInt32.
-            DBAccessor.AddParameters(1, "@DeviceType", shakeDeviceModel.DeviceType);
-            DBAccessor.AddParameters(2, "@DeviceNo", shakeDeviceModel.DeviceNo);
-            DBAccessor.AddParameters(3, "@DeviceName", shakeDeviceModel.DeviceName);
-            DBAccessor.AddParameters(4, "@AreaID", shakeDeviceModel.AreaID);
-
-            int res = DBAccessor.ExecuteNonQuery(SQL_INSERT);
-            DBAccessor.ClearParameters();
-            return res;
         }
         #endregion
 

@@ -8,50 +8,15 @@ namespace tordenia.os.CATone.Shake
     /// <summary>
     /// Beacon device storage for Cat_ShakeDevice. It also maps rows to ShakeDeviceModel.
     /// </summary>
-    public class ShakeDeviceDaoSqlServer : DaoBase, ShakeDeviceDao, DBResultSetProcessor
+    public partial class ShakeDeviceDaoSqlServer : DaoBase, ShakeDeviceDao, DBResultSetProcessor
     {
         #region SQL定义
         private const string SQL_GET = @"SELECT a.BDID,a.DeviceType,a.DeviceNo,a.DeviceName,a.AreaID FROM Cat_ShakeDevice a";
 
-
-        private const string SQL_INSERT = "INSERT INTO Cat_ShakeDevice (BDID,DeviceType,DeviceNo,DeviceName,AreaID)VALUES(@BDID,@DeviceType,@DeviceNo,@DeviceName,@AreaID)";
-        #endregion
-
-        #region DBResultSetProcessor 成员
-        public object ProcessResultSet(DataRow row)
-        {
-            ShakeDeviceModel shakeDevice = new ShakeDeviceModel();
-            shakeDevice.BDID = Convert.ToString(row["BDID"]);
-            // The stored integer is cast as is, so a value that matches no ShakeDeviceType member
-            // is kept, not rejected.
-            shakeDevice.DeviceType = (tordenia.os.Common.ShakeDeviceType)Convert.ToInt32(row["DeviceType"]);
-            // A NULL DeviceNo or AreaID leaves the model default.
-            if (DBNull.Value != row["DeviceNo"])
-            {
-                shakeDevice.DeviceNo = Convert.ToInt32(row["DeviceNo"]);
-            }
-            shakeDevice.DeviceName = Convert.ToString(row["DeviceName"]);
-            if (DBNull.Value != row["AreaID"])
-            {
-                shakeDevice.AreaID = Convert.ToInt32(row["AreaID"]);
-            }
-
-            return shakeDevice;
-        }
-        #endregion
-
-        #region ShakeDeviceDao 成员
-        /// <summary>
-        /// 获取摇一摇设备
-        /// </summary>
-        /// <returns></returns>
-        public List<ShakeDeviceModel> GetShakeDeviceListByUserID(int userId)
-        {
-            // Inner joins through Cat_ShakeAreaList and Cat_ShakeInfo without DISTINCT. A device
-            // reachable through several of the user's shake entries appears once per match.
-            return DBAccessor.Query<ShakeDeviceModel>(
-                String.Format("{0},Cat_ShakeAreaList b,Cat_ShakeInfo c WHERE a.AreaID=b.AreaID AND b.ShakeID=c.ShakeID AND c.UserID={1}",SQL_GET,userId), this);
-        }
+#endregion
+#region DBResultSetProcessor 成员
+#endregion
+#region ShakeDeviceDao 成员
 
         /// <summary>
         /// 获取摇一摇设备
@@ -63,18 +28,6 @@ namespace tordenia.os.CATone.Shake
 
             return DBAccessor.Query<ShakeDeviceModel>(
                 String.Format("{0} WHERE {1}", SQL_GET, strSqlWhere), this);
-        }
-
-        /// <summary>
-        /// 删除摇一摇设备
-        /// </summary>
-        /// <returns></returns>
-        public int DeleteShakeDevice(int areaId)
-        {
-            // Removes every device in the area and returns the row count, 0 when there are none.
-            string sql = string.Format("DELETE FROM Cat_ShakeDevice WHERE AreaID={0}", areaId);
-
-            return DBAccessor.ExecuteNonQuery(sql);
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace tordenia.os.CATone.Shake
     /// changes the contract.
     /// </summary>
     [DataContract]
-    public class ShakeDeviceModel : ResultData
+    public partial class ShakeDeviceModel : ResultData
     {
         private string _bdid;
         private ShakeDeviceType _deviceType;

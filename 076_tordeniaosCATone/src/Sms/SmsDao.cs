@@ -5,7 +5,7 @@ namespace tordenia.os.CATone.Sms
     /// <summary>
     /// 短信服务数据库操作接口
     /// </summary>
-    public interface SmsDao
+    public partial interface SmsDao
     {
         /// <summary>
         /// 获取短信记录

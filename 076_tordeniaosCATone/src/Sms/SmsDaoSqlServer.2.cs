@@ -11,7 +11,7 @@ namespace tordenia.os.CATone.Sms
     /// <summary>
     /// Sms 数据库访问类
     /// </summary>
-    public class SmsDaoSqlServer : DaoBase, SmsDao, DBResultSetProcessor
+    public partial class SmsDaoSqlServer : DaoBase, SmsDao, DBResultSetProcessor
     {
         #region SQL
 

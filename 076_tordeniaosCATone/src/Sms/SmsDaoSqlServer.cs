@@ -11,7 +11,7 @@ namespace tordenia.os.CATone.Sms
     /// totals in Cat_SmsObserveTotal, and lock records for a single address or for all senders.
     /// Filter values are spliced into the SQL text through GetFieldValueSql.
     /// </summary>
-    public class SmsDaoSqlServer : DaoBase, SmsDao, DBResultSetProcessor
+    public partial class SmsDaoSqlServer : DaoBase, SmsDao, DBResultSetProcessor
     {
         protected const string SQL_GET = @"
                 SELECT a.AutoID,AreaID,a.IPAddress,a.SessionID,a.Mobile,a.SmsType,a.SmsContent,a.SmsTime
@@ -60,40 +60,7 @@ namespace tordenia.os.CATone.Sms
         private const string SQL_GET_LOCKALL_WITH_ROWNUM = @"
                  SELECT (ROW_NUMBER() OVER(ORDER BY CreateTime DESC,Status DESC)) AS RowNum,AutoID,ObserveInterval,SmsCount,LastSmsTime,Status,CreateTime,UserID,UserName";
 
-
-        #region DBResultSetProcessor 成员
-
-        /// <summary>
-        /// Maps a Cat_SmsObserve row. Null numeric and date columns leave the model's default value
-        /// in place, while null strings become empty strings through Convert.ToString.
-        /// </summary>
-        public object ProcessResultSet(DataRow row)
-        {
-            SmsObserveModel resultData = new SmsObserveModel();
-
-            if (row["AutoID"] != DBNull.Value)
-            {
-                resultData.AutoID = Convert.ToInt64(row["AutoID"]);
-            }
-            if (row["AreaID"] != DBNull.Value)
-            {
-                resultData.AreaID = Convert.ToInt32(row["AreaID"]);
-            }
-            resultData.IPAddress = Convert.ToString(row["IPAddress"]);
-            resultData.SessionID = Convert.ToString(row["SessionID"]);
-            resultData.Mobile = Convert.ToString(row["Mobile"]);
-            if (row["SmsType"] != DBNull.Value)
-            {
-                resultData.SmsType = Convert.ToInt32(row["SmsType"]);
-            }
-            resultData.SmsContent = Convert.ToString(row["SmsContent"]);
-            if (row["SmsTime"] != DBNull.Value)
-            {
-                resultData.SmsTime = Convert.ToDateTime(row["SmsTime"]);
-            }
-
-            return resultData;
-        }
+#region DBResultSetProcessor 成员
         #endregion
         #region SmsDao 成员
         /// <summary>

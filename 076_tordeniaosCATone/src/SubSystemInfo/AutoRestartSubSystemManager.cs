@@ -10,7 +10,7 @@ namespace tordenia.os.CATone.SubSystemInfo
     /// <summary>
     /// 子系统信息管理
     /// </summary>
-    public class AutoRestartSubSystemManager : IDisposable
+    public partial class AutoRestartSubSystemManager : IDisposable
     {
         /// <summary>
         /// 子系统网站管理器实例

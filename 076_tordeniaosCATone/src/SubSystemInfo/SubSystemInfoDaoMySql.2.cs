@@ -2,7 +2,7 @@ using tordenia.os.Util;
 
 namespace tordenia.os.CATone.SubSystemInfo
 {
-    public class SubSystemInfoDaoMySql
+    public partial class SubSystemInfoDaoMySql
         : SubSystemInfoDaoSqlServer
     {
         #region 自定义方法

@@ -10,7 +10,7 @@ namespace tordenia.os.CATone.SubSystemInfo
     /// <summary>
     /// 子系统操作接口的实现
     /// </summary>
-    public class SubSystemInfoDaoSqlServer : DaoBase, SubSystemInfoDao, DBResultSetProcessor
+    public partial class SubSystemInfoDaoSqlServer : DaoBase, SubSystemInfoDao, DBResultSetProcessor
     {
         #region SQL
 
@@ -128,25 +128,6 @@ namespace tordenia.os.CATone.SubSystemInfo
             return subSysInfoMdlList.FirstOrDefault();
         }
 
-        /// <summary>
-        /// Matches the exact code, so a duplicate code gives true.
-        /// </summary>
-        public bool ExistsSubSystemInfo(String code)
-        {
-            DBAccessor.AddCondition("@Code", code);
-            return Convert.ToBoolean(Convert.ToInt32(DBAccessor.ExecuteScalar(SQL_EXISTS_SUBSYSTEM_BY_CODE)));
-        }
-
-        /// <summary>
-        /// Pass the record's own AutoID to skip it, or 0 when checking a new name.
-        /// </summary>
-        public bool ExistsSubSystemInfoName(long exceptAutoId, String name)
-        {
-            DBAccessor.AddCondition("@AutoID", exceptAutoId);
-            DBAccessor.AddCondition("@Name", name);
-            return Convert.ToBoolean(Convert.ToInt32(DBAccessor.ExecuteScalar(SQL_EXISTS_SUBSYSTEM_BY_NAME)));
-        }
-
         public SubSystemInfoModel GetSubSystemInfo(string code)
         {
             StringBuilder comStr = new StringBuilder();
@@ -252,15 +233,6 @@ namespace tordenia.os.CATone.SubSystemInfo
 
             DBAccessor.ExecuteNonQuery(SQL_UPDATE_SUBSYSTEM_INFO);
             DBAccessor.ClearParameters();
-        }
-
-        /// <summary>
-        /// Deleting an AutoID that does not exist affects no rows and raises no error here.
-        /// </summary>
-        public void DeleteSubSystemInfo(long autoId)
-        {
-            DBAccessor.AddCondition("@AutoID", autoId);
-            DBAccessor.ExecuteNonQuery(SQL_DELET_SUBSYSTEM_INFO);
         }
 
         /// <summary>

@@ -10,8 +10,7 @@ namespace tordenia.os.CATone.SubSystemInfo
     /// and ComPassword are required on add and update.
     /// </summary>
     [Serializable()]
-    [DataContract]
-    public class SubSystemInfoModel : ResultData
+    public partial class SubSystemInfoModel : ResultData
     {
         /// <summary>
         /// 子系统GUID
@@ -19,48 +18,6 @@ namespace tordenia.os.CATone.SubSystemInfo
         [DataMember]
         public String Guid
         {
-            get;
-            set;
-        }
-
-        /// <summary>
-        /// 子系统代号
-        /// </summary>
-        [DataMember]
-        public String Code
-        {
-            get;
-            set;
-        }
-
-        /// <summary>
-        /// 子系统名称
-        /// </summary>
-        [DataMember]
-        public String Name
-        {
-            get;
-            set;
-        }
-
-        /// <summary>
-        /// 子系统网站物理地址（exe文件或文件夹监控）
-        /// </summary>
-        [DataMember]
-        public String SiteAddress
-        {
-            get;
-            set;
-        }
-
-        /// <summary>
-        /// 子系统TCP服务地址（IP:端口）
-        /// </summary>
-        [DataMember]
-        public String TcpAddress
-        {
-            // A value ending in ".exe" makes a restart kill and start that process instead of
-            // copying the TCP server.
             get;
             set;
         }
@@ -80,16 +37,6 @@ namespace tordenia.os.CATone.SubSystemInfo
         /// </summary>
         [DataMember]
         public String DBAccessorType
-        {
-            get;
-            set;
-        }
-
-        /// <summary>
-        /// 通讯加密密钥
-        /// </summary>
-        [DataMember]
-        public String ComPassword
         {
             get;
             set;
@@ -130,16 +77,6 @@ namespace tordenia.os.CATone.SubSystemInfo
         /// </summary>
         [DataMember]
         public int ValidFlag
-        {
-            get;
-            set;
-        }
-
-        /// <summary>
-        /// 创建操作员
-        /// </summary>
-        [DataMember]
-        public int CreateOperID
         {
             get;
             set;

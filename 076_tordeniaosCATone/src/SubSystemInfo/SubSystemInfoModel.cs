@@ -9,7 +9,7 @@ namespace tordenia.os.CATone.SubSystemInfo
     /// 子系统信
     /// </summary>
     [DataContract]
-    public class SubSystemInfoModel : ResultData
+    public partial class SubSystemInfoModel : ResultData
     {
         /// <summary>
         /// 子系统信息ID
@@ -70,12 +70,6 @@ namespace tordenia.os.CATone.SubSystemInfo
         /// </summary>
         [DataMember]
         public DateTime CreateDate { get; set; }
-
-        /// <summary>
-        /// 修改操作员ID
-        /// </summary>
-        [DataMember]
-        public int UpdateOperID { get; set; }
 
         /// <summary>
         /// 修改日期

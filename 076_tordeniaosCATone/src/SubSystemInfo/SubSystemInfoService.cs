@@ -5,118 +5,24 @@ using tordenia.os.Util;
 
 namespace tordenia.os.CATone.SubSystemInfo
 {
-	#region 服务接口
 
-	/// <summary>
-	/// SubSystemInfoDao
-	/// </summary>
-    public interface SubSystemInfoDao
-	{
-		#region 查询
-
-		#region 是否存在
-
-		/// <summary>
-		/// 判断子系统是否存在
-		/// </summary>
-		/// <param name="code">子系统代码</param>
-		/// <returns>true:存在 false:不存在</returns>
-		bool ExistsSubSystemInfo(string code);
-
-		/// <summary>
-		/// 判断子系统是否存在
-		/// </summary>
-		/// <param name="autoId">识别ID</param>
-		/// <param name="code">子系统代码</param>
-		/// <returns>true:存在 false:不存在</returns>
-		bool ExistsSubSystemInfo(long autoId, string code);
-
-        /// <summary>
-        /// 判断子系统是否存在名称相同
-        /// </summary>
-        /// <param name="autoId">识别ID</param>
-        /// <param name="name">子系统名称</param>
-        /// <returns>true:存在 false:不存在</returns>
-        bool ExistsSubSystemInfoName(long autoId, string name);
-
-		#endregion
-
-		#region 单个子系统信息
-
-		/// <summary>
-		/// 获取子系统信息
-		/// </summary>
-		/// <param name="autoId">识别ID</param>
-		/// <returns>SubSystemInfoModel</returns>
-		SubSystemInfoModel GetSubSystemInfo(long autoId);
-
-		/// <summary>
-		/// 获取子系统信息
-		/// </summary>
-		/// <param name="code">设备代码</param>
-		/// <returns>SubSystemInfoModel</returns>
-		SubSystemInfoModel GetSubSystemInfo(string code);
-
-		#endregion
-
-		#region 子系统信息列表
-
-		/// <summary>
-		/// 查询子系统信息列表
-		/// </summary>
-		/// <param name="condition">SubSystemInfoModel</param>
-		/// <param name="queryFormat">DBQueryFormat</param>
-		/// <returns>DBQueryResult SubSystemInfoModel</returns>
-		DBQueryResult<SubSystemInfoModel> GetSubSystemInfoList(SubSystemInfoModel condition,
-		                                                     DBQueryFormat queryFormat = null);
-
-		#endregion
-
-		#endregion
-
-		#region 添加
-
-		/// <summary>
-		/// 添加子系统信息
-		/// </summary>
-		/// <param name="model">SubSystemInfoModel</param>
-		/// <returns>Int</returns>
-		int AddSubSystemInfo(SubSystemInfoModel model);
-
-		#endregion
-
-		#region 更新
-
-		/// <summary>
-		/// 更新子系统信息记录
-		/// </summary>
-		/// <param name="model">SubSystemInfoModel</param>
-		/// <returns>Int</returns>
-		int UpdateSubSystemInfo(SubSystemInfoModel model);
-
-		#endregion
-
-		#region 删除
-
-		/// <summary>
-		/// 删除子系统信息
-		/// </summary>
-		/// <param name="autoId">识别ID</param>
-		/// <returns>Int</returns>
-		int DeleteSubSystemInfo(long autoId);
-
-		#endregion
-
-		#region 子系统需求重启列表
-
-        /// <summary>
-        /// 查询子系统需求重启列表
-        /// </summary>
-        /// <returns>子系统需求重启列表</returns>
-        List<SubSystemInfoModel> GetNeedRestartSystem(); 
-	    
-	    #endregion
-	}
+#region 服务接口
+#region 查询
+#region 是否存在
+#endregion
+#region 单个子系统信息
+#endregion
+#region 子系统信息列表
+#endregion
+#endregion
+#region 添加
+#endregion
+#region 更新
+#endregion
+#region 删除
+#endregion
+#region 子系统需求重启列表
+#endregion
 
     /// <summary>
     /// 摇一摇服务接口类

@@ -4,7 +4,7 @@ using tordenia.os.Util;
 
 namespace tordenia.os.CATone.SubSystemInfo
 {
-    public class SubSystemInfoUtil
+    public partial class SubSystemInfoUtil
     {
         /// <summary>
         /// 复制粘贴子系统BIN文件夹

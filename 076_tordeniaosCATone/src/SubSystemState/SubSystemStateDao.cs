@@ -6,7 +6,7 @@ namespace tordenia.os.CATone.SubSystemState
     /// <summary>
     /// 子系统状态信息数据库操作接口
     /// </summary>
-    public interface SubSystemStateDao
+    public partial interface SubSystemStateDao
     {
         /// <summary>
         /// 获取子系统状态信息

@@ -9,73 +9,20 @@ namespace tordenia.os.CATone.SubSystemState
 	/// <summary>
 	/// SubSystemStateDao
 	/// </summary>
-    public interface SubSystemStateDao
+    public partial interface SubSystemStateDao
 	{
-		#region 查询
 
-		#region 单个子系统状态
-
-		/// <summary>
-		/// 获取子系统状态
-		/// </summary>
-		/// <param name="autoId">识别ID</param>
-        /// <returns>SubSystemState</returns>
-        SubSystemStateModel GetSubSystemState(long autoId);
-
-        /// <summary>
-        /// 获取子系统状态
-        /// </summary>
-        /// <param name="sysId">系统ID</param>
-        /// <returns>SubSystemState</returns>
-        SubSystemStateModel GetSubSystemStateBySysID(long sysId);
-
-		#endregion
-
-		#region 子系统状态列表
-
-		/// <summary>
-		/// 查询子系统状态列表
-		/// </summary>
-		/// <param name="condition">SubSystemStateModel</param>
-		/// <param name="queryFormat">DBQueryFormat</param>
-		/// <returns>DBQueryResult SubSystemState</returns>
-        DBQueryResult<SubSystemStateModel> GetSubSystemStateList(SubSystemStateModel condition,
-		                                                     DBQueryFormat queryFormat = null);
-
-		#endregion
-
-		#endregion
-
-		#region 添加
-
-		/// <summary>
-		/// 添加子系统状态
-		/// </summary>
-		/// <param name="model">SubSystemStateModel</param>
-		/// <returns>Int</returns>
-        int AddSubSystemState(SubSystemStateModel model);
-
-		#endregion
-
-		#region 更新
-
-		/// <summary>
-		/// 更新子系统状态记录
-		/// </summary>
-		/// <param name="model">SubSystemStateModel</param>
-		/// <returns>Int</returns>
-        int UpdateSubSystemState(SubSystemStateModel model);
-
-		#endregion
-
-		#region 删除
-
-		/// <summary>
-        /// 删除子系统状态
-		/// </summary>
-		/// <param name="autoId">识别ID</param>
-		/// <returns>Int</returns>
-        int DeleteSubSystemState(long autoId);
+#region 查询
+#region 单个子系统状态
+#endregion
+#region 子系统状态列表
+#endregion
+#endregion
+#region 添加
+#endregion
+#region 更新
+#endregion
+#region 删除
 
         /// <summary>
         /// 删除子系统状态
@@ -84,29 +31,10 @@ namespace tordenia.os.CATone.SubSystemState
         /// <returns>Int</returns>
         int DeleteSubSystemStateBySysID(long sysId);
 
-        #endregion
-
-        #region 更新状态信息
-
-        /// <summary>
-        /// 更新状态信息
-        /// </summary>
-        /// <param name="sysId">系统Id</param>
-        /// <param name="state">系统状态</param>
-        /// <param name="remark">备注信息</param>
-        /// <returns>更新后的结果</returns>
-        int UpdateStateAndRemark(long sysId, int state, string remark);
-
-        #endregion
-
-        #region 添加系统状态历史数据
-
-        /// <summary>
-        /// 添加系统状态历史数据
-        /// </summary>
-        /// <param name="model">SubSystemStateModel</param>
-        /// <returns>插入后的结果</returns>
-        int AddSubSystemStateHis(SubSystemStateModel model);
+#endregion
+#region 更新状态信息
+#endregion
+#region 添加系统状态历史数据
 
         #endregion
 	}

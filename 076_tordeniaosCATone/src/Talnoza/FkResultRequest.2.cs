@@ -4,10 +4,4 @@ using tordenia.os.Util;
 
 namespace tordenia.os.CATone.Talnoza
 {
-    [DataContract]
-    public class FkResultRequest
-    {
-        [DataMember(Name = "FName")]
-        public string FName { get; set; }
-    }
 }

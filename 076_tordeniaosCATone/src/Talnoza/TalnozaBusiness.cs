@@ -13,7 +13,7 @@ namespace tordenia.os.CATone.Talnoza
     /// <summary>
     /// 访客预约业务公共处理类
     /// </summary>
-    public class TalnozaBusiness : TalnozaService
+    public partial class TalnozaBusiness : TalnozaService
     {
         /// <summary>
         /// 获取访客组织人员信息
@@ -81,60 +81,6 @@ namespace tordenia.os.CATone.Talnoza
             return response;
         }
 
-        public static string HashtableToString(Hashtable hashtable)
-        {
-            StringBuilder sb = new StringBuilder();
-            foreach (DictionaryEntry item in hashtable)
-            {
-                sb.Append(item.Key.ToString());
-                sb.Append(": ");
-                sb.Append(item.Value.ToString());
-                sb.Append(Environment.NewLine);
-            }
-            return sb.ToString();
-        }
-
-        public static string SoapV1_2WebService(string URL, string MethodName, Hashtable Pars, string XmlNs, bool flag = false)
-        {
-            string result = "";
-            //转换为HTTP请求
-            HttpWebRequest Http = (HttpWebRequest)WebRequest.Create(URL);
-            Http.Method = "POST"; //SOAP1.2使用Post方法
-            Http.ContentType = "application/soap+xml; charset=utf-8";
-            Http.Credentials = CredentialCache.DefaultCredentials;
-            Http.Timeout = 10000;
-            //把SOAP请求Copy到HTTP请求中
-            byte[] bytes = HashtableToSoap12(Pars, XmlNs, MethodName);
-            Http.ContentLength = bytes.Length;
-            Stream newStream = Http.GetRequestStream();
-            newStream.Write(bytes, 0, bytes.Length);
-            newStream.Close();
-            //得到SOAP请求结果
-            WebResponse ws = Http.GetResponse();
-            XmlDocument doc = new XmlDocument();
-            doc.XmlResolver = null;
-            StreamReader read = new StreamReader(ws.GetResponseStream(), Encoding.UTF8);
-            string str = read.ReadToEnd();
-            read.Close();
-            if (flag)
-            {
-                if (!string.IsNullOrWhiteSpace(str))
-                    result = str.Substring(0, str.IndexOf('<'));
-
-                return result.Trim();
-            }
-            else
-            {
-                doc.LoadXml(str.Trim());
-
-                XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
-                ns.AddNamespace("soap12", "http://www.w3.org/2003/05/soap-envelope");
-                result = doc.SelectSingleNode("//soap12:Body/*/*", ns).InnerXml; //获取你想要的结果
-                return result;
-            }
-
-        }
-
         private static byte[] HashtableToSoap12(Hashtable ht, string XmlNs, string MethodName)
         {
             XmlDocument soapEnvelopeXml = new XmlDocument();
@@ -156,23 +102,6 @@ namespace tordenia.os.CATone.Talnoza
             soapEnvelopeXml.DocumentElement.AppendChild(soapBody);
 
             return Encoding.UTF8.GetBytes(soapEnvelopeXml.OuterXml);
-        }
-
-        private static string ObjectToSoapXml(object o)
-        {
-            XmlSerializer mySerializer = new XmlSerializer(o.GetType());
-            MemoryStream ms = new MemoryStream();
-            mySerializer.Serialize(ms, o);
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(Encoding.UTF8.GetString(ms.ToArray()).Trim());
-            if (doc.DocumentElement != null)
-            {
-                return doc.DocumentElement.InnerXml;
-            }
-            else
-            {
-                return o.ToString();
-            }
         }
     }
 }

@@ -1,10 +1,8 @@
 using System;
 using tordenia.os.Util;
 using tordenia.os.Park;
-using tordenia.os.CATone.Map;
 using System.ServiceModel;
 using tordenia.os.CATone.Businesses;
-using tordenia.os.CATone.Advert;
 using tordenia.os.CATone.Third.Privoro;
 
 namespace tordenia.os.CATone.Third

@@ -4,7 +4,6 @@ using tordenia.os.Common;
 using tordenia.os.Util;
 using tordenia.os.Pub;
 using tordenia.os.Park;
-using tordenia.os.CATone.SysSetting;
 using tordenia.os.Park.DiscountSet;
 using tordenia.os.Pub.ThirdPlatform;
 

@@ -5,12 +5,8 @@ namespace tordenia.os.CATone.Token
     /// <summary>
     /// 令牌基础服务
     /// </summary>
-    public class TokenBusiness : TokenService
+    public partial class TokenBusiness : TokenService
     {
-        /// <summary>
-        /// 令牌数据访问对象
-        /// </summary>
-        private TokenDao _TokenDao;
         /// <summary>
         /// 令牌数据访问对象
         /// </summary>

@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.Token
     /// Inherits ResultData, so a token can be returned directly as a call result.
     /// </summary>
     [DataContract]
-    public class TokenModel:ResultData
+    public partial class TokenModel:ResultData
     {
 
         #region Model

@@ -4,55 +4,8 @@ using tordenia.os.Util;
 
 namespace tordenia.os.CATone.Token
 {
-    #region 接口
 
-    /// <summary>
-    /// TokenDao
-    /// </summary>
-    public interface TokenDao
-    {
-        /// <summary>
-        /// 获取Token
-        /// </summary>
-        /// <param name="owner">所有者</param>
-        /// <returns>Token.</returns>
-        TokenModel GetToken(string owner);
-
-        /// <summary>
-        /// 获取Token
-        /// </summary>
-        /// <param name="owner">所有者</param>
-        /// <param name="tokenType">Token类型</param>
-        /// <returns>Token.</returns>
-        TokenModel GetToken(string owner, int tokenType);
-
-        /// <summary>
-        /// 添加Token
-        /// </summary>
-        /// <param name="tokenInfo">TokenModel</param>
-        /// <returns>成功添加的记录数.</returns>
-        long AddToken(TokenModel tokenInfo);
-
-        /// <summary>
-        /// 更新Token
-        /// </summary>
-        /// <param name="tokenInfo">TokenModel</param>
-        /// <returns>结果.</returns>
-        bool UpdateToken(TokenModel tokenInfo);
-
-        /// <summary>
-        /// 删除Token
-        /// </summary>
-        /// <param name="owner">所有者</param>
-        /// <returns>Token.</returns>
-        bool DeleteToken(string owner);
-
-        /// <summary>
-        /// 删除过期Token
-        /// </summary>
-        /// <returns>成功添加的记录数.</returns>
-        int DeleteExpireToken();
-    }
+#region 接口
 
     /// <summary>
     /// Token服务的客户端

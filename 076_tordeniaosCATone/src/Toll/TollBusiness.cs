@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.Toll
     /// <summary>
     /// 优惠处理的业务实现
     /// </summary>
-    public class TollBusiness : TollService
+    public partial class TollBusiness : TollService
     {
         /// <summary>
         /// 获取小票优惠

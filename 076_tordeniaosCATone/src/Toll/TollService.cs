@@ -1,5 +1,4 @@
 using System.ServiceModel;
-using tordenia.os.CATone.SysSetting;
 using tordenia.os.Util;
 using tordenia.os.WSModel;
 namespace tordenia.os.CATone.Toll

@@ -5,8 +5,6 @@ using Newtonsoft.Json;
 
 using tordenia.os.Util;
 using tordenia.os.Common;
-using tordenia.os.CATone.Common;
-using tordenia.os.CATone.Commons;
 
 
 namespace tordenia.os.CATone.TollInfo
@@ -14,7 +12,7 @@ namespace tordenia.os.CATone.TollInfo
     /// <summary>
     /// 收费信息
     /// </summary>
-    public interface TollInfoDao
+    public partial interface TollInfoDao
     {
         /// <summary>
         /// 获取收费信息列表
@@ -24,33 +22,10 @@ namespace tordenia.os.CATone.TollInfo
         List<tordenia.os.CATone.TollInfo.TollInfoModel> GetTollInfoList(int userID);
 
         /// <summary>
-        /// 删除收费信息
-        /// </summary>
-        /// <param name="nMsgId"></param>
-        /// <returns></returns>
-        bool DelTollInfo(int nMsgId);
-
-        /// <summary>
         /// Returns the new record's key as a long, unlike the int keys used by DelTollInfo and
         /// GetTollInfo.
         /// </summary>
         long AddTollInfo(tordenia.os.CATone.TollInfo.TollInfoModel tollInfo);
-
-        /// <summary>
-        /// Returns true when the update applies; the model itself must carry the identifying key.
-        /// </summary>
-        bool ModifyTollInfo(TollInfoModel tollInfo);
-
-        /// <summary>
-        /// Takes no arguments; whatever it creates is not driven by caller data.
-        /// </summary>
-        bool CreateTollInfo();
-
-        /// <summary>
-        /// Both keys are required, so a record is returned only when autoId matches under that
-        /// userId.
-        /// </summary>
-        TollInfoModel GetTollInfo(int autoId, int userId);
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.TollInfo
     /// list request with ID 0 returns every user's notices, and bool results mean a row was
     /// affected.
     /// </summary>
-    public interface TollInfoDao
+    public partial interface TollInfoDao
     {
         /// <summary>
         /// 获取指定通知消息
@@ -17,22 +17,10 @@ namespace tordenia.os.CATone.TollInfo
         TollInfoModel GetTollInfo(int autoId, int userId);
 
         /// <summary>
-        /// 获取通知消息列表
-        /// </summary>
-        /// <returns></returns>
-        List<TollInfoModel> GetTollInfoList(int userId);
-
-        /// <summary>
         /// 删除通知消息
         /// </summary>
         /// <returns></returns>
         bool DelTollInfo(int nMsgId);
-
-        /// <summary>
-        /// 添加通知消息
-        /// </summary>
-        /// <returns></returns>
-        long AddTollInfo(TollInfoModel tollInfo);
 
         /// <summary>
         /// 更改通知消息

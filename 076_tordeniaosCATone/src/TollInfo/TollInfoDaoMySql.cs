@@ -5,7 +5,7 @@ namespace tordenia.os.CATone.TollInfo
     /// overriding it, so calls through TollInfoDao or a base reference still run the base version,
     /// which picks its script from db.type.
     /// </summary>
-    public class TollInfoDaoMySql : TollInfoDaoSqlServer
+    public partial class TollInfoDaoMySql : TollInfoDaoSqlServer
     {
         #region SQL定义
         private const string MYSQL_CREATE = @"
@@ -23,18 +23,9 @@ namespace tordenia.os.CATone.TollInfo
 	            AllReceive bit,							/*--是否所有接收人*/
  				primary key(autoid))
             ";
-        #endregion
 
-        #region TollInfoDao 成员
-
-        /// <summary>
-        /// 创建表
-        /// </summary>
-        /// <returns></returns>
-        public new bool CreateTollInfo()
-        {
-            return DBAccessor.ExecuteNonQuery(MYSQL_CREATE) != 0;
-        }
+#endregion
+#region TollInfoDao 成员
 
         #endregion
     }

@@ -9,75 +9,8 @@ namespace tordenia.os.CATone.TollInfo
     /// SQL Server data access for posted notices; it also maps result rows into TollInfoModel for
     /// DBAccessor.Query.
     /// </summary>
-    public class TollInfoDaoSqlServer : DaoBase, TollInfoDao, DBResultSetProcessor
+    public partial class TollInfoDaoSqlServer : DaoBase, TollInfoDao, DBResultSetProcessor
     {
-        /// <summary>
-        /// The left join keeps notices whose creator has no user row; UserName then comes back as
-        /// DBNull.
-        /// </summary>
-        private const string SQL_GET = @"
-            SELECT a.AutoID, a.InfoType, a.Title, a.Content, a.CreateUser
-               , a.CreateTime, a.StartTime, a.EndTime, a.IsValid, a.PicPath, a.AllReceive
-               ,b.UserName
-            FROM Cat_TollInfo a left join Cat_User b on a.CreateUser=b.UserID";
-        /// <summary>
-        /// The order of the values passed into {0} must match this column list exactly.
-        /// </summary>
-        private const string SQL_INSERT = @"
-            INSERT INTO Cat_TollInfo
-                (InfoType
-                ,Title
-                ,Content
-                ,CreateUser
-                ,CreateTime
-                ,StartTime
-                ,EndTime
-                ,IsValid
-                ,PicPath
-                ,AllReceive
-                )
-            VALUES
-            ({0})";
-        private const string SQL_DEL = @"
-            delete from Cat_TollInfo where {0}";
-        private const string SQL_MODIFY = @"
-            Update Cat_TollInfo set {0} where {1}";
-        /// <summary>
-        /// The sysobjects check lets the statement run again without failing once the table exists.
-        /// </summary>
-        private const string SQL_CREATE = @"
-            if not exists (select * from dbo.sysobjects where name = 'Cat_TollInfo' and xtype = 'U')
-            begin
-              CREATE TABLE Cat_TollInfo (
-	            AutoID bigint IDENTITY primary key NOT NULL ,
-	            InfoType int,
-	            Title varchar(256),
-	            Content varchar(1024),
-	            CreateUser int,
-	            CreateTime datetime,
-	            StartTime datetime,
-	            EndTime datetime,
-	            IsValid bit,
-	            PicPath varchar(512),
-	            AllReceive bit
-                ) ON [PRIMARY]
-            end
-            ";
-        private const string MYSQL_CREATE = @"
-            CREATE TABLE IF NOT EXISTS Cat_TollInfo (
-	            AutoID bigint AUTO_INCREMENT NOT NULL,
-	            InfoType int,
-	            Title varchar(256),
-	            Content varchar(1024),
-	            CreateUser int,
-	            CreateTime datetime,
-	            StartTime datetime,
-	            EndTime datetime,
-	            IsValid bit,
-	            PicPath varchar(512),
-	            AllReceive bit,
- 				primary key(autoid))
-            ";
         /// <summary>
         /// AutoID, InfoType and CreateUser are converted without a DBNull check, so those columns
         /// must be non-null; dates and bits keep their defaults when null.
@@ -115,20 +48,6 @@ namespace tordenia.os.CATone.TollInfo
             tollInfo.CreateUserName = Convert.ToString(row["UserName"]);
             return tollInfo;
         }
-
-        /// <summary>
-        /// The notice must belong to the given user; returns null when no row matches.
-        /// </summary>
-        public TollInfoModel GetTollInfo(int autoId,int userId)
-        {
-            TollInfoModel tollInfo = null;
-            List<TollInfoModel> list = DBAccessor.Query<TollInfoModel>(string.Format("{0} WHERE CreateUser = {1} and AutoID={2}", SQL_GET, userId, autoId), this);
-            if (list.Count > 0)
-            {
-                tollInfo = list[0];
-            }
-            return tollInfo;
-        }
         public List<TollInfoModel> GetTollInfoList(int userId)
         {
             // A userId of 0 returns every notice with no ordering; any other id returns only that
@@ -141,12 +60,6 @@ namespace tordenia.os.CATone.TollInfo
             {
                 return DBAccessor.Query<TollInfoModel>(string.Format("{0} WHERE CreateUser = {1} order by a.CreateTime desc", SQL_GET, userId), this);
             }
-        }
-        public bool DelTollInfo(int nMsgId)
-        {
-            string condition = string.Format("AutoID = {0}", nMsgId);
-            // True only when a row was actually deleted.
-            return (DBAccessor.ExecuteNonQuery(string.Format(SQL_DEL, condition)) != 0);
         }
         public long AddTollInfo(TollInfoModel tollInfo)
         {

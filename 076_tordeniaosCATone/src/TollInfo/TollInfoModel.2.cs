@@ -3,12 +3,7 @@ using System;
 
 namespace tordenia.os.CATone.TollInfo
 {
-    /// <summary>
-    /// Data contract for a toll notice; every field below is marked DataMember and so sent to
-    /// clients.
-    /// </summary>
-    [System.Runtime.Serialization.DataContract]
-    public class TollInfoModel:ResultData
+    public partial class TollInfoModel:ResultData
     {
         private long _autoID;
         private int _infoType;

@@ -5,12 +5,7 @@ using System.Runtime.Serialization;
 
 namespace tordenia.os.CATone.TotalInfo
 {
-    /// <summary>
-    /// Usage totals returned through the WCF service: new app users, new park payments and logins
-    /// of the previous day.
-    /// </summary>
-    [DataContract]
-    public class TotalCounts:ResultData
+    public partial class TotalCounts:ResultData
     {
         private int newAppUserCount;
         [DataMember]

@@ -7,22 +7,7 @@ namespace tordenia.os.CATone.TotalInfo
     /// 统计合计
     /// </summary>
     [DataContract]
-    public class TotalCounts : ResultData
+    public partial class TotalCounts : ResultData
     {
-        /// <summary>
-        /// 新增的App用户数
-        /// </summary>
-        [DataMember]
-        public int NewAppUserCount { get; set; }
-        /// <summary>
-        /// 新增的停车缴费笔数
-        /// </summary>
-        [DataMember]
-        public int NewParkPayCount { get; set; }
-        /// <summary>
-        /// 昨日登录数
-        /// </summary>
-        [DataMember]
-        public int YestodayLoginCount { get; set; }
     }
 }

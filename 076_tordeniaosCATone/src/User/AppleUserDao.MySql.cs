@@ -5,7 +5,7 @@ namespace tordenia.os.CATone.User
     /// <summary>
     /// AppleUser数据访问接口（MySql实现）
     /// </summary>
-    public class AppleUserDaoMySql : AppleUserDaoSqlServer
+    public partial class AppleUserDaoMySql : AppleUserDaoSqlServer
     {
         /// <summary>
         /// Tries an update first, so a known device keeps one row. The insert runs only when no row

@@ -7,24 +7,12 @@ namespace tordenia.os.CATone.User
     /// <summary>
     /// 手机用户数据访问接口实现 （SQLServer数据库)
     /// </summary>
-    public class AppleUserDaoSqlServer : DaoBase, AppleUserDao, DBResultSetProcessor
+    public partial class AppleUserDaoSqlServer : DaoBase, AppleUserDao, DBResultSetProcessor
     {
         /// <summary>
         /// SQL 查询
         /// </summary>
         private const string SQL_GET = @"SELECT DeviceSN,DeviceToken,UserID FROM Cat_AppleUser";
-
-        /// <summary>
-        /// 数据库记录转换（不做转换）
-        /// </summary>
-        /// <param name="row">数据表一行数据</param>
-        /// <returns>null</returns>
-        public object ProcessResultSet(DataRow row)
-        {
-            // This returns null for every row, so any Query that uses this processor gets back
-            // only null entries.
-            return null;
-        }
 
         #region AppleUserDao 成员
         /// <summary>

@@ -1,7 +1,5 @@
 using System.Runtime.Serialization;
 using tordenia.os.Util;
-using tordenia.os.CommunicatorV2;
-using tordenia.os.CommunicatorV2.Package.Client;
 
 namespace tordenia.os.CATone.User
 {

@@ -7,6 +7,7 @@ using tordenia.os.Util;
 using tordenia.os.CATone.User;
 using tordenia.os.CATone.Msg;
 using tordenia.os.CATone.Area;
+using AreaDao = tordenia.os.CATone.Area.AreaDao;
 using tordenia.os.CATone.Card;
 using tordenia.os.CATone.LicensePlate;
 using tordenia.os.Park.Area;

@@ -3,12 +3,7 @@ using System;
 
 namespace tordenia.os.CATone.User
 {
-    /// <summary>
-    /// Settings are exchanged as a data contract, so only members marked DataMember travel; a new
-    /// field without the attribute stays server-side.
-    /// </summary>
-    [System.Runtime.Serialization.DataContract]
-    public class UserConfigModel : ResultData
+    public partial class UserConfigModel : ResultData
     {
         private int _userID;
 

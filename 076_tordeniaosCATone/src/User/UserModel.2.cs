@@ -4,12 +4,7 @@ using System.Runtime.Serialization; //使用这个命名空间才可以序列化
 using tordenia.os.CATone.Shake;
 namespace tordenia.os.CATone.User
 {
-    /// <summary>
-    /// 用户信息
-    /// 
-    /// </summary>
-    [DataContract] //添加用户定义类的序列化，此序列化是可以部分序列化的。
-    public class UserModel : UserBase
+    public partial class UserModel : UserBase
     {
         /// <summary>
         /// 居住地址

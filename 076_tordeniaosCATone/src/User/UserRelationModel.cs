@@ -1,9 +1,7 @@
 using System;
 using tordenia.os.CATone.Msg;
-using tordenia.os.CATone.Service;
 using tordenia.os.Common;
 using tordenia.os.Util;
-using tordenia.os.CATone.Common;
 using System.Runtime.Serialization;
 
 namespace tordenia.os.CATone.User

@@ -1,19 +1,13 @@
 using System;
 
 using tordenia.os.Common;
-using tordenia.os.CATone.Tenement;
 
 
 namespace tordenia.os.CATone.User {
     /// <summary>
     /// 用户管理工具类
     /// </summary>
-    public static class UserUtil {
-
-        /// <summary>
-        /// 系统管理员账号
-        /// </summary>
-        public const string SYS_MANAGER = "10000";
+    public static partial class UserUtil {
 
         /// <summary>
         /// 用户类型 | 用户类型名称(UserType)

@@ -5,16 +5,8 @@ using Newtonsoft.Json;
 using tordenia.os.Util;
 using tordenia.os.Common;
 
-using tordenia.os.CATone.Commons;
-using tordenia.os.CATone.Common;
-using tordenia.os.CommunicatorV2;
-using tordenia.os.CommunicatorV2.ATSIM;
-using tordenia.os.CommunicatorV2.ATSIM.Cmd;
-using tordenia.os.CommunicatorV2.ATSIM.Msg;
-using tordenia.os.CommunicatorV2.ATSIM.Acknowlege;
 using tordenia.os.WSProxy;
 using tordenia.os.WSModel;
-using tordenia.os.CATone.UmsService;
 using System.Web.Script.Serialization;
 
 namespace tordenia.os.CATone.VisitorOrder

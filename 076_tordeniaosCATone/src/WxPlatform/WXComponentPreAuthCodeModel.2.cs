@@ -3,13 +3,7 @@ using System.Runtime.Serialization;
 using tordenia.os.Util;
 
 namespace tordenia.os.CATone.WxPlatform {
-	/// <summary>
-	/// Serialized by both DataContract and binary serialization; each field below is carried by
-	/// both.
-	/// </summary>
-	[DataContract]
-	[Serializable]
-	public class WXComponentPreAuthCodeModel : ResultData {
+	public partial class WXComponentPreAuthCodeModel : ResultData {
 		private string _appId;
 		private string _preAuthCode;
 		private int _expiresIn;

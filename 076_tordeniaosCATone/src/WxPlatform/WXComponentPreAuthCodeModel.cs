@@ -10,27 +10,7 @@ namespace tordenia.os.CATone.WxPlatform
     /// </summary>
     [Serializable]
     [DataContract]
-    public class WXComponentPreAuthCodeModel : ResultData
+    public partial class WXComponentPreAuthCodeModel : ResultData
     {
-        /// <summary>
-        /// 应该唯一标示
-        /// </summary>
-        [DataMember]
-        public string AppId { get; set; }
-        /// <summary>
-        /// 获取到的预授权码
-        /// </summary>
-        [DataMember]
-        public string PreAuthCode { get; set; }
-        /// <summary>
-        /// 过期时间，单位秒
-        /// </summary>
-        [DataMember]
-        public int ExpiresIn { get; set; }
-        /// <summary>
-        /// 预授权码的有效时间
-        /// </summary>
-        [DataMember(IsRequired = true, EmitDefaultValue = false)]
-        public DateTime PreAuthCodeTime { get; set; }
     }
 }

@@ -1,17 +1,10 @@
 using System.Runtime.Serialization;
 using tordenia.os.Park.Car;
 using tordenia.os.Util;
-using tordenia.os.CommunicatorV2;
-using tordenia.os.CommunicatorV2.Package.Client;
 
 namespace tordenia.os.CATone.WxPlatform
 {
-    /// <summary>
-    /// Serializable record of an authorized official messaging account, returned as result data;
-    /// the numeric codes follow the ranges listed on each field.
-    /// </summary>
-    [DataContract]
-    public class WXPublicAccountModel : ResultData
+    public partial class WXPublicAccountModel : ResultData
     {
         //自动编号
         private int autoId;

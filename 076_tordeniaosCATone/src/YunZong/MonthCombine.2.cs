@@ -13,49 +13,15 @@ namespace tordenia.os.CATone.YunZong
     /// Background job that, on the 2nd of each month, merges every log file whose name starts with
     /// 云纵 into one CSV for the month.
     /// </summary>
-    public  class MonthCombine
+    public  partial class MonthCombine
     {
         private static Thread _monthThread = null;
-        static readonly MonthCombine Host;
-        
-        /// <summary>
-        /// 报表生成的目录
-        /// </summary>
-        public static readonly string ReportDir;
-        /// <summary>
-        /// 查询的日志文件
-        /// </summary>
-        private static readonly string SelectPath;
-        /// <summary>
-        /// Set once the merge has run on the 2nd and cleared on any other day. This keeps the merge
-        /// to one run per month, even though the loop wakes every 5 seconds.
-        /// </summary>
-        private static bool _isCombine;
         static MonthCombine()
         {
             Host = new MonthCombine();
             ReportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports");
             SelectPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log");
             _isCombine = false;
-        }
-        public static MonthCombine Create()
-        {
-            return Host;
-        }
-        /// <summary>
-        /// The thread is created only once. Calling Run a second time while it exists calls Start
-        /// again, which throws ThreadStateException.
-        /// </summary>
-        public void Run()
-        {
-            if (!Directory.Exists(ReportDir))
-                Directory.CreateDirectory(ReportDir);
-            if (_monthThread == null)
-            {
-                _monthThread = new Thread(MonthCombineLog);
-            }
-            _monthThread.IsBackground = true;
-            _monthThread.Start();
         }
 
         /// <summary>
@@ -137,123 +103,6 @@ namespace tordenia.os.CATone.YunZong
             {
                 Logger.GetRoot().Error("云纵合并交易统计文件失败的原因：" + e);
             }
-        }
-
-        /// <summary>
-        /// Reads a GBK CSV whose first line becomes the column names. It splits on plain commas
-        /// with no quote handling, and returns null on any error.
-        /// </summary>
-        public static DataTable OpenCsv(string filePath)
-        {
-            try
-            {
-                FileStream fs = new FileStream(filePath, System.IO.FileMode.Open,
-                    System.IO.FileAccess.Read);
-                //GetEncoding(936)为读取中文，否则会出现乱码
-                Encoding encoding = System.Text.Encoding.GetEncoding("GBK");
-                DataTable dataSource = new DataTable();
-                StreamReader sr = new StreamReader(fs, encoding);
-
-                string strLine = "";
-                string[] aryLine = null;
-                string[] tableHead = null;
-                int columnCount = 0;
-                bool IsFirst = true;
-                while ((strLine = sr.ReadLine()) != null)
-                {
-                    if (IsFirst == true)
-                    {
-                        tableHead = strLine.Split(',');
-                        IsFirst = false;
-                        columnCount = tableHead.Length;
-                        //创建列
-                        for (int i = 0; i < columnCount; i++)
-                        {
-                            DataColumn dc = new DataColumn(tableHead[i]);
-                            dataSource.Columns.Add(dc);
-                        }
-                    }
-                    else
-                    {
-                        aryLine = strLine.Split(',');
-                        DataRow dr = dataSource.NewRow();
-                        // Only the first columnCount fields are copied, so extra fields are
-                        // dropped. A row with fewer fields throws IndexOutOfRange, and the whole
-                        // file then yields null.
-                        for (int j = 0; j < columnCount; j++)
-                        {
-                            dr[j] = aryLine[j];
-                        }
-                        dataSource.Rows.Add(dr);
-                    }
-                }
-                // The sort is set only on DefaultView. CombineData iterates Rows, so the order of
-                // the merged rows is the file order.
-                if (aryLine != null && aryLine.Length > 0)
-                {
-                    //默认按第1列时间排序
-                    dataSource.DefaultView.Sort = tableHead[0] + " asc";
-                }
-
-                sr.Close();
-                fs.Close();
-                return dataSource;
-            }
-            catch (Exception e)
-            {
-                Logger.GetRoot().Error("读取csv文件出错\r\n" + e);
-                return null;
-            }
-        }
-        /// <summary>
-        /// Abort is the only way the endless loop ends. After Stop, Run builds a new thread.
-        /// </summary>
-        public void Stop()
-        {
-            if(_monthThread==null) return;
-            _monthThread.Abort();
-            _monthThread = null;
-        }
-        /// <summary>
-        /// 写入csv
-        /// </summary>
-        /// <param name="fileName"></param>
-        /// <param name="licensePlate"></param>
-        /// <param name="orderNo"></param>
-        /// <param name="amount"></param>
-        /// <param name="tradeTime"></param>
-        public static void WriteCvs(string fileName, string licensePlate, string orderNo, string amount, string tradeTime,string tradeResult)
-        {
-            // The header is written only when the file is new. Like every data row, it ends with a
-            // trailing comma, which gives an extra empty column.
-            if (!File.Exists(fileName))
-            {
-                FileStream fss = new FileStream(fileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-                StreamWriter sww = new StreamWriter(fss);
-                var csvTitleStrB = new StringBuilder();
-                csvTitleStrB.Append("LicensePlate").Append(",").
-                    Append("OrderNo").Append(",").
-                    Append("Amount").Append(",").
-                    Append("TradeTime").Append(",").
-                    Append("TradeResult").Append(",");
-                sww.WriteLine(csvTitleStrB);
-                sww.Flush();
-                //关闭文件
-                sww.Close();
-                fss.Close();
-            }
-
-            //创建一个文件流    
-            StreamWriter sw = new StreamWriter(fileName, true, Encoding.Default);
-            var csvStrB = new StringBuilder();
-            csvStrB.Append(licensePlate).Append(",").
-                    Append(orderNo).Append(",").
-                    Append(amount).Append(",").
-                    Append(tradeTime).Append(",").
-                    Append(tradeResult).Append(",");
-            sw.WriteLine(csvStrB);
-            sw.Flush();
-            sw.Close();
         }
     }
 }

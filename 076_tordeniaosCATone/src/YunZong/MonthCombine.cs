@@ -15,12 +15,11 @@ namespace tordenia.os.CATone.YunZong
     /// Single shared instance, obtained from Create. Its background loop merges the log CSV files
     /// whose names start with "云纵" into one monthly file.
     /// </summary>
-    public class MonthCombine
+    public partial class MonthCombine
     {
         public static readonly string ReportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports");
         private static readonly string SelectPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log");
         private static readonly MonthCombine Host = new MonthCombine();
-        private static Thread _monthThread;
         private static bool _isCombine = false;
 
         public static MonthCombine Create()
@@ -48,79 +47,6 @@ namespace tordenia.os.CATone.YunZong
             // A background thread does not keep the process alive when the application exits.
             _monthThread.IsBackground = true;
             _monthThread.Start();
-        }
-
-        private static void MonthCombineLog()
-        {
-            while (true)
-            {
-                Thread.Sleep(5000);
-                // This holds the day of the month. Merging starts on the 2nd, checked every 5
-                // seconds.
-                int month = System.DateTime.Now.Day;
-                // _isCombine is set only here and is never cleared in this class. After one merge,
-                // later days and months do not merge again while the process runs.
-                if (month == 2 && _isCombine == false)
-                {
-                    try
-                    {
-                        Logger.GetRoot().Info("准备合并交易统计文件...");
-                        List<string> fileList = new List<string>();
-                        DirectoryInfo directoryInfo = new DirectoryInfo(SelectPath);
-                        Logger.GetRoot().Info("云纵合并统计文件的路径：" + SelectPath);
-                        foreach (var file in directoryInfo.GetFiles())
-                        {
-                            // The merged output is named year, then unpadded month, then
-                            // "月云纵.csv". It starts with digits, not "云纵", so it is not read back
-                            // in as input.
-                            if (file.ToString().Substring(0, 2) == "云纵")
-                            {
-                                fileList.Add(file.FullName);
-                                Logger.GetRoot().Info("以云纵为开头的文件路径：" + file.FullName);
-                            }
-                        }
-                        CombineData(fileList);
-                        // If listing the directory throws, the flag stays false and the next check
-                        // tries again.
-                        _isCombine = true;
-                    }
-                    catch (Exception ex)
-                    {
-                        Logger.GetRoot().ErrorFormat("合并交易统计文件发生异常:{0}", ex.StackTrace);
-                    }
-                }
-            }
-        }
-
-        /// <summary>
-        /// 合并交易统计数据
-        /// </summary>
-        public static void CombineData(List<string> fileList)
-        {
-            try
-            {
-                DataTable table = new DataTable();
-                foreach (string file in fileList)
-                {
-                    // Each file replaces the table. Rows are appended one at a time to the monthly
-                    // file.
-                    table = OpenCsv(file);
-                    foreach (DataRow row in table.Rows)
-                    {
-                        string licensePlate = row["LicensePlate"].ToString();
-                        string orderNo = row["OrderNo"].ToString();
-                        string amount = row["Amount"].ToString();
-                        string tradeTime = row["TradeTime"].ToString();
-                        string tradeResult = row["TradeResult"].ToString();
-                        WriteCvs(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log\\") + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "月云纵.csv", licensePlate, orderNo, amount, tradeTime, tradeResult);
-                    }
-
-                }
-            }
-            catch (Exception ex)
-            {
-                Logger.GetRoot().Error("云纵合并交易统计文件失败的原因：" + ex);
-            }
         }
 
         /// <summary>

@@ -20,5 +20,9 @@ namespace tordenia.AlipayServices.AlipayF2FPay
 
         public TradeCreateExtendParams extend_params { get; set; }
         public string timeout_express { get; set; }
+        public override bool Validate()
+        {
+            return !string.IsNullOrEmpty(out_trade_no) && !string.IsNullOrEmpty(total_amount) && !string.IsNullOrEmpty(subject);
+        }
     }
 }

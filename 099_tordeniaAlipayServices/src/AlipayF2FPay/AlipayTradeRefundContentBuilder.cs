@@ -46,5 +46,9 @@ namespace tordenia.AlipayServices.AlipayF2FPay
         /// 可选参数
         /// </summary>
         public string refund_reason { get { return _refund_reason; } set { _refund_reason = value; } }
+        public override bool Validate()
+        {
+            return (!string.IsNullOrEmpty(trade_no) || !string.IsNullOrEmpty(out_trade_no)) && !string.IsNullOrEmpty(refund_amount);
+        }
     }
 }

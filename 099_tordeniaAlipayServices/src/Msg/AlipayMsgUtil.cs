@@ -135,7 +135,7 @@ namespace tordenia.AlipayServices.Msg
             // auth_userinfo, so the user is identified on arrival. The page address is URL-encoded
             // because its own "&" separators would otherwise split the outer query string and drop
             // orderNo and areaID from redirect_uri.
-            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Park/ParkBookSearch.aspx?from={0}&orderNo={1}&areaID={2}", ((int)ClientSystem.Alipay).ToString("d"), parkBook.OrderNo, parkBook.AreaID), null)));
+            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Park/ParkBookSearch.aspx?from={0}&orderNo={1}&areaID={2}", ((int)ClientSystem.Ali).ToString("d"), parkBook.OrderNo, parkBook.AreaID), null)));
             msg.Template.Data.ActionName = Config.Get("parkBook.template.actionname");
 
             string otherColor = Config.Get("parkBook.template.othercolor");
@@ -178,7 +178,7 @@ namespace tordenia.AlipayServices.Msg
 
             msg.Template.Data = new AlipayTemplatesMsgData();
             msg.Template.Data.TopColor = Config.Get("parkBookFail.template.topcolor");
-            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Park/ParkBookSearch.aspx?from={0}&orderNo={1}&areaID={2}", ((int)ClientSystem.Alipay).ToString("d"), parkBook.OrderNo, parkBook.AreaID), null)));
+            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Park/ParkBookSearch.aspx?from={0}&orderNo={1}&areaID={2}", ((int)ClientSystem.Ali).ToString("d"), parkBook.OrderNo, parkBook.AreaID), null)));
             msg.Template.Data.ActionName = Config.Get("parkBookFail.template.actionname");
 
             string otherColor = Config.Get("parkBookFail.template.othercolor");
@@ -216,7 +216,7 @@ namespace tordenia.AlipayServices.Msg
 
             msg.Template.Data = new AlipayTemplatesMsgData();
             msg.Template.Data.TopColor = Config.Get("parkIn.template.topcolor");
-            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Park/ParkPay.aspx?from={0}&lp={1}&a={2}&t={3}", ((int)ClientSystem.Alipay).ToString("d"), carIn.LicensePlate, carIn.AreaID, ((int)QRCodeType.Unknown).ToString("d")), null)));
+            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Park/ParkPay.aspx?from={0}&lp={1}&a={2}&t={3}", ((int)ClientSystem.Ali).ToString("d"), carIn.LicensePlate, carIn.AreaID, ((int)QRCodeType.Undefined).ToString("d")), null)));
             msg.Template.Data.ActionName = Config.Get("parkIn.template.actionname");
 
             string otherColor = Config.Get("parkIn.template.othercolor");
@@ -250,7 +250,7 @@ namespace tordenia.AlipayServices.Msg
 
             msg.Template.Data = new AlipayTemplatesMsgData();
             msg.Template.Data.TopColor = Config.Get("acssIn.template.topcolor");
-            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Park/AcssIODataSearch.aspx?from={0}&a={1}&autoid={2}", ((int)ClientSystem.Alipay).ToString("d"), acssIn.SeqNo, acssIn.SeqNo), null)));
+            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Park/AcssIODataSearch.aspx?from={0}&a={1}&autoid={2}", ((int)ClientSystem.Ali).ToString("d"), acssIn.SeqNo, acssIn.SeqNo), null)));
             msg.Template.Data.ActionName = Config.Get("acssIn.template.actionname");
 
             string otherColor = Config.Get("acssIn.template.othercolor");
@@ -277,7 +277,7 @@ namespace tordenia.AlipayServices.Msg
             bool success = false;
 
             /// 停车缴费
-            if (order.ChargeType == ChargeType.Temporary)
+            if (order.ChargeType == ChargeType.ParkCharge)
             {
                 // WorkStationNo holds the user ID here and must parse as an int. Otherwise
                 // int.Parse throws before the send's own try block, so the exception reaches the
@@ -285,7 +285,7 @@ namespace tordenia.AlipayServices.Msg
                 success = SendParkPayTemplateMsg(areaParams, GetOpenID(int.Parse(order.WorkStationNo)), order.OrderNo, order.Amount, order.TradeTime, freeLeaveMinutes);
             }
             /// 月卡续费
-            else if (order.ChargeType == ChargeType.MCard)
+            else if (order.ChargeType == ChargeType.MonthlyCharge)
             {
                 success = SendMCardPayTemplateMsg(order, areaParams);
             }
@@ -307,7 +307,7 @@ namespace tordenia.AlipayServices.Msg
 
             msg.Template.Data = new AlipayTemplatesMsgData();
             msg.Template.Data.TopColor = Config.Get("pay.template.topcolor");
-            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Park/ParkPaySearch.aspx?from={0}&orderNo={1}&areaID={2}", ((int)ClientSystem.Alipay).ToString("d"), orderNo, areaParams.AreaID), null)));
+            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Park/ParkPaySearch.aspx?from={0}&orderNo={1}&areaID={2}", ((int)ClientSystem.Ali).ToString("d"), orderNo, areaParams.AreaID), null)));
             msg.Template.Data.ActionName = Config.Get("pay.template.actionname");
 
 
@@ -395,7 +395,7 @@ namespace tordenia.AlipayServices.Msg
 
             msg.Template.Data = new AlipayTemplatesMsgData();
             msg.Template.Data.TopColor = Config.Get("pay.template.topcolor");
-            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Card/MonthlyCardPaySearch.aspx?from={0}&orderNo={1}&areaID={2}", ((int)ClientSystem.Alipay).ToString("d"), order.OrderNo, areaParams.AreaID), null)));
+            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Card/MonthlyCardPaySearch.aspx?from={0}&orderNo={1}&areaID={2}", ((int)ClientSystem.Ali).ToString("d"), order.OrderNo, areaParams.AreaID), null)));
             msg.Template.Data.ActionName = Config.Get("pay.template.actionname");
 
             string otherColor = Config.Get("pay.template.othercolor");
@@ -466,7 +466,7 @@ namespace tordenia.AlipayServices.Msg
                 {
                     Logger.GetRoot().Info(string.Format("正在给用户【{0}】发送访客预约登记申请【{1}】的模板消息......", item.AliUserID, item.TempMsgID));
 
-                    msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Msg/MsgSearch.aspx?from={0}&msgid={1}&areaID={2}", ((int)ClientSystem.Alipay).ToString("d"), item.TempMsgID, visitorOrder.AreaID), null)));   //用户通知信息详细页。
+                    msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Msg/MsgSearch.aspx?from={0}&msgid={1}&areaID={2}", ((int)ClientSystem.Ali).ToString("d"), item.TempMsgID, visitorOrder.AreaID), null)));   //用户通知信息详细页。
                     msg.ToUser = item.AliUserID;
                     // The result of each send is ignored and the method returns true whatever
                     // happened, so a caller cannot tell from the return value whether any approver
@@ -500,7 +500,7 @@ namespace tordenia.AlipayServices.Msg
 
                     msg.Template.Data = new AlipayTemplatesMsgData();
                     msg.Template.Data.TopColor = Config.Get("visitorOrderApprove.template.topcolor");
-                    msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Msg/MsgSearch.aspx?from={0}&msgid={1}&areaID={2}", ((int)ClientSystem.Alipay).ToString("d"), visitorOrder.VisitorUser.TempMsgID, visitorOrder.AreaID), null)));   //用户通知信息详细页。
+                    msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Msg/MsgSearch.aspx?from={0}&msgid={1}&areaID={2}", ((int)ClientSystem.Ali).ToString("d"), visitorOrder.VisitorUser.TempMsgID, visitorOrder.AreaID), null)));   //用户通知信息详细页。
                     msg.Template.Data.ActionName = Config.Get("visitorOrderApprove.template.actionname");
 
                     string otherColor = Config.Get("visitorOrderApprove.template.othercolor");
@@ -564,7 +564,7 @@ namespace tordenia.AlipayServices.Msg
 
             msg.Template.Data = new AlipayTemplatesMsgData();
             msg.Template.Data.TopColor = Config.Get("submitComment.template.topcolor");
-            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Comments/CommentSearch.aspx?from={0}&id={1}", ((int)ClientSystem.Alipay).ToString("d"), model.AutoID), null)));   //用户通知信息详细页。
+            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Comments/CommentSearch.aspx?from={0}&id={1}", ((int)ClientSystem.Ali).ToString("d"), model.AutoID), null)));   //用户通知信息详细页。
             msg.Template.Data.ActionName = Config.Get("submitComment.template.actionname");
 
             string otherColor = Config.Get("submitComment.template.othercolor");
@@ -640,7 +640,7 @@ namespace tordenia.AlipayServices.Msg
 
             msg.Template.Data = new AlipayTemplatesMsgData();
             msg.Template.Data.TopColor = Config.Get("parkLocation.template.topcolor");
-            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Park/ParkPay.aspx?from={0}&lp={1}&a={2}&t={3}", ((int)ClientSystem.Alipay).ToString("d"), licensePlate, areaParams.AreaID, ((int)QRCodeType.Unknown).ToString("d")), null)));
+            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Park/ParkPay.aspx?from={0}&lp={1}&a={2}&t={3}", ((int)ClientSystem.Ali).ToString("d"), licensePlate, areaParams.AreaID, ((int)QRCodeType.Undefined).ToString("d")), null)));
             msg.Template.Data.ActionName = Config.Get("parkLocation.template.actionname");
 
             string otherColor = Config.Get("parkLocation.template.othercolor");
@@ -680,7 +680,7 @@ namespace tordenia.AlipayServices.Msg
 
             msg.Template.Data = new AlipayTemplatesMsgData();
             msg.Template.Data.TopColor = Config.Get("einvoiceOpen.template.topcolor");
-            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Invoice/EInvoiceFile.aspx?from={0}&id={1}", ((int)ClientSystem.Alipay).ToString("d"), einvoiceID), null)));
+            msg.Template.Data.Url = string.Format("https://openauth.alipay.com/oauth2/publicAppAuthorize.htm?app_id={0}&scope=auth_userinfo&redirect_uri={1}&state=STATE", AlipayConfig.AppID, HttpUtility.UrlEncode(HttpHelper.FixUrl(string.Format("Invoice/EInvoiceFile.aspx?from={0}&id={1}", ((int)ClientSystem.Ali).ToString("d"), einvoiceID), null)));
             msg.Template.Data.ActionName = Config.Get("einvoiceOpen.template.actionname");
 
             string otherColor = Config.Get("einvoiceOpen.template.othercolor");

@@ -103,9 +103,9 @@ namespace tordenia.AlipayServices.Msg
                     picUrl = HttpHelper.FixUrl(picUrl);
 
                     var url = article.Url;
-                    // Tags the link with from= and the numeric ClientSystem.Alipay value, written
+                    // Tags the link with from= and the numeric ClientSystem.Ali value, written
                     // as plain decimal digits.
-                    url = HttpHelper.FixUrl(url, "from=" + ((int)ClientSystem.Alipay).ToString("D"));
+                    url = HttpHelper.FixUrl(url, "from=" + ((int)ClientSystem.Ali).ToString("D"));
                     // A non-empty link becomes the URL-encoded redirect_uri of the platform's
                     // OAuth authorize page, with scope auth_userinfo. Opening the article then
                     // passes through authorization before reaching the link. An empty link is left

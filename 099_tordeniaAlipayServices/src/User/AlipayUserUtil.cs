@@ -250,7 +250,7 @@ namespace tordenia.AlipayServices.User
 
             return user;
         }
-        public static UserModel NewAnonymousUser(AlipaySystemOauthTokenResponse userAccessToken, AlipayUserUserinfoShareResponse userBaseInfo)
+        public static UserModel NewAnonymousUser(AlipaySystemOauthTokenResponse userAccessToken = null, AlipayUserUserinfoShareResponse userBaseInfo = null)
         {
             UserModel user = new UserModel();
             user.UserName = "游客";

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using tordenia.Util;
-using tordenia.EllaZa.WSModel;
+using tordenia.CATone.WSModel;
 using System.Threading;
 using System.Net;
 using Newtonsoft.Json;
@@ -149,7 +149,7 @@ namespace tordenia.WXServices.JSApi
                     // from Refresh.
                     if (WXPayUtil.IsThirdParty)
                     {
-                        var service = ObjectFactory.GetWebService<EllaZa.WSProxy.EllaZaWxPlatformService.WxPlatformService>();
+                        var service = ObjectFactory.GetWebService<tordenia.CATone.WSProxy.CAToneWxPlatformService.WxPlatformService>();
                         var response = service.GetAuthorizerInfoList(WXPayUtil.ComponentAppId);
                         AuthorizerInfoModels = new List<ResultData>(response.List);
                         if (HttpContext.Current != null && HttpContext.Current.Session["WXThirdPartyPageAuthInfo"] != null)
@@ -219,7 +219,7 @@ namespace tordenia.WXServices.JSApi
                     {
                         try
                         {
-                            EllaZa.WSProxy.EllaZaWxPlatformService.WxAuthorizerInfoModel authorizerInfoModel = (EllaZa.WSProxy.EllaZaWxPlatformService.WxAuthorizerInfoModel)item;
+                            tordenia.CATone.WSModel.WxAuthorizerInfoModel authorizerInfoModel = (tordenia.CATone.WSModel.WxAuthorizerInfoModel)item;
                             //形如:auth_{AppId}
                             appIdKey = string.Format("auth_{0}", authorizerInfoModel.AuthorizerAppId);
                             // Cancelled authorizers are removed from the cache and not renewed.

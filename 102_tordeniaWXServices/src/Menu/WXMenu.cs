@@ -16,9 +16,9 @@ namespace tordenia.WXServices.Menu
             string redirect_uri = wxUrl;
             if (!string.IsNullOrEmpty(redirect_uri) && redirect_uri.IndexOf("redirect_uri=") > 0)
             {
-                redirect_uri = tordenia.Util.HttpHelper.GetUrlParamValue(redirect_uri, "redirect_uri");
+                redirect_uri = HttpHelper.GetUrlParamValue(redirect_uri, "redirect_uri");
                 redirect_uri = tordenia.Util.HttpHelper.UrlDecode(redirect_uri, "utf-8");
-                redirect_uri = tordenia.Util.HttpHelper.RemoveUrlParam(redirect_uri, "from");
+                redirect_uri = HttpHelper.RemoveUrlParam(redirect_uri, "from");
             }
             return redirect_uri;
         }

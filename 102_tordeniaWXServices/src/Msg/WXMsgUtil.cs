@@ -292,7 +292,7 @@ namespace tordenia.WXServices.Msg
             templateMsg.TopColor = Config.Get("parkIn.template.topcolor");
             // ToString("D") writes the enum's numeric value into the URL, so the page receives
             // numbers for from and t, not names.
-            templateMsg.Url = WXMenu.CreateWXUrl(HttpHelper.FixUrl(string.Format("Park/ParkPay.aspx?from={0}&lp={1}&a={2}&t={3}", ClientSystem.WX.ToString("D"), carIn.LicensePlate, carIn.AreaID, QRCodeType.Image.ToString("D"))));
+            templateMsg.Url = WXMenu.CreateWXUrl(HttpHelper.FixUrl(string.Format("Park/ParkPay.aspx?from={0}&lp={1}&a={2}&t={3}", ClientSystem.WX.ToString("D"), carIn.LicensePlate, carIn.AreaID, QRCodeType.InQRCode.ToString("D"))));
             string otherColor = Config.Get("parkIn.template.othercolor");
             templateMsg.Data = new WXTemplatesMsgData();
             templateMsg.Data.First = new WXTemplatesMsgDataItem(Config.Get("parkIn.template.first", areaParams.AreaNo), Config.Get("parkIn.template.firstcolor"));
@@ -359,21 +359,14 @@ namespace tordenia.WXServices.Msg
             }
 
             bool result = false;
-            // Only time-based parking fees and monthly-card fees send a notice. Deposit,
-            // fixed-rate and time-bucket orders, and any other charge type, return false.
+            // Only parking fees and monthly-card fees send a notice; any other charge type returns false.
             switch(order.ChargeType)
             {
-                case ChargeType.ByInTime:    // 停车缴费
+                case ChargeType.ParkCharge:    // 停车缴费
                     result = SendParkPayTemplateMsg(areaParams,GetOpenID(userId, areaParams), order.OrderNo, order.Amount, order.TradeTime, freeLeaveMinutes, order.LicensePlate);
                     break;
-                case ChargeType.ByMonthlyCard: // 月卡缴费
+                case ChargeType.MonthlyCharge: // 月卡缴费
                     result = SendMCardPayTemplateMsg(order, areaParams);
-                    break;
-                case ChargeType.ByDeposit:   // 押金缴费
-                    break;
-                case ChargeType.ByFixedRate: // 固定费率缴费
-                    break;
-                case ChargeType.ByTimeBucket: // 时段缴费
                     break;
             }
             return result;
@@ -915,7 +908,7 @@ namespace tordenia.WXServices.Msg
 
             templateMsg.TemplatID = Config.Get("parkLocation.template.id");
             templateMsg.TopColor = Config.Get("parkLocation.template.topcolor");
-            templateMsg.Url = WXMenu.CreateWXUrl(HttpHelper.FixUrl(string.Format("Park/ParkPay.aspx?from={0}&lp={1}&a={2}&t={3}", ClientSystem.WX.ToString("D"), licensePlate, areaParams.AreaID, QRCodeType.Image.ToString("D"))));
+            templateMsg.Url = WXMenu.CreateWXUrl(HttpHelper.FixUrl(string.Format("Park/ParkPay.aspx?from={0}&lp={1}&a={2}&t={3}", ClientSystem.WX.ToString("D"), licensePlate, areaParams.AreaID, QRCodeType.InQRCode.ToString("D"))));
             string otherColor = Config.Get("parkLocation.template.othercolor");
             templateMsg.Data = new WXTemplatesMsgData();
             templateMsg.Data.First = new WXTemplatesMsgDataItem(firstMsg, Config.Get("parkLocation.template.firstcolor"));

@@ -51,7 +51,7 @@ namespace tordenia.WXServices.Msg
                     // PicUrl is fixed with no extra query, while Url gets from=<WeChat client
                     // value>. The "D" format writes the enum's numeric value.
                     string str2 = tordenia.Util.HttpHelper.FixUrl(article.PicUrl, null);
-                    string str3 = tordenia.Util.HttpHelper.FixUrl(article.Url, "from=" + tordenia.Util.ClientSystem.WeChat.ToString("D"));
+                    string str3 = tordenia.Util.HttpHelper.FixUrl(article.Url, "from=" + tordenia.Util.ClientSystem.WX.ToString("D"));
                     // Only a non-empty link is passed to CreateWXUrl.
                     if (!string.IsNullOrEmpty(str3))
                     {

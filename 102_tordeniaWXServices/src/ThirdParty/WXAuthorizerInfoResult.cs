@@ -21,9 +21,9 @@ namespace tordenia.WXServices.ThirdParty
         /// ServiceTypeInfo or VerifyTypeInfo is null. ServiceTypeInfo and VerifyTypeInfo contribute
         /// only their Id.
         /// </summary>
-        public tordenia.CATone.WSProxy.CAToneWxPlatformService.WXPublicAccountModel ToPublicAccountModel()
+        public tordenia.CATone.WSModel.WXPublicAccountModel ToPublicAccountModel()
         {
-            return new tordenia.CATone.WSProxy.CAToneWxPlatformService.WXPublicAccountModel { 
+            return new tordenia.CATone.WSModel.WXPublicAccountModel { 
                 Alias = this.AuthorizerInfo.Alias,
                 AppId = this.AuthorizationInfo.AuthorizerAppId,
                 HeadImg = this.AuthorizerInfo.HeadImg,

@@ -1,13 +1,10 @@
 using System;
 using System.Web.UI;
 using tordenia.Util;
-using tordenia.WXServices.WXDataAnalysis;
 using tordenia.WXServices.WXPay;
 using System.Security.Cryptography;
 using System.Collections.Concurrent;
 using System.Runtime.Serialization;
-using tordenia.WXServices.Helper;
-using tordenia.WXServices.UIComponents;
 
 namespace tordenia.WXServices.WXPayV3
 {

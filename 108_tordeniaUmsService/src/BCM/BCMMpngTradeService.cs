@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Net;
 using System.Runtime.Serialization;
-using tordenia.Service;
 using tordenia.Util;
 
 namespace tordenia.UmsService.BCM

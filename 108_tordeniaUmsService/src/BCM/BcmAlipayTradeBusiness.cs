@@ -3,7 +3,6 @@ using System.Text;
 using System.Runtime.Serialization.Json;
 using System.Net;
 using Newtonsoft.Json;
-using tordenia.Service;
 using tordenia.Util;
 
 namespace tordenia.UmsService.BCM

@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using tordenia.Util;
+using PageParser = tordenia.Util.PageParser;
 using System.Xml.Serialization;
 
 namespace tordenia.UmsService.BCM
@@ -58,7 +59,7 @@ namespace tordenia.UmsService.BCM
         /// </summary>
         private void ParseRequestInfo()
         {
-            _pageParser = new PageParser(this.Context, PageContentType.Xml);
+            _pageParser = new PageParser(this.Context, PageContentType.Body);
             string body = _pageParser.Parse();
             Logger.GetRoot().Info("接受到交通银行后台通知的数据："+body);
             body = body.Replace("RSASignData=",string.Empty);

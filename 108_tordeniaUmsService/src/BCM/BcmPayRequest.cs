@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using tordenia.Util;
-using tordenia.Util.Security;
 using Newtonsoft.Json;
 
 namespace tordenia.UmsService.BCM

@@ -88,7 +88,7 @@ namespace tordenia.UmsService.BCM
             // The notify URL doubles as the redirect target.
             b2CRequest.Body.RedirectUrl = notifyUrl;
             // For any other scanTool value TranScene is left as the request type sets it.
-            if (scanTool == ClientSystem.Wechat)
+            if (scanTool == ClientSystem.WX)
             {
                 b2CRequest.Body.TranScene = "B2C-JSAPI-WECHAT";
 

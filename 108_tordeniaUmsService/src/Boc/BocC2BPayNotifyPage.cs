@@ -4,6 +4,7 @@ using System.Web.UI;
 using log4net;
 using Newtonsoft.Json.Linq;
 using tordenia.Util;
+using PageParser = tordenia.Util.PageParser;
 
 namespace tordenia.UmsService.Boc
 {

@@ -6,7 +6,6 @@ using System.Runtime.Serialization.Json;
 using System.Security.Cryptography;
 using System.Text;
 using tordenia.Util;
-using tordenia.Util.TripleDES;
 using Microsoft.JScript;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using tordenia.Util;
+using PageParser = tordenia.Util.PageParser;
 using Newtonsoft.Json.Linq;
 
 namespace tordenia.UmsService.Cmb
@@ -64,7 +65,7 @@ namespace tordenia.UmsService.Cmb
         private PageParser _pageParser = null;
         private void ParseRequestInfo()
         {
-            _pageParser = new PageParser(Context, PageContentType.JsonData);
+            _pageParser = new PageParser(Context, PageContentType.Json);
             _pageParser.Parse();
 
             JObject jsonObj = _pageParser.JObjectParameters;

@@ -1,4 +1,3 @@
-using tordenia.Util.JSON;
 using tordenia.Util;
 using System;
 using System.Runtime.Serialization;

@@ -174,7 +174,7 @@ namespace tordenia.UmsService.Cmb
         /// <returns></returns>
         public static System.Net.HttpWebResponse CreatePostHttpResponse(string posturl, string postData, int timeout = 10000)
         {
-            return Util.HttpHelper.CreatePostHttpResponse(posturl, postData, timeout, null, null, null, "application/x-www-form-urlencoded", null);
+            return HttpHelper.CreatePostHttpResponse(posturl, postData, timeout, null, null, null, "application/x-www-form-urlencoded", null);
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Web;
 using System.Web.UI;
 using Newtonsoft.Json;
 using tordenia.Util;
+using PageParser = tordenia.Util.PageParser;
 
 namespace tordenia.UmsService.CmbMchorders
 {
@@ -101,7 +102,7 @@ namespace tordenia.UmsService.CmbMchorders
         /// </summary>
         private void ParseRequestInfo()
         {
-            _pageParser = new PageParser(this.Context, PageContentType.FormData);
+            _pageParser = new PageParser(this.Context, PageContentType.UrlParams);
             string content = _pageParser.Parse();
             if (content == null) throw new Exception("未找到请求数据");
             Logger.GetRoot().Info(string.Format("招商银行聚合支付结果通知中的请求参数：{0}", content));

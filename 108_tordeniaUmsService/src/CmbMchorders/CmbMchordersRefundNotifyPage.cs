@@ -64,7 +64,7 @@ namespace tordenia.UmsService.CmbMchorders
         private PageParser _pageParser = null;
         private void ParseRequestInfo()
         {
-            _pageParser = new PageParser(Context, PageContentType.Form);
+            _pageParser = new PageParser(Context, PageContentType.UrlParams);
             var content = _pageParser.Parse();
             if (content == null)
             {

@@ -140,6 +140,8 @@ namespace tordenia.UmsService.HZBank
             set { this.origSettleDate = value; }
         }
 
+        public HZBankTradeQueryResponse() { }
+
         public HZBankTradeQueryResponse(string respCode, string respMsg)
         {
             this.RespCode = respCode;

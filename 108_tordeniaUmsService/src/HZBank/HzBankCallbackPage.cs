@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using tordenia.Util;
+using PageParser = tordenia.Util.PageParser;
 
 namespace tordenia.UmsService.HZBank
 {
@@ -89,7 +90,7 @@ namespace tordenia.UmsService.HZBank
         /// </summary>
         private void ParseRequestInfo()
         {
-            _pageParser = new PageParser(this.Context, PageContentType.TYPE_HTML);
+            _pageParser = new PageParser(this.Context, PageContentType.Body);
             _pageParser.Parse();
 
             string respCode = _pageParser.GetParameter("respCode").ToString();

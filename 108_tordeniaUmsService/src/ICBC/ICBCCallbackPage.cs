@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using tordenia.Util;
+using PageParser = tordenia.Util.PageParser;
 
 namespace tordenia.UmsService.ICBC
 {
@@ -59,7 +60,7 @@ namespace tordenia.UmsService.ICBC
         private PageParser _pageParser = null;
         private void ParseRequestInfo()
         {
-            _pageParser = new PageParser(Context, PageContentType.ThePost);
+            _pageParser = new PageParser(Context, PageContentType.UrlParams);
             _pageParser.Parse();
 
             string strContent = _pageParser.GetParameter("biz_content").ToString();

@@ -49,7 +49,7 @@ namespace tordenia.UmsService.PosC2B
             // callback.
             _parameters = new Hashtable();
             _xmlMap = new Hashtable();
-            string pageName = this.PageType == PosC2BCallbackPageType.Forward ? "结果返回页面" : "支付结果通知";
+            string pageName = this.PageType == PosC2BCallbackPageType.Return ? "结果返回页面" : "支付结果通知";
             // HTTP POST
             if (this.Context.Request.HttpMethod == "POST")
             {

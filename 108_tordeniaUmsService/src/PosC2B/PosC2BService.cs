@@ -85,6 +85,9 @@ namespace tordenia.UmsService.PosC2B
     public enum PosC2BCallbackPageType
     {
         Callback,
-        Notify
+        Notify,
+        Return,
+        PayCallback,
+        OLD_POS
     }
 }

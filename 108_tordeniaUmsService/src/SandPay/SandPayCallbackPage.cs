@@ -1,6 +1,7 @@
 using System;
 using System.Web.UI;
 using tordenia.Util;
+using PageParser = tordenia.Util.PageParser;
 
 namespace tordenia.UmsService.SandPay
 {
@@ -90,7 +91,7 @@ namespace tordenia.UmsService.SandPay
         /// </summary>
         private void ParseRequestInfo()
         {
-            _pageParser = new PageParser(this.Context);
+            _pageParser = new PageParser(this.Context, PageContentType.Json);
             _pageParser.Parse();
 
             string AppId = _pageParser.GetParameter("app_id").ToString();

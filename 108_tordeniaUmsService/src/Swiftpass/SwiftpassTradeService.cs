@@ -1,6 +1,5 @@
 using System.ServiceModel;
 using tordenia.Util;
-using tordenia.Util.Swiftpass;
 
 namespace tordenia.UmsService.Swiftpass
 {

@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using tordenia.UmsService.UmsParking;
 using tordenia.Util;
-using tordenia.Util.Security;
 
 namespace tordenia.UmsService.Ums
 {

@@ -2,7 +2,6 @@ using System;
 using System.ServiceModel;
 using System.Xml.Serialization;
 using tordenia.Util;
-using tordenia.Util.Ums;
 using Newtonsoft.Json;
 
 namespace tordenia.UmsService.Ums

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using tordenia.UmsService.Ums;
 using tordenia.Util;
-using tordenia.Util.Security;
 
 namespace tordenia.UmsService.UmsParking
 {

@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using tordenia.Util;
+using PageParser = tordenia.Util.PageParser;
 using Newtonsoft.Json.Linq;
 
 namespace tordenia.UmsService.UmsParking
@@ -125,7 +126,7 @@ namespace tordenia.UmsService.UmsParking
         /// </summary>
         private void ParseRequestInfo()
         {
-            this._pageParser = new PageParser(Context);
+            this._pageParser = new PageParser(Context, PageContentType.Json);
             this._pageParser.Parse();
             var appId = this._pageParser.GetParameter("appId").ToString();
             var timestamp = this._pageParser.GetParameter("timestamp").ToString();

@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using tordenia.Util;
+using PageParser = tordenia.Util.PageParser;
 using Newtonsoft.Json;
 
 namespace tordenia.UmsService.UmsParking
@@ -125,7 +126,7 @@ namespace tordenia.UmsService.UmsParking
         /// </summary>
         private void ParseRequestInfo()
         {
-            PageParser vp = new PageParser(this.Context, PageContentType.URLEncoding);
+            PageParser vp = new PageParser(this.Context, PageContentType.UrlParams);
             vp.Parse();
 
             string appId = vp.GetParameter("appId").ToString();

@@ -131,7 +131,7 @@ namespace tordenia.UmsService.UmsParking
 
         private void ParseRequestInfo()
         {
-            this._pageParser = new PageParser(Context, PageContentType.Form);
+            this._pageParser = new PageParser(Context, PageContentType.UrlParams);
             this._pageParser.Parse();
 
             string appId = (this._pageParser.GetParameter("appId")).ToString();

@@ -2,7 +2,6 @@ using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.Web;
 using tordenia.Util;
-using tordenia.Util.Extensions;
 
 namespace tordenia.UmsService.UmsParking
 {

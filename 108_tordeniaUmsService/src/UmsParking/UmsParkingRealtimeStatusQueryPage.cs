@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 using System.Data.SqlClient;
 using log4net;
 using tordenia.Util;
+using PageParser = tordenia.Util.PageParser;
 
 
 namespace tordenia.UmsService.UmsParking
@@ -153,7 +154,7 @@ namespace tordenia.UmsService.UmsParking
         private void ParseRequestInfo()
         {
             //取得http post请求流
-            PageParser parser = new PageParser(Context);
+            PageParser parser = new PageParser(Context, PageContentType.Json);
             // Parse must run before any GetParameter call.
             parser.Parse();
 

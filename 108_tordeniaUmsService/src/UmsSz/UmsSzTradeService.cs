@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-using tordenia.Util.Common;
 using System.Web.Script.Serialization;
 using System.Xml.Serialization;
 

@@ -6,6 +6,7 @@ using TordeNia.CardSystem.Server.Packages;
 using ALROREN.AC.Services.Packages;
 using ALROREN.AC.Entity;
 using ALROREN.AC.BLL;
+using PackageException = ALROREN.AC.Services.Packages.Welsanor.PackageException;
 
 namespace ALROREN.AC.Monitor.Handlers
 {

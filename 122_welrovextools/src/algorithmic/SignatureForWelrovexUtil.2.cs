@@ -3,13 +3,10 @@ using System.Runtime.CompilerServices;
 using com.google.gson;
 using IKVM.Attributes;
 using IKVM.Runtime;
-using ikvm.@internal;
-using ikvm.lang;
 using java.lang;
 using java.security;
 using java.security.interfaces;
 using java.util;
-using java.util.zip;
 using welrovex.tools.util;
 
 namespace welrovex.tools.algorithmic

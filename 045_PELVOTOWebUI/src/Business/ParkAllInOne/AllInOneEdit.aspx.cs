@@ -16,11 +16,9 @@ using ALROREN.Center.Comm;
 using TordeNia.CardSystem.Function.Utils;
 using TordeNia.CardSystem.Role.WebUI;
 using PELVOTO.Common;
-using PELVOTO.Common.Helper;
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem.Function.Log;
 using TordeNia.CardSystem.Role.Entity;
-using TordeNia.CardSystem.Server.Pay_UnionPay;
 using TordeNia.CardSystem.Server;
 
 namespace PELVOTO.WebUI.Business.ParkAllInOne

@@ -3,7 +3,6 @@ using TordeNia.Web.Handlers;
 using PELVOTO.WebUI.Base;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using TordeNia.CardSystem.Entity;
 using PELVOTO.Entity;
 using PELVOTO.Business;
 namespace PELVOTO.WebUI.Business.ParkAllInOne

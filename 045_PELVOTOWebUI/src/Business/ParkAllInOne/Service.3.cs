@@ -15,7 +15,6 @@ using TordeNia.CardSystem.Role.Entity;
 using TordeNia.Web.Handlers;
 
 using PELVOTO.Business.Models;
-using WebPager = TordeNia.Web.Controls.WebPager;
 using ALROREN.Center.Comm;
 using PELVOTO.Entity;
 

@@ -6,7 +6,7 @@ using TordeNia.CardSystem.Role.WebUI;
 namespace PELVOTO.WebUI.Business.ParkAllInOne
 {
     [TordeNia.Web.Handlers.AuthorizeAttribute("11020200")]
-    public class Service : WebUI.Base.JsonPage
+    public partial class Service : WebUI.Base.JsonPage
     {
         public object Gets()
         {

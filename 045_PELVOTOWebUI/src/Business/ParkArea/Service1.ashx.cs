@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using TordeNia.Web.Handlers;
-using TordeNia.Web.Attributes;
 using TordeNia.Web.Result;
 using TordeNia.Common;
 using System.Web.SessionState;

@@ -19,8 +19,8 @@ namespace PELVOTO.WebUI.Business.ParkBooking
         {
             if (!IsPostBack)
             {
-                Service service = new Service();
-                MaxAvailibleCount = service.GetMaxAvailibleCount().MaxAvailibleCount;
+                var service = new PELVOTO.WebUI.Business.ParkArea.Service();
+                MaxAvailibleCount = ((dynamic)service.GetMaxAvailibleCount()).Count;
             }
         }
     }

@@ -1,10 +1,5 @@
 using System;
-using TordeNia.Param;
 using PELVOTO.WebUI.Base;
-using PELVOTO.Entity.RPT;
-using PELVOTO.BLL.RPT;
-using PELVOTO.BLL.RPT.OrderReport;
-using TordeNia.DataConvert;
 using TordeNia.Common;
 using System.Data.SqlClient;
 using Newtonsoft.Json;

@@ -3,7 +3,6 @@ using System.Web;
 using System.Collections;
 using System.Collections.Generic;
 using System.Web.Script.Serialization;
-using TordeNia.Web.Util;
 using TordeNia.Web.Handlers;
 using TordeNia.CardSystem.Function.Utils;
 using TordeNia.CardSystem.Function.Tree;

@@ -9,9 +9,6 @@ using TordeNia.Web.BasePages;
 using TordeNia.CardSystem.Function.Utils;
 using PELVOTO.Business.Services;
 using PELVOTO.Common;
-using PELVOTO.ComFunc;
-using PELVOTO.ComFunc.Utils;
-using TordeNia.Common.Utils;
 using TordeNia;
 using PELVOTO.Entity;
 

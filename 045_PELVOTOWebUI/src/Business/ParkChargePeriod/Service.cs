@@ -7,22 +7,13 @@ using System.Web;
 using System.Data;
 using TordeNia.Common;
 using TordeNia.Web;
-using PELVOTO.BLL.Business;
 using PELVOTO.Entity;
-using PELVOTO.Charge.ChargeModel;
-using PELVOTO.Charge.Factory;
 using TordeNia.CardSystem.Function;
 using System.Web.UI;
-using PELVOTO.Entity.Business;
-using PELVOTO.Parameters.Business;
 using TordeNia.CardSystem.Server;
-using TordeNia.CardSystem.Function.Status;
-using TordeNia.CardSystem.Function.Format;
-using PELVOTO.Entity.Business.Model;
 using System.Transactions;
 using PELVOTO.Parameters;
 using System.Collections;
-using ALROREN.Report.SER;
 using PELVOTO.WebUI.Base;
 
 namespace PELVOTO.WebUI.Business.ParkChargePeriod

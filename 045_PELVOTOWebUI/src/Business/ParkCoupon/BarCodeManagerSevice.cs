@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using PELVOTO.BLL;
 using PELVOTO.Entity;
-using PELVOTO.Entity.EntityHelper;
 using System.Data.SqlClient;
 
 namespace PELVOTO.WebUI.Business.ParkCoupon

@@ -10,11 +10,8 @@ using System.Web;
 using System.Configuration;
 using System.Drawing.Imaging;
 
-using TordeNia.Common.Entity;
-using TordeNia.Common.Function;
 using TordeNia.Common;
 using TordeNia.Web.Handlers;
-using TordeNia.AppUtils;
 using TordeNia.CardSystem.Function;
 using TordeNia.Web.Result;
 

@@ -1,9 +1,5 @@
 using System;
 using TordeNia.Common;
-using TordeNia.Common.Security.Permission;
-using TordeNia.Common.Security;
-using TordeNia.Common.DataAccess.Entity;
-using TordeNia.Common.Utils;
 
 namespace PELVOTO.WebUI.Business.ParkCtrlGroup
 {

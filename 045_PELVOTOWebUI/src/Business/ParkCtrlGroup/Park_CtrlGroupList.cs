@@ -5,11 +5,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using PELVOTO.BLL;
-using TordeNia.Common.Utils;
 using TordeNia.Common;
 using PELVOTO.Entity;
-using TordeNia.Common.Security.Permission;
-using TordeNia.Common.Security;
 
 namespace PELVOTO.WebUI.Business.ParkCtrlGroup
 {

@@ -1,4 +1,3 @@
-using TordeNia.Database;
 using TordeNia.Web.Handlers;
 using TordeNia.Web.Result;
 using System;
@@ -65,7 +64,7 @@ namespace PELVOTO.WebUI.Business.ParkCtrlGroup
             return new JsonResult { Data = obj };
         }
 
-        public ActionResult Save([Bind(Format = Format.JSON)]dynamic json)
+        public ActionResult Save([Bind(Format = Format.Json)]dynamic json)
         {
             dynamic ss = json;
             TordeNia.Common.Ajax.ModelBinder modelBinder = new TordeNia.Common.Ajax.ModelBinder();

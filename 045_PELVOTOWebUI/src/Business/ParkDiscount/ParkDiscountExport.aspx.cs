@@ -23,7 +23,7 @@ namespace PELVOTO.WebUI.Business.ParkDiscount
         /// <summary>
         /// 车牌折扣设置BLL
         /// </summary>
-        private Park_DiscountSet _discountSet = new Park_DiscountSet();
+        private PELVOTO.BLL.Park_DiscountSet _discountSet = new PELVOTO.BLL.Park_DiscountSet();
 
         /// <summary>
         /// Page load
@@ -56,8 +56,8 @@ namespace PELVOTO.WebUI.Business.ParkDiscount
             titleFont.FontName = "微软雅黑";
             titleFont.FontHeightInPoints = 17;
             titleStyle.SetFont(titleFont);
-            titleStyle.VerticalAlignment = VerticalAlignment.CENTER;
-            titleStyle.Alignment = HorizontalAlignment.CENTER;
+            titleStyle.VerticalAlignment = VerticalAlignment.Center;
+            titleStyle.Alignment = HorizontalAlignment.Center;
             // The style is applied after the cell exists; row 0 holds only this one cell.
             row.Cells[0].CellStyle = titleStyle;
 

@@ -2,7 +2,6 @@ using PELVOTO.BLL;
 using PELVOTO.Common;
 using PELVOTO.Entity;
 using PELVOTO.Parameters;
-using PELVOTO.Parameters.Query;
 using PELVOTO.WebUI.Base;
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem.Server;

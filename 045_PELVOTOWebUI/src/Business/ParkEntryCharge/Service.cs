@@ -8,14 +8,13 @@ using PELVOTO.BLL;
 using PELVOTO.Common;
 using TordeNia.Common;
 using PELVOTO.Entity;
-using TordeNia.Web.Report;
-using TordeNia.Web.Passport;
 using PELVOTO.Parameters;
 using TordeNia.CardSystem.Role.BLL;
 using TordeNia.CardSystem.Role.Entity;
 using TordeNia.Web.Handlers;
 using TordeNia.Web.Result;
 using TordeNia.CardSystem.Function;
+using Utils = TordeNia.CardSystem.Function.Utils;
 
 namespace PELVOTO.WebUI.Business.ParkEntryCharge
 {
@@ -326,7 +325,7 @@ namespace PELVOTO.WebUI.Business.ParkEntryCharge
             }
             catch (Exception ex)
             {
-                Log.Error(string.Format("入场收费时段保存时出现错误：{0}", paramObj.EntryChargeName), ex);
+                PELVOTO.Common.Log.Error(string.Format("入场收费时段保存时出现错误：{0}", paramObj.EntryChargeName), ex);
                 throw new Exception("入场收费时段保存失败.", ex);
             }
             return new JsonResult
@@ -358,7 +357,7 @@ namespace PELVOTO.WebUI.Business.ParkEntryCharge
             {
                 Service.Rollback();
 
-                Log.Error(string.Format("删除访客车辆登记记录时出现错误：{0}:", entryChargeName), ex);
+                PELVOTO.Common.Log.Error(string.Format("删除访客车辆登记记录时出现错误：{0}:", entryChargeName), ex);
                 return new JsonResult
                  {
                      Data = false

@@ -1,5 +1,4 @@
 using PELVOTO.WebUI.Base;
-using TordeNia.CardSystem.Base;
 using System;
 using System.Linq;
 using System.Data;

@@ -57,7 +57,7 @@ namespace PELVOTO.WebUI.Business.ParkGrant
                 Data = q
             };
         }
-        public ActionResult Save([Bind(Format = Format.Posted)] dynamic json)
+        public ActionResult Save([Bind(Format = Format.Dynamic)] dynamic json)
         {
             int type = int.Parse(json.type.ToString());
             //判断已设置的权限和设置的是否一致

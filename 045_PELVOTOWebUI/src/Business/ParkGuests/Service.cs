@@ -89,7 +89,7 @@ namespace PELVOTO.WebUI.Business.ParkGuests
         public string _plateNoOld = "";
         private string _villageOld = "";
         private string _buildOld = "";
-        public ActionResult Save([Bind(Format=Format.JSON)] dynamic json)
+        public ActionResult Save([Bind(Format=Format.Json)] dynamic json)
         {
             var modelBinder = new ModelBinder();
             var model = new Park_VisitoCarRegister();

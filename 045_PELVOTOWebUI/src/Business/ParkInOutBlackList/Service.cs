@@ -157,7 +157,7 @@ namespace PELVOTO.WebUI.Business.ParkInOutBlackList
             };
         }
 
-        public ActionResult Save([Bind(Format = Format.JSON)]
+        public ActionResult Save([Bind(Format = Format.Json)]
                                 dynamic json)
         {
             PELVOTO.Entity.Park_InOutBlackList blk = new PELVOTO.Entity.Park_InOutBlackList();

@@ -24,7 +24,7 @@ namespace PELVOTO.WebUI.Business.ParkInOutParams
         {  
             CurrencyUnit();            
             // The first row of the customer code set must exist, or indexing throws.
-            DataSet ds = Sys_InfoSet.Instance().GetCustomerCode();
+            DataSet ds = PELVOTO.BLL.Sys_InfoSet.Instance().GetCustomerCode();
             CustonmCode = ds.Tables[0].Rows[0]["ItemValue"].ToString();
         }  
 
@@ -32,7 +32,7 @@ namespace PELVOTO.WebUI.Business.ParkInOutParams
         private void CurrencyUnit()
         {
            
-            DataSet ds = Sys_InfoSet.Instance().GetCurrencyUnit();
+            DataSet ds = PELVOTO.BLL.Sys_InfoSet.Instance().GetCurrencyUnit();
             // The first row's ItemValue is the currency unit, and it is also used in the per-hour
             // label.
             var uni = ds.Tables[0].Rows[0]["ItemValue"].ToString();

@@ -7,7 +7,21 @@ namespace PELVOTO.WebUI.Business.ParkInOutParams
 {
 	public partial class ParamsService : DefaultService
     {
-        
+        /// <summary>
+        /// Copies the posted values onto the parameter properties of the same name, each converted
+        /// by To&lt;T&gt; to the property's type.
+        /// </summary>
+        private void ArgsToModel(dynamic json, ParkParameters model)
+        {
+            var to = typeof(StringExtension).GetMethod("To");
+            foreach (var item in (System.Collections.Generic.IDictionary<string, object>)json)
+            {
+                var property = model.GetType().GetProperty(item.Key);
+                if (property == null || !property.CanWrite || item.Value == null)
+                    continue;
+                property.SetValue(model, to.MakeGenericMethod(property.PropertyType).Invoke(null, new[] { item.Value }), null);
+            }
+        }
     }
 
     public static class StringExtension

@@ -9,18 +9,13 @@ using PELVOTO.Entity;
 using PELVOTO.Parameters;
 using PELVOTO.DeviceDeploy;
 using PELVOTO.WebUI.Base;
-using PELVOTO.ViewModel;
 using TordeNia.Common;
 using TordeNia.Web.Handlers;
-using PELVOTO.DeviceComm;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using ALROREN.Report;
-using TordeNia.Web.WebEngine;
-using ALROREN.Center.Comm.Models;
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem.Server;
-using PELVOTO.WebUI.Business.Card;
 
 namespace PELVOTO.WebUI.Business.ParkInOutParams
 {

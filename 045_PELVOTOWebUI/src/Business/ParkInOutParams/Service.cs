@@ -131,7 +131,7 @@ namespace PELVOTO.WebUI.Business.ParkInOutParams {
         /// Option "1" is the main currency unit and "2" is the fractional unit, 角.
         /// </summary>
         public IEnumerable<dynamic> GetUnits() {
-            var currencyUnit = Sys_InfoSet.Instance().GetCurrencyUnit();
+            var currencyUnit = PELVOTO.BLL.Sys_InfoSet.Instance().GetCurrencyUnit();
             // Reads only the first row of the first table and throws if the setting row is
             // missing.
             var currency = currencyUnit.Tables[0].Rows[0]["ItemValue"].ToString();

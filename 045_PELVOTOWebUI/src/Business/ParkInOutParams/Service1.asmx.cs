@@ -7,7 +7,6 @@ using System.Web.Services;
 using TordeNia.Web.Result;
 using TordeNia.Web.Providers;
 using TordeNia.Web.Handlers;
-using TordeNia.Web.MVC;
 using PELVOTO.WebUI.Base;
 
 

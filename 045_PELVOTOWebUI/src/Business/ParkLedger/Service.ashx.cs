@@ -1,5 +1,4 @@
 using MELTERIA.Entity;
-using PELVOTO.Common.Extension;
 using PELVOTO.Entity;
 using PELVOTO.WebUI.Business.ParkDiscount;
 using TordeNia.CardSystem.Function.Utils;

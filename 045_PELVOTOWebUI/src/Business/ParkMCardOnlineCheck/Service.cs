@@ -225,7 +225,7 @@ namespace PELVOTO.WebUI.Business.ParkMCardOnlineCheck
         #endregion
 
         //月卡在线缴费审核未通过
-        public ActionResult Deny([BindAttribute(Format = Format.JSON)] dynamic json)
+        public ActionResult Deny([BindAttribute(Format = Format.Json)] dynamic json)
         {
             int autono = 0;
             if (!int.TryParse(json.AutoID, out autono))

@@ -2,7 +2,6 @@ using System;
 using TordeNia.Web.Result;
 using PELVOTO.WebUI.Base;
 using TordeNia.Web.Handlers;
-using PELVOTO.WebUI.Common;
 using PELVOTO.Entity;
 using TordeNia.CardSystem.Role.BLL;
 

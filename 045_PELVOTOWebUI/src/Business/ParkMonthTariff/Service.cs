@@ -119,7 +119,7 @@ namespace PELVOTO.WebUI.Business.ParkMonthTariff
             //保证该月租类型没有被使用
             int totalCount = 0;
             //是否有制卡使用这种类型
-            List<Park_CardInfo> list = PELVOTO.BLL.Park_CardInfo.Instance().GetList(10, 1, "MonthTariff=" + id, "AutoID", out totalCount).ToList();
+            List<Park_CardInfo> list = PELVOTO.BLL.Park_CardInfo.Instance().GetList(10, 1, "MonthTariff=" + id, "AutoID", ref totalCount).ToList();
             // Only existence matters, so one page of up to 10 cards is enough; any card using this
             // tariff blocks deletion and returns false.
             if (list.Count > 0)

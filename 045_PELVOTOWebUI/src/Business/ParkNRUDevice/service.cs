@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using TordeNia.Web.Handlers;
-using TordeNia.Common.Extend;
 using TordeNia.Common.Data;
 using Newtonsoft.Json;
 using TordeNia.Common.Ajax;
 using TordeNia.Web.Result;
-using TordeNia.Common.Extend;
 
 namespace PELVOTO.WebUI.Business.ParkNRUDevice
 {
@@ -88,7 +86,7 @@ namespace PELVOTO.WebUI.Business.ParkNRUDevice
         /// </summary>
         /// <param name="json"></param>
         /// <returns></returns>
-        public ActionResult Save([Bind(Format = Format.JSON)]dynamic json)
+        public ActionResult Save([Bind(Format = Format.Json)]dynamic json)
         {
             var binder = new ModelBinder();
             //新增

@@ -13,7 +13,6 @@ using PELVOTO.Entity;
 using TordeNia.CardSystem.Function.Utils;
 using TordeNia.CardSystem.Role.Entity;
 using TordeNia.CardSystem.Role.WebUI;
-using PELVOTO.Common.Helper;
 
 namespace PELVOTO.WebUI.Business.ParkOutRemark
 {

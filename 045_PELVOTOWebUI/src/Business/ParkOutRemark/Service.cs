@@ -1,14 +1,7 @@
 using PELVOTO.BLL;
 using PELVOTO.Business;
-using PELVOTO.Communication;
-using PELVOTO.Communication.Device;
 using PELVOTO.Entity;
-using PELVOTO.Enums;
-using PELVOTO.Helper;
-using PELVOTO.Web.UI.Models;
 using PELVOTO.WebUI.Base;
-using PELVOTO.WebUI.Business.DeviceQueue;
-using PELVOTO.WebUI.Helper;
 using TordeNia.Web.Handlers;
 using System;
 using System.Linq;

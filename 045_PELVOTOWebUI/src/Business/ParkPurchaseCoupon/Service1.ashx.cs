@@ -6,7 +6,6 @@ using PELVOTO.WebUI.Base;
 using TordeNia.Web.Result;
 using TordeNia.Common;
 using TordeNia.CardSystem.Server;
-using TordeNia.CardSystem.Exceptions;
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem.Function.Utils;
 using System.Collections;

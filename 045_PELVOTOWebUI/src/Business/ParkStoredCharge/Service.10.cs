@@ -8,10 +8,10 @@ using System.Collections.Generic;
 using System.Linq;
 using TordeNia.CardSystem.Server;
 using TordeNia.CardSystem.Server.Packages;
+using Card = TordeNia.CardSystem.Server.Packages.Card;
 using System.Collections;
 using System.Data;
 using Newtonsoft.Json.Linq;
-using TordeNia.Web.BaseModel;
 using PELVOTO.BLL;
 using PELVOTO.Charge.Default;
 using PELVOTO.Custom;
@@ -20,7 +20,7 @@ using PELVOTO.Parameters;
 
 namespace PELVOTO.WebUI.Business.ParkStoredCharge
 {
-    public class Service : PELVOTO.WebUI.Base.CardReaderHandler
+    public partial class Service : PELVOTO.WebUI.Base.CardReaderHandler
     {
         private string WriteCard(DateTime expireDate, int sector,Card.UserParkCardBlock0 blk)
         {

@@ -10,7 +10,6 @@ using NPOI.HSSF.UserModel;
 using Newtonsoft.Json;
 
 using TordeNia.Web;
-using TordeNia.Web.Authorization;
 using TordeNia.Web.Result;
 using MELTERIA.WSProxy;
 

@@ -5,7 +5,7 @@ using PELVOTO.BLL;
 using PELVOTO.Entity;
 
 namespace PELVOTO.WebUI.Business.ParkStoredCharge {
-	public class Service : CardReaderHandler {
+	public partial class Service : CardReaderHandler {
 		public ActionResult GetCardDetail(string id, int category) {
 			var defTime = new DateTime(1970, 1, 1);
 			dynamic data = GetData(id);
@@ -36,7 +36,7 @@ namespace PELVOTO.WebUI.Business.ParkStoredCharge {
 				data.MonthTariffName = mt.TariffName;
 				data.MonthTariff = mt.TariffID;
 				// Saves the default tariff to the card so later lookups see a fee.
-				Park_CardInfo.Instance().UpdateMonthTariff(data.CardNo, result);
+				PELVOTO.BLL.Park_CardInfo.Instance().UpdateMonthTariff(data.CardNo, result);
 			}
 
 			// Example: fee 300 with 2 berths gives 600.

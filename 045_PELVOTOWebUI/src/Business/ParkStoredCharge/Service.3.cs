@@ -1,14 +1,10 @@
 using PELVOTO.Recharge.Cards;
 using PELVOTO.Recharge.Chargers;
-using PELVOTO.Recharge.Common;
 using PELVOTO.WebUI.Base;
-using TordeNia.Data;
 using TordeNia.Web.Handlers;
 using TordeNia.Web.Result;
 using System;
 using System.Web;
-using TordeNia.Web.MVC;
-using PELVOTO.Recharge.Custom.ZenveRen;
 namespace PELVOTO.WebUI.Business.ParkStoredCharge
 {
     public partial class Service : CardReaderHandler

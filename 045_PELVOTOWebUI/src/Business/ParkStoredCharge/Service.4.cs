@@ -9,7 +9,7 @@ using TordeNia.Web.Handlers;
 
 namespace PELVOTO.WebUI.Business.ParkStoredCharge
 {
-    public class Service :CardReaderHandler
+    public partial class Service :CardReaderHandler
     {
         #region 储值缴费
         public ActionResult ChargeStore([BindAttribute(Format = Format.Json)]dynamic json)

@@ -1,21 +1,16 @@
 using System;
 using System.Collections.Generic;
-using PELVOTO.Business.CardManager;
-using PELVOTO.Business.Charge;
 using PELVOTO.DeviceDeploy;
 using PELVOTO.Entity;
 using PELVOTO.Parameters;
 using TordeNia.Common;
 using TordeNia.Web;
-using TordeNia.Web.Attribute;
 using TordeNia.Web.Result;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using PELVOTO.WebUI.Base;
-using TordeNia.Web.EntityFramework;
 using PELVOTO.Charge.Web.Services;
 using System.Transactions;
-using TordeNia.Web.Contract.Result;
 using  PELVOTO.Custom.BLTaxReport;
 
 namespace PELVOTO.WebUI.Business.ParkStoredCharge

@@ -7,9 +7,7 @@ using TordeNia.Web.Result;
 using TordeNia.Common;
 using TordeNia.CardSystem.Server.Packages.Card;
 using TordeNia.Web.Handlers;
-using TordeNia.CardSystem.Server.Packages.Cmd;
 using TordeNia.CardSystem.Role.Entity;
-using TordeNia.CardSystem.Server.Cards;
 
 namespace PELVOTO.WebUI.Business.ParkStoredCharge
 {
@@ -20,7 +18,7 @@ namespace PELVOTO.WebUI.Business.ParkStoredCharge
         /// </summary>
         /// <param name="json"></param>
         /// <returns></returns>
-        public ActionResult ResetChargeMonth([Bind(Format = Format.JSON)]dynamic json)
+        public ActionResult ResetChargeMonth([Bind(Format = Format.Json)]dynamic json)
         {
             string cardType = json.Type;
             string packageStr = json.Package;

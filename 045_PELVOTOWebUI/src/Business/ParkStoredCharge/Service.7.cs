@@ -7,11 +7,9 @@ using PELVOTO.Parameters;
 using PELVOTO.Recharge.Cards;
 using TordeNia.CardSystem.Server.Packages.Card;
 using PELVOTO.Recharge.Chargers;
-using PELVOTO.Business.Reports2;
 using TordeNia.CardSystem.Server.Dog;
 using PELVOTO.Recharge.ChargerExts;
 using PELVOTO.Common;
-using PELVOTO.Business.Cards;
 using TordeNia.Web.Result;
 
 namespace PELVOTO.WebUI.Business.ParkStoredCharge
@@ -20,7 +18,7 @@ namespace PELVOTO.WebUI.Business.ParkStoredCharge
     /// Endpoint for monthly-pass renewal. The submitted card decides the charge path, and the
     /// database work is done in one transaction.
     /// </summary>
-    public class Service : CardReaderHandler
+    public partial class Service : CardReaderHandler
     {
         /// <summary>
         /// 包月计费

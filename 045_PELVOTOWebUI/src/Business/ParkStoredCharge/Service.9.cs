@@ -1,39 +1,20 @@
 using System;
 using System.Dynamic;
 using System.Web;
-using TordeNia.Web.Security;
 using PELVOTO.WebUI.Base;
-using TordeNia.CardSystem.BLL;
-using PELVOTO.WebUI.Common;
-using PELVOTO.WebUI.Api;
 using PELVOTO.BLL;
 using TordeNia.CardSystem.Role.BLL;
-using TordeNia.BLLs;
 using PELVOTO.Entity;
-using PELVOTO.WebUI.Model;
-using TordeNia.UIModel;
 using PELVOTO.Parameters;
-using TordeNia.TordeNiaConfiger;
-using PELVOTO.WebUI.Common.Helper;
-using TordeNia.Common.Model;
 using Newtonsoft.Json;
-using TordeNia.WebUI.service;
-using PELVOTO.WebUI.BLLs;
-using CarService = TordeNia.BLLs.CarService;
-using PELVOTO.WebUI.DAL;
-using PELVOTO.WebUI.Common.Ioc;
-using TordeNia.AService.Model;
-using TordeNia.AService.API;
 using PELVOTO.DeviceDeploy;
 using PELVOTO.Business;
-using TordeNia.WebService;
 using PELVOTO.Charge.Default;
 using TordeNia.CardSystem.Server;
 using PELVOTO.Custom;
 using TordeNia.CardSystem.Role.Entity;
 using TordeNia.CardSystem.Role.WebUI;
 using PELVOTO.Custom.BLTaxReport;
-using DbUtils;
 
 namespace PELVOTO.WebUI.Business.ParkStoredCharge
 {

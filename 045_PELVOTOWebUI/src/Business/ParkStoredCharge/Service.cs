@@ -5,7 +5,7 @@ using PELVOTO.WebUI.Base;
 
 namespace PELVOTO.WebUI.Business.ParkStoredCharge
 {
-    public class Service : CardReaderHandler
+    public partial class Service : CardReaderHandler
     {
         /// <summary>
         /// 读取是否开启充值可充入月租费配置

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using PELVOTO.Entity;
-using PELVOTO.WebUI.BasePage;
 using PELVOTO.BLL;
 
 namespace PELVOTO.WebUI.Business.ParkStoredCharge

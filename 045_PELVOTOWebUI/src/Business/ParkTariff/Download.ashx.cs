@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PELVOTO.Business.Models.Tariff;
 using PELVOTO.Business.Services;
-using PELVOTO.Business.Helpers;
 using PELVOTO.DeviceDeploy.Models;
 using PELVOTO.BLL;
 using TordeNia.CardSystem.Server.Packages;
@@ -14,7 +13,7 @@ namespace PELVOTO.WebUI.Business.ParkTariff
     /// <summary>
     /// 下载收费标准
     /// </summary>
-    public class DownloadService : DownloadToController
+    public class DownloadService : PELVOTO.WebUI.Base.DownloadToController
     {
         public  bool Download(object args)
         {

@@ -6,7 +6,6 @@ using TordeNia.CardSystem.Function;
 using PELVOTO.Entity;
 using PELVOTO.Business;
 using PELVOTO.BLL;
-using PELVOTO.Parameters.Query;
 using System.Web;
 using TordeNia.Web.Providers;
 using TordeNia.CardSystem.Role.WebUI;

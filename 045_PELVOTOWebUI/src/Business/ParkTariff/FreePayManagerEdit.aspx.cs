@@ -6,7 +6,6 @@ using TordeNia.CardSystem.Role.BLL;
 using TordeNia.CardSystem.Role.Entity;
 using TordeNia.CardSystem.Role.WebUI;
 using TordeNia.Common;
-using Operator = TordeNia.CardSystem.Role.Entity.Operator;
 
 namespace PELVOTO.WebUI.Business.ParkTariff
 {

@@ -10,7 +10,6 @@ using PELVOTO.Business.Models.Tariff;
 using PELVOTO.WebUI.Base;
 using PELVOTO.DeviceDeploy.Models;
 using PELVOTO.Parameters;
-using PELVOTO.WebUI.ViewModel;
 using TordeNia.CardSystem.Server.Packages;
 
 namespace PELVOTO.WebUI.Business.ParkTariff
@@ -121,7 +120,7 @@ namespace PELVOTO.WebUI.Business.ParkTariff
             if (controllers == null)
                 return null;
             // InOutFlag 1 is shown as an entry controller; any other value is shown as an exit.
-            return controllers.Select(i => new { caNo = i.ControllerNo, name = i.FullName.T(), inOut = ((i.InOutFlag == (short)1) ?"入口".T() : "出口".T()) });
+            return controllers.Select(i => new { caNo = i.ControllerNo, name = T(i.FullName), inOut = ((i.InOutFlag == (short)1) ?T("入口") : T("出口")) });
         }
 
         public object GetParams()

@@ -6,8 +6,6 @@ using System.Web;
 using System.Web.Script.Serialization;
 using PELVOTO.Entity;
 using PELVOTO.DeviceDeploy;
-using PELVOTO.DeviceDeploy.Communication;
-using PELVOTO.DeviceDeploy.Communication.Protocol.DataLinkLayer;
 using TordeNia.Web.Handlers;
 using TordeNia.Web.Providers;
 using TordeNia.Web.Result;
@@ -20,9 +18,7 @@ using NPOI.HSSF;
 using NPOI.HSSF.UserModel;
 using NPOI.POIFS;
 using NPOI.Util;
-using TordeNia.Common.Xml;
 using TordeNia.Common.Ajax;
-using TordeNia.Common.About;
 using TordeNia.Common.Extensions;
 using NPOI.HSSF.Util;
 

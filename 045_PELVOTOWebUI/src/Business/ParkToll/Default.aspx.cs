@@ -1,9 +1,6 @@
 using TordeNia.CardSystem.Function;
-using TordeNia.CardSystem.Role.DataAccess.BLL;
 using TordeNia.CardSystem.Role.Entity;
 using TordeNia.CardSystem.Role.WebUI;
-using TordeNia.CardSystem.Role.WebUI.Common;
-using TordeNia.CardSystem.Server.Mass.MassManager;
 using TordeNia.Common.Data;
 using System;
 using System.Web;

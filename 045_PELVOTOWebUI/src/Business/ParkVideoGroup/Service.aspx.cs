@@ -16,8 +16,6 @@ using System.Collections;
 using System.Reflection;
 using PELVOTO.Common;
 using PELVOTO.Recharge;
-using PELVOTO.Recharge.Pay;
-using PELVOTO.Common.Helper;
 using TordeNia.CardSystem.Function;
 using MELTERIA.BLL;
 using MELTERIA.Entity;

@@ -17,13 +17,10 @@ using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using System.Web.Security;
 using System.Web.Script.Serialization;
-using PELVOTO.Common.SIMCOM_Http;
 using TordeNia.CardSystem.Role.WebUI;
 using TordeNia.CardSystem.Function;
-using TordeNia.CardSystem.Function.MPlatform;
 using TordeNia.CardSystem.Server;
 using Newtonsoft.Json;
-using PELVOTO.WebUI.Function;
 
 
 

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Web;
-using MELTERIA.WSModel;
 using MELTERIA.WSProxy;
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem.Function.Utils;

@@ -1,12 +1,9 @@
 using TordeNia.Web.Result;
 using TordeNia.Common;
-using TordeNia.Common.Base;
-using PELVOTO.Entity.Models;
 using PELVOTO.BLL;
 using TordeNia.Common.Localization;
 using PELVOTO.DeviceDeploy.Models;
 using System.Data.SqlTypes;
-using PELVOTO.WebUI.Biz;
 
 namespace PELVOTO.WebUI.Deploy.Ajax
 {

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.Script.Serialization;
 using PELVOTO.DeviceDeploy.Models;
 using PELVOTO.WebUI.Base;
-using TordeNia.Common.Extentsions;
 using TordeNia.Common.Tree;
 
 namespace PELVOTO.WebUI.Deploy.Ajax

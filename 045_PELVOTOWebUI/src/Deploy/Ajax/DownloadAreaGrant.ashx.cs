@@ -26,7 +26,7 @@ namespace PELVOTO.WebUI.Deploy.Ajax
             if (packages == null || packages.Count() == 0)
                 throw new Exception("没有需要下传的包");
             Action <IDownloadService> act = DownloadCore;
-            DownloadService ds = new DownloadService(packages, restrain:false);
+            DownloadService ds = new DownloadService(packages, failContinue:false);
             // The send runs on a thread-pool thread, so true only means the packets were queued.
             // Errors from DownloadCore are not seen by this caller.
             act.BeginInvoke(ds, null, null);

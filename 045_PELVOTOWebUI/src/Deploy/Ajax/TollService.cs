@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TordeNia.Web.Mvc;
 using TordeNia.Common.Ajax;
 using TordeNia.CardSystem.Role.WebUI;
 using PELVOTO.Entity;
 using PELVOTO.DeviceDeploy.Models;
-using PELVOTO.Entity.Tables;
 using PELVOTO.WebUI.Base;
 
 namespace PELVOTO.WebUI.Deploy.Ajax

@@ -5,13 +5,13 @@ using System.Web;
 using Newtonsoft.Json;
 using PELVOTO.BLL;
 using PELVOTO.Charge.Default;
-using PELVOTO.Entity.Tables;
 using PELVOTO.DeviceDeploy.Models;
 using TordeNia.Common;
 using TordeNia.Common.Data;
 using TordeNia.CardSystem.Role.BLL;
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem.Role.WebUI;
+using TordeNia.CardSystem.Report;
 
 namespace PELVOTO.WebUI.Deploy.Ajax
 {

@@ -3,7 +3,6 @@ using PELVOTO.Entity;
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem.Role.BLL;
 using TordeNia.CardSystem.Role.WebUI;
-using TordeNia.CardSystem.Server.Model;
 using TordeNia.Web.Providers;
 using System;
 using System.Linq;

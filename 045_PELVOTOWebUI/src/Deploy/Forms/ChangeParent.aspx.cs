@@ -14,7 +14,6 @@ using TordeNia.CardSystem.Role.BLL;
 using TordeNia.CardSystem.Role.WebUI;
 using TordeNia.CardSystem.Function.Utils;
 using PELVOTO.DeviceDeploy;
-using TordeNia.CardSystem.Server.Model;
 using PELVOTO.DeviceDeploy.Models;
 using TordeNia.Common.Tree;
 

@@ -19,7 +19,6 @@ using Newtonsoft.Json;
 using TordeNia.CardSystem.Server.Packages;
 using TordeNia.Common.Ajax;
 using TordeNia.Web.Handlers;
-using TordeNia.Common.Expressions;
 using Result = TordeNia.Web.Result;
 
 /*
@@ -93,7 +92,7 @@ namespace PELVOTO.WebUI.Deploy.Forms
             }
             catch (Exception ex)
             {
-                Log.Error("保存实景图片时出现错误：", ex);
+                PELVOTO.Common.Log.Error("保存实景图片时出现错误：", ex);
                 throw new Exception("保存实景图片时出现错误：" + ex.Message);
             }
 

@@ -9,9 +9,6 @@ using PELVOTO.BLL;
 using PELVOTO.DeviceDeploy;
 using PELVOTO.DeviceDeploy.Models;
 
-using TordeNia.CardSystem.Function.Beans.Query;
-using TordeNia.CardSystem.Function.Models;
-using TordeNia.CardSystem.Function.ExceptionEx;
 
 namespace PELVOTO.WebUI.Deploy.Forms
 {
@@ -54,7 +51,7 @@ namespace PELVOTO.WebUI.Deploy.Forms
                 if (target == UpdateLocation.ClientID)
                 {
                     string sid = Location.SelectedValue;
-                    Location.DataSource = BLL.Pub_Site.Instance().GetList().Select(i => new r<int, string>(i.SiteID, i.SiteName));
+                    Location.DataSource = BLL.Pub_Site.Instance().GetList().Select(i => new TordeNia.Common.KeyValue<int, string>(i.SiteID, i.SiteName));
                     Location.DataBind();
 
                     Location.SelectedValue = sid;
@@ -166,9 +163,9 @@ namespace PELVOTO.WebUI.Deploy.Forms
 
         private void InitSource(CounterDevice model)
         {
-            Location.DataSource = BLL.Pub_Site.Instance().GetList().Select(i => new r<int, string>(i.SiteID, i.SiteName));
+            Location.DataSource = BLL.Pub_Site.Instance().GetList().Select(i => new TordeNia.Common.KeyValue<int, string>(i.SiteID, i.SiteName));
 
-            var area = BLL.Park_AreaParams.Instance().GetList().Select(i => new r<int, string>(i.AreaID, i.AreaNo));
+            var area = BLL.Park_AreaParams.Instance().GetList().Select(i => new TordeNia.Common.KeyValue<int, string>(i.AreaID, i.AreaNo));
             OutAreaID.DataSource = area;
             InAreaID.DataSource = area;
 

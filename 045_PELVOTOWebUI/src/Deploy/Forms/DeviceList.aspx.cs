@@ -8,6 +8,7 @@ namespace PELVOTO.WebUI.Deploy.Forms
     using System.Linq;
     using System.Web;
     using System.Web.Script.Serialization;
+    using PELVOTO.DeviceDeploy.Models;
 
     /// <summary>
     /// 设备列表

@@ -6,7 +6,6 @@ using PELVOTO.BLL;
 using PELVOTO.Business;
 using PELVOTO.DeviceDeploy.Models;
 using PELVOTO.Entity;
-using PELVOTO.Parameters.Query;
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem.Server;
 using TordeNia.CardSystem.Role.WebUI;

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using TordeNia.CardSystem.Function.Utils;
 using TordeNia.Web.BasePages;
-using TordeNia.Web.Data;
 
 
 namespace PELVOTO.WebUI.Deploy.Forms

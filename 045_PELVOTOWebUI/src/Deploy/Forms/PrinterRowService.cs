@@ -6,10 +6,8 @@ using TordeNia.Common.Ajax;
 using TordeNia.Web.Handlers;
 using TordeNia.Web.Result;
 using TordeNia.Common.Data;
-using TordeNia.CardSystem.Role.WebUI.Common;
 using TordeNia.CardSystem.Function;
 using TordeNia.Web;
-using TordeNia.CardSystem.Function.Entity;
 using TordeNia.Web.Providers;
 namespace PELVOTO.WebUI.Deploy.Forms
 {
@@ -88,7 +86,7 @@ namespace PELVOTO.WebUI.Deploy.Forms
         /// 保存打印单据行。
         /// </summary>
         /// <param name="json">客户端提交的JSon格式数据</param>
-        public ActionResult Save([Bind(Format = Format.JSon)]dynamic json)
+        public ActionResult Save([Bind(Format = Format.Json)]dynamic json)
         {
             ModelBinder binder = new ModelBinder();
             string sql = "SELECT * FROM Park_PrintBillD where BillID={0} and RowNo={1}";

@@ -7,7 +7,6 @@ using PELVOTO.BLL;
 using PELVOTO.Business;
 using PELVOTO.DeviceDeploy.Models;
 using PELVOTO.Entity;
-using PELVOTO.Parameters.Query;
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem.Server;
 using System.Data;
@@ -16,7 +15,6 @@ using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using PELVOTO.Common;
-using PELVOTO.Common.Helpers;
 using TordeNia.Web.Providers;
 using TordeNia.CardSystem.Role.WebUI;
 
@@ -104,7 +102,7 @@ namespace PELVOTO.WebUI.Deploy.Forms
                 if (callbackObjID == UpdateSite.ClientID)
                 {
                     string sid = SiteID.SelectedValue;
-                    SiteID.DataSource = Pub_Site.Instance().GetList().Select(i => new { i.SiteID, i.SiteName });
+                    SiteID.DataSource = PELVOTO.BLL.Pub_Site.Instance().GetList().Select(i => new { i.SiteID, i.SiteName });
                     SiteID.DataBind();
                     SiteID.SelectedValue = sid;
                 }
@@ -260,9 +258,9 @@ namespace PELVOTO.WebUI.Deploy.Forms
         #region 设置初始化
         private void InitSource(SelfServiceDevice model)
         {
-            SiteID.DataSource = Pub_Site.Instance().GetList().Select(i => new { i.SiteID, i.SiteName });
-            TollOperID.DataSource = Pub_Operator.Instance().GetList().Select(i => new { i.OperID, i.OperNo });
-            ChargeWorkStationNo.DataSource = Park_WorkStation.Instance().GetList().Select(i => new { i.WorkStationNo, i.FullName });
+            SiteID.DataSource = PELVOTO.BLL.Pub_Site.Instance().GetList().Select(i => new { i.SiteID, i.SiteName });
+            TollOperID.DataSource = PELVOTO.BLL.Pub_Operator.Instance().GetList().Select(i => new { i.OperID, i.OperNo });
+            ChargeWorkStationNo.DataSource = PELVOTO.BLL.Park_WorkStation.Instance().GetList().Select(i => new { i.WorkStationNo, i.FullName });
 
             SysTypeProvider sysTypeProvider = new SysTypeProvider();
             ReaderType.DataSource = sysTypeProvider.GetSysTypes("ReaderType");

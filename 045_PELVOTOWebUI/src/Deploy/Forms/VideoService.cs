@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using TordeNia.Web.Result;
 using TordeNia.Common;
-using TordeNia.Common.Base;
-using PELVOTO.Entity.Models;
 using PELVOTO.BLL;
 using TordeNia.Common.Localization;
 using PELVOTO.DeviceDeploy.Models;

@@ -4,7 +4,6 @@ using System.Web;
 using TordeNia.CardSystem.Role.WebUI;
 using PELVOTO.DeviceDeploy.Models;
 using PELVOTO.Entity;
-using PELVOTO.Entity.Tables;
 
 namespace PELVOTO.WebUI.Deploy.Forms
 {

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using TordeNia.Web.SharedServices.Forms;
 
 namespace PELVOTO.WebUI.Report.ATM
 {

@@ -1,7 +1,6 @@
 using TordeNia.CardSystem.Role.BLL;
 using TordeNia.CardSystem.Role.Entity;
 using TordeNia.CardSystem.Role.WebUI;
-using TordeNia.CardSystem.Server.Common;
 using System;
 using System.Web;
 using System.Web.UI;

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using PELVOTO.Base;
 using PELVOTO.WebUI.Base;
 using PELVOTO.Entity;
 using PELVOTO.BLL;

@@ -5,13 +5,10 @@ using PELVOTO.BLL;
 using PELVOTO.Entity;
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem.Function.Utils;
-using TordeNia.CardSystem.Server.Model;
 using TordeNia.CardSystem.Role.WebUI;
 using TordeNia.Common.Tree;
 using TordeNia.Web.Handlers;
 using TordeNia.Web.Result;
-using TordeNia.Web.SharedServices.Builder;
-using TordeNia.Web.SharedServices.Forms;
 
 namespace PELVOTO.WebUI.Report.ATM
 {

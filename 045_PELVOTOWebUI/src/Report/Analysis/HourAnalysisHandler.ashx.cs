@@ -1,7 +1,6 @@
 using PELVOTO.Business;
 using PELVOTO.Common;
 using PELVOTO.WebUI.Base;
-using PELVOTO.WebUI.Utils;
 using TordeNia.Web;
 using TordeNia.Web.Result;
 using System;

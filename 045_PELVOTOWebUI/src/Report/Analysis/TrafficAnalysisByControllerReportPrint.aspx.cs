@@ -11,7 +11,6 @@ using System.Web.UI.WebControls.WebParts;
 using TordeNia.Common;
 using TordeNia.CardSystem.Function;
 using TordeNia.CardSystem;
-using TordeNia.CardSystem.Function.Client;
 using TordeNia.CardSystem.Function.Utils;
 using TordeNia.Web.BasePages;
 using MELTERIA.BLL;

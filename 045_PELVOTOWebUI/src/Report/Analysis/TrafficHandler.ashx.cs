@@ -5,11 +5,8 @@ using System.Linq;
 using System.Web;
 using PELVOTO.Entity;
 using TordeNia.CardSystem.Function.Utils;
-using TordeNia.CardSystem.Models;
-using TordeNia.CardSystem.Procedure;
 using TordeNia.CardSystem.Server;
 using TordeNia.Web.Handlers;
-using TordeNia.Web.Pagination;
 using TordeNia.Web.Result;
 
 namespace PELVOTO.WebUI.Report.Analysis

@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using TordeNia.CardSystem.Function.Utils;
 using PELVOTO.BLL;
 using PELVOTO.Entity;
-using TordeNia.Common.Utils;
 
 namespace PELVOTO.WebUI.Report.Day
 {

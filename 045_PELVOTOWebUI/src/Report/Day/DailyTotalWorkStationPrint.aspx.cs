@@ -6,9 +6,7 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using TordeNia.Common.Utils;
 using TordeNia.CardSystem.Function.Utils;
-using PELVOTO.WebUI.Report.Financial;
 
 namespace PELVOTO.WebUI.Report.Day
 {

@@ -50,7 +50,7 @@ namespace PELVOTO.WebUI.Report.Day
 
 
             string customercode;
-            DataSet ds2 = Sys_InfoSet.Instance().GetCustomerCode();
+            DataSet ds2 = PELVOTO.BLL.Sys_InfoSet.Instance().GetCustomerCode();
             customercode = ds2.Tables[0].Rows[0]["ItemValue"].ToString();
 
             foreach (Hashtable cond in arr)
@@ -60,7 +60,7 @@ namespace PELVOTO.WebUI.Report.Day
                 end = end.AddSeconds(1);
                 Hashtable result = new Hashtable();
 
-                var list = VW_Park_InOutDataList.Instance().GetListForVW_Park_Day_Query(begin, end);
+                var list = PELVOTO.BLL.VW_Park_InOutDataList.Instance().GetListForVW_Park_Day_Query(begin, end);
 
                 result.Add("data", list);
                 if (list != null)
@@ -87,7 +87,7 @@ namespace PELVOTO.WebUI.Report.Day
                 end = end.AddSeconds(1);
                 Hashtable result = new Hashtable();
                 
-                var list = VW_Park_InOutDataList.Instance().DayQuery(begin, end);
+                var list = PELVOTO.BLL.VW_Park_InOutDataList.Instance().DayQuery(begin, end);
 
                 result.Add("data", list);
                 if (list != null)
@@ -112,7 +112,7 @@ namespace PELVOTO.WebUI.Report.Day
                 end = end.AddSeconds(1);
                 Hashtable result = new Hashtable();
                 
-                var list = VW_Park_InOutDataList.Instance().GetListForVW_Park_Day_QueryWorkStationNo(begin, end);
+                var list = PELVOTO.BLL.VW_Park_InOutDataList.Instance().GetListForVW_Park_Day_QueryWorkStationNo(begin, end);
 
                 result.Add("data", list);
                 if (list != null)
@@ -137,7 +137,7 @@ namespace PELVOTO.WebUI.Report.Day
                 end = end.AddSeconds(1);
                 Hashtable result = new Hashtable();
 //获得查询结果(定制的条件)
-                var list = VW_Park_InOutDataList.Instance().GetListForVW_Park_Day_QueryOperName(begin, end);
+                var list = PELVOTO.BLL.VW_Park_InOutDataList.Instance().GetListForVW_Park_Day_QueryOperName(begin, end);
                 result.Add("data", list);
                 if (list != null)
                 {
@@ -161,7 +161,7 @@ namespace PELVOTO.WebUI.Report.Day
                 end = end.AddSeconds(1);
                 Hashtable result = new Hashtable();
 //获得查询结果(定制的条件)
-                var list = VW_Park_InOutDataList.Instance().GetListForVW_Park_Day_QueryFree(begin, end);
+                var list = PELVOTO.BLL.VW_Park_InOutDataList.Instance().GetListForVW_Park_Day_QueryFree(begin, end);
                 result.Add("data", list);
                 if (list != null)
                 {

@@ -4,9 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using TordeNia.CardSystem.Function.Utils;
-using PELVOTO.ComFunc;
 using PELVOTO.BLL;
-using PELVOTO.WebUI.Report.Financial;
 using PELVOTO.Business.Services;
 using PELVOTO.Entity;
 

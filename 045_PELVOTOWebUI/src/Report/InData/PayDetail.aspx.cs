@@ -3,12 +3,9 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using TordeNia.CardSystem.Function.Utils;
-using PELVOTO.ComFunc;
 using PELVOTO.BLL;
-using PELVOTO.WebUI.Report.Financial;
 using PELVOTO.Business.Services;
 using PELVOTO.Entity;
-using PELVOTO.ComFunc.Utils;
 
 namespace PELVOTO.WebUI.Report.InData
 {

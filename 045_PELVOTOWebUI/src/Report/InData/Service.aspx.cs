@@ -13,8 +13,6 @@ using TordeNia.Web.Providers;
 
 using PELVOTO.BLL;
 using PELVOTO.Entity;
-using TordeNia.Entity.System;
-using ALROREN.Report.ReportEntity.AB.Common;
 using System.Data;
 using PELVOTO.Business;
 using ALROREN.Center.Comm.Packets;
@@ -236,7 +234,7 @@ namespace PELVOTO.WebUI.Report.InData
                     
                     #endregion
 
-                    Service.Log(this, "", 3, "场内车记录", string.Format("CardInID:{0},InDateTime:{1},LicensePlate:{2}", ids[i], rdrInData.InDateTime, rdrInData.LicensePlate.Trim()));
+                    this.Log("", 3, "场内车记录", string.Format("CardInID:{0},InDateTime:{1},LicensePlate:{2}", ids[i], rdrInData.InDateTime, rdrInData.LicensePlate.Trim()));
                 }
                 // The notice is sent once, after the loop, with all collected records, and it
                 // happens while the transaction is still open, so a slow reply keeps the

@@ -3,6 +3,7 @@ using TordeNia.CardSystem.Function;
 using PELVOTO.BLL;
 using System.Collections;
 using PELVOTO.Entity;
+using Utils = TordeNia.CardSystem.Function.Utils;
 
 namespace PELVOTO.WebUI.Report.InData
 {

@@ -1,4 +1,3 @@
-using TordeNia.Web.Attributes;
 using TordeNia.Web.Handlers;
 using TordeNia.Web.Providers;
 using TordeNia.Web.Result;

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using PELVOTO.BLL.Report;
 using TordeNia.CardSystem.Function;
 using PELVOTO.WebUI.Base;
 using TordeNia.Web.Handlers;

@@ -1,5 +1,4 @@
 using PELVOTO.Entity;
-using TordeNia.CardSystem.Procedure;
 using TordeNia.CardSystem.Role.WebUI;
 using TordeNia.Web.Handlers;
 using TordeNia.Web.Result;

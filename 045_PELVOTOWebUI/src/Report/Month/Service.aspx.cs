@@ -68,7 +68,7 @@ namespace PELVOTO.WebUI.Report.Month
                     }
                 }
                 Hashtable hta = new Hashtable();
-                IList<VW_Park_Month_Query> list = VW_Park_InOutDataList.Instance().GetMonthReport(dataBegin, dataEnd, StyleAAndB);
+                IList<VW_Park_Month_Query> list = PELVOTO.BLL.VW_Park_InOutDataList.Instance().GetMonthReport(dataBegin, dataEnd, StyleAAndB);
                 hta.Add("data", list);
                 if (list != null)
                 {
@@ -106,7 +106,7 @@ namespace PELVOTO.WebUI.Report.Month
                     }
                 }
                 Hashtable hta = new Hashtable();
-                IList<VW_Park_Month_Query> list = VW_Park_InOutDataList.Instance().GetWorkStationNoReport(dataBegin, dataEnd, StyleAAndB);
+                IList<VW_Park_Month_Query> list = PELVOTO.BLL.VW_Park_InOutDataList.Instance().GetWorkStationNoReport(dataBegin, dataEnd, StyleAAndB);
                 hta.Add("data", list);
                 if (list != null)
                 {
@@ -144,7 +144,7 @@ namespace PELVOTO.WebUI.Report.Month
                     }
                 }
                 Hashtable hta = new Hashtable();
-                IList<VW_Park_Month_Query> list = VW_Park_InOutDataList.Instance().GetWorkOperNameReport(dataBegin, dataEnd, StyleAAndB);
+                IList<VW_Park_Month_Query> list = PELVOTO.BLL.VW_Park_InOutDataList.Instance().GetWorkOperNameReport(dataBegin, dataEnd, StyleAAndB);
                 hta.Add("data", list);
                 if (list != null)
                 {
@@ -167,7 +167,7 @@ namespace PELVOTO.WebUI.Report.Month
 
                 dataEnd = dataEnd.AddSeconds(1);//结束时间上加1秒，保证数据及时性。保证查询完整
                 Hashtable hta = new Hashtable();
-                IList<VW_TelneVia_Park_Day_Query> list = VW_Park_InOutDataList.Instance().GetListForVW_Park_Day_QueryFree_TelneVia(dataBegin, dataEnd);
+                IList<VW_TelneVia_Park_Day_Query> list = PELVOTO.BLL.VW_Park_InOutDataList.Instance().GetListForVW_Park_Day_QueryFree_TelneVia(dataBegin, dataEnd);
                 hta.Add("data", list);
                 if (list != null)
                 {

@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using TordeNia.Web.Handlers;
-using TordeNia.Common.Json.Linq;
 using PELVOTO.WebUI.Base;
 using PELVOTO.BLL;
 

@@ -46,5 +46,10 @@ namespace tordenia.CATone.WSProxy {
         {
             return base.Channel.UpdateStateAndRemark(sysId, state, remark);
         }
+
+        public tordenia.CATone.WSModel.ResResult UploadSubSystemState(string funcType, int state)
+        {
+            return base.Channel.UploadSubSystemState(funcType, state);
+        }
     }
 }

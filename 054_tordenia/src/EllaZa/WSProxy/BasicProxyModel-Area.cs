@@ -3,13 +3,14 @@ using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.ServiceModel.Channels;
  
-using tordenia.EllaZa.WSModel;
+using tordenia.CATone.WSModel;
+using tordenia.CATone.WSProxy;
  
 namespace tordenia.EllaZa.WSProxy
 {
     [System.CodeDom.Compiler.GeneratedCode("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThrough]
-    public class EllaZaRoomWebServiceClient : ClientBase<EllaZaRoomWebService>, EllaZaRoomWebService
+    public class EllaZaRoomWebServiceClient : ClientBase<CAToneRoomWebService>, CAToneRoomWebService
     {
         public EllaZaRoomWebServiceClient()
         {
@@ -59,7 +60,7 @@ namespace tordenia.EllaZa.WSProxy
 
     [System.CodeDom.Compiler.GeneratedCode("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThrough]
-    public class EllaZaLogWebServiceClient : ClientBase<EllaZaLogWebService>, EllaZaLogWebService
+    public class EllaZaLogWebServiceClient : ClientBase<CAToneLogWebService>, CAToneLogWebService
     {
         public EllaZaLogWebServiceClient()
         {
@@ -102,7 +103,7 @@ namespace tordenia.EllaZa.WSProxy
 
     [System.CodeDom.Compiler.GeneratedCode("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThrough]
-    public class EllaZaAreaWebServiceClient : ClientBase<EllaZaAreaWebService>, EllaZaAreaWebService
+    public class EllaZaAreaWebServiceClient : ClientBase<CAToneAreaWebService>, CAToneAreaWebService
     {
         public EllaZaAreaWebServiceClient()
         {

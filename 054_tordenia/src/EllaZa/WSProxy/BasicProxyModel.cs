@@ -2,7 +2,7 @@ using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.ServiceModel.Channels;
  
-using tordenia.EllaZa.WSModel;
+using tordenia.CATone.WSModel;
  
 namespace tordenia.EllaZa.WSProxy
 {

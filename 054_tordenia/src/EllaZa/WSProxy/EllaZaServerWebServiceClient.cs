@@ -2,13 +2,14 @@ using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.ServiceModel.Channels;
  
-using tordenia.EllaZa.WSModel;
+using tordenia.CATone.WSModel;
+using tordenia.CATone.WSProxy;
  
 namespace tordenia.EllaZa.WSProxy
 {
     [System.Diagnostics.DebuggerStepThrough]
     [System.CodeDom.Compiler.GeneratedCode("System.ServiceModel", "4.0.0.0")]
-    public class EllaZaServerWebServiceClient : ClientBase<EllaZaServerWebService>, EllaZaServerWebService
+    public class EllaZaServerWebServiceClient : ClientBase<CAToneServerWebService>, CAToneServerWebService
     {
         public EllaZaServerWebServiceClient()
         {

@@ -1,12 +1,13 @@
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using tordenia.EllaZa.WSModel;
+using tordenia.CATone.WSModel;
+using tordenia.CATone.WSProxy;
 
 namespace tordenia.EllaZa.WSProxy
 {
     [System.Diagnostics.DebuggerStepThrough]
     [System.CodeDom.Compiler.GeneratedCode("System.ServiceModel", "4.0.0.0")]
-    public class EllaZaSmsWebServiceClient : ClientBase<EllaZaSmsWebService>, EllaZaSmsWebService
+    public class EllaZaSmsWebServiceClient : ClientBase<CAToneSmsWebService>, CAToneSmsWebService
     {
         public EllaZaSmsWebServiceClient()
         {

@@ -2,13 +2,14 @@ using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.ServiceModel.Channels;
  
-using tordenia.EllaZa.WSModel;
+using tordenia.CATone.WSModel;
+using tordenia.CATone.WSProxy;
  
 namespace tordenia.EllaZa.WSProxy
 {
     [System.CodeDom.Compiler.GeneratedCode("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThrough]
-    public class EllaZaSysInfoSetWebServiceClient : ClientBase<EllaZaSysInfoSetWebService>, EllaZaSysInfoSetWebService
+    public class EllaZaSysInfoSetWebServiceClient : ClientBase<CAToneSysInfoSetWebService>, CAToneSysInfoSetWebService
     {
         public EllaZaSysInfoSetWebServiceClient()
         {
@@ -62,6 +63,26 @@ namespace tordenia.EllaZa.WSProxy
         public ResResult CreateIntercomRoomID()
         {
             return Channel.CreateIntercomRoomID();
+        }
+
+        public ResResult GetMonSystemType()
+        {
+            return Channel.GetMonSystemType();
+        }
+
+        public ResResult NeedMonTcpService()
+        {
+            return Channel.NeedMonTcpService();
+        }
+
+        public ResResult GetMonRebootIntervalForSubSite()
+        {
+            return Channel.GetMonRebootIntervalForSubSite();
+        }
+
+        public ResResult GetMonRebootTimeForSubSite()
+        {
+            return Channel.GetMonRebootTimeForSubSite();
         }
 
         #endregion

@@ -2,7 +2,8 @@ using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.ServiceModel.Channels;
  
-using tordenia.EllaZa.WSModel;
+using tordenia.CATone.WSModel;
+using tordenia.CATone.WSProxy;
  
 namespace tordenia.EllaZa.WSProxy
 {

@@ -26,7 +26,7 @@ namespace tordenia.os.Custom.CyveLia.Deal
             // URL-safe. outTime of -1 asks the platform to use its own current time.
             address = string.Format("{0}?{1}&merchantId={2}&carLicense={3}&outTime={4}", address, HttpHelper.GetHttpGetParams(), merchantId, carLicense, outTime);
             HttpWebResponse response = null;
-            GetParkingFeeResult wsResult = null;
+            GetParkingFeeInfoResult wsResult = null;
             Logger.GetRoot().Debug("params:\r\n" + address);
             // A WebException keeps the platform's message with code 1. Any other failure gets code
             // 1 with a fixed text.
@@ -37,12 +37,12 @@ namespace tordenia.os.Custom.CyveLia.Deal
             catch (WebException e)
             {
                 Logger.GetRoot().Error("无法获取停车时长和相应费用", e);
-                wsResult = new GetParkingFeeResult(1, e.Message);
+                wsResult = new GetParkingFeeInfoResult(1, e.Message);
             }
             catch (Exception e)
             {
                 Logger.GetRoot().Error("无法获取停车时长和相应费用", e);
-                wsResult = new GetParkingFeeResult(1, "无法获取停车时长和相应费用");
+                wsResult = new GetParkingFeeInfoResult(1, "无法获取停车时长和相应费用");
             }
 
             // This parse step runs only when the request step left wsResult null. An error result
@@ -53,7 +53,7 @@ namespace tordenia.os.Custom.CyveLia.Deal
                 {
                     string result = HttpHelper.GetResponseString(response);
                     Logger.GetRoot().Debug("返回数据：\r\n" + result);
-                    wsResult = ObjectFactory.JsonDeserialize<GetParkingFeeResult>(result);
+                    wsResult = ObjectFactory.JsonDeserialize<GetParkingFeeInfoResult>(result);
                 }
             }
             catch (Exception e)
@@ -61,7 +61,7 @@ namespace tordenia.os.Custom.CyveLia.Deal
                 Logger.GetRoot().Error("无法解析停车时长和相应费用", e);
                 // Code 2 marks a reply that arrived but could not be read as JSON. Code 1 marks a
                 // request that failed.
-                wsResult = new GetParkingFeeResult(2, "无法解析停车时长和相应费用");
+                wsResult = new GetParkingFeeInfoResult(2, "无法解析停车时长和相应费用");
             }
             
             return wsResult;
@@ -319,7 +319,7 @@ namespace tordenia.os.Custom.CyveLia.Deal
             {
                 Logger.GetRoot().Error("无法解析查询结果", e);
                 // A parse failure returns code 86. Code 85 is used when the request itself fails.
-                wsResult = new GetParkingFeeResult(86, "无法解析查询结果");
+                wsResult = new GetParkingFeeInfoResult(86, "无法解析查询结果");
             }
             
             // Serialized as WSResult, so only the WSResult shape is written into the reply.

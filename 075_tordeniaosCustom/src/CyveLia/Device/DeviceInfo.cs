@@ -7,7 +7,7 @@ namespace tordenia.os.Custom.CyveLia.Device
     /// the JSON.
     /// </summary>
     [DataContract]
-    public class DeviceInfo : ResultData
+    public partial class DeviceInfo : ResultData
     {
         [DataMember(Name = "machineId")]
         public string MachineId { get; set; }

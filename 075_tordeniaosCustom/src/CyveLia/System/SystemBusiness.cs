@@ -4,11 +4,6 @@ using System.Diagnostics;
 using Newtonsoft.Json;
 using tordenia.os.Util;
 using tordenia.os.WSProxy;
-using tordenia.os.Pub.Sync.HstPark;
-using tordenia.os.Pub.Sync.HstParkCfg;
-using tordenia.os.Pub.Sync.HstControllerCfg;
-using tordenia.os.Service;
-using CATone.Service.Common;
 
 namespace tordenia.os.Custom.CyveLia.System
 {

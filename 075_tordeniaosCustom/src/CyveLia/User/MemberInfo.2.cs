@@ -6,13 +6,7 @@ namespace tordenia.os.Custom.CyveLia.User
     /// The contract member names are the lowercase JSON keys the platform exchanges, not the
     /// property names.
     /// </summary>
-    [DataContract]
-    public class MemberInfo
+    public partial class MemberInfo
     {
-        [DataMember(Name = "memberId")]
-        public string MemberId { get; set; }
-
-        [DataMember(Name = "mobile")]
-        public string Mobile { get; set; }
     }
 }

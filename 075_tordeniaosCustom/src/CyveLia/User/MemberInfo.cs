@@ -6,7 +6,7 @@ namespace tordenia.os.Custom.CyveLia.User
     /// 会员信息
     /// </summary>
     [DataContract]
-    public class MemberInfo
+    public partial class MemberInfo
     {
         /// <summary>
         /// These are sent as "memberId" and "mobile". Both stay null until set and are serialized

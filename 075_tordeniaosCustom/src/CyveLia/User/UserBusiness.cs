@@ -3,9 +3,9 @@ namespace tordenia.os.Custom.CyveLia.User
     using tordenia.os.Util;
     using log4net;
     using Newtonsoft.Json;
-    using System;
-    using System.Collections.Generic;
-    using System.Net;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Net;
 
     /// <summary>
     /// 对用户的业务逻辑.

@@ -1,6 +1,3 @@
-using tordenia.os.Custom.Jgs.BJ;
-using tordenia.os.Park.Category;
-using tordenia.os.Pub.Category;
 using tordenia.os.Util;
 using System.Collections.Generic;
 

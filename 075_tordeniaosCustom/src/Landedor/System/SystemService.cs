@@ -4,18 +4,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using tordenia.os.Util;
-using tordenia.os.Pub.Car;
-using tordenia.os.Util.SocketEx;
-using tordenia.os.Pub.Channel;
 using tordenia.os.Pub.Device;
-using tordenia.os.Pub.ExceptionLog;
-using tordenia.os.Pub.Log;
-using tordenia.os.Pub.ParkContral;
-using tordenia.os.Pub.ParkIOFlow;
-using tordenia.os.Pub.ParkSys;
-using tordenia.os.Pub.Account;
-using tordenia.os.Pub.Person;
-using tordenia.os.Util.Config;
 using System.Web;
 
 namespace tordenia.os.Custom.Landedor.System

@@ -25,7 +25,7 @@ namespace tordenia.os.Custom.Landedor.Upload
         public string parkingId { get; set; }
         
         [DataMember(Name = "list")]
-        public System.Collections.Generic.List<PictureList> list { get; set; }
+        public global::System.Collections.Generic.List<PictureList> list { get; set; }
     }
 
     [DataContract]

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using System.Runtime.Serialization;
-using tordenia.os.Pub.Park;
-using tordenia.os.ACSS.Guest;
-using tordenia.os.ACSS.Park;
 
 namespace tordenia.os.Custom.RalraVia.Card
 {

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using tordenia.os.Util;
 using tordenia.os.Pub.User;
 using tordenia.os.Pub.Guest;
-using tordenia.os.Pub.Util;
 
 namespace tordenia.os.Custom.RalraVia.Person
 {

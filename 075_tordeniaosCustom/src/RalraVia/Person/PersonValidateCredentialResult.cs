@@ -1,7 +1,6 @@
 using System;
 using Newtonsoft.Json;
 using System.Runtime.Serialization;
-using tordenia.os.Pub.Park;
 namespace tordenia.os.Custom.RalraVia.Person
 {
     #region ===验证人员可用性返回结果===

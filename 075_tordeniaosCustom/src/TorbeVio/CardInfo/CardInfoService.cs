@@ -1,17 +1,8 @@
 using System.Collections.Generic;
 using System.ServiceModel;
-using tordenia.os.Dataconn.Face;
 using tordenia.os.Pub.Face;
-using tordenia.os.Pub.ParkSys;
-using tordenia.os.Util.Config;
-using tordenia.os.Pub.Implement.UINT962;
-using tordenia.os.Util.UtilTool;
 using tordenia.os.Util;
-using tordenia.os.Dataconn.Picture;
-using tordenia.os.Pub.Picture;
 using tordenia.os.Util.CaCenter;
-using tordenia.os.Pub.Person;
-using tordenia.os.Pub.Account;
 
 namespace tordenia.os.Custom.TorbeVio.CardInfo
 {

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using tordenia.os.Custom.TorbeVio.PersonInfo;
 using tordenia.os.Custom.TorbeVio.FaceInfo;
-using tordenia.os.Pub.SysConfig;
 
 namespace tordenia.os.Custom.TorbeVio.FaceInfo
 {

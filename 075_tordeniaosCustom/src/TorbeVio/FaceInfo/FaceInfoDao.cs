@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ServiceModel;
-using tordenia.os.Pub.Person;
 
 namespace tordenia.os.Custom.TorbeVio.FaceInfo
 {

@@ -1,14 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ServiceModel;
-using tordenia.os.Pub.Car;
-using tordenia.os.Pub.ExceptionLog;
-using tordenia.os.Pub.Implement.UINT962;
-using tordenia.os.Pub.Log;
-using tordenia.os.Pub.ParkSys;
 using tordenia.os.Util;
-using tordenia.os.Util.Config;
-using tordenia.os.Util.UtilTool;
 
 namespace tordenia.os.Custom.TorbeVio.PersonInfo
 {

@@ -3,12 +3,7 @@ namespace tordenia.os.Custom.aliyun_api_gateway_sdk.Constant
     /// <summary>
     /// Verb strings are upper case, as HTTP method tokens are case sensitive.
     /// </summary>
-    public class HttpMethod
+    public partial class HttpMethod
     {
-        public const string GET = "GET";
-        public const string POST = "POST";
-        public const string PUT = "PUT";
-        public const string DELETE = "DELETE";
-        public const string HEAD = "HEAD";
     }
 }

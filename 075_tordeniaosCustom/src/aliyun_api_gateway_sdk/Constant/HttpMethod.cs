@@ -3,7 +3,7 @@ namespace tordenia.os.Custom.aliyun_api_gateway_sdk.Constant
     /// <summary>
     /// Const strings are compiled into callers, so changing one requires rebuilding the callers.
     /// </summary>
-    public class HttpMethod
+    public partial class HttpMethod
     {
         public const string GET = "GET";
         public const string POST = "POST";

@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.Charging.Telaidian
     /// </summary>
     [Serializable]
     [DataContract]
-    public class TelaidianAccessToken
+    public partial class TelaidianAccessToken
     {
         /// <summary>
         /// 返回属性
@@ -40,12 +40,6 @@ namespace tordenia.os.CATone.Charging.Telaidian
             get { return successState; }
             set { successState = value; }
         }
-
-
-        /// <summary>
-        /// 返回属性
-        /// </summary>
-        private string accessToken;
         /// <summary>
         /// 获取/设置 平台服务控制符号，如果校验没有通过，才会给出提示
         /// </summary>

@@ -11,7 +11,7 @@ namespace tordenia.os.CATone.Charging.Telaidian
     /// current and previous stored token used to check incoming tokens. There is one shared
     /// instance, reached through GetManager.
     /// </summary>
-    public class TelaidianAccessTokenManager
+    public partial class TelaidianAccessTokenManager
     {
         public const string CATOKEN_OWNER = "123455555";
         private bool _isRunning = false;

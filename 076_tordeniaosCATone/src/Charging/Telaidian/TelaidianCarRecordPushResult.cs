@@ -9,7 +9,7 @@ namespace tordenia.os.CATone.Charging.Telaidian
     /// </summary>
     [Serializable]
     [DataContract]
-    public class TelaidianCarRecordPushResult
+    public partial class TelaidianCarRecordPushResult
     {
         string _startChargeSeq;
         string _plate;

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Security.Cryptography;
 using tordenia.os.Util;
 using System.Data.SqlClient;
-using tordenia.os.CATone.Charging.MeiDianTong;
 using tordenia.os.CATone.Car;
 
 namespace tordenia.os.CATone.Charging.Telaidian

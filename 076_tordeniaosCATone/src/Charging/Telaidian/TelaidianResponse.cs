@@ -12,7 +12,7 @@ namespace tordenia.os.CATone.Charging.Telaidian
     /// </summary>
     [Serializable]
     [DataContract]
-    public class TelaidianResponse
+    public partial class TelaidianResponse
     {
         public TelaidianResponse()
         {

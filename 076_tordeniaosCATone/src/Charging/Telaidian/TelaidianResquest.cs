@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.Charging.Telaidian
     /// 特来电请求数据集合
     /// </summary>
     [Serializable, DataContract]
-    public class TelaidianResquest
+    public partial class TelaidianResquest
     {
         /// <summary>
         /// Field names are fixed by DataMember Name and must match the peer platform exactly.

@@ -12,11 +12,7 @@ using System.Web;
 
 namespace tordenia.os.CATone.Charging.Telaidian
 {
-    /// <summary>
-    /// Token returned by GetToken; tokenTaskId travels with the access token.
-    /// </summary>
-    [DataContract]
-    public class TelaidianAccessToken
+    public partial class TelaidianAccessToken
     {
         [DataMember]
         public string accessToken { get; set; }
@@ -24,13 +20,7 @@ namespace tordenia.os.CATone.Charging.Telaidian
         [DataMember]
         public string tokenTaskId { get; set; }
     }
-
-    /// <summary>
-    /// Reply to a pushed charging order; status and updateTime are nullable and may be absent from
-    /// the reply.
-    /// </summary>
-    [DataContract]
-    public class TelaidianResponse
+    public partial class TelaidianResponse
     {
         [DataMember]
         public int? status { get; set; }
@@ -40,12 +30,7 @@ namespace tordenia.os.CATone.Charging.Telaidian
         public string accessToken { get; set; }
 
     }
-
-    /// <summary>
-    /// Reply to a pushed exit record; both fields are nullable and may be absent.
-    /// </summary>
-    [DataContract]
-    public class TelaidianCarRecordPushResult
+    public partial class TelaidianCarRecordPushResult
     {
         [DataMember]
         public int? status { get; set; }

@@ -11,39 +11,8 @@ namespace tordenia.os.CATone.Charging.Telaidian
     /// Helpers for talking to the charging operator: bearer-token POSTs, AES-style CBC encryption
     /// of the payload, HMAC-MD5 signatures and per-timestamp sequence numbers.
     /// </summary>
-    public class TelaidianUtil
+    public partial class TelaidianUtil
     {
-        /// <summary>
-        /// Maps a timestamp to the last sequence handed out for it. Entries are never removed, so
-        /// it grows by one entry per distinct timestamp seen.
-        /// </summary>
-        private static Dictionary<string, string> _timeStamps = new Dictionary<string, string>(3);
-
-        /// <summary>
-        /// Post请求
-        /// </summary>
-        /// <param name="posturl"></param>
-        /// <param name="token"></param>
-        /// <param name="data"></param>
-        /// <param name="timeout"></param>
-        /// <returns></returns>
-        public static string CreatePostHttpResponse(string posturl, string token, string data, int timeout = 10000)
-        {
-            WebHeaderCollection hcKeys = new WebHeaderCollection();
-            hcKeys.Add("Authorization", string.Format("Bearer {0}", token));
-            Logger.GetRoot().Debug(string.Format("url: {0}, data: {1}", posturl, data));
-
-            // The token travels only in the Authorization header, never in the body. A null
-            // response is logged and turned into a null return rather than an exception.
-            HttpWebResponse response = HttpHelper.CreatePostHttpResponse(posturl, data, timeout, "application/json", null, null, hcKeys, null);
-            if (response == null)
-            {
-                Logger.GetRoot().Error("无应答内容。");
-                return null;
-            }
-
-            return HttpHelper.GetResponseString(response);
-        }
 
 
         /// <summary>
@@ -136,32 +105,6 @@ namespace tordenia.os.CATone.Charging.Telaidian
             return sResult;
         }
 
-
-        /// <summary>
-        /// 签名（字符串表达式Hash生成，或者返回）。
-        /// </summary>
-        /// <param name="signMsg">数据</param>
-        /// <param name="key">密钥</param>
-        /// <returns></returns>
-        public static string Sign(string signMsg, string key)
-        {
-            // HMAC-MD5 gives 16 bytes, so the result is always 32 hex characters.
-            StringBuilder sbMD5 = new StringBuilder(32);
-            using (HMACMD5 hmacmd5 = new HMACMD5())
-            {
-                hmacmd5.Key = Encoding.GetEncoding("utf-8").GetBytes(key);
-                byte[] arrOut = hmacmd5.ComputeHash(Encoding.GetEncoding("utf-8").GetBytes(signMsg));
-                for (int i = 0; i < arrOut.Length; i++)
-                {
-                    // "x" drops a leading zero, so each byte is padded to two digits, e.g. 0x0A
-                    // becomes "0a". The string is upper-cased at the end.
-                    sbMD5.Append(arrOut[i].ToString("x").PadLeft(2, '0'));
-                }
-            }
-
-            return sbMD5.ToString().ToUpper();
-        }
-
         /// <summary>
         /// 签名（特来电请求报文签名生成，或者返回）。
         /// </summary>
@@ -190,45 +133,6 @@ namespace tordenia.os.CATone.Charging.Telaidian
             string sMsg = string.Concat(data.ErrCode, data.ErrMsg, data.Data);
 
             return Sign(sMsg, key);
-        }
-
-
-        /// <summary>
-        /// 签名验证（对比签名和加密后的签名是否相等）。
-        /// </summary>
-        /// <param name="data">请求数据格式（OperatorID + Data +TimeStamp + Seq）MD5密钥认证标志。</param>
-        /// <param name="key"></param>
-        /// <returns></returns>
-        public static bool ValidateSign(TelaidianResquest data, string key)
-        {
-            string sMsg = data.OperatorID + data.Data + data.TimeStamp + data.Seq;
-
-            // An exact, case-sensitive string compare, so Sig must be upper-case hex.
-            return Sign(sMsg, key) == data.Sig;
-        }
-
-        /// <summary>
-        /// 获取特来电请求的号段。在一个同一时间戳内递增。可同时处理多个时间戳的数据。
-        /// </summary>
-        /// <param name="timeStamp">Unix时间戳,精确到毫秒。</param>
-        /// <returns></returns>
-        public static string GetSeq(string timeStamp)
-        {
-            lock (_timeStamps)
-            {
-                string seq = "0001";
-
-                // The first call for a timestamp gets "0001"; later calls get the stored value
-                // plus one, e.g. "0007" then "0008". Past 9999 the result has five digits.
-                if (_timeStamps.ContainsKey(timeStamp))
-                {
-                    int iseq = Convert.ToInt32(_timeStamps[timeStamp]) + 1;
-                    seq = iseq.ToString().PadLeft(4, '0');
-                }
-                _timeStamps[timeStamp] = seq;
-
-                return seq;
-            }
         }
     }
 }

@@ -10,7 +10,7 @@ namespace tordenia.os.CATone.Charging.Telaidian
     using System.Text;
     using System.Threading;
 
-    public class TelaidianUtil
+    public partial class TelaidianUtil
     {
         private static Dictionary<string, string> _timeStamps = new Dictionary<string, string>(3);
 
@@ -30,70 +30,6 @@ namespace tordenia.os.CATone.Charging.Telaidian
                 return null;
             }
             return HttpHelper.GetResponseString(response);
-        }
-
-        /// <summary>
-        /// Expects Base64 text encrypted with AES in CBC mode with PKCS7 padding. The UTF-8 key
-        /// must be 16, 24 or 32 bytes and the IV 16 bytes. Malformed Base64 throws. Any failure
-        /// while decrypting, a wrong key size included, returns null.
-        /// </summary>
-        public static string DecryptData(string data, string key, string iv)
-        {
-            byte[] bytes = Encoding.UTF8.GetBytes(key);
-            byte[] buffer2 = Encoding.UTF8.GetBytes(iv);
-            byte[] inputBuffer = Convert.FromBase64String(data);
-            string str = null;
-            Rijndael rijndael = Rijndael.Create();
-            rijndael.BlockSize = 0x80;
-            rijndael.Padding = PaddingMode.PKCS7;
-            rijndael.Mode = CipherMode.CBC;
-            try
-            {
-                using (MemoryStream stream = new MemoryStream())
-                {
-                    using (CryptoStream stream2 = new CryptoStream(stream, rijndael.CreateDecryptor(bytes, buffer2), CryptoStreamMode.Write))
-                    {
-                        stream2.Write(inputBuffer, 0, inputBuffer.Length);
-                        stream2.FlushFinalBlock();
-                        str = Encoding.UTF8.GetString(stream.ToArray());
-                    }
-                }
-            }
-            catch
-            {
-            }
-            rijndael.Clear();
-            return str;
-        }
-
-        /// <summary>
-        /// No mode or padding is set here. Rijndael's defaults (128-bit block, CBC, PKCS7) match
-        /// what DecryptData sets. A failure returns null rather than throwing.
-        /// </summary>
-        public static string EncryptData(string data, string key, string iv)
-        {
-            byte[] bytes = Encoding.UTF8.GetBytes(key);
-            byte[] buffer2 = Encoding.UTF8.GetBytes(iv);
-            byte[] inputBuffer = Encoding.UTF8.GetBytes(data);
-            string str = null;
-            Rijndael rijndael = Rijndael.Create();
-            try
-            {
-                using (MemoryStream stream = new MemoryStream())
-                {
-                    using (CryptoStream stream2 = new CryptoStream(stream, rijndael.CreateEncryptor(bytes, buffer2), CryptoStreamMode.Write))
-                    {
-                        stream2.Write(inputBuffer, 0, inputBuffer.Length);
-                        stream2.FlushFinalBlock();
-                        str = Convert.ToBase64String(stream.ToArray());
-                    }
-                }
-            }
-            catch
-            {
-            }
-            rijndael.Clear();
-            return str;
         }
 
         /// <summary>
@@ -140,21 +76,6 @@ namespace tordenia.os.CATone.Charging.Telaidian
                 }
             }
             return builder.ToString().ToUpper();
-        }
-
-        /// <summary>
-        /// Fields are joined in this order with no separator, and a null field adds nothing.
-        /// </summary>
-        public static string Sign(TelaidianResquest data, string key)
-        {
-            string str = data.OperatorID + data.Data + data.TimeStamp + data.Seq;
-            return Sign(str, key);
-        }
-
-        public static string Sign(TelaidianResponse data, string key)
-        {
-            string str = string.Concat(data.ErrCode, data.ErrMsg, data.Data);
-            return Sign(str, key);
         }
 
         public static bool ValidateSign(TelaidianResquest data, string key)

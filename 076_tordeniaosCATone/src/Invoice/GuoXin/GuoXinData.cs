@@ -6,22 +6,11 @@ namespace tordenia.os.CATone.Invoice.GuoXin
     /// 业务数据报文
     /// </summary>
     [DataContract]
-    public class GuoXinData
+    public partial class GuoXinData
     {
         private GuoXinZipInfo _dataDescription;
         private string _content;
         private string _contentKey;
-
-        /// <summary>
-        /// The description object is created up front, so zipCode "0" is sent by default. Content
-        /// and key start as empty strings.
-        /// </summary>
-        public GuoXinData()
-        {
-            dataDescription = new GuoXinZipInfo();
-            content = "";
-            contentKey = "";
-        }
 
         [DataMember(Name = "dataDescription")]
         public GuoXinZipInfo dataDescription

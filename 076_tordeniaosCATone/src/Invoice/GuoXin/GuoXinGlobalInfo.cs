@@ -7,7 +7,7 @@ namespace tordenia.os.CATone.Invoice.GuoXin
     /// 全局信息
     /// </summary>
     [DataContract]
-    public class GuoXinGlobalInfo
+    public partial class GuoXinGlobalInfo
     {
         private string _appId;
         private string _interfaceId;
@@ -16,21 +16,6 @@ namespace tordenia.os.CATone.Invoice.GuoXin
         private string _requestTime;
         private string _responseCode;
         private string _dataExchangeId;
-        public GuoXinGlobalInfo()
-        {
-            // This default requestCode is 6 characters long. The 2-character part of the
-            // dataExchangeId layout does not apply to it unless it is overwritten.
-            requestCode = "DZFPQZ";//请求方代码，指发出请求一方的代码
-            responseCode = "DS";//响应方代码，指接收方的代码
-            // These default to empty strings, not null, so the members are always written to the
-            // message.
-            appId = "";//接入方编码 由税总局统一分配，指应用系统编码，可据此编码可查询相应的接口目录
-            interfaceId = "";// 由税总局统一分配，指接口主键编码
-
-            requestTime = "";//请求方时间戳 yyyyMMddHHmmssSSS
-            dataExchangeId = "";// 数据交换流水号用于贯穿整个一次接口请求的过程的唯一编码由请求方负责生成，生成规则 如下requestCode(2)+interfaceCode(8)+YYYYMMDD(8)+9位序列随机串     
-            interfaceCode = "";// 由主软件公司根据接口编码规范自行设定用于描述或区分不同服务类型的接口。
-        }
 
         /// <summary>
         /// 接入方编码 由税总局统一分配，指应用系统编码，可据此编码可查询相应的接口目录

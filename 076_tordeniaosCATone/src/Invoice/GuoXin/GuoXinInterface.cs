@@ -6,7 +6,7 @@ namespace tordenia.os.CATone.Invoice.GuoXin
     /// 接口
     /// </summary>
     [DataContract]
-    public class GuoXinInterface
+    public partial class GuoXinInterface
     {
         /// <summary>
         /// This is the gateway message envelope. The constructor fills every part, so a new
@@ -15,16 +15,6 @@ namespace tordenia.os.CATone.Invoice.GuoXin
         private GuoXinGlobalInfo _globalInfo;
         private GuoXinReturnStateInfo _returnStateInfo;
         private GuoXinData _data;
-        /// <summary>
-        /// The constructor assigns through the properties, which keeps the backing fields and the
-        /// serialized members in step.
-        /// </summary>
-        public GuoXinInterface()
-        {
-            globalInfo = new GuoXinGlobalInfo();
-            returnStateInfo = new GuoXinReturnStateInfo();
-            Data = new GuoXinData();
-        }
         /// <summary>
         /// 全局信息
         /// </summary>

@@ -6,7 +6,7 @@ namespace tordenia.os.CATone.Invoice.GuoXin
     /// 返回状态信息
     /// </summary>
     [DataContract]
-    public class GuoXinReturnStateInfo
+    public partial class GuoXinReturnStateInfo
     {
         private string _returnCode;
         private string _returnMessage;

@@ -86,17 +86,4 @@ namespace tordenia.os.CATone.Invoice.NuoNuo
         [DataMember(Name = "cipherText")]
         public string CipherText { get; set; }
     }
-
-    /// <summary>
-    /// String codes compared against NuoNuoResponse.Result; note "400" and "4000" are different
-    /// codes.
-    /// </summary>
-    public class NuoNuoResCode
-    {
-        public const string Success = "0000";
-        public const string ParameterError = "9999";
-        public const string SystemError = "9009";
-        public const string SignError = "4000";
-        public const string OrderError = "400";
-    }
 }

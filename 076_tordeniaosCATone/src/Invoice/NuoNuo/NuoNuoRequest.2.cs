@@ -9,7 +9,7 @@ namespace tordenia.os.CATone.Invoice.NuoNuo
     /// </summary>
     [Serializable()]
     [DataContract()]
-    public class NuoNuoRequest
+    public partial class NuoNuoRequest
     {
         private string identity;
 

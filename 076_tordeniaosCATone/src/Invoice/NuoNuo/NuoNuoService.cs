@@ -7,7 +7,7 @@ namespace tordenia.os.CATone.Invoice.NuoNuo
     [ServiceKnownType(typeof(NuoNuoEInvoiceOpenRequest))]
     [ServiceKnownType(typeof(NuoNuoResponse))]
     [ServiceKnownType(typeof(NuoNuoRequest))]
-    public interface NuoNuoService
+    public partial interface NuoNuoService
     {
         NuoNuoEInvoiceOpenResponse OpenEInvoice(NuoNuoEInvoiceOpenRequest request);
 

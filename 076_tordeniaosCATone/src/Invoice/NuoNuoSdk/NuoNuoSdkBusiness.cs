@@ -1,5 +1,4 @@
 using tordenia.os.Util;
-using NuonuoSDK;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;

@@ -1,9 +1,5 @@
 namespace tordenia.os.CATone.Invoice.NuoNuoSdk {
-    /// <summary>
-    /// 诺诺sdk红冲请求数据
-    /// </summary>
-    [System.Runtime.Serialization.DataContractAttribute()]
-    public class NuoNuoSdkFastInvoiceRedRequest {
+    public partial class NuoNuoSdkFastInvoiceRedRequest {
         #region data
 
         /// <summary>

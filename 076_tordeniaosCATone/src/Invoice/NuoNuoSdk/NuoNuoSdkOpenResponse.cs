@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 namespace tordenia.os.CATone.Invoice.NuoNuoSdk
 {
     [DataContract]
-    public class NuoNuoSdkOpenResponse
+    public partial class NuoNuoSdkOpenResponse
     {
         private string code;
         private string describe;
@@ -55,7 +55,7 @@ namespace tordenia.os.CATone.Invoice.NuoNuoSdk
     }
 
     [DataContract]
-    public class ResultData
+    public partial class ResultData
     {
         private string invoiceSerialNum;
 

@@ -1,12 +1,7 @@
 namespace tordenia.os.CATone.Invoice.NuoNuoSdk
 {
     using System.Runtime.Serialization;
-
-    /// <summary>
-    /// 请求红字信息确认
-    /// </summary>
-    [DataContract()]
-    public class NuoNuoSdkQueryInvoiceRedConfirmRequest
+    public partial class NuoNuoSdkQueryInvoiceRedConfirmRequest
     {
         private string identity;
 

@@ -479,48 +479,10 @@ namespace tordenia.os.CATone.Invoice.NuoNuoSdk
         }
 
     }
-
-    /// <summary>
-    /// This is the open-call reply. Result carries only the serial number, which is later used to
-    /// query the outcome.
-    /// </summary>
-    [DataContract]
-    public class NuoNuoSdkOpenResponse
+    public partial class NuoNuoSdkOpenResponse
     {
-        [DataMember(Name = "code")]
-        public string Code { get; set; }
-        /// <summary>
-        /// 对开票结果的描述
-        /// </summary>
-        [DataMember(Name = "describe")]
-        public string Describe { get; set; }
-        /// <summary>
-        /// 发票返回的结果字段集合，提供多张发票连续开具，
-        /// 不管客户提交其中[J0006]分单张和连续两种模式，
-        /// 只要提交的发票张数大于1即为连续开具。
-        /// 如提交1张，即为单张模式开具。
-        /// 连续开具时，有一张开具不成功不影响连续进行。
-        /// </summary>
-        [DataMember(Name = "result")]
-        public ResultData Result { get; set; }
-        public NuoNuoSdkOpenResponse() { }
-        public NuoNuoSdkOpenResponse(string code, string message)
-        {
-            Code = code;
-            Describe = message;
-        }
     }
-
-    /// <summary>
-    /// 返回流水号
-    /// </summary>
-    [DataContract]
-    public class ResultData
+    public partial class ResultData
     {
-        /// <summary>
-        /// 开票请求流水号 开票之后生成的发票流水号
-        /// </summary>
-        [DataMember(Name = "invoiceSerialNum")]
-        public string InvoiceSerialNum { get; set; }
     }
 }

@@ -3,7 +3,6 @@ using tordenia.os.Park;
 using tordenia.os.CATone.Invoice.PiaoTong;
 using tordenia.os.Park.Area;
 using tordenia.os.Park.Invoice;
-using tordenia.os.Park.ParkingRecord;
 
 namespace tordenia.os.CATone.Invoice.PiaoTong
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using tordenia.os.Util;
-using tordenia.os.WSProxy.AppSystem;
 
 namespace tordenia.os.CATone.Invoice.PiaoTong
 {

@@ -4,7 +4,6 @@ using System.Web.Util;
 using tordenia.os.Park.Area;
 using tordenia.os.Park.Invoice;
 using tordenia.os.Park.Order;
-using tordenia.os.Pub.Config;
 using tordenia.os.Util;
 using Newtonsoft.Json;
 

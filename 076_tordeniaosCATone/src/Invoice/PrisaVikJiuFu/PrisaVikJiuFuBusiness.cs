@@ -11,7 +11,7 @@ namespace tordenia.os.CATone.Invoice.PrisaVikJiuFu
     /// 百望九赋的业务操作
     /// </summary>
     [DataContract]
-    public class PrisaVikJiuFuBusiness : PrisaVikJiuFuService
+    public partial class PrisaVikJiuFuBusiness : PrisaVikJiuFuService
     {
         private const string TRANSACTION_CURRENCY_CODE_156 = "156";
         private const string PAY_MODE_SCAN = "CODE_SCAN";
@@ -175,23 +175,6 @@ namespace tordenia.os.CATone.Invoice.PrisaVikJiuFu
             }
 
             return response;
-        }
-
-        /// <summary>
-        /// 已开发票查询
-        /// </summary>
-        public PrisaVikJiuFuEInvoiceQueryResponse Query(string sellerTaxCode, string kpzdbs, string cxtj)
-        {
-            // Query method, result detail and kind code come from the request constructor's
-            // defaults.
-            PrisaVikJiuFuEInvoiceQueryRequest request = new PrisaVikJiuFuEInvoiceQueryRequest
-            {
-                SellerTaxCode = sellerTaxCode,
-                Kpzdbs = kpzdbs,
-                Cxtj = cxtj
-            };
-
-            return this.Query(request);
         }
     }
 }

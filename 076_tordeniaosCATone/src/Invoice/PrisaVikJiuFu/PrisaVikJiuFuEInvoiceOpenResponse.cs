@@ -6,7 +6,7 @@ namespace tordenia.os.CATone.Invoice.PrisaVikJiuFu
     /// 电子发票开具响应
     /// </summary>
     [DataContract()]
-    public class PrisaVikJiuFuEInvoiceOpenResponse : PrisaVikJiuFuResponse
+    public partial class PrisaVikJiuFuEInvoiceOpenResponse : PrisaVikJiuFuResponse
     {
         /// <summary>
         /// Holds the platform's result payload. Failure responses built in this process never fill

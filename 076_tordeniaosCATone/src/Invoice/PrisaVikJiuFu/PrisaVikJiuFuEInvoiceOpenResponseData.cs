@@ -6,7 +6,7 @@ namespace tordenia.os.CATone.Invoice.PrisaVikJiuFu
     /// 电子发票开具结果
     /// </summary>
     [DataContract()]
-    public class PrisaVikJiuFuEInvoiceOpenResponseData
+    public partial class PrisaVikJiuFuEInvoiceOpenResponseData
     {
         /// <summary>
         /// Amounts and dates stay as the strings the platform returns. Only the total is parsed

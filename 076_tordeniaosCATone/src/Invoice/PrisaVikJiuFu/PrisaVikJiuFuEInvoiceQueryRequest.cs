@@ -6,7 +6,7 @@ namespace tordenia.os.CATone.Invoice.PrisaVikJiuFu
     /// 电子发票查询请求
     /// </summary>
     [DataContract()]
-    public class PrisaVikJiuFuEInvoiceQueryRequest : PrisaVikJiuFuRequest
+    public partial class PrisaVikJiuFuEInvoiceQueryRequest : PrisaVikJiuFuRequest
     {
         /// <summary>
         /// These fields are sent only as the lower-case keys named on each DataMember.

@@ -2,12 +2,7 @@ namespace tordenia.os.CATone.Invoice.Prisavik
 {
     using System;
     using System.Runtime.Serialization;
-
-    /// <summary>
-    /// 发票附件文件下载请求响应体
-    /// </summary>
-    [DataContract]
-    public class PrisavikEInvoiceFileGetResponse : PrisavikResponse
+    public partial class PrisavikEInvoiceFileGetResponse : PrisavikResponse
     {
         private PrisavikEInvoiceFileGetResponseObject @object;
         

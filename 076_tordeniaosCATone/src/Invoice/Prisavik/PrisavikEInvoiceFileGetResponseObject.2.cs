@@ -2,13 +2,7 @@ namespace tordenia.os.CATone.Invoice.Prisavik
 {
     using System;
     using System.Runtime.Serialization;
-
-    /// <summary>
-    /// 发票附件文件下地址对象
-    /// </summary>
-    [Serializable()]
-    [DataContract]
-    public class PrisavikEInvoiceFileGetResponseObject : PrisavikResponseObject
+    public partial class PrisavikEInvoiceFileGetResponseObject : PrisavikResponseObject
     {
         private string validTime;
         

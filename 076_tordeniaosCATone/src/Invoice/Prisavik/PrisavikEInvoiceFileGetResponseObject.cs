@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.Invoice.Prisavik
     /// </summary>
     [Serializable]
     [DataContract]
-    public class PrisavikEInvoiceFileGetResponseObject : PrisavikResponseObject
+    public partial class PrisavikEInvoiceFileGetResponseObject : PrisavikResponseObject
     {
         /// <summary>
         /// Holds UNIX seconds as a string. Parse it to a number before comparing it with the
@@ -20,23 +20,5 @@ namespace tordenia.os.CATone.Invoice.Prisavik
         /// harmless, but changing Name breaks the mapping.
         /// </summary>
         private string _url;
-        /// <summary>
-        /// 电子发票PDF文件的有效截止时间。UNIX时间戳，单位:s
-        /// </summary>
-        [DataMember(Name = "fp_yxq")]
-        public string ValidTime
-        {
-            get { return _validTime; }
-            set { _validTime = value; }
-        }
-        /// <summary>
-        /// 电子发票PDF文件的下载URL
-        /// </summary>
-        [DataMember(Name = "fp_url")]
-        public string Url
-        {
-            get { return _url; }
-            set { _url = value; }
-        }
     }
 }

@@ -3,12 +3,7 @@ using System.Runtime.Serialization;
 
 namespace tordenia.os.CATone.Invoice.Prisavik
 {
-    /// <summary>
-    /// 百望响应Object基类
-    /// </summary>
-    [Serializable()]
-    [DataContract]
-    public class PrisavikResponseObject
+    public partial class PrisavikResponseObject
     {
     }
 

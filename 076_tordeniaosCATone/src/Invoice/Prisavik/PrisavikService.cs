@@ -19,7 +19,7 @@ namespace tordenia.os.CATone.Invoice.Prisavik
     [ServiceKnownType(typeof(PrisavikEInvoiceFileGetResponse))]
     [ServiceKnownType(typeof(PrisavikEInvoiceFileGetRequest))]
     [ServiceKnownType(typeof(PrisavikAccessToken))]
-    public interface PrisavikService
+    public partial interface PrisavikService
     {
         /// <summary>
         /// 获取accessToken  1：成功  其它为失败

@@ -4,12 +4,7 @@ using tordenia.os.Common;
 
 namespace tordenia.os.CATone.Invoice.TCIS
 {
-    /// <summary>
-    /// 平台返回响应报文解析
-    /// </summary>
-    [Serializable]
-    [DataContract()]
-    public class TCISResponseMap
+    public partial class TCISResponseMap
     {
     }
 }

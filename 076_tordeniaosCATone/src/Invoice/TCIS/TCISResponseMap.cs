@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.Invoice.TCIS
     /// </summary>
     [Serializable]
     [DataContract]
-    public class TCISResponseMap
+    public partial class TCISResponseMap
     {
     }
 }

@@ -4,11 +4,7 @@ using tordenia.os.Util;
 
 namespace tordenia.os.CATone.Invoice.Ums
 {
-    /// <summary>
-    /// 商品明细实体类
-    /// </summary>
-    [DataContract]
-    public class UmsEInvoiceGoods
+    public partial class UmsEInvoiceGoods
     {
         /// <summary>
         /// Every field is a string, so numbers go out as text exactly as set.
@@ -127,15 +123,6 @@ namespace tordenia.os.CATone.Invoice.Ums
         {
             get { return _VatSpecial; }
             set { this._VatSpecial = value; }
-        }
-
-        /// <summary>
-        /// The defaults make a line item valid on its own: line 1, with attribute "0".
-        /// </summary>
-        public UmsEInvoiceGoods()
-        {
-            Index = "1";
-            Attribute = "0";
         }
 
     }

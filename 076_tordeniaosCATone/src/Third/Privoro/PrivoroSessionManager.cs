@@ -14,6 +14,11 @@ namespace tordenia.os.CATone.Third.Privoro
     {
         #region 属性
 
+        /// <summary>
+        /// 平台编号（区域第三方平台设置中的PlatformNo）
+        /// </summary>
+        public const string PlatformNo = "Privoro";
+
         private static PrivoroSessionManager _manager = null;
         private static object _managerLock = new object();
         /// <summary>

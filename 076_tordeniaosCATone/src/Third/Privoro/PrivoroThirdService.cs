@@ -4,9 +4,7 @@ using tordenia.os.Common;
 using tordenia.os.Util;
 using tordenia.os.Pub;
 using tordenia.os.Park;
-using tordenia.os.CATone.SysSetting;
 using tordenia.os.Park.DiscountSet;
-using tordenia.os.Park.Fulfillment;
 using tordenia.os.Park.Order;
 using tordenia.os.Pub.ThirdPlatform;
 

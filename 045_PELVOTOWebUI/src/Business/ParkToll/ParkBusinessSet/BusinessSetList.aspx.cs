@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using PELVOTO.Entity;
 using System.Data.SqlClient;
-using PELVOTO.WebUI.BasePage;
 using PELVOTO.BLL;
 
 namespace PELVOTO.WebUI.Business.ParkToll.ParkBusinessSet

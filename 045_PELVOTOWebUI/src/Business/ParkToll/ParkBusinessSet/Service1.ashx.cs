@@ -160,7 +160,7 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkBusinessSet
         /// </summary>
         /// <param name="json"></param>
         /// <returns></returns>
-        public ActionResult Save([Bind(Format = Format.From)]dynamic json)
+        public ActionResult Save([Bind(Format = Format.Dynamic)]dynamic json)
         {
             string dicount = json["DiscountAmountBalance"].ToString();
             if (dicount != null && !string.IsNullOrEmpty(dicount))

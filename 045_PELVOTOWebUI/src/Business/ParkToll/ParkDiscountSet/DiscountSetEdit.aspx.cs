@@ -1,6 +1,5 @@
 using PELVOTO.Business;
 using PELVOTO.Parameters;
-using TordeNia.CardSystem.Function.Web.Controls;
 using TordeNia.CardSystem.Role.WebUI;
 using System;
 using System.Web;

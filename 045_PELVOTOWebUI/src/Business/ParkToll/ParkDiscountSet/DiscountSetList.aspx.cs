@@ -1,6 +1,5 @@
 using PELVOTO.BLL;
 using PELVOTO.Entity;
-using PELVOTO.Parameters.Query;
 using TordeNia.CardSystem.Server;
 using TordeNia.CardSystem.Role.BLL;
 using TordeNia.CardSystem.Role.WebUI;

@@ -8,8 +8,6 @@ using TordeNia.Web;
 using System.Collections;
 using PELVOTO.WebUI.Base;
 using TordeNia.CardSystem.Server.Packages;
-using PELVOTO.WebUI.Command;
-using PELVOTO.WebUI.Helper;
 using TordeNia.Common;
 using TordeNia.Web.Providers;
 using ALROREN.Report;

@@ -128,7 +128,7 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkDiscountSet
         /// </summary>
         /// <param name="json"></param>
         /// <returns></returns>
-        public ActionResult Save([Bind(Format = Format.Object)]dynamic json)
+        public ActionResult Save([Bind(Format = Format.Dynamic)]dynamic json)
         {            
             // AutoID 0 marks an insert; any other value is an edit of an existing row.
             if (json.AutoID == 0)//新增

@@ -1,5 +1,3 @@
-using TordeNia.CardSystem.Server.Data;
-using TordeNia.CardSystem.Server.Query;
 using TordeNia.Web.Handlers;
 using TordeNia.Web.Result;
 using ALROREN.Center.Comm;

@@ -7,7 +7,6 @@ using TordeNia.Web.Handlers;
 using TordeNia.Common.Data;
 using PELVOTO.WebUI.Base;
 using PELVOTO.BLL;
-using TordeNia.Common.Web;
 
 namespace PELVOTO.WebUI.Business.ParkToll.ParkReceiptSet
 {
@@ -36,7 +35,7 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkReceiptSet
             foreach (var item in result)
             {
                 // Falls back to the stored type name when no translation is found.
-                var presentTypeName = T(item.PresentTypeName);
+                var presentTypeName = T.T(item.PresentTypeName);
                 if (!string.IsNullOrEmpty(presentTypeName)) item.PresentTypeName = presentTypeName;
 
                 // English units are applied only when the ControllerLanguage setting is "1" and a
@@ -122,7 +121,7 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkReceiptSet
             return new JsonResult { Data = result };
         }
 
-        public ActionResult Save([Bind(Format = Format.Form)]dynamic json)
+        public ActionResult Save([Bind(Format = Format.Dynamic)]dynamic json)
         {
             // AutoID 0 means insert: the creator stamps are added and AutoID is left out so the
             // database assigns it.

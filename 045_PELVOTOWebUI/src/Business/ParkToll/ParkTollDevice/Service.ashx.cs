@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
-using PELVOTO.WebUI.Properties;
-using ALROREN.Report.Lib;
 using TordeNia.Common.Ajax;
-using TordeNia.Common.Comm;
 using TordeNia.Web.Handlers;
 using TordeNia.Web.Result;
 
@@ -54,7 +51,7 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkTollDevice
             return new JsonResult { Data = query };
         }
 
-        public ActionResult Save([Bind(Format.Json)]dynamic json)
+        public ActionResult Save([Bind(Format = Format.Json)]dynamic json)
         {
             var modelBinder = new ModelBinder();
 

@@ -22,14 +22,14 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkTollDownload
         /// Maps each business to an ID/name pair; a null list from the business layer yields an
         /// empty sequence rather than null.
         /// </summary>
-        public IEnumerable<KeyValue<int, string>>GetBusinesses()
+        public IEnumerable<PELVOTO.Business.KeyValue<int, string>>GetBusinesses()
         {
-            IEnumerable<KeyValue<int, string>> result = Enumerable.Empty<KeyValue<int, string>>();
+            IEnumerable<PELVOTO.Business.KeyValue<int, string>> result = Enumerable.Empty<PELVOTO.Business.KeyValue<int, string>>();
             var list = PELVOTO.BLL.Park_BusinessSet.Instance().GetList();
             if (list!=null)
             {
                 // Deferred LINQ projection, evaluated when the caller enumerates the result.
-                result = list.Select(b => new KeyValue<int, string>(b.BusinessID, b.BusinessName));
+                result = list.Select(b => new PELVOTO.Business.KeyValue<int, string>(b.BusinessID, b.BusinessName));
             }
             return result;
         }
@@ -38,11 +38,11 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkTollDownload
         /// Lazily yields COM1 through COMcount with keys starting at 1; a count of zero or less
         /// yields nothing.
         /// </summary>
-        public IEnumerable<KeyValue<int, string>> GetCOMs(int count)
+        public IEnumerable<PELVOTO.Business.KeyValue<int, string>> GetCOMs(int count)
         {
             for (int i=1;i<=count;i++)
             {
-                yield return new KeyValue<int, string>(i, "COM" + i);
+                yield return new PELVOTO.Business.KeyValue<int, string>(i, "COM" + i);
             }
         }
 

@@ -1,6 +1,5 @@
 using PELVOTO.BLL;
 using PELVOTO.Entity;
-using PELVOTO.Parameters.Query;
 using PELVOTO.WebUI.Base;
 using TordeNia.CardSystem.Server;
 using TordeNia.Web.Providers;

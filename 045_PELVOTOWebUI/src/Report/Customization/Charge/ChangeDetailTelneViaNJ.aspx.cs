@@ -12,7 +12,6 @@ using TordeNia.CardSystem.Function.Utils;
 using System.Data.SqlClient;
 using TordeNia.CardSystem.Role.Entity;
 using PELVOTO.BLL;
-using TordeNia.CardSystem.Server.Comm;
 using TordeNia.CardSystem.Role.BLL;
 
 namespace PELVOTO.WebUI.Report.Customization.Charge

@@ -4,11 +4,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.Sql;
 using TordeNia.Common;
-using TordeNia.Web.Common;
 using TordeNia.Web.BasePages;
 using System.Data.SqlClient;
 using PELVOTO.BLL;
-using PELVOTO.Entity.Report;
 
 namespace PELVOTO.WebUI.Report.Customization.Charge
 {

@@ -7,14 +7,10 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using TordeNia.Common.Utils;
 using TordeNia.CardSystem.Function.Utils;
-using PELVOTO.WebUI.Report.Financial;
-using TordeNia.CardSystem.Server.Config;
 using PELVOTO.BLL;
 using PELVOTO.Entity;
 using PELVOTO.Business.Services;
-using PELVOTO.ComFunc.Utils;
 using PELVOTO.Common;
 using PageBase = TordeNia.Web.BasePages.PageBase;
 

@@ -11,12 +11,9 @@ using System.Data;
 using TordeNia.Common.Data;
 using PELVOTO.Common;
 using System.Configuration;
-using TordeNia.CardSystem.Role.Entity.BLL;
 using TordeNia.CardSystem.Role.BLL;
 using System.Data.Common;
 using MELTERIA.BLL;
-using TordeNia.CardSystem.Service;
-using TordeNia.CardSystem.Role.Entity.Service;
 
 namespace PELVOTO.WebUI.Report.Customization.Charge
 {
@@ -121,7 +118,7 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
             var result = "所有";
             if (!String.IsNullOrEmpty(dataType))
             {
-                var model = Sys_TypeList.Instance().GetModel("ChargeDataType", Convert.ToInt32(dataType));
+                var model = PELVOTO.BLL.Sys_TypeList.Instance().GetModel("ChargeDataType", Convert.ToInt32(dataType));
                 if (model != null)
                 {
                     result = model.ItemName;
@@ -220,7 +217,7 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
                 {
 
                     //调用存储过程统计数据
-                    Log.Info("正在更新缴费记录统计表...");
+                    PELVOTO.Common.Log.Info("正在更新缴费记录统计表...");
                     var spark_Total_Charge_Update = db.Query("exec Park_Total_Charge_Update");//调用存储过程更新统计
                   
 
@@ -235,12 +232,12 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
                     };
 
 
-                    Log.Info("更新缴费记录统计表完成。");
+                    PELVOTO.Common.Log.Info("更新缴费记录统计表完成。");
                 }
             }
             catch (Exception ex)
             {
-                Log.Error("更新缴费记录统计表时出现错误：", ex);
+                PELVOTO.Common.Log.Error("更新缴费记录统计表时出现错误：", ex);
                 result = new
                 {
                     Error = ex.Message
@@ -262,7 +259,7 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
                 var conn = ConfigurationManager.AppSettings["DBConnection"];
                 using (DbContext db = new DbContext(conn))
                 {
-                    Log.Info("正在更新所有缴费记录统计表...");
+                    PELVOTO.Common.Log.Info("正在更新所有缴费记录统计表...");
                     //调用存储过程统计数据
                     var spark_Total_Charge_UpdateAll = db.Query("exec Park_Total_Charge_UpdateAll");//调用存储过程更新统计
                     var total = spark_Total_Charge_UpdateAll.FirstOrDefault();
@@ -276,13 +273,13 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
                     };
 
 
-                    Log.Info("更新所有缴费记录统计表完成。");
+                    PELVOTO.Common.Log.Info("更新所有缴费记录统计表完成。");
                 }
             }
 
             catch (Exception ex)
             {
-                Log.Error("更新所有缴费记录统计表时出现错误：", ex);
+                PELVOTO.Common.Log.Error("更新所有缴费记录统计表时出现错误：", ex);
                 result = new
                 {
                     Error = ex.Message
@@ -322,7 +319,7 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
             }
             catch (Exception ex)
             {
-                Log.Error("获取最近统计状态时出现错误：", ex);
+                PELVOTO.Common.Log.Error("获取最近统计状态时出现错误：", ex);
                 result = new
                 {
                     Error = ex.Message

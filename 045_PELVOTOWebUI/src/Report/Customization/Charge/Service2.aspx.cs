@@ -12,6 +12,7 @@ using PELVOTO.Business.Services;
 using System.Configuration;
 using System.Diagnostics;
 using TordeNia.CardSystem.Role.WebUI;
+using System.Data;
 
 namespace PELVOTO.WebUI.Report.Customization.Charge
 {

@@ -8,13 +8,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using TordeNia.Common;
-using TordeNia.CardSystem.Server.Config;
-using PELVOTO.ComFunc;
 using TordeNia.Web.BasePages;
 using TordeNia.CardSystem.Function.Utils;
 using System.Text;
 using TordeNia;
-using PELVOTO.ComFunc.Utils;
 using PELVOTO.Entity;
 
 namespace PELVOTO.WebUI.Report.Customization.Charge
@@ -68,7 +65,7 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
                 // int.MaxValue as page size with page 1 fetches every matching row in one page;
                 // totalCount is not used afterwards.
                 IList<Park_StoredCardChargeInfoMain> list = PELVOTO.BLL.Park_StoredCardChargeInfoMain.Instance()
-                    .GetList(int.MaxValue,1,storedCardInfo, out totalCount);
+                    .GetList(int.MaxValue,1,storedCardInfo, ref totalCount);
                 // Assigned rather than appended, so with several filter objects only the last
                 // one's rows are shown.
                 ContentItems = GetContentHtml(list).ToString();

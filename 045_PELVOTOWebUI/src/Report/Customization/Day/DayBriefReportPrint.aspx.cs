@@ -46,7 +46,7 @@ namespace PELVOTO.WebUI.Report.Customization.Day
 
             // Rows are sorted by stat_date here so the row numbers assigned in GetContentHtml
             // follow calendar order whatever order the query returns them in.
-            IList<VW_Park_Day_Brief_Query> reportList = VW_Park_InOutDataList.Instance().DayBriefQuery(BeginDate, EndDate).OrderBy(d=>d.stat_date).ToList();
+            IList<VW_Park_Day_Brief_Query> reportList = PELVOTO.BLL.VW_Park_InOutDataList.Instance().DayBriefQuery(BeginDate, EndDate).OrderBy(d=>d.stat_date).ToList();
             ContentItems = GetContentHtml(reportList).ToString();
         }
 

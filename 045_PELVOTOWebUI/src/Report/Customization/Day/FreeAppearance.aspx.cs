@@ -52,7 +52,7 @@ namespace PELVOTO.WebUI.Report.Customization.Day
         }
 
         //内容列表项
-        private StringBuilder GetContentHtml(IList<AB.Entity.VW_TelneVia_Park_Day_Query> dataList)
+        private StringBuilder GetContentHtml(IList<PELVOTO.Entity.VW_TelneVia_Park_Day_Query> dataList)
         {
             StringBuilder tempBuilder = new StringBuilder();
             // The running row number starts at 1 and fills the first column.

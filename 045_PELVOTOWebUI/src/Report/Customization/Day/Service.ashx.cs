@@ -1,4 +1,3 @@
-using TordeNia.Web.Action;
 using TordeNia.Web.Handlers;
 using System;
 using System.Collections;

@@ -38,7 +38,7 @@ namespace PELVOTO.WebUI.Report.Customization.Day
             Hashtable ht = new Hashtable();
             // Rows are sorted by workstation number so the printed list groups each workstation's
             // days together.
-            var dataList = VW_Park_InOutDataList.Instance().GetListForVW_Park_Day_QueryWorkStationNo_TelneVia(BeginDate, EndDate).OrderBy(d => d.WorkstationNo).ToList();
+            var dataList = PELVOTO.BLL.VW_Park_InOutDataList.Instance().GetListForVW_Park_Day_QueryWorkStationNo_TelneVia(BeginDate, EndDate).OrderBy(d => d.WorkstationNo).ToList();
             this.ContentItems = GetContentHtml(dataList).ToString();
         }
 

@@ -269,10 +269,10 @@ namespace PELVOTO.WebUI.Report.Customization.Ledger
 
             // Reads the first row of the first table only; an empty result throws rather than
             // falling back to a default unit.
-            DataSet ds = Sys_InfoSet.Instance().GetCurrencyUnit();  //根据条件调用方法判断单位是元，角，和分
+            DataSet ds = PELVOTO.BLL.Sys_InfoSet.Instance().GetCurrencyUnit();  //根据条件调用方法判断单位是元，角，和分
             // The unit text is placed in each label's brackets, e.g. a unit of "元" gives "现金(元)".
             string itme = ds.Tables[0].Rows[0]["ItemValue"].ToString();
-            DataSet dt = Sys_InfoSet.Instance().GetSystemLanguage();   //根据条件调用方法判断单位用何种语言
+            DataSet dt = PELVOTO.BLL.Sys_InfoSet.Instance().GetSystemLanguage();   //根据条件调用方法判断单位用何种语言
             string language = dt.Tables[0].Rows[0]["ItemValue"].ToString();
             // "1" selects English labels and "0" Chinese; any other value leaves every label null,
             // so column headers render blank.

@@ -1,12 +1,10 @@
 using PELVOTO.BLL;
 using PELVOTO.WebUI.Base;
-using PELVOTO.WebUI.Business.AreaData;
 using System.Collections.Generic;
 using System.Web;
 using TordeNia.Web.Result;
 using TordeNia.CardSystem.Role.WebUI;
 using TordeNia.CardSystem.Role.BLL;
-using TordeNia.CardSystem.Server.Model;
 
 namespace PELVOTO.WebUI.Report.Customization.Ledger
 {

@@ -1,6 +1,5 @@
 using TordeNia.CardSystem.Function.Utils;
 using TordeNia.CardSystem.Role.WebUI;
-using TordeNia.CardSystem.Server.Model;
 using System;
 using System.Web;
 using System.Web.UI;

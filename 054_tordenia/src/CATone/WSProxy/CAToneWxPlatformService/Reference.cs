@@ -1,4 +1,5 @@
 namespace tordenia.CATone.WSProxy.CAToneWxPlatformService {
+    using tordenia.CATone.WSModel;
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public class WxPlatformServiceClient : System.ServiceModel.ClientBase<WxPlatformService>, WxPlatformService {

@@ -1,7 +1,7 @@
-using tordenia.os.EllaZa;
-using tordenia.os.EllaZa.Log;
+using tordenia.os.CATone;
+using tordenia.os.CATone.Log;
 using tordenia.os.Util;
-using tordenia.Util;
+using FileUtil = tordenia.Util.FileUtil;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -14,7 +14,7 @@ using System.Windows.Controls;
 using System.Xml;
 using System.Xml.Linq;
 
-namespace tordenia.EllaZa.UpGrade.Models
+namespace tordenia.CATone.UpGrade.Models
 {
     /// <summary>
     /// 升级程序

@@ -1,4 +1,4 @@
-namespace tordenia.EllaZa.WSModel
+namespace tordenia.CATone.WSModel
 {
     using System.CodeDom.Compiler;
     using System.Diagnostics;
@@ -10,7 +10,7 @@ namespace tordenia.EllaZa.WSModel
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Runtime.Serialization.DataContractAttribute(Name="VisitorOrderModel", Namespace="http://schemas.datacontract.org/2004/07/tordenia.os.EllaZa.VisitorOrder")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="VisitorOrderModel", Namespace="http://schemas.datacontract.org/2004/07/tordenia.os.CATone.VisitorOrder")]
     [XmlRoot("VisitorOrder")]     
     public class VisitorOrderModel : ResultData {
 

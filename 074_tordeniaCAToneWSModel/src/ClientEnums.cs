@@ -1,0 +1,287 @@
+// Client copies (data contracts as svcutil writes them) of the server enums the CATone clients use; names, values and
+// data-contract namespaces follow the server types in 013 tordenia.os.Common, 005 and 076.
+namespace tordenia.CATone.WSModel
+{
+    using System.Runtime.Serialization;
+
+    [DataContract(Name = "PayType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum PayType
+    {
+        [EnumMember] MobileApp = -1,
+        [EnumMember] Undefined = 0,
+        [EnumMember] OfflinePay = 1,
+        [EnumMember] CashPay = 2,
+        [EnumMember] StoredCardPay = 3,
+        [EnumMember] BankCardPay = 4,
+        [EnumMember] AliPay = 5,
+        [EnumMember] YctPay = 6,
+        [EnumMember] WXPay = 7,
+        [EnumMember] BookingPay = 8,
+        [EnumMember] HstPay = 9,
+        [EnumMember] InterfacePay = 10,
+        [EnumMember] AliPayNoPsw = 11,
+        [EnumMember] AfterPay = 12,
+        [EnumMember] PosWXPay = 13,
+        [EnumMember] PosAliPay = 14,
+        [EnumMember] CcbPayNoPsw = 15,
+        [EnumMember] CcbDragonPay = 16,
+        [EnumMember] CcbWxPay = 17,
+        [EnumMember] CcbAliPay = 18,
+        [EnumMember] CcbUmsPay = 19,
+        [EnumMember] UmsPayNoPsw = 20,
+        [EnumMember] ETCPay = 21,
+        [EnumMember] AbcPayNoPsw = 30,
+        [EnumMember] AbcC2BPay = 31,
+        [EnumMember] WXPayNoPsw = 35,
+        [EnumMember] PosC2BPay = 36,
+        [EnumMember] PRPay = 37,
+        [EnumMember] HzBankC2BPay = 38,
+        [EnumMember] BcmPay = 39,
+        [EnumMember] BocPay = 44,
+        [EnumMember] CmbPay = 45,
+        [EnumMember] SwiftpassC2BPay = 46,
+        [EnumMember] BankTransferAccounts = 47,
+        [EnumMember] SandPay = 48,
+        [EnumMember] UmsPayOnline = 49,
+        [EnumMember] UmsMopC2BPay = 50,
+        [EnumMember] AllinpayPay = 51,
+        [EnumMember] CmbMchordersPay = 52,
+        [EnumMember] IcbcPay = 53,
+        [EnumMember] TttfPay = 54,
+        [EnumMember] YYCloudPay = 55,
+        [EnumMember] WxMini = 56,
+        [EnumMember] Balance = 57,
+        [EnumMember] BalanceV3 = 58,
+        [EnumMember] CloudPay = 59,
+        [EnumMember] all = -2,
+    }
+    [DataContract(Name = "UserType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum UserType
+    {
+        [EnumMember] All = 0,
+        [EnumMember] NormalUser = 1,
+        [EnumMember] Tenant = 2,
+        [EnumMember] Owner,
+        [EnumMember] HouseHolder = 4,
+        [EnumMember] BusinessMan = 5,
+        [EnumMember] SecurityCommissioner = 6,
+        [EnumMember] DeptCommissioner = 7,
+        [EnumMember] PropertyManager = 10,
+        [EnumMember] PropertyOperator = 11,
+        [EnumMember] IntercomAdmin = 12,
+        [EnumMember] Anonymous = 98,
+        [EnumMember] SysUser = 99,
+    }
+    [DataContract(Name = "OrderStatus", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum OrderStatus
+    {
+        [EnumMember] All = -1,
+        [EnumMember] WaitingPay = 0,
+        [EnumMember] SuccessPay = 1,
+        [EnumMember] CancelPay = 2,
+        [EnumMember] RefundIng = 3,
+        [EnumMember] RefundSuccess = 4,
+        [EnumMember] RefundFail = 5,
+    }
+    [DataContract(Name = "ChargeType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum ChargeType
+    {
+        [EnumMember] ParkCharge = 0,
+        [EnumMember] MonthlyCharge,
+        [EnumMember] SCardCharge,
+        [EnumMember] PropertyCharge,
+        [EnumMember] ParkBookCharge,
+    }
+    [DataContract(Name = "ShakeDeviceType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum ShakeDeviceType
+    {
+        [EnumMember] Door = 1,
+    }
+    [DataContract(Name = "CardAuthType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum CardAuthType
+    {
+        [EnumMember] None = 0,
+        [EnumMember] Mobile = 1,
+        [EnumMember] Password,
+        [EnumMember] Composite,
+        CardBindMobileAuth = Mobile,
+        [EnumMember] CardBindIdCode = 4,
+        [EnumMember] CardBindName = 5,
+        NoAuth = None,
+        IDNO = CardBindIdCode,
+        [EnumMember] Fingerprint = 6,
+        IdentityCard = CardBindIdCode,
+        [EnumMember] IDImage = 7,
+        [EnumMember] TwoDimCodeAuth = 8,
+    }
+    [DataContract(Name = "CatCardFuncType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum CatCardFuncType
+    {
+        [EnumMember] All = 0,
+        [EnumMember] Monthly = 1,
+        [EnumMember] Recharge = 2,
+        [EnumMember] Acss = 3,
+        [EnumMember] Gate = 4,
+    }
+    [DataContract(Name = "ParkCardType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum ParkCardType
+    {
+        [EnumMember] Undefined = 0,
+        [EnumMember] Operator = 1,
+        [EnumMember] TimeRent = 6,
+        [EnumMember] Recharge = 20,
+        [EnumMember] Monthly = 26,
+        [EnumMember] TimeLtd = 27,
+        [EnumMember] Visitor = 28,
+        [EnumMember] VisitorMember = 30,
+        [EnumMember] Vip = 29,
+        [EnumMember] Normal = 40,
+        [EnumMember] GoldenCard = 41,
+        [EnumMember] PlatinumCard = 42,
+    }
+    [DataContract(Name = "LockCarStatus", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum LockCarStatus
+    {
+        [EnumMember] New = 0,
+        [EnumMember] Lock = 1,
+        [EnumMember] Unlock = 2,
+        [EnumMember] Cancel = 3,
+    }
+    [DataContract(Name = "CatMsgType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum CatMsgType
+    {
+        [EnumMember] All = 0,
+        [EnumMember] Welcome = 2,
+        [EnumMember] ParkBookSuccess = 3,
+        [EnumMember] ParkPaySuccess = 4,
+        [EnumMember] MonthlyCardPaySuccess = 5,
+        [EnumMember] CardRechargeSuccess = 6,
+        [EnumMember] PropertyChargePaySuccess = 7,
+        [EnumMember] CommentNotice = 8,
+        [EnumMember] MonthlyCardPayNotice = 9,
+        [EnumMember] PropertyChargePayNotice = 10,
+        [EnumMember] LockCarNotice = 11,
+        [EnumMember] UnlockCarNotice = 12,
+        [EnumMember] Notice = 13,
+        [EnumMember] DiscountNotice = 14,
+        [EnumMember] RequestMsg = 15,
+        [EnumMember] ConfirmRequestMsg = 16,
+        [EnumMember] AcceptRequestMsg = 17,
+        [EnumMember] ParkBookPaySuccess = 18,
+        [EnumMember] ApplyVisitorOrder = 19,
+        [EnumMember] ApproveVisitorOrderAgree = 20,
+        [EnumMember] ApproveVisitorOrderReject = 21,
+        [EnumMember] ApplyGuestOrder = 22,
+        [EnumMember] ApproveGuestOrderAgree = 23,
+        [EnumMember] ApproveGuestOrderReject = 24,
+        [EnumMember] ApproveTollInfo = 25,
+        [EnumMember] CommentMsg = 26,
+        [EnumMember] ParkInMsg = 27,
+        [EnumMember] InParkLocation = 28,
+        [EnumMember] OpenEInvoice = 29,
+        [EnumMember] ParkBookFail = 30,
+        [EnumMember] ParkBookApprove = 31,
+        [EnumMember] ParkDodgingTollPay = 32,
+    }
+    [DataContract(Name = "CatMsgStatus", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum CatMsgStatus
+    {
+        [EnumMember] New = 0,
+        [EnumMember] Prompted = 1,
+        [EnumMember] Done = 2,
+    }
+    [DataContract(Name = "ParkVoucherType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum ParkVoucherType
+    {
+        [EnumMember] CardNo = 0,
+        [EnumMember] LicensePlate = 1,
+        [EnumMember] Barcode = 3,
+        [EnumMember] CardNumNo = 4,
+    }
+    [DataContract(Name = "TotalInfoType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum TotalInfoType
+    {
+        [EnumMember] NewAppUser = 1,
+        [EnumMember] NewParkPay = 2,
+        [EnumMember] Login = 3,
+        [EnumMember] NewMonthlyPay = 4,
+        [EnumMember] CatParkInOut = 5,
+    }
+    [DataContract(Name = "PayAtType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Park.Area")]
+    public enum PayAtType
+    {
+        [EnumMember] CATone=1,
+        [EnumMember] Park=2,
+        [EnumMember] Other=3,
+    }
+    [DataContract(Name = "BookingOrderStatus", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.CATone.Booking")]
+    public enum BookingOrderStatus
+    {
+        [EnumMember] All = -1,
+        [EnumMember] WaitCharge = 0,
+        [EnumMember] Valid = 1,
+        [EnumMember] Cancel = 2,
+        [EnumMember] Finish = 3,
+        [EnumMember] Timeout = 4,
+        [EnumMember] Refuse = 5,
+        [EnumMember] Approve = 7,
+    }
+    [DataContract(Name = "BookingOrderType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.CATone.Booking")]
+    public enum BookingOrderType
+    {
+        [EnumMember] ParkBooking = 1,
+    }
+    [DataContract(Name = "BookingCredentialType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.CATone.Booking")]
+    public enum BookingCredentialType
+    {
+        [EnumMember] ParkBooking = 1,
+    }
+    [DataContract(Name = "CatMsgSourceStatus", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum CatMsgSourceStatus
+    {
+        [EnumMember] None = -1,
+        [EnumMember] Undefined = 0,
+        [EnumMember] Use = 1,
+        [EnumMember] Suspend = 2,
+        [EnumMember] Delete = 3,
+        [EnumMember] Lock = 4,
+        [EnumMember] WaitingForConfirmingEmail = 20,
+        [EnumMember] WaitingForFinishingRegister = 21,
+        [EnumMember] ConfirmingByArea = 30,
+        [EnumMember] ConfirmingByUser = 31,
+        [EnumMember] RejectedByArea = 32,
+        [EnumMember] RejectedByUser = 33,
+    }
+    [DataContract(Name = "BookingStartTimeType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Park.Booking")]
+    public enum BookingStartTimeType
+    {
+        [EnumMember] Undefined = 0,
+        [EnumMember] OnBookingSuccess = 1,
+        [EnumMember] DefineBookingStartTime = 2,
+    }
+    [DataContract(Name = "BookingType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Park.Booking")]
+    public enum BookingType
+    {
+        [EnumMember] Undefined = 0,
+        [EnumMember] FreeAndNoSeat = 1,
+        [EnumMember] FreeAndSeat = 2,
+        [EnumMember] ChargeAndSeat = 3,
+    }
+    // SMS kinds, numbered as 089 Constants.GetSmsTypeName lists them; the server contract (CAToneUserWebService.SendMobileAuthNo) takes it from tordenia.os.Common
+    [DataContract(Name = "SmsType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
+    public enum SmsType
+    {
+        [EnumMember] 用户注册或更改手机号 = 0,
+        [EnumMember] 摇一摇注册 = 1,
+        [EnumMember] 摇一摇取回 = 2,
+        [EnumMember] 重置密码 = 3,
+        [EnumMember] 通知车辆入场 = 4,
+        [EnumMember] 访客登记成功 = 5,
+        [EnumMember] 退款短信通知 = 6,
+        [EnumMember] 锁定短信IP的短信通知 = 7,
+        [EnumMember] 暂停短信服务的短信通知 = 8,
+        [EnumMember] 基础数据服务正在重启 = 9,
+        [EnumMember] 基础数据服务重启成功 = 10,
+        [EnumMember] 卡绑定 = 11,
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Runtime.CompilerServices;
+using ALROREN.Monitor.Services;
+using TordeNia.CardSystem.Function;
+using Tests.Shared;
+using Xunit;
+
+namespace Monitors.Tests
+{
+    /// <summary>
+    /// The monitor server's visitor QR-code check (AcssDataService.ValidateQRCardId, as its face-terminal QR path calls it)
+    /// on the SQL Server stand-in with the monitor server's schemas.
+    /// </summary>
+    public sealed class QRCodeValidationTests : IDisposable
+    {
+        readonly SqlServerStandIn sql;
+        readonly AcssDataService service;
+        static readonly string OrderNo = DateTime.Now.Year + "00000123";   // what code 000000001F00007B names
+
+        public QRCodeValidationTests()
+        {
+            // the factories read their appSettings key once, before anything touches System.Web (see ALROREN.Tests)
+            RuntimeHelpers.RunClassConstructor(typeof(MELTERIA.Factory.DataAccess).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(ALROREN.AM.Factory.DataAccess).TypeHandle);
+            sql = new SqlServerStandIn("AlrorenMonitor",
+                "060_TordeNiaCardSystemFunction/db/Pageation.sql", "015_MELTERIADAL/db/MELTERIA.sql", "004_ALRORENAMDAL/db/ALROREN_AM.sql",
+                "112_ALRORENMonitor/db", "107_ALRORENAMMonitor/db");
+            DbHelperMSSQL.connectionString = sql.ConnectionString;
+            // the card view's access expiry, which the check reads (015's schema lacks the column)
+            sql.Scalar("ALTER TABLE VW_CardInfoAll ADD AcssExpiryDate datetime");
+            sql.Scalar("INSERT INTO VW_CardInfoAll (CardNo,CardID,CardStatus,CardMaterial,UserID,CompanyID,AcssExpiryDate) VALUES (@p0,@p1,3,1,@p2,@p3,@p4)",
+                "H001", "0000000012345678", 42, 7, DateTime.Now.AddYears(1));
+            service = new AcssDataService();
+        }
+
+        void AddOrder(DateTime from, DateTime to)
+        {
+            sql.Scalar("INSERT INTO Pub_ExamineOrder (AudioNo,CallBackState,UsefulDate,InvaliDate,ApplyPersonID,ExamineCompanyID,UseCount) VALUES (@p0,0,@p1,@p2,@p3,@p4,0)",
+                OrderNo, from, to, 42, 7);
+        }
+
+        int Validate(ref string cardId, out MELTERIA.Entity.Pub_ExamineOrder order)
+        {
+            int allowed; bool isIn;
+            return service.ValidateQRCardId(ref cardId, "C01", 1, out order, out allowed, out isIn, 3);
+        }
+
+        [Fact]
+        public void VisitorCodeWithinItsOrdersHoursIsAccepted()
+        {
+            AddOrder(DateTime.Now.AddHours(-1), DateTime.Now.AddHours(2));
+            string cardId = "000000001F00007B";
+            MELTERIA.Entity.Pub_ExamineOrder order;
+
+            Assert.Equal(1, Validate(ref cardId, out order));
+            Assert.Equal(OrderNo, cardId);
+            Assert.Equal(OrderNo, order.AudioNo);
+        }
+
+        [Fact]
+        public void VisitorCodeOutsideItsOrdersHoursOrWithoutOrderIsRefused()
+        {
+            AddOrder(DateTime.Now.AddHours(-3), DateTime.Now.AddHours(-1));
+            string cardId = "000000001F00007B";
+            MELTERIA.Entity.Pub_ExamineOrder order;
+            Assert.Equal(103, Validate(ref cardId, out order));
+
+            string unknown = "000000001F0001C8";
+            Assert.Equal(103, Validate(ref unknown, out order));
+        }
+
+        public void Dispose() => sql.Dispose();
+    }
+}

@@ -1,0 +1,271 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using Tests.Shared;
+using Xunit;
+
+namespace PELVOTO.Tests
+{
+    /// <summary>
+    /// The PELVOTO site (045's src/: markup, Web.config, Global.asax, bin/) served over HTTP on a free loopback port
+    /// (stubs/WebHost, the xsp4 stand-in), against a SQL Server stand-in with the
+    /// roles schema (079/db), the PELVOTO schema (050/db) and the site's own (045/db).
+    /// </summary>
+    public sealed class PelvotoSiteFixture : IDisposable
+    {
+        public SqlServerStandIn Db { get; }
+        public WebSite Site { get; }
+        readonly string root;
+
+        public PelvotoSiteFixture()
+        {
+            Db = new SqlServerStandIn("PELVOTO", "060_TordeNiaCardSystemFunction/db/Pageation.sql",
+                "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "045_PELVOTOWebUI/db");
+            // the Admin role (1) the operators are put in: the services' access check lets it reach every resource
+            Db.Scalar("insert into Pub_Role_Info(FullName, IsEnable, CreateTime) values('Admin', 1, @p0)", DateTime.Now);
+
+            string site = Path.Combine(SqlServerStandIn.Root, "045_PELVOTOWebUI", "src");
+            root = Path.Combine(Path.GetTempPath(), "site-pelvoto-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "bin"));
+            foreach (var entry in Directory.GetFileSystemEntries(site))
+            {
+                string name = Path.GetFileName(entry);
+                if (name != "bin" && name != "obj" && name != "Web.config")
+                    Symlink(entry, Path.Combine(root, name));
+            }
+            foreach (var dll in Directory.GetFiles(Path.Combine(site, "bin")))
+                Symlink(dll, Path.Combine(root, "bin", Path.GetFileName(dll)));
+            File.WriteAllText(Path.Combine(root, "Web.config"), File.ReadAllText(Path.Combine(site, "Web.config"))
+                .Replace("Data Source=127.0.0.1,14330;Initial Catalog=PELVOTO;User ID=sa;Password=x", Db.ConnectionString));
+            try { Site = new WebSite(root); }
+            catch { Db.Dispose(); throw; }
+        }
+
+        static void Symlink(string target, string link)
+        {
+            using (var ln = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ln", "-s \"" + target + "\" \"" + link + "\"") { UseShellExecute = false }))
+                ln.WaitForExit();
+        }
+
+        /// <summary>Adds an operator in the Admin role; the password is stored as the site stores it.</summary>
+        public string AddOperator(string password)
+        {
+            string name = "op" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Db.Scalar("insert into Pub_Operator(UserNo, OperNo, OperName, Psw, Remark, CardID, LastLoginIP, LoginRoleID) values('', @p0, @p0, @p1, '', '', '', 1)",
+                name, TordeNia.CardSystem.Role.WebUI.DESEncrypt.Encrypt(password));
+            return name;
+        }
+
+        public void Dispose()
+        {
+            Site.Dispose();
+            Db.Dispose();
+            try { Directory.Delete(root, true); } catch (IOException) { }
+        }
+    }
+
+    [CollectionDefinition("PelvotoSite")]
+    public class PelvotoSiteCollection : ICollectionFixture<PelvotoSiteFixture> { }
+
+    [Collection("PelvotoSite")]
+    public class SiteTests
+    {
+        readonly PelvotoSiteFixture site;
+        public SiteTests(PelvotoSiteFixture fixture) { site = fixture; }
+
+        string Get(string path, CookieContainer cookies, out HttpStatusCode status)
+        {
+            var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + path.TrimStart('/'));
+            req.CookieContainer = cookies;
+            req.AllowAutoRedirect = false;
+            HttpWebResponse resp;
+            try { resp = (HttpWebResponse)req.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { resp = (HttpWebResponse)e.Response; }
+            status = resp.StatusCode;
+            using (resp) using (var r = new StreamReader(resp.GetResponseStream(), Encoding.UTF8)) return r.ReadToEnd();
+        }
+
+        string Get(string path, CookieContainer cookies)
+        {
+            HttpStatusCode status;
+            string body = Get(path, cookies, out status);
+            Assert.True(status == HttpStatusCode.OK, path + ": " + (int)status + " " + body);
+            return body;
+        }
+
+        /// <summary>The handlers know the operator by the logon cookie's name.</summary>
+        CookieContainer LoggedOn()
+        {
+            var cookies = new CookieContainer();
+            cookies.Add(new Cookie("tordeniainfo", site.AddOperator("s3cret"), "/", "127.0.0.1"));
+            return cookies;
+        }
+
+        [Fact]
+        public void Logon_AnswersTheCallbackWithTheOutcome()
+        {
+            string name = site.AddOperator("s3cret");
+            string psw = Uri.EscapeDataString(TordeNia.CardSystem.Role.WebUI.DESEncrypt.Encrypt("s3cret"));
+
+            Assert.Equal("cb({\"Key\":true,\"Value\":null})", Get("/LogonService.ashx?action=Logon&uid=" + name + "&psw=" + psw + "&callback=cb", new CookieContainer()));
+            string refused = Get("/LogonService.ashx?action=Logon&uid=" + name + "&psw=wrong&callback=cb", new CookieContainer());
+            Assert.StartsWith("cb({\"Key\":false,\"Value\":\"", refused);
+        }
+            [Fact]
+        public void BlackList_ListsTheBarredPlatesWithTheirTypeNames()
+        {
+            site.Db.Scalar("insert into Park_BlackRemark(BlackRemark) values('逃费')");
+            site.Db.Scalar("insert into Park_InOutBlackList(PlateNo, BlackType, Remark, IsDelete, CDateTime) values('粤B-BLK01', 1, 'owes', 0, @p0)", DateTime.Now);
+
+            string json = Get("/Business/ParkInOutBlackList/Service.ashx?action=Gets&pageIndex=0&pageSize=25", LoggedOn());
+
+            Assert.Contains("\"PlateNo\":\"粤B-BLK01\"", json);
+            Assert.Contains("\"BlackTypeName\":\"逃费\"", json);
+            Assert.Contains("\"total\":1", json);
+        }
+
+        [Fact]
+        public void RedList_ListsThePlatesLetThrough()
+        {
+            site.Db.Scalar("insert into Park_InOutRedList(PlateNo, Remark, CDateTime) values('粤B-RED01', 'staff', @p0)", DateTime.Now);
+
+            Assert.Contains("\"PlateNo\":\"粤B-RED01\"", Get("/Business/ParkInOutRedList/Service.ashx?action=Gets", LoggedOn()));
+        }
+
+        [Fact]
+        public void Handlers_RefuseACallerWhoIsNotLoggedOn()
+        {
+            HttpStatusCode status;
+            Get("/Business/ParkInOutRedList/Service.ashx?action=Gets", new CookieContainer(), out status);
+            Assert.Equal(507, (int)status);
+        }
+
+        [Fact]
+        public void Merchants_ShowTheirDiscountBalanceInTheTariffCurrency()
+        {
+            // balances are kept in fen; the tariff currency is jiao (2), so 1250 shows as 125.00
+            site.Db.Scalar("delete from Sys_InfoSet where SysType='Parking' and ItemName='TariffCur'");
+            site.Db.Scalar("insert into Sys_InfoSet(SysType, ItemName, ItemValue) values('Parking', 'TariffCur', '2')");
+            site.Db.Scalar("insert into Park_BusinessSet(BusinessName, DiscountAmountBalance, DiscountTimeBalance, Status, ResetMoneyValue) values('Mall-A', 1250, 30, 1, 0)");
+
+            string json = Get("/Business/ParkToll/ParkBusinessSet/Service1.ashx?action=Gets", LoggedOn());
+
+            Assert.Contains("\"BusinessName\":\"Mall-A\"", json);
+            Assert.Contains("\"DiscountAmountBalance\":125", json);
+            Assert.Contains("\"Status\":\"锁定\"", json);
+        }
+
+        [Fact]
+        public void DiscountSets_ListWithTheirMerchantAndUnit()
+        {
+            site.Db.Scalar("insert into Park_BusinessSet(BusinessName, Status) values('Mall-B', 0)");
+            site.Db.Scalar("insert into Park_DiscountSet(BusinessID, DiscountID, DiscountName, PresentType, MaxValue, DiscountRate) " +
+                           "select BusinessID, 5, 'two hours', 2, 120, 0 from Park_BusinessSet where BusinessName='Mall-B'");
+
+            string json = Get("/Business/ParkToll/ParkDiscountSet/Service1.ashx?action=Gets", LoggedOn());
+
+            Assert.Contains("\"DiscountName\":\"two hours\"", json);
+            Assert.Contains("\"BusinessName\":\"Mall-B\"", json);
+            Assert.Contains("\"TariffCurrUnit\":\"分钟\"", json);
+        }
+
+        [Fact]
+        public void Coupons_OfferTheMerchantsToIssueFor()
+        {
+            site.Db.Scalar("insert into Park_BusinessSet(BusinessName, Status) values('Mall-C', 0)");
+
+            string json = Get("/Business/ParkCoupon/Service.ashx?action=GetsBusinessName", LoggedOn());
+
+            Assert.Contains("\"Key\":\"Mall-C\",\"Value\":\"Mall-C\"", json);
+        }
+
+        [Fact]
+        public void DailyReport_AnswersTheDongleRefusal()
+        {
+            var cookies = LoggedOn();
+            string page = Get("/Report/Day/Service.aspx?method=GetData", cookies);
+            Assert.Equal("<script language='javascript'>alert('加密狗出错!');top.location.href='/WebManage/Logon.aspx'</script>", page);
+        }
+
+        [Fact]
+        public void FeeService_LogsInTheCashierAndRefusesAWrongPassword()
+        {
+            site.Db.Scalar("insert into Pub_Operator(OperID, UserNo, OperNo, OperName, Psw) values(77, '', 'c77', 'cashier77', 'pw77')");
+
+            string ok = Post("/Services/Charge.asmx/Login", "id=77&password=pw77");
+            Assert.Contains("<Status>200</Status>", ok);
+            Assert.Matches("<Identifier>[^<]+</Identifier>", ok);
+
+            string refused = Post("/Services/Charge.asmx/Login", "id=77&password=guess");
+            Assert.Contains("<Status>500</Status>", refused);
+        }
+
+        [Fact]
+        public void CardOrderAudit_ShowsTheOperatorsOrdersWithTheirCheckProgress()
+        {
+            var cookies = LoggedOn();
+            string name = cookies.GetCookies(new Uri(site.Site.BaseUrl))["tordeniainfo"].Value;
+            object operId = site.Db.Scalar("select OperID from Pub_Operator where OperName=@p0", name);
+            site.Db.Scalar("insert into Pub_AudioOrder(AudioNo, CardId, PlateNo, COperID) values('AO-1', 'C-1', '粤B-AUD01', @p0)", operId);
+            site.Db.Scalar("insert into Pub_AudioCheck(AudioNo, HasChecked) values('AO-1', 1)");
+            site.Db.Scalar("insert into Pub_AudioCheck(AudioNo, HasChecked) values('AO-1', 0)");
+
+            string json = Get("/Business/ParkAudit/PubAudioOrder/Service1.ashx?action=Gets&dummy=", cookies);
+
+            Assert.Contains("\"AudioNo\":\"AO-1\"", json);
+            Assert.Contains("\"Progress\":0.5", json);
+        }
+
+        [Fact]
+        public void MonthCharge_PreviewsTheNewExpiryToTheMonthsEnd()
+        {
+            // the card services know the operator by the session; the site's report entry page logs on into it
+            var cookies = new CookieContainer();
+            Assert.Equal("", Get("/CSReport.aspx?username=" + site.AddOperator("s3cret") + "&psw=s3cret", cookies).Trim().Replace("<html><body><div id=\"msg\"></div></body></html>", ""));
+            // a card that runs to the end of a month is extended to the end of the month after
+            string json = Get("/Business/ParkStoredCharge/Service.ashx?action=ComputeDate&date=2026-01-31&months=1&days=0", cookies);
+            Assert.Contains("\"EndDate\":\"2026-02-28\"", json);
+            Assert.Contains("\"MonthCharge\":\"1\"", json);
+        }
+
+        [Fact]
+        public void Areas_CountTheFreePlacesFromTheCarsInside()
+        {
+            // 10 places, 2 kept back; inside: a temporary card (type 10) and a month card (type 30), month cars not
+            // reserved, so both take a place: 10 - 2 - 1 - 1 = 6
+            site.Db.Scalar("delete from Sys_InfoSet where SysType='Parking' and ItemName='MonthReserve'");
+            site.Db.Scalar("insert into Sys_InfoSet(SysType, ItemName, ItemValue) values('Parking', 'MonthReserve', '0')");
+            site.Db.Scalar("insert into Park_AreaParams(AreaID, AreaNo, Total, Reserve) values(5, 'A5', 10, 2)");
+            site.Db.Scalar("insert into Park_CardInfo(CardNo, ParkCardTypeID, Reserved) values('T-05', 10, 0)");
+            site.Db.Scalar("insert into Park_CardInfo(CardNo, ParkCardTypeID, Reserved) values('M-05', 30, 0)");
+            site.Db.Scalar("insert into Park_InPark(CardNo, AreaID, InDateTime) values('T-05', 5, @p0)", DateTime.Now);
+            site.Db.Scalar("insert into Park_InPark(CardNo, AreaID, InDateTime) values('M-05', 5, @p0)", DateTime.Now);
+
+            string json = Get("/Business/ParkArea/Service1.ashx?action=GetAreaTotal1", LoggedOn());
+
+            Assert.Contains("\"AreaNo\":\"A5\"", json);
+            Assert.Contains("\"EmptyCount\":6", json);
+            Assert.Contains("\"HourCount\":1", json);
+            Assert.Contains("\"MonthCount\":1", json);
+        }
+
+        string Post(string path, string form)
+        {
+            var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + path.TrimStart('/'));
+            req.Method = "POST";
+            req.ContentType = "application/x-www-form-urlencoded";
+            byte[] data = Encoding.UTF8.GetBytes(form);
+            using (var st = req.GetRequestStream()) st.Write(data, 0, data.Length);
+            HttpWebResponse resp;
+            try { resp = (HttpWebResponse)req.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { resp = (HttpWebResponse)e.Response; }
+            using (resp) using (var r = new StreamReader(resp.GetResponseStream(), Encoding.UTF8))
+            {
+                string body = r.ReadToEnd();
+                Assert.True(resp.StatusCode == HttpStatusCode.OK, path + ": " + (int)resp.StatusCode + " " + body);
+                return body;
+            }
+        }
+    }
+}
