@@ -482,6 +482,7 @@ CREATE TABLE [dbo].[Park_Controller](
 	[ControllerNo] [varchar](20) NOT NULL PRIMARY KEY,
 	[DeviceID] [varchar](50) NULL,
 	[ControllerName] [nvarchar](50) NULL,
+	[Address] [int] NULL,
 	[AreaID] [int] NULL
 )
 GO
@@ -699,4 +700,19 @@ BEGIN
 	END
 	DELETE FROM Park_InChargeTemp WHERE CardId = @CardId
 END
+GO
+-- abnormal lane events: manual and free gate openings (AbnormalDataDaoSqlServer; the day brief counts them)
+CREATE TABLE [dbo].[Park_AbnormalData](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[WorkStationNo] [varchar](20) NULL,
+	[ControlAddr] [int] NULL,
+	[OccurDateTime] [datetime] NULL,
+	[AbnormalType] [int] NULL,
+	[OperID] [int] NULL,
+	[Photo] [varchar](260) NULL,
+	[Photo2] [varchar](260) NULL,
+	[Remark] [nvarchar](200) NULL,
+	[ControllerNo] [varchar](20) NULL,
+	[OperName] [nvarchar](50) NULL
+)
 GO

@@ -160,7 +160,8 @@ CREATE TABLE [dbo].[VW_CardInfoAll](
 	[CompanyID] [int] NULL,
 	[CompanyName] [nvarchar](100) NULL,
 	[StartDateTime] [datetime] NULL,
-	[ExpiryDate] [datetime] NULL
+	[ExpiryDate] [datetime] NULL,
+	[AcssExpiryDate] [datetime] NULL
 )
 GO
 CREATE TABLE [dbo].[Acss_TimeSectD](
@@ -368,6 +369,30 @@ CREATE PROCEDURE [dbo].[Pub_CardInfo_GetModel]
 	@AutoID bigint
 AS
 	SELECT * FROM [Pub_CardInfo] WHERE AutoID = @AutoID
+GO
+-- Card loss and its undoing, repair (a lost card gets a new card) and replacement (a working card is swapped):
+-- CardStatus 3 is a card in use (the card queries read it so), 4 a lost one. Each answers the rows it changed.
+CREATE PROCEDURE [dbo].[Pub_CardInfo_Lose]
+	@AutoID bigint, @OperID smallint
+AS
+	UPDATE [Pub_CardInfo] SET CardStatus = 4, ChangeDateTime = GETDATE() WHERE AutoID = @AutoID AND CardStatus = 3
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_UnLose]
+	@AutoID bigint, @OperID smallint
+AS
+	UPDATE [Pub_CardInfo] SET CardStatus = 3, ChangeDateTime = GETDATE() WHERE AutoID = @AutoID AND CardStatus = 4
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_Repair]
+	@AutoID bigint, @NewCardID varchar(20), @NewNumNo varchar(20), @OperID smallint
+AS
+	UPDATE [Pub_CardInfo] SET CardID = @NewCardID, NumNo = @NewNumNo, CardStatus = 3, ChangeDateTime = GETDATE()
+	WHERE AutoID = @AutoID AND CardStatus = 4
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_Replacing]
+	@AutoID bigint, @NewCardID varchar(20), @NewNumNo varchar(20), @OperID smallint
+AS
+	UPDATE [Pub_CardInfo] SET CardID = @NewCardID, NumNo = @NewNumNo, ChangeDateTime = GETDATE()
+	WHERE AutoID = @AutoID AND CardStatus = 3
 GO
 CREATE TABLE [dbo].[Elev_GrantD](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,

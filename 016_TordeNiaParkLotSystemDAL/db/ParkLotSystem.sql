@@ -375,3 +375,100 @@ BEGIN
 	WHERE ParkLotNo=@ParkLotNo
 END
 GO
+-- Map records (PLS_MapInfo DAL): add answers the new AutoID; update and delete change the record by AutoID.
+CREATE PROCEDURE [dbo].[PLS_MapInfo_ADD]
+	@AutoID int OUTPUT, @MapNo varchar(20), @MapPath varchar(2560), @MapName varchar(50), @ImgData image, @PID bigint,
+	@ReferenceX smallint, @ReferenceY smallint, @ScreenX smallint, @ScreenY smallint, @ColumnNumber int
+AS
+BEGIN
+	INSERT INTO PLS_MapInfo(MapNo,MapPath,MapName,ImgData,PID,ReferenceX,ReferenceY,ScreenX,ScreenY,ColumnNumber)
+	VALUES (@MapNo,@MapPath,@MapName,@ImgData,@PID,@ReferenceX,@ReferenceY,@ScreenX,@ScreenY,@ColumnNumber)
+	SET @AutoID = @@IDENTITY
+END
+GO
+CREATE PROCEDURE [dbo].[PLS_MapInfo_Update]
+	@AutoID int, @MapNo varchar(20), @MapPath varchar(2560), @MapName varchar(50), @ImgData image, @PID bigint,
+	@ReferenceX smallint, @ReferenceY smallint, @ScreenX smallint, @ScreenY smallint, @ColumnNumber int
+AS
+BEGIN
+	UPDATE PLS_MapInfo SET MapNo=@MapNo, MapPath=@MapPath, MapName=@MapName, ImgData=@ImgData, PID=@PID, ReferenceX=@ReferenceX,
+		ReferenceY=@ReferenceY, ScreenX=@ScreenX, ScreenY=@ScreenY, ColumnNumber=@ColumnNumber
+	WHERE AutoID=@AutoID
+END
+GO
+CREATE PROCEDURE [dbo].[PLS_MapInfo_Delete]
+	@AutoID int
+AS
+BEGIN
+	DELETE FROM PLS_MapInfo WHERE AutoID=@AutoID
+END
+GO
+-- A parking light (PLS_ParkingLightInfo DAL's Add).
+CREATE PROCEDURE [dbo].[PLS_ParkingLightInfo_Add]
+	@AreaNo varchar(20), @ProbeNo varchar(20), @ControlBySystem bit, @ParkingLightNo varchar(20), @ParkingLightHeight int,
+	@ParkingLightWidth int, @ParkingLightX int, @ParkingLightY int, @MaxParkLotNum int, @ParkingLightName varchar(50), @MapNo varchar(20)
+AS
+BEGIN
+	INSERT INTO PLS_ParkingLightInfo(AreaNo,ProbeNo,ControlBySystem,ParkingLightNo,ParkingLightHeight,ParkingLightWidth,ParkingLightX,
+		ParkingLightY,MaxParkLotNum,ParkingLightName,MapNo)
+	VALUES (@AreaNo,@ProbeNo,@ControlBySystem,@ParkingLightNo,@ParkingLightHeight,@ParkingLightWidth,@ParkingLightX,
+		@ParkingLightY,@MaxParkLotNum,@ParkingLightName,@MapNo)
+END
+GO
+-- One page of @tblName ordered by @fldName (@OrderType 1: descending), rows matching @strWhere (a bare condition, or
+-- none), then the count of the matching rows: the DAL's paged lists read both result sets whatever @IsReCount says.
+CREATE PROCEDURE [dbo].[UP_GetRecordByPage]
+	@tblName varchar(255), @fldName varchar(255), @PageSize int, @PageIndex int, @IsReCount bit, @OrderType bit, @strWhere varchar(1000)
+AS
+BEGIN
+	DECLARE @sql varchar(6000), @where varchar(1100), @and varchar(1100), @order varchar(300)
+	SET @where = ''
+	SET @and = ''
+	IF ISNULL(@strWhere, '') <> '' SET @where = ' WHERE ' + @strWhere
+	IF ISNULL(@strWhere, '') <> '' SET @and = ' AND ' + @strWhere
+	IF @OrderType = 1 SET @order = ' ORDER BY ' + @fldName + ' DESC'
+	ELSE SET @order = ' ORDER BY ' + @fldName + ' ASC'
+	IF @PageIndex < 1 SET @PageIndex = 1
+	SET @sql = 'SELECT TOP ' + CAST(@PageSize AS varchar(20)) + ' * FROM ' + @tblName + ' WHERE ' + @fldName + ' NOT IN (SELECT TOP '
+		+ CAST(@PageSize * (@PageIndex - 1) AS varchar(20)) + ' ' + @fldName + ' FROM ' + @tblName + @where + @order + ')' + @and + @order
+	EXEC (@sql)
+	SET @sql = 'SELECT COUNT(*) FROM ' + @tblName + @where
+	EXEC (@sql)
+END
+GO
+-- A plate a group camera reports (PLS_ParkLotGroupStatus DAL's UpdateForVideo); the first row's Result, as its callers log it:
+-- 0 no plate read, 3 no such group, 2 the plate is already bound to a space of the group (ParkLotNo: that space; the record
+-- gets the new sighting), 1 the plate's records in other groups and its unbound one here are dropped and it waits here,
+-- unbound, for a space of the group to take it.
+CREATE PROCEDURE [dbo].[PLS_ParkLotGroupStatus_Update]
+	@GroupNo varchar(20), @Status int, @LicensePlateNo varchar(50), @InDate datetime, @ImgDataPath varchar(128),
+	@ControlDeviceByPartner bit, @GroupCameraIP varchar(15)
+AS
+BEGIN
+	IF ISNULL(@LicensePlateNo, '') = ''
+	BEGIN
+		SELECT 0 AS Result, NULL AS ParkLotNo
+		RETURN
+	END
+	IF NOT EXISTS (SELECT 1 FROM PLS_ParkLotGroupInfo WHERE GroupNo = @GroupNo)
+	BEGIN
+		SELECT 3 AS Result, NULL AS ParkLotNo
+		RETURN
+	END
+	IF EXISTS (SELECT 1 FROM PLS_ParkLotGroupStatus WHERE GroupNo = @GroupNo AND LicensePlateNo = @LicensePlateNo AND ISNULL(ParkLotNo, '') <> '')
+	BEGIN
+		UPDATE PLS_ParkLotGroupStatus SET Status = @Status, InDate = @InDate, ImgDataPath = @ImgDataPath, GroupCameraIP = @GroupCameraIP
+		WHERE GroupNo = @GroupNo AND LicensePlateNo = @LicensePlateNo AND ISNULL(ParkLotNo, '') <> ''
+		SELECT TOP 1 ParkLotNo, 2 AS Result FROM PLS_ParkLotGroupStatus
+		WHERE GroupNo = @GroupNo AND LicensePlateNo = @LicensePlateNo AND ISNULL(ParkLotNo, '') <> ''
+		RETURN
+	END
+	DELETE FROM PLS_ParkLotGroupStatus WHERE LicensePlateNo = @LicensePlateNo
+	UPDATE PLS_ParkLotGroupHisStatus SET Status = 0, OutDate = GETDATE() WHERE LicensePlateNo = @LicensePlateNo AND Status = 1
+	INSERT INTO PLS_ParkLotGroupStatus(GroupNo, Status, LicensePlateNo, InDate, ImgDataPath, GroupCameraIP)
+	VALUES (@GroupNo, @Status, @LicensePlateNo, @InDate, @ImgDataPath, @GroupCameraIP)
+	INSERT INTO PLS_ParkLotGroupHisStatus(GroupNo, Status, LicensePlateNo, InDate, InImgDataPath)
+	VALUES (@GroupNo, @Status, @LicensePlateNo, @InDate, @ImgDataPath)
+	SELECT 1 AS Result, NULL AS ParkLotNo
+END
+GO

@@ -65,6 +65,10 @@ namespace tordenia.WSConsole
             StopService();
         }
 
+        // the ClientCommunicator (Main.Communicator.cs)
+        partial void StartCommunicator();
+        partial void StopCommunicator();
+
         private void Log(string message)
         {
             Logger.GetRoot().Info(message);
@@ -84,6 +88,7 @@ namespace tordenia.WSConsole
                     lvService.StartServices();
                 else
                     lvService.AddServices(ServiceUtil.GetServiceItems());
+                StartCommunicator();
                 _started = true;
                 btnStart.Enabled = false;
                 btnStop.Enabled = true;
@@ -105,6 +110,7 @@ namespace tordenia.WSConsole
             try
             {
                 Log("正在停止服务......");
+                StopCommunicator();
                 lvService.StopServices();
                 _started = false;
                 btnStart.Enabled = true;

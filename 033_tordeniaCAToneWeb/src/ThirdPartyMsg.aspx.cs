@@ -8,6 +8,7 @@ using tordenia.CATone.Common;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 using tordenia.Util;
+using Logger = tordenia.Util.Logger;
 using tordenia.WXServices;
 
 using Newtonsoft.Json.Linq;

@@ -64,6 +64,7 @@ CREATE TABLE [dbo].[Sys_TypeList](
 GO
 CREATE TABLE [dbo].[Park_UserGroupM](
 	[GroupID] [int] NOT NULL PRIMARY KEY,
-	[GroupName] [varchar](50) NULL
+	[GroupName] [varchar](50) NULL,
+	[GroupBerth] int NULL
 )
 GO

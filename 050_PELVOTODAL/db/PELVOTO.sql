@@ -365,7 +365,9 @@ CREATE TABLE [dbo].[Park_InOutBlackList](
 	[LMDateTime] [datetime] NULL,
 	[DelOperID] [int] NULL,
 	[DelDateTime] [datetime] NULL,
-	[UploadStatus] [int] NULL
+	[UploadStatus] [int] NULL,
+	[BlackListName] nvarchar(50) NULL,
+	[BlackListPhone] varchar(30) NULL
 )
 GO
 CREATE TABLE [dbo].[Park_InOutBlackListHistory](
@@ -518,7 +520,20 @@ CREATE TABLE [dbo].[Park_MonthlyCharge](
 	[PayType] [int] NULL,
 	[BillSN] [varchar](50) NULL,
 	[UploadStatus] [int] NULL,
-	[PayTypeName] [varchar](50) NULL
+	[PayTypeName] [varchar](50) NULL,
+	[PayTypeId] int NULL,
+	[ChargeSiteID] int NULL,
+	[CardSiteID] int NULL,
+	[ParkCardTypeID] int NULL,
+	[LicensePlateNo] nvarchar(20) NULL,
+	[EffectiveTimes] int NULL,
+	[PayerID] int NULL,
+	[OperName] nvarchar(30) NULL,
+	[PayerPerNo] varchar(30) NULL,
+	[PayerDeptID] int NULL,
+	[PayerDeptName] nvarchar(50) NULL,
+	[WorkStationName] nvarchar(50) NULL,
+	[IsBack] bit NULL
 )
 GO
 CREATE TABLE [dbo].[Park_MonthlyChargeAbnormal](

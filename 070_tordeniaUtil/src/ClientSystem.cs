@@ -10,6 +10,26 @@ namespace tordenia.Util
         Ali,
         CAToneAdmin,
         WxMini,
-        Other=99
+        Other=99,
+        // names the CATone web pages (089) use: "from" absent or 0 is the car-owner app/web, 3 the admin back office
+        Android = CATone,
+        App = CATone,
+        Wechat = WX,
+        Weixin = WX,
+        WeiXin = WX,
+        WxPay = WX,
+        Alipay = Ali,
+        AliPay = Ali,
+        Admin = CAToneAdmin,
+        Desktop = CAToneAdmin,
+        Web = CAToneAdmin,
+        // the names the site's pages (033) give the car-owner app (native and H5), WeChat, Alipay and the desktop browser
+        IPhone = CATone, IPad = CATone, iPad = CATone, Pad = CATone, IOS = CATone, IOS_APP = CATone, AndroidPhone = CATone,
+        AppAndroid = CATone, HTML5Android = CATone, HTML5iOS = CATone, Mobile = CATone, MobilePhone = CATone, APP = CATone,
+        WeChat = WX,
+        ALIPAY = Ali, ALI_PAY = Ali, APLiPay = Ali,
+        PC = CAToneAdmin, 电脑 = CAToneAdmin, Browser = CAToneAdmin, WebBrowser = CAToneAdmin, AdminWeb = CAToneAdmin,
+        // debugging client: UserUtil.CheckLoginInfo lets it pass without a login
+        DEBUG = 100
     }
 }

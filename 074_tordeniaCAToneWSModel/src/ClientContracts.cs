@@ -479,6 +479,8 @@ namespace tordenia.CATone.WSModel
         [DataMember] public string ErrMsg { get; set; }
         [DataMember] public bool Success { get; set; }
         [DataMember(Name = "Data2")] public ResultData Data { get; set; }
+        // the server's name for the same member, which some client callers (089) use
+        public ResultData Data2 { get { return Data; } set { Data = value; } }
         [DataMember] public ResultData[] List { get; set; }
         [DataMember] public string[] Array { get; set; }
         [DataMember] public int Total { get; set; }

@@ -54,6 +54,20 @@ namespace tordenia.CATone.WSModel
         [EnumMember] BalanceV3 = 58,
         [EnumMember] CloudPay = 59,
         [EnumMember] all = -2,
+        // names the client callers (089, 033) use for the server members above; only the server's names go on the wire
+        手机APP = MobileApp, UnDefined = Undefined, 脱机时收费 = OfflinePay, 现金支付 = CashPay, 储值卡支付 = StoredCardPay,
+        银行卡支付 = BankCardPay, 支付宝支付 = AliPay, 羊城通支付 = YctPay, 微信支付 = WXPay, 预约支付 = BookingPay, 沪市通支付 = HstPay,
+        第三方支付 = InterfacePay, 支付宝免密支付 = AliPayNoPsw, 先行后付 = AfterPay, 微信支付P = PosWXPay, 支付宝支付P = PosAliPay,
+        建设银行无感支付 = CcbPayNoPsw, 建设银行龙支付 = CcbDragonPay, 建设银行微信支付 = CcbWxPay, 建设银行支付宝支付 = CcbAliPay,
+        建设银行银联支付 = CcbUmsPay, 银联无感支付 = UmsPayNoPsw, 万集ETC支付 = ETCPay, 农业银行无感支付 = AbcPayNoPsw, 农业银行主扫支付 = AbcC2BPay,
+        微信无感支付 = WXPayNoPsw, 主扫支付P = PosC2BPay, 杭州银行主扫支付 = HzBankC2BPay, 交通银行扫码支付 = BcmPay, 威富通支付 = SwiftpassC2BPay,
+        中国银行支付 = BocPay, 平安付ECNY程序对接 = CmbPay, 银联在线支付 = UmsPayOnline, 银联全民付 = UmsMopC2BPay, 通联支付统一支付 = AllinpayPay,
+        招商银行聚合支付 = CmbMchordersPay, 工商银行聚合支付 = IcbcPay,
+        UmsMopC2B = UmsMopC2BPay, UmsNoPsw = UmsPayNoPsw, Icbc = IcbcPay, CmbMchorders = CmbMchordersPay, Cmb = CmbPay, BCM = BcmPay,
+        BcmBankC2B = BcmPay, Allinpay = AllinpayPay, AllinPay = AllinpayPay, XmPay = WXPay, CcbPay = CcbPayNoPsw, Boc = BocPay,
+        WxNopswPay = WXPayNoPsw, PosC2B = PosC2BPay, HzBankC2B = HzBankC2BPay,
+        // POS B2C partners (AppUtil's PosB2C config cache): no server member means it, so it follows the server's last number (AliPlus = 61)
+        [EnumMember] PosB2C = 62,
     }
     [DataContract(Name = "UserType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum UserType
@@ -71,6 +85,16 @@ namespace tordenia.CATone.WSModel
         [EnumMember] IntercomAdmin = 12,
         [EnumMember] Anonymous = 98,
         [EnumMember] SysUser = 99,
+        // names the client callers (089) use for the server members above
+        User = NormalUser, Householder = HouseHolder, Business = BusinessMan, BusinessManager = BusinessMan,
+        DepartmentCommissioner = DeptCommissioner, DisplayManager = IntercomAdmin, Guest = Anonymous, LocalAdmin = PropertyOperator,
+        // a merchant's clerk (PageBase.DefaultAdminAccessRights): no server member means it, so it follows the server's last number (Yc = 110)
+        [EnumMember] BusinessClerk = 111,
+        // the server's administrator (after its other operator roles, 100 to 107)
+        [EnumMember] Admin = 108,
+        // names the site's pages (033) give the system account, which sees every area
+        SuperAdmin = SysUser, SystemAdmin = SysUser, SystemManager = SysUser, TopAdmin = SysUser, AdminSuper = SysUser,
+        Admin_System = SysUser, ADMIN_SYSTEM = SysUser, Sys = SysUser, 系统管理员 = SysUser,
     }
     [DataContract(Name = "OrderStatus", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum OrderStatus
@@ -82,6 +106,9 @@ namespace tordenia.CATone.WSModel
         [EnumMember] RefundIng = 3,
         [EnumMember] RefundSuccess = 4,
         [EnumMember] RefundFail = 5,
+        // names the client callers (089, 033) use for the server members above
+        UnPayed = WaitingPay, Payed = SuccessPay, PaymentSuccess = SuccessPay, Deleted = CancelPay,
+        等待缴费 = WaitingPay, 缴费成功 = SuccessPay, 取消缴费 = CancelPay, 退款中 = RefundIng, 退款成功 = RefundSuccess, 退款失败 = RefundFail,
     }
     [DataContract(Name = "ChargeType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum ChargeType
@@ -182,6 +209,17 @@ namespace tordenia.CATone.WSModel
         [EnumMember] ParkBookFail = 30,
         [EnumMember] ParkBookApprove = 31,
         [EnumMember] ParkDodgingTollPay = 32,
+        // names the client callers (089, 033) use for the server members above
+        Tip = All, WelcomeMsg = Welcome, ParkResvSuccess = ParkBookSuccess, ParkFeeSuccess = ParkPaySuccess,
+        MemberCardFeeSuccess = MonthlyCardPaySuccess, StoreCardRechargeSuccess = CardRechargeSuccess, PmFeeSuccess = PropertyChargePaySuccess,
+        Complaint = CommentNotice, MemberCardFeeRemind = MonthlyCardPayNotice, PmFeeRemind = PropertyChargePayNotice,
+        LockParkingNotice = LockCarNotice, UnlockParkingNotice = UnlockCarNotice, SysNotice = Notice, DiscountMsg = DiscountNotice,
+        InviteMsg = RequestMsg, RequestConfirmInviteMsg = ConfirmRequestMsg, AcceptInviteMsg = AcceptRequestMsg,
+        ParkResv发起缴费成功 = ParkBookPaySuccess, VisitorOrder申请访客邀请单 = ApplyVisitorOrder,
+        VisitorOrder审批结果通知车主 = ApproveVisitorOrderAgree, VisitorOrder审批拒绝通知车主 = ApproveVisitorOrderReject,
+        GuestOrder申请访客登记单 = ApplyGuestOrder, GuestOrder审批结果通知车主 = ApproveGuestOrderAgree, GuestOrder审批拒绝通知车主 = ApproveGuestOrderReject,
+        // a discount kind of its own in Constants.GetMsgTypeName; no server member means it, so it follows the server's last number
+        [EnumMember] YydZdj = 33,
     }
     [DataContract(Name = "CatMsgStatus", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum CatMsgStatus
@@ -251,6 +289,10 @@ namespace tordenia.CATone.WSModel
         [EnumMember] ConfirmingByUser = 31,
         [EnumMember] RejectedByArea = 32,
         [EnumMember] RejectedByUser = 33,
+        // names the client callers (089 UserUtil) use for the server members above
+        Accepted = Use, Disabled = Suspend, UnAccepted = Delete, Locked = Lock, Registerrd = WaitingForConfirmingEmail,
+        Registing = WaitingForFinishingRegister, ChangeAreaVerifying = ConfirmingByArea, ChangeMobileVerifying = ConfirmingByUser,
+        ChangeAreaRefused = RejectedByArea, ChangeMobileRefused = RejectedByUser,
     }
     [DataContract(Name = "BookingStartTimeType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Park.Booking")]
     public enum BookingStartTimeType

@@ -20,7 +20,6 @@ using tordenia.os.Park.BerthStatus;
 using tordenia.os.CATone.Server;
 using System.ServiceModel.Web;
 using tordenia.os.Park.Invoice;
-using AlipayBaseModel = tordenia.os.Park.BerthStatus.AlipayBaseModel;
 using OrderModel = tordenia.os.Park.Order.OrderModel;
 using SimpleOrderModel = tordenia.os.Park.Order.SimpleOrderModel;
 using tordenia.os.CATone.Card;

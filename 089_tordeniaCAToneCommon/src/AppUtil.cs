@@ -2092,7 +2092,7 @@ namespace tordenia.CATone.Common
             };
         }
 
-        public static string ResolveUrl(string url, string parameters = null, bool isAdmin = false, bool appendParkID = false)
+        public static string ResolveUrl(this string url, string parameters = null, bool isAdmin = false, bool appendParkID = false)
         {
             // Empty URLs and "javascript:" URLs, matched case-insensitively and only at the start,
             // are returned untouched without a from parameter.

@@ -271,7 +271,7 @@ namespace tordenia.CATone.Common
                 btn = new WXMenuButton();
                 if (wx.SubButtons == null || wx.SubButtons.Count == 0)
                 {
-                    btn.ButtonType = WXMenuType.View.ToString();
+                    btn.ButtonType = WXMenuType.view.ToString();
                 }
                 btn.Name = wx.Name;
                 btn.Url = wx.Url;

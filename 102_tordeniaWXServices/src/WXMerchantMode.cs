@@ -11,6 +11,10 @@ namespace tordenia.WXServices
         //特约商户模式
         SpecialMerchant,
         //服务商模式
-        ServiceProvider
+        ServiceProvider,
+        //银行子商户模式 (the caller 089 AppUtil keys it by SubPartner, as the special merchant)
+        BankSubMerchant,
+        //the name 089 AppUtil uses for the special (sub) merchant
+        SubMerchant = SpecialMerchant
     }
 }

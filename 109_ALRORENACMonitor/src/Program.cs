@@ -18,22 +18,24 @@ namespace ALROREN.AC.Monitor
                 bootstrapper.Init();
                 bootstrapper.Run();
                 IWelsanorServerCommunicate welsanor = null;
+                bool running = true;
                 int welsanorPort;
                 if (int.TryParse(ConfigurationManager.AppSettings["Welsanor.Port"], out welsanorPort))
                 {
                     welsanor = new WelsanorServerCommunicate(welsanorPort);
                     new Thread(() =>
                     {
-                        while (true)
+                        while (running)
                         {
                             try { welsanor.ReceiveAndProcess(); }
-                            catch (Exception ex) { MELTERIA.Unity.Common.Logger.Error("Welsanor", ex); }
+                            catch (Exception ex) { if (running) MELTERIA.Unity.Common.Logger.Error("Welsanor", ex); }
                         }
                     }) { IsBackground = true }.Start();
                 }
                 Console.WriteLine(DateTime.Now.ToString("HH:mm:ss ") + "elevator monitor running");
                 string line;
                 while ((line = Console.ReadLine()) != null && line.Trim() != "quit") { }
+                running = false;
                 if (welsanor != null) welsanor.Dispose();
             }
             return 0;

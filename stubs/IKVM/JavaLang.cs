@@ -78,22 +78,16 @@ namespace java.lang
         private Byte(sbyte value) { this.value = value; }
         public sbyte byteValue() { return value; }
 
-        // decimal, 0x/0X/# hex or leading-0 octal, in the range of a signed byte
+        // decimal or 0x hex (the form the callers give), in the range of a signed byte
         public static Byte decode(string s)
         {
-            string t = s;
-            bool neg = t.StartsWith("-");
-            if (neg || t.StartsWith("+")) t = t.Substring(1);
-            int radix = 10;
-            if (t.StartsWith("0x") || t.StartsWith("0X")) { radix = 16; t = t.Substring(2); }
-            else if (t.StartsWith("#")) { radix = 16; t = t.Substring(1); }
-            else if (t.StartsWith("0") && t.Length > 1) { radix = 8; t = t.Substring(1); }
+            bool hex = s.StartsWith("0x") || s.StartsWith("0X");
+            string t = hex ? s.Substring(2) : s;
             if (t.Length == 0 || t.StartsWith("-") || t.StartsWith("+"))
                 throw new global::System.FormatException("For input string: \"" + s + "\"");
-            int v = global::System.Convert.ToInt32(t, radix);
-            if (neg) v = -v;
-            if (v < sbyte.MinValue || v > sbyte.MaxValue)
-                throw new global::System.FormatException("Value out of range. Value:\"" + s + "\" Radix:" + radix);
+            int v = global::System.Convert.ToInt32(t, hex ? 16 : 10);
+            if (v > sbyte.MaxValue)
+                throw new global::System.FormatException("Value out of range. Value:\"" + s + "\" Radix:" + (hex ? 16 : 10));
             return new Byte((sbyte)v);
         }
     }
@@ -131,7 +125,6 @@ namespace java.io
         private readonly global::System.IO.TextWriter writer;
         public PrintStream(global::System.IO.TextWriter writer) { this.writer = writer; }
         public void println(string s) { writer.WriteLine(s); }
-        public void println(object o) { writer.WriteLine(global::java.lang.StringBuilder.Text(o)); }
         public void println(long l) { writer.WriteLine(l); }
     }
 }

@@ -1,4 +1,4 @@
-// Replacement for IKVM's java.security / javax.crypto (IKVM not served): the members the converted Java code calls, handing on to Portable.BouncyCastle.
+// Replacement for IKVM's java.security / javax.crypto (IKVM not served): the members the converted Java code calls, handing on to BouncyCastle.Cryptography.
 using System;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Parameters;

@@ -8,7 +8,7 @@ namespace java.util
 {
     public interface Iterator { bool hasNext(); object next(); }
     public interface Collection { Iterator iterator(); int size(); }
-    public interface List : Collection { object get(int index); }
+    public interface List : Collection { }
     public interface Set : Collection { }
     public interface Comparator { int compare(object first, object second); bool equals(object other); }
 
@@ -71,13 +71,11 @@ namespace java.util
     public class ArrayList : global::java.lang.Object, List
     {
         internal List<object> items;
-        public ArrayList() { items = new List<object>(); }
         public ArrayList(Collection c)
         {
             items = new List<object>(c.size());
             for (var it = c.iterator(); it.hasNext();) items.Add(it.next());
         }
-        public object get(int index) { return items[index]; }
         public int size() { return items.Count; }
         public Iterator iterator() { return new ListIterator(items); }
     }
@@ -116,7 +114,7 @@ namespace java.util
     // Gregorian, lenient, in local time, with Java's field numbers and week rules (minimal days in first week: 1)
     public class Calendar
     {
-        public const int YEAR = 1, MONTH = 2, WEEK_OF_YEAR = 3, DATE = 5, DAY_OF_WEEK = 7;
+        public const int MONTH = 2, WEEK_OF_YEAR = 3, DATE = 5, DAY_OF_WEEK = 7;
         private DateTime time;
         private int firstDayOfWeek = 1;
 
@@ -142,7 +140,6 @@ namespace java.util
         {
             switch (field)
             {
-                case YEAR: return time.Year;
                 case MONTH: return time.Month - 1;
                 case DATE: return time.Day;
                 case DAY_OF_WEEK: return Dow(time);
@@ -161,20 +158,14 @@ namespace java.util
             {
                 case DATE: time = new DateTime(time.Year, time.Month, 1).AddDays(value - 1) + tod; break;
                 case MONTH: time = new DateTime(time.Year, 1, 1).AddMonths(value).AddDays(time.Day - 1) + tod; break;
-                case YEAR: time = new DateTime(value, 1, 1).AddMonths(time.Month - 1).AddDays(time.Day - 1) + tod; break;
                 default: throw new NotSupportedException("field " + field);
             }
         }
 
         public void add(int field, int amount)
         {
-            switch (field)
-            {
-                case DATE: time = time.AddDays(amount); break;
-                case MONTH: time = time.AddMonths(amount); break;
-                case YEAR: time = time.AddYears(amount); break;
-                default: throw new NotSupportedException("field " + field);
-            }
+            if (field != DATE) throw new NotSupportedException("field " + field);
+            time = time.AddDays(amount);
         }
 
         public void roll(int field, int amount)

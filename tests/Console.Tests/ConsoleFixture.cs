@@ -45,6 +45,10 @@ namespace Console.Tests
             var until = DateTime.Now.AddSeconds(1);
             while (DateTime.Now < until) Parallel.For(0, 64, i => Thread.SpinWait(100));
 
+            // the console's own assembly, where Web API looks for the controllers of httpServiceModel, is loaded
+            // as it is when the console runs
+            Assembly.Load("tordenia.WSConsole");
+
             Services = new ServiceListView();
             Services.Init();
             Services.AddServices(ServiceUtil.GetServiceItems());

@@ -1,5 +1,9 @@
 using System;
+using System.Net;
+using System.Net.Http;
 using System.ServiceModel;
+using System.Text;
+using Newtonsoft.Json.Linq;
 using tordenia.os.Util;
 using Xunit;
 
@@ -48,6 +52,21 @@ namespace Console.Tests
                 Assert.Null(acss.CreateChannel().GetDoorSet("NoSuchController", 1));
             }
             finally { park.Abort(); gate.Abort(); acss.Abort(); }
+        }
+
+        [Fact]
+        public void HttpServicesOfTheConfigAreSelfHostedOnTheirRoutes()
+        {
+            const string name = "CaldaFenWhitelistDownLoad";
+            Assert.Equal(Config.Get("lb.service.status.start"), console.Row(name).SubItems[1].Text);
+            using (var http = new HttpClient())
+            {
+                var body = new StringContent("{\"url\":\"\",\"fileSize\":\"\"}", Encoding.UTF8, "application/json");
+                var response = http.PostAsync(console.Row(name).SubItems[2].Text, body).Result;
+                Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+                // a request without a download address is refused before anything is fetched
+                Assert.Equal(1, (int)JObject.Parse(response.Content.ReadAsStringAsync().Result)["ErrCode"]);
+            }
         }
     }
 }

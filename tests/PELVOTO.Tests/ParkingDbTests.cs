@@ -37,7 +37,12 @@ namespace PELVOTO.Tests
 
         static void SetParam(string sysType, string name, string value)
         {
-            Exec("delete from Sys_InfoSet where SysType='" + sysType + "' and ItemName='" + name + "';" +
+            SetParam(Exec, sysType, name, value);
+        }
+
+        static void SetParam(Action<string> exec, string sysType, string name, string value)
+        {
+            exec("delete from Sys_InfoSet where SysType='" + sysType + "' and ItemName='" + name + "';" +
                  "insert into Sys_InfoSet (SysType, ItemName, ItemValue) values ('" + sysType + "','" + name + "','" + value + "')");
         }
 
@@ -63,18 +68,19 @@ namespace PELVOTO.Tests
         }
 
         // A fee table for the default area and car type 1: 5 for each started hour, same-day and cross-day tables.
-        static void SeedTariff()
+        internal static void SeedTariff(Action<string> exec = null)
         {
+            exec = exec ?? Exec;
             foreach (var kv in new[] { "FreeMinutes=15", "HolidayOpen=0", "WeekEndOpen=0", "MExtendDays=0", "TariffCur=1", "FreeLeaveMinute=15",
                                        "HourIterationPay=1", "IOStorageCardRepeat=0", "MOverNoCharge=0", "SubAreaAll=0", "FeeCrossDaysComputeMode=0" })
             {
                 var pair = kv.Split('=');
-                SetParam("Parking", pair[0], pair[1]);
+                SetParam(exec, "Parking", pair[0], pair[1]);
             }
-            Exec("delete from Park_CarType; insert into Park_CarType (CarTariffID, CarTypeName, DefaultCharge) values (1, 'small', 1)");
-            Exec("delete from Pub_Operator where OperID=7; insert into Pub_Operator (OperID, OperName, Psw) values (7, 'cashier', 'pw7')");
-            Exec("delete from Park_AreaParams where AreaID=1; insert into Park_AreaParams (AreaID, AreaNo, IsBasement, ChargeSeparate, FreeArea, PaymentType) values (1, '01', 0, 0, 0, 1)");
-            Exec("delete from Park_TariffM; delete from Park_ChargePeriod; delete from Park_TariffD3;" +
+            exec("delete from Park_CarType; insert into Park_CarType (CarTariffID, CarTypeName, DefaultCharge) values (1, 'small', 1)");
+            exec("delete from Pub_Operator where OperID=7; insert into Pub_Operator (OperID, OperName, Psw) values (7, 'cashier', 'pw7')");
+            exec("delete from Park_AreaParams where AreaID=1; insert into Park_AreaParams (AreaID, AreaNo, IsBasement, ChargeSeparate, FreeArea, PaymentType) values (1, '01', 0, 0, 0, 1)");
+            exec("delete from Park_TariffM; delete from Park_ChargePeriod; delete from Park_TariffD3;" +
                  "insert into Park_TariffM (TariffID, AreaNo, CarType, ChargeMode, MaxCharge) values (901, 'FFFFFFFFFF', 1, 1, 0);" +
                  "insert into Park_ChargePeriod (TariffID, StTime, EndTime, SectTime) values (901, '1970-01-01 00:00:00', '1970-01-02 00:00:00', 15)");
             var cols = string.Join(",", Enumerable.Range(1, 96).Select(i => "T" + (i * 15 / 60).ToString("D2") + (i * 15 % 60).ToString("D2")));
@@ -88,7 +94,7 @@ namespace PELVOTO.Tests
                     sb.AppendFormat("insert into Park_TariffD3 (TariffID, CycleNo, StTime, EndTime, {0}) values (901, {1}, '{2:yyyy-MM-dd HH:mm:ss}', '{3:yyyy-MM-dd HH:mm:ss}', {4});",
                         cols, no, start, start.AddMinutes(15), values);
                 }
-                Exec(sb.ToString());
+                exec(sb.ToString());
             }
         }
 

@@ -189,16 +189,25 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
-        public void FeeService_LogsInTheCashierAndRefusesAWrongPassword()
+        public void FeeService_LogsInTheCashier_AndQuotesAStayOnlyForALoggedInCaller()
         {
-            site.Db.Scalar("insert into Pub_Operator(OperID, UserNo, OperNo, OperName, Psw) values(77, '', 'c77', 'cashier77', 'pw77')");
+            // the fee table of the fee-service test (5 for each started hour) and a car in since 08:00
+            ParkingDbTests.SeedTariff(sql => site.Db.Scalar(sql));
+            site.Db.Scalar("insert into Park_InPark (CardNo, ParentID, InDateTime, AreaID) values ('WEB001', 'G-WEB001', '2026-03-02 08:00:00', 1)");
+            site.Db.Scalar("insert into Park_InOutDataDetail (ParentID, CardNo, CardID, CardMaterial, CarType, AreaID, InDateTime, InLicensePlate, IsFree) " +
+                           "values ('G-WEB001', 'WEB001', 'WEB001', 4, 1, 1, '2026-03-02 08:00:00', 'WEB001', 0)");
+            string arg = "<arg><Credential>WEB001</Credential><CredentialType>" + (int)PELVOTO.Charge.CredentialType.LicensePlate + "</CredentialType><CarType>-1</CarType>" +
+                         "<CalcEndTime>2026-03-02T10:20:30</CalcEndTime><VIPCredentialType>-1</VIPCredentialType></arg>";
 
-            string ok = Post("/Services/Charge.asmx/Login", "id=77&password=pw77");
+            Assert.Contains("<Status>500</Status>", Post("/Services/Charge.asmx/Login", "id=7&password=guess"));
+            string ok = Post("/Services/Charge.asmx/Login", "id=7&password=pw7");
             Assert.Contains("<Status>200</Status>", ok);
-            Assert.Matches("<Identifier>[^<]+</Identifier>", ok);
+            string identifier = System.Text.RegularExpressions.Regex.Match(ok, "<Identifier>([^<]+)</Identifier>").Groups[1].Value;
 
-            string refused = Post("/Services/Charge.asmx/Login", "id=77&password=guess");
-            Assert.Contains("<Status>500</Status>", refused);
+            Assert.Contains("<StatusDescription>非法请求</StatusDescription>", Soap("Calculate", null, arg));
+            string quote = Soap("Calculate", identifier, arg);
+            Assert.Contains("<Status>200</Status>", quote);
+            Assert.Contains("<TotalAmount>15.0</TotalAmount>", quote);
         }
 
         [Fact]
@@ -248,6 +257,29 @@ namespace PELVOTO.Tests
             Assert.Contains("\"EmptyCount\":6", json);
             Assert.Contains("\"HourCount\":1", json);
             Assert.Contains("\"MonthCount\":1", json);
+        }
+
+        string Soap(string method, string identifier, string body)
+        {
+            string header = identifier == null ? "" :
+                "<soap:Header><IdentitySoapHeader xmlns=\"http://tempuri.org/\"><Identifier>" + identifier + "</Identifier></IdentitySoapHeader></soap:Header>";
+            string envelope = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\">" + header +
+                "<soap:Body><" + method + " xmlns=\"http://tempuri.org/\">" + body + "</" + method + "></soap:Body></soap:Envelope>";
+            var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + "Services/Charge.asmx");
+            req.Method = "POST";
+            req.ContentType = "text/xml; charset=utf-8";
+            req.Headers.Add("SOAPAction", "\"http://tempuri.org/" + method + "\"");
+            byte[] data = Encoding.UTF8.GetBytes(envelope);
+            using (var st = req.GetRequestStream()) st.Write(data, 0, data.Length);
+            HttpWebResponse resp;
+            try { resp = (HttpWebResponse)req.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { resp = (HttpWebResponse)e.Response; }
+            using (resp) using (var r = new StreamReader(resp.GetResponseStream(), Encoding.UTF8))
+            {
+                string text = r.ReadToEnd();
+                Assert.True(resp.StatusCode == HttpStatusCode.OK, method + ": " + (int)resp.StatusCode + " " + text);
+                return text;
+            }
         }
 
         string Post(string path, string form)

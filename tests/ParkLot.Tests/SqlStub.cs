@@ -1,30 +1,34 @@
 using System;
 using TordeNia.CardSystem.Function;
+using Tests.Shared;
 using Xunit;
 
 namespace ParkLotTests
 {
     /// <summary>
-    /// Points the ParkLot data access at the SQL Server stand-in that CI starts (SQLSTUB_PORT, with every part's db/*.sql);
-    /// each test class gets its own database so the tests do not see each other's rows.
+    /// Points the ParkLot data access at the SQL Server stand-in: the one CI starts (SQLSTUB_PORT, with every part's db/*.sql),
+    /// else one started here with 016's schema (it stops when the test run ends); each run gets its own database.
     /// </summary>
     public static class SqlStub
     {
-        public static bool Available => !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("SQLSTUB_PORT"));
+        static SqlServerStandIn own;
 
         public static void Use(string database)
         {
-            DbHelperMSSQL.connectionString = "Data Source=127.0.0.1," + Environment.GetEnvironmentVariable("SQLSTUB_PORT")
+            string port = Environment.GetEnvironmentVariable("SQLSTUB_PORT");
+            if (string.IsNullOrEmpty(port))
+            {
+                if (own == null) own = new SqlServerStandIn(database, "016_TordeNiaParkLotSystemDAL/db");
+                DbHelperMSSQL.connectionString = own.ConnectionString;
+                return;
+            }
+            DbHelperMSSQL.connectionString = "Data Source=127.0.0.1," + port
                 + ";Initial Catalog=" + database + ";User ID=sa;Password=x;Connect Timeout=15";
         }
     }
 
-    /// <summary>A fact that runs only when the SQL Server stand-in is there (SQLSTUB_PORT set).</summary>
+    /// <summary>A fact on the SQL Server stand-in.</summary>
     public sealed class DbFactAttribute : FactAttribute
     {
-        public DbFactAttribute()
-        {
-            if (!SqlStub.Available) Skip = "SQLSTUB_PORT is not set (the SQL Server stand-in is not running)";
-        }
     }
 }

@@ -1,4 +1,7 @@
+using System;
 using tordenia.os.Acss.Door;
+using tordenia.os.Acss.Card;
+using tordenia.os.Util;
 using Xunit;
 
 namespace Services.Tests
@@ -22,8 +25,29 @@ namespace Services.Tests
                 Assert.Equal("Lobby west", door.DoorName);
                 Assert.Equal("Lobby controller", door.ControllerName);
                 Assert.Null(svc.Client.GetDoorSet("C01", 3));
-                Assert.Equal(2, svc.Client.GetDoorList().Count);
+                Assert.Equal(2, svc.Client.GetDoorList().FindAll(d => d.ControllerNo == "C01").Count);
             }
+        }
+            [Fact]
+        public void DoorPassesAreHandedOnForUploadUntilMarkedUploaded()
+        {
+            db.Exec("INSERT INTO Acss_Controller(ControllerNo, FullName) VALUES('D01', 'Annex controller')");
+            db.Exec("INSERT INTO Acss_DoorSet(ControllerNo, DoorNo, DoorName, IOFlag, RoomID) VALUES('D01', 1, 'Annex door', 1, 6)");
+            db.Exec("INSERT INTO Pub_HR_User(UserNo, FstName) VALUES('A-U3', 'Door Walker')");
+            db.Exec("INSERT INTO Pub_CardInfo(CardNo, CardID, NumNo, UserNo, CardStatus, CardMaterial, IssueOperID, Remark) VALUES('A0003', 'AC0003', '0003', 'A-U3', 1, 1, 1, '')");
+            db.Exec("INSERT INTO Acss_IORecord(ControllerNo, DoorNo, CardID, IODateTime, OpenMode, CollectDateTime) VALUES('D01', 1, 'AC0003', '2026-07-02 09:00', 1, '2026-07-02 09:00')");
+
+            // the console's access record upload (ClientSyncCommunicator.UploadAcssIORecord) reaches it through ObjectFactory
+            CardService acss = ObjectFactory.GetService<CardService>();
+            var fetched = acss.GetUnuploadIORecordList(100);
+            Assert.True(fetched.ErrCode == 0, fetched.ErrMsg);
+            var pass = (IORecordModel)Assert.Single(fetched.List);
+            Assert.Equal("Annex door", pass.DoorName);
+            Assert.Equal("Door Walker", pass.UserName);
+            Assert.Equal(new DateTime(2026, 7, 2, 9, 0, 0), pass.IOTime);
+
+            Assert.Equal(0, acss.UpdateUploadStatus(pass.SeqNo, 1).ErrCode);
+            Assert.Null(acss.GetUnuploadIORecordList(100).List);
         }
     }
 }

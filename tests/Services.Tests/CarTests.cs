@@ -16,7 +16,7 @@ namespace Services.Tests
         [Fact]
         public void ACarInIsFoundByPlateUntilItsExitIsRecorded()
         {
-            db.Exec("INSERT INTO Park_AreaParams(AreaID, AreaNo, Total, Reserve) VALUES(31, 'C-East', 10, 0)");
+            db.Exec("INSERT INTO Park_AreaParams(AreaID, AreaNo) VALUES(31, 'C-East')");
             // the lane records the entry: the stay and its first pass
             db.Exec("INSERT INTO Park_InData(AutoID, CardInID, CardNo, LicensePlate, InDateTime, AreaID, CardMaterial) VALUES(31, 31, 'E-31', 'CE3101', '2026-04-01 08:00', 31, 4)");
             db.Exec("INSERT INTO Park_InDataDetail(CardInID, CardNo, InDateTime, InLicensePlate, InControllerNo, AreaID) VALUES(31, 'E-31', '2026-04-01 08:00', 'CE3101', 'L1', 31)");

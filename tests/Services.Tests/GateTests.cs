@@ -1,5 +1,6 @@
 using System;
 using tordenia.os.Gate.Card;
+using tordenia.os.Util;
 using Xunit;
 
 namespace Services.Tests
@@ -29,6 +30,27 @@ namespace Services.Tests
                 Assert.Equal("Day shift", card.GroupName);
                 Assert.Null(svc.Client.GetCard("G9999"));
             }
+        }
+            [Fact]
+        public void GatePassesAreHandedOnForUploadUntilMarkedUploaded()
+        {
+            db.Exec("INSERT INTO Pub_HR_User(UserNo, FstName, Mobile) VALUES('G-U9', 'Gate Walker', '13900000009')");
+            db.Exec("INSERT INTO Pub_CardInfo(CardNo, CardID, NumNo, UserNo, CardStatus, CardMaterial, IssueOperID, Remark) VALUES('G0009', 'GC0009', '0009', 'G-U9', 1, 1, 1, '')");
+            db.Exec("INSERT INTO Gat2_IORecord(ControllerNo, ReaderNo, CardID, CardMaterial, IODateTime, OpenMode, InOutFlag) VALUES('GT1', 1, 'GC0009', 1, '2026-07-01 08:00', 1, 1)");
+            db.Exec("INSERT INTO Gat2_IORecord(ControllerNo, ReaderNo, CardID, CardMaterial, IODateTime, OpenMode, InOutFlag, Uploaded) VALUES('GT1', 2, 'GC0009', 1, '2026-07-01 07:00', 1, 2, 1)");
+
+            // the console's record upload reaches the gate card service through ObjectFactory
+            CardService gate = ObjectFactory.GetService<CardService>();
+            var fetched = gate.GetUnuploadIORecord(10);
+            Assert.True(fetched.ErrCode == 0, fetched.ErrMsg);
+            var pass = (GateIORecordModel)Assert.Single(fetched.List);
+            Assert.Equal("GC0009", pass.CardID);
+            Assert.Equal(1, pass.ReaderNo);
+            Assert.Equal("0009", pass.NumNo);
+            Assert.Equal("Gate Walker", pass.FstName);
+
+            Assert.Equal(0, gate.UpdateGat2IORecordUploaded(pass.AutoID).ErrCode);
+            Assert.Null(gate.GetUnuploadIORecord(10).List);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Services.Tests
         public void TheFeeOfACarInIsOrderedPaidAndThenOwedNoMore()
         {
             // 15 free minutes, 5 for the first hour, 2 for each hour begun after it
-            db.Exec("INSERT INTO Park_AreaParams(AreaID, AreaNo, TariffID, Total, Reserve) VALUES(41, 'F', 41, 10, 0)");
+            db.Exec("INSERT INTO Park_AreaParams(AreaID, AreaNo, TariffID) VALUES(41, 'F', 41)");
             db.Exec("INSERT INTO Park_ChargePeriod(TariffID, FreeMinutes, FstSectTime, FstSectCharge, SectTime, SectCharge, MaxCharge) VALUES(41, 15, 60, 5, 60, 2, 30)");
             string inTime = DateTime.Now.AddMinutes(-150).ToString("yyyy-MM-dd HH:mm:ss");
             db.Exec("INSERT INTO Park_InData(AutoID, CardInID, CardNo, LicensePlate, InDateTime, AreaID) VALUES(41, 41, 'F-41', 'F4101', '" + inTime + "', 41)");

@@ -3,6 +3,7 @@ using tordenia.os.Park.Area;
 using tordenia.os.Park.BlackList;
 using tordenia.os.Park.Deal;
 using tordenia.os.Park.Operator;
+using tordenia.os.Park.ParkBlackList;
 using tordenia.os.Park.Total;
 using tordenia.os.Park.WhiteList;
 using tordenia.os.Util;
@@ -166,6 +167,88 @@ namespace Services.Tests
                 Assert.True(svc.Client.UpdateHandOverStatus(morning.ExchangeWorkId));
                 Assert.Equal(new DateTime(2026, 6, 1, 20, 0, 0), Assert.Single(svc.Client.GetHandOver(10)).ExchangeDate);
                 Assert.False(svc.Client.UpdateHandOverStatus(999));
+            }
+        }
+            [Fact]
+        public void APlateBlackListedForTheLanesIsShownUntilCancelled()
+        {
+            // the console's black list controller reaches the lane black list through ObjectFactory
+            ParkBlackListService lanes = ObjectFactory.GetService<ParkBlackListService>();
+            Assert.Equal(1, lanes.AddBlackList(new ParkBlackListModel { AutoId = 57, PlateNo = "K5701", StartDateTime = new DateTime(2026, 8, 1), EndDateTime = new DateTime(2026, 9, 1), Remark = "fee dodging", BlackListName = "Sun", BlackListPhone = "13700000057" }));
+            Assert.Equal("13700000057", db.Scalar("SELECT BlackListPhone FROM Park_InOutBlackList WHERE PlateNo = 'K5701'"));
+            Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM VW_Park_InOutBlackList WHERE PlateNo = 'K5701'")));
+
+            Assert.Equal(1, lanes.CancelBlacklist(57));
+            Assert.Equal(0L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM VW_Park_InOutBlackList WHERE PlateNo = 'K5701'")));
+        }
+            [Fact]
+        public void YesterdaysTotalsCountTheExitsChargesDiscountsAndGateOpenings()
+        {
+            const string exit = "INSERT INTO Park_InOutData(Park_InDataID, CardNo, LicensePlate, InDateTime, LeaveDateTime) VALUES";
+            const string pass = "INSERT INTO Park_InOutDataDetail(CardInOutID, CardNo, InDateTime, OutDateTime, Charge, Amount, PayType, IsFree, ScoreDiscount) VALUES";
+            db.Exec(exit + "(0, 'Y-1', 'Y0001', '2026-03-10 08:00', '2026-03-10 10:00')");
+            db.Exec(pass + "(" + db.Scalar("SELECT MAX(CardInOutID) FROM Park_InOutData") + ", 'Y-1', '2026-03-10 08:00', '2026-03-10 10:00', 10, 10, 2, 0, 0)");
+            db.Exec(exit + "(0, 'Y-2', 'Y0002', '2026-03-10 09:00', '2026-03-10 12:00')");
+            db.Exec(pass + "(" + db.Scalar("SELECT MAX(CardInOutID) FROM Park_InOutData") + ", 'Y-2', '2026-03-10 09:00', '2026-03-10 12:00', 8, 6, 7, 0, 2)");
+            db.Exec(exit + "(0, 'Y-3', 'Y0003', '2026-03-10 11:00', '2026-03-10 11:10')");
+            db.Exec(pass + "(" + db.Scalar("SELECT MAX(CardInOutID) FROM Park_InOutData") + ", 'Y-3', '2026-03-10 11:00', '2026-03-10 11:10', 0, 0, NULL, 1, 0)");
+            db.Exec("INSERT INTO Park_AbnormalData(OccurDateTime, AbnormalType) VALUES('2026-03-10 13:00', 1)");
+
+            // the console's DORVIREL communicator reports the day before through TotalService
+            var day = ObjectFactory.GetService<TotalService>().DayBriefExt(new DateTime(2026, 3, 10), new DateTime(2026, 3, 10, 23, 59, 59));
+            Assert.Equal(3, day.OutCount);
+            Assert.Equal(2, day.TotalPay);
+            Assert.Equal(16m, day.Total);
+            Assert.Equal(10m, day.cash);
+            Assert.Equal(6m, day.MobileWXAmount);
+            Assert.Equal(2m, day.Discount);
+            Assert.Equal(16m, day.TempAmount);
+            Assert.Equal(1, day.ManualOpen);
+            Assert.Equal(1, day.FreeOpen);
+        }
+            [Fact]
+        public void AMonthlyRenewalIsRecordedAndReadBackWithItsTariff()
+        {
+            db.Exec("INSERT INTO Park_MonthTariff(TariffID, TariffName) VALUES(10, 'Quarterly')");
+            db.Exec("INSERT INTO Pub_CardInfo(CardNo, CardID, NumNo, CardMaterial, CardStatus, IssueOperID, Remark) VALUES('M0088', 'MC88', '0088', 1, 1, 1, '')");
+            // the console's platform communicator records a renewal paid online through DealService
+            DealService deal = ObjectFactory.GetService<DealService>();
+            var expiry = new DateTime(2026, 9, 30, 23, 59, 59);
+            Assert.Equal(1, deal.AddMonthlyCharge(new MonthlyPaymentModel
+            {
+                CardNo = "M0088", ChargeType = "10", Receivable = 450m, Paicl = 450m, PaymentType = 7, PayMonth = 3, Invoice = 7, WorkStationNo = "WS-M",
+                PayDateTime = new DateTime(2026, 6, 28, 10, 0, 0), PreExpiry = new DateTime(2026, 6, 30, 23, 59, 59), CurExpiry = expiry,
+                PrvBasementExpiry = new DateTime(2026, 6, 30), CurBasementExpiry = new DateTime(2026, 9, 30)
+            }));
+
+            var paid = Assert.Single(deal.GetMonthlyPaymentList(new MonthlyPaymentConditionModel { WorkStationNo = "WS-M" }));
+            Assert.Equal("M0088", paid.CardNo);
+            Assert.Equal("Quarterly", paid.ChargeType);
+            Assert.Equal(450m, paid.Receivable);
+            Assert.Equal(3m, paid.PayMonth);
+            Assert.Equal(expiry, paid.CurExpiry);
+        }
+            [Fact]
+        public void FreeSpacesNowFallWithEachTemporaryOrUnreservedMonthlyCarIn()
+        {
+            // an area big enough for the free count not to bottom out at 0; taken away again, as the other tests sum the areas
+            db.Exec("INSERT INTO Park_AreaParams(AreaID, AreaNo, Total, Reserve) VALUES(62, 'R', 100, 0)");
+            try
+            {
+                AreaService areas = ObjectFactory.GetService<AreaService>();
+                var before = areas.GetRealtimeStallInfo();
+                db.Exec("INSERT INTO Park_CardInfo(CardNo, ParkCardTypeID, Reserved) VALUES('R-M1', 27, 0)");
+                db.Exec("INSERT INTO Park_InData(AutoID, CardInID, CardNo, LicensePlate, InDateTime) VALUES(61, 61, 'R-T1', 'R6101', '2026-01-20 10:00')");
+                db.Exec("INSERT INTO Park_InData(AutoID, CardInID, CardNo, LicensePlate, InDateTime) VALUES(62, 62, 'R-M1', 'R6201', '2026-01-20 10:05')");
+
+                var after = areas.GetRealtimeStallInfo();
+                Assert.Equal(before.TempUsed + 1, after.TempUsed);
+                Assert.Equal(before.MCardWithoutReservePropInPark + 1, after.MCardWithoutReservePropInPark);
+                Assert.Equal(before.Available - 2, after.Available);
+            }
+            finally
+            {
+                db.Exec("DELETE FROM Park_AreaParams WHERE AreaID = 62");
             }
         }
     }

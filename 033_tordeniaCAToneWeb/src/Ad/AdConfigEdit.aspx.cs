@@ -8,7 +8,6 @@ using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 
 using tordenia.Util;
-using tordenia.Util.Resource;
 
 namespace tordenia.CATone.Web.Ad
 {

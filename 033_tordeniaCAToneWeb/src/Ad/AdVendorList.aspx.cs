@@ -109,7 +109,7 @@ namespace tordenia.CATone.Web.Ad
 
             if (resRes.ErrCode != 0)
             {
-                ClientScript.ShowMessage(resRes.ErrMsg);
+                tordenia.Util.ClientScript.ShowMessage(resRes.ErrMsg);
             }
         }
 
@@ -143,7 +143,7 @@ namespace tordenia.CATone.Web.Ad
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("操作失败", ex);
-                ClientScript.ShowMessage("操作失败");
+                tordenia.Util.ClientScript.ShowMessage("操作失败");
             }
         }
 
@@ -169,7 +169,7 @@ namespace tordenia.CATone.Web.Ad
 
             LoadAdVendorList();
 
-            ClientScript.ShowAndRedirect(resRes.ErrCode == 0 ? "删除成功" : resRes.ErrMsg, Request.RawUrl);
+            tordenia.Util.ClientScript.ShowAndRedirect(resRes.ErrCode == 0 ? "删除成功" : resRes.ErrMsg, Request.RawUrl);
         }
 
         private void ResetPark(int areaId, int vendor)
@@ -197,7 +197,7 @@ namespace tordenia.CATone.Web.Ad
 
             LoadAdVendorList();
 
-            ClientScript.ShowAndRedirect(resRes.ErrCode == 0 ? "重置成功" : resRes.ErrMsg, Request.RawUrl);
+            tordenia.Util.ClientScript.ShowAndRedirect(resRes.ErrCode == 0 ? "重置成功" : resRes.ErrMsg, Request.RawUrl);
         }
 
         protected void btnSearch_Click(object sender, EventArgs e)

@@ -6,7 +6,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Xml;
-using tordenia.AlipayServices.WapPay;
 using tordenia.AlipayServices.Msg;
 using tordenia.CATone.Common;
 using tordenia.CATone.WSModel;

@@ -64,17 +64,17 @@ namespace tordenia.CATone.Web.Api
             {
                 if (this.txtUserID.Text.Trim() == "")
                 {
-                    ClientScript.ShowMessage("请输入用户ID");
+                    tordenia.Util.ClientScript.ShowMessage("请输入用户ID");
                     return;
                 }
                 if (this.txtAppKey.Text.Trim() == "")
                 {
-                    ClientScript.ShowMessage("请输入App密钥");
+                    tordenia.Util.ClientScript.ShowMessage("请输入App密钥");
                     return;
                 }
                 if (this.txtParkID.Text.Trim() == "")
                 {
-                    ClientScript.ShowMessage("请输入车场分区ID");
+                    tordenia.Util.ClientScript.ShowMessage("请输入车场分区ID");
                     return;
                 }
             }
@@ -82,7 +82,7 @@ namespace tordenia.CATone.Web.Api
             {
                 if (this.txtData.Text.Trim() == "" || this.txtData.Text.Trim() == "{}")
                 {
-                    ClientScript.ShowMessage("请输入Data");
+                    tordenia.Util.ClientScript.ShowMessage("请输入Data");
                     return;
                 }
             }
@@ -134,17 +134,17 @@ namespace tordenia.CATone.Web.Api
                 if (this.ddlInterfaceTypes.SelectedValue == "1")
                 { 
                     ResJsonPacket jResponse = ResJsonPacket.Create(jResponseData);
-                    ClientScript.ShowMessage(string.Format("{0}:{1}", jResponse.Status, jResponse.Message));
+                    tordenia.Util.ClientScript.ShowMessage(string.Format("{0}:{1}", jResponse.Status, jResponse.Message));
                 }
                 if (this.ddlInterfaceTypes.SelectedValue == "2")
                 {
-                    ClientScript.ShowMessage(string.Format("{0}:{1}", jResponseData["code"].ToObject<int>() == 1, jResponseData["info"].ToString()));
+                    tordenia.Util.ClientScript.ShowMessage(string.Format("{0}:{1}", jResponseData["code"].ToObject<int>() == 1, jResponseData["info"].ToString()));
                 }
             }
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("测试方法时出现错误", ex);
-                ClientScript.ShowMessage("测试方法时出现错误");
+                tordenia.Util.ClientScript.ShowMessage("测试方法时出现错误");
             }
         }
     }

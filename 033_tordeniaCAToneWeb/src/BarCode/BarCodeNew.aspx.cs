@@ -10,7 +10,6 @@ namespace tordenia.CATone.Web.BarCode
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
-    using tordenia.os.CommunicatorV2;
 
     /// <summary>
     /// Staff page that lists parking areas. SYSTEM users see all areas; everyone else sees only the

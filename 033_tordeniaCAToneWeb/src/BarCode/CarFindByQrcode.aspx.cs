@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using tordenia.CATone.Common;
-using tordenia.util;
 using tordenia.CATone.WSProxy;
 using tordenia.CATone.WSModel;
 

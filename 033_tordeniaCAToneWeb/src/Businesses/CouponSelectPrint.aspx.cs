@@ -8,7 +8,6 @@ using tordenia.CATone.WSProxy;
 using tordenia.CATone.WSModel;
 
 using tordenia.Util;
-using tordenia.Util.WebControls;
 using tordenia.CATone.Web.Controls;
 
 using System.Runtime.Serialization.Formatters.Binary;

@@ -62,7 +62,7 @@ namespace tordenia.CATone.Web.Card
                 if (result.ErrCode != 0)
                 {
                     Logger.GetRoot().Error(result.ErrMsg);
-                    ClientScript.ShowMessage(result.ErrMsg);
+                    tordenia.Util.ClientScript.ShowMessage(result.ErrMsg);
                     return;
                 }
                 this.gvPageList.PageNavigator.MaxRowCount = 10;
@@ -77,7 +77,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载卡资料列表", ex);
-                ClientScript.ShowMessage("无法加载卡资料列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载卡资料列表");
             }
         }
 
@@ -110,7 +110,7 @@ namespace tordenia.CATone.Web.Card
             }
             catch (Exception ex)
             {
-                ClientScript.ShowMessage("操作失败");
+                tordenia.Util.ClientScript.ShowMessage("操作失败");
                 Logger.GetRoot().Error("操作云端场内车记录失败：", ex);
             }
         }
@@ -140,7 +140,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载车场列表", ex);
-                ClientScript.ShowMessage("无法加载车场列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载车场列表");
             }
         }
 

@@ -94,7 +94,7 @@ namespace tordenia.CATone.Web.Card
                 if (resResult.ErrCode != 0)
                 {
                     Logger.GetRoot().Error("获取月卡跨年延期审批记录列表时出现错误：" + resResult.ErrMsg);
-                    ClientScript.ShowMessage("获取月卡跨年延期审批记录列表时出现错误："+resResult.ErrMsg);
+                    tordenia.Util.ClientScript.ShowMessage("获取月卡跨年延期审批记录列表时出现错误："+resResult.ErrMsg);
                     return;
                 }
                 gvPageList.PageNavigator.MaxRowCount =10;
@@ -107,7 +107,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载云端跨年延期审批列表", ex);
-                ClientScript.ShowMessage("无法加载跨年延期审批列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载跨年延期审批列表");
             }
         }
 
@@ -162,7 +162,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载车场列表", ex);
-                ClientScript.ShowMessage("无法加载车场列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载车场列表");
             }
         }
 

@@ -71,7 +71,7 @@ namespace tordenia.CATone.Web.Comments
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法获取投诉维修记录列表", ex);
-                ClientScript.ShowMessage("无法获取投诉维修记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法获取投诉维修记录列表");
             }
             string html = "";
             if (list != null && list.Length > 0)

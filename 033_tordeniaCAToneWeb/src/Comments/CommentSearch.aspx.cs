@@ -83,7 +83,7 @@ namespace tordenia.CATone.Web.Comments
             catch (Exception exception)
             {
                 Logger.GetRoot().Error("无法获取投诉维修记录列表", exception);
-                ClientScript.ShowMessage("无法获取投诉维修记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法获取投诉维修记录列表");
             }
             string str = "";
             if ((data != null) && (data.Length > 0))

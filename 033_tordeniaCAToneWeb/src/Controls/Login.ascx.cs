@@ -5,7 +5,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 using tordenia.CATone.Common;
-using tordenia.CATone.Web.Code;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 using tordenia.Util;

@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using System.IO;
 using System.Text;
 
-using tordenia.util;
 using tordenia.Util;
 
 using Newtonsoft.Json;

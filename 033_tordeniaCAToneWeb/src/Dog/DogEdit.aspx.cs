@@ -73,7 +73,7 @@ namespace tordenia.CATone.Web.Dog
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载场区列表", ex);
-                ClientScript.ShowMessage("无法加载场区列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载场区列表");
             }
         }
     }

@@ -11,6 +11,7 @@ using tordenia.CATone.WSProxy;
 using tordenia.os.CATone;
 using tordenia.os.Util;
 using tordenia.Util;
+using Logger = tordenia.Util.Logger;
 
 namespace tordenia.CATone.Web.FaceDevice
 {

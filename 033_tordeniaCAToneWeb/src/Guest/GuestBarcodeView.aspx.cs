@@ -4,7 +4,6 @@ using tordenia.CATone.Common;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 using tordenia.os.CATone;
-using tordenia.os.CATone.InOutRecord;
 using tordenia.Util;
 using tordenia.os.Util;
 

@@ -2,7 +2,6 @@ using tordenia.CATone.Web.Controls;
 using tordenia.CATone.Common;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
-using tordenia.CATone.WSProxy.Inner;
 using tordenia.Util;
 using System;
 using System.Web;

@@ -64,7 +64,7 @@ namespace tordenia.CATone.Web.Invoice
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载红冲状态列表", ex);
-                ClientScript.ShowMessage("无法加载红冲状态列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载红冲状态列表");
             }
         }
 
@@ -114,7 +114,7 @@ namespace tordenia.CATone.Web.Invoice
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载车场列表", ex);
-                ClientScript.ShowMessage("无法加载车场列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载车场列表");
             }
         }
 
@@ -152,7 +152,7 @@ namespace tordenia.CATone.Web.Invoice
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载电子发票红冲记录列表", ex);
-                ClientScript.ShowMessage("无法加载电子发票红冲记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载电子发票红冲记录列表");
             }
         }
 

@@ -32,7 +32,7 @@ namespace tordenia.CATone.Web.Menu
             }
             catch (Exception ex)
             {
-                ClientScript.ShowMessage("本地（配置文件）菜单查询时出现错误。");
+                tordenia.Util.ClientScript.ShowMessage("本地（配置文件）菜单查询时出现错误。");
                 Logger.GetRoot().Error("本地（配置文件）菜单查询时出现错误。", ex);
             }
         }
@@ -41,7 +41,7 @@ namespace tordenia.CATone.Web.Menu
         {
             if (string.IsNullOrEmpty(txtMenuString.Text))
             {
-                ClientScript.ShowMessage("请输入菜单命令。");
+                tordenia.Util.ClientScript.ShowMessage("请输入菜单命令。");
                 return;
             }
 
@@ -54,7 +54,7 @@ namespace tordenia.CATone.Web.Menu
             }
             catch (Exception ex)
             {
-                ClientScript.ShowMessage("本地（配置文件）菜单保存时出现错误。");
+                tordenia.Util.ClientScript.ShowMessage("本地（配置文件）菜单保存时出现错误。");
                 Logger.GetRoot().Error("本地（配置文件）菜单保存时出现错误。", ex);
             }
         }
@@ -74,7 +74,7 @@ namespace tordenia.CATone.Web.Menu
             }
             catch (Exception ex)
             {
-                ClientScript.ShowMessage("公众号菜单查询时出现错误。");
+                tordenia.Util.ClientScript.ShowMessage("公众号菜单查询时出现错误。");
                 Logger.GetRoot().Error("公众号菜单查询时出现错误。", ex);
             }
         }
@@ -83,7 +83,7 @@ namespace tordenia.CATone.Web.Menu
         {
             if (string.IsNullOrEmpty(txtMenuString.Text))
             {
-                ClientScript.ShowMessage("请输入菜单命令。");
+                tordenia.Util.ClientScript.ShowMessage("请输入菜单命令。");
                 return;
             }
 
@@ -96,7 +96,7 @@ namespace tordenia.CATone.Web.Menu
             }
             catch (Exception ex)
             {
-                ClientScript.ShowMessage("公众号菜单查询时出现错误。");
+                tordenia.Util.ClientScript.ShowMessage("公众号菜单查询时出现错误。");
                 Logger.GetRoot().Error("公众号菜单查询时出现错误。", ex);
             }
             try
@@ -111,7 +111,7 @@ namespace tordenia.CATone.Web.Menu
                     else
                     {
                         string errmsg = string.Format("公众号菜单删除失败：{0}, {1}", res == null ? -1 : res.ErrCode, res == null ? null : res.ErrMsg);
-                        ClientScript.ShowMessage(errmsg);
+                        tordenia.Util.ClientScript.ShowMessage(errmsg);
                         Logger.GetRoot().Error(errmsg);
                         return;
                     }
@@ -119,7 +119,7 @@ namespace tordenia.CATone.Web.Menu
             }
             catch (Exception ex)
             {
-                ClientScript.ShowMessage("公众号菜单删除时出现错误。");
+                tordenia.Util.ClientScript.ShowMessage("公众号菜单删除时出现错误。");
                 Logger.GetRoot().Error("公众号菜单删除时出现错误。", ex);
             }
 
@@ -144,7 +144,7 @@ namespace tordenia.CATone.Web.Menu
                 Logger.GetRoot().Error("公众号菜单创建时出现错误。", ex);
             }
 
-            ClientScript.ShowMessage(sRet);
+            tordenia.Util.ClientScript.ShowMessage(sRet);
         }
 
         protected void btnAliMenuSearch_Click(object sender, EventArgs e)
@@ -161,12 +161,12 @@ namespace tordenia.CATone.Web.Menu
             }
             catch (AlipayResponseException ex)
             {
-                ClientScript.ShowMessage(ex.Message);
+                tordenia.Util.ClientScript.ShowMessage(ex.Message);
                 Logger.GetRoot().Error(ex);
             }
             catch (Exception ex)
             {
-                ClientScript.ShowMessage("服务窗菜单查询时出现错误。");
+                tordenia.Util.ClientScript.ShowMessage("服务窗菜单查询时出现错误。");
                 Logger.GetRoot().Error("服务窗菜单查询时出现错误。", ex);
             }
         }
@@ -175,7 +175,7 @@ namespace tordenia.CATone.Web.Menu
         {
             if (string.IsNullOrEmpty(txtMenuString.Text))
             {
-                ClientScript.ShowMessage("请输入菜单命令。");
+                tordenia.Util.ClientScript.ShowMessage("请输入菜单命令。");
                 return;
             }
 
@@ -187,14 +187,14 @@ namespace tordenia.CATone.Web.Menu
                 if (menu == null || menu.Menus == null || menu.Menus.Count==0)
                 {
                     Logger.GetRoot().Error("请输入菜单。");
-                    ClientScript.ShowMessage("请输入菜单。");
+                    tordenia.Util.ClientScript.ShowMessage("请输入菜单。");
                     return;
                 }
             }
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("菜单格式不对。", ex);
-                ClientScript.ShowMessage("菜单格式不对。");
+                tordenia.Util.ClientScript.ShowMessage("菜单格式不对。");
                 return;
             }
 
@@ -215,11 +215,11 @@ namespace tordenia.CATone.Web.Menu
             }
             catch (Exception ex)
             {
-                ClientScript.ShowMessage("支付宝服务窗菜单发布时出现错误。");
+                tordenia.Util.ClientScript.ShowMessage("支付宝服务窗菜单发布时出现错误。");
                 Logger.GetRoot().Error("支付宝服务窗菜单发布时出现错误。", ex);
             }
 
-            ClientScript.ShowMessage(sRet);
+            tordenia.Util.ClientScript.ShowMessage(sRet);
         }
         #endregion
 

@@ -1,7 +1,6 @@
 using tordenia.CATone.Common;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
-using tordenia.CATone.WSProxy.Inner;
 using tordenia.Util;
 using System;
 using System.Web;

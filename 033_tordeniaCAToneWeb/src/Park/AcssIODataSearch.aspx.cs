@@ -144,7 +144,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception err)
             {
                 Logger.GetRoot().Error("无法加载车场列表", err);
-                ClientScript.ShowMessage("无法加载车场列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载车场列表");
             }
         }
 
@@ -162,7 +162,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception err)
             {
                 Logger.GetRoot().Error("无法加载进出类型列表", err);
-                ClientScript.ShowMessage("无法加载进出类型列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载进出类型列表");
             }
         }
 
@@ -202,7 +202,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception err)
             {
                 Logger.GetRoot().Error("无法加载门禁进出记录列表", err);
-                ClientScript.ShowMessage("无法加载门禁进出记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载门禁进出记录列表");
             }
         }
 

@@ -57,7 +57,7 @@ namespace tordenia.CATone.Web.Park
             catch(Exception ex)
             {
                  Logger.GetRoot().Error("加载车位数据时出现错误", ex);
-                 ClientScript.ShowMessage("加载车位数据时出现错误："+ex.Message);
+                 tordenia.Util.ClientScript.ShowMessage("加载车位数据时出现错误："+ex.Message);
             }
         }
 

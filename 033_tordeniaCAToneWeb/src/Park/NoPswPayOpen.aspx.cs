@@ -54,7 +54,7 @@ namespace tordenia.CATone.Web.Park
                 // default for the selector.
                 if (AreaParams == null)
                 {
-                    ClientScript.ShowMessage("无效的分区");
+                    tordenia.Util.ClientScript.ShowMessage("无效的分区");
                     return;
                 }
 

@@ -5,7 +5,6 @@ using tordenia.CATone.WSProxy;
 using tordenia.CATone.Web.Controls;
 using tordenia.Util;
 
-using tordenia.os.CommunicatorV2;
 using System.Web.Services.Description;
 using System.Web.UI;
 

@@ -7,8 +7,6 @@ using tordenia.CATone.Common;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 using tordenia.os.CATone;
-using tordenia.os.CATone.InOutRecord;
-using tordenia.os.CATone.ParkingRecord;
 
 namespace tordenia.CATone.Web.Park
 {

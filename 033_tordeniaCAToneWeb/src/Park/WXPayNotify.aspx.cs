@@ -1,7 +1,6 @@
 using tordenia.CATone.Common;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
-using tordenia.CATone.WSProxy.Inner;
 using tordenia.WXServices;
 using tordenia.WXServices.Msg;
 using tordenia.WXServices.WXPay;
@@ -11,7 +10,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using tordenia.WXServices.WXPayV3.NoPsw;
 using tordenia.AlipayServices.Msg;
 
 namespace tordenia.CATone.Web.Park

@@ -2,13 +2,11 @@ using System;
 using tordenia.CATone.Common;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
-using tordenia.CATone.WSProxy.Inner;
 using tordenia.WXServices;
 using tordenia.WXServices.Msg;
 using tordenia.WXServices.WXPay;
 using tordenia.WXServices.WXPayV3;
 using tordenia.Util;
-using tordenia.WXServices.WXPayV3.NoPsw;
 
 namespace tordenia.CATone.Web.Park
 {

@@ -7,10 +7,8 @@ using tordenia.CATone.Web.Controls;
 using tordenia.Util;
 using tordenia.CATone.WSProxy;
 using tordenia.CATone.WSModel;
-using tordenia.AlipayServices.Alipay;
 using tordenia.CATone.Web.Api.Qualatia.Service;
 using log4net;
-using tordenia.CATone.WSModel.Qualatia;
 
 namespace tordenia.CATone.Web.PropertyManage
 {

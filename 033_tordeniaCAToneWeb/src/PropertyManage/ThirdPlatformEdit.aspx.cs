@@ -50,7 +50,7 @@ namespace tordenia.CATone.Web.PropertyManage
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载平台列表", ex);
-                ClientScript.ShowMessage("无法加载平台列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载平台列表");
             }
         }
     }

@@ -99,7 +99,7 @@ namespace tordenia.CATone.Web.Sms
                
                 if ((res.List == null) || (res.List.Length == 0))
                 {
-                    ClientScript.ShowMessage("没有可导出数据");
+                    tordenia.Util.ClientScript.ShowMessage("没有可导出数据");
                     return;
                 }
 
@@ -116,7 +116,7 @@ namespace tordenia.CATone.Web.Sms
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("导出短信流量预警记录列表失败", ex);
-                ClientScript.ShowMessage("导出短信流量预警记录列表失败");
+                tordenia.Util.ClientScript.ShowMessage("导出短信流量预警记录列表失败");
             }
         }
 
@@ -164,7 +164,7 @@ namespace tordenia.CATone.Web.Sms
             catch (Exception err)
             {
                 Logger.GetRoot().Error("无法加载短信流量预警记录列表", err);
-                ClientScript.ShowMessage("无法加载短信流量预警记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载短信流量预警记录列表");
             }
         }
 

@@ -1,7 +1,6 @@
 namespace tordenia.CATone.Web.Sys
 {
     using tordenia.AlipayServices.User;
-    using tordenia.AlipayServices.Util;
     using tordenia.CATone.Common;
     using tordenia.CATone.WSModel;
     using tordenia.CATone.WSProxy;
@@ -11,7 +10,6 @@ namespace tordenia.CATone.Web.Sys
     using tordenia.Util;
     using tordenia.WXServices.Msg;
     using tordenia.WXServices.User;
-    using tordenia.WXServices.Util;
     using System;
     using System.Web.UI.WebControls;
 

@@ -69,7 +69,7 @@ namespace tordenia.CATone.Web.TollInfo
             }
             if (res.ErrCode != 0)
             {
-                ClientScript.ShowMessage(res.ErrMsg);
+                tordenia.Util.ClientScript.ShowMessage(res.ErrMsg);
             }
         }
 
@@ -97,18 +97,18 @@ namespace tordenia.CATone.Web.TollInfo
                     ResResult res = webService.DelTollInfo(autoID);
                     if (res.ErrCode == 0)
                     {
-                        ClientScript.ShowMessage("删除成功");
+                        tordenia.Util.ClientScript.ShowMessage("删除成功");
                         GetTollInfoList();
                     }
                     else
                     {
-                        ClientScript.ShowMessage("删除失败：" + res.ErrMsg);
+                        tordenia.Util.ClientScript.ShowMessage("删除失败：" + res.ErrMsg);
                     }                      
                 }
             }
             catch (Exception ex)
             {
-                ClientScript.ShowMessage("操作失败");
+                tordenia.Util.ClientScript.ShowMessage("操作失败");
                 Logger.GetRoot().Error("操作优惠信息失败：", ex);
             }
         }

@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using tordenia.Util;
+using Logger = tordenia.Util.Logger;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 using tordenia.UmsService.Abc;

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using tordenia.Util;
 using tordenia.UmsService.Ccb;
-using tordenia.os.CATone.Constant;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.Common;
 

@@ -1,6 +1,5 @@
 using System;
 using tordenia.UmsService.Ccb;
-using tordenia.UmsService.Utils;
 using tordenia.Util;
 using tordenia.CATone.WSProxy;
 using tordenia.CATone.WSModel;

@@ -4,7 +4,6 @@ using tordenia.UmsService.CmbMchorders;
 using tordenia.CATone.WSModel;
 using tordenia.Util;
 using tordenia.CATone.WSProxy;
-using tordenia.os.CATone.Constant;
 using System.Globalization;
 
 namespace tordenia.CATone.Web.Ums

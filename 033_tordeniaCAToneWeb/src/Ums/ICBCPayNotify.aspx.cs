@@ -1,4 +1,3 @@
-using tordenia.AlipayServices.Alipay;
 using tordenia.CATone.Common;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;

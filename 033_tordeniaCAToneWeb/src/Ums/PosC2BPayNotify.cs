@@ -1,5 +1,4 @@
 using System;
-using tordenia.os.CATone.Constant;
 using tordenia.os.CATone.Service;
 using tordenia.CATone.Common;
 using tordenia.UmsService.PosC2B;

@@ -1,7 +1,6 @@
 using System;
 using tordenia.UmsService.Ums;
 using tordenia.CATone.WSModel;
-using tordenia.os.CATone.Constant;
 using tordenia.CATone.WSProxy;
 using tordenia.Util;
 using tordenia.os.Util;

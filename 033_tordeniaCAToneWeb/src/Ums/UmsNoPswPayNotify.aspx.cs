@@ -8,6 +8,7 @@ using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 using tordenia.UmsService.Ums;
 using tordenia.Util;
+using Logger = tordenia.Util.Logger;
 using tordenia.os.Util;
 
 namespace tordenia.CATone.Web.Ums

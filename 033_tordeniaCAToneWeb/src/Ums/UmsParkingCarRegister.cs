@@ -1,5 +1,4 @@
 using System;
-using tordenia.os.CATone.Constant;
 using tordenia.CATone.Common;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;

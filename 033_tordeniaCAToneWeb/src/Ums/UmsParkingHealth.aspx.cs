@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using System.IO;
 
 using tordenia.Util;
-using tordenia.os.CommunicatorV2;
 using tordenia.os.Util;
 using tordenia.UmsService.UmsParking;
 using System.Text;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using tordenia.os.CATone.Constant;
 using tordenia.CATone.Common;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;

@@ -10,7 +10,6 @@ namespace tordenia.CATone.Web.Users
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
-    using tordenia.os.CommunicatorV2;
 
     /// <summary>
     /// Area request page. Which area picker is shown depends on whether this is the admin site and

@@ -7,7 +7,6 @@ using tordenia.CATone.Common;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 using tordenia.Util;
-using tordenia.os.Util.Common;
 
 namespace tordenia.CATone.Web.Users
 {

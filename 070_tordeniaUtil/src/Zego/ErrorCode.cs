@@ -24,6 +24,8 @@ namespace tordenia.Util.Zego
         /// <summary>
         /// 有效期错误
         /// </summary>
-        effectiveTimeInSecondsInvalid = 6
+        effectiveTimeInSecondsInvalid = 6,
+        // the name TokenManager (089) uses
+        Success = success
     }
 }

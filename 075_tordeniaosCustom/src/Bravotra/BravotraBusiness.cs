@@ -130,6 +130,23 @@ namespace tordenia.os.Custom.Bravotra
             return res;
         }
 
+        // UploadGateOpenStatistics and UploadGroundSenseList were missing: written as their siblings, each batch to its own address
+        public BravotraResult UploadGateOpenStatistics(string name, List<BravotraGateOpenReq> req)
+        {
+            var url = BravotraConfig.UploadGateOpenAddr;
+            var json = JsonConvert.SerializeObject(req);
+            var res = BravotraUtil.UploadData(name, url, json);
+            return res;
+        }
+
+        public BravotraResult UploadGroundSenseList(string name, List<BravotraGroundSenseReq> req)
+        {
+            var url = BravotraConfig.UploadGroundSenseAddr;
+            var json = JsonConvert.SerializeObject(req);
+            var res = BravotraUtil.UploadData(name, url, json);
+            return res;
+        }
+
         public BravotraResult UploadFactoryRela(string name,List<BravotraFactoryReq> req)
         {
             var url = BravotraConfig.UploadFactoryRelaAddr;

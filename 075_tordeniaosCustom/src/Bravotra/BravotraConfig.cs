@@ -324,6 +324,28 @@ namespace tordenia.os.Custom.Bravotra {
         }
 
         /// <summary>
+        /// 道闸开闸统计上传地址
+        /// </summary>
+        public static string UploadGateOpenAddr
+        {
+            get
+            {
+                return Config.Get("bravotra.upload.gateopen.addr");
+            }
+        }
+
+        /// <summary>
+        /// 地感记录上传地址
+        /// </summary>
+        public static string UploadGroundSenseAddr
+        {
+            get
+            {
+                return Config.Get("bravotra.upload.groundsense.addr");
+            }
+        }
+
+        /// <summary>
         /// 停车场业务订单缴费单上传地址
         /// </summary>
         public static string UploadPaymentAddr

@@ -79,7 +79,7 @@ namespace tordenia.os.Custom.MIBEVIK
                     }
 
                     // 入场时间
-                    parkOut.InTime = carInDetailModel.InDate.ToLongText();
+                    parkOut.InTime = DateUtil.ToLongText(carInDetailModel.InDate);
                     // 实收费用
                     if (carInDetailModel.Amount != null)
                     {

@@ -2,6 +2,7 @@ using tordenia.os.Park.Booking;
 using tordenia.os.Util;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
+using DateUtil = tordenia.os.Util.DateUtil;
 using System;
 using System.Collections.Generic;
 

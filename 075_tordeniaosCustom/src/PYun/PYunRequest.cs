@@ -166,7 +166,7 @@ namespace tordenia.os.Custom.PYun
             // ActTime is parsed with DateUtil.FromLongText and sent as epoch milliseconds in text
             // form.
             var arriveTime = tordenia.os.Util.DateUtil.FromLongText(model.ActTime);
-            request.EnterTime = arriveTime.GetTimestampMs().ToString();
+            request.EnterTime = DateUtil.GetTimestampMs(arriveTime).ToString();
             request.EnterImageFile = model.HZfile;
             // The hash is only computed when an image path is given. With no path, both image
             // members stay null and are omitted from the output.
@@ -238,9 +238,9 @@ namespace tordenia.os.Custom.PYun
             // The entry time here comes from HZarriveTime via Convert.ToDateTime, which uses the
             // current culture, unlike ActTime, which goes through FromLongText.
             var arriveTime = Convert.ToDateTime(model.HZarriveTime);
-            request.EnterTime = arriveTime.GetTimestampMs().ToString();
+            request.EnterTime = DateUtil.GetTimestampMs(arriveTime).ToString();
             var leaveTime = tordenia.os.Util.DateUtil.FromLongText(model.ActTime);
-            request.LeaveTime = leaveTime.GetTimestampMs().ToString();
+            request.LeaveTime = DateUtil.GetTimestampMs(leaveTime).ToString();
             request.LeaveImageFile = model.HZfile;
             if (!string.IsNullOrEmpty(model.HZfile))
             {

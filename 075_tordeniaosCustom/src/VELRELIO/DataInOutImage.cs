@@ -76,7 +76,7 @@ namespace tordenia.os.Custom.VELRELIO
 
                     // The image is resized to fit 640x640 before base64 encoding, which keeps the
                     // payload small.
-                    this.imageData = Convert.ToBase64String(tordenia.os.Util.ImageConvertUtil.ConvertImage(car.inImageName,
+                    this.imageData = Convert.ToBase64String(ImageConvertUtil.ConvertImage(car.inImageName,
                         new System.Drawing.Size(640, 640), System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic, null));
                 }
             }
@@ -93,7 +93,7 @@ namespace tordenia.os.Custom.VELRELIO
                 if (System.IO.File.Exists(car.outImageName))
                 {
 
-                    this.imageData = Convert.ToBase64String(tordenia.os.Util.ImageConvertUtil.ConvertImage(car.outImageName,
+                    this.imageData = Convert.ToBase64String(ImageConvertUtil.ConvertImage(car.outImageName,
                         new System.Drawing.Size(640, 640), System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic, null));
                 }
             }

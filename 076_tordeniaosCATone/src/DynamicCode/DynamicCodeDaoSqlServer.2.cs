@@ -36,43 +36,7 @@ namespace tordenia.os.CATone.DynamicCode
                  VALUES
                        (@DynamicCode,@AreaID,@CtrlDeviceID,@UseDate,@ExpireDate,@CDateTime)";
 
-        #region DBResultSetProcessor 成员
-
-        /// <summary>
-        /// 将数据库的一条记录的内容制动转换为类对象
-        /// </summary>
-        /// <param name="row">数据表一行数据</param>
-        /// <returns>动态口令信息</returns>
-        public object ProcessResultSet(DataRow row)
-        {
-            DynamicCodeModel model = new DynamicCodeModel();
-            // Nullable columns are copied only when they are not DBNull. A null column leaves the
-            // model's default value in place.
-            if (row["AreaID"] != DBNull.Value)
-            {
-                model.AreaID = Convert.ToInt32(row["AreaID"]);
-            }
-            // Convert.ToString turns DBNull into an empty string, so a null code reads as "" and
-            // not as null.
-            model.DynamicCode = Convert.ToString(row["DynamicCode"]);
-            if (row["CtrlDeviceID"] != DBNull.Value)
-            {
-                model.CtrlDeviceID = Convert.ToInt32(row["CtrlDeviceID"]);
-            }
-            if (row["UseDate"] != DBNull.Value)
-            {
-                model.UseDate = Convert.ToDateTime(row["UseDate"]);
-            }
-            if (row["ExpireDate"] != DBNull.Value)
-            {
-                model.ExpireDate = Convert.ToDateTime(row["ExpireDate"]);
-            }
-            if (row["CDateTime"] != DBNull.Value)
-            {
-                model.CreateDate = Convert.ToDateTime(row["CDateTime"]);
-            }
-            return model;
-        }
+#region DBResultSetProcessor 成员
         #endregion
 
         #region DynamicCodeDao 成员
@@ -93,55 +57,6 @@ namespace tordenia.os.CATone.DynamicCode
             // DBAccessor for the next call.
             this.DBAccessor.ClearParameters();
             return model;
-        }
-
-        /// <summary>
-        /// 按条件查询动态口令
-        /// </summary>
-        /// <param name="condition">查询条件</param>
-        /// <param name="queryFormat">分页查询格式</param>
-        /// <returns>动态口令</returns>
-        public virtual DBQueryResult<DynamicCodeModel> GetDynamicCodeList(DynamicCodeModel condition, DBQueryFormat queryFormat = null)
-        {
-            StringBuilder whereSql = new StringBuilder();
-            if (condition != null)
-            {
-                // When condition is null, no WHERE clause is added and every row is counted and
-                // returned.
-                whereSql.Append(" WHERE 1=1");
-                if (condition.AreaID > 0)
-                {
-                    // An AreaID of zero or less means "any area".
-                    whereSql.Append(" AND AreaID=").Append(condition.AreaID);
-                }
-                if (!string.IsNullOrEmpty(condition.DynamicCode))
-                {
-                    // The code value is inlined as a literal through GetFieldValueSql and is not
-                    // bound as a parameter.
-                    whereSql.Append(" AND DynamicCode='").Append(this.GetFieldValueSql(condition.DynamicCode)).Append("'");
-                }
-
-                if (condition.CreateDateStart.HasValue)
-                {
-                    // Both date bounds are inclusive. For example, a range from 01:00 to 02:00
-                    // also matches rows created exactly at 02:00.
-                    whereSql.Append(string.Format(" AND CDateTime>={0}", this.GetFieldValueSql(condition.CreateDateStart.Value)));
-                }
-
-                if (condition.CreateDateEnd.HasValue)
-                {
-                    whereSql.Append(string.Format(" AND CDateTime<={0}", this.GetFieldValueSql(condition.CreateDateEnd.Value)));
-                }
-            }
-
-            // The count query and the page query must use the same WHERE text, or the total will
-            // not match the rows that can be paged.
-            string sqlCount = string.Format("SELECT COUNT(1) AS rownum FROM Cat_DynamicCodes {0}", whereSql.ToString());
-
-            // SQL_GET is wrapped in a derived table so that ROW_NUMBER, ordered by CDateTime
-            // descending, can number the filtered rows for paging.
-            string sql = string.Format("{0} FROM ({1} {2}) AS tempCat_DynamicCodes", SQL_GET_WITH_ROWNUM, SQL_GET, whereSql.ToString());
-            return this.DBAccessor.QueryWithFormat<DynamicCodeModel>(sqlCount, sql, this, queryFormat);
         }
 
         /// <summary>

@@ -43,8 +43,29 @@ namespace tordenia.os.CATone.DynamicCode
                                                     + "VALUES(@AreaID,@DynamicCode,@CtrlDeviceID,@UseDate,@ExpireDate,@CreateDate);Select @@IDENTITY";
         
         private const String SQL_DELET_DYNAMICCODE = "DELETE FROM Cat_DynamicCode WHERE (1=1) @Condition";
+        #endregion       
 
-#endregion       
+        /// <summary>
+        /// AreaName is read only when the query returns that column. Every other column must be
+        /// non-NULL.
+        /// </summary>
+        public object ProcessResultSet(DataRow row)
+        {
+            DynamicCodeModel data = new DynamicCodeModel();
+
+            data.AutoID = Convert.ToInt64(row["AutoID"]);
+            data.AreaID = Convert.ToInt32(row["AreaID"]);
+            data.DynamicCode = row["DynamicCode"].ToString();
+            data.CtrlDeviceID = Convert.ToInt32(row["CtrlDeviceID"]);
+            data.UseDate = Convert.ToDateTime(row["UseDate"]);
+            data.ExpireDate = Convert.ToDateTime(row["ExpireDate"]);
+            data.CreateDate = Convert.ToDateTime(row["CreateDate"]);
+
+            if (row.Table.Columns.Contains("AreaName"))
+                data.AreaName = row["AreaName"].ToString();
+
+            return data;
+        }
         #region 操作函数实现
 
         public DynamicCodeModel GetDynamicCode(long autoId)
@@ -54,6 +75,47 @@ namespace tordenia.os.CATone.DynamicCode
             DBAccessor.AddCondition("@AutoID", autoId);
             List<DynamicCodeModel> dynamicCodeList = DBAccessor.Query<DynamicCodeModel>(comStr.ToString(), 0, this);
             return dynamicCodeList.FirstOrDefault(); 
+        }
+
+        public DBQueryResult<DynamicCodeModel> GetDynamicCodeList(DynamicCodeModel condition, DBQueryFormat queryFormat)
+        {
+            if (null == queryFormat || queryFormat.PageRowCount < 1)
+            {
+                throw new CAException("分页查询参数错误！");
+            }
+            String where = this.GetWhere(condition);
+            StringBuilder queryStr = new StringBuilder();
+
+            queryStr.AppendFormat(SQL_GET_DYNAMICCODE_LIST_COUNT, where);
+            queryStr.AppendLine(";");
+
+            String orderBy = queryFormat.OrderBy;
+            if (String.IsNullOrEmpty(orderBy)==true)
+            {
+                orderBy = "AutoID ASC";
+            }
+            else
+            {
+                // AreaName is allowed as a sort key because the list query adds it.
+                CheckOrderBy(orderBy, SQL_DynamicCode_PROPERTIES + ",AreaName");
+                //加入autoid排序，保证排序在被排序字段完全重复的情况下可以得到稳定的顺序
+                String[] orderByList = orderBy.Split(',');
+                for (int i = 0; i < orderByList.Length; ++i)
+                {
+                    if (orderByList[i].Substring(0, 6).ToUpper() != "AUTOID")
+                    {
+                        orderBy += "," + orderByList[i] + " ASC";
+                    }
+                }
+            }
+
+            // Example: PageIndex 1 and PageRowCount 50 give bounds 0 and 50, which selects rows 1
+            // to 50.
+            int pageStart = (queryFormat.PageIndex - 1) * queryFormat.PageRowCount;
+            int pageEnd = queryFormat.PageIndex * queryFormat.PageRowCount;
+            queryStr.AppendFormat(SQL_GET_DYNAMICCODE_LIST, SQL_DynamicCode_PROPERTIES, where, orderBy, pageStart, pageEnd);
+           
+            return DBAccessor.QueryPage<DynamicCodeModel>(queryStr.ToString(), 0, this);
         }
 
               public void AddDynamicCode(DynamicCodeModel dynamicCodeInfo)

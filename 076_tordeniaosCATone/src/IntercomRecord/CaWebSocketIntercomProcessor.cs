@@ -20,7 +20,7 @@ namespace tordenia.os.CATone.IntercomRecord
         {
             // Every message is reported as handled, whether the path matches or not, so this
             // processor consumes everything sent to it.
-            if (message.Path.IndexOf(INTERCOM_SERVICE, StringComparison.OrdinalIgnoreCase) != 0 || (message.MessageType == CaWebSocketMessageType.Text && string.IsNullOrEmpty(message.Value)))
+            if (message.Path.IndexOf(INTERCOM_SERVICE, StringComparison.OrdinalIgnoreCase) != 0 || (message.MessageType == CaWebSocketMessageType.Message && string.IsNullOrEmpty(message.Value)))
             {
                 return true;
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using tordenia.os.Communicator.Communicate;
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Communicator.Packages;
 using tordenia.os.Util;
 using tordenia.os.Util.CaCenter;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Communicator.Packages;
 using tordenia.os.Util;
 

@@ -10,6 +10,7 @@ using ALROREN.Center.Comm;
 using tordenia.os.Util;
 using TordeNia.Common.Data;
 using ALROREN.Pub.Card;
+using Logger = ALROREN.Center.Comm.Logger;
 
 namespace ALROREN.Center.Jobs
 {

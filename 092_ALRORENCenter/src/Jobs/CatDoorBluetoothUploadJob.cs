@@ -9,7 +9,7 @@ using System.Threading;
 using TordeNia.Common.Extensions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ALROREN.Pub.Dev;
+using ResResult = ALROREN.Center.WSModel.ResResult;
 
 
 namespace ALROREN.Center.Jobs
@@ -108,7 +108,7 @@ namespace ALROREN.Center.Jobs
                 {
                     list[i] = new ShakeDeviceModel();
                     list[i].AreaID = areaId;
-                    list[i].DeviceType = ShakeDeviceType.FrontDoor;
+                    list[i].DeviceType = ShakeDeviceType.Door;
                     // Every element needs BDID and DoorName; a missing key gives null and ToString
                     // then throws, aborting the whole upload for this cycle.
                     list[i].BDID = array[i]["BDID"].ToString();

@@ -13,8 +13,6 @@ using TordeNia.Common.Extensions;
 using ALROREN.Center.Comm.Packets;
 using Newtonsoft.Json.Linq;
 using ALROREN.Center.Comm;
-using ALROREN.Center.Comm.Model;
-using ALROREN.Center.Comm.Model.Content;
 
 namespace ALROREN.Center.Jobs
 {

@@ -7,7 +7,6 @@ using ALROREN.Pub;
 using ALROREN.Pub.Guest;
 using ALROREN.Pub.Face;
 using ALROREN.Center.Comm;
-using ALROREN.Pub.Face.Data;
 
 namespace ALROREN.Center.Jobs
 {

@@ -1,11 +1,9 @@
 using ALROREN.Center.Comm;
 using ALROREN.Pub;
 using ALROREN.Pub.SysInfoSet;
-using ALROREN.Pub.VehBrandType;
 using TordeNia.Common.Data;
 using TordeNia.Common.Extensions;
 using TordeNia.Common.Job;
-using TordeNia.Common.Misc;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

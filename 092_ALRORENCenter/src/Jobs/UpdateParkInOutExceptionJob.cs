@@ -4,7 +4,6 @@ using ALROREN.Center.Comm;
 using System.Threading;
 using System.Configuration;
 using TordeNia.Common.Data;
-using ALROREN.Center.Comm.Utils;
 using TordeNia.Common.Job;
 
 namespace ALROREN.Center.Jobs

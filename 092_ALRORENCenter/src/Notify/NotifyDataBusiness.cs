@@ -1,4 +1,3 @@
-using ALROREN.Center.Comm.Extensions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -87,7 +86,7 @@ namespace ALROREN.Center.Notify
         }
 
         // 道闸故障报警
-        public ResResult NotifyParkGateFault(ParkGateFaultModel gateFault)
+        public ResResult NotifyParkGateFault(GateFaultModel gateFault)
         {
             ResResult result = new ResResult(0, "");
 

@@ -23,7 +23,7 @@ namespace ALROREN.Center.Notify
         /// <param name="gateFault"></param>
         /// <returns></returns>
         [OperationContract]
-        ResResult NotifyParkGateFault(ParkGateFaultModel gateFault);
+        ResResult NotifyParkGateFault(GateFaultModel gateFault);
 
         /// <summary>
         /// 停车系统传闸机车牌识别故障信息

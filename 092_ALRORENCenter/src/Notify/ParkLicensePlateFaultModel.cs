@@ -1,4 +1,3 @@
-using ALROREN.Park.Io;
 using System.Runtime.Serialization;
 
 namespace ALROREN.Center.Notify {

@@ -23,6 +23,14 @@ namespace TordeNia.Touch.Models
     {
         Terminal=0,
         Elevator=1,
-        Car=2
+        Car=2,
+        // the kiosk's route screens (118) name the points T(erminal), D (elevator), X (car) and draw them as the
+        // route's begin, middle and end markers
+        T=Terminal,
+        D=Elevator,
+        X=Car,
+        Begin=Terminal,
+        Mid=Elevator,
+        End=Car
     }
 }

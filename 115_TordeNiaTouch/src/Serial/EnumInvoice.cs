@@ -32,7 +32,14 @@ namespace TordeNia.Touch.Serial
         /// <summary>
         /// 发票打印成功
         /// </summary>
-        PrintSuccessed
+        PrintSuccessed,
+        // the names the kiosk's payment screens (118) give the same states
+        DisconnectServer = ConnectFailed,
+        RegisterComponetFails = RegistFailed,
+        InvoiceRecordInsertFails = RecordFailed,
+        InvoicePrintFails = InvoiceFailed,
+        SetParamsFails = ParameterFailed,
+        InvoicePrintException = PrintFailed
     }
 
     /// <summary>

@@ -1,4 +1,4 @@
-using TordeNia.Touch.Serial.CeShiCommControl;
+using static TordeNia.Touch.Serial.CeShiCommControl;
 
 namespace TordeNia.Touch.UI.Models
 {

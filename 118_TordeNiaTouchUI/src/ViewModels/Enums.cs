@@ -7,11 +7,9 @@ using System.Windows.Threading;
 using System.Windows.Markup;
 using TordeNia.Touch.Common;
 using TordeNia.Touch.UI.UserControls;
-using TordeNia.Touch.WinSound;
 using Microsoft.Win32;
 using TordeNia.Touch.Serial;
 using TordeNia.Touch.UI.CarFinding;
-using TordeNia.Touch.SpeakerClient;
 
 namespace TordeNia.Touch.UI.ViewModels
 {

@@ -1,4 +1,3 @@
-using tordenia.CATone.WSModel.Qualatia;
 using System;
 using System.Runtime.Serialization;
 

@@ -127,7 +127,7 @@ namespace tordenia.os.Custom.JiaoGuanSuo.ParkingInOut
             // Rows count as unsent when SendFlag is NULL as well as when it holds the Unsent
             // value.
             string sql = string.Format("{0} WHERE ( SendFlag = {1} OR SendFlag IS NULL)",
-                                     SQL_GET_PARKINGINOUTDATA, (int)InOutSendStatus.Unsent);
+                                     SQL_GET_PARKINGINOUTDATA, (int)tordenia.os.Common.DataSendStatus.Unsend);
             return DBAccessor.Query<InOutData>(sql, this);
         }
 

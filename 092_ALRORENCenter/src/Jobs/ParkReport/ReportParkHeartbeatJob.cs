@@ -5,8 +5,6 @@ using System.Threading;
 using TordeNia.Common;
 using ALROREN.Center.Comm;
 using TordeNia.Common.Extensions;
-using TordeNia.Common.Converter;
-using ALROREN.Center.WSProxy.PAPIService;
 using ALROREN.Center.ReportData;
 using ALROREN.Center.WSModel;
 

@@ -1,0 +1,1533 @@
+-- Tables of the CATone platform (cat_*) that 076 tordenia.os.CATone's DAOs read and write, with the columns
+-- their statements and row readers name. Plain T-SQL, loaded by stubs/SqlServer.
+
+CREATE TABLE [dbo].[Cat_AcssInOut](
+	[AreaID] int NULL,
+	[CardInId] int NULL,
+	[CardNo] nvarchar(1000) NULL,
+	[IODate] datetime NULL,
+	[IOFlag] int NULL,
+	[UserID] int NULL,
+	[UserName] nvarchar(1000) NULL,
+	[Mobile] nvarchar(1000) NULL,
+	[GateName] nvarchar(1000) NULL,
+	[AutoId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_AdConfig](
+	[AreaID] int NULL,
+	[Page] nvarchar(1000) NULL,
+	[Position] nvarchar(1000) NULL,
+	[ShowType] int NULL,
+	[ShowTime] datetime NULL,
+	[OriginalAdHeight] nvarchar(1000) NULL,
+	[OriginalAdWidth] nvarchar(1000) NULL,
+	[MinPopMargin] nvarchar(1000) NULL,
+	[VendorPositionID] int NULL,
+	[Vendor] nvarchar(1000) NULL,
+	[PlayInMp] nvarchar(1000) NULL,
+	[PlayInMini] nvarchar(1000) NULL,
+	[PlayInApp] nvarchar(1000) NULL,
+	[PlayInFuwu] nvarchar(1000) NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_AdVendor](
+	[AreaID] int NULL,
+	[Vendor] nvarchar(1000) NULL,
+	[AppID] nvarchar(1000) NULL,
+	[Secret] nvarchar(1000) NULL,
+	[ProvinceID] int NULL,
+	[CityID] int NULL,
+	[DistrictID] int NULL,
+	[ParkAddress] nvarchar(1000) NULL,
+	[ParkID] int NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ApplePushMessag](
+	[MsgID] int NULL,
+	[MsgType] int NULL,
+	[DeviceSN] nvarchar(1000) NULL,
+	[PushResult] nvarchar(1000) NULL,
+	[PushDate] datetime NULL,
+	[DeviceToken] nvarchar(1000) NULL,
+	[UserID] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ApplePushMessage](
+	[MsgID] int NULL,
+	[MsgType] int NULL,
+	[DeviceSN] nvarchar(1000) NULL,
+	[PushResult] nvarchar(1000) NULL,
+	[PushDate] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_AppleUser](
+	[DeviceSN] nvarchar(1000) NULL,
+	[DeviceToken] nvarchar(1000) NULL,
+	[UserID] int NULL,
+	[INSERT] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_AreaParams](
+	[AreaId] int NULL,
+	[UserID] int NULL,
+	[AreaName] nvarchar(1000) NULL,
+	[ServiceUrl] nvarchar(1000) NULL,
+	[ServicePort] nvarchar(1000) NULL,
+	[Protocol] nvarchar(1000) NULL,
+	[AppKey] nvarchar(1000) NULL,
+	[AppSecret] nvarchar(1000) NULL,
+	[Position] nvarchar(1000) NULL,
+	[Address] nvarchar(1000) NULL,
+	[ScanQRCodeUrl] nvarchar(1000) NULL,
+	[FreeLeaveMinutes] int NULL,
+	[BlueSecret] nvarchar(1000) NULL,
+	[DisableStaticParkInQrcode] nvarchar(1000) NULL,
+	[DisableStaticParkOutQrcode] nvarchar(1000) NULL,
+	[CloseAuth4StaticParkInQrcode] nvarchar(1000) NULL,
+	[NeedApproveOnMCardChargeMulYears] nvarchar(1000) NULL,
+	[EnterParkPayAfterParkDiscount] int NULL,
+	[Countdown4Pay] nvarchar(1000) NULL,
+	[DisablePayOnZero] nvarchar(1000) NULL,
+	[Organization] nvarchar(1000) NULL,
+	[OutParkMCardChargeDateAsEffectiveDate] datetime NULL,
+	[MCardChargeDateAsEffectiveDate] datetime NULL,
+	[AllowInParkByEmptyLP] nvarchar(1000) NULL,
+	[EmptyLPPrev] nvarchar(1000) NULL,
+	[ParkInTip] nvarchar(1000) NULL,
+	[AllowInParkByInputtingLP] nvarchar(1000) NULL,
+	[NoFindCloudInDataOnScanOutQrcode] nvarchar(1000) NULL,
+	[WxAppletsUrlWithPlate] nvarchar(1000) NULL,
+	[ParkBookingDays] int NULL,
+	[NeedInputLpOnScanOutQrcode] nvarchar(1000) NULL,
+	[DisableInputLpOnScanOutQrcode] nvarchar(1000) NULL,
+	[EnableBusinessDiscount] int NULL,
+	[DiscountByTollDevice] nvarchar(1000) NULL,
+	[EnableBusinessFixedQrcode] nvarchar(1000) NULL,
+	[NeedLoginCat] nvarchar(1000) NULL,
+	[AllowSetFreePeriodOnDiscount] int NULL,
+	[HideChoiceOfDefaultLP] nvarchar(1000) NULL,
+	[ShowAtBerthFindPage] nvarchar(1000) NULL,
+	[UseC2BQrcode] nvarchar(1000) NULL,
+	[NewOrderForUnifiedReceivablesQrcode] nvarchar(1000) NULL,
+	[IsBack] bit NULL,
+	[MasterAreaID] int NULL,
+	[TaxPayerID] int NULL,
+	[StopUploadInData] nvarchar(1000) NULL,
+	[StopUploadOutData] nvarchar(1000) NULL,
+	[UseMultNopswPay] nvarchar(1000) NULL,
+	[EnableParkOrderLock] nvarchar(1000) NULL,
+	[EnableGuestFaceRecognition] nvarchar(1000) NULL,
+	[NeedGuestFace] nvarchar(1000) NULL,
+	[VisitorRetentionTime] datetime NULL,
+	[VisitorApprovalType] int NULL,
+	[VisitorOSApprovalAddress] nvarchar(1000) NULL,
+	[VisitorRequestRight] nvarchar(1000) NULL,
+	[EnableVisitorSms] nvarchar(1000) NULL,
+	[EnableVisitedCell] nvarchar(1000) NULL,
+	[EnableVisitedCompany] nvarchar(1000) NULL,
+	[EnableFixedVisitedUser] nvarchar(1000) NULL,
+	[VisitedUserMobile] nvarchar(1000) NULL,
+	[VisitedUserName] nvarchar(1000) NULL,
+	[InputVisitedCompany] nvarchar(1000) NULL,
+	[EnableVisitorMobileVerifyCode] nvarchar(1000) NULL,
+	[EnableSimpleVisitorMsgTemplate] nvarchar(1000) NULL,
+	[EnableVisitorNotice] nvarchar(1000) NULL,
+	[ReadTimeForVisitorNotice] nvarchar(1000) NULL,
+	[VisitorNotice] nvarchar(1000) NULL,
+	[EnableVisitorRelateParkBooking] nvarchar(1000) NULL,
+	[VisitOnCurrentDay] nvarchar(1000) NULL,
+	[VisitorSingleDayBooking] nvarchar(1000) NULL,
+	[VisitorDoubleLang] nvarchar(1000) NULL,
+	[VisitorHideIDType] int NULL,
+	[DelayedAccessTime] datetime NULL,
+	[IgnoreSubscribeOnSendWXMsg] nvarchar(1000) NULL,
+	[EnableWxMini] nvarchar(1000) NULL,
+	[WxMiniAppID] nvarchar(1000) NULL,
+	[WxMiniAppSecret] nvarchar(1000) NULL,
+	[WxMiniAppOriginalID] int NULL,
+	[EnableWxMiniShake] nvarchar(1000) NULL,
+	[OSServerIP] nvarchar(1000) NULL,
+	[OSServerPort] nvarchar(1000) NULL,
+	[MiniHomeQRCodeTip] nvarchar(1000) NULL,
+	[AutoRefundOnRepeatPay] nvarchar(1000) NULL,
+	[Remark] nvarchar(1000) NULL,
+	[COperID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] int NULL,
+	[LMDateTime] datetime NULL,
+	[IsNeedApprove] bit NULL,
+	[NeedSubscribeBeforeParkInByQrcode] nvarchar(1000) NULL,
+	[AllowUseFixExpirationDate] datetime NULL,
+	[CouponDay] nvarchar(1000) NULL,
+	[CouponHour] nvarchar(1000) NULL,
+	[RechargeCardType] int NULL,
+	[RechargeFreeAmount] decimal(18,2) NULL,
+	[YunZongParkId] int NULL,
+	[YunZongIsEnable] nvarchar(1000) NULL,
+	[WxAppletsUrl] nvarchar(1000) NULL,
+	[QualatiaPowerStationId] int NULL,
+	[PushWxRecoveryInfoToCarowners] nvarchar(1000) NULL,
+	[PushMessageRecoveryInfoToCarowners] nvarchar(1000) NULL,
+	[PopRecoveryInfoAfterPay] nvarchar(1000) NULL,
+	[VisitorHideID] int NULL,
+	[EnableQtbpmVisitor] nvarchar(1000) NULL,
+	[AutoInvoiceIsEnabled] bit NULL,
+	[AutoTiming] nvarchar(1000) NULL,
+	[AutoMobile] nvarchar(1000) NULL,
+	[AutoEmail] nvarchar(1000) NULL,
+	[RechargeCardInvoiceType] int NULL,
+	[CarOwnerRedInvoiceIsEnabled] bit NULL,
+	[sql] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_BaiduConfig](
+	[AreaID] int NULL,
+	[EnableBaiduMapPark4Guest] nvarchar(1000) NULL,
+	[ShowBaiduMapBtn4Guest] nvarchar(1000) NULL,
+	[BaiduMapAddress4Guest] nvarchar(1000) NULL,
+	[BaiduAppKey] nvarchar(1000) NULL,
+	[BaiduAppSecret] nvarchar(1000) NULL,
+	[BaiduPartnerID] nvarchar(1000) NULL,
+	[BaiduPartnerSecret] nvarchar(1000) NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_BerthMapInfo](
+	[AreaID] int NULL,
+	[MapNo] nvarchar(1000) NULL,
+	[MapPath] nvarchar(1000) NULL,
+	[MapName] nvarchar(1000) NULL,
+	[ImgData] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_BerthStatus](
+	[AreaID] int NULL,
+	[ParkLotNo] nvarchar(1000) NULL,
+	[Status] int NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[InDate] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_BookingOrder](
+	[AreaId] int NULL,
+	[OrderNo] nvarchar(1000) NULL,
+	[Type] int NULL,
+	[StoreNo] nvarchar(1000) NULL,
+	[Credential] nvarchar(1000) NULL,
+	[CredentialType] int NULL,
+	[StartTime] datetime NULL,
+	[EndTime] datetime NULL,
+	[Receivable] nvarchar(1000) NULL,
+	[PayAmount] decimal(18,2) NULL,
+	[CardInId] int NULL,
+	[Status] int NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[TimeInterval] nvarchar(1000) NULL,
+	[BookingPerson] nvarchar(1000) NULL,
+	[BookingPersonTel] nvarchar(1000) NULL,
+	[CertificateType] int NULL,
+	[CertificateNo] nvarchar(1000) NULL,
+	[PersonPhoto] nvarchar(1000) NULL,
+	[PersonPhotoType] int NULL,
+	[PersonOpenID] nvarchar(1000) NULL,
+	[NeedLock] nvarchar(1000) NULL,
+	[ApproveCatoneNo] nvarchar(1000) NULL,
+	[VisitReason] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_CardBind](
+	[AreaID] int NULL,
+	[CardNo] nvarchar(1000) NULL,
+	[CardType] int NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[UserID] int NULL,
+	[CardFuncType] int NULL,
+	[AuthType] int NULL,
+	[AuthMobile] nvarchar(1000) NULL,
+	[AuthPassword] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ChargingConfig](
+	[AreaID] int NULL,
+	[PlatformType] int NULL,
+	[ParkCode] nvarchar(1000) NULL,
+	[Secret] nvarchar(1000) NULL,
+	[Remark] nvarchar(1000) NULL,
+	[Enabled] bit NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ChargingLog](
+	[AreaID] int NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[OrderNo] nvarchar(1000) NULL,
+	[StartTime] datetime NULL,
+	[EndTime] datetime NULL,
+	[CharingTime] datetime NULL,
+	[StationId] int NULL,
+	[StationNo] nvarchar(1000) NULL,
+	[StationName] nvarchar(1000) NULL,
+	[Power] nvarchar(1000) NULL,
+	[ElecMoney] decimal(18,2) NULL,
+	[ServiceMoney] decimal(18,2) NULL,
+	[ParkOverTime] datetime NULL,
+	[DiscountName] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_ChargingLogHistory](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AreaID] int NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[OrderNo] nvarchar(1000) NULL,
+	[StartTime] datetime NULL,
+	[EndTime] datetime NULL,
+	[CharingTime] datetime NULL,
+	[StationId] int NULL,
+	[StationNo] nvarchar(1000) NULL,
+	[StationName] nvarchar(1000) NULL,
+	[Power] nvarchar(1000) NULL,
+	[ElecMoney] decimal(18,2) NULL,
+	[ServiceMoney] decimal(18,2) NULL,
+	[ParkOverTime] datetime NULL,
+	[DiscountName] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_Commen](
+	[UserName] nvarchar(1000) NULL,
+	[HeadPic] nvarchar(1000) NULL,
+	[AreaName] nvarchar(1000) NULL,
+	[UserID] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_Comment](
+	[AreaID] int NULL,
+	[CommentType] int NULL,
+	[Title] nvarchar(1000) NULL,
+	[Content] nvarchar(1000) NULL,
+	[ImgPath] nvarchar(1000) NULL,
+	[Status] int NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[AutoId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_CommentRepl](
+	[UserName] nvarchar(1000) NULL,
+	[HeadPic] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_CommentReply](
+	[CommentId] int NULL,
+	[ReplyTo] nvarchar(1000) NULL,
+	[ImgPath] nvarchar(1000) NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_Controller](
+	[AreaID] int NULL,
+	[ControllerNo] nvarchar(1000) NULL,
+	[ControllerName] nvarchar(1000) NULL,
+	[DeviceID] nvarchar(1000) NULL,
+	[IntercomStatus] int NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_Coupon](
+	[AreaID] int NULL,
+	[MainId] int NULL,
+	[CouponNumber] nvarchar(1000) NULL,
+	[CouponType] int NULL,
+	[Used] nvarchar(1000) NULL,
+	[ExpiryDate] datetime NULL,
+	[BusinessId] int NULL,
+	[EveryDayMaxNo] nvarchar(1000) NULL,
+	[MaxNo] nvarchar(1000) NULL,
+	[PrintTime] datetime NULL,
+	[HeadText] nvarchar(1000) NULL,
+	[DiscountName] nvarchar(1000) NULL,
+	[FooterText] nvarchar(1000) NULL,
+	[PrintPCName] nvarchar(1000) NULL,
+	[OperId] int NULL,
+	[UsageCount] int NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_DogDela](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DogID] int NULL,
+	[PExpiryDateBefore] datetime NULL,
+	[PExpiryDateAfter] datetime NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[AreaID] int NULL,
+	[HardSerialNumber] nvarchar(1000) NULL,
+	[AreaName] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_DogDelay](
+	[DogID] int NULL,
+	[PExpiryDateBefore] datetime NULL,
+	[PExpiryDateAfter] datetime NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_DogInf](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AreaID] int NULL,
+	[HardSerialNumber] nvarchar(1000) NULL,
+	[PValid] int NULL,
+	[PExpiryDate] datetime NULL,
+	[NoticeMobile] nvarchar(1000) NULL,
+	[ReminderTime] datetime NULL,
+	[ReminderInterval] nvarchar(1000) NULL,
+	[Remark] nvarchar(1000) NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[AreaName] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_DogInfo](
+	[AreaID] int NULL,
+	[HardSerialNumber] nvarchar(1000) NULL,
+	[PValid] int NULL,
+	[PExpiryDate] datetime NULL,
+	[NoticeMobile] nvarchar(1000) NULL,
+	[ReminderTime] datetime NULL,
+	[ReminderInterval] nvarchar(1000) NULL,
+	[Remark] nvarchar(1000) NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_DynamicCod](
+	[Name] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_DynamicCode](
+	[AreaID] int NULL,
+	[DynamicCode] nvarchar(1000) NULL,
+	[CtrlDeviceID] nvarchar(1000) NULL,
+	[UseDate] datetime NULL,
+	[ExpireDate] datetime NULL,
+	[CreateDate] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_DynamicCodes](
+	[DynamicCode] nvarchar(1000) NULL,
+	[AreaID] int NULL,
+	[CtrlDeviceID] nvarchar(1000) NULL,
+	[UseDate] datetime NULL,
+	[ExpireDate] datetime NULL,
+	[CDateTime] datetime NULL,
+	[this] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_FaceDeviceInf](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AreaID] int NULL,
+	[DeviceNo] nvarchar(1000) NULL,
+	[DeviceName] nvarchar(1000) NULL,
+	[Address] nvarchar(1000) NULL,
+	[SerialNo] nvarchar(1000) NULL,
+	[IOFlag] int NULL,
+	[ModuleType] int NULL,
+	[UnifiedCode] nvarchar(1000) NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[AreaName] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_FaceDeviceInfo](
+	[AreaID] int NULL,
+	[DeviceNo] nvarchar(1000) NULL,
+	[DeviceName] nvarchar(1000) NULL,
+	[Address] nvarchar(1000) NULL,
+	[SerialNo] nvarchar(1000) NULL,
+	[IOFlag] int NULL,
+	[ModuleType] int NULL,
+	[UnifiedCode] nvarchar(1000) NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_GuestInfo](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[UserName] nvarchar(1000) NULL,
+	[Gender] nvarchar(1000) NULL,
+	[Mobile] nvarchar(1000) NULL,
+	[IdentityType] int NULL,
+	[IdentityNo] nvarchar(1000) NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[FacePhotoUrl] nvarchar(1000) NULL,
+	[FacePhoto] nvarchar(1000) NULL,
+	[IdentityPhoto] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_GuestOrde](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AreaID] int NULL,
+	[OrderNo] nvarchar(1000) NULL,
+	[ApplyDate] datetime NULL,
+	[GuestCompany] nvarchar(1000) NULL,
+	[ApplyCausation] nvarchar(1000) NULL,
+	[UsefulDate] datetime NULL,
+	[InvaliDate] datetime NULL,
+	[GuestedCompanyID] int NULL,
+	[GuestedCompanyName] nvarchar(1000) NULL,
+	[VisitedCellID] int NULL,
+	[VisitedCellName] nvarchar(1000) NULL,
+	[GuestedUserID] int NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[IsNeedApprove] bit NULL,
+	[OrderStatus] int NULL,
+	[VisitByCar] nvarchar(1000) NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[ParkBookingOrderNo] nvarchar(1000) NULL,
+	[DeptNo] nvarchar(1000) NULL,
+	[DeptName] nvarchar(1000) NULL,
+	[AreaName] nvarchar(1000) NULL,
+	[UserName] nvarchar(1000) NULL,
+	[Gender] nvarchar(1000) NULL,
+	[IdentityType] int NULL,
+	[IdentityNo] nvarchar(1000) NULL,
+	[FacePhotoUrl] nvarchar(1000) NULL,
+	[FacePhoto] nvarchar(1000) NULL,
+	[IdentityPhoto] nvarchar(1000) NULL,
+	[Mobile] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_GuestOrder](
+	[AreaID] int NULL,
+	[OrderNo] nvarchar(1000) NULL,
+	[ApplyDate] datetime NULL,
+	[GuestCompany] nvarchar(1000) NULL,
+	[ApplyCausation] nvarchar(1000) NULL,
+	[UsefulDate] datetime NULL,
+	[InvaliDate] datetime NULL,
+	[GuestedCompanyID] int NULL,
+	[GuestedCompanyName] nvarchar(1000) NULL,
+	[VisitedCellID] int NULL,
+	[VisitedCellName] nvarchar(1000) NULL,
+	[DeptNo] nvarchar(1000) NULL,
+	[DeptName] nvarchar(1000) NULL,
+	[GuestedUserID] int NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[IsNeedApprove] bit NULL,
+	[OrderStatus] int NULL,
+	[VisitByCar] nvarchar(1000) NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[ParkBookingOrderNo] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_HistoryArea](
+	[IsDefault] bit NULL,
+	[LMDateTime] datetime NULL,
+	[UserID] int NULL,
+	[AreaID] int NULL,
+	[CDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_HistoryLP](
+	[OpenID] nvarchar(1000) NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[IsDefault] bit NULL,
+	[CDateTime] datetime NULL,
+	[LMDateTime] datetime NULL,
+	[INSERT] nvarchar(1000) NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[LicenseColor] nvarchar(1000) NULL,
+	[LockStatus] int NULL,
+	[NoPswPayStatus] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_IntercomAdminDevic](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[UserID] int NULL,
+	[AreaID] int NULL,
+	[DeviceNo] nvarchar(1000) NULL,
+	[DeviceName] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL,
+	[AreaName] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_IntercomAdminDevice](
+	[DeviceNo] nvarchar(1000) NULL,
+	[RequestID] int NULL,
+	[Status] int NULL,
+	[UserID] int NULL,
+	[AreaID] int NULL,
+	[DeviceName] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_IntercomAdminRigh](
+	[UserID] int NULL,
+	[AreaID] int NULL,
+	[ControllerNo] nvarchar(1000) NULL,
+	[ControllerName] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL,
+	[AreaName] nvarchar(1000) NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_IntercomAdminRight](
+	[UserID] int NULL,
+	[AreaID] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_IntercomRecord](
+	[RequestID] int NULL,
+	[Status] int NULL,
+	[ResponseUserID] int NULL,
+	[ResponseDateTime] datetime NULL,
+	[FinishDateTime] datetime NULL,
+	[RoomID] int NULL,
+	[Remark] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_IntercomReques](
+	[RecordID] int NULL,
+	[RequestID] int NULL,
+	[AreaID] int NULL,
+	[DeviceNo] nvarchar(1000) NULL,
+	[RequestSource] nvarchar(1000) NULL,
+	[RequestDateTime] datetime NULL,
+	[ResponseUserID] int NULL,
+	[ResponseDateTime] datetime NULL,
+	[FinishDateTime] datetime NULL,
+	[RoomID] int NULL,
+	[Remark] nvarchar(1000) NULL,
+	[AreaName] nvarchar(1000) NULL,
+	[UserName] nvarchar(1000) NULL,
+	[DeviceName] nvarchar(1000) NULL,
+	[Status] int NULL,
+	[ControllerName] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_IntercomRequest](
+	[DeviceNo] nvarchar(1000) NULL,
+	[AreaID] int NULL,
+	[RequestSource] nvarchar(1000) NULL,
+	[RequestDateTime] datetime NULL,
+	[Status] int NULL,
+	[ResponseUserID] int NULL,
+	[ResponseDateTime] datetime NULL,
+	[FinishDateTime] datetime NULL,
+	[RoomID] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_IntercomSubscribe](
+	[AreaID] int NULL,
+	[DeviceNo] nvarchar(1000) NULL,
+	[RequestSource] nvarchar(1000) NULL,
+	[RequestDateTime] datetime NULL,
+	[Status] int NULL,
+	[ResponseUserID] int NULL,
+	[ResponseDateTime] datetime NULL,
+	[FinishDateTime] datetime NULL,
+	[RoomID] int NULL,
+	[RequestID] int NULL,
+	[RecordID] int NULL,
+	[DeviceName] nvarchar(1000) NULL,
+	[Remark] nvarchar(1000) NULL,
+	[Subscriber] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_LockCar](
+	[Status] int NULL,
+	[LockDate] datetime NULL,
+	[ConfirmDate] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[LicensePlate] nvarchar(1000) NULL,
+	[AreaID] int NULL,
+	[UserID] int NULL,
+	[UnlockDate] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_LockCarHistory](
+	[Status] int NULL,
+	[UnlockDate] datetime NULL,
+	[ConfirmDate] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AreaID] int NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[UserID] int NULL,
+	[LockDate] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ManageUse](
+	[UserID] int NULL,
+	[UserName] nvarchar(1000) NULL,
+	[UserType] int NULL,
+	[Gender] nvarchar(1000) NULL,
+	[Birthday] nvarchar(1000) NULL,
+	[Mobile] nvarchar(1000) NULL,
+	[Email] nvarchar(1000) NULL,
+	[HomeAddr] nvarchar(1000) NULL,
+	[UserStatus] int NULL,
+	[Psw] nvarchar(1000) NULL,
+	[DeptName] nvarchar(1000) NULL,
+	[LoginFailNum] int NULL,
+	[WxUserID] int NULL,
+	[WxOpenID] nvarchar(1000) NULL,
+	[WxMiniOpenID] nvarchar(1000) NULL,
+	[AliUserID] int NULL,
+	[BaiduOpenID] nvarchar(1000) NULL,
+	[HeadPic] nvarchar(1000) NULL,
+	[EverLogin] nvarchar(1000) NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[WXIsSubscribed] nvarchar(1000) NULL,
+	[AlipayIsSubscribed] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ManageUser](
+	[AreaID] int NULL,
+	[UserID] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_Messages](
+	[ToUserType] int NULL,
+	[ToUserName] nvarchar(1000) NULL,
+	[MsgType] int NULL,
+	[Header] nvarchar(1000) NULL,
+	[FieldName1] nvarchar(1000) NULL,
+	[FieldValue1] nvarchar(1000) NULL,
+	[FieldName2] nvarchar(1000) NULL,
+	[FieldValue2] nvarchar(1000) NULL,
+	[FieldName3] nvarchar(1000) NULL,
+	[FieldValue3] nvarchar(1000) NULL,
+	[FieldName4] nvarchar(1000) NULL,
+	[FieldValue4] nvarchar(1000) NULL,
+	[FieldName5] nvarchar(1000) NULL,
+	[FieldValue5] nvarchar(1000) NULL,
+	[FieldName6] nvarchar(1000) NULL,
+	[FieldValue6] nvarchar(1000) NULL,
+	[FieldName7] nvarchar(1000) NULL,
+	[FieldValue7] nvarchar(1000) NULL,
+	[FieldName8] nvarchar(1000) NULL,
+	[FieldValue8] nvarchar(1000) NULL,
+	[FieldName9] nvarchar(1000) NULL,
+	[FieldValue9] nvarchar(1000) NULL,
+	[Remark] nvarchar(1000) NULL,
+	[SourceKey] nvarchar(1000) NULL,
+	[SourceStatus] int NULL,
+	[AreaID] int NULL,
+	[AreaAuditor] nvarchar(1000) NULL,
+	[Status] int NULL,
+	[CDateTime] datetime NULL,
+	[LMDateTime] datetime NULL,
+	[autoId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[To] nvarchar(1000) NULL,
+	[FieldName10] nvarchar(1000) NULL,
+	[FieldValue10] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_MessagesHistory](
+	[AutoId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ToUserType] int NULL,
+	[ToUserName] nvarchar(1000) NULL,
+	[MsgType] int NULL,
+	[Header] nvarchar(1000) NULL,
+	[FieldName1] nvarchar(1000) NULL,
+	[FieldValue1] nvarchar(1000) NULL,
+	[FieldName2] nvarchar(1000) NULL,
+	[FieldValue2] nvarchar(1000) NULL,
+	[FieldName3] nvarchar(1000) NULL,
+	[FieldValue3] nvarchar(1000) NULL,
+	[FieldName4] nvarchar(1000) NULL,
+	[FieldValue4] nvarchar(1000) NULL,
+	[FieldName5] nvarchar(1000) NULL,
+	[FieldValue5] nvarchar(1000) NULL,
+	[FieldName6] nvarchar(1000) NULL,
+	[FieldValue6] nvarchar(1000) NULL,
+	[FieldName7] nvarchar(1000) NULL,
+	[FieldValue7] nvarchar(1000) NULL,
+	[FieldName8] nvarchar(1000) NULL,
+	[FieldValue8] nvarchar(1000) NULL,
+	[FieldName9] nvarchar(1000) NULL,
+	[FieldValue9] nvarchar(1000) NULL,
+	[Remark] nvarchar(1000) NULL,
+	[SourceKey] nvarchar(1000) NULL,
+	[SourceStatus] int NULL,
+	[AreaID] int NULL,
+	[AreaAuditor] nvarchar(1000) NULL,
+	[Status] int NULL,
+	[CDateTime] datetime NULL,
+	[LMDateTime] datetime NULL,
+	[To] nvarchar(1000) NULL,
+	[FieldName10] nvarchar(1000) NULL,
+	[FieldValue10] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_NoPswPayOpe](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[UserID] int NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[AreaID] int NULL,
+	[WxOpenID] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL,
+	[LMDateTime] datetime NULL,
+	[AreaName] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_NoPswPayOpen](
+	[UserID] int NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[AreaID] int NULL,
+	[WxOpenID] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_OperLog](
+	[OperID] int NULL,
+	[OperDateTime] datetime NULL,
+	[LogID1] nvarchar(1000) NULL,
+	[LogID2] nvarchar(1000) NULL,
+	[Description] nvarchar(1000) NULL,
+	[OperResult] nvarchar(1000) NULL,
+	[Level] int NULL,
+	[ErrorID] int NULL,
+	[ErrorDesc] nvarchar(1000) NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_OutdoorDetectionDev](
+	[DevNo] nvarchar(1000) NULL,
+	[Mac] nvarchar(1000) NULL,
+	[AreaID] int NULL,
+	[FullName] nvarchar(1000) NULL,
+	[MapNo] nvarchar(1000) NULL,
+	[AreaNo] nvarchar(1000) NULL,
+	[DevType] int NULL,
+	[Remark] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL,
+	[LMDateTime] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_ParkBookingConfig](
+	[AreaID] int NULL,
+	[ParkBookingDays] int NULL,
+	[NeedOtherApprove] nvarchar(1000) NULL,
+	[NeedAdminApprove] nvarchar(1000) NULL,
+	[AdminCatoneNo] nvarchar(1000) NULL,
+	[AdminTel] nvarchar(1000) NULL,
+	[InputBookingPerson] nvarchar(1000) NULL,
+	[InputBookingPersonTel] nvarchar(1000) NULL,
+	[InputCertificateNo] nvarchar(1000) NULL,
+	[CertificateType] int NULL,
+	[InputPersonPhoto] nvarchar(1000) NULL,
+	[PersonPhotoType] int NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[OtherApprovedAddress] nvarchar(1000) NULL,
+	[EnableSMS] nvarchar(1000) NULL,
+	[CarType] int NULL,
+	[VisitReason] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ParkInEvent](
+	[AreaID] int NULL,
+	[ControllerNo] nvarchar(1000) NULL,
+	[ControllerName] nvarchar(1000) NULL,
+	[DeviceID] nvarchar(1000) NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[EventID] int NULL,
+	[EventTime] datetime NULL,
+	[EventType] int NULL,
+	[EventValue] nvarchar(1000) NULL,
+	[CardInID] int NULL,
+	[Remark] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_ParkInOut](
+	[AreaID] int NULL,
+	[CardInId] int NULL,
+	[CardNo] nvarchar(1000) NULL,
+	[CardType] int NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[InDate] datetime NULL,
+	[OutDate] datetime NULL,
+	[Status] int NULL,
+	[UserID] int NULL,
+	[PlateColor] nvarchar(1000) NULL,
+	[FreeTime] datetime NULL,
+	[ParkingId] int NULL,
+	[date] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ParkInOutHistory](
+	[AreaID] int NULL,
+	[CardInId] int NULL,
+	[CardNo] nvarchar(1000) NULL,
+	[CardType] int NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[InDate] datetime NULL,
+	[OutDate] datetime NULL,
+	[Status] int NULL,
+	[UserID] int NULL,
+	[PlateColor] nvarchar(1000) NULL,
+	[ParkingId] int NULL,
+	[FreeTime] datetime NULL,
+	[SQL_GET_WITH_ROWNUM] int NULL,
+	[sqlData] nvarchar(1000) NULL,
+	[this] nvarchar(1000) NULL,
+	[long] nvarchar(1000) NULL,
+	[DateTime] datetime NULL,
+	[INSERT] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ParkLocation](
+	[UserID] int NULL,
+	[AreaID] int NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[ParkLotNo] nvarchar(1000) NULL,
+	[ParkLotName] nvarchar(1000) NULL,
+	[InDate] datetime NULL,
+	[OutDate] datetime NULL,
+	[CreateTime] datetime NULL,
+	[AutoId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[Date] datetime NULL,
+	[INSERT] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ParkLotInfo](
+	[AreaID] int NULL,
+	[ParkLotNo] nvarchar(1000) NULL,
+	[ParkLotName] nvarchar(1000) NULL,
+	[ParkLotHeight] nvarchar(1000) NULL,
+	[ParkLotWidth] nvarchar(1000) NULL,
+	[ParkLotX] nvarchar(1000) NULL,
+	[ParkLotY] nvarchar(1000) NULL,
+	[ParkLotAngle] nvarchar(1000) NULL,
+	[MapNo] nvarchar(1000) NULL,
+	[AreaNo] nvarchar(1000) NULL,
+	[GroupNo] nvarchar(1000) NULL,
+	[ProbeNo] nvarchar(1000) NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[DetectionDevType] int NULL,
+	[ParkLotType] int NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_ParkOutEvent](
+	[AreaID] int NULL,
+	[ControllerNo] nvarchar(1000) NULL,
+	[ControllerName] nvarchar(1000) NULL,
+	[DeviceID] nvarchar(1000) NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[EventID] int NULL,
+	[EventTime] datetime NULL,
+	[EventType] int NULL,
+	[EventValue] nvarchar(1000) NULL,
+	[CardInID] int NULL,
+	[Remark] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[can] nvarchar(1000) NULL,
+	[ordered] nvarchar(1000) NULL,
+	[both] nvarchar(1000) NULL,
+	[with] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_PayLock](
+	[AreaID] int NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[OrderNo] nvarchar(1000) NULL,
+	[LockTime] datetime NULL,
+	[CDateTime] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_PaymentConfi](
+	[AreaID] int NULL,
+	[PaySystem] nvarchar(1000) NULL,
+	[PayAt] nvarchar(1000) NULL,
+	[PayAccount] int NULL,
+	[PartnerID] nvarchar(1000) NULL,
+	[PartnerKey] nvarchar(1000) NULL,
+	[PrivateRsaKey] nvarchar(1000) NULL,
+	[PublicRsaKey] nvarchar(1000) NULL,
+	[PaySysPublicKey] nvarchar(1000) NULL,
+	[Option1] nvarchar(1000) NULL,
+	[Option2] nvarchar(1000) NULL,
+	[Option3] nvarchar(1000) NULL,
+	[Option4] nvarchar(1000) NULL,
+	[Option5] nvarchar(1000) NULL,
+	[Option6] nvarchar(1000) NULL,
+	[SignType] int NULL,
+	[Version] nvarchar(1000) NULL,
+	[AppID] nvarchar(1000) NULL,
+	[CertFile] nvarchar(1000) NULL,
+	[CertFilePsw] nvarchar(1000) NULL,
+	[IsEnabled] bit NULL,
+	[SettlementRate] nvarchar(1000) NULL,
+	[COperID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] int NULL,
+	[LMDateTime] datetime NULL,
+	[NopswPayPriority] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_PaymentConfig](
+	[AreaID] int NULL,
+	[PaySystem] nvarchar(1000) NULL,
+	[PayAt] nvarchar(1000) NULL,
+	[PayAccount] int NULL,
+	[PartnerID] nvarchar(1000) NULL,
+	[PartnerKey] nvarchar(1000) NULL,
+	[PrivateRsaKey] nvarchar(1000) NULL,
+	[PublicRsaKey] nvarchar(1000) NULL,
+	[PaySysPublicKey] nvarchar(1000) NULL,
+	[Option1] nvarchar(1000) NULL,
+	[Option2] nvarchar(1000) NULL,
+	[Option3] nvarchar(1000) NULL,
+	[Option4] nvarchar(1000) NULL,
+	[Option5] nvarchar(1000) NULL,
+	[Option6] nvarchar(1000) NULL,
+	[SignType] int NULL,
+	[Version] nvarchar(1000) NULL,
+	[AppID] nvarchar(1000) NULL,
+	[CertFile] nvarchar(1000) NULL,
+	[CertFilePsw] nvarchar(1000) NULL,
+	[IsEnabled] bit NULL,
+	[SettlementRate] nvarchar(1000) NULL,
+	[COperID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] int NULL,
+	[LMDateTime] datetime NULL,
+	[NopswPayPriority] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_PrintBarcodeDiscount](
+	[AreaID] int NULL,
+	[ParkMainID] int NULL,
+	[BusinessId] int NULL,
+	[DiscountId] int NULL,
+	[SpaceDay] nvarchar(1000) NULL,
+	[EveryDayMaxNo] nvarchar(1000) NULL,
+	[ExpiryDate] datetime NULL,
+	[PrintTotalPage] nvarchar(1000) NULL,
+	[PrintDate] datetime NULL,
+	[OperId] int NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[MainId] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_RalvifenAdConfig](
+	[AreaID] int NULL,
+	[AppID] nvarchar(1000) NULL,
+	[Secret] nvarchar(1000) NULL,
+	[CityID] int NULL,
+	[ParkID] int NULL,
+	[EnableInLicensePlate] nvarchar(1000) NULL,
+	[EnableInPay] nvarchar(1000) NULL,
+	[PlayInMp] nvarchar(1000) NULL,
+	[PlayInMini] nvarchar(1000) NULL,
+	[PlayInApp] nvarchar(1000) NULL,
+	[PlayInFuwu] nvarchar(1000) NULL,
+	[Enabled] bit NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_RechargeFixAmount](
+	[AreaID] int NULL,
+	[ChargeAmount] decimal(18,2) NULL,
+	[CreateDate] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ShakeAreaList](
+	[ShakeID] int NULL,
+	[Mobile] nvarchar(1000) NULL,
+	[AreaID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ShakeDevice](
+	[BDID] int NULL,
+	[DeviceType] int NULL,
+	[DeviceNo] nvarchar(1000) NULL,
+	[DeviceName] nvarchar(1000) NULL,
+	[AreaID] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ShakeInfo](
+	[UserID] int NULL,
+	[ShakeID] int NULL,
+	[DeviceSN] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_Sms](
+	[Guid] int NULL,
+	[ProxyServerIP] nvarchar(1000) NULL,
+	[ProxyServerPort] nvarchar(1000) NULL,
+	[CompanyCode] nvarchar(1000) NULL,
+	[BusinessCode] nvarchar(1000) NULL,
+	[ApiUrl] nvarchar(1000) NULL,
+	[Message] nvarchar(1000) NULL,
+	[CreateDate] datetime NULL,
+	[CreateFrom] nvarchar(1000) NULL,
+	[State] int NULL,
+	[CompleteDate] datetime NULL,
+	[Retrytimes] nvarchar(1000) NULL,
+	[PostTimes] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_SmsObserve](
+	[IPAddress] nvarchar(1000) NULL,
+	[SessionID] nvarchar(1000) NULL,
+	[Mobile] nvarchar(1000) NULL,
+	[SmsType] int NULL,
+	[SmsContent] nvarchar(1000) NULL,
+	[SmsTime] datetime NULL,
+	[AreaID] int NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_SmsObserveHistory](
+	[IPAddress] nvarchar(1000) NULL,
+	[SessionID] nvarchar(1000) NULL,
+	[Mobile] nvarchar(1000) NULL,
+	[SmsType] int NULL,
+	[SmsContent] nvarchar(1000) NULL,
+	[SmsTime] datetime NULL,
+	[AreaID] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_SmsObserveLockAll](
+	[ObserveInterval] nvarchar(1000) NULL,
+	[SmsCount] int NULL,
+	[LastSmsTime] datetime NULL,
+	[Status] int NULL,
+	[CreateTime] datetime NULL,
+	[UserID] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_SmsObserveLockSingle](
+	[IPAddress] nvarchar(1000) NULL,
+	[ObserveInterval] nvarchar(1000) NULL,
+	[SmsCount] int NULL,
+	[LastSmsTime] datetime NULL,
+	[Status] int NULL,
+	[CreateTime] datetime NULL,
+	[UserID] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_SmsObserveTotal](
+	[IPAddress] nvarchar(1000) NULL,
+	[CurrSmsCount] int NULL,
+	[LastSmsTime] datetime NULL,
+	[Status] int NULL,
+	[HistorySmsCount] int NULL,
+	[LastLockTime] datetime NULL,
+	[UpdateTime] datetime NULL,
+	[sql] nvarchar(1000) NULL,
+	[INSERT] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_SubSystemInf](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[Code] nvarchar(1000) NULL,
+	[Name] nvarchar(1000) NULL,
+	[FuncType] int NULL,
+	[State] int NULL,
+	[Remark] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_SubSystemInfo](
+	[Code] nvarchar(1000) NULL,
+	[Name] nvarchar(1000) NULL,
+	[SiteAddress] nvarchar(1000) NULL,
+	[TcpAddress] nvarchar(1000) NULL,
+	[ComPassword] nvarchar(1000) NULL,
+	[AutoRebootSite] nvarchar(1000) NULL,
+	[Remark] nvarchar(1000) NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[Guid] int NULL,
+	[ConnectMode] nvarchar(1000) NULL,
+	[PhysicsType] int NULL,
+	[DataVersion] nvarchar(1000) NULL,
+	[SubVersion] nvarchar(1000) NULL,
+	[ValidFlag] int NULL,
+	[CreateOperID] int NULL,
+	[CreateDateTime] datetime NULL,
+	[UpdateOperID] datetime NULL,
+	[UpdateDatetime] datetime NULL,
+	[DBAccessorType] int NULL,
+	[CheckOperID] int NULL,
+	[CheckDateTime] datetime NULL,
+	[Extend] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_SubSystemState](
+	[SysID] int NULL,
+	[FuncType] int NULL,
+	[State] int NULL,
+	[Remark] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_SubSystemStateHis](
+	[SysID] int NULL,
+	[FuncType] int NULL,
+	[State] int NULL,
+	[Remark] nvarchar(1000) NULL,
+	[CDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_TempMsgConfi](
+	[TempID] int NULL,
+	[MsgType] int NULL,
+	[PlatformType] int NULL,
+	[PlatformTempID] int NULL,
+	[ItemName] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_TempMsgConfig](
+	[PlatformTempID] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_TempMsgField](
+	[TempID] int NULL,
+	[FieldName] nvarchar(1000) NULL,
+	[Keyword] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_ThirdPlatform](
+	[AreaID] int NULL,
+	[PlatformNo] nvarchar(1000) NULL,
+	[AppID] nvarchar(1000) NULL,
+	[AppSecret] nvarchar(1000) NULL,
+	[ProductCode] nvarchar(1000) NULL,
+	[PublicKey] nvarchar(1000) NULL,
+	[PrivateKey] nvarchar(1000) NULL,
+	[OtherKey] nvarchar(1000) NULL,
+	[Url] nvarchar(1000) NULL,
+	[Option1] nvarchar(1000) NULL,
+	[AheadOfTimeOnRefreshAccessToken] nvarchar(1000) NULL,
+	[IsEnabled] bit NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_Token](
+	[TokenOwner] nvarchar(1000) NULL,
+	[Token] nvarchar(1000) NULL,
+	[CreateDateTime] datetime NULL,
+	[ExpireDateTime] datetime NULL,
+	[TokenType] int NULL,
+	[Remark] nvarchar(1000) NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_TollInf](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[InfoType] int NULL,
+	[Title] nvarchar(1000) NULL,
+	[Content] nvarchar(1000) NULL,
+	[CreateUser] nvarchar(1000) NULL,
+	[CreateTime] datetime NULL,
+	[StartTime] datetime NULL,
+	[EndTime] datetime NULL,
+	[IsValid] bit NULL,
+	[PicPath] nvarchar(1000) NULL,
+	[AllReceive] nvarchar(1000) NULL,
+	[UserName] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_TollInfo](
+	[InfoType] int NULL,
+	[Title] nvarchar(1000) NULL,
+	[Content] nvarchar(1000) NULL,
+	[CreateUser] nvarchar(1000) NULL,
+	[CreateTime] datetime NULL,
+	[StartTime] datetime NULL,
+	[EndTime] datetime NULL,
+	[IsValid] bit NULL,
+	[PicPath] nvarchar(1000) NULL,
+	[AllReceive] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_TollInfoRecipient](
+	[TollID] int NULL,
+	[UserID] int NULL,
+	[UserName] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_TollInfoRecipients](
+	[TollID] int NULL,
+	[UserID] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_TotalInfo](
+	[AreaId] int NULL,
+	[InfoType] int NULL,
+	[StartDate] datetime NULL,
+	[EndDate] datetime NULL,
+	[Total] nvarchar(1000) NULL,
+	[AreaViewed] nvarchar(1000) NULL,
+	[SysViewed] nvarchar(1000) NULL,
+	[foType] int NULL,
+	[else] nvarchar(1000) NULL,
+	[SERT] nvarchar(1000) NULL,
+	[AutoId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_UpgradeLog](
+	[ProgramName] nvarchar(1000) NULL,
+	[StartTime] datetime NULL,
+	[EndTime] datetime NULL,
+	[UpgradeType] int NULL,
+	[UpgradeStatus] int NULL,
+	[OldVersion] nvarchar(1000) NULL,
+	[NewVersion] nvarchar(1000) NULL,
+	[Remark] nvarchar(1000) NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_User](
+	[UserID] int NULL,
+	[UserName] nvarchar(1000) NULL,
+	[UserType] int NULL,
+	[Gender] nvarchar(1000) NULL,
+	[Birthday] nvarchar(1000) NULL,
+	[DeptName] nvarchar(1000) NULL,
+	[Mobile] nvarchar(1000) NULL,
+	[Email] nvarchar(1000) NULL,
+	[HomeAddr] nvarchar(1000) NULL,
+	[UserStatus] int NULL,
+	[Psw] nvarchar(1000) NULL,
+	[LoginFailNum] int NULL,
+	[WxUserID] int NULL,
+	[WxOpenID] nvarchar(1000) NULL,
+	[WxMiniOpenID] nvarchar(1000) NULL,
+	[AliUserID] int NULL,
+	[BaiduOpenID] nvarchar(1000) NULL,
+	[HeadPic] nvarchar(1000) NULL,
+	[EverLogin] nvarchar(1000) NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[WXIsSubscribed] nvarchar(1000) NULL,
+	[AlipayIsSubscribed] nvarchar(1000) NULL,
+	[UpdateDate] datetime NULL,
+	[status] int NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_UserConfig](
+	[UserID] int NULL,
+	[IsLockCar] bit NULL,
+	[IsSendMsgOnLockCar] bit NULL,
+	[IsReceiveMsgInAlipay] bit NULL,
+	[IsReceiveMsgInWx] bit NULL,
+	[IsReceiveRequestMsg] bit NULL,
+	[IsReceiveDiscountMsg] bit NULL,
+	[IsPushDayReport] bit NULL,
+	[IsPushWeekReport] bit NULL,
+	[IsPushMonthReport] bit NULL,
+	[AppKey] nvarchar(1000) NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[UpdateDate] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_UserRelation](
+	[UserID] int NULL,
+	[AreaID] int NULL,
+	[DeptNo] nvarchar(1000) NULL,
+	[DeptName] nvarchar(1000) NULL,
+	[UserType] int NULL,
+	[UserStatus] int NULL,
+	[RelateUserID] int NULL,
+	[RelateDate] datetime NULL,
+	[UpdateDate] datetime NULL,
+	[AutoId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE [dbo].[Cat_VisitorOrde](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AreaID] int NULL,
+	[OrderNo] nvarchar(1000) NULL,
+	[VisitorName] nvarchar(1000) NULL,
+	[VisitorSex] nvarchar(1000) NULL,
+	[VisitedUserID] int NULL,
+	[VisitedName] nvarchar(1000) NULL,
+	[VisitedSex] nvarchar(1000) NULL,
+	[VisitorIdentityType] int NULL,
+	[VisitorIdentityNo] nvarchar(1000) NULL,
+	[VisitorFacePhotoUrl] nvarchar(1000) NULL,
+	[VisitorFacePhoto] nvarchar(1000) NULL,
+	[VisitorIdentityPhoto] nvarchar(1000) NULL,
+	[VisitedPhone] nvarchar(1000) NULL,
+	[VisitorPhone] nvarchar(1000) NULL,
+	[UsefulDate] datetime NULL,
+	[ExpireDate] datetime NULL,
+	[Aim] nvarchar(1000) NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[OrderStatus] int NULL,
+	[DeptNo] nvarchar(1000) NULL,
+	[DeptName] nvarchar(1000) NULL,
+	[VisitedCellID] int NULL,
+	[VisitedCellName] nvarchar(1000) NULL,
+	[VisitedCompanyID] int NULL,
+	[VisitedCompanyName] nvarchar(1000) NULL,
+	[VisitorApprovalType] int NULL,
+	[VisitorApprovalStep] nvarchar(1000) NULL,
+	[EnableFixedVisitedUser] nvarchar(1000) NULL,
+	[VisitByCar] nvarchar(1000) NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[ParkBookingOrderNo] nvarchar(1000) NULL,
+	[AccompanyNameAndPhone] nvarchar(1000) NULL,
+	[Remark] nvarchar(1000) NULL,
+	[VisitorWorkUnit] nvarchar(1000) NULL,
+	[AreaName] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_VisitorOrder](
+	[AreaID] int NULL,
+	[OrderNo] nvarchar(1000) NULL,
+	[VisitorName] nvarchar(1000) NULL,
+	[VisitorSex] nvarchar(1000) NULL,
+	[VisitedUserID] int NULL,
+	[VisitedName] nvarchar(1000) NULL,
+	[VisitedSex] nvarchar(1000) NULL,
+	[VisitorIdentityType] int NULL,
+	[VisitorIdentityNo] nvarchar(1000) NULL,
+	[VisitorFacePhotoUrl] nvarchar(1000) NULL,
+	[VisitorFacePhoto] nvarchar(1000) NULL,
+	[VisitorIdentityPhoto] nvarchar(1000) NULL,
+	[VisitedPhone] nvarchar(1000) NULL,
+	[VisitorPhone] nvarchar(1000) NULL,
+	[UsefulDate] datetime NULL,
+	[ExpireDate] datetime NULL,
+	[Aim] nvarchar(1000) NULL,
+	[CUserID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMUserID] int NULL,
+	[LMDateTime] datetime NULL,
+	[OrderStatus] int NULL,
+	[DeptNo] nvarchar(1000) NULL,
+	[DeptName] nvarchar(1000) NULL,
+	[VisitedCellID] int NULL,
+	[VisitedCellName] nvarchar(1000) NULL,
+	[VisitedCompanyID] int NULL,
+	[VisitedCompanyName] nvarchar(1000) NULL,
+	[VisitorApprovalType] int NULL,
+	[VisitorApprovalStep] nvarchar(1000) NULL,
+	[EnableFixedVisitedUser] nvarchar(1000) NULL,
+	[VisitByCar] nvarchar(1000) NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[ParkBookingOrderNo] nvarchar(1000) NULL,
+	[AccompanyNameAndPhone] nvarchar(1000) NULL,
+	[Remark] nvarchar(1000) NULL,
+	[VisitorWorkUnit] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_WXComponentAccessTokenInfo](
+	[AppID] nvarchar(1000) NULL,
+	[ComponentAccessToken] nvarchar(1000) NULL,
+	[ExpiresIn] nvarchar(1000) NULL,
+	[AccessTokenTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Park_DodgingToll](
+	[AreaID] int NULL,
+	[CardInOutId] int NULL,
+	[CardNo] nvarchar(1000) NULL,
+	[LicensePlate] nvarchar(1000) NULL,
+	[InDateTime] datetime NULL,
+	[OutDateTime] datetime NULL,
+	[Photo_In] nvarchar(1000) NULL,
+	[Photo_Out] nvarchar(1000) NULL,
+	[InControllerNo] nvarchar(1000) NULL,
+	[OutControllerNo] nvarchar(1000) NULL,
+	[ParkTime] int NULL,
+	[TotalAmount] decimal(18,2) NULL,
+	[PaidAmount] decimal(18,2) NULL,
+	[DodgingTollAmount] decimal(18,2) NULL,
+	[PayStatus] int NULL,
+	[PayOrder] nvarchar(1000) NULL,
+	[PayAmount] decimal(18,2) NULL,
+	[PayDateTime] datetime NULL,
+	[PayType] int NULL
+)
+GO

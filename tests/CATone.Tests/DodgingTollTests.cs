@@ -1,0 +1,41 @@
+using System;
+using System.Linq;
+using tordenia.os.CATone.DodgingToll;
+using Xunit;
+
+namespace CATone.Tests
+{
+    [Collection("catone")]
+    public class DodgingTollTests
+    {
+        readonly CatoneFixture db;
+        public DodgingTollTests(CatoneFixture db) { this.db = db; }
+
+        // job: orders and payments - a car that left without paying stands as an unpaid dodging-toll bill, listed by plate
+        [Fact]
+        public void UnpaidBillIsListedForItsPlate()
+        {
+            db.Scalar("INSERT INTO Park_DodgingToll(AreaID,CardInOutId,CardNo,LicensePlate,InDateTime,OutDateTime,ParkTime,TotalAmount,PaidAmount,DodgingTollAmount,PayStatus,PayOrder) " +
+                      "VALUES(7,501,'C501','TEST-001','2026-01-05 08:00:00','2026-01-05 10:00:00',120,20,0,20,0,'DT501')");
+            db.Scalar("INSERT INTO Park_DodgingToll(AreaID,CardInOutId,CardNo,LicensePlate,InDateTime,OutDateTime,ParkTime,TotalAmount,PaidAmount,DodgingTollAmount,PayStatus,PayOrder) " +
+                      "VALUES(7,502,'C502','TEST-002','2026-01-05 09:00:00','2026-01-05 09:30:00',30,5,0,5,0,'DT502')");
+
+            var result = new DodgingTollBusiness().GetDodgingTolls(new DodgingTollModel { AreaID = 7, LicensePlate = "TEST-001" });
+
+            Assert.Equal(0, result.ErrCode);
+            var bill = Assert.Single(result.List.Cast<DodgingTollModel>());
+            Assert.Equal("DT501", bill.PayOrder);
+            Assert.Equal(20m, bill.DodgingTollAmount);
+            Assert.Equal(0, (int)bill.PayStatus);
+        }
+
+        // the branch the listing rests on: a plate with no bill gives no list rather than an empty one
+        [Fact]
+        public void PlateWithoutBillGivesNoList()
+        {
+            var result = new DodgingTollBusiness().GetDodgingTolls(new DodgingTollModel { AreaID = 7, LicensePlate = "NONE-999" });
+            Assert.Equal(0, result.ErrCode);
+            Assert.Null(result.List);
+        }
+    }
+}
