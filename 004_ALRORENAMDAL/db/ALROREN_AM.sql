@@ -192,6 +192,8 @@ CREATE TABLE [dbo].[Pub_CardInfo](
 	[CardStatusStr] [nvarchar](20) NULL,
 	[Issuer] [nvarchar](20) NULL,
 	[CardMaterialStr] [nvarchar](20) NULL,
-	[ClearReason] [varchar](100) NULL
+	[ClearReason] [varchar](100) NULL,
+	[SourceUserNo] [varchar](10) NULL,
+	[UploadStatus] [int] NULL
 )
 GO

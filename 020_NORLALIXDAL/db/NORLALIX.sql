@@ -28,6 +28,8 @@ CREATE TABLE Gat2_Controller (
     Suspend INT NULL,
     DisorderCount INT NULL,
     FullName NVARCHAR(50) NULL,
+    AreaNo VARCHAR(20) NULL,
+    MainCtrlNo VARCHAR(20) NULL,
     DownloadStatus INT NULL,
     MemoryEnabled BIT NULL,
     StorageFlag INT NULL,

@@ -26,8 +26,6 @@ namespace Monitors.Tests
                 "060_TordeNiaCardSystemFunction/db/Pageation.sql", "015_MELTERIADAL/db/MELTERIA.sql", "004_ALRORENAMDAL/db/ALROREN_AM.sql",
                 "112_ALRORENMonitor/db", "107_ALRORENAMMonitor/db");
             DbHelperMSSQL.connectionString = sql.ConnectionString;
-            // the card view's access expiry, which the check reads (015's schema lacks the column)
-            sql.Scalar("ALTER TABLE VW_CardInfoAll ADD AcssExpiryDate datetime");
             sql.Scalar("INSERT INTO VW_CardInfoAll (CardNo,CardID,CardStatus,CardMaterial,UserID,CompanyID,AcssExpiryDate) VALUES (@p0,@p1,3,1,@p2,@p3,@p4)",
                 "H001", "0000000012345678", 42, 7, DateTime.Now.AddYears(1));
             service = new AcssDataService();
