@@ -16,6 +16,14 @@ namespace tordenia.os.Util
         /// <summary>
         /// 删除
         /// </summary>
-        Delete
+        Delete,
+        /// <summary>
+        /// 更新
+        /// </summary>
+        Update,
+        /// <summary>
+        /// 移除
+        /// </summary>
+        Remove
     }
 }

@@ -205,5 +205,23 @@ namespace tordenia.os.Util
         {
             throw new NotSupportedException("函数未实现");
         }
+
+        /// <summary>
+        /// 查询列表：querySql 的行由处理器转换(maxCount 大于 0 时最多取这么多行)，Total 为 countSql 返回的行数
+        /// </summary>
+        public DBQueryResult<T> QueryList<T>(string countSql, string querySql, int maxCount, DBResultSetProcessor processor)
+        {
+            DBQueryResult<T> result = new DBQueryResult<T>();
+            // The same conditions serve both statements.
+            List<IDbDataParameter> conditions = new List<IDbDataParameter>(_conditions);
+            DataSet ds = ExecuteDataSet(CommandType.Text, countSql);
+            result.Total = ds.Tables.Count > 0 ? ds.Tables[0].Rows.Count : 0;
+            foreach (IDbDataParameter p in conditions)
+            {
+                AddCondition(p.ParameterName, p.Value);
+            }
+            result.List = Query<T>(querySql, processor, maxCount);
+            return result;
+        }
     }
 }

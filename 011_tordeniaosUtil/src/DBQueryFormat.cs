@@ -19,5 +19,23 @@ namespace tordenia.os.Util
         /// </summary>
         [DataMember(Name = "MaxRowCount", EmitDefaultValue = false)]
         public int MaxRowCount { get; set; }
+
+        /// <summary>
+        /// 排序子句(不含 ORDER BY)，如 "AutoID ASC"
+        /// </summary>
+        [DataMember(Name = "OrderBy", EmitDefaultValue = false)]
+        public string OrderBy { get; set; }
+
+        /// <summary>
+        /// 页号，从1开始
+        /// </summary>
+        [DataMember(Name = "PageIndex", EmitDefaultValue = false)]
+        public int PageIndex { get; set; }
+
+        /// <summary>
+        /// 每页行数
+        /// </summary>
+        [DataMember(Name = "PageRowCount", EmitDefaultValue = false)]
+        public int PageRowCount { get; set; }
     }
 }

@@ -7,6 +7,10 @@ namespace tordenia.os.Util
         /// </summary>
         Default = 0,
         Pls = 1,
-        Brirafen = 2
+        Brirafen = 2,
+        /// <summary>
+        /// 本地库
+        /// </summary>
+        Local = 3
     }
 }

@@ -39,5 +39,18 @@ namespace tordenia.os.Util
         {
             return DBAccessor.GetFieldSql4ShortDateText(field, value);
         }
+
+        /// <summary>
+        /// 数据库类型(由带类型和连接字符串的 DAO 构造函数设置)
+        /// </summary>
+        public DataProvider DBProvider { get; set; }
+
+        /// <summary>
+        /// A bool as the unquoted SQL bit literal: 1 or 0
+        /// </summary>
+        public string GetFieldValueSql(bool fieldValue)
+        {
+            return fieldValue ? "1" : "0";
+        }
     }
 }

@@ -61,5 +61,68 @@ namespace tordenia.os.Util
                 stream.CopyTo(file);
             }
         }
+
+        /// <summary>
+        /// POST 请求；带客户端证书，isTripartite 时只接受与 serverCert 相同的服务端证书
+        /// </summary>
+        public static HttpWebResponse CreateHttpResponse(string url, System.Security.Cryptography.X509Certificates.X509Certificate clientCert,
+            System.Security.Cryptography.X509Certificates.X509Certificate serverCert, string data, string contentType, int timeout, bool isTripartite)
+        {
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            request.Method = "POST";
+            request.ContentType = contentType;
+            request.Timeout = timeout > 0 ? timeout : 10000;
+            if (clientCert != null) request.ClientCertificates.Add(clientCert);
+            if (isTripartite && serverCert != null)
+            {
+                request.ServerCertificateValidationCallback = (sender, cert, chain, errors) => cert != null && cert.GetCertHashString() == serverCert.GetCertHashString();
+            }
+            byte[] body = System.Text.Encoding.UTF8.GetBytes(data ?? "");
+            request.ContentLength = body.Length;
+            using (System.IO.Stream s = request.GetRequestStream())
+            {
+                s.Write(body, 0, body.Length);
+            }
+            try
+            {
+                return (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException ex)
+            {
+                return ex.Response as HttpWebResponse;
+            }
+        }
+
+        /// <summary>
+        /// 取 URL 上的图片，转为 Base64
+        /// </summary>
+        public static string GetImgBase64(string url)
+        {
+            using (WebClient client = new WebClient())
+            {
+                return Convert.ToBase64String(client.DownloadData(url));
+            }
+        }
+
+        /// <summary>
+        /// 取 URL 上图片的尺寸；取不到时为 Size.Empty
+        /// </summary>
+        public static System.Drawing.Size GetImgSize(string url)
+        {
+            try
+            {
+                using (WebClient client = new WebClient())
+                using (System.IO.MemoryStream ms = new System.IO.MemoryStream(client.DownloadData(url)))
+                using (System.Drawing.Image img = System.Drawing.Image.FromStream(ms))
+                {
+                    return img.Size;
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.GetRoot().Error("取图片尺寸失败:" + url, ex);
+                return System.Drawing.Size.Empty;
+            }
+        }
     }
 }

@@ -54,5 +54,23 @@ namespace tordenia.os.Util
         {
             Data2 = data2;
         }
+
+        /// <summary>
+        /// 结果的 JSON 形式：ErrCode、ErrMsg、Success，有数据时加 Data(第三方应答数据)、Data2、List、Array、Total、RowIndex
+        /// </summary>
+        public JObject ToJObject2()
+        {
+            JObject jo = new JObject();
+            jo["ErrCode"] = ErrCode;
+            jo["ErrMsg"] = ErrMsg;
+            jo["Success"] = Success;
+            if (Data != null) jo["Data"] = Data;
+            if (Data2 != null) jo["Data2"] = JToken.FromObject(Data2);
+            if (List != null) jo["List"] = JToken.FromObject(List);
+            if (Array != null) jo["Array"] = new JArray(Array);
+            if (Total != 0) jo["Total"] = Total;
+            if (RowIndex != 0) jo["RowIndex"] = RowIndex;
+            return jo;
+        }
     }
 }

@@ -106,5 +106,100 @@ namespace tordenia.os.Util
                 return rsa.Decrypt(data, false);
             }
         }
+
+        /// <summary>
+        /// 签名用的 MD5 密钥，取自设置 security.md5.key
+        /// </summary>
+        public static string MD5Key
+        {
+            get { return Config.Get("security.md5.key"); }
+        }
+
+        /// <summary>
+        /// 校验签名：文本的 MD5(十六进制，不分大小写)等于 sign 时为 true
+        /// </summary>
+        public static bool VerifyMD5Encrypt(string text, string sign)
+        {
+            return !string.IsNullOrEmpty(sign) && string.Equals(Md5Hash(text), sign, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// 3DES(CBC, PKCS7) 加密 UTF-8 文本，密钥和向量为 UTF-8 文本(24 和 8 字节)，结果为 Base64
+        /// </summary>
+        public static string EncryptBy3Des(string text, string key, string iv)
+        {
+            using (TripleDESCryptoServiceProvider des = new TripleDESCryptoServiceProvider())
+            {
+                des.Mode = CipherMode.CBC;
+                des.Padding = PaddingMode.PKCS7;
+                des.Key = Encoding.UTF8.GetBytes(key);
+                des.IV = Encoding.UTF8.GetBytes(iv);
+                byte[] data = Encoding.UTF8.GetBytes(text);
+                using (ICryptoTransform t = des.CreateEncryptor())
+                {
+                    return Convert.ToBase64String(t.TransformFinalBlock(data, 0, data.Length));
+                }
+            }
+        }
+
+        /// <summary>
+        /// RSA(PKCS#1 v1.5) 公钥加密，公钥为 XML 形式；文本按 charset 编码后分段加密，结果为 Base64
+        /// </summary>
+        public static string EncryptByRsa(string text, string publicKey, string charset)
+        {
+            using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+            {
+                rsa.FromXmlString(publicKey);
+                byte[] data = Encoding.GetEncoding(charset).GetBytes(text);
+                int block = rsa.KeySize / 8 - 11;
+                using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+                {
+                    for (int i = 0; i < data.Length; i += block)
+                    {
+                        byte[] part = new byte[Math.Min(block, data.Length - i)];
+                        Array.Copy(data, i, part, 0, part.Length);
+                        byte[] enc = rsa.Encrypt(part, false);
+                        ms.Write(enc, 0, enc.Length);
+                    }
+                    return Convert.ToBase64String(ms.ToArray());
+                }
+            }
+        }
+
+        /// <summary>
+        /// 用设置 config.package.rsa.publicKey 的 RSA 公钥(XML)加密 UTF-8 文本，结果为 Base64
+        /// </summary>
+        public static string RsaEncryptToStringUTF8(string text)
+        {
+            string key = Config.Get("config.package.rsa.publicKey");
+            if (string.IsNullOrEmpty(key)) throw new InvalidOperationException("config.package.rsa.publicKey 未配置");
+            return EncryptByRsa(text, key, "UTF-8");
+        }
+
+        /// <summary>
+        /// 用设置 config.package.rsa.privateKey 的 RSA 私钥解密 Base64 密文，结果为 UTF-8 文本
+        /// </summary>
+        public static string RsaDecryptToStringUTF8(string base64)
+        {
+            byte[] data = Convert.FromBase64String(base64);
+            string key = Config.Get("config.package.rsa.privateKey");
+            if (string.IsNullOrEmpty(key)) throw new InvalidOperationException("config.package.rsa.privateKey 未配置");
+            using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+            {
+                rsa.FromXmlString(key);
+                int block = rsa.KeySize / 8;
+                using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+                {
+                    for (int i = 0; i < data.Length; i += block)
+                    {
+                        byte[] part = new byte[Math.Min(block, data.Length - i)];
+                        Array.Copy(data, i, part, 0, part.Length);
+                        byte[] dec = rsa.Decrypt(part, false);
+                        ms.Write(dec, 0, dec.Length);
+                    }
+                    return Encoding.UTF8.GetString(ms.ToArray());
+                }
+            }
+        }
     }
 }

@@ -12,6 +12,14 @@ namespace tordenia.os.Util
         /// <summary>
         /// 服务器端
         /// </summary>
-        Server
+        Server,
+        /// <summary>
+        /// 局域网(加载服务器端用户 AppUserUtil.ServerAppUser)
+        /// </summary>
+        LAN,
+        /// <summary>
+        /// 单机(加载服务器端用户 AppUserUtil.ServerAppUser)
+        /// </summary>
+        Single
     }
 }

@@ -183,6 +183,13 @@ namespace tordenia.os.Common
         public const int ConfirmingByUser = 31;
         public const int RejectedByArea = 32;
         public const int RejectedByUser = 33;
+        // names the CATone server (076) uses for the states above (as 074's client copy pairs them); NotExist has no number anywhere, so it follows on
+        public const int Normal = Use;
+        public const int Deactivated = Suspend;
+        public const int Locked = Lock;
+        public const int EmailNotValidated = WaitingForConfirmingEmail;
+        public const int InfoNotEnough = WaitingForFinishingRegister;
+        public const int NotExist = 34;
     }
     #endregion
     /// <summary>
@@ -380,6 +387,10 @@ namespace tordenia.os.Common
         public const int Use = 1;
         public const int Suspend = 2;
         public const int Delete = 3;
+        // names the CATone server (076) uses: 正常 (in use) and 删除 (deleted) are Use and Delete; 待定 (pending) has no number anywhere, so it follows on
+        public const int 正常 = Use;
+        public const int 删除 = Delete;
+        public const int 待定 = 4;
     }
     #endregion
 
@@ -620,9 +631,31 @@ namespace tordenia.os.Common
         /// <summary>
         /// 已拒绝
         /// </summary>
-        RejectedByUser = 33
+        RejectedByUser = 33,
         #endregion
 
+        // members the CATone server (076) uses; no number stands for them anywhere in the tree, so they follow on
+        All,
+        Apply,
+        Approval,
+        Approved,
+        AreaRejectRequest,
+        Confirm,
+        Create,
+        NeedApproval,
+        NoPass,
+        Normal,
+        Refuse,
+        RejectApproval,
+        RelationRequest,
+        ToConfirmRequest,
+        UnApproved,
+        UnKnow,
+        Unlock,
+        UserConfirmRequest,
+        UserDeleted,
+        UserRejectRequest,
+        WaitTreate,
     };
     #endregion CatMsgSourceStatus
 
@@ -642,6 +675,17 @@ namespace tordenia.os.Common
         /// 2
         /// </summary>
         Done = 2 /* 已处理 */,
+        // members the CATone server (076) uses; no number stands for them anywhere in the tree, so they follow on
+        APPLE_MSG_STATE_SENT,
+        Archived,
+        HaveInBand,
+        NotYetTreated,
+        Pending,
+        Primary,
+        Processed,
+        Read,
+        Treated,
+        Unread,
     }
     #endregion CatMsgStatus
 
@@ -779,8 +823,64 @@ namespace tordenia.os.Common
         /// <summary>
         /// 逃费支付
         /// </summary>
-        ParkDodgingTollPay = 32
+        ParkDodgingTollPay = 32,
 
+        // members the CATone server (076) uses; no number stands for them anywhere in the tree, so they follow on
+        AppointmentGuest,
+        AppointmentVisitor,
+        Approve,
+        Approved,
+        CarRepair_Authorize,
+        CarRepair_AuthorizeRequest,
+        CarRepair_Completion,
+        CarRepair_CompletionRequest,
+        CarRepair_Review,
+        ChargeFlow,
+        ChargePrompt,
+        ChargeRequest,
+        CommNotice,
+        ConfirmLock,
+        ConfirmUnLock,
+        DiscountMessage,
+        DodgingToll,
+        EInvoiceOpend,
+        FatherRequest,
+        GuestApprove,
+        GuestApproved,
+        GuestUnApprove,
+        IployeeLeave,
+        LockCarFlow,
+        MalfunctionFlow,
+        MonthCardPayApproved,
+        NoPass,
+        OpsNotice,
+        ParkBook,
+        ParkBookComment,
+        ParkIn,
+        ParkSuccess,
+        PayApproved,
+        PayMCardFeeSuccess,
+        PayParkFeeSuccess,
+        Refund,
+        ReleaseLockCarFlow,
+        Request,
+        RequestAccepted,
+        RequestConfirm,
+        SubRequest,
+        TollInfo,
+        TollMsg,
+        UnpaidTollMsg,
+        UserRequest,
+        VehicleAlarm_Collision,
+        VehicleAlarm_HighTemp,
+        VehicleAlarm_HighVoltage,
+        VehicleAlarm_LowVehicle,
+        VehicleEntryPrompt,
+        VehicleOutPrompt,
+        VehicleWarning,
+        VisitorToVisited_Approve,
+        VisitorToVisited_Approved,
+        VisitorToVisited_UnApprove,
     }
     #endregion CatMsgType
     #region ChargeType
@@ -813,8 +913,18 @@ namespace tordenia.os.Common
         PayCharge = ParkCharge,
         MCardCharge = MonthlyCharge,
         // 5 is ParkDodgingTollPay in the centre's copy of this enum (103); this one has no number anywhere
-        MCardQuery = 6
+        MCardQuery = 6,
 
+        // 5 as the centre's copy (103) numbers the dodged-toll charge
+        Dodging = 5,
+        // members the CATone server (076) uses; no number stands for them anywhere in the tree, so they follow on MCardQuery
+        None = 7,
+        ParkCard,
+        Recharge,
+        // other names of the charges above
+        Park = ParkCharge,
+        MonthCard = MonthlyCharge,
+        StoreCard = SCardCharge,
     }
     #endregion ChargeType
 
@@ -891,7 +1001,19 @@ namespace tordenia.os.Common
         New = 0,
         Lock = 1,
         Unlock = 2,
-        Cancel = 3
+        Cancel = 3,
+        // members the CATone server (076) uses; no number stands for them anywhere in the tree, so they follow on
+        Agreed,
+        AutoUnlockState,
+        CheckState,
+        Confirm,
+        LockState,
+        Locked,
+        Over,
+        ReceiveAgreed,
+        Refuse,
+        UnlockState,
+        Unlocked,
     }
     #endregion LockCarStatus
 
@@ -911,7 +1033,19 @@ namespace tordenia.os.Common
     /// </summary>
     public enum ErrorCode
     {
-        ERROR_CODE_OK = 0
+        ERROR_CODE_OK = 0,
+        // members the CATone server (076) uses; no number stands for them anywhere in the tree, so they follow on
+        UnSpecific,
+        ErrCodeParkProcessOrderWhenCaCallWarrantFail,
+        ErrCodeParkProcessOrderWhenCaUseWarrantFail,
+        ErrCodeParkProcessOrderWhenCallWarrantFail,
+        不存在此用户,
+        客户端请求错误,
+        控制车场客户端不支持命令,
+        服务器处理客户端请求时发生系统错误,
+        // other names of ERROR_CODE_OK
+        OK = ERROR_CODE_OK,
+        Success = ERROR_CODE_OK,
     }
     #endregion ErrorCode
 
@@ -998,7 +1132,13 @@ namespace tordenia.os.Common
         PayCancel = CancelPay,
         OrderRefundIng = RefundIng,
         OrderRefundComplete = RefundSuccess,
-        OrderRefundFail = RefundFail
+        OrderRefundFail = RefundFail,
+        // members the CATone server (076) uses; no number stands for them anywhere in the tree, so they follow on RefundFail
+        Init = 6,
+        PAYMENT,
+        Complete,
+        Cancel,
+        Refund,
     }
     #endregion OrderStatus
     #region ParkCardType
@@ -1203,7 +1343,25 @@ namespace tordenia.os.Common
         ALIPAY = AliPay,
         Cash = CashPay,
         WXPlus = 60,
-        AliPlus
+        AliPlus,
+        // members the CATone server (076) uses; no number stands for them anywhere in the tree, so they follow on
+        AliPayPayment,
+        AlipayPrecreate,
+        AutoPay,
+        CardAccount,
+        FreePass,
+        FujianYsMerchant,
+        OtherMicroPaySs,
+        OtherMicroPayWx,
+        SelfNoPsw,
+        UnifiedReceivablesQrcode,
+        UnionpayMicro,
+        UnionpayMicroYsf,
+        WxAppIdPayment,
+        Zoss,
+        // other spellings of AliPay and WXPay
+        Alipay = AliPay,
+        WeChat = WXPay,
     }
     #endregion PayType
 
@@ -1275,7 +1433,15 @@ namespace tordenia.os.Common
         /// <summary>
         /// 停车出入场记录数
         /// </summary>
-        CatParkInOut = 5
+        CatParkInOut = 5,
+        // members the CATone server (076) uses; no number stands for them anywhere in the tree, so they follow on
+        App,
+        AppUserReg,
+        MCardChargeDue,
+        Online,
+        ParkChargeDue,
+        ParkPayOrder,
+        SysLogin,
     }
 
     #endregion TotalInfoType
@@ -1346,7 +1512,161 @@ namespace tordenia.os.Common
         InvoiceMaster,
         Admin,
         CompanyOwner,
-        Yc
+        Yc,
+        // members the CATone server (076) uses; no number stands for them anywhere in the tree, so they follow on
+        Absadmin,
+        AllUser,
+        AreaAdmin,
+        AreaManager,
+        ChargeManager,
+        Dept,
+        HostManager,
+        HostWorker,
+        HouseOwner,
+        IPC,
+        Merchant,
+        Null,
+        Police,
+        SelfPark,
+        SysCompanyManager,
+        SysManager,
+        System,
+        TalkbackManager,
+        Unknow,
+        UserAdmin,
+        UserObserver,
+        UserOwner,
+        UserWriter,
+        物业管理员社区,
+        // the property manager under its Chinese name (the area's managers query)
+        物业管理员 = PropertyManager,
     };
     #endregion UserType
+
+    // enums the CATone server (076) uses that stood nowhere; only the members it uses, numbered in turn (no number stands for them anywhere in the tree)
+    public enum RelationStatus
+    {
+        Normal,
+        AreaRequest,
+        UserRequest,
+        AreaRejectRequest,
+        UserRejectRequest,
+        UserDeactivated,
+        UserLocked,
+    }
+
+    public enum ResultCode
+    {
+        Fail,
+        Exception,
+    }
+
+    public enum ResCode
+    {
+        Success,
+        AreaNotExist,
+        AdConfigExist,
+        AdVendorNotExist,
+        Error_TheOrderInvoiceIsOpened,
+    }
+
+    public enum AdPageType
+    {
+        MainPage,
+        SearchCar,
+        SwitchArea,
+        MyAccount,
+        InviteFriend,
+    }
+
+    public enum AdShowType
+    {
+        Image,
+        Popup,
+    }
+
+    public enum AdVendorType
+    {
+        TordeNia,
+        WanChengJiaMeng,
+        Other,
+    }
+
+    public enum StatusValue
+    {
+        Active,
+        Complete,
+        Error,
+    }
+
+    public enum SuggestStatus
+    {
+        UnProcess,
+        Processing,
+        Finished,
+    }
+
+    public enum IntercomRecordStatus
+    {
+        IntercomCalling,
+        OtherCalling,
+        TimeOut,
+    }
+
+    public enum IntercomRequestStatus
+    {
+        Prepare,
+    }
+
+    public enum VisitorOrderStatus
+    {
+        审批中,
+        已预约,
+        已取消,
+    }
+
+    public enum GuestingOrderStatus
+    {
+        WAIT_APPROVE,
+        PASS_APPROVE,
+        NO_PASS_APPROVE,
+    }
+
+    public enum UserStatusType
+    {
+        Normal,
+        AddAreaWaitOpen,
+    }
+
+    // 0 (or NULL) is an approval not yet closed: 076 closes only history rows with isnull(Status,0)=0
+    public enum MCardChargeApprovalStatus
+    {
+        Used = 1,
+        Invalid,
+    }
+
+    // numbered as 005's EInvoiceModel.Status comment gives them (3 开票失败, 4 开票成功, 8 开票中); the others have no number anywhere, so they follow on
+    public enum EInvoiceStatus
+    {
+        开票失败 = 3,
+        开票成功 = 4,
+        开票中 = 8,
+        用户自行查询,
+        Pending,
+        SuccessPush,
+        RedFail,
+        Success = 开票成功,
+    }
+
+    public enum OpenInvoiceResult
+    {
+        暂无需开票,
+        开票异常,
+    }
+
+    public enum OperType
+    {
+        LocalEdit,
+        LocalDelete,
+    }
 }

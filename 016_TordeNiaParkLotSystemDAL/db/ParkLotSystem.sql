@@ -472,3 +472,83 @@ BEGIN
 	SELECT 1 AS Result, NULL AS ParkLotNo
 END
 GO
+-- Map divisions and map objects (PLS_MapDivisionInfo and PLS_NetMapObject DALs): their tables and the procedures the DALs run.
+CREATE TABLE PLS_MapDivisionInfo (
+    AutoID INT IDENTITY(1,1) PRIMARY KEY,
+    MapNo NVARCHAR(200) NULL,
+    MapPath NVARCHAR(256) NULL,
+    ImgData IMAGE NULL
+);
+GO
+CREATE PROCEDURE [dbo].[PLS_MapDivisionInfo_ADD]
+	@AutoID int OUTPUT, @MapNo varchar(20), @MapPath varchar(256), @ImgData image
+AS
+BEGIN
+	INSERT INTO PLS_MapDivisionInfo(MapNo,MapPath,ImgData) VALUES (@MapNo,@MapPath,@ImgData)
+	SET @AutoID = @@IDENTITY
+END
+GO
+CREATE PROCEDURE [dbo].[PLS_MapDivisionInfo_Update]
+	@AutoID int, @MapNo varchar(20), @MapPath varchar(256), @ImgData image
+AS
+BEGIN
+	UPDATE PLS_MapDivisionInfo SET MapNo=@MapNo, MapPath=@MapPath, ImgData=@ImgData WHERE AutoID=@AutoID
+END
+GO
+CREATE PROCEDURE [dbo].[PLS_MapDivisionInfo_Delete]
+	@MapNo varchar(20)
+AS
+BEGIN
+	DELETE FROM PLS_MapDivisionInfo WHERE MapNo=@MapNo
+END
+GO
+CREATE TABLE PLS_NetMapObject (
+    AutoID BIGINT IDENTITY(1,1) PRIMARY KEY,
+    NetMapObjectNo NVARCHAR(200) NULL,
+    FullName NVARCHAR(200) NULL,
+    MapNo NVARCHAR(200) NULL,
+    X INT NULL,
+    Y INT NULL,
+    NetMapObjectType SMALLINT NULL,
+    HasPIC BIT NULL,
+    ImgData IMAGE NULL
+);
+GO
+CREATE PROCEDURE [dbo].[PLS_NetMapObject_ADD]
+	@NetMapObjectNo varchar(20), @FullName varchar(32), @MapNo varchar(20), @X int, @Y int, @NetMapObjectType smallint, @HasPIC bit, @ImgData image
+AS
+BEGIN
+	INSERT INTO PLS_NetMapObject(NetMapObjectNo,FullName,MapNo,X,Y,NetMapObjectType,HasPIC,ImgData)
+	VALUES (@NetMapObjectNo,@FullName,@MapNo,@X,@Y,@NetMapObjectType,@HasPIC,@ImgData)
+END
+GO
+CREATE PROCEDURE [dbo].[PLS_NetMapObject_Update]
+	@NetMapObjectNo varchar(20), @FullName varchar(32), @MapNo varchar(20), @X int, @Y int, @NetMapObjectType smallint, @HasPIC bit, @ImgData image
+AS
+BEGIN
+	UPDATE PLS_NetMapObject SET FullName=@FullName, MapNo=@MapNo, X=@X, Y=@Y, NetMapObjectType=@NetMapObjectType, HasPIC=@HasPIC, ImgData=@ImgData
+	WHERE NetMapObjectNo=@NetMapObjectNo
+END
+GO
+CREATE PROCEDURE [dbo].[PLS_NetMapObject_Delete]
+	@NetMapObjectNo varchar(20)
+AS
+BEGIN
+	DELETE FROM PLS_NetMapObject WHERE NetMapObjectNo=@NetMapObjectNo
+END
+GO
+-- A fixed space's (delayed) exit (PLS_ParkLotStatus DAL's UpdateFixOut): the space takes the reported state, and its open
+-- entry in PLS_ReportLog_Fix becomes a stay in PLS_Report ending at @InDate, the time of this report.
+CREATE PROCEDURE [dbo].[PLS_ParkLotStatus_Fix_Out]
+	@ParkLotNo varchar(20), @Status int, @LicensePlateNo varchar(50), @InDate datetime, @ImgData image, @ImgThumsData image, @ImgDataPath varchar(128)
+AS
+BEGIN
+	UPDATE PLS_ParkLotStatus_Fix SET [Status]=@Status, LicensePlateNo=@LicensePlateNo, InDate=@InDate, ImgData=@ImgData,
+		ImgThumsData=@ImgThumsData, ImgDataPath=@ImgDataPath, StatusUpdateTime=getdate()
+	WHERE ParkLotNo=@ParkLotNo
+	INSERT INTO PLS_Report(ParkLotNo,[Status],InDate,OutDate,InImgData,InImgThumsData,OutImgData,OutImgThumsData,CarNo,ImgDataPathIn,ImgDataPathOut)
+	SELECT ParkLotNo, @Status, InDate, @InDate, InImgData, InImgThumsData, @ImgData, @ImgThumsData, CarNo, ImgDataPathIn, @ImgDataPath
+	FROM PLS_ReportLog_Fix WHERE ParkLotNo=@ParkLotNo
+	DELETE FROM PLS_ReportLog_Fix WHERE ParkLotNo=@ParkLotNo
+END
+GO

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using tordenia.os.Pub.Enums;
 using tordenia.os.Pub.Sync.HstParkLeave;
 using tordenia.os.Custom.Bralatro;
 using tordenia.os.Custom.Zenrerio;

@@ -1,6 +1,5 @@
 using tordenia.os.Communicator;
 using tordenia.os.Communicator.Communicate;
-using tordenia.os.Communicator.Communicate.Default;
 using tordenia.os.Custom.Landedor;
 using System;
 using System.Collections.Generic;

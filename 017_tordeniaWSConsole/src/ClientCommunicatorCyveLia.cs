@@ -10,7 +10,6 @@ using tordenia.os.Park;
 using tordenia.os.Communicator;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.Packages.SubPackages;
 
 using RestSharp;
 

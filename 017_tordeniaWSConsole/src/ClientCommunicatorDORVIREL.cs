@@ -1,9 +1,7 @@
-using tordenia.os.Acss.ID;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Custom.DORVIREL;
 using tordenia.os.Custom.Landedor;
 using tordenia.os.Pub;
-using tordenia.os.Pub.Config;
 using tordenia.os.Pub.Operator;
 using tordenia.os.Pub.User;
 using tordenia.os.Pub.SysInfoSet;
@@ -22,8 +20,6 @@ using System.Threading;
 using System.Data;
 using tordenia.os.Park.Deal;
 using System.Runtime.Serialization.Json;
-using tordenia.os.Park.Request;
-using tordenia.os.Util.Security;
 
 namespace tordenia.WSConsole
 {

@@ -12,7 +12,7 @@ using tordenia.os.Pub.Sync.HstParkRecord;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
 using tordenia.os.Util;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Pub.Sync.HstCharge;
 
 namespace tordenia.WSConsole

@@ -7,10 +7,9 @@ using tordenia.os.Pub;
 using tordenia.os.Util;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 
 using tordenia.os.Pub.Sync;
-using tordenia.os.Pub.Sync.HstConfirm;
 using tordenia.os.Pub.Sync.HstCharge;
 using tordenia.os.Pub.Sync.HstParkEnter;
 using tordenia.os.Pub.Sync.HstParkLeave;

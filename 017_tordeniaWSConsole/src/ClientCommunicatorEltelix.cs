@@ -1,14 +1,11 @@
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.Sockets;
 using tordenia.os.Custom.Zenrerio;
 using tordenia.os.Custom.Eltelix;
 using tordenia.os.Park.Bill;
 using tordenia.os.Park.Card;
 using tordenia.os.Park.Operator;
 using tordenia.os.Park.Payment;
-using tordenia.os.Park.Plate;
-using tordenia.os.Park.Work;
 using tordenia.os.Pub.Sync;
 using tordenia.os.Pub.Sync.HstParkEnter;
 using tordenia.os.Pub.Sync.HstParkingSpot;

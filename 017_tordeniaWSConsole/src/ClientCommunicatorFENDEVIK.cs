@@ -1,12 +1,8 @@
 using tordenia.os.Communicator;
-using tordenia.os.Communicator.Client;
-using tordenia.os.Communicator.Client.EventArgs;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
 using tordenia.os.Custom.Bravotra;
-using tordenia.os.Custom.CIS;
 using tordenia.os.Custom.FENDEVIK;
-using tordenia.os.Custom.Projects;
 using tordenia.os.Park.Card;
 using tordenia.os.Pub.Code;
 using tordenia.os.Pub.Guest;

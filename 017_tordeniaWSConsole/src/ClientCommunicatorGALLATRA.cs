@@ -5,10 +5,8 @@ using System.Runtime.Serialization.Json;
 
 
 using tordenia.os.Communicator.Communicate;
-using tordenia.os.Pub.Sync.Login;
 using tordenia.os.Util;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Pub.Sync.SetSystemTime;
 
 using tordenia.os.Custom.GALLATRA;
 using tordenia.os.Acss.Card;

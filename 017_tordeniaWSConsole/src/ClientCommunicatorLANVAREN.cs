@@ -1,11 +1,7 @@
 using tordenia.os.Communicator;
-using tordenia.os.Communicator.Client;
-using tordenia.os.Communicator.Client.EventArgs;
 using tordenia.os.Communicator.Packages;
 using tordenia.os.Custom.Bravotra;
-using tordenia.os.Custom.CIS;
 using tordenia.os.Custom.FENDEVIK;
-using tordenia.os.Custom.Projects;
 using tordenia.os.Pub.Code;
 using tordenia.os.Pub.Guest;
 using tordenia.os.Util;

@@ -1,34 +1,25 @@
-using tordenia.os.Acss.License;
-using tordenia.os.Acss.Local;
 using tordenia.os.Common;
-using tordenia.os.Communicator.Clients;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Custom.Landedor;
 using tordenia.os.Custom.Landedor.Message;
 using tordenia.os.Custom.Landedor.Upload;
 using tordenia.os.Pub.Upload;
-using tordenia.os.Custom.Landedor.model;
 using tordenia.os.Park.BlackList;
 using tordenia.os.Park.Booking;
 using tordenia.os.Park.Card;
 using tordenia.os.Park.Car;
 using tordenia.os.Park.Deal;
 using tordenia.os.Park.DrivingLicenseInfo;
-using tordenia.os.Park.MonDeviceInfo;
-using tordenia.os.Park.MonDeviceStatus;
 using tordenia.os.Park.Order;
 using tordenia.os.Park.WhiteList;
 using tordenia.os.Park.Area;
 using tordenia.os.Pub;
-using tordenia.os.Pub.MonDeviceInfo;
 using tordenia.os.Pub.MonDeviceStatus;
-using tordenia.os.Pub.Parameter;
 using tordenia.os.Pub.PCSet;
 using tordenia.os.Util;
 using Newtonsoft.Json;
-using tordenia.os.Custom.Landedor.request;
 using tordenia.os.Park.AbnormalData;
 using tordenia.os.Util.CaCenter;
 using System;
@@ -37,8 +28,6 @@ using System.Reflection.Emit;
 using System.Text;
 using System.Threading;
 using System.IO;
-using tordenia.os.Util.Security;
-using tordenia.os.Custom.Landedor.Message.model;
 
 namespace tordenia.WSConsole
 {

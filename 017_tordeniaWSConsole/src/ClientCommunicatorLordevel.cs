@@ -6,7 +6,6 @@ using tordenia.os.Communicator.Communicate;
 using tordenia.os.Pub.Sync.HstParkEnter;
 using tordenia.os.Util;
 using tordenia.os.Custom.Lordevel;
-using tordenia.os.Pub.Sync.HstCloudSync;
 using tordenia.os.Pub.Sync.HstParkLeave;
 using tordenia.os.Park.Controller;
 using tordenia.os.Park.Area;

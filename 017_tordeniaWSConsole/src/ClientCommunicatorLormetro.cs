@@ -9,7 +9,6 @@ using tordenia.os.Pub.User;
 using tordenia.os.Pub.Upload;
 using tordenia.os.Util;
 using tordenia.os.Communicator.Communicate;
-using tordenia.os.Util.RestClient;
 using tordenia.os.Custom.Lormetro;
 
 namespace tordenia.WSConsole

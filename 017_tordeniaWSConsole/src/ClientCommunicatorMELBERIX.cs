@@ -6,8 +6,6 @@ using tordenia.os.Custom.MELBERIX;
 using tordenia.os.Park.BerthStatus;
 using tordenia.os.Park.DeviceStatus;
 using tordenia.os.Park.Status;
-using tordenia.os.PC;
-using tordenia.os.Pub.API;
 using tordenia.os.Pub.Sync.HstParkEnter;
 using tordenia.os.Pub.Sync.HstParkLeave;
 using tordenia.os.Util;

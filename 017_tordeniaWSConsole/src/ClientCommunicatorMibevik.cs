@@ -1,10 +1,8 @@
 using tordenia.os.Communicator;
 using tordenia.os.Communicator.Communicate;
-using tordenia.os.Communicator.Packages.Basic;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Custom.MIBEVIK;
 using tordenia.os.CATone;
-using tordenia.os.Model;
 using tordenia.os.Park.Area;
 using tordenia.os.Util;
 using tordenia.os.WSProxy;

@@ -1,13 +1,9 @@
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Custom.Nbcg;
-using tordenia.os.Custom.Acss;
-using tordenia.os.Pub.Park;
 using tordenia.os.Pub.Sync;
 using tordenia.os.Pub.Sync.HstParkEnter;
 using tordenia.os.Pub.Sync.HstParkLeave;
 using tordenia.os.Util;
-using tordenia.os.WSProxy.ACS;
-using tordenia.os.WSProxy.Public;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Custom.PELVODEX;
-using tordenia.os.Custom.PELVODEX.Download;
 using tordenia.os.Custom.PELVODEX.Upload;
 using tordenia.os.Park.Car;
 using tordenia.os.Park.Controller;

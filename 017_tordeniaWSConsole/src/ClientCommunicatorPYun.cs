@@ -1,12 +1,10 @@
 using tordenia.os.Communicator;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Custom.PYun;
-using tordenia.os.Custom.Test;
 using tordenia.os.Pub.Sync;
 using tordenia.os.Pub.Sync.HstParkEnter;
 using tordenia.os.Pub.Sync.HstParkLeave;
 using tordenia.os.Util;
-using tordenia.WSProxy;
 using System.IO;
 
 namespace tordenia.WSConsole

@@ -1,5 +1,4 @@
 using tordenia.os.Communicator.Communicate;
-using tordenia.os.Communicator.Owner;
 using tordenia.os.Custom.Pelsarex;
 using tordenia.os.Pub;
 using tordenia.os.Pub.Sync;

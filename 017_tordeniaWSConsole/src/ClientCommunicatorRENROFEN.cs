@@ -1,8 +1,7 @@
 using tordenia.os.Communicator;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.Packages.Basic;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Custom.RENROFEN;
 using tordenia.os.CATone;
 using tordenia.os.Util;

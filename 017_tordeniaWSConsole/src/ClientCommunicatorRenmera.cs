@@ -5,8 +5,6 @@ using tordenia.os.Communicator.Packages;
 using tordenia.os.Park.BerthStatus;
 using tordenia.os.Park.DeviceStatus;
 using tordenia.os.Park.Status;
-using tordenia.os.PC;
-using tordenia.os.Pub.API;
 using tordenia.os.Util;
 using System;
 using System.Collections.Generic;

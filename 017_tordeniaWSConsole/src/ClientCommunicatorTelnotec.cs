@@ -1,6 +1,5 @@
 using tordenia.os.Communicator;
 using tordenia.os.Communicator.Communicate;
-using tordenia.os.Communicator.Config;
 using tordenia.os.Communicator.Packages;
 using tordenia.os.Custom.Telnotec;
 using tordenia.os.Pub.Sync.HstParkEnter;

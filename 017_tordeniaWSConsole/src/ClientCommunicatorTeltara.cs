@@ -1,7 +1,6 @@
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator;
 using tordenia.os.Util;
-using tordenia.os.Communicator.Handler;
 using System;
 using System.Collections.Generic;
 using tordenia.os.Custom.LorvoVia;
@@ -12,7 +11,6 @@ using tordenia.os.Park.Car;
 using System.Globalization;
 using System.Threading;
 using tordenia.os.Park.Area;
-using tordenia.os.Park.ParkInfo;
 
 namespace tordenia.WSConsole
 {

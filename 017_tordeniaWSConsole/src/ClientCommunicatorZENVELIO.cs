@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Custom.ZENVELIO;
 using tordenia.os.Util;
 

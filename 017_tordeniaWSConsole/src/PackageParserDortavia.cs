@@ -1,5 +1,5 @@
 using tordenia.os.Communicator.Packages;
-using tordenia.os.Communicator.ServerConfig;
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Pub.Sync;
 using tordenia.os.Util;
 using System.Text;

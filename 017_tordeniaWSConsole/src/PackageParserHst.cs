@@ -4,8 +4,6 @@ using tordenia.os.Communicator.Packages;
 using tordenia.os.Util;
 using tordenia.os.Pub;
 using tordenia.os.Pub.Sync;
-using tordenia.os.Pub.Sync.ConfirmData;
-using tordenia.os.Pub.Sync.SetSystemTime;
 using tordenia.os.Pub.Sync.HstParkEnter;
 using tordenia.os.Pub.Sync.HstParkLeave;
 using tordenia.os.Pub.Sync.HstParkingSpot;

@@ -1,6 +1,3 @@
-using tordenia.os.Communicator.Basic;
-using tordenia.WSProxy;
-using tordenia.WSProxy.CarscaleData;
 
 namespace tordenia.WSConsole
 {

@@ -32,6 +32,8 @@ using ObjectFactory = tordenia.os.Util.ObjectFactory;
 using ResResult = tordenia.os.Util.ResResult;
 using DateUtil = tordenia.os.Util.DateUtil;
 using Config = tordenia.Util.Config;
+using FileUtil = tordenia.Util.FileUtil;
+using HttpHelper = tordenia.Util.HttpHelper;
 
 namespace tordenia.CATone.Web
 {

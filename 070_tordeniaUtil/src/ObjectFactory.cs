@@ -558,5 +558,58 @@ namespace tordenia.os.Util
         public ObjectFactory()
         {
         }
+
+        /// <summary>
+        /// 新的 UUID，32 位十六进制字符(不含连字符)
+        /// </summary>
+        public static string NewUUIDWithFullChars()
+        {
+            return Guid.NewGuid().ToString("N");
+        }
+
+        /// <summary>
+        /// 按指定数据库类型取数据访问对象：T 的全名加类型名(如 "A.OperLogDaoSqlServer")，以 (DataProvider, string) 构造
+        /// </summary>
+        public static T GetDao2<T>(DataProvider dbType, string connectString)
+        {
+            Type type = typeof(T);
+            Type t = type.Module.Assembly.GetType(type.FullName + dbType.ToString());
+            return (T)Activator.CreateInstance(t, dbType, connectString);
+        }
+
+        /// <summary>
+        /// JSON 对象转为签名用的参数串 "a=1&amp;b=2"：按字段名(序数)升序，null 记为空串，不做 URL 编码
+        /// </summary>
+        public static string ConvertToUrlParams(Newtonsoft.Json.Linq.JObject data)
+        {
+            System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+            foreach (Newtonsoft.Json.Linq.JProperty p in data.Properties()) names.Add(p.Name);
+            names.Sort(StringComparer.Ordinal);
+            StringBuilder sb = new StringBuilder();
+            foreach (string name in names)
+            {
+                if (sb.Length > 0) sb.Append('&');
+                Newtonsoft.Json.Linq.JToken v = data[name];
+                sb.Append(name).Append('=').Append(v is Newtonsoft.Json.Linq.JValue ? Convert.ToString(((Newtonsoft.Json.Linq.JValue)v).Value, System.Globalization.CultureInfo.InvariantCulture) : v.ToString(Newtonsoft.Json.Formatting.None));
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// 按对象的实际类型序列化为 XML(UTF-8，无 BOM)
+        /// </summary>
+        public static string XmlSerialize<T>(T entity)
+        {
+            XmlSerializer ser = new XmlSerializer(entity.GetType());
+            Encoding encoding = new UTF8Encoding(false);
+            using (MemoryStream stream = new MemoryStream())
+            {
+                XmlTextWriter writer = new XmlTextWriter(stream, encoding);
+                writer.WriteStartDocument(true);
+                ser.Serialize(writer, entity);
+                writer.Flush();
+                return encoding.GetString(stream.ToArray());
+            }
+        }
     }
 }

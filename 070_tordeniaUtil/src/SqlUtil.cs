@@ -84,5 +84,13 @@ namespace tordenia.os.Util
             else
                 return source.Replace("\\", "\\\\").Replace("'", "''");
         }
+
+        /// <summary>
+        /// 去掉文本中所有的空白字符；null 原样返回
+        /// </summary>
+        public static string RemoveSpace(string text)
+        {
+            return text == null ? null : System.Text.RegularExpressions.Regex.Replace(text, @"\s", "");
+        }
 	}
 }

@@ -6,6 +6,7 @@ using tordenia.os.CATone.Token;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
+using CaCenter = tordenia.os.Util.CaCenter;
 
 namespace tordenia.os.CATone
 {

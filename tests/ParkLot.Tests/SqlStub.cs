@@ -7,7 +7,7 @@ namespace ParkLotTests
 {
     /// <summary>
     /// Points the ParkLot data access at the SQL Server stand-in: the one CI starts (SQLSTUB_PORT, with every part's db/*.sql),
-    /// else one started here with 016's schema (it stops when the test run ends); each run gets its own database.
+    /// else one started here with 016's schema and Pageation of 060 (it stops when the test run ends); each run gets its own database.
     /// </summary>
     public static class SqlStub
     {
@@ -18,7 +18,7 @@ namespace ParkLotTests
             string port = Environment.GetEnvironmentVariable("SQLSTUB_PORT");
             if (string.IsNullOrEmpty(port))
             {
-                if (own == null) own = new SqlServerStandIn(database, "016_TordeNiaParkLotSystemDAL/db");
+                if (own == null) own = new SqlServerStandIn(database, "060_TordeNiaCardSystemFunction/db/Pageation.sql", "016_TordeNiaParkLotSystemDAL/db");
                 DbHelperMSSQL.connectionString = own.ConnectionString;
                 return;
             }

@@ -1,3 +1,4 @@
+using tordenia.os.Util.CaCenter;
 using tordenia.Util;
 using System.Web;
 using System.Web.Security;

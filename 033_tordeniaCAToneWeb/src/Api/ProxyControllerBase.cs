@@ -1,3 +1,4 @@
+using tordenia.os.Util.CaCenter;
 using System;
 using System.Web;
 using tordenia.CATone.WSProxy;

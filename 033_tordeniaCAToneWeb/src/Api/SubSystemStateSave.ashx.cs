@@ -1,3 +1,5 @@
+using ObjectFactory = tordenia.Util.ObjectFactory;
+using tordenia.os.Util.CaCenter;
 using System;
 using System.Web;
 using System.Web.SessionState;

@@ -1,3 +1,5 @@
+using DefaultHttpCommunicate = tordenia.Util.DefaultHttpCommunicate;
+using tordenia.os.Util.CaCenter;
 using System;
 using System.Web;
 using System.Web.UI;

@@ -1,3 +1,5 @@
+using Logger = tordenia.Util.Logger;
+using tordenia.os.Util.CaCenter;
 using System;
 using System.Data;
 using System.Linq;

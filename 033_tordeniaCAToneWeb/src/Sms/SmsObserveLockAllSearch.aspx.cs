@@ -1,3 +1,4 @@
+using DateUtil = tordenia.Util.DateUtil;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -70,7 +71,7 @@ namespace tordenia.CATone.Web.Sms
                 ResResult res = caService.GetSmsObserveLockAllList(condition, null);
                 if (res.List == null || res.List.Length == 0)
                 {
-                    ClientScript.ShowMessage("没有可导出数据");
+                    tordenia.Util.ClientScript.ShowMessage("没有可导出数据");
                     return;
                 }
                 List<ColumnFormat> colList = new List<ColumnFormat>();
@@ -86,7 +87,7 @@ namespace tordenia.CATone.Web.Sms
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("导出短信流量全网锁定记录列表失败", ex);
-                ClientScript.ShowMessage("导出短信流量全网锁定记录列表失败");
+                tordenia.Util.ClientScript.ShowMessage("导出短信流量全网锁定记录列表失败");
             }
         }
 
@@ -131,7 +132,7 @@ namespace tordenia.CATone.Web.Sms
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载短信流量全网锁定记录列表", ex);
-                ClientScript.ShowMessage("无法加载短信流量全网锁定记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载短信流量全网锁定记录列表");
             }
         }
 

@@ -1,3 +1,4 @@
+using DateUtil = tordenia.os.Util.DateUtil;
 using System;
 using tordenia.CATone.Common;
 using tordenia.Util;

@@ -90,7 +90,7 @@ namespace tordenia.os.Custom.Norvolia
             string paramStr = GetParamStr((JObject)request.Data);
 
             string signStr = $"{request.Method}{request.AppKey}{request.Timestamp}{request.Nonce}{paramStr}";
-            return signStr.Md5Hash();
+            return SecurityUtil.Md5Hash(signStr);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace tordenia.os.Custom.Norvolia
             string _debugPostData = "";
             foreach(var x in postData)
             {
-                httpPostData.Add(new HttpPostData(x.Key, x.Value.ToString()));
+                httpPostData.Add(new HttpPostData { Prop = x.Key, Value = x.Value.ToString() });
                 if(_debugPostData != "")
                 {
                     _debugPostData += "&";

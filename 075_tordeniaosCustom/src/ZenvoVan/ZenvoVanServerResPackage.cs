@@ -1,3 +1,4 @@
+using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Communicator.Packages;
 using tordenia.os.Util;
 using System;

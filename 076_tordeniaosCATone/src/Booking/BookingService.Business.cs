@@ -17,6 +17,7 @@ using tordenia.os.CATone.Msg;
 using tordenia.os.CATone.User;
 using tordenia.os.CATone.Controller;
 using tordenia.os.CATone.Server;
+using tordenia.os.Common;
 
 namespace tordenia.os.CATone.Booking
 {

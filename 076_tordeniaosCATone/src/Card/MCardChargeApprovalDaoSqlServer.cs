@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using tordenia.os.Util;
 using System.Data;
 using log4net;
+using tordenia.os.Common;
 
 namespace tordenia.os.CATone.Card
 {
@@ -147,7 +148,7 @@ namespace tordenia.os.CATone.Card
             // deleted from the current table. Only history rows whose Status is null or 0 are
             // marked as used, so rows closed earlier keep their status.
             return DBAccessor.ExecuteNonQuery(String.Format("{0} WHERE CardNo = '{1}' AND AreaID={2};\r\n                DELETE FROM MCardChargeApproval WHERE CardNo = '{1}' AND AreaID={2};\r\n                UPDATE MCardChargeApprovalHistory SET Status={3},UpdateDate={4} WHERE CardNo = '{1}' AND AreaID={2} AND isnull(Status,0)=0;"
-                    , SQL_INSERT_HISTORY, GetFieldValueSql(cardno), areaid, (int)MCardChargeApprovalModelStatus.Useed,GetFieldValueSql(DateTime.Now)));
+                    , SQL_INSERT_HISTORY, GetFieldValueSql(cardno), areaid, (int)MCardChargeApprovalStatus.Used,GetFieldValueSql(DateTime.Now)));
         }
 
         /// <summary>
@@ -155,10 +156,10 @@ namespace tordenia.os.CATone.Card
         /// </summary>
         public int CancelMCardChargeApproval(int areaid, string cardno)
         {
-            // These are the same three steps as UseMCardChargeApproval, ending with the Canceled
-            // status instead of Useed.
+            // These are the same three steps as UseMCardChargeApproval, ending with the Invalid
+            // status instead of Used.
             return DBAccessor.ExecuteNonQuery(String.Format("{0} WHERE CardNo = '{1}' AND AreaID='{2}';\r\n                 DELETE FROM MCardChargeApproval WHERE CardNo = '{1}' AND AreaID='{2}';\r\n                 UPDATE MCardChargeApprovalHistory SET Status={3},UpdateDate={4} WHERE CardNo = '{1}'AND AreaID={2} AND isnull(Status,0)=0;"
-                        , SQL_INSERT_HISTORY, GetFieldValueSql(cardno), areaid, (int)MCardChargeApprovalModelStatus.Canceled,GetFieldValueSql(DateTime.Now)));
+                        , SQL_INSERT_HISTORY, GetFieldValueSql(cardno), areaid, (int)MCardChargeApprovalStatus.Invalid,GetFieldValueSql(DateTime.Now)));
         }
 
         /// <summary>

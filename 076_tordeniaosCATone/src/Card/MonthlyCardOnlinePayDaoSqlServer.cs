@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using tordenia.os.Util;
 using System.Data;
+using tordenia.os.Common;
 
 namespace tordenia.os.CATone.Card
 {

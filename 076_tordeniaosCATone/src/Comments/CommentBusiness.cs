@@ -5,6 +5,7 @@ using tordenia.os.Util;
 
 using tordenia.os.CATone.Msg;
 using tordenia.os.Park.Area;
+using tordenia.os.Common;
 namespace tordenia.os.CATone.Comments
 {
     /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using tordenia.os.Util;
+using tordenia.os.Common;
 
 namespace tordenia.os.CATone.Guest
 {

@@ -274,7 +274,7 @@ namespace tordenia.os.CATone.Msg
             string where = string.Format("WHERE (`To`={0} OR AreaAuditor={0})", userId);
             if (!string.IsNullOrWhiteSpace(searchModel.MsgTypes))
             {
-                where += string.Format(" and ({0})", SqlUtil.GetSqlWhere("MsgType", searchModel.MsgTypes, DbType.Int32));
+                where += string.Format(" and ({0})", SqlUtil.GetSqlWhere("MsgType", searchModel.MsgTypes));
             }
             else
             {

@@ -615,7 +615,7 @@ namespace tordenia.os.CATone.Msg {
             // The lock record's ID is the source key, and its own status is carried over
             // unchanged.
             msg.SourceKey = lockCar.AutoID.ToString();
-            msg.SourceStatus = lockCar.Status;
+            msg.SourceStatus = (CatMsgSourceStatus)lockCar.Status;
             msg.Status = CatMsgStatus.Primary;
             msg.To = lockCar.UserID;
             msg.UpdateDate = msg.CreateDate;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using tordenia.os.Util;
 using tordenia.os.CATone.SysInfoSet;
+using tordenia.os.Common;
 
 namespace tordenia.os.CATone.Sms {
 	public class SmsBusiness : SmsService {

@@ -4,6 +4,7 @@ using tordenia.os.Park;
 using System.ServiceModel;
 using tordenia.os.CATone.Businesses;
 using tordenia.os.CATone.Third.Privoro;
+using tordenia.os.Common;
 
 namespace tordenia.os.CATone.Third
 {

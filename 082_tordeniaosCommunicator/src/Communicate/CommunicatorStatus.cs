@@ -29,5 +29,10 @@ namespace tordenia.os.Communicator.Communicate
 		/// 关闭
 		/// </summary>
 		Close,
+
+		/// <summary>
+		/// 关闭(Close 的别名)
+		/// </summary>
+		CLOSED = Close,
 	}
 }

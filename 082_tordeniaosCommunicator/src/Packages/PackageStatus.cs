@@ -21,6 +21,9 @@ namespace tordenia.os.Communicator.Packages
 		ParkIDNotExist = 1007,
 		InvalidPassword = 1008,
 		NoLogin = 1009,
+		UnknownCmdCode = 1010,
+		ErrorPackage = 1011,
+		UnComplete = 1012,
 		FooterError = 1100,
 	}
 }

@@ -31,6 +31,17 @@ namespace tordenia.WXServices.ThirdParty
             Logger.GetRoot().Info("微信第三方平台预授权码管理已启动。");
         }
 
+        public void Stop()
+        {
+            lock (_sync)
+            {
+                if (!_started) return;
+                _started = false;
+                _preAuthCode = null;
+            }
+            Logger.GetRoot().Info("微信第三方平台预授权码管理已停止。");
+        }
+
         public WXComponentPreAuthCode GetPreAuthCode(bool refresh)
         {
             lock (_sync)

@@ -24,5 +24,12 @@ namespace tordenia.os.Util
         {
             return new os.Util.ResResult(Code, Message);
         }
+
+        /// <summary>
+        /// 只带消息的异常，错误码为 1
+        /// </summary>
+        public CAException(string message) : base(1, message)
+        {
+        }
     }
 }

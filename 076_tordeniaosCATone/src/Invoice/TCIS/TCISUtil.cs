@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using HttpPostData = TordeNia.Common.HttpPostData;
 
 namespace tordenia.os.CATone.Invoice.TCIS
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using tordenia.os.Util;
 using tordenia.os.CATone.Token;
 using tordenia.os.CATone.Server;
+using tordenia.os.Common;
 
 namespace tordenia.os.CATone.Third.Privoro
 {
