@@ -21,33 +21,7 @@ namespace CATone.Tests
         {
             server = new SqlServerStandIn("CATone", "076_tordeniaosCATone/db");
             ConnectionString = server.ConnectionString + ";Enlist=false";
-            SetAppSetting("db.connection.string.sqlserver", ConnectionString);
-        }
-
-        // Config.Get reads ConfigurationManager.AppSettings; the stand-in's port is only known now, so the setting is
-        // laid over the config file's through the configuration system's own hook.
-        static void SetAppSetting(string key, string value)
-        {
-            var field = typeof(ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            ConfigurationManager.GetSection("appSettings");
-            var current = (System.Configuration.Internal.IInternalConfigSystem)field.GetValue(null);
-            var over = current as OverridingConfigSystem ?? new OverridingConfigSystem(current);
-            field.SetValue(null, over);
-            over.Settings[key] = value;
-        }
-
-        sealed class OverridingConfigSystem : System.Configuration.Internal.IInternalConfigSystem
-        {
-            readonly System.Configuration.Internal.IInternalConfigSystem inner;
-            public readonly System.Collections.Specialized.NameValueCollection Settings;
-            public OverridingConfigSystem(System.Configuration.Internal.IInternalConfigSystem inner)
-            {
-                this.inner = inner;
-                Settings = new System.Collections.Specialized.NameValueCollection((System.Collections.Specialized.NameValueCollection)inner.GetSection("appSettings"));
-            }
-            public object GetSection(string configKey) => configKey == "appSettings" ? Settings : inner.GetSection(configKey);
-            public void RefreshConfig(string sectionName) => inner.RefreshConfig(sectionName);
-            public bool SupportsUserConfig => inner.SupportsUserConfig;
+            AppSettings.Set("db.connection.string.sqlserver", ConnectionString);
         }
 
         public object Scalar(string sql)

@@ -32,7 +32,7 @@ namespace Console.Tests
         public ConsoleFixture()
         {
             db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "046_tordeniaosGate/db", "101_tordeniaosAcss/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "085_ALRORENPub/db");
-            SetAppSetting("db.connection.string.sqlserver", db.ConnectionString);
+            AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString);
 
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
                 xvfb = StartXvfb();
@@ -52,32 +52,6 @@ namespace Console.Tests
             Services = new ServiceListView();
             Services.Init();
             Services.AddServices(ServiceUtil.GetServiceItems());
-        }
-
-        // Config.Get reads ConfigurationManager.AppSettings, which the test runner has already read; the
-        // stand-in's connection string (its port is only known now) is laid over the console's settings
-        // through the configuration system's own hook.
-        static void SetAppSetting(string key, string value)
-        {
-            var field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            ConfigurationManager.GetSection("appSettings");
-            var over = new OverridingConfigSystem((IInternalConfigSystem)field.GetValue(null));
-            over.Settings[key] = value;
-            field.SetValue(null, over);
-        }
-
-        sealed class OverridingConfigSystem : IInternalConfigSystem
-        {
-            readonly IInternalConfigSystem inner;
-            public readonly NameValueCollection Settings;
-            public OverridingConfigSystem(IInternalConfigSystem inner)
-            {
-                this.inner = inner;
-                Settings = new NameValueCollection((NameValueCollection)inner.GetSection("appSettings"));
-            }
-            public object GetSection(string configKey) => configKey == "appSettings" ? Settings : inner.GetSection(configKey);
-            public void RefreshConfig(string sectionName) => inner.RefreshConfig(sectionName);
-            public bool SupportsUserConfig => inner.SupportsUserConfig;
         }
 
         static Process StartXvfb()

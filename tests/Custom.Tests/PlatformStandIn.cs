@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using Tests.Shared;
 
 namespace Custom.Tests
 {
@@ -66,39 +67,4 @@ namespace Custom.Tests
         }
     }
 
-    /// <summary>
-    /// Config.Get reads ConfigurationManager.AppSettings; the settings a test sets (the stand-in's port is only
-    /// known then) are laid over the config file's through the configuration system's own hook.
-    /// </summary>
-    public static class AppSettings
-    {
-        public static void Set(string key, string value)
-        {
-            var field = typeof(ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            var current = field.GetValue(null) as System.Configuration.Internal.IInternalConfigSystem;
-            var over = current as OverridingConfigSystem;
-            if (over == null)
-            {
-                ConfigurationManager.GetSection("appSettings");
-                current = (System.Configuration.Internal.IInternalConfigSystem)field.GetValue(null);
-                over = new OverridingConfigSystem(current);
-                field.SetValue(null, over);
-            }
-            over.Settings[key] = value;
-        }
-
-        sealed class OverridingConfigSystem : System.Configuration.Internal.IInternalConfigSystem
-        {
-            readonly System.Configuration.Internal.IInternalConfigSystem inner;
-            public readonly System.Collections.Specialized.NameValueCollection Settings;
-            public OverridingConfigSystem(System.Configuration.Internal.IInternalConfigSystem inner)
-            {
-                this.inner = inner;
-                Settings = new System.Collections.Specialized.NameValueCollection((System.Collections.Specialized.NameValueCollection)inner.GetSection("appSettings"));
-            }
-            public object GetSection(string configKey) => configKey == "appSettings" ? Settings : inner.GetSection(configKey);
-            public void RefreshConfig(string sectionName) => inner.RefreshConfig(sectionName);
-            public bool SupportsUserConfig => inner.SupportsUserConfig;
-        }
-    }
 }

@@ -34,38 +34,7 @@ namespace Services.Tests
             // no connection joins an ambient transaction (Mono can leave one on the test thread, and the stand-in has no DTC);
             // the code's own BeginTransaction/Commit are unaffected
             ConnectionString = server.ConnectionString + ";Enlist=false";
-            SetAppSetting("db.connection.string.sqlserver", ConnectionString);
-        }
-
-        // Config.Get reads ConfigurationManager.AppSettings; the settings this run sets (the stand-in's port is
-        // only known now) are laid over the config file's through the configuration system's own hook.
-        static void SetAppSetting(string key, string value)
-        {
-            var field = typeof(ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            var current = field.GetValue(null) as System.Configuration.Internal.IInternalConfigSystem;
-            var over = current as OverridingConfigSystem;
-            if (over == null)
-            {
-                ConfigurationManager.GetSection("appSettings");
-                current = (System.Configuration.Internal.IInternalConfigSystem)field.GetValue(null);
-                over = new OverridingConfigSystem(current);
-                field.SetValue(null, over);
-            }
-            over.Settings[key] = value;
-        }
-
-        sealed class OverridingConfigSystem : System.Configuration.Internal.IInternalConfigSystem
-        {
-            readonly System.Configuration.Internal.IInternalConfigSystem inner;
-            public readonly System.Collections.Specialized.NameValueCollection Settings;
-            public OverridingConfigSystem(System.Configuration.Internal.IInternalConfigSystem inner)
-            {
-                this.inner = inner;
-                Settings = new System.Collections.Specialized.NameValueCollection((System.Collections.Specialized.NameValueCollection)inner.GetSection("appSettings"));
-            }
-            public object GetSection(string configKey) => configKey == "appSettings" ? Settings : inner.GetSection(configKey);
-            public void RefreshConfig(string sectionName) => inner.RefreshConfig(sectionName);
-            public bool SupportsUserConfig => inner.SupportsUserConfig;
+            AppSettings.Set("db.connection.string.sqlserver", ConnectionString);
         }
 
         public static int FreePort()
