@@ -1222,7 +1222,11 @@ namespace tordenia.os.Common
         /// <summary>
         /// 图片识别
         /// </summary>
-        CardNumNo = 4
+        CardNumNo = 4,
+        // the names the cloud's charge code (076 ParkChargeInfo) uses: License is the plate voucher; FreeTime, the
+        // voucher of a car without plate or card number, is taken as the time-limited car
+        License = LicensePlate,
+        FreeTime = Barcode
     }
     #endregion ParkVoucherType
 

@@ -9,7 +9,7 @@ namespace PELVOTO.WebUI
     /// <summary>
     /// LogonService 的摘要说明
     /// </summary>
-    public class LogonService : DefaultHandler
+    public class LogonService : JsonHandler, System.Web.SessionState.IRequiresSessionState
     {
         protected override bool IsAuthenticate(System.Web.HttpContextBase context)
         {

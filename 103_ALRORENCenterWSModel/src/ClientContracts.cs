@@ -93,6 +93,16 @@ namespace ALROREN.Center.WSModel
         public int Total { get; set; }
         [DataMember]
         public long RowIndex { get; set; }
+
+        public ResResult()
+        {
+        }
+
+        public ResResult(int errCode, string errMsg)
+        {
+            ErrCode = errCode;
+            ErrMsg = errMsg;
+        }
     }
 
     [DataContract(Name = "EInvoiceModel", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Park.Invoice")]

@@ -26,7 +26,7 @@ namespace ALROREN.Tests
             IJob job = JobManager.Instance.GetJobs().Single(j => j is ALROREN.Center.Jobs.HeartbeatJob);
             try
             {
-                JobManager.Instance.Run();
+                job.Run();
 
                 var first = Answer(listener, true, null);
                 Assert.Equal("/api.aspx/hb", first.Item1);
@@ -47,10 +47,11 @@ namespace ALROREN.Tests
             }
         }
 
-        static Tuple<string, JObject> Answer(HttpListener listener, bool status, string message)
+        internal static Tuple<string, JObject> Answer(HttpListener listener, bool status, string message, Action beforeReply = null)
         {
             var ctx = listener.GetContextAsync();
             Assert.True(ctx.Wait(10000), "no heartbeat reached the centre");
+            beforeReply?.Invoke();
             string body;
             using (var r = new StreamReader(ctx.Result.Request.InputStream, Encoding.UTF8)) body = r.ReadToEnd();
             byte[] reply = Encoding.UTF8.GetBytes(new JObject { ["status"] = status, ["message"] = message }.ToString());
@@ -58,6 +59,45 @@ namespace ALROREN.Tests
             ctx.Result.Response.OutputStream.Write(reply, 0, reply.Length);
             ctx.Result.Response.Close();
             return Tuple.Create(ctx.Result.Request.Url.AbsolutePath, JObject.Parse(body));
+        }
+    }
+
+    /// <summary>
+    /// A class of its own so it starts with the first tests: its settings are read on every call, and under Mono the database
+    /// tests' first cache use swaps the process to the web configuration.
+    /// </summary>
+    public class ReportHeartbeatJobTests
+    {
+        /// <summary>
+        /// The report platform heartbeat job as JobManager builds and runs it: it posts the branch's heartbeat to
+        /// ReportParkServerUri (a listener on 127.0.0.1:18642), takes the platform as down after more than three refusals
+        /// in a row and as up again at the next accepted heartbeat.
+        /// </summary>
+        [Fact]
+        public void ReportHeartbeatJob_MarksThePlatformDownAfterFourRefusals_AndUpAgainOnAnAcceptedHeartbeat()
+        {
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:18642/");
+            listener.Start();
+            IJob job = JobManager.Instance.GetJobs().Single(j => j is ALROREN.Center.Jobs.ParkReport.ReportParkHeartbeatJob);
+            try
+            {
+                job.Run();
+
+                var first = CenterJobTests.Answer(listener, false, "park offline");
+                Assert.Equal("/rp/report/parkHeartbeat", first.Item1);
+                Assert.Equal("B001", (string)first.Item2["branchno"]);
+                Assert.Equal("test branch", (string)first.Item2["from"]);
+                Assert.Empty(first.Item2["data"]);
+                for (int i = 0; i < 3; i++) CenterJobTests.Answer(listener, false, "park offline");
+                CenterJobTests.Answer(listener, true, "ok", () => Assert.False(ALROREN.Center.ReportData.ReportDataConfig.IsAlive));
+                CenterJobTests.Answer(listener, true, "ok", () => Assert.True(ALROREN.Center.ReportData.ReportDataConfig.IsAlive));
+            }
+            finally
+            {
+                job.Stop();
+                listener.Stop();
+            }
         }
     }
 }

@@ -112,7 +112,30 @@ namespace PELVOTO.Tests
             string refused = Get("/LogonService.ashx?action=Logon&uid=" + name + "&psw=wrong&callback=cb", new CookieContainer());
             Assert.StartsWith("cb({\"Key\":false,\"Value\":\"", refused);
         }
-            [Fact]
+        [Fact]
+        public void Logon_KeepsTheOperatorInTheSession()
+        {
+            var cookies = new CookieContainer();
+            string psw = Uri.EscapeDataString(TordeNia.CardSystem.Role.WebUI.DESEncrypt.Encrypt("s3cret"));
+            Assert.Equal("cb({\"Key\":true,\"Value\":null})", Get("/LogonService.ashx?action=Logon&uid=" + site.AddOperator("s3cret") + "&psw=" + psw + "&callback=cb", cookies));
+
+            // the report entry page logs on only when the session holds no operator; with one it shows no refusal
+            Assert.DoesNotContain("<font color='red'>", Get("/CSReport.aspx?psw=x", cookies));
+        }
+
+        [Fact]
+        public void MerchantSave_StoresTheBalanceInTheTariffCurrency()
+        {
+            // the posted balance is in the currency the page shows (ItemValue 2: jiao) and kept in fen
+            string json = "{\"BusinessID\":0,\"BusinessName\":\"Mall-S\",\"ItemValue\":\"2\",\"DiscountAmountBalance\":\"12.5\",\"ResetFlag\":\"false\"," +
+                          "\"DiscountPeriodBegin\":\"2026-01-01T08:00:00\",\"DiscountPeriodEnd\":\"2026-01-01T20:00:00\"}";
+            string answer = Post("/Business/ParkToll/ParkBusinessSet/Service1.ashx?action=Save", "json=" + Uri.EscapeDataString(json), LoggedOn());
+
+            Assert.Contains("\"success\":true", answer);
+            Assert.Equal(125, Convert.ToInt32(site.Db.Scalar("select DiscountAmountBalance from Park_BusinessSet where BusinessName='Mall-S'")));
+        }
+
+        [Fact]
         public void BlackList_ListsTheBarredPlatesWithTheirTypeNames()
         {
             site.Db.Scalar("insert into Park_BlackRemark(BlackRemark) values('逃费')");
@@ -282,9 +305,10 @@ namespace PELVOTO.Tests
             }
         }
 
-        string Post(string path, string form)
+        string Post(string path, string form, CookieContainer cookies = null)
         {
             var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + path.TrimStart('/'));
+            req.CookieContainer = cookies;
             req.Method = "POST";
             req.ContentType = "application/x-www-form-urlencoded";
             byte[] data = Encoding.UTF8.GetBytes(form);

@@ -136,6 +136,23 @@ namespace Roles.Tests
         }
 
         [Fact]
+        public void ManagementServices_DictionaryHrEstateRolesOperLogMenu_AllAnswerTheDongleRefusal_EvenWhenLoggedOn()
+        {
+            string name = site.AddOperator("s3cret");
+            var cookies = new CookieContainer();
+            Send("POST", "/WebManage/Logon.aspx", cookies, Form("username", name, "psw", "s3cret")).Dispose();
+
+            foreach (var url in new[] {
+                "DictCategory.aspx?method=SearchDictCategory", "DictInfo.aspx?method=SearchDictInfo",
+                "PubHrDept.aspx?method=SearchPubHRDept", "PubHrPost.aspx?method=SearchPubHRPost",
+                "PubUptownStruct.ashx?method=GetTree", "RoleInfo.ashx?method=SearchRoleInfo",
+                "RoleResource.aspx?method=GetModuleIDS", "RoleResourceRelation.aspx?method=GetRoleResourceRelation",
+                "SysOperLog.aspx?method=SearchSysOperLog", "Menu.aspx" })
+                Assert.Equal("<script language='javascript'>alert('加密狗出错!');top.location.href='/WebManage/Logon.aspx'</script>",
+                    Text(Send("GET", "/WebManage/service/" + url, cookies)));
+        }
+
+        [Fact]
         public void Report_OperationLog_RendersAsHtmlAndExcel_ForALoggedOnOperator()
         {
             string name = site.AddOperator("s3cret");

@@ -581,6 +581,11 @@ namespace tordenia.os.Park.Order
             get { return _adInfoList; }
             set { _adInfoList = value; }
         }
+
+        /// <summary>
+        /// 下次自动开票时间 (set by the auto-invoice manager when it re-queues the order)
+        /// </summary>
+        public DateTime? NextOpenEInvoiceTime { get; set; }
         #endregion
     }
 }

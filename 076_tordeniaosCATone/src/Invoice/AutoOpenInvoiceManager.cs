@@ -197,7 +197,7 @@ namespace tordenia.os.CATone.Invoice
 
             try
             {
-                var area = WSProxy.WSProxyFactory.GetAreaParams(order.AreaID);
+                var area = WSProxyFactory.GetAreaParams(order.AreaID);
                 if (area == null)
                     throw new Exception(string.Format("OrderNo = {0}，AreaID = {1}；该分区信息为空", order.OrderNo, order.AreaID));
 

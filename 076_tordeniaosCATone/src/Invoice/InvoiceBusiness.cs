@@ -1350,6 +1350,13 @@ namespace tordenia.os.CATone.Invoice
             }
         }
         /// <summary>
+        /// 获取待通知发票抬头数据
+        /// </summary>
+        public List<EInvoiceModel> GetUnNoticeData()
+        {
+            return EInvoiceDao.GetUnNoticeData();
+        }
+        /// <summary>
         /// 开票之后的通知
         /// </summary>
         /// <param name="einvoiceModel">电子发票信息</param>

@@ -154,6 +154,11 @@ namespace tordenia.os.CATone.Invoice
         void NotifyParkOpenResult(EInvoiceModel einvoiceModel);
 
         /// <summary>
+        /// 获取待通知发票抬头数据
+        /// </summary>
+        System.Collections.Generic.List<EInvoiceModel> GetUnNoticeData();
+
+        /// <summary>
         /// 发票冲红
         /// </summary>
         /// <param name="eInvoice">发票</param>

@@ -3,7 +3,6 @@ using TordeNia.Common;
 using System.Collections.Generic;
 using System.ServiceModel;
 using ALROREN.Pub.Face;
-using CA.Park.Car;
 
 namespace ALROREN.Center.ReportData {
     /// <summary>
