@@ -62,10 +62,6 @@ namespace ALROREN.Tests
         }
     }
 
-    /// <summary>
-    /// A class of its own so it starts with the first tests: its settings are read on every call, and under Mono the database
-    /// tests' first cache use swaps the process to the web configuration.
-    /// </summary>
     public class ReportHeartbeatJobTests
     {
         /// <summary>

@@ -33,6 +33,8 @@ namespace ALROREN.Tests
         public void Dispose() => server.Dispose();
     }
 
-    [CollectionDefinition("SqlServer")]
+    // run after the other tests: the first cache use here swaps the process to the web configuration, and the centre jobs
+    // read their "c" section and appSettings on every call
+    [CollectionDefinition("SqlServer", DisableParallelization = true)]
     public class SqlServerCollection : ICollectionFixture<SqlServerFixture> { }
 }
