@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -16,7 +17,6 @@ namespace PELVOTO.Tests
     {
         public SqlServerStandIn Db { get; }
         public WebSite Site { get; }
-        readonly string root;
 
         public PelvotoSiteFixture()
         {
@@ -26,26 +26,19 @@ namespace PELVOTO.Tests
             Db.Scalar("insert into Pub_Role_Info(FullName, IsEnable, CreateTime) values('Admin', 1, @p0)", DateTime.Now);
 
             string site = Path.Combine(SqlServerStandIn.Root, "045_PELVOTOWebUI", "src");
-            root = Path.Combine(Path.GetTempPath(), "site-pelvoto-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(root, "bin"));
+            var entries = new List<string>();
             foreach (var entry in Directory.GetFileSystemEntries(site))
             {
                 string name = Path.GetFileName(entry);
                 if (name != "bin" && name != "obj" && name != "Web.config")
-                    Symlink(entry, Path.Combine(root, name));
+                    entries.Add(name);
             }
-            foreach (var dll in Directory.GetFiles(Path.Combine(site, "bin")))
-                Symlink(dll, Path.Combine(root, "bin", Path.GetFileName(dll)));
-            File.WriteAllText(Path.Combine(root, "Web.config"), File.ReadAllText(Path.Combine(site, "Web.config"))
-                .Replace("Data Source=127.0.0.1,14330;Initial Catalog=PELVOTO;User ID=sa;Password=x", Db.ConnectionString));
-            try { Site = new WebSite(root); }
+            try
+            {
+                Site = WebSite.LinkedCopy(site, entries.ToArray(),
+                    "Data Source=127.0.0.1,14330;Initial Catalog=PELVOTO;User ID=sa;Password=x", Db.ConnectionString);
+            }
             catch { Db.Dispose(); throw; }
-        }
-
-        static void Symlink(string target, string link)
-        {
-            using (var ln = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ln", "-s \"" + target + "\" \"" + link + "\"") { UseShellExecute = false }))
-                ln.WaitForExit();
         }
 
         /// <summary>Adds an operator in the Admin role; the password is stored as the site stores it.</summary>
@@ -61,7 +54,6 @@ namespace PELVOTO.Tests
         {
             Site.Dispose();
             Db.Dispose();
-            try { Directory.Delete(root, true); } catch (IOException) { }
         }
     }
 

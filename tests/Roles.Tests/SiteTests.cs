@@ -16,7 +16,6 @@ namespace Roles.Tests
     {
         public SqlServerStandIn Db { get; }
         public WebSite Site { get; }
-        readonly string root;
 
         public SiteFixture()
         {
@@ -25,22 +24,12 @@ namespace Roles.Tests
 
             // the site folder as it is, with its bin/ and its Web.config pointed at the stand-in
             string site = Path.Combine(SqlServerStandIn.Root, "034_TordeNiaCardSystemRoleWebUI");
-            root = Path.Combine(Path.GetTempPath(), "site-roles-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(root, "bin"));
-            foreach (var entry in new[] { "Global.asax", "Lang", "WebManage", "report" })
-                Symlink(Path.Combine(site, entry), Path.Combine(root, entry));
-            foreach (var dll in Directory.GetFiles(Path.Combine(site, "bin")))
-                Symlink(dll, Path.Combine(root, "bin", Path.GetFileName(dll)));
-            File.WriteAllText(Path.Combine(root, "Web.config"), File.ReadAllText(Path.Combine(site, "Web.config"))
-                .Replace("Data Source=127.0.0.1,14330;Initial Catalog=CardSystem;User ID=sa;Password=x;Connect Timeout=15", Db.ConnectionString));
-            try { Site = new WebSite(root); }
+            try
+            {
+                Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Lang", "WebManage", "report" },
+                    "Data Source=127.0.0.1,14330;Initial Catalog=CardSystem;User ID=sa;Password=x;Connect Timeout=15", Db.ConnectionString);
+            }
             catch { Db.Dispose(); throw; }
-        }
-
-        static void Symlink(string target, string link)
-        {
-            using (var ln = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ln", "-s \"" + target + "\" \"" + link + "\"") { UseShellExecute = false }))
-                ln.WaitForExit();
         }
 
         /// <summary>Adds an operator with no role; the password is stored as the site stores it.</summary>
@@ -56,7 +45,6 @@ namespace Roles.Tests
         {
             Site.Dispose();
             Db.Dispose();
-            try { Directory.Delete(root, true); } catch (IOException) { }
         }
     }
 

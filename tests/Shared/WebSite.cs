@@ -14,6 +14,32 @@ namespace Tests.Shared
     {
         readonly Process host;
         public string BaseUrl { get; }
+        /// <summary>The linked copy this site serves, when made by <see cref="LinkedCopy"/>; deleted on Dispose.</summary>
+        public string Root { get; private set; }
+
+        /// <summary>
+        /// Serves a copy of siteDir made of links (so what the site writes stays out of the tree): the given entries and
+        /// the assemblies of bin/; with connectionTo, Web.config is written with connectionFrom replaced by it.
+        /// </summary>
+        public static WebSite LinkedCopy(string siteDir, string[] entries, string connectionFrom = null, string connectionTo = null)
+        {
+            string root = Path.Combine(Path.GetTempPath(), "site-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "bin"));
+            foreach (var entry in entries)
+                Link(Path.Combine(siteDir, entry), Path.Combine(root, entry));
+            foreach (var dll in Directory.GetFiles(Path.Combine(siteDir, "bin")))
+                Link(dll, Path.Combine(root, "bin", Path.GetFileName(dll)));
+            if (connectionTo != null)
+                File.WriteAllText(Path.Combine(root, "Web.config"), File.ReadAllText(Path.Combine(siteDir, "Web.config")).Replace(connectionFrom, connectionTo));
+            try { return new WebSite(root) { Root = root }; }
+            catch { try { Directory.Delete(root, true); } catch (IOException) { } throw; }
+        }
+
+        static void Link(string target, string link)
+        {
+            using (var ln = Process.Start(new ProcessStartInfo("ln", "-s \"" + target + "\" \"" + link + "\"") { UseShellExecute = false }))
+                ln.WaitForExit();
+        }
 
         public WebSite(string siteDir)
         {
@@ -43,6 +69,8 @@ namespace Tests.Shared
         public void Dispose()
         {
             try { host.StandardInput.Close(); if (!host.WaitForExit(5000)) host.Kill(); } catch (InvalidOperationException) { }
+            if (Root != null)
+                try { Directory.Delete(Root, true); } catch (IOException) { }
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Web.Tests
     public sealed class SiteFixture : IDisposable
     {
         public WebSite Site { get; }
-        public string Root { get; }
+        public string Root => Site.Root;
 
         public SiteFixture()
         {
@@ -22,26 +22,13 @@ namespace Web.Tests
                 repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
             string site = Path.Combine(repo, "033_tordeniaCAToneWeb");
             // a copy of the site folder (links), so the pictures the site writes stay out of the tree
-            Root = Path.Combine(Path.GetTempPath(), "site-catone-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(Root, "bin"));
+            Site = WebSite.LinkedCopy(site, new[] { "Web.config", "Login.aspx", "Controls" });
             Directory.CreateDirectory(Path.Combine(Root, "images", "verificationCode"));
-            foreach (var entry in new[] { "Web.config", "Login.aspx", "Controls" })
-                Symlink(Path.Combine(site, entry), Path.Combine(Root, entry));
-            foreach (var dll in Directory.GetFiles(Path.Combine(site, "bin")))
-                Symlink(dll, Path.Combine(Root, "bin", Path.GetFileName(dll)));
-            Site = new WebSite(Root);
-        }
-
-        static void Symlink(string target, string link)
-        {
-            using (var ln = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ln", "-s \"" + target + "\" \"" + link + "\"") { UseShellExecute = false }))
-                ln.WaitForExit();
         }
 
         public void Dispose()
         {
             Site.Dispose();
-            try { Directory.Delete(Root, true); } catch (IOException) { }
         }
     }
 
