@@ -40,6 +40,9 @@ namespace ALROREN.AM.Monitor
                 var tcp = new TcpService();
                 tcp.PackageRecieved += (s, e) => controller.ProcessActive(e.Package);
                 new Thread(() => tcp.Start(port)) { IsBackground = true }.Start();
+                // the listener binds on that thread: say "listening" only once the port is bound
+                while (!System.Net.NetworkInformation.IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(ep => ep.Port == port))
+                    Thread.Sleep(50);
                 if (section.X2082.Enabled)
                     new Thread(controller.X2082Work) { IsBackground = true }.Start();
 
