@@ -716,3 +716,21 @@ CREATE TABLE [dbo].[Park_AbnormalData](
 	[OperName] [nvarchar](50) NULL
 )
 GO
+-- discount bindings handed in by outside businesses (DiscountBindDaoSqlServer)
+CREATE TABLE [dbo].[Park_DiscountBindInfo](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ParkingCode] [varchar](50) NULL,
+	[DiscountID] [int] NULL,
+	[BusinessID] [int] NULL,
+	[PlateNo] [nvarchar](20) NULL,
+	[Count] [int] NULL,
+	[ValidTime] [datetime] NULL,
+	[DiscountCode] [varchar](50) NULL,
+	[DiscountName] [nvarchar](100) NULL,
+	[DiscountTypeID] [int] NULL,
+	[Medium] [int] NULL,
+	[DiscountContent] [nvarchar](200) NULL,
+	[RecvTime] [datetime] NULL,
+	[Remark] [nvarchar](200) NULL
+)
+GO

@@ -67,3 +67,110 @@ CREATE TABLE [dbo].[Pub_ExamineCompany](
 	[UnitNumber] [varchar](50) NULL
 )
 GO
+-- changes waiting to go up to the central platform, and those already moved (UploadDaoSqlServer)
+CREATE TABLE [dbo].[Pub_Upload](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[Customer] [varchar](50) NULL,
+	[TableName] [varchar](50) NULL,
+	[PK] [varchar](50) NULL,
+	[PKV] [varchar](100) NULL,
+	[Action] [int] NULL,
+	[UploadStatus] [bit] NULL,
+	[InDate] [datetime] NULL,
+	[Data] [nvarchar](max) NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_UploadHistory](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[Customer] [varchar](50) NULL,
+	[TableName] [varchar](50) NULL,
+	[PK] [varchar](50) NULL,
+	[PKV] [varchar](100) NULL,
+	[Action] [int] NULL,
+	[UploadStatus] [bit] NULL,
+	[InDate] [datetime] NULL,
+	[Data] [nvarchar](max) NULL
+)
+GO
+-- face-device grant groups and their devices (FaceDaoSqlServer; Pub_FaceEnroll and Pub_FaceGrant stand in 015's schema)
+CREATE TABLE [dbo].[Pub_VGrantM](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GrantName] [nvarchar](50) NULL,
+	[Remark] [nvarchar](200) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL,
+	[ModuleType] [varchar](10) NULL,
+	[ElevGrantID] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_VGrantD](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GrantID] [int] NOT NULL,
+	[ControllerNo] [varchar](20) NOT NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL
+)
+GO
+-- face pass schedules (FaceDaoSqlServer)
+CREATE TABLE [dbo].[Acss_FaceAllowGroupTime](
+	[AllowID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AllowName] [nvarchar](50) NULL,
+	[TimeID] [int] NULL,
+	[TimeName] [nvarchar](50) NULL,
+	[ControllerNo] [nvarchar](50) NULL,
+	[ControllerName] [nvarchar](50) NULL,
+	[Remark] [nvarchar](200) NULL,
+	[DownloadStatus] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_FaceTimeSectM](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GroupID] [int] NOT NULL,
+	[GroupName] [nvarchar](50) NULL,
+	[Remark] [nvarchar](200) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_FaceTimeSectD](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GroupID] [int] NOT NULL,
+	[WeekNo] [int] NULL,
+	[Start1] [datetime] NULL, [End1] [datetime] NULL, [AllowType1] [int] NULL,
+	[Start2] [datetime] NULL, [End2] [datetime] NULL, [AllowType2] [int] NULL,
+	[Start3] [datetime] NULL, [End3] [datetime] NULL, [AllowType3] [int] NULL,
+	[Start4] [datetime] NULL, [End4] [datetime] NULL, [AllowType4] [int] NULL,
+	[Start5] [datetime] NULL, [End5] [datetime] NULL, [AllowType5] [int] NULL,
+	[Start6] [datetime] NULL, [End6] [datetime] NULL, [AllowType6] [int] NULL
+)
+GO
+-- face devices (VideoCtrlDaoSqlServer reads all of these columns); the columns of 015's Pub_VideoCtrl stand here
+-- too, so whichever of the two definitions a run loads first serves both parts
+CREATE TABLE [dbo].[Pub_VideoCtrl](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] [varchar](20) NOT NULL,
+	[FullName] [nvarchar](50) NULL,
+	[Vendor] [varchar](20) NULL,
+	[Address] [varchar](50) NULL,
+	[PortNo] [int] NULL,
+	[ModuleType] [varchar](10) NULL,
+	[VGroupID] [int] NULL,
+	[SerialNo] [varchar](50) NULL,
+	[Location] [nvarchar](100) NULL,
+	[IsEnroll] [bit] NULL,
+	[IsBind] [bit] NULL,
+	[Remark] [nvarchar](200) NULL,
+	[IOFlag] [int] NULL,
+	[DeviceID] [varchar](50) NULL,
+	[Longitude] [decimal](18, 6) NULL,
+	[Latitude] [decimal](18, 6) NULL,
+	[InstallAddress] [nvarchar](200) NULL,
+	[Password] [varchar](50) NULL
+)
+GO

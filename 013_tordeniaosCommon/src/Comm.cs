@@ -537,6 +537,13 @@ namespace tordenia.os.Common
         月居民卡和员工卡,
         代金卷,
         支付码,
+        // the materials the cloud's exit-notice order code (076 CarBusiness) records, by its voucher: a plate-read car is
+        // the plate material, a ticket (stick number) the barcode ticket, a monthly-rent car the monthly card; a user with
+        // no car has no number anywhere, so it follows on
+        EntryCarTicket = LicensePlate,
+        Ticket = BarCode,
+        CarCard = 月居民卡和员工卡,
+        NoCar = 支付码 + 1,
     }
     #endregion CardMaterial
 
@@ -686,6 +693,9 @@ namespace tordenia.os.Common
         Read,
         Treated,
         Unread,
+        // the car-in upload (076 ParkInDataUploadProcessor) resends a lock-car message whose sending failed; no number
+        // stands for it anywhere, so it follows on
+        Failure,
     }
     #endregion CatMsgStatus
 
@@ -740,6 +750,8 @@ namespace tordenia.os.Common
         /// 通知用户有人想要请求泊位共享
         /// </summary>
         LockCarNotice = 11,
+        // the name the car-in upload (076 ParkInDataUploadProcessor) uses for the lock-car notice
+        LockCar = LockCarNotice,
         /// <summary>
         /// 通知用户请求泊位共享已成功
         /// </summary>
@@ -1014,6 +1026,9 @@ namespace tordenia.os.Common
         Refuse,
         UnlockState,
         Unlocked,
+        // the car-in upload (076 ParkInDataUploadProcessor) tells the owner a locked car came back; no number stands for
+        // it anywhere, so it follows on
+        DriverBack,
     }
     #endregion LockCarStatus
 
@@ -1226,7 +1241,13 @@ namespace tordenia.os.Common
         // the names the cloud's charge code (076 ParkChargeInfo) uses: License is the plate voucher; FreeTime, the
         // voucher of a car without plate or card number, is taken as the time-limited car
         License = LicensePlate,
-        FreeTime = Barcode
+        FreeTime = Barcode,
+        // the names the cloud's exit-notice code (076 CarBusiness) uses: the plate number is the plate voucher, the
+        // stick (ticket) number the card number; a user id and a monthly rent have no number anywhere, so they follow on
+        LicensePlateNumber = LicensePlate,
+        StickNumber = CardNo,
+        UserId = 5,
+        MonthlyRent = 6
     }
     #endregion ParkVoucherType
 

@@ -9,7 +9,6 @@ using tordenia.os.Park.Tariff;
 using tordenia.os.Pub.Sync.HstParkEnter;
 using tordenia.os.Pub.Sync.HstParkLeave;
 using tordenia.os.Util;
-using tordenia.os.Util.Logger;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

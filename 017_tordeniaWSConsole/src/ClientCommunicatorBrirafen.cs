@@ -6,7 +6,6 @@ using tordenia.os.Park.Brirafen;
 using tordenia.os.Pub.Dept;
 using tordenia.os.Pub.User;
 using tordenia.os.Util;
-using tordenia.os.Util.Logger;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

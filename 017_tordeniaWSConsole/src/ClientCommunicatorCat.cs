@@ -1,11 +1,7 @@
 using tordenia.os.Communicator.Packages;
 using tordenia.os.CATone.Server;
 using tordenia.os.Util;
-using tordenia.os.Pub.Gate;
-using tordenia.os.Gate.Queue;
-using tordenia.os.Gate.Common;
 using tordenia.os.Gate.Card;
-using tordenia.os.Communicator.Gate;
 using tordenia.os.Common;
 using System.IO;
 

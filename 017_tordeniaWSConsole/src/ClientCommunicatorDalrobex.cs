@@ -7,7 +7,6 @@ using tordenia.os.Communicator.Communicate;
 using tordenia.os.Park.Dalrobex;
 using tordenia.os.Util;
 using tordenia.os.Util.Base;
-using tordenia.os.Util.Logger;
 using tordenia.os.Custom.Dalrobex;
 using tordenia.os.Pub.Face;
 using tordenia.os.Pub.User;

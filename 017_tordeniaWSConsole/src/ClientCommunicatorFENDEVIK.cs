@@ -267,8 +267,8 @@ namespace tordenia.WSConsole
                             ResResult tmpRes = cardService.SyncCardInfo(item);
                             if (tmpRes.ErrCode != 0)
                             {
-                                Logger.GetRoot().Error("同步【" + str + "】卡信息时出现错误。" + tmpRes.Message);
-                                LogListView.Error(LogType.CluterMsg, "同步【" + str + "】卡信息时出现错误。" + tmpRes.Message);
+                                Logger.GetRoot().Error("同步【" + str + "】卡信息时出现错误。" + tmpRes.ErrMsg);
+                                LogListView.Error(LogType.CluterMsg, "同步【" + str + "】卡信息时出现错误。" + tmpRes.ErrMsg);
                                 iLoop = FENDEVIKConfig.SyncDataInterval;
                                 continue;
                             }

@@ -15,6 +15,7 @@ namespace tordenia.WSConsole
         private readonly LogListView lvLogInfo = new LogListView();
         private readonly Button btnStart = new Button();
         private readonly Button btnStop = new Button();
+        private WSConsoler _consoler;
         private bool _started;
 
         public Main()
@@ -56,7 +57,7 @@ namespace tordenia.WSConsole
         private void Main_Load(object sender, EventArgs e)
         {
             lvLogInfo.Init();
-            lvService.Init();
+            _consoler = new WSConsoler(AppType.WinForm, lvService);
             StartService();
         }
 
@@ -84,10 +85,7 @@ namespace tordenia.WSConsole
             try
             {
                 Log("正在启动服务......");
-                if (lvService.Items.Count > 0)
-                    lvService.StartServices();
-                else
-                    lvService.AddServices(ServiceUtil.GetServiceItems());
+                _consoler.StartService();
                 StartCommunicator();
                 _started = true;
                 btnStart.Enabled = false;
@@ -111,7 +109,7 @@ namespace tordenia.WSConsole
             {
                 Log("正在停止服务......");
                 StopCommunicator();
-                lvService.StopServices();
+                _consoler.StopService();
                 _started = false;
                 btnStart.Enabled = true;
                 btnStop.Enabled = false;

@@ -242,7 +242,7 @@ namespace tordenia.CATone.Web
                 return new ResResult(ErrorMessages.ERR_NORMAL, "付款码无效");
             var res = new ResResult();
             var areaParams = AppUtil.GetAreaFromCache(areaId);
-            var paymentConfigModel = AppUtil.GetPaymentConfig(areaParams, PayType.Pos);
+            var paymentConfigModel = AppUtil.GetPaymentConfig(areaParams, PayType.PosB2C);
             if (paymentConfigModel == null)
             {
                 return new ResResult(ErrorMessages.ERR_NORMAL, "POS通支付未设置");
@@ -253,10 +253,10 @@ namespace tordenia.CATone.Web
             }
             try
             {
-                var payType = PayType.Wx;
+                var payType = PayType.WXPay;
                 if (group >= 25 && group <= 30)
                 {
-                    payType = PayType.Ali;
+                    payType = PayType.AliPay;
                 }
                 var body = $"{areaId}-{(licensePlate == null ? "" : licensePlate + "-" )}缴停车费";
                 var posB2CTradeService =ObjectFactory.GetService<PosB2CTradeService>();
@@ -267,7 +267,7 @@ namespace tordenia.CATone.Web
                     res.ErrMsg = ObjectFactory.JsonSerializeWithFormat(posB2CResponse);
                     var rs = posB2CResponse as PosB2CPayResponse;
                     var time = DateUtil.FromLongText(rs.TransactionDate+rs.TransactionTime);
-                    if (payType == PayType.Wx)
+                    if (payType == PayType.WXPay)
                     {
                         SendSuccessMsgToWxPay(areaParams, rs.ThirdPartyBuyerId, orderNo, amount,
                        time, licensePlate);
@@ -311,7 +311,7 @@ namespace tordenia.CATone.Web
                 return new ResResult(ErrorMessages.ERR_NORMAL, "付款码无效");
             var res = new ResResult();
             var areaParams = AppUtil.GetAreaFromCache(areaId);
-            var paymentConfigModel = AppUtil.GetPaymentConfig(areaParams, PayType.Ccb);
+            var paymentConfigModel = AppUtil.GetPaymentConfig(areaParams, PayType.CcbPayNoPsw);
             if (paymentConfigModel == null)
             {
                 return new ResResult(ErrorMessages.ERR_NORMAL, "建设银行支付未设置");
@@ -369,7 +369,7 @@ namespace tordenia.CATone.Web
                 return new ResResult(ErrorMessages.ERR_NORMAL, "付款码无效");
             var res = new ResResult();
             var areaParams = AppUtil.GetAreaFromCache(areaId);
-            var paymentConfigModel = AppUtil.GetPaymentConfig(areaParams, PayType.Bcm);
+            var paymentConfigModel = AppUtil.GetPaymentConfig(areaParams, PayType.BcmPay);
             if (paymentConfigModel == null)
             {
                 return new ResResult(ErrorMessages.ERR_NORMAL, "交通银行支付配置未设置");
@@ -655,7 +655,7 @@ namespace tordenia.CATone.Web
                 return new ResResult(ErrorMessages.ERR_NORMAL, "付款码无效");
             var res = new ResResult();
             var areaParams = AppUtil.GetAreaFromCache(areaId);
-            var paymentConfigModel = AppUtil.GetPaymentConfig(areaParams, PayType.ICBC);
+            var paymentConfigModel = AppUtil.GetPaymentConfig(areaParams, PayType.IcbcPay);
             if (paymentConfigModel == null)
             {
                 return new ResResult(ErrorMessages.ERR_NORMAL, "工商银行聚合支付配置未设置");
@@ -759,12 +759,12 @@ namespace tordenia.CATone.Web
         {
             var res = new ResResult();
             res.ErrCode = ErrorMessages.ERR_NOPSW_PAY_NO_FOUND;
-            if (paymentConfig.Option2 && paymentConfig.PaySystem == PayType.Wx)
+            if (paymentConfig.Option2 && paymentConfig.PaySystem == PayType.WXPay)
             {
                 res = WxPayNoPsw(areaParams, paymentConfig, licensePlate, orderNo, amount,
                        inDate, outDate,  parkingId, plateColor, deviceId);
             }
-            else if (paymentConfig.Option2 && paymentConfig.PaySystem == PayType.Ali)
+            else if (paymentConfig.Option2 && paymentConfig.PaySystem == PayType.AliPay)
             {
             }
             else
@@ -773,10 +773,10 @@ namespace tordenia.CATone.Web
                 {
                     switch (paymentConfig.PaySystem)
                     {
-                        case PayType.Ccb:
+                        case PayType.CcbPayNoPsw:
                             res = CcbPayNoPsw(paymentConfig, licensePlate, orderNo, amount);
                             break;
-                        case PayType.ChinaUmsNoPsw:
+                        case PayType.UmsPayNoPsw:
 
                             if (paymentConfig.PayAt == PayAtType.Shenzhen)
                             {
@@ -793,7 +793,7 @@ namespace tordenia.CATone.Web
                             }
 
                             break;
-                        case PayType.Abc:
+                        case PayType.AbcPayNoPsw:
                             res = AbcPayNoPsw(paymentConfig, licensePlate, orderNo, amount, inDate, outDate);
                             break;
                     }
@@ -895,7 +895,7 @@ namespace tordenia.CATone.Web
                     var jObject = new JObject
                     {
                         ["TradeTime"] = DateUtil.Format(DateTime.Now),
-                        ["PayType"] = (int)PayType.ChinaUmsNoPsw,
+                        ["PayType"] = (int)PayType.UmsPayNoPsw,
                         ["Amount"] = amount
                     };
                     res.ErrCode = ErrorMessages.ERR_SUCCESS;
@@ -939,7 +939,7 @@ namespace tordenia.CATone.Web
                     var jObject = new JObject
                     {
                         ["TradeTime"] = DateUtil.Format(DateTime.Now),
-                        ["PayType"] = (int)PayType.ChinaUmsNoPsw,
+                        ["PayType"] = (int)PayType.UmsPayNoPsw,
                         ["Amount"] = amount
                     };
                     res.ErrCode = ErrorMessages.ERR_SUCCESS;
@@ -989,7 +989,7 @@ namespace tordenia.CATone.Web
                       area = res1.Data as OrderModel;
                       var end = DateTime.Now;
                       var cost = Convert.ToInt32((end - start).TotalMilliseconds);
-                      if (area.Status == OrderStatus.Paid && cost <= timeout)
+                      if (area.Status == OrderStatus.SuccessPay && cost <= timeout)
                       {
                           var jObject = new JObject
                           {
@@ -1034,8 +1034,8 @@ namespace tordenia.CATone.Web
                            if (qry.Data.PayStatus == 0)
                            {
                                var cwss = ObjectFactory.GetWebService<CAToneOrderWebService>();
-                               area.PayType = PayType.ChinaUmsNoPsw;
-                               area.Status = OrderStatus.Paying;
+                               area.PayType = PayType.UmsPayNoPsw;
+                               area.Status = OrderStatus.SuccessPay;
                                area.TradeTime = DateTime.Now;
                                res = cwss.UpdateOrder(area);
                                res = OperateHandler.UnifiedRefund(AppUtil.GetAreaFromCache(paymentConfig.AreaID),orderNo, "REFUND_SOURCE_RECHARGE_FUNDS","主动退款",0, true);
@@ -1136,7 +1136,7 @@ namespace tordenia.CATone.Web
                     var jObject = new JObject
                     {
                         ["TradeTime"] = DateUtil.Format(DateTime.Now),
-                        ["PayType"] = (int)PayType.Ccb,
+                        ["PayType"] = (int)PayType.CcbPayNoPsw,
                          ["Amount"] = amount
                     };
                     res.ErrCode = ErrorMessages.ERR_SUCCESS;
@@ -1192,7 +1192,7 @@ namespace tordenia.CATone.Web
                     {
                         ["TradeNo"] = response.abcSeqNo,
                         ["TradeTime"] = DateUtil.Format(DateTime.Now),
-                        ["PayType"] = (int)PayType.Abc,
+                        ["PayType"] = (int)PayType.AbcPayNoPsw,
                         ["Amount"] = amount
                     };
                     res.ErrCode = ErrorMessages.ERR_SUCCESS;
@@ -1249,7 +1249,7 @@ namespace tordenia.CATone.Web
                     var jObject = new JObject();
                     var dtNow = DateTime.Now;
                     jObject["TradeTime"] = DateUtil.Format(dtNow);
-                    jObject["PayType"] = (int)PayType.WxNoPsw;
+                    jObject["PayType"] = (int)PayType.WXPayNoPsw;
                     jObject["Amount"] = amount;
             
                     if (wxData.GetValue("openid") != null)
@@ -1316,7 +1316,7 @@ namespace tordenia.CATone.Web
                     switch (park.state)
                     {
                         case "NORMAL":
-                            bt.Add("payType", ((int)PayType.Wx).ToString("D"));
+                            bt.Add("payType", ((int)PayType.WXPay).ToString("D"));
                             bt.Add("licensePlate", park.plate_number);
                             bt.Add("id", park.id);
                             bt.Add("payNoPsw", "1");
@@ -1324,7 +1324,7 @@ namespace tordenia.CATone.Web
                             res.ErrMsg = ObjectFactory.JsonSerializeWithFormat(bt);
                             break;
                         default:
-                            bt.Add("payType", ((int)PayType.Wx).ToString("D"));
+                            bt.Add("payType", ((int)PayType.WXPay).ToString("D"));
                             bt.Add("licensePlate", park.plate_number);
                             bt.Add("id", park.id);
                             bt.Add("payNoPswStatus", "0");//只有payNoPsw==1 or 2时该值才有效
@@ -1380,7 +1380,7 @@ namespace tordenia.CATone.Web
             {
                 res.ErrMsg = string.Format("{0}?a={1}&t={2}&k={3}&rnd={4}",
                     HttpHelper.FixUrl("/BarCode/BarcodeScanResult.aspx"), areaId,
-                    ((int)QRCodeType.DynamicInQRCode).ToString("D"), deviceId, rnd);
+                    ((int)QRCodeType.InQRCode).ToString("D"), deviceId, rnd);
             }
             catch (Exception e)
             {
@@ -1406,7 +1406,7 @@ namespace tordenia.CATone.Web
             {
                 res.ErrMsg = string.Format("{0}?a={1}&t={2}&k={3}&rnd={4}",
                     HttpHelper.FixUrl("/BarCode/BarcodeScanResult.aspx"), areaId,
-                    ((int)QRCodeType.DynamicOutQRCode).ToString("D"), deviceId, rnd);
+                    ((int)QRCodeType.OutQRCode).ToString("D"), deviceId, rnd);
             }
             catch (Exception e)
             {
@@ -1431,7 +1431,7 @@ namespace tordenia.CATone.Web
             {
                 res.ErrMsg = string.Format("{0}?a={1}&t={2}&k={1}",
                     HttpHelper.FixUrl("/BarCode/BarcodeScanResult.aspx"),
-                    areaId, ((int) QRCodeType.ParkOutQRCode).ToString("D"));
+                    areaId, ((int) QRCodeType.ParkPayQRCode).ToString("D"));
             }
             catch (Exception e)
             {
@@ -1456,7 +1456,7 @@ namespace tordenia.CATone.Web
             {
                 res.ErrMsg = string.Format("{0}?a={1}&t={2}&k={3}",
                     HttpHelper.FixUrl("/BarCode/BarcodeScanResult.aspx"),
-                    areaId, ((int) QRCodeType.SelfSeachCarQRCode).ToString("D"), deviceId);
+                    areaId, ((int) QRCodeType.SelfFindCarQRCode).ToString("D"), deviceId);
             }
             catch (Exception e)
             {
@@ -1536,7 +1536,7 @@ namespace tordenia.CATone.Web
             if (noPswPayConfig != null)
             {
                 var payType = noPswPayConfig.PaySystem;
-                if (payType == PayType.ChinaUmsNoPsw)
+                if (payType == PayType.UmsPayNoPsw)
                 {
                     if (noPswPayConfig.PayAt == PayAtType.Shenzhen)
                     {
@@ -1551,14 +1551,14 @@ namespace tordenia.CATone.Web
                         res = UploadParkIn4UmsPayNoPsw(noPswPayConfig, cardInId, licensePlate,  lastParkInDate);
                     }
                 }
-                else if (payType == PayType.Ccb)
+                else if (payType == PayType.CcbPayNoPsw)
                 {
                     if (!Config.PreQuery4PayNoPswOnParkOut)
                     {
                         res = UploadParkIn4Ccb(noPswPayConfig, licensePlate);
                     }
                 }
-                else if (payType == PayType.Wx)
+                else if (payType == PayType.WXPay)
                 {
                     //预入场
                     res = WxPayParkIn(cardInId, areaParams.AreaNo, licensePlate, plateColor, lastParkInDate, freeTime*60);
@@ -1667,7 +1667,7 @@ namespace tordenia.CATone.Web
                 {
                     var ht1 = new Hashtable();
                     ht1.Add("payNoPsw", "1");
-                    ht1.Add("payType", ((int)PayType.ChinaUmsNoPsw).ToString("D"));
+                    ht1.Add("payType", ((int)PayType.UmsPayNoPsw).ToString("D"));
                     res.ErrMsg = ObjectFactory.JsonSerializeWithFormat(ht1);
                 }
             }
@@ -1698,7 +1698,7 @@ namespace tordenia.CATone.Web
                 {
                     var ht1 = new Hashtable();
                     ht1.Add("payNoPsw", "1");
-                    ht1.Add("payType", ((int)PayType.ChinaUmsNoPsw).ToString("D"));
+                    ht1.Add("payType", ((int)PayType.UmsPayNoPsw).ToString("D"));
                     res.ErrMsg = ObjectFactory.JsonSerializeWithFormat(ht1);
                 }
             }
@@ -1736,7 +1736,7 @@ namespace tordenia.CATone.Web
                         var ht1 = new Hashtable();
                         ht1.Add("payNoPsw", rs.Data.StatusDescription == 4 ? "0" : "1");
                         ht1.Add("payNoPswStatus", rs.Data.Status == 0 ? "1" : "0");//只有payNoPsw==1 or 2时该值才有效
-                        ht1.Add("payType", ((int)PayType.ChinaUmsNoPsw).ToString("D"));
+                        ht1.Add("payType", ((int)PayType.UmsPayNoPsw).ToString("D"));
                         res.ErrMsg = ObjectFactory.JsonSerializeWithFormat(ht1);
                     }
                 }
@@ -1782,7 +1782,7 @@ namespace tordenia.CATone.Web
                     var ht1 = new Hashtable();
                     ht1.Add("payNoPsw", "1");
                     ht1.Add("payNoPswStatus", "1");//只有payNoPsw==1 or 2时该值才有效
-                    ht1.Add("payType", ((int)PayType.Ccb).ToString("D"));
+                    ht1.Add("payType", ((int)PayType.CcbPayNoPsw).ToString("D"));
                     res.ErrMsg = ObjectFactory.JsonSerializeWithFormat(ht1);
                 }
             }
@@ -1811,7 +1811,7 @@ namespace tordenia.CATone.Web
             if (noPswPayConfig != null)
             {
                 var payType = noPswPayConfig.PaySystem;
-                if (payType == PayType.ChinaUmsNoPsw)
+                if (payType == PayType.UmsPayNoPsw)
                 {
                     if (noPswPayConfig.PayAt == PayAtType.Shenzhen)
                     {

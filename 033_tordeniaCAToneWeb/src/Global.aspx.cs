@@ -80,7 +80,7 @@ namespace tordenia.CATone.Web
             }
 
 
-            if (!ServiceUtil.IgnoreAuthentication && ServiceUtil.GetServiceMode() == ServiceMode.SINGLE)
+            if (!ServiceUtil.IgnoreAuthentication && ServiceUtil.GetServiceMode() == ServiceMode.Single)
             {
                 //读取客户端应用列表
                 AreaService areaService = ObjectFactory.GetService<AreaService>();

@@ -1,10 +1,15 @@
 // Written for the build: settings the centre's services read from appSettings.
+using System;
 using System.Configuration;
 
 namespace ALROREN.Center.Comm
 {
     public static class ConfigUtil
     {
+        /// <summary>Raised to have the program restart after running out of memory (the client subscribes; nothing in the
+        /// tree raises it yet).</summary>
+        public static event EventHandler OutOfMemoryExceptionHandler;
+
         /// <summary>Most months a monthly card may be extended by (appSetting MaxMCardChargeMonths); 0 when unset.</summary>
         public static int MaxMCardChargeMonths
         {

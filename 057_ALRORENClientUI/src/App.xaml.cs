@@ -1,8 +1,9 @@
 using ALROREN.Center.Comm;
+using Logger = ALROREN.Center.Comm.Logger;
+using DateUtil = ALROREN.Center.Comm.DateUtil;
 using ALROREN.Center.Comm.Packets;
 using ALROREN.Center.Configurations;
 using ALROREN.Center.WSProxy;
-using CA.Service.Configurations;
 using tordenia.os.Util;
 using System;
 using System.Configuration;
@@ -11,7 +12,6 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
-using CA.Service.Handlers;
 using System.Diagnostics;
 using System.Linq;
 using System.Timers;

@@ -1531,3 +1531,10 @@ CREATE TABLE [dbo].[Park_DodgingToll](
 	[PayType] int NULL
 )
 GO
+
+CREATE TABLE [dbo].[Cat_InvoiceRedSource](
+	[EInvoiceNumber] nvarchar(50) NULL,
+	[Gfmc] nvarchar(200) NULL,
+	[Status] int NULL
+)
+GO

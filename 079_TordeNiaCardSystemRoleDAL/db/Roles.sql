@@ -199,3 +199,52 @@ CREATE PROCEDURE [dbo].[Pub_Dict_Category_GetList]
 AS
 	SELECT * FROM [Pub_Dict_Category]
 GO
+-- estate structure below the uptown (Pub_UptownStruct): buildings, cells and rooms, read whole by the DAL's GetList
+CREATE TABLE [dbo].[Pub_Hr_Building](
+	[BuildID] [int] IDENTITY(1,1) NOT NULL,
+	[UptownID] [int] NULL,
+	[BuildNo] [int] NULL,
+	[Building] [varchar](50) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_Hr_Building_GetList]
+AS
+	SELECT * FROM [Pub_Hr_Building]
+GO
+CREATE TABLE [dbo].[Pub_Hr_Cell](
+	[CellID] [int] IDENTITY(1,1) NOT NULL,
+	[BuildID] [int] NULL,
+	[CellNo] [int] NULL,
+	[Cells] [varchar](50) NULL,
+	[Floors] [int] NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_Hr_Cell_GetList]
+AS
+	SELECT * FROM [Pub_Hr_Cell]
+GO
+CREATE TABLE [dbo].[Pub_Hr_Room](
+	[RoomID] [int] IDENTITY(1,1) NOT NULL,
+	[CellID] [int] NULL,
+	[RoomNo] [int] NULL,
+	[Room] [varchar](50) NULL,
+	[FloorNo] [int] NULL,
+	[DoorPlate] [varchar](50) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_Hr_Room_GetList]
+AS
+	SELECT * FROM [Pub_Hr_Room]
+GO

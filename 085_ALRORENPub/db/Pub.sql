@@ -79,3 +79,38 @@ CREATE TABLE [dbo].[Pub_ExamineUser](
 	[IsEnable] [bit] NULL
 )
 GO
+-- The park layer (ALROREN.Park): manual gate openings, and centre payments made outside the park, as its services read
+-- them (the other park tables it reads stand in 005_tordeniaosPark/db, 050_PELVOTODAL/db and 079_TordeNiaCardSystemRoleDAL/db).
+CREATE TABLE [dbo].[Park_ManualOpen](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[NearCardInId] [bigint] NULL,
+	[OccurDateTime] [datetime] NULL,
+	[ControllerNo] [varchar](20) NULL,
+	[WorkStationNo] [varchar](20) NULL,
+	[OperType] [nvarchar](50) NULL,
+	[OperID] [int] NULL,
+	[OperName] [nvarchar](30) NULL,
+	[InOutFlag] [int] NULL,
+	[LicensePlate] [nvarchar](20) NULL,
+	[UploadStatus] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_InOutChargeCenter](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NULL,
+	[CardInId] [bigint] NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[ParkTime] [int] NULL,
+	[ChargeInDateTime] [datetime] NULL,
+	[ChargeOutDateTime] [datetime] NULL,
+	[Charge] [decimal](18,2) NULL,
+	[Amount] [decimal](18,2) NULL,
+	[Discount] [decimal](18,2) NULL,
+	[Aeceivable] [decimal](18,2) NULL,
+	[PayType] [int] NULL,
+	[BillSN] [varchar](50) NULL,
+	[PayDateTime] [datetime] NULL,
+	[UpLoaded] [int] NULL
+)
+GO

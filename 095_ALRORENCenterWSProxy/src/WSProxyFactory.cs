@@ -276,6 +276,14 @@ namespace ALROREN.Center.WSProxy
         }
 
         /// <summary>
+        /// The park service contract under its older name; CAToneParkWebService derives from it.
+        /// </summary>
+        public static EllaZaParkWebService GetEllaZaParkWebService()
+        {
+            return GetCAToneParkWebService();
+        }
+
+        /// <summary>
         /// 得到停车管理接口服务的WebService客户端，每次返回新的服务代理对象
         /// 调用示例:WSProxyFactory.GetCAToneParkWebService(url, key, secret)
         /// </summary>

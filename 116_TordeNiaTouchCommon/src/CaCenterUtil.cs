@@ -15,7 +15,7 @@ namespace TordeNia.Touch.Common
     /// and Request signs it with pk and posts it. The server's answer comes back as a
     /// ResJsonPacket.
     /// </summary>
-    public class CaCenterUtil
+    public partial class CaCenterUtil
     {
         private static ILog log = new ServiceFactory().CreateLog();
 

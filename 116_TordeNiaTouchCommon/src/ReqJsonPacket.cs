@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
+using TordeNia.ParkLotSystem.Server.SDK.CaCenter;
 
 namespace TordeNia.Touch.Common
 {

@@ -9,7 +9,7 @@ namespace TordeNia.Touch.UI
     /// Lazily created singleton; every getter reads settings again on each call, so nothing is
     /// cached.
     /// </summary>
-    public class ConfigHelper
+    public partial class ConfigHelper
     {
         private static readonly object SyncRoot = new object();
 

@@ -70,12 +70,22 @@ namespace Aop.Api.Util
         }
 
         /// <summary>
-        /// Checks a notice: every parameter but sign and sign_type, in key order
+        /// Checks a gateway message: every parameter but sign and sign_type, in key order
         /// </summary>
         public static bool RSACheckV2(IDictionary<string, string> parameters, string publicKey, string charset, string signType, bool keyFromFile)
         {
+            return RSACheckV1(parameters, publicKey, charset, signType, keyFromFile);
+        }
+
+        /// <summary>
+        /// Checks a payment notice: every parameter but sign and sign_type, in key order; with keyFromFile publicKey
+        /// names the file that holds the key
+        /// </summary>
+        public static bool RSACheckV1(IDictionary<string, string> parameters, string publicKey, string charset, string signType, bool keyFromFile)
+        {
             string sign;
             if (!parameters.TryGetValue("sign", out sign) || string.IsNullOrEmpty(sign)) return false;
+            if (keyFromFile) publicKey = System.IO.File.ReadAllText(publicKey);
             var rest = parameters.Where(p => p.Key != "sign" && p.Key != "sign_type").ToDictionary(p => p.Key, p => p.Value);
             return RSACheckContent(GetSignContent(rest), sign, publicKey, charset, signType);
         }

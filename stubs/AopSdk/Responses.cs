@@ -114,6 +114,8 @@ namespace Aop.Api.Response
         public string OutTradeNo { get; set; }
         public string TradeNo { get; set; }
         public string TotalAmount { get; set; }
+        public string GmtPayment { get; set; }
+        public string AlipayUserId { get; set; }
     }
 
     public class AlipayTradePrecreateResponse : AopResponse

@@ -25,11 +25,7 @@ namespace WebHost
                 }
             }
             root = Path.GetFullPath(root);
-            string self = typeof(SiteHost).Assembly.Location;
-            string copy = Path.Combine(root, "bin", Path.GetFileName(self));
-            Directory.CreateDirectory(Path.Combine(root, "bin"));
-            if (!File.Exists(copy) || File.GetLastWriteTimeUtc(copy) < File.GetLastWriteTimeUtc(self))
-                File.Copy(self, copy, true);
+            CopyHost(root);
             using (var site = new SiteHost(root, address, port))
             {
                 Console.WriteLine("listening " + site.BaseUrl);
@@ -37,6 +33,16 @@ namespace WebHost
                 while ((line = Console.ReadLine()) != null && line.Trim() != "quit") { }
             }
             return 0;
+        }
+
+        /// <summary>Puts this assembly in the application folder's bin/, where its application domain loads the host from.</summary>
+        public static void CopyHost(string appDir)
+        {
+            string self = typeof(SiteHost).Assembly.Location;
+            string copy = Path.Combine(appDir, "bin", Path.GetFileName(self));
+            Directory.CreateDirectory(Path.Combine(appDir, "bin"));
+            if (!File.Exists(copy) || File.GetLastWriteTimeUtc(copy) < File.GetLastWriteTimeUtc(self))
+                File.Copy(self, copy, true);
         }
     }
 }

@@ -14,11 +14,15 @@ namespace WebHost
     /// application domain on the folder, requests handed to HttpRuntime), the runtime xsp4 hands its requests to.
     /// Used because Debian's mono-xsp4 4.2 does not start on Mono 6.8 (it needs Mono.Security's removed TLS types).
     /// The folder's bin/ must hold this assembly (the application domain loads the host from it; Program copies it there).
+    /// A folder directly under the site with its own Web.config and bin/ is served as a sub-application at /folder.
     /// </summary>
     public sealed class SiteHost : IDisposable
     {
         readonly HttpListener listener = new HttpListener();
         readonly AppHost host;
+        // sub-applications by virtual path ("/Park"): folders directly under the site holding their own Web.config
+        // and bin/, each served in an application domain of its own, as IIS serves a folder made an application
+        readonly Dictionary<string, AppHost> apps = new Dictionary<string, AppHost>(StringComparer.OrdinalIgnoreCase);
         readonly Thread loop;
 
         public string BaseUrl { get; }
@@ -26,6 +30,14 @@ namespace WebHost
         public SiteHost(string siteDir, string address, int port)
         {
             host = (AppHost)ApplicationHost.CreateApplicationHost(typeof(AppHost), "/", siteDir);
+            foreach (string dir in Directory.GetDirectories(siteDir))
+            {
+                if (!File.Exists(Path.Combine(dir, "Web.config")) || !Directory.Exists(Path.Combine(dir, "bin"))) continue;
+                Program.CopyHost(dir);
+                var app = (AppHost)ApplicationHost.CreateApplicationHost(typeof(AppHost), "/" + Path.GetFileName(dir), dir);
+                app.ParentRoot = siteDir;
+                apps.Add("/" + Path.GetFileName(dir), app);
+            }
             BaseUrl = "http://" + address + ":" + port + "/";
             listener.Prefixes.Add(BaseUrl);
             listener.Start();
@@ -54,7 +66,12 @@ namespace WebHost
                     req.Body = ms.ToArray();
                 }
                 Exchange resp;
-                try { resp = host.Process(req); }
+                AppHost target = host;
+                foreach (var app in apps)
+                    if (req.RawUrl.StartsWith(app.Key + "/", StringComparison.OrdinalIgnoreCase) || req.RawUrl.StartsWith(app.Key + "?", StringComparison.OrdinalIgnoreCase)
+                        || string.Equals(req.RawUrl, app.Key, StringComparison.OrdinalIgnoreCase))
+                        target = app.Value;
+                try { resp = target.Process(req); }
                 catch (Exception e) { resp = new Exchange { Status = 500, Body = System.Text.Encoding.UTF8.GetBytes(e.ToString()) }; }
                 ctx.Response.StatusCode = resp.Status;
                 foreach (var h in resp.Headers)
@@ -92,9 +109,12 @@ namespace WebHost
         {
             public override object InitializeLifetimeService() { return null; }
 
+            /// <summary>For a sub-application: the parent site's folder, where its paths outside the application lie.</summary>
+            public string ParentRoot { get; set; }
+
             public Exchange Process(Exchange req)
             {
-                var wr = new WorkerRequest(req);
+                var wr = new WorkerRequest(req, ParentRoot);
                 HttpRuntime.ProcessRequest(wr);
                 wr.Done.WaitOne(30000);
                 return wr.Response;
@@ -104,14 +124,15 @@ namespace WebHost
         class WorkerRequest : SimpleWorkerRequest
         {
             readonly Exchange req;
-            readonly string path, query, filePath, pathInfo;
+            readonly string path, query, filePath, pathInfo, parentRoot;
             readonly MemoryStream body = new MemoryStream();
             public readonly Exchange Response = new Exchange();
             public readonly ManualResetEvent Done = new ManualResetEvent(false);
 
-            public WorkerRequest(Exchange req) : base(Page(req.RawUrl), Query(req.RawUrl), TextWriter.Null)
+            public WorkerRequest(Exchange req, string parentRoot) : base(Page(req.RawUrl), Query(req.RawUrl), TextWriter.Null)
             {
                 this.req = req;
+                this.parentRoot = parentRoot;
                 int q = req.RawUrl.IndexOf('?');
                 path = q < 0 ? req.RawUrl : req.RawUrl.Substring(0, q);
                 query = q < 0 ? "" : req.RawUrl.Substring(q + 1);
@@ -148,6 +169,15 @@ namespace WebHost
             public override string GetQueryString() { return query; }
             public override string GetRawUrl() { return req.RawUrl; }
             public override string GetFilePathTranslated() { return MapPath(filePath); }
+            public override string MapPath(string virtualPath)
+            {
+                // in a sub-application, a rooted path outside it ("/Lang/x.js") lies in the parent site
+                string app = HttpRuntime.AppDomainAppVirtualPath;
+                if (parentRoot != null && virtualPath != null && virtualPath.StartsWith("/")
+                    && !virtualPath.Equals(app, StringComparison.OrdinalIgnoreCase) && !virtualPath.StartsWith(app + "/", StringComparison.OrdinalIgnoreCase))
+                    return Path.Combine(parentRoot, virtualPath.TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
+                return base.MapPath(virtualPath);
+            }
             public override string GetLocalAddress() { return "127.0.0.1"; }
             public override int GetLocalPort() { return req.LocalPort; }
             public override string GetRemoteAddress() { return "127.0.0.1"; }

@@ -62,6 +62,7 @@ namespace ALROREN.Tests
         }
     }
 
+    [Collection("ReportPlatform")]
     public class ReportHeartbeatJobTests
     {
         /// <summary>

@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Tests.Shared;
 using tordenia.os.Util;
+using tordenia.WSConsole;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,19 +20,21 @@ namespace Console.Tests
 {
     /// <summary>
     /// Starts the services the console lists in its App.config (this project's config is the console's) the
-    /// way the console does, without showing its window: a ServiceListView fed from ServiceUtil.GetServiceItems.
+    /// way the console does, without showing its window: a WSConsoler over a ServiceListView, started with StartService.
     /// The database is a SQL Server stand-in with the service libraries' schemas (and those of the tables they share), laid over the config's
     /// connection string; WinForms on Mono needs an X display, so a private Xvfb is started when none is set.
     /// </summary>
     public class ConsoleFixture : IDisposable
     {
         readonly SqlServerStandIn db;
+        public SqlServerStandIn Db { get { return db; } }
         readonly Process xvfb;
         public ServiceListView Services { get; }
+        public WSConsoler Consoler { get; }
 
         public ConsoleFixture()
         {
-            db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "046_tordeniaosGate/db", "101_tordeniaosAcss/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "085_ALRORENPub/db");
+            db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "046_tordeniaosGate/db", "101_tordeniaosAcss/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "085_ALRORENPub/db", "076_tordeniaosCATone/db");
             AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString);
 
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
@@ -50,8 +53,8 @@ namespace Console.Tests
             Assembly.Load("tordenia.WSConsole");
 
             Services = new ServiceListView();
-            Services.Init();
-            Services.AddServices(ServiceUtil.GetServiceItems());
+            Consoler = new WSConsoler(AppType.Console, Services);
+            Consoler.StartService();
         }
 
         static Process StartXvfb()
@@ -84,7 +87,7 @@ namespace Console.Tests
 
         public void Dispose()
         {
-            Services.StopServices();
+            Consoler.StopService();
             db.Dispose();
             if (xvfb != null && !xvfb.HasExited) { xvfb.Kill(); xvfb.WaitForExit(5000); }
         }

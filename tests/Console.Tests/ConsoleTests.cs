@@ -30,10 +30,12 @@ namespace Console.Tests
                 Assert.Equal("a", settings.GetItemValue("Pub", item));
 
                 // stop (the console's stop button and window close), then start again (its start button)
-                console.Services.StopServices();
+                console.Consoler.StopService();
+                Assert.False(console.Consoler.IsSarted);
                 Assert.Equal(Config.Get("lb.service.status.stop"), console.Row(name).SubItems[1].Text);
                 Assert.ThrowsAny<CommunicationException>(() => factory.CreateChannel().GetItemValue("Pub", item));
-                console.Services.StartServices();
+                console.Consoler.StartService();
+                Assert.True(console.Consoler.IsSarted);
                 Assert.Equal("a", factory.CreateChannel().GetItemValue("Pub", item));
             }
             finally { factory.Abort(); }

@@ -21,9 +21,15 @@ namespace PELVOTO.Tests
         public PelvotoSiteFixture()
         {
             Db = new SqlServerStandIn("PELVOTO", "060_TordeNiaCardSystemFunction/db/Pageation.sql",
-                "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "045_PELVOTOWebUI/db");
+                "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "045_PELVOTOWebUI/db", "026_PELVOTODeviceDeploy/db");
             // the Admin role (1) the operators are put in: the services' access check lets it reach every resource
             Db.Scalar("insert into Pub_Role_Info(FullName, IsEnable, CreateTime) values('Admin', 1, @p0)", DateTime.Now);
+            // the history purge job reads its days when the site starts, and purges at once: 30 days kept; a record
+            // 40 days old and one 10 days old are there before the first request
+            Db.Scalar("insert into Sys_InfoSet(SysType, ItemName, ItemValue) values('Parking', 'DeleteBeforeDays', '30')");
+            foreach (var days in new[] { 40, 10 })
+                Db.Scalar("insert into Park_InOutDataDetail (ParentID, CardNo, CardID, CardMaterial, CarType, AreaID, InDateTime, OutDateTime, InLicensePlate, IsFree) " +
+                    "values('', @p0, '', 0, 1, 1, @p1, @p1, '', 0)", "HIST" + days, DateTime.Now.AddDays(-days));
 
             string site = Path.Combine(SqlServerStandIn.Root, "045_PELVOTOWebUI", "src");
             var entries = new List<string>();
@@ -33,6 +39,13 @@ namespace PELVOTO.Tests
                 if (name != "bin" && name != "obj" && name != "Web.config")
                     entries.Add(name);
             }
+            // the device tree: a workstation (type 100) with a controller (200) under it; the types the deploy pages list
+            foreach (var type in new[] { "100,工作站,", "200,控制器,100" })
+                Db.Scalar("insert into Pub_DeviceType(LangID, DeviceTypeID, DeviceTypeName, PIDs) values(0, @p0, @p1, @p2)",
+                    int.Parse(type.Split(',')[0]), type.Split(',')[1], type.Split(',')[2]);
+            Db.Scalar("insert into Pub_DeviceInfo(DeviceName, DeviceTypeID, PDeviceID, AliasName) values('WS1', 100, 0, 'Gate A')");
+            Db.Scalar("insert into Pub_DeviceInfo(DeviceName, DeviceTypeID, PDeviceID, AliasName) values('C1', 200, 1, 'Barrier 1')");
+            Db.Scalar("insert into Park_Controller(DeviceID, ControllerNo, FullName, ETCPort, IsMonitored, CtrlLat, CtrlLng) values(2, 'CT000041', 'Barrier 1', 0, 0, 0, 0)");
             try
             {
                 Site = WebSite.LinkedCopy(site, entries.ToArray(),
@@ -193,6 +206,39 @@ namespace PELVOTO.Tests
             string json = Get("/Business/ParkCoupon/Service.ashx?action=GetsBusinessName", LoggedOn());
 
             Assert.Contains("\"Key\":\"Mall-C\",\"Value\":\"Mall-C\"", json);
+        }
+
+        [Fact]
+        public void HistoryPurgeJob_StartedWithTheSite_DeletesTheRecordsOlderThanTheDaysKept()
+        {
+            Get("/LogonService.ashx?action=Logon&uid=x&psw=x&callback=cb", new CookieContainer());
+            for (int i = 0; i < 100 && Convert.ToInt32(site.Db.Scalar("select count(*) from Park_InOutDataDetail where CardNo='HIST40'")) > 0; i++)
+                System.Threading.Thread.Sleep(100);
+
+            Assert.Equal(0, Convert.ToInt32(site.Db.Scalar("select count(*) from Park_InOutDataDetail where CardNo='HIST40'")));
+            Assert.Equal(1, Convert.ToInt32(site.Db.Scalar("select count(*) from Park_InOutDataDetail where CardNo='HIST10'")));
+        }
+
+        [Fact]
+        public void DeviceTree_ListsTheTopNodes_AndLoadsAWorkstationsChildrenOnDemand()
+        {
+            string top = Get("/Deploy/Ajax/DeviceTree.ashx", new CookieContainer());
+            Assert.Contains("\"text\":\"[工作站]Gate A\",\"id\":1,\"pid\":0,\"isLeaf\":false,\"type\":100", top);
+            Assert.DoesNotContain("Barrier 1", top);
+
+            string children = Get("/Deploy/Ajax/DeviceTree.ashx?id=1", new CookieContainer());
+            Assert.Contains("\"text\":\"[控制器]Barrier 1\",\"id\":2,\"pid\":1,\"isLeaf\":true,\"type\":200", children);
+        }
+
+        [Fact]
+        public void ControllerEdit_OpensAControllerOfTheTree_AndNumbersANewOneAfterTheHighest()
+        {
+            string existing = Get("/Deploy/Forms/ControllerService.ashx?action=Get&id=2", LoggedOn());
+            Assert.Contains("\"ControllerNo\":\"CT000041\"", existing);
+
+            string fresh = Get("/Deploy/Forms/ControllerService.ashx?action=Get&id=0", LoggedOn());
+            Assert.Contains("000042\"", fresh);
+            Assert.Contains("\"Direction\":9", fresh);
         }
 
         [Fact]

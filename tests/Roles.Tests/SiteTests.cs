@@ -26,7 +26,7 @@ namespace Roles.Tests
             string site = Path.Combine(SqlServerStandIn.Root, "034_TordeNiaCardSystemRoleWebUI");
             try
             {
-                Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Lang", "WebManage", "report" },
+                Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Lang", "WebManage", "report", "CardCommonManage", "Mon", "FingerCtrl" },
                     "Data Source=127.0.0.1,14330;Initial Catalog=CardSystem;User ID=sa;Password=x;Connect Timeout=15", Db.ConnectionString);
             }
             catch { Db.Dispose(); throw; }
@@ -138,6 +138,44 @@ namespace Roles.Tests
                 "SysOperLog.aspx?method=SearchSysOperLog", "Menu.aspx" })
                 Assert.Equal("<script language='javascript'>alert('加密狗出错!');top.location.href='/WebManage/Logon.aspx'</script>",
                     Text(Send("GET", "/WebManage/service/" + url, cookies)));
+        }
+
+        const string DongleRefusal = "<script language='javascript'>alert('加密狗出错!');top.location.href='/WebManage/Logon.aspx'</script>";
+
+        [Fact]
+        public void ManagementPages_DepartmentsDictionariesBanksHrCellsDutiesFloorsUptownsCarImport_AllAnswerTheDongleRefusal()
+        {
+            foreach (var url in new[] {
+                "DBOperate.aspx", "DepartmentAdd.aspx", "DepartmentManage.aspx", "DictCacheClear.aspx", "DictCategoryAdd.aspx",
+                "DictInfoAdd.aspx", "DictInfoManage.aspx", "service/LoadIcon.aspx?method=LoadIndexLeft",
+                "service/ParkCarRegistration.ashx?method=SaveImportData", "service/PubBank.ashx?method=SearchPubBank",
+                "service/ParkTempInsideCar.aspx?method=GetImportData", "service/PubHRIdentityTypeInfo.aspx?method=SearchPubHRIdentityType",
+                "service/PubHrCell.aspx?method=SearchPubHRCell", "service/PubHrDuty.aspx?method=SearchPubHRDuty",
+                "service/PubHrFloorSet.aspx?method=SearchPubHrFloorSet", "service/PubHrUptown.aspx?method=GetTree" })
+                Assert.Equal(DongleRefusal, Text(Send("GET", "/WebManage/" + url, new CookieContainer())));
+        }
+
+        [Fact]
+        public void MenuLoader_AnswersTheManagementMenuTree()
+        {
+            using (var resp = Send("GET", "/WebManage/service/MenuLoader.ashx", new CookieContainer()))
+            {
+                Assert.Equal("text/plain", resp.ContentType.Split(';')[0]);
+                string menu = Text(resp);
+                Assert.StartsWith("[{id: \"10001\", text: \"系统配置\"},", menu);
+                Assert.Contains("url:\"/WebManage/DictInfoManage.aspx\"", menu);
+                Assert.EndsWith("}]", menu);
+            }
+        }
+
+        [Fact]
+        public void CardCommonMonitorAndFingerPagesOf059_AnswerTheDongleRefusal()
+        {
+            foreach (var url in new[] {
+                "CardCommonManage/CommonSearch.aspx", "CardCommonManage/ParkInDataAdd.aspx", "CardCommonManage/PubCardInfoRewrite.aspx",
+                "CardCommonManage/PubSiteManage.aspx", "CardCommonManage/service/PubForegift.aspx?method=CheckForegift",
+                "Mon/service/PubMonDeviceDynamicState.aspx?method=SearchPubMonDeviceDynamicState", "FingerCtrl/TimeGrantManage.aspx" })
+                Assert.Equal(DongleRefusal, Text(Send("GET", "/" + url, new CookieContainer())));
         }
 
         [Fact]

@@ -60,5 +60,21 @@ namespace Services.Tests
 
             Assert.Equal(new DateTime(2026, 2, 1, 11, 0, 0), cars.GetLastCarOutHistoryByCardNo("H-2").OutDate);
         }
+
+        [Fact]
+        public void PlateIsAMonthlyCarOnlyWhileOneOfItsCardsIsMonthly()
+        {
+            db.Exec("INSERT INTO Park_CardInfo(CardNo, ParkCardTypeID, ExpiryDate) VALUES('M-1', 26, '2026-06-30')");
+            db.Exec("INSERT INTO Park_CardInfo(CardNo, ParkCardTypeID, ExpiryDate) VALUES('S-1', 6, '2026-06-30')");
+            db.Exec("INSERT INTO Park_CarInfo(CardNo, LicensePlateNo, LicensePlateNo2) VALUES('M-1', 'MA0001', 'MA0002')");
+            db.Exec("INSERT INTO Park_CarInfo(CardNo, LicensePlateNo) VALUES('S-1', 'SV0001')");
+
+            // as the console's pay-detail upload asks it (ClientCommunicatorAlriRex)
+            CarService cars = ObjectFactory.GetService<CarService>();
+            Assert.True(cars.IsMonthCar("MA0001"));
+            Assert.True(cars.IsMonthCar("MA0002"));
+            Assert.False(cars.IsMonthCar("SV0001"));
+            Assert.False(cars.IsMonthCar("XX0000"));
+        }
     }
 }

@@ -94,5 +94,39 @@ namespace Touch.Tests
             Assert.False(packet.Verify(Key));
             Assert.False(new ReqJsonPacket { From = "ATM", Data = new JObject() }.Verify(Key));
         }
+
+        [Fact]
+        public void GetMember_AsksTheCloudToApplyTheScannedMemberCardToTheOrder()
+        {
+            var res = CallCloud(url => CaCenterUtil.GetMember(url, Key, "O1", "M0001", "0"), out var path, out var req);
+
+            Assert.Equal("/api.aspx/park.scorecard.add4order", path);
+            Assert.Equal("O1", (string)req.Data["orderNo"]);
+            Assert.Equal("M0001", (string)req.Data["cardNo"]);
+            Assert.Equal("0", (string)req.Data["cardType"]);
+            Assert.True(res.Status);
+        }
+
+        [Fact]
+        public void GetEinvoiceQrcode_SendsTheFeeInInvariantForm()
+        {
+            var res = CallCloud(url => CaCenterUtil.GetEinvoiceQrcode(url, Key, "O1", "粤B12345", 12.5m), out var path, out var req);
+
+            Assert.Equal("/api.aspx/cat.einvoice.open.qrcode", path);
+            Assert.Equal("12.5", (string)req.Data["amount"]);
+            Assert.Equal("粤B12345", (string)req.Data["licensePlate"]);
+            Assert.True(res.Status);
+        }
+
+        [Fact]
+        public void UnifiedReceivablesQrcode_AsksForThePaymentCodeOfTheOrderAtThisStation()
+        {
+            var res = CallCloud(url => CaCenterUtil.UnifiedReceivablesQrcode(url, Key, "O1", "ws01", "1"), out var path, out var req);
+
+            Assert.Equal("/api.aspx/cat.unifiedReceivablesQrcode.get", path);
+            Assert.Equal("O1", (string)req.Data["orderNo"]);
+            Assert.Equal("ws01", (string)req.Data["wsNo"]);
+            Assert.True(res.Status);
+        }
     }
 }

@@ -14,6 +14,8 @@ namespace Web.Tests
     {
         public WebSite Site { get; }
         public string Root => Site.Root;
+        public const string AppKey = "test-app-key";
+        public int TcpPort { get; }
 
         public SiteFixture()
         {
@@ -22,7 +24,16 @@ namespace Web.Tests
                 repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
             string site = Path.Combine(repo, "033_tordeniaCAToneWeb");
             // a copy of the site folder (links), so the pictures the site writes stay out of the tree
-            Site = WebSite.LinkedCopy(site, new[] { "Web.config", "Login.aspx", "Controls" });
+            var free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            TcpPort = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            // the apps' signing key is set for the tests (the shipped one is empty), the park clients' TCP server on a free port
+            string from = File.ReadAllText(Path.Combine(site, "Web.config"));
+            from = from.Substring(from.IndexOf("<add key=\"app.pk\""));
+            from = from.Substring(0, from.IndexOf("<add key=\"server.tcp.enabled\""));
+            Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Login.aspx", "Controls", "HttpServices", "Park", "Ums", "ums", "Alipay", "Admin", "Car", "Businesses", "Users" },
+                from, "<add key=\"app.pk\" value=\"" + AppKey + "\" /><add key=\"config.server.port\" value=\"" + TcpPort + "\" />");
             Directory.CreateDirectory(Path.Combine(Root, "images", "verificationCode"));
         }
 
@@ -62,6 +73,20 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void SiteStartOpensTheParkClientsTcpServerAndItsFolders()
+        {
+            Get("Login.aspx", new CookieContainer());
+
+            using (var client = new System.Net.Sockets.TcpClient())
+            {
+                client.Connect(IPAddress.Loopback, site.TcpPort);
+                Assert.True(client.Connected);
+            }
+            Assert.True(Directory.Exists(Path.Combine(site.Root, "Reports")));
+            Assert.True(Directory.Exists(Path.Combine(site.Root, "WxCerts")));
+        }
+
+        [Fact]
         public void CarOwnerLoginPageShowsItsVerificationCodePicture()
         {
             var cookies = new CookieContainer();
@@ -75,6 +100,123 @@ namespace Web.Tests
             req.CookieContainer = cookies;
             using (var resp = (HttpWebResponse)req.GetResponse())
                 Assert.Equal(HttpStatusCode.OK, resp.StatusCode);
+        }
+
+        string Post(string path, string body)
+        {
+            var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + path.TrimStart('/'));
+            req.Method = "POST";
+            req.Timeout = 120000;
+            byte[] data = System.Text.Encoding.UTF8.GetBytes(body);
+            using (var s = req.GetRequestStream())
+                s.Write(data, 0, data.Length);
+            using (var resp = (HttpWebResponse)req.GetResponse())
+            using (var reader = new StreamReader(resp.GetResponseStream()))
+                return reader.ReadToEnd();
+        }
+
+        static string DeviceTokenPacket(string key)
+        {
+            var packet = new tordenia.os.Util.CaCenter.ReqJsonPacket { From = "UT", BranchNo = "1001", Nonce = "84", Timestamp = "2026-12-13 10:00:00" };
+            packet.Data = new Newtonsoft.Json.Linq.JObject { ["deviceSN"] = "1", ["deviceToken"] = "T1" };
+            packet.Signs(key);
+            return packet.ToJObject().ToString();
+        }
+
+        [Fact]
+        public void JsonApiPageRefusesARequestSignedWithAnotherKey()
+        {
+            string res = Post("HttpServices/Notification.aspx?method=SaveAppleDeviceToken", DeviceTokenPacket("other-key"));
+
+            Assert.Contains("\"ErrCode\":1", res.Replace(" ", ""));
+            Assert.Contains("请求包签名错误", res);
+        }
+
+        [Fact]
+        public void JsonApiPageAnswersASignedRequestForAMethodItLacks()
+        {
+            // signed right, so the page goes on to look the method up
+            string res = Post("HttpServices/Notification.aspx?method=DeleteAppleDeviceToken", DeviceTokenPacket(SiteFixture.AppKey));
+
+            Assert.Contains("\"ErrCode\":1", res.Replace(" ", ""));
+            Assert.Contains("method is null", res);
+        }
+
+        [Fact]
+        public void WeChatPayNoticeWithoutItsTransactionIsRefused()
+        {
+            string res = Post("Park/WXPayNotify.aspx", "<xml><return_code>SUCCESS</return_code><out_trade_no>A1</out_trade_no><total_fee>100</total_fee></xml>");
+
+            Assert.Contains("<return_code><![CDATA[FAIL]]></return_code>", res);
+            Assert.Contains("支付结果中微信订单号不存在", res);
+        }
+
+        [Fact]
+        public void WeChatRefundNoticeWithoutItsRefundInformationIsRefused()
+        {
+            string res = Post("Park/WXpayRefundNotify.aspx", "<xml><return_code>SUCCESS</return_code><appid>wx1</appid></xml>");
+
+            Assert.Contains("<return_code><![CDATA[FAIL]]></return_code>", res);
+            Assert.Contains("req_info不存在", res);
+        }
+
+        string RedirectOf(string path)
+        {
+            var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + path.TrimStart('/'));
+            req.AllowAutoRedirect = false;
+            req.Timeout = 120000;
+            using (var resp = (HttpWebResponse)req.GetResponse())
+            {
+                Assert.Equal(HttpStatusCode.Found, resp.StatusCode);
+                return resp.Headers["Location"];
+            }
+        }
+
+        [Fact]
+        public void CarOwnerRegistrationPageShowsItsVerificationCodePicture()
+        {
+            string page = Get("Users/Register.aspx", new CookieContainer());
+
+            Match m = Regex.Match(page, "id=\"ucUserRegister_imgVerificationCodeImage\" src=\"[^\"]*/(images/verificationCode/[^\"]+\\.jpg)\"");
+            Assert.True(m.Success, page);
+            Assert.True(File.Exists(Path.Combine(site.Root, m.Groups[1].Value)));
+        }
+
+        [Fact]
+        public void AdminInOutRecordsSearchSendsAVisitorToTheAdminLogin()
+        {
+            string location = RedirectOf("Car/ParkInOutSearch.aspx");
+
+            Assert.Contains("Admin/Login.aspx", location);
+            Assert.Contains("old=" + WebUtility.UrlEncode("/Car/ParkInOutSearch.aspx"), location, StringComparison.OrdinalIgnoreCase);
+            string login = Get("Admin/Login.aspx", new CookieContainer());
+            CodePicture(login);
+        }
+
+        [Fact]
+        public void MerchantCouponIssueSendsAVisitorToTheMerchantLogin()
+        {
+            string location = RedirectOf("Businesses/CouponIssue.aspx");
+
+            Assert.Contains("Businesses/Login.aspx", location);
+        }
+
+        [Fact]
+        public void AlipayReturnWithoutParametersIsRefused()
+        {
+            string res = Get("Alipay/AlipayWapPayCallback2.aspx", new CookieContainer());
+
+            Assert.Contains("无返回参数", res);
+        }
+
+        [Fact]
+        public void SandPayNoticeThatCannotBeReadIsAnsweredWithAnError()
+        {
+            // the lower-case folder is the one the code gives the acquirers
+            string res = Post("ums/SandPayNotify.aspx", "sign=x");
+
+            Assert.Contains("512", res);
+            Assert.Contains("杉德支付结果通知中把请求内容解析成对象时出现错误", res);
         }
 
         [Fact]

@@ -280,6 +280,16 @@ namespace tordenia.os.Park.Car
             return parkTime == null || DBNull.Value == parkTime ? 0 : Convert.ToInt64(parkTime);
         }
 
+        /// <summary>
+        /// A plate is a monthly car when one of its cards in Park_CardInfo has the monthly type 26 (as CardDaoSqlServer.UpdateParkCardInfo).
+        /// </summary>
+        public bool IsMonthCar(string licensePlate)
+        {
+            object count = Scalar("SELECT COUNT(1) FROM Park_CarInfo a INNER JOIN Park_CardInfo b ON a.CardNo=b.CardNo "
+                + "WHERE (a.LicensePlateNo=@LicensePlate OR a.LicensePlateNo2=@LicensePlate) AND b.ParkCardTypeID=26", "@LicensePlate", licensePlate);
+            return count != null && DBNull.Value != count && Convert.ToInt32(count) > 0;
+        }
+
         private static NotSupportedException Unsupported(string member)
         {
             return new NotSupportedException("CarDaoSqlServer." + member + ": the table it reads is named by no code in the suite");
@@ -356,6 +366,5 @@ namespace tordenia.os.Park.Car
         public int UpdateCarInOutStatus(string cardInOutId) => throw Unsupported("UpdateCarInOutStatus");
         public DataTable GetCaltavioPicFile(int type) => throw Unsupported("GetCaltavioPicFile");
         public int UpdatePicFileStatus(int type, string cardId) => throw Unsupported("UpdatePicFileStatus");
-        public bool IsMonthCar(string licensePlate) => throw Unsupported("IsMonthCar");
     }
 }

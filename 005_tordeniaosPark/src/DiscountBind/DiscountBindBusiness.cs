@@ -24,7 +24,7 @@ namespace tordenia.os.Park.DiscountBind
         public DiscountBindBusiness()
         {
             //初始化Dao对象
-            _discountBindDao = ObjectFactory.GetService<DiscountBindDao>();
+            _discountBindDao = ObjectFactory.GetDao<DiscountBindDao>();
         }
 
         #endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace tordenia.os.Park.DiscountBind
 {
@@ -111,6 +112,7 @@ namespace tordenia.os.Park.DiscountBind
         /// 车场编号
         /// </remarks>
         /// </summary>
+        [DataMember]
         public string ParkingCode
         {
             // Returns the stored value as set; no trimming or validation is applied anywhere in
@@ -124,6 +126,7 @@ namespace tordenia.os.Park.DiscountBind
         /// 折扣类型ID
         /// </remarks>
         /// </summary>
+        [DataMember]
         public int DiscountID
         {
             get { return fDiscountID; }
@@ -135,6 +138,7 @@ namespace tordenia.os.Park.DiscountBind
         /// 业务ID
         /// </remarks>
         /// </summary>
+        [DataMember]
         public int BusinessID
         {
             get { return fBusinessID; }
@@ -146,6 +150,7 @@ namespace tordenia.os.Park.DiscountBind
         /// 车牌号码:支持DFS模糊匹配
         /// </remarks>
         /// </summary>
+        [DataMember]
         public string PlateNo
         {
             // The plate is stored exactly as given; any fuzzy matching has to happen where
@@ -159,6 +164,7 @@ namespace tordenia.os.Park.DiscountBind
         /// 使用次数-1为无限
         /// </remarks>
         /// </summary>
+        [DataMember]
         public int Count
         {
             // Per the field comment, -1 means unlimited uses; any code that decrements the count
@@ -172,6 +178,7 @@ namespace tordenia.os.Park.DiscountBind
         /// 有效期：业务自己定义
         /// </remarks>
         /// </summary>
+        [DataMember]
         public DateTime ValidTime
         {
             // DateTime is a value type, so an unset ValidTime is DateTime.MinValue rather than
@@ -185,6 +192,7 @@ namespace tordenia.os.Park.DiscountBind
         /// 优惠券编码
         /// </remarks>
         /// </summary>
+        [DataMember]
         public string DiscountCode
         {
             get { return fDiscountCode; }
@@ -196,6 +204,7 @@ namespace tordenia.os.Park.DiscountBind
         /// 优惠券名称
         /// </remarks>
         /// </summary>
+        [DataMember]
         public string DiscountName
         {
             get { return fDiscountName; }
@@ -207,6 +216,7 @@ namespace tordenia.os.Park.DiscountBind
         /// 折扣方式：1：折扣 2:固定金额
         /// </remarks>
         /// </summary>
+        [DataMember]
         public int DiscountTypeID
         {
             // Per the field comment, 1 is a percentage discount and 2 a fixed amount; the setter
@@ -220,6 +230,7 @@ namespace tordenia.os.Park.DiscountBind
         /// 介质类型ID
         /// </remarks>
         /// </summary>
+        [DataMember]
         public int Medium
         {
             get { return fMedium; }
@@ -231,6 +242,7 @@ namespace tordenia.os.Park.DiscountBind
         /// 折扣内容
         /// </remarks>
         /// </summary>
+        [DataMember]
         public string DiscountContent
         {
             // Kept as a string so that one field can hold either a rate or an amount, depending on
@@ -244,6 +256,7 @@ namespace tordenia.os.Park.DiscountBind
         /// 备注
         /// </remarks>
         /// </summary>
+        [DataMember]
         public string Remark
         {
             get { return fRemark; }
@@ -255,6 +268,7 @@ namespace tordenia.os.Park.DiscountBind
         /// 接收到时间
         /// </remarks>
         /// </summary>
+        [DataMember]
         public DateTime RecvTime
         {
             // Like ValidTime this is non-nullable, so an unset receive time reads as

@@ -98,7 +98,6 @@ namespace tordenia.os.Pub.Face
         /// GrantStr takes priority over GrantID. Example: GrantStr "3,7" gives ["3","7"]; an empty
         /// GrantStr with GrantID 5 gives ["5"]; neither gives null.
         /// </summary>
-        [DataMemberAttribute()]
         public string[] GrantIDs
         {
             get

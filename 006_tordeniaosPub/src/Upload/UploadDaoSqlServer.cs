@@ -80,13 +80,15 @@ namespace tordenia.os.Pub.Upload
         {
             get
             {
-                return base.DBType;
+                return _dbType;
             }
             set
             {
-                base.DBType = value;
+                _dbType = value;
             }
         }
+
+        private DBType _dbType;
 
         /// <summary>
         /// 保存上传成功

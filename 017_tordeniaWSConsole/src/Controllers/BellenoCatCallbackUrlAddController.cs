@@ -51,7 +51,7 @@ namespace tordenia.WSConsole.Controllers
                 {
                     throw new HttpResponseException("无效的签名");
                 }
-                var areaService = ObjectFactory.GetService<AreaService>();
+                var areaService = ObjectFactory.GetService<tordenia.os.CATone.Area.AreaService>();
                 foreach (var item in query)
                 {
                     item.ThirdPlatform.Option1 = callbackUrl;

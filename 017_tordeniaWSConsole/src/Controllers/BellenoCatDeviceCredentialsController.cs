@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Web.Http;
+using HttpResponseException = tordenia.os.Util.HttpResponseException;
 
 namespace tordenia.WSConsole.Controllers
 {

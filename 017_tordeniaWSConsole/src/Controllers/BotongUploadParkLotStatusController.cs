@@ -10,6 +10,7 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Net.Http;
 using System.Web.Http;
+using HttpResponseException = tordenia.os.Util.HttpResponseException;
 
 namespace tordenia.WSConsole.Controllers
 {

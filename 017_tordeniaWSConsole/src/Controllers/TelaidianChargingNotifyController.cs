@@ -2,6 +2,8 @@ using tordenia.os.CATone.Charging;
 using tordenia.os.CATone.Charging.Telaidian;
 using tordenia.os.Util;
 using tordenia.Util;
+using Logger = tordenia.os.Util.Logger;
+using ObjectFactory = tordenia.os.Util.ObjectFactory;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Net;

@@ -8,6 +8,8 @@ using tordenia.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Logger = tordenia.os.Util.Logger;
+using ObjectFactory = tordenia.os.Util.ObjectFactory;
+using DateUtil = tordenia.os.Util.DateUtil;
 
 namespace tordenia.WSConsole.Controllers
 {
@@ -71,7 +73,7 @@ namespace tordenia.WSConsole.Controllers
                 ResResult resResult = service.ResetToken("123455555", 2, 7200);
                 if (resResult.ErrCode != 0)
                 {
-                    response = new TelaidianResponse(500, resResult.Message);
+                    response = new TelaidianResponse(500, resResult.ErrMsg);
                 }
                 else
                 {

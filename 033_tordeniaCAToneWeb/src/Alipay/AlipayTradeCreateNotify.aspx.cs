@@ -5,6 +5,7 @@ using System.Text;
 using System.Web.UI;
 using System.IO;
 using tordenia.Util;
+using PageParser = tordenia.Util.PageParser;
 using tordenia.CATone.Common;
 using tordenia.CATone.WSProxy;
 using tordenia.CATone.WSModel;

@@ -71,7 +71,7 @@ namespace tordenia.CATone.Web.Alipay
                 string orderNo = originalData["out_trade_no"];
                 string alipayTradeNo = originalData["trade_no"];
 
-                string transferUrl = string.Format("{0}?orderno={1}&tradeno={2}&status={3}&areaID={4}&from={5}", "~/Park/PayBack.aspx", orderNo, alipayTradeNo, OrderStatus.Valid.ToString("D"), areaID, ((int)ClientSystem.h5).ToString("D"));
+                string transferUrl = string.Format("{0}?orderno={1}&tradeno={2}&status={3}&areaID={4}&from={5}", "~/Park/PayBack.aspx", orderNo, alipayTradeNo, OrderStatus.SuccessPay.ToString("D"), areaID, ((int)ClientSystem.CATone).ToString("D"));
 
                 Logger.GetRoot().Debug("Transfer: " + transferUrl);
 

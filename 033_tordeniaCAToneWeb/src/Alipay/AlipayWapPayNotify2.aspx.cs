@@ -87,12 +87,12 @@ namespace tordenia.CATone.Web.Alipay
                     ResResult orderResult = orderService.GetOrder(areaParams.AreaID, orderId);
 
                     OrderModel payOrder = orderResult.Data as OrderModel;
-                    // Only an order that is still Uncommitted is changed. A missing or already
+                    // Only an order that is still waiting for payment is changed. A missing or already
                     // handled order is answered "success", so repeated notices have no further
                     // effect.
-                    if (payOrder != null && payOrder.Status == OrderStatus.Uncommitted)
+                    if (payOrder != null && payOrder.Status == OrderStatus.WaitingPay)
                     {
-                        payOrder.PayType = PayType.Alipay;
+                        payOrder.PayType = PayType.AliPay;
                         switch (tradeStatus)
                         {
                             case "TRADE_SUCCESS":

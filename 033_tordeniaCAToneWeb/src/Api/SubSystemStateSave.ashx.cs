@@ -1,4 +1,6 @@
 using ObjectFactory = tordenia.Util.ObjectFactory;
+using ResResult = tordenia.CATone.WSModel.ResResult;
+using Logger = tordenia.Util.Logger;
 using tordenia.os.Util.CaCenter;
 using System;
 using System.Web;

@@ -17,7 +17,7 @@ namespace tordenia.CATone.Web.Businesses
             if (!IsPostBack)
             {
                 if (ClientSystem == Util.ClientSystem.AppAndroid ||
-                    ClientSystem == Util.ClientSystem.AppiPhone)
+                    ClientSystem == Util.ClientSystem.IPhone)
                 {
                     ucPageHeader.Visible = false;
                 }

@@ -182,7 +182,7 @@ namespace tordenia.CATone.Web.Car
                 List<AreaParamsModel> list = null;
 
                 // Admins see every area; other users only the areas linked to their user ID.
-                if (UserInfo.UserType == UserType.管理员)
+                if (UserInfo.UserType == UserType.Admin)
                 {
                     // 如果是管理员
                     list = AppUtil.GetAreaListFromCache();
@@ -228,7 +228,7 @@ namespace tordenia.CATone.Web.Car
             {
                 model.AreaID = int.Parse(ddlAreaList.SelectedValue);
             }
-            else if (user != null && user.UserType != UserType.管理员)
+            else if (user != null && user.UserType != UserType.Admin)
             {
                 // With no area chosen, non-admins are limited by user ID, while admins get no area
                 // filter.

@@ -51,7 +51,7 @@ namespace tordenia.CATone.Web.Invoice
             {
                 // Guests and anonymous visitors get an empty default, so only signed-in non-guest
                 // users see their user name pre-filled.
-                return (UserInfo != null && UserInfo.UserType != UserType.Guest_User) ? UserInfo.UserName : "";
+                return (UserInfo != null && UserInfo.UserType != UserType.Guest) ? UserInfo.UserName : "";
             }
         }
 

@@ -19,7 +19,7 @@ namespace tordenia.CATone.Web.Msg
         /// </summary>
         UserType[] CurrentAdminAccessRights = new UserType[]
         {
-            UserType.管理员
+            UserType.Admin
         };
 
         public TempMsgConfigEdit()

@@ -36,7 +36,7 @@ namespace tordenia.CATone.Web.Park
                 if (!string.IsNullOrEmpty(result))
                 {
                     //上一订单支付成功
-                    if (result == (OrderStatus.PaySuccess).ToString("D"))
+                    if (result == (OrderStatus.SuccessPay).ToString("D"))
                     {
                         ResResult res = PaySuccess(this.Request.QueryString["orderno"]);
                         ErrMsg = res.ErrMsg;
@@ -72,7 +72,7 @@ namespace tordenia.CATone.Web.Park
                 if (res.ErrCode == (int)ErrorCode.OK)
                 {
                     BookingOrder = (BookingOrderModel)res.Data;
-                    if (BookingOrder.Status == BookingOrderStatus.BOOK_OK)
+                    if (BookingOrder.Status == BookingOrderStatus.Valid)
                     {
                         QRCodeUtil.CreateParkBookingQRCode(BookingOrder.OrderNo);
                     }
@@ -80,7 +80,7 @@ namespace tordenia.CATone.Web.Park
             }
             catch (Exception ex)
             {
-                res.ErrCode = (int)ErrorCode.INVALID;
+                res.ErrCode = (int)ErrorCode.ClientError;
                 res.ErrMsg = "停车预约失败:" + ex.Message;
                 Logger.GetRoot().Error(res.ErrMsg, ex);
             }

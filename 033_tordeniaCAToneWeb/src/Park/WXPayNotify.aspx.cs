@@ -120,14 +120,14 @@ namespace tordenia.CATone.Web.Park
             {
                 uws = ObjectFactory.GetWebService<CAToneUserWebService>();
 
-                if (!isNoPswPay && order != null && order.Status == OrderStatus.尚未支付)
+                if (!isNoPswPay && order != null && order.Status == OrderStatus.等待缴费)
                 {
                     order.TradeNo = notifyData.transaction_id;
                     // total is in fen. The decimal cast keeps the cents, so 1250 becomes 12.50
                     // rather than the integer result 12.
                     order.Amount = ((decimal)notifyData.amount.total) / 100;
                     order.TradeTime = DateUtil.FromLongText(notifyData.success_time);
-                    order.Status = OrderStatus.已经缴费;
+                    order.Status = OrderStatus.缴费成功;
                     order.PayType = PayType.微信支付;
 
                     // 工作站编号
@@ -165,8 +165,8 @@ namespace tordenia.CATone.Web.Park
                     order.TradeNo = notifyData.transaction_id;
                     order.Amount = ((decimal)notifyData.amount.total) / 100;
                     order.TradeTime = DateUtil.FromLongText(notifyData.success_time);
-                    order.Status = OrderStatus.已经缴费;
-                    order.PayType = PayType.无密支付;
+                    order.Status = OrderStatus.缴费成功;
+                    order.PayType = PayType.微信无感支付;
 
                     // 工作站编号
                     user = GetUserByOpenID(notifyData.payer.openid);
@@ -259,8 +259,8 @@ namespace tordenia.CATone.Web.Park
         protected string SaveOrder(WxPayData notifyData)
         {
             PayNotifyModel notifyInfo = new PayNotifyModel();
-            notifyInfo.amount = new AmountNotify();
-            notifyInfo.payer = new Payer();
+            notifyInfo.amount = new PayNotifyAmount();
+            notifyInfo.payer = new PayNotifyPayer();
 
             notifyInfo.bank_type = notifyData.GetValue("bank_type").ToString();
 
@@ -322,7 +322,7 @@ namespace tordenia.CATone.Web.Park
 
             try
             {
-                if (ro != null && ro.Status != OrderStatus.退款完成)
+                if (ro != null && ro.Status != OrderStatus.退款成功)
                 {
                     ro.RefundNo = notifyData.out_refund_no;
                     ro.RefundId = notifyData.refund_id;
@@ -332,11 +332,11 @@ namespace tordenia.CATone.Web.Park
                     // Defaults to 退款异常. Only SUCCESS, in any case, moves the record to 退款完成.
                     // ABNORMAL and CLOSED set only Code and Msg, and any other status leaves both
                     // unchanged.
-                    OrderStatus refundOrderStatus = OrderStatus.退款异常;
+                    OrderStatus refundOrderStatus = OrderStatus.退款失败;
 
                     if (refundStatus.ToUpper() == "SUCCESS")
                     {
-                        refundOrderStatus = OrderStatus.退款完成;
+                        refundOrderStatus = OrderStatus.退款成功;
                         ro.Code = refundStatus;
                         ro.Msg = "退款成功";
                     }

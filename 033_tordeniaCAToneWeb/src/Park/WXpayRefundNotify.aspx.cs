@@ -98,10 +98,10 @@ namespace tordenia.CATone.Web.Park
                     refundOrder.RefundId = refund_id;  
                     refundOrder.OrderNo = out_trade_no; 
                     refundOrder.RefundFee = refund_fee;  
-                    OrderStatus orderStatus = OrderStatus.Refund;  
+                    OrderStatus orderStatus = OrderStatus.RefundIng;  
                     if (refund_status.ToUpper() == "SUCCESS")
                     {
-                        orderStatus = OrderStatus.Refunded; 
+                        orderStatus = OrderStatus.RefundSuccess; 
                         refundOrder.Code = refund_status;
                         refundOrder.Msg = "退款成功"; 
                     } 

@@ -75,11 +75,11 @@ namespace tordenia.CATone.Web.Ums
 
             try
             {
-                if (_order != null && _order.Status == OrderStatus.NotPaid)
+                if (_order != null && _order.Status == OrderStatus.WaitingPay)
                 {
                     _order.TradeTime = DateTime.Now;
-                    _order.Status = OrderStatus.Paid;
-                    _order.PayType = PayType.Allin;
+                    _order.Status = OrderStatus.SuccessPay;
+                    _order.PayType = PayType.AllinpayPay;
                     _order.TradeNo = AllinPayCallback.Outtrxid;
 
                     _order.TradeTime = DateTime.ParseExact(AllinPayCallback.Paytime, "yyyyMMddHHmmss", System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None);

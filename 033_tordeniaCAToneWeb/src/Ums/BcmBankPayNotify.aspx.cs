@@ -42,11 +42,11 @@ namespace tordenia.CATone.Web.Ums
                 try
                 {
                     Logger.GetRoot().Info("订单状态：" + _order.Status);
-                    if (_order != null && _order.Status == OrderStatus.Unpaid)
+                    if (_order != null && _order.Status == OrderStatus.WaitingPay)
                     {
                         _order.TradeTime = DateTime.Now;
-                        _order.Status = OrderStatus.Paid;
-                        _order.PayType = PayType.BCMQrPay;
+                        _order.Status = OrderStatus.SuccessPay;
+                        _order.PayType = PayType.BcmPay;
                         _order.TradeNo = tradeNo;
 
                         _order.TradeTime = DateTime.ParseExact(BcmBankCallbackRequest.NotifyBizContent.FinalTime, "yyyyMMddHHmmss", CultureInfo.CurrentCulture);

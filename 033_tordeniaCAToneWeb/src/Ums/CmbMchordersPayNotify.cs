@@ -89,11 +89,11 @@ namespace tordenia.CATone.Web.Ums
 
             try
             {
-                if (_order != null && _order.Status == OrderStatus.NotPay)
+                if (_order != null && _order.Status == OrderStatus.WaitingPay)
                 {
                     _order.TradeTime = DateTime.Now; //收费时间
 
-                    _order.Status = OrderStatus.Pay; //设置已经交费 状态
+                    _order.Status = OrderStatus.SuccessPay; //设置已经交费 状态
 
                     _order.PayType = PayType.CmbMchorders; //收费类型
 

@@ -57,12 +57,12 @@ namespace tordenia.CATone.Web.Ums
             }
             try
             {
-                if (_order != null && _order.Status == WSModel.OrderStatus.Created)
+                if (_order != null && _order.Status == WSModel.OrderStatus.WaitingPay)
                 {
                     // 确认付款，更新订单状态
                     _order.TradeTime = DateTime.Now;
-                    _order.Status = WSModel.OrderStatus.Paid;
-                    _order.PayType = WSModel.PayType.OrderChscanbscode;
+                    _order.Status = WSModel.OrderStatus.SuccessPay;
+                    _order.PayType = WSModel.PayType.HzBankC2BPay;
 
                     _order.TradeNo = HzBankCallbackRequest.RespTxnSsn;
                     _order.TradeTime = DateTime.ParseExact(HzBankCallbackRequest.RespTxnTime, "yyyyMMddHHmmss", CultureInfo.CurrentCulture, DateTimeStyles.None);

@@ -67,7 +67,7 @@ namespace tordenia.CATone.Web.Ums
                     , "~/Park/PayBack.aspx"
                     , _order.OrderNo
                     , PayRequest.BillNo
-                    , OrderStatus.OK.ToString("D")
+                    , OrderStatus.SuccessPay.ToString("D")
                     , _order.AreaID
                     , ClientSystem.IPhone.ToString("D"));
             }
@@ -78,7 +78,7 @@ namespace tordenia.CATone.Web.Ums
                    , "~/Park/PayBack.aspx"
                    , _order.OrderNo
                    , PayRequest.BillNo
-                   , OrderStatus.NotPay.ToString("D")
+                   , OrderStatus.WaitingPay.ToString("D")
                    , HttpUtility.UrlEncode(msg)
                    , _order.AreaID
                    , ClientSystem.IPhone.ToString("D"));

@@ -89,11 +89,11 @@ namespace tordenia.CATone.Web.Ums
 
             try
             {
-                if (_order != null && _order.Status == OrderStatus.UnPaid)
+                if (_order != null && _order.Status == OrderStatus.WaitingPay)
                 {
                     _order.TradeTime = DateTime.Now;
-                    _order.Status = OrderStatus.Valid;
-                    _order.PayType = PayType.UnionQuanMinPayPos;
+                    _order.Status = OrderStatus.SuccessPay;
+                    _order.PayType = PayType.UmsMopC2BPay;
 
                     Logger.GetRoot().Info(string.Format("银联全民付C扫B支付结果通知，正在向系统确认缴费【{0}】......", _order.OrderNo));
 

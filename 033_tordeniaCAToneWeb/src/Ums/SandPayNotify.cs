@@ -63,11 +63,11 @@ namespace tordenia.CATone.Web.Ums
             }
             try
             {
-                if (_order != null && _order.Status == OrderStatus.Order)
+                if (_order != null && _order.Status == OrderStatus.WaitingPay)
                 {
                     //修改订单数据
                     _order.TradeTime = DateTime.Now;
-                    _order.Status = OrderStatus.Finished;
+                    _order.Status = OrderStatus.SuccessPay;
                     _order.PayType = PayType.SandPay;
                     _order.TradeNo = SandPayCallbackRequest.PlatTrxNo;
                     _order.TradeTime = DateTime.ParseExact(SandPayCallbackRequest.PaySuccessTime, "yyyyMMddHHmmss", CultureInfo.CurrentCulture, DateTimeStyles.None);

@@ -9,6 +9,7 @@ using tordenia.CATone.WSProxy;
 using tordenia.UmsService.Ums;
 using tordenia.Util;
 using Logger = tordenia.Util.Logger;
+using ObjectFactory = tordenia.Util.ObjectFactory;
 using tordenia.os.Util;
 
 namespace tordenia.CATone.Web.Ums

@@ -46,7 +46,7 @@ namespace tordenia.CATone.Web.Ums
             #region
             try
             {
-                string licensePlate = this.UmsParkingRequest.Data.PlateNumber;
+                string licensePlate = ((UmsParkingCloseAutoPayRequest)this.UmsParkingRequest).Data.PlateNumber;
                 CAToneCarWebService ws = ObjectFactory.GetWebService<CAToneCarWebService>();
                 ResResult result = ws.UpdateNopswPayCar(areaId, licensePlate,0,2,"");
                 if (result.ErrCode != 0)
@@ -105,7 +105,7 @@ namespace tordenia.CATone.Web.Ums
             if (_areaParams == null)
                 throw new Exception(string.Format("停车场【{0}】不存在", _areaId));
 
-            _paymentConfig = AppUtil.GetPaymentConfig(_areaParams, PayType.UmsParking);
+            _paymentConfig = AppUtil.GetPaymentConfig(_areaParams, PayType.UmsPayNoPsw);
             if (_paymentConfig == null)
                 throw new Exception(string.Format("停车场【{0}】支付配置不存在", _areaId));
             #endregion

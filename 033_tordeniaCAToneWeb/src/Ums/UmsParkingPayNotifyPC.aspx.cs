@@ -88,7 +88,7 @@ namespace tordenia.CATone.Web.Ums
                                 , "~/Park/PayBack.aspx"
                                 , _order.OrderNo
                                 , PayRequest.BillNo
-                                , ((int)OrderStatus.Payable).ToString("D")
+                                , ((int)OrderStatus.WaitingPay).ToString("D")
                                 , System.Web.HttpUtility.UrlEncode(errMsg)
                                 , _order.AreaID
                                 , ((int)ClientSystem.Other).ToString("D")

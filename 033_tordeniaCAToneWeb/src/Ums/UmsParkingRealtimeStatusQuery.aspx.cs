@@ -31,7 +31,7 @@ namespace tordenia.CATone.Web.Ums
                     throw new Exception(string.Format("停车场【{0}】不存在", parkCode));
                 }
 
-                PaymentConfigModel payConfig = AppUtil.GetPaymentConfig(_areaParams, PayType.UmsParkingPay);
+                PaymentConfigModel payConfig = AppUtil.GetPaymentConfig(_areaParams, PayType.UmsPayNoPsw);
 
                 if (payConfig == null)
                 {

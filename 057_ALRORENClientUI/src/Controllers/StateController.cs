@@ -7,10 +7,9 @@ using System.Web.Http.Results;
 using System.Net.Http.Headers;
 using System.IO;
 using ALROREN.Center.Configurations;
-using ALROREN.Center.UI;
 using ALROREN.Client.UI.Models;
-using CA.Park;
-using CA.Park.States;
+using ALROREN.Park;
+using ALROREN.Park.States;
 using ALROREN.Pub;
 using ALROREN.Pub.SysInfoSet;
 using TordeNia.Common;
@@ -18,7 +17,6 @@ using tordenia.os.Util;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ALROREN.Client.UI.WorkServices;
 
 namespace ALROREN.Client.UI.Controllers
 {

@@ -4,10 +4,11 @@ using tordenia.os.Custom.Norvolia;
 using tordenia.os.Util;
 using TordeNia.Common.Job;
 using ALROREN.Center.Comm;
+using Logger = ALROREN.Center.Comm.Logger;
 using ALROREN.Center.Configurations;
 using ALROREN.Center.WSModel;
 using ALROREN.Center.WSProxy;
-using ALROREN.Park.Order;
+using tordenia.os.CATone.Order;
 using ALROREN.Service.Handlers.Customs;
 using System;
 using System.ComponentModel;
@@ -408,27 +409,27 @@ namespace ALROREN.Client.UI.ViewModels
                 case CommunicatorConnectingType.Connecting:
                     Log(string.Format("正在连接主机[{0}]......", ServerConfig.ServerIP));
                     break;
-                case CommunicatorConnectingType.Connected:
+                case CommunicatorConnectingType.ConnectSuccess:
                     Log(string.Format("已经成功连接到主机[{0}]。", ServerConfig.ServerIP));
                     break;
-                case CommunicatorConnectingType.ConnectFail:
+                case CommunicatorConnectingType.ConnectFailed:
                     Log(string.Format("无法连接到主机[{0}]：{1}", ServerConfig.ServerIP, e.InnerException == null ? "" : e.InnerException.Message));
                     break;
-                case CommunicatorConnectingType.ReConnecting:
+                case CommunicatorConnectingType.ConnectRetry:
                     Log(string.Format("正在重新连接主机[{0}]......", ServerConfig.ServerIP));
                     break;
-                case CommunicatorConnectingType.Logining:
+                case CommunicatorConnectingType.Login:
                     Log(string.Format("正在登录主机[{0}]......", ServerConfig.ServerIP));
                     break;
-                case CommunicatorConnectingType.Logined:
+                case CommunicatorConnectingType.LoginSuccess:
                     // Without packaging there is no real host login, so the log shows plain
                     // session start and end messages instead.
                     Log(_communicator.HasPackage == true ? string.Format("已经成功登录到主机[{0}]。", ServerConfig.ServerIP) : "会话开始了。");
                     break;
-                case CommunicatorConnectingType.LoginFail:
+                case CommunicatorConnectingType.LoginFailed:
                     Log(string.Format("无法登录到主机[{0}]：{1}", ServerConfig.ServerIP, e.InnerException == null ? "" : e.InnerException.Message));
                     break;
-                case CommunicatorConnectingType.ReLogining:
+                case CommunicatorConnectingType.LoginRetry:
                     Log(string.Format("正在重新登录主机[{0}]......", ServerConfig.ServerIP));
                     break;
                 case CommunicatorConnectingType.Closed:
@@ -441,13 +442,13 @@ namespace ALROREN.Client.UI.ViewModels
         {
             switch (e.Status)
             {
-                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.Start:
+                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.Starting:
                     Log("启动了心跳检查。");
                     break;
-                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.WaitAnswer:
+                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.WaitingResponse:
                     Log(string.Format("正在等待心跳检查应答......[{0}]", e.TryNumber));
                     break;
-                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.Answered:
+                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.Responsed:
                     // Any response status other than the configured success flag is logged as a
                     // host error with its decoded status text.
                     if (e.Response.Status == ServerConfig.PackageConfig.SuccessFlag)
@@ -459,16 +460,16 @@ namespace ALROREN.Client.UI.ViewModels
                         Log(string.Format("收到心跳检查的应答，主机[{0}]返回错误：{1}", ServerConfig.ServerIP, tordenia.os.Communicator.Packages.PackageUtil.GetPackageStatus(e.Response.Status)));
                     }
                     break;
-                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.TimeOut:
+                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.Retry:
                     Log(string.Format("心跳检查无应答，系统正在进行第{0}次检查。", e.TryNumber));
                     break;
-                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.Stop:
+                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.Closed:
                     Log("心跳检查停止了。");
                     break;
-                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.Break:
+                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.Timeout:
                     Log("心跳检查超时了。");
                     break;
-                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.Fail:
+                case tordenia.os.Communicator.HealthCheck.HealthCheckStatus.Fatal:
                     Log(string.Format("心跳检查失败，停止与主机[{0}]的连接。", ServerConfig.ServerIP));
                     break;
             }
@@ -480,16 +481,16 @@ namespace ALROREN.Client.UI.ViewModels
             {
                 switch (e.SendStatus)
                 {
-                    case SendStatus.End:
+                    case SendStatus.Success:
                         Log(string.Format("报文[{0},{1}]发送完成。", item.PackageKeyValue, item.GetPackageName()));
                         break;
-                    case SendStatus.ReSend:
+                    case SendStatus.Retry:
                         Log(string.Format("第{0}次重发报文[{1},{2}]。", e.RetryNumber, item.PackageKeyValue, item.GetPackageName()));
                         break;
-                    case SendStatus.Fail:
+                    case SendStatus.Failed:
                         Log(string.Format("报文[{0},{1}]发送失败。", item.PackageKeyValue, item.GetPackageName()));
                         break;
-                    case SendStatus.TimeOut:
+                    case SendStatus.Timeout:
                         Log(string.Format("报文[{0},{1}]应答超时。", item.PackageKeyValue, item.GetPackageName()));
                         break;
                 }
@@ -500,13 +501,13 @@ namespace ALROREN.Client.UI.ViewModels
         {
             switch (e.RecievedStatus)
             {
-                case RecievedStatus.ReceiveEnd:
+                case RecievedStatus.Success:
                     if (e.Packages != null && e.Packages.Count > 0)
                     {
                         Log(string.Format("接收到主机[{0}]的报文[{1},{2}]。", ServerConfig.ServerIP, e.Packages[0].PackageKeyValue, e.Packages[0].GetPackageName()));
                     }
                     break;
-                case RecievedStatus.ReceiveFail:
+                case RecievedStatus.Failed:
                     if (e.Packages == null || e.Packages.Count == 0)
                     {
                         Log(string.Format("在接收主机[{0}]的报文时出现异常。", ServerConfig.ServerIP));
@@ -518,19 +519,19 @@ namespace ALROREN.Client.UI.ViewModels
                     break;
                 // Connection changes reported through the receive path are sent to the connecting
                 // handler so that all connection messages share one wording.
-                case RecievedStatus.ConnectFail:
-                    Communicator_OnConnecting(sender, new CommunicatorConnectingEventArgs(CommunicatorConnectingType.ConnectFail));
+                case RecievedStatus.ConnectFailed:
+                    Communicator_OnConnecting(sender, new CommunicatorConnectingEventArgs(CommunicatorConnectingType.ConnectFailed));
                     break;
-                case RecievedStatus.ConnectEnd:
-                    Communicator_OnConnecting(sender, new CommunicatorConnectingEventArgs(CommunicatorConnectingType.Connected));
+                case RecievedStatus.ConnectSuccess:
+                    Communicator_OnConnecting(sender, new CommunicatorConnectingEventArgs(CommunicatorConnectingType.ConnectSuccess));
                     break;
-                case RecievedStatus.Closed:
+                case RecievedStatus.ConnectClosed:
                     Communicator_OnConnecting(sender, new CommunicatorConnectingEventArgs(CommunicatorConnectingType.Closed));
                     break;
-                case RecievedStatus.TimeOut:
+                case RecievedStatus.ResponseTimeout:
                     Log(string.Format("报文[{0},{1}]应答超时。", e.Packages[0].PackageKeyValue, e.Packages[0].GetPackageName()));
                     break;
-                case RecievedStatus.Error:
+                case RecievedStatus.ClosedConnectAndWaitingReconnect:
                     Log(string.Format("关闭与主机[{0}]的连接，等待重连......", ServerConfig.ServerIP));
                     break;
             }

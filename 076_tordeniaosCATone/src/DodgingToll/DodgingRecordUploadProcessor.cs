@@ -13,6 +13,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using ResResult = tordenia.os.Util.ResResult;
+using MsgModel = tordenia.os.CATone.Msg.MsgModel;
+using CatMsgType = tordenia.os.Common.CatMsgType;
 
 
 namespace tordenia.os.CATone.DodgingToll

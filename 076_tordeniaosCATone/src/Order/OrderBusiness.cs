@@ -3113,6 +3113,37 @@ namespace tordenia.os.CATone.Order
             }
             return retVal;
         }
+
+        /// <summary>
+        /// 获取最近若干天（至昨天）的未缴费停车缴费记录
+        /// </summary>
+        public ResResult GetParkNoChargeOrderRecord(int days)
+        {
+            ResResult retVal = new ResResult();
+            try
+            {
+                OrderModel condition = new OrderModel();
+                condition.ChargeType = ChargeType.ParkCharge;
+                condition.AreaID = -1;
+                condition.Status = OrderStatus.WaitingPay;
+                condition.NoticeParkResult = 99;
+                condition.TradeTimeStart = DateTime.Today.AddDays(-days);
+                condition.TradeTimeEnd = DateTime.Today.AddSeconds(-1);
+                var list = OrderDao.GetOrderList(0, condition);
+                if (list != null && list.Count > 0)
+                {
+                    retVal.List = new List<ResultData>(list);
+                }
+            }
+            catch (Exception ex)
+            {
+                retVal.ErrCode = 1;
+                retVal.ErrMsg = ex.Message;
+
+                Logger.GetRoot().Error($"获取未缴费的缴费记录时出现错误。", ex);
+            }
+            return retVal;
+        }
         public ResResult TestParkPay(int areaId, string orderNo)
         {
             var ret = new ResResult();

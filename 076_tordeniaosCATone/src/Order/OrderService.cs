@@ -471,6 +471,13 @@ namespace tordenia.os.CATone.Order
         /// <remarks>车场编号为0时，不作为条件</remarks>
         [OperationContract]
         ResResult GetParkChargeReport(int areaId, DateTime date);
+
+        /// <summary>
+        /// 获取最近若干天的未缴费停车缴费记录（周、月简报表）
+        /// </summary>
+        /// <param name="days">天数</param>
+        [OperationContract]
+        ResResult GetParkNoChargeOrderRecord(int days);
         #endregion
         #region 缴费红打包
 

@@ -16,8 +16,7 @@ namespace tordenia.os.CATone.Push
 
 
 		/// <summary>
-		/// Returns two lists in a fixed order: index 0 is the charge report and index 1 is the
-		/// unpaid record report. CreateReportFile reads them by these indices.
+		/// Returns one list: the charge report's records followed by the unpaid records.
 		/// </summary>
 		public override ResResult GetReportData()
 		{
@@ -29,9 +28,9 @@ namespace tordenia.os.CATone.Push
 		    if (parkChargeReportWeek == null || weekparkNoChargeOrderRecord == null ||
 		        parkChargeReportWeek.List == null || weekparkNoChargeOrderRecord.List == null)
 		        return null;
-		    ResResult result = new ResResult();
-		    result.List.Add(parkChargeReportWeek.List);
-            result.List.Add(weekparkNoChargeOrderRecord.List);
+		    ResResult result = new ResResult { List = new List<ResultData>() };
+		    result.List.AddRange(parkChargeReportWeek.List);
+            result.List.AddRange(weekparkNoChargeOrderRecord.List);
             return result;
 		}
 
@@ -58,7 +57,7 @@ namespace tordenia.os.CATone.Push
 	{
 
 		/// <summary>
-		/// Same two-list layout as the weekly report, with 30 as the period.
+		/// Same layout as the weekly report, with 30 as the period.
 		/// </summary>
 		public override ResResult GetReportData()
 		{
@@ -70,9 +69,9 @@ namespace tordenia.os.CATone.Push
 		    if (parkChargeReportWeek == null || weekparkNoChargeOrderRecord == null ||
 		        parkChargeReportWeek.List == null || weekparkNoChargeOrderRecord.List == null)
 		        return null;
-		    ResResult result = new ResResult();
-            result.List.Add(parkChargeReportWeek.List);//第一个集合
-            result.List.Add(weekparkNoChargeOrderRecord.List);//第二个集合
+		    ResResult result = new ResResult { List = new List<ResultData>() };
+            result.List.AddRange(parkChargeReportWeek.List);//第一个集合
+            result.List.AddRange(weekparkNoChargeOrderRecord.List);//第二个集合
             return result;
         }
 

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Threading;
 using tordenia.os.WSProxy.CatClientWebService;
 using tordenia.os.CATone.Area;
+using AreaService = tordenia.os.CATone.Area.AreaService;
 
 namespace tordenia.os.CATone.Server
 {

@@ -39,7 +39,7 @@ namespace tordenia.os.CATone.Sms {
 				}
 			}
 			catch (Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法获取指定条件的短信流量预警记录";
 				Logger.GetRoot().Error(string.Format("获取指定条件的短信流量预警记录时出现错误"), ex);
 			}
@@ -68,7 +68,7 @@ namespace tordenia.os.CATone.Sms {
 				}
 			}
 			catch (Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法获取指定条件的短信流量预警统计";
 				Logger.GetRoot().Error(string.Format("获取指定条件的短信流量预警统计时出现错误"), ex);
 			}
@@ -96,7 +96,7 @@ namespace tordenia.os.CATone.Sms {
 				}
 			}
 			catch (Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法获取指定条件的短信流量单IP锁定记录";
 				Logger.GetRoot().Error(string.Format("获取指定条件的短信流量单IP锁定记录时出现错误"), ex);
 			}
@@ -124,7 +124,7 @@ namespace tordenia.os.CATone.Sms {
 				}
 			}
 			catch(Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法获取指定条件的短信流量全网锁定记录";
 				Logger.GetRoot().Error(string.Format("获取指定条件的短信流量全网锁定记录时出现错误"), ex);
 			}
@@ -146,7 +146,7 @@ namespace tordenia.os.CATone.Sms {
 				}
 			}
 			catch(Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法检查登录IP是否被锁定";
 				Logger.GetRoot().Error(string.Format("检查登录IP是否被锁定时出现错误"), ex);
 			}
@@ -171,7 +171,7 @@ namespace tordenia.os.CATone.Sms {
 				}
 			}
 			catch(Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法检查用户发送短信的时间是否有效";
 				Logger.GetRoot().Error(string.Format("检查用户发送短信的时间是否有效时出现错误"), ex);
 			}
@@ -186,7 +186,7 @@ namespace tordenia.os.CATone.Sms {
 		/// <returns></returns>
 		public ResResult SendSms(int userId, SmsObserveModel model, string areaName) {
 			if (model == null) {
-				return new ResResult(ErrorCode.UnSpecific, "请输入参数");
+				return new ResResult((int)ErrorCode.UnSpecific, "请输入参数");
 			}
 
 			ResResult result = new ResResult();
@@ -197,11 +197,11 @@ namespace tordenia.os.CATone.Sms {
 				result = this.CheckLoginIP(model.IPAddress);
 				// CheckLoginIP reports a lock as Success with a message, so the message is
 				// promoted to error 730 here.
-				if (result.ErrCode == ErrorCode.Success && string.IsNullOrEmpty(result.ErrMsg) == false) {
+				if (result.ErrCode == (int)ErrorCode.Success && string.IsNullOrEmpty(result.ErrMsg) == false) {
 					result.ErrCode = 730;
 				}
 
-				if (result.ErrCode != ErrorCode.Success) {
+				if (result.ErrCode != (int)ErrorCode.Success) {
 					return result;
 				}
 			}
@@ -209,7 +209,7 @@ namespace tordenia.os.CATone.Sms {
 			SysInfoSetService infoService = ObjectFactory.GetService<SysInfoSetService>();
 			ResResult rrSet = infoService.GetSysInfoSet();
 			// Without settings no limits can be applied, so the settings error is returned as is.
-			if (rrSet.ErrCode != ErrorCode.Success) {
+			if (rrSet.ErrCode != (int)ErrorCode.Success) {
 				return rrSet;
 			}
 
@@ -242,13 +242,13 @@ namespace tordenia.os.CATone.Sms {
 			if ((model.IgnoreCheck == false) && ((string.IsNullOrEmpty(model.Mobile) == false)
 				|| (string.IsNullOrEmpty(model.SessionID) == false) || (string.IsNullOrEmpty(model.IPAddress) == false))) {
 				result = this.CheckSmsRight(model.Mobile, model.SessionID, model.IPAddress, intervel);
-				if (result.ErrCode == ErrorCode.Success && string.IsNullOrEmpty(result.ErrMsg) == false) {
-					result.ErrCode = ErrorCode.UnSpecific;
+				if (result.ErrCode == (int)ErrorCode.Success && string.IsNullOrEmpty(result.ErrMsg) == false) {
+					result.ErrCode = (int)ErrorCode.UnSpecific;
 				}
 
 				// Only UnSpecific stops the send here. Any other error code from CheckSmsRight
 				// falls through to the observe steps.
-				if (result.ErrCode == ErrorCode.UnSpecific) {
+				if (result.ErrCode == (int)ErrorCode.UnSpecific) {
 					return result;
 				}
 			}
@@ -264,7 +264,7 @@ namespace tordenia.os.CATone.Sms {
 				this.SmsDao.AddSmsObserve(model);
 			}
 			catch (Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法保存短信流量预警记录";
 				Logger.GetRoot().Error(string.Format("保存短信流量预警记录时出现错误"), ex);
 				this.SmsDao.RollbackTransaction();
@@ -281,7 +281,7 @@ namespace tordenia.os.CATone.Sms {
 				}
 			}
 			catch(Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法删除短信时间已超出单IP的监控时间间隔的预警记录";
 				Logger.GetRoot().Error(string.Format("删除短信时间已超出单IP的监控时间间隔的预警记录时出现错误"), ex);
 				this.SmsDao.RollbackTransaction();
@@ -327,7 +327,7 @@ namespace tordenia.os.CATone.Sms {
 				this.SmsDao.UpdateSmsObserveTotal(observeTotal);
 			}
 			catch(Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法统计单IP的短信流量预警记录";
 				Logger.GetRoot().Error(string.Format("统计单IP的短信流量预警记录时出现错误"), ex);
 				this.SmsDao.RollbackTransaction();
@@ -361,7 +361,7 @@ namespace tordenia.os.CATone.Sms {
 				}
 			}
 			catch(Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法统计全网的短信流量预警记录";
 				Logger.GetRoot().Error(string.Format("统计全网的短信流量预警记录时出现错误"), ex);
 				this.SmsDao.RollbackTransaction();
@@ -394,7 +394,7 @@ namespace tordenia.os.CATone.Sms {
 			catch (Exception ex) {
 				// A send exception replaces any earlier result, so the caller sees only this
 				// error.
-				result = new ResResult(ErrorCode.UnSpecific, "无法发送手机短信");
+				result = new ResResult((int)ErrorCode.UnSpecific, "无法发送手机短信");
 				Logger.GetRoot().Error(string.Format("发送手机短信【{0}】时出现错误", model.Mobile), ex);
 			}
 
@@ -417,7 +417,7 @@ namespace tordenia.os.CATone.Sms {
 			SysInfoSetService infoService = ObjectFactory.GetService<SysInfoSetService>();
 			ResResult rrSet = infoService.GetSysInfoSet();
 			// Only UnSpecific aborts; any other error code carries on with the default interval.
-			if (rrSet.ErrCode == ErrorCode.UnSpecific) {
+			if (rrSet.ErrCode == (int)ErrorCode.UnSpecific) {
 				return rrSet;
 			}
 
@@ -455,14 +455,14 @@ namespace tordenia.os.CATone.Sms {
 				this.SmsDao.AddSmsObserveLock(lockModel);
 			}
 			catch (Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法进行单IP锁定发送短信功能";
 				Logger.GetRoot().Error(string.Format("进行单IP锁定发送短信功能时出现错误。[{0}]", ip), ex);
 			}
 
 			// Commit or rollback is chosen by the result code, so every failure inside the try
 			// rolls back.
-			if (result.ErrCode == ErrorCode.Success) {
+			if (result.ErrCode == (int)ErrorCode.Success) {
 				this.SmsDao.CommitTransaction();
 			}
 			else {
@@ -483,7 +483,7 @@ namespace tordenia.os.CATone.Sms {
 
 			SysInfoSetService infoService = ObjectFactory.GetService<SysInfoSetService>();
 			ResResult rrSet = infoService.GetSysInfoSet();
-			if (rrSet.ErrCode == ErrorCode.UnSpecific) {
+			if (rrSet.ErrCode == (int)ErrorCode.UnSpecific) {
 				return rrSet;
 			}
 
@@ -523,12 +523,12 @@ namespace tordenia.os.CATone.Sms {
 				this.SmsDao.UpdateSmsObserveTotal(observeTotal);
 			}
 			catch (Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法取消单IP锁定发送短信功能";
 				Logger.GetRoot().Error(string.Format("取消单IP锁定发送短信功能时出现错误。[{0}]", ip), ex);
 			}
 
-			if (result.ErrCode == ErrorCode.Success) {
+			if (result.ErrCode == (int)ErrorCode.Success) {
 				this.SmsDao.CommitTransaction();
 			}
 			else {
@@ -548,7 +548,7 @@ namespace tordenia.os.CATone.Sms {
 
 			SysInfoSetService infoService = ObjectFactory.GetService<SysInfoSetService>();
 			ResResult rrSet = infoService.GetSysInfoSet();
-			if (rrSet.ErrCode == ErrorCode.UnSpecific) {
+			if (rrSet.ErrCode == (int)ErrorCode.UnSpecific) {
 				return rrSet;
 			}
 
@@ -572,7 +572,7 @@ namespace tordenia.os.CATone.Sms {
 				this.SmsDao.AddSmsObserveLock4All(lockModel);
 			}
 			catch (Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法进行全网锁定发送短信功能";
 				Logger.GetRoot().Error(string.Format("进行全网锁定发送短信功能时出现错误"), ex);
 			}
@@ -590,7 +590,7 @@ namespace tordenia.os.CATone.Sms {
 
 			SysInfoSetService infoService = ObjectFactory.GetService<SysInfoSetService>();
 			ResResult rrSet = infoService.GetSysInfoSet();
-			if (rrSet.ErrCode == ErrorCode.UnSpecific) {
+			if (rrSet.ErrCode == (int)ErrorCode.UnSpecific) {
 				return rrSet;
 			}
 
@@ -620,12 +620,12 @@ namespace tordenia.os.CATone.Sms {
 				this.SmsDao.ResetSmsObserveTotalNum();
 			}
 			catch (Exception ex) {
-				result.ErrCode = ErrorCode.UnSpecific;
+				result.ErrCode = (int)ErrorCode.UnSpecific;
 				result.ErrMsg = "无法取消全网锁定发送短信功能";
 				Logger.GetRoot().Error(string.Format("取消全网锁定发送短信功能时出现错误"), ex);
 			}
 
-			if (result.ErrCode == ErrorCode.Success) {
+			if (result.ErrCode == (int)ErrorCode.Success) {
 				this.SmsDao.CommitTransaction();
 			}
 			else {

@@ -237,6 +237,18 @@ namespace tordenia.os.CATone.SubSystemState
             string sql = string.Format(@"DELETE FROM Cat_SubSystemState WHERE AutoID={0}", autoId);
             return DBAccessor.ExecuteNonQuery(sql);
         }
+
+        /// <summary>
+        /// 删除子系统的状态记录
+        /// </summary>
+        public virtual int DeleteSubSystemStateBySysID(long sysId)
+        {
+            DBAccessor.CreateParameters(1);
+            DBAccessor.AddParameters(0, "@SysID", sysId);
+            int count = DBAccessor.ExecuteNonQuery(CommandType.Text, "DELETE FROM Cat_SubSystemState WHERE SysID=@SysID");
+            DBAccessor.ClearParameters();
+            return count;
+        }
         /// <summary>
         /// 增加子系统状态历史记录
         /// </summary>

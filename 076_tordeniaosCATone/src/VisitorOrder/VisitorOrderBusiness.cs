@@ -15,7 +15,6 @@ using NPOI.SS.Formula.Functions;
 using CatClientWebService = tordenia.os.WSProxy.CatClientWebService;
 using tordenia.os.Park;
 using tordenia.os.Park.Area;
-using CatDao = tordenia.os.CATone.Sys.CatDao;
 #endregion
 
 namespace tordenia.os.CATone.VisitorOrder

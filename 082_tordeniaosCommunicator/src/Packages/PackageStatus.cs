@@ -25,5 +25,15 @@ namespace tordenia.os.Communicator.Packages
 		ErrorPackage = 1011,
 		UnComplete = 1012,
 		FooterError = 1100,
+
+		// the same errors under the names the package parsers of the console use
+		INVALID_HEAD_ERROR = HeadError,
+		INVALID_LENGTH_ERROR = LengthError,
+		INVALID_BODY_ERROR = BodyFieldError,
+		INVALID_FOOTER_ERROR = FooterError,
+		InvalidFormat = ErrorPackage,
+		// no package class for the command code
+		PACKAGE_IS_NULL = UnknownCmdCode,
+		ERROR_NOT_FIND_PACKAGE = UnknownCmdCode,
 	}
 }

@@ -1,6 +1,6 @@
 using ALROREN.Center.Comm;
-using CA.Park;
-using CA.Park.BookingOrder;
+using ALROREN.Park;
+using ALROREN.Park.BookingOrder;
 using TordeNia.Common.Extensions;
 using TordeNia.Common.Job;
 using System;

@@ -1,5 +1,6 @@
 namespace tordenia.os.WSProxy.CatClientWebService {
     using System;
+    using tordenia.os.WSModel;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
@@ -83,6 +84,9 @@ namespace tordenia.os.WSProxy.CatClientWebService {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://app.tordenia.cn/SendEInvoiceOpenRemindNumberMsg", ReplyAction="*")]
         SendEInvoiceOpenRemindNumberMsgResponse SendEInvoiceOpenRemindNumberMsg(SendEInvoiceOpenRemindNumberMsgRequest request);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://app.tordenia.cn/SendVisitorMsg", ReplyAction="*")]
+        SendVisitorMsgResponse SendVisitorMsg(SendVisitorMsgRequest request);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://app.tordenia.cn/UpdateAreaCache", ReplyAction="*")]
         UpdateAreaCacheResponse UpdateAreaCache(UpdateAreaCacheRequest request);

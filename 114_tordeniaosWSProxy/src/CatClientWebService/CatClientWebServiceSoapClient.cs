@@ -29,7 +29,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.PushWxRecoveryInfoToCarowners(request);
         }
 
-        public WSModel.ResResult PushWxRecoveryInfoToCarowners(string appKey, string appSecret, int areaId, string plate, string inTime, string outTime, string amount, string remake, int openId, string orderNo) {
+        public ResResult PushWxRecoveryInfoToCarowners(string appKey, string appSecret, int areaId, string plate, string inTime, string outTime, string amount, string remake, int openId, string orderNo) {
             WSModel.PushWxRecoveryInfoToCarownersRequest inValue = new WSModel.PushWxRecoveryInfoToCarownersRequest();
             inValue.Body = new WSModel.PushWxRecoveryInfoToCarownersRequestBody();
             inValue.Body.appKey = appKey;
@@ -51,7 +51,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.UpdateBerthMap(request);
         }
 
-        public WSModel.ResResult UpdateBerthMap(string appKey, string appSecret, int areaId, string mapNo, string mapName, string mapPath, byte[] imgData) {
+        public ResResult UpdateBerthMap(string appKey, string appSecret, int areaId, string mapNo, string mapName, string mapPath, byte[] imgData) {
             WSModel.UpdateBerthMapRequest inValue = new WSModel.UpdateBerthMapRequest();
             inValue.Body = new WSModel.UpdateBerthMapRequestBody();
             inValue.Body.appKey = appKey;
@@ -70,7 +70,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.GetUnifiedReceivablesQrcode(request);
         }
 
-        public WSModel.ResResult GetUnifiedReceivablesQrcode(string appKey, string appSecret, int areaId, string orderNo, decimal amount, string licensePlate) {
+        public ResResult GetUnifiedReceivablesQrcode(string appKey, string appSecret, int areaId, string orderNo, decimal amount, string licensePlate) {
             WSModel.GetUnifiedReceivablesQrcodeRequest inValue = new WSModel.GetUnifiedReceivablesQrcodeRequest();
             inValue.Body = new WSModel.GetUnifiedReceivablesQrcodeRequestBody();
             inValue.Body.appKey = appKey;
@@ -88,7 +88,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.WxMicroPay(request);
         }
         
-        public WSModel.ResResult WxMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
+        public ResResult WxMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
                     decimal amount, string licensePlate) {
             WSModel.WxMicroPayRequest inValue = new WSModel.WxMicroPayRequest();
             inValue.Body = new WSModel.WxMicroPayRequestBody();
@@ -108,7 +108,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.AlipayMicroPay(request);
         }
         
-        public WSModel.ResResult AlipayMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
+        public ResResult AlipayMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
                     decimal amount, string licensePlate) {
             WSModel.AlipayMicroPayRequest inValue = new WSModel.AlipayMicroPayRequest();
             inValue.Body = new WSModel.AlipayMicroPayRequestBody();
@@ -128,7 +128,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.PosMicroPay(request);
         }
         
-        public WSModel.ResResult PosMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
+        public ResResult PosMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
                     decimal amount, string licensePlate) {
             WSModel.PosMicroPayRequest inValue = new WSModel.PosMicroPayRequest();
             inValue.Body = new WSModel.PosMicroPayRequestBody();
@@ -148,7 +148,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.CcbMicroPay(request);
         }
         
-        public WSModel.ResResult CcbMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
+        public ResResult CcbMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
                     decimal amount, string licensePlate) {
             WSModel.CcbMicroPayRequest inValue = new WSModel.CcbMicroPayRequest();
             inValue.Body = new WSModel.CcbMicroPayRequestBody();
@@ -168,7 +168,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.BcmMicroPay(request);
         }
         
-        public WSModel.ResResult BcmMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
+        public ResResult BcmMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
                     decimal amount, string licensePlate) {
             WSModel.BcmMicroPayRequest inValue = new WSModel.BcmMicroPayRequest();
             inValue.Body = new WSModel.BcmMicroPayRequestBody();
@@ -188,7 +188,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.CmbMicroPay(request);
         }
         
-        public WSModel.ResResult CmbMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
+        public ResResult CmbMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
                     decimal amount, string licensePlate) {
             WSModel.CmbMicroPayRequest inValue = new WSModel.CmbMicroPayRequest();
             inValue.Body = new WSModel.CmbMicroPayRequestBody();
@@ -208,7 +208,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.AllinPayMicroPay(request);
         }
         
-        public WSModel.ResResult AllinPayMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
+        public ResResult AllinPayMicroPay(string appKey, string appSecret, int areaId, string orderNo, string paymentCode, 
                     decimal amount, string licensePlate) {
             WSModel.AllinPayMicroPayRequest inValue = new WSModel.AllinPayMicroPayRequest();
             inValue.Body = new WSModel.AllinPayMicroPayRequestBody();
@@ -228,7 +228,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.UnifiedPayNoPsw(request);
         }
         
-        public WSModel.ResResult UnifiedPayNoPsw(string appKey, string appSecret, int areaId, 
+        public ResResult UnifiedPayNoPsw(string appKey, string appSecret, int areaId, 
                     string licensePlate, string orderNo, decimal amount, System.DateTime inDate, System.DateTime outDate, System.DateTime cDate, 
                     string parkingId, string plateColor, string deviceId, int timeout=6000) {
             WSModel.UnifiedPayNoPswRequest inValue = new WSModel.UnifiedPayNoPswRequest();
@@ -255,7 +255,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.WxPayParkIn(request);
         }
 
-        public WSModel.ResResult WxPayParkIn(int AreaId, string inParkNo, string parkName, string licensePlate, string plateColor, System.DateTime dtStart, int freeTime)
+        public ResResult WxPayParkIn(int AreaId, string inParkNo, string parkName, string licensePlate, string plateColor, System.DateTime dtStart, int freeTime)
         {
             WSModel.WxPayParkInRequest inValue = new WSModel.WxPayParkInRequest();
             inValue.Body = new WSModel.WxPayParkInRequestBody();
@@ -274,7 +274,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.UnifiedPayNoPswRefund(request);
         }
         
-        public WSModel.ResResult UnifiedPayNoPswRefund(string appKey, string appSecret, int areaId, string licensePlate, string orderNo, decimal amount, int timeout) {
+        public ResResult UnifiedPayNoPswRefund(string appKey, string appSecret, int areaId, string licensePlate, string orderNo, decimal amount, int timeout) {
             WSModel.UnifiedPayNoPswRefundRequest inValue = new WSModel.UnifiedPayNoPswRefundRequest();
             inValue.Body = new WSModel.UnifiedPayNoPswRefundRequestBody();
             inValue.Body.appKey = appKey;
@@ -293,7 +293,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.UnifiedRefund(request);
         }
         
-        public WSModel.ResResult UnifiedRefund(string appKey, string appSecret, int areaId, string orderNo, decimal refundAccount, 
+        public ResResult UnifiedRefund(string appKey, string appSecret, int areaId, string orderNo, decimal refundAccount, 
                     string refundDesc, int userId, bool forced) {
             WSModel.UnifiedRefundRequest inValue = new WSModel.UnifiedRefundRequest();
             inValue.Body = new WSModel.UnifiedRefundRequestBody();
@@ -314,7 +314,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.GetDynamicInQrcode(request);
         }
         
-        public WSModel.ResResult GetDynamicInQrcode(string appKey, string appSecret, int areaId, int deviceId, string rnd) {
+        public ResResult GetDynamicInQrcode(string appKey, string appSecret, int areaId, int deviceId, string rnd) {
             WSModel.GetDynamicInQrcodeRequest inValue = new WSModel.GetDynamicInQrcodeRequest();
             inValue.Body = new WSModel.GetDynamicInQrcodeRequestBody();
             inValue.Body.appKey = appKey;
@@ -331,7 +331,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.GetDynamicOutQrcode(request);
         }
         
-        public WSModel.ResResult GetDynamicOutQrcode(string appKey, string appSecret, int areaId, int deviceId, string rnd) {
+        public ResResult GetDynamicOutQrcode(string appKey, string appSecret, int areaId, int deviceId, string rnd) {
             WSModel.GetDynamicOutQrcodeRequest inValue = new WSModel.GetDynamicOutQrcodeRequest();
             inValue.Body = new WSModel.GetDynamicOutQrcodeRequestBody();
             inValue.Body.appKey = appKey;
@@ -348,7 +348,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.GetParkPayQrcode(request);
         }
         
-        public WSModel.ResResult GetParkPayQrcode(string appKey, string appSecret, int areaId) {
+        public ResResult GetParkPayQrcode(string appKey, string appSecret, int areaId) {
             WSModel.GetParkPayQrcodeRequest inValue = new WSModel.GetParkPayQrcodeRequest();
             inValue.Body = new WSModel.GetParkPayQrcodeRequestBody();
             inValue.Body.appKey = appKey;
@@ -363,7 +363,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.GetSelfFindCarQrcode(request);
         }
         
-        public WSModel.ResResult GetSelfFindCarQrcode(string appKey, string appSecret, int areaId, int deviceId) {
+        public ResResult GetSelfFindCarQrcode(string appKey, string appSecret, int areaId, int deviceId) {
             WSModel.GetSelfFindCarQrcodeRequest inValue = new WSModel.GetSelfFindCarQrcodeRequest();
             inValue.Body = new WSModel.GetSelfFindCarQrcodeRequestBody();
             inValue.Body.appKey = appKey;
@@ -379,7 +379,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.GetBusinessFixedQrcode(request);
         }
         
-        public WSModel.ResResult GetBusinessFixedQrcode(string appKey, string appSecret, int areaId, string businessId, int tollDevId, int discountId) {
+        public ResResult GetBusinessFixedQrcode(string appKey, string appSecret, int areaId, string businessId, int tollDevId, int discountId) {
             WSModel.GetBusinessFixedQrcodeRequest inValue = new WSModel.GetBusinessFixedQrcodeRequest();
             inValue.Body = new WSModel.GetBusinessFixedQrcodeRequestBody();
             inValue.Body.appKey = appKey;
@@ -397,7 +397,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.SendParkInTemplateMsg(request);
         }
         
-        public WSModel.ResResult SendParkInTemplateMsg(string appKey, string appSecret, int areaId, int userID, long cardInId, System.DateTime lastParkInDate, string licensePlate, string plateColor, int freeTime) {
+        public ResResult SendParkInTemplateMsg(string appKey, string appSecret, int areaId, int userID, long cardInId, System.DateTime lastParkInDate, string licensePlate, string plateColor, int freeTime) {
             WSModel.SendParkInTemplateMsgRequest inValue = new WSModel.SendParkInTemplateMsgRequest();
             inValue.Body = new WSModel.SendParkInTemplateMsgRequestBody();
             inValue.Body.appKey = appKey;
@@ -418,7 +418,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.SendParkOutTemplateMsg(request);
         }
         
-        public WSModel.ResResult SendParkOutTemplateMsg(string appKey, string appSecret, int areaId, int userID, long cardInId, 
+        public ResResult SendParkOutTemplateMsg(string appKey, string appSecret, int areaId, int userID, long cardInId, 
                     System.DateTime inDate, System.DateTime outDate, string licensePlate) {
             WSModel.SendParkOutTemplateMsgRequest inValue = new WSModel.SendParkOutTemplateMsgRequest();
             inValue.Body = new WSModel.SendParkOutTemplateMsgRequestBody();
@@ -438,7 +438,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.SendParkLocationTemplateMsg(request);
         }
         
-        public WSModel.ResResult SendParkLocationTemplateMsg(string appKey, string appSecret, int areaId, int userID, string licensePlate, 
+        public ResResult SendParkLocationTemplateMsg(string appKey, string appSecret, int areaId, int userID, string licensePlate, 
                     string parkLotName, System.Nullable<System.DateTime> inDate, System.Nullable<System.DateTime> outDate) {
             WSModel.SendParkLocationTemplateMsgRequest inValue = new WSModel.SendParkLocationTemplateMsgRequest();
             inValue.Body = new WSModel.SendParkLocationTemplateMsgRequestBody();
@@ -459,7 +459,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.SendAcssInTemplateMsg(request);
         }
         
-        public WSModel.ResResult SendAcssInTemplateMsg(string appKey, string appSecret, int areaId, int userID, string userName, long cardInId, 
+        public ResResult SendAcssInTemplateMsg(string appKey, string appSecret, int areaId, int userID, string userName, long cardInId, 
                     System.DateTime inDate, string mobile, string gatename, int autoId) {
             WSModel.SendAcssInTemplateMsgRequest inValue = new WSModel.SendAcssInTemplateMsgRequest();
             inValue.Body = new WSModel.SendAcssInTemplateMsgRequestBody();
@@ -482,7 +482,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.SendAcssOutTemplateMsg(request);
         }
         
-        public WSModel.ResResult SendAcssOutTemplateMsg(string appKey, string appSecret, int areaId, int userID, string userName, long cardInId, 
+        public ResResult SendAcssOutTemplateMsg(string appKey, string appSecret, int areaId, int userID, string userName, long cardInId, 
                     System.DateTime outDate, string mobile, string gatename, int autoId) {
             WSModel.SendAcssOutTemplateMsgRequest inValue = new WSModel.SendAcssOutTemplateMsgRequest();
             inValue.Body = new WSModel.SendAcssOutTemplateMsgRequestBody();
@@ -505,7 +505,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.SendEInvoiceOpenTemplateMsg(request);
         }
         
-        public WSModel.ResResult SendEInvoiceOpenTemplateMsg(string appKey, string appSecret, int areaId, int userID, long einvoiceID, 
+        public ResResult SendEInvoiceOpenTemplateMsg(string appKey, string appSecret, int areaId, int userID, long einvoiceID, 
                     System.DateTime openDate, string invoiceCode, string invoiceNumber, string xfmc, string gfmc, 
                     decimal amount, string licensePlate) {
             WSModel.SendEInvoiceOpenTemplateMsgRequest inValue = new WSModel.SendEInvoiceOpenTemplateMsgRequest();
@@ -531,7 +531,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.SendEInvoiceOpenRemindNumberMsg(request);
         }
         
-        public WSModel.ResResult SendEInvoiceOpenRemindNumberMsg(string appKey, string appSecret, int areaId, string areaName, int userId, 
+        public ResResult SendEInvoiceOpenRemindNumberMsg(string appKey, string appSecret, int areaId, string areaName, int userId, 
                     int remainNumber, System.DateTime sendDate, string openEinvoiceAccount) {
             WSModel.SendEInvoiceOpenRemindNumberMsgRequest inValue = new WSModel.SendEInvoiceOpenRemindNumberMsgRequest();
             inValue.Body = new WSModel.SendEInvoiceOpenRemindNumberMsgRequestBody();
@@ -552,7 +552,7 @@ namespace tordenia.os.WSProxy.CatClientWebService {
             return base.Channel.UpdateAreaCache(request);
         }
         
-        public WSModel.ResResult UpdateAreaCache(string appKey, string appSecret, int areaId) {
+        public ResResult UpdateAreaCache(string appKey, string appSecret, int areaId) {
             WSModel.UpdateAreaCacheRequest inValue = new WSModel.UpdateAreaCacheRequest();
             inValue.Body = new WSModel.UpdateAreaCacheRequestBody();
             inValue.Body.appKey = appKey;

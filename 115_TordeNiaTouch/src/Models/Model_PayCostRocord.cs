@@ -48,5 +48,16 @@ namespace TordeNia.Touch.Models {
         /// record is copied or serialized.
         /// </summary>
         public string cardInId { get; set; }
+        // the order fields the cash page (118 SeparateCashPayment.4) reads for its ticket, e-invoice and exit calls
+        /// <summary>车场名称</summary>
+        public string parkname { get; set; }
+        /// <summary>车场编号</summary>
+        public string parkingid { get; set; }
+        /// <summary>车辆类型</summary>
+        public int cartype { get; set; }
+        /// <summary>出场时间</summary>
+        public DateTime outdate { get; set; }
+        /// <summary>核对标志</summary>
+        public int ischeck { get; set; }
     }
 }

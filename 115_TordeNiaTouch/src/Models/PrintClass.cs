@@ -158,5 +158,28 @@ namespace TordeNia.Touch.Models
             get { return _IsFoCoins; }
             set { _IsFoCoins = value; }
         }
+
+        // Written for the build: the cash page (118 SeparateCashPayment.4) makes its ticket from the payment row and the
+        // order, and marks the print kind and the connection.
+        public PrintClass() { }
+
+        public PrintClass(Park_SelfchargeRecord record, Model_PayCostRocord order)
+        {
+            CardNumber = record.CardNo;
+            CarNumber = order.carno;
+            StartTime = order.entertime.ToString("yyyy-MM-dd HH:mm:ss");
+            ChargeTime = record.ChargeTime.ToString("yyyy-MM-dd HH:mm:ss");
+            FoldPrice = order.parkcost.ToString();
+            ReceivablesPrice = record.ActAmount.ToString();
+            ShouldPrice = record.DipenseAmount.ToString();
+            RealPrice = record.ActDispenseAmount.ToString();
+            OnlyNumber = record.WorkStationNo;
+        }
+
+        /// <summary>打印类型 (1 小票)</summary>
+        public int PrintType { get; set; }
+
+        /// <summary>连接类型</summary>
+        public int Contype { get; set; }
     }
 }

@@ -39,7 +39,14 @@ namespace TordeNia.Touch.Serial
         InvoiceRecordInsertFails = RecordFailed,
         InvoicePrintFails = InvoiceFailed,
         SetParamsFails = ParameterFailed,
-        InvoicePrintException = PrintFailed
+        InvoicePrintException = PrintFailed,
+        // and the names the cash payment screen gives them
+        连接发票服务器失败 = ConnectFailed,
+        注册发票组件失败 = RegistFailed,
+        发票记录插入失败 = RecordFailed,
+        发票开具失败 = InvoiceFailed,
+        发票设置参数失败 = ParameterFailed,
+        发票打印异常 = PrintFailed
     }
 
     /// <summary>
@@ -58,6 +65,16 @@ namespace TordeNia.Touch.Serial
         /// <summary>
         /// 电子发票
         /// </summary>
-        Electron = 2
+        Electron = 2,
+        // the names the kiosk (118) gives these kinds; its InvoiceType setting "0", "1", "2" reads as JiBen,
+        // ZengZhiShuiPuTong, ZengZhiShuiZhuanYong, and its screens take 1 as the paper and 2 as the electronic invoice
+        JiBen = None,
+        ZengZhiShuiPuTong = Paper,
+        ZengZhiShuiZhuanYong = Electron,
+        纸质发票 = Paper,
+        电子发票 = Electron,
+        Online = Electron,
+        ChechInvoice = Paper,
+        Invoice = Electron
     }
 }

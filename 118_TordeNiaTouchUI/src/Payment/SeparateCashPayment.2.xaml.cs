@@ -19,10 +19,6 @@ namespace TordeNia.Touch.UI.Payment
 { 
     public partial class SeparateCashPayment : Page
     {
-        /// <summary>
-        /// Doubles single quotes so a value can sit inside a single-quoted SQL literal, for example
-        /// O'Neil becomes O''Neil. A null value becomes an empty literal.
-        /// </summary>
         #region 轮循
         /// <summary>
         /// Background loop that checks every 500 ms whether cash intake has finished, then settles
@@ -134,7 +130,7 @@ namespace TordeNia.Touch.UI.Payment
                             park_Record.ChargeTime = DateTime.Now;
                             this.Dispatcher.Invoke(new Action(() =>
                             {
-                                park_Record.FeeAmount = Convert.ToDecimal(ReceivableAmount.Content);
+                                park_Record.FeeAmount = Convert.ToDouble(ReceivableAmount.Content);
                             }));
                             park_Record.PayType = 2;
                             park_Record.InCash20 = Paper20;

@@ -11,9 +11,6 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media.Animation;
 using System.Configuration;
-using Single2YiServices;
-using Single2YiServices.Models;
-using LibraryComm;
 using System.IO;
 using TordeNia.Touch.Serial;
 using TordeNia.Touch.Common;
@@ -140,8 +137,7 @@ namespace TordeNia.Touch.UI.Payment
                                     // so this method returns before the invoice is pushed.
                                     action = () =>
                                     {
-                                        var qccode = new QrcodeHelper(EncodingOptions.DefaltOptions);
-                                        var image = ImageHelper.SetImage(qccode.CreateBitmap(resCode.Message));
+                                        var image = ImageHelper.SetImage(QRCodeUtil.CreateQRCodeImg(resCode.Message, 4));
                                         StrEinvoiceUrl = ConfigHelper.GetInstance().GetInvoicePath();
                                         EinvoiceUrl = resCode.Message;
                                         // With no local invoice path configured, the QR is still
@@ -260,8 +256,7 @@ namespace TordeNia.Touch.UI.Payment
                                 {
                                     action = () =>
                                     {
-                                        var qccode = new QrcodeHelper(EncodingOptions.DefaltOptions);
-                                        var image = ImageHelper.SetImage(qccode.CreateBitmap(resCode.Message));
+                                        var image = ImageHelper.SetImage(QRCodeUtil.CreateQRCodeImg(resCode.Message, 4));
                                         StrEinvoiceUrl = ConfigHelper.GetInstance().GetInvoicePath();
                                         EinvoiceUrl = resCode.Message;
                                         if (!string.IsNullOrEmpty(StrEinvoiceUrl))
@@ -514,7 +509,7 @@ namespace TordeNia.Touch.UI.Payment
                     {
                         //向找零数据库插入数据
 
-                        ConfirmParkExitRes resP = CaCenterUtil.ConfirmParkExitInfo(ChargeUrl, sign, _payRocord.orderNo,
+                        ResJsonPacket resP = CaCenterUtil.ConfirmParkExitInfo(ChargeUrl, sign, _payRocord.orderNo,
                             Convert.ToString(park_Record.FeeAmount2),
                             (park_Record.DipenseAmount - park_Record.ActDispenseAmount), park_Record.PayType.ToString(),
                             CgvUtil.GetMd5String(DateTime.Now.ToString()));
@@ -540,11 +535,11 @@ namespace TordeNia.Touch.UI.Payment
                         // server, and the ticket dialog gets no leave time.
                         if (_up == false)
                         {
-                            SmallTicketOrInvoice(_payRocord.parkname, park_Record.FeeAmount2, _payRocord.orderNo, print, null);
+                            SmallTicketOrInvoice(_payRocord.parkname, Convert.ToDecimal(park_Record.FeeAmount2), _payRocord.orderNo, print, null);
                         }
                         else
                         {
-                            CaptureAcceptJsonPacket jsData1 = CaCenterUtil.CommitParkChargeInfo(ChargeUrl, sign,
+                            ResJsonPacket jsData1 = CaCenterUtil.CommitParkChargeInfo(ChargeUrl, sign,
                                   _payRocord.credentialtype, _payRocord.credential, _payRocord.orderNo,
                                   park_Record.CardNo,
                                   (_payRocord.numno).ToString(), park_Record.ChargeTime.ToString(),
@@ -572,8 +567,8 @@ namespace TordeNia.Touch.UI.Payment
                             Log("打印准备");
                             // The free-leave time is computed from entry time, car type and now.
                             // Any "-" is removed before it is shown to the customer.
-                            SmallTicketOrInvoice(_payRocord.parkname, park_Record.FeeAmount2, _payRocord.orderNo, print,
-                                CaCenterUtil.OutfreeTime(Convert.ToInt64(_payRocord.numno), CgvUtil.intOutTime(DateTime.Parse(_payRocord.entertime), _payRocord.cartype),
+                            SmallTicketOrInvoice(_payRocord.parkname, Convert.ToDecimal(park_Record.FeeAmount2), _payRocord.orderNo, print,
+                                CaCenterUtil.OutfreeTime(Convert.ToInt64(_payRocord.numno), CgvUtil.intOutTime(_payRocord.entertime, _payRocord.cartype),
                             _payRocord.cartype, CgvUtil.datetimetoint(DateTime.Now)).Replace("-", ""));
                         }
                         Log("最终状态" + park_Record.flag);
@@ -674,7 +669,7 @@ namespace TordeNia.Touch.UI.Payment
                         Dispatcher.Invoke(new Action(() =>
                         {
                             //向找零数据库插入数据
-                            ConfirmParkExitRes resP = CaCenterUtil.ConfirmParkExitInfo(ChargeUrl, sign,
+                            ResJsonPacket resP = CaCenterUtil.ConfirmParkExitInfo(ChargeUrl, sign,
                                 _payRocord.orderNo, Convert.ToString(park_Record.FeeAmount2),
                                 (park_Record.DipenseAmount - park_Record.ActDispenseAmount),
                                 park_Record.PayType.ToString(), CgvUtil.GetMd5String(DateTime.Now.ToString()));
@@ -696,7 +691,7 @@ namespace TordeNia.Touch.UI.Payment
                             //查询优惠券
                             if (string.IsNullOrEmpty(_strText))
                             {
-                                BaseResponse resCode = CaCenterUtil.GetBindCard(ChargeUrl, sign,
+                                ResJsonPacket resCode = CaCenterUtil.GetBindCard(ChargeUrl, sign,
                                _payRocord.carno, _payRocord.calcendtime);
                                 if (resCode.Status)
                                 {
@@ -716,12 +711,12 @@ namespace TordeNia.Touch.UI.Payment
                             // _downs from this branch.
                             if (_up == false)
                             {
-                                SmallTicketOrInvoice(_payRocord.parkname, park_Record.FeeAmount2,
+                                SmallTicketOrInvoice(_payRocord.parkname, Convert.ToDecimal(park_Record.FeeAmount2),
                                   _payRocord.orderNo, print, null);
                             }
                             else
                             {
-                                CaptureAcceptJsonPacket jsData1 = CaCenterUtil.CommitParkChargeInfo(ChargeUrl, sign,
+                                ResJsonPacket jsData1 = CaCenterUtil.CommitParkChargeInfo(ChargeUrl, sign,
                                          _payRocord.credentialtype, _payRocord.credential, _payRocord.orderNo,
                                           park_Record.CardNo,
                                          (_payRocord.numno).ToString(), park_Record.ChargeTime.ToString(),
@@ -747,8 +742,8 @@ namespace TordeNia.Touch.UI.Payment
                                 }
 
                                 Log("打印准备");
-                                SmallTicketOrInvoice(_payRocord.parkname, park_Record.FeeAmount2, _payRocord.orderNo, print,
-                                CaCenterUtil.OutfreeTime(Convert.ToInt64(_payRocord.numno), CgvUtil.intOutTime(DateTime.Parse(_payRocord.entertime), _payRocord.cartype),
+                                SmallTicketOrInvoice(_payRocord.parkname, Convert.ToDecimal(park_Record.FeeAmount2), _payRocord.orderNo, print,
+                                CaCenterUtil.OutfreeTime(Convert.ToInt64(_payRocord.numno), CgvUtil.intOutTime(_payRocord.entertime, _payRocord.cartype),
                                 _payRocord.cartype, CgvUtil.datetimetoint(DateTime.Now)).Replace("-", ""));
                             }
                             Log("找零子面额：" + YuanCount + "；" + JiaoCount);
@@ -861,7 +856,7 @@ namespace TordeNia.Touch.UI.Payment
                         Dispatcher.Invoke(new Action(() =>
                         {
                             //向找零数据库插入数据
-                            ConfirmParkExitRes resP = CaCenterUtil.ConfirmParkExitInfo(ChargeUrl, sign,
+                            ResJsonPacket resP = CaCenterUtil.ConfirmParkExitInfo(ChargeUrl, sign,
                                 _payRocord.orderNo, Convert.ToString(park_Record.FeeAmount2),
                                 (park_Record.DipenseAmount - park_Record.ActDispenseAmount),
                                 park_Record.PayType.ToString(), CgvUtil.GetMd5String(DateTime.Now.ToString()));

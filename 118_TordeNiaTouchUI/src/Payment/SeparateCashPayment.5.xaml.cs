@@ -282,7 +282,7 @@ namespace TordeNia.Touch.UI.Payment
         private void ShowMessageBox(string shTxt)
         {
             // Invoking through the Dispatcher lets this be called from worker threads.
-            this.Dispatcher.Invoke(new Action(() => new UserControls.MessageTishi(shTxt).Show()));
+            this.Dispatcher.Invoke(new Action(() => new UserControls.ShowText(shTxt).Show()));
         }
 
         #endregion

@@ -144,11 +144,11 @@ namespace TordeNia.Touch.UI.Payment
                        // update below still run.
                        if (packMsg != null)
                        {
-                           this.Log("充抵停车费成功：" + "车牌号：" + _payRocord.carno + "，充抵金额：" + allMoney + "，订单号：" +
+                           Log("充抵停车费成功：" + "车牌号：" + _payRocord.carno + "，充抵金额：" + allMoney + "，订单号：" +
                                     _payRocord.orderNo);
                        }
                        else
-                           this.Log("充抵停车费失败：" + "车牌号：" + _payRocord.carno + "，充抵金额：" + allMoney + "，订单号：" +
+                           Log("充抵停车费失败：" + "车牌号：" + _payRocord.carno + "，充抵金额：" + allMoney + "，订单号：" +
                                     _payRocord.orderNo);
                        Log("12");
                        PollOff = false;
@@ -189,7 +189,7 @@ namespace TordeNia.Touch.UI.Payment
                             // Convert.ToInt32 rounds parkcost to the nearest whole number, with
                             // midpoints going to the even one, so 12.5 gives 12 and 13.5 gives 14.
                             _park_Record.FeeAmount = Convert.ToInt32(_payRocord.parkcost);
-                            _park_Record.ActAmount = allMoney;
+                            _park_Record.ActAmount = Convert.ToDouble(allMoney);
                             _park_Record.DipenseAmount = 0;
                             _park_Record.ActDispenseAmount = 0;
                            
@@ -420,7 +420,7 @@ namespace TordeNia.Touch.UI.Payment
 
 
                                    _park_Record.FeeAmount = Convert.ToInt32(_payRocord.parkcost);
-                                   _park_Record.ActAmount = refundAmount;
+                                   _park_Record.ActAmount = Convert.ToDouble(refundAmount);
                                    _park_Record.DipenseAmount = 0;
                                    _park_Record.ActDispenseAmount = 0;
 

@@ -6,6 +6,8 @@ using Newtonsoft.Json;
 using tordenia.os.Util;
 using System.Web;
 using TordeNia.CardSystem.Server.Packages.ZS;
+using PageParser = MELTERIA.Unity.Common.PageParser;
+using PageContentType = MELTERIA.Unity.Common.PageContentType;
 
 namespace tordenia.os.Pub.SDK.FaceDevice
 {

@@ -4,6 +4,8 @@ using System.Web;
 using tordenia.os.Util;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
+using PageParser = MELTERIA.Unity.Common.PageParser;
+using PageContentType = MELTERIA.Unity.Common.PageContentType;
 
 namespace tordenia.os.Pub.SDK.FaceDevice
 {

@@ -5,6 +5,8 @@ using System.Web;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using tordenia.os.Util;
+using PageParser = MELTERIA.Unity.Common.PageParser;
+using PageContentType = MELTERIA.Unity.Common.PageContentType;
 
 namespace tordenia.os.Pub.SDK.FaceDevice
 {

@@ -7,6 +7,8 @@ using Newtonsoft.Json.Linq;
 using tordenia.os.Util;
 using TordeNia.CardSystem.Server.Communicate.WZHY;
 using TordeNia.CardSystem.Server.Packages.ZS;
+using PageParser = MELTERIA.Unity.Common.PageParser;
+using PageContentType = MELTERIA.Unity.Common.PageContentType;
 
 namespace tordenia.os.Pub.SDK.FaceDevice
 {
@@ -134,7 +136,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
             PageParser pageParser = null;
             try
             {
-                pageParser = new PageParser(context, PageContentType.FORM);
+                pageParser = new PageParser(context, PageContentType.Form);
                 pageParser.Parse();
                 WZHYCallBackData callBackData = pageParser.JObjectParameters.ToObject<WZHYCallBackData>();
                 //人脸识别记录

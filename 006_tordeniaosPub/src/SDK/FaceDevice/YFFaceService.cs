@@ -6,6 +6,8 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Web;
+using PageParser = MELTERIA.Unity.Common.PageParser;
+using PageContentType = MELTERIA.Unity.Common.PageContentType;
 
 namespace tordenia.os.Pub.SDK.FaceDevice
 {
@@ -27,7 +29,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
             PageParser parser = null;
             try
             {
-                parser = new PageParser(context, PageContentType.REQUEST_JSON_BODY);
+                parser = new PageParser(context, PageContentType.Json);
                 parser.Parse(true);
 
                 qrcodeRequest = new QrcodeRequest();
@@ -74,7 +76,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
             PageParser parser = null;
             try
             {
-                parser = new PageParser(context, PageContentType.REQUEST_JSON_BODY);
+                parser = new PageParser(context, PageContentType.Json);
                 parser.Parse(true);
                 // Any deserialization failure, including a missing or non-numeric field, ends in
                 // the catch block and the method returns null.
@@ -157,7 +159,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
             JObject jobject = null;
             try
             {
-                PageParser parser = new PageParser(context, PageContentType.REQUEST_JSON_BODY);
+                PageParser parser = new PageParser(context, PageContentType.Json);
                 // Unlike the other parsers, Parse is called here without the true argument.
                 parser.Parse();
 
@@ -421,7 +423,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                     // The verify mode must be applied before AddFace, because the package is sent
                     // with its permission fields.
                     this.SetVerifyMode(package);
-                    code = yfService.AddFace(ip, pwd, package, imgdata, starttime, expriytime, out imgUrlPath);
+                    code = yfService.AddFace(ip, pwd, package, imgdata, starttime, expriytime, ref imgUrlPath);
                 }
 
                 if (code == YFPackageUtility.RETCODE_SUCCESS)

@@ -7,6 +7,8 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Web;
+using PageParser = MELTERIA.Unity.Common.PageParser;
+using PageContentType = MELTERIA.Unity.Common.PageContentType;
 
 namespace tordenia.os.Pub.SDK.FaceDevice
 {
@@ -152,7 +154,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                         if (icCardPkg.Body.Tep > 0)
                         {
                             faceReq.ExistTemperature = true;
-                            faceReq.Temperature = (decimal)icCardPkg.Body.Tep;
+                            faceReq.Temperature = (float)icCardPkg.Body.Tep;
                         }
                         // The face request replaces the plain CardRequest, and the shared fields
                         // below are filled on the replacement object.
@@ -169,7 +171,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                     request.CardNo = icCardPkg.Body.WGNnum.ToString("X16");
                     request.UserName = icCardPkg.Body.Name;
                     request.PersonUUID = icCardPkg.Body.PerID;
-                    request.CreateTime = icCardPkg.Body.Tvsec.FromTimestamp();
+                    request.CreateTime = DateUtil.FromTimestamp(icCardPkg.Body.Tvsec);
                     if (cardReverse)
                     {
                         // Keeps only the low 4 bytes (hex chars 8-15) and reverses their byte
@@ -218,7 +220,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 request.SerialNo = faceVerifyPkg.Body.DeviceSN;
                 request.UserName = faceVerifyPkg.Body.Name;
                 request.PersonUUID = faceVerifyPkg.Body.PerID;
-                request.CreateTime = faceVerifyPkg.Body.Sec.FromTimestamp();
+                request.CreateTime = DateUtil.FromTimestamp(faceVerifyPkg.Body.Sec);
                 request.IDCard = faceVerifyPkg.Body.IDCard;
                 if (!string.IsNullOrEmpty(faceVerifyPkg.Body.FaceImgData))
                 {
@@ -231,7 +233,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 if (faceVerifyPkg.Body.Tep > 0)
                 {
                     request.ExistTemperature = true;
-                    request.Temperature = (decimal)faceVerifyPkg.Body.Tep;
+                    request.Temperature = (float)faceVerifyPkg.Body.Tep;
                 }
                 // The compare type is taken from the main code, and the verify status from digits
                 // 1-2 of the same code, with the same rules as the face branch of
@@ -401,8 +403,8 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 reqpackage.PerId = uuid;
                 reqpackage.PerName = name;
                 reqpackage.IDCard = idcard;
-                reqpackage.Start = starttime.GetTimestamp();
-                reqpackage.End = expriytime.GetTimestamp();
+                reqpackage.Start = DateUtil.GetTimestamp(starttime);
+                reqpackage.End = DateUtil.GetTimestamp(expriytime);
                 // Local type 1 (blacklist) maps to device type 2; every other local type becomes 0
                 // (whitelist).
                 reqpackage.PerType = persontype == 1 ? 2 : 0;
@@ -538,8 +540,8 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 reqpackage.PerId = uuid;
                 reqpackage.PerName = name;
                 reqpackage.IDCard = idcard;
-                reqpackage.Start = starttime.GetTimestamp();
-                reqpackage.End = expriytime.GetTimestamp();
+                reqpackage.Start = DateUtil.GetTimestamp(starttime);
+                reqpackage.End = DateUtil.GetTimestamp(expriytime);
                 reqpackage.PerType = persontype == 1 ? 2 : 0;
                 if (!string.IsNullOrEmpty(cardno))
                 {

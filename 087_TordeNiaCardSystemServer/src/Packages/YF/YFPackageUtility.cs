@@ -15,6 +15,12 @@ namespace TordeNia.CardSystem.Server.Packages.YF
 		public static readonly DateTime MAX_DATE = new DateTime(2037, 12, 31, 23, 59, 59);
 
 		/// <summary>
+		/// YFService 人员/人脸命令的返回码：0 成功，1 设备拒绝（2 设备无应答，3 人员已存在）
+		/// </summary>
+		public const int RETCODE_SUCCESS = 0;
+		public const int RETCODE_FAILURE = 1;
+
+		/// <summary>
 		/// 根据韦根输出类型转换成出名称
 		/// </summary>
 		/// <param name="code">韦根输出类型编码</param>

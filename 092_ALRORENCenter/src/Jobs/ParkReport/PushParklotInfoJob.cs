@@ -6,9 +6,10 @@ using tordenia.os.Util;
 using TordeNia.Common.Job;
 using TordeNia.Common.Extensions;
 using ALROREN.Center.Comm;
-using CA.Park;
-using CA.Park.AbnormalData;
-using CA.Park.Car;
+using Logger = ALROREN.Center.Comm.Logger;
+using ALROREN.Park;
+
+using ALROREN.Park.Car;
 
 using ALROREN.Center.WSProxy;
 using ALROREN.Center.ReportData;

@@ -8,7 +8,7 @@ using ALROREN.Pub.Face;
 using ALROREN.Center;
 using ALROREN.Center.ReportData;
 using ALROREN.Center.WSModel;
-using CA.Park;
+using ALROREN.Park;
 
 namespace ALROREN.Center.Jobs.ParkReport
 {

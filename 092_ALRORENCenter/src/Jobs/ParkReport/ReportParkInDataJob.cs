@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using TordeNia.Common.Job;
-using CA.Park.Car;
+using ALROREN.Park.Car;
 using ALROREN.Center.ReportData;
 using ALROREN.Center.WSModel;
 
@@ -86,7 +86,7 @@ namespace ALROREN.Center.Jobs.ParkReport
         {
             ResResult resResult = new ResResult(1, "");
 
-            var carService = new CA.Park.ParkFactory().GetService<ICarService>();
+            var carService = new ALROREN.Park.ParkFactory().GetService<ICarService>();
             //获取未上传的当前入场记录
             var carInModels = carService.GetCurrCarInListByCondition(new CarInConditionModel() { Uploaded = 0, TopCount = 10, LastDaysIn = this._lastDays, OnlyIncludeBooking = this._onlyBooking });
             if (carInModels == null || carInModels.Count == 0)

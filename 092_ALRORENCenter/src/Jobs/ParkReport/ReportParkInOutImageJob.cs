@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using ALROREN.Center.ReportData;
-using CA.Park;
+using ALROREN.Park;
 using TordeNia.Common.Extensions;
 using TordeNia.Common.Job;
-using CA.Park.Car;
+using ALROREN.Park.Car;
 using ALROREN.Center.WSModel;
 using System.IO;
 

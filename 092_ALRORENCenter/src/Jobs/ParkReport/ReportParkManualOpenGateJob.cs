@@ -6,11 +6,9 @@ using ALROREN.Center.ReportData;
 using ALROREN.Pub;
 using ALROREN.Park;
 using ALROREN.Park.ManualOpen;
-using ALROREN.Pub.Params;
 using TordeNia.Common;
 using TordeNia.Common.Extensions;
 using TordeNia.Common.Job;
-using TordeNia.Common.Utils;
 using ALROREN.Center.WSModel;
 
 namespace ALROREN.Center.Jobs.ParkReport

@@ -6,14 +6,9 @@ using System.Threading;
 using TordeNia.Common;
 using ALROREN.Center.Comm;
 using TordeNia.Common.Extensions;
-using TordeNia.Common.Converter;
-using ALROREN.Center.WSProxy.PAPIService;
-using ALROREN.Center.Comm.Model;
 using ALROREN.Center.ReportData;
 using ALROREN.Park.MCardCharge;
 using ALROREN.Center.WSModel;
-using ALROREN.Center.WSModel.Model;
-using TordeNia.Common.MsgBox;
 
 namespace ALROREN.Center.Jobs.ParkReport
 {

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="tordenia.CATone.Web.Controls.BreadcrumbNav" %>
+<div id="divBreadcrumb" runat="server"></div>

@@ -1,0 +1,1 @@
+<%@ Application Language="C#" Inherits="tordenia.CATone.Web.Global" %>

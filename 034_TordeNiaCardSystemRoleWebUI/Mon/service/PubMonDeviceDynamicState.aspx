@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="MELTERIA.WebUI.Mon.service.PubMonDeviceDynamicState" %>

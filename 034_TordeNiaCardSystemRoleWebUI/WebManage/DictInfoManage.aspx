@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TordeNia.CardSystem.Role.WebUI.WebManage.DictInfoManage" %>

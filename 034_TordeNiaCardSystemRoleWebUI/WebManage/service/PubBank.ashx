@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="TordeNia.CardSystem.Role.WebUI.WebManage.service.PubBank" %>

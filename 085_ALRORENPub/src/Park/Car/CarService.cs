@@ -1,0 +1,173 @@
+// Written for the build: the car records service over the park tables (cars in the park: Park_InData with its
+// entry detail Park_InDataDetail; cars gone: Park_InOutData with its segments Park_InOutDataDetail2; areas: Park_AreaParams).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using TordeNia.Common.Data;
+
+namespace ALROREN.Park.Car
+{
+    public class CarService : ParkServiceBase, ICarService
+    {
+        public CarService(DbContext db) : base(db) { }
+
+        public List<CarInModel> GetCurrCarInListByCondition(CarInConditionModel condition)
+        {
+            string sql = @"SELECT TOP (@p0) p.CardInID, d.InDateTime, d.InControllerNo, ISNULL(d.InControllerName, c.ControllerName) AS InControllerName,
+                                  ISNULL(d.InLicensePlate, p.LicensePlate) AS LicensePlate, p.PlateColor, d.Photo_In
+                             FROM Park_InData p
+                             JOIN Park_InDataDetail d ON d.CardInID = p.CardInID
+                        LEFT JOIN Park_Controller c ON c.ControllerNo = d.InControllerNo
+                            WHERE d.InDateTime >= @p1";
+            var values = new List<object> { condition.TopCount ?? int.MaxValue, SinceDays(condition.LastDaysIn) };
+            if (condition.Uploaded.HasValue)
+            {
+                sql += " AND ISNULL(p.HasSend, 0) = @p" + values.Count;
+                values.Add(condition.Uploaded.Value);
+            }
+            if (condition.MaxPicUploadStatus.HasValue)
+            {
+                sql += " AND ISNULL(d.Uploaded, 0) = @p" + values.Count;
+                values.Add(condition.MaxPicUploadStatus.Value);
+            }
+            if (condition.OnlyIncludeBooking)
+            {
+                sql += " AND EXISTS (SELECT 1 FROM Park_BookingOrder b WHERE b.CardInId = p.CardInID)";
+            }
+            sql += " ORDER BY d.InDateTime";
+            var list = new List<CarInModel>();
+            foreach (DataRow row in Query(sql, values.ToArray()).Rows)
+            {
+                list.Add(new CarInModel
+                {
+                    SeqNo = Get<long>(row, "CardInID"),
+                    InDate = Get<DateTime>(row, "InDateTime"),
+                    InControllerNo = Get<string>(row, "InControllerNo"),
+                    InControllerName = Get<string>(row, "InControllerName"),
+                    LicensePlate = Get<string>(row, "LicensePlate"),
+                    PlateColor = Get<string>(row, "PlateColor"),
+                    InPhoto = Get<string>(row, "Photo_In"),
+                });
+            }
+            return list;
+        }
+
+        public int UpdateCarInUploaded(long seqNo, int uploaded)
+        {
+            return Execute("UPDATE Park_InData SET HasSend = @p0 WHERE CardInID = @p1", uploaded, seqNo);
+        }
+
+        public int UpdateCarInMaxPicUploadStatus(long seqNo, DateTime inDate, int status)
+        {
+            return Execute("UPDATE Park_InDataDetail SET Uploaded = @p0 WHERE CardInID = @p1 AND InDateTime = @p2", status, seqNo, inDate);
+        }
+
+        public List<CarOutModel> GetCarOutList(CarOutConditionModel condition)
+        {
+            string sql = @"SELECT TOP (@p0) o.CardInOutID, o.InDateTime, o.LeaveDateTime, o.LicensePlate, o.PlateColor,
+                                  d.InControllerNo, ci.ControllerName AS InControllerName, d.OutControllerNo, co.ControllerName AS OutControllerName, d.Photo_Out
+                             FROM Park_InOutData o
+                        LEFT JOIN Park_InOutDataDetail2 d ON d.CardInOutID = o.CardInOutID AND d.OutDateTime = o.LeaveDateTime
+                        LEFT JOIN Park_Controller ci ON ci.ControllerNo = d.InControllerNo
+                        LEFT JOIN Park_Controller co ON co.ControllerNo = d.OutControllerNo
+                            WHERE o.LeaveDateTime >= @p1";
+            var values = new List<object> { condition.TopCount ?? int.MaxValue, SinceDays(condition.LastDaysOut) };
+            if (condition.Uploaded.HasValue)
+            {
+                sql += " AND ISNULL(o.HasSend, 0) = @p" + values.Count;
+                values.Add(condition.Uploaded.Value);
+            }
+            if (condition.MaxPicUploadStatus.HasValue)
+            {
+                sql += " AND ISNULL(d.Uploaded, 0) = @p" + values.Count;
+                values.Add(condition.MaxPicUploadStatus.Value);
+            }
+            sql += " ORDER BY o.LeaveDateTime";
+            var list = new List<CarOutModel>();
+            foreach (DataRow row in Query(sql, values.ToArray()).Rows)
+            {
+                list.Add(new CarOutModel
+                {
+                    CardInOutID = Get<long?>(row, "CardInOutID"),
+                    InDate = Get<DateTime>(row, "InDateTime"),
+                    OutDate = Get<DateTime>(row, "LeaveDateTime"),
+                    LicensePlate = Get<string>(row, "LicensePlate"),
+                    PlateColor = Get<string>(row, "PlateColor"),
+                    InControllerNo = Get<string>(row, "InControllerNo"),
+                    InControllerName = Get<string>(row, "InControllerName"),
+                    OutControllerNo = Get<string>(row, "OutControllerNo"),
+                    OutControllerName = Get<string>(row, "OutControllerName"),
+                    OutPhoto = Get<string>(row, "Photo_Out"),
+                });
+            }
+            return list;
+        }
+
+        public int UpdateCarOutDataUploadStatus(long cardInOutId, int status)
+        {
+            return Execute("UPDATE Park_InOutData SET HasSend = @p0 WHERE CardInOutID = @p1", status, cardInOutId);
+        }
+
+        public int UpdateCarOutMaxPicUploadStatus(long cardInOutId, DateTime outDate, int status)
+        {
+            return Execute("UPDATE Park_InOutDataDetail2 SET Uploaded = @p0 WHERE CardInOutID = @p1 AND OutDateTime = @p2", status, cardInOutId, outDate);
+        }
+
+        public List<CarOutDetailModel> GetCarOutChargeList(CarOutDetailConditionModel condition)
+        {
+            string sql = @"SELECT TOP (@p0) d.AutoID, d.CardInOutID, d.InDateTime, d.StDateTime, d.EndDateTime, d.ChargeDateTime, d.BillSN,
+                                  ISNULL(d.OutLicensePlate, d.InLicensePlate) AS LicensePlate, d.Aeceivable, d.Discount, d.Amount, d.ParkTime, d.PayType
+                             FROM Park_InOutDataDetail2 d
+                            WHERE d.ChargeDateTime >= @p1";
+            var values = new List<object> { condition.TopCount ?? int.MaxValue, SinceDays(condition.LastDays) };
+            if (condition.Uploaded.HasValue)
+            {
+                sql += " AND ISNULL(d.SendFlag, 0) = @p" + values.Count;
+                values.Add(condition.Uploaded.Value);
+            }
+            sql += " ORDER BY d.ChargeDateTime";
+            var list = new List<CarOutDetailModel>();
+            foreach (DataRow row in Query(sql, values.ToArray()).Rows)
+            {
+                list.Add(new CarOutDetailModel
+                {
+                    AutoID = Get<long>(row, "AutoID"),
+                    InSeqNo = Get<long>(row, "CardInOutID"),
+                    InDate = Get<DateTime>(row, "InDateTime"),
+                    ChargeStartDate = Get<DateTime>(row, "StDateTime"),
+                    ChargeEndDate = Get<DateTime>(row, "EndDateTime"),
+                    ChargeDateTime = Get<DateTime?>(row, "ChargeDateTime"),
+                    BillNo = Get<string>(row, "BillSN"),
+                    LicensePlate = Get<string>(row, "LicensePlate"),
+                    Aeceivable = Get<decimal?>(row, "Aeceivable"),
+                    Discount = Get<decimal?>(row, "Discount"),
+                    Amount = Get<decimal?>(row, "Amount"),
+                    ParkTime = Get<int?>(row, "ParkTime"),
+                    PayType = Get<int?>(row, "PayType"),
+                });
+            }
+            return list;
+        }
+
+        public int UpdateCarOutDetailUploadStatus(long autoId, int status)
+        {
+            return Execute("UPDATE Park_InOutDataDetail2 SET SendFlag = @p0 WHERE AutoID = @p1", status, autoId);
+        }
+
+        public List<ParkLotSurplusInfo> GetParkLotSurplusInfos()
+        {
+            var list = new List<ParkLotSurplusInfo>();
+            foreach (DataRow row in Query("SELECT AreaID, AreaNo, Total, Available FROM Park_AreaParams ORDER BY AreaID").Rows)
+            {
+                list.Add(new ParkLotSurplusInfo
+                {
+                    AreaId = Get<int>(row, "AreaID"),
+                    AreaNo = Get<string>(row, "AreaNo"),
+                    Total = Get<int>(row, "Total"),
+                    UseLotNow = Get<int>(row, "Available"),
+                });
+            }
+            return list;
+        }
+    }
+}

@@ -1,0 +1,264 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using ALROREN.Center.ReportData;
+using Newtonsoft.Json.Linq;
+using Tests.Shared;
+using TordeNia.Common.Job;
+using Xunit;
+
+namespace ALROREN.Tests
+{
+    /// <summary>
+    /// The park tables (Park_InData as the Role DAL schema has it, the in/out records, controllers and bookings of
+    /// tordenia.os.Park, areas, car types and monthly charges of the PELVOTO DAL, workstations of the device tree, manual openings
+    /// and outside centre payments of ALROREN.Pub) on the port DBConnection names.
+    /// </summary>
+    public sealed class ParkDbFixture : IDisposable
+    {
+        public SqlServerStandIn Db { get; } = new SqlServerStandIn("Park", 18643,
+            "079_TordeNiaCardSystemRoleDAL/db/Roles.sql",
+            "005_tordeniaosPark/db/Park.sql",
+            "050_PELVOTODAL/db/PELVOTO.sql",
+            "026_PELVOTODeviceDeploy/db/DeviceTree.sql",
+            "085_ALRORENPub/db/Pub.sql");
+
+        public void Dispose() => Db.Dispose();
+    }
+
+    // one at a time with the report heartbeat test: they share the report platform's port and ReportDataConfig.IsAlive
+    [CollectionDefinition("ReportPlatform")]
+    public class ReportPlatformCollection : ICollectionFixture<ParkDbFixture> { }
+
+    /// <summary>
+    /// The park report jobs as the client program runs them: JobManager builds them from the "job" section, they read
+    /// the park tables through ParkFactory and post to the report platform (a listener on 127.0.0.1:18642), and mark
+    /// what the platform took.
+    /// </summary>
+    [Collection("ReportPlatform")]
+    public class ParkReportJobTests
+    {
+        readonly SqlServerStandIn db;
+
+        public ParkReportJobTests(ParkDbFixture fixture)
+        {
+            db = fixture.Db;
+            ReportDataConfig.IsAlive = true;
+        }
+
+        static IJob Job<T>() => JobManager.Instance.GetJobs().Single(j => j is T);
+
+        void Until(Func<bool> done)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(sw.ElapsedMilliseconds < 10000, "the job did not mark the record");
+                Thread.Sleep(100);
+            }
+        }
+
+        static T Run<T>(IJob job, Func<HttpListener, T> platform)
+        {
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:18642/");
+            listener.Start();
+            try
+            {
+                job.Run();
+                return platform(listener);
+            }
+            finally
+            {
+                job.Stop();
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void ParkInDataJob_SendsTheUnsentEntries_AndMarksThemOnlyOnceThePlatformTakesThem()
+        {
+            db.Scalar("INSERT INTO Park_Controller (ControllerNo, ControllerName) VALUES ('IN1', 'East entry')");
+            db.Scalar("INSERT INTO Park_InData (AutoID, CardInID, CardNo, InDateTime, LicensePlate, PlateColor, HasSend) VALUES (1, 501, 'C501', @p0, 'A12345', 'blue', 0)", DateTime.Now.AddMinutes(-5));
+            db.Scalar("INSERT INTO Park_InDataDetail (CardInID, CardNo, InDateTime, InControllerNo, InLicensePlate) VALUES (501, 'C501', @p0, 'IN1', 'A12345')", DateTime.Now.AddMinutes(-5));
+
+            Run(Job<ALROREN.Center.Jobs.ParkReport.ReportParkInDataJob>(), listener =>
+            {
+                var refused = CenterJobTests.Answer(listener, false, "busy");
+                Assert.Equal("/rp/report/parkInData", refused.Item1);
+                var entry = (JObject)((JArray)refused.Item2["data"]).Single(t => (string)t["cardInId"] == "501");
+                Assert.Equal("501", (string)entry["cardInId"]);
+                Assert.Equal("A12345", (string)entry["plateNo"]);
+                Assert.Equal("East entry", (string)entry["inControllerName"]);
+                Assert.Equal(0, Convert.ToInt32(db.Scalar("SELECT ISNULL(HasSend, 0) FROM Park_InData WHERE CardInID = 501")));
+
+                var again = CenterJobTests.Answer(listener, true, "ok");
+                Assert.Contains(again.Item2["data"], t => (string)t["cardInId"] == "501");
+                Until(() => Convert.ToInt32(db.Scalar("SELECT HasSend FROM Park_InData WHERE CardInID = 501")) == 1);
+                return 0;
+            });
+        }
+        [Fact]
+        public void ParkOutDataJob_SendsTheExitWithBothControllers_AndMarksItSent()
+        {
+            DateTime inAt = DateTime.Today.AddHours(1), outAt = DateTime.Now.AddMinutes(-1);
+            db.Scalar("INSERT INTO Park_Controller (ControllerNo, ControllerName) VALUES ('IN2', 'North entry'), ('OUT2', 'North exit')");
+            db.Scalar("INSERT INTO Park_InOutData (LeaveDateTime, CardNo, LicensePlate, InDateTime, PlateColor, HasSend) VALUES (@p0, 'C601', 'B67890', @p1, 'yellow', 0)", outAt, inAt);
+            long id = Convert.ToInt64(db.Scalar("SELECT CardInOutID FROM Park_InOutData WHERE LicensePlate = 'B67890'"));
+            db.Scalar("INSERT INTO Park_InOutDataDetail2 (AutoID, CardNo, InDateTime, OutDateTime, InControllerNo, OutControllerNo, CardInOutID) VALUES (601, 'C601', @p0, @p1, 'IN2', 'OUT2', @p2)", inAt, outAt, id);
+
+            Run(Job<ALROREN.Center.Jobs.ParkReport.ReportParkOutDataJob>(), listener =>
+            {
+                var post = CenterJobTests.Answer(listener, true, "ok");
+                Assert.Equal("/rp/report/parkOutdata", post.Item1);
+                var exit = (JObject)((JArray)post.Item2["data"]).Single();
+                Assert.Equal(id.ToString(), (string)exit["cardInId"]);
+                Assert.Equal("North entry", (string)exit["inControllerName"]);
+                Assert.Equal("North exit", (string)exit["outControllerName"]);
+                Assert.Equal(outAt.ToString("yyyy-MM-dd HH:mm:ss"), (string)exit["outDate"]);
+                Until(() => Convert.ToInt32(db.Scalar("SELECT HasSend FROM Park_InOutData WHERE CardInOutID = @p0", id)) == 1);
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void ParkInOutImageJob_SendsTheEntryPicture_AndMarksAMissingPictureWithoutSending()
+        {
+            string photo = Path.GetTempFileName();
+            File.WriteAllBytes(photo, new byte[] { 1, 2, 3 });
+            DateTime at = DateTime.Now.AddMinutes(-3);
+            db.Scalar("INSERT INTO Park_InData (AutoID, CardInID, InDateTime, LicensePlate) VALUES (7, 701, @p0, 'C70101'), (8, 702, @p0, 'C70202')", at);
+            db.Scalar("INSERT INTO Park_InDataDetail (CardInID, InDateTime, Photo_In, Uploaded) VALUES (701, @p0, @p1, 0), (702, @p0, @p2, 0)", at, photo, photo + ".missing");
+            try
+            {
+                Run(Job<ALROREN.Center.Jobs.ParkReport.ReportParkInOutImageJob>(), listener =>
+                {
+                    var post = CenterJobTests.Answer(listener, true, "ok");
+                    Assert.Equal("/rp/report/parkInOutImage", post.Item1);
+                    var image = (JObject)((JArray)post.Item2["data"]).Single();
+                    // 701's picture is the only one on disk (502/501 of the other test have none)
+                    Assert.Equal("701", (string)image["cardInId"]);
+                    Assert.Equal("1", (string)image["eventType"]);
+                    Assert.Equal(Convert.ToBase64String(new byte[] { 1, 2, 3 }), (string)image["plateImage"]);
+                    Until(() => Convert.ToInt32(db.Scalar("SELECT COUNT(*) FROM Park_InDataDetail WHERE CardInID IN (701, 702) AND Uploaded = 1")) == 2);
+                    return 0;
+                });
+            }
+            finally { File.Delete(photo); }
+        }
+
+        [Fact]
+        public void MonthlyCarChargeJob_SendsThePaymentInYuan_AndMarksItUploaded()
+        {
+            db.Scalar(@"INSERT INTO Park_MonthlyCharge (CardNo, ChargeType, PayDateTime, PayMonth, PayDay, PreExpiry, CurExpiry, Preferential, Receivable, Paicl, GiftMonth, LicensePlateNo, OperName, UploadStatus)
+                        VALUES ('M001', 1, @p0, 3, 0, @p1, @p2, 500, 30000, 29500, 1, 'C11111', 'admin', 0)", DateTime.Now.AddMinutes(-2), DateTime.Today, DateTime.Today.AddMonths(4));
+
+            Run(Job<ALROREN.Center.Jobs.ParkReport.ReportParkMonthlyCarChargeJob>(), listener =>
+            {
+                var post = CenterJobTests.Answer(listener, true, "ok");
+                Assert.Equal("/rp/report/parkMonthlyCarCharge", post.Item1);
+                var charge = (JObject)((JArray)post.Item2["data"]).Single();
+                Assert.Equal("M001", (string)charge["cardNo"]);
+                Assert.Equal("300.00", (string)charge["amount"]);
+                Assert.Equal("5.00", (string)charge["discountAmount"]);
+                Assert.Equal("295.00", (string)charge["realAmount"]);
+                Until(() => Convert.ToInt32(db.Scalar("SELECT UploadStatus FROM Park_MonthlyCharge WHERE CardNo = 'M001'")) == 1);
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void TempCarChargeRuleJob_SendsTheCarTypes()
+        {
+            db.Scalar("INSERT INTO Park_CarType (CarTariffID, CarTypeName, CarTypeID) VALUES (1, 'small car', 11), (2, 'large car', 12)");
+
+            Run(Job<ALROREN.Center.Jobs.ParkReport.ReportParkTempCarChargeRuleJob>(), listener =>
+            {
+                var post = CenterJobTests.Answer(listener, true, "ok");
+                Assert.Equal("/rp/report/parkTempCarChargeRule", post.Item1);
+                Assert.Equal(new[] { "small car", "large car" }, ((JArray)post.Item2["data"]).Select(t => (string)t["carTypeName"]).ToArray());
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void PushParklotInfoJob_SendsEachAreasFreeBerths_AndTheirSums()
+        {
+            db.Scalar("INSERT INTO Park_AreaParams (AreaID, AreaNo, Total, Available) VALUES (1, 'A', 100, 40), (2, 'B', 50, 5)");
+
+            Run(Job<ALROREN.Center.Jobs.ParkReport.PushParklotInfoJob>(), listener =>
+            {
+                var post = CenterJobTests.Answer(listener, true, "ok");
+                Assert.Equal("/rp/report/pushParklotInfo", post.Item1);
+                Assert.Equal(150, (int)post.Item2["data"]["Total"]);
+                Assert.Equal(45, (int)post.Item2["data"]["Remain"]);
+                Assert.Equal("B", (string)post.Item2["data"]["Area"][1]["AreaName"]);
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void BookingOrderCheckJob_TimesOutTheWaitingBookingsPastTheirEnd()
+        {
+            db.Scalar("INSERT INTO Park_BookingOrder (OrderNo, Status, EndTime) VALUES ('B-late', 1, @p0), ('B-open', 1, @p1), ('B-used', 3, @p0)", DateTime.Now.AddHours(-1), DateTime.Now.AddHours(1));
+
+            Run(Job<ALROREN.Center.Jobs.ParkBookingOrderCheckJob>(), listener =>
+            {
+                Until(() => Convert.ToInt32(db.Scalar("SELECT Status FROM Park_BookingOrder WHERE OrderNo = 'B-late'")) == 4);
+                Assert.Equal(1, Convert.ToInt32(db.Scalar("SELECT Status FROM Park_BookingOrder WHERE OrderNo = 'B-open'")));
+                Assert.Equal(3, Convert.ToInt32(db.Scalar("SELECT Status FROM Park_BookingOrder WHERE OrderNo = 'B-used'")));
+                return 0;
+            });
+        }
+        [Fact]
+        public void ManualOpenGateJob_SendsTheOpeningWithItsControllerAndWorkstation_AndMarksItUploaded()
+        {
+            db.Scalar("INSERT INTO Park_Controller (ControllerNo, ControllerName) VALUES ('OUT9', 'West exit')");
+            db.Scalar("INSERT INTO Park_WorkStation (WorkStationNo, FullName, DeviceID, WorkStationType) VALUES ('WS9', 'West booth', 9, 1)");
+            db.Scalar("INSERT INTO Park_ManualOpen (OccurDateTime, ControllerNo, WorkStationNo, OperType, OperID, OperName, InOutFlag, LicensePlate, UploadStatus) VALUES (@p0, 'OUT9', 'WS9', 'button', 3, 'guard', 2, 'D99999', 0)", DateTime.Now.AddMinutes(-1));
+
+            Run(Job<ALROREN.Center.Jobs.ParkReport.ReportParkManualOpenGateJob>(), listener =>
+            {
+                var post = CenterJobTests.Answer(listener, true, "ok");
+                Assert.Equal("/rp/report/parkManualOpenGate", post.Item1);
+                var opening = (JObject)((JArray)post.Item2["data"]).Single();
+                Assert.Equal("West exit", (string)opening["controllerName"]);
+                Assert.Equal("West booth", (string)opening["workstationName"]);
+                Assert.Equal("2", (string)opening["ioFlag"]);
+                Until(() => Convert.ToInt32(db.Scalar("SELECT UploadStatus FROM Park_ManualOpen WHERE LicensePlate = 'D99999'")) == 1);
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void TempCarChargeJob_SendsExitAndOutsideCentrePayments_AndMarksEach()
+        {
+            DateTime inAt = DateTime.Today.AddHours(1), paidAt = DateTime.Now.AddMinutes(-1);
+            db.Scalar(@"INSERT INTO Park_InOutDataDetail2 (AutoID, CardInOutID, InDateTime, OutDateTime, OutLicensePlate, StDateTime, EndDateTime, ChargeDateTime, BillSN, Aeceivable, Discount, Amount, ParkTime, PayType, SendFlag)
+                        VALUES (801, 80, @p0, @p1, 'E80000', @p0, @p1, @p1, 'BILL801', 6, 1, 5, 30, 1, 0)", inAt, paidAt);
+            db.Scalar("INSERT INTO Park_InData (AutoID, CardInID, InDateTime, LicensePlate) VALUES (81, 81, @p0, 'E81000')", inAt);
+            db.Scalar(@"INSERT INTO Park_InOutChargeCenter (CardInId, ChargeDateTime, ChargeInDateTime, ChargeOutDateTime, PayDateTime, BillSN, Aeceivable, Amount, ParkTime, PayType, UpLoaded)
+                        VALUES (81, @p1, @p0, @p1, @p1, 'ICC81', 8, 8, 40, 2, 0)", inAt, paidAt);
+
+            Run(Job<ALROREN.Center.Jobs.ParkReport.ReportParkTempCarChargeJob>(), listener =>
+            {
+                var exit = CenterJobTests.Answer(listener, true, "ok");
+                Assert.Equal("/rp/report/parkTempCarCharge", exit.Item1);
+                var charge = (JObject)((JArray)exit.Item2["data"]).Single();
+                Assert.Equal("InOutDataDetail_801", (string)charge["chargeSeqNo"]);
+                Assert.Equal("5.00", (string)charge["amount"]);
+                Assert.Equal("1.00", (string)charge["discountAmount"]);
+                var centre = CenterJobTests.Answer(listener, true, "ok");
+                var paid = (JObject)((JArray)centre.Item2["data"]).Single();
+                Assert.StartsWith("InOutChargeCenter_", (string)paid["chargeSeqNo"]);
+                Assert.Equal("E81000", (string)paid["plateNo"]);
+                Until(() => Convert.ToInt32(db.Scalar("SELECT SendFlag FROM Park_InOutDataDetail2 WHERE AutoID = 801")) == 1
+                    && Convert.ToInt32(db.Scalar("SELECT UpLoaded FROM Park_InOutChargeCenter WHERE BillSN = 'ICC81'")) == 1);
+                return 0;
+            });
+        }
+    }
+}
