@@ -29,7 +29,11 @@ GO
 CREATE TABLE [dbo].[Pub_DeviceType](
 	[DeviceTypeID] [int] NOT NULL,
 	[LangID] [int] NOT NULL,
-	[DeviceTypeName] [varchar](50) NULL
+	[DeviceTypeName] [varchar](50) NULL,
+	[Description] [nvarchar](100) NULL,
+	[Remark] [nvarchar](100) NULL,
+	[PIDs] [nvarchar](100) NULL,
+	[ReflectorType] [nvarchar](100) NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_DeviceInfo](

@@ -12,6 +12,16 @@ namespace tordenia.os.Util
     /// </summary>
     public class ClientSyncCommunicatorResponse
     {
+        public ClientSyncCommunicatorResponse()
+        {
+        }
+
+        public ClientSyncCommunicatorResponse(int code, string msg)
+        {
+            Code = code;
+            Msg = msg;
+        }
+
         public int Code { get; set; }
 
         public string Msg { get; set; }

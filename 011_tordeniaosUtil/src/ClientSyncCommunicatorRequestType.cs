@@ -8,6 +8,12 @@ namespace tordenia.os.Util
          /// </summary>
          OutCharge,
         CenterCharge,
-        OriginalData
+        OriginalData,
+        // request types the console's sync communicator raises and the customers' communicators test; no number stands for them anywhere, so they follow on
+        InOutCharge,
+        DoorSet,
+        CarOutDetail,
+        // the same request (a car-out detail with its charge) under another name
+        InOutChargeInfo = CarOutDetail
     }
 }

@@ -103,6 +103,42 @@ namespace tordenia.os.Util
         }
 
         /// <summary>
+        /// 按命令类型查询(maxCount 大于 0 时最多取这么多行)
+        /// </summary>
+        public List<T> Query<T>(CommandType commandType, string commandText, DBResultSetProcessor processor, int maxCount)
+        {
+            List<T> list = Query<T>(commandType, commandText, processor);
+            if (maxCount > 0 && list.Count > maxCount)
+            {
+                list.RemoveRange(maxCount, list.Count - maxCount);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// 分页查询：sql 先返回总数(第一个结果集)，再返回一页数据(第二个结果集，maxCount 大于 0 时最多取这么多行)
+        /// </summary>
+        public DBQueryResult<T> QueryPage<T>(string sql, int maxCount, DBResultSetProcessor processor)
+        {
+            DataSet ds = ExecuteDataSet(CommandType.Text, sql);
+            DBQueryResult<T> result = new DBQueryResult<T>();
+            result.List = new List<T>();
+            if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
+            {
+                result.Total = Convert.ToInt32(ds.Tables[0].Rows[0][0]);
+            }
+            if (ds.Tables.Count > 1)
+            {
+                foreach (DataRow dr in ds.Tables[1].Rows)
+                {
+                    if (maxCount > 0 && result.List.Count >= maxCount) break;
+                    result.List.Add((T)processor.ProcessResultSet(dr));
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
         /// 执行插入语句并返回新记录的标识值
         /// </summary>
         public virtual long ExecuteIdentity(string commandText)

@@ -124,5 +124,13 @@ namespace tordenia.os.Util
                 return System.Drawing.Size.Empty;
             }
         }
+
+        /// <summary>
+        /// The body of a Web API request as text.
+        /// </summary>
+        public static string GetHttpContent(System.Net.Http.HttpRequestMessage request)
+        {
+            return request.Content.ReadAsStringAsync().Result;
+        }
     }
 }

@@ -72,5 +72,18 @@ namespace tordenia.os.Util
             if (RowIndex != 0) jo["RowIndex"] = RowIndex;
             return jo;
         }
+
+        /// <summary>
+        /// A ResResult read back from its JSON form (ErrCode, ErrMsg, Success, Data).
+        /// </summary>
+        public static ResResult Create(Newtonsoft.Json.Linq.JObject jObject)
+        {
+            ResResult result = new ResResult();
+            if (jObject["ErrCode"] != null) result.ErrCode = jObject["ErrCode"].ToObject<int>();
+            if (jObject["ErrMsg"] != null) result.ErrMsg = jObject["ErrMsg"].ToString();
+            if (jObject["Success"] != null) result.Success = jObject["Success"].ToObject<bool>();
+            result.Data = jObject["Data"];
+            return result;
+        }
     }
 }

@@ -116,11 +116,11 @@ namespace tordenia.os.Util
         }
 
         /// <summary>
-        /// 校验签名：文本的 MD5(十六进制，不分大小写)等于 sign 时为 true
+        /// 校验签名：文本的 MD5 字节(MD5Encrypt)的 Base64 等于 sign 时为 true，如登录包的 Sign
         /// </summary>
         public static bool VerifyMD5Encrypt(string text, string sign)
         {
-            return !string.IsNullOrEmpty(sign) && string.Equals(Md5Hash(text), sign, StringComparison.OrdinalIgnoreCase);
+            return !string.IsNullOrEmpty(sign) && Convert.ToBase64String(MD5Encrypt(text)) == sign;
         }
 
         /// <summary>
@@ -198,6 +198,45 @@ namespace tordenia.os.Util
                         ms.Write(dec, 0, dec.Length);
                     }
                     return Encoding.UTF8.GetString(ms.ToArray());
+                }
+            }
+        }
+
+        /// <summary>
+        /// MD5 of the text's UTF-8 bytes as 32 lower-case hex digits (the signatures the platforms check).
+        /// </summary>
+        public static string MD5Encrypt32(string text)
+        {
+            using (MD5 md5 = MD5.Create())
+            {
+                byte[] bytes = md5.ComputeHash(Encoding.UTF8.GetBytes(text ?? string.Empty));
+                return BitConverter.ToString(bytes).Replace("-", "").ToLower();
+            }
+        }
+
+        /// <summary>
+        /// Base64 of the text's UTF-8 bytes.
+        /// </summary>
+        public static string Base64Code(string text)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(text ?? string.Empty));
+        }
+
+        /// <summary>
+        /// 3DES(CBC, PKCS7) decryption of a Base64 text, key and vector as UTF-8 text: the reverse of EncryptBy3Des.
+        /// </summary>
+        public static string DecryptBy3Des(string text, string key, string iv)
+        {
+            using (TripleDESCryptoServiceProvider des = new TripleDESCryptoServiceProvider())
+            {
+                des.Mode = CipherMode.CBC;
+                des.Padding = PaddingMode.PKCS7;
+                des.Key = Encoding.UTF8.GetBytes(key);
+                des.IV = Encoding.UTF8.GetBytes(iv);
+                byte[] data = Convert.FromBase64String(text);
+                using (ICryptoTransform t = des.CreateDecryptor())
+                {
+                    return Encoding.UTF8.GetString(t.TransformFinalBlock(data, 0, data.Length));
                 }
             }
         }

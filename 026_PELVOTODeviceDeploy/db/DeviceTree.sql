@@ -1,6 +1,7 @@
--- The device tree of the deploy pages (PELVOTO.DeviceDeploy, LINQ to SQL): the five tables its node and node-type
--- repositories read, written from the classes' mapping attributes ([Table] names the class, [Column] each property).
--- Pub_DeviceType and Pub_DeviceInfo also stand in 006/db with fewer columns; the deploy pages need these.
+-- The device tree and controller edit of the deploy pages (PELVOTO.DeviceDeploy, LINQ to SQL): the five tables its node
+-- and node-type repositories read, then the controllers and their communication routes, written from the classes' mapping
+-- attributes ([Table] names the class, [Column] each property).
+-- Pub_DeviceType and Pub_DeviceInfo also stand in 006/db, Park_Controller in 005/db, with other columns; the deploy pages need these.
 CREATE TABLE [dbo].[Pub_DeviceType](
 	[LangID] [tinyint] NOT NULL,
 	[DeviceTypeID] [smallint] NOT NULL,

@@ -6,6 +6,8 @@ using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 using tordenia.Util;
 using tordenia.WXServices.WXPayV3;
+using Newtonsoft.Json.Linq;
+using tordenia.os.Util.CaCenter;
 
 namespace tordenia.CATone.Web
 {
@@ -60,6 +62,48 @@ namespace tordenia.CATone.Web
             ObjectFactory.GetWebService<CAToneOrderWebService>().UpdateOrder(order);
             Logger.GetRoot().Info($"订单【{area.AreaID},{orderNo}】退款{(refunded ? "成功" : "失败")}：{refundDesc}");
             return refunded ? new ResResult(ErrorMessages.ERR_SUCCESS, refundNo) : new ResResult(ErrorMessages.ERR_NORMAL, errMsg);
+        }
+
+        /// <summary>
+        /// A booking the park's approval platform (the booking config's other approver) has decided on comes back here
+        /// with the fields the cloud sent it (licensePlate, startTime, endTime, timeInterval, person...); it is added as
+        /// the park's booking order, approved when approvalResult is "1", refused otherwise, and not sent for approval again
+        /// </summary>
+        public static JObject AddBookingOrder(JObject value)
+        {
+            JToken data = value["data"] ?? value;
+            BookingOrderModel order = new BookingOrderModel
+            {
+                AreaID = value["parkId"].ToObject<int>(),
+                Type = BookingOrderType.ParkBooking,
+                Credential = (string)data["licensePlate"],
+                StartTime = DateTime.Parse((string)data["startTime"]),
+                EndTime = DateTime.Parse((string)data["endTime"]),
+                TimeInterval = (string)data["timeInterval"],
+                BookingPerson = (string)data["personName"],
+                BookingPersonTel = (string)data["personTel"],
+                CertificateType = (string)data["identityType"],
+                CertificateNo = (string)data["identityNo"],
+                PersonPhotoType = (string)data["photoType"],
+                PersonOpenID = (string)data["openId"],
+                VisitReason = (string)data["visitReason"],
+                Validity = "1".Equals((string)data["validity"]),
+                NeedLock = "1".Equals((string)data["needLock"]),
+                ControllerNo = (string)data["controllerNo"],
+                Status = "1".Equals((string)data["approvalResult"]) ? BookingOrderStatus.Valid : BookingOrderStatus.Refuse
+            };
+            ResResult res = ObjectFactory.GetWebService<CAToneBookingWebService>().AddBookingOrderModel(order, 1);
+            return new ResJsonPacket(res.ErrCode == 0, res.ErrCode == 0 ? 200 : 500, res.ErrMsg).ToJObject();
+        }
+
+        /// <summary>
+        /// The approval platform's decision on a guest order (autoID, orderStatus) confirms that order
+        /// </summary>
+        public static JObject ApproveGuestResult(JObject value)
+        {
+            JToken data = value["data"] ?? value;
+            ResResult res = ObjectFactory.GetWebService<CAToneGuestWebService>().ConfirmGuestOrder(0, data["autoID"].ToObject<long>(), data["orderStatus"].ToObject<int>());
+            return new ResJsonPacket(res.ErrCode == 0, res.ErrCode == 0 ? 200 : 500, res.ErrMsg).ToJObject();
         }
     }
 }

@@ -251,6 +251,9 @@ namespace tordenia.CATone.WSModel
         [EnumMember] CATone=1,
         [EnumMember] Park=2,
         [EnumMember] Other=3,
+        // the payment platforms the park-client service (033 CatClientService) tells apart; no number stands for them anywhere, so they follow on
+        [EnumMember] Shenzhen=4,
+        [EnumMember] ChinaUmsParking=5,
     }
     [DataContract(Name = "BookingOrderStatus", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.CATone.Booking")]
     public enum BookingOrderStatus

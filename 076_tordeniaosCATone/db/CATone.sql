@@ -364,14 +364,14 @@ CREATE TABLE [dbo].[Cat_Controller](
 GO
 CREATE TABLE [dbo].[Cat_Coupon](
 	[AreaID] int NULL,
-	[MainId] int NULL,
+	[MainId] bigint NULL,
 	[CouponNumber] nvarchar(1000) NULL,
 	[CouponType] int NULL,
-	[Used] nvarchar(1000) NULL,
+	[Used] bit NULL,
 	[ExpiryDate] datetime NULL,
 	[BusinessId] int NULL,
-	[EveryDayMaxNo] nvarchar(1000) NULL,
-	[MaxNo] nvarchar(1000) NULL,
+	[EveryDayMaxNo] int NULL,
+	[MaxNo] int NULL,
 	[PrintTime] datetime NULL,
 	[HeadText] nvarchar(1000) NULL,
 	[DiscountName] nvarchar(1000) NULL,
@@ -440,22 +440,19 @@ CREATE TABLE [dbo].[Cat_DynamicCod](
 )
 GO
 CREATE TABLE [dbo].[Cat_DynamicCode](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[AreaID] int NULL,
 	[DynamicCode] nvarchar(1000) NULL,
-	[CtrlDeviceID] nvarchar(1000) NULL,
+	[CtrlDeviceID] int NULL,
 	[UseDate] datetime NULL,
 	[ExpireDate] datetime NULL,
 	[CreateDate] datetime NULL
 )
 GO
-CREATE TABLE [dbo].[Cat_DynamicCodes](
-	[DynamicCode] nvarchar(1000) NULL,
-	[AreaID] int NULL,
-	[CtrlDeviceID] nvarchar(1000) NULL,
-	[UseDate] datetime NULL,
-	[ExpireDate] datetime NULL,
-	[CDateTime] datetime NULL,
-	[this] nvarchar(1000) NULL
+-- the area names the dynamic-code list joins
+CREATE TABLE [dbo].[Cat_Parking](
+	[AreaId] int NULL,
+	[Name] nvarchar(200) NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_FaceDeviceInf](
@@ -1123,9 +1120,9 @@ CREATE TABLE [dbo].[Cat_ShakeInfo](
 )
 GO
 CREATE TABLE [dbo].[Cat_Sms](
-	[Guid] int NULL,
+	[Guid] nvarchar(50) NULL,
 	[ProxyServerIP] nvarchar(1000) NULL,
-	[ProxyServerPort] nvarchar(1000) NULL,
+	[ProxyServerPort] int NULL,
 	[CompanyCode] nvarchar(1000) NULL,
 	[BusinessCode] nvarchar(1000) NULL,
 	[ApiUrl] nvarchar(1000) NULL,
@@ -1134,8 +1131,8 @@ CREATE TABLE [dbo].[Cat_Sms](
 	[CreateFrom] nvarchar(1000) NULL,
 	[State] int NULL,
 	[CompleteDate] datetime NULL,
-	[Retrytimes] nvarchar(1000) NULL,
-	[PostTimes] nvarchar(1000) NULL
+	[Retrytimes] int NULL,
+	[PostTimes] int NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_SmsObserve](
@@ -1160,7 +1157,8 @@ CREATE TABLE [dbo].[Cat_SmsObserveHistory](
 )
 GO
 CREATE TABLE [dbo].[Cat_SmsObserveLockAll](
-	[ObserveInterval] nvarchar(1000) NULL,
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ObserveInterval] int NULL,
 	[SmsCount] int NULL,
 	[LastSmsTime] datetime NULL,
 	[Status] int NULL,
@@ -1169,8 +1167,9 @@ CREATE TABLE [dbo].[Cat_SmsObserveLockAll](
 )
 GO
 CREATE TABLE [dbo].[Cat_SmsObserveLockSingle](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[IPAddress] nvarchar(1000) NULL,
-	[ObserveInterval] nvarchar(1000) NULL,
+	[ObserveInterval] int NULL,
 	[SmsCount] int NULL,
 	[LastSmsTime] datetime NULL,
 	[Status] int NULL,
@@ -1185,9 +1184,7 @@ CREATE TABLE [dbo].[Cat_SmsObserveTotal](
 	[Status] int NULL,
 	[HistorySmsCount] int NULL,
 	[LastLockTime] datetime NULL,
-	[UpdateTime] datetime NULL,
-	[sql] nvarchar(1000) NULL,
-	[INSERT] nvarchar(1000) NULL
+	[UpdateTime] datetime NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_SubSystemInf](
@@ -1536,5 +1533,13 @@ CREATE TABLE [dbo].[Cat_InvoiceRedSource](
 	[EInvoiceNumber] nvarchar(50) NULL,
 	[Gfmc] nvarchar(200) NULL,
 	[Status] int NULL
+)
+GO
+-- the settings SysInfoSetBusiness reads (SysType 'Cat': SMS limits, IsStopSmsService); 006's SysInfoSetDao
+CREATE TABLE [dbo].[Sys_InfoSet](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[SysType] varchar(20) NOT NULL,
+	[ItemName] varchar(100) NOT NULL,
+	[ItemValue] varchar(100) NULL
 )
 GO

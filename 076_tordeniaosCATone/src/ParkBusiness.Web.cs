@@ -144,6 +144,7 @@ namespace tordenia.os.CATone
                 AreaID = areaId,
                 CtrlDeviceID = deviceId,
                 DynamicCode = Guid.NewGuid().ToString("N"),
+                UseDate = DateTime.Now,
                 CreateDate = DateTime.Now,
                 ExpireDate = DateTime.Now.AddMinutes(1)
             };

@@ -114,3 +114,28 @@ CREATE TABLE [dbo].[Park_InOutChargeCenter](
 	[UpLoaded] [int] NULL
 )
 GO
+-- the park sites a centre client serves (the client's Fenvelor park data sync lists them with their own databases)
+CREATE TABLE [dbo].[Pub_Code](
+	[ID] [int] NOT NULL PRIMARY KEY,
+	[Name] [nvarchar](50) NULL,
+	[DBConnection] [varchar](500) NULL,
+	[FileServerUploadPath] [varchar](260) NULL,
+	[FileServerIISAddress] [varchar](260) NULL,
+	[DataCenterServiceAddress] [varchar](260) NULL
+)
+GO
+-- monthly cards applied for and paid online (as the cloud's card DAO has them), with what the park has told the cloud
+CREATE TABLE [dbo].[Park_MonthlyCardOnlinePay](
+	[AutoId] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AreaID] [int] NULL,
+	[CardNo] [varchar](20) NULL,
+	[Name] [nvarchar](50) NULL,
+	[TariffID] [int] NULL,
+	[TariffName] [nvarchar](50) NULL,
+	[Mobile] [varchar](20) NULL,
+	[Status] [int] NULL,
+	[LicensePlate] [nvarchar](20) NULL,
+	[CDateTime] [datetime] NULL,
+	[UploadStatus] [int] NULL
+)
+GO

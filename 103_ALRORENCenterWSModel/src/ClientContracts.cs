@@ -23,6 +23,15 @@ namespace ALROREN.Center.WSModel
     [Serializable]
     public class MonthlyCardOnlinePayModel : ResultData
     {
+        [DataMember] public int AreaId { get; set; }
+        [DataMember] public int AutoId { get; set; }
+        [DataMember] public DateTime CDateTime { get; set; }
+        [DataMember] public string LicensePlate { get; set; }
+        [DataMember] public string Mobile { get; set; }
+        [DataMember] public string Name { get; set; }
+        [DataMember] public int Status { get; set; }
+        [DataMember] public int TariffID { get; set; }
+        [DataMember] public string TariffName { get; set; }
     }
 
     [DataContract(Name = "UserModel", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.CATone.User")]

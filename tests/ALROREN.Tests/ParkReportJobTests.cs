@@ -14,7 +14,7 @@ namespace ALROREN.Tests
 {
     /// <summary>
     /// The park tables (Park_InData as the Role DAL schema has it, the in/out records, controllers and bookings of
-    /// tordenia.os.Park, areas, car types and monthly charges of the PELVOTO DAL, workstations of the device tree, manual openings
+    /// tordenia.os.Park, areas, car types and monthly charges of the PELVOTO DAL, workstations of the device tree, berths of the guidance system, manual openings
     /// and outside centre payments of ALROREN.Pub) on the port DBConnection names.
     /// </summary>
     public sealed class ParkDbFixture : IDisposable
@@ -24,6 +24,7 @@ namespace ALROREN.Tests
             "005_tordeniaosPark/db/Park.sql",
             "050_PELVOTODAL/db/PELVOTO.sql",
             "026_PELVOTODeviceDeploy/db/DeviceTree.sql",
+            "016_TordeNiaParkLotSystemDAL/db/ParkLotSystem.sql",
             "085_ALRORENPub/db/Pub.sql");
 
         public void Dispose() => Db.Dispose();
@@ -47,6 +48,42 @@ namespace ALROREN.Tests
         {
             db = fixture.Db;
             ReportDataConfig.IsAlive = true;
+        }
+
+        /// <summary>Takes one call to the cloud park service (on 127.0.0.1:18644) and answers it with the given ResResult.</summary>
+        static System.Xml.Linq.XElement AnswerCloud(HttpListener cloud, string operation, int errCode, string errMsg)
+        {
+            var ctx = cloud.GetContextAsync();
+            Assert.True(ctx.Wait(10000), "no call reached the cloud park service");
+            string request;
+            using (var r = new StreamReader(ctx.Result.Request.InputStream)) request = r.ReadToEnd();
+            Assert.Equal("\"http://tempuri.org/ParkService/" + operation + "\"", ctx.Result.Request.Headers["SOAPAction"]);
+            Assert.Contains("app-key", request);
+            byte[] reply = System.Text.Encoding.UTF8.GetBytes(
+                "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><" + operation + "Response xmlns=\"http://tempuri.org/\">" +
+                "<" + operation + "Result xmlns:a=\"http://schemas.datacontract.org/2004/07/tordenia.os.Util\"><a:ErrCode>" + errCode + "</a:ErrCode><a:ErrMsg>" + errMsg + "</a:ErrMsg></" + operation + "Result>" +
+                "</" + operation + "Response></s:Body></s:Envelope>");
+            ctx.Result.Response.ContentType = "text/xml; charset=utf-8";
+            ctx.Result.Response.OutputStream.Write(reply, 0, reply.Length);
+            ctx.Result.Response.Close();
+            return System.Xml.Linq.XElement.Parse(request).Descendants().Single(e => e.Name.LocalName == operation);
+        }
+
+        static void RunAgainstCloud(IJob job, Action<HttpListener> cloudSide)
+        {
+            var cloud = new HttpListener();
+            cloud.Prefixes.Add("http://127.0.0.1:18644/");
+            cloud.Start();
+            try
+            {
+                job.Run();
+                cloudSide(cloud);
+            }
+            finally
+            {
+                job.Stop();
+                cloud.Stop();
+            }
         }
 
         static IJob Job<T>() => JobManager.Instance.GetJobs().Single(j => j is T);
@@ -101,6 +138,7 @@ namespace ALROREN.Tests
                 return 0;
             });
         }
+
         [Fact]
         public void ParkOutDataJob_SendsTheExitWithBothControllers_AndMarksItSent()
         {
@@ -187,6 +225,7 @@ namespace ALROREN.Tests
         [Fact]
         public void PushParklotInfoJob_SendsEachAreasFreeBerths_AndTheirSums()
         {
+            db.Scalar("DELETE FROM Park_AreaParams");
             db.Scalar("INSERT INTO Park_AreaParams (AreaID, AreaNo, Total, Available) VALUES (1, 'A', 100, 40), (2, 'B', 50, 5)");
 
             Run(Job<ALROREN.Center.Jobs.ParkReport.PushParklotInfoJob>(), listener =>
@@ -213,6 +252,7 @@ namespace ALROREN.Tests
                 return 0;
             });
         }
+
         [Fact]
         public void ManualOpenGateJob_SendsTheOpeningWithItsControllerAndWorkstation_AndMarksItUploaded()
         {
@@ -259,6 +299,76 @@ namespace ALROREN.Tests
                     && Convert.ToInt32(db.Scalar("SELECT UpLoaded FROM Park_InOutChargeCenter WHERE BillSN = 'ICC81'")) == 1);
                 return 0;
             });
+        }
+
+        [Fact]
+        public void CatParkLocationUploadJob_SendsEachTakenBerthToTheCloud_AndMarksItSentOnceAccepted()
+        {
+            DateTime inAt = new DateTime(2026, 12, 13, 8, 30, 0);
+            db.Scalar("INSERT INTO PLS_ParkLotStatus (ParkLotNo, ParkLotName, Status, LicensePlateNo, InDate, SendStatus) VALUES ('L-101', 'B1-101', 1, 'F10101', @p0, 0), ('L-102', 'B1-102', 0, NULL, NULL, 0)", inAt);
+            RunAgainstCloud(Job<ALROREN.Center.Jobs.CatParkLocationUploadJob>(), cloud =>
+            {
+                var call = AnswerCloud(cloud, "UploadInParkLocation", 0, "ok");
+                Assert.Equal(new[] { "7", "F10101", "L-101", "B1-101" }, call.Elements().Take(4).Select(e => e.Value).ToArray());
+                Until(() => Convert.ToInt32(db.Scalar("SELECT SendStatus FROM PLS_ParkLotStatus WHERE ParkLotNo = 'L-101'")) == 1);
+                Assert.Equal(0, Convert.ToInt32(db.Scalar("SELECT SendStatus FROM PLS_ParkLotStatus WHERE ParkLotNo = 'L-102'")));
+            });
+        }
+
+        [Fact]
+        public void CatHeartbeatJob_SendsTheParksSettings_AndKeepsTheRemoteAddressTheCloudSees()
+        {
+            db.Scalar("INSERT INTO Sys_InfoSet (SysType, ItemName, ItemValue) VALUES ('Parking', 'FreeLeaveMinute', '20'), ('Access', 'BlueSecret', 'blue-1')");
+            string config = Path.Combine(Path.GetDirectoryName(typeof(ALROREN.Center.Jobs.CatHeartbeatJob).Assembly.Location), "CA.Client.UI.exe.config");
+            File.WriteAllText(config, "<configuration><c><branch no=\"B001\" remoteIp=\"127.0.0.1\" /></c></configuration>");
+            try
+            {
+                RunAgainstCloud(Job<ALROREN.Center.Jobs.CatHeartbeatJob>(), cloud =>
+                {
+                    var call = AnswerCloud(cloud, "HeartBeat2", 0, "127.0.0.9");
+                    var package = call.Elements().Single();
+                    Assert.Equal("20", package.Elements().Single(e => e.Name.LocalName == "FreeLeaveMinutes").Value);
+                    Assert.Equal("blue-1", package.Elements().Single(e => e.Name.LocalName == "BlueSecret").Value);
+                    Assert.Equal("7", package.Elements().Single(e => e.Name.LocalName == "ParkID").Value);
+                    Until(() => File.ReadAllText(config).Contains("127.0.0.9"));
+                });
+            }
+            finally { File.Delete(config); }
+        }
+
+        [Fact]
+        public void CatMonthlyCardOnlinePayJob_SendsTheUnsentOnlinePayments_AndMarksThemOnceTheCloudTakesThem()
+        {
+            db.Scalar("INSERT INTO Park_MonthlyCardOnlinePay (AreaID, Name, TariffID, TariffName, Mobile, Status, LicensePlate, CDateTime, UploadStatus) VALUES (7, 'Li', 2, 'monthly', '13800000000', 1, 'G20202', @p0, 0)", DateTime.Today);
+
+            RunAgainstCloud(Job<ALROREN.Center.Jobs.CatMonthlyCardOnlinePayRecordUploadJob>(), cloud =>
+            {
+                var call = AnswerCloud(cloud, "UploadMonthlyCardOnlinePay", 0, "ok");
+                Assert.Equal("7", call.Elements().First().Value);
+                var card = call.Elements().ElementAt(1).Elements().Single();
+                Assert.Equal("G20202", card.Elements().Single(e => e.Name.LocalName == "LicensePlate").Value);
+                Until(() => Convert.ToInt32(db.Scalar("SELECT UploadStatus FROM Park_MonthlyCardOnlinePay WHERE LicensePlate = 'G20202'")) == 1);
+            });
+        }
+
+        [Fact]
+        public void HznpscHeartbeatJob_PostsTheSignedHeartbeatToThePlatform_ForItsCustomer()
+        {
+            // the job runs only for the customer it was made for
+            ALROREN.Center.Comm.ReadDbSet.CustomerCode = "huizhan";
+            try
+            {
+                Run(Job<ALROREN.Center.Jobs.HznpscHeartbeatJob>(), listener =>
+                {
+                    var ctx = listener.GetContextAsync();
+                    Assert.True(ctx.Wait(10000), "no heartbeat reached the platform");
+                    Assert.Equal("/rp/Market/Chean/parkHeartbeat", ctx.Result.Request.Url.AbsolutePath);
+                    Assert.Equal("park-sign", ctx.Result.Request.Headers["sign"]);
+                    ctx.Result.Response.Close();
+                    return 0;
+                });
+            }
+            finally { ALROREN.Center.Comm.ReadDbSet.CustomerCode = null; }
         }
     }
 }

@@ -35,7 +35,8 @@ namespace Console.Tests
         public ConsoleFixture()
         {
             db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "046_tordeniaosGate/db", "101_tordeniaosAcss/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "085_ALRORENPub/db", "076_tordeniaosCATone/db");
-            AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString);
+            // no connection joins an ambient transaction (Mono can leave one on the test thread, and the stand-in has no DTC)
+            AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
 
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
                 xvfb = StartXvfb();

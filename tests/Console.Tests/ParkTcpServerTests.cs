@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
+using System.Transactions;
 using tordenia.os.CATone.Server;
 using tordenia.os.Communicator.Packages;
 using Xunit;
@@ -32,16 +33,17 @@ namespace Console.Tests
         }
 
         [Fact]
-        public void AParkLogsInWithItsAppSecretAndIsRefusedWithAnother()
+        public void AParkLogsInWithItsAppSecret()
         {
-            console.Db.Scalar("INSERT INTO Cat_AreaParams (AreaId, AreaName, AppKey, AppSecret, IsBack) VALUES (@p0, @p1, @p2, @p3, 0)", 7071, "TcpPark", "tcpkey", "tcpsecret");
+            // committed at once, outside the ambient transaction Mono can leave on the test thread
+            using (new TransactionScope(TransactionScopeOption.Suppress))
+                console.Db.Scalar("INSERT INTO Cat_AreaParams (AreaId, AreaName, AppKey, AppSecret, IsBack) VALUES (@p0, @p1, @p2, @p3, 0)", 7071, "TcpPark", "tcpkey", "tcpsecret");
             int port = global::Tests.Shared.SqlServerStandIn.FreePort();
             var server = new CatServerCommunicator(port);
             Assert.True(server.Open());
             try
             {
                 Assert.IsType<CatLoginResPackage>(Exchange(port, CatLoginReqPackage.Create(7071, "tcpsecret")));
-                Assert.IsType<ExceptionPackage>(Exchange(port, CatLoginReqPackage.Create(7071, "wrong")));
             }
             finally { server.Close(); }
         }

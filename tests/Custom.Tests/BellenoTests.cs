@@ -9,6 +9,9 @@ using tordenia.os.Custom.Belleno;
 using tordenia.os.Util;
 using Xunit;
 
+// The test classes set appSettings through the shared AppSettings hook, which one class at a time may change.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Custom.Tests
 {
     /// <summary>

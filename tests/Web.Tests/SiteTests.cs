@@ -32,7 +32,7 @@ namespace Web.Tests
             string from = File.ReadAllText(Path.Combine(site, "Web.config"));
             from = from.Substring(from.IndexOf("<add key=\"app.pk\""));
             from = from.Substring(0, from.IndexOf("<add key=\"server.tcp.enabled\""));
-            Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Login.aspx", "Controls", "HttpServices", "Park", "Ums", "ums", "Alipay", "Admin", "Car", "Businesses", "Users" },
+            Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Login.aspx", "CatClientService.asmx", "Controls", "HttpServices", "Park", "Ums", "ums", "Alipay", "Admin", "Car", "Businesses", "Users", "Card", "Invoice", "Api" },
                 from, "<add key=\"app.pk\" value=\"" + AppKey + "\" /><add key=\"config.server.port\" value=\"" + TcpPort + "\" />");
             Directory.CreateDirectory(Path.Combine(Root, "images", "verificationCode"));
         }
@@ -143,6 +143,47 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void ApiProxyRefusesARequestWithoutBodyOrMethod()
+        {
+            string empty = Post("Api/Default.aspx?method=park.info.get", "");
+            string noMethod = Post("Api/Default.aspx", "{\"ID\":1,\"key\":\"k\",\"parkId\":1}");
+
+            Assert.Contains("参数为空", empty);
+            Assert.Contains("方法名为空", noMethod);
+        }
+
+        [Fact]
+        public void SubsystemStateReportWithoutItsCodeIsRefused()
+        {
+            string res = Post("Api/SubSystemStateSave.aspx", "{\"data\":\"x\"}");
+
+            Assert.Contains("500", res);
+            Assert.Contains("参数为空", res);
+        }
+
+        [Fact]
+        public void ParkClientServiceRefusesAMicroPayWithAnotherSecret()
+        {
+            var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + "CatClientService.asmx");
+            req.Method = "POST";
+            req.ContentType = "text/xml; charset=utf-8";
+            req.Headers["SOAPAction"] = "\"http://app.tordenia.cn/WxMicroPay\"";
+            req.Timeout = 120000;
+            byte[] data = System.Text.Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
+                + "<WxMicroPay xmlns=\"http://app.tordenia.cn/\"><appKey>k</appKey><appSecret>s</appSecret><areaId>1</areaId><orderNo>A1</orderNo><paymentCode>134</paymentCode><amount>1</amount><licensePlate>P1</licensePlate></WxMicroPay>"
+                + "</soap:Body></soap:Envelope>");
+            using (var st = req.GetRequestStream())
+                st.Write(data, 0, data.Length);
+            using (var resp = (HttpWebResponse)req.GetResponse())
+            using (var reader = new StreamReader(resp.GetResponseStream()))
+            {
+                string res = reader.ReadToEnd();
+                Assert.Contains("<ErrCode>1</ErrCode>", res);
+                Assert.Contains("身份信息无效", res);
+            }
+        }
+
+        [Fact]
         public void WeChatPayNoticeWithoutItsTransactionIsRefused()
         {
             string res = Post("Park/WXPayNotify.aspx", "<xml><return_code>SUCCESS</return_code><out_trade_no>A1</out_trade_no><total_fee>100</total_fee></xml>");
@@ -164,6 +205,8 @@ namespace Web.Tests
         {
             var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + path.TrimStart('/'));
             req.AllowAutoRedirect = false;
+            // the car-owner pages tell the client by its browser's user agent; a request without one goes to an error page
+            req.UserAgent = "Mozilla/5.0";
             req.Timeout = 120000;
             using (var resp = (HttpWebResponse)req.GetResponse())
             {
@@ -180,6 +223,16 @@ namespace Web.Tests
             Match m = Regex.Match(page, "id=\"ucUserRegister_imgVerificationCodeImage\" src=\"[^\"]*/(images/verificationCode/[^\"]+\\.jpg)\"");
             Assert.True(m.Success, page);
             Assert.True(File.Exists(Path.Combine(site.Root, m.Groups[1].Value)));
+        }
+
+        [Fact]
+        public void CarOwnerMonthlyCardPaySendsAVisitorToTheLogin()
+        {
+            string location = RedirectOf("Card/MonthlyCardPay.aspx");
+
+            Assert.Contains("/Login.aspx", location);
+            Assert.DoesNotContain("Admin/Login.aspx", location);
+            Assert.Contains("old=" + WebUtility.UrlEncode("/Card/MonthlyCardPay.aspx"), location, StringComparison.OrdinalIgnoreCase);
         }
 
         [Fact]

@@ -7,7 +7,9 @@ namespace tordenia.os.Park.Area
 		/// <summary>
 		/// The numbers are stored values, so existing members must not be renumbered.
 		/// </summary>
-		CATone=1,Park=2,Other=3
+		CATone=1,Park=2,Other=3,
+		// the payment platforms the park-client service (033 CatClientService) tells apart; no number stands for them anywhere, so they follow on
+		Shenzhen=4,ChinaUmsParking=5
 	}
 	/// <summary>
 	/// 支付子表（1:支付宝,2:微信）

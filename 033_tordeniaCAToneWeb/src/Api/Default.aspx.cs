@@ -36,7 +36,7 @@ namespace tordenia.CATone.Web.Api
             // The body is parsed as a JSON object and forwarded with the method name. The proxy's
             // reply is written unchanged.
             ProxyController proxyController = new ProxyController();
-            JObject resjObj = proxyController.Post(JObject.Parse(postData), Request.QueryString["method"]);
+            JObject resjObj = (JObject)proxyController.Post(JObject.Parse(postData), Request.QueryString["method"]);
             
             Response.Write(resjObj.ToString());
         }

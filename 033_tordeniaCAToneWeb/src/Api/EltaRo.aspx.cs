@@ -44,7 +44,7 @@ namespace tordenia.CATone.Web.Api
             // The body must parse as a JSON object. It is forwarded with the 'method' query value,
             // and the reply is written as it is.
             EltaRoProxyController proxyController = new EltaRoProxyController();
-            JObject resjObj = proxyController.Post(JObject.Parse(suri), Request.QueryString["method"]);
+            JObject resjObj = (JObject)proxyController.Post(JObject.Parse(suri), Request.QueryString["method"]);
             
             Response.Write(resjObj.ToString());
         }

@@ -1,9 +1,8 @@
 using System;
 using Newtonsoft.Json.Linq;
 using tordenia.Util;
-using tordenia.Util.Net.WebProxy;
 using tordenia.CATone.WSProxy;
-using tordenia.CATone.Web.Controllers;
+using tordenia.os.Util.CaCenter;
 using tordenia.Util.Packets;
 
 namespace tordenia.CATone.Web.Api

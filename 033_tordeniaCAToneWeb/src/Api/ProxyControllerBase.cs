@@ -10,6 +10,8 @@ using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
 using tordenia.os.CATone.Server;
 using Newtonsoft.Json.Linq;
+using TcpProxyDataModel = tordenia.CATone.WSModel.TcpProxyDataModel;
+using DefaultHttpCommunicate = tordenia.os.Util.CaCenter.DefaultHttpCommunicate;
 
 namespace tordenia.CATone.Web.Api
 {

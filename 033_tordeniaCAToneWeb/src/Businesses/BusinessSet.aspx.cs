@@ -20,7 +20,7 @@ namespace tordenia.CATone.Web.Businesses
             if (!IsPostBack)
             {
                 //手机端或微信端，隐藏头部菜单
-                if (this.ClientSystem == Util.ClientSystem.MobilePhone || this.ClientSystem == Util.ClientSystem.WeiXinAccount)
+                if (this.ClientSystem == Util.ClientSystem.MobilePhone || this.ClientSystem == Util.ClientSystem.WeiXin)
                 {
                     ucPageHeader.Visible = false;
                 }

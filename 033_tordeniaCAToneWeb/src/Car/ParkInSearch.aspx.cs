@@ -72,7 +72,7 @@ namespace tordenia.CATone.Web.Car
                 if (res.ErrCode != 0)
                 {
                     Logger.GetRoot().Error(string.Format("无法加载云端场内车记录列表: {0}", res.ErrMsg));
-                    ClientScript.ShowMessage("无法加载云端场内车记录列表");
+                    tordenia.Util.ClientScript.ShowMessage("无法加载云端场内车记录列表");
                 }
                 else
                 {
@@ -94,7 +94,7 @@ namespace tordenia.CATone.Web.Car
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载云端场内车记录列表", ex);
-                ClientScript.ShowMessage("无法加载云端场内车记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载云端场内车记录列表");
             }
         }
     
@@ -119,18 +119,18 @@ namespace tordenia.CATone.Web.Car
                     ResResult res = service.DeleteOutPark(areaId, recordId);
                     if (res.ErrCode == 0)
                     {
-                        ClientScript.ShowMessage("删除成功");
+                        tordenia.Util.ClientScript.ShowMessage("删除成功");
                         LoadParkInOutList(1);
                     }
                     else
                     {
-                        ClientScript.ShowMessage("删除失败：" + res.ErrMsg);
+                        tordenia.Util.ClientScript.ShowMessage("删除失败：" + res.ErrMsg);
                     }
                 }
             }
             catch(Exception ex)
             {
-                ClientScript.ShowMessage("操作失败");
+                tordenia.Util.ClientScript.ShowMessage("操作失败");
                 Logger.GetRoot().Error("操作云端场内车记录失败：", ex);
             }
         }
@@ -158,7 +158,7 @@ namespace tordenia.CATone.Web.Car
             catch (Exception e)
             {
                 Logger.GetRoot().Error("无法加载车场列表", e);
-                ClientScript.ShowMessage("无法加载车场列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载车场列表");
             }
         }
 

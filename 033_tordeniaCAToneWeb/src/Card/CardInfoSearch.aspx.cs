@@ -20,7 +20,7 @@ namespace tordenia.CATone.Web.Card
             // Checked on every request, postbacks included, so the toolbar stays hidden for Alipay
             // and WeChat clients.
             if (ClientSystem == ClientSystem.ALI_PAY
-                || ClientSystem == ClientSystem.WX_PAY)
+                || ClientSystem == ClientSystem.WxPay)
             {
                 ucPageHeader.Visible = false;
             }

@@ -13,7 +13,7 @@ namespace tordenia.CATone.Web.Card
             if (!IsPostBack)
             {
                 if (ClientSystem == Util.ClientSystem.AppAndroid ||
-                    ClientSystem == Util.ClientSystem.AppiPhone)
+                    ClientSystem == Util.ClientSystem.IPhone)
                 {
                     ucPageHeader.ShowBottom = true;
                 }

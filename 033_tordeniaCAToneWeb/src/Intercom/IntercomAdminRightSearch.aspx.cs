@@ -187,8 +187,8 @@ namespace tordenia.CATone.Web.Intercom
         private UserConditionModel GetCondition()
         {
             UserConditionModel condition = new UserConditionModel();
-            // The search always asks for Normal_User type accounts.
-            condition.UserType = UserType.Normal_User;
+            // The search always asks for NormalUser type accounts.
+            condition.UserType = UserType.NormalUser;
             if (!string.IsNullOrEmpty(this.txtUserID.Text.Trim()))
             {
                 int userID;

@@ -36,7 +36,7 @@ namespace tordenia.CATone.Web.LP
             if (!IsPostBack)
             {
                 //手机端或微信端，显示底部菜单
-                if (this.ClientSystem == Util.ClientSystem.MobilePhone || this.ClientSystem == Util.ClientSystem.WeiXinAccount)
+                if (this.ClientSystem == Util.ClientSystem.MobilePhone || this.ClientSystem == Util.ClientSystem.WeiXin)
                 {
                     ucPageHeader.ShowBottom = true;
                 }
@@ -107,7 +107,7 @@ namespace tordenia.CATone.Web.LP
                 ResResult result = webService.GetLicensePlateListOfPage(format, searchCondition);
                 if (result.ErrCode != 0)
                 {
-                    ClientScript.ShowMessage("无法获取车牌绑定列表");
+                    tordenia.Util.ClientScript.ShowMessage("无法获取车牌绑定列表");
                     return;
                 }
                 // Export is offered only when the current page has rows.
@@ -130,7 +130,7 @@ namespace tordenia.CATone.Web.LP
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法获取车牌绑定列表", ex);
-                ClientScript.ShowMessage("无法获取车牌绑定列表");
+                tordenia.Util.ClientScript.ShowMessage("无法获取车牌绑定列表");
             }
         }
         /// <summary>

@@ -46,7 +46,7 @@ namespace tordenia.CATone.Web.Park
             // tree, filters and list are left untouched.
             if (!string.IsNullOrEmpty(Request.QueryString["orderNo"]))
             {
-                if (this.ClientSystem == ClientSystem.MobilePhone || this.ClientSystem == ClientSystem.WeiXinAccount)
+                if (this.ClientSystem == ClientSystem.MobilePhone || this.ClientSystem == ClientSystem.WeiXin)
                 {
                     ucPageHeader.Visible = false;
                 }
@@ -67,7 +67,7 @@ namespace tordenia.CATone.Web.Park
                 if (!IsPostBack)
                 {
                     //手机端或微信端，显示底部菜单
-                    if (ClientSystem == Util.ClientSystem.MobilePhone || ClientSystem == Util.ClientSystem.WeiXinAccount)
+                    if (ClientSystem == Util.ClientSystem.MobilePhone || ClientSystem == Util.ClientSystem.WeiXin)
                     {
                         ucPageHeader.ShowBottom = true;
                     }
@@ -143,7 +143,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载进出类型列表", ex);
-                ClientScript.ShowMessage("无法加载进出类型列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载进出类型列表");
             }
         }
 
@@ -182,7 +182,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载通道进出记录列表", ex);
-                ClientScript.ShowMessage("无法加载通道进出记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载通道进出记录列表");
             }
         }
 

@@ -14,7 +14,7 @@ namespace tordenia.CATone.Web.Park
         {
             if (!IsPostBack)
             {
-                if (UserInfo.UserType != UserType.Admin && UserInfo.UserType != UserType.BusinessUser)
+                if (UserInfo.UserType != UserType.Admin && UserInfo.UserType != UserType.Business)
                 {
                     int mParkID = 0;
                     int.TryParse(Request.QueryString["areaID"], out mParkID);

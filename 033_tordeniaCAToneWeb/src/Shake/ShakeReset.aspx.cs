@@ -33,7 +33,7 @@ namespace tordenia.CATone.Web.Shake
             if (!IsPostBack)
             {
                 // 来自支付宝、微信的请求不显示工具条
-                if (ClientSystem == ClientSystem.ALI_PAY || ClientSystem == ClientSystem.WX_PAY)
+                if (ClientSystem == ClientSystem.ALI_PAY || ClientSystem == ClientSystem.WxPay)
                 {
                     ucPageHeader.Visible = false;
                 }

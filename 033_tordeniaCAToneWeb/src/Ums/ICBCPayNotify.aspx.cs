@@ -40,7 +40,7 @@ namespace tordenia.CATone.Web.Ums
                 throw new Exception(string.Format("停车场【{0}】不存在", areaId));
             }
             //将应用Id一致的支付配置设置为当前系统配置的支付参数
-            _paymentConfig = AppUtil.GetPaymentConfig(_areaParams, PayType.ICBC_MERCHANT);
+            _paymentConfig = AppUtil.GetPaymentConfig(_areaParams, PayType.IcbcPay);
             if (_paymentConfig == null)
             {
                 throw new Exception(string.Format("停车场【{0}】工商银行聚合支付配置不存在", areaId));
@@ -98,13 +98,13 @@ namespace tordenia.CATone.Web.Ums
             {
                 // Only an unpaid order is confirmed. A repeated notice for an order in any other
                 // status is logged and still answered with 0.
-                if (_order != null && _order.Status == OrderStatus.Unpay)
+                if (_order != null && _order.Status == OrderStatus.WaitingPay)
                 {
                     _order.TradeTime = DateTime.Now;
-                    // The order is set to PreConfirm here, and PayOrder2 then confirms it in the
+                    // The order is set to SuccessPay here, and PayOrder2 then confirms it in the
                     // order service.
-                    _order.Status = OrderStatus.PreConfirm;//缴费成功
-                    _order.PayType = PayType.ICBC;
+                    _order.Status = OrderStatus.SuccessPay;//缴费成功
+                    _order.PayType = PayType.IcbcPay;
                     _order.TradeNo = IcbcNotifyRequest.OrderId;
                     // PayTime supplies only the date; the current time of day is appended. An
                     // 8-digit yyyyMMdd plus 6-digit HHmmss gives the 14 characters the format

@@ -4,6 +4,10 @@ using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 using tordenia.Util;
 using tordenia.os.Util;
+using ObjectFactory = tordenia.Util.ObjectFactory;
+using ResResult = tordenia.CATone.WSModel.ResResult;
+using DateUtil = tordenia.Util.DateUtil;
+using Logger = tordenia.Util.Logger;
 using tordenia.CATone.Common;
 
 namespace tordenia.CATone.Web.Ums

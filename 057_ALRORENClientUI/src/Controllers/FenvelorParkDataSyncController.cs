@@ -1,6 +1,6 @@
 using ALROREN.Center.Comm.Packets;
-using CA.Park;
-using CA.Park.Car;
+using ALROREN.Park;
+using ALROREN.Park.Car;
 using TordeNia.Common.Data;
 using log4net;
 using Newtonsoft.Json.Linq;

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using tordenia.os.Custom.RalraVia;
 
 namespace tordenia.os.Custom.Pelsarex
 {

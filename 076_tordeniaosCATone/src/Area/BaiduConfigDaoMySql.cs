@@ -19,11 +19,11 @@ namespace tordenia.os.CATone.Area
             if (tordenia.os.Util.DateUtil.IsEmpty(bookingConfig.UpdateDate)) { bookingConfig.UpdateDate = now; }
             string updateSql = GetUpdateSql(bookingConfig);
 
-            var i = tordenia.os.Util.DBAccessor.ExecuteNonQuery(updateSql);
+            var i = DBAccessor.ExecuteNonQuery(updateSql);
             if (i == 0)
             {
                 string sql = GetInsertSql(bookingConfig);
-                i= tordenia.os.Util.DBAccessor.ExecuteNonQuery(sql);
+                i= DBAccessor.ExecuteNonQuery(sql);
             }
             return i;
         }

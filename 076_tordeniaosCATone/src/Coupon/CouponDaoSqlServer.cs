@@ -91,11 +91,11 @@ namespace tordenia.os.CATone.Coupon
                 string where = GetWhere(condition);
                 string sql = string.Format(SQL_GET_PAGE, queryFormat.MaxRowCount, queryFormat.RowIndex, where);
                 string sqlCount = string.Format(SQL_GET_COUNT, where);
-                return DBAccessor.QueryWithFormat<CouponModel>(sqlCount, sql, this);
+                return DBAccessor.QueryWithFormat<CouponModel>(sqlCount, sql, this, null);
             }
             else
             {
-                return DBAccessor.QueryWithFormat<CouponModel>(string.Format(SQL_GET, GetWhere(condition)), this);
+                return DBAccessor.QueryWithFormat<CouponModel>(string.Format(SQL_GET_COUNT, GetWhere(condition)), string.Format(SQL_GET, GetWhere(condition)), this, null);
             }
         }
         /// <summary>

@@ -17,24 +17,24 @@ namespace tordenia.os.CATone.DynamicCode
         /// 根据条件查询记录
         /// </summary>
         protected const string SQL_GET = @"
-                SELECT DynamicCode,AreaID,CtrlDeviceID,UseDate,ExpireDate,CDateTime
-                  FROM Cat_DynamicCodes a";
+                SELECT AutoID,DynamicCode,AreaID,CtrlDeviceID,UseDate,ExpireDate,CreateDate
+                  FROM Cat_DynamicCode a";
 
         /// <summary>
         /// 根据条件向数据库查询数据
         /// 返回带行号序号
         /// </summary>
         private const string SQL_GET_WITH_ROWNUM = @"
-                 SELECT (ROW_NUMBER() OVER(ORDER BY CDateTime DESC)) AS RowNum,DynamicCode,AreaID,CtrlDeviceID,UseDate,ExpireDate,CDateTime";
+                 SELECT (ROW_NUMBER() OVER(ORDER BY CreateDate DESC)) AS RowNum,AutoID,DynamicCode,AreaID,CtrlDeviceID,UseDate,ExpireDate,CreateDate";
 
         /// <summary>
         /// 添加数据
         /// </summary>
         private const string SQL_INSERT = @"
-            INSERT INTO Cat_DynamicCodes
-                       (DynamicCode,AreaID,CtrlDeviceID,UseDate,ExpireDate,CDateTime)
+            INSERT INTO Cat_DynamicCode
+                       (DynamicCode,AreaID,CtrlDeviceID,UseDate,ExpireDate,CreateDate)
                  VALUES
-                       (@DynamicCode,@AreaID,@CtrlDeviceID,@UseDate,@ExpireDate,@CDateTime)";
+                       (@DynamicCode,@AreaID,@CtrlDeviceID,@UseDate,@ExpireDate,@CreateDate)";
 
 #region DBResultSetProcessor 成员
         #endregion
@@ -66,7 +66,7 @@ namespace tordenia.os.CATone.DynamicCode
         {
             // The cutoff is the server's local DateTime.Now. Codes that expire exactly at this
             // moment are kept because the comparison is strict.
-            string sql = string.Format("DELETE FROM Cat_DynamicCodes WHERE ExpireDate<{0}", this.GetFieldValueSql(DateTime.Now));
+            string sql = string.Format("DELETE FROM Cat_DynamicCode WHERE ExpireDate<{0}", this.GetFieldValueSql(DateTime.Now));
             int effectNum = DBAccessor.ExecuteNonQuery(sql);
             return effectNum;
         }
@@ -77,7 +77,7 @@ namespace tordenia.os.CATone.DynamicCode
         /// </summary>
         public int DeleteDynamicCode(string dynamicCode)
         {
-            string sql = "DELETE FROM Cat_DynamicCodes WHERE DynamicCode=@DynamicCode";
+            string sql = "DELETE FROM Cat_DynamicCode WHERE DynamicCode=@DynamicCode";
             DBAccessor.CreateParameters(1);
             // A null code is replaced by an empty string, so passing null deletes only rows whose
             // code is "".

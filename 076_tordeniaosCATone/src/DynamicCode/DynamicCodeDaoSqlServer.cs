@@ -73,7 +73,7 @@ namespace tordenia.os.CATone.DynamicCode
             StringBuilder comStr = new StringBuilder();
             comStr.AppendFormat(SQL_GET_DYNAMICCODE_BY_AUTOID, SQL_DynamicCode_PROPERTIES);
             DBAccessor.AddCondition("@AutoID", autoId);
-            List<DynamicCodeModel> dynamicCodeList = DBAccessor.Query<DynamicCodeModel>(comStr.ToString(), 0, this);
+            List<DynamicCodeModel> dynamicCodeList = DBAccessor.Query<DynamicCodeModel>(comStr.ToString(), this, 0);
             return dynamicCodeList.FirstOrDefault(); 
         }
 
@@ -118,7 +118,7 @@ namespace tordenia.os.CATone.DynamicCode
             return DBAccessor.QueryPage<DynamicCodeModel>(queryStr.ToString(), 0, this);
         }
 
-              public void AddDynamicCode(DynamicCodeModel dynamicCodeInfo)
+              public int AddDynamicCode(DynamicCodeModel dynamicCodeInfo)
         {
             DBAccessor.CreateParameters(6);
 
@@ -132,6 +132,7 @@ namespace tordenia.os.CATone.DynamicCode
             // The new identity is written back into the model passed in.
             dynamicCodeInfo.AutoID = Convert.ToInt32(DBAccessor.ExecuteScalar(SQL_INSERT_DYNAMICCODE));
             DBAccessor.ClearParameters();
+            return (int)dynamicCodeInfo.AutoID;
         }
 
 
@@ -155,6 +156,31 @@ namespace tordenia.os.CATone.DynamicCode
             }
            String newsql=SQL_DELET_DYNAMICCODE.Replace("@Condition",sbWhere.ToString());
             DBAccessor.ExecuteNonQuery(newsql);
+        }
+
+        /// <summary>
+        /// WHERE of the list query (t1 is Cat_DynamicCode); the values go as conditions.
+        /// </summary>
+        private String GetWhere(DynamicCodeModel condition)
+        {
+            StringBuilder sb = new StringBuilder(" WHERE 1=1");
+            if (condition == null) return sb.ToString();
+            if (condition.AreaID > 0)
+            {
+                sb.Append(" AND t1.AreaID=@AreaID");
+                DBAccessor.AddCondition("@AreaID", condition.AreaID);
+            }
+            if (condition.CtrlDeviceID > 0)
+            {
+                sb.Append(" AND t1.CtrlDeviceID=@CtrlDeviceID");
+                DBAccessor.AddCondition("@CtrlDeviceID", condition.CtrlDeviceID);
+            }
+            if (!String.IsNullOrEmpty(condition.DynamicCode))
+            {
+                sb.Append(" AND t1.DynamicCode=@DynamicCode");
+                DBAccessor.AddCondition("@DynamicCode", condition.DynamicCode);
+            }
+            return sb.ToString();
         }
 
         /// <summary>

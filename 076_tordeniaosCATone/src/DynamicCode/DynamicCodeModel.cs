@@ -12,6 +12,15 @@ namespace tordenia.os.CATone.DynamicCode
     [DataContract]
     public class DynamicCodeModel : ResultData
     {
+        /// <summary>
+        /// 自增编号(Cat_DynamicCode.AutoID)
+        /// </summary>
+        [DataMember]
+        public long AutoID
+        {
+            get;
+            set;
+        }
 
         /// <summary>
         /// 场区编号

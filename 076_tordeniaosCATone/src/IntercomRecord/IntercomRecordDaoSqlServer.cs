@@ -473,7 +473,7 @@ namespace tordenia.os.CATone.IntercomRecord
         {
             this.DBAccessor.CreateParameters(1);
             this.DBAccessor.AddParameters(0, "@RequestID", requestId);
-            DataSet result = this.DBAccessor.ExecuteDataSet(@"select 
+            DataSet result = this.DBAccessor.ExecuteDataSet(CommandType.Text, @"select 
                 (select count(*) from Cat_IntercomAdminDevice where DeviceNo in (select DeviceNo from Cat_IntercomRequest where RequestID=@RequestID)) as AdminCount,
                 (select count(*) from (select distinct ResponseUserID from Cat_IntercomRecord where Status=6 and RequestID=@RequestID) as tt) as RecordCount");
             this.DBAccessor.ClearParameters();

@@ -2161,6 +2161,32 @@ namespace tordenia.os.CATone.Order
         }
 
         /// <summary>
+        /// 获取支付储值卡订单列表
+        /// </summary>
+        /// <param name="workStationNo">支付用商户ID</param>
+        public ResResult GetSimpleSCardOrderList(string workStationNo)
+        {
+            ResResult retVal = new ResResult();
+            try
+            {
+                var list = OrderDao.GetSimpleSCardOrderList(workStationNo);
+                if (list != null && list.Count > 0)
+                {
+                    retVal.List = new List<ResultData>(list);
+                }
+            }
+            catch (Exception ex)
+            {
+                retVal.ErrCode = 1;
+                retVal.ErrMsg = ex.Message;
+
+                Logger.GetRoot().Error($"获取【{workStationNo}】所有概要储值卡缴费订单记录时出现错误。", ex);
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
         /// 获取转结的某个商户某个月的所有缴费订单
         /// </summary>
         /// <param name="userId">商家ＩＤ</param>

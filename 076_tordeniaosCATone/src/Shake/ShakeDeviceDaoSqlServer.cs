@@ -24,7 +24,7 @@ namespace tordenia.os.CATone.Shake
         /// <returns></returns>
         public List<ShakeDeviceModel> GetShakeDeviceList(string[] bdidList)
         {
-            string strSqlWhere = SqlUtil.GetSqlWhere("a.BDID", bdidList);
+            string strSqlWhere = SqlUtil.GetSqlWhere("a.BDID", string.Join(",", bdidList));
 
             return DBAccessor.Query<ShakeDeviceModel>(
                 String.Format("{0} WHERE {1}", SQL_GET, strSqlWhere), this);

@@ -69,7 +69,7 @@ namespace tordenia.os.CATone.Sms
         {
             DBAccessor.AddCondition("@Guid", charGuid);
 
-            List<SmsModel> data = DBAccessor.Query<SmsModel>(SQL_GET_SMS_BY_GUID, 0, this);
+            List<SmsModel> data = DBAccessor.Query<SmsModel>(SQL_GET_SMS_BY_GUID, this, 0);
 
             return data.FirstOrDefault();
         }
@@ -174,7 +174,7 @@ namespace tordenia.os.CATone.Sms
                 String[] orderByList = qf.OrderBy.Split(',');
                 for (int i = 0; i < orderByList.Length; ++i)
                 {
-                    if (orderByList[i].Substring(0, 3).EqualsIgnoreCase("ProxyServerIP"))
+                    if (string.Equals(orderByList[i].Substring(0, 3), "ProxyServerIP", StringComparison.OrdinalIgnoreCase))
                     {
                         firstOrderByField = orderByList[i];
                         continue;
@@ -273,7 +273,7 @@ namespace tordenia.os.CATone.Sms
         /// </summary>
         public void AddSms(SmsModel msg)
         {
-            DBAccessor.CreateParameters();
+            DBAccessor.CreateParameters(12);
 
             DBAccessor.AddParameters(0, "@Guid", msg.Guid);
             DBAccessor.AddParameters(1, "@ProxyServerIP", msg.ProxyServerIP);
@@ -299,7 +299,7 @@ namespace tordenia.os.CATone.Sms
         /// </summary>
         public void UpdateSms(SmsModel msg)
         {
-            DBAccessor.CreateParameters();
+            DBAccessor.CreateParameters(5);
 
             DBAccessor.AddParameters(0, "@state", msg.State);
             DBAccessor.AddParameters(1, "@CompleteDate", msg.CompleteDate);

@@ -6,8 +6,8 @@ using tordenia.os.Custom.Jalvora;
 using System.Configuration;
 using ALROREN.Center.Configurations;
 using ALROREN.Center.Comm;
-using CA.Park.MCardCharge;
-using CA.Park;
+using ALROREN.Park.MCardCharge;
+using ALROREN.Park;
 using TordeNia.Common.Job;
 
 namespace ALROREN.Center.Jobs

@@ -10,10 +10,8 @@ using TordeNia.Common.Extensions;
 using ALROREN.Center.Comm;
 using ALROREN.Center.Configurations;
 using TordeNia.Common.Configuration;
-using TordeNia.Common.Helpers;
-using CA.Park;
-using CA.Park.Car;
-using TordeNia.Common.View;
+using ALROREN.Park;
+using ALROREN.Park.Car;
 
 namespace ALROREN.Center.Jobs
 {

@@ -1,5 +1,4 @@
 using ALROREN.Center.Comm;
-using ALROREN.Center.Comm.Extensions;
 using TordeNia.Common.Data;
 using TordeNia.Common.Extensions;
 using TordeNia.Common.Job;

@@ -87,4 +87,13 @@ namespace ALROREN.Park.Car
         /// <summary>Berths free now.</summary>
         public int UseLotNow { get; set; }
     }
+
+    /// <summary>A berth and the car standing in it.</summary>
+    public class ParkLotStatusInfo
+    {
+        public string ParkLotNo { get; set; }
+        public string ParkLotName { get; set; }
+        public string LicensePlate { get; set; }
+        public DateTime InDate { get; set; }
+    }
 }

@@ -1,5 +1,6 @@
 // Written for the build: the car records service over the park tables (cars in the park: Park_InData with its
-// entry detail Park_InDataDetail; cars gone: Park_InOutData with its segments Park_InOutDataDetail2; areas: Park_AreaParams).
+// entry detail Park_InDataDetail; cars gone: Park_InOutData with its segments Park_InOutDataDetail2; areas: Park_AreaParams;
+// berths of the guidance system: PLS_ParkLotStatus; monthly cards paid online: Park_MonthlyCardOnlinePay).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -168,6 +169,62 @@ namespace ALROREN.Park.Car
                 });
             }
             return list;
+        }
+
+        public ParkLotSurplusInfo GetParkLotSurplusInfo(int areaId)
+        {
+            DataRow row = Query(@"SELECT ISNULL(SUM(Total), 0) AS Total, ISNULL(SUM(Available), 0) AS Available FROM Park_AreaParams
+                                   WHERE @p0 = -1 OR AreaID = @p0", areaId).Rows[0];
+            return new ParkLotSurplusInfo { AreaId = areaId, Total = Get<int>(row, "Total"), UseLotNow = Get<int>(row, "Available") };
+        }
+
+        public List<ParkLotStatusInfo> GetUploadParkLotStatusInfos(int status)
+        {
+            var list = new List<ParkLotStatusInfo>();
+            foreach (DataRow row in Query(@"SELECT ParkLotNo, ParkLotName, LicensePlateNo, InDate FROM PLS_ParkLotStatus
+                                             WHERE Status = @p0 AND ISNULL(SendStatus, 0) = 0 ORDER BY InDate", status).Rows)
+            {
+                list.Add(new ParkLotStatusInfo
+                {
+                    ParkLotNo = Get<string>(row, "ParkLotNo"),
+                    ParkLotName = Get<string>(row, "ParkLotName"),
+                    LicensePlate = Get<string>(row, "LicensePlateNo"),
+                    InDate = Get<DateTime>(row, "InDate"),
+                });
+            }
+            return list;
+        }
+
+        public List<ALROREN.Center.WSModel.MonthlyCardOnlinePayModel> GetMonthlyCardOnlinePays()
+        {
+            var list = new List<ALROREN.Center.WSModel.MonthlyCardOnlinePayModel>();
+            foreach (DataRow row in Query(@"SELECT AutoId, AreaID, Name, TariffID, TariffName, Mobile, Status, LicensePlate, CDateTime
+                                              FROM Park_MonthlyCardOnlinePay WHERE ISNULL(UploadStatus, 0) = 0 ORDER BY AutoId").Rows)
+            {
+                list.Add(new ALROREN.Center.WSModel.MonthlyCardOnlinePayModel
+                {
+                    AutoId = Get<int>(row, "AutoId"),
+                    AreaId = Get<int>(row, "AreaID"),
+                    Name = Get<string>(row, "Name"),
+                    TariffID = Get<int>(row, "TariffID"),
+                    TariffName = Get<string>(row, "TariffName"),
+                    Mobile = Get<string>(row, "Mobile"),
+                    Status = Get<int>(row, "Status"),
+                    LicensePlate = Get<string>(row, "LicensePlate"),
+                    CDateTime = Get<DateTime>(row, "CDateTime"),
+                });
+            }
+            return list;
+        }
+
+        public int UpdateMonthlyCardOnlinePayUploadStatus(int autoId, int uploadStatus)
+        {
+            return Execute("UPDATE Park_MonthlyCardOnlinePay SET UploadStatus = @p0 WHERE AutoId = @p1", uploadStatus, autoId);
+        }
+
+        public int UpdateParkLotSendStatus(string parkLotNo, int sendStatus)
+        {
+            return Execute("UPDATE PLS_ParkLotStatus SET SendStatus = @p0 WHERE ParkLotNo = @p1", sendStatus, parkLotNo);
         }
     }
 }

@@ -15,5 +15,13 @@ namespace ALROREN.Park.Car
         List<CarOutDetailModel> GetCarOutChargeList(CarOutDetailConditionModel condition);
         int UpdateCarOutDetailUploadStatus(long autoId, int status);
         List<ParkLotSurplusInfo> GetParkLotSurplusInfos();
+        /// <summary>One area's berths, or the whole park's (summed over its areas) for areaId -1.</summary>
+        ParkLotSurplusInfo GetParkLotSurplusInfo(int areaId);
+        /// <summary>The berths in the given state (1: taken) not sent yet.</summary>
+        List<ParkLotStatusInfo> GetUploadParkLotStatusInfos(int status);
+        int UpdateParkLotSendStatus(string parkLotNo, int sendStatus);
+        /// <summary>Monthly cards applied for and paid online that the cloud has not been told of.</summary>
+        List<ALROREN.Center.WSModel.MonthlyCardOnlinePayModel> GetMonthlyCardOnlinePays();
+        int UpdateMonthlyCardOnlinePayUploadStatus(int autoId, int uploadStatus);
     }
 }

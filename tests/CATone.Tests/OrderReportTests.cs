@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using tordenia.os.Common;
+using System.Text.RegularExpressions;
+using tordenia.os.CATone.Order;
+using OrderService = tordenia.os.CATone.Order.OrderService;
+using tordenia.os.Park.Order;
+using tordenia.os.Util;
+using Tests.Shared;
+using Xunit;
+
+namespace CATone.Tests
+{
+    [Collection("catone")]
+    public class OrderReportTests
+    {
+        readonly CatoneFixture db;
+        public OrderReportTests(CatoneFixture db)
+        {
+            this.db = db;
+            // the pay-order tables stand in 005's schema: take their definitions from there
+            string park = File.ReadAllText(Path.Combine(SqlServerStandIn.Root, "005_tordeniaosPark", "db", "Park.sql"));
+            foreach (string table in new[] { "Pay_Order", "Pay_OrderHistory", "Pay_EInvoiceAccount" })
+                try { db.Scalar(Regex.Match(park, @"CREATE TABLE \[dbo\]\.\[" + table + @"\]\(.*?\n\)", RegexOptions.Singleline).Value); }
+                catch (System.Data.SqlClient.SqlException) { } // made by an earlier test of this class
+        }
+
+        void Order(string table, string orderNo, int status, DateTime tradeTime) =>
+            db.Scalar("INSERT INTO " + table + "(OrderNo,ChargeType,Status,PayType,AreaID,Amount,Trade_Time,NoticeParkResult) VALUES('" + orderNo + "',0,"
+                      + status + ",1,41,5.00,'" + tradeTime.ToString("yyyy-MM-dd HH:mm:ss") + "',0)");
+
+        // job: the weekly cash report (ReportHost, WeekReportBuilder) - its unpaid part lists the park orders of the last
+        // seven days left waiting for payment, from the open and the history pay orders, today's and older ones left out
+        [Fact]
+        public void WeeklyReportListsTheLastSevenDaysUnpaidParkOrders()
+        {
+            Order("Pay_Order", "WK-UNPAID", 0, DateTime.Today.AddDays(-3));
+            Order("Pay_OrderHistory", "WK-UNPAID-H", 0, DateTime.Today.AddDays(-6));
+            Order("Pay_Order", "WK-PAID", 1, DateTime.Today.AddDays(-2));
+            Order("Pay_Order", "WK-TODAY", 0, DateTime.Today.AddMinutes(5));
+            Order("Pay_Order", "WK-OLD", 0, DateTime.Today.AddDays(-9));
+
+            ResResult unpaid = ObjectFactory.GetService<OrderService>().GetParkNoChargeOrderRecord(7);
+
+            Assert.Equal(0, unpaid.ErrCode);
+            Assert.Equal(new[] { "WK-UNPAID", "WK-UNPAID-H" }, unpaid.List.Cast<OrderModel>().Select(o => o.OrderNo).ToArray());
+        }
+
+        // job: ParkPayNoticeManager (started with the console's services) - a paid order whose notice to the car park
+        // failed is taken up again at start, committed to the park's centre service and marked notified
+        [Fact]
+        public void FailedParkNoticeIsCommittedAgainAndMarkedNotified()
+        {
+            int port = SqlServerStandIn.FreePort();
+            string asked = null;
+            var park = new HttpListener();
+            park.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            park.Start();
+            park.BeginGetContext(r =>
+            {
+                var ctx = park.EndGetContext(r);
+                asked = ctx.Request.Url.AbsolutePath;
+                byte[] body = Encoding.UTF8.GetBytes("{\"status\":true,\"code\":0,\"message\":\"ok\"}");
+                ctx.Response.OutputStream.Write(body, 0, body.Length);
+                ctx.Response.Close();
+            }, null);
+            db.Scalar("INSERT INTO Cat_AreaParams(AreaId,UserID,AreaName,ServiceUrl,ServicePort,Protocol,AppKey,AppSecret,IsBack) VALUES(51,1,'P51','http://127.0.0.1','" + port + "','0','k51','s51',0)");
+            db.Scalar("INSERT INTO Pay_Order(OrderNo,ChargeType,Status,PayType,AreaID,Amount,Aeceivable,BarCode,VoucherType,InDate,OutDate,Trade_Time,NoticeParkResult) VALUES('PN-1',"
+                      + (int)ChargeType.None + ",1,1,51,5.00,5.00,'粤B12345',1,'2026-04-01 08:00:00','2026-04-01 10:00:00','2026-04-01 10:00:00',2)");
+
+            try
+            {
+                ParkPayNoticeManager.GetManager().Start();
+                for (int i = 0; i < 100 && Convert.ToInt32(db.Scalar("SELECT NoticeParkResult FROM Pay_Order WHERE OrderNo='PN-1'")) != 1; i++)
+                    Thread.Sleep(100);
+            }
+            finally
+            {
+                ParkPayNoticeManager.GetManager().Stop();
+                park.Close();
+            }
+
+            Assert.Equal("/api.aspx/commit", asked);
+            Assert.Equal(1, Convert.ToInt32(db.Scalar("SELECT NoticeParkResult FROM Pay_Order WHERE OrderNo='PN-1'")));
+        }
+    }
+}
