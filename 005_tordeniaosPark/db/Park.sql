@@ -492,11 +492,54 @@ CREATE TABLE [dbo].[Park_ExceptType](
 	[Remark] [nvarchar](100) NULL
 )
 GO
+-- centre charges inside the park (InChargeCenterDaoSqlServer writes and reads every column below)
 CREATE TABLE [dbo].[Park_InChargeCenter](
 	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[CardInID] [bigint] NULL,
 	[Amount] [decimal](18, 2) NULL,
-	[PayType] [smallint] NULL
+	[PayType] [smallint] NULL,
+	[CardNo] [varchar](100) NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[ChargeWorkStationNo] [varchar](100) NULL,
+	[CenterCharge] [bit] NULL,
+	[DeviceCharge] [bit] NULL,
+	[ParkTime] [bigint] NULL,
+	[ChargeInDateTime] [datetime] NULL,
+	[ChargeOutDateTime] [datetime] NULL,
+	[ChargeTime] [bigint] NULL,
+	[Charge] [decimal](18, 2) NULL,
+	[DiscountParktime] [int] NULL,
+	[DiscountMoney] [decimal](18, 2) NULL,
+	[Discount] [decimal](18, 2) NULL,
+	[Aeceivable] [decimal](18, 2) NULL,
+	[Charger] [int] NULL,
+	[IsFree] [bit] NULL,
+	[BusinessNumber] [varchar](100) NULL,
+	[POSNumber] [varchar](100) NULL,
+	[ExchangeId] [varchar](100) NULL,
+	[AdjustDiscount] [bit] NULL,
+	[AdjustGap] [decimal](18, 2) NULL,
+	[PrintBill] [bit] NULL,
+	[AdjustFreeType] [int] NULL,
+	[AdjustRcv] [decimal](18, 2) NULL,
+	[AdjustFact] [decimal](18, 2) NULL,
+	[ScoreDiscountMoney] [decimal](18, 2) NULL,
+	[ScoreDiscount] [decimal](18, 2) NULL,
+	[ShoppingBillDiscountMoney] [decimal](18, 2) NULL,
+	[ShoppingBillDiscount] [decimal](18, 2) NULL,
+	[CarType] [int] NULL,
+	[MobileChargeType] [int] NULL,
+	[ChargeType] [int] NULL,
+	[Remark] [varchar](100) NULL,
+	[PayDateTime] [datetime] NULL,
+	[BillSN] [varchar](100) NULL,
+	[ThirdBusinessId] [varchar](100) NULL,
+	[LicensePlate] [varchar](100) NULL,
+	[EInvoiceID] [bigint] NULL,
+	[OutRemarkID] [int] NULL,
+	[CyveLiaCalcCharge] [bit] NULL,
+	[CalcChargeType] [int] NULL,
+	[UpLoaded] [int] NULL
 )
 GO
 -- the sync batches' record keys (CarInDaoSqlServer.InsertParkInOutGuIDValue / GetCarInGuid)
@@ -701,7 +744,8 @@ BEGIN
 	DELETE FROM Park_InChargeTemp WHERE CardId = @CardId
 END
 GO
--- abnormal lane events: manual and free gate openings (AbnormalDataDaoSqlServer; the day brief counts them)
+-- abnormal lane events: manual and free gate openings (AbnormalDataDaoSqlServer; the day brief counts them; the centre's
+-- abnormal-opening report sends them with their lane direction and plate and marks UploadStatus)
 CREATE TABLE [dbo].[Park_AbnormalData](
 	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[WorkStationNo] [varchar](20) NULL,
@@ -713,7 +757,10 @@ CREATE TABLE [dbo].[Park_AbnormalData](
 	[Photo2] [varchar](260) NULL,
 	[Remark] [nvarchar](200) NULL,
 	[ControllerNo] [varchar](20) NULL,
-	[OperName] [nvarchar](50) NULL
+	[OperName] [nvarchar](50) NULL,
+	[InOutFlag] [int] NULL,
+	[LicensePlate] [nvarchar](20) NULL,
+	[UploadStatus] [int] NULL
 )
 GO
 -- discount bindings handed in by outside businesses (DiscountBindDaoSqlServer)

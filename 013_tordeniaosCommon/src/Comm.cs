@@ -544,6 +544,12 @@ namespace tordenia.os.Common
         Ticket = BarCode,
         CarCard = 月居民卡和员工卡,
         NoCar = 支付码 + 1,
+        // the materials the cloud's order code (076 OrderBusiness) records by voucher: the plate is the plate material;
+        // the centre code, the Alipay and the WeChat payment codes have no number anywhere, so they follow on
+        WxLicensePlate = LicensePlate,
+        CaCodeInCharInfo = NoCar + 1,
+        ALIPAY_PAYMENT_CODE,
+        WxPaymentCode,
     }
     #endregion CardMaterial
 
@@ -929,9 +935,10 @@ namespace tordenia.os.Common
 
         // 5 as the centre's copy (103) numbers the dodged-toll charge
         Dodging = 5,
+        // the CATone server (076) sends None orders as the plain parking fee (CommitParkChargeInfo), which is ParkCharge
+        None = ParkCharge,
         // members the CATone server (076) uses; no number stands for them anywhere in the tree, so they follow on MCardQuery
-        None = 7,
-        ParkCard,
+        ParkCard = 7,
         Recharge,
         // other names of the charges above
         Park = ParkCharge,
@@ -1247,7 +1254,13 @@ namespace tordenia.os.Common
         LicensePlateNumber = LicensePlate,
         StickNumber = CardNo,
         UserId = 5,
-        MonthlyRent = 6
+        MonthlyRent = 6,
+        // the names the cloud's order code (076 OrderBusiness) uses: License_Plate is the plate voucher; no voucher
+        // (the centre's code), the Alipay and the WeChat payment codes have no number anywhere, so they follow on
+        License_Plate = LicensePlate,
+        None = 7,
+        ALIPAY_PAYMENT_CODE,
+        WxPayCode,
     }
     #endregion ParkVoucherType
 

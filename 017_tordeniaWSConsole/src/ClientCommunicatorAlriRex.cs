@@ -22,6 +22,8 @@ namespace tordenia.WSConsole
     /// </summary>
     class ClientCommunicatorAlriRex : ClientCommunicatorDefault
     {
+        // the file log its Write helpers write to (the root logger, as the other communicators use)
+        private static readonly log4net.ILog Log = Logger.GetRoot();
         private List<Thread> threadList = new List<Thread>();
         public ClientCommunicatorAlriRex(String ip, int port) : base(ip, port) { }
         /// <summary>

@@ -16,6 +16,8 @@ namespace tordenia.WSConsole
 {
     internal class ClientCommunicatorBrirafen : ClientCommunicatorDefault
     {
+        // the file log its Write helpers write to (the root logger, as the other communicators use)
+        private static readonly log4net.ILog Log = Logger.GetRoot();
         /// <summary>
         /// 线程列表
         /// </summary>

@@ -4,6 +4,7 @@ using System.Threading;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Util;
 using tordenia.os.Custom.Dorretra;
+using ResultData = tordenia.os.Custom.Dorretra.ResultData;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using System.Net;

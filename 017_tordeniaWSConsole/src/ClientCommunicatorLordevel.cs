@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using tordenia.os.Communicator.Communicate;
+using tordenia.os.Pub.Sync;
 using tordenia.os.Pub.Sync.HstParkEnter;
 using tordenia.os.Util;
 using tordenia.os.Custom.Lordevel;

@@ -1,4 +1,6 @@
 using tordenia.os.Communicator;
+using Communicate = tordenia.os.Communicator.Communicate;
+using HttpServiceElement = TordeNia.CardSystem.Server.Network.HttpServiceElement;
 using tordenia.os.Custom.Kpt;
 using tordenia.os.Custom.SHHQV2;
 using tordenia.os.Park.Area;

@@ -2,6 +2,7 @@ using tordenia.os.Communicator;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
 using tordenia.os.Custom.Telnotec;
+using tordenia.os.Pub.Sync;
 using tordenia.os.Pub.Sync.HstParkEnter;
 using tordenia.os.Pub.Sync.HstParkLeave;
 using tordenia.os.Util;

@@ -45,7 +45,7 @@ namespace tordenia.WSConsole
             ValvotorParkingInfoRequest reqData = ValvotorParkingInfoRequest.From(e.Request as os.Park.Area.AreaRealtimeStallInfo);
             ValvotorService service = ObjectFactory.GetService<ValvotorService>();
 
-            ValvotorParkingInfoResponse resData = service.UploadParkinfo(reqData);
+            ValvotorResponse resData = service.UploadParkinfo(reqData);
 
             e.Response = new ClientSyncCommunicatorResponse();
             if (resData.ResCode == "200")
@@ -91,7 +91,7 @@ namespace tordenia.WSConsole
             ValvotorCarInRequest reqData = ValvotorCarInRequest.From((e.Request as HstParkEnterModel));
             ValvotorService service = ObjectFactory.GetService<ValvotorService>();
 
-            ValvotorCarInResponse resData = service.UploadCarIndata(reqData);
+            ValvotorResponse resData = service.UploadCarIndata(reqData);
 
             e.Response = new ClientSyncCommunicatorResponse();
             if (resData.ResCode == "200")
@@ -137,7 +137,7 @@ namespace tordenia.WSConsole
             ValvotorCarOutRequest reqData = ValvotorCarOutRequest.From(e.Request as HstParkLeaveModel);
             ValvotorService service = ObjectFactory.GetService<ValvotorService>();
 
-            ValvotorCarOutResponse resData = service.UploadCarOutdata(reqData);
+            ValvotorResponse resData = service.UploadCarOutdata(reqData);
 
             e.Response = new ClientSyncCommunicatorResponse();
             if (resData.ResCode == "200")
@@ -166,7 +166,7 @@ namespace tordenia.WSConsole
             {
                 ValvotorService service = ObjectFactory.GetService<ValvotorService>();
 
-                ValvotorPayorderInfoResponse resData = service.UploadPayOrderInfo(reqData);
+                ValvotorResponse resData = service.UploadPayOrderInfo(reqData);
 
                 e.Response = new ClientSyncCommunicatorResponse();
                 if (resData.ResCode == "200")

@@ -8,6 +8,8 @@ namespace tordenia.Util
     {
         public const int OK = 0;
         public const int ClientError = 1;
+        // the name the master page (033 Default.Master) uses for OK
+        public const int Succeeded = OK;
     }
 
     /// <summary>

@@ -30,6 +30,12 @@ namespace tordenia.Util
         ALIPAY = Ali, ALI_PAY = Ali, APLiPay = Ali,
         PC = CAToneAdmin, 电脑 = CAToneAdmin, Browser = CAToneAdmin, WebBrowser = CAToneAdmin, AdminWeb = CAToneAdmin,
         // debugging client: UserUtil.CheckLoginInfo lets it pass without a login
-        DEBUG = 100
+        DEBUG = 100,
+        // the site's pages (033) name these too: app builds under other names, the web site, and "unknown" for Other
+        ANDROID_APP = CATone, AndorzApp = CATone, Mobile_REST = CATone, Imobile = CATone, WXApp = WX, WEB = CAToneAdmin, WebSite = CAToneAdmin,
+        UNKNOWN = Other, owner = CATone,
+        // clients the site's pages (033) tell apart that no number stands for anywhere in the tree, so they follow on
+        STANDALONE = 101, None, DDZhushou, Touch, NtalkerClient, ECSClient, Jiaxing, Carcard, CATONE_UMS, AppParkHandler, AppHandler,
+        YuePiaoTerminal, Winform, Service, Cloud, CaSwingClient, CaExtender, CHINA_POST, C, AlipayNotice,
     }
 }

@@ -21,6 +21,14 @@ namespace tordenia.Util
         /// <summary>
         /// http body 格式
         /// </summary>
-        Body=3
+        Body=3,
+        /// <summary>
+        /// 表单格式 (a=1&b=2): 2 as the other copy of this enum (021) numbers it, the key-value body above
+        /// </summary>
+        Form = KeyValue,
+        /// <summary>
+        /// 只取链接和表单参数 (033 QtGuestAddCallbackPage): no number stands for it anywhere in the tree, so it follows on
+        /// </summary>
+        Get = 4
 	}
 }

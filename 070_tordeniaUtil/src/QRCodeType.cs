@@ -88,6 +88,10 @@ namespace tordenia.Util
         /// <summary>
         /// 二维码类型--通过车牌号开门二维码
         /// </summary>
-        OpenDoorByCarQRCode = 20
+        OpenDoorByCarQRCode = 20,
+        // names the site's pay and discount pages (033 ParkPay, ParkDiscount) use for members above
+        None = Undefined, General = ParkQRCode, Pay = ParkPayQRCode, ScanOut = OutQRCode, 商家永久二维码 = BusinessFixedQRCode,
+        // a third-party platform's shared code (033 ParkDiscount); no number stands for it anywhere in the tree, so it follows on
+        云纵第三方平台分享二维码 = 21
 	}
 }

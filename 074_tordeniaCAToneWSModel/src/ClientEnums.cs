@@ -68,6 +68,12 @@ namespace tordenia.CATone.WSModel
         WxNopswPay = WXPayNoPsw, PosC2B = PosC2BPay, HzBankC2B = HzBankC2BPay,
         // POS B2C partners (AppUtil's PosB2C config cache): no server member means it, so it follows the server's last number (AliPlus = 61)
         [EnumMember] PosB2C = 62,
+        // names the CCB notice page (033 CcbPayNotify) uses: a notice without a pay type is CCB's UnionPay payment
+        UMS = CcbUmsPay, Alipay = AliPay, Wechat = WXPay,
+        // names the Bank of China and CMB notice pages and the offline transfer page (033) use
+        BocWalletScanCodePay = BocPay, CmbBank = CmbPay, WeiXin = WXPay, 支付宝 = AliPay,
+        // the pay type the CMB notice (033 CmbC2BPayNotify) records; no number stands for it anywhere, so it follows the server's last number (Zoss = 75)
+        [EnumMember] UmsSz = 76,
     }
     [DataContract(Name = "UserType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum UserType
@@ -95,6 +101,23 @@ namespace tordenia.CATone.WSModel
         // names the site's pages (033) give the system account, which sees every area
         SuperAdmin = SysUser, SystemAdmin = SysUser, SystemManager = SysUser, TopAdmin = SysUser, AdminSuper = SysUser,
         Admin_System = SysUser, ADMIN_SYSTEM = SysUser, Sys = SysUser, 系统管理员 = SysUser,
+        // server members (013, numbered in turn after SysUser = 99) the site's pages (033) use
+        [EnumMember] AreaAdmin = 113,
+        [EnumMember] AreaManager = 114,
+        [EnumMember] System = 127,
+        // names the site's pages (033) use for members above
+        Lessee = Tenant, admin = Admin, SYSTEM = System, Super = SysUser, SU = SysUser, PlatformAdministrators = SysUser,
+        Merchants = BusinessMan, SecurityManger = SecurityCommissioner, ParkAdmin = AreaAdmin, ParkManager = AreaManager,
+        AreaOperator = PropertyOperator, RESIDENT = HouseHolder,
+        // roles the site's pages (033) check that no number stands for anywhere in the tree, so they follow the server's last number (物业管理员社区 = 134)
+        [EnumMember] VRU = 135, [EnumMember] VRSU, [EnumMember] VRSCU, [EnumMember] AE, [EnumMember] AC, [EnumMember] Personnel, [EnumMember] Group,
+        [EnumMember] GroupLeader, [EnumMember] SpecAdmin, [EnumMember] AreaOwner, [EnumMember] TestAdmin, [EnumMember] Test, [EnumMember] ReadOnly,
+        [EnumMember] SystemAuditor, [EnumMember] SecurityStaff, [EnumMember] STAFF, [EnumMember] ParkOperateManager, [EnumMember] Operator,
+        [EnumMember] OS, [EnumMember] Holdman, [EnumMember] CorpAdmin, [EnumMember] ConvergeNode, [EnumMember] Concierge, [EnumMember] Approvaler,
+        [EnumMember] AgentAdmin, [EnumMember] Agent, [EnumMember] Service, [EnumMember] Region, [EnumMember] PlatformSalesman, [EnumMember] ParkStaff,
+        [EnumMember] ParkGM, [EnumMember] OutAreaAdmin, [EnumMember] OperationUser, [EnumMember] OperationManager, [EnumMember] Monitorer,
+        [EnumMember] ManageStaff, [EnumMember] CompanyAdmin, [EnumMember] Client, [EnumMember] BS, [EnumMember] AreaBackstageOperator,
+        [EnumMember] ApplicationManager,
     }
     [DataContract(Name = "OrderStatus", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum OrderStatus
@@ -109,6 +132,18 @@ namespace tordenia.CATone.WSModel
         // names the client callers (089, 033) use for the server members above
         UnPayed = WaitingPay, Payed = SuccessPay, PaymentSuccess = SuccessPay, Deleted = CancelPay,
         等待缴费 = WaitingPay, 缴费成功 = SuccessPay, 取消缴费 = CancelPay, 退款中 = RefundIng, 退款成功 = RefundSuccess, 退款失败 = RefundFail,
+        // server members (013) the site's pages (033) use
+        [EnumMember] Complete = 8, [EnumMember] Cancel = 9, [EnumMember] Refund = 10,
+        // names the site's pages (033) use for the members above
+        Paid = SuccessPay, PaySuccess = SuccessPay, Success = SuccessPay, AliSuccess = SuccessPay, OK = SuccessPay, Pay = SuccessPay,
+        IsPayment = SuccessPay, Completed = Complete, NotPaid = WaitingPay, NotPay = WaitingPay, UnPaid = WaitingPay, UnPay = WaitingPay,
+        ToBePaid = WaitingPay, Payable = WaitingPay, BePaid = WaitingPay, Owing = WaitingPay, Waiting = WaitingPay, Pending = WaitingPay,
+        Canceled = Cancel, Cancelled = Cancel, PaymentCanceled = CancelPay, PayCancelled = CancelPay, UnPayCancel = CancelPay,
+        Refunding = RefundIng, Default = All, 未支付 = WaitingPay,
+        // states the site's pages (033) name that no number stands for anywhere in the tree, so they follow the server's last number (Refund = 10)
+        [EnumMember] Paying = 11, [EnumMember] PaymentFail, [EnumMember] StatusError, [EnumMember] Closed, [EnumMember] Revoked,
+        [EnumMember] Issued, [EnumMember] PreOrder, [EnumMember] PrePaid, [EnumMember] Valid, [EnumMember] Confirmed,
+        Failed = PaymentFail, Failure = PaymentFail,
     }
     [DataContract(Name = "ChargeType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum ChargeType
@@ -118,6 +153,12 @@ namespace tordenia.CATone.WSModel
         [EnumMember] SCardCharge,
         [EnumMember] PropertyCharge,
         [EnumMember] ParkBookCharge,
+        // names the site's pay-result page (033 PayBack) uses for the members above
+        ParkingCharge = ParkCharge, MonthCheck = MonthlyCharge,
+        // names the Alipay notice page (033 AlipayTradeCreateNotify) uses: its 删除牌照绑定 case sends the parking-fee message, 月卡扣费 the monthly card's
+        删除牌照绑定 = ParkCharge, 月卡扣费 = MonthlyCharge,
+        // charges that page names that no number stands for anywhere in the tree, so they follow the server's last number (Recharge = 8)
+        [EnumMember] 延时收费 = 9, [EnumMember] 临时扣款, [EnumMember] 降场扣费,
     }
     [DataContract(Name = "ShakeDeviceType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum ShakeDeviceType
@@ -220,6 +261,12 @@ namespace tordenia.CATone.WSModel
         GuestOrder申请访客登记单 = ApplyGuestOrder, GuestOrder审批结果通知车主 = ApproveGuestOrderAgree, GuestOrder审批拒绝通知车主 = ApproveGuestOrderReject,
         // a discount kind of its own in Constants.GetMsgTypeName; no server member means it, so it follows the server's last number
         [EnumMember] YydZdj = 33,
+        // a push kind the site's message search (033 MsgSearch) lists; no number stands for it anywhere, so it follows the server's last number (VisitorToVisited_UnApprove = 87)
+        [EnumMember] SinglePush_Personalized = 88,
+        // names the site's guest-order messages page (033 GuestOrderMsg) uses for the application messages above
+        GuestReport = ApplyGuestOrder, VisitorReport = ApplyVisitorOrder,
+        // a consultation message (咨询-留言, 033 AppUserRequestDetail); no number stands for it anywhere, so it follows on
+        [EnumMember] LeaveMessage = 89,
     }
     [DataContract(Name = "CatMsgStatus", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum CatMsgStatus
@@ -235,6 +282,8 @@ namespace tordenia.CATone.WSModel
         [EnumMember] LicensePlate = 1,
         [EnumMember] Barcode = 3,
         [EnumMember] CardNumNo = 4,
+        // a voucher the UMS parking order page (033 UmsParkingOrder) passes; no number stands for it anywhere, so it follows the server's last number (WxPayCode = 9)
+        [EnumMember] OTHER = 10,
     }
     [DataContract(Name = "TotalInfoType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum TotalInfoType
@@ -244,6 +293,9 @@ namespace tordenia.CATone.WSModel
         [EnumMember] Login = 3,
         [EnumMember] NewMonthlyPay = 4,
         [EnumMember] CatParkInOut = 5,
+        // counts the site's pages (033) mark viewed that no number stands for anywhere in the tree, so they follow the server's last number (SysLogin = 12)
+        [EnumMember] UnknownExitInOffline = 13, [EnumMember] UnknownExitInOfflineForBusiness, [EnumMember] AbnormalExit, [EnumMember] Order,
+        [EnumMember] ParkOrder, [EnumMember] Boom,
     }
     [DataContract(Name = "PayAtType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Park.Area")]
     public enum PayAtType
@@ -254,6 +306,9 @@ namespace tordenia.CATone.WSModel
         // the payment platforms the park-client service (033 CatClientService) tells apart; no number stands for them anywhere, so they follow on
         [EnumMember] Shenzhen=4,
         [EnumMember] ChinaUmsParking=5,
+        // the setting the site's pay-result page (033 PayBack) tests to fetch a failed order from the park; no number stands for it anywhere,
+        // so it follows the server's last number (005 Window = 6)
+        [EnumMember] FailToArea=7,
     }
     [DataContract(Name = "BookingOrderStatus", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.CATone.Booking")]
     public enum BookingOrderStatus
@@ -266,16 +321,22 @@ namespace tordenia.CATone.WSModel
         [EnumMember] Timeout = 4,
         [EnumMember] Refuse = 5,
         [EnumMember] Approve = 7,
+        // names the site's booking search (033 ParkBookSearch) uses for the members above, after the captions it shows
+        Unknow = All, NoPay = WaitCharge, Booking = Valid, HasIn = Finish, TimeOut = Timeout,
     }
     [DataContract(Name = "BookingOrderType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.CATone.Booking")]
     public enum BookingOrderType
     {
         [EnumMember] ParkBooking = 1,
+        // names the site's booking pages (033) use for the one type
+        Normal = ParkBooking, Parked = ParkBooking,
     }
     [DataContract(Name = "BookingCredentialType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.CATone.Booking")]
     public enum BookingCredentialType
     {
         [EnumMember] ParkBooking = 1,
+        // the name the site's booking search (033) uses for the one credential (a booking is made for a plate)
+        LicensePlate = ParkBooking,
     }
     [DataContract(Name = "CatMsgSourceStatus", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum CatMsgSourceStatus
@@ -296,6 +357,9 @@ namespace tordenia.CATone.WSModel
         Accepted = Use, Disabled = Suspend, UnAccepted = Delete, Locked = Lock, Registerrd = WaitingForConfirmingEmail,
         Registing = WaitingForFinishingRegister, ChangeAreaVerifying = ConfirmingByArea, ChangeMobileVerifying = ConfirmingByUser,
         ChangeAreaRefused = RejectedByArea, ChangeMobileRefused = RejectedByUser,
+        // server members (013, numbered in turn after 33) the guest-order approval page (033 GuestOrderMsg) uses, under its names
+        [EnumMember] Approved = 37, [EnumMember] NeedApproval = 41, [EnumMember] Refuse = 44,
+        Pending = NeedApproval, approved = Approved, refuse = Refuse,
     }
     [DataContract(Name = "BookingStartTimeType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Park.Booking")]
     public enum BookingStartTimeType

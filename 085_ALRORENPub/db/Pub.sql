@@ -114,14 +114,16 @@ CREATE TABLE [dbo].[Park_InOutChargeCenter](
 	[UpLoaded] [int] NULL
 )
 GO
--- the park sites a centre client serves (the client's Fenvelor park data sync lists them with their own databases)
+-- the park sites a centre client serves (the client's Fenvelor park data sync lists them with their own databases; its booking
+-- gateway signs with each site's data-centre key)
 CREATE TABLE [dbo].[Pub_Code](
 	[ID] [int] NOT NULL PRIMARY KEY,
 	[Name] [nvarchar](50) NULL,
 	[DBConnection] [varchar](500) NULL,
 	[FileServerUploadPath] [varchar](260) NULL,
 	[FileServerIISAddress] [varchar](260) NULL,
-	[DataCenterServiceAddress] [varchar](260) NULL
+	[DataCenterServiceAddress] [varchar](260) NULL,
+	[DataCenterServiceKey] [varchar](100) NULL
 )
 GO
 -- monthly cards applied for and paid online (as the cloud's card DAO has them), with what the park has told the cloud

@@ -429,7 +429,7 @@ namespace tordenia.os.WSProxy {
             return base.Channel.Switch(request);
         }
         
-        public tordenia.os.WSModel.ResultInfo Switch(ushort address, ushort localAddress, string sign, string signTime) {
+        public tordenia.CATone.WSModel.ResultInfo Switch(ushort address, ushort localAddress, string sign, string signTime) {
             tordenia.os.WSProxy.SwitchRequest inValue = new tordenia.os.WSProxy.SwitchRequest();
             inValue.Body = new tordenia.os.WSProxy.SwitchRequestBody();
             inValue.Body.address = address;
@@ -445,7 +445,7 @@ namespace tordenia.os.WSProxy {
             return base.Channel.SwitchOut(request);
         }
         
-        public tordenia.os.WSModel.ResultInfo SwitchOut(string workStationNo, string controllerNo, tordenia.os.WSProxy.Pay_Order order, string sign, string signTime) {
+        public tordenia.CATone.WSModel.ResultInfo SwitchOut(string workStationNo, string controllerNo, tordenia.os.WSProxy.Pay_Order order, string sign, string signTime) {
             tordenia.os.WSProxy.SwitchOutRequest inValue = new tordenia.os.WSProxy.SwitchOutRequest();
             inValue.Body = new tordenia.os.WSProxy.SwitchOutRequestBody();
             inValue.Body.workStationNo = workStationNo;

@@ -95,5 +95,9 @@ namespace tordenia.os.WSProxy {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Third = 1,
+        
+        // the mini-program source, numbered as the order's stored PayRequestSource (099 tordenia.AlipayServices.PayRequestSource.XCX)
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        XCX = 2,
     }
 }

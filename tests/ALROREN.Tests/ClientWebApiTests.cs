@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
@@ -88,6 +89,70 @@ namespace ALROREN.Tests
             Assert.Equal("North park", (string)site["name"]);
             Assert.Equal(150, (int)site["used"]);
             Assert.Equal(50, (int)site["free"]);
+        }
+
+        [Fact]
+        public void FenvelorParkBookingAdd_PostsTheBookingToTheSitesDataCentre_SignedWithItsKey()
+        {
+            db.Scalar("INSERT INTO Pub_Code (ID, Name, DataCenterServiceAddress, DataCenterServiceKey) VALUES (5, 'Station park', 'http://127.0.0.1:18645', 'site-key')");
+            var centre = new HttpListener();
+            centre.Prefixes.Add("http://127.0.0.1:18645/");
+            centre.Start();
+            try
+            {
+                var asked = centre.GetContextAsync().ContinueWith(t =>
+                {
+                    string body;
+                    using (var r = new System.IO.StreamReader(t.Result.Request.InputStream)) body = r.ReadToEnd();
+                    byte[] reply = Encoding.UTF8.GetBytes(new JObject { ["status"] = true, ["code"] = 0, ["message"] = "ok", ["data"] = new JObject() }.ToString());
+                    t.Result.Response.ContentType = "application/json";
+                    t.Result.Response.OutputStream.Write(reply, 0, reply.Length);
+                    t.Result.Response.Close();
+                    return Tuple.Create(t.Result.Request.Url.AbsolutePath, JObject.Parse(body));
+                });
+
+                var res = (JObject)Post("fenvelor/api/park/rules/new", new JObject { ["parkId"] = 5, ["vehicleNumber"] = "J50505", ["startTime"] = "2026-12-14 08:00:00" });
+
+                Assert.Equal("true", (string)res["success"]);
+                Assert.Equal("/api.aspx/park.booking.create", asked.Result.Item1);
+                var packet = ReqJsonPacket.Create(asked.Result.Item2);
+                Assert.Equal("5", packet.BranchNo);
+                Assert.True(packet.Verify("site-key"));
+                Assert.Equal("J50505", (string)packet.Data["licensePlate"]);
+                Assert.Equal("2026-12-14 08:00:00", (string)packet.Data["startTime"]);
+            }
+            finally { centre.Stop(); }
+        }
+
+        [Fact]
+        public void FenvelorInOutData_ListsEachSitesEntriesAndExitsWithTheirPictures_AndWhetherTheCarIsLongStay()
+        {
+            // the site keeps its own database: cards of the access schema, the park's records and the type list
+            using (var site = new SqlServerStandIn("Site", "004_ALRORENAMDAL/db/ALROREN_AM.sql", "005_tordeniaosPark/db/Park.sql", "045_PELVOTOWebUI/db/WebUI.sql"))
+            {
+                DateTime inAt = new DateTime(2030, 1, 1, 8, 0, 0), outAt = new DateTime(2030, 1, 1, 9, 30, 0);
+                site.Scalar(@"INSERT INTO Park_InDataDetail (CardInID, InDateTime, InLicensePlate, Photo_In) VALUES (901, @p0, 'K90101', 'D:\up\in\901.jpg')", inAt);
+                site.Scalar(@"INSERT INTO Park_InOutDataDetail2 (AutoID, CardInOutID, InDateTime, OutDateTime, OutLicensePlate, Photo_Out) VALUES (902, 92, @p0, @p1, 'K90202', 'D:\up\out\902.jpg'), (903, 93, @p0, @p1, 'K90303', NULL)", inAt.AddYears(-1), outAt);
+                site.Scalar("INSERT INTO Pub_CardInfo (CardNo, CardID, CardMaterial, CardStatus) VALUES ('M902', 'M902', 1, 3)");
+                site.Scalar("INSERT INTO Park_CardInfo (CardNo, ParkCardTypeID) VALUES ('M902', 26)");
+                site.Scalar("INSERT INTO Park_CarInfo (CardNo, LicensePlateNo) VALUES ('M902', 'K90202')");
+                db.Scalar(@"INSERT INTO Pub_Code (ID, Name, DBConnection, FileServerUploadPath, FileServerIISAddress) VALUES (9, 'Airport park', @p0, 'D:\up', 'http://files.local')", site.ConnectionString);
+
+                var records = ((JArray)Post("fenvelor/api/park/vehicle", new JObject { ["lastUpdateTime"] = "2029-12-31 00:00:00" }))
+                    .Where(t => (int)t["parkId"] == 9).ToArray();
+
+                // the exit without a picture is left out
+                Assert.Equal(2, records.Length);
+                Assert.Equal("K90101", (string)records[0]["vehicleNumber"]);
+                Assert.Equal(0, (int)records[0]["type"]);
+                Assert.Equal("2030-01-01 08:00:00", (string)records[0]["time"]);
+                Assert.Equal("http://files.local/in/901.jpg", (string)records[0]["picture"]);
+                Assert.Equal("临时停放", (string)records[0]["parkingType"]);
+                Assert.Equal("K90202", (string)records[1]["vehicleNumber"]);
+                Assert.Equal(1, (int)records[1]["type"]);
+                Assert.Equal("2030-01-01 09:30:00", (string)records[1]["time"]);
+                Assert.Equal("长期停放", (string)records[1]["parkingType"]);
+            }
         }
     }
 }

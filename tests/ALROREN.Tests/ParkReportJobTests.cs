@@ -14,7 +14,7 @@ namespace ALROREN.Tests
 {
     /// <summary>
     /// The park tables (Park_InData as the Role DAL schema has it, the in/out records, controllers and bookings of
-    /// tordenia.os.Park, areas, car types and monthly charges of the PELVOTO DAL, workstations of the device tree, berths of the guidance system, manual openings
+    /// tordenia.os.Park, areas, car types and monthly charges of the PELVOTO DAL, workstations of the device tree, berths of the guidance system, type names of the management site, manual openings
     /// and outside centre payments of ALROREN.Pub) on the port DBConnection names.
     /// </summary>
     public sealed class ParkDbFixture : IDisposable
@@ -25,19 +25,21 @@ namespace ALROREN.Tests
             "050_PELVOTODAL/db/PELVOTO.sql",
             "026_PELVOTODeviceDeploy/db/DeviceTree.sql",
             "016_TordeNiaParkLotSystemDAL/db/ParkLotSystem.sql",
-            "085_ALRORENPub/db/Pub.sql");
+            "085_ALRORENPub/db/Pub.sql",
+            "045_PELVOTOWebUI/db/WebUI.sql");
 
         public void Dispose() => Db.Dispose();
     }
 
-    // one at a time with the report heartbeat test: they share the report platform's port and ReportDataConfig.IsAlive
+    // one at a time with the report heartbeat test and the client's Web API: they share the report platform's port,
+    // ReportDataConfig.IsAlive, the branch port and the park tables
     [CollectionDefinition("ReportPlatform")]
     public class ReportPlatformCollection : ICollectionFixture<ParkDbFixture> { }
 
     /// <summary>
-    /// The park report jobs as the client program runs them: JobManager builds them from the "job" section, they read
-    /// the park tables through ParkFactory and post to the report platform (a listener on 127.0.0.1:18642), and mark
-    /// what the platform took.
+    /// The park jobs as the client program runs them: JobManager builds them from the "job" section, they read the park
+    /// tables through ParkFactory and post to the report platform (a listener on 127.0.0.1:18642) or call the cloud park
+    /// service (SOAP answered on 127.0.0.1:18644), and mark what was taken.
     /// </summary>
     [Collection("ReportPlatform")]
     public class ParkReportJobTests
@@ -269,6 +271,29 @@ namespace ALROREN.Tests
                 Assert.Equal("West booth", (string)opening["workstationName"]);
                 Assert.Equal("2", (string)opening["ioFlag"]);
                 Until(() => Convert.ToInt32(db.Scalar("SELECT UploadStatus FROM Park_ManualOpen WHERE LicensePlate = 'D99999'")) == 1);
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void AbnormalOpenGateJob_SendsTheOpeningWithItsTypeName_AndMarksItUploaded()
+        {
+            db.Scalar("INSERT INTO Park_Controller (ControllerNo, ControllerName) VALUES ('IN7', 'South entry')");
+            db.Scalar("INSERT INTO Sys_TypeList (SysType, ItemID, ItemName, LangID) VALUES ('AbnormalType', 3, 'free opening', 1)");
+            db.Scalar("INSERT INTO Park_AbnormalData (WorkStationNo, OccurDateTime, AbnormalType, OperID, OperName, ControllerNo, InOutFlag, LicensePlate, UploadStatus) VALUES ('WS7', @p0, 3, 4, 'guard', 'IN7', 1, 'H70707', 0)", DateTime.Now.AddMinutes(-1));
+
+            Run(Job<ALROREN.Center.Jobs.ParkReport.ReportParkAbnormalOpenGateJob>(), listener =>
+            {
+                var post = CenterJobTests.Answer(listener, true, "ok");
+                Assert.Equal("/rp/report/parkAbnormalOpenGate", post.Item1);
+                var opening = (JObject)((JArray)post.Item2["data"]).Single();
+                Assert.Equal("free opening", (string)opening["abnormalName"]);
+                Assert.Equal("3", (string)opening["abnormalType"]);
+                Assert.Equal("South entry", (string)opening["controllerName"]);
+                Assert.Equal("WS7", (string)opening["workstationName"]);
+                Assert.Equal("H70707", (string)opening["plateNo"]);
+                Assert.Equal("1", (string)opening["ioFlag"]);
+                Until(() => Convert.ToInt32(db.Scalar("SELECT UploadStatus FROM Park_AbnormalData WHERE LicensePlate = 'H70707'")) == 1);
                 return 0;
             });
         }

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -32,7 +32,7 @@ namespace Web.Tests
             string from = File.ReadAllText(Path.Combine(site, "Web.config"));
             from = from.Substring(from.IndexOf("<add key=\"app.pk\""));
             from = from.Substring(0, from.IndexOf("<add key=\"server.tcp.enabled\""));
-            Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Login.aspx", "CatClientService.asmx", "Controls", "HttpServices", "Park", "Ums", "ums", "Alipay", "Admin", "Car", "Businesses", "Users", "Card", "Invoice", "Api" },
+            Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Login.aspx", "CatClientService.asmx", "Controls", "HttpServices", "Park", "Ums", "ums", "Alipay", "Admin", "Car", "Businesses", "Users", "Card", "Invoice", "Api", "Guest" },
                 from, "<add key=\"app.pk\" value=\"" + AppKey + "\" /><add key=\"config.server.port\" value=\"" + TcpPort + "\" />");
             Directory.CreateDirectory(Path.Combine(Root, "images", "verificationCode"));
         }
@@ -233,6 +233,65 @@ namespace Web.Tests
             Assert.Contains("/Login.aspx", location);
             Assert.DoesNotContain("Admin/Login.aspx", location);
             Assert.Contains("old=" + WebUtility.UrlEncode("/Card/MonthlyCardPay.aspx"), location, StringComparison.OrdinalIgnoreCase);
+        }
+
+        string BrowserGet(string path)
+        {
+            var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + path);
+            req.UserAgent = "Mozilla/5.0";
+            req.Timeout = 120000;
+            using (var resp = (HttpWebResponse)req.GetResponse())
+            using (var reader = new StreamReader(resp.GetResponseStream()))
+                return reader.ReadToEnd();
+        }
+
+        [Fact]
+        public void StoredCardRechargeForAParkOffersAlipayWithoutTheCardList()
+        {
+            // the debugging client passes the login; a park in the link means no bound card is needed
+            string page = BrowserGet("Card/CardRecharge.aspx?from=100&a=1");
+
+            Assert.Contains("id=\"divAliPay\"", page);
+            Assert.DoesNotContain("id=\"divWxPay\"", page);
+            Assert.DoesNotContain("id=\"ddlCardList\"", page);
+        }
+
+        [Fact]
+        public void EInvoiceViewWithoutAnInvoiceNumberTellsTheLoadFailed()
+        {
+            string page = BrowserGet("Invoice/EInvoiceFile.aspx?from=100");
+
+            Assert.Contains("alert('加载电子发票时出现错误。')", page);
+        }
+
+        [Fact]
+        public void VisitorOrderPageOffersTheParkSelector()
+        {
+            string page = BrowserGet("Guest/VisitorOrderAdd.aspx?from=100&c=1");
+
+            Assert.Contains("id=\"ucAreaSelector_parkId\"", page);
+        }
+
+        [Fact]
+        public void AlipayPaymentNoticeWithoutAValidSignatureIsAnsweredFail()
+        {
+            string res = Post("Alipay/AlipayTradeCreateNotify.aspx",
+                "out_trade_no=P1&trade_no=T1&trade_status=TRADE_SUCCESS&subject=1-parking&sign=x&sign_type=RSA2");
+
+            Assert.StartsWith("fail", res.Trim());
+            Assert.DoesNotContain("success", res);
+        }
+
+        [Fact]
+        public void CarOwnerBookingsPageShowsTheEmptyListWhenTheBookingServiceCannotAnswer()
+        {
+            // the booking service (the console's WCF service) is not running in the test
+            string page = BrowserGet("Park/ParkBookSearch.aspx?from=100");
+
+            Assert.Contains("alert('无法获取预约列表')", page);
+            Assert.Contains("id=\"divOrderList\"", page);
+            Assert.DoesNotContain("id=\"divOrderList4Admin\"", page);
+            Assert.Contains("暂无记录", page);
         }
 
         [Fact]

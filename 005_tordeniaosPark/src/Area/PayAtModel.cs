@@ -9,7 +9,9 @@ namespace tordenia.os.Park.Area
 		/// </summary>
 		CATone=1,Park=2,Other=3,
 		// the payment platforms the park-client service (033 CatClientService) tells apart; no number stands for them anywhere, so they follow on
-		Shenzhen=4,ChinaUmsParking=5
+		Shenzhen=4,ChinaUmsParking=5,
+		// the pay-at-window setting the cloud's area code (076 AreaBusiness) tells apart; no number stands for it anywhere, so it follows on
+		Window=6
 	}
 	/// <summary>
 	/// 支付子表（1:支付宝,2:微信）

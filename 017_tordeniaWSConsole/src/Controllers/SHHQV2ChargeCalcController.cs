@@ -170,7 +170,7 @@ namespace tordenia.WSConsole.Controllers
                
             }
 
-            var t = CaCenterUtil.CalcParkChargeInfo(CaCenterUtil.ServerAddress, CaCenterUtil.PrivateKey, 1, plateID);
+            var t = CaCenterUtil.CalcParkChargeInfo(CaCenterUtil.ServerAddress, CaCenterUtil.PrivateKey, 1, plateID, "");
             if (!t.Status)
             {
                 result.ErrCode = t.Code == 0 ? 500 : t.Code;

@@ -162,7 +162,7 @@ namespace tordenia.CATone.Web.Alipay
                 //用户已成功支付，更新数据库
                 CAToneOrderWebService svc = ObjectFactory.GetWebService<CAToneOrderWebService>();
                 ResResult res = svc.PayOrder2(order.AreaID, order);
-                if (res.ErrCode == ErrCode.Ok)
+                if (res.ErrCode == ErrorCode.OK)
                 {
                     string strpath = Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, "log");
                     strpath = strpath.Replace("\\", "/");
@@ -244,7 +244,7 @@ namespace tordenia.CATone.Web.Alipay
             {
                 CAToneOrderWebService web = ObjectFactory.GetWebService<CAToneOrderWebService>();
                 ResResult res = web.CancelOrder(payOrder.AreaID, "0", payOrder.OrderNo);
-                if (res.ErrCode == ErrCode.Ok)
+                if (res.ErrCode == ErrorCode.OK)
                 {
                     Logger.GetRoot().Info("取消订单成功: " + payOrder.TradeNo + ":" + payOrder.OrderNo);
                 }

@@ -43,7 +43,7 @@ namespace tordenia.CATone.Web.BarCode
                 {
                     result = svc.GetAreaListByUserId(this.UserInfo.UserID);
                 }
-                if (result.ErrCode == ErrCode.ERR_SUCCESS)
+                if (result.ErrCode == ErrorCode.OK)
                 {
                     this.ddlAreaList.DataSource = result.List;
                     this.ddlAreaList.DataTextField = "AreaNo";

@@ -298,7 +298,7 @@ namespace tordenia.CATone.Web.BarCode
                 throw new Exception(string.Format("上报车【{0}】的车位状态时出现错误", carNo));
             }
 
-            if (result.ErrCode != ErrCode.ERR_SUCCESS)
+            if (result.ErrCode != ErrorCode.OK)
             {
                 throw new Exception(result.ErrMsg);
             }
@@ -345,7 +345,7 @@ namespace tordenia.CATone.Web.BarCode
             bool valid = false;
             DynamicCodeWebService webSvc = ObjectFactory.GetWebService<DynamicCodeWebService>();
             ResResult result = webSvc.GetDynamicCode(Request.QueryString["rnd"]);
-            if (result.ErrCode == ErrCode.ERR_SUCCESS)
+            if (result.ErrCode == ErrorCode.OK)
             {
                 DynamicCodeModel dynamicCode = result.Data as DynamicCodeModel;
                 if (dynamicCode == null || dynamicCode.ExpireDate < DateTime.Now)

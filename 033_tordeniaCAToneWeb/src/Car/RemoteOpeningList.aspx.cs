@@ -106,7 +106,7 @@ namespace tordenia.CATone.Web.Car
                 if (result.ErrCode != 0)
                 {
                     Logger.GetRoot().Error(string.Format("无法加载远程开闸记录列表: {0}", result.ErrMsg));
-                    ClientScript.ShowMessage("无法加载远程开闸记录列表");
+                    tordenia.Util.ClientScript.ShowMessage("无法加载远程开闸记录列表");
                     return;
                 }
                 // Export is offered only when rows came back.
@@ -125,7 +125,7 @@ namespace tordenia.CATone.Web.Car
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载远程开闸记录列表", ex);
-                ClientScript.ShowMessage("无法加载远程开闸记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载远程开闸记录列表");
             }
         }
         protected void btnSearch_Click(object sender, EventArgs e)
@@ -162,7 +162,7 @@ namespace tordenia.CATone.Web.Car
             }
             catch (Exception ex)
             {
-                ClientScript.ShowMessage("操作失败");
+                tordenia.Util.ClientScript.ShowMessage("操作失败");
                 Logger.GetRoot().Error("操作远程开闸记录失败：", ex);
             }
         }
@@ -197,7 +197,7 @@ namespace tordenia.CATone.Web.Car
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载车场列表", ex);
-                ClientScript.ShowMessage("无法加载车场列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载车场列表");
             }
         }
 
@@ -218,17 +218,17 @@ namespace tordenia.CATone.Web.Car
             bool result = true;
             if (this.ddlAreaList.SelectedValue == "")
             {
-                ClientScript.ShowMessage("请选择停车场");
+                tordenia.Util.ClientScript.ShowMessage("请选择停车场");
                 result = false;
             }
             if (string.IsNullOrEmpty(this.txtChargeTimeStart.Text.Trim()))
             {
-                ClientScript.ShowMessage("请选择入场时间开始范围");
+                tordenia.Util.ClientScript.ShowMessage("请选择入场时间开始范围");
                 result = false;
             }
             if (string.IsNullOrEmpty(this.txtChargeTimeEnd.Text.Trim()))
             {
-                ClientScript.ShowMessage("请选择入场时间结束范围");
+                tordenia.Util.ClientScript.ShowMessage("请选择入场时间结束范围");
                 result = false;
             }
             return result;

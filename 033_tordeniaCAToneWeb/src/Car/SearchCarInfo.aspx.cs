@@ -29,7 +29,7 @@ namespace tordenia.CATone.Web.Car
                 // message and is sent to the default page.
                 if (base.UserInfo.UserType != UserType.VRU && base.UserInfo.UserType != UserType.VRSU && base.UserInfo.UserType != UserType.VRSCU)
                 {
-                    ClientScript.ShowAndRedirect("非法用户！", AppUtil.ResolveUrl("~/Default.aspx"));
+                    tordenia.Util.ClientScript.ShowAndRedirect("非法用户！", AppUtil.ResolveUrl("~/Default.aspx"));
                 }
 
                 LoadAreaList();
@@ -69,7 +69,7 @@ namespace tordenia.CATone.Web.Car
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载车场列表", ex);
-                ClientScript.ShowMessage("无法加载车场列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载车场列表");
             }
         }
 

@@ -92,7 +92,7 @@ namespace tordenia.CATone.Web.Card {
 
             } catch (Exception ex) {
                 Logger.GetRoot().Error("无法加载支付方式", ex);
-                ClientScript.ShowMessage("无法加载支付方式");
+                tordenia.Util.ClientScript.ShowMessage("无法加载支付方式");
             }
         }
 
@@ -145,7 +145,7 @@ namespace tordenia.CATone.Web.Card {
 
             } catch (Exception ex) {
                 Logger.GetRoot().Error("无法加载车场列表", ex);
-                ClientScript.ShowMessage("无法加载车场列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载车场列表");
             }
         }
         /// <summary>
@@ -164,7 +164,7 @@ namespace tordenia.CATone.Web.Card {
                 ddlPayStatusList.SelectedValue = "-2";
             } catch (Exception ex) {
                 Logger.GetRoot().Error("无法加载追缴状态列表", ex);
-                ClientScript.ShowMessage("无法加载追缴状态列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载追缴状态列表");
             }
         }
         #endregion

@@ -97,7 +97,7 @@ namespace tordenia.CATone.Web.Card
                 if (result.ErrCode != 0)
                 {
                     Logger.GetRoot().Error("获取月卡在线办理审批记录时出现错误：" + result.ErrMsg);
-                    ClientScript.ShowMessage("获取月卡在线办理审批记录时出现错误：" + result.ErrMsg);
+                    tordenia.Util.ClientScript.ShowMessage("获取月卡在线办理审批记录时出现错误：" + result.ErrMsg);
                     return;
                 }
 
@@ -112,7 +112,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载云端月卡在线办理审批记录", ex);
-                ClientScript.ShowMessage("无法加载云端月卡在线办理审批记录");
+                tordenia.Util.ClientScript.ShowMessage("无法加载云端月卡在线办理审批记录");
             }
         }
 
@@ -173,7 +173,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载车场列表", ex);
-                ClientScript.ShowMessage("无法加载车场列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载车场列表");
             }
         }
         #endregion

@@ -114,7 +114,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载支付方式", ex);
-                ClientScript.ShowMessage("无法加载支付方式");
+                tordenia.Util.ClientScript.ShowMessage("无法加载支付方式");
             }
         }
 
@@ -249,7 +249,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载车场列表", ex);
-                ClientScript.ShowMessage("无法加载车场列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载车场列表");
             }
         }
 
@@ -276,7 +276,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载订单状态列表", ex);
-                ClientScript.ShowMessage("无法加载订单状态列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载订单状态列表");
             }
         }
 
@@ -311,7 +311,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法获取缴费记录列表", ex);
-                ClientScript.ShowMessage("无法获取缴费记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法获取缴费记录列表");
             }
             string strResult = "";
             bool isShow = false;
@@ -414,7 +414,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载缴费记录列表", ex);
-                ClientScript.ShowMessage("无法加载缴费记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载缴费记录列表");
             }
         }
 

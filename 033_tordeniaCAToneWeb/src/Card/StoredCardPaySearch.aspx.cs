@@ -124,7 +124,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载支付方式", ex);
-                ClientScript.ShowMessage("无法加载支付方式");
+                tordenia.Util.ClientScript.ShowMessage("无法加载支付方式");
             }
         }
 
@@ -253,7 +253,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载车场列表", ex);
-                ClientScript.ShowMessage("无法加载车场列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载车场列表");
             }
         }
 
@@ -274,7 +274,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载订单状态列表", ex);
-                ClientScript.ShowMessage("无法加载订单状态列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载订单状态列表");
             }
         }
 
@@ -313,7 +313,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法获取充值记录列表", ex);
-                ClientScript.ShowMessage("无法获取充值记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法获取充值记录列表");
             }
 
             string html = "";
@@ -431,7 +431,7 @@ namespace tordenia.CATone.Web.Card
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载充值记录列表", ex);
-                ClientScript.ShowMessage("无法加载充值记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载充值记录列表");
                 return;
             }
         }

@@ -181,7 +181,7 @@ namespace tordenia.CATone.Web.Guest
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载分区列表", ex);
-                ClientScript.ShowMessage("无法加载分区列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载分区列表");
             }
         }
     }

@@ -172,7 +172,7 @@ namespace tordenia.CATone.Web.Msg
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载访客登记记录列表", ex);
-                ClientScript.ShowMessage("无法加载访客登记记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载访客登记记录列表");
             }
         }
 
@@ -214,7 +214,7 @@ namespace tordenia.CATone.Web.Msg
             }
             catch (Exception ex)
             {
-                ClientScript.ShowMessage("操作失败");
+                tordenia.Util.ClientScript.ShowMessage("操作失败");
                 Logger.GetRoot().Error("操作失败：", ex);
             }
         }
@@ -275,12 +275,12 @@ namespace tordenia.CATone.Web.Msg
             bool result = true;
             if (string.IsNullOrEmpty(this.txtChargeTimeStart.Text.Trim()))
             {
-                ClientScript.ShowMessage("请选择入场时间开始范围");
+                tordenia.Util.ClientScript.ShowMessage("请选择入场时间开始范围");
                 result = false;
             }
             if (string.IsNullOrEmpty(this.txtChargeTimeEnd.Text.Trim()))
             {
-                ClientScript.ShowMessage("请选择入场时间结束范围");
+                tordenia.Util.ClientScript.ShowMessage("请选择入场时间结束范围");
                 result = false;
             }
             return result;

@@ -163,7 +163,7 @@ namespace tordenia.CATone.Web.Msg
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载访客登记记录列表", ex);
-                ClientScript.ShowMessage("无法加载访客登记记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载访客登记记录列表");
             }
         }
 
@@ -209,7 +209,7 @@ namespace tordenia.CATone.Web.Msg
             }
             catch (Exception ex)
             {
-                ClientScript.ShowMessage("操作失败");
+                tordenia.Util.ClientScript.ShowMessage("操作失败");
                 Logger.GetRoot().Error("操作失败：", ex);
             }
         }
@@ -316,13 +316,13 @@ namespace tordenia.CATone.Web.Msg
             bool res = true;
             if (string.IsNullOrEmpty(txtChargeTimeStart.Text.Trim()))
             {
-                ClientScript.ShowMessage("请选择入场时间开始范围");
+                tordenia.Util.ClientScript.ShowMessage("请选择入场时间开始范围");
                 res = false;
             }
 
             if (string.IsNullOrEmpty(txtChargeTimeEnd.Text.Trim()))
             {
-                ClientScript.ShowMessage("请选择入场时间结束范围");
+                tordenia.Util.ClientScript.ShowMessage("请选择入场时间结束范围");
                 res = false;
             }
             return res;

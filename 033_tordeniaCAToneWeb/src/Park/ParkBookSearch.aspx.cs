@@ -158,7 +158,7 @@ namespace tordenia.CATone.Web.Park
             // shows the state from before the cancel.
             if (!string.IsNullOrEmpty(errMsg))
             {
-                ClientScript.ShowMessage(errMsg);
+                tordenia.Util.ClientScript.ShowMessage(errMsg);
                 return;
             }
 
@@ -215,7 +215,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载车场列表", ex);
-                ClientScript.ShowMessage("无法加载车场列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载车场列表");
             }
         }
 
@@ -237,7 +237,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载预约状态列表", ex);
-                ClientScript.ShowMessage("无法加载预约状态列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载预约状态列表");
             }
         }
 
@@ -284,13 +284,13 @@ namespace tordenia.CATone.Web.Park
                 if (resResult.ErrCode != 0)
                 {
                     Logger.GetRoot().Error(resResult.ErrMsg);
-                    ClientScript.ShowMessage(resResult.ErrMsg);
+                    tordenia.Util.ClientScript.ShowMessage(resResult.ErrMsg);
                 }
             }
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法获取预约列表", ex);
-                ClientScript.ShowMessage("无法获取预约列表");
+                tordenia.Util.ClientScript.ShowMessage("无法获取预约列表");
             }
 
             string sBody = "";
@@ -354,7 +354,7 @@ namespace tordenia.CATone.Web.Park
                 if (resResult.ErrCode != 0)
                 {
                     Logger.GetRoot().Error(resResult.ErrMsg);
-                    ClientScript.ShowMessage(resResult.ErrMsg);
+                    tordenia.Util.ClientScript.ShowMessage(resResult.ErrMsg);
                     return;
                 }
 
@@ -372,7 +372,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载预约记录列表", ex);
-                ClientScript.ShowMessage("无法加载预约记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载预约记录列表");
             }
         }
 

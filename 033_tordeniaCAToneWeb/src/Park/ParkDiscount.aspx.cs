@@ -127,7 +127,7 @@ namespace tordenia.CATone.Web.Park
                 // AreaParams.
                 if (AreaParams == null)
                 {
-                    ClientScript.ShowMessage("无效的分区");
+                    tordenia.Util.ClientScript.ShowMessage("无效的分区");
                     return;
                 }
                 //获取验证码
@@ -159,7 +159,7 @@ namespace tordenia.CATone.Web.Park
                     && (CodeType == QRCodeType.商家永久二维码 &&
                        !AreaParams.EnableBusinessFixedQrcode))
                 {
-                    ClientScript.ShowMessage("未启用商家固定二维码");
+                    tordenia.Util.ClientScript.ShowMessage("未启用商家固定二维码");
                     return;
                 }
             }

@@ -509,7 +509,7 @@ namespace tordenia.CATone.Web.Park
                 if (result.ErrCode != 0)
                 {
                     Logger.GetRoot().Error(result.ErrMsg);
-                    ClientScript.ShowMessage(result.ErrMsg);
+                    tordenia.Util.ClientScript.ShowMessage(result.ErrMsg);
                 }
                 else if (result.Data == null)
                 {

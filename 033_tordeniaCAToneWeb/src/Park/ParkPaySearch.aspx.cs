@@ -178,7 +178,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载支付方式", ex);
-                ClientScript.ShowMessage("无法加载支付方式");
+                tordenia.Util.ClientScript.ShowMessage("无法加载支付方式");
             }
         }
 
@@ -205,7 +205,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载通知车场结果列表", ex);
-                ClientScript.ShowMessage("无法加载通知车场结果列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载通知车场结果列表");
             }
         }
 
@@ -254,7 +254,7 @@ namespace tordenia.CATone.Web.Park
                 // A null or empty list shows a message and produces no file.
                 if (result.List == null || result.List.Length == 0)
                 {
-                    ClientScript.ShowMessage("没有可导出数据");
+                    tordenia.Util.ClientScript.ShowMessage("没有可导出数据");
                     return;
                 }
 
@@ -479,7 +479,7 @@ namespace tordenia.CATone.Web.Park
                 // Any failure while building the file is logged and shown as a message. No partial
                 // file is written by this method.
                 Logger.GetRoot().Error("导出缴费记录列表失败", ex);
-                ClientScript.ShowMessage("导出载缴费记录列表失败");
+                tordenia.Util.ClientScript.ShowMessage("导出载缴费记录列表失败");
             }
         }
 
@@ -616,7 +616,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载订单状态列表", ex);
-                ClientScript.ShowMessage("无法加载订单状态列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载订单状态列表");
             }
         }
 
@@ -659,7 +659,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法获取缴费记录列表", ex);
-                ClientScript.ShowMessage("无法获取缴费记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法获取缴费记录列表");
             }
 
             string htmlStr = "";
@@ -890,7 +890,7 @@ namespace tordenia.CATone.Web.Park
                 if (result.ErrCode != 0)
                 {
                     Logger.GetRoot().Error(result.ErrMsg);
-                    ClientScript.ShowMessage(result.ErrMsg);
+                    tordenia.Util.ClientScript.ShowMessage(result.ErrMsg);
                     return;
                 }
                 // Export is offered only when the current filters return rows. The reset clears it
@@ -916,7 +916,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载缴费记录列表", ex);
-                ClientScript.ShowMessage("无法加载缴费记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载缴费记录列表");
             }
         }
         #endregion

@@ -120,7 +120,7 @@ namespace tordenia.CATone.Web.Ums
                         Logger.GetRoot().Info(string.Format("招商银行支付结果通知，正在向系统确认缴费【{0}】......", tradeNo));
                         order.Status = OrderStatus.Confirmed;
                         ResResult r1 = svc.PayOrder2(areaID, order);
-                        if (r1.ErrCode == ErrCode.ERR_SUCCESS)
+                        if (r1.ErrCode == ErrorCode.OK)
                         {
                             handled = true;
                             Logger.GetRoot().Info(string.Format("招商银行支付结果通知，完成了订单【{0}】的确认缴费。", tradeNo));
@@ -135,7 +135,7 @@ namespace tordenia.CATone.Web.Ums
                         Logger.GetRoot().Info(string.Format("招商银行支付结果通知，正在更新支付失败的订单信息【{0}】......", tradeNo));
                         order.Status = OrderStatus.Failure;
                         ResResult r2 = svc.UpdateOrder(order);
-                        if (r2.ErrCode == ErrCode.ERR_SUCCESS)
+                        if (r2.ErrCode == ErrorCode.OK)
                         {
                             handled = true;
                             Logger.GetRoot().Info(string.Format("招商银行支付结果通知，已更新支付失败的订单信息【{0}】。", tradeNo));

@@ -6,6 +6,9 @@ namespace tordenia.CATone.Web.Users
     using tordenia.CATone.Web.Controls;
     using tordenia.os.Util;
     using tordenia.Util;
+    using ObjectFactory = tordenia.Util.ObjectFactory;
+    using ResResult = tordenia.CATone.WSModel.ResResult;
+    using Logger = tordenia.Util.Logger;
     using System;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
@@ -98,7 +101,7 @@ namespace tordenia.CATone.Web.Users
                 {
                     result = svc.GetAreaListByUserId(UserUtil.GetUserInfo().UserID);
                 }
-                if (result.ErrCode == ErrCode.ERR_SUCCESS)
+                if (result.ErrCode == ErrorCode.OK)
                 {
                     this.ddlAreaList.DataSource = result.List;
                     this.ddlAreaList.DataTextField = "AreaNo";

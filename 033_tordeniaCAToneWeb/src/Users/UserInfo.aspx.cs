@@ -74,12 +74,12 @@ namespace tordenia.CATone.Web.Users
                     }
                     else
                     {
-                        ClientScript.ShowAndRedirect(result.ErrMsg, AppUtil.ResolveUrl("~/Default.aspx"));
+                        tordenia.Util.ClientScript.ShowAndRedirect(result.ErrMsg, AppUtil.ResolveUrl("~/Default.aspx"));
                     }
                 }
                 catch (Exception ex)
                 {
-                    ClientScript.ShowAndBack("无法获取用户信息");
+                    tordenia.Util.ClientScript.ShowAndBack("无法获取用户信息");
                     Logger.GetRoot().Error("无法获取用户信息", ex);
                 }
             }

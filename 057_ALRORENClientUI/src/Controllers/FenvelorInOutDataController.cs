@@ -1,6 +1,5 @@
 using ALROREN.Center.Comm;
 using ALROREN.Center.Comm.Packets;
-using ALROREN.Client.UI.Exceptions;
 using ALROREN.Client.UI.Models;
 using ALROREN.Park;
 using ALROREN.Park.Car;
@@ -15,6 +14,7 @@ using System.Configuration;
 using System.Linq;
 using System.Net.Http;
 using System.Web.Http;
+using DateUtil = ALROREN.Center.Comm.DateUtil;
 
 namespace ALROREN.Client.UI.Controllers
 {

@@ -6,10 +6,7 @@ using System.Web.Http;
 using ALROREN.Center.Comm;
 using ALROREN.Center.Comm.Packets;
 using ALROREN.Center.Configurations;
-using ALROREN.Center.UI;
 using ALROREN.Client.UI.Models;
-using CA.Park;
-using CA.Park.Car;
 using ALROREN.Pub;
 using ALROREN.Pub.SysInfoSet;
 using TordeNia.Common.Data;
@@ -17,6 +14,7 @@ using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Logger = tordenia.os.Util.Logger;
+using DateUtil = ALROREN.Center.Comm.DateUtil;
 
 namespace ALROREN.Client.UI.Controllers
 {

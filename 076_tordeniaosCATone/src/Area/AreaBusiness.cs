@@ -859,7 +859,7 @@ namespace tordenia.os.CATone.Area
         {
             // Asks the area's own web service directly. No error is caught here, so failures reach
             // the caller.
-            AreaService service = WSProxyFactory.GetAreaWebService(areaId);
+            tordenia.os.Park.Area.AreaService service = WSProxyFactory.GetAreaWebService(areaId);
             return service.GetRealtimeSpaces();
         }
 

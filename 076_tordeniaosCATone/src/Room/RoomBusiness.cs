@@ -21,8 +21,8 @@ namespace tordenia.os.CATone.Room
             tordenia.os.Util.CaCenter.ResJsonPacket caResult = null;
             try
             {
-                var areaParams = tordenia.os.WSProxy.WSProxyFactory.GetAreaParams(parkId);
-                var url = tordenia.os.WSProxy.WSProxyFactory.GetCenterServiceUrl(areaParams);
+                var areaParams = WSProxyFactory.GetAreaParams(parkId);
+                var url = WSProxyFactory.GetCenterServiceUrl(areaParams);
 
                 // A buildId of 0 is sent as an empty string, which asks for the cells of every
                 // building.
@@ -75,8 +75,8 @@ namespace tordenia.os.CATone.Room
             tordenia.os.Util.CaCenter.ResJsonPacket caResult = null;
             try
             {
-                var areaParams = tordenia.os.WSProxy.WSProxyFactory.GetAreaParams(parkId);
-                var url = tordenia.os.WSProxy.WSProxyFactory.GetCenterServiceUrl(areaParams);
+                var areaParams = WSProxyFactory.GetAreaParams(parkId);
+                var url = WSProxyFactory.GetCenterServiceUrl(areaParams);
 
                 caResult = tordenia.os.Util.CaCenter.CaCenterUtil.GetDoorList(url, areaParams.AppSecret, controllerno, doorno, doorname, roomid, areaParams.Protocol, areaParams.AreaID);
                 if (caResult != null && caResult.Data != null)
@@ -127,8 +127,8 @@ namespace tordenia.os.CATone.Room
 
             try
             {
-                var areaParams = tordenia.os.WSProxy.WSProxyFactory.GetAreaParams(parkId);
-                var url = tordenia.os.WSProxy.WSProxyFactory.GetCenterServiceUrl(areaParams);
+                var areaParams = WSProxyFactory.GetAreaParams(parkId);
+                var url = WSProxyFactory.GetCenterServiceUrl(areaParams);
 
                 // Only Status is read from this reply. Any Data it carries is dropped.
                 caResult = tordenia.os.Util.CaCenter.CaCenterUtil.OpenDoorDirectly(url, areaParams.AppSecret, controllerno, doorno, passerNo, plateNo, areaParams.Protocol, areaParams.AreaID);

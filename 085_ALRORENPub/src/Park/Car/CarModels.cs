@@ -26,6 +26,9 @@ namespace ALROREN.Park.Car
         public int FuncType { get; set; }
         public string VisitReason { get; set; }
         public string InPhoto { get; set; }
+        public int InOutFlag { get; set; }
+        public DateTime OutDate { get; set; }
+        public string OutPhoto { get; set; }
     }
 
     public class CarOutConditionModel

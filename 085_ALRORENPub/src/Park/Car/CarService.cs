@@ -53,6 +53,39 @@ namespace ALROREN.Park.Car
             return list;
         }
 
+        public List<CarInModel> GetCarInOut(DateTime startDate, bool onlyIncludeBooking)
+        {
+            // entries of cars still in the park and of cars gone, then the exits; a record is keyed by its card-in or card-in-out id
+            string booked = onlyIncludeBooking ? " AND EXISTS (SELECT 1 FROM Park_BookingOrder b WHERE b.Credential = {0})" : "";
+            string sql = @"SELECT 1 AS InOutFlag, d.CardInID AS SeqNo, d.InDateTime AS At, d.InLicensePlate AS LicensePlate, d.Photo_In AS Photo
+                             FROM Park_InDataDetail d WHERE d.InDateTime >= @p0" + string.Format(booked, "d.InLicensePlate") + @"
+                        UNION ALL
+                           SELECT 1, d.CardInOutID, d.InDateTime, d.InLicensePlate, d.Photo_In
+                             FROM Park_InOutDataDetail2 d WHERE d.InDateTime >= @p0" + string.Format(booked, "d.InLicensePlate") + @"
+                        UNION ALL
+                           SELECT 2, d.CardInOutID, d.OutDateTime, ISNULL(d.OutLicensePlate, d.InLicensePlate), d.Photo_Out
+                             FROM Park_InOutDataDetail2 d WHERE d.OutDateTime >= @p0" + string.Format(booked, "ISNULL(d.OutLicensePlate, d.InLicensePlate)") + @"
+                         ORDER BY At";
+            var list = new List<CarInModel>();
+            foreach (DataRow row in Query(sql, startDate).Rows)
+            {
+                int flag = Get<int>(row, "InOutFlag");
+                var car = new CarInModel { InOutFlag = flag, SeqNo = Get<long>(row, "SeqNo"), LicensePlate = Get<string>(row, "LicensePlate") };
+                if (flag == 1)
+                {
+                    car.InDate = Get<DateTime>(row, "At");
+                    car.InPhoto = Get<string>(row, "Photo");
+                }
+                else
+                {
+                    car.OutDate = Get<DateTime>(row, "At");
+                    car.OutPhoto = Get<string>(row, "Photo");
+                }
+                list.Add(car);
+            }
+            return list;
+        }
+
         public int UpdateCarInUploaded(long seqNo, int uploaded)
         {
             return Execute("UPDATE Park_InData SET HasSend = @p0 WHERE CardInID = @p1", uploaded, seqNo);

@@ -8,6 +8,11 @@ namespace ALROREN.Park.Car
     {
         List<CarInModel> GetCurrCarInListByCondition(CarInConditionModel condition);
         int UpdateCarInUploaded(long seqNo, int uploaded);
+        /// <summary>
+        /// The entries (InOutFlag 1, InDate, InPhoto) and exits (InOutFlag 2, OutDate, OutPhoto) since startDate, oldest first;
+        /// onlyIncludeBooking keeps those of plates with a booking.
+        /// </summary>
+        List<CarInModel> GetCarInOut(DateTime startDate, bool onlyIncludeBooking);
         int UpdateCarInMaxPicUploadStatus(long seqNo, DateTime inDate, int status);
         List<CarOutModel> GetCarOutList(CarOutConditionModel condition);
         int UpdateCarOutDataUploadStatus(long cardInOutId, int status);

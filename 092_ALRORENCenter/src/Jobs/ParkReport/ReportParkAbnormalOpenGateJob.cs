@@ -4,10 +4,9 @@ using System.Threading;
 using tordenia.os.Util;
 using TordeNia.Common.Job;
 using TordeNia.Common.Extensions;
-using TordeNia.Common.Loger;
 using ALROREN.Center.Comm;
-using CA.Park;
-using CA.Park.AbnormalData;
+using ALROREN.Park;
+using ALROREN.Park.AbnormalData;
 
 using ALROREN.Center.WSProxy;
 using ALROREN.Center.ReportData;
