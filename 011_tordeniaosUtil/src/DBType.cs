@@ -11,6 +11,10 @@ namespace tordenia.os.Util
         /// <summary>
         /// 本地库
         /// </summary>
-        Local = 3
+        Local = 3,
+        /// <summary>
+        /// 主库: the console's WebSocket communicator reads uploads from the main database, which is the default one
+        /// </summary>
+        Main = Default
     }
 }

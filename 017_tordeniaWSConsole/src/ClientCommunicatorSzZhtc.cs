@@ -927,19 +927,19 @@ namespace tordenia.WSConsole
         /// <param name="leve"></param>
         private void PrintLog(string log, string view, LogType type, LogLevel leve)
         {
-            // The file log gets log and the list view gets view. Levels other than ERROR, INFO and
-            // WARNING write nothing.
+            // The file log gets log and the list view gets view. Levels other than Error, Info and
+            // Warn write nothing.
             switch (leve)
             {
-                case LogLevel.ERROR:
+                case LogLevel.Error:
                     Logger.GetRoot().Error(log);
                     LogListView.Error(type, view);
                     break;
-                case LogLevel.INFO:
+                case LogLevel.Info:
                     Logger.GetRoot().Info(log);
                     LogListView.Info(type, view);
                     break;
-                case LogLevel.WARNING:
+                case LogLevel.Warn:
                     Logger.GetRoot().Warn(log);
                     LogListView.Warn(type, view);
                     break;

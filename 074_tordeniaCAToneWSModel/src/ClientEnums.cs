@@ -66,12 +66,23 @@ namespace tordenia.CATone.WSModel
         UmsMopC2B = UmsMopC2BPay, UmsNoPsw = UmsPayNoPsw, Icbc = IcbcPay, CmbMchorders = CmbMchordersPay, Cmb = CmbPay, BCM = BcmPay,
         BcmBankC2B = BcmPay, Allinpay = AllinpayPay, AllinPay = AllinpayPay, XmPay = WXPay, CcbPay = CcbPayNoPsw, Boc = BocPay,
         WxNopswPay = WXPayNoPsw, PosC2B = PosC2BPay, HzBankC2B = HzBankC2BPay,
-        // POS B2C partners (AppUtil's PosB2C config cache): no server member means it, so it follows the server's last number (AliPlus = 61)
-        [EnumMember] PosB2C = 62,
+        // POS B2C partners (AppUtil's PosB2C config cache): no server member means it, so it follows the last number here (GatEwayUnion = 80;
+        // 62 was taken once the server's CATone members followed on after AliPlus)
+        [EnumMember] PosB2C = 81,
         // names the CCB notice page (033 CcbPayNotify) uses: a notice without a pay type is CCB's UnionPay payment
         UMS = CcbUmsPay, Alipay = AliPay, Wechat = WXPay,
-        // names the Bank of China and CMB notice pages and the offline transfer page (033) use
-        BocWalletScanCodePay = BocPay, CmbBank = CmbPay, WeiXin = WXPay, 支付宝 = AliPay,
+        // names the Bank of China, CMB and ABC notice pages and the offline transfer page (033) use (the ABC one is its customer-scans-merchant pay)
+        BocWalletScanCodePay = BocPay, CmbBank = CmbPay, WeiXin = WXPay, 支付宝 = AliPay, AbcEAppCSb = AbcC2BPay,
+        // names the dodged-toll search (033 DodgingTollSearch) uses, after the captions it lists them under
+        微信支付WxPayPublic = PosWXPay, 支付宝支付AliPayPublic = PosAliPay, 微信主动扫描支付 = PosC2BPay, 建设银行支付 = CcbDragonPay,
+        建行微信支付 = CcbWxPay, 建行支付宝支付 = CcbAliPay, 建行银联支付 = CcbUmsPay, 银联在线 = UmsPayOnline, 农业银行 = AbcC2BPay,
+        杭州银行 = HzBankC2BPay, 交通银行 = BcmPay, 威富通 = SwiftpassC2BPay, 通联支付 = AllinpayPay,
+        // names the monthly card pay search (033 MonthlyCardPaySearch) uses, after the captions it lists them under
+        WeChatPay = WXPay, WXPPay = PosWXPay, ALiPPay = PosAliPay, ACMainScanPay = PosC2BPay, CCBPay = CcbDragonPay, CCBWeChatPay = CcbWxPay,
+        CCBAliPay = CcbAliPay, CCBUnionPay = CcbUmsPay, UnionOnline = UmsPayOnline, UnionQuanMinPay = UmsMopC2BPay, AgriculturalBank = AbcC2BPay,
+        HzBank = HzBankC2BPay, Bocom = BcmPay, SWIFTPASS = SwiftpassC2BPay, ICBCPay = IcbcPay,
+        // online pay types that page also names; no number stands for them anywhere, so they follow on
+        [EnumMember] WechatQRCodeLTS = 77, [EnumMember] WeChatOfficialAccounts, [EnumMember] GatEway, [EnumMember] GatEwayUnion,
         // the pay type the CMB notice (033 CmbC2BPayNotify) records; no number stands for it anywhere, so it follows the server's last number (Zoss = 75)
         [EnumMember] UmsSz = 76,
     }
@@ -94,8 +105,9 @@ namespace tordenia.CATone.WSModel
         // names the client callers (089) use for the server members above
         User = NormalUser, Householder = HouseHolder, Business = BusinessMan, BusinessManager = BusinessMan,
         DepartmentCommissioner = DeptCommissioner, DisplayManager = IntercomAdmin, Guest = Anonymous, LocalAdmin = PropertyOperator,
-        // a merchant's clerk (PageBase.DefaultAdminAccessRights): no server member means it, so it follows the server's last number (Yc = 110)
-        [EnumMember] BusinessClerk = 111,
+        // a merchant's clerk (PageBase.DefaultAdminAccessRights): no server member means it, so it follows the last number here (ApplicationManager = 175;
+        // 111 was taken once the server's CATone roles followed on after Yc)
+        [EnumMember] BusinessClerk = 176,
         // the server's administrator (after its other operator roles, 100 to 107)
         [EnumMember] Admin = 108,
         // names the site's pages (033) give the system account, which sees every area
@@ -108,7 +120,7 @@ namespace tordenia.CATone.WSModel
         // names the site's pages (033) use for members above
         Lessee = Tenant, admin = Admin, SYSTEM = System, Super = SysUser, SU = SysUser, PlatformAdministrators = SysUser,
         Merchants = BusinessMan, SecurityManger = SecurityCommissioner, ParkAdmin = AreaAdmin, ParkManager = AreaManager,
-        AreaOperator = PropertyOperator, RESIDENT = HouseHolder,
+        AreaOperator = PropertyOperator, RESIDENT = HouseHolder, 车主 = NormalUser,
         // roles the site's pages (033) check that no number stands for anywhere in the tree, so they follow the server's last number (物业管理员社区 = 134)
         [EnumMember] VRU = 135, [EnumMember] VRSU, [EnumMember] VRSCU, [EnumMember] AE, [EnumMember] AC, [EnumMember] Personnel, [EnumMember] Group,
         [EnumMember] GroupLeader, [EnumMember] SpecAdmin, [EnumMember] AreaOwner, [EnumMember] TestAdmin, [EnumMember] Test, [EnumMember] ReadOnly,
@@ -154,7 +166,7 @@ namespace tordenia.CATone.WSModel
         [EnumMember] PropertyCharge,
         [EnumMember] ParkBookCharge,
         // names the site's pay-result page (033 PayBack) uses for the members above
-        ParkingCharge = ParkCharge, MonthCheck = MonthlyCharge,
+        ParkingCharge = ParkCharge, MonthCheck = MonthlyCharge, Temp = ParkCharge,
         // names the Alipay notice page (033 AlipayTradeCreateNotify) uses: its 删除牌照绑定 case sends the parking-fee message, 月卡扣费 the monthly card's
         删除牌照绑定 = ParkCharge, 月卡扣费 = MonthlyCharge,
         // charges that page names that no number stands for anywhere in the tree, so they follow the server's last number (Recharge = 8)
@@ -259,8 +271,9 @@ namespace tordenia.CATone.WSModel
         ParkResv发起缴费成功 = ParkBookPaySuccess, VisitorOrder申请访客邀请单 = ApplyVisitorOrder,
         VisitorOrder审批结果通知车主 = ApproveVisitorOrderAgree, VisitorOrder审批拒绝通知车主 = ApproveVisitorOrderReject,
         GuestOrder申请访客登记单 = ApplyGuestOrder, GuestOrder审批结果通知车主 = ApproveGuestOrderAgree, GuestOrder审批拒绝通知车主 = ApproveGuestOrderReject,
-        // a discount kind of its own in Constants.GetMsgTypeName; no server member means it, so it follows the server's last number
-        [EnumMember] YydZdj = 33,
+        // a discount kind of its own in Constants.GetMsgTypeName; no server member means it, so it follows the last number here (89;
+        // 33 is the server's AppointmentGuest)
+        [EnumMember] YydZdj = 90,
         // a push kind the site's message search (033 MsgSearch) lists; no number stands for it anywhere, so it follows the server's last number (VisitorToVisited_UnApprove = 87)
         [EnumMember] SinglePush_Personalized = 88,
         // names the site's guest-order messages page (033 GuestOrderMsg) uses for the application messages above
@@ -293,6 +306,8 @@ namespace tordenia.CATone.WSModel
         [EnumMember] Login = 3,
         [EnumMember] NewMonthlyPay = 4,
         [EnumMember] CatParkInOut = 5,
+        // the name the monthly card pay search (033) uses for the new monthly payments
+        Month = NewMonthlyPay,
         // counts the site's pages (033) mark viewed that no number stands for anywhere in the tree, so they follow the server's last number (SysLogin = 12)
         [EnumMember] UnknownExitInOffline = 13, [EnumMember] UnknownExitInOfflineForBusiness, [EnumMember] AbnormalExit, [EnumMember] Order,
         [EnumMember] ParkOrder, [EnumMember] Boom,

@@ -295,6 +295,16 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void ParkingFeePayResultForAnUnpaidOrderShowsTheFailure()
+        {
+            // the payment came back with a status other than paid (here: still waiting to be paid)
+            string page = BrowserGet("Park/PayBack.aspx?orderno=P1&status=0&areaID=1");
+
+            Assert.Contains("id=\"divParkFailed\"", page);
+            Assert.DoesNotContain("id=\"divParkSuccess\"", page);
+        }
+
+        [Fact]
         public void AdminInOutRecordsSearchSendsAVisitorToTheAdminLogin()
         {
             string location = RedirectOf("Car/ParkInOutSearch.aspx");

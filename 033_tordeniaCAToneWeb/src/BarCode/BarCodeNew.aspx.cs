@@ -6,6 +6,9 @@ namespace tordenia.CATone.Web.BarCode
     using tordenia.CATone.Web.Controls;
     using tordenia.os.Util;
     using tordenia.Util;
+    using ObjectFactory = tordenia.Util.ObjectFactory;
+    using ResResult = tordenia.CATone.WSModel.ResResult;
+    using Logger = tordenia.Util.Logger;
     using System;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;

@@ -440,13 +440,13 @@ namespace tordenia.CATone.Web.Card
             // An empty date box leaves that end of the range unset.
             if (!string.IsNullOrEmpty(txtChargeTimeStart.Text.Trim()))
             {
-                om.TradeTimeStart = txtChargeTimeStart.Text.Trim().FromShort();
+                om.TradeTimeStart = DateUtil.FromShort(txtChargeTimeStart.Text.Trim());
             }
             if (!string.IsNullOrEmpty(txtChargeTimeEnd.Text.Trim()))
             {
                 // The end date is widened to the last second of its day. With both ends set to
                 // today, the range runs from today's date to 23:59:59 that day.
-                om.TradeTimeEnd = (txtChargeTimeEnd.Text.Trim() + " 23:59:59").FromLong();
+                om.TradeTimeEnd = DateUtil.FromLong(txtChargeTimeEnd.Text.Trim() + " 23:59:59");
             }
             om.WorkStationNo = txtWorkStationNo.Text.Trim();
             // An empty status choice is sent as -1, just as an empty car park choice is.

@@ -106,7 +106,7 @@ namespace tordenia.CATone.Web.Dog
                 if (resResult.ErrCode != 0)
                 {
                     Logger.GetRoot().Error(resResult.ErrMsg);
-                    tordenia.Util.ClientScript.ShowMessage(resResult.ErrMsg);
+                    ClientScript.ShowMessage(resResult.ErrMsg);
                     return;
                 }
 
@@ -120,7 +120,7 @@ namespace tordenia.CATone.Web.Dog
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载加密狗列表", ex);
-                tordenia.Util.ClientScript.ShowMessage("无法加载加密狗列表");
+                ClientScript.ShowMessage("无法加载加密狗列表");
             }
         }
 
@@ -161,7 +161,7 @@ namespace tordenia.CATone.Web.Dog
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载场区列表", ex);
-                tordenia.Util.ClientScript.ShowMessage("无法加载场区列表");
+                ClientScript.ShowMessage("无法加载场区列表");
             }
         }
 

@@ -73,7 +73,7 @@ namespace tordenia.CATone.Web.FaceDevice
             catch (Exception e)
             {
                 Logger.GetRoot().Error("无法加载场区列表", e);
-                ClientScript.ShowMessage("无法加载场区列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载场区列表");
             }
         }
 
@@ -92,7 +92,7 @@ namespace tordenia.CATone.Web.FaceDevice
             catch (Exception e)
             {
                 Logger.GetRoot().Error("无法加载进出标志列表", e);
-                ClientScript.ShowMessage("无法加载进出标志列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载进出标志列表");
             }
         }
 
@@ -112,7 +112,7 @@ namespace tordenia.CATone.Web.FaceDevice
             catch (Exception e)
             {
                 Logger.GetRoot().Error("无法加载模块列表", e);
-                ClientScript.ShowMessage("无法加载模块列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载模块列表");
             }
         }
 
@@ -150,14 +150,14 @@ namespace tordenia.CATone.Web.FaceDevice
                 else
                 {
                     Logger.GetRoot().Error(resResult.ErrMsg);
-                    ClientScript.ShowMessage(resResult.ErrMsg);
+                    tordenia.Util.ClientScript.ShowMessage(resResult.ErrMsg);
                     return;
                 }
             }
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载人脸设备列表", ex);
-                ClientScript.ShowMessage("无法加载人脸设备列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载人脸设备列表");
                 return;
             }
         }
@@ -191,7 +191,7 @@ namespace tordenia.CATone.Web.FaceDevice
                 // A null or empty result shows a message and writes no file.
                 if (resResult.List == null || resResult.List.Length == 0)
                 {
-                    ClientScript.ShowMessage("没有可导出数据");
+                    tordenia.Util.ClientScript.ShowMessage("没有可导出数据");
                     return;
                 }
 
@@ -266,7 +266,7 @@ namespace tordenia.CATone.Web.FaceDevice
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("导出人脸设备列表失败", ex);
-                ClientScript.ShowMessage("导出人脸设备列表失败");
+                tordenia.Util.ClientScript.ShowMessage("导出人脸设备列表失败");
                 return;
             }
         }
@@ -282,7 +282,7 @@ namespace tordenia.CATone.Web.FaceDevice
                 var userInfo = UserUtil.GetUserInfoFromSession();
                 if (userInfo == null)
                 {
-                    ClientScript.ShowMessage("请先登录");
+                    tordenia.Util.ClientScript.ShowMessage("请先登录");
                     return;
                 }
 
@@ -314,14 +314,14 @@ namespace tordenia.CATone.Web.FaceDevice
                 else
                 {
                     Logger.GetRoot().Error(resResult.ErrMsg);
-                    ClientScript.ShowMessage(resResult.ErrMsg);
+                    tordenia.Util.ClientScript.ShowMessage(resResult.ErrMsg);
                     return;
                 }
             }
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("同步人脸设备列表失败", ex);
-                ClientScript.ShowMessage("同步人脸设备列表失败");
+                tordenia.Util.ClientScript.ShowMessage("同步人脸设备列表失败");
                 return;
             }
         }

@@ -25,7 +25,7 @@ namespace tordenia.CATone.Web.Sys
         {
             if (!this.chkArea.Checked && !this.chkBerthMap.Checked && !this.chkPropertyManager.Checked)
             {
-                ClientScript.ShowMessage("请选择需要更新的项目。");
+                tordenia.Util.ClientScript.ShowMessage("请选择需要更新的项目。");
             }
             else
             {
@@ -39,7 +39,7 @@ namespace tordenia.CATone.Web.Sys
                     }
                     catch (Exception exception)
                     {
-                        ClientScript.ShowMessage("更新分区信息的缓存时出现错误。");
+                        tordenia.Util.ClientScript.ShowMessage("更新分区信息的缓存时出现错误。");
                         Logger.GetRoot().Error("更新分区信息的缓存时出现错误。", exception);
                     }
                 }
@@ -52,7 +52,7 @@ namespace tordenia.CATone.Web.Sys
                     }
                     catch (Exception exception2)
                     {
-                        ClientScript.ShowMessage("从车场更新车位地图的缓存时出现错误。");
+                        tordenia.Util.ClientScript.ShowMessage("从车场更新车位地图的缓存时出现错误。");
                         Logger.GetRoot().Error("从车场更新车位地图的缓存时出现错误。", exception2);
                     }
                 }
@@ -65,7 +65,7 @@ namespace tordenia.CATone.Web.Sys
                     }
                     catch (Exception exception3)
                     {
-                        ClientScript.ShowMessage("更新车位地图的缓存时出现错误。");
+                        tordenia.Util.ClientScript.ShowMessage("更新车位地图的缓存时出现错误。");
                         Logger.GetRoot().Error("更新车位地图的缓存时出现错误。", exception3);
                     }
                 }
@@ -78,7 +78,7 @@ namespace tordenia.CATone.Web.Sys
                     }
                     catch (Exception exception4)
                     {
-                        ClientScript.ShowMessage("更新物业管理员的缓存时出现错误。");
+                        tordenia.Util.ClientScript.ShowMessage("更新物业管理员的缓存时出现错误。");
                         Logger.GetRoot().Error("更新物业管理员的缓存时出现错误。", exception4);
                     }
                 }
@@ -90,7 +90,7 @@ namespace tordenia.CATone.Web.Sys
                 GateOutDataUploadManager.RecordTotal = 0L;
                 WXMsgUtil.ClearCache();
                 Logger.GetRoot().Info("更新完成。");
-                ClientScript.ShowMessage("更新完成");
+                tordenia.Util.ClientScript.ShowMessage("更新完成");
             }
         }
 

@@ -6,6 +6,8 @@ using System.Web.UI.WebControls;
 
 using tordenia.Util;
 using Logger = tordenia.Util.Logger;
+using ResResult = tordenia.CATone.WSModel.ResResult;
+using ObjectFactory = tordenia.Util.ObjectFactory;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 using tordenia.UmsService.Abc;

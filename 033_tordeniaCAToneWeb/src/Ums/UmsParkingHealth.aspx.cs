@@ -6,6 +6,9 @@ using System.IO;
 
 using tordenia.Util;
 using tordenia.os.Util;
+using HttpHelper = tordenia.Util.HttpHelper;
+using Logger = tordenia.Util.Logger;
+using ObjectFactory = tordenia.Util.ObjectFactory;
 using tordenia.UmsService.UmsParking;
 using System.Text;
 

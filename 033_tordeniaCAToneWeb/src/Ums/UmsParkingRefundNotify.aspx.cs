@@ -11,6 +11,9 @@ using tordenia.CATone.Common;
 using tordenia.CATone.WSProxy;
 using tordenia.CATone.WSModel;
 using tordenia.os.Util;
+using HttpHelper = tordenia.Util.HttpHelper;
+using Logger = tordenia.Util.Logger;
+using ObjectFactory = tordenia.Util.ObjectFactory;
 
 
 namespace tordenia.CATone.Web.Ums

@@ -71,13 +71,13 @@ namespace tordenia.CATone.Web.Users
                 else
                 {
                     Logger.GetRoot().Error(resRes.ErrMsg);
-                    ClientScript.ShowMessage(resRes.ErrMsg);
+                    tordenia.Util.ClientScript.ShowMessage(resRes.ErrMsg);
                 }
             }
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载系统用户列表", ex);
-                ClientScript.ShowMessage("无法加载系统用户列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载系统用户列表");
             }
         }
 
@@ -164,7 +164,7 @@ namespace tordenia.CATone.Web.Users
 
             if (!string.IsNullOrEmpty(errMsg))
             {
-                ClientScript.ShowMessage(errMsg);
+                tordenia.Util.ClientScript.ShowMessage(errMsg);
                 return;
             }
 
@@ -237,7 +237,7 @@ namespace tordenia.CATone.Web.Users
 
             if (!string.IsNullOrEmpty(errMsg))
             {
-                ClientScript.ShowMessage(errMsg);
+                tordenia.Util.ClientScript.ShowMessage(errMsg);
                 return;
             }
 
@@ -282,7 +282,7 @@ namespace tordenia.CATone.Web.Users
 
             if (!string.IsNullOrEmpty(errMsg))
             {
-                ClientScript.ShowMessage(errMsg);
+                tordenia.Util.ClientScript.ShowMessage(errMsg);
                 return;
             }
 
