@@ -1010,7 +1010,9 @@ namespace tordenia.os.Common
         /// <summary>
         /// 车牌号
         /// </summary>
-        LicensePlate = 5
+        LicensePlate = 5,
+        // the Syvonex car-in upload looks a card up by its plate under this name; no number stands for it anywhere, so it is LicensePlate
+        StopVehicleInfo = LicensePlate
     };
     #endregion IDType
 

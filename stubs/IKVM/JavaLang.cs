@@ -55,6 +55,14 @@ namespace java.lang
         public override string ToString() { return sb.ToString(); }
     }
 
+    public sealed class StringBuffer
+    {
+        private readonly SysText.StringBuilder sb = new SysText.StringBuilder();
+        public StringBuffer append(string s) { lock (sb) sb.Append(s ?? "null"); return this; }
+        public string toString() { lock (sb) return sb.ToString(); }
+        public override string ToString() { return toString(); }
+    }
+
     public static class System
     {
         public static readonly global::java.io.PrintStream @out = new global::java.io.PrintStream(global::System.Console.Out);
@@ -126,6 +134,20 @@ namespace java.io
         public PrintStream(global::System.IO.TextWriter writer) { this.writer = writer; }
         public void println(string s) { writer.WriteLine(s); }
         public void println(long l) { writer.WriteLine(l); }
+    }
+
+    public class UnsupportedEncodingException : global::java.lang.Exception
+    {
+        public UnsupportedEncodingException(string message) : base(message) { }
+    }
+
+    public class ByteArrayOutputStream
+    {
+        private readonly global::System.IO.MemoryStream buf = new global::System.IO.MemoryStream();
+        public void write(byte[] b) { buf.Write(b, 0, b.Length); }
+        public byte[] toByteArray() { return buf.ToArray(); }
+        // closing a ByteArrayOutputStream has no effect in Java; the bytes stay readable
+        public void close() { }
     }
 }
 

@@ -182,6 +182,7 @@ namespace javax.crypto
         }
 
         public byte[] doFinal(byte[] input) { return cipher.DoFinal(input); }
+        public byte[] doFinal(byte[] input, int offset, int len) { return cipher.DoFinal(input, offset, len); }
     }
 
     public sealed class KeyGenerator

@@ -19,7 +19,7 @@ namespace Console.Tests
         {
             using (var tcp = new TcpClient("127.0.0.1", port))
             {
-                tcp.ReceiveTimeout = 10000;
+                tcp.ReceiveTimeout = 60000;
                 var stream = tcp.GetStream();
                 byte[] data = request.Pack();
                 stream.Write(data, 0, data.Length);

@@ -12,6 +12,15 @@ namespace tordenia.os.Custom.Pelsarex
         public const int SUCCESS = 1;
         public const int FAILED = 0;
         public const string YKTTYPE = "2";
+        // numbers as EltelixUtil.GetPlateColorCode gives them, in the same order (the code tells none of its own)
+        public enum PlateColor
+        {
+            Blue = 1,
+            Yellow = 2,
+            White = 3,
+            Black = 4,
+            Green = 5
+        }
         public static string Url
         {
             get

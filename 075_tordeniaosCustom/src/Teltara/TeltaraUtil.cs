@@ -8,7 +8,6 @@ using tordenia.os.Util;
 using Newtonsoft.Json;
 using tordenia.os.Park.Car;
 using tordenia.os.Park.Order;
-using tordenia.os.Custom.RalraVia;
 using System.IO;
 using ikvm.extensions;
 
