@@ -52,16 +52,6 @@ CREATE TABLE [dbo].[Cat_AdVendor](
 	[LMDateTime] datetime NULL
 )
 GO
-CREATE TABLE [dbo].[Cat_ApplePushMessag](
-	[MsgID] int NULL,
-	[MsgType] int NULL,
-	[DeviceSN] nvarchar(1000) NULL,
-	[PushResult] nvarchar(1000) NULL,
-	[PushDate] datetime NULL,
-	[DeviceToken] nvarchar(1000) NULL,
-	[UserID] int NULL
-)
-GO
 CREATE TABLE [dbo].[Cat_ApplePushMessage](
 	[MsgID] int NULL,
 	[MsgType] int NULL,
@@ -316,13 +306,6 @@ CREATE TABLE [dbo].[Cat_ChargingLogHistory](
 	[CDateTime] datetime NULL
 )
 GO
-CREATE TABLE [dbo].[Cat_Commen](
-	[UserName] nvarchar(1000) NULL,
-	[HeadPic] nvarchar(1000) NULL,
-	[AreaName] nvarchar(1000) NULL,
-	[UserID] int NULL
-)
-GO
 CREATE TABLE [dbo].[Cat_Comment](
 	[AreaID] int NULL,
 	[CommentType] int NULL,
@@ -335,11 +318,6 @@ CREATE TABLE [dbo].[Cat_Comment](
 	[LMUserID] int NULL,
 	[LMDateTime] datetime NULL,
 	[AutoId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
-)
-GO
-CREATE TABLE [dbo].[Cat_CommentRepl](
-	[UserName] nvarchar(1000) NULL,
-	[HeadPic] nvarchar(1000) NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_CommentReply](
@@ -382,41 +360,12 @@ CREATE TABLE [dbo].[Cat_Coupon](
 	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
 )
 GO
-CREATE TABLE [dbo].[Cat_DogDela](
-	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[DogID] int NULL,
-	[PExpiryDateBefore] datetime NULL,
-	[PExpiryDateAfter] datetime NULL,
-	[CUserID] int NULL,
-	[CDateTime] datetime NULL,
-	[AreaID] int NULL,
-	[HardSerialNumber] nvarchar(1000) NULL,
-	[AreaName] nvarchar(1000) NULL
-)
-GO
 CREATE TABLE [dbo].[Cat_DogDelay](
 	[DogID] int NULL,
 	[PExpiryDateBefore] datetime NULL,
 	[PExpiryDateAfter] datetime NULL,
 	[CUserID] int NULL,
 	[CDateTime] datetime NULL
-)
-GO
-CREATE TABLE [dbo].[Cat_DogInf](
-	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[AreaID] int NULL,
-	[HardSerialNumber] nvarchar(1000) NULL,
-	[PValid] int NULL,
-	[PExpiryDate] datetime NULL,
-	[NoticeMobile] nvarchar(1000) NULL,
-	[ReminderTime] datetime NULL,
-	[ReminderInterval] nvarchar(1000) NULL,
-	[Remark] nvarchar(1000) NULL,
-	[CUserID] int NULL,
-	[CDateTime] datetime NULL,
-	[LMUserID] int NULL,
-	[LMDateTime] datetime NULL,
-	[AreaName] nvarchar(1000) NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_DogInfo](
@@ -435,10 +384,6 @@ CREATE TABLE [dbo].[Cat_DogInfo](
 	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
 )
 GO
-CREATE TABLE [dbo].[Cat_DynamicCod](
-	[Name] nvarchar(1000) NULL
-)
-GO
 CREATE TABLE [dbo].[Cat_DynamicCode](
 	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[AreaID] int NULL,
@@ -453,23 +398,6 @@ GO
 CREATE TABLE [dbo].[Cat_Parking](
 	[AreaId] int NULL,
 	[Name] nvarchar(200) NULL
-)
-GO
-CREATE TABLE [dbo].[Cat_FaceDeviceInf](
-	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[AreaID] int NULL,
-	[DeviceNo] nvarchar(1000) NULL,
-	[DeviceName] nvarchar(1000) NULL,
-	[Address] nvarchar(1000) NULL,
-	[SerialNo] nvarchar(1000) NULL,
-	[IOFlag] int NULL,
-	[ModuleType] int NULL,
-	[UnifiedCode] nvarchar(1000) NULL,
-	[CUserID] int NULL,
-	[CDateTime] datetime NULL,
-	[LMUserID] int NULL,
-	[LMDateTime] datetime NULL,
-	[AreaName] nvarchar(1000) NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_FaceDeviceInfo](
@@ -499,42 +427,6 @@ CREATE TABLE [dbo].[Cat_GuestInfo](
 	[FacePhotoUrl] nvarchar(1000) NULL,
 	[FacePhoto] nvarchar(1000) NULL,
 	[IdentityPhoto] nvarchar(1000) NULL
-)
-GO
-CREATE TABLE [dbo].[Cat_GuestOrde](
-	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[AreaID] int NULL,
-	[OrderNo] nvarchar(1000) NULL,
-	[ApplyDate] datetime NULL,
-	[GuestCompany] nvarchar(1000) NULL,
-	[ApplyCausation] nvarchar(1000) NULL,
-	[UsefulDate] datetime NULL,
-	[InvaliDate] datetime NULL,
-	[GuestedCompanyID] int NULL,
-	[GuestedCompanyName] nvarchar(1000) NULL,
-	[VisitedCellID] int NULL,
-	[VisitedCellName] nvarchar(1000) NULL,
-	[GuestedUserID] int NULL,
-	[CUserID] int NULL,
-	[CDateTime] datetime NULL,
-	[LMUserID] int NULL,
-	[LMDateTime] datetime NULL,
-	[IsNeedApprove] bit NULL,
-	[OrderStatus] int NULL,
-	[VisitByCar] nvarchar(1000) NULL,
-	[LicensePlate] nvarchar(1000) NULL,
-	[ParkBookingOrderNo] nvarchar(1000) NULL,
-	[DeptNo] nvarchar(1000) NULL,
-	[DeptName] nvarchar(1000) NULL,
-	[AreaName] nvarchar(1000) NULL,
-	[UserName] nvarchar(1000) NULL,
-	[Gender] nvarchar(1000) NULL,
-	[IdentityType] int NULL,
-	[IdentityNo] nvarchar(1000) NULL,
-	[FacePhotoUrl] nvarchar(1000) NULL,
-	[FacePhoto] nvarchar(1000) NULL,
-	[IdentityPhoto] nvarchar(1000) NULL,
-	[Mobile] nvarchar(1000) NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_GuestOrder](
@@ -584,16 +476,6 @@ CREATE TABLE [dbo].[Cat_HistoryLP](
 	[NoPswPayStatus] int NULL
 )
 GO
-CREATE TABLE [dbo].[Cat_IntercomAdminDevic](
-	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[UserID] int NULL,
-	[AreaID] int NULL,
-	[DeviceNo] nvarchar(1000) NULL,
-	[DeviceName] nvarchar(1000) NULL,
-	[CDateTime] datetime NULL,
-	[AreaName] nvarchar(1000) NULL
-)
-GO
 CREATE TABLE [dbo].[Cat_IntercomAdminDevice](
 	[DeviceNo] nvarchar(1000) NULL,
 	[RequestID] int NULL,
@@ -603,17 +485,6 @@ CREATE TABLE [dbo].[Cat_IntercomAdminDevice](
 	[DeviceName] nvarchar(1000) NULL,
 	[CDateTime] datetime NULL,
 	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
-)
-GO
-CREATE TABLE [dbo].[Cat_IntercomAdminRigh](
-	[UserID] int NULL,
-	[AreaID] int NULL,
-	[ControllerNo] nvarchar(1000) NULL,
-	[ControllerName] nvarchar(1000) NULL,
-	[CDateTime] datetime NULL,
-	[AreaName] nvarchar(1000) NULL,
-	[LMUserID] int NULL,
-	[LMDateTime] datetime NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_IntercomAdminRight](
@@ -629,25 +500,6 @@ CREATE TABLE [dbo].[Cat_IntercomRecord](
 	[FinishDateTime] datetime NULL,
 	[RoomID] int NULL,
 	[Remark] nvarchar(1000) NULL
-)
-GO
-CREATE TABLE [dbo].[Cat_IntercomReques](
-	[RecordID] int NULL,
-	[RequestID] int NULL,
-	[AreaID] int NULL,
-	[DeviceNo] nvarchar(1000) NULL,
-	[RequestSource] nvarchar(1000) NULL,
-	[RequestDateTime] datetime NULL,
-	[ResponseUserID] int NULL,
-	[ResponseDateTime] datetime NULL,
-	[FinishDateTime] datetime NULL,
-	[RoomID] int NULL,
-	[Remark] nvarchar(1000) NULL,
-	[AreaName] nvarchar(1000) NULL,
-	[UserName] nvarchar(1000) NULL,
-	[DeviceName] nvarchar(1000) NULL,
-	[Status] int NULL,
-	[ControllerName] nvarchar(1000) NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_IntercomRequest](
@@ -701,34 +553,6 @@ CREATE TABLE [dbo].[Cat_LockCarHistory](
 	[LicensePlate] nvarchar(1000) NULL,
 	[UserID] int NULL,
 	[LockDate] datetime NULL
-)
-GO
-CREATE TABLE [dbo].[Cat_ManageUse](
-	[UserID] int NULL,
-	[UserName] nvarchar(1000) NULL,
-	[UserType] int NULL,
-	[Gender] nvarchar(1000) NULL,
-	[Birthday] nvarchar(1000) NULL,
-	[Mobile] nvarchar(1000) NULL,
-	[Email] nvarchar(1000) NULL,
-	[HomeAddr] nvarchar(1000) NULL,
-	[UserStatus] int NULL,
-	[Psw] nvarchar(1000) NULL,
-	[DeptName] nvarchar(1000) NULL,
-	[LoginFailNum] int NULL,
-	[WxUserID] int NULL,
-	[WxOpenID] nvarchar(1000) NULL,
-	[WxMiniOpenID] nvarchar(1000) NULL,
-	[AliUserID] int NULL,
-	[BaiduOpenID] nvarchar(1000) NULL,
-	[HeadPic] nvarchar(1000) NULL,
-	[EverLogin] nvarchar(1000) NULL,
-	[CUserID] int NULL,
-	[CDateTime] datetime NULL,
-	[LMUserID] int NULL,
-	[LMDateTime] datetime NULL,
-	[WXIsSubscribed] nvarchar(1000) NULL,
-	[AlipayIsSubscribed] nvarchar(1000) NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_ManageUser](
@@ -808,17 +632,6 @@ CREATE TABLE [dbo].[Cat_MessagesHistory](
 	[To] nvarchar(1000) NULL,
 	[FieldName10] nvarchar(1000) NULL,
 	[FieldValue10] nvarchar(1000) NULL
-)
-GO
-CREATE TABLE [dbo].[Cat_NoPswPayOpe](
-	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[UserID] int NULL,
-	[LicensePlate] nvarchar(1000) NULL,
-	[AreaID] int NULL,
-	[WxOpenID] nvarchar(1000) NULL,
-	[CDateTime] datetime NULL,
-	[LMDateTime] datetime NULL,
-	[AreaName] nvarchar(1000) NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_NoPswPayOpen](
@@ -995,36 +808,6 @@ CREATE TABLE [dbo].[Cat_PayLock](
 	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
 )
 GO
-CREATE TABLE [dbo].[Cat_PaymentConfi](
-	[AreaID] int NULL,
-	[PaySystem] nvarchar(1000) NULL,
-	[PayAt] nvarchar(1000) NULL,
-	[PayAccount] int NULL,
-	[PartnerID] nvarchar(1000) NULL,
-	[PartnerKey] nvarchar(1000) NULL,
-	[PrivateRsaKey] nvarchar(1000) NULL,
-	[PublicRsaKey] nvarchar(1000) NULL,
-	[PaySysPublicKey] nvarchar(1000) NULL,
-	[Option1] nvarchar(1000) NULL,
-	[Option2] nvarchar(1000) NULL,
-	[Option3] nvarchar(1000) NULL,
-	[Option4] nvarchar(1000) NULL,
-	[Option5] nvarchar(1000) NULL,
-	[Option6] nvarchar(1000) NULL,
-	[SignType] int NULL,
-	[Version] nvarchar(1000) NULL,
-	[AppID] nvarchar(1000) NULL,
-	[CertFile] nvarchar(1000) NULL,
-	[CertFilePsw] nvarchar(1000) NULL,
-	[IsEnabled] bit NULL,
-	[SettlementRate] nvarchar(1000) NULL,
-	[COperID] int NULL,
-	[CDateTime] datetime NULL,
-	[LMOperID] int NULL,
-	[LMDateTime] datetime NULL,
-	[NopswPayPriority] nvarchar(1000) NULL
-)
-GO
 CREATE TABLE [dbo].[Cat_PaymentConfig](
 	[AreaID] int NULL,
 	[PaySystem] nvarchar(1000) NULL,
@@ -1187,16 +970,6 @@ CREATE TABLE [dbo].[Cat_SmsObserveTotal](
 	[UpdateTime] datetime NULL
 )
 GO
-CREATE TABLE [dbo].[Cat_SubSystemInf](
-	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[Code] nvarchar(1000) NULL,
-	[Name] nvarchar(1000) NULL,
-	[FuncType] int NULL,
-	[State] int NULL,
-	[Remark] nvarchar(1000) NULL,
-	[CDateTime] datetime NULL
-)
-GO
 CREATE TABLE [dbo].[Cat_SubSystemInfo](
 	[Code] nvarchar(1000) NULL,
 	[Name] nvarchar(1000) NULL,
@@ -1243,14 +1016,6 @@ CREATE TABLE [dbo].[Cat_SubSystemStateHis](
 	[CDateTime] datetime NULL
 )
 GO
-CREATE TABLE [dbo].[Cat_TempMsgConfi](
-	[TempID] int NULL,
-	[MsgType] int NULL,
-	[PlatformType] int NULL,
-	[PlatformTempID] int NULL,
-	[ItemName] nvarchar(1000) NULL
-)
-GO
 CREATE TABLE [dbo].[Cat_TempMsgConfig](
 	[PlatformTempID] int NULL
 )
@@ -1290,21 +1055,6 @@ CREATE TABLE [dbo].[Cat_Token](
 	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
 )
 GO
-CREATE TABLE [dbo].[Cat_TollInf](
-	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[InfoType] int NULL,
-	[Title] nvarchar(1000) NULL,
-	[Content] nvarchar(1000) NULL,
-	[CreateUser] nvarchar(1000) NULL,
-	[CreateTime] datetime NULL,
-	[StartTime] datetime NULL,
-	[EndTime] datetime NULL,
-	[IsValid] bit NULL,
-	[PicPath] nvarchar(1000) NULL,
-	[AllReceive] nvarchar(1000) NULL,
-	[UserName] nvarchar(1000) NULL
-)
-GO
 CREATE TABLE [dbo].[Cat_TollInfo](
 	[InfoType] int NULL,
 	[Title] nvarchar(1000) NULL,
@@ -1316,12 +1066,6 @@ CREATE TABLE [dbo].[Cat_TollInfo](
 	[IsValid] bit NULL,
 	[PicPath] nvarchar(1000) NULL,
 	[AllReceive] nvarchar(1000) NULL
-)
-GO
-CREATE TABLE [dbo].[Cat_TollInfoRecipient](
-	[TollID] int NULL,
-	[UserID] int NULL,
-	[UserName] nvarchar(1000) NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_TollInfoRecipients](
@@ -1415,48 +1159,6 @@ CREATE TABLE [dbo].[Cat_UserRelation](
 	[RelateDate] datetime NULL,
 	[UpdateDate] datetime NULL,
 	[AutoId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
-)
-GO
-CREATE TABLE [dbo].[Cat_VisitorOrde](
-	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[AreaID] int NULL,
-	[OrderNo] nvarchar(1000) NULL,
-	[VisitorName] nvarchar(1000) NULL,
-	[VisitorSex] nvarchar(1000) NULL,
-	[VisitedUserID] int NULL,
-	[VisitedName] nvarchar(1000) NULL,
-	[VisitedSex] nvarchar(1000) NULL,
-	[VisitorIdentityType] int NULL,
-	[VisitorIdentityNo] nvarchar(1000) NULL,
-	[VisitorFacePhotoUrl] nvarchar(1000) NULL,
-	[VisitorFacePhoto] nvarchar(1000) NULL,
-	[VisitorIdentityPhoto] nvarchar(1000) NULL,
-	[VisitedPhone] nvarchar(1000) NULL,
-	[VisitorPhone] nvarchar(1000) NULL,
-	[UsefulDate] datetime NULL,
-	[ExpireDate] datetime NULL,
-	[Aim] nvarchar(1000) NULL,
-	[CUserID] int NULL,
-	[CDateTime] datetime NULL,
-	[LMUserID] int NULL,
-	[LMDateTime] datetime NULL,
-	[OrderStatus] int NULL,
-	[DeptNo] nvarchar(1000) NULL,
-	[DeptName] nvarchar(1000) NULL,
-	[VisitedCellID] int NULL,
-	[VisitedCellName] nvarchar(1000) NULL,
-	[VisitedCompanyID] int NULL,
-	[VisitedCompanyName] nvarchar(1000) NULL,
-	[VisitorApprovalType] int NULL,
-	[VisitorApprovalStep] nvarchar(1000) NULL,
-	[EnableFixedVisitedUser] nvarchar(1000) NULL,
-	[VisitByCar] nvarchar(1000) NULL,
-	[LicensePlate] nvarchar(1000) NULL,
-	[ParkBookingOrderNo] nvarchar(1000) NULL,
-	[AccompanyNameAndPhone] nvarchar(1000) NULL,
-	[Remark] nvarchar(1000) NULL,
-	[VisitorWorkUnit] nvarchar(1000) NULL,
-	[AreaName] nvarchar(1000) NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_VisitorOrder](
