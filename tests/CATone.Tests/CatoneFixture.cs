@@ -19,7 +19,8 @@ namespace CATone.Tests
 
         public CatoneFixture()
         {
-            server = new SqlServerStandIn("CATone", "076_tordeniaosCATone/db");
+            // the pay-order tables the order reports read stand in 005's schema
+            server = new SqlServerStandIn("CATone", "076_tordeniaosCATone/db", "005_tordeniaosPark/db");
             ConnectionString = server.ConnectionString + ";Enlist=false";
             AppSettings.Set("db.connection.string.sqlserver", ConnectionString);
         }

@@ -5,7 +5,6 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using tordenia.os.Common;
-using System.Text.RegularExpressions;
 using tordenia.os.CATone.Order;
 using OrderService = tordenia.os.CATone.Order.OrderService;
 using tordenia.os.Park.Order;
@@ -19,15 +18,7 @@ namespace CATone.Tests
     public class OrderReportTests
     {
         readonly CatoneFixture db;
-        public OrderReportTests(CatoneFixture db)
-        {
-            this.db = db;
-            // the pay-order tables stand in 005's schema: take their definitions from there
-            string park = File.ReadAllText(Path.Combine(SqlServerStandIn.Root, "005_tordeniaosPark", "db", "Park.sql"));
-            foreach (string table in new[] { "Pay_Order", "Pay_OrderHistory", "Pay_EInvoiceAccount" })
-                try { db.Scalar(Regex.Match(park, @"CREATE TABLE \[dbo\]\.\[" + table + @"\]\(.*?\n\)", RegexOptions.Singleline).Value); }
-                catch (System.Data.SqlClient.SqlException) { } // made by an earlier test of this class
-        }
+        public OrderReportTests(CatoneFixture db) { this.db = db; }
 
         // the car park's centre service (api.aspx) on 127.0.0.1: answers one request with the given packet
         static HttpListener Park(int port, string answer, Action<string> asked)
