@@ -240,5 +240,24 @@ namespace tordenia.os.Util
                 }
             }
         }
+
+        /// <summary>
+        /// 3DES decryption of a Base64 text with the key's UTF-8 bytes; no vector is given, so ECB with PKCS7 padding;
+        /// the result read as UTF-8 text.
+        /// </summary>
+        public static string Decode3Des(string text, string key)
+        {
+            using (var des = new TripleDESCryptoServiceProvider())
+            {
+                des.Mode = CipherMode.ECB;
+                des.Padding = PaddingMode.PKCS7;
+                des.Key = Encoding.UTF8.GetBytes(key);
+                byte[] data = Convert.FromBase64String(text);
+                using (var t = des.CreateDecryptor())
+                {
+                    return Encoding.UTF8.GetString(t.TransformFinalBlock(data, 0, data.Length));
+                }
+            }
+        }
     }
 }

@@ -31,25 +31,6 @@ namespace tordenia.os.Util
                     return false;
                 }
             }
-
-            /// <summary>
-            /// 3DES decryption of a Base64 text with the key's UTF-8 bytes; no vector is given, so ECB with PKCS7 padding;
-            /// the result read as UTF-8 text.
-            /// </summary>
-            public static string Decode3Des(string text, string key)
-            {
-                using (var des = new System.Security.Cryptography.TripleDESCryptoServiceProvider())
-                {
-                    des.Mode = System.Security.Cryptography.CipherMode.ECB;
-                    des.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-                    des.Key = Encoding.UTF8.GetBytes(key);
-                    byte[] data = Convert.FromBase64String(text);
-                    using (var t = des.CreateDecryptor())
-                    {
-                        return Encoding.UTF8.GetString(t.TransformFinalBlock(data, 0, data.Length));
-                    }
-                }
-            }
         }
 
         private static readonly Random random = new Random();
