@@ -509,7 +509,14 @@ namespace tordenia.os.Common
         /// </summary>
         IdentityCard = CardBindIdCode,
         IDImage = 7,
-        TwoDimCodeAuth = 8 //二维码扫描验证 (number set here: the code names none)
+        TwoDimCodeAuth = 8, //二维码扫描验证 (number set here: the code names none)
+        /// <summary>
+        /// the names the cloud's card binding (076 CardBusiness) uses: real name, SMS code (mobile), password, SMS code and password
+        /// </summary>
+        REALNAME = CardBindName,
+        SMSCODE = Mobile,
+        PASSWORD = Password,
+        SMSCODEANDPASSWORD = Composite
     }
     #endregion CardAuthType
 
@@ -582,7 +589,14 @@ namespace tordenia.os.Common
         /// 会员卡
         /// </summary>
         Acss = 3,
-        Gate = 4
+        Gate = 4,
+        // the names the cloud's card binding (076 CardBusiness) uses: unspecified, ACSS (identity) card, stored-value
+        // card, monthly card, gate (straight-through) card
+        UNKNOWN = All,
+        J2 = Acss,
+        STORE = Recharge,
+        MONTH = Monthly,
+        SECCARD = Gate
     }
     #endregion CatCardFuncType
 
@@ -1163,6 +1177,8 @@ namespace tordenia.os.Common
         Complete,
         Cancel,
         Refund,
+        // the state the SHHQV2 charge-pay controller (017) gives an order whose pay notice says not paid (payStatus other than 1); no number stands for it, so it follows on Refund
+        Abnormal,
     }
     #endregion OrderStatus
     #region ParkCardType
@@ -1220,7 +1236,15 @@ namespace tordenia.os.Common
         /// <summary>
         /// 白金卡
         /// </summary>
-        PlatinumCard = 42
+        PlatinumCard = 42,
+        // the names the cloud's card binding (076 CardBusiness) uses: purse (stored value) and monthly card
+        CTYPE_PURSE = Recharge,
+        CTYPE_MONTH = Monthly,
+        // the special park's member scorecard types (076 CardBusiness maps scorecard types 101, 102, 103 to these);
+        // no number stands for them anywhere, so they take the scorecard type numbers
+        HH = 101,
+        LT = 102,
+        QZ = 103
     };
     #endregion ParkCardType
 
@@ -1685,17 +1709,13 @@ namespace tordenia.os.Common
         Invalid,
     }
 
-    // numbered as 005's EInvoiceModel.Status comment gives them (3 开票失败, 4 开票成功, 8 开票中); the others have no number anywhere, so they follow on
+    // numbered as 005's EInvoiceModel.Status comment gives them (3 开票失败, 4 开票成功, 8 开票中); 用户自行查询 has no number anywhere, so it follows on
     public enum EInvoiceStatus
     {
         开票失败 = 3,
         开票成功 = 4,
         开票中 = 8,
         用户自行查询,
-        Pending,
-        SuccessPush,
-        RedFail,
-        Success = 开票成功,
     }
 
     public enum OpenInvoiceResult

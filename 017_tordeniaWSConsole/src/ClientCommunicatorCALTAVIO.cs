@@ -584,7 +584,7 @@ namespace tordenia.WSConsole
                                 {
                                     // The picture is scaled to 640×640 with bicubic interpolation
                                     // and then sent as a Base64 string, not as raw file bytes.
-                                    uploadmodel.content = Convert.ToBase64String(tordenia.os.Util.ImageConvertUtil.ConvertImage(uploadmodel.content, new Size(640, 640), InterpolationMode.HighQualityBicubic, null));
+                                    uploadmodel.content = Convert.ToBase64String(ImageConvertUtil.ConvertImage(uploadmodel.content, new Size(640, 640), InterpolationMode.HighQualityBicubic, null));
                                 }
                                 else
                                     continue;

@@ -480,7 +480,7 @@ namespace tordenia.WSConsole
                     tordenia.os.Park.Area.AreaParamsModel areaParamsModel;
 
                     //缓存查询入口出口车辆信息，查询条数可以修改---》优化为10条减少数据压力
-                    List<CarInDetailModel> lstInCarModel = carService.GetParkInDetailList(10);
+                    List<CarInDetailModel> lstInCarModel = carService.GetUploadCarInDetailListBySendFlag(10);
                     List<CarOutDetailModel> lstOutCarModel = carService.GetParkOutDetailList(10);
 
                     // Sleep only when both lists are empty. If either has rows, the batch is sent

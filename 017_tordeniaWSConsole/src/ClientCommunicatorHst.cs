@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using tordenia.os.Communicator;
 using tordenia.os.Communicator.Communicate;
 using System.Threading;
 using tordenia.os.Util;

@@ -14,6 +14,7 @@ using System.Diagnostics;
 using tordenia.os.Common;
 using tordenia.os.Gate;
 using tordenia.os.Communicator;
+using Communicate = tordenia.os.Communicator.Communicate;
 
 namespace tordenia.WSConsole
 {
@@ -383,7 +384,7 @@ namespace tordenia.WSConsole
                     isFirst = false;
 
                     // Batches are at most 10 records, polled every 10 s.
-                    var updateCarIn = carService.GetParkInDetailList(10);
+                    var updateCarIn = carService.GetUploadCarInDetailListBySendFlag(10);
                     if (updateCarIn == null || updateCarIn.Count == 0)
                     {
                         continue;

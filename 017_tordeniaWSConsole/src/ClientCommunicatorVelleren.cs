@@ -97,7 +97,7 @@ namespace tordenia.WSConsole
                 try
                 {
                     //1.获取待上传的卡信息列表
-                    var cardInfoList = cardService.GetUploadCarUserInfoList(ParkCardType.月卡用户);
+                    var cardInfoList = cardService.GetUploadCarUserInfoList(ParkCardType.Monthly);
                     // An empty list skips to the next wait; continue still goes through the wait
                     // loop because first is now false.
                     if (cardInfoList.Any() == false)

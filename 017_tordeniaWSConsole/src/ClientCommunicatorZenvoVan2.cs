@@ -4,6 +4,7 @@ using tordenia.os.Custom;
 using tordenia.os.Custom.ZenvoVan;
 using tordenia.os.Custom.ZenvoVan2;
 using tordenia.os.Pub.Upload;
+using UploadService = tordenia.os.Pub.Upload.UploadService;
 using tordenia.os.Util;
 using System;
 using System.Collections.Generic;

@@ -23,7 +23,7 @@ namespace tordenia.WSConsole
             communicator.NeedLogin = ServerConfig.NeedLogin;
             communicator.NeedHealthCheck = ServerConfig.NeedHealthCheck;
             communicator.MaxUpload = ServerConfig.MaxUpload;
-            if ("ZenvoVan".Equals(flag))
+            if ("ZenvoVan".Equals(flag) || "ZenvoVan2".Equals(flag))
             {
                 ClientCommunicator.Instance = communicator;
             }

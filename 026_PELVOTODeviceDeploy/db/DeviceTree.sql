@@ -260,7 +260,10 @@ CREATE TABLE [dbo].[Park_Controller](
 	[FaceRecognitionTemperature] [decimal](18, 2) NULL,
 	[FaceRecognitionNucleicTime] [int] NULL,
 	[ThirdDg] [bit] NULL,
-	[BookingConfirm] [bit] NULL
+	[BookingConfirm] [bit] NULL,
+	-- the sync state the park server's controller queries (005 ControllerDaoSqlServer, 075 UploadBusiness) read
+	[SyncType] [int] NULL,
+	[SyncVersion] [bigint] NULL
 )
 GO
 -- the communication routes of the controllers (a controller's CommunicateIP)

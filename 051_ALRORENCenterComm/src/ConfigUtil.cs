@@ -19,5 +19,15 @@ namespace ALROREN.Center.Comm
                 return int.TryParse(ConfigurationManager.AppSettings["MaxMCardChargeMonths"], out months) ? months : 0;
             }
         }
+
+        /// <summary>Whether the car park's details are pushed to the Baidu map (appSetting EnableBaiduMap); false when unset.</summary>
+        public static bool EnableBaiduMap
+        {
+            get
+            {
+                bool enabled;
+                return bool.TryParse(ConfigurationManager.AppSettings["EnableBaiduMap"], out enabled) && enabled;
+            }
+        }
     }
 }

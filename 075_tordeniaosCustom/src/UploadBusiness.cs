@@ -57,11 +57,11 @@ namespace tordenia.os.Custom
                 // it can be picked out later.
                 if (res.ErrCode == 0)
                 {
-                    carService.UpdateCarInDetailUploadStatus(indetail.AutoID, CarInOutUploadStatus.上报成功);
+                    carService.UpdateCarInDetailUploadStatus(indetail.AutoID, CarInOutUploadStatus.Sended);
                 }
                 else
                 {
-                    carService.UpdateCarInDetailUploadStatus(indetail.AutoID, CarInOutUploadStatus.上报失败);
+                    carService.UpdateCarInDetailUploadStatus(indetail.AutoID, CarInOutUploadStatus.SendFailed);
                 }
             }
             catch (Exception ex)
@@ -115,11 +115,11 @@ namespace tordenia.os.Custom
             {
                 if (res.ErrCode == 0)
                 {
-                    carService.UpdateCarOutDetailUploadStatus(outdetail.AutoID, CarInOutUploadStatus.上报成功);
+                    carService.UpdateCarOutDetailUploadStatus(outdetail.AutoID, CarInOutUploadStatus.Sended);
                 }
                 else
                 {
-                    carService.UpdateCarOutDetailUploadStatus(outdetail.AutoID, CarInOutUploadStatus.上报失败);
+                    carService.UpdateCarOutDetailUploadStatus(outdetail.AutoID, CarInOutUploadStatus.SendFailed);
                 }
             }
             catch (Exception ex)

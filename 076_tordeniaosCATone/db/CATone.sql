@@ -873,6 +873,7 @@ CREATE TABLE [dbo].[Cat_RalvifenAdConfig](
 )
 GO
 CREATE TABLE [dbo].[Cat_RechargeFixAmount](
+	[AutoId] int IDENTITY(1,1) NOT NULL,
 	[AreaID] int NULL,
 	[ChargeAmount] decimal(18,2) NULL,
 	[CreateDate] datetime NULL
@@ -1206,6 +1207,35 @@ CREATE TABLE [dbo].[Cat_WXComponentAccessTokenInfo](
 	[ComponentAccessToken] nvarchar(1000) NULL,
 	[ExpiresIn] nvarchar(1000) NULL,
 	[AccessTokenTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_GateInOut](
+	[AutoID] int IDENTITY(1,1) NOT NULL,
+	[AreaID] int NULL,
+	[CardInId] int NULL,
+	[CardNo] nvarchar(100) NULL,
+	[IODate] datetime NULL,
+	[IOFlag] int NULL,
+	[UserID] int NULL,
+	[UserName] nvarchar(100) NULL,
+	[UserNo] nvarchar(100) NULL,
+	[Mobile] nvarchar(50) NULL,
+	[GateName] nvarchar(100) NULL,
+	[GateNo] nvarchar(100) NULL,
+	[OpenMode] nvarchar(50) NULL,
+	[OpenModeName] nvarchar(100) NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_Organization](
+	[ID] nvarchar(50) NOT NULL,
+	[PID] nvarchar(50) NULL,
+	[Name] nvarchar(200) NULL,
+	[Type] nvarchar(50) NULL,
+	[ManageUserID] int NULL,
+	[COperID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] int NULL,
+	[LMDateTime] datetime NULL
 )
 GO
 CREATE TABLE [dbo].[Park_DodgingToll](

@@ -141,3 +141,25 @@ CREATE TABLE [dbo].[Park_MonthlyCardOnlinePay](
 	[UploadStatus] [int] NULL
 )
 GO
+-- face compare records (FaceDaoSqlServer): the columns of the AM DAL's Acss_VIORecord, with the upload flag and time
+-- the centre's face record report jobs set
+CREATE TABLE [dbo].[Acss_VIORecord](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] [varchar](20) NULL,
+	[RecordID] [bigint] NULL,
+	[CompareType] [smallint] NULL,
+	[UUID] [varchar](40) NULL,
+	[UserName] [varchar](20) NULL,
+	[CardType] [smallint] NULL,
+	[CardID] [varchar](20) NULL,
+	[Location] [varchar](50) NULL,
+	[CapturedImg] [varchar](max) NULL,
+	[CompareImg] [varchar](max) NULL,
+	[Similarity] [decimal](18, 2) NULL,
+	[Threshold] [decimal](18, 2) NULL,
+	[FaceContrast] [bit] NULL,
+	[CompareDateTime] [datetime] NULL,
+	[UploadStatus] [smallint] NULL,
+	[UploadTime] [datetime] NULL
+)
+GO

@@ -27,6 +27,11 @@ namespace ALROREN.Tests
 
         static JToken Post(string path, JObject body)
         {
+            return Post(path, body.ToString(), "application/json");
+        }
+
+        static JToken Post(string path, string body, string contentType)
+        {
             var model = new ALROREN.Client.UI.ViewModels.Model();
             typeof(ALROREN.Client.UI.ViewModels.Model).GetMethod("StartWebApi", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(model, null);
             var server = (System.Web.Http.SelfHost.HttpSelfHostServer)typeof(ALROREN.Client.UI.ViewModels.Model)
@@ -35,8 +40,8 @@ namespace ALROREN.Tests
             {
                 using (var client = new WebClient { Encoding = Encoding.UTF8 })
                 {
-                    client.Headers[HttpRequestHeader.ContentType] = "application/json";
-                    return JToken.Parse(client.UploadString("http://localhost:8090/" + path, body.ToString()));
+                    client.Headers[HttpRequestHeader.ContentType] = contentType;
+                    return JToken.Parse(client.UploadString("http://localhost:8090/" + path, body));
                 }
             }
             finally
@@ -45,9 +50,9 @@ namespace ALROREN.Tests
             }
         }
 
-        static JObject Signed(string key)
+        static JObject Signed(string key, JObject data = null)
         {
-            var packet = new ReqJsonPacket { From = "centre", BranchNo = "B001", Nonce = "7", Timestamp = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), Data = new JObject { ["areaId"] = -1 } };
+            var packet = new ReqJsonPacket { From = "centre", BranchNo = "B001", Nonce = "7", Timestamp = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), Data = data ?? new JObject { ["areaId"] = -1 } };
             packet.Signs(key);
             return packet.ToJObject();
         }
@@ -153,6 +158,68 @@ namespace ALROREN.Tests
                 Assert.Equal("2030-01-01 09:30:00", (string)records[1]["time"]);
                 Assert.Equal("长期停放", (string)records[1]["parkingType"]);
             }
+        }
+
+        [Fact]
+        public void Service_HandsTheSignedRequestToTheHandlerOfItsUrl_WithTheUrlsDefaultParameters()
+        {
+            var res = (JObject)Post("api.aspx/test.echo", Signed("branch-key", new JObject { ["carNo"] = "E10101" }));
+
+            Assert.True((bool)res["status"], (string)res["message"]);
+            Assert.Equal("E10101", (string)res["data"]["carNo"]);
+            Assert.Equal("20", (string)res["data"]["pageSize"]);
+        }
+
+        [Fact]
+        public void NorretecService_AnswersAUrlNoHandlerIsConfiguredFor_InItsOwnErrorFields()
+        {
+            var packet = new NorretecReqJsonPacket { Data = new JObject { ["plateNo"] = "N20202" } };
+            packet.Signs("branch-key");
+            ((JObject)packet.Data)["signature"] = packet.signature;
+
+            var res = (JObject)Post("Norretec/park.query", (JObject)packet.Data);
+
+            Assert.Equal("500", (string)res["errorCode"]);
+            Assert.Equal("config中找不到对应的资源:park.query", (string)res["errorMsg"]);
+        }
+
+        [Fact]
+        public void ZaltavoService_ReadsTheJsonThePartnerPostsAsAFormKey_AndAnswersWithItsHandlersReply()
+        {
+            var res = (JObject)Post("logan/park.status", "{\"plateNo\":\"Z30303\"}", "application/x-www-form-urlencoded");
+
+            Assert.Equal(1, (int)res["status"]);
+            Assert.Equal("Z30303", (string)res["data"]["plateNo"]);
+        }
+
+        [Theory]
+        [InlineData("jalvora/pr/park.in", "jalvora/pr/park.in", "code", 0, "message")]
+        [InlineData("yg/api/parkin", "yg/api/parkin", "code", 1, "message")]
+        [InlineData("api/park.berth", "park.berth", "code", 1, "message")]
+        [InlineData("hanwang/vehicle", "vehicle", "result", -1, "message")]
+        public void PartnerGateways_AnswerAUrlNoHandlerIsConfiguredFor_InTheirOwnErrorFields(string path, string url, string codeField, int code, string messageField)
+        {
+            var res = (JObject)Post(path, new JObject { ["plateNo"] = "P40404" });
+
+            Assert.Equal(code, (int)res[codeField]);
+            Assert.Equal("config中找不到对应的资源:" + url, (string)res[messageField]);
+        }
+    }
+
+    /// <summary>A handler of the "service" section of this assembly's config: replies with the data it was handed.</summary>
+    public class EchoHandler : ALROREN.Service.Handlers.IHandler
+    {
+        public JsonPacket Handle(JsonPacket packet)
+        {
+            return new ResJsonPacket { Code = 200, Status = true, Data = packet.Data };
+        }
+    }
+
+    public class ZaltavoEchoHandler : ALROREN.Service.Handlers.IHandler
+    {
+        public JsonPacket Handle(JsonPacket packet)
+        {
+            return new ZaltavoResBaseJsonPacket { Status = 1, Msg = "ok", Data = packet.Data };
         }
     }
 }

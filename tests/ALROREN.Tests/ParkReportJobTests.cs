@@ -15,7 +15,7 @@ namespace ALROREN.Tests
     /// <summary>
     /// The park tables (Park_InData as the Role DAL schema has it, the in/out records, controllers and bookings of
     /// tordenia.os.Park, areas, car types and monthly charges of the PELVOTO DAL, workstations of the device tree, berths of the guidance system, type names of the management site, manual openings
-    /// and outside centre payments of ALROREN.Pub) on the port DBConnection names.
+    /// outside centre payments and face compare records of ALROREN.Pub) on the port DBConnection names.
     /// </summary>
     public sealed class ParkDbFixture : IDisposable
     {
@@ -241,6 +241,86 @@ namespace ALROREN.Tests
             });
         }
 
+        /// <summary>Takes one request of the Java proxy (on 127.0.0.1:18646), answers it with the given sealed text and returns what it was asked to seal.</summary>
+        static JObject AnswerJavaProxy(System.Net.Sockets.TcpListener proxy, string sealedText)
+        {
+            var accept = proxy.AcceptTcpClientAsync();
+            Assert.True(accept.Wait(10000), "the Java proxy was asked nothing");
+            using (var client = accept.Result)
+            {
+                client.ReceiveTimeout = 10000;
+                var stream = client.GetStream();
+                var buffer = new byte[16384];
+                int read = 0;
+                string request = null;
+                JObject call = null;
+                while (call == null)
+                {
+                    int n = stream.Read(buffer, read, buffer.Length - read);
+                    Assert.True(n > 0, "the Java proxy's request ended early");
+                    read += n;
+                    request = System.Text.Encoding.UTF8.GetString(buffer, 0, read);
+                    try { call = JObject.Parse(request.Substring(request.IndexOf(':') + 1)); } catch (Newtonsoft.Json.JsonReaderException) { }
+                }
+                Assert.StartsWith("cn.tordenia.javaproxy.baidu.BaiduProxy|encrypt:", request);
+                byte[] reply = System.Text.Encoding.UTF8.GetBytes(new JObject { ["status"] = true, ["data"] = new JObject { ["sign"] = sealedText } }.ToString(Newtonsoft.Json.Formatting.None));
+                stream.Write(reply, 0, reply.Length);
+                return (JObject)call["data"];
+            }
+        }
+
+        /// <summary>Takes one push of the map platform (multipart form on ReportParkServerUri's port), answers it and returns its fields.</summary>
+        static System.Collections.Generic.Dictionary<string, string> AnswerMap(HttpListener listener, string answer)
+        {
+            var ctx = listener.GetContextAsync();
+            Assert.True(ctx.Wait(10000), "no push reached the map platform");
+            Assert.Equal("/baidu/syncparkstatic", ctx.Result.Request.Url.AbsolutePath);
+            string body;
+            using (var r = new StreamReader(ctx.Result.Request.InputStream, System.Text.Encoding.UTF8)) body = r.ReadToEnd();
+            byte[] reply = System.Text.Encoding.UTF8.GetBytes(answer);
+            ctx.Result.Response.OutputStream.Write(reply, 0, reply.Length);
+            ctx.Result.Response.Close();
+            return System.Text.RegularExpressions.Regex.Matches(body, "name=\"([^\"]+)\"\r\n\r\n(.*?)\r\n").Cast<System.Text.RegularExpressions.Match>()
+                .ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+        }
+
+        [Fact]
+        public void ParkingLotInfoPushJob_PushesTheSealedParkDetailsWithTheTotalBerths_AndTriesAgainAfterARefusal()
+        {
+            db.Scalar("DELETE FROM Park_AreaParams");
+            db.Scalar("INSERT INTO Park_AreaParams (AreaID, AreaNo, Total, Available) VALUES (1, 'A', 100, 40), (2, 'B', 50, 5)");
+            var proxy = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 18646);
+            proxy.Start();
+            try
+            {
+                IJob job = Job<ALROREN.Center.Jobs.ParkingLotInfoPushJob>();
+                Run(job, listener =>
+                {
+                    // the lot's details go to the Java proxy to be sealed with the partner key; only the sealed text is posted
+                    var sealing = AnswerJavaProxy(proxy, "sealed-1");
+                    Assert.Equal("partner-key", (string)sealing["key"]);
+                    var lot = (JObject)((JArray)JObject.Parse((string)sealing["data"])["list"]).Single();
+                    Assert.Equal("B001", (string)lot["park_id"]);
+                    Assert.Equal("test branch", (string)lot["park_name"]);
+                    Assert.Equal(116.403874m, (decimal)lot["lng"]);
+                    Assert.Equal(39.914885m, (decimal)lot["lat"]);
+                    Assert.Equal(2, (int)lot["coords_sys"]);
+                    Assert.Equal(150, (int)lot["carplot_total"]);
+                    Assert.Equal("07:00~22:00", (string)lot["open_time"]);
+                    var refused = AnswerMap(listener, "{\"errono\":1,\"erromsg\":\"bad partner\"}");
+                    Assert.Equal("partner-7", refused["partner_id"]);
+                    Assert.Equal("sealed-1", refused["data"]);
+
+                    // a refusal is kept in the status and the push is made again
+                    AnswerJavaProxy(proxy, "sealed-2");
+                    Assert.Contains("bad partner", job.GetStatus());
+                    Assert.Equal("sealed-2", AnswerMap(listener, "{\"errono\":0,\"erromsg\":\"\"}")["data"]);
+                    return 0;
+                });
+            }
+            finally { proxy.Stop(); }
+        }
+
         [Fact]
         public void BookingOrderCheckJob_TimesOutTheWaitingBookingsPastTheirEnd()
         {
@@ -344,7 +424,7 @@ namespace ALROREN.Tests
         public void CatHeartbeatJob_SendsTheParksSettings_AndKeepsTheRemoteAddressTheCloudSees()
         {
             db.Scalar("INSERT INTO Sys_InfoSet (SysType, ItemName, ItemValue) VALUES ('Parking', 'FreeLeaveMinute', '20'), ('Access', 'BlueSecret', 'blue-1')");
-            string config = Path.Combine(Path.GetDirectoryName(typeof(ALROREN.Center.Jobs.CatHeartbeatJob).Assembly.Location), "CA.Client.UI.exe.config");
+            string config = Path.Combine(Path.GetDirectoryName(typeof(ALROREN.Center.Jobs.CatHeartbeatJob).Assembly.Location), "ALROREN.Client.UI.exe.config");
             File.WriteAllText(config, "<configuration><c><branch no=\"B001\" remoteIp=\"127.0.0.1\" /></c></configuration>");
             try
             {
@@ -394,6 +474,82 @@ namespace ALROREN.Tests
                 });
             }
             finally { ALROREN.Center.Comm.ReadDbSet.CustomerCode = null; }
+        }
+
+        [Fact]
+        public void FaceComparisonRecordJob_SendsTheUnsentRecords_AndMarksThemOnlyOnceThePlatformTakesThem()
+        {
+            db.Scalar("INSERT INTO Acss_VIORecord (ControllerNo, RecordID, UUID, UserName, CardID, Similarity, Threshold, FaceContrast, CompareDateTime, UploadStatus) VALUES ('F01', 11, 'u-11', 'Wang', 'K11', 92.5, 80, 1, @p0, 0)", DateTime.Now.AddMinutes(-5));
+
+            Run(Job<ALROREN.Center.Jobs.ReportFaceComparisonRecordMessageJob>(), listener =>
+            {
+                var refused = CenterJobTests.Answer(listener, false, "busy");
+                Assert.Equal("/rp", refused.Item1);
+                var record = (JObject)((JArray)refused.Item2["data"]).Single();
+                Assert.Equal("u-11", (string)record["UUID"]);
+                Assert.Equal("92.50", (string)record["SimilarityFormat"]);
+                Assert.Equal(0, Convert.ToInt32(db.Scalar("SELECT UploadStatus FROM Acss_VIORecord WHERE UUID = 'u-11'")));
+
+                var again = CenterJobTests.Answer(listener, true, "ok");
+                Assert.Contains(again.Item2["data"], t => (string)t["UUID"] == "u-11");
+                Until(() => Convert.ToInt32(db.Scalar("SELECT UploadStatus FROM Acss_VIORecord WHERE UUID = 'u-11'")) == 1);
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void CatMCardChargeUploadJob_PushesTheUnsentPaymentToThePartner_AndMarksItOnceAccepted()
+        {
+            db.Scalar(@"INSERT INTO Park_MonthlyCharge (CardNo, ChargeType, PayDateTime, PayMonth, PayDay, PreExpiry, CurExpiry, Preferential, Receivable, Paicl, GiftMonth, LicensePlateNo, OperName, UploadStatus)
+                        VALUES ('J001', 1, @p0, 1, 0, @p1, @p2, 0, 12000, 12000, 0, 'J77777', 'admin', 0)", DateTime.Now.AddMinutes(-2), DateTime.Today, DateTime.Today.AddMonths(1));
+            // the job pushes only for the customer it was made for
+            ALROREN.Center.Comm.ReadDbSet.CustomerCode = "jalvora";
+            try
+            {
+                Run(Job<ALROREN.Center.Jobs.CatMCardChargeUploadJob>(), listener =>
+                {
+                    // other parts' unsent payments get no answer code and stay unsent
+                    JObject pushed = null;
+                    while (pushed == null)
+                    {
+                        var ctx = listener.GetContextAsync();
+                        Assert.True(ctx.Wait(10000), "no payment reached the partner");
+                        Assert.Equal("/jalvora/mcard", ctx.Result.Request.Url.AbsolutePath);
+                        JObject body;
+                        using (var r = new StreamReader(ctx.Result.Request.InputStream)) body = JObject.Parse(r.ReadToEnd());
+                        bool mine = (string)body["carNum"] == "J001";
+                        byte[] reply = System.Text.Encoding.UTF8.GetBytes(mine ? "{\"code\":\"200\"}" : "{}");
+                        ctx.Result.Response.OutputStream.Write(reply, 0, reply.Length);
+                        ctx.Result.Response.Close();
+                        if (mine) pushed = body;
+                    }
+                    Assert.Equal("B001", (string)pushed["carParkId"]);
+                    Assert.Equal("J77777", (string)((JArray)pushed["carList"]).Single());
+                    Assert.Equal("120.00", (string)pushed["realMoney"]);
+                    Until(() => Convert.ToInt32(db.Scalar("SELECT UploadStatus FROM Park_MonthlyCharge WHERE CardNo = 'J001'")) == 1);
+                    return 0;
+                });
+            }
+            finally { ALROREN.Center.Comm.ReadDbSet.CustomerCode = null; }
+        }
+
+        [Fact]
+        public void ExpireFaceCleanJob_ClearsThePicturesOfRecordsPastTheExpiryDays_AndLogsEach()
+        {
+            db.Scalar("INSERT INTO Acss_VIORecord (ControllerNo, UUID, CapturedImg, CompareImg, CompareDateTime, UploadStatus) VALUES ('F02', 'u-old', 'cap', 'cmp', @p0, 1), ('F02', 'u-kept', 'cap', 'cmp', @p1, 1)",
+                DateTime.Today.AddDays(-40), DateTime.Today.AddDays(-29));
+            long oldId = Convert.ToInt64(db.Scalar("SELECT AutoID FROM Acss_VIORecord WHERE UUID = 'u-old'"));
+            // the job works once a day at its set time: set it two seconds ahead, as the program's settings would name it
+            IJob job = new ALROREN.Center.Jobs.ExpireFaceCleanJob("{\"time\":\"" + DateTime.Now.AddSeconds(2).ToString("HH:mm:ss") + "\"}");
+            job.Run();
+            try
+            {
+                Until(() => Convert.ToInt32(db.Scalar("SELECT COUNT(*) FROM Acss_VIORecord WHERE UUID = 'u-old' AND CapturedImg IS NULL AND CompareImg IS NULL")) == 1);
+                // 30 days counting today reach back to 29 days ago
+                Assert.Equal("cap", (string)db.Scalar("SELECT CapturedImg FROM Acss_VIORecord WHERE UUID = 'u-kept'"));
+                Until(() => Convert.ToInt32(db.Scalar("SELECT COUNT(*) FROM Sys_OperLog WHERE LogID1 = '10030122' AND Description LIKE @p0", "%=" + oldId + ",%")) == 1);
+            }
+            finally { job.Stop(); }
         }
     }
 }

@@ -28,18 +28,26 @@ namespace Web.Tests
             free.Start();
             TcpPort = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            // the apps' signing key is set for the tests (the shipped one is empty), the park clients' TCP server on a free port
-            string from = File.ReadAllText(Path.Combine(site, "Web.config"));
-            from = from.Substring(from.IndexOf("<add key=\"app.pk\""));
+            // the apps' signing key is set for the tests (the shipped one is empty), the park clients' TCP server on a free port,
+            // the console's CATone services at the test's own
+            Console = new ConsoleServices();
+            string config = File.ReadAllText(Path.Combine(site, "Web.config"));
+            string from = config.Substring(config.IndexOf("<add key=\"app.pk\""));
             from = from.Substring(0, from.IndexOf("<add key=\"server.tcp.enabled\""));
+            string to = config.Replace(from, "<add key=\"app.pk\" value=\"" + AppKey + "\" /><add key=\"config.server.port\" value=\"" + TcpPort + "\" />")
+                .Replace("http://127.0.0.1:9000/tordenia.os.CATone.", Console.BaseUrl);
             Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Login.aspx", "CatClientService.asmx", "Controls", "HttpServices", "Park", "Ums", "ums", "Alipay", "Admin", "Car", "Businesses", "Users", "Card", "Invoice", "Api", "Guest" },
-                from, "<add key=\"app.pk\" value=\"" + AppKey + "\" /><add key=\"config.server.port\" value=\"" + TcpPort + "\" />");
+                config, to);
             Directory.CreateDirectory(Path.Combine(Root, "images", "verificationCode"));
+            Directory.CreateDirectory(Path.Combine(Root, "log"));
         }
+
+        public ConsoleServices Console { get; }
 
         public void Dispose()
         {
             Site.Dispose();
+            Console.Dispose();
         }
     }
 
@@ -282,6 +290,77 @@ namespace Web.Tests
             Assert.DoesNotContain("success", res);
         }
 
+        /// <summary>the X.509 form of an RSA public key (DER): SEQ { SEQ { rsaEncryption, NULL }, BIT STRING { SEQ { n, e } } }</summary>
+        static byte[] SubjectPublicKeyInfo(System.Security.Cryptography.RSAParameters p)
+        {
+            byte[] key = Der(0x30, Der(0x02, Unsigned(p.Modulus)), Der(0x02, Unsigned(p.Exponent)));
+            byte[] algorithm = Der(0x30, Der(0x06, new byte[] { 0x2A, 0x86, 0x48, 0x86, 0xF7, 0x0D, 0x01, 0x01, 0x01 }), new byte[] { 0x05, 0x00 });
+            return Der(0x30, algorithm, Der(0x03, new byte[] { 0 }, key));
+        }
+
+        static byte[] Unsigned(byte[] n)
+        {
+            return n[0] >= 0x80 ? System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(new byte[] { 0 }, n)) : n;
+        }
+
+        static byte[] Der(byte tag, params byte[][] parts)
+        {
+            var body = new MemoryStream();
+            foreach (var part in parts) body.Write(part, 0, part.Length);
+            int len = (int)body.Length;
+            var der = new MemoryStream();
+            der.WriteByte(tag);
+            if (len < 0x80) der.WriteByte((byte)len);
+            else if (len < 0x100) { der.WriteByte(0x81); der.WriteByte((byte)len); }
+            else { der.WriteByte(0x82); der.WriteByte((byte)(len >> 8)); der.WriteByte((byte)len); }
+            body.WriteTo(der);
+            return der.ToArray();
+        }
+
+        // passes once ResultData (074) names AreaParamsModel and PaymentConfigModel among its known types: Mono's WCF client
+        // does not use the proxies' operation-level ServiceKnownType, so the site cannot read the console's areas without it
+        [Fact(Skip = "needs [KnownType(typeof(AreaParamsModel))] and [KnownType(typeof(PaymentConfigModel))] on 074's ResultData (Mono's WCF client ignores the operation-level ServiceKnownType)")]
+        public void AlipayPaymentNoticeSignedWithTheParksKeyMarksTheOrderPaid()
+        {
+            // the park's Alipay key pair: the site holds the public half in its per-park key file, the notice is signed with the private half
+            var rsa = new System.Security.Cryptography.RSACryptoServiceProvider(1024);
+            // the page names the file with backslashes (AppDomainAppPath + "Alipay\\7\\...")
+            File.WriteAllText(Path.Combine(site.Root, "Alipay\\7\\alipay_rsa_public_key.pem"), Convert.ToBase64String(SubjectPublicKeyInfo(rsa.ExportParameters(false))));
+            site.Console.Area = new tordenia.CATone.WSModel.AreaParamsModel
+            {
+                AreaID = 7, AppKey = "k7", AppSecret = "s7",
+                PaymentConfigs = new[] { new tordenia.CATone.WSModel.PaymentConfigModel { AreaID = 7, PaySystem = tordenia.CATone.WSModel.PayType.AliPay, PayAt = tordenia.CATone.WSModel.PayAtType.CATone, SignType = 1, IsEnabled = true } },
+            };
+            site.Console.Order = new tordenia.CATone.WSModel.OrderModel { AreaID = 7, OrderNo = "P7", Amount = 5, Status = tordenia.CATone.WSModel.OrderStatus.未支付 };
+
+            var fields = new System.Collections.Generic.SortedDictionary<string, string>(StringComparer.Ordinal)
+            {
+                ["out_trade_no"] = "P7", ["trade_no"] = "T7", ["trade_status"] = "TRADE_SUCCESS", ["subject"] = "7-停车缴费",
+            };
+            byte[] content = System.Text.Encoding.UTF8.GetBytes(string.Join("&", System.Linq.Enumerable.Select(fields, f => f.Key + "=" + f.Value)));
+            fields["sign"] = Convert.ToBase64String(rsa.SignData(content, "SHA256"));
+            fields["sign_type"] = "RSA2";
+
+            var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + "Alipay/AlipayTradeCreateNotify.aspx");
+            req.Method = "POST";
+            req.ContentType = "application/x-www-form-urlencoded";
+            req.Timeout = 120000;
+            byte[] body = System.Text.Encoding.UTF8.GetBytes(string.Join("&", System.Linq.Enumerable.Select(fields, f => f.Key + "=" + WebUtility.UrlEncode(f.Value))));
+            using (var st = req.GetRequestStream())
+                st.Write(body, 0, body.Length);
+            string res;
+            using (var resp = (HttpWebResponse)req.GetResponse())
+            using (var reader = new StreamReader(resp.GetResponseStream()))
+                res = reader.ReadToEnd();
+
+            Assert.StartsWith("success", res.Trim());
+            tordenia.CATone.WSModel.OrderModel paid;
+            Assert.True(site.Console.PaidOrders.TryDequeue(out paid), res);
+            Assert.Equal("P7", paid.OrderNo);
+            Assert.Equal("T7", paid.TradeNo);
+            Assert.Equal(tordenia.CATone.WSModel.PayType.AliPay, paid.PayType);
+        }
+
         [Fact]
         public void CarOwnerBookingsPageShowsTheEmptyListWhenTheBookingServiceCannotAnswer()
         {
@@ -339,6 +418,16 @@ namespace Web.Tests
 
             Assert.Contains("512", res);
             Assert.Contains("杉德支付结果通知中把请求内容解析成对象时出现错误", res);
+        }
+
+        [Fact]
+        public void UmsParkingPayNoticeWithoutItsFieldsIsAnsweredWithAnError()
+        {
+            // the address the park-client service gives the acquirer for its contactless parking payments
+            string res = Post("ums/UmsParkingPayNotify.aspx", "");
+
+            Assert.Contains("999", res);
+            Assert.Contains("把请求内容解析成对象时出现错误", res);
         }
 
         [Fact]

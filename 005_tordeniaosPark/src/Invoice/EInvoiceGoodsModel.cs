@@ -85,5 +85,9 @@ namespace tordenia.os.Park.Invoice
             get { return _orderno; }
             set { _orderno = value; }
         }
+
+        // the lease dates 076's PiaoTongUtil sets on a goods line from its order and prints as its lease term; not sent on the wire
+        public DateTime InDate { get; set; }
+        public DateTime OutDate { get; set; }
     }
 }

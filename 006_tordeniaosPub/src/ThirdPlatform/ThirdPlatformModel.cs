@@ -63,6 +63,12 @@ namespace tordenia.os.Pub.ThirdPlatform
         [DataMember(IsRequired = false)]
         public int AheadOfTimeOnRefreshAccessToken { get; set; }
         /// <summary>
+        /// Privoro (hotel) check-out delay in minutes that the cloud's Privoro check (076) allows; 0 leaves its default of 60
+        /// (the client's copy of this model, 074, carries it)
+        /// </summary>
+        [DataMember(IsRequired = false)]
+        public int PrivoroCheckoutDelayTime { get; set; }
+        /// <summary>
         /// 是否可用，如果设置不可用.心跳线程会记录日志.并且请求都有忽略逻辑处理
         /// </summary>
         [DataMember(IsRequired = false)]

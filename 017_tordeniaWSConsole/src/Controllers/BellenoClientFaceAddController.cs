@@ -5,7 +5,6 @@ using tordenia.os.Custom.TorbeVio.FaceInfo;
 using tordenia.os.Pub.Face;
 using tordenia.os.Pub.User;
 using tordenia.os.Util;
-using tordenia.os.WSProxy.Access;
 using Newtonsoft.Json.Linq;
 
 namespace tordenia.WSConsole.Controllers

@@ -1,9 +1,7 @@
 using Apache.NMS;
 using tordenia.os.CATone;
 using tordenia.os.Custom.CaldaFen;
-using tordenia.os.PC;
 using tordenia.os.Pub;
-using tordenia.os.Pub.API;
 using tordenia.os.Util;
 using tordenia.os.Util.CaCenter;
 using System;

@@ -1,6 +1,5 @@
 using tordenia.os.Custom.MIBEVIK;
 using tordenia.os.CATone;
-using tordenia.os.CATone.Device.Vacss.Hk;
 using tordenia.os.CATone.Server;
 using tordenia.os.Custom.CaldaFen;
 using tordenia.os.Park.Area;

@@ -3,7 +3,6 @@ using System.Web.Http;
 
 using tordenia.os.Util;
 using Newtonsoft.Json.Linq;
-using tordenia.os.WSProxy.LorvoVia;
 using tordenia.os.Custom.LorvoVia;
 using Newtonsoft.Json;
 

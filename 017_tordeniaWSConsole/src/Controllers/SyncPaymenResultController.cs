@@ -8,6 +8,9 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Web;
 using System.Web.Http;
+// the sign check and the result with Code/Message/ToJObject this controller uses stand in tordenia.Util (070)
+using TopUtil = tordenia.Util.TopUtil;
+using ResResult = tordenia.Util.Result.ResJsonResult;
 
 namespace tordenia.WSConsole.Controllers
 {

@@ -1,5 +1,4 @@
 using tordenia.os.Custom.Lormetec;
-using tordenia.os.Custom.Lormetec.opRequestor;
 using tordenia.os.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

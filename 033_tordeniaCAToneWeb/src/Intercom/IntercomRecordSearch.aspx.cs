@@ -10,6 +10,10 @@ using tordenia.Util;
 using tordenia.os.CATone;
 using tordenia.os.CATone.IntercomRecord;
 using tordenia.os.Util;
+using IntercomRecordModel = tordenia.CATone.WSModel.IntercomRecordModel;
+using DBQueryFormat = tordenia.CATone.WSModel.DBQueryFormat;
+using ObjectFactory = tordenia.Util.ObjectFactory;
+using Logger = tordenia.Util.Logger;
 
 namespace tordenia.CATone.Web.Intercom
 {
@@ -72,7 +76,7 @@ namespace tordenia.CATone.Web.Intercom
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载状态列表", ex);
-                ClientScript.ShowMessage("无法加载状态列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载状态列表");
             }
         }
 
@@ -113,7 +117,7 @@ namespace tordenia.CATone.Web.Intercom
                     if (resResult.ErrCode != 0)
                     {
                         Logger.GetRoot().Error("无法加载场区列表: " + resResult.ErrMsg);
-                        ClientScript.ShowMessage(resResult.ErrMsg);
+                        tordenia.Util.ClientScript.ShowMessage(resResult.ErrMsg);
                     }
                     else
                     {
@@ -153,7 +157,7 @@ namespace tordenia.CATone.Web.Intercom
             catch (Exception e)
             {
                 Logger.GetRoot().Error("无法加载场区列表", e);
-                ClientScript.ShowMessage("无法加载场区列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载场区列表");
             }
         }
 
@@ -168,7 +172,7 @@ namespace tordenia.CATone.Web.Intercom
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载呼叫方列表", ex);
-                ClientScript.ShowMessage("无法加载呼叫方列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载呼叫方列表");
             }
         }
 
@@ -201,7 +205,7 @@ namespace tordenia.CATone.Web.Intercom
                 if (resResult.ErrCode != 0)
                 {
                     Logger.GetRoot().Error("无法加载对讲记录列表: " + resResult.ErrMsg);
-                    ClientScript.ShowMessage(resResult.ErrMsg);
+                    tordenia.Util.ClientScript.ShowMessage(resResult.ErrMsg);
                     return;
                 }
                 //绑定页码组件参数
@@ -217,7 +221,7 @@ namespace tordenia.CATone.Web.Intercom
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("无法加载对讲记录列表", ex);
-                ClientScript.ShowMessage("无法加载对讲记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载对讲记录列表");
                 return;
             }
         }

@@ -15,6 +15,8 @@ using tordenia.CATone.WSProxy;
 using tordenia.Util;
 using log4net;
 using System.Text;
+using NPOIUtil = tordenia.os.Util.NPOIUtil;
+using ColumnFormat = tordenia.os.Util.ColumnFormat;
 
 namespace tordenia.CATone.Web.Park
 {
@@ -199,7 +201,7 @@ namespace tordenia.CATone.Web.Park
 
                 // The month goes to the service as yyyyMM: the hyphen is removed from the yyyy-MM
                 // box value.
-                ResResult res = os.GetTransferOrderList(this.UserInfo.UserID.ToString(), intAreaID, payType, this.txtYearMonth.Value.Replace("-", ""));
+                ResResult res = os.GetTransferOrderList(this.UserInfo.UserID.ToString(), intAreaID, payType, this.txtYearMonth.Value.Replace("-", ""), null);
 
                 if (res.ErrCode != 0)
                 {
@@ -319,7 +321,7 @@ namespace tordenia.CATone.Web.Park
 
                 // The list is fetched again from the service with the current filters rather than
                 // taken from the grid.
-                ResResult res = os.GetTransferOrderList(this.UserInfo.UserID.ToString(), intAreaID, payType, this.txtYearMonth.Value.Replace("-", ""));
+                ResResult res = os.GetTransferOrderList(this.UserInfo.UserID.ToString(), intAreaID, payType, this.txtYearMonth.Value.Replace("-", ""), null);
 
                 if (res.ErrCode != 0)
                 {

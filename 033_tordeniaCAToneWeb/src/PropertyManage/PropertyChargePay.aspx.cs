@@ -7,7 +7,6 @@ using tordenia.CATone.Web.Controls;
 using tordenia.Util;
 using tordenia.CATone.WSProxy;
 using tordenia.CATone.WSModel;
-using tordenia.CATone.Web.Api.Qualatia.Service;
 using log4net;
 
 namespace tordenia.CATone.Web.PropertyManage

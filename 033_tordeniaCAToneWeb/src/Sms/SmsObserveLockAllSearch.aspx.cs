@@ -15,6 +15,8 @@ using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 using NPOI.SS.UserModel;
 
+using NPOIUtil = tordenia.os.Util.NPOIUtil;
+using ColumnFormat = tordenia.os.Util.ColumnFormat;
 namespace tordenia.CATone.Web.Sms
 {
     public partial class SmsObserveLockAllSearch : AdminPageBase

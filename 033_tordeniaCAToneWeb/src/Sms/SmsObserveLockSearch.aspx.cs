@@ -6,6 +6,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using tordenia.Util;
 
+using NPOIUtil = tordenia.os.Util.NPOIUtil;
+using ColumnFormat = tordenia.os.Util.ColumnFormat;
 namespace tordenia.CATone.Web.Sms
 {
     /// <summary>
@@ -79,14 +81,14 @@ namespace tordenia.CATone.Web.Sms
 
                 List<ColumnFormat> fmts = new List<ColumnFormat>();
                 fmts.Add(new ColumnFormat("IPAddress", "IP地址"));
-                fmts.Add(new ColumnFormat("CreateTime", "产生时间", NPOI.SS.UserModel.CellType.FORMULA, "yyyy-MM-dd HH:mm:ss.fff"));
+                fmts.Add(new ColumnFormat("CreateTime", "产生时间", NPOI.SS.UserModel.CellType.Formula, "yyyy-MM-dd HH:mm:ss.fff"));
                 fmts.Add(new ColumnFormat("Status", "状态"));
                 fmts.Add(new ColumnFormat("SmsCount", "短信数量"));
-                fmts.Add(new ColumnFormat("LastSmsTime", "最近短信时间", NPOI.SS.UserModel.CellType.FORMULA, "yyyy-MM-dd HH:mm:ss.fff"));
+                fmts.Add(new ColumnFormat("LastSmsTime", "最近短信时间", NPOI.SS.UserModel.CellType.Formula, "yyyy-MM-dd HH:mm:ss.fff"));
                 fmts.Add(new ColumnFormat("ObserveInterval", "监控时间间隔（小时）"));
                 fmts.Add(new ColumnFormat("UserName", "操作员"));
 
-                tordenia.Util.NPOIUtil.ExportExcel(res.List, fmts.ToArray(), "短信流量单IP锁定记录表");
+                NPOIUtil.ExportExcel(res.List, fmts.ToArray(), "短信流量单IP锁定记录表");
             }
             catch (Exception ex)
             {

@@ -7,6 +7,8 @@ using tordenia.Util;
 using System.Web.UI;
 using System.Collections.Generic;
 
+using NPOIUtil = tordenia.os.Util.NPOIUtil;
+using ColumnFormat = tordenia.os.Util.ColumnFormat;
 namespace tordenia.CATone.Web.Sms
 {    
     /// <summary>

@@ -1,4 +1,8 @@
-using DateUtil = tordenia.os.Util.DateUtil;
+using DateUtil = tordenia.Util.DateUtil;
+using ObjectFactory = tordenia.Util.ObjectFactory;
+using Logger = tordenia.Util.Logger;
+using ResResult = tordenia.CATone.WSModel.ResResult;
+using DBQueryFormat = tordenia.CATone.WSModel.DBQueryFormat;
 using System;
 using tordenia.CATone.Common;
 using tordenia.Util;

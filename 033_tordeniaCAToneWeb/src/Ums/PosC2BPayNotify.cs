@@ -1,5 +1,4 @@
 using System;
-using tordenia.os.CATone.Service;
 using tordenia.CATone.Common;
 using tordenia.UmsService.PosC2B;
 using tordenia.CATone.WSModel;
@@ -80,7 +79,7 @@ namespace tordenia.CATone.Web.Ums
                 {
                     _order.TradeTime = DateTime.Now;
                     _order.Status = OrderStatus.Pay;
-                    _order.PayType = PayType.POSC2B;
+                    _order.PayType = PayType.PosC2BPay;
 
                     Logger.GetRoot().Info(string.Format("银联主扫(C扫B)支付结果通知，正在向系统确认缴费【{0}】......", _order.OrderNo));
                     CAToneOrderWebService pkService = ObjectFactory.GetWebService<CAToneOrderWebService>();

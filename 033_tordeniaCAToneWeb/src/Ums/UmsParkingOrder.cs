@@ -146,7 +146,7 @@ namespace tordenia.CATone.Web.Ums
                 throw new Exception(string.Format("停车场【{0}】不存在", _areaId));
             }
 
-            _paymentConfig = AppUtil.GetPaymentConfig(_areaParams, PayType.NO_PSW_PAY_UMS);
+            _paymentConfig = AppUtil.GetPaymentConfig(_areaParams, PayType.UmsPayNoPsw);
             if (_paymentConfig == null)
             {
                 throw new Exception(string.Format("停车场【{0}】支付配置不存在", _areaId));

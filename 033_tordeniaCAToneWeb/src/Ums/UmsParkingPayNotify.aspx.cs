@@ -86,10 +86,10 @@ namespace tordenia.CATone.Web.Ums
                     order.TradeNo = request.Data.UpOrderId;
                     order.TradeTime = DateTime.Now;
                     order.Status = OrderStatus.Payed;
-                    order.PayType = PayType.UmsParkingPay;
+                    order.PayType = PayType.UmsPayNoPsw;
 
                     //支付
-                    if (order.PayRequestSource == PayRequestSource.Default)
+                    if (order.PayRequestSource == (int)tordenia.AlipayServices.PayRequestSource.Default)
                     {
                         res = orderService.PayOrder2(areaId, order);
                     }
@@ -178,7 +178,7 @@ namespace tordenia.CATone.Web.Ums
                 throw new Exception(string.Format("停车场【{0}】不存在", _areaId));
             }
 
-            _paymentConfig = AppUtil.GetPaymentConfig(_areaParams, PayType.UmsParkingPay);
+            _paymentConfig = AppUtil.GetPaymentConfig(_areaParams, PayType.UmsPayNoPsw);
 
             if (_paymentConfig == null)
             {

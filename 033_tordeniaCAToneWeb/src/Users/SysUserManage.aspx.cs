@@ -7,6 +7,7 @@ using tordenia.CATone.Common;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 using tordenia.Util;
+using tordenia.CATone.Web.Controls;
 
 namespace tordenia.CATone.Web.Users
 {

@@ -3,8 +3,8 @@ using System.Web.Http;
 using ALROREN.Center.Comm;
 using ALROREN.Center.Comm.Packets;
 using ALROREN.Center.Configurations;
-using CA.Service.Configurations;
-using CA.Service.Handlers;
+using ALROREN.Service.Configurations;
+using ALROREN.Service.Handlers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

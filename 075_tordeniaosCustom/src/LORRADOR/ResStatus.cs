@@ -19,5 +19,8 @@ namespace tordenia.os.Custom.LORRADOR
         /// 失败
         /// </summary>
         Failure = 2,
+
+        // the name ClientCommunicatorLorrador (017) uses for Failure
+        Fail = Failure,
     }
 }

@@ -39,6 +39,22 @@ namespace tordenia.os.Custom.Syvonex
         /// </summary>
         public static int DownUIDTimeout { get { return GetInt("Syvonex.DownUID.TimeOut", 10) * 1000; } }
 
+        // the upload loops' settings ClientCommunicatorSyvonex (017) reads, in seconds, on the pattern of the sibling
+        // customers' configs (Zenrerio, Eltelix): 5 for the record uploads, 600 for the heartbeat, the check-record time "2:10"
+        public static int UploadCarInDataInterval { get { return GetInt("Syvonex.Upload.CarIn.Interval", 5); } }
+        public static int UploadCarOutDataInterval { get { return GetInt("Syvonex.Upload.CarOut.Interval", 5); } }
+        public static int UploadPayRecordInterval { get { return GetInt("Syvonex.Upload.PayRecord.Interval", 5); } }
+        public static int UploadHeartbeatInterval { get { return GetInt("Syvonex.Upload.Heartbeat.Interval", 600); } }
+        public static int UploadCheckRecordTimeHour { get { return GetTimePart(0, 2); } }
+        public static int UploadCheckRecordTimeMinute { get { return GetTimePart(1, 10); } }
+
+        private static int GetTimePart(int index, int defaultValue)
+        {
+            string[] array = (Config.Get("Syvonex.Upload.CheckRecord.Time") ?? "").Split(':');
+            int value;
+            return array.Length == 2 && int.TryParse(array[index], out value) ? value : defaultValue;
+        }
+
         private static int GetInt(string key, int defaultValue)
         {
             int value;

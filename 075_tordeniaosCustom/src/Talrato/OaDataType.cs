@@ -12,5 +12,12 @@ namespace tordenia.os.Custom.Talrato
         OaData5 = 5,
         OaData6 = 6,
         OaData7 = 7,
+        // the in/out kinds ClientCommunicatorTalrato (017) tells apart; no number stands for them in the tree, so they follow on OaData7
+        内部车入场 = 8,
+        内部车出场,
+        外部车入场,
+        外商入场,
+        离退休人员,
+        物料车出入,
     }
 }

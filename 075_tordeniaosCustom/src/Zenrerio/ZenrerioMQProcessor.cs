@@ -295,7 +295,7 @@ namespace tordenia.os.Custom.Zenrerio
             ZenrerioMQRequest MqRequest;
             try
             {
-                MqRequest = e.MessageContent.JsonDeserialize<ZenrerioMQRequest>();
+                MqRequest = ObjectFactory.JsonDeserialize<ZenrerioMQRequest>(e.MessageContent);
             }
             catch (Exception ex)
             {

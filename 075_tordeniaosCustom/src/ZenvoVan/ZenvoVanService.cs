@@ -20,6 +20,17 @@ namespace tordenia.os.Custom.ZenvoVan
         EmptyData = 1005,//没有数据记录
         NoQueryData = 1006,//查询无数据
         NoDataNeedUpdate = 1100,//无数据，不需要数据更新
+        // the names ClientCommunicatorZenvoVan (017) reads: Exist is the already-exists code above; no number stands for the
+        // token and request refusals in the tree, so they follow on NoDataNeedUpdate
+        Exist = Duplicate,
+        InvalidToken = 1101,
+        InvalidReq = 1102,
+        // the names ClientCommunicatorZenvoVan2 (017) reads: success, the already-exists code, the heartbeat code it rewraps as a
+        // health-check reply, and the code it resends on (where ClientCommunicatorZenvoVan reads InvalidReq)
+        成功 = Success,
+        单位信息已存在 = Duplicate,
+        健康检测成功 = Heart,
+        系统内部异常 = InvalidReq,
     }
 
     /// <summary>

@@ -59,7 +59,12 @@ namespace tordenia.os.CATone.Booking
         /// <summary>
         /// 以固定预约开始时间计算
         /// </summary>
-        DefineBookingStartTime = 2
+        DefineBookingStartTime = 2,
+
+        /// <summary>
+        /// the booking business's name: booking time counts from now, that is from the booking's success
+        /// </summary>
+        CurrentTime = OnBookingSuccess
     }
 
 

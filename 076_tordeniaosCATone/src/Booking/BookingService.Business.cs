@@ -18,6 +18,7 @@ using tordenia.os.CATone.User;
 using tordenia.os.CATone.Controller;
 using tordenia.os.CATone.Server;
 using tordenia.os.Common;
+using ImageConvertUtil = ALROREN.AM.Unity.Common.ImageConvertUtil;
 
 namespace tordenia.os.CATone.Booking
 {

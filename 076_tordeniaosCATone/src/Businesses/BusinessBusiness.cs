@@ -118,6 +118,38 @@ namespace tordenia.os.CATone.Businesses
             return resMsg;
         }
 
+        public ResResult GetDiscountSet(int parkId, string businessId, int discountId)
+        {
+            ResResult resMsg = GetDiscountSetList(parkId, businessId);
+            if (resMsg.ErrCode != 0)
+            {
+                return resMsg;
+            }
+            DiscountSetModel discountSet = null;
+            if (resMsg.List != null)
+            {
+                foreach (ResultData item in resMsg.List)
+                {
+                    if (((DiscountSetModel)item).DiscountID == discountId)
+                    {
+                        discountSet = (DiscountSetModel)item;
+                        break;
+                    }
+                }
+            }
+            resMsg = new ResResult();
+            if (discountSet == null)
+            {
+                resMsg.ErrCode = 1;
+                resMsg.ErrMsg = "优惠类型不存在";
+            }
+            else
+            {
+                resMsg.Data2 = discountSet;
+            }
+            return resMsg;
+        }
+
         public ResResult Discount(int parkId, string userId, int tollDevID, string licensePlate, string cardId, string discountIDs, string freeTimeStart, string freeTimeEnd, int recordType, int operId)
         {
             ResResult resMsg = new ResResult();

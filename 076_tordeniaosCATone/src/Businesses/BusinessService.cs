@@ -33,6 +33,11 @@ namespace tordenia.os.CATone.Businesses
         ResResult GetDiscountSetList(int parkId, string userId);
 
         /// <summary>
+        /// One discount type of a merchant (the third-platform discount, ThirdBusiness); not a service operation.
+        /// </summary>
+        ResResult GetDiscountSet(int parkId, string businessId, int discountId);
+
+        /// <summary>
         /// discountIDs is a single string that may carry several ids. freeTimeStart and freeTimeEnd
         /// are passed as strings, not DateTime.
         /// </summary>

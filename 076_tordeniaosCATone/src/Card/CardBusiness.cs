@@ -10,6 +10,7 @@ using tordenia.os.Park.Card;
 using tordenia.os.Park.Area;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
+using ResultInfo = tordenia.CATone.WSModel.ResultInfo;
 
 namespace tordenia.os.CATone.Card
 {

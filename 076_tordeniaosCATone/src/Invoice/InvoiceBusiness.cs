@@ -20,6 +20,7 @@ using tordenia.os.Park.Area;
 using tordenia.os.WSProxy;
 using tordenia.os.CATone.Invoice.PrisaVikJiuFu;
 using tordenia.os.CATone.Invoice.PiaoTong;
+using static tordenia.os.CATone.Invoice.Enums;
 
 namespace tordenia.os.CATone.Invoice
 {

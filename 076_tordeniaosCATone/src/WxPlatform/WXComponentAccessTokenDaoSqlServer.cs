@@ -52,14 +52,14 @@ namespace tordenia.os.CATone.WxPlatform
         {
             DBAccessor.AddCondition("@AppId", appId);
 
-            List<WXComponentAccessTokenModel> data = DBAccessor.Query<WXComponentAccessTokenModel>(SQL_GET_ACCESS_TOKEN_BY_APPID, 0, this);
+            List<WXComponentAccessTokenModel> data = DBAccessor.Query<WXComponentAccessTokenModel>(SQL_GET_ACCESS_TOKEN_BY_APPID, this, 0);
 
             return data.FirstOrDefault();
         }
 
         public void Add(WXComponentAccessTokenModel msg)
         {
-            DBAccessor.CreateParameters();
+            DBAccessor.CreateParameters(4);
 
             DBAccessor.AddParameters(0, "@AppId", msg.AppId);
             DBAccessor.AddParameters(1, "@ComponentAccessToken", msg.ComponentAccessToken);
@@ -76,7 +76,7 @@ namespace tordenia.os.CATone.WxPlatform
         /// </summary>
         public void Update(WXComponentAccessTokenModel msg)
         {
-            DBAccessor.CreateParameters();
+            DBAccessor.CreateParameters(4);
 
             DBAccessor.AddParameters(0, "@ComponentAccessToken", msg.ComponentAccessToken);
             DBAccessor.AddParameters(1, "@ExpiresIn", msg.ExpiresIn);

@@ -45,6 +45,10 @@ namespace tordenia.os.Communicator.Communicate
 		Released = Close, Quit = Close, Exiting = Close, Exited = Close, Canceled = Close, Free = Close,
 		UnInit = Close, CLOSECOMMUNICATOR = Close, Disconnected = Close, DISCONNECTED = Close,
 		CS_DISCONNECTED = Close, Created = Close,
+		// ClientCommunicatorJgs (017) stops its loops on 初始化, the state a communicator is created in (Close)
+		初始化 = Close,
+		// closed, as ClientCommunicatorZenvoVan2 (017) names it
+		已关闭 = Close,
 		ESTABLISHED = Close, CS_CONNECTED = Close, StartService = Close, DUTY = Close,
 
 		/// <summary>

@@ -138,7 +138,7 @@ namespace ALROREN.Center.Jobs
             {
                 var assembly = Assembly.GetExecutingAssembly();  
                 var directory = Path.GetDirectoryName(assembly.Location);  
-                var configPath = Path.Combine(directory, "CA.Client.UI.exe.config");  
+                var configPath = Path.Combine(directory, "ALROREN.Client.UI.exe.config");  
                 dynamic cfg = new AppConfigDynamic(configPath);
                 XDocument doc = cfg.Doc;
                 // Rewriting only when the value differs avoids saving the file on every heartbeat;

@@ -10,6 +10,7 @@ using TordeNia.Common.Extensions;
 using ALROREN.Center.Comm;
 using ALROREN.Center.Configurations;
 using TordeNia.Common.Configuration;
+using Config = tordenia.os.Util.Config;
 using ALROREN.Park;
 using ALROREN.Park.Car;
 

@@ -13,7 +13,7 @@ namespace tordenia.UmsService.UmsParking
     /// Gateway addresses and timeouts come from Config; a missing or empty setting falls back to
     /// the built-in default. Signing produces HMAC-MD5 over compact JSON.
     /// </summary>
-    public class UmsParkingTradeUtil
+    public static class UmsParkingTradeUtil
     {
 
         /// <summary>
@@ -549,7 +549,7 @@ namespace tordenia.UmsService.UmsParking
             return HttpHelper.CreateGetHttpResponse(posturl, timeout, null, null);
         }
 
-        public static string ToUtcString(DateTime dt)
+        public static string ToUtcString(this DateTime dt)
         {
             // A DateTime of unspecified Kind is treated as local before conversion. The ':' in the
             // pattern is the current culture's time separator, and the output carries

@@ -16,6 +16,11 @@ namespace tordenia.UmsService.UmsSz
         [XmlElement("CarNo")]
         public string CarNo { get; set; }
 
+        // the park the queried car is in, as the other requests of this family carry it
+        [DataMember(Name = "ParkCode")]
+        [XmlElement("ParkCode")]
+        public string ParkCode { get; set; }
+
         public UmsSzNoPswPayCarQueryRequest()
         {
             TransId = TRANS_ID;

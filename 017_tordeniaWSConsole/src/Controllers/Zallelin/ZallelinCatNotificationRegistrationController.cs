@@ -1,6 +1,5 @@
 using tordenia.os.CATone;
 using tordenia.os.Custom.SzIndustrialPark;
-using tordenia.os.PC;
 using tordenia.os.Pub;
 using tordenia.os.Util;
 using tordenia.os.Util.CaCenter;

@@ -4,6 +4,7 @@ using System.Web;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
 using tordenia.os.Util;
+using HttpPostData = TordeNia.Common.HttpPostData;
 
 namespace tordenia.os.CATone.Invoice.NuoNuo
 {

@@ -289,7 +289,7 @@ namespace tordenia.os.CATone.Invoice.NuoNuoSdk
         {
             if (einvoice == null)
                 return null;
-            OrderService orderService = ObjectFactory.GetService<OrderService>();
+            tordenia.os.CATone.Order.OrderService orderService = ObjectFactory.GetService<tordenia.os.CATone.Order.OrderService>();
             //一张电子发票只能包含一个订单数据
             ResResult getOrderResult = orderService.GetOrder(einvoice.AreaID, einvoice.OrderNos.Split(',')[0]);
             // No order means no request. The caller gets null and nothing is sent.
@@ -379,18 +379,18 @@ namespace tordenia.os.CATone.Invoice.NuoNuoSdk
                 //状态 20:开票/取消中   21:开/取/冲 发起
                 case "21":
                 case "20":
-                    einvoice.Status = (byte)EInvoiceModel.EnumStatus.RED_PROCESSING;
+                    einvoice.Status = (byte)Enums.EnumStatus.RED_PROCESSING;
                     break;
                 case "2":
-                    einvoice.Status = (byte)EInvoiceModel.EnumStatus.OPEN_SUCCESS;
+                    einvoice.Status = (byte)Enums.EnumStatus.OPEN_SUCCESS;
                     break;
                 //状态 22：开/取/冲 避免重复提交 24:开/取/冲 等待提交
                 case "22":
                 case "24":
-                    einvoice.Status = (byte)EInvoiceModel.EnumStatus.CANCEL_PROCESSING;
+                    einvoice.Status = (byte)Enums.EnumStatus.CANCEL_PROCESSING;
                     break;
                 default:
-                    einvoice.Status = (byte)EInvoiceModel.EnumStatus.CANCEL_PROCESSING;
+                    einvoice.Status = (byte)Enums.EnumStatus.CANCEL_PROCESSING;
                     break;
             }
             // The identifiers are copied whatever status was chosen above, so they may be empty
@@ -418,20 +418,20 @@ namespace tordenia.os.CATone.Invoice.NuoNuoSdk
                 //状态 20:开票/取消中   21:开/取/冲 发起
                 case "21":
                 case "20":
-                    einvoice.Status = (byte)EInvoiceModel.EnumStatus.RED_PROCESSING;
+                    einvoice.Status = (byte)Enums.EnumStatus.RED_PROCESSING;
                     // 516 goes with the 20/21 codes and 515 with everything else. Callers can tell
                     // the two apart by the error code.
                     throw new CAException(516, nuoNuoSdkQueryResponse.Result[0].FailCause);
                 case "2":
-                    einvoice.Status = (byte)EInvoiceModel.EnumStatus.OPEN_SUCCESS;
+                    einvoice.Status = (byte)Enums.EnumStatus.OPEN_SUCCESS;
                     break;
                 //状态 22：开/取/冲 避免重复提交 24:开/取/冲 等待提交
                 case "22":
                 case "24":
-                    einvoice.Status = (byte)EInvoiceModel.EnumStatus.CANCEL_PROCESSING;
+                    einvoice.Status = (byte)Enums.EnumStatus.CANCEL_PROCESSING;
                     throw new CAException(515, nuoNuoSdkQueryResponse.Result[0].FailCause);
                 default:
-                    einvoice.Status = (byte)EInvoiceModel.EnumStatus.CANCEL_PROCESSING;
+                    einvoice.Status = (byte)Enums.EnumStatus.CANCEL_PROCESSING;
                     throw new CAException(515, nuoNuoSdkQueryResponse.Result[0].FailCause);
             }
             einvoice.Xfmc = nuoNuoSdkQueryResponse.Result[0].SaleName;

@@ -7,6 +7,8 @@ namespace ALROREN.Park.MCardCharge
     public interface IMonthlyPaymentService
     {
         List<MonthlyPaymentModel> GetMonthlyPaymentList(MonthlyPaymentConditionModel condition);
+        /// <summary>The payments with a plate not yet uploaded, at most count of them.</summary>
+        List<MonthlyPaymentModel> GetUnuploadMonthlyChargeList(int count);
         /// <summary>Marks the payment as reported.</summary>
         int UpdateMonthlyChargeUploadStatus(int seqNo);
     }

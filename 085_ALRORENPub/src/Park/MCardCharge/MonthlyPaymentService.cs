@@ -23,8 +23,25 @@ namespace ALROREN.Park.MCardCharge
                 values.Add(condition.UploadStatus.Value);
             }
             sql += " ORDER BY PayDateTime";
+            return ToModels(Query(sql, values.ToArray()));
+        }
+
+        /// <summary>
+        /// The payments not yet uploaded that carry a plate, oldest first, at most count of them.
+        /// </summary>
+        public List<MonthlyPaymentModel> GetUnuploadMonthlyChargeList(int count)
+        {
+            return ToModels(Query(@"SELECT TOP (@p0) MonthlyChargeID, CardNo, LicensePlateNo, ChargeType, ParkCardTypeID, Berth, PayMonth, PayDay, GiftMonth,
+                                           PayDateTime, PreExpiry, CurExpiry, Receivable, Preferential, Paicl, OperName, ChargeWorkStationNo, PayType
+                                      FROM Park_MonthlyCharge
+                                     WHERE ISNULL(LicensePlateNo, '') <> '' AND ISNULL(UploadStatus, 0) = 0
+                                     ORDER BY MonthlyChargeID", count));
+        }
+
+        private static List<MonthlyPaymentModel> ToModels(DataTable table)
+        {
             var list = new List<MonthlyPaymentModel>();
-            foreach (DataRow row in Query(sql, values.ToArray()).Rows)
+            foreach (DataRow row in table.Rows)
             {
                 list.Add(new MonthlyPaymentModel
                 {

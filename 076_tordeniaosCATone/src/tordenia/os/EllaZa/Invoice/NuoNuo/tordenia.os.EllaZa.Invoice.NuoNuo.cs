@@ -4,7 +4,7 @@ using tordenia.os.Util;
 using System;
 using tordenia.os.Park.Invoice;
 
-namespace tordenia.os.EllaZa.Invoice.NuoNuo
+namespace tordenia.os.CATone.Invoice.NuoNuo
 {
     public class NuoNuoUtil
     {

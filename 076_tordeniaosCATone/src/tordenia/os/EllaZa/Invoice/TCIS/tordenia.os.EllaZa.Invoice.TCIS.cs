@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using System.Net;
 using System.Runtime.Serialization;
 using tordenia.os.Util;
+using HttpPostData = TordeNia.Common.HttpPostData;
 
-namespace tordenia.os.EllaZa.Invoice.TCIS
+namespace tordenia.os.CATone.Invoice.TCIS
 {
     [DataContract]
     public class TCISBusiness : TCISService

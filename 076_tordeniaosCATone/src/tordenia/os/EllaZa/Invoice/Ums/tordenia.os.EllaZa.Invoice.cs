@@ -5,7 +5,7 @@ using tordenia.os.Park.Invoice;
 using System.IO;
 using tordenia.os.Pub;
 
-namespace tordenia.os.EllaZa.Invoice.Ums
+namespace tordenia.os.CATone.Invoice.Ums
 {
     /// <summary>
     /// Null members are left out of the JSON because EmitDefaultValue is false, so an unset
