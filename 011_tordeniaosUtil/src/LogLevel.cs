@@ -16,6 +16,11 @@ namespace tordenia.os.Util
         /// <summary>
         /// 错误
         /// </summary>
-        Error = 2
+        Error = 2,
+
+        // the names ClientCommunicatorEltelix (017) uses
+        INFO = Info,
+        WARN = Warn,
+        ERROR = Error
     }
 }

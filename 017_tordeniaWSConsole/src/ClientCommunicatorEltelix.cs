@@ -2,6 +2,14 @@ using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
 using tordenia.os.Custom.Zenrerio;
 using tordenia.os.Custom.Eltelix;
+// the messages Eltelix and Zenrerio (both imported) name alike, as the requests that carry them here take them (the parking state goes in ZenrerioUploadParkingState)
+using GetPayResultModel = tordenia.os.Custom.Eltelix.GetPayResultModel;
+using UploadCheckRecordModel = tordenia.os.Custom.Eltelix.UploadCheckRecordModel;
+using UploadCarInDataModel = tordenia.os.Custom.Eltelix.UploadCarInDataModel;
+using UploadCarOutDataModel = tordenia.os.Custom.Eltelix.UploadCarOutDataModel;
+using UploadParkingStateModel = tordenia.os.Custom.Zenrerio.UploadParkingStateModel;
+using UploadPhotoModel = tordenia.os.Custom.Eltelix.UploadPhotoModel;
+using UploadPayRecordModel = tordenia.os.Custom.Eltelix.UploadPayRecordModel;
 using tordenia.os.Park.Bill;
 using tordenia.os.Park.Card;
 using tordenia.os.Park.Operator;

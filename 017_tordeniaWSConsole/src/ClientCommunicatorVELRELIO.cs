@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Linq;
 using tordenia.os.Communicator;
+using Communicate = tordenia.os.Communicator.Communicate;
 using tordenia.os.Park.Car;
 using System.Windows.Forms;
 using tordenia.os.Custom.VELRELIO;

@@ -82,6 +82,14 @@ namespace tordenia.Util
         }
 
         /// <summary>
+        /// 在 URL 后加上一个查询参数（值经 URL 编码）
+        /// </summary>
+        public static string AddUrlParam(string url, string name, string value)
+        {
+            return url + (url.IndexOf('?') < 0 ? "?" : "&") + name + "=" + System.Web.HttpUtility.UrlEncode(value ?? string.Empty);
+        }
+
+        /// <summary>
         /// 去掉 URL 中的某个查询参数
         /// </summary>
         public static string RemoveUrlParam(string url, string name)

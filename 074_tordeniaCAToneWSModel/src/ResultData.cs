@@ -82,6 +82,8 @@ namespace tordenia.CATone.WSModel {
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.WxPlatformInfoModel))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.DeptBase))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.DeptModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.AreaParamsModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.PaymentConfigModel))]
     public class ResultData : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
         
         [System.NonSerializedAttribute()]

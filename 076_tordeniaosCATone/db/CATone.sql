@@ -1238,6 +1238,52 @@ CREATE TABLE [dbo].[Cat_Organization](
 	[LMDateTime] datetime NULL
 )
 GO
+CREATE TABLE [dbo].[Cat_WxPlatformInfo](
+	[AppId] nvarchar(100) NOT NULL,
+	[VerifyTicket] nvarchar(1000) NULL,
+	[VerifyTickeTime] datetime NULL,
+	[VerifyTicketTimestamp] bigint NULL,
+	[InfoType] nvarchar(100) NULL,
+	[PreAuthCode] nvarchar(1000) NULL,
+	[PreAuthCodeExpiresIn] int NULL,
+	[PreAuthCodeTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_WxAuthorizerInfo](
+	[AutoID] int IDENTITY(1,1) NOT NULL,
+	[AppId] nvarchar(100) NOT NULL,
+	[AuthorizerAppId] nvarchar(100) NULL,
+	[PreAuthCode] nvarchar(1000) NULL,
+	[AuthStatus] int NULL,
+	[AuthCreateTimetamp] bigint NULL,
+	[AuthCreateTime] datetime NULL,
+	[AuthorizationCode] nvarchar(1000) NULL,
+	[AuthorizationCodeExpiresIn] int NULL,
+	[AuthorizationCodeCTime] datetime NULL,
+	[AuthorizerAccessToken] nvarchar(1000) NULL,
+	[AuthorizerAccessTokenExpiresIn] int NULL,
+	[AuthorizerRefreshToken] nvarchar(1000) NULL,
+	[AuthorizerAccessTokenTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Cat_WXPublicAccount](
+	[AutoId] int IDENTITY(1,1) NOT NULL,
+	[AppId] nvarchar(100) NOT NULL,
+	[NickName] nvarchar(200) NULL,
+	[HeadImg] nvarchar(1000) NULL,
+	[ServiceTypeInfo] int NULL,
+	[VerifyTypeInfo] int NULL,
+	[UserName] nvarchar(200) NULL,
+	[PrincipalName] nvarchar(200) NULL,
+	[Alias] nvarchar(200) NULL,
+	[OpenStore] int NULL,
+	[OpenScan] int NULL,
+	[OpenPay] int NULL,
+	[OpenCard] int NULL,
+	[OpenShake] int NULL,
+	[QrCodeUrl] nvarchar(1000) NULL
+)
+GO
 CREATE TABLE [dbo].[Park_DodgingToll](
 	[AreaID] int NULL,
 	[CardInOutId] int NULL,

@@ -1,5 +1,5 @@
-// TEMP piece of WSProxyFactory moved here unchanged from WSProxyFactory.cs: it needs 005's
-// ChargingConfigModel / AreaParamsModel.ChargingConfigList (absent from 005); kept out of the build until those stand.
+// Piece of WSProxyFactory moved here unchanged from WSProxyFactory.cs: the park's charging-platform settings
+// (005's ChargingConfigModel / AreaParamsModel.ChargingConfigList).
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;

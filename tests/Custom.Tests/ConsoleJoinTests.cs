@@ -40,6 +40,13 @@ namespace Custom.Tests
         [InlineData("BRADERA")]
         [InlineData("Jgs")]
         [InlineData("Lormetec")]
+        [InlineData("Hst")]
+        [InlineData("ZenvoVan2")]
+        [InlineData("VELRELIO")]
+        [InlineData("PYun")]
+        [InlineData("Pelsarex")]
+        [InlineData("Eltelix")]
+        [InlineData("DORTATIA")]
         public void FlagPicksItsCommunicator(string flag)
         {
             AppSettings.Set("config.server.flag", flag);
@@ -54,6 +61,46 @@ namespace Custom.Tests
             }
         }
 
+        // creates the flag's communicator as the console does and runs one of its upload loops (as its StartProcess does,
+        // with the communicator open) until the platform has had a request
+        static void RunLoopOnce(string flag, string loopName, PlatformStandIn platform)
+        {
+            AppSettings.Set("config.server.flag", flag);
+            ClientCommunicator c;
+            try { c = CommunicatorUtil.CreateCommunicator("127.0.0.1", PlatformStandIn.FreePort(), HeadlessLog()); }
+            finally { AppSettings.Set("config.server.flag", ""); }
+
+            var status = typeof(ClientCommunicator).GetProperty("Status");
+            status.SetValue(c, CommunicatorStatus.Open);
+            var loop = new Thread(() => c.GetType().GetMethod(loopName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, null)) { IsBackground = true };
+            loop.Start();
+            for (int i = 0; i < 100 && platform.Requests.Count == 0; i++) Thread.Sleep(100);
+            status.SetValue(c, CommunicatorStatus.Close);
+            Assert.True(loop.Join(5000));
+        }
+
+        // Syvonex heartbeat: the communicator's heartbeat loop posts to the platform's /uploadHeartbeat at once, then waits its interval
+        [Fact]
+        public void SyvonexHeartbeatIsPosted()
+        {
+            var gen = java.security.KeyPairGenerator.getInstance("RSA");
+            gen.initialize(1024);
+            var pair = gen.generateKeyPair();
+            using (var platform = new PlatformStandIn("{\"resultCode\":\"200\",\"msg\":\"ok\"}"))
+            {
+                AppSettings.Set("Syvonex.Server.Url", platform.Url + "qd");
+                AppSettings.Set("Syvonex.AccessId", "A1");
+                AppSettings.Set("Syvonex.ServerPublicKey", Convert.ToBase64String(pair.getPublic().getEncoded()));
+                AppSettings.Set("Syvonex.PrivateKey", Convert.ToBase64String(pair.getPrivate().getEncoded()));
+
+                RunLoopOnce("Syvonex", "UploadHeartbeat", platform);
+
+                var sent = platform.Requests.First();
+                Assert.Equal("/qd/uploadHeartbeat", sent.PathAndQuery);
+                Assert.Contains("accessID=A1", sent.Body);
+            }
+        }
+
         // Teltara heartbeat: the communicator's loop sends the device list 3DES-encrypted with the upload key, signed, to the platform
         [Fact]
         public void TeltaraHeartbeatGoesEncryptedToThePlatform()
@@ -63,24 +110,82 @@ namespace Custom.Tests
             {
                 AppSettings.Set("teltara.upload.server", platform.Url + "receive");
                 AppSettings.Set("teltara.upload.key", key);
-                AppSettings.Set("config.server.flag", "Teltara");
-                ClientCommunicator c;
-                try { c = CommunicatorUtil.CreateCommunicator("127.0.0.1", PlatformStandIn.FreePort(), HeadlessLog()); }
-                finally { AppSettings.Set("config.server.flag", ""); }
-
-                // the loop runs while the communicator is open (Open sets the state once connected)
-                var status = typeof(ClientCommunicator).GetProperty("Status");
-                status.SetValue(c, CommunicatorStatus.Open);
-                var loop = new Thread(() => c.GetType().GetMethod("UploadHeartBeat", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, null)) { IsBackground = true };
-                loop.Start();
-                for (int i = 0; i < 100 && platform.Requests.Count == 0; i++) Thread.Sleep(100);
-                status.SetValue(c, CommunicatorStatus.Close);
+                RunLoopOnce("Teltara", "UploadHeartBeat", platform);
 
                 var sent = JObject.Parse(platform.Requests.First().Body);
                 Assert.Equal("1000", (string)sent["messageType"]);
                 var devices = JObject.Parse(tordenia.os.Util.SecurityUtil.Decode3Des((string)sent["data"], key));
                 Assert.Equal("摄像头", (string)devices["deviceStatusList"][0]["deviceName"]);
             }
+        }
+
+        // ZenvoVan2 sends its uploads through ZenvoVanBusiness, which speaks through ClientCommunicator.Instance: the flag sets it
+        [Fact]
+        public void ZenvoVan2FlagMakesItTheInstanceTheServiceSpeaksThrough()
+        {
+            AppSettings.Set("config.server.flag", "ZenvoVan2");
+            try
+            {
+                ClientCommunicator c = CommunicatorUtil.CreateCommunicator("127.0.0.1", PlatformStandIn.FreePort(), HeadlessLog());
+                Assert.Same(c, ClientCommunicator.Instance);
+            }
+            finally
+            {
+                AppSettings.Set("config.server.flag", "");
+            }
+        }
+
+        static T WithRequest<T>(T controller, string url, string body) where T : System.Web.Http.ApiController
+        {
+            controller.Request = new HttpRequestMessage(HttpMethod.Post, url) { Content = new StringContent(body, Encoding.UTF8, "application/json") };
+            return controller;
+        }
+
+        // CMPark temporary-car bill notice: one without the platform serial is refused before any area is looked up
+        [Fact]
+        public void CaldafenBillNoticeWithoutSerialIsRefused()
+        {
+            string body = "{\"billNo\":\"B1\"}";
+            var rsp = WithRequest(new CaldafenCatTemporaryPayController(), "http://127.0.0.1/api/cat/caldafen/temporaryPay", body).Post(JObject.Parse(body));
+            Assert.Equal("CODE_FAILURE", rsp.resultCode);
+        }
+
+        // CMPark exit-plate query: likewise refused without the serial
+        [Fact]
+        public void CaldafenExitPlateQueryWithoutSerialIsRefused()
+        {
+            string body = "{}";
+            var rsp = WithRequest(new CaldafenCatQueryExitPlateController(), "http://127.0.0.1/api/cat/caldafen/queryExitPlate", body).Post(JObject.Parse(body));
+            Assert.Equal("CODE_FAILURE", rsp.resultCode);
+        }
+
+        // Zallelin contract-change notice: one without parkId is answered with code 0 and the reason
+        [Fact]
+        public void ZallelinNoticeWithoutParkIsRefused()
+        {
+            string body = "{\"plate\":\"A12345\"}";
+            var rsp = WithRequest(new tordenia.WSConsole.Controllers.Zallelin.ZallelinCatNotificationRegistrationController(), "http://127.0.0.1/api/cat/zallelin/notification", body).Post(JObject.Parse(body));
+            Assert.Equal(0, rsp.Code);
+            Assert.Contains("参数缺失", rsp.Message);
+        }
+
+        // LorvoVia fee query: a request without the plate is answered 900400 without asking the fee service
+        [Fact]
+        public void LorvoViaFeeQueryWithoutPlateIsRefused()
+        {
+            string body = "{\"parklotCode\":\"300039\"}";
+            var rsp = WithRequest(new LorvoViaChargeFeeController(), "http://127.0.0.1/api/lorvovia/chargeFee", body).Post(JObject.Parse(body));
+            Assert.Equal(900400, rsp.Code);
+        }
+
+        // Belleno device configuration: a query naming no device is answered (code 0) without reaching a device
+        [Fact]
+        public void BellenoDeviceConfigWithoutDeviceIsAnswered()
+        {
+            string body = "{\"currentTime\":\"\"}";
+            var rsp = (tordenia.os.Custom.Belleno.BellenoDeviceQueryResponse)WithRequest(new BellenoClientDeviceConfigController(), "http://127.0.0.1/api/client/belleno/device/config", body).Post(JObject.Parse(body), "P1");
+            Assert.Equal(0, rsp.ErrCode);
+            Assert.Null(rsp.Data.DeviceVersion);
         }
 
         static JObject PostSyncPayment(string sign, string body)

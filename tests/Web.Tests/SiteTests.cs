@@ -31,6 +31,12 @@ namespace Web.Tests
             // the apps' signing key is set for the tests (the shipped one is empty), the park clients' TCP server on a free port,
             // the console's CATone services at the test's own
             Console = new ConsoleServices();
+            // the console's one park, set before the site starts: the site keeps the first area list it reads
+            Console.Area = new tordenia.CATone.WSModel.AreaParamsModel
+            {
+                AreaID = 7, AppKey = "k7", AppSecret = "s7", ScanQRCodeUrl = "http://127.0.0.1/pay?p=7",
+                PaymentConfigs = new[] { new tordenia.CATone.WSModel.PaymentConfigModel { AreaID = 7, PaySystem = tordenia.CATone.WSModel.PayType.AliPay, PayAt = tordenia.CATone.WSModel.PayAtType.CATone, SignType = 1, IsEnabled = true } },
+            };
             string config = File.ReadAllText(Path.Combine(site, "Web.config"));
             string from = config.Substring(config.IndexOf("<add key=\"app.pk\""));
             from = from.Substring(0, from.IndexOf("<add key=\"server.tcp.enabled\""));
@@ -319,18 +325,13 @@ namespace Web.Tests
 
         // passes once ResultData (074) names AreaParamsModel and PaymentConfigModel among its known types: Mono's WCF client
         // does not use the proxies' operation-level ServiceKnownType, so the site cannot read the console's areas without it
-        [Fact(Skip = "needs [KnownType(typeof(AreaParamsModel))] and [KnownType(typeof(PaymentConfigModel))] on 074's ResultData (Mono's WCF client ignores the operation-level ServiceKnownType)")]
+        [Fact]
         public void AlipayPaymentNoticeSignedWithTheParksKeyMarksTheOrderPaid()
         {
             // the park's Alipay key pair: the site holds the public half in its per-park key file, the notice is signed with the private half
             var rsa = new System.Security.Cryptography.RSACryptoServiceProvider(1024);
             // the page names the file with backslashes (AppDomainAppPath + "Alipay\\7\\...")
             File.WriteAllText(Path.Combine(site.Root, "Alipay\\7\\alipay_rsa_public_key.pem"), Convert.ToBase64String(SubjectPublicKeyInfo(rsa.ExportParameters(false))));
-            site.Console.Area = new tordenia.CATone.WSModel.AreaParamsModel
-            {
-                AreaID = 7, AppKey = "k7", AppSecret = "s7",
-                PaymentConfigs = new[] { new tordenia.CATone.WSModel.PaymentConfigModel { AreaID = 7, PaySystem = tordenia.CATone.WSModel.PayType.AliPay, PayAt = tordenia.CATone.WSModel.PayAtType.CATone, SignType = 1, IsEnabled = true } },
-            };
             site.Console.Order = new tordenia.CATone.WSModel.OrderModel { AreaID = 7, OrderNo = "P7", Amount = 5, Status = tordenia.CATone.WSModel.OrderStatus.未支付 };
 
             var fields = new System.Collections.Generic.SortedDictionary<string, string>(StringComparer.Ordinal)
@@ -371,6 +372,16 @@ namespace Web.Tests
             Assert.Contains("id=\"divOrderList\"", page);
             Assert.DoesNotContain("id=\"divOrderList4Admin\"", page);
             Assert.Contains("暂无记录", page);
+        }
+
+        [Fact]
+        public void ScanningAParksPayCodeGoesToItsPayLinkWithThePlate()
+        {
+            // t=7: the park's pay code; the park has its own scan-to-pay link
+            string location = RedirectOf("Park/ParkPay.aspx?from=100&a=7&t=7&lp=" + WebUtility.UrlEncode("粤A12345"));
+
+            Assert.StartsWith("http://127.0.0.1/pay?p=7&", location);
+            Assert.Contains("carno=" + WebUtility.UrlEncode("粤A12345"), location, StringComparison.OrdinalIgnoreCase);
         }
 
         [Fact]
@@ -428,6 +439,16 @@ namespace Web.Tests
 
             Assert.Contains("999", res);
             Assert.Contains("把请求内容解析成对象时出现错误", res);
+        }
+
+        [Fact]
+        public void EInvoiceResultNoticeForAnInvoiceTheSiteCannotFindIsRefused()
+        {
+            // the signing key is the invoice's park's, looked up by the notice's bill number; the console knows no invoice E1
+            string res = Post("Ums/UmsEInvoiceNotify.aspx", "{\"merOrderId\":\"E1\",\"status\":\"ISSUED\",\"sign\":\"x\"}");
+
+            Assert.Contains("\"resultCode\":\"BAD_SIGN\"", res);
+            Assert.Contains("验证签名时出现错误", res);
         }
 
         [Fact]

@@ -724,6 +724,12 @@ namespace tordenia.os.Park.Area
         public List<AdConfigModel> AdConfigList { get; set; }
 
         /// <summary>
+        /// 充电平台配置列表
+        /// </summary>
+        [DataMember(IsRequired = false)]
+        public List<ChargingConfigModel> ChargingConfigList { get; set; }
+
+        /// <summary>
         /// 是否开启自动开票
         /// </summary>
         [DataMember(IsRequired = false)]

@@ -32,7 +32,11 @@ namespace tordenia.os.Park.Car
        /// <summary>
        /// 发送失败
        /// </summary>
-       SendFailed = 3
+       SendFailed = 3,
+
+       // the mark ClientCommunicatorVELRELIO (017) writes on the records it has uploaded (their readers take UpLoaded null as
+       // pending); no number stands for it in the tree, so it follows on SendFailed
+       UploadSN = 4
     }
 
     /// <summary>

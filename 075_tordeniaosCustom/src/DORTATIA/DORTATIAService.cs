@@ -1,5 +1,4 @@
 using tordenia.os.Custom.DORTATIA;
-using VehicleInfo = tordenia.os.Custom.ELRORIA.VehicleInfo;
 using tordenia.os.Util;
 using System.ServiceModel;
 

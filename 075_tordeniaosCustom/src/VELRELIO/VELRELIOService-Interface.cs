@@ -26,6 +26,9 @@ namespace tordenia.os.Custom.VELRELIO
         /// 出入场图片
         /// </summary>
         ImageUpload,
+        // the in/out image queue ClientCommunicatorVELRELIO (017) names (its queue names are these members' names); no number
+        // stands for it, so it follows on ImageUpload
+        InOutImage,
     }
 
 
