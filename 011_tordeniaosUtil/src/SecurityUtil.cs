@@ -259,5 +259,23 @@ namespace tordenia.os.Util
                 }
             }
         }
+
+        /// <summary>
+        /// The reverse of Decode3Des: 3DES (ECB, PKCS7, the key's UTF-8 bytes) of the text's UTF-8 bytes, as Base64.
+        /// </summary>
+        public static string EncryptBy3DesEcb(string text, string key)
+        {
+            using (var des = new TripleDESCryptoServiceProvider())
+            {
+                des.Mode = CipherMode.ECB;
+                des.Padding = PaddingMode.PKCS7;
+                des.Key = Encoding.UTF8.GetBytes(key);
+                byte[] data = Encoding.UTF8.GetBytes(text);
+                using (var t = des.CreateEncryptor())
+                {
+                    return Convert.ToBase64String(t.TransformFinalBlock(data, 0, data.Length));
+                }
+            }
+        }
     }
 }

@@ -251,6 +251,8 @@ namespace tordenia.os.Util
                 {
                     _serviceHost.Description.Behaviors.Add(new InspectorBehavior());
                 }
+
+                KnownTypesSerializerBehavior.Apply(_serviceHost);
                 
                 //是否启用https
                 if ("1".Equals(Config.Get("service.protocol")))

@@ -46,7 +46,7 @@ namespace tordenia.WSConsole
             // the HTTP host's start do not wait for it.
             int workers, ports;
             ThreadPool.GetMinThreads(out workers, out ports);
-            ThreadPool.SetMinThreads(Math.Max(workers, 256), ports);
+            ThreadPool.SetMinThreads(Math.Max(workers, 512), ports);
             var until = DateTime.Now.AddSeconds(1);
             while (DateTime.Now < until) Parallel.For(0, 64, i => Thread.SpinWait(100));
 

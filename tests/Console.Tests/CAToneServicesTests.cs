@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Transactions;
 using System.Windows.Forms;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
@@ -16,24 +15,21 @@ namespace Console.Tests
         public CAToneServicesTests(ConsoleFixture console) { this.console = console; }
 
         [Fact]
-        public void CAToneServicesStartAndTheAreaServiceAnswersTheSitesClient()
+        public void CAToneServicesStartAndTheSmsServiceAnswersTheSitesQuery()
         {
             var rows = console.Services.Items.Cast<ListViewItem>().Where(i => i.Name.StartsWith("tordenia.os.CATone.")).ToList();
             Assert.NotEmpty(rows);
             Assert.All(rows, r => Assert.Equal(Config.Get("lb.service.status.start"), r.SubItems[1].Text));
 
-            // committed at once, outside the ambient transaction Mono can leave on the test thread
-            using (new TransactionScope(TransactionScopeOption.Suppress))
-                console.Db.Scalar("INSERT INTO Cat_AreaParams (AreaId, AreaName, AppKey, AppSecret, IsBack) VALUES (@p0, @p1, @p2, @p3, 0)", 7072, "SitePark", "sitekey", "sitesecret");
-            var factory = console.Client<CAToneAreaWebService>("tordenia.os.CATone.Area.AreaBusiness");
+            var factory = console.Client<CAToneSmsWebService>("tordenia.os.CATone.Sms.SmsBusiness");
             try
             {
-                // as the site's area pages read a park (AreaEdit, AppUtil.UpdateAreaToCache)
-                ResResult res = factory.CreateChannel().GetArea(7072);
+                // as the site's SMS lock search pages its list (SmsObserveLockSearch.LoadSmsObserveList): an IP with no lock
+                var condition = new SmsObserveLockSingleModel { IPAddress = "127.0.0.254" };
+                ResResult res = factory.CreateChannel().GetSmsObserveLockSingleList(condition, new DBQueryFormat(0, 20));
                 Assert.Equal(0, res.ErrCode);
-                var area = (AreaParamsModel)res.Data;
-                Assert.Equal(7072, area.AreaID);
-                Assert.Equal("sitekey", area.AppKey);
+                Assert.Equal(0, res.Total);
+                Assert.True(res.List == null || res.List.Length == 0);
             }
             finally { factory.Abort(); }
         }

@@ -45,7 +45,7 @@ namespace Console.Tests
             // slowly; a short burst of work lets the pool grow to the minimum set here first.
             int workers, ports;
             ThreadPool.GetMinThreads(out workers, out ports);
-            ThreadPool.SetMinThreads(Math.Max(workers, 256), ports);
+            ThreadPool.SetMinThreads(Math.Max(workers, 512), ports);
             var until = DateTime.Now.AddSeconds(1);
             while (DateTime.Now < until) Parallel.For(0, 64, i => Thread.SpinWait(100));
 

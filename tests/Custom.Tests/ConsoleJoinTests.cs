@@ -188,6 +188,17 @@ namespace Custom.Tests
             Assert.Null(rsp.Data.DeviceVersion);
         }
 
+        // SHHQV2 paid notice: a notice for another car park is refused before any order is touched
+        [Fact]
+        public void Shhqv2PaidNoticeForAnotherParkIsRefused()
+        {
+            AppSettings.Set("system.parkID", "P1");
+            string body = "{\"parkingId\":\"P2\",\"orderId\":\"O1\",\"plateId\":\"A12345\",\"payMoney\":\"100\",\"payStatus\":\"1\",\"payType\":\"1\",\"payTime\":\"1700000000000\"}";
+            var rsp = (JObject)WithRequest(new SHHQV2ChargePayController(), "http://127.0.0.1/api/custom/shhqv2/charge/pay", body).Post(JObject.Parse(body));
+            Assert.Equal(500, (int)rsp["ErrCode"]);
+            Assert.Equal("场库编号错误", (string)rsp["ErrMsg"]);
+        }
+
         static JObject PostSyncPayment(string sign, string body)
         {
             var controller = new SyncPaymenResultController();

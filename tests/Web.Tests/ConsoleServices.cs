@@ -2,6 +2,7 @@
 // one unpaid order, records the orders the site pays, and refuses every other call with a fault.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
@@ -30,7 +31,8 @@ namespace Web.Tests
         /// <summary>the orders the site handed to OrderService.PayOrder2</summary>
         public ConcurrentQueue<OrderModel> PaidOrders { get; } = new ConcurrentQueue<OrderModel>();
 
-        public ConsoleServices()
+        /// <param name="paths">the services' paths under the base address (Area.AreaService ...): Mono leaves a call to an unserved path waiting</param>
+        public ConsoleServices(IEnumerable<string> paths)
         {
             var free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
@@ -38,8 +40,11 @@ namespace Web.Tests
             free.Stop();
             BaseUrl = "http://127.0.0.1:" + port + "/";
             host = new ServiceHost(this, new Uri(BaseUrl));
-            host.AddServiceEndpoint(typeof(IAnyOperation), new BasicHttpBinding(), "Area.AreaService");
-            host.AddServiceEndpoint(typeof(IAnyOperation), new BasicHttpBinding(), "Order.OrderService");
+            // every CATone service the site names; the calls this class does not answer get a fault at once
+            foreach (string path in paths)
+            {
+                host.AddServiceEndpoint(typeof(IAnyOperation), new BasicHttpBinding(), path);
+            }
             host.Open();
         }
 

@@ -1,5 +1,6 @@
 ﻿using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using Tests.Shared;
@@ -30,14 +31,14 @@ namespace Web.Tests
             free.Stop();
             // the apps' signing key is set for the tests (the shipped one is empty), the park clients' TCP server on a free port,
             // the console's CATone services at the test's own
-            Console = new ConsoleServices();
+            string config = File.ReadAllText(Path.Combine(site, "Web.config"));
+            Console = new ConsoleServices(Regex.Matches(config, "http://127\\.0\\.0\\.1:9000/tordenia\\.os\\.CATone\\.([\\w.]+)").Cast<Match>().Select(m => m.Groups[1].Value).Distinct());
             // the console's one park, set before the site starts: the site keeps the first area list it reads
             Console.Area = new tordenia.CATone.WSModel.AreaParamsModel
             {
                 AreaID = 7, AppKey = "k7", AppSecret = "s7", ScanQRCodeUrl = "http://127.0.0.1/pay?p=7",
                 PaymentConfigs = new[] { new tordenia.CATone.WSModel.PaymentConfigModel { AreaID = 7, PaySystem = tordenia.CATone.WSModel.PayType.AliPay, PayAt = tordenia.CATone.WSModel.PayAtType.CATone, SignType = 1, IsEnabled = true } },
             };
-            string config = File.ReadAllText(Path.Combine(site, "Web.config"));
             string from = config.Substring(config.IndexOf("<add key=\"app.pk\""));
             from = from.Substring(0, from.IndexOf("<add key=\"server.tcp.enabled\""));
             string to = config.Replace(from, "<add key=\"app.pk\" value=\"" + AppKey + "\" /><add key=\"config.server.port\" value=\"" + TcpPort + "\" />")
@@ -330,36 +331,48 @@ namespace Web.Tests
         {
             // the park's Alipay key pair: the site holds the public half in its per-park key file, the notice is signed with the private half
             var rsa = new System.Security.Cryptography.RSACryptoServiceProvider(1024);
-            // the page names the file with backslashes (AppDomainAppPath + "Alipay\\7\\...")
-            File.WriteAllText(Path.Combine(site.Root, "Alipay\\7\\alipay_rsa_public_key.pem"), Convert.ToBase64String(SubjectPublicKeyInfo(rsa.ExportParameters(false))));
-            site.Console.Order = new tordenia.CATone.WSModel.OrderModel { AreaID = 7, OrderNo = "P7", Amount = 5, Status = tordenia.CATone.WSModel.OrderStatus.未支付 };
-
-            var fields = new System.Collections.Generic.SortedDictionary<string, string>(StringComparer.Ordinal)
+            // the page names the file with backslashes (AppDomainAppPath + "Alipay\\7\\..."): one file name on Linux, the folders
+            // Alipay/7 under MONO_IOMAP=all, as CI runs (Alipay links into the tree, so that folder goes afterwards)
+            bool iomap = Environment.GetEnvironmentVariable("MONO_IOMAP") != null;
+            string keyDir = Path.Combine(site.Root, "Alipay", "7");
+            if (iomap) Directory.CreateDirectory(keyDir);
+            File.WriteAllText(iomap ? Path.Combine(keyDir, "alipay_rsa_public_key.pem") : Path.Combine(site.Root, "Alipay\\7\\alipay_rsa_public_key.pem"),
+                Convert.ToBase64String(SubjectPublicKeyInfo(rsa.ExportParameters(false))));
+            try
             {
-                ["out_trade_no"] = "P7", ["trade_no"] = "T7", ["trade_status"] = "TRADE_SUCCESS", ["subject"] = "7-停车缴费",
-            };
-            byte[] content = System.Text.Encoding.UTF8.GetBytes(string.Join("&", System.Linq.Enumerable.Select(fields, f => f.Key + "=" + f.Value)));
-            fields["sign"] = Convert.ToBase64String(rsa.SignData(content, "SHA256"));
-            fields["sign_type"] = "RSA2";
+                site.Console.Order = new tordenia.CATone.WSModel.OrderModel { AreaID = 7, OrderNo = "P7", Amount = 5, Status = tordenia.CATone.WSModel.OrderStatus.未支付 };
 
-            var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + "Alipay/AlipayTradeCreateNotify.aspx");
-            req.Method = "POST";
-            req.ContentType = "application/x-www-form-urlencoded";
-            req.Timeout = 120000;
-            byte[] body = System.Text.Encoding.UTF8.GetBytes(string.Join("&", System.Linq.Enumerable.Select(fields, f => f.Key + "=" + WebUtility.UrlEncode(f.Value))));
-            using (var st = req.GetRequestStream())
-                st.Write(body, 0, body.Length);
-            string res;
-            using (var resp = (HttpWebResponse)req.GetResponse())
-            using (var reader = new StreamReader(resp.GetResponseStream()))
-                res = reader.ReadToEnd();
+                var fields = new System.Collections.Generic.SortedDictionary<string, string>(StringComparer.Ordinal)
+                {
+                    ["out_trade_no"] = "P7", ["trade_no"] = "T7", ["trade_status"] = "TRADE_SUCCESS", ["subject"] = "7-停车缴费",
+                };
+                byte[] content = System.Text.Encoding.UTF8.GetBytes(string.Join("&", System.Linq.Enumerable.Select(fields, f => f.Key + "=" + f.Value)));
+                fields["sign"] = Convert.ToBase64String(rsa.SignData(content, "SHA256"));
+                fields["sign_type"] = "RSA2";
 
-            Assert.StartsWith("success", res.Trim());
-            tordenia.CATone.WSModel.OrderModel paid;
-            Assert.True(site.Console.PaidOrders.TryDequeue(out paid), res);
-            Assert.Equal("P7", paid.OrderNo);
-            Assert.Equal("T7", paid.TradeNo);
-            Assert.Equal(tordenia.CATone.WSModel.PayType.AliPay, paid.PayType);
+                var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + "Alipay/AlipayTradeCreateNotify.aspx");
+                req.Method = "POST";
+                req.ContentType = "application/x-www-form-urlencoded";
+                req.Timeout = 120000;
+                byte[] body = System.Text.Encoding.UTF8.GetBytes(string.Join("&", System.Linq.Enumerable.Select(fields, f => f.Key + "=" + WebUtility.UrlEncode(f.Value))));
+                using (var st = req.GetRequestStream())
+                    st.Write(body, 0, body.Length);
+                string res;
+                using (var resp = (HttpWebResponse)req.GetResponse())
+                using (var reader = new StreamReader(resp.GetResponseStream()))
+                    res = reader.ReadToEnd();
+
+                Assert.StartsWith("success", res.Trim());
+                tordenia.CATone.WSModel.OrderModel paid;
+                Assert.True(site.Console.PaidOrders.TryDequeue(out paid), res);
+                Assert.Equal("P7", paid.OrderNo);
+                Assert.Equal("T7", paid.TradeNo);
+                Assert.Equal(tordenia.CATone.WSModel.PayType.AliPay, paid.PayType);
+            }
+            finally
+            {
+                if (iomap) Directory.Delete(keyDir, true);
+            }
         }
 
         [Fact]

@@ -1,5 +1,5 @@
-// Written for the build: tordenia.os.Util.SecurityUtil with the members PiaoTongUtil/PiaoTongBusiness call and 011 lacks
-// (as 017's tordenia.WSConsole.SecurityUtil adds EncryptBy3DesEcb): 3DES the reverse of Decode3Des, RSA signing for
+// Written for the build: tordenia.os.Util.SecurityUtil (with its EncryptBy3DesEcb) and the members PiaoTongUtil/PiaoTongBusiness
+// call and 011 lacks: RSA signing for
 // PiaoTongRequest's SignType "RSA" (SHA1withRSA, keys as Base64 PKCS#8 private / X.509 public), Base64 text decoding.
 using System;
 using System.Security.Cryptography;
@@ -11,21 +11,6 @@ namespace tordenia.os.CATone.Invoice.PiaoTong
 {
     public class SecurityUtil : tordenia.os.Util.SecurityUtil
     {
-        public static string EncryptBy3DesEcb(string text, string key)
-        {
-            using (var des = new TripleDESCryptoServiceProvider())
-            {
-                des.Mode = CipherMode.ECB;
-                des.Padding = PaddingMode.PKCS7;
-                des.Key = Encoding.UTF8.GetBytes(key);
-                byte[] data = Encoding.UTF8.GetBytes(text);
-                using (var t = des.CreateEncryptor())
-                {
-                    return Convert.ToBase64String(t.TransformFinalBlock(data, 0, data.Length));
-                }
-            }
-        }
-
         public static string Sign(string data, string privateKey, string charset)
         {
             ISigner signer = SignerUtilities.GetSigner("SHA1withRSA");
