@@ -15,6 +15,8 @@ namespace ALROREN.Tests
     /// the branch's signed heartbeat to the centre of the "c" section (here a listener on 127.0.0.1:18641), and a refusal
     /// from the centre shows in the job's status.
     /// </summary>
+    // its job runs beside the park report jobs' threads: one at a time with them
+    [Collection("ReportPlatform")]
     public class CenterJobTests
     {
         [Fact]
