@@ -117,10 +117,11 @@ namespace Web.Tests
                 Assert.Equal(HttpStatusCode.OK, resp.StatusCode);
         }
 
-        string Post(string path, string body)
+        string Post(string path, string body, string contentType = null)
         {
             var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + path.TrimStart('/'));
             req.Method = "POST";
+            if (contentType != null) req.ContentType = contentType;
             req.Timeout = 120000;
             byte[] data = System.Text.Encoding.UTF8.GetBytes(body);
             using (var s = req.GetRequestStream())
@@ -350,17 +351,8 @@ namespace Web.Tests
                 fields["sign"] = Convert.ToBase64String(rsa.SignData(content, "SHA256"));
                 fields["sign_type"] = "RSA2";
 
-                var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + "Alipay/AlipayTradeCreateNotify.aspx");
-                req.Method = "POST";
-                req.ContentType = "application/x-www-form-urlencoded";
-                req.Timeout = 120000;
-                byte[] body = System.Text.Encoding.UTF8.GetBytes(string.Join("&", System.Linq.Enumerable.Select(fields, f => f.Key + "=" + WebUtility.UrlEncode(f.Value))));
-                using (var st = req.GetRequestStream())
-                    st.Write(body, 0, body.Length);
-                string res;
-                using (var resp = (HttpWebResponse)req.GetResponse())
-                using (var reader = new StreamReader(resp.GetResponseStream()))
-                    res = reader.ReadToEnd();
+                string res = Post("Alipay/AlipayTradeCreateNotify.aspx",
+                    string.Join("&", System.Linq.Enumerable.Select(fields, f => f.Key + "=" + WebUtility.UrlEncode(f.Value))), "application/x-www-form-urlencoded");
 
                 Assert.StartsWith("success", res.Trim());
                 tordenia.CATone.WSModel.OrderModel paid;
