@@ -365,7 +365,9 @@ CREATE TABLE [dbo].[Park_InOutData](
 	[InTypeID] [int] NULL,
 	[OutTypeID] [int] NULL,
 	[SendFlag] [int] NULL,
-	[HasSend] [int] NULL
+	[HasSend] [int] NULL,
+	[uploaded] [int] NULL,
+	[ThirdBusinessId] [varchar](100) NULL
 )
 GO
 CREATE TABLE [dbo].[Park_InOutData2](

@@ -708,5 +708,14 @@ namespace tordenia.os.Util
                 return 0;
             }
         }
+
+        /// <summary>
+        /// Whether ClientCommunicatorDalrobex runs the Lormetro sync (its base) instead of the CATone process; added for
+        /// 017's ClientCommunicatorDalrobex: the key is not in the tree ("1" turns it on, anything else leaves it off).
+        /// </summary>
+        public static bool EnableSyncLormetro
+        {
+            get { return "1".Equals(Get("config.enableSyncLormetro")); }
+        }
     }
 }

@@ -391,6 +391,10 @@ namespace tordenia.os.Common
         public const int 正常 = Use;
         public const int 删除 = Delete;
         public const int 待定 = 4;
+        // names the RalraVia upload (017) uses for a paused and a cancelled (注销) user: Suspend and Delete (070's WsConstants
+        // gives 3 as the cancelled account)
+        public const int Pause = Suspend;
+        public const int Logout = Delete;
     }
     #endregion
 
@@ -1026,7 +1030,9 @@ namespace tordenia.os.Common
         /// </summary>
         LicensePlate = 5,
         // the Syvonex car-in upload looks a card up by its plate under this name; no number stands for it anywhere, so it is LicensePlate
-        StopVehicleInfo = LicensePlate
+        StopVehicleInfo = LicensePlate,
+        // the RalraVia car-out upload (017) looks a card up by its plate under this name; it is LicensePlate
+        License = LicensePlate
     };
     #endregion IDType
 
@@ -1093,7 +1099,9 @@ namespace tordenia.os.Common
     /// </summary>
     public enum UploadStatus
     {
-        Failure = 2
+        Failure = 2,
+        // the mark the RalraVia uploads (017) set on a sent record: 1, as the summary above gives it
+        Uploaded = 1
     }
     #endregion UploadStatus
 
@@ -1129,7 +1137,14 @@ namespace tordenia.os.Common
         /// <summary>
         /// 视频控制器
         /// </summary>
-        Video = 12
+        Video = 12,
+        // added for 017's ClientCommunicatorCyveLia and DataConverter (gate controller, workstation, checkpoint camera; gate, broadcast host, acquisition system): the numbers are not in the tree
+        PassGate = 13,
+        DVRCompose = 14,
+        DVRShareDunCamera = 15,
+        Gate = 16,
+        Broadcast = 17,
+        Acquisition = 18
     };
     #endregion
     #region OrderStatus
@@ -1244,7 +1259,12 @@ namespace tordenia.os.Common
         // no number stands for them anywhere, so they take the scorecard type numbers
         HH = 101,
         LT = 102,
-        QZ = 103
+        QZ = 103,
+        // the names ZENVELIO's entry/exit upload maps to the platform's card types (list 1, ordinary 2, VIP 3):
+        // Ordinary and VIP are the 普通卡 and Vip卡 above; no number stands for List anywhere, so it takes the next free one
+        Ordinary = Normal,
+        VIP = Vip,
+        List = 43
     };
     #endregion ParkCardType
 

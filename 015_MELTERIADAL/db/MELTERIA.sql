@@ -456,7 +456,11 @@ CREATE TABLE [dbo].[Pub_Operator](
 	[LastLoginIP] [varchar](50) NULL,
 	[AcceptEmail] [bit] NULL,
 	[EmailAddress] [varchar](100) NULL,
-	[SignKey] [varchar](50) NULL
+	[SignKey] [varchar](50) NULL,
+	[SyncType] [int] NULL,
+	[SyncVersion] [int] NULL,
+	[TaxOperNo] [varchar](20) NULL,
+	[HasSend] [bit] NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_VideoCtrl](

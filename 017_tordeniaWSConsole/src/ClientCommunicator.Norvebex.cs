@@ -56,8 +56,10 @@ namespace tordenia.WSConsole {
                 sleepTime = 0;
                 isDirect = false;
                 // The down-time value comes from the leave service even in this entry loop; any
-                // positive value skips the pass without resetting the wait.
-                var uuDownTime = uploadParkService.GetUuDownTime();
+                // positive value skips the pass without resetting the wait. GetUuDownTime stands
+                // nowhere: the count of records marked failed (state 2) holds new uploads back
+                // while the retry thread below resends them.
+                var uuDownTime = uploadParkService.GetUploadFailedCount();
                 if (uuDownTime > 0 || Status == CommunicatorStatus.TERMINATED) {
                     continue;
                 }
@@ -117,7 +119,7 @@ namespace tordenia.WSConsole {
             try {
                 // Waits ten times the normal communication timeout; a reply of another package
                 // type becomes null and is handled like no reply.
-                confirmResPackage = SendSync(reqPackage, CommunicateConfig.CommunicationTimeout * 10) as DortaviaConfirmDataResPackage;
+                confirmResPackage = SendSync(reqPackage, Timeout * 10) as DortaviaConfirmDataResPackage;
                 if (confirmResPackage != null && confirmResPackage.Status == PackageConfig.SuccessFlag) {
                     Logger.GetRoot().Info(string.Format("上传场库进场记录[{0}]成功。", model.Version));
                     LogListView.Info(LogType.SYS, string.Format("上传场库进场记录[{0}]成功。", model.Version));
@@ -217,7 +219,7 @@ namespace tordenia.WSConsole {
                     break;
                 sleepTime = 0;
                 isDirect = false;
-                var uuDownTime = dataService.GetUuDownTime();
+                var uuDownTime = dataService.GetUploadFailedCount();
                 if (uuDownTime > 0 || Status == CommunicatorStatus.TERMINATED) {
                     continue;
                 }
@@ -271,7 +273,7 @@ namespace tordenia.WSConsole {
             reqPackage.SeqNo = model.Version;
             reqPackage.Uid = model.Uid;
             try {
-                confirmResPackage = SendSync(reqPackage, CommunicateConfig.CommunicationTimeout * 10) as DortaviaConfirmDataResPackage;
+                confirmResPackage = SendSync(reqPackage, Timeout * 10) as DortaviaConfirmDataResPackage;
                 if (confirmResPackage != null && confirmResPackage.Status == PackageConfig.SuccessFlag) {
                     Logger.GetRoot().Info(string.Format("上传场库出场记录[{0}]成功。", model.Version));
                     LogListView.Info(LogType.SYS, string.Format("上传场库出场记录[{0}]成功。", model.Version));

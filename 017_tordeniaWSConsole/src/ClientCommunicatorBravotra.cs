@@ -923,7 +923,7 @@ namespace tordenia.WSConsole
                 {
                     Thread.Sleep(3 * 1000);
 
-                    var models = cservice.GetParkInDetailList(10);
+                    var models = cservice.GetUploadCarInDetailListBySendFlag(10);
                     if (models == null || models.Count == 0)
                     {
                         continue;

@@ -1030,7 +1030,7 @@ namespace tordenia.WSConsole
                 {
                     try
                     {
-                        monDeviceStatusService.UpdateSendStatus(m.SeqNo, tordenia.os.Common.DataSendStatus.Uploaded);
+                        monDeviceStatusService.UpdateSendStatus(m.SeqNo, tordenia.os.Common.DataSendStatus.Sended);
                     }
                     catch (Exception ex)
                     {

@@ -20,6 +20,7 @@ using System.Threading;
 using System.Data;
 using tordenia.os.Park.Deal;
 using System.Runtime.Serialization.Json;
+using JFLogger = tordenia.os.Util.Logger;
 
 namespace tordenia.WSConsole
 {
@@ -2263,7 +2264,7 @@ namespace tordenia.WSConsole
             {
                 try
                 {
-                    var list = carService.GetAlnoRoMonthCharge(yesMonthBeg, lastMonthEnd);
+                    var list = carService.GetJianFaMonthCharge(yesMonthBeg, lastMonthEnd);
                     var retList = new List<DORVIRELMonthChargeItem>();
                     sleepTime = 0;
                     if (list == null || list.Rows.Count < 1)
@@ -2352,7 +2353,7 @@ namespace tordenia.WSConsole
                     carService.UpdateCarPositionInfo();
                     while (!(Status == CommunicatorStatus.ESTABLISHED))
                     {
-                        var table = carService.GetAlnoRoCarInfo();
+                        var table = carService.GetJianFaCarInfo();
                         var retList = new List<DORVIRELCarInfoItem>();
                         sleepTime = 0;
                         if (table == null || table.Rows.Count < 1)
@@ -2450,7 +2451,7 @@ namespace tordenia.WSConsole
 
                 try
                 {
-                    var list = carService.GetAlnoRoFixedIncome(yestDay);
+                    var list = carService.GetJianFaFixedIncome(yestDay);
                     var retList = new List<DORVIRELFixedIncomeItem>();
                     sleepTime = 0;
                     if (list == null || list.Rows.Count < 1)
@@ -2880,7 +2881,7 @@ namespace tordenia.WSConsole
             {
                 try
                 {
-                    var table = carService.GetAlnoroDeviceAlarm();
+                    var table = carService.GetJianfaDeviceAlarm();
                     sleepTime = 0;
                     if (table == null || table.Rows.Count < 1)
                     {
@@ -3527,7 +3528,7 @@ namespace tordenia.WSConsole
             {
                 try
                 {
-                    var table = carService.GetAlnoroShiftRecord();
+                    var table = carService.GetJianfaShiftRecord();
                     sleepTime = 0;
                     if (table == null || table.Rows.Count < 1)
                     {

@@ -20,6 +20,8 @@ namespace tordenia.WSConsole
     /// </summary>
     class ClientCommunicatorDalrobex : ClientCommunicatorLormetro
     {
+        private static readonly log4net.ILog Log = Logger.GetRoot();
+
         /// <summary>
         /// 线程集合
         /// </summary>

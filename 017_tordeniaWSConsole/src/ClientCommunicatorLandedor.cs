@@ -1,6 +1,7 @@
 using tordenia.os.Common;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
+using tordenia.os.Communicator;
 using static tordenia.os.Communicator.ServerConfig;
 using tordenia.os.Custom.Landedor;
 using tordenia.os.Custom.Landedor.Message;
@@ -487,8 +488,8 @@ namespace tordenia.WSConsole
                 if (DateTime.Now.ToLongTimeString().Equals("18:00:00"))
                 {
 
-                    List<CardModel> monthCard = cardService.GetUploadCarUserInfoList(ParkCardType.MonthlyBillingCard);//月卡信息
-                    List<CardModel> storedCard = cardService.GetUploadCarUserInfoList(ParkCardType.StoredValueCard);//储值卡信息
+                    List<CardModel> monthCard = cardService.GetUploadCarUserInfoList(ParkCardType.Monthly);//月卡信息
+                    List<CardModel> storedCard = cardService.GetUploadCarUserInfoList(ParkCardType.Recharge);//储值卡信息
 
                     #region 获取月卡车辆信息
 
@@ -1959,9 +1960,9 @@ namespace tordenia.WSConsole
                         LogListView.Info(LogType.Tornevex, "正在更新电脑状态【" + uncheckList.Count + "】。");
                         foreach (PCSetModel item in uncheckList)
                         {
-                            // The device key is the numeric PCIn value, an underscore and the PC
+                            // The device key is the numeric PC value, an underscore and the PC
                             // number; status 0 is written for each PC that is out of date.
-                            svc.FixMonDeviceStatus((MonDeviceType.PCIn.ToString("D")) + "_" + item.PCNo, item.HostName, 0, now);
+                            svc.FixMonDeviceStatus((MonDeviceType.PC.ToString("D")) + "_" + item.PCNo, item.HostName, 0, now);
                         }
                         Logger.GetRoot().Info("更新电脑状态【" + uncheckList.Count + "】完成。");
                         LogListView.Info(LogType.Tornevex, "更新电脑状态【" + uncheckList.Count + "】完成。");
@@ -2284,7 +2285,7 @@ namespace tordenia.WSConsole
                                             {
                                                 //查询卡片表中没有卡号(月卡,储值卡),才允许执行锁定和解锁
                                                 var card = ObjectFactory.GetService<CardService>();
-                                                var cardInfo = card.GetCardByID(lock1.LicensePlate, IDType.CarNo);
+                                                var cardInfo = card.GetCardByID(lock1.LicensePlate, IDType.LicensePlate);
 
                                                 if (cardInfo != null && string.IsNullOrEmpty(cardInfo.CardNo))
                                                 {
@@ -2326,10 +2327,10 @@ namespace tordenia.WSConsole
                                 {
                                     foreach (var item in model.monthList)
                                     {
-                                        var monGetNo = card.GetCardByID(item.carNo, IDType.CarNo);
+                                        var monGetNo = card.GetCardByID(item.carNo, IDType.LicensePlate);
                                         // A renewal is applied only when the plate's card is a
                                         // monthly card; other card types are logged and skipped.
-                                        if (monGetNo != null && monGetNo.ParkCardTypeID == (int)ParkCardType.MonthlyBillingCard)
+                                        if (monGetNo != null && monGetNo.ParkCardTypeID == (int)ParkCardType.Monthly)
                                         {
                                             bo.CardNo = monGetNo.CardNo;
                                             // The message gives fees in cents; dividing by 100 as
@@ -2371,10 +2372,10 @@ namespace tordenia.WSConsole
                                 {
                                     foreach (var item in model.depositList)
                                     {
-                                        var chGetNo = card.GetCardByID(item.carNo, IDType.CarNo);
+                                        var chGetNo = card.GetCardByID(item.carNo, IDType.LicensePlate);
                                         // A balance change is applied only when the plate's card
                                         // is a stored-value card.
-                                        if (chGetNo != null && chGetNo.ParkCardTypeID == (int)ParkCardType.StoredValueCard)
+                                        if (chGetNo != null && chGetNo.ParkCardTypeID == (int)ParkCardType.Recharge)
                                         {
                                             // Top-up (type 0) and spend (type 1) fill exactly the
                                             // same fields and both go through Recharge; only the
@@ -2441,7 +2442,7 @@ namespace tordenia.WSConsole
                                             string passHex = string.Empty;
 
                                             //调用发卡器发月卡
-                                            ResJsonPacket statusPacket = CaCenterUtil.IssueCard(cataOneAddress, cataOnePK, carNo, ParkCardType.MonthlyBillingCard.ToString("D"), startTime.ToString("yyyy-MM-dd HH:mm:ss"),
+                                            ResJsonPacket statusPacket = CaCenterUtil.IssueCard(cataOneAddress, cataOnePK, carNo, ParkCardType.Monthly.ToString("D"), startTime.ToString("yyyy-MM-dd HH:mm:ss"),
                                                                                               endTime.ToString("yyyy-MM-dd HH:mm:ss"), (int)MagneticPassType.MagneticPass, 0, (int)PassPrivilege.SupportGarageLift, passHex);
 
                                             if (statusPacket != null && statusPacket.Status)
@@ -2503,7 +2504,7 @@ namespace tordenia.WSConsole
                                             var cataOnePK = LandedorConfig.sKeyCATone;
                                             // A stored-value card is valid from now for 100 years,
                                             // which in practice means no expiry.
-                                            var statusPacket = CaCenterUtil.IssueCard(cataOneAddress, cataOnePK, carNo, ParkCardType.StoredValueCard.ToString("D"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), DateTime.Now.AddYears(100).ToString("yyyy-MM-dd HH:mm:ss"), (int)MagneticPassType.MagneticPass, 0, (int)PassPrivilege.SupportGarageLift, "");
+                                            var statusPacket = CaCenterUtil.IssueCard(cataOneAddress, cataOnePK, carNo, ParkCardType.Recharge.ToString("D"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), DateTime.Now.AddYears(100).ToString("yyyy-MM-dd HH:mm:ss"), (int)MagneticPassType.MagneticPass, 0, (int)PassPrivilege.SupportGarageLift, "");
 
                                             if (statusPacket != null && statusPacket.Status)
                                             {
@@ -2555,7 +2556,7 @@ namespace tordenia.WSConsole
                                         DealService deal = ObjectFactory.GetService<DealService>();
                                         LandedorService landedor = ObjectFactory.GetService<LandedorService>();
                                         var card = ObjectFactory.GetService<CardService>();
-                                        var cardInfo = card.GetCardByID(item.carNo, IDType.CarNo);
+                                        var cardInfo = card.GetCardByID(item.carNo, IDType.LicensePlate);
                                         WSResult resp = null;
 
                                         if (cardInfo != null && !string.IsNullOrEmpty(cardInfo.CardNo))

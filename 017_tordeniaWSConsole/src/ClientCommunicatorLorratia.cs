@@ -58,13 +58,13 @@ namespace tordenia.WSConsole
                 try
                 {
                     var result = lorratiaService.UpLoadHeatBeat(request);
-                    if (result.Code == LorratiaConfig.STATUS_SUCCESS)
+                    if (result.Status == LorratiaConfig.STATUS_SUCCESS)
                     {
                         WriteInfo("车场服务器上报心跳成功");
                     }
                     else
                     {
-                        Logger.GetRoot().Error("车场服务器上报心跳数据失败：code：" + result.Code);
+                        Logger.GetRoot().Error("车场服务器上报心跳数据失败：code：" + result.Status);
                     }
 
                 }
@@ -117,7 +117,7 @@ namespace tordenia.WSConsole
                         var request = new LorratiaCarInAndOutRequest();
                         request.Sign = sign;
                         var result = lorratiaService.UpLoadCarInAndOut(request);
-                        if (result.Code == LorratiaConfig.STATUS_SUCCESS)
+                        if (result.Status == LorratiaConfig.STATUS_SUCCESS)
                         {
                             WriteInfo("车场服务器上报进出场数据成功");
                             foreach (var record in records)
@@ -128,8 +128,8 @@ namespace tordenia.WSConsole
                         }
                         else
                         {
-                            Logger.GetRoot().Error("车场服务器上报进出场数据失败：code：" + result.Code);
-                            WriteInfo("车辆进出场数据上传发生异常" + result.Message);
+                            Logger.GetRoot().Error("车场服务器上报进出场数据失败：code：" + result.Status);
+                            WriteInfo("车辆进出场数据上传发生异常" + result.Msg);
                         }
 
                     }

@@ -478,7 +478,7 @@ namespace tordenia.WSConsole
 
                 try
                 {       //长期车
-                    List<CardModel> carList = ObjectFactory.GetService<CardService>().GetUploadCarUserHistory(ParkCardType.MonthCard_Berth, 5, PELRIRIOConfig.DataBeginDate, PELRIRIOConfig.DataEndDate);
+                    List<CardModel> carList = ObjectFactory.GetService<CardService>().GetUploadCarUserHistory(ParkCardType.Monthly, 5, PELRIRIOConfig.DataBeginDate, PELRIRIOConfig.DataEndDate);
                     UploadLongUserInfoReqPack pack = GetLongUserPackage(carList);
                     if (pack != null)
                     {
@@ -831,10 +831,10 @@ namespace tordenia.WSConsole
             int ret = 13;
             switch (type)
             {
-                case (int)tordenia.os.Common.ParkCardType.TempCarCard:
+                case (int)tordenia.os.Common.ParkCardType.TimeRent:
                     ret = 12;
                     break;
-                case (int)tordenia.os.Common.ParkCardType.MonthCard_Berth:
+                case (int)tordenia.os.Common.ParkCardType.Monthly:
                     ret = 1;
                     break;
                 default:
@@ -852,10 +852,10 @@ namespace tordenia.WSConsole
             string ret = "普通车";
             switch (type)
             {
-                case (int)tordenia.os.Common.ParkCardType.TempCarCard:
+                case (int)tordenia.os.Common.ParkCardType.TimeRent:
                     ret = "临停车";
                     break;
-                case (int)tordenia.os.Common.ParkCardType.MonthCard_Berth:
+                case (int)tordenia.os.Common.ParkCardType.Monthly:
                     ret = "长期车";
                     break;
                 default:
@@ -874,10 +874,10 @@ namespace tordenia.WSConsole
             int type = 0;
             switch (carType)
             {
-                case (int)tordenia.os.Common.ParkCardType.TempCarCard:
+                case (int)tordenia.os.Common.ParkCardType.TimeRent:
                     type = 0;
                     break;
-                case (int)tordenia.os.Common.ParkCardType.MonthCard_Berth:
+                case (int)tordenia.os.Common.ParkCardType.Monthly:
                     type = 1;
                     break;
                 default:
@@ -1233,7 +1233,7 @@ namespace tordenia.WSConsole
 
                 try
                 {
-                    List<CardModel> cardList = ObjectFactory.GetService<CardService>().GetUploadCarUserListDataCount(ParkCardType.MonthCard_Berth, 5);
+                    List<CardModel> cardList = ObjectFactory.GetService<CardService>().GetUploadCarUserListDataCount(ParkCardType.Monthly, 5);
                     if (cardList != null && cardList.Count > 0)
                     {
                         UploadMonthCarInfoReqPack packData = new UploadMonthCarInfoReqPack();
@@ -1949,7 +1949,7 @@ namespace tordenia.WSConsole
 
                 try
                 {
-                    List<CardModel> cardList = ObjectFactory.GetService<CardService>().GetUploadCarUserListDataCount(ParkCardType.MonthCard_Berth, 5);
+                    List<CardModel> cardList = ObjectFactory.GetService<CardService>().GetUploadCarUserListDataCount(ParkCardType.Monthly, 5);
                     UploadLongUserInfoReqPack pack = GetLongUserPackage(cardList);
                     if (pack == null)
                     {
@@ -2138,7 +2138,7 @@ namespace tordenia.WSConsole
                                 foreach (MonDeviceStatusModel outModel in list)
                                 {
                                     var carOut = outModel;
-                                    ObjectFactory.GetService<MonDeviceStatusService>().UpdateSendStatus(carOut.SeqNo, DataSendStatus.HasSend);
+                                    ObjectFactory.GetService<MonDeviceStatusService>().UpdateSendStatus(carOut.SeqNo, DataSendStatus.Sended);
                                     Logger.GetRoot().Info(string.Format("上传设备异常报警信息成功..设备编号={0},事件时间={1}", carOut.DevNo, carOut.CreateDate.ToString("yyyy-MM-dd HH:mm:ss")));
                                 }
                                 Logger.GetRoot().Info(string.Format("上传设备异常报警信息成功..总计{0}条数据.", list.Count));
@@ -2358,7 +2358,7 @@ namespace tordenia.WSConsole
         /// <param name="e"></param>
         void ClientCommunicatorMQSMJT_GenericReceived(object sender, ConnectionReceivedEventArgs e)
         {
-            if (e.RecievedStatus == RecievedStatus.Succeess)
+            if (e.RecievedStatus == RecievedStatus.Success)
             {
                 if (!(e.Tag is tordenia.os.Util.ONSMQ.Message))
                     return;

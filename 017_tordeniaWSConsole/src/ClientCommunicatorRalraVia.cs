@@ -1017,13 +1017,13 @@ namespace tordenia.WSConsole
         private void UploadDeletedUserInfo()
         {
             var ralraviaService = ObjectFactory.GetService<RalraViaService>();
-            var uploadService = ObjectFactory.GetService<UploadService>();
+            var uploadService = ObjectFactory.GetService<tordenia.os.Pub.Upload.UploadService>();
 
             try
             {
                 // Deleted users come from the upload queue as JSON snapshots, because the user row
                 // itself may no longer exist.
-                List<UploadModel> unloadList = uploadService.GetUnuploadUserListByAction((byte)ActionType.Delete);
+                List<UploadModel> unloadList = uploadService.GetUnuploadUserListByAction((byte)UploadAction.删除);
                 foreach (UploadModel unload in unloadList)
                 {
                     if (Status == CommunicatorStatus.Stop) break;

@@ -9,7 +9,6 @@ using tordenia.os.Util;
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using PackageConfig = tordenia.os.Communicator.ServerConfig.PackageConfig;
 
 namespace tordenia.WSConsole
 {
@@ -87,15 +86,15 @@ namespace tordenia.WSConsole
             try
             {
                 StatusService statusService = ObjectFactory.GetService<StatusService>();
-                Logger.GetRoot().Info(string.Format("正在更新告警记录传送状态[{0}]......[{1}]", response.Status == PackageConfig.SuccessFlag ? "已上传" : "未上传", request.Version));
+                Logger.GetRoot().Info(string.Format("正在更新告警记录传送状态[{0}]......[{1}]", response.Status == ServerConfig.PackageConfig.SuccessFlag ? "已上传" : "未上传", request.Version));
                 AlarmUploadReqPackage req = (AlarmUploadReqPackage)request;
-                DataSendStatus sds = response.Status == PackageConfig.SuccessFlag ? DataSendStatus.Sent : DataSendStatus.Unsend;
+                DataSendStatus sds = response.Status == ServerConfig.PackageConfig.SuccessFlag ? DataSendStatus.Sended : DataSendStatus.Unsend;
                 statusService.UpdateSendStatus(req, sds);
-                Logger.GetRoot().Info(string.Format("更新告警记录传送状态[{0}]完成。[{1}]", response.Status == PackageConfig.SuccessFlag ? "已上传" : "未上传", request.Version));
+                Logger.GetRoot().Info(string.Format("更新告警记录传送状态[{0}]完成。[{1}]", response.Status == ServerConfig.PackageConfig.SuccessFlag ? "已上传" : "未上传", request.Version));
             }
             catch (Exception error)
             {
-                Logger.GetRoot().Error(string.Format("更新告警记录传送状态[{0}]时发生错误。", response.Status == PackageConfig.SuccessFlag ? "已上传" : "未上传"), error);
+                Logger.GetRoot().Error(string.Format("更新告警记录传送状态[{0}]时发生错误。", response.Status == ServerConfig.PackageConfig.SuccessFlag ? "已上传" : "未上传"), error);
 
             }
         }

@@ -38,7 +38,7 @@ namespace tordenia.WSConsole
                 // DeleteTempData, or the failure ids will not match.
                 var baseTableName = "CarOutDetailModel";
                 var uploadResult = selsarexService.Report<DataImageAddress>(imageAddressList, "report.charge.extra.image", "NOTIFY_GET", task.BusinessKey);
-                if (uploadResult.Status == MCwlResponseStatus.成功)
+                if (uploadResult.Status == 1)
                 {
                     // Records start out as successes, and only the ids the platform lists as
                     // failed are taken out. A null failRecordIds therefore marks the whole batch
@@ -121,7 +121,7 @@ namespace tordenia.WSConsole
                 UploadImageToOSS(
                 baseTableName,
                 record.AutoID,
-                DataSyncType.ADD,
+                DataSyncType.ChargeExtra,
                 record.OutPhoto, record.OutPlatePhoto, record.OutDate, "chargeExtra", out imageUrl, out subimageUrl);
 
                 var imageAddress0 = new DataImageAddress();
@@ -180,7 +180,7 @@ namespace tordenia.WSConsole
                 {
                     var selsarexService = ObjectFactory.GetService<SELSAREXService>();
                     ResponseHeartBeat response = selsarexService.Heartbeat();
-                    if (response.Status == MCwlResponseStatus.成功)
+                    if (response.Status == 1)
                     {
                         info = string.Format("发送心跳消息成功");
                         Logger.GetRoot().Info(info);
@@ -241,7 +241,7 @@ namespace tordenia.WSConsole
                 {
                     var selsarexService = ObjectFactory.GetService<SELSAREXService>();
                     ResponseSubscribeQuery response = selsarexService.SubscribeQuery();
-                    if (response.Status == MCwlResponseStatus.成功)
+                    if (response.Status == 1)
                     {
                         info = string.Format("查询当前订阅的MQ状态成功.订阅MQ状态：Online={0}", response.SubDetail.Online);
                         Logger.GetRoot().Info(info);

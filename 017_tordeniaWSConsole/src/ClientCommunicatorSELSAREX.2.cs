@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using tordenia.os.Util;
 using tordenia.os.Custom.PELDEDEX;
-using tordenia.os.Command;
 using tordenia.os.Pub.SyncTask;
 using tordenia.os.Communicator.Communicate;
 using System.Windows.Forms;
@@ -75,7 +74,7 @@ namespace tordenia.WSConsole
                     List<DataVehicleIn> parkInList = GetParkInList(0, carInDataList);
                     // "REPORT" marks a timer-driven upload. The task path sends "NOTIFY_GET" with
                     // the request key instead.
-                    ResponseUploadResult dataResult = selsarexService.Report<DataVehicleIn>(parkInList, "report.vehicle.in", "REPORT");
+                    ResponseUploadResult dataResult = selsarexService.Report<DataVehicleIn>(parkInList, "report.vehicle.in", "REPORT", null);
                     if (dataResult.Status == 1)
                     {
                         // Works on a copy, so removing failed records leaves carInDataList intact
@@ -163,25 +162,25 @@ namespace tordenia.WSConsole
 
                 switch (mode)
                 {
-                    case CommandGetMode.All:
+                    case CommandGetMode.ALL:
                         // Source types 0, 1 and 2 select the three record tables. Each is read in
                         // pages of 100. Uploaded rows are removed from the task's temp data at
                         // line 242, so each pass should get the next page.
-                        inCarInDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarInListByTask(task, 0, 100);
-                        tmpCarInDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarInListByTask(task, 1, 100);
-                        outCarInDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarInListByTask(task, 2, 100);
+                        inCarInDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarInListByTask(task, 0, 100, null, null);
+                        tmpCarInDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarInListByTask(task, 1, 100, null, null);
+                        outCarInDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarInListByTask(task, 2, 100, null, null);
                         break;
-                    case CommandGetMode.Date:
+                    case CommandGetMode.DATETIME:
                         inCarInDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarInListByTask(task, 0, 100, dataModel.startTime, dataModel.endTime);
                         tmpCarInDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarInListByTask(task, 1, 100, dataModel.startTime, dataModel.endTime);
                         outCarInDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarInListByTask(task, 2, 100, dataModel.startTime, dataModel.endTime);
                         break;
-                    case CommandGetMode.Ids:
+                    case CommandGetMode.RECORD:
                         inCarInDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarInListByIds(task, 0, dataModel.recordIds);
                         tmpCarInDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarInListByIds(task, 1, dataModel.recordIds);
                         outCarInDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarInListByIds(task, 2, dataModel.recordIds);
                         break;
-                    case CommandGetMode.Statistic:
+                    case CommandGetMode.STATS:
                         log = string.Format("MQ获取数据，上传进场记录，常规统计数据，requestId:{0}", task.BusinessKey);
                         Logger.GetRoot().Info(log);
                         this.LogListView.Info(LogType.Sys, log);
@@ -370,13 +369,13 @@ namespace tordenia.WSConsole
                 // Photos are uploaded before the record is sent, so the URLs can go with it. A
                 // state of 0 leads to the image addresses being sent again, and on success the
                 // stored sync-failure record for this entry is deleted.
-                int uploadState = UploadImageToOSS(tableName, cardInOutNo, DataSyncType.CarIn, carInDetailDatas.InPhoto, carInDetailDatas.InPlatePhoto, carInDetailDatas.InDate, "in", out inImageUrl, out inPlateImageUrl);
+                int uploadState = UploadImageToOSS(tableName, cardInOutNo, DataSyncType.InImage, carInDetailDatas.InPhoto, carInDetailDatas.InPlatePhoto, carInDetailDatas.InDate, "in", out inImageUrl, out inPlateImageUrl);
                 if (uploadState == 0)
                 {
                     ResponseUploadResult result = ReuploadImageAddress("in", record.CardInID, inImageUrl, inPlateImageUrl);
                     if (result.Status == 1)
                     {
-                        ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().DeleteDataSyncAbnormalRecord(DataSyncType.CarIn, cardInOutNo);
+                        ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().DeleteDataSyncAbnormalRecord(DataSyncType.InImage, cardInOutNo);
                     }
                 }
                 d.inImageUrl = inImageUrl;
@@ -436,7 +435,7 @@ namespace tordenia.WSConsole
                     int count2 = 0;
                     Logger.GetRoot().Info(log);
                     this.LogListView.Info(LogType.Sys, log);
-                    ResponseUploadResult dataResult = selsarexService.Report<DataVehicleOut>(parkOutList, "report.vehicle.out", "REPORT");
+                    ResponseUploadResult dataResult = selsarexService.Report<DataVehicleOut>(parkOutList, "report.vehicle.out", "REPORT", null);
                     if (dataResult.Status == 1)
                     {
                         List<tordenia.os.Park.Car.CarOutModel> dataList = new List<tordenia.os.Park.Car.CarOutModel>(carOutDataList);
@@ -495,18 +494,18 @@ namespace tordenia.WSConsole
 
                 switch (mode)
                 {
-                    case CommandGetMode.All:
+                    case CommandGetMode.ALL:
                         // Exit records are read only from source type 2, in pages of 100, and
                         // removed from temp data on success at line 502.
-                        carOutDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarOutListByTask(task, 2, 100);
+                        carOutDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarOutListByTask(task, 2, 100, null, null);
                         break;
-                    case CommandGetMode.Date:
+                    case CommandGetMode.DATETIME:
                         carOutDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarOutListByTask(task, 2, 100, dataModel.startTime, dataModel.endTime);
                         break;
-                    case CommandGetMode.Ids:
+                    case CommandGetMode.RECORD:
                         carOutDataList = ObjectFactory.GetService<tordenia.os.Park.Car.CarService>().GetCarOutListByIds(task, 2, dataModel.recordIds);
                         break;
-                    case CommandGetMode.Statistic:
+                    case CommandGetMode.STATS:
                         log = string.Format("MQ获取数据，上传出场记录的常规统计数据，requestId:{0}", task.BusinessKey);
                         Logger.GetRoot().Info(log);
                         this.LogListView.Info(LogType.Sys, log);

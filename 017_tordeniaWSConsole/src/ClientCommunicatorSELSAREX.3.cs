@@ -1,9 +1,7 @@
-using tordenia.os.Acss.car;
 using tordenia.os.Common;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Custom.PELDEDEX;
 using tordenia.os.Pub.Operator;
-using tordenia.os.Pub.Pay;
 using tordenia.os.Pub.User;
 using tordenia.os.Util;
 using Newtonsoft.Json;
@@ -11,28 +9,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using tordenia.os.Park.Collection;
 using tordenia.os.Park.Card;
 using tordenia.os.Park.Controller;
-using tordenia.os.Custom.Sync;
-using tordenia.os.Pub.FileService;
 using tordenia.os.Park.Car;
-using tordenia.os.Custom.PlateRecognition;
-using tordenia.os.Park.PrepayToCard;
 using tordenia.os.Park;
 using tordenia.os.Pub.SyncTask;
-using tordenia.os.Park.Category;
-using tordenia.os.Pub.Common;
-using tordenia.os.Acss.dic;
 using tordenia.os.Pub;
-using tordenia.os.Custom.PlateCount;
 
 namespace tordenia.WSConsole
 {
     /// <summary>
     /// 自定义SMWL客户端
     /// </summary>
-    public class ClientCommunicatorSELSAREX : ClientCommunicatorDefault
+    public partial class ClientCommunicatorSELSAREX : ClientCommunicatorDefault
     {
         /// <summary>
         /// Builds one exit record per input row for the platform, uploading its photos along the
@@ -109,7 +98,7 @@ namespace tordenia.WSConsole
                 // has side effects even if the caller never sends the list. A status of 0 means
                 // the remote upload worked; any other value leaves the record in the abnormal-sync
                 // table.
-                int imageStatus = UploadImageToOSS(inOutBaseTableName, record.CardInOutID.Value, DataSyncType.Out, detail.OutPhoto, detail.OutPlatePhoto, detail.OutDate, "out", out imageUrl, out plateImageUrl);
+                int imageStatus = UploadImageToOSS(inOutBaseTableName, record.CardInOutID.Value, DataSyncType.OutImage, detail.OutPhoto, detail.OutPlatePhoto, detail.OutDate, "out", out imageUrl, out plateImageUrl);
                 if (imageStatus == 0)
                 {
                     //远程上传成功
@@ -120,7 +109,7 @@ namespace tordenia.WSConsole
                     if (resurltResult.Status == 1)
                     {
                         //确认上传成功
-                        ObjectFactory.GetService<os.Park.Car.CarService>().DeleteDataSyncAbnormalRecord(DataSyncType.Out, Convert.ToInt64(record.CardInOutID.Value));
+                        ObjectFactory.GetService<os.Park.Car.CarService>().DeleteDataSyncAbnormalRecord(DataSyncType.OutImage, Convert.ToInt64(record.CardInOutID.Value));
                     }
                 }
                 item.outImageUrl = imageUrl;
@@ -245,22 +234,22 @@ namespace tordenia.WSConsole
 
                 switch (getMode)
                 {
-                    case CommandGetMode.All://补传所有
+                    case CommandGetMode.ALL://补传所有
                         {
                             items = ObjectFactory.GetService<UserService>().GetUserListByTask(task, 100, null, null);
                             break;
                         }
-                    case CommandGetMode.Time://时间范围
+                    case CommandGetMode.DATETIME://时间范围
                         {
                             items = ObjectFactory.GetService<UserService>().GetUserListByTask(task, 100, getModel.startTime, getModel.endTime);
                             break;
                         }
-                    case CommandGetMode.Id://记录ID
+                    case CommandGetMode.RECORD://记录ID
                         {
                             items = ObjectFactory.GetService<UserService>().GetUserListByIds(task, getModel.recordIds);
                             break;
                         }
-                    case CommandGetMode.Notify://上传通知
+                    case CommandGetMode.STATS://上传通知
                         {
                             msg = string.Format("MQ获取数据，月卡车基础信息，常规统计数据，requestId:{0}", task.BusinessKey);
                             Logger.GetRoot().Info(msg);
@@ -461,7 +450,7 @@ namespace tordenia.WSConsole
                                 {
                                     foreach (var recordId in ret.failRecordIds)
                                     {
-                                        CarModel failItem = successList.Where(c => c.AutoID.ToString() == recordId).FirstOrDefault();
+                                        CarModel failItem = successList.Where(c => c.CarId.ToString() == recordId).FirstOrDefault();
                                         successList.Remove(failItem);
                                         msg = string.Format("上传月卡车车牌信息失败.车牌号={0},创建时间={1}", failItem.LicensePlate, failItem.CreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         Logger.GetRoot().Info(msg);

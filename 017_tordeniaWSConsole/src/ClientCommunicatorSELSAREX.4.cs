@@ -1,14 +1,10 @@
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Park.Car;
-using tordenia.os.Park.Event;
 using tordenia.os.Util;
 using tordenia.os.Pub.Operator;
-using tordenia.os.Pub.Param;
-using tordenia.os.Pub.Shift;
 using tordenia.os.Park.Order;
 using tordenia.os.Park.Card;
 using tordenia.os.Pub.User;
-using tordenia.os.Park.Park;
 using tordenia.os.Custom.PELDEDEX;
 using tordenia.os.Pub.SyncTask;
 using Newtonsoft.Json;
@@ -16,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Linq;
-using tordenia.os.Pub.Custom.PELRIRIO;
 using System.Diagnostics;
 
 namespace tordenia.WSConsole
@@ -48,23 +43,23 @@ namespace tordenia.WSConsole
                 // 查询需要上传的车牌记录
                 switch (mode)
                 {
-                    case CommandGetMode.All:
+                    case CommandGetMode.ALL:
                         carList = Util.ObjectFactory.GetService<CarService>().GetCarListByTask(
                             task, 100, null, null, null);  //更新为每次100条
                         break;
-                    case CommandGetMode.TimeRange:
+                    case CommandGetMode.DATETIME:
                         carList = Util.ObjectFactory.GetService<CarService>().GetCarListByTask(
                             task, 100,  //更新为每次100条
                             cmd.startTime, cmd.endTime, null);
                         break;
-                    case CommandGetMode.CommandOrder:
+                    case CommandGetMode.RECORD:
                         // The loop ends only when a pass returns no rows. Each batch is therefore
                         // expected to differ from the one before, or this request keeps repeating
                         // every second.
                         carList = Util.ObjectFactory.GetService<CarService>().GetCarListByIds(
                             task, cmd.recordIds);
                         break;
-                    case CommandGetMode.DayStatistic:
+                    case CommandGetMode.STATS:
                         msg = string.Format("MQ获取数据，月卡车车牌信息，常规统计数据，requestId:{0}", task.BusinessKey);
                         Logger.GetRoot().Info(msg);
                         LogListView.Info(LogType.CommandLog, msg);
@@ -148,7 +143,7 @@ namespace tordenia.WSConsole
                             tenantVehiclePlateList, "report.vehicle.tenant.plate", "NOTIFY_GET", task.BusinessKey);
                         // Status Succeed can still carry failRecordIds. Those ids are dropped from
                         // the success count, but the temp row for this car is still deleted below.
-                        if (result.Status == (int)SELSAREXResponseStatus.Succeed)
+                        if (result.Status == 1)
                         {
                             //上传成功
 
@@ -343,7 +338,7 @@ namespace tordenia.WSConsole
                             // 发送请求
                             ResponseUploadResult result = service.Report<DataTenantVehicleLot>(
                                 tenantVehicleLotList, "report.vehicle.tenant.lot", "REPORT", null);
-                            if (result.Status == (int)SELSAREXResponseStatus.Succeed)
+                            if (result.Status == 1)
                             {
                                 //上传成功
 
@@ -420,20 +415,20 @@ namespace tordenia.WSConsole
                 // 查询需要上传的车位记录
                 switch (mode)
                 {
-                    case CommandGetMode.All:
+                    case CommandGetMode.ALL:
                         carList = Util.ObjectFactory.GetService<CarService>().GetCarListByTask(
                             task, 100, null, null, true);  //更新为每次100条
                         break;
-                    case CommandGetMode.TimeRange:
+                    case CommandGetMode.DATETIME:
                         carList = Util.ObjectFactory.GetService<CarService>().GetCarListByTask(
                             task, 100,  //更新为每次100条
                             cmd.startTime, cmd.endTime, true);
                         break;
-                    case CommandGetMode.CommandOrder:
+                    case CommandGetMode.RECORD:
                         carList = Util.ObjectFactory.GetService<CarService>().GetCarListByIds(
                             task, cmd.recordIds);
                         break;
-                    case CommandGetMode.DayStatistic:
+                    case CommandGetMode.STATS:
                         msg = string.Format("MQ获取数据，月卡车车位信息，常规统计数据，requestId:{0}", task.BusinessKey);
                         Logger.GetRoot().Info(msg);
                         LogListView.Info(LogType.CommandLog, msg);
@@ -506,7 +501,7 @@ namespace tordenia.WSConsole
                         // 发送请求
                         ResponseUploadResult result = service.Report<DataTenantVehicleLot>(
                             tenantVehicleLotList, "report.vehicle.tenant.lot", "NOTIFY_GET", task.BusinessKey);
-                        if (result.Status == (int)SELSAREXResponseStatus.Succeed)
+                        if (result.Status == 1)
                         {
                             //上传成功
 

@@ -5,7 +5,6 @@ using Newtonsoft.Json.Linq;
 using tordenia.os.Acss;
 using tordenia.os.Communicator;
 using tordenia.os.Communicator.Communicate;
-using tordenia.os.IModule;
 using tordenia.os.Pub;
 using tordenia.os.Util;
 using System;
@@ -13,28 +12,14 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Linq;
 using System.Threading;
-using tordenia.os.Park.ParkArea;
 using tordenia.os.Park.Car;
 using tordenia.os.Park.Deal;
 using System.Windows.Forms;
-using tordenia.os.Park.CashierDesk;
-using tordenia.os.Park.VirtualFund;
-using tordenia.os.Pub.Organization;
 using tordenia.os.Pub.Operator;
 using tordenia.os.Pub.User;
 using tordenia.os.Pub.SyncTask;
-using tordenia.os.WSProxy.Payment;
-using tordenia.os.Park.Charge;
-using tordenia.os.Park.Client;
 using tordenia.os.Park;
-using tordenia.os.Park.DataSyncInfo;
-using tordenia.os.Pub.SystemSet;
-using tordenia.os.Park.Device;
 using tordenia.os.Park.Card;
-using tordenia.os.Pub.ExReport;
-using tordenia.os.Park.MemCache;
-using tordenia.os.Park.Attendance;
-using tordenia.os.Park.OSDCardDis;
 
 
 using tordenia.os.Custom.PELDEDEX;
@@ -377,10 +362,10 @@ namespace tordenia.WSConsole
                         {
                             ///recordId格式为mode-autoid.是否合法的自验证
                             var id = recordid.Split('-')[1];
-                            // Here AutoId is compared as a string directly. The record is marked
+                            // AutoId is compared in its text form. The record is marked
                             // by setting its upload status to 1, which takes it out of the
                             // UploadStatus = 0 query.
-                            var record = successList.FirstOrDefault(w => w.AutoId == id);
+                            var record = successList.FirstOrDefault(w => w.AutoId.ToString() == id);
                             successList.Remove(record);
                             msg = string.Format("上传临时停车缴费的取消缴费记录失败.车牌号={0},缴费时间={1}", record.CardNo, record.ChargeDateTime.ToString("yyyy-MM-dd HH:mm:ss"));
                             Logger.GetRoot().Info(msg);
@@ -447,7 +432,7 @@ namespace tordenia.WSConsole
                         {
                             ///recordId格式为mode-autoid.是否合法的自验证
                             var id = recordid.Split('-')[1];
-                            var record = successList.FirstOrDefault(w => w.CardInOutID == id);
+                            var record = successList.FirstOrDefault(w => w.CardInOutID.ToString() == id);
                             successList.Remove(record);
                             // ChargeDateTime is nullable on this model, and .Value is read without
                             // a check.
@@ -495,8 +480,8 @@ namespace tordenia.WSConsole
         /// <param name="task"></param>
         private void ProcessUploadTemporaryChargeTask(MQCommandGetTaskModel task)
         {
-            // The task content carries the time range and record IDs used by the Interval and
-            // Selection modes.
+            // The task content carries the time range and record IDs used by the DATETIME and
+            // RECORD modes.
             var taskData = JsonConvert.DeserializeObject<DataMQCommandGet>(task.BusinessContent);
             var mode = (CommandGetMode)task.BusinessMode;
 
@@ -521,13 +506,13 @@ namespace tordenia.WSConsole
                 // Any mode not listed here leaves all four lists empty.
                 switch (mode)
                 {
-                    case CommandGetMode.Increament:
-                        inChargeCenterDataList = ObjectFactory.GetService<DealService>().GetInChargeCenterDataListByTask(task, true, 100);
-                        inOutChargeCenterList = ObjectFactory.GetService<DealService>().GetInOutChargeCenterDataListByTask(task, true, 100);
-                        carOutDetailDataList = ObjectFactory.GetService<CarService>().GetParkInOutDetailListByTask(task, true, 100);
-                        parkCancelPayList = ObjectFactory.GetService<DealService>().GetParkCancelPayListByTask(task, 100);
+                    case CommandGetMode.ALL:
+                        inChargeCenterDataList = ObjectFactory.GetService<DealService>().GetInChargeCenterDataListByTask(task, true, 100, null, null);
+                        inOutChargeCenterList = ObjectFactory.GetService<DealService>().GetInOutChargeCenterDataListByTask(task, true, 100, null, null);
+                        carOutDetailDataList = ObjectFactory.GetService<CarService>().GetParkInOutDetailListByTask(task, true, 100, null, null);
+                        parkCancelPayList = ObjectFactory.GetService<DealService>().GetParkCancelPayListByTask(task, 100, null, null);
                         break;
-                    case CommandGetMode.Interval:
+                    case CommandGetMode.DATETIME:
                         inChargeCenterDataList = ObjectFactory.GetService<DealService>().GetInChargeCenterDataListByTask(task, true, 100,
                             taskData.startTime, taskData.endTime);
                         inOutChargeCenterList = ObjectFactory.GetService<DealService>().GetInOutChargeCenterDataListByTask(task, true, 100,
@@ -537,18 +522,18 @@ namespace tordenia.WSConsole
                         parkCancelPayList = ObjectFactory.GetService<DealService>().GetParkCancelPayListByTask(task, 100,
                              taskData.startTime, taskData.endTime);
                         break;
-                    case CommandGetMode.Selection:
+                    case CommandGetMode.RECORD:
                         inChargeCenterDataList = ObjectFactory.GetService<DealService>().GetInChargeCenterDataListByIds(task, true, taskData.recordIds);
                         inOutChargeCenterList = ObjectFactory.GetService<DealService>().GetInOutChargeCenterDataListByIds(task, true, taskData.recordIds);
                         carOutDetailDataList = ObjectFactory.GetService<CarService>().GetParkInOutDetailListByIds(task, true, taskData.recordIds);
                         parkCancelPayList = ObjectFactory.GetService<DealService>().GetParkCancelPayListByIds(task, taskData.recordIds);
                         break;
-                    case CommandGetMode.Normal:
+                    case CommandGetMode.STATS:
                         msg = string.Format("MQ获取数据，临时停车缴费的常规统计数据，requestId:{0}", task.BusinessKey);
                         Logger.GetRoot().Info(msg);
                         LogListView.Info(LogType.WaitReport, msg);
 
-                        // Normal mode uploads nothing and ends the task on this pass.
+                        // STATS mode uploads nothing and ends the task on this pass.
                         isNoMore = true;
                         break;
                 }

@@ -3,21 +3,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using tordenia.os.Communicator.CommunicatorV2;
 using tordenia.os.Communicator.Communicate;
 using System.Threading;
 using tordenia.os.Util;
 using System.Net.Http;
 using tordenia.os.Park.Deal;
 using tordenia.os.Custom.PELDEDEX;
-using tordenia.os.Custom.XTE;
-using tordenia.os.Park.Gate;
 using tordenia.os.Pub.Operator;
 using Newtonsoft.Json;
 using RestSharp;
-using tordenia.os.Pub.BaseData;
 using tordenia.os.WSProxy;
-using tordenia.os.Pub.Tenant;
 
 namespace tordenia.WSConsole
 {
@@ -73,7 +68,7 @@ namespace tordenia.WSConsole
                     _dataTemporaryCharge.outed = 0;
                     // Only the WeChat pay type maps to channel 1; every other pay type is reported
                     // as channel 4.
-                    _dataTemporaryCharge.paymentChannel = _carInOutDetail.PayType == (int)PayType.微信 ? 1 : 4;                    
+                    _dataTemporaryCharge.paymentChannel = _carInOutDetail.PayType == (int)os.Common.PayType.WXPay ? 1 : 4;                    
                     _dataTemporaryCharge.paymentErrorDesc = "";
                     // The post time wins when present, otherwise the charge time is used; if both
                     // are null, the .Value read throws.
@@ -132,7 +127,7 @@ namespace tordenia.WSConsole
                     // The photos are uploaded before the record is added, so the record carries
                     // the resulting paths. The image fields passed in are whatever the new record
                     // holds at this point.
-                    int uploadRst =  UploadImageToOSS(typeof(CarOutDetailModel).Name, _carInOutDetail.AutoID, DataSyncType.三五五五软件接口, _dataTemporaryCharge.imageUrl, _dataTemporaryCharge.plateImageUrl, _carInOutDetail.ChargeDateTime.Value, "chargeExtra", out ossPaths, out ossPathsLC);
+                    int uploadRst =  UploadImageToOSS(typeof(CarOutDetailModel).Name, _carInOutDetail.AutoID, DataSyncType.ChargeExtra, _dataTemporaryCharge.imageUrl, _dataTemporaryCharge.plateImageUrl, _carInOutDetail.ChargeDateTime.Value, "chargeExtra", out ossPaths, out ossPathsLC);
                     // Only a result of 0 triggers the address refresh; any other result leaves the
                     // sync-abnormal entry in place, so a later pass can retry.
                     if (uploadRst == 0)
@@ -143,7 +138,7 @@ namespace tordenia.WSConsole
                         // otherwise it stays cached for another attempt.
                         if (_refreshUploadRst.Status == 1)
                         {
-                            ObjectFactory.GetService<CarService>().DeleteDataSyncAbnormalRecord(DataSyncType.三五五五软件接口, _carInOutDetail.AutoID);
+                            ObjectFactory.GetService<CarService>().DeleteDataSyncAbnormalRecord(DataSyncType.ChargeExtra, _carInOutDetail.AutoID);
                         }
                     }
                     // The out paths are written to the record whether or not the upload or refresh
@@ -175,7 +170,7 @@ namespace tordenia.WSConsole
                     _dataTemporaryCharge.outRecordId = _centerModel.CardInId.ToString();
                     _dataTemporaryCharge.outTime = SELSAREXConfig.GetDateTimeFormat(_centerModel.ChargeOutDateTime.Value);
                     _dataTemporaryCharge.outed = 0;
-                    _dataTemporaryCharge.paymentChannel = _centerModel.PayType == (int)PayType.微信 ? 1 : 4;
+                    _dataTemporaryCharge.paymentChannel = _centerModel.PayType == (int)os.Common.PayType.WXPay ? 1 : 4;
                     _dataTemporaryCharge.paymentErrorDesc = "";
                     // ChargeDateTime is read directly here, as the fallback when PostDateTime is
                     // null.
@@ -221,14 +216,14 @@ namespace tordenia.WSConsole
                     string ossPaths = "", ossPathsLC = "";
                     // The same type name is used as the upload key, so photo paths and the record
                     // id stay tied to one source table.
-                    int uploadRst = UploadImageToOSS(typeof(InOutChargeCenterModel).Name, _centerModel.AutoId, DataSyncType.三五五五软件接口, _dataTemporaryCharge.imageUrl, _dataTemporaryCharge.plateImageUrl, _centerModel.ChargeDateTime, "chargeExtra", out ossPaths, out ossPathsLC);
+                    int uploadRst = UploadImageToOSS(typeof(InOutChargeCenterModel).Name, _centerModel.AutoId, DataSyncType.ChargeExtra, _dataTemporaryCharge.imageUrl, _dataTemporaryCharge.plateImageUrl, _centerModel.ChargeDateTime, "chargeExtra", out ossPaths, out ossPathsLC);
                     if (uploadRst == 0)
                     {
                         //成功了则刷新数据库地址、失败 继续缓存
                         ResponseUploadResult _refreshUploadRst = ReuploadImageAddress("out", _centerModel.AutoId.ToString(), ossPaths, ossPathsLC);
                         if (_refreshUploadRst.Status == 1)
                         {
-                            ObjectFactory.GetService<CarService>().DeleteDataSyncAbnormalRecord(DataSyncType.三五五五软件接口, _centerModel.AutoId);
+                            ObjectFactory.GetService<CarService>().DeleteDataSyncAbnormalRecord(DataSyncType.ChargeExtra, _centerModel.AutoId);
                         }
                     }
                     _dataTemporaryCharge.imageUrl = ossPaths;
@@ -256,7 +251,7 @@ namespace tordenia.WSConsole
                     _dataTemporaryCharge.outRecordId = _InCenterModel.CardInId.ToString();
                     _dataTemporaryCharge.outTime = SELSAREXConfig.GetDateTimeFormat(_InCenterModel.ChargeOutDateTime.Value);
                     _dataTemporaryCharge.outed = 0;
-                    _dataTemporaryCharge.paymentChannel = _InCenterModel.PayType == (int)PayType.微信 ? 1 : 4;
+                    _dataTemporaryCharge.paymentChannel = _InCenterModel.PayType == (int)os.Common.PayType.WXPay ? 1 : 4;
                     _dataTemporaryCharge.paymentErrorDesc = "";
                     // Monthly-card payments always use ChargeDateTime as the payment time; no post
                     // time is consulted.
@@ -298,14 +293,14 @@ namespace tordenia.WSConsole
                     _dataTemporaryCharge.stayMinutes = _InCenterModel.ParkTime == null ? 0 : (int)_InCenterModel.ParkTime.Value;
 
                     string ossPaths = "", ossPathsLC = "";
-                    int uploadRst = UploadImageToOSS(typeof(InChargeCenterModel).Name, _InCenterModel.AutoId, DataSyncType.三五五五软件接口, _dataTemporaryCharge.imageUrl, _dataTemporaryCharge.plateImageUrl, _InCenterModel.ChargeDateTime, "chargeExtra", out ossPaths, out ossPathsLC);
+                    int uploadRst = UploadImageToOSS(typeof(InChargeCenterModel).Name, _InCenterModel.AutoId, DataSyncType.ChargeExtra, _dataTemporaryCharge.imageUrl, _dataTemporaryCharge.plateImageUrl, _InCenterModel.ChargeDateTime, "chargeExtra", out ossPaths, out ossPathsLC);
                     if (uploadRst == 0)
                     {
                         //成功了则刷新数据库地址、失败 继续缓存
                         ResponseUploadResult _refreshUploadRst = ReuploadImageAddress("out", _InCenterModel.AutoId.ToString(), ossPaths, ossPathsLC);
                         if (_refreshUploadRst.Status == 1)
                         {
-                            ObjectFactory.GetService<CarService>().DeleteDataSyncAbnormalRecord(DataSyncType.三五五五软件接口, _InCenterModel.AutoId);
+                            ObjectFactory.GetService<CarService>().DeleteDataSyncAbnormalRecord(DataSyncType.ChargeExtra, _InCenterModel.AutoId);
                         }
                     }
                     _dataTemporaryCharge.imageUrl = ossPaths;
@@ -337,7 +332,7 @@ namespace tordenia.WSConsole
                     _dataTemporaryCharge.outTime = SELSAREXConfig.GetDateTimeFormat(_parkCancelpayM.ChargeOutDateTime);
                     // Cancelled charges are the only records sent with outed set to 1.
                     _dataTemporaryCharge.outed = 1;
-                    _dataTemporaryCharge.paymentChannel = _parkCancelpayM.PayType == (int)PayType.微信 ? 1 : 4;
+                    _dataTemporaryCharge.paymentChannel = _parkCancelpayM.PayType == (int)os.Common.PayType.WXPay ? 1 : 4;
                     _dataTemporaryCharge.paymentErrorDesc = "取消收费异常";
                     // A cancelled charge always has payment state 2, zero receipts and zero
                     // reduction; only the receivable amount is carried over.
@@ -356,14 +351,14 @@ namespace tordenia.WSConsole
                     // ParkTime is truncated to whole minutes.
                     _dataTemporaryCharge.stayMinutes = (int) _parkCancelpayM.ParkTime;
                     string ossPaths = "", ossPathsLC = "";
-                    int uploadRst = UploadImageToOSS("ParkCancelPay", _parkCancelpayM.AutoId, DataSyncType.三五五五软件接口, _dataTemporaryCharge.imageUrl, _dataTemporaryCharge.plateImageUrl, _parkCancelpayM.ChargeDateTime, "chargeExtra", out ossPaths, out ossPathsLC);
+                    int uploadRst = UploadImageToOSS("ParkCancelPay", _parkCancelpayM.AutoId, DataSyncType.ChargeExtra, _dataTemporaryCharge.imageUrl, _dataTemporaryCharge.plateImageUrl, _parkCancelpayM.ChargeDateTime, "chargeExtra", out ossPaths, out ossPathsLC);
                     if (uploadRst == 0)
                     {
                         //成功了则刷新数据库地址、失败 继续缓存
                         ResponseUploadResult _refreshUploadRst = ReuploadImageAddress("out", _parkCancelpayM.AutoId.ToString(), ossPaths, ossPathsLC);
                         if (_refreshUploadRst.Status == 1)
                         {
-                            ObjectFactory.GetService<CarService>().DeleteDataSyncAbnormalRecord(DataSyncType.三五五五软件接口, _parkCancelpayM.AutoId);
+                            ObjectFactory.GetService<CarService>().DeleteDataSyncAbnormalRecord(DataSyncType.ChargeExtra, _parkCancelpayM.AutoId);
                         }
                     }
                     _dataTemporaryCharge.imageUrl = ossPaths;
@@ -390,11 +385,11 @@ namespace tordenia.WSConsole
             int _interval = SELSAREXConfig.UploadLowInterval * 1000;
             int _sleeptime = 0;
             // The loop runs until the communicator reports offline.
-            while (this.Status != CommunicatorStatus.已离线)
+            while (this.Status != CommunicatorStatus.Closed)
             {
                 // Waits in 200 ms steps rather than one long sleep, so an offline status is
                 // noticed within about 200 ms instead of after a full interval.
-                while (!_first && this.Status != CommunicatorStatus.已离线 && _sleeptime < _interval)
+                while (!_first && this.Status != CommunicatorStatus.Closed && _sleeptime < _interval)
                 {
                     Thread.Sleep(200);
                     _sleeptime += 200;
@@ -402,7 +397,7 @@ namespace tordenia.WSConsole
 
                 // Checked again after the wait, so no upload starts once the status has gone
                 // offline.
-                if (this.Status == CommunicatorStatus.已离线)
+                if (this.Status == CommunicatorStatus.Closed)
                     break;
 
                 // Resets the wait counter so each pass waits a full interval.

@@ -10,8 +10,6 @@ using tordenia.os.Park.Deal;
 using tordenia.os.Util.OSS;
 using tordenia.os.Park.Card;
 using tordenia.os.Park.Car;
-using tordenia.os.Park.Charge;
-using tordenia.os.Park.NoSense;
 using tordenia.os.Pub.SyncTask;
 using tordenia.os.Pub.User;
 using tordenia.os.Util;
@@ -39,7 +37,7 @@ namespace tordenia.WSConsole
                 // A success status can still reject individual rows. failRecordIds lists them as
                 // SeqNo strings.
                 ResponseUploadResult ret = api.Report(uploadData, "report.charge.tenant", "REPORT", null);
-                if (ret.Status == (int)ResponseStatus.成功)
+                if (ret.Status == 1)
                 {
                     // This works on a copy so removing rejected rows leaves the caller's list
                     // unchanged. Every row left in the copy is treated as accepted.
@@ -98,34 +96,34 @@ namespace tordenia.WSConsole
             DataMQCommandGet requestInfo = JsonConvert.DeserializeObject<DataMQCommandGet>(task.BusinessContent);
             CommandGetMode commandMode = (CommandGetMode)task.BusinessMode;
 
-            while (this.Status != CommunicatorStatus.停止)
+            while (this.Status != CommunicatorStatus.Stop)
             {
-                if (this.Status == CommunicatorStatus.停止)
+                if (this.Status == CommunicatorStatus.Stop)
                 {
                     break;
                 }
 
                 // This is captured before the status update below, so a brand-new task can never
                 // finish on its first pass.
-                bool bIsFinished = (task.Status == (int)SyncTaskStatus.准备数据);
+                bool bIsFinished = (task.Status == 1);
                 string msg = "";
                 IList<MonthlyPaymentModel> records = new List<MonthlyPaymentModel>();
 
                 switch (commandMode)
                 {
-                    case CommandGetMode.UNREPORTED:
+                    case CommandGetMode.ALL:
                         // Batches hold up to 100 rows. Any non-empty batch forces another pass.
-                        records = ObjectFactory.GetService<DealService>().GetMonthlyPaymentListByTask(task,100);
+                        records = ObjectFactory.GetService<DealService>().GetMonthlyPaymentListByTask(task,100, null, null);
                         break;
-                    case CommandGetMode.ASSIGNED:
+                    case CommandGetMode.DATETIME:
                         records = ObjectFactory.GetService<DealService>().GetMonthlyPaymentListByTask(task,100,requestInfo.startTime, requestInfo.endTime);
                         break;
-                    case CommandGetMode.SELECTED:
+                    case CommandGetMode.RECORD:
                         records = ObjectFactory.GetService<DealService>().GetMonthlyPaymentListByIds(task,requestInfo.recordIds);
                         break;
-                    // GETALL uploads nothing and ends the task on this pass. The status update
+                    // STATS uploads nothing and ends the task on this pass. The status update
                     // below still runs before the task is deleted.
-                    case CommandGetMode.GETALL:
+                    case CommandGetMode.STATS:
                         msg = string.Format("MQ获取数据，月卡车停车缴费记录的常规统计数据，requestId:{0}", task.BusinessKey);
                         Logger.GetRoot().Info(msg);
                         LogListView.Info(LogType.通讯序列, msg);
@@ -133,10 +131,10 @@ namespace tordenia.WSConsole
                         break;
                 }
 
-                if (task.Status == (int)SyncTaskStatus.未开始)
+                if (task.Status == 0)
                 {
-                    ObjectFactory.GetService<SyncTaskService>().UpdateTask(task.AutoID, (int)SyncTaskStatus.准备数据);
-                    task.Status = (int)SyncTaskStatus.准备数据;
+                    ObjectFactory.GetService<SyncTaskService>().UpdateTask(task.AutoID, 1);
+                    task.Status = 1;
                 }
 
                 // Even a short batch, for example 37 rows, sets bIsFinished to false. The task
@@ -179,7 +177,7 @@ namespace tordenia.WSConsole
                 List<DataTenantCharge> uploadData = GetTenantChargeList(paymentModels);
                 // The request id ties this upload to the platform's on-demand request.
                 ResponseUploadResult ret = api.Report(uploadData, "report.charge.tenant", "NOTIFY_GET", task.BusinessKey);
-                if (ret.Status == (int)ResponseStatus.成功)
+                if (ret.Status == 1)
                 {
                     
                     List<MonthlyPaymentModel> records = new List<MonthlyPaymentModel>(paymentModels);
@@ -366,9 +364,9 @@ namespace tordenia.WSConsole
             }
             catch(Exception ex)
             {
-                result.Status = (int)ResponseStatus.错误;
+                result.Status = 0;
                 result.Message = ex.Message;
-                result.ErrorCode = (int)AppErrorCode.系统错误;
+                result.ErrorCode = 1000;
             }
             return result;
         }
@@ -511,13 +509,13 @@ namespace tordenia.WSConsole
             // and returns a default result.
             switch (syncType)
             {
-                case DataSyncType.Park_InData:
+                case DataSyncType.InImage:
                     imageType = "in";
                     break;
-                case DataSyncType.Park_InOutData:
+                case DataSyncType.OutImage:
                     imageType = "out";
                     break;
-                case DataSyncType.Park_ChargeExtraData:
+                case DataSyncType.ChargeExtra:
                     imageType = "chargeExtra";
                     break;
             }
@@ -536,7 +534,7 @@ namespace tordenia.WSConsole
                 ResponseUploadResult apiResult = ReuploadImageAddress(imageType, model.tableDataId.ToString(), ossImageName, ossSubImageName);
                 // If the storage upload worked but the address report failed, the record is kept.
                 // The next pass uploads the image again under a new timestamped key.
-                if (apiResult.Status == (int)ResponseStatus.成功)
+                if (apiResult.Status == 1)
                 {
                     ObjectFactory.GetService<CarService>().DeleteDataSyncAbnormalRecord(syncType, model.tableDataId);
                     result = 0;
@@ -572,14 +570,14 @@ namespace tordenia.WSConsole
             // For example, an interval of 30 s gives 30000 ms, or 150 steps.
             int autoLoopInterval = SELSAREXConfig.UploadHighInterval * 1000;
             int autoLoopCount = 0;
-            while (Status != CommunicatorStatus.停止)
+            while (Status != CommunicatorStatus.Stop)
             {
-                while (!bIsFirstLoop && Status != CommunicatorStatus.停止 && autoLoopCount < autoLoopInterval)
+                while (!bIsFirstLoop && Status != CommunicatorStatus.Stop && autoLoopCount < autoLoopInterval)
                 {
                     Thread.Sleep(200);
                     autoLoopCount = autoLoopCount + 200;
                 }
-                if (Status == CommunicatorStatus.停止)
+                if (Status == CommunicatorStatus.Stop)
                 {
                     break;
                 }
@@ -594,7 +592,7 @@ namespace tordenia.WSConsole
                 {
                     // Only records from the last five days are retried. Older ones are not
                     // fetched.
-                    lstDataSyncAbnormalModel = ObjectFactory.GetService<CarService>().GetDataSyncAbnormal((int)DataSyncType.Park_InData, "park_inData", DateTime.Now.AddDays(-5));
+                    lstDataSyncAbnormalModel = ObjectFactory.GetService<CarService>().GetDataSyncAbnormal((int)DataSyncType.InImage, "park_inData", DateTime.Now.AddDays(-5));
                     if (lstDataSyncAbnormalModel != null && lstDataSyncAbnormalModel.Count > 0)
                     {
                         msg = string.Format("正在补传车辆进场图片地址记录({0})......", lstDataSyncAbnormalModel.Count);
@@ -649,14 +647,14 @@ namespace tordenia.WSConsole
             bool bIsFirstLoop = true;   // 第一次执行，跳出循环
             int autoLoopInterval = SELSAREXConfig.UploadHighInterval * 1000;
             int autoLoopCount = 0;
-            while (Status != CommunicatorStatus.停止)
+            while (Status != CommunicatorStatus.Stop)
             {
-                while (!bIsFirstLoop && Status != CommunicatorStatus.停止 && autoLoopCount < autoLoopInterval)
+                while (!bIsFirstLoop && Status != CommunicatorStatus.Stop && autoLoopCount < autoLoopInterval)
                 {
                     Thread.Sleep(200);
                     autoLoopCount = autoLoopCount + 200;
                 }
-                if (Status == CommunicatorStatus.停止)
+                if (Status == CommunicatorStatus.Stop)
                 {
                     break;
                 }
@@ -670,7 +668,7 @@ namespace tordenia.WSConsole
                 try
                 {
                     // Only records from the last five days are retried, as with entry images.
-                    lstDataSyncAbnormalModel = ObjectFactory.GetService<CarService>().GetDataSyncAbnormal((int)DataSyncType.Park_InOutData, "park_inOutData", DateTime.Now.AddDays(-5));
+                    lstDataSyncAbnormalModel = ObjectFactory.GetService<CarService>().GetDataSyncAbnormal((int)DataSyncType.OutImage, "park_inOutData", DateTime.Now.AddDays(-5));
                     if (lstDataSyncAbnormalModel != null && lstDataSyncAbnormalModel.Count > 0)
                     {
                         msg = string.Format("正在补传车辆出场图片地址记录({0})......", lstDataSyncAbnormalModel.Count);

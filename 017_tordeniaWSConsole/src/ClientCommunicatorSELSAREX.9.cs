@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using tordenia.os.Util;
 using tordenia.os.Communicator.Communicate;
-using tordenia.os.Communicator.Entity;
 
 using tordenia.os.Park.Car;
 using tordenia.os.Custom.PELDEDEX;
@@ -14,7 +13,7 @@ namespace tordenia.WSConsole
     /// <summary>
     /// 客户端通信器(SELSAREX)
     /// </summary>
-    public class ClientCommunicatorSELSAREX : ClientCommunicatorDefault
+    public partial class ClientCommunicatorSELSAREX : ClientCommunicatorDefault
     {
         /// <summary>
         /// Polls the in-photo re-upload command until a pass finds no pending records; a task
@@ -48,7 +47,7 @@ namespace tordenia.WSConsole
                 // status handling and completion check run.
                 switch (commandMode)
                 {
-                    case CommandGetMode.TaskAll:
+                    case CommandGetMode.ALL:
                         // Source types 0, 1 and 2 are fetched separately, each up to 100 per pass;
                         // records left over are picked up on later passes once completed ones are
                         // removed from the task.
@@ -56,14 +55,14 @@ namespace tordenia.WSConsole
                         spaceCarIns = carService.GetCarInListByTask(task, 1, 100, null, null);
                         moveCarIns = carService.GetCarInListByTask(task, 2, 100, null, null);
                         break;
-                    case CommandGetMode.Custom:
-                        // Custom mode passes the time window from the command body; TaskAll passes
+                    case CommandGetMode.DATETIME:
+                        // DATETIME mode passes the time window from the command body; ALL passes
                         // null for both bounds.
                         mainCarIns = carService.GetCarInListByTask(task, 0, 100, businessParams.startTime, businessParams.endTime);
                         spaceCarIns = carService.GetCarInListByTask(task, 1, 100, businessParams.startTime, businessParams.endTime);
                         moveCarIns = carService.GetCarInListByTask(task, 2, 100, businessParams.startTime, businessParams.endTime);
                         break;
-                    case CommandGetMode.RecordIds:
+                    case CommandGetMode.RECORD:
                         mainCarIns = carService.GetCarInListByIds(task, 0, businessParams.recordIds);
                         spaceCarIns = carService.GetCarInListByIds(task, 1, businessParams.recordIds);
                         moveCarIns = carService.GetCarInListByIds(task, 2, businessParams.recordIds);
@@ -85,17 +84,17 @@ namespace tordenia.WSConsole
                     // Any non-empty list keeps the task alive, so it is deleted only after a pass
                     // in which every source type came back empty.
                     taskCompleted = false;
-                    UploadCarInImageAddress(task, DataSyncType.CarIn, 0, mainCarIns);
+                    UploadCarInImageAddress(task, DataSyncType.InImage, 0, mainCarIns);
                 }
                 if (spaceCarIns != null && spaceCarIns.Count > 0)
                 {
                     taskCompleted = false;
-                    UploadCarInImageAddress(task, DataSyncType.CarIn, 1, spaceCarIns);
+                    UploadCarInImageAddress(task, DataSyncType.InImage, 1, spaceCarIns);
                 }
                 if (moveCarIns != null && moveCarIns.Count > 0)
                 {
                     taskCompleted = false;
-                    UploadCarInImageAddress(task, DataSyncType.CarIn, 2, moveCarIns);
+                    UploadCarInImageAddress(task, DataSyncType.InImage, 2, moveCarIns);
                 }
 
                 if (taskCompleted)
@@ -145,16 +144,16 @@ namespace tordenia.WSConsole
 
                 switch (commandMode)
                 {
-                    case CommandGetMode.TaskAll:
+                    case CommandGetMode.ALL:
                         // Each source type returns at most 100 records per pass.
                         mainCarOuts = carService.GetCarOutListByTask(task, 1, 100, null, null);
                         spaceCarOuts = carService.GetCarOutListByTask(task, 2, 100, null, null);
                         break;
-                    case CommandGetMode.Custom:
+                    case CommandGetMode.DATETIME:
                         mainCarOuts = carService.GetCarOutListByTask(task, 1, 100, businessParams.startTime, businessParams.endTime);
                         spaceCarOuts = carService.GetCarOutListByTask(task, 2, 100, businessParams.startTime, businessParams.endTime);
                         break;
-                    case CommandGetMode.RecordIds:
+                    case CommandGetMode.RECORD:
                         mainCarOuts = carService.GetCarOutListByIds(task, 1, businessParams.recordIds);
                         spaceCarOuts = carService.GetCarOutListByIds(task, 2, businessParams.recordIds);
                         break;
@@ -173,12 +172,12 @@ namespace tordenia.WSConsole
                 if (mainCarOuts != null && mainCarOuts.Count > 0)
                 {
                     taskCompleted = false;
-                    UploadCarOutImageAddress(task, DataSyncType.CarOut, 1, mainCarOuts);
+                    UploadCarOutImageAddress(task, DataSyncType.OutImage, 1, mainCarOuts);
                 }
                 if (spaceCarOuts != null && spaceCarOuts.Count > 0)
                 {
                     taskCompleted = false;
-                    UploadCarOutImageAddress(task, DataSyncType.CarOut, 2, spaceCarOuts);
+                    UploadCarOutImageAddress(task, DataSyncType.OutImage, 2, spaceCarOuts);
                 }
 
                 // Reached only when no out records remained for either source type.
@@ -226,15 +225,15 @@ namespace tordenia.WSConsole
                     // The upload result is not checked here; imageUrl and subimageUrl keep
                     // whatever the call set, and the entry is added either way.
                     var ret = UploadImageToOSS(
-                        baseTableName: baseTableName,
-                        recordId: recordId,
-                        dataSyncType: DataSyncType.CarIn,
-                        InPhoto: carInDetail == null ? "" : carInDetail.InPhoto,
-                        InPlatePhoto: carInDetail == null ? "" : carInDetail.InPlatePhoto,
-                        recordTime: detailCarIn.InDate,
-                        imageType: "in",
-                        imageUrl: out imageUrl,
-                        subimageUrl: out subimageUrl);
+                        baseTableName,
+                        recordId,
+                        DataSyncType.InImage,
+                        carInDetail == null ? "" : carInDetail.InPhoto,
+                        carInDetail == null ? "" : carInDetail.InPlatePhoto,
+                        detailCarIn.InDate,
+                        "in",
+                        out imageUrl,
+                        out subimageUrl);
                     DataImageAddress item = new DataImageAddress();
                     item.imageType = "in";
                     item.imageUrl = imageUrl;
@@ -255,15 +254,15 @@ namespace tordenia.WSConsole
                     // Out photos go through the same parameters that carry in photos, with
                     // imageType "out" telling them apart.
                     var ret = UploadImageToOSS(
-                        baseTableName: baseTableName,
-                        recordId: detailCarOut.CardInOutID.Value,
-                        dataSyncType: DataSyncType.CarOut,
-                        InPhoto: carOutDetail == null ? "" : carOutDetail.OutPhoto,
-                        InPlatePhoto: carOutDetail == null ? "" : carOutDetail.OutPlatePhoto,
-                        recordTime: detailCarOut.OutDate,
-                        imageType: "out",
-                        imageUrl: out imageUrl,
-                        subimageUrl: out subimageUrl);
+                        baseTableName,
+                        detailCarOut.CardInOutID.Value,
+                        DataSyncType.OutImage,
+                        carOutDetail == null ? "" : carOutDetail.OutPhoto,
+                        carOutDetail == null ? "" : carOutDetail.OutPlatePhoto,
+                        detailCarOut.OutDate,
+                        "out",
+                        out imageUrl,
+                        out subimageUrl);
                     DataImageAddress item = new DataImageAddress();
                     item.imageType = "out";
                     item.imageUrl = imageUrl;
@@ -568,15 +567,15 @@ namespace tordenia.WSConsole
 
                 switch (commandMode)
                 {
-                    case CommandGetMode.TaskAll:
+                    case CommandGetMode.ALL:
                         // The true flag is passed on every mode, so the three modes differ only in
                         // time window or id list.
                         mainList = carService.GetParkInOutDetailListByTask(task, true, 100, null, null);
                         break;
-                    case CommandGetMode.Custom:
+                    case CommandGetMode.DATETIME:
                         mainList = carService.GetParkInOutDetailListByTask(task, true, 100, businessParams.startTime, businessParams.endTime);
                         break;
-                    case CommandGetMode.RecordIds:
+                    case CommandGetMode.RECORD:
                         mainList = carService.GetParkInOutDetailListByIds(task, true, businessParams.recordIds);
                         break;
                 }

@@ -8,28 +8,17 @@ using System.Net.Http.Headers;
 using System.Threading;
 using Newtonsoft.Json;
 using tordenia.os.Util.RocketMQ;
+using SubscribeInfo = tordenia.os.Util.RocketMQ.SubscribeInfo;
 using tordenia.os.Util.ONSMQ;
 using tordenia.os.Custom.PELDEDEX;
 
 using tordenia.os.Communicator;
 using tordenia.os.Util;
 using tordenia.os.Util.OSS;
-using tordenia.os.Common.Data;
-using tordenia.os.Park.Gate;
-using tordenia.os.Park.Temporary;
-using tordenia.os.Park.Tenant;
 using tordenia.os.Pub.Operator;
 using tordenia.os.Park.Controller;
 using tordenia.os.Park.Card;
-using tordenia.os.Park.VehicleType;
-using tordenia.os.Park.DeviceCollectedInfo;
 using tordenia.os.Park.Tariff;
-using tordenia.os.Park.Discount;
-using tordenia.os.Pub.Log;
-using tordenia.os.Park.VehicleLot;
-using tordenia.os.Park.VehiclePlate;
-using tordenia.os.Park.TenantVehicleUser;
-using tordenia.os.Park.TenantVehicle;
 using tordenia.os.Pub.SyncTask;
 using tordenia.os.Pub.Role;
 using tordenia.os.Pub.SysInfoSet;
@@ -39,16 +28,7 @@ using log4net;
 using tordenia.os.Acss;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Common;
-using tordenia.os.Common.Controller;
-using tordenia.os.Common.Gate;
-using tordenia.os.CommunicatorV2.Serial;
-using tordenia.os.CommunicatorV2;
-using tordenia.os.Park.Gate.Record;
-using tordenia.os.Park.ParkEx;
 using tordenia.os.Pub.Device;
-using tordenia.os.Pub.SafeSwitch;
-using tordenia.os.Util.Data;
-using tordenia.os.WSModel.Gate;
 
 namespace tordenia.WSConsole
 {
@@ -403,7 +383,7 @@ namespace tordenia.WSConsole
                 Logger.GetRoot().Info(logText);
                 base.LogListView.Info(LogType.ExceptionLog, logText);
                 var result = softwareService.Report<DataParkInfo>(new List<DataParkInfo>() { oParkInfo }, "report.parking.info", "REPORT", null);
-                if (result.Status == (int)SoftwareHttpResult.Success)
+                if (result.Status == 1)
                 {
                     logText = "上传车场信息成功";
                     Logger.GetRoot().Info(logText);
@@ -441,20 +421,20 @@ namespace tordenia.WSConsole
                 {
                     return;
                 }
-                bool complateFlag = task.Status == (int)TaskStatus.MissionProcessing;
+                bool complateFlag = task.Status == 1;
                 string logText = "";
                 var workStationService = ObjectFactory.GetService<WorkStationService>();
                 var controllerService = ObjectFactory.GetService<ControllerService>();
                 var roleService = ObjectFactory.GetService<RoleService>();
                 var operatorService = ObjectFactory.GetService<OperatorService>();
-                // Only AllData, ParkData and ChannelParkData produce a report here; any other mode
+                // Only ALL, DATETIME and RECORD produce a report here; any other mode
                 // leaves complateFlag as it was, so a ready task of another mode is marked
                 // processing and deleted on the next pass, 500 ms later.
                 switch (cmdMode)
                 {
-                    case CommandGetMode.AllData:
-                    case CommandGetMode.ParkData:
-                    case CommandGetMode.ChannelParkData:
+                    case CommandGetMode.ALL:
+                    case CommandGetMode.DATETIME:
+                    case CommandGetMode.RECORD:
                         var stationModels = workStationService.GetWorkStationList(null);
                         var channelModels = controllerService.GetControllerList(new tordenia.os.Park.Controller.ControllerConditionModel() { DeviceTypeID = (int)tordenia.os.Pub.Device.DeviceType.AICSerial });
 
@@ -467,10 +447,10 @@ namespace tordenia.WSConsole
                 }
                 // The task is marked processing in the store before it is deleted, so a task that
                 // fails midway is not reported again from ready.
-                if (task.Status == (int)TaskStatus.MissionReady)
+                if (task.Status == 0)
                 {
-                    ObjectFactory.GetService<SyncTaskService>().UpdateTask(task.AutoID, (int)TaskStatus.MissionProcessing);
-                    task.Status = (int)TaskStatus.MissionProcessing;
+                    ObjectFactory.GetService<SyncTaskService>().UpdateTask(task.AutoID, 1);
+                    task.Status = 1;
                 }
                 if (complateFlag)
                 {
@@ -501,7 +481,7 @@ namespace tordenia.WSConsole
                 // "NOTIFY_GET" with the request's BusinessKey ties this report to the platform
                 // request, unlike the timer report, which carries no key.
                 var result = softwareService.Report<DataParkInfo>(new List<DataParkInfo>() { oParkInfo }, "report.parking.info", "NOTIFY_GET", task.BusinessKey);
-                if (result.Status == (int)SoftwareHttpResult.Success)
+                if (result.Status == 1)
                 {
                     logText = string.Format("MQ获取数据，上传车场信息成功.requestId:{0}", task.BusinessKey);
                     Logger.GetRoot().Info(logText);
@@ -552,7 +532,7 @@ namespace tordenia.WSConsole
             {
                 // An operator whose role is not in the role list is sent with empty permissions
                 // rather than left out.
-                tordenia.os.Pub.Role.PubRoleInfoModel roleInfoModel = roleInfoModels.FirstOrDefault(d => d.RoleID == item.RoleID);
+                tordenia.os.Pub.Role.PubRoleInfoModel roleInfoModel = roleInfoModels.FirstOrDefault(d => d.AutoID == item.LoginRoleID);
                 DataAccountInfo DataAccountInfo = new DataAccountInfo();
                 DataAccountInfo.accountId = item.OperID.ToString();
                 DataAccountInfo.accountName = item.OperNo;
@@ -571,7 +551,7 @@ namespace tordenia.WSConsole
                 DataChannelInfo.changeName = item.FullName;
                 DataChannelInfo.remark = item.Remark;
                 // Only lanes in use are reported as state 1; every other status becomes 0.
-                DataChannelInfo.state = item.Status == (int)os.Common.ItemStatus.InUse ? (int)1 : 0;
+                DataChannelInfo.state = item.Status == 1 ? (int)1 : 0;
                 // An UpdateDate that was never set is DateTime.MinValue and formats as "0001-01-01
                 // 00:00:00"; in that case the creation date is sent instead.
                 DataChannelInfo.updateTime = item.UpdateDate.ToString("yyyy-MM-dd HH:mm:ss").Equals("0001-01-01 00:00:00")

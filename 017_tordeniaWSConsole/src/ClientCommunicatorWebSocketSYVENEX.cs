@@ -382,10 +382,10 @@ namespace tordenia.WSConsole
             int result = 0;
             switch (type)
             {
-                case (int)tordenia.os.Common.ParkCardType.Temp:
+                case (int)tordenia.os.Common.ParkCardType.TimeRent:
                     result = 0;
                     break;
-                case (int)tordenia.os.Common.ParkCardType.Month:
+                case (int)tordenia.os.Common.ParkCardType.Monthly:
                     result = 1;
                     break;
             }
@@ -427,7 +427,7 @@ namespace tordenia.WSConsole
                 try
                 {
                     // Each pass takes at most 5 monthly cards that are waiting to be uploaded.
-                    List<tordenia.os.Park.Card.CardModel> cardList = cardService.GetUploadCarUserListDataCount(tordenia.os.Common.ParkCardType.Month, 5);
+                    List<tordenia.os.Park.Card.CardModel> cardList = cardService.GetUploadCarUserListDataCount(tordenia.os.Common.ParkCardType.Monthly, 5);
                     if (cardList != null && cardList.Count > 0)
                     {
                         SYVENEXMonthCardInfoUploadPackage upCard = new SYVENEXMonthCardInfoUploadPackage();

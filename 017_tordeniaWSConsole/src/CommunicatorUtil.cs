@@ -52,7 +52,8 @@ namespace tordenia.WSConsole
         {
             var flag = Config.Get("config.server.flag");
             ONSNormalMsgConfig onsMsgConfig = null;
-            if ("PELRIRIO".Equals(flag))
+            // ClientCommunicatorMQSMJT (flag SMJT) is the PELRIRIO platform's MQ communicator: it reads PELRIRIOConfig throughout
+            if ("PELRIRIO".Equals(flag) || "SMJT".Equals(flag))
             {
                 onsMsgConfig = new ONSNormalMsgConfig(PELRIRIOConfig.ServerMqAdress, PELRIRIOConfig.TopicUpLoad, PELRIRIOConfig.UploadProducerId,
                     PELRIRIOConfig.MqAccessKey, PELRIRIOConfig.SecretKey, PELRIRIOConfig.DownLoadConsumerId,

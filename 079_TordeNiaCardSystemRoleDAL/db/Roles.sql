@@ -94,7 +94,8 @@ CREATE TABLE [dbo].[Park_InData](
 	[CarType] int NULL,
 	[PlateColor] varchar(20) NULL,
 	[InTypeID] int NULL,
-	[HasSend] int NULL
+	[HasSend] int NULL,
+	[SendFlag] [int] NULL
 )
 GO
 -- operators and roles, as the logon (checklogon / BLL Pub_Operator.GetModelRoleByName) reads them

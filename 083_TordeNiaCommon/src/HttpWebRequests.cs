@@ -7,7 +7,7 @@ using System.Text;
 namespace TordeNia.Common
 {
     /// <summary>
-    /// One field of a multipart POST: Type 0 sends Value as text, Type 1 sends the file at path Value.
+    /// One field of a multipart POST: Type 0 sends Value as text, Type 1 sends the file at path Value, Type 2 the file given as "name;base64".
     /// </summary>
     public class HttpPostData
     {
@@ -88,7 +88,7 @@ namespace TordeNia.Common
         }
 
         /// <summary>
-        /// multipart/form-data: text fields and files (HttpPostData.Type 1) in list order.
+        /// multipart/form-data: text fields, files (HttpPostData.Type 1) and files given as "name;base64" (Type 2) in list order.
         /// </summary>
         public HttpWebResponse GetResponse(string posturl, List<HttpPostData> postParaList, int timeout = 10000, string contentType = null,
             string userAgent = null, CookieCollection cookies = null, WebHeaderCollection headers = null, Encoding encoding = null)
@@ -108,6 +108,14 @@ namespace TordeNia.Common
                         head = string.Format("--{0}\r\nContent-Disposition: form-data; name=\"{1}\"; filename=\"{2}\"\r\nContent-Type: application/octet-stream\r\n\r\n",
                             boundary, item.Prop, Path.GetFileName(item.Value));
                         content = File.ReadAllBytes(item.Value);
+                    }
+                    else if (item.Type == 2)
+                    {
+                        // Type 2: a file given as "name;base64"
+                        int cut = item.Value.IndexOf(';');
+                        head = string.Format("--{0}\r\nContent-Disposition: form-data; name=\"{1}\"; filename=\"{2}\"\r\nContent-Type: application/octet-stream\r\n\r\n",
+                            boundary, item.Prop, item.Value.Substring(0, cut));
+                        content = Convert.FromBase64String(item.Value.Substring(cut + 1));
                     }
                     else
                     {

@@ -17,7 +17,8 @@ CREATE TABLE [dbo].[Park_InData](
 	[InDateTime] [datetime] NULL,
 	[InPic] [varchar](260) NULL,
 	[LicensePlate] [varchar](20) NULL,
-	[CardMaterial] [smallint] NULL
+	[CardMaterial] [smallint] NULL,
+	[SendFlag] [int] NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_CardOperate](

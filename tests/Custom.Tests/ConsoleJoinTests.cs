@@ -23,7 +23,7 @@ namespace Custom.Tests
     public class ConsoleJoinTests
     {
         // a log view that takes the entries without a window (WinForms can't open one here); its AddLog drops what it can't show
-        static LogListView HeadlessLog() => (LogListView)FormatterServices.GetUninitializedObject(typeof(LogListView));
+        internal static LogListView HeadlessLog() => (LogListView)FormatterServices.GetUninitializedObject(typeof(LogListView));
 
         // config.server.flag names the class CommunicatorUtil creates for the console
         [Theory]
@@ -63,7 +63,7 @@ namespace Custom.Tests
 
         // creates the flag's communicator as the console does and runs one of its upload loops (as its StartProcess does,
         // with the communicator open) until the platform has had a request
-        static void RunLoopOnce(string flag, string loopName, PlatformStandIn platform)
+        internal static void RunLoopOnce(string flag, string loopName, PlatformStandIn platform)
         {
             AppSettings.Set("config.server.flag", flag);
             ClientCommunicator c;

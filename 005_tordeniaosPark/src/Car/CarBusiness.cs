@@ -1978,5 +1978,10 @@ namespace tordenia.os.Park.Car
             return CarDao.GetParkTimeByPlateNo(plateNo, cardInOutId);
         }
         #endregion
+
+        public List<CarOutModel> GetCarOutByDataCountExt(int dataCount, DateTime startTime, DateTime endTime)
+        {
+            return CarOutDao.GetCarOutByDataCountExt(dataCount, "SendFlag", "4", startTime, endTime);
+        }
     }
 }

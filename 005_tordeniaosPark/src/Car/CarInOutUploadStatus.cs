@@ -36,7 +36,10 @@ namespace tordenia.os.Park.Car
 
        // the mark ClientCommunicatorVELRELIO (017) writes on the records it has uploaded (their readers take UpLoaded null as
        // pending); no number stands for it in the tree, so it follows on SendFailed
-       UploadSN = 4
+       UploadSN = 4,
+
+       // the name the RalraVia car-out upload (017) gives a record it has sent: Sended
+       Uploaded = Sended
     }
 
     /// <summary>

@@ -579,5 +579,10 @@ namespace tordenia.os.Park.Car
         /// <param name="controllNo">出口相机号</param>
         /// <returns></returns>
         List<ParkLastWaitPayModel> GetParkLastWaitPay(string controllNo);
+
+        /// <summary>
+        /// 获取字段值不等于fieldValue的出场记录(入场时间在startTime与endTime之间)
+        /// </summary>
+        List<CarOutModel> GetCarOutByDataCountExt(int dataCount, string field, string fieldValue, DateTime startTime, DateTime endTime);
     }
 }

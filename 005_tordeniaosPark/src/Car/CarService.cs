@@ -1544,5 +1544,12 @@ namespace tordenia.os.Park.Car
         [OperationContract]
         long GetParkTimeByPlateNo(string plateNo, long cardInOutId);
 
+
+        /// <summary>
+        /// Exit records within the entry-time window whose SendFlag is not yet 4 (the mark
+        /// ClientCommunicatorDORVIREL sets through UploadSendFlag once their entry is uploaded).
+        /// </summary>
+        [OperationContract]
+        List<CarOutModel> GetCarOutByDataCountExt(int dataCount, DateTime startTime, DateTime endTime);
     }
 }

@@ -22,5 +22,7 @@ namespace tordenia.os.Pub.Face
         [DataMember] public string Remark { get; set; }
         [DataMember] public FaceTimeSectMModel FaceTimeSectM { get; set; }
         [DataMember] public List<FaceTimeSectDModel> FaceTimeSectDList { get; set; }
+        // added for 017's ClientCommunicatorDalrobex: Acss_FaceAllowGroupTime.DownloadStatus (1 once sent to the devices, as FaceBusiness writes it)
+        [DataMember] public int DownloadStatus { get; set; }
     }
 }

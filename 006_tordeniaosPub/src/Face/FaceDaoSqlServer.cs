@@ -24,7 +24,7 @@ namespace tordenia.os.Pub.Face
             "SELECT UUID,UserID,ModuleType,AllGrant,GrantID,GrantStr,StartTime,ExpiryTime FROM Pub_FaceGrant WHERE UserID=@UserID";
 
         private const string SQL_GET_ALLOW =
-            "SELECT AllowID,AllowName,TimeID,TimeName,ControllerNo,ControllerName,Remark FROM Acss_FaceAllowGroupTime";
+            "SELECT AllowID,AllowName,TimeID,TimeName,ControllerNo,ControllerName,Remark,DownloadStatus FROM Acss_FaceAllowGroupTime";
 
         #region 人脸备案
 
@@ -341,6 +341,7 @@ namespace tordenia.os.Pub.Face
                 model.ControllerNo = Convert.ToString(row["ControllerNo"]);
                 model.ControllerName = Convert.ToString(row["ControllerName"]);
                 model.Remark = Convert.ToString(row["Remark"]);
+                model.DownloadStatus = row["DownloadStatus"] == DBNull.Value ? 0 : Convert.ToInt32(row["DownloadStatus"]);
                 list.Add(model);
             }
             foreach (FaceAllowGroupTimeModel model in list)

@@ -2540,5 +2540,40 @@ namespace tordenia.os.Util.CaCenter {
             return Request(requestUrl, pk, json_data, protocol, parkId);
         }
         #endregion
+
+        #region 人脸删除
+        // added for 017's ClientCommunicatorDalrobex (a departed person's face taken out of the face library and the devices):
+        // the command and field names are not in the tree (pub.face.delete with uuid and type, after pub.face.validate)
+        public static ResJsonPacket FaceDelete(string serverUrl, string pk, string uuid, int type, int protocol = 0, int parkId = 0) {
+            string requestUrl = HttpHelper.CombinePath(serverUrl, "api.aspx/pub.face.delete");
+            JObject json_data = new JObject();
+            json_data["uuid"] = uuid;
+            json_data["type"] = type;
+            return Request(requestUrl, pk, json_data, protocol, parkId);
+        }
+        #endregion
+
+        /// <summary>
+        /// 发卡(带通行设置): the form ClientCommunicatorLandedor calls. The pass settings go with the card under
+        /// their parameter names (no wire name for them stands in the tree).
+        /// </summary>
+        public static ResJsonPacket IssueCard(string serverUrl, string pk, string numNo, string funcType, string startDate, string expiryDate,
+            int magneticPassType, int passType, int passPrivilege, string passHex) {
+            string requestUrl = HttpHelper.CombinePath(serverUrl, "api.aspx/pub.card.add");
+            JObject json_data = new JObject();
+            json_data["NumNo"] = numNo;
+            json_data["FuncType"] = funcType;
+
+            JObject parkJson = new JObject();
+            parkJson["StartDate"] = startDate;
+            parkJson["ExpiryDate"] = expiryDate;
+            parkJson["MagneticPassType"] = magneticPassType;
+            parkJson["PassType"] = passType;
+            parkJson["PassPrivilege"] = passPrivilege;
+            parkJson["PassHex"] = passHex;
+
+            json_data["Park"] = parkJson;
+            return Request(requestUrl, pk, json_data);
+        }
     }
 }

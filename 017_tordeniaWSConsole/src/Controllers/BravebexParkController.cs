@@ -4,10 +4,9 @@ using tordenia.os.Util;
 using System.Reflection;
 using System.Web;
 using tordenia.os.CATone;
-using tordenia.os.CommunicatorV2.Utils;
-using Park = tordenia.os.Pub.WebApi.Park;
-using March = tordenia.os.Pub.WebApi.March;
-using PM = tordenia.os.Pub.WebApi.PM;
+using ApiControllerBase = tordenia.Util.ApiControllerBase; // the signed-query controller base, 070's; it hands DoBusiness the request as ReqJsonResult
+using ReqResult = tordenia.Util.Result.ReqJsonResult;
+using HttpServiceMethodElement = TordeNia.CardSystem.Server.Network.HttpServiceMethodElement;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using tordenia.os.CATone.Area;

@@ -3,6 +3,7 @@ using tordenia.os.Util;
 using tordenia.os.WSProxy.BELMEVOAttendWebService;
 using tordenia.os.WSProxy.BELMEVOWebService;
 using System;
+using Exception = System.Exception;
 namespace tordenia.os.Custom.BELMEVO
 {
     /// <summary>

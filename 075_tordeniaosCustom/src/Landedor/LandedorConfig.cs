@@ -1047,5 +1047,17 @@ namespace tordenia.os.Custom.Landedor
         }
         #endregion
         #endregion
+
+        // the CATone address and key the Landedor month/stored-card sync issues cards with: the same settings its fee
+        // commit reads in ClientCommunicatorLandedor (garrelix.CATone.Address, center.pk)
+        public static string CataOneAddress
+        {
+            get { return Util.Config.Get("garrelix.CATone.Address"); }
+        }
+
+        public static string sKeyCATone
+        {
+            get { return Util.Config.Get("center.pk"); }
+        }
     }
 }

@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using tordenia.os.Util;
 using Newtonsoft.Json.Linq;
-using Entities = tordenia.os.CATone.Entities;
 
 namespace tordenia.os.Custom.Lorratia
 {

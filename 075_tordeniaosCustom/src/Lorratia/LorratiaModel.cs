@@ -8,6 +8,7 @@ using Newtonsoft.Json;
 /*                       商业街数据接口                          */
 namespace tordenia.os.Custom.Lorratia
 {
+#if REPEATED_COPY // the heartbeat request (park code and client time filled when built) stands in LorratiaHeartBeatRequest.cs
     //科技园附属商业街心跳实体
     [DataContract]
     public class LorratiaHeartBeatRequest : ResultData
@@ -23,6 +24,7 @@ namespace tordenia.os.Custom.Lorratia
         [DataMember(Name = "park_client_time")]
         public string ParkClientTime { get; set; }
     }
+#endif
 
     //科技园附属商业街心跳结果实体
     [DataContract]
@@ -76,6 +78,7 @@ namespace tordenia.os.Custom.Lorratia
         }
     }
 
+#if REPEATED_COPY // the request the communicator sends (park_code and the DES-signed records in sign) stands in LorratiaCarInAndOutRequest.cs
     //停车库 Parking warehouse
     //科技园附属商业街：进出场信息接口实体
     [DataContract]
@@ -207,6 +210,7 @@ namespace tordenia.os.Custom.Lorratia
         [DataMember(Name = "need_returns_info")]
         public string NeedReturnnsInfo { get; set; }
     }
+#endif
 
     //停车库 Parking warehouse 
     //科技园附属商业街：进出场信息接口结果实体

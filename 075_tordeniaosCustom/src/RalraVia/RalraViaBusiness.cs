@@ -734,7 +734,7 @@ namespace tordenia.os.Custom.RalraVia
                     {
                         if (System.IO.File.Exists(eventPicData))
                         {
-                            eventPicData = tordenia.os.Util.ImageConvertUtil.ImageToBase64String(eventPicData);
+                            eventPicData = ImageConvertUtil.ImageToBase64String(eventPicData);
                         }
                         else
                         {
@@ -1009,7 +1009,7 @@ namespace tordenia.os.Custom.RalraVia
                     {
                         if (System.IO.File.Exists(eventPicData))
                         {
-                            eventPicData = tordenia.os.Util.ImageConvertUtil.ImageToBase64String(eventPicData);
+                            eventPicData = ImageConvertUtil.ImageToBase64String(eventPicData);
                         }
                         else
                         {

@@ -204,11 +204,11 @@ namespace tordenia.os.Custom.TorbeVio.FaceInfo
 
                     if (FaceDao.GetFaceEnroll(user.UserNo) != null)
                     {
-                        FaceDao.UpdateFace(faceEnrollModel, ref updateMessage);
+                        FaceDao.UpdateFace(faceEnrollModel, out updateMessage);
                     }
                     else
                     {
-                        FaceDao.AddFace(faceEnrollModel, ref addMessage);
+                        FaceDao.AddFace(faceEnrollModel, out addMessage);
                     }
 
                     // Marks that the device must be looked up by controller number instead of door
@@ -229,7 +229,7 @@ namespace tordenia.os.Custom.TorbeVio.FaceInfo
                 {
                     if (string.IsNullOrWhiteSpace(faceInfo.UUID))
                     {
-                        faceInfo.UUID = ObjectFactory.NewUUID();
+                        faceInfo.UUID = ObjectFactory.NewUUIDWithFullChars();
                     }
                     //新增
                     this.FaceInfoDao.AddFaceInfo(faceInfo);

@@ -1,0 +1,116 @@
+using System.Collections.Concurrent;
+using Newtonsoft.Json.Linq;
+using tordenia.os.Communicator.Communicate;
+using tordenia.os.Util.ONSMQ;
+using CommunicatorUtil = tordenia.WSConsole.CommunicatorUtil;
+using Tests.Shared;
+using Xunit;
+
+namespace Custom.Tests
+{
+    /// <summary>
+    /// ClientCommunicatorMQSMJT, the PELRIRIO platform's MQ communicator (config.server.flag SMJT, created by
+    /// CommunicatorUtil.CreateCommunicatorONSMQ), answering the platform's fee queries over the MQ (the ONS stand-in's
+    /// in-process broker).
+    /// </summary>
+    public class MqsmjtCommunicatorTests
+    {
+        sealed class Collector : MessageListener
+        {
+            public readonly BlockingCollection<Message> Got = new BlockingCollection<Message>();
+            public override Action consume(Message message, ConsumeContext context) { Got.Add(message); return Action.CommitMessage; }
+        }
+
+        static string FeeQuery(string park) => "{\"request_id\":\"R1\",\"car_park_id\":\"" + park + "\",\"parking_type\":0,\"license_plate_number\":\"A99999\",\"channel_id\":\"\"}";
+
+        // opens the communicator as the console would, sends one message on a platform topic and collects the answer topic
+        static void Query(string topic, string tag, string json, string answerTopic, out Message answer, int waitMs)
+        {
+            AppSettings.Set("db.type", "1");
+            AppSettings.Set("system.parkID", "7");
+            AppSettings.Set("config.server.TopicFeeQuery", "fee_query");
+            AppSettings.Set("config.server.TopicFeeData", "fee_data");
+            AppSettings.Set("config.server.TopicPaidNotify", "paid_notify");
+            AppSettings.Set("config.server.TopicPaidResult", "paid_result");
+            AppSettings.Set("config.server.flag", "SMJT");
+            ClientCommunicatorMQ c;
+            try { c = CommunicatorUtil.CreateCommunicatorONSMQ(ConsoleJoinTests.HeadlessLog()); }
+            finally { AppSettings.Set("config.server.flag", ""); }
+            // the platform's MQ takes no login package (config.server.needLogin false): a connection counts as logged in
+            c.NeedLogin = false;
+
+            var platformSide = ONSFactory.getInstance().createPushConsumer(new ONSFactoryProperty());
+            var collector = new Collector();
+            platformSide.subscribe(answerTopic, "*", collector);
+            platformSide.start();
+            var producer = ONSFactory.getInstance().createProducer(new ONSFactoryProperty());
+            producer.start();
+            try
+            {
+                c.Open();
+                var msg = new Message();
+                msg.setTopic(topic);
+                msg.setTag(tag);
+                byte[] body = System.Text.Encoding.UTF8.GetBytes(json);
+                msg.setBody(body, body.Length);
+                producer.send(msg);
+                collector.Got.TryTake(out answer, waitMs);
+            }
+            finally
+            {
+                c.Close();
+                producer.shutdown();
+                platformSide.shutdown();
+            }
+        }
+
+        static SqlServerStandIn Database()
+        {
+            var db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db");
+            AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
+            return db;
+        }
+
+        // fee query for a car with no entry: answered on the fee-data topic (tag = the request id) with code 1
+        [Fact]
+        public void FeeQueryForCarNotInParkIsAnswered()
+        {
+            using (Database())
+            {
+                Query("fee_query", "fee_7", FeeQuery("7"), "fee_data", out Message answer, 10000);
+
+                Assert.NotNull(answer);
+                Assert.Equal("R1", answer.getTag());
+                var rsp = JObject.Parse(answer.getBody());
+                Assert.Equal("R1", (string)rsp["request_id"]);
+                Assert.Equal("1", (string)rsp["response_code"]);
+                Assert.Equal("无入场信息", (string)rsp["response_msg"]);
+            }
+        }
+
+        // a fee query for another car park is not this park's to answer: nothing goes back
+        [Fact]
+        public void FeeQueryForAnotherParkIsNotAnswered()
+        {
+            Query("fee_query", "fee_7", FeeQuery("8"), "fee_data", out Message answer, 2000);
+
+            Assert.Null(answer);
+        }
+
+        // paid notice for a car not in the park: answered on the paid-result topic with code 1, no order is touched
+        [Fact]
+        public void PaidNoticeForCarNotInParkIsAnswered()
+        {
+            using (var db = Database())
+            {
+                Query("paid_notify", "pass_7", "{\"request_id\":\"R2\",\"car_park_id\":\"7\",\"channel_id\":\"\",\"license_plate_number\":\"A99999\",\"toll_cost\":500,\"pay_time\":\"2026-01-20 10:00:00\",\"sign\":\"\",\"billId\":\"B1\"}", "paid_result", out Message answer, 10000);
+
+                Assert.NotNull(answer);
+                Assert.Equal("R2", answer.getTag());
+                var rsp = JObject.Parse(answer.getBody());
+                Assert.Equal("1", (string)rsp["response_code"]);
+                Assert.Equal("场内没有对应的车辆信息", (string)rsp["response_msg"]);
+            }
+        }
+    }
+}

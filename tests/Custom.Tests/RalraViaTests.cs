@@ -1,0 +1,137 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Runtime.Serialization;
+using System.Text;
+using tordenia.os.Acss.Card;
+using tordenia.os.Communicator.Communicate;
+using tordenia.os.Custom.RalraVia;
+using tordenia.os.Custom.RalraVia.Alarm;
+using tordenia.os.Custom.RalraVia.Entrance;
+using tordenia.os.Util;
+using CommunicatorUtil = tordenia.WSConsole.CommunicatorUtil;
+using Tests.Shared;
+using Xunit;
+
+namespace Custom.Tests
+{
+    /// <summary>
+    /// RalraVia: its communicator picked by config.server.flag, and the security-platform upload it runs through the
+    /// service ObjectFactory finds for RalraViaService (a JSON-RPC call posted as multipart key/json fields).
+    /// </summary>
+    public class RalraViaTests
+    {
+        const string Key = "K-RALRAVIA";
+
+        // config.server.flag names the class CommunicatorUtil creates for the console (BELMEVO's too)
+        [Theory]
+        [InlineData("RalraVia")]
+        [InlineData("BELMEVO")]
+        public void FlagPicksItsCommunicator(string flag)
+        {
+            AppSettings.Set("config.server.flag", flag);
+            try
+            {
+                var log = (LogListView)FormatterServices.GetUninitializedObject(typeof(LogListView));
+                ClientCommunicator c = CommunicatorUtil.CreateCommunicator("127.0.0.1", PlatformStandIn.FreePort(), log);
+                Assert.Equal("tordenia.WSConsole.ClientCommunicator" + flag, c.GetType().FullName);
+            }
+            finally
+            {
+                AppSettings.Set("config.server.flag", "");
+            }
+        }
+
+        // the console's snap-device loop (started with the communicator when snaps are synced) asks the platform for the
+        // device list once its interval has passed
+        [Fact]
+        public void CommunicatorAsksForTheSnapDevices()
+        {
+            using (var platform = new PlatformStandIn("{\"jsonrpc\":\"2.0\",\"id\":\"1\",\"result\":{}}"))
+            {
+                AppSettings.Set("RalraVia.aip.address", platform.Url);
+                AppSettings.Set("RALRAVIA.aip.key", Key);
+                AppSettings.Set("RALRAVIA.heartbeat.interval", "0");
+                AppSettings.Set("config.server.flag", "RalraVia");
+                ClientCommunicator c;
+                try
+                {
+                    c = CommunicatorUtil.CreateCommunicator("127.0.0.1", PlatformStandIn.FreePort(), (LogListView)FormatterServices.GetUninitializedObject(typeof(LogListView)));
+                }
+                finally
+                {
+                    AppSettings.Set("config.server.flag", "");
+                }
+
+                var status = typeof(ClientCommunicator).GetProperty("Status");
+                status.SetValue(c, CommunicatorStatus.Open);
+                var loop = new Thread(() => c.GetType().GetMethod("SnapGetDeviceListProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, null)) { IsBackground = true };
+                loop.Start();
+                for (int i = 0; i < 100 && platform.Requests.Count == 0; i++) Thread.Sleep(100);
+                status.SetValue(c, CommunicatorStatus.Stop);
+                Assert.True(loop.Join(5000));
+
+                var sent = platform.Requests.First();
+                Assert.Equal("/device/snap/", sent.PathAndQuery);
+                Assert.Contains("\"method\":\"getDeviceList\"", sent.Body);
+            }
+        }
+
+        // a door passage goes to /device/entrance/ as addEvent, with the key, the request and its picture as a file part
+        [Fact]
+        public void EntranceEventIsPostedWithItsPicture()
+        {
+            using (var platform = new PlatformStandIn("{\"jsonrpc\":\"2.0\",\"id\":\"1\",\"result\":{\"eventId\":\"E1\"}}"))
+            {
+                AppSettings.Set("RalraVia.aip.address", platform.Url);
+                AppSettings.Set("RALRAVIA.aip.key", Key);
+                var data = new EntranceAddEventData { deviceId = "D1", triggerTime = "2024-01-02 03:04:05", eventCode = 1, eventPic = "face01.jpg" };
+
+                var res = ObjectFactory.GetService<RalraViaService>().AddEvent_Entrance(data, Convert.ToBase64String(Encoding.ASCII.GetBytes("PICTUREBYTES")));
+
+                Assert.Null(res.Error);
+                Assert.Equal("E1", res.Result.EventId);
+                var sent = platform.Requests.Single();
+                Assert.Equal("/device/entrance/", sent.PathAndQuery);
+                Assert.Contains("name=\"key\"\r\n\r\n" + Key + "\r\n", sent.Body);
+                Assert.Contains("\"method\":\"addEvent\"", sent.Body);
+                Assert.Contains("\"eventPic\":\"entranceEvent_face01.png\"", sent.Body);
+                Assert.Contains("filename=\"entranceEvent_face01.png\"", sent.Body);
+                Assert.Contains("PICTUREBYTES", sent.Body);
+            }
+        }
+
+        // a platform that answers nothing: the reply carries error 1 (no answer)
+        [Fact]
+        public void EmptyReplyIsErrorOne()
+        {
+            using (var platform = new PlatformStandIn(""))
+            {
+                AppSettings.Set("RalraVia.aip.address", platform.Url);
+                AppSettings.Set("RALRAVIA.aip.key", Key);
+
+                var res = ObjectFactory.GetService<RalraViaService>().AddEvent_Entrance(new EntranceAddEventData { deviceId = "D1", triggerTime = "2024-01-02 03:04:05" }, null);
+
+                Assert.Null(res.Result);
+                Assert.Equal(1, res.Error.code);
+                Assert.DoesNotContain("filename=", platform.Requests.Single().Body);
+            }
+        }
+
+        // a door event is sent as an alarm (invalid card: 12) and, when the door comes back to normal, as the normal state (4);
+        // an unchanged state sends nothing
+        [Fact]
+        public void DoorAlarmAndItsRecovery()
+        {
+            int invalidCard = (int)TAcssIOOpenTypeEnum.AcssIOOpenType_InvalidCard, normal = (int)TAcssIOOpenTypeEnum.AcssIOOpenType_Normal;
+            var alarm = AlarmAddEventData.From(new IORecordModel { OpenMode = "无效卡", OpenModeID = invalidCard, OldOpenMode = "正常", OldOpenModeID = normal });
+            var recovery = AlarmAddEventData.From(new IORecordModel { OpenMode = "正常", OpenModeID = normal, OldOpenMode = "无效卡", OldOpenModeID = invalidCard });
+
+            Assert.Equal(12, alarm.EventCode);
+            Assert.Equal(3, alarm.EventSystem);
+            Assert.Equal(4, recovery.EventCode);
+            Assert.Null(AlarmAddEventData.From(new IORecordModel { OpenMode = "正常", OpenModeID = normal, OldOpenMode = "正常", OldOpenModeID = normal }));
+        }
+    }
+}
