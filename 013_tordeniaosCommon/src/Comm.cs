@@ -1692,9 +1692,10 @@ namespace tordenia.os.Common
 
     public enum IntercomRecordStatus
     {
-        IntercomCalling,
-        OtherCalling,
-        TimeOut,
+        // the record states of 074's IntercomStatus (Saying 4, Calling 2, Timeout 99)
+        IntercomCalling = 4,
+        OtherCalling = 2,
+        TimeOut = 99,
     }
 
     public enum IntercomRequestStatus

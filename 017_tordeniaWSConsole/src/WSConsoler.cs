@@ -228,6 +228,9 @@ namespace tordenia.WSConsole
 
         private static void RegisterServerCommunicatorProxy()
         {
+            // the CATone server and key the communicators and controllers hand to CaCenterUtil (read under these names where they're passed directly)
+            os.Util.CaCenter.CaCenterUtil.ServerAddress = Config.Get("garrelix.CATone.Address");
+            os.Util.CaCenter.CaCenterUtil.PrivateKey = Config.Get("center.pk");
             tordenia.os.CATone.Server.ServerService serverService = ObjectFactory.GetService<tordenia.os.CATone.Server.ServerService>();
             os.Util.CaCenter.CaCenterUtil.ServerCommunicatorReqeust += delegate(int parkId, string requestUrl, string reqData, int timeout)
             {

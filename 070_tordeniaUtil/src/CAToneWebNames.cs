@@ -50,7 +50,9 @@ namespace tordenia.Util
         {
             Closed = 3,
             Destory = 5,
-            MasterChange = 6
+            MasterChange = 6,
+            // states the scan landing page (033 BarcodeScanResult) turns away; no number stands for them anywhere in the tree, so they follow on
+            IDLE = 7, PARKED, COUPON
         }
     }
 }

@@ -92,6 +92,12 @@ namespace tordenia.Util
         // names the site's pay and discount pages (033 ParkPay, ParkDiscount) use for members above
         None = Undefined, General = ParkQRCode, Pay = ParkPayQRCode, ScanOut = OutQRCode, 商家永久二维码 = BusinessFixedQRCode,
         // a third-party platform's shared code (033 ParkDiscount); no number stands for it anywhere in the tree, so it follows on
-        云纵第三方平台分享二维码 = 21
+        云纵第三方平台分享二维码 = 21,
+        // the codes the scan landing page (033 BarcodeScanResult) routes: entry, dynamic exit and pay codes as CatClientService issues them,
+        // the park's general code, the berth, navigation-map and door codes
+        ParkIn = InQRCode, ParkOutWithDynamic = OutQRCode, ParkPaymentNoLogin = ParkPayQRCode, Wechat = ParkQRCode, BerthDescription = BerthQRCode,
+        BerthMap = NavMap, DoorOpenRequest = DoorQRCode,
+        // the other kinds that page tells apart; no number stands for them anywhere in the tree, so they follow on
+        Plain = 22, Url, ParkOut, ParkPayment, DanOu, ChargeForServiceRequest
 	}
 }

@@ -85,6 +85,19 @@ namespace tordenia.CATone.WSModel
         [EnumMember] WechatQRCodeLTS = 77, [EnumMember] WeChatOfficialAccounts, [EnumMember] GatEway, [EnumMember] GatEwayUnion,
         // the pay type the CMB notice (033 CmbC2BPayNotify) records; no number stands for it anywhere, so it follows the server's last number (Zoss = 75)
         [EnumMember] UmsSz = 76,
+        // names the stored card, parking fee and refund searches (033 StoredCardPaySearch, ParkPaySearch, RefundSearch) use, after the captions they list them under
+        Wxpay = WXPay, WxPayP = PosWXPay, AlipayP = PosAliPay, Microscan = PosC2BPay, CCBAPi = CcbDragonPay, CCBWeixin = CcbWxPay, UmsPay = UmsPayOnline,
+        UmsBPPay = UmsMopC2BPay, AbcPay = AbcC2BPay, HzbankPay = HzBankC2BPay, BocomPay = BcmPay, WftWxPay = SwiftpassC2BPay, CMBScanPay = CmbMchordersPay,
+        ICBCScanPay = IcbcPay, CMBPay = CmbPay, WxPay = WXPay, NoInductiveWxPay = WXPayNoPsw, PWxPay = PosWXPay, PAliPay = PosAliPay, ZSPPay = PosC2BPay,
+        CCBLongPay = CcbDragonPay, CCBWxPay = CcbWxPay, CCBSpecialPay = CcbUmsPay, UnionInductive = UmsPayNoPsw, UnionPay = UmsPayOnline,
+        UnionAllPeoplePay = UmsMopC2BPay, ABCPay = AbcPayNoPsw, ABCWxAliPay = AbcC2BPay, BOHPay = HzBankC2BPay, BOComPay = BcmPay, BOCPay = BocPay,
+        SwiftPassPay = SwiftpassC2BPay, WJPay = ETCPay, CMBJHPay = CmbMchordersPay, ICBCJHPay = IcbcPay, SVCPay = StoredCardPay,
+        WXNO = WXPay, WeChatNOSense = WXPayNoPsw, AliNO = AliPay, WXNOP = PosWXPay, AliNOP = PosAliPay, ICBCQrPayP = PosC2BPay, SmartPayNO = CcbPayNoPsw,
+        LongPayNO = CcbDragonPay, CCBWXNO = CcbWxPay, CCBALNO = CcbAliPay, CCBUPNO = CcbUmsPay, UPayNO = UmsPayNoPsw, UPayNet = UmsPayOnline,
+        MergePay = UmsMopC2BPay, AgricultureBankSmartPay = AbcPayNoPsw, HangZhouBankQrPay = HzBankC2BPay, BOCMQrPay = BcmPay, BOCNQrPay = BocPay,
+        CMBQrPay = CmbPay, AllInpay = AllinpayPay, SWIFTPayPay = SwiftpassC2BPay, CMBJHQrPay = CmbMchordersPay, ICBCJQrPay = IcbcPay,
+        // online pay types the stored card search (033 StoredCardPaySearch) also names; no number stands for them anywhere, so they follow the last number here (PosB2C = 81)
+        [EnumMember] ChinapayPay = 82, [EnumMember] LakalaPay, [EnumMember] FuiouWxalipay,
     }
     [DataContract(Name = "UserType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum UserType
@@ -171,6 +184,8 @@ namespace tordenia.CATone.WSModel
         删除牌照绑定 = ParkCharge, 月卡扣费 = MonthlyCharge,
         // charges that page names that no number stands for anywhere in the tree, so they follow the server's last number (Recharge = 8)
         [EnumMember] 延时收费 = 9, [EnumMember] 临时扣款, [EnumMember] 降场扣费,
+        // names the stored card and parking fee searches (033 StoredCardPaySearch, ParkPaySearch) use for the members above
+        CardCharge = SCardCharge, parkFee = ParkCharge,
     }
     [DataContract(Name = "ShakeDeviceType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum ShakeDeviceType
@@ -280,6 +295,10 @@ namespace tordenia.CATone.WSModel
         GuestReport = ApplyGuestOrder, VisitorReport = ApplyVisitorOrder,
         // a consultation message (咨询-留言, 033 AppUserRequestDetail); no number stands for it anywhere, so it follows on
         [EnumMember] LeaveMessage = 89,
+        // the friend request (好友请求-车场权限分享, 033 AppUserRequestDetail) is the invite message above
+        FriendRequest = RequestMsg,
+        // a customer-service request that page also names; no number stands for it anywhere, so it follows the last number here (YydZdj = 90)
+        [EnumMember] CustomerServiceRequest = 91,
     }
     [DataContract(Name = "CatMsgStatus", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum CatMsgStatus
@@ -287,6 +306,8 @@ namespace tordenia.CATone.WSModel
         [EnumMember] New = 0,
         [EnumMember] Prompted = 1,
         [EnumMember] Done = 2,
+        // the name 033 AppUserRequestDetail uses for a handled (已处理) message
+        IsRead = Done,
     }
     [DataContract(Name = "ParkVoucherType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Common")]
     public enum ParkVoucherType
@@ -311,6 +332,10 @@ namespace tordenia.CATone.WSModel
         // counts the site's pages (033) mark viewed that no number stands for anywhere in the tree, so they follow the server's last number (SysLogin = 12)
         [EnumMember] UnknownExitInOffline = 13, [EnumMember] UnknownExitInOfflineForBusiness, [EnumMember] AbnormalExit, [EnumMember] Order,
         [EnumMember] ParkOrder, [EnumMember] Boom,
+        // the parking fee search (033 ParkPaySearch) marks the new parking payments viewed
+        removePartn10 = NewParkPay,
+        // counts the stored card and refund searches (033 StoredCardPaySearch, RefundSearch) mark viewed; no number stands for them anywhere, so they follow on
+        [EnumMember] StoredCard = 19, [EnumMember] RefundCount,
     }
     [DataContract(Name = "PayAtType", Namespace = "http://schemas.datacontract.org/2004/07/tordenia.os.Park.Area")]
     public enum PayAtType
@@ -372,6 +397,8 @@ namespace tordenia.CATone.WSModel
         Accepted = Use, Disabled = Suspend, UnAccepted = Delete, Locked = Lock, Registerrd = WaitingForConfirmingEmail,
         Registing = WaitingForFinishingRegister, ChangeAreaVerifying = ConfirmingByArea, ChangeMobileVerifying = ConfirmingByUser,
         ChangeAreaRefused = RejectedByArea, ChangeMobileRefused = RejectedByUser,
+        // the name 033 AppUserRequestDetail uses for a friend request the invited user turned down
+        Rejected = RejectedByUser,
         // server members (013, numbered in turn after 33) the guest-order approval page (033 GuestOrderMsg) uses, under its names
         [EnumMember] Approved = 37, [EnumMember] NeedApproval = 41, [EnumMember] Refuse = 44,
         Pending = NeedApproval, approved = Approved, refuse = Refuse,

@@ -54,13 +54,13 @@ namespace Custom.Tests
             Assert.Equal("{\"head\":{\"functionId\":\"8008\",\"msgId\":\"M2\"},\"parameter\":{\"orderId\":\"O1\"}}", Assert.IsType<SYVENEXConFirmOrderBackResPackage>(pkg).RevStr);
         }
 
-        // a message with neither a known function nor a code is refused (the parser raises InvalidFormat; 082's
-        // PackageUtil.GetPackageStatus has no text for that status and throws while building the exception)
+        // a message with neither a known function nor a code is refused as a package of invalid format
         [Fact]
         public void UnknownMessageIsRefused()
         {
             var parser = ParserOfTheFlag();
-            Assert.ThrowsAny<System.Exception>(() => Parse(parser, "{\"head\":{\"functionId\":\"9999\"}}"));
+            var ex = Assert.Throws<PackageException>(() => Parse(parser, "{\"head\":{\"functionId\":\"9999\"}}"));
+            Assert.Equal(PackageStatus.InvalidFormat, ex.ErrorCode);
         }
     }
 }

@@ -11,6 +11,11 @@ namespace tordenia.CATone.Web.BarCode
     using System.Threading;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
+    using UserStatus = tordenia.Util.WsConstants.UserStatus;
+    using Logger = tordenia.Util.Logger;
+    using HttpHelper = tordenia.Util.HttpHelper;
+    using ResResult = tordenia.CATone.WSModel.ResResult;
+    using ObjectFactory = tordenia.Util.ObjectFactory;
 
     /// <summary>
     /// Landing page for a scanned code. It reads the code type from t and the area from k and a,

@@ -12,6 +12,12 @@ using tordenia.os.CATone;
 using tordenia.os.Util;
 using tordenia.Util;
 using Logger = tordenia.Util.Logger;
+using ObjectFactory = tordenia.Util.ObjectFactory;
+using ResResult = tordenia.CATone.WSModel.ResResult;
+using Config = tordenia.Util.Config;
+using DBQueryFormat = tordenia.CATone.WSModel.DBQueryFormat;
+using ModuleType = MELTERIA.Entity.ModuleType;
+using static MELTERIA.Unity.Common.EnumHelper;
 
 namespace tordenia.CATone.Web.FaceDevice
 {
@@ -105,9 +111,9 @@ namespace tordenia.CATone.Web.FaceDevice
             try
             {
                 this.cblModuleType.Items.Add(new ListItem("全部", "0"));
-                this.cblModuleType.Items.Add(new ListItem("门禁", SubDeviceType.FaceAccess.GetValue().ToString()));
-                this.cblModuleType.Items.Add(new ListItem("梯控", SubDeviceType.FaceElevatorControl.GetValue().ToString()));
-                this.cblModuleType.Items.Add(new ListItem("通道闸", SubDeviceType.FaceLaneBarrier.GetValue().ToString()));
+                this.cblModuleType.Items.Add(new ListItem("门禁", ModuleType.AM.GetValue().ToString()));
+                this.cblModuleType.Items.Add(new ListItem("梯控", ModuleType.Elev.GetValue().ToString()));
+                this.cblModuleType.Items.Add(new ListItem("通道闸", ModuleType.Gate.GetValue().ToString()));
             }
             catch (Exception e)
             {
@@ -372,13 +378,13 @@ namespace tordenia.CATone.Web.FaceDevice
                 switch (Convert.ToInt32(obj))
                 {
                     // These names must match the ones in LoadModuleTypeList.
-                    case (int)SubDeviceType.FaceAccess:
+                    case (int)ModuleType.AM:
                         tempName = "门禁";
                         break;
-                    case (int)SubDeviceType.FaceElevatorControl:
+                    case (int)ModuleType.Elev:
                         tempName = "梯控";
                         break;
-                    case (int)SubDeviceType.FaceLaneBarrier:
+                    case (int)ModuleType.Gate:
                         tempName = "通道闸";
                         break;
                 }

@@ -14,6 +14,7 @@ using IntercomRecordModel = tordenia.CATone.WSModel.IntercomRecordModel;
 using DBQueryFormat = tordenia.CATone.WSModel.DBQueryFormat;
 using ObjectFactory = tordenia.Util.ObjectFactory;
 using Logger = tordenia.Util.Logger;
+using IntercomStatus = tordenia.CATone.WSModel.IntercomStatus;
 
 namespace tordenia.CATone.Web.Intercom
 {
@@ -66,12 +67,12 @@ namespace tordenia.CATone.Web.Intercom
             try
             {
                 this.ddlStatus.Items.Add(new ListItem("全部", ""));
-                this.ddlStatus.Items.Add(new ListItem("完成", IntercomRecordStatus.Completed.GetValue().ToString()));
-                this.ddlStatus.Items.Add(new ListItem("呼叫中", IntercomRecordStatus.Requesting.GetValue().ToString()));
-                this.ddlStatus.Items.Add(new ListItem("接通中", IntercomRecordStatus.Preparing.GetValue().ToString()));
-                this.ddlStatus.Items.Add(new ListItem("通话中", IntercomRecordStatus.Connecting.GetValue().ToString()));
-                this.ddlStatus.Items.Add(new ListItem("呼叫失败", IntercomRecordStatus.Failly.GetValue().ToString()));
-                this.ddlStatus.Items.Add(new ListItem("忽略", IntercomRecordStatus.Cancled.GetValue().ToString()));
+                this.ddlStatus.Items.Add(new ListItem("完成", IntercomStatus.OK.ToString()));
+                this.ddlStatus.Items.Add(new ListItem("呼叫中", IntercomStatus.Calling.ToString()));
+                this.ddlStatus.Items.Add(new ListItem("接通中", IntercomStatus.Connecting.ToString()));
+                this.ddlStatus.Items.Add(new ListItem("通话中", IntercomStatus.Saying.ToString()));
+                this.ddlStatus.Items.Add(new ListItem("呼叫失败", IntercomStatus.CallFailed.ToString()));
+                this.ddlStatus.Items.Add(new ListItem("忽略", IntercomStatus.Ignore.ToString()));
             }
             catch (Exception ex)
             {
@@ -238,7 +239,7 @@ namespace tordenia.CATone.Web.Intercom
         protected string CalcTime(int status, DateTime startTime, DateTime endTime)
         {
             // 计算对讲的时长
-            if (status == IntercomRecordStatus.Completed.GetValue() || status == IntercomRecordStatus.Connecting.GetValue())
+            if (status == IntercomStatus.OK || status == IntercomStatus.Saying)
             {
                 return tordenia.os.Util.DateUtil.CalcTime(startTime, endTime);
             }

@@ -12,6 +12,9 @@ using tordenia.CATone.Web.Controls;
 using tordenia.CATone.WSModel;
 using tordenia.CATone.WSProxy;
 using tordenia.Util;
+using BorderStyle = NPOI.SS.UserModel.BorderStyle;
+using DateUtil = tordenia.Util.DateUtil;
+using NPOIUtil = tordenia.os.Util.NPOIUtil;
 
 namespace tordenia.CATone.Web.Park
 {

@@ -13,6 +13,9 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using NPOI.Util;
+using BorderStyle = NPOI.SS.UserModel.BorderStyle;
+using DateUtil = tordenia.Util.DateUtil;
+using NPOIUtil = tordenia.os.Util.NPOIUtil;
 
 namespace tordenia.CATone.Web.Park
 {
@@ -99,7 +102,7 @@ namespace tordenia.CATone.Web.Park
             catch (System.Exception err)
             {
                 Logger.GetRoot().Error("无法加载支付方式", err);
-                ClientScript.ShowMessage("无法加载支付方式");
+                tordenia.Util.ClientScript.ShowMessage("无法加载支付方式");
             }
         }
 
@@ -127,7 +130,7 @@ namespace tordenia.CATone.Web.Park
                 ResResult result = tordeniaOrderWS.GetRefundOrderList(UserInfo.UserType == UserType.Admin ? 0 : UserInfo.UserID, orderCondition);
                 if (result.List == null || result.List.Length == 0)
                 {
-                    ClientScript.ShowMessage("没有可导出数据");
+                    tordenia.Util.ClientScript.ShowMessage("没有可导出数据");
                     return;
                 } 
                 string[] titles = { "订单号", "所属车场", "车牌/卡号", "入场时间", "实付金额", "退款金额", "退款原因", "操作人", "退款时间", "状态"};
@@ -263,7 +266,7 @@ namespace tordenia.CATone.Web.Park
             catch (Exception err)
             {
                 Logger.GetRoot().Error("导出退款记录列表失败", err);
-                ClientScript.ShowMessage("导出退款记录记录列表失败");
+                tordenia.Util.ClientScript.ShowMessage("导出退款记录记录列表失败");
             }
         }
 
@@ -305,7 +308,7 @@ namespace tordenia.CATone.Web.Park
             catch (System.Exception err)
             {
                 Logger.GetRoot().Error("无法加载车场列表", err);
-                ClientScript.ShowMessage("无法加载车场列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载车场列表");
             }
         }
 
@@ -324,7 +327,7 @@ namespace tordenia.CATone.Web.Park
             catch (System.Exception err)
             {
                 Logger.GetRoot().Error("无法加载订单退款状态列表", err);
-                ClientScript.ShowMessage("无法加载订单退款状态列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载订单退款状态列表");
             }
         }
 
@@ -356,7 +359,7 @@ namespace tordenia.CATone.Web.Park
             catch (System.Exception err)
             {
                 Logger.GetRoot().Error("无法获取退款记录列表", err);
-                ClientScript.ShowMessage("无法获取退款记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法获取退款记录列表");
             }
             // If the service call fails, dataList stays null and the empty placeholder shows after
             // the error message.
@@ -421,7 +424,7 @@ namespace tordenia.CATone.Web.Park
             catch (System.Exception err)
             {
                 Logger.GetRoot().Error("无法加载退款记录列表", err);
-                ClientScript.ShowMessage("无法加载退款记录列表");
+                tordenia.Util.ClientScript.ShowMessage("无法加载退款记录列表");
             }
         }
 

@@ -68,6 +68,9 @@ namespace tordenia.os.Communicator.Packages
                 case PackageStatus.FooterError:
                     statusText = "报文尾信息错误";
                     break;
+                case PackageStatus.ErrorPackage:
+                    statusText = "报文格式错误";
+                    break;
                 default:
                     // Every status value without a text entry here throws, so each new
                     // PackageStatus member needs its own case.
