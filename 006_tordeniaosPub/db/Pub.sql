@@ -178,3 +178,19 @@ CREATE TABLE [dbo].[Pub_VideoCtrl](
 	[Password] [varchar](50) NULL
 )
 GO
+-- the names UserDaoSqlServer's user query looks up for a user's identity type, duty and post
+CREATE TABLE [dbo].[Pub_HR_IdentityType](
+	[ITID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ITName] [varchar](20) NOT NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_HR_Duty](
+	[DutyID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DutyName] [varchar](50) NOT NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_HR_Post](
+	[PostID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[PostName] [varchar](50) NOT NULL
+)
+GO

@@ -82,7 +82,8 @@ CREATE TABLE Sys_TypeList (
     ItemValue NVARCHAR(100) NULL,
     LangID INT NULL,
     CardTypeItemId varchar(20) NULL,
-    ItemName varchar(50) NULL
+    ItemName varchar(50) NULL,
+    OtherItemID varchar(50) NULL
 );
 GO
 CREATE TABLE Pub_TemperatureCtrl (

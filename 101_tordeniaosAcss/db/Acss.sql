@@ -1,6 +1,7 @@
 -- Tables the tordenia.os.Acss door service reads: the door register (the access-monitor schema's
 -- Acss_DoorSet columns plus the name, type, model, picture, position, third-party id and video
--- controller columns DoorDaoSqlServer reads) and the controllers it names the doors' controllers from.
+-- controller columns DoorDaoSqlServer reads) and the controllers it names the doors' controllers from
+-- (with the attendance flag the attendance upload reads, IORecordDaoSqlServer).
 -- Plain T-SQL, loaded by stubs/SqlServer.
 CREATE TABLE [dbo].[Acss_DoorSet](
 	[AutoID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -34,6 +35,7 @@ CREATE TABLE [dbo].[Acss_Controller](
 	[LogicAddr] [int] NULL,
 	[CompanyName] [varchar](50) NULL,
 	[AreaIDS] [varchar](200) NULL,
-	[Remark] [varchar](50) NULL
+	[Remark] [varchar](50) NULL,
+	[CheckAttendance] [bit] NULL
 )
 GO

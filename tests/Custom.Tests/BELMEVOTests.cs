@@ -6,6 +6,7 @@ using System.Reflection;
 using System.ServiceModel.Configuration;
 using tordenia.os.Custom.BELMEVO;
 using tordenia.os.Util;
+using Tests.Shared;
 using Xunit;
 
 namespace Custom.Tests
@@ -62,6 +63,41 @@ namespace Custom.Tests
                 Assert.Equal("no such person", res.message);
                 Assert.Equal("/attend", platform.Requests.Single().PathAndQuery);
                 Assert.Contains("2024-01-02 03:04:05", platform.Requests.Single().Body);
+            }
+        }
+
+        // the communicator's attendance loop: the punches at controllers that check attendance, of staff in a department that
+        // checks it, go up as LoginName (the PersonNo) and punch time; once the platform answers 2 they are marked uploaded (1)
+        [Fact]
+        public void AttendanceIsUploadedAndMarked()
+        {
+            string reply = Soap("<ns2:addAttendResponse xmlns:ns2=\"http://webservice.attend.sys.kmss.landray.com/\"><return>"
+                + "<message>ok</message><returnState>2</returnState></return></ns2:addAttendResponse>");
+            AppSettings.Set("db.type", "1");
+            using (var db = new SqlServerStandIn("Park", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "101_tordeniaosAcss/db", "046_tordeniaosGate/db", "107_ALRORENAMMonitor/db"))
+            using (var platform = new PlatformStandIn(reply))
+            {
+                AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
+                db.Scalar("INSERT INTO Pub_HR_Dept(DeptName, OrgType, CheckAttendance) VALUES('总部', 1, 1)");
+                object orgId = db.Scalar("SELECT DeptID FROM Pub_HR_Dept WHERE DeptName = '总部'");
+                db.Scalar("INSERT INTO Pub_HR_User(UserNo, FstName, PersonNo, OrgID) VALUES('U1', '张三', 'zhangsan', @p0)", orgId);
+                db.Scalar("INSERT INTO Pub_CardInfo(CardNo, CardID, UserNo) VALUES('K1', 'K1', 'U1')");
+                db.Scalar("INSERT INTO Acss_Controller(ControllerNo, CheckAttendance) VALUES('C1', 1)");
+                db.Scalar("INSERT INTO Acss_Controller(ControllerNo, CheckAttendance) VALUES('C2', 0)");
+                db.Scalar("INSERT INTO Acss_IORecord(ControllerNo, DoorNo, CardID, IODateTime, OpenMode) VALUES('C1', 1, 'K1', '2024-01-02 08:30:15', @p0)", (int)GateOperateMode.Attendance);
+                db.Scalar("INSERT INTO Acss_IORecord(ControllerNo, DoorNo, CardID, IODateTime, OpenMode) VALUES('C2', 1, 'K1', '2024-01-02 09:00:00', @p0)", (int)GateOperateMode.Attendance);
+                var c = DorvirelCommunicatorTests.Create("BELMEVO");
+
+                using (ClientEndpoints.PointAt(platform.Url + "org", platform.Url + "attend"))
+                    DorvirelCommunicatorTests.RunLoop(c, "UploadAttendanceRecordProcess", platform, tordenia.os.Communicator.Communicate.CommunicatorStatus.Closing);
+
+                var sent = platform.Requests.Single();
+                Assert.Equal("/attend", sent.PathAndQuery);
+                Assert.Contains("2024-01-02 08:30:15", sent.Body);
+                Assert.Contains("zhangsan", sent.Body);
+                Assert.DoesNotContain("09:00:00", sent.Body);
+                Assert.Equal("1", Convert.ToString(db.Scalar("SELECT UploadedAttendance FROM Acss_IORecord WHERE ControllerNo = 'C1'")));
+                Assert.Equal("", Convert.ToString(db.Scalar("SELECT UploadedAttendance FROM Acss_IORecord WHERE ControllerNo = 'C2'")));
             }
         }
 

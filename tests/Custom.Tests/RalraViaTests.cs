@@ -78,6 +78,30 @@ namespace Custom.Tests
             }
         }
 
+        // the dictionary sync (credential types): each platform code is kept in Sys_TypeList by name as OtherItemID, a name
+        // already there gets the platform's code, a new one is added with the next ItemID of its type
+        [Fact]
+        public void CredentialTypesAreSyncedIntoTheTypeList()
+        {
+            AppSettings.Set("db.type", "1");
+            using (var db = new SqlServerStandIn("Park", "020_NORLALIXDAL/db"))
+            using (var platform = new PlatformStandIn("{\"jsonrpc\":\"2.0\",\"id\":\"1\",\"result\":{\"credentialType\":[{\"code\":111,\"name\":\"居民身份证\"},{\"code\":414,\"name\":\"护照\"}]}}"))
+            {
+                AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
+                AppSettings.Set("RalraVia.aip.address", platform.Url);
+                AppSettings.Set("RALRAVIA.aip.key", Key);
+                db.Scalar("INSERT INTO Sys_TypeList(LangID, SysType, ItemID, ItemName, ItemValue, OtherItemID) VALUES(1, 'ralravia_CredentialType', 1, '护照', '护照', '999')");
+                var c = DorvirelCommunicatorTests.Create("RalraVia");
+
+                c.GetType().GetMethod("PersonGetCredentialTypeCodeProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, null);
+
+                Assert.Contains("\"method\":\"getCredentialTypeCode\"", platform.Requests.Single().Body);
+                Assert.Equal("414", db.Scalar("SELECT OtherItemID FROM Sys_TypeList WHERE SysType = 'ralravia_CredentialType' AND ItemName = '护照'"));
+                Assert.Equal("111", db.Scalar("SELECT OtherItemID FROM Sys_TypeList WHERE SysType = 'ralravia_CredentialType' AND ItemName = '居民身份证'"));
+                Assert.Equal("2", Convert.ToString(db.Scalar("SELECT ItemID FROM Sys_TypeList WHERE SysType = 'ralravia_CredentialType' AND ItemName = '居民身份证'")));
+            }
+        }
+
         // a door passage goes to /device/entrance/ as addEvent, with the key, the request and its picture as a file part
         [Fact]
         public void EntranceEventIsPostedWithItsPicture()

@@ -65,6 +65,21 @@ namespace tordenia.os.Communicator.Packages
                 case PackageStatus.BodyParseError:
                     statusText = "报文体解码异常";
                     break;
+                case PackageStatus.ParkIDNotExist:
+                    statusText = "停车场编号不存在";
+                    break;
+                case PackageStatus.InvalidPassword:
+                    statusText = "密码错误";
+                    break;
+                case PackageStatus.NoLogin:
+                    statusText = "未登录";
+                    break;
+                case PackageStatus.UnknownCmdCode:
+                    statusText = "未知的命令代码";
+                    break;
+                case PackageStatus.UnComplete:
+                    statusText = "报文不完整";
+                    break;
                 case PackageStatus.FooterError:
                     statusText = "报文尾信息错误";
                     break;
