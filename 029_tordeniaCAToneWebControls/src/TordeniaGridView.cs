@@ -34,7 +34,8 @@ namespace tordenia.CATone.Web.Controls
             {
                 if (_pageNavigator == null)
                 {
-                    _pageNavigator = new TordeniaPageNavigator();
+                    // the pages tell a click on the navigator (its postback's event target) by this ID
+                    _pageNavigator = new TordeniaPageNavigator { ID = this.ClientID + "_PageNavigator" };
                 }
                 return _pageNavigator;
             }

@@ -16,6 +16,10 @@
 <input id="miniteSet" type="text" runat="server" />
 <asp:TextBox ID="txtIssueNum" runat="server" />
 <asp:TextBox ID="txtUsageCount" runat="server" />
+<script type="text/javascript">
+var couponDay = <%= CouponDay %>, couponHour = <%= CouponHour %>, fixExpirationDate = <%= AllowUseFixExpirationDate ? "true" : "false" %>;
+var expiryDate = '<%= TimeNow %>', expiryHour = <%= TimeHour %>, expiryMinute = <%= TimeMinute %>;
+</script>
 </form>
 </body>
 </html>

@@ -16,7 +16,14 @@
 <asp:LinkButton ID="btnReset" runat="server" Text="重置" OnClick="btnReset_Click" />
 <asp:LinkButton ID="btnExport" runat="server" Text="导出" />
 <asp:Label ID="lblAmount" runat="server" />
-<td:TordeniaGridView ID="gvOrderList" runat="server" OnRowDataBound="List_RowDataBound" OnRowCommand="List_RowCommand" />
+<td:TordeniaGridView ID="gvOrderList" runat="server" AutoGenerateColumns="false" OnRowDataBound="List_RowDataBound" OnRowCommand="List_RowCommand">
+<Columns>
+<asp:BoundField DataField="LicensePlate" HeaderText="车牌" />
+<asp:BoundField DataField="CardNo" HeaderText="卡号" />
+<asp:TemplateField HeaderText="进场时间"><ItemTemplate><%# FormatDateTime((DateTime)Eval("InDate")) %></ItemTemplate></asp:TemplateField>
+<asp:TemplateField HeaderText="离场时间"><ItemTemplate><%# FormatDateTime((DateTime)Eval("OutDate")) %></ItemTemplate></asp:TemplateField>
+</Columns>
+</td:TordeniaGridView>
 </div>
 </form>
 </body>

@@ -9,6 +9,8 @@
 <td:TordeniaToolbar ID="ucPageHeader" runat="server" Title="停车缴费" />
 <div id="divAliPay" runat="server"></div>
 <div id="divWxPay" runat="server"></div>
+<input type="hidden" id="hdStep" value="<%= Step %>" />
+<input type="text" id="txtLicensePlate" value="<%: LicensePlate %>" />
 <uc:MonthlyCardBind ID="ucMonthlyCardBind" runat="server" />
 </form>
 </body>

@@ -84,6 +84,12 @@ namespace tordenia.CATone.WSModel {
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.DeptModel))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.AreaParamsModel))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.PaymentConfigModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.UserBase))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.UserModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.TokenModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.BusinessSetModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.DiscountSetModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.CouponModel))]
     public class ResultData : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
         
         [System.NonSerializedAttribute()]

@@ -269,6 +269,16 @@ namespace tordenia.CATone.Common
                 businessSet = HttpContext.Current.Session["session.businessInfo"] as BusinessSetModel;
             }
 
+            // a merchant remembered on this client (SaveLoginInfo, cleared again by LogoutBusiness) is known by its cookies
+            if (businessSet == null)
+            {
+                businessSet = GetBusinessInfoFromCookie();
+                if (businessSet != null)
+                {
+                    HttpContext.Current.Session["session.businessInfo"] = businessSet;
+                }
+            }
+
             return businessSet;
         }
 

@@ -29,12 +29,13 @@ namespace WebHost
 
         public SiteHost(string siteDir, string address, int port)
         {
-            host = (AppHost)ApplicationHost.CreateApplicationHost(typeof(AppHost), "/", siteDir);
+            // the folder with a closing separator, so the application domain's BaseDirectory ends with one as under IIS
+            host = (AppHost)ApplicationHost.CreateApplicationHost(typeof(AppHost), "/", siteDir.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar);
             foreach (string dir in Directory.GetDirectories(siteDir))
             {
                 if (!File.Exists(Path.Combine(dir, "Web.config")) || !Directory.Exists(Path.Combine(dir, "bin"))) continue;
                 Program.CopyHost(dir);
-                var app = (AppHost)ApplicationHost.CreateApplicationHost(typeof(AppHost), "/" + Path.GetFileName(dir), dir);
+                var app = (AppHost)ApplicationHost.CreateApplicationHost(typeof(AppHost), "/" + Path.GetFileName(dir), dir + Path.DirectorySeparatorChar);
                 app.ParentRoot = siteDir;
                 apps.Add("/" + Path.GetFileName(dir), app);
             }
@@ -65,21 +66,32 @@ namespace WebHost
                     ctx.Request.InputStream.CopyTo(ms);
                     req.Body = ms.ToArray();
                 }
-                Exchange resp;
                 AppHost target = host;
                 foreach (var app in apps)
                     if (req.RawUrl.StartsWith(app.Key + "/", StringComparison.OrdinalIgnoreCase) || req.RawUrl.StartsWith(app.Key + "?", StringComparison.OrdinalIgnoreCase)
                         || string.Equals(req.RawUrl, app.Key, StringComparison.OrdinalIgnoreCase))
                         target = app.Value;
-                try { resp = target.Process(req); }
-                catch (Exception e) { resp = new Exchange { Status = 500, Body = System.Text.Encoding.UTF8.GetBytes(e.ToString()) }; }
+                // each request runs on a thread of its own: a page that ends its response (Response.End) aborts the thread it runs on
+                Exchange resp = null;
+                var worker = new Thread(() =>
+                {
+                    try { resp = target.Process(req); }
+                    catch (Exception e) { if (resp == null) resp = new Exchange { Status = 500, Body = System.Text.Encoding.UTF8.GetBytes(e.ToString()) }; }
+                });
+                worker.Start();
+                worker.Join();
+                if (resp == null) resp = new Exchange { Status = 500 };
                 ctx.Response.StatusCode = resp.Status;
                 foreach (var h in resp.Headers)
                 {
                     if (string.Equals(h[0], "Content-Length", StringComparison.OrdinalIgnoreCase)) continue;
                     if (string.Equals(h[0], "Content-Type", StringComparison.OrdinalIgnoreCase)) { ctx.Response.ContentType = h[1]; continue; }
                     if (string.Equals(h[0], "Location", StringComparison.OrdinalIgnoreCase)) { ctx.Response.RedirectLocation = h[1]; continue; }
-                    try { ctx.Response.Headers.Add(h[0], h[1]); } catch (ArgumentException) { }
+                    // a value beyond Latin-1 (a file name in Content-Disposition) goes as its UTF-8 bytes, as IIS sends it
+                    string value = h[1];
+                    foreach (char c in value)
+                        if (c > 0xFF) { value = System.Text.Encoding.GetEncoding(28591).GetString(System.Text.Encoding.UTF8.GetBytes(h[1])); break; }
+                    try { ctx.Response.Headers.Add(h[0], value); } catch (ArgumentException) { }
                 }
                 ctx.Response.ContentLength64 = resp.Body.Length;
                 ctx.Response.OutputStream.Write(resp.Body, 0, resp.Body.Length);

@@ -1,5 +1,6 @@
-// Test double for the console's CATone WCF services the site calls (AreaService, OrderService): serves one park and
-// one unpaid order, records the orders the site pays, and refuses every other call with a fault.
+// Test double for the console's CATone WCF services the site calls (AreaService, OrderService ...): serves one park and
+// one unpaid order, records the orders the site pays, gives the answers a test sets for other calls, and refuses every
+// other call with a fault.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -30,6 +31,10 @@ namespace Web.Tests
         public OrderModel Order { get; set; }
         /// <summary>the orders the site handed to OrderService.PayOrder2</summary>
         public ConcurrentQueue<OrderModel> PaidOrders { get; } = new ConcurrentQueue<OrderModel>();
+        /// <summary>the answer (a ResResult or the model the operation returns) to each other call a test sets, by "Service/Operation"</summary>
+        public ConcurrentDictionary<string, object> Answers { get; } = new ConcurrentDictionary<string, object>();
+        /// <summary>the request body of the last call answered from Answers, by "Service/Operation"</summary>
+        public ConcurrentDictionary<string, string> Requests { get; } = new ConcurrentDictionary<string, string>();
 
         /// <param name="paths">the services' paths under the base address (Area.AreaService ...): Mono leaves a call to an unserved path waiting</param>
         public ConsoleServices(IEnumerable<string> paths)
@@ -52,7 +57,7 @@ namespace Web.Tests
         {
             string action = request.Headers.Action;
             string op = action.Substring(action.LastIndexOf('/') + 1);
-            ResResult res = null;
+            object res = null;
             if (action == Ns + "AreaService/GetAllArea" && Area != null)
             {
                 res = new ResResult { ErrCode = 0, List = new ResultData[] { Area } };
@@ -74,6 +79,10 @@ namespace Web.Tests
                 PaidOrders.Enqueue((OrderModel)new DataContractSerializer(typeof(OrderModel), "order", Ns).ReadObject(r));
                 res = new ResResult { ErrCode = 0 };
             }
+            else if (action.StartsWith(Ns) && Answers.TryGetValue(action.Substring(Ns.Length), out res))
+            {
+                Requests[action.Substring(Ns.Length)] = request.GetReaderAtBodyContents().ReadOuterXml();
+            }
             if (res == null)
             {
                 return Message.CreateMessage(request.Version, MessageFault.CreateFault(FaultCode.CreateSenderFaultCode("NotServed", Ns),
@@ -85,13 +94,18 @@ namespace Web.Tests
         sealed class Reply : BodyWriter
         {
             readonly string op;
-            readonly ResResult res;
-            public Reply(string op, ResResult res) : base(true) { this.op = op; this.res = res; }
+            readonly object res;
+            public Reply(string op, object res) : base(true) { this.op = op; this.res = res; }
 
             protected override void OnWriteBodyContents(XmlDictionaryWriter writer)
             {
                 writer.WriteStartElement(op + "Response", Ns);
-                new DataContractSerializer(typeof(ResResult), op + "Result", Ns, new[] { typeof(AreaParamsModel), typeof(PaymentConfigModel), typeof(OrderModel) }).WriteObject(writer, res);
+                // the answer's own data types, named as known types so the serializer writes them
+                var known = new HashSet<Type> { typeof(AreaParamsModel), typeof(PaymentConfigModel), typeof(OrderModel) };
+                var result = res as ResResult;
+                if (result?.Data != null) known.Add(result.Data.GetType());
+                foreach (ResultData item in result?.List ?? new ResultData[0]) known.Add(item.GetType());
+                new DataContractSerializer(res.GetType(), op + "Result", Ns, known).WriteObject(writer, res);
                 writer.WriteEndElement();
             }
         }

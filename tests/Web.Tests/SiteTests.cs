@@ -16,6 +16,10 @@ namespace Web.Tests
         public WebSite Site { get; }
         public string Root => Site.Root;
         public const string AppKey = "test-app-key";
+        /// <summary>the site's own secret: the login cookies it gives are sealed with it</summary>
+        public const string AppSecret = "test-site-secret";
+        /// <summary>the console's administrator who manages the one park</summary>
+        public const int AdminID = 501;
         public int TcpPort { get; }
 
         public SiteFixture()
@@ -36,14 +40,15 @@ namespace Web.Tests
             // the console's one park, set before the site starts: the site keeps the first area list it reads
             Console.Area = new tordenia.CATone.WSModel.AreaParamsModel
             {
-                AreaID = 7, AppKey = "k7", AppSecret = "s7", ScanQRCodeUrl = "http://127.0.0.1/pay?p=7",
+                AreaID = 7, AreaNo = "P7", UserID = AdminID, CouponDay = 3, AppKey = "k7", AppSecret = "s7", ScanQRCodeUrl = "http://127.0.0.1/pay?p=7",
                 PaymentConfigs = new[] { new tordenia.CATone.WSModel.PaymentConfigModel { AreaID = 7, PaySystem = tordenia.CATone.WSModel.PayType.AliPay, PayAt = tordenia.CATone.WSModel.PayAtType.CATone, SignType = 1, IsEnabled = true } },
             };
             string from = config.Substring(config.IndexOf("<add key=\"app.pk\""));
             from = from.Substring(0, from.IndexOf("<add key=\"server.tcp.enabled\""));
-            string to = config.Replace(from, "<add key=\"app.pk\" value=\"" + AppKey + "\" /><add key=\"config.server.port\" value=\"" + TcpPort + "\" />")
+            string to = config.Replace(from, "<add key=\"app.pk\" value=\"" + AppKey + "\" /><add key=\"config.server.port\" value=\"" + TcpPort + "\" />"
+                + "<add key=\"system.appSecret\" value=\"" + AppSecret + "\" />")
                 .Replace("http://127.0.0.1:9000/tordenia.os.CATone.", Console.BaseUrl);
-            Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Login.aspx", "CatClientService.asmx", "Controls", "HttpServices", "Park", "Ums", "ums", "Alipay", "Admin", "Car", "Businesses", "Users", "Card", "Invoice", "Api", "Guest" },
+            Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Login.aspx", "CatClientService.asmx", "Controls", "HttpServices", "Park", "Ums", "ums", "Alipay", "Admin", "Car", "Businesses", "Users", "Card", "Invoice", "Api", "Guest", "PropertyManage", "LP" },
                 config, to);
             Directory.CreateDirectory(Path.Combine(Root, "images", "verificationCode"));
             Directory.CreateDirectory(Path.Combine(Root, "log"));

@@ -432,7 +432,7 @@ namespace tordenia.CATone.Web.Park
                         curcell.SetCellValue("停车缴费线下转结报表");
 
                     }
-                    NPOI.SS.UserModel.IRow row = sheet.CreateRow(rowIndex);
+                    NPOI.SS.UserModel.IRow row = sheet.CreateRow(rowIndex++);
                     TransferOrderModel model2 = orderList[i];
                     int cellIndex = 0;
 
