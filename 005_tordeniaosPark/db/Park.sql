@@ -50,7 +50,9 @@ CREATE TABLE [dbo].[Park_CarInfo](
 	[LMDateTime] [datetime] NULL,
 	[CarDot] [varchar](50) NULL,
 	[PlateColor] [nvarchar](10) NULL,
-	[PlateColor2] [nvarchar](10) NULL
+	[PlateColor2] [nvarchar](10) NULL,
+	-- the car dot's upload flag (CarDaoSqlServer.UpdatCarDotUploadStatus); its name stands nowhere in the tree
+	[DotUploaded] [int] NULL
 )
 GO
 CREATE TABLE [dbo].[Park_MonthTariff](
@@ -485,7 +487,47 @@ CREATE TABLE [dbo].[Park_Controller](
 	[DeviceID] [varchar](50) NULL,
 	[ControllerName] [nvarchar](50) NULL,
 	[Address] [int] NULL,
-	[AreaID] [int] NULL
+	[AreaID] [int] NULL,
+	-- the lane columns ControllerDaoSqlServer reads (joined with Pub_DeviceInfo on DeviceID)
+	[SyncType] [int] NULL,
+	[SyncVersion] [int] NULL,
+	[FullName] [nvarchar](100) NULL,
+	[WorkStationNo] [nvarchar](100) NULL,
+	[Channel] [nvarchar](100) NULL,
+	[CtrlGroupID] [int] NULL,
+	[InOutFlag] [int] NULL,
+	[Location] [int] NULL,
+	[ToAreaID] [int] NULL,
+	[FromAreaID] [int] NULL,
+	[BelongAreaID] [int] NULL,
+	[CtrlIOType] [int] NULL,
+	[IsSubParking] [bit] NULL,
+	[IsCharge] [bit] NULL,
+	[CtrlCounterType] [int] NULL,
+	[CtrlVideoGroup] [int] NULL,
+	[HasImage] [bit] NULL,
+	[HasCardDevice] [bit] NULL,
+	[CheckCard] [bit] NULL,
+	[MCPhotoPerson] [bit] NULL,
+	[MCPhotoCar] [bit] NULL,
+	[CardCount] [int] NULL,
+	[ControlType] [int] NULL,
+	[CaptureMode] [int] NULL,
+	[Remark] [nvarchar](100) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL,
+	[CommType] [int] NULL,
+	[DisplaySeqNo] [varchar](20) NULL,
+	[CtrlLng] [float] NULL,
+	[CtrlLat] [float] NULL,
+	[CtrlRoadName] [nvarchar](100) NULL,
+	[Direction] [int] NULL,
+	[Picture] [nvarchar](200) NULL,
+	[VehicleLaneType] [int] NULL,
+	[InstallAddress] [nvarchar](200) NULL,
+	[UploadStatus] [int] NULL
 )
 GO
 CREATE TABLE [dbo].[Park_ExceptType](
@@ -781,5 +823,38 @@ CREATE TABLE [dbo].[Park_DiscountBindInfo](
 	[DiscountContent] [nvarchar](200) NULL,
 	[RecvTime] [datetime] NULL,
 	[Remark] [nvarchar](200) NULL
+)
+GO
+-- cancelled payments as ParkCancelPayDaoSqlServer reads them (CarType names by Park_CarType)
+CREATE TABLE [dbo].[Park_CancelPay](
+	[AutoId] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NULL,
+	[CardInId] [bigint] NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[ParkTime] [bigint] NULL,
+	[ChargeInDateTime] [datetime] NULL,
+	[ChargeOutDateTime] [datetime] NULL,
+	[ChargeTime] [bigint] NULL,
+	[Charge] [decimal](18, 2) NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[Discount] [decimal](18, 2) NULL,
+	[DiscountParktime] [int] NULL,
+	[DiscountMoney] [decimal](18, 2) NULL,
+	[Aeceivable] [decimal](18, 2) NULL,
+	[Charger] [int] NULL,
+	[PayType] [int] NULL,
+	[AdjustRcv] [decimal](18, 2) NULL,
+	[AdjustFact] [decimal](18, 2) NULL,
+	[ScoreDiscountMoney] [decimal](18, 2) NULL,
+	[ScoreDiscount] [decimal](18, 2) NULL,
+	[ShoppingBillDiscount] [decimal](18, 2) NULL,
+	[CarType] [int] NULL,
+	[MobileChargeType] [int] NULL,
+	[BillSN] [varchar](50) NULL,
+	[OutRemarkID] [int] NULL,
+	[CalcChargeType] [int] NULL,
+	[UploadStatus] [int] NULL,
+	[CancelTime] [datetime] NULL
 )
 GO

@@ -178,6 +178,44 @@ CREATE TABLE [dbo].[Pub_VideoCtrl](
 	[Password] [varchar](50) NULL
 )
 GO
+-- the platform's data requests queued by MQCommandGetProcessor (SyncTaskDaoSqlServer) and the records each one still
+-- has to send (Pub_MQTaskTempData, filled by Pub_MQTaskTempData_AddBatch from the statement a DAO hands it: the
+-- IDFieldName column of each row it selects; @Result, as DBAccessor.ExecuteProcedureWithOutput reads it, 0 = ErrorCode.ERROR_CODE_OK)
+CREATE TABLE [dbo].[Pub_MQCommandGetTask](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[TopicName] [varchar](100) NULL,
+	[MQTag] [varchar](100) NULL,
+	[CreateTime] [datetime] NULL,
+	[BusinessKey] [varchar](100) NULL,
+	[BusinessMode] [int] NULL,
+	[BusinessContent] [nvarchar](max) NULL,
+	[Status] [int] NULL,
+	[ActionName] [varchar](100) NULL,
+	[ExecuteDate] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_MQTaskTempData](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[TaskId] [bigint] NOT NULL,
+	[TableName] [varchar](100) NOT NULL,
+	[RecordId] [varchar](50) NOT NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_MQTaskTempData_AddBatch]
+	@TaskId bigint,
+	@BaseTableName varchar(100),
+	@IDFieldName varchar(100),
+	@TargetSql nvarchar(max),
+	@ResultCode int OUTPUT,
+	@Result bigint OUTPUT
+AS
+BEGIN
+	EXEC('INSERT INTO Pub_MQTaskTempData(TaskId,TableName,RecordId) SELECT ' + CAST(@TaskId AS varchar(20)) + ',''' + @BaseTableName
+		+ ''',CAST(t.' + @IDFieldName + ' AS varchar(50)) FROM (' + @TargetSql + ') t')
+	SET @ResultCode = 0
+	SET @Result = 0
+END
+GO
 -- the names UserDaoSqlServer's user query looks up for a user's identity type, duty and post
 CREATE TABLE [dbo].[Pub_HR_IdentityType](
 	[ITID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,

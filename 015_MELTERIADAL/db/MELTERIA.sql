@@ -261,7 +261,8 @@ CREATE TABLE [dbo].[Pub_HR_User](
 	[IdentityExpireDate] datetime NULL,
 	[PhotoCollectType] int NULL,
 	[CompanyCode] varchar(50) NULL,
-	[Country] int NULL
+	[Country] int NULL,
+	[UploadStatus] int NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_HR_Attendance](

@@ -88,6 +88,9 @@ CREATE TABLE [dbo].[Park_WorkStation](
 	[Monitor] [bit] NULL,
 	[HasBankPos] [bit] NULL,
 	[BankPosCOM] [smallint] NULL,
+	-- state and start date as WorkStationDaoSqlServer (005) reads them
+	[Status] [int] NULL,
+	[StartDate] [datetime] NULL,
 	[UseLCD] [bit] NULL,
 	[LCDIp] [nvarchar](100) NULL,
 	[LogDirectory] [nvarchar](100) NULL,

@@ -142,10 +142,14 @@ namespace tordenia.os.Park.Car
 
         public List<CarModel> GetCarList(CarConditionModel condition)
         {
-            if (condition.DotUploadStatus.HasValue)
-                throw Unsupported("GetCarList by DotUploadStatus");
             List<object> nameValues = new List<object>();
             List<string> wheres = new List<string>();
+            if (condition.DotUploadStatus.HasValue)
+            {
+                wheres.Add("ISNULL(DotUploaded,0)=@DotUploaded");
+                nameValues.Add("@DotUploaded");
+                nameValues.Add(condition.DotUploadStatus.Value);
+            }
             if (!string.IsNullOrEmpty(condition.CardNo))
             {
                 wheres.Add("CardNo=@CardNo");
@@ -295,9 +299,88 @@ namespace tordenia.os.Park.Car
             return new NotSupportedException("CarDaoSqlServer." + member + ": the table it reads is named by no code in the suite");
         }
 
-        public List<CarModel> GetCarListByTask(MQCommandGetTaskModel task, int count, DateTime? startDate, DateTime? endDate, bool? hasCarDot) => throw Unsupported("GetCarListByTask");
-        public List<CarModel> GetCarListByIds(MQCommandGetTaskModel task, List<string> recordIds) => throw Unsupported("GetCarListByIds");
-        public bool UpdatCarDotUploadStatus(int carId, int status) => throw Unsupported("UpdatCarDotUploadStatus");
+        /// <summary>
+        /// 按任务取车辆: the first call of a task (Status 0) records the ids of the monthly cars (with a card number; with a
+        /// car dot when hasCarDot is true) changed in [startDate, endDate) in the task's temp data (Pub_MQTaskTempData,
+        /// as the other DAOs' ...ByTask do); every call then reads up to count of the cars still listed there.
+        /// </summary>
+        public List<CarModel> GetCarListByTask(MQCommandGetTaskModel task, int count, DateTime? startDate, DateTime? endDate, bool? hasCarDot)
+        {
+            if (task == null)
+                return new List<CarModel>();
+            if (task.Status == 0)
+            {
+                List<object> nameValues = new List<object>();
+                string where = "WHERE ISNULL(CardNo,'')<>''";
+                if (startDate.HasValue)
+                {
+                    where += " AND ISNULL(LMDateTime,CDateTime)>=@StartDate";
+                    nameValues.Add("@StartDate");
+                    nameValues.Add(startDate.Value);
+                }
+                if (endDate.HasValue)
+                {
+                    where += " AND ISNULL(LMDateTime,CDateTime)<@EndDate";
+                    nameValues.Add("@EndDate");
+                    nameValues.Add(endDate.Value);
+                }
+                if (hasCarDot.HasValue)
+                    where += hasCarDot.Value ? " AND ISNULL(CarDot,'')<>''" : " AND ISNULL(CarDot,'')=''";
+                AddTaskTempData(task, Query(where, 0, nameValues.ToArray()).ConvertAll(c => (long)c.CarId));
+            }
+            return Query("WHERE EXISTS(SELECT TOP 1 1 FROM Pub_MQCommandGetTask WHERE AutoID=@TaskId) AND " + InTaskTempData, count,
+                "@TaskId", task.AutoID);
+        }
+
+        /// <summary>
+        /// 按主键取车辆: record ids end in the CarID ("..._12" gives 12; others are skipped); the first call of a task
+        /// records them in its temp data, and the cars among them still listed there are read.
+        /// </summary>
+        public List<CarModel> GetCarListByIds(MQCommandGetTaskModel task, List<string> recordIds)
+        {
+            if (recordIds == null || recordIds.Count == 0)
+                return new List<CarModel>();
+            List<long> ids = new List<long>();
+            foreach (string recordId in recordIds)
+            {
+                string[] parts = recordId.Split(new string[] { "_" }, StringSplitOptions.RemoveEmptyEntries);
+                long id;
+                if (parts.Length > 0 && long.TryParse(parts[parts.Length - 1], out id))
+                    ids.Add(id);
+            }
+            if (task.Status == 0)
+                AddTaskTempData(task, ids);
+            List<object> nameValues = new List<object> { "@TaskId", task.AutoID };
+            List<string> names = new List<string>();
+            for (int i = 0; i < ids.Count; i++)
+            {
+                names.Add("@CarID" + i);
+                nameValues.Add("@CarID" + i);
+                nameValues.Add(ids[i]);
+            }
+            if (names.Count == 0)
+                return new List<CarModel>();
+            return Query("WHERE CarID IN (" + string.Join(",", names) + ") AND " + InTaskTempData, 0, nameValues.ToArray());
+        }
+
+        private const string InTaskTempData = "EXISTS(SELECT TOP 1 1 FROM Pub_MQTaskTempData WHERE TaskId=@TaskId AND TableName='Park_CarInfo' "
+                                            + "AND RecordId=CAST(Park_CarInfo.CarID AS varchar(50)))";
+
+        // the task's cars go to its temp data through Pub_MQTaskTempData_AddBatch, whose statement lists the CarIDs themselves
+        private static void AddTaskTempData(MQCommandGetTaskModel task, List<long> carIds)
+        {
+            string sql = "SELECT CarID FROM Park_CarInfo WHERE CarID IN (" + (carIds.Count > 0 ? string.Join(",", carIds) : "NULL") + ")";
+            int result = new SyncTaskBusiness().AddBatchMQTaskTempData(task.AutoID, "Park_CarInfo", "CarID", sql);
+            if (result != 0)
+                throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, result));
+        }
+
+        // the car dot's upload flag (DotUploaded) is its own column beside the car's (uploaded)
+        public bool UpdatCarDotUploadStatus(int carId, int status)
+        {
+            return Execute("UPDATE Park_CarInfo SET DotUploaded=@DotUploaded WHERE CarID=@CarID", "@DotUploaded", status, "@CarID", carId) != 0;
+        }
+
         public string GetAeceivable(string carNumber) => throw Unsupported("GetAeceivable");
         public string GetDiscount(string carNumber) => throw Unsupported("GetDiscount");
         public string GetAmount(string carNumber) => throw Unsupported("GetAmount");
