@@ -503,6 +503,9 @@ namespace tordenia.os.Util
                 if (_dbAccessor == null)
                 {
                     _dbAccessor = ObjectFactory.GetDBAccessor();
+                    // a DAO built with a connection string (ObjectFactory.GetDao<T>(connectString)) speaks to that database:
+                    // the accessor comes open on the configured one, and takes the new string when reopened below
+                    if (!string.IsNullOrEmpty(_connectString)) { _dbAccessor.Close(); _dbAccessor.ConnectionString = _connectString; }
                 }
 
                 // This reopens the connection after ExecuteNonQuery, ExecuteScalar or

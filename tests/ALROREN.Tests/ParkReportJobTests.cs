@@ -145,6 +145,7 @@ namespace ALROREN.Tests
         public void ParkOutDataJob_SendsTheExitWithBothControllers_AndMarksItSent()
         {
             DateTime inAt = DateTime.Today.AddHours(1), outAt = DateTime.Now.AddMinutes(-1);
+            outAt = outAt.AddTicks(-(outAt.Ticks % TimeSpan.TicksPerSecond));
             db.Scalar("INSERT INTO Park_Controller (ControllerNo, ControllerName) VALUES ('IN2', 'North entry'), ('OUT2', 'North exit')");
             db.Scalar("INSERT INTO Park_InOutData (LeaveDateTime, CardNo, LicensePlate, InDateTime, PlateColor, HasSend) VALUES (@p0, 'C601', 'B67890', @p1, 'yellow', 0)", outAt, inAt);
             long id = Convert.ToInt64(db.Scalar("SELECT CardInOutID FROM Park_InOutData WHERE LicensePlate = 'B67890'"));
