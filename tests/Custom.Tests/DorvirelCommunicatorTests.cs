@@ -36,6 +36,22 @@ namespace Custom.Tests
             Assert.True(loop.Join(15000));
         }
 
+        // the park database with the given parts' schemas, as the DAOs' connection
+        static SqlServerStandIn Database(params string[] schemas)
+        {
+            AppSettings.Set("db.type", "1");
+            var db = new SqlServerStandIn("Park", schemas);
+            AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
+            return db;
+        }
+
+        // the service logs in to the platform; the requests after it are the job's
+        static void LogIn(PlatformStandIn platform)
+        {
+            Assert.Equal(0, ObjectFactory.GetService<DORVIRELService>().Login(new DORVIRELLoginParm { cno = "C1", usr = "u1", psw = "p1" }).resultCode);
+            lock (platform.Requests) platform.Requests.Clear();
+        }
+
         static void Platform(PlatformStandIn platform)
         {
             AppSettings.Set("DORVIREL.aip.address", platform.Url + "api");
@@ -50,17 +66,14 @@ namespace Custom.Tests
         [Fact]
         public void FreeSpaceCountIsUploaded()
         {
-            AppSettings.Set("db.type", "1");
-            using (var db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db"))
+            using (var db = Database("005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db"))
             using (var platform = new PlatformStandIn("{\"resultCode\":0,\"token\":\"T7\",\"timeOut\":30}"))
             {
-                AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
                 Platform(platform);
                 db.Scalar("INSERT INTO Park_AreaParams(AreaID, AreaNo, Total, Reserve) VALUES(1, 'A', 200, 0)");
                 db.Scalar("INSERT INTO Park_InData(AutoID, CardInID, CardNo, LicensePlate, InDateTime) VALUES(1, 1, 'T-1', 'A12345', '2026-01-20 10:00')");
                 // the token the communicator's login loop gets before it starts its uploads
-                Assert.Equal(0, ObjectFactory.GetService<DORVIRELService>().Login(new DORVIRELLoginParm { cno = "C1", usr = "u1", psw = "p1" }).resultCode);
-                lock (platform.Requests) platform.Requests.Clear();
+                LogIn(platform);
 
                 RunLoop(Create("DORVIREL"), "Park_space_proc", platform, CommunicatorStatus.ESTABLISHED);
 
@@ -95,16 +108,13 @@ namespace Custom.Tests
         [Fact]
         public void CarEntryIsUploadedAndMarkedSent()
         {
-            AppSettings.Set("db.type", "1");
-            using (var db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db", "026_PELVOTODeviceDeploy/db"))
+            using (var db = Database("005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db", "026_PELVOTODeviceDeploy/db"))
             using (var platform = new PlatformStandIn("{\"resultCode\":0,\"token\":\"T7\",\"timeOut\":30}"))
             {
-                AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
                 Platform(platform);
                 string inTime = System.DateTime.Now.AddMinutes(-5).ToString("yyyy-MM-dd HH:mm:ss");
                 db.Scalar("INSERT INTO Park_InData(AutoID, CardInID, CardNo, LicensePlate, InDateTime) VALUES(1, 41, 'T-1', 'A12345', @p0)", inTime);
-                Assert.Equal(0, ObjectFactory.GetService<DORVIRELService>().Login(new DORVIRELLoginParm { cno = "C1", usr = "u1", psw = "p1" }).resultCode);
-                lock (platform.Requests) platform.Requests.Clear();
+                LogIn(platform);
 
                 RunLoop(Create("DORVIREL"), "Park_carIn_proc", platform, CommunicatorStatus.ESTABLISHED);
 
@@ -123,17 +133,14 @@ namespace Custom.Tests
         [Fact]
         public void EntryOfCarAlreadyOutIsUploadedAndMarked4()
         {
-            AppSettings.Set("db.type", "1");
-            using (var db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db", "026_PELVOTODeviceDeploy/db"))
+            using (var db = Database("005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db", "026_PELVOTODeviceDeploy/db"))
             using (var platform = new PlatformStandIn("{\"resultCode\":0,\"token\":\"T7\",\"timeOut\":30}"))
             {
-                AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
                 Platform(platform);
                 string inTime = System.DateTime.Now.AddMinutes(-10).ToString("yyyy-MM-dd HH:mm:ss");
                 db.Scalar("INSERT INTO Park_InOutData(Park_InDataID, CardNo, LicensePlate, InDateTime, LeaveDateTime) VALUES(52, 'T-2', 'B22222', @p0, @p1)", inTime, System.DateTime.Now.AddMinutes(-1));
                 object id = db.Scalar("SELECT CardInOutID FROM Park_InOutData WHERE LicensePlate = 'B22222'");
-                Assert.Equal(0, ObjectFactory.GetService<DORVIRELService>().Login(new DORVIRELLoginParm { cno = "C1", usr = "u1", psw = "p1" }).resultCode);
-                lock (platform.Requests) platform.Requests.Clear();
+                LogIn(platform);
 
                 RunLoop(Create("DORVIREL"), "Park_carIn_proc", platform, CommunicatorStatus.ESTABLISHED);
 
@@ -150,16 +157,13 @@ namespace Custom.Tests
         [Fact]
         public void CarExitIsUploadedAndMarked()
         {
-            AppSettings.Set("db.type", "1");
-            using (var db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db", "026_PELVOTODeviceDeploy/db"))
+            using (var db = Database("005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db", "026_PELVOTODeviceDeploy/db"))
             using (var platform = new PlatformStandIn("{\"resultCode\":0,\"token\":\"T7\",\"timeOut\":30}"))
             {
-                AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
                 Platform(platform);
                 string outTime = System.DateTime.Now.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss");
                 db.Scalar("INSERT INTO Park_InOutData(Park_InDataID, CardNo, LicensePlate, InDateTime, LeaveDateTime, Charge, Amount) VALUES(61, 'T-3', 'C33333', @p0, @p1, 0, 0)", System.DateTime.Now.AddMinutes(-30), outTime);
-                Assert.Equal(0, ObjectFactory.GetService<DORVIRELService>().Login(new DORVIRELLoginParm { cno = "C1", usr = "u1", psw = "p1" }).resultCode);
-                lock (platform.Requests) platform.Requests.Clear();
+                LogIn(platform);
 
                 RunLoop(Create("DORVIREL"), "Park_carOut_proc", platform, CommunicatorStatus.ESTABLISHED);
 
@@ -179,16 +183,13 @@ namespace Custom.Tests
         [Fact]
         public void CentralPaymentIsUploadedAndMarked()
         {
-            AppSettings.Set("db.type", "1");
-            using (var db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db", "026_PELVOTODeviceDeploy/db", "085_ALRORENPub/db"))
+            using (var db = Database("005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db", "026_PELVOTODeviceDeploy/db", "085_ALRORENPub/db"))
             using (var platform = new PlatformStandIn("{\"resultCode\":0,\"token\":\"T7\",\"timeOut\":30}"))
             {
-                AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
                 Platform(platform);
                 string payTime = System.DateTime.Now.AddMinutes(-2).ToString("yyyy-MM-dd HH:mm:ss");
                 db.Scalar("INSERT INTO Park_InOutChargeCenter(CardNo, CardInId, ChargeDateTime, Charge, Amount, Discount, Aeceivable, PayType) VALUES('T-4', 71, @p0, 12.5, 10, 2.5, 12.5, 1)", payTime);
-                Assert.Equal(0, ObjectFactory.GetService<DORVIRELService>().Login(new DORVIRELLoginParm { cno = "C1", usr = "u1", psw = "p1" }).resultCode);
-                lock (platform.Requests) platform.Requests.Clear();
+                LogIn(platform);
 
                 RunLoop(Create("DORVIREL"), "Park_charge_proc", platform, CommunicatorStatus.ESTABLISHED);
 
@@ -201,21 +202,19 @@ namespace Custom.Tests
                 Assert.Equal(2.5m, (decimal)item["yhMoney"]);
             }
         }
-            // cars in the yard: an entry already sent (SendFlag 1) is reported to park/yardcar as a car inside (not deleted);
+
+        // cars in the yard: an entry already sent (SendFlag 1) is reported to park/yardcar as a car inside (not deleted);
         // once accepted it moves on to SendFlag 2, so it is reported once
         [Fact]
         public void CarInsideIsReportedOnce()
         {
-            AppSettings.Set("db.type", "1");
-            using (var db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db", "026_PELVOTODeviceDeploy/db"))
+            using (var db = Database("005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db", "026_PELVOTODeviceDeploy/db"))
             using (var platform = new PlatformStandIn("{\"resultCode\":0,\"token\":\"T7\",\"timeOut\":30}"))
             {
-                AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
                 Platform(platform);
                 string inTime = System.DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss");
                 db.Scalar("INSERT INTO Park_InData(AutoID, CardInID, CardNo, LicensePlate, InDateTime, SendFlag) VALUES(1, 81, 'T-5', 'D44444', @p0, '1')", inTime);
-                Assert.Equal(0, ObjectFactory.GetService<DORVIRELService>().Login(new DORVIRELLoginParm { cno = "C1", usr = "u1", psw = "p1" }).resultCode);
-                lock (platform.Requests) platform.Requests.Clear();
+                LogIn(platform);
 
                 RunLoop(Create("DORVIREL"), "Park_yardcar_proc", platform, CommunicatorStatus.ESTABLISHED);
 
@@ -233,19 +232,16 @@ namespace Custom.Tests
         [Fact]
         public void DevicesAreUploaded()
         {
-            AppSettings.Set("db.type", "1");
             // the device register (006) and the lane controllers as 026 holds them, with the columns the controller DAO reads
-            using (var db = new SqlServerStandIn("Park", "006_tordeniaosPub/db", "026_PELVOTODeviceDeploy/db", "005_tordeniaosPark/db"))
+            using (var db = Database("006_tordeniaosPub/db", "026_PELVOTODeviceDeploy/db", "005_tordeniaosPark/db"))
             using (var platform = new PlatformStandIn("{\"resultCode\":0,\"token\":\"T7\",\"timeOut\":30}"))
             {
-                AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
                 Platform(platform);
                 db.Scalar("INSERT INTO Pub_DeviceInfo(DeviceName, DeviceTypeID, Status) VALUES('G1', 5, 1)");
                 db.Scalar("INSERT INTO Pub_DeviceInfo(DeviceName, DeviceTypeID, Status) VALUES('G2', 5, 4)");
                 db.Scalar("INSERT INTO Park_Controller(ControllerNo, DeviceID, FullName, InOutFlag, ETCPort, IsMonitored, CtrlLat, CtrlLng) VALUES('C01', 1, '东门入口', 1, 0, 0, 0, 0)");
                 db.Scalar("INSERT INTO Park_Controller(ControllerNo, DeviceID, FullName, InOutFlag, ETCPort, IsMonitored, CtrlLat, CtrlLng) VALUES('C02', 2, '西门出口', 2, 0, 0, 0, 0)");
-                Assert.Equal(0, ObjectFactory.GetService<DORVIRELService>().Login(new DORVIRELLoginParm { cno = "C1", usr = "u1", psw = "p1" }).resultCode);
-                lock (platform.Requests) platform.Requests.Clear();
+                LogIn(platform);
 
                 RunLoop(Create("DORVIREL"), "Equip_info_proc", platform, CommunicatorStatus.ESTABLISHED);
 
@@ -263,15 +259,12 @@ namespace Custom.Tests
         [Fact]
         public void OperatorsAreUploaded()
         {
-            AppSettings.Set("db.type", "1");
-            using (var db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db"))
+            using (var db = Database("005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db"))
             using (var platform = new PlatformStandIn("{\"resultCode\":0,\"token\":\"T7\",\"timeOut\":30}"))
             {
-                AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
                 Platform(platform);
                 db.Scalar("INSERT INTO Pub_Operator(OperNo, OperName, Status, SyncType, SyncVersion) VALUES('007 ', '王五', 1, 0, 0)");
-                Assert.Equal(0, ObjectFactory.GetService<DORVIRELService>().Login(new DORVIRELLoginParm { cno = "C1", usr = "u1", psw = "p1" }).resultCode);
-                lock (platform.Requests) platform.Requests.Clear();
+                LogIn(platform);
 
                 RunLoop(Create("DORVIREL"), "Base_person_proc", platform, CommunicatorStatus.ESTABLISHED);
 

@@ -265,6 +265,8 @@ namespace tordenia.os.Custom.BRIROTIA
 			}
 			BookingBatchAddResModel bookingBatchAddResModel = new BookingBatchAddResModel();
 			resModel.data = bookingBatchAddResModel;
+			resModel.resCode = "0";
+			resModel.resMsg = "success";
 			foreach (BookingAddReqModel item in list)
 			{
 				BookingBatchAddResModel.BookingBatchAddModel bookingBatchAddModel = new BookingBatchAddResModel.BookingBatchAddModel();
