@@ -18,10 +18,10 @@ namespace tordenia.Util
     public class QRCodeUtil
     {
         /// <summary>
-        /// Built by plain concatenation with a forward slash. Other paths add further segments with
+        /// The site folder's images/BarCode (joined so that a base folder without a trailing separator, as Mono gives, works). Other paths add further segments with
         /// "/" too, which Windows accepts alongside backslashes.
         /// </summary>
-        public static string BarCodeImgPath = AppDomain.CurrentDomain.BaseDirectory + @"images/BarCode";
+        public static string BarCodeImgPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "images/BarCode");
 
         #region 场景二维码生成
 

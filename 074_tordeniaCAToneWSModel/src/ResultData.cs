@@ -37,6 +37,7 @@ namespace tordenia.CATone.WSModel {
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.AcssInOutModel))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.EInvoiceModel))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.EInvoiceGoodsModel))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.EInvoiceBuyerHistoryModel))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.MCardChargeApprovalModel))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.NoPswPayOpenModel))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(tordenia.CATone.WSModel.MsgModel))]

@@ -18,6 +18,8 @@ namespace Web.Tests
         public const string AppKey = "test-app-key";
         /// <summary>the site's own secret: the login cookies it gives are sealed with it</summary>
         public const string AppSecret = "test-site-secret";
+        /// <summary>the park clients' key pair for CatClientService (the shipped one is empty)</summary>
+        public const string ParkClientAppID = "test-park-client", ParkClientAppSecret = "test-park-secret";
         /// <summary>the console's administrator who manages the one park</summary>
         public const int AdminID = 501;
         public int TcpPort { get; }
@@ -47,7 +49,9 @@ namespace Web.Tests
             from = from.Substring(0, from.IndexOf("<add key=\"server.tcp.enabled\""));
             string to = config.Replace(from, "<add key=\"app.pk\" value=\"" + AppKey + "\" /><add key=\"config.server.port\" value=\"" + TcpPort + "\" />"
                 + "<add key=\"system.appSecret\" value=\"" + AppSecret + "\" />")
-                .Replace("http://127.0.0.1:9000/tordenia.os.CATone.", Console.BaseUrl);
+                .Replace("http://127.0.0.1:9000/tordenia.os.CATone.", Console.BaseUrl)
+                .Replace("<add key=\"cat.AppID\" value=\"\" />", "<add key=\"cat.AppID\" value=\"" + ParkClientAppID + "\" />")
+                .Replace("<add key=\"cat.AppSecret\" value=\"\" />", "<add key=\"cat.AppSecret\" value=\"" + ParkClientAppSecret + "\" />");
             Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Login.aspx", "CatClientService.asmx", "Controls", "HttpServices", "Park", "Ums", "ums", "Alipay", "Admin", "Car", "Businesses", "Users", "Card", "Invoice", "Api", "Guest", "PropertyManage", "LP" },
                 config, to);
             Directory.CreateDirectory(Path.Combine(Root, "images", "verificationCode"));
