@@ -1,8 +1,4 @@
 using System;
-using System.Net.Http;
-using System.Text;
-using System.Web.Http;
-using System.Web.Http.SelfHost;
 using Newtonsoft.Json.Linq;
 using tordenia.os.Custom.Belleno;
 using tordenia.os.CATone;
@@ -19,23 +15,7 @@ namespace Custom.Tests
     public class BellenoClientControllerTests
     {
         static JObject Post(string controller, string body)
-        {
-            typeof(BellenoClientFaceAddController).Assembly.GetTypes(); // the console's assembly, where Web API finds the controllers
-            string baseAddress = "http://127.0.0.1:" + PlatformStandIn.FreePort() + "/";
-            var config = new HttpSelfHostConfiguration(baseAddress);
-            config.Routes.MapHttpRoute(controller, "api/client/belleno/" + controller, new { controller = controller });
-            using (var server = new HttpSelfHostServer(config))
-            using (var http = new HttpClient())
-            {
-                server.OpenAsync().Wait();
-                try
-                {
-                    var rsp = http.PostAsync(baseAddress + "api/client/belleno/" + controller + "?productCode=P1", new StringContent(body, Encoding.UTF8, "application/json")).Result;
-                    return JObject.Parse(rsp.Content.ReadAsStringAsync().Result);
-                }
-                finally { server.CloseAsync().Wait(); }
-            }
-        }
+            => JObject.Parse(ConsoleRoute.Post(controller, "api/client/belleno/" + controller, body, query: "?productCode=P1"));
 
         static SqlServerStandIn Database()
         {

@@ -19,7 +19,7 @@ namespace Custom.Tests
     /// </summary>
     internal static class ConsoleRoute
     {
-        public static string Post(string mappingController, string address, string body, IDictionary<string, string> headers = null)
+        public static string Post(string mappingController, string address, string body, IDictionary<string, string> headers = null, string query = "")
         {
             typeof(BRIROTIABookingAddController).Assembly.GetTypes(); // the console's assembly, where Web API finds the controllers
             string baseAddress = "http://127.0.0.1:" + PlatformStandIn.FreePort() + "/";
@@ -31,7 +31,7 @@ namespace Custom.Tests
                 server.OpenAsync().Wait();
                 try
                 {
-                    var msg = new HttpRequestMessage(HttpMethod.Post, baseAddress + address) { Content = new StringContent(body, Encoding.UTF8, "application/json") };
+                    var msg = new HttpRequestMessage(HttpMethod.Post, baseAddress + address + query) { Content = new StringContent(body, Encoding.UTF8, "application/json") };
                     if (headers != null) foreach (var h in headers) msg.Headers.TryAddWithoutValidation(h.Key, h.Value);
                     return http.SendAsync(msg).Result.Content.ReadAsStringAsync().Result;
                 }
