@@ -114,6 +114,9 @@ namespace ALROREN.Tests
             {
                 job.Stop();
                 listener.Stop();
+                // Stop aborts the job's thread, at times before it has read the platform's answer: that connection then
+                // stays taken, and two such (the limit per host) would hold the next job's post until its timeout
+                ServicePointManager.FindServicePoint(new Uri("http://127.0.0.1:18642/")).CloseConnectionGroup("");
             }
         }
 
