@@ -135,6 +135,9 @@ namespace Custom.Tests
                             var req = JObject.Parse(json);
                             var reply = new JObject { ["seqno"] = req["seqno"], ["code"] = req["code"], ["commResponse"] = new JObject { ["result"] = "1", ["msg"] = "ok" } };
                             byte[] body = System.Text.Encoding.UTF8.GetBytes(reply.ToString(Newtonsoft.Json.Formatting.None));
+                            // answered a moment later, as over a network: 082's connection takes a request as waiting only after
+                            // it has written it, and on a busy one-core run an answer sent at once came before that and was dropped
+                            System.Threading.Thread.Sleep(200);
                             // one write for the whole package: the console's parser takes a package from one read
                             byte[] package = new byte[5 + body.Length];
                             ExternalBitConverter.GetBytes(body.Length, 4).CopyTo(package, 0);
