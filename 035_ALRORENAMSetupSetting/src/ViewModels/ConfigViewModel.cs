@@ -28,7 +28,7 @@ namespace ALROREN.AM.Setup.Setting.ViewModels
         {
             var assembly = Assembly.GetExecutingAssembly();
             _binPath = Path.GetDirectoryName(assembly.Location);
-            _acssConfig = new AppConfigDynamic(Path.Combine(_binPath, "CA.Monitor.UI.exe.config"));
+            _acssConfig = new AppConfigDynamic(Path.Combine(_binPath, "ALROREN.AM.Monitor.exe.config"));
             _sb = new SqlConnectionStringBuilder(_acssConfig.DBConnection);
 
             // The connection string is captured at load and never changes when the builder is

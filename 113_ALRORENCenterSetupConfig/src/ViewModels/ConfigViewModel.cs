@@ -29,7 +29,7 @@ namespace ALROREN.Center.Setup.Config.ViewModels
             _dir = Path.GetDirectoryName(assembly.Location);
             // The edited file is the UI program's config, and it must sit in the same folder as
             // this tool's assembly.
-            _path = Path.Combine(_dir, @"ALROREN.Center.UI.exe.config");
+            _path = Path.Combine(_dir, @"ALROREN.Client.UI.exe.config");
             _config = new AppConfigDynamic(_path);
             // Some properties edit this document directly while others go through _config. Save
             // goes through _config.

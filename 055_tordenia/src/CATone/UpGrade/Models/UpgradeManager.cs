@@ -5,7 +5,7 @@ using System.IO;
 namespace tordenia.CATone.UpGrade.Models
 {
     /// <summary>
-    /// 程序类型：网站（Web.config，bin\tordenia.EllaZa.Web.dll）或服务程序（WSConsole.exe）
+    /// 程序类型：网站（Web.config，bin\tordenia.CATone.Web.dll）或服务程序（tordenia.WSConsole.exe）
     /// </summary>
     public enum UpgradeProgramType
     {
@@ -46,7 +46,7 @@ namespace tordenia.CATone.UpGrade.Models
     }
 
     /// <summary>
-    /// 升级管理：旧程序目录（或其下一级目录）中有 Web.config 的是网站、有 WSConsole.exe.config 的是服务程序；
+    /// 升级管理：旧程序目录（或其下一级目录）中有 Web.config 的是网站、有 tordenia.WSConsole.exe.config 的是服务程序；
     /// 新程序放在升级工具目录下的同名目录中。
     /// </summary>
     public class UpgradeManager
@@ -93,7 +93,7 @@ namespace tordenia.CATone.UpGrade.Models
                 {
                     programs.Add(new UpgradeProgram(newPath, oldPath, UpgradeProgramType.Web, name, SiteDomain));
                 }
-                else if (File.Exists(Path.Combine(oldPath, "WSConsole.exe.config")))
+                else if (File.Exists(Path.Combine(oldPath, "tordenia.WSConsole.exe.config")))
                 {
                     programs.Add(new UpgradeProgram(newPath, oldPath, UpgradeProgramType.App, name, SiteDomain));
                 }

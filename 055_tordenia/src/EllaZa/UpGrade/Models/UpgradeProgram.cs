@@ -121,7 +121,7 @@ namespace tordenia.CATone.UpGrade.Models
         {
             get
             {
-                return ProgramType == UpgradeProgramType.Web ? "Web.config" : "WSConsole.exe.config";
+                return ProgramType == UpgradeProgramType.Web ? "Web.config" : "tordenia.WSConsole.exe.config";
             }
         }
 
@@ -310,14 +310,14 @@ namespace tordenia.CATone.UpGrade.Models
 
             if (ProgramType == UpgradeProgramType.Web)
             {
-                NewProgramVersion = FileUtil.GetVersion(Path.Combine(NewProgramPath, "bin", @"tordenia.EllaZa.Web.dll"));
-                OldProgramVersion = FileUtil.GetVersion(Path.Combine(OldProgramPath, "bin", @"tordenia.EllaZa.Web.dll"));
+                NewProgramVersion = FileUtil.GetVersion(Path.Combine(NewProgramPath, "bin", @"tordenia.CATone.Web.dll"));
+                OldProgramVersion = FileUtil.GetVersion(Path.Combine(OldProgramPath, "bin", @"tordenia.CATone.Web.dll"));
 
             }
             else
             {
-                NewProgramVersion = FileUtil.GetVersion(Path.Combine(NewProgramPath, @"WSConsole.exe"));
-                OldProgramVersion = FileUtil.GetVersion(Path.Combine(OldProgramPath, @"WSConsole.exe"));
+                NewProgramVersion = FileUtil.GetVersion(Path.Combine(NewProgramPath, @"tordenia.WSConsole.exe"));
+                OldProgramVersion = FileUtil.GetVersion(Path.Combine(OldProgramPath, @"tordenia.WSConsole.exe"));
             }
 
             // One log file per ProgramName under the tool's own log folder, so each program's log
@@ -344,8 +344,8 @@ namespace tordenia.CATone.UpGrade.Models
             }
             // Paths are compared lowercased with forward slashes turned into backslashes, so only
             // the WSConsole started from OldProgramPath matches.
-            string appPath = Path.Combine(OldProgramPath, "WSConsole.exe").Replace("/", "\\").ToLower();
-            Process[] runningProcesses = Process.GetProcessesByName(("WSConsole.exe").Substring(0, ("WSConsole.exe").LastIndexOf(".")));
+            string appPath = Path.Combine(OldProgramPath, "tordenia.WSConsole.exe").Replace("/", "\\").ToLower();
+            Process[] runningProcesses = Process.GetProcessesByName(("tordenia.WSConsole.exe").Substring(0, ("tordenia.WSConsole.exe").LastIndexOf(".")));
             foreach (Process process in runningProcesses)
             {
                 if (process.MainModule.FileName.Replace("/", "\\").ToLower() == appPath)
@@ -382,7 +382,7 @@ namespace tordenia.CATone.UpGrade.Models
             {
                 // Starts from OldProgramPath because the upgrade copies new files into the old
                 // folder.
-                string appPath = Path.Combine(OldProgramPath, "WSConsole.exe");
+                string appPath = Path.Combine(OldProgramPath, "tordenia.WSConsole.exe");
                 System.Diagnostics.Process.Start(appPath);
                 return true;
             }
@@ -1671,14 +1671,14 @@ namespace tordenia.CATone.UpGrade.Models
                 {
                     // NewVersion is the version being restored to (the backup). OldVersion is the
                     // one currently installed.
-                    logModel.NewVersion = FileUtil.GetVersion(Path.Combine(oldUpgradePath, "bin", @"tordenia.EllaZa.Web.dll"));
-                    logModel.OldVersion = FileUtil.GetVersion(Path.Combine(OldProgramPath, "bin", @"tordenia.EllaZa.Web.dll"));
+                    logModel.NewVersion = FileUtil.GetVersion(Path.Combine(oldUpgradePath, "bin", @"tordenia.CATone.Web.dll"));
+                    logModel.OldVersion = FileUtil.GetVersion(Path.Combine(OldProgramPath, "bin", @"tordenia.CATone.Web.dll"));
 
                 }
                 else
                 {
-                    logModel.NewVersion = FileUtil.GetVersion(Path.Combine(oldUpgradePath, @"WSConsole.exe"));
-                    logModel.OldVersion = FileUtil.GetVersion(Path.Combine(OldProgramPath, "WSConsole.exe"));
+                    logModel.NewVersion = FileUtil.GetVersion(Path.Combine(oldUpgradePath, @"tordenia.WSConsole.exe"));
+                    logModel.OldVersion = FileUtil.GetVersion(Path.Combine(OldProgramPath, "tordenia.WSConsole.exe"));
                 }
             }
             catch (Exception ex)
