@@ -1,3 +1,4 @@
+-- databases: AlrorenMonitor
 -- Access-management tables and the procedures ALROREN.AM.DAL calls for grants, time sections, controllers and
 -- areas (the columns the DAL and entities read and write); plain T-SQL, loaded by stubs/SqlServer. Paging
 -- uses the Pageation procedure of 060_TordeNiaCardSystemFunction/db.
@@ -161,11 +162,6 @@ AS
 	SELECT * FROM [Acss_CardInfo] WHERE CardNo = @CardNo
 GO
 -- cards inside an area (anti-passback) and the card register they join to (Pub_CardInfo as the MELTERIA DAL schema has it, with the cancel reason the shared card service writes)
-CREATE TABLE [dbo].[Acss_InData](
-	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[CardID] [varchar](20) NOT NULL
-)
-GO
 CREATE TABLE [dbo].[Pub_CardInfo](
 	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[CardNo] [varchar](20) NOT NULL,

@@ -1,6 +1,8 @@
+-- databases: Park
 -- Tables the tordenia.os.Park card and operator services read beside the card register (Pub_CardInfo, Sys_TypeList and
 -- Park_UserGroupM ship with 046): the park card (Park_CardInfo), the car bound to a card (Park_CarInfo) and
--- the monthly tariffs (Park_MonthTariff); the columns are those CardDaoSqlServer reads and writes.
+-- the monthly tariffs (Park_MonthTariff); the columns are those CardDaoSqlServer reads and writes (and those the shared
+-- card service, 085 CardDaoSqlServer, writes when it issues a park card).
 -- Plain T-SQL, loaded by stubs/SqlServer.
 CREATE TABLE [dbo].[Park_CardInfo](
 	[CardNo] [varchar](20) NOT NULL PRIMARY KEY,
@@ -28,7 +30,13 @@ CREATE TABLE [dbo].[Park_CardInfo](
 	[ClearDateTime] [datetime] NULL,
 	[StoredLtdCarTypeID] [int] NULL,
 	[HasSend] [bit] NULL,
-	[ItemId] varchar(50) NULL
+	[ItemId] varchar(50) NULL,
+	[ParkCardTypeStr] [nvarchar](50) NULL,
+	[CardGroupTypeStr] [nvarchar](50) NULL,
+	[TariffName] [nvarchar](50) NULL,
+	[DiscountSetAutoID] [int] NULL,
+	[ParkGrantName] [nvarchar](50) NULL,
+	[uploadstatus] [int] NULL
 )
 GO
 -- Park_CarInfo: the columns CarDaoSqlServer and CarInfoDaoSqlServer read and write
@@ -52,7 +60,9 @@ CREATE TABLE [dbo].[Park_CarInfo](
 	[PlateColor] [nvarchar](10) NULL,
 	[PlateColor2] [nvarchar](10) NULL,
 	-- the car dot's upload flag (CarDaoSqlServer.UpdatCarDotUploadStatus); its name stands nowhere in the tree
-	[DotUploaded] [int] NULL
+	[DotUploaded] [int] NULL,
+	-- the car's charge area (A or B) the client's calc reads when EnableABCharge is on (085 CarService.GetCarRecordFlag)
+	[RecordFlag] [varchar](10) NULL
 )
 GO
 CREATE TABLE [dbo].[Park_MonthTariff](
@@ -856,5 +866,45 @@ CREATE TABLE [dbo].[Park_CancelPay](
 	[CalcChargeType] [int] NULL,
 	[UploadStatus] [int] NULL,
 	[CancelTime] [datetime] NULL
+)
+GO
+-- stored-value top-ups, payments and reversals (RechargeDaoSqlServer: the columns its reads, its insert and its upload
+-- marks name); the columns 050's Park_Recharge holds for the PELVOTO recharge stand here too, so whichever of the two
+-- definitions a run loads first serves both parts
+CREATE TABLE [dbo].[Park_Recharge](
+	[ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NOT NULL,
+	[CardSiteID] [int] NULL,
+	[WalletID] [int] NULL,
+	[BuildDateTime] [datetime] NULL,
+	[BuildMoney] [decimal](18, 2) NULL,
+	[PresentMoney] [decimal](18, 2) NULL,
+	[ActualMoney] [decimal](18, 2) NULL,
+	[BeforeMoney] [decimal](18, 2) NULL,
+	[AfterMoney] [decimal](18, 2) NULL,
+	[Charger] [int] NULL,
+	[ChargerName] [nvarchar](50) NULL,
+	[PayerID] [int] NULL,
+	[PayerName] [nvarchar](50) NULL,
+	[PayerPerNo] [varchar](50) NULL,
+	[PayerDeptID] [int] NULL,
+	[PayerDeptName] [nvarchar](100) NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[ChargeStationName] [nvarchar](50) NULL,
+	[ChargeSiteID] [int] NULL,
+	[RechargeMemo] [varchar](200) NULL,
+	[BuildType] [int] NULL,
+	[Source] [int] NULL,
+	[PaymentType] [int] NULL,
+	[UpLoaded] [int] NULL,
+	[ChargeTime] [datetime] NULL,
+	[PayAmount] [decimal](18, 2) NULL,
+	[Discount] [decimal](18, 2) NULL,
+	[DepositMoney] [decimal](18, 2) NULL,
+	[PreBalance] [decimal](18, 2) NULL,
+	[PostBalance] [decimal](18, 2) NULL,
+	[OperId] [int] NULL,
+	[WorkStationId] [varchar](20) NULL,
+	[Memo] [varchar](200) NULL
 )
 GO

@@ -1,3 +1,4 @@
+-- databases: Park
 -- The entry records the centre uploads read (HstParkEnterDaoSqlServer): pending rows in HST_ParkEnter, moved to
 -- HST_ParkEnterHistory once the centre confirms them; upload state 2 marks a record the centre did not confirm.
 -- Plain T-SQL, loaded by stubs/SqlServer.

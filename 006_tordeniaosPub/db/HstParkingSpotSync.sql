@@ -1,3 +1,4 @@
+-- databases: Park
 -- The live space counts HstParkingSpotDaoSqlServer reads (one row per car park: totals and free spaces, all, monthly
 -- and guest), as the free-space uploads (Altevik's among them) take them. Plain T-SQL, loaded by stubs/SqlServer.
 CREATE TABLE [dbo].[HST_ParkingSpotSync](

@@ -1,31 +1,8 @@
+-- databases: Park
 -- Tables and procedures the tordenia.os.Pub services read and write that no other part's schema holds in
--- the form they use. Pub_HR_Dept: the Role DAL's columns plus the sync, spelling-code, status and third-party
--- columns DeptDaoSqlServer reads; the device tree (Pub_DeviceInfo, names by Pub_DeviceType).
+-- the form they use: the device tree (Pub_DeviceInfo, names by Pub_DeviceType), ... (the departments DeptDaoSqlServer
+-- reads, Pub_HR_Dept and Pub_HR_Dept_ADD, are the role DAL's, 079/db/Roles.sql, loaded into Park too).
 -- Plain T-SQL, loaded by stubs/SqlServer.
-CREATE TABLE [dbo].[Pub_HR_Dept](
-	[DeptID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[DeptName] [varchar](100) NOT NULL,
-	[PDeptID] [smallint] NULL,
-	[Remark] [varchar](50) NULL,
-	[COperID] [smallint] NULL,
-	[CDateTime] [datetime] NULL,
-	[LMOperID] [smallint] NULL,
-	[LMDateTime] [datetime] NULL,
-	[OrgType] [int] NOT NULL DEFAULT 0,
-	[CheckAttendance] [bit] NULL,
-	[IsSubsidy] [bit] NULL,
-	[SyncType] [int] NULL,
-	[SyncVersion] [int] NULL,
-	[PYCode] [varchar](50) NULL,
-	[WBCode] [varchar](50) NULL,
-	[Status] [int] NOT NULL DEFAULT 1,
-	[ThirdpartyId] [varchar](50) NULL,
-	[ThirdpartyDataId] [varchar](50) NULL,
-	[ThirdpartyPID] [varchar](50) NULL,
-	[ThisLeader] [varchar](50) NULL,
-	[SuperLeader] [varchar](50) NULL
-)
-GO
 CREATE TABLE [dbo].[Pub_DeviceType](
 	[DeviceTypeID] [int] NOT NULL,
 	[LangID] [int] NOT NULL,
@@ -70,6 +47,29 @@ CREATE TABLE [dbo].[Pub_ExamineCompany](
 	[OtherID] [varchar](64) NULL,
 	[UnitNumber] [varchar](50) NULL
 )
+GO
+-- the company add of ExamineCompanyDaoSqlServer.AddCompany (the new AutoID comes back in @AutoID)
+CREATE PROCEDURE [dbo].[Pub_ExamineCompany_ADD]
+	@AutoID int OUTPUT,
+	@FullName nvarchar(100),
+	@RoomID int,
+	@AbbrCode varchar(50),
+	@ContactPerson nvarchar(50),
+	@PhoneNo varchar(30),
+	@EcoType int,
+	@RegisteredMoney decimal(18, 2),
+	@RegisteredCounty nvarchar(50),
+	@LegalRepresentative nvarchar(50),
+	@CompanyOwner nvarchar(50),
+	@Insway int,
+	@TradeType int,
+	@UnitNumber varchar(50),
+	@CompanyLicence varchar(50),
+	@OtherID varchar(64)
+AS
+	INSERT INTO [Pub_ExamineCompany]([FullName],[RoomID],[AbbrCode],[ContactPerson],[PhoneNo],[EcoType],[RegisteredMoney],[RegisteredCounty],[LegalRepresentative],[CompanyOwner],[Insway],[TradeType],[UnitNumber],[CompanyLicence],[OtherID])
+	VALUES (@FullName,@RoomID,@AbbrCode,@ContactPerson,@PhoneNo,@EcoType,@RegisteredMoney,@RegisteredCounty,@LegalRepresentative,@CompanyOwner,@Insway,@TradeType,@UnitNumber,@CompanyLicence,@OtherID)
+	SET @AutoID = @@IDENTITY
 GO
 -- changes waiting to go up to the central platform, and those already moved (UploadDaoSqlServer)
 CREATE TABLE [dbo].[Pub_Upload](
@@ -167,15 +167,32 @@ CREATE TABLE [dbo].[Pub_VideoCtrl](
 	[VGroupID] [int] NULL,
 	[SerialNo] [varchar](50) NULL,
 	[Location] [nvarchar](100) NULL,
-	[IsEnroll] [bit] NULL,
-	[IsBind] [bit] NULL,
+	[IsEnroll] [bit] NOT NULL DEFAULT 0,
+	[IsBind] [bit] NOT NULL DEFAULT 0,
 	[Remark] [nvarchar](200) NULL,
-	[IOFlag] [int] NULL,
+	[IOFlag] [smallint] NOT NULL DEFAULT 0,
 	[DeviceID] [varchar](50) NULL,
 	[Longitude] [decimal](18, 6) NULL,
 	[Latitude] [decimal](18, 6) NULL,
 	[InstallAddress] [nvarchar](200) NULL,
-	[Password] [varchar](50) NULL
+	[Password] [varchar](50) NULL,
+	[Netmask] [varchar](50) NULL,
+	[Gateway] [varchar](50) NULL,
+	[Mac] [varchar](50) NULL,
+	[OtherKey] [varchar](100) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[LRFaceDateTime] [datetime] NULL,
+	[LRIORecordDateTime] [datetime] NULL,
+	[LDFaceDateTime] [datetime] NULL,
+	[BindControllerNo] [varchar](20) NULL,
+	[BindSelectorNo] [varchar](20) NULL,
+	[ElevCtrlDeviceType] [int] NULL,
+	[CallElevAfterPass] [bit] NULL,
+	[Dns] [varchar](50) NULL,
+	[EnableQRCode] [int] NULL
 )
 GO
 -- the platform's data requests queued by MQCommandGetProcessor (SyncTaskDaoSqlServer) and the records each one still

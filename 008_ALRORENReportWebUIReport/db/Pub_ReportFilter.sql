@@ -1,3 +1,4 @@
+-- databases: CardSystem
 -- pub_reportfilter: the saved filter schemes of the report pages (Handler-v3 GetFilters/SaveFilter/DeleteFilter);
 -- plain T-SQL, loaded by stubs/SqlServer.
 CREATE TABLE [dbo].[pub_reportfilter](

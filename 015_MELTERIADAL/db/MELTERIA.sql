@@ -1,3 +1,4 @@
+-- databases: Melteria, CardSystem, AlrorenMonitor, AlrorenElevator
 -- MELTERIA one-card tables and the procedures MELTERIA.DAL calls for the jobs the tests follow: door grants
 -- (Acss_GrantM) and system settings (Sys_InfoSet), with the columns the DAL and entities read and write;
 -- plain T-SQL, loaded by stubs/SqlServer. Paging uses the Pageation procedure of 060_TordeNiaCardSystemFunction/db.
@@ -473,37 +474,6 @@ CREATE VIEW [dbo].[VW_Elev_GrantD] AS
 	SELECT g.AutoID, g.GrantID, g.ControllerNo, g.TimeGroupID, g.GrantFloors, g.COperID, g.CDateTime, g.LMOperID, g.LMDateTime, g.GrantFloors2
 	FROM Elev_GrantD g
 GO
--- the operator columns of the role DAL's table too, all but the key nullable, as the parts share one database in CI
-CREATE TABLE [dbo].[Pub_Operator](
-	[OperID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[UserNo] [varchar](20) NULL,
-	[OperNo] [varchar](20) NULL,
-	[OperName] [varchar](30) NULL,
-	[Psw] [varchar](100) NULL,
-	[Status] [int] NULL,
-	[LoginRoleID] [int] NULL,
-	[OperDateTime] [datetime] NULL,
-	[LangID] [int] NULL,
-	[LoginMode] [int] NULL,
-	[Remark] [varchar](50) NULL,
-	[COperID] [int] NULL,
-	[CDateTime] [datetime] NULL,
-	[LMOperID] [int] NULL,
-	[LMDateTime] [datetime] NULL,
-	[CardID] [varchar](20) NULL,
-	[QueryAuthority] [varchar](2) NULL,
-	[LoginCount] [int] NULL,
-	[LastLoginTime] [datetime] NULL,
-	[LastLoginIP] [varchar](50) NULL,
-	[AcceptEmail] [bit] NULL,
-	[EmailAddress] [varchar](100) NULL,
-	[SignKey] [varchar](50) NULL,
-	[SyncType] [int] NULL,
-	[SyncVersion] [int] NULL,
-	[TaxOperNo] [varchar](20) NULL,
-	[HasSend] [bit] NULL
-)
-GO
 CREATE TABLE [dbo].[Pub_VideoCtrl](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[ControllerNo] [varchar](20) NOT NULL,
@@ -513,7 +483,36 @@ CREATE TABLE [dbo].[Pub_VideoCtrl](
 	[PortNo] [int] NULL,
 	[ModuleType] [varchar](10) NULL,
 	[VGroupID] [int] NULL,
-	[SerialNo] [varchar](50) NULL
+	[SerialNo] [varchar](50) NULL,
+	-- the rest of what Pub_VideoCtrl's row reader (ConvertRowToEntity) and its add and update name; the flags and the
+	-- direction it reads as non-null values are 0 unless set
+	[DeviceID] [varchar](50) NULL,
+	[Netmask] [varchar](50) NULL,
+	[Gateway] [varchar](50) NULL,
+	[Password] [varchar](50) NULL,
+	[IsBind] [bit] NOT NULL DEFAULT 0,
+	[IsEnroll] [bit] NOT NULL DEFAULT 0,
+	[Location] [nvarchar](100) NULL,
+	[Mac] [varchar](50) NULL,
+	[OtherKey] [varchar](100) NULL,
+	[IOFlag] [smallint] NOT NULL DEFAULT 0,
+	[Remark] [nvarchar](200) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[LRFaceDateTime] [datetime] NULL,
+	[LRIORecordDateTime] [datetime] NULL,
+	[LDFaceDateTime] [datetime] NULL,
+	[InstallAddress] [nvarchar](200) NULL,
+	[BindControllerNo] [varchar](20) NULL,
+	[BindSelectorNo] [varchar](20) NULL,
+	[ElevCtrlDeviceType] [int] NULL,
+	[Longitude] [decimal](18, 6) NULL,
+	[Latitude] [decimal](18, 6) NULL,
+	[CallElevAfterPass] [bit] NULL,
+	[Dns] [varchar](50) NULL,
+	[EnableQRCode] [int] NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_FaceEnroll](
@@ -613,7 +612,24 @@ CREATE TABLE [dbo].[Pub_TemperatureCtrl](
 )
 GO
 CREATE VIEW [dbo].[VW_Pub_TemperatureCtrl] AS
-	SELECT t.* FROM Pub_TemperatureCtrl t
+	SELECT t.*, p.FullName AS PControllerName FROM Pub_TemperatureCtrl t LEFT JOIN Pub_TemperatureCtrl p ON p.ControllerNo = t.PControllerNo
+GO
+CREATE TABLE [dbo].[Pub_TemperatureLog](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[PControllerNo] [varchar](20) NULL,
+	[PControllerName] [varchar](30) NULL,
+	[ControllerNo] [varchar](20) NULL,
+	[ControllerName] [varchar](30) NULL,
+	[IOFlag] [smallint] NULL,
+	[Temperature] [float] NULL,
+	[MaxTemperature] [float] NULL,
+	[MinTemperature] [float] NULL,
+	[TemperatureAlarm] [bit] NULL,
+	[Photo] [varchar](250) NULL,
+	[ModuleType] [int] NULL,
+	[Remark] [varchar](200) NULL,
+	[CDateTime] [datetime] NULL
+)
 GO
 CREATE TABLE [dbo].[Pub_MonNotice](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,

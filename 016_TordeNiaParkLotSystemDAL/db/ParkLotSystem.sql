@@ -1,3 +1,4 @@
+-- databases: ParkLotSystem
 -- Parking guidance (ParkLotSystem) tables the DAL (016), the server (053) and the file server (052) read and write; loaded by stubs/SqlServer.
 CREATE TABLE PLS_AreaInfo (
     AutoID INT IDENTITY(1,1) PRIMARY KEY,

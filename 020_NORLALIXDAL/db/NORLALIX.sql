@@ -1,3 +1,4 @@
+-- databases: CardSystem
 -- Gate (turnstile) tables and lookups the NORLALIX DAL reads and writes; loaded by stubs/SqlServer.
 CREATE TABLE Gat2_Controller (
     AutoID INT IDENTITY(1,1) PRIMARY KEY,
@@ -86,13 +87,7 @@ CREATE TABLE Sys_TypeList (
     OtherItemID varchar(50) NULL
 );
 GO
-CREATE TABLE Pub_TemperatureCtrl (
-    AutoID INT IDENTITY(1,1) PRIMARY KEY,
-    ControllerNo VARCHAR(20) NULL,
-    PControllerNo VARCHAR(20) NULL,
-    IOFlag INT NULL
-);
-GO
+-- the temperature controllers the gate list reads (ControllerNo, PControllerNo, IOFlag) stand in 015/db/MELTERIA.sql
 CREATE TABLE Gat2_Reader (
     AutoID INT IDENTITY(1,1) PRIMARY KEY,
     ControllerNo VARCHAR(20) NULL,

@@ -1,3 +1,4 @@
+-- databases: CardSystem
 -- Canteen consumption tables and the procedures the ELVENIX DAL calls (recharge, POS find-card and save-record).
 CREATE TABLE OCSDemo_Emp (
     Empsysid INT IDENTITY(1,1) PRIMARY KEY,

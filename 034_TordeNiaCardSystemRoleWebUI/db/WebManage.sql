@@ -1,3 +1,4 @@
+-- databases: CardSystem, CardSystemRoles
 -- The management site's procedures beyond the role schema of 079/db (Roles.sql): what the site's jobs call
 -- through the role DAL. Plain T-SQL, loaded by stubs/SqlServer after 079/db.
 -- Pub_Operator_Update: the operator save of the DAL (change password, operator edit); it passes every field of the

@@ -1,3 +1,4 @@
+-- databases: AlrorenMonitor, AlrorenElevator
 -- Elevator-control tables and the procedures ALROREN.AC.DAL calls for elevator grants, controllers and the
 -- floor map (Pub_UptownStruct: a cell's floors and the relay each one drives); plain T-SQL, loaded by
 -- stubs/SqlServer. Paging uses the Pageation procedure of 060_TordeNiaCardSystemFunction/db.
@@ -85,4 +86,18 @@ CREATE TABLE [dbo].[Elev_FloorSelector](
 	[Address] [smallint] NULL,
 	[Name] [varchar](20) NULL
 )
+GO
+-- the partner IP each elevator controller answers for (Elev_ControllerRelateIP, read through Pageation)
+CREATE TABLE [dbo].[Elev_ControllerRelateIP](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] [varchar](20) NOT NULL,
+	[RelateIPAddress] [varchar](20) NULL
+)
+GO
+-- each elevator controller with the address of the network node it hangs on (Elev_Controller.GetListVW, read through
+-- Pageation): the node is the Pub_Node of module 2 named by MainCtrlNo, and a controller with no MainCtrlNo has node address 0
+CREATE VIEW [dbo].[VW_Elev_ControllerAndNode] AS
+	SELECT C.*, (CASE WHEN LEN(ISNULL(C.MainCtrlNo,''))=0 THEN 0 ELSE N.[Address] END) AS NodeAddress, N.ModuleID
+	FROM Elev_Controller C
+	LEFT JOIN (SELECT * FROM Pub_Node WHERE ModuleID=2) N ON C.MainCtrlNo=N.NodeNo
 GO

@@ -1,3 +1,4 @@
+-- databases: PELVOTO
 -- PELVOTO site (045): the tables and views its handlers query beside the PELVOTO schema (050/db) and the roles
 -- schema (079/db): black and red lists, merchants, type lists. Loaded by stubs/SqlServer; plain T-SQL.
 CREATE TABLE [dbo].[Sys_TypeList](

@@ -1,3 +1,4 @@
+-- databases: Park
 -- Tables the tordenia.os.Gate card service reads: the gate's card register (Gate_CardInfo) joined to the
 -- card register (Pub_CardInfo as the access DAL schema has it, plus the source user column), the type names
 -- (Sys_TypeList, with the columns of both other schemas that hold it) and the user groups (Park_UserGroupM).

@@ -1,3 +1,4 @@
+-- databases: PELVOTO
 -- PELVOTO parking management: the tables (with the columns the code reads and writes) that the
 -- parameter store, the operator log-in and the fee service (calculate, commit) use.
 -- Loaded by stubs/SqlServer (--schemas-under); plain T-SQL.
@@ -6,12 +7,6 @@ CREATE TABLE [dbo].[Sys_InfoSet](
 	[SysType] [varchar](20) NOT NULL,
 	[ItemName] [varchar](100) NOT NULL,
 	[ItemValue] [varchar](100) NULL
-)
-GO
-CREATE TABLE [dbo].[Pub_Operator](
-	[OperID] [smallint] NOT NULL PRIMARY KEY,
-	[OperName] [varchar](20) NULL,
-	[Psw] [varchar](50) NULL
 )
 GO
 CREATE TABLE [dbo].[Park_CarType](

@@ -1,3 +1,4 @@
+-- databases: Park, CardSystem, CardSystemRoles, PELVOTO, Melteria, AlrorenMonitor, AlrorenElevator, ParkLotSystem
 -- Pageation: one page of @TheTable (rows whose @TableID is not on the earlier pages) and then the row count;
 -- @Condition is a where clause (' where ...') or its bare condition (' 1=1 and ...'), @OrderBy an order by clause. Loaded by stubs/SqlServer.
 CREATE PROCEDURE [dbo].[Pageation]

@@ -1,3 +1,4 @@
+-- databases: Park, CardSystem, CardSystemRoles, PELVOTO
 -- Pub_Bank (banks) and the procedures its DAL calls (TordeNia.CardSystem.Role.DAL.Pub_Bank); plain T-SQL, loaded by stubs/SqlServer.
 CREATE TABLE [dbo].[Pub_Bank](
 	[BankID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,

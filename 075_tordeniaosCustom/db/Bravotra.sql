@@ -1,3 +1,4 @@
+-- databases: Park
 -- The blacklist entries and fee queries Bravotra's platform pushes to the console (tordenia.os.Custom.Bravotra BravotraBusiness
 -- BravotraBlacklistManagement, SetCostInfo): the columns their SQL writes. Plain T-SQL, loaded by stubs/SqlServer.
 CREATE TABLE [dbo].[Park_BravotraBlackList](

@@ -1,3 +1,4 @@
+-- databases: Park
 -- The FENDEVIK branch sync (tordenia.os.Custom.FENDEVIK): the branches with their databases (Pub_Code, as PubCodeDaoSqlServer
 -- reads it; the columns the centre client reads kept too) and the central-charge records copied from a branch into the OS
 -- (InOutChargeCenterDaoSqlServer: the columns its query reads and its sync insert writes). Plain T-SQL, loaded by stubs/SqlServer.

@@ -1,3 +1,4 @@
+-- databases: Park
 -- The people, cards and faces sent to the TorbeVio/Belleno face devices (tordenia.os.Custom.TorbeVio PersonInfo, CardInfo
 -- and FaceInfo DAOs): the columns their SQL reads and writes. Plain T-SQL, loaded by stubs/SqlServer.
 CREATE TABLE [dbo].[Torbevio_PersonInfo](

@@ -1,3 +1,4 @@
+-- databases: Park
 -- The people and attendance cards Zalronia's HR platform pushes to the console (tordenia.os.Custom.Zalronia PersonnelBusiness,
 -- AttendanceBusiness and PersonnelCardDaoSqlServer): the columns their SQL reads and writes. Plain T-SQL, loaded by stubs/SqlServer.
 CREATE TABLE [dbo].[Acss_PersonnelInfo](

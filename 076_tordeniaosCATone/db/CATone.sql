@@ -1,3 +1,4 @@
+-- databases: Park
 -- Tables of the CATone platform (cat_*) that 076 tordenia.os.CATone's DAOs read and write, with the columns
 -- their statements and row readers name. Plain T-SQL, loaded by stubs/SqlServer.
 
@@ -1119,13 +1120,13 @@ CREATE TABLE [dbo].[Cat_User](
 	[AliUserID] int NULL,
 	[BaiduOpenID] nvarchar(1000) NULL,
 	[HeadPic] nvarchar(1000) NULL,
-	[EverLogin] nvarchar(1000) NULL,
+	[EverLogin] bit NULL,
 	[CUserID] int NULL,
 	[CDateTime] datetime NULL,
 	[LMUserID] int NULL,
 	[LMDateTime] datetime NULL,
-	[WXIsSubscribed] nvarchar(1000) NULL,
-	[AlipayIsSubscribed] nvarchar(1000) NULL,
+	[WXIsSubscribed] bit NULL,
+	[AlipayIsSubscribed] bit NULL,
 	[UpdateDate] datetime NULL,
 	[status] int NULL
 )

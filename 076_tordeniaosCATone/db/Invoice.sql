@@ -1,3 +1,4 @@
+-- databases: Park
 -- E-invoice records the CATone invoice service (076 InvoiceBusiness through 005's EInvoiceDao, EInvoiceGoodsDao,
 -- EInvoiceBuyerHistoryDao) reads and writes, with the columns their statements and row readers name. Plain T-SQL.
 

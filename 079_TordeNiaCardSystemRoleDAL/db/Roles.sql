@@ -1,5 +1,8 @@
+-- databases: CardSystem, CardSystemRoles, PELVOTO, Park, Melteria, AlrorenMonitor
 -- Tables and procedures of the role DAL (TordeNia.CardSystem.Role.DAL) that the Roles tests use, in plain T-SQL
 -- for stubs/SqlServer (the paging procedure Pageation ships in 060_TordeNiaCardSystemFunction/db).
+-- the one department table of each database: also the sync, spelling-code, status and third-party columns the
+-- tordenia.os.Pub department DAO (006 DeptDaoSqlServer) reads
 CREATE TABLE [dbo].[Pub_HR_Dept](
 	[DeptID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[DeptName] [varchar](100) NOT NULL,
@@ -11,11 +14,23 @@ CREATE TABLE [dbo].[Pub_HR_Dept](
 	[LMDateTime] [datetime] NULL,
 	[OrgType] [int] NOT NULL DEFAULT 0,
 	[CheckAttendance] [bit] NULL,
-	[IsSubsidy] [bit] NULL
+	[IsSubsidy] [bit] NULL,
+	[SyncType] [int] NULL,
+	[SyncVersion] [int] NULL,
+	[PYCode] [varchar](50) NULL,
+	[WBCode] [varchar](50) NULL,
+	[Status] [int] NOT NULL DEFAULT 1,
+	[ThirdpartyId] [varchar](50) NULL,
+	[ThirdpartyDataId] [varchar](50) NULL,
+	[ThirdpartyPID] [varchar](50) NULL,
+	[ThisLeader] [varchar](50) NULL,
+	[SuperLeader] [varchar](50) NULL
 )
 GO
+-- the department add of the role DAL (Pub_HR_Dept.Add: attendance and subsidy flags) and of 006's DeptDaoSqlServer.AddDept
+-- (third-party ids and leaders); each passes its own set, the new DeptID comes back in @DeptID
 CREATE PROCEDURE [dbo].[Pub_HR_Dept_ADD]
-	@DeptID smallint OUTPUT,
+	@DeptID int OUTPUT,
 	@DeptName varchar(100),
 	@PDeptID smallint,
 	@Remark varchar(50),
@@ -23,12 +38,17 @@ CREATE PROCEDURE [dbo].[Pub_HR_Dept_ADD]
 	@CDateTime datetime,
 	@LMOperID smallint,
 	@LMDateTime datetime,
-	@OrgType int,
-	@CheckAttendance bit,
-	@IsSubsidy bit
+	@OrgType int = 0,
+	@CheckAttendance bit = NULL,
+	@IsSubsidy bit = NULL,
+	@ThirdpartyId varchar(50) = NULL,
+	@ThirdpartyDataId varchar(50) = NULL,
+	@ThirdpartyPID varchar(50) = NULL,
+	@ThisLeader varchar(50) = NULL,
+	@SuperLeader varchar(50) = NULL
 AS
-	INSERT INTO [Pub_HR_Dept]([DeptName],[PDeptID],[Remark],[COperID],[CDateTime],[LMOperID],[LMDateTime],[OrgType],[CheckAttendance],[IsSubsidy])
-	VALUES (@DeptName,@PDeptID,@Remark,@COperID,@CDateTime,@LMOperID,@LMDateTime,@OrgType,@CheckAttendance,@IsSubsidy)
+	INSERT INTO [Pub_HR_Dept]([DeptName],[PDeptID],[Remark],[COperID],[CDateTime],[LMOperID],[LMDateTime],[OrgType],[CheckAttendance],[IsSubsidy],[ThirdpartyId],[ThirdpartyDataId],[ThirdpartyPID],[ThisLeader],[SuperLeader])
+	VALUES (@DeptName,@PDeptID,@Remark,@COperID,@CDateTime,@LMOperID,@LMDateTime,@OrgType,@CheckAttendance,@IsSubsidy,@ThirdpartyId,@ThirdpartyDataId,@ThirdpartyPID,@ThisLeader,@SuperLeader)
 	SET @DeptID = @@IDENTITY
 GO
 CREATE PROCEDURE [dbo].[Pub_HR_Dept_GetModel]
@@ -98,12 +118,13 @@ CREATE TABLE [dbo].[Park_InData](
 	[SendFlag] [int] NULL
 )
 GO
--- operators and roles, as the logon (checklogon / BLL Pub_Operator.GetModelRoleByName) reads them
+-- operators and roles, as the logon (checklogon / BLL Pub_Operator.GetModelRoleByName) reads them; the one operator table
+-- of each database: also the columns the MELTERIA (015) and PELVOTO (050) operator DALs and the park services (005) read
 CREATE TABLE [dbo].[Pub_Operator](
 	[OperID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[UserNo] [varchar](20) NOT NULL DEFAULT '',
+	[UserNo] [varchar](20) NULL DEFAULT '',
 	[OperNo] [varchar](20) NULL,
-	[OperName] [varchar](30) NOT NULL,
+	[OperName] [varchar](30) NULL,
 	[Psw] [varchar](100) NULL,
 	[Status] [int] NULL,
 	[LoginRoleID] [int] NULL,
@@ -123,7 +144,12 @@ CREATE TABLE [dbo].[Pub_Operator](
 	[EmailAddress] [varchar](100) NULL,
 	[SignKey] [varchar](50) NULL,
 	[AQReportScope] [tinyint] NOT NULL DEFAULT 0,
-	[AQReportDeptID] [int] NOT NULL DEFAULT 0
+	[AQReportDeptID] [int] NOT NULL DEFAULT 0,
+	[QueryAuthority] [varchar](2) NULL,
+	[SyncType] [int] NULL,
+	[SyncVersion] [int] NULL,
+	[TaxOperNo] [varchar](20) NULL,
+	[HasSend] [bit] NULL
 )
 GO
 CREATE PROCEDURE [dbo].[Pub_Operator_GetModelByOperName]

@@ -1,3 +1,4 @@
+-- databases: CardSystem
 -- Car-elevator call tables and the procedures the BELRANOR DAL calls (registration lookup, call timeout cancel).
 CREATE TABLE ElevCar_Calls (
     AutoId INT IDENTITY(1,1) PRIMARY KEY,

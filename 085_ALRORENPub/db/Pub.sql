@@ -1,3 +1,4 @@
+-- databases: Park
 -- Tables the shared services (ALROREN.Pub) read and write: system settings (Sys_InfoSet, as the MELTERIA DAL
 -- schema has it), and what a card cancel touches besides the card (Park_InData, Pub_CardOperate, Sys_OperLog;
 -- Park_InData and Sys_OperLog as the Role DAL schema has them, Park_InData with the plate and card material).

@@ -1,3 +1,4 @@
+-- databases: Park
 -- Tables the tordenia.os.Acss door service reads: the door register (the access-monitor schema's
 -- Acss_DoorSet columns plus the name, type, model, picture, position, third-party id and video
 -- controller columns DoorDaoSqlServer reads) and the controllers it names the doors' controllers from
@@ -37,5 +38,28 @@ CREATE TABLE [dbo].[Acss_Controller](
 	[AreaIDS] [varchar](200) NULL,
 	[Remark] [varchar](50) NULL,
 	[CheckAttendance] [bit] NULL
+)
+GO
+-- the access cards (CardDaoSqlServer: the columns its card query joins from Pub_CardInfo, its issue insert and its upload
+-- mark name); a card issued here gets sync type and version 0, which the card query reads without a null check
+CREATE TABLE [dbo].[Acss_CardInfo](
+	[CardNo] [varchar](20) NOT NULL PRIMARY KEY,
+	[SyncType] [int] NOT NULL DEFAULT 0,
+	[SyncVersion] [int] NOT NULL DEFAULT 0,
+	[CardTypeID] [smallint] NULL,
+	[UserGroupID] [smallint] NULL,
+	[CardStatus] [smallint] NULL,
+	[IsMasterCard] [bit] NULL,
+	[HasPsw] [bit] NULL,
+	[Psw] [varchar](6) NULL,
+	[HolidayLevel] [smallint] NULL,
+	[AllGrant] [bit] NULL,
+	[GrantID] [int] NULL,
+	[StartDate] [datetime] NULL,
+	[ExpiryDate] [datetime] NULL,
+	[IssueDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[UploadStatus] [int] NULL
 )
 GO

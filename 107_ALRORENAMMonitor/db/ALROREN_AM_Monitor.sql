@@ -1,3 +1,4 @@
+-- databases: AlrorenMonitor
 -- Tables the access monitor (107) reads and writes: doors, controllers, nodes, areas, locations, camera set,
 -- door status, IO records, open-mode names and the Access settings.
 CREATE TABLE [dbo].[Acss_Controller](
@@ -8,6 +9,7 @@ CREATE TABLE [dbo].[Acss_Controller](
 	[AreaNo] [varchar](20) NULL
 )
 GO
+-- the doors, with what the monitor server (112) reads of them too (ALROREN.AM.DAL's Acss_DoorSet)
 CREATE TABLE [dbo].[Acss_DoorSet](
 	[AutoID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[ControllerNo] [varchar](20) NOT NULL,
@@ -15,7 +17,21 @@ CREATE TABLE [dbo].[Acss_DoorSet](
 	[RoomID] [smallint] NULL,
 	[SameRoomID] [smallint] NULL,
 	[IOFlag] [smallint] NULL,
-	[CameraNo] [varchar](20) NULL
+	[CameraNo] [varchar](20) NULL,
+	[DoorName] [varchar](50) NULL,
+	[AreaNo] [varchar](20) NULL,
+	[CtrlGroupID] [int] NULL,
+	[Location] [varchar](100) NULL,
+	[OpenDelay] [int] NULL,
+	[OpenMethod] [int] NULL,
+	[OpenMode] [int] NULL,
+	[DoorType] [int] NULL,
+	[FirstCard] [int] NULL,
+	[MultiCount] [int] NULL,
+	[CardInterval] [int] NULL,
+	[AntiFollow] [int] NULL,
+	[VideoControllerNo] [varchar](20) NULL,
+	[HasMagnet] [bit] NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_Node](

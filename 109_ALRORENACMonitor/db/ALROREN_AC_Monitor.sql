@@ -1,3 +1,4 @@
+-- databases: AlrorenMonitor, AlrorenElevator
 -- Tables the elevator monitor (109) reads and writes beyond 043's ALROREN_AC.sql (load that first): the relays
 -- (floors) of each elevator controller, from which it builds its devices, and the elevator card records it logs.
 CREATE TABLE [dbo].[Elev_Relay](

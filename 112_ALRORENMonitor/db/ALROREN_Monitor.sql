@@ -1,5 +1,6 @@
+-- databases: AlrorenMonitor
 -- Tables and procedures the monitor server (112) reads at start beyond 060 Pageation.sql, 015 MELTERIA.sql and
--- 004 ALROREN_AM.sql (load those first) and 107's monitor tables (load those after this script).
+-- 004 ALROREN_AM.sql (load those first) and 107's monitor tables (load those after this script; the doors, Acss_DoorSet, stand there).
 CREATE TABLE [dbo].[Pub_UptownStruct](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[PID] [int] NULL,
@@ -16,28 +17,8 @@ INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('System','En
 GO
 INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','CameraPath','')
 GO
-CREATE TABLE [dbo].[Acss_DoorSet](
-	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[ControllerNo] [varchar](20) NOT NULL,
-	[DoorNo] [int] NOT NULL,
-	[DoorName] [varchar](50) NULL,
-	[RoomID] [int] NULL,
-	[AreaNo] [varchar](20) NULL,
-	[CtrlGroupID] [int] NULL,
-	[IOFlag] [int] NULL,
-	[CameraNo] [varchar](20) NULL,
-	[Location] [varchar](100) NULL,
-	[OpenDelay] [int] NULL,
-	[OpenMethod] [int] NULL,
-	[OpenMode] [int] NULL,
-	[DoorType] [int] NULL,
-	[FirstCard] [int] NULL,
-	[MultiCount] [int] NULL,
-	[CardInterval] [int] NULL,
-	[AntiFollow] [int] NULL,
-	[VideoControllerNo] [varchar](20) NULL,
-	[HasMagnet] [bit] NULL
-)
+-- the WG access work reads the card number's byte order from it on every packet; 1 reverses it
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','ReverseReadCard','0')
 GO
 -- doors that share a room with another door
 CREATE PROCEDURE [dbo].[Acss_DoorSet_GetDoubleList]

@@ -29,39 +29,50 @@ namespace SqlServerStandIn
 
     class Engine : IDisposable
     {
-        readonly Server server; readonly Session sink; readonly SqliteConnection conn; readonly string db;
+        readonly Server server; readonly Session sink; readonly SqliteConnection conn; readonly string db; readonly Db d;
         bool nocount; int trancount, tryDepth, depth; long rowcount;
 
-        readonly object writeLock;
+        public Engine(Server server, string db, Session sink) : this(server, db, server.Open(db), sink) { }
 
-        public Engine(Server server, string db, Session sink)
+        public Engine(Server server, string db, Db d, Session sink)
         {
-            this.server = server; this.sink = sink; this.db = db;
-            conn = server.Open(db);
-            writeLock = server.WriteLock(db);
+            this.server = server; this.sink = sink; this.db = db; this.d = d;
+            conn = d.Conn;
         }
 
-        // One writer per database at a time, waiting here rather than in SQLite's busy loop; a transaction holds it to its end.
-        void Enter() { if (!System.Threading.Monitor.TryEnter(writeLock, 30000)) throw new SqlError("Lock request time out period exceeded.", 1222); }
-        void Exit() => System.Threading.Monitor.Exit(writeLock);
-
-        int procVersion = -1;
+        // The database's sessions take turns on its connection, one batch or request at a time.
+        void Enter() { if (!System.Threading.Monitor.TryEnter(d.Lock, 30000)) throw new SqlError("Lock request time out period exceeded.", 1222); }
+        void Exit() => System.Threading.Monitor.Exit(d.Lock);
 
         /// <summary>sysobjects lists the procedures (kept by the server, not in SQLite) through temp.__procs.</summary>
         void SyncProcs()
         {
-            if (procVersion == server.ProcVersion) return;
-            procVersion = server.ProcVersion;
+            if (d.SyncedProcVersion == d.ProcVersion) return;
+            d.SyncedProcVersion = d.ProcVersion;
             using var tx = conn.CreateCommand();
             tx.CommandText = "DELETE FROM temp.__procs";
             tx.ExecuteNonQuery();
-            foreach (var p in server.Procs.Values) NonQuery("INSERT INTO temp.__procs(name) VALUES (@n)", p.Name);
+            foreach (var p in d.Procs.Values) NonQuery("INSERT INTO temp.__procs(name) VALUES (@n)", p.Name);
         }
 
         /// <summary>A pooled connection taken again: session settings back to their defaults, open work rolled back.</summary>
         public void Reset() { nocount = false; Rollback(); }
 
-        public void Dispose() { try { Rollback(); } catch { } conn.Dispose(); }
+        // #tables live in the shared connection's temp schema: a session's go when it ends, as its own connection's would
+        readonly HashSet<string> tempTables = new(StringComparer.OrdinalIgnoreCase);
+
+        public void Dispose()
+        {
+            try { Rollback(); } catch { }
+            if (tempTables.Count == 0) return;
+            try
+            {
+                Enter();
+                try { foreach (var n in tempTables) NonQuery("DROP TABLE IF EXISTS temp.\"" + n.Replace("\"", "\"\"") + "\""); }
+                finally { Exit(); }
+            }
+            catch (Exception e) when (e is SqlError || e is SqliteException) { }
+        }
 
         void NonQuery(string sql, string arg = null)
         {
@@ -73,6 +84,7 @@ namespace SqlServerStandIn
         // ---------- entry points ----------
         public void RunBatch(string sql)
         {
+            try { Enter(); } catch (SqlError e) { sink.Error(e.Message, e.Number); return; }
             try
             {
                 var m = System.Text.RegularExpressions.Regex.Match(sql, @"select\s+\*\s+from\s+(.+?)\s+SET\s+FMTONLY\s+OFF", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
@@ -84,10 +96,12 @@ namespace SqlServerStandIn
             catch (ReturnSignal) { }
             catch (SqlError e) { sink.Error(e.Message, e.Number); }
             catch (Exception e) when (e is SqliteException || e is InvalidOperationException || e is FormatException || e is OverflowException) { var x = Map(e); sink.Error(x.Message, x.Number); }
+            finally { Exit(); }
         }
 
         public int RunRpc(string name, List<RpcParam> ps)
         {
+            Enter();
             try
             {
                 if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
@@ -116,6 +130,7 @@ namespace SqlServerStandIn
             }
             catch (SqlError) { throw; }
             catch (Exception e) when (e is SqliteException || e is InvalidOperationException || e is FormatException || e is OverflowException) { throw Map(e); }
+            finally { Exit(); }
         }
 
         static SqlError Map(Exception e)
@@ -154,8 +169,8 @@ namespace SqlServerStandIn
         {
             if (bulkTable == null) throw new SqlError("Bulk load without insert bulk", 4804);
             var sql = "INSERT INTO \"" + bulkTable + "\" (" + string.Join(",", cols.Select(c => "\"" + c + "\"")) + ") VALUES (" + string.Join(",", cols.Select((c, i) => "@p" + i)) + ")";
-            bool own = trancount == 0;
             Enter();
+            bool own = !d.InTran;
             if (own) NonQuery("BEGIN");
             try
             {
@@ -165,6 +180,7 @@ namespace SqlServerStandIn
                 {
                     for (int i = 0; i < cols.Count; i++) cmd.Parameters[i].Value = ToDb(row[i]) ?? DBNull.Value;
                     cmd.ExecuteNonQuery();
+                    if (!own) Logged(cmd);
                 }
                 if (own) NonQuery("COMMIT");
             }
@@ -178,18 +194,68 @@ namespace SqlServerStandIn
         }
 
         // ---------- transactions ----------
+        // Sessions' transactions share the database's one SQLite transaction (Db): it commits when the last open one ends;
+        // a rollback rolls it back and replays the writes of the others (those still open and those already committed).
+        void Logged(SqliteCommand cmd)
+        {
+            if (d.InTran) d.Log.Add(new LogEntry { Owner = trancount > 0 ? this : null, Sql = cmd.CommandText, Args = cmd.Parameters.Cast<SqliteParameter>().Select(p => (p.ParameterName, p.Value)).ToList() });
+        }
+
         public void Begin()
         {
-            if (trancount > 0) { trancount++; return; }
             Enter();
-            try { NonQuery("BEGIN IMMEDIATE"); trancount = 1; } catch { Exit(); throw; }
+            try
+            {
+                if (trancount > 0) { trancount++; return; }
+                if (!d.InTran) { NonQuery("BEGIN"); d.InTran = true; }
+                d.OpenTrans++; trancount = 1;
+            }
+            finally { Exit(); }
         }
         public void Commit()
         {
-            if (trancount == 0) throw new SqlError("The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.", 3902);
-            if (--trancount == 0) { try { NonQuery("COMMIT"); } finally { Exit(); } }
+            Enter();
+            try
+            {
+                if (trancount == 0) throw new SqlError("The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.", 3902);
+                if (--trancount > 0) return;
+                foreach (LogEntry e in d.Log) if (e.Owner == this) e.Owner = null;
+                d.OpenTrans--;
+                EndIfLast();
+            }
+            finally { Exit(); }
         }
-        public void Rollback() { if (trancount > 0) { trancount = 0; try { NonQuery("ROLLBACK"); } finally { Exit(); } } }
+        public void Rollback()
+        {
+            Enter();
+            try
+            {
+                if (trancount == 0) return;
+                trancount = 0; d.OpenTrans--;
+                if (d.Log.Any(e => e.Owner == this))
+                {
+                    var keep = d.Log.Where(e => e.Owner != this).ToList();
+                    d.Log.Clear(); d.SyncedProcVersion = -1;
+                    NonQuery("ROLLBACK"); d.InTran = false;
+                    if (keep.Count > 0 || d.OpenTrans > 0) { NonQuery("BEGIN"); d.InTran = true; }
+                    foreach (var e in keep)
+                    {
+                        using var c = conn.CreateCommand(); c.CommandText = e.Sql;
+                        foreach (var (n, v) in e.Args) c.Parameters.AddWithValue(n, v);
+                        try { c.ExecuteNonQuery(); } catch (SqliteException x) { Console.Error.WriteLine("stand-in: replay after rollback: " + x.Message); }
+                        d.Log.Add(e);
+                    }
+                }
+                EndIfLast();
+            }
+            finally { Exit(); }
+        }
+        void EndIfLast()
+        {
+            if (d.OpenTrans > 0 || !d.InTran) return;
+            d.InTran = false; d.Log.Clear();
+            NonQuery("COMMIT");
+        }
 
         // ---------- parsing ----------
         static readonly HashSet<string> StmtWords = new(StringComparer.OrdinalIgnoreCase) { "SELECT", "INSERT", "UPDATE", "DELETE", "DECLARE", "SET", "IF", "ELSE", "BEGIN", "END", "EXEC", "EXECUTE", "RETURN", "CREATE", "DROP", "ALTER", "TRUNCATE", "WHILE", "PRINT", "COMMIT", "ROLLBACK", "RAISERROR", "THROW", "BREAK", "CONTINUE", "WITH" };
@@ -378,6 +444,7 @@ namespace SqlServerStandIn
                         {
                             var after = new List<string>();
                             Run(TSql.CreateTable(TSql.Rewrite(t), t[2].Text.StartsWith("#"), after), sc, true);
+                            if (t[2].Text.StartsWith("#")) tempTables.Add(t[2].Text);
                             foreach (var a in after) NonQuery(a);
                             server.LoadIdentity(db, conn);
                             return;
@@ -401,14 +468,14 @@ namespace SqlServerStandIn
                     if (t.Count > 2 && (t[1].Is("PROC") || t[1].Is("PROCEDURE")))
                     {
                         var n = t.Last(x => x.Kind == K.Word || x.Kind == K.QName).Text;
-                        server.Procs.TryRemove(n.ToLowerInvariant(), out _);
-                        System.Threading.Interlocked.Increment(ref server.ProcVersion);
+                        d.Procs.TryRemove(n.ToLowerInvariant(), out _);
+                        System.Threading.Interlocked.Increment(ref d.ProcVersion);
                         return;
                     }
                     if (t.Count > 2 && (t[1].Is("FUNCTION") || t[1].Is("TRIGGER"))) return;
                     break;
             }
-            if ((t[0].Kind == K.Word && !StmtWords.Contains(t[0].Text) || t[0].Kind == K.QName) && server.Procs.ContainsKey(Fn.ObjName(TSql.Join(t.TakeWhile(x => x.Kind != K.Str && x.Kind != K.Var && x.Kind != K.Num))).ToLowerInvariant()))
+            if ((t[0].Kind == K.Word && !StmtWords.Contains(t[0].Text) || t[0].Kind == K.QName) && d.Procs.ContainsKey(Fn.ObjName(TSql.Join(t.TakeWhile(x => x.Kind != K.Str && x.Kind != K.Var && x.Kind != K.Num))).ToLowerInvariant()))
             {
                 var e = new List<Tok> { new Tok(K.Word, "EXEC") }; e.AddRange(t);
                 ExecCall(e, sc);
@@ -558,16 +625,9 @@ namespace SqlServerStandIn
 
         void Run(List<Tok> t, Scope sc, bool raw = false)
         {
-            bool write = !t[0].Is("SELECT");
-            if (write) Enter();
-            try { RunLocked(t, sc, raw); }
-            finally { if (write) Exit(); }
-        }
-
-        void RunLocked(List<Tok> t, Scope sc, bool raw)
-        {
             using var cmd = Command(t, sc, raw, out var hints);
             using var r = cmd.ExecuteReader();
+            if (!t[0].Is("SELECT")) Logged(cmd);
             if (r.FieldCount > 0)
             {
                 var rows = Read(r, hints, out var names, out var types);
@@ -610,14 +670,14 @@ namespace SqlServerStandIn
             }
             int bp = asAt + 1;
             def.Body = ParseBlock(t, ref bp, false);
-            server.Procs[def.Name.ToLowerInvariant()] = def;
-            System.Threading.Interlocked.Increment(ref server.ProcVersion);
+            this.d.Procs[def.Name.ToLowerInvariant()] = def;
+            System.Threading.Interlocked.Increment(ref this.d.ProcVersion);
         }
 
         ProcDef FindProc(string name, bool qualified = true)
         {
             var n = qualified ? Fn.ObjName(name) : name;
-            if (server.Procs.TryGetValue(n.ToLowerInvariant(), out var def)) return def;
+            if (d.Procs.TryGetValue(n.ToLowerInvariant(), out var def)) return def;
             throw new SqlError("Could not find stored procedure '" + n + "'.", 2812);
         }
 

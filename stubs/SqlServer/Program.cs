@@ -1,4 +1,5 @@
 // Stand-in for SQL Server: listens on 127.0.0.1, one SQLite file per database name, schema scripts run at first use.
+// Each database has one SQLite connection that all its sessions share, one statement batch at a time (Db).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -12,15 +13,32 @@ using Microsoft.Data.Sqlite;
 
 namespace SqlServerStandIn
 {
+    /// <summary>
+    /// One database: its SQLite connection, its procedures, and the sessions' open transactions. All sessions of the
+    /// database share the connection (Lock held for each batch), so transactions of two sessions both go through:
+    /// the SQLite transaction stays open while any session has one open, and commits when the last one ends.
+    /// Writes made while it is open are logged, so that one session's rollback can roll back and replay the others'.
+    /// </summary>
+    class Db
+    {
+        public SqliteConnection Conn;
+        public readonly object Lock = new();
+        public readonly ConcurrentDictionary<string, ProcDef> Procs = new();
+        public int ProcVersion, SyncedProcVersion = -1;
+        public int OpenTrans;
+        public bool InTran;
+        public readonly List<LogEntry> Log = new();
+    }
+
+    class LogEntry { public object Owner; public string Sql; public List<(string, object)> Args; }
+
     class Server
     {
-        public readonly ConcurrentDictionary<string, ProcDef> Procs = new();
-        public int ProcVersion;
-        readonly ConcurrentDictionary<string, object> writeLocks = new(StringComparer.OrdinalIgnoreCase);
-        public object WriteLock(string db) => writeLocks.GetOrAdd(db, _ => new object());
-        readonly HashSet<string> ready = new(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, Db> dbs = new(StringComparer.OrdinalIgnoreCase);
         public string DataDir = "sqlserver-data";
         public List<string> Schemas = new();
+        // the databases each --schemas-under script names on its first line ("-- databases: A, B"); null: every database
+        readonly Dictionary<string, string[]> schemaDbs = new();
 
         static int Main(string[] args)
         {
@@ -40,11 +58,17 @@ namespace SqlServerStandIn
                         break;
                     case "--schemas-under":
                         foreach (var d in Directory.GetDirectories(args[++i]).OrderBy(x => x, StringComparer.Ordinal))
-                            if (Directory.Exists(Path.Combine(d, "db"))) s.Schemas.AddRange(Directory.GetFiles(Path.Combine(d, "db"), "*.sql").OrderBy(x => x, StringComparer.Ordinal));
+                            if (Directory.Exists(Path.Combine(d, "db")))
+                                foreach (var f2 in Directory.GetFiles(Path.Combine(d, "db"), "*.sql").OrderBy(x => x, StringComparer.Ordinal))
+                                {
+                                    s.Schemas.Add(f2);
+                                    var m = System.Text.RegularExpressions.Regex.Match(File.ReadLines(f2).FirstOrDefault() ?? "", @"^\s*--\s*databases:(.*)$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                                    if (m.Success) s.schemaDbs[f2] = m.Groups[1].Value.Split(',').Select(x => x.Trim()).Where(x => x.Length > 0).ToArray();
+                                }
                         break;
                     case "--fresh": fresh = true; break;
                     case "--exit-with-stdin": new Thread(() => { while (Console.In.Read() >= 0) { } Environment.Exit(0); }) { IsBackground = true }.Start(); break;
-                    default: Console.Error.WriteLine("usage: SqlServer [--port N] [--data DIR] [--schema FILE.sql|DIR]... [--schemas-under ROOT (ROOT/*/db/*.sql)] [--fresh] [--exit-with-stdin]"); return 2;
+                    default: Console.Error.WriteLine("usage: SqlServer [--port N] [--data DIR] [--schema FILE.sql|DIR]... [--schemas-under ROOT (ROOT/*/db/*.sql, each into the databases its first line \"-- databases: A, B\" names)] [--fresh] [--exit-with-stdin]"); return 2;
                 }
             }
             Directory.CreateDirectory(s.DataDir);
@@ -60,7 +84,20 @@ namespace SqlServerStandIn
             }
         }
 
-        public SqliteConnection Open(string db)
+        public Db Open(string db)
+        {
+            lock (dbs)
+            {
+                if (dbs.TryGetValue(db, out var d)) return d;
+                d = new Db { Conn = Connect(db) };
+                dbs[db] = d;
+                RunSchemas(db, d);
+                LoadIdentity(db, d.Conn);
+                return d;
+            }
+        }
+
+        SqliteConnection Connect(string db)
         {
             var safe = string.Concat(db.Split(Path.GetInvalidFileNameChars()));
             var c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = Path.Combine(DataDir, safe + ".db"), Pooling = false, DefaultTimeout = 30 }.ToString());
@@ -73,10 +110,6 @@ namespace SqlServerStandIn
                     "(SELECT name, rowid, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' WHEN 'index' THEN 'K' ELSE 'TR' END AS x FROM main.sqlite_master WHERE name NOT LIKE 'sqlite%' AND substr(name, 1, 2) <> '__')" +
                     " UNION ALL SELECT name, -rowid, 'P', 'P' FROM temp.__procs;";
                 cmd.ExecuteNonQuery();
-            }
-            lock (ready)
-            {
-                if (ready.Add(db)) { RunSchemas(db); LoadIdentity(db, c); }
             }
             return c;
         }
@@ -94,12 +127,12 @@ namespace SqlServerStandIn
             catch (SqliteException) { }
         }
 
-        void RunSchemas(string db)
+        void RunSchemas(string db, Db d)
         {
             if (Schemas.Count == 0) return;
             var sink = new Session(this, null);
-            var e = new Engine(this, db, sink);
-            foreach (var f in Schemas)
+            var e = new Engine(this, db, d, sink);
+            foreach (var f in Schemas.Where(f => !schemaDbs.TryGetValue(f, out var names) || names.Contains(db, StringComparer.OrdinalIgnoreCase)))
                 foreach (var batch in TSql.SplitGo(File.ReadAllText(f)))
                 {
                     sink.Reset();

@@ -9,8 +9,9 @@ using Xunit;
 namespace CATone.Tests
 {
     /// <summary>
-    /// Starts the SQL Server stand-in with 076's CATone schema and points db.connection.string.sqlserver at it, so the
-    /// CATone business classes reach their DAOs (ObjectFactory.GetDao, db.type 1) as the console's services do.
+    /// Starts the SQL Server stand-in as the README starts it (--schemas-under the checkout) and points
+    /// db.connection.string.sqlserver at its Park database, the console's, so the CATone business classes reach their
+    /// DAOs (ObjectFactory.GetDao, db.type 1) as the console's services do.
     /// </summary>
     public class CatoneFixture : IDisposable
     {
@@ -19,8 +20,7 @@ namespace CATone.Tests
 
         public CatoneFixture()
         {
-            // the pay-order tables the order reports read stand in 005's schema
-            server = new SqlServerStandIn("CATone", "076_tordeniaosCATone/db", "005_tordeniaosPark/db");
+            server = new SqlServerStandIn("Park", "--schemas-under \"" + SqlServerStandIn.Root + "\"");
             ConnectionString = server.ConnectionString + ";Enlist=false";
             AppSettings.Set("db.connection.string.sqlserver", ConnectionString);
         }

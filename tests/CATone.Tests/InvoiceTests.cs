@@ -48,14 +48,20 @@ namespace CATone.Tests
         }
 
         // an area whose e-invoice account is on 诺诺网全电 (type 6), and a request recorded for it as the site records it
-        // (Pay_EInvoice, issuing: 9); InvoiceBusiness.AddEInvoice opens three DAO transactions on three connections, which
-        // the one-writer SQL stand-in cannot hold at once, so the row is written here
+        // (InvoiceService.AddEInvoice: the record, its goods and its order's mark, each DAO in its own transaction; issuing: 9)
         long RecordedRequest(int areaId, string serialNo)
         {
             db.Scalar("INSERT INTO Cat_AreaParams(AreaId,UserID,AreaName,AppKey,AppSecret,IsBack) VALUES(" + areaId + ",1,'P" + areaId + "','k','s',0)");
             db.Scalar("INSERT INTO Pay_EInvoiceAccount(AreaID,Account,PlatformType,AppKey,AppSecret,AccessToken,EInvoicePollingTimes,EInvoicePollingInterval) VALUES(" + areaId + ",'91330000TAX',6,'nnkey','nnsecret','nntoken',1,0)");
-            return Convert.ToInt64(db.Scalar("INSERT INTO Pay_EInvoice(AreaID,PlatformType,Account,Xfnsrsbh,Gfmc,Amount,Status,OtherEInvoiceID,EInvoiceNo,CreateTime,UpdateTime) "
-                + "VALUES(" + areaId + ",6,'91330000TAX','91330000TAX','测试公司',5.00,9,'" + serialNo + "','EI-" + areaId + "',GETDATE(),GETDATE()); SELECT SCOPE_IDENTITY()"));
+            var einvoice = new EInvoiceModel
+            {
+                AreaID = areaId, UserID = 1, PlatformType = 6, Account = "91330000TAX", Xfnsrsbh = "91330000TAX", Gfmc = "测试公司",
+                Amount = 5.00m, Status = 9, OtherEInvoiceID = serialNo, EInvoiceNo = "EI-" + areaId, OrderNos = "O-" + areaId, NoticeTime = DateTime.Now,
+                GoodsList = new System.Collections.Generic.List<EInvoiceGoodsModel> { new EInvoiceGoodsModel { Name = "停车费", Amount = 5.00m, OrderNo = "O-" + areaId } },
+            };
+            ResResult added = ObjectFactory.GetService<tordenia.os.CATone.Invoice.InvoiceService>().AddEInvoice(einvoice);
+            Assert.Equal(0, added.ErrCode);
+            return ((EInvoiceModel)added.Data2).EInvoiceID;
         }
 
         // job: e-invoices - an invoice request is recorded, its result is queried from the area's platform (诺诺网全电, type 6),

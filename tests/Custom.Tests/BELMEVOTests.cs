@@ -74,7 +74,7 @@ namespace Custom.Tests
             string reply = Soap("<ns2:addAttendResponse xmlns:ns2=\"http://webservice.attend.sys.kmss.landray.com/\"><return>"
                 + "<message>ok</message><returnState>2</returnState></return></ns2:addAttendResponse>");
             AppSettings.Set("db.type", "1");
-            using (var db = new SqlServerStandIn("Park", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "101_tordeniaosAcss/db", "046_tordeniaosGate/db", "107_ALRORENAMMonitor/db"))
+            using (var db = new SqlServerStandIn("Park", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "101_tordeniaosAcss/db", "046_tordeniaosGate/db", "107_ALRORENAMMonitor/db", "079_TordeNiaCardSystemRoleDAL/db/Roles.sql"))
             using (var platform = new PlatformStandIn(reply))
             {
                 AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");

@@ -259,7 +259,7 @@ namespace Custom.Tests
         [Fact]
         public void OperatorsAreUploaded()
         {
-            using (var db = Database("005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db"))
+            using (var db = Database("005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db"))
             using (var platform = new PlatformStandIn("{\"resultCode\":0,\"token\":\"T7\",\"timeOut\":30}"))
             {
                 Platform(platform);

@@ -9,8 +9,7 @@ namespace Custom.Tests
     /// <summary>
     /// The Lormetec city platform's no-password-payment controllers the console hosts (LormetecSigning, LormetecGetSignStatus, LormetecPayParkingFee):
     /// each hands on to the card centre the console points CaCenterUtil at when it starts (garrelix.CATone.Address, center.pk).
-    /// (The paid path of LormetecPayParkingFee updates the order and the entry in two transactions on two connections at once,
-    /// which the SQLite-backed stand-in serialises into a lock wait; only its refusal is tested here.)
+    /// (Of LormetecPayParkingFee only the refusal is tested here.)
     /// </summary>
     public class LormetecControllerTests : System.IDisposable
     {

@@ -16,7 +16,7 @@ namespace Custom.Tests
         // Pub_DeviceInfo from 006, Park_Controller from 026 (005's holds too few columns for the lane query), Pub_Operator from 015
         static SqlServerStandIn Database()
         {
-            var db = new SqlServerStandIn("Park", "006_tordeniaosPub/db", "026_PELVOTODeviceDeploy/db", "005_tordeniaosPark/db", "015_MELTERIADAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db");
+            var db = new SqlServerStandIn("Park", "006_tordeniaosPub/db", "026_PELVOTODeviceDeploy/db", "005_tordeniaosPark/db", "015_MELTERIADAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db", "079_TordeNiaCardSystemRoleDAL/db");
             AppSettings.Set("db.type", "1");
             AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
             db.Scalar("INSERT INTO Pub_DeviceInfo (DeviceName, DeviceTypeID) VALUES ('In1', 1)");

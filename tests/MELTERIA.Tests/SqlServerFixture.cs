@@ -12,7 +12,9 @@ namespace MELTERIA.Tests
     public sealed class SqlServerFixture : IDisposable
     {
         readonly SqlServerStandIn server = new SqlServerStandIn("Melteria",
-            "060_TordeNiaCardSystemFunction/db/Pageation.sql", "015_MELTERIADAL/db/MELTERIA.sql");
+            "060_TordeNiaCardSystemFunction/db/Pageation.sql", "015_MELTERIADAL/db/MELTERIA.sql",
+            // the operators (Pub_Operator), the role DAL's, as the Melteria database holds them
+            "079_TordeNiaCardSystemRoleDAL/db/Roles.sql");
 
         public SqlServerFixture()
         {

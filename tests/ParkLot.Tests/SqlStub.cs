@@ -7,7 +7,8 @@ namespace ParkLotTests
 {
     /// <summary>
     /// Points the ParkLot data access at the SQL Server stand-in: the one CI starts (SQLSTUB_PORT, with every part's db/*.sql),
-    /// else one started here with 016's schema and Pageation of 060 (it stops when the test run ends); each run gets its own database.
+    /// whose ParkLotSystem database the ParkLotSystem scripts load into, else one started here with 016's schema and Pageation
+    /// of 060 (it stops when the test run ends; each run gets its own database).
     /// </summary>
     public static class SqlStub
     {
@@ -23,7 +24,7 @@ namespace ParkLotTests
                 return;
             }
             DbHelperMSSQL.connectionString = "Data Source=127.0.0.1," + port
-                + ";Initial Catalog=" + database + ";User ID=sa;Password=x;Connect Timeout=15";
+                + ";Initial Catalog=ParkLotSystem;User ID=sa;Password=x;Connect Timeout=15";
         }
     }
 

@@ -28,6 +28,22 @@ namespace Services.Tests
                 Assert.Equal(2, svc.Client.GetDoorList().FindAll(d => d.ControllerNo == "C01").Count);
             }
         }
+        [Fact]
+        public void AnAccessCardIsReadByItsNumberAndByItsHolder()
+        {
+            db.Exec("INSERT INTO Pub_HR_User(UserNo, FstName) VALUES('A-U5', 'Card Holder')");
+            db.Exec("INSERT INTO Pub_CardInfo(CardNo, CardID, NumNo, UserNo, CardStatus, CardMaterial, IssueOperID, Remark) VALUES('A0005', 'AC0005', '0005', 'A-U5', 1, 1, 1, '')");
+            db.Exec("INSERT INTO Acss_CardInfo(CardNo, CardTypeID, CardStatus, GrantID, ExpiryDate) VALUES('A0005', 6, 1, 3, '2027-01-01')");
+            using (var svc = db.Host<CardService, CardBusiness>())
+            {
+                CardModel card = svc.Client.GetCard("A0005");
+                Assert.Equal("AC0005", card.CardID);
+                Assert.Equal(3, card.GrantID);
+                Assert.Equal(0, card.SyncVersion);
+                Assert.Equal("A0005", svc.Client.GetCardByUserNo("A-U5").CardNo);
+                Assert.Null(svc.Client.GetCard("A0006"));
+            }
+        }
             [Fact]
         public void DoorPassesAreHandedOnForUploadUntilMarkedUploaded()
         {

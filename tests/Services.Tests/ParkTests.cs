@@ -151,6 +151,43 @@ namespace Services.Tests
         }
 
         [Fact]
+        public void ACardsLastTopUpIsReadAndItsTopUpsListedWithoutItsPayments()
+        {
+            const string row = "INSERT INTO Park_Recharge(CardNo, CardSiteID, WalletID, BuildDateTime, ActualMoney, BeforeMoney, AfterMoney, Charger, ChargerName, BuildType) VALUES";
+            db.Exec(row + "('S0888', 1, 2, '2026-05-02 09:00', 50, 0, 50, 7, 'Li', 1)");
+            db.Exec(row + "('S0888', 1, 2, '2026-05-03 09:00', 20, 50, 70, 7, 'Li', 1)");
+            db.Exec(row + "('S0888', 1, 2, '2026-05-04 09:00', 5, 70, 65, 7, 'Li', 2)");
+            using (var svc = db.Host<DealService, DealBusiness>())
+            {
+                RechargeModel last = svc.Client.GetLastRechargeByCardNo("S0888");
+                Assert.Equal(new DateTime(2026, 5, 3, 9, 0, 0), last.RechargeDate);
+                Assert.Equal(2000, last.RealAmount);
+                Assert.Equal(2, last.WalletID);
+                Assert.Equal("Li", last.OperName);
+                Assert.Equal(2, svc.Client.GetRechargeList(new RechargeConditionModel { CardNo = "S0888" }).Count);
+            }
+        }
+
+        [Fact]
+        public void ACardsLastMonthlyPaymentIsTheNewest()
+        {
+            db.Exec("INSERT INTO Pub_CardInfo(CardNo, CardID, NumNo, CardMaterial, CardStatus, IssueOperID, Remark) VALUES('M0099', 'MC99', '0099', 1, 1, 1, '')");
+            db.Exec("INSERT INTO Park_CardInfo(CardNo, ParkCardTypeID) VALUES('M0099', 27)");
+            DealService deal = ObjectFactory.GetService<DealService>();
+            foreach (int month in new[] { 7, 8 })
+                Assert.Equal(1, deal.AddMonthlyCharge(new MonthlyPaymentModel
+                {
+                    CardNo = "M0099", ChargeType = "10", Receivable = 150m, Paicl = 150m, PaymentType = 7, PayMonth = 1, WorkStationNo = "WS-L",
+                    PayDateTime = new DateTime(2026, month, 1, 10, 0, 0), PreExpiry = new DateTime(2026, month, 1), CurExpiry = new DateTime(2026, month + 1, 1),
+                    PrvBasementExpiry = new DateTime(2026, month, 1), CurBasementExpiry = new DateTime(2026, month + 1, 1)
+                }));
+
+            var last = deal.GetLastMonthlyPaymentByCardNo("M0099");
+            Assert.Equal(new DateTime(2026, 8, 1, 10, 0, 0), last.PayDate);
+            Assert.Null(deal.GetLastMonthlyPaymentByCardNo("M0098"));
+        }
+
+        [Fact]
         public void ShiftHandOversAreListedUntilMarkedUploaded()
         {
             db.Exec("INSERT INTO Pub_Operator(OperName, OperNo) VALUES('Zhao', '0031')");

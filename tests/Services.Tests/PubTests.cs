@@ -1,4 +1,5 @@
 using System;
+using tordenia.os.Pub.Company;
 using tordenia.os.Pub.Dept;
 using PubCardBusiness = tordenia.os.Pub.Card.CardBusiness;
 using PubCardService = tordenia.os.Pub.Card.CardService;
@@ -69,6 +70,33 @@ namespace Services.Tests
                 Assert.Contains(svc.Client.GetDeptList(new DeptConditionModel { PDeptID = head }), c => c.DeptName == "Workshop");
                 Assert.Null(svc.Client.GetDept(head + 1000));
             }
+        }
+
+        [Fact]
+        public void ADepartmentAddedWithItsThirdPartyIdsIsFoundByName()
+        {
+            using (var svc = db.Host<DeptService, DeptBusiness>())
+            {
+                var now = new DateTime(2026, 4, 1, 9, 0, 0);
+                int id = svc.Client.AddDept(new DeptModel { DeptName = "Logistics", ThirdpartyId = "HR-9", ThisLeader = "Zhou", OrgType = 1, CreateDate = now, UpdateDate = now });
+                Assert.True(id > 0);
+                DeptModel found = svc.Client.GetDeptFromDeptName("Logistics");
+                Assert.Equal(id, found.DeptID);
+                Assert.Equal("HR-9", found.ThirdpartyId);
+                Assert.Equal("Zhou", found.ThisLeader);
+            }
+        }
+
+        [Fact]
+        public void AVisitedCompanyIsAddedAndReadBackUnderItsNewId()
+        {
+            // the console's visitor sync adds the companies through ObjectFactory
+            CompanyService companies = ObjectFactory.GetService<CompanyService>();
+            var added = companies.AddCompany(new ExamineCompanyModel { FullName = "Acme Trading", AbbrCode = "ACME", ContactPerson = "Wu", PhoneNo = "13900000011", OtherID = "C-11" });
+            Assert.True(added.ErrCode == 0, added.ErrMsg);
+            long id = ((ExamineCompanyModel)added.Data2).AutoID;
+            Assert.True(id > 0);
+            Assert.Equal("Acme Trading", ((ExamineCompanyModel)companies.GetExamineCompany(id).Data2).FullName);
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace Services.Tests
     /// </summary>
     public class ServiceFixture : IDisposable
     {
-        static readonly string[] SchemaDirs = { "005_tordeniaosPark/db", "006_tordeniaosPub/db", "046_tordeniaosGate/db", "101_tordeniaosAcss/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "085_ALRORENPub/db", "050_PELVOTODAL/db", "020_NORLALIXDAL/db", "107_ALRORENAMMonitor/db" };
+        static readonly string[] SchemaDirs = { "005_tordeniaosPark/db", "006_tordeniaosPub/db", "046_tordeniaosGate/db", "101_tordeniaosAcss/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "085_ALRORENPub/db", "050_PELVOTODAL/db", "020_NORLALIXDAL/db", "107_ALRORENAMMonitor/db", "060_TordeNiaCardSystemFunction/db/Pub_Bank.sql" };
         readonly SqlServerStandIn server;
         public string ConnectionString { get; }
 

@@ -10,7 +10,7 @@ namespace Tests.Shared
 {
     /// <summary>
     /// Starts stubs/SqlServer (the SQL Server stand-in) on 127.0.0.1 (a free port unless one is given) with the given
-    /// schema scripts or folders (paths from the repository root). Linked into each test project that needs a database.
+    /// schema scripts or folders (paths from the repository root) or its own options. Linked into each test project that needs a database.
     /// </summary>
     public sealed class SqlServerStandIn : IDisposable
     {
@@ -29,7 +29,8 @@ namespace Tests.Shared
                 using (var build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + project + "\" -v q") { UseShellExecute = false }))
                     build.WaitForExit();
             dataDir = Path.Combine(Path.GetTempPath(), "sqlserver-" + Guid.NewGuid().ToString("N"));
-            string schemas = string.Concat(schemaFiles.Select(f => " --schema \"" + Path.Combine(Root, f) + "\""));
+            // an entry starting "--" is the stand-in's own option, as given ("--schemas-under ROOT")
+            string schemas = string.Concat(schemaFiles.Select(f => f.StartsWith("--") ? " " + f : " --schema \"" + Path.Combine(Root, f) + "\""));
             server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + port + " --data \"" + dataDir + "\" --fresh --exit-with-stdin" + schemas)
             {
                 UseShellExecute = false,

@@ -11,26 +11,22 @@ namespace Touch.Tests
     /// </summary>
     public sealed class PlateSearchTests : IDisposable
     {
-        readonly SqlServerStandIn sql = new SqlServerStandIn("Touch", "016_TordeNiaParkLotSystemDAL/db/ParkLotSystem.sql", "115_TordeNiaTouch/db");
+        readonly SqlServerStandIn sql = new SqlServerStandIn("ParkLotSystem", "016_TordeNiaParkLotSystemDAL/db/ParkLotSystem.sql", "115_TordeNiaTouch/db");
         readonly DataService service;
 
         public PlateSearchTests()
         {
-            // the park tables' columns this query reads (Park_InData's CardInID, CarPlace and PlateNil stand in no schema yet)
-            sql.Scalar("CREATE TABLE Park_InData (CardInID bigint, LicensePlate varchar(20), InDateTime datetime, CarPlace varchar(20), PlateNil int)");
-            sql.Scalar("CREATE TABLE Park_InDataDetail (CardInID bigint, InDateTime datetime, Photo_In varchar(260))");
-            sql.Scalar("CREATE TABLE Park_AreaParams (AreaNo varchar(20), PAreaNo varchar(20), Remark varchar(50))");
             sql.Scalar("INSERT INTO Park_AreaParams (AreaNo,PAreaNo,Remark) VALUES (@p0,@p1,@p2)", "B2", "P1", "B2 east");
             var t = new DateTime(2026, 3, 1, 8, 0, 0);
-            AddCar(1, "粤B12345", t, "B2");
-            AddCar(2, "粤B12399", t.AddMinutes(5), "B2");
-            AddCar(3, "京A77777", t.AddMinutes(9), "B2");
+            AddCar("粤B12345", t, "B2");
+            AddCar("粤B12399", t.AddMinutes(5), "B2");
+            AddCar("京A77777", t.AddMinutes(9), "B2");
             service = new DataService(sql.ConnectionString, DbType.SqlClient);
         }
 
-        void AddCar(long id, string plate, DateTime inTime, string place)
+        void AddCar(string plate, DateTime inTime, string place)
         {
-            sql.Scalar("INSERT INTO Park_InData (CardInID,LicensePlate,InDateTime,CarPlace,PlateNil) VALUES (@p0,@p1,@p2,@p3,0)", id, plate, inTime, place);
+            object id = sql.Scalar("INSERT INTO Park_InData (LicensePlate,InDateTime,CarPlace,PlateNil) VALUES (@p0,@p1,@p2,0); SELECT SCOPE_IDENTITY()", plate, inTime, place);
             sql.Scalar("INSERT INTO Park_InDataDetail (CardInID,InDateTime,Photo_In) VALUES (@p0,@p1,@p2)", id, inTime, "in/" + id + ".jpg");
         }
 

@@ -283,7 +283,7 @@ namespace tordenia.os.Park.Deal
             condition.CardNo = cardNo;
             // Only the newest record by PayDateTime is kept, because of TOP 1 and the descending
             // order.
-            var models = DBAccessor.Query<MonthlyPaymentModel>(string.Format("{0} WHERE CardNo = '{1}' ORDER BY PayDateTime DESC", string.Format(SQL_GET, "TOP 1"), SqlUtil.GetValue4SqlServer(cardNo)), this);
+            var models = DBAccessor.Query<MonthlyPaymentModel>(string.Format("{0} WHERE a.CardNo = '{1}' ORDER BY a.PayDateTime DESC", string.Format(SQL_GET, "TOP 1"), SqlUtil.GetValue4SqlServer(cardNo)), this);
             return models == null || models.Count == 0 ? null : models[0];
         }
 
@@ -418,9 +418,9 @@ namespace tordenia.os.Park.Deal
                 sqlWhere += string.Format(" AND PayerPerNo = '{0}'", SqlUtil.GetValue4SqlServer(condition.PayerPerNo));
             // CardCode matches the card's NumNo in Pub_CardInfo and not the card number itself.
             if (!string.IsNullOrEmpty(condition.CardCode))
-                sqlWhere += string.Format(" AND CardNo IN ({0})", string.Format("SELECT CardNo FROM Pub_CardInfo WHERE NumNo = '{0}'", SqlUtil.GetValue4SqlServer(condition.CardCode)));
+                sqlWhere += string.Format(" AND a.CardNo IN ({0})", string.Format("SELECT CardNo FROM Pub_CardInfo WHERE NumNo = '{0}'", SqlUtil.GetValue4SqlServer(condition.CardCode)));
             if (!string.IsNullOrEmpty(condition.CardNo))
-                sqlWhere += string.Format(" AND CardNo = '{0}'", SqlUtil.GetValue4SqlServer(condition.CardNo));
+                sqlWhere += string.Format(" AND a.CardNo = '{0}'", SqlUtil.GetValue4SqlServer(condition.CardNo));
             if (!string.IsNullOrEmpty(condition.LicensePlate))
                 sqlWhere += string.Format(" AND LicensePlateNo = '{0}'", SqlUtil.GetValue4SqlServer(condition.LicensePlate));
             if (condition.ChargeTypeID > 0)

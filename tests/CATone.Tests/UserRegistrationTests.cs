@@ -1,0 +1,29 @@
+using System;
+using tordenia.os.CATone.User;
+using tordenia.os.Common;
+using tordenia.os.Util;
+using Xunit;
+
+namespace CATone.Tests
+{
+    [Collection("catone")]
+    public class UserRegistrationTests
+    {
+        readonly CatoneFixture db;
+        public UserRegistrationTests(CatoneFixture db) { this.db = db; }
+
+        // job: car-owner registration (UserService.AddUser, as the site's registration form calls it) - the user and its
+        // settings are written by two DAOs, each on its own connection in its own open transaction, and both are kept
+        [Fact]
+        public void RegisteredCarOwnerIsKeptWithItsSettings()
+        {
+            var user = new UserModel { UserName = "owner1", Mobile = "13800000001", Psw = "secret", UserType = UserType.NormalUser };
+
+            ResResult result = ObjectFactory.GetService<UserService>().AddUser(user);
+
+            Assert.Equal(0, result.ErrCode);
+            Assert.Equal("owner1", db.Scalar("SELECT UserName FROM Cat_User WHERE Mobile='13800000001'"));
+            Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(1) FROM Cat_UserConfig WHERE UserID=" + user.UserID)));
+        }
+    }
+}

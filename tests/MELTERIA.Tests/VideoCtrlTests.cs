@@ -1,0 +1,28 @@
+using TordeNia.CardSystem.Function;
+using Xunit;
+
+namespace MELTERIA.Tests
+{
+    /// <summary>
+    /// The face cameras as 025's video server loads them at start (MELTERIA.BLL.Pub_VideoCtrl.GetAll of its module).
+    /// </summary>
+    [Collection("SqlServer")]
+    public class VideoCtrlTests
+    {
+        public VideoCtrlTests(SqlServerFixture fixture) { }
+
+        [Fact]
+        public void ACameraOfTheModuleIsLoadedWithItsNetworkSettings()
+        {
+            DbHelperMSSQL.ExecuteSql("insert into Pub_VideoCtrl(ControllerNo,FullName,Vendor,Address,Netmask,Gateway,DeviceID,PortNo,ModuleType) values('V77','lobby cam','HK','127.0.0.1','255.255.255.0','127.0.0.254','D77',8000,'177')");
+            DbHelperMSSQL.ExecuteSql("insert into Pub_VideoCtrl(ControllerNo,FullName,Vendor,Address,PortNo,ModuleType) values('V78','gate reader','HK','127.0.0.1',8001,'178')");
+
+            var cams = new MELTERIA.BLL.Pub_VideoCtrl().GetAll("177");
+            var cam = Assert.Single(cams, c => c.ControllerNo == "V77");
+            Assert.Equal("255.255.255.0", cam.Netmask);
+            Assert.Equal("D77", cam.DeviceID);
+            Assert.False(cam.IsEnroll);
+            Assert.DoesNotContain(cams, c => c.ControllerNo == "V78");
+        }
+    }
+}
