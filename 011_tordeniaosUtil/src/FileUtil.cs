@@ -380,7 +380,7 @@ namespace tordenia.os.Util
             {
                 // The trailing separator prevents a sibling folder that shares the prefix from
                 // passing the containment check.
-                string baseFolder = Path.GetFullPath(zipedFolder).TrimEnd('\\', '/') + "\\";
+                string baseFolder = Path.GetFullPath(zipedFolder).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
 
                 zipStream = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(File.OpenRead(fileToUnZip));
                 if (!string.IsNullOrEmpty(password))
@@ -391,7 +391,7 @@ namespace tordenia.os.Util
                     if (!string.IsNullOrEmpty(ent.Name))
                     {
                         fileName = Path.Combine(zipedFolder, ent.Name);
-                        fileName = fileName.Replace('/', '\\');
+                        fileName = fileName.Replace('/', Path.DirectorySeparatorChar);
 
                         // Entries whose full path resolves outside the target folder, such as ones
                         // climbing with "..", are skipped.
@@ -401,7 +401,7 @@ namespace tordenia.os.Util
                         }
 
                         // A name ending in a separator is a directory entry.
-                        if (fileName.EndsWith("\\"))
+                        if (fileName.EndsWith(Path.DirectorySeparatorChar.ToString()))
                         {
                             Directory.CreateDirectory(fileName);
                             continue;

@@ -43,12 +43,18 @@ namespace tordenia.os.Util
                     }
                     Type[] types = attributes.Cast<ServiceKnownTypeAttribute>().Where(a => a.Type != null).Select(a => a.Type).ToArray();
                     DataContractSerializerOperationBehavior current = operation.Behaviors.Find<DataContractSerializerOperationBehavior>();
-                    if (types.Length == 0 || current == null || current is KnownTypesSerializerBehavior)
+                    if (types.Length == 0 || current is KnownTypesSerializerBehavior)
                     {
                         continue;
                     }
-                    operation.Behaviors.Remove(current);
-                    operation.Behaviors.Add(new KnownTypesSerializerBehavior(operation, types) { MaxItemsInObjectGraph = current.MaxItemsInObjectGraph });
+                    // Mono puts a serializer behaviour only on operations marked [DataContractFormat]; the others get this one
+                    KnownTypesSerializerBehavior behavior = new KnownTypesSerializerBehavior(operation, types);
+                    if (current != null)
+                    {
+                        operation.Behaviors.Remove(current);
+                        behavior.MaxItemsInObjectGraph = current.MaxItemsInObjectGraph;
+                    }
+                    operation.Behaviors.Add(behavior);
                 }
             }
         }

@@ -33,5 +33,22 @@ namespace Console.Tests
             }
             finally { factory.Abort(); }
         }
+
+        [Fact]
+        public void TheTokenServiceAnswersTheSitesClientWithTheTokenModel()
+        {
+            // as the site keeps and reads a login token (089 TokenManager, UserUtil.GetUserInfoFromTokenCookie): the model rides in Data2
+            var factory = console.Client<CAToneTokenWebService>("tordenia.os.CATone.Token.TokenBusiness");
+            try
+            {
+                var tokens = factory.CreateChannel();
+                Assert.Equal(0, tokens.AddToken(new TokenModel { TokenOwner = "console-owner", Token = "tk-25", TokenType = 1 }).ErrCode);
+                ResResult res = tokens.GetToken("console-owner");
+                Assert.Equal(0, res.ErrCode);
+                var token = Assert.IsType<TokenModel>(res.Data2);
+                Assert.Equal("tk-25", token.Token);
+            }
+            finally { factory.Abort(); }
+        }
     }
 }

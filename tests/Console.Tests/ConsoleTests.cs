@@ -1,10 +1,15 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Net.Http;
 using System.ServiceModel;
 using System.Text;
+using System.Threading;
 using Newtonsoft.Json.Linq;
 using tordenia.os.Util;
+using tordenia.os.Util.CaCenter;
 using Xunit;
 
 namespace Console.Tests
@@ -69,6 +74,59 @@ namespace Console.Tests
                 // a request without a download address is refused before anything is fetched
                 Assert.Equal(1, (int)JObject.Parse(response.Content.ReadAsStringAsync().Result)["ErrCode"]);
             }
+        }
+
+        [Fact]
+        public void TheWhitelistZipIsImportedAsMonthlyCardsAtTheCentre()
+        {
+            // the whitelist zip (ticket.csv, UTF-16) and the card centre the console issues its plates at, on one local listener
+            byte[] zip;
+            using (var ms = new MemoryStream())
+            {
+                using (var archive = new ZipArchive(ms, ZipArchiveMode.Create))
+                using (var csv = new StreamWriter(archive.CreateEntry("ticket.csv").Open(), Encoding.Unicode))
+                    csv.Write("车牌号,有效期起始时间~结束时间\r\n粤B25025,20260101000000~20261231235959\r\n");
+                zip = ms.ToArray();
+            }
+            int port = global::Tests.Shared.SqlServerStandIn.FreePort();
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            var centre = new List<string>();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var ctx = listener.GetContext();
+                        byte[] reply = zip;
+                        if (!ctx.Request.Url.AbsolutePath.EndsWith(".zip"))
+                        {
+                            using (var r = new StreamReader(ctx.Request.InputStream)) lock (centre) centre.Add(ctx.Request.Url.AbsolutePath + " " + r.ReadToEnd());
+                            reply = Encoding.UTF8.GetBytes("{\"status\":true,\"code\":0,\"message\":\"ok\"}");
+                        }
+                        ctx.Response.OutputStream.Write(reply, 0, reply.Length);
+                        ctx.Response.Close();
+                    }
+                }
+                catch (HttpListenerException) { }
+            }) { IsBackground = true }.Start();
+            string address = CaCenterUtil.ServerAddress;
+            CaCenterUtil.ServerAddress = "http://127.0.0.1:" + port + "/";
+            try
+            {
+                using (var http = new HttpClient())
+                {
+                    var body = new StringContent("{\"url\":\"http://127.0.0.1:" + port + "/w.zip\",\"fileSize\":\"" + zip.Length + "\"}", Encoding.UTF8, "application/json");
+                    var response = http.PostAsync(console.Row("CaldaFenWhitelistDownLoad").SubItems[2].Text, body).Result;
+                    Assert.Equal(0, (int)JObject.Parse(response.Content.ReadAsStringAsync().Result)["ErrCode"]);
+                }
+                string issued = Assert.Single(centre);
+                Assert.StartsWith("/api.aspx/pub.card.add ", issued);
+                Assert.Contains("粤B25025", issued);
+            }
+            finally { CaCenterUtil.ServerAddress = address; listener.Close(); }
         }
     }
 }
