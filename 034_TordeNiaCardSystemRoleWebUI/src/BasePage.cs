@@ -674,7 +674,7 @@ namespace TordeNia.CardSystem.Role.WebUI
                 {
 
                     //先验证session是否存在.不存在则用cookie验证
-                    string cookieinfo = DESEncrypt.Decrypt(infoCookie.Value);
+                    string cookieinfo = infoCookie.Value;
                     Session[RoleConfig.RoleSessionName] = BLL.Pub_Operator.Instance().GetModelRoleByName(cookieinfo);
                     pageMember = Session[RoleConfig.RoleSessionName] as Entity.Pub_Operator;
                 }

@@ -162,6 +162,14 @@ namespace WebHost
                         break;
                     }
                 }
+                // a folder's default page, as xsp serves it: the first of its index files the folder holds
+                string app = HttpRuntime.AppDomainAppVirtualPath.TrimEnd('/');
+                if (path.EndsWith("/") && path.StartsWith(app + "/", StringComparison.OrdinalIgnoreCase))
+                {
+                    string dir = Path.Combine(HttpRuntime.AppDomainAppPath, path.Substring(app.Length + 1).Replace('/', Path.DirectorySeparatorChar));
+                    foreach (string index in new[] { "index.aspx", "Default.aspx", "default.aspx", "index.html", "index.htm" })
+                        if (File.Exists(Path.Combine(dir, index))) { filePath = path = path + index; break; }
+                }
             }
 
             static string Page(string raw) { int q = raw.IndexOf('?'); return (q < 0 ? raw : raw.Substring(0, q)).TrimStart('/'); }

@@ -10,8 +10,8 @@ namespace PELVOTO.Tests
 {
     /// <summary>
     /// The PELVOTO site (045's src/: markup, Web.config, Global.asax, bin/) served over HTTP on a free loopback port
-    /// (stubs/WebHost, the xsp4 stand-in), against a SQL Server stand-in with the
-    /// roles schema (079/db), the PELVOTO schema (050/db) and the site's own (045/db).
+    /// (stubs/WebHost, the xsp4 stand-in), against a SQL Server stand-in started as the README starts it (--schemas-under
+    /// the checkout): its PELVOTO database holds the scripts that name it (roles 079, PELVOTO 050, the site's 045, the device tree 026).
     /// </summary>
     public sealed class PelvotoSiteFixture : IDisposable
     {
@@ -20,8 +20,7 @@ namespace PELVOTO.Tests
 
         public PelvotoSiteFixture()
         {
-            Db = new SqlServerStandIn("PELVOTO", "060_TordeNiaCardSystemFunction/db/Pageation.sql",
-                "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "045_PELVOTOWebUI/db", "026_PELVOTODeviceDeploy/db");
+            Db = new SqlServerStandIn("PELVOTO", "--schemas-under \"" + SqlServerStandIn.Root + "\"");
             // the Admin role (1) the operators are put in: the services' access check lets it reach every resource
             Db.Scalar("insert into Pub_Role_Info(FullName, IsEnable, CreateTime) values('Admin', 1, @p0)", DateTime.Now);
             // the history purge job reads its days when the site starts, and purges at once: 30 days kept; a record
@@ -99,11 +98,11 @@ namespace PELVOTO.Tests
             return body;
         }
 
-        /// <summary>The handlers know the operator by the logon cookie's name.</summary>
+        /// <summary>A new operator logged on through the logon service; the handlers know the operator by its cookie.</summary>
         CookieContainer LoggedOn()
         {
             var cookies = new CookieContainer();
-            cookies.Add(new Cookie("tordeniainfo", site.AddOperator("s3cret"), "/", "127.0.0.1"));
+            Get("/LogonService.ashx?action=Logon&uid=" + site.AddOperator("s3cret") + "&psw=" + Uri.EscapeDataString(TordeNia.CardSystem.Role.WebUI.DESEncrypt.Encrypt("s3cret")) + "&callback=cb", cookies);
             return cookies;
         }
 

@@ -41,7 +41,7 @@ namespace Roles.Tests
             var oper = (TordeNia.CardSystem.Role.Entity.Pub_Operator)right.Session[RoleConfig.RoleSessionName];
             Assert.Equal(name, oper.OperName);
             Assert.Equal("s-right", Global.useronline[oper.OperID]);
-            Assert.Equal(name, DESEncrypt.Decrypt(right.Response.Cookies["tordeniainfo"].Value));
+            Assert.Equal(name, right.Response.Cookies["tordeniainfo"].Value);
         }
     }
 }

@@ -19,24 +19,26 @@ namespace Roles.Tests
 
         public SiteFixture()
         {
-            Db = new SqlServerStandIn("CardSystem", "060_TordeNiaCardSystemFunction/db/Pageation.sql",
-                "079_TordeNiaCardSystemRoleDAL/db", "034_TordeNiaCardSystemRoleWebUI/db");
+            // started as the README starts it: the CardSystem database holds the scripts that name it (roles 079, the site's
+            // 034, the report filters of 008, and the MELTERIA, NORLALIX, ELVENIX and BELRANOR schemas of the pages behind it)
+            Db = new SqlServerStandIn("CardSystem", "--schemas-under \"" + SqlServerStandIn.Root + "\"");
 
             // the site folder as it is, with its bin/ and its Web.config pointed at the stand-in
             string site = Path.Combine(SqlServerStandIn.Root, "034_TordeNiaCardSystemRoleWebUI");
             try
             {
-                Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Lang", "WebManage", "report", "CardCommonManage", "Mon", "FingerCtrl" },
+                Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "index.html", "Lang", "WebManage", "report", "CardCommonManage", "Mon", "FingerCtrl" },
                     "Data Source=127.0.0.1,14330;Initial Catalog=CardSystem;User ID=sa;Password=x;Connect Timeout=15", Db.ConnectionString);
             }
             catch { Db.Dispose(); throw; }
         }
 
-        /// <summary>Adds an operator with no role; the password is stored as the site stores it.</summary>
+        /// <summary>Adds an operator with no role and the report scope the report pages read (AQReportScope,
+        /// AQReportDeptID: 0); the password is stored as the site stores it.</summary>
         public string AddOperator(string password)
         {
             string name = "op" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            Db.Scalar("insert into Pub_Operator(UserNo, OperNo, OperName, Psw, Remark, CardID, LastLoginIP, LoginRoleID) values('', @p0, @p0, @p1, '', '', '', 0)",
+            Db.Scalar("insert into Pub_Operator(UserNo, OperNo, OperName, Psw, Remark, CardID, LastLoginIP, LoginRoleID, AQReportScope, AQReportDeptID) values('', @p0, @p0, @p1, '', '', '', 0, 0, 0)",
                 name, DESEncrypt.Encrypt(password));
             return name;
         }
@@ -101,7 +103,7 @@ namespace Roles.Tests
             using (var logon = Send("POST", "/WebManage/Logon.aspx", cookies, Form("username", name, "psw", "s3cret")))
             {
                 Assert.Equal(HttpStatusCode.Found, logon.StatusCode);
-                Assert.Equal(name, DESEncrypt.Decrypt(cookies.GetCookies(new Uri(site.Site.BaseUrl))["tordeniainfo"].Value));
+                Assert.Equal(name, cookies.GetCookies(new Uri(site.Site.BaseUrl))["tordeniainfo"].Value);
             }
 
             string changed = Text(Send("POST", "/WebManage/service/ChangePW.ashx", cookies,
@@ -110,6 +112,7 @@ namespace Roles.Tests
             Assert.Equal(DESEncrypt.Encrypt("n3w-pass"), site.Db.Scalar("select Psw from Pub_Operator where OperName=@p0", name));
             Assert.Equal("旧密码不正确,请重试!", Text(Send("POST", "/WebManage/service/ChangePW.ashx", cookies,
                 Form("data", "[{\"UserName\":\"" + name + "\",\"Psw\":\"s3cret\",\"Psw1\":\"other\"}]"))));
+            Assert.Equal("提交数据为空", Text(Send("POST", "/WebManage/service/ChangePW.ashx", cookies, Form("data", ""))));
         }
 
         [Fact]
@@ -165,6 +168,9 @@ namespace Roles.Tests
                 Assert.StartsWith("[{id: \"10001\", text: \"系统配置\"},", menu);
                 Assert.Contains("url:\"/WebManage/DictInfoManage.aspx\"", menu);
                 Assert.EndsWith("}]", menu);
+                // every entry links a page the site holds
+                foreach (System.Text.RegularExpressions.Match url in System.Text.RegularExpressions.Regex.Matches(menu, "url:\"/([^\"?]*)"))
+                    Assert.True(File.Exists(Path.Combine(site.Site.Root, url.Groups[1].Value)), url.Value);
             }
         }
 
@@ -190,9 +196,11 @@ namespace Roles.Tests
             using (var anonymous = Send("GET", url + "print", new CookieContainer()))
                 Assert.Equal(507, (int)anonymous.StatusCode);
 
-            // the report pages know the operator by the logon cookie's name
+            // logged on as an operator does: the logon page sends the browser to the site's root, the page with the menu
             var cookies = new CookieContainer();
-            cookies.Add(new Cookie("tordeniainfo", name, "/", "127.0.0.1"));
+            using (var logon = Send("POST", "/WebManage/Logon.aspx", cookies, Form("username", name, "psw", "s3cret")))
+                Assert.Equal("/", logon.Headers["Location"]);
+            Assert.Contains("/WebManage/service/MenuLoader.ashx", Text(Send("GET", "/", cookies)));
             string html = Text(Send("GET", url + "print", cookies));
             Assert.Contains("report-row-" + name, html);
             Assert.Contains("<table", html);

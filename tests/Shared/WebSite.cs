@@ -25,8 +25,10 @@ namespace Tests.Shared
         {
             string root = Path.Combine(Path.GetTempPath(), "site-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(root, "bin"));
+            // a file entry is copied: Mono serves a static file behind a link cut to the link's own length
             foreach (var entry in entries)
-                Link(Path.Combine(siteDir, entry), Path.Combine(root, entry));
+                if (File.Exists(Path.Combine(siteDir, entry))) File.Copy(Path.Combine(siteDir, entry), Path.Combine(root, entry));
+                else Link(Path.Combine(siteDir, entry), Path.Combine(root, entry));
             foreach (var dll in Directory.GetFiles(Path.Combine(siteDir, "bin")))
                 Link(dll, Path.Combine(root, "bin", Path.GetFileName(dll)));
             if (connectionTo != null)

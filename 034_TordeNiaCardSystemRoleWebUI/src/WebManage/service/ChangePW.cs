@@ -30,7 +30,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             try
             {
                 string json = context.Request["data"];
-                ArrayList ht = (ArrayList)JSON.Decode(json);
+                ArrayList ht = JSON.Decode(json) as ArrayList ?? new ArrayList();
 
                 foreach (Hashtable h in ht)
                 {

@@ -9,7 +9,8 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
     /// Operator logon for the management site and the pages that log on for a caller (045 LogonService,
     /// CSReport): checks the operator's password as the change-password service does, puts the operator
     /// with role and permissions into the session, records the session as the account's online one, and
-    /// keeps the "tordeniainfo" cookie that BasePage logs on again from. "100" means logged on; anything else
+    /// keeps the "tordeniainfo" cookie (the operator's name) that BasePage logs on again from and 073's handlers and
+    /// pages know the operator by. "100" means logged on; anything else
     /// is the message to show.
     /// </summary>
     public class checklogon
@@ -39,7 +40,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             context.Session[RoleConfig.RoleSessionName] = oper;
             Global.useronline[oper.OperID] = context.Session.SessionID;
 
-            var cookie = new HttpCookie("tordeniainfo", DESEncrypt.Encrypt(oper.OperName));
+            var cookie = new HttpCookie("tordeniainfo", oper.OperName);
             switch (keep)
             {
                 case "Year": cookie.Expires = DateTime.Now.AddYears(1); break;
