@@ -1,11 +1,11 @@
 using System.Reflection;
-using System.Threading;
 using NORLALIX.Business.Monitor;
 
 namespace NORLALIX.Business
 {
     /// <summary>
-    /// Console start of the gate monitor server (settings in App.config); it runs until the process is ended.
+    /// Console start of the gate monitor server (settings in App.config); it runs until standard input ends or a line
+    /// "quit" is read.
     /// </summary>
     static class Program
     {
@@ -19,8 +19,11 @@ namespace NORLALIX.Business
             if (configSystem != null) configSystem.SetValue(null, own);
 
             MonitorServer.Instance().Start();
-            System.Console.WriteLine("gate monitor started, listening port " + MonitorServer.LocalPort);
-            Thread.Sleep(Timeout.Infinite);
+            System.Console.WriteLine("gate monitor started, card-server link " + System.Configuration.ConfigurationManager.AppSettings["ServerIP"] + ":"
+                + System.Configuration.ConfigurationManager.AppSettings["ServerPort"] + ", address " + MonitorServer.LocalPort);
+            string line;
+            while ((line = System.Console.ReadLine()) != null && line.Trim() != "quit") { }
+            MonitorServer.Instance().Close();
         }
     }
 }

@@ -27,14 +27,22 @@ namespace Gates.Tests
         }
 
         [Fact]
-        public void MonitorServer_StoresTheIoAndEventRecordsAGateUploads_AndAcknowledgesThem()
+        public void MonitorServer_StoresTheIoAndEventRecordsAGateUploadsOverTheLink_AndAcknowledgesThem()
         {
             db.Exec("insert into Gat2_Controller(ControllerNo, Address, FullName) values ('G05', 5, 'gate 5')");
-            using (var gate = new GateController())
+            // the card-system communication server of App.config (ServerIP:ServerPort), which the ATLComLib link connects to
+            var server = new TcpListener(IPAddress.Loopback, int.Parse(System.Configuration.ConfigurationManager.AppSettings["ServerPort"]));
+            server.Start();
+            MonitorServer.Instance().Start();
+            try
             {
-                MonitorServer.Instance().Start();
-                try
+                var accept = server.AcceptTcpClientAsync();
+                Assert.True(accept.Wait(10000), "the monitor server's link did not connect");
+                using (var link = accept.Result)
                 {
+                    link.ReceiveTimeout = 5000;
+                    var reader = new StreamReader(link.GetStream());
+                    var writer = new StreamWriter(link.GetStream()) { AutoFlush = true, NewLine = "\n" };
                     // IO record (byte 0 not 0x80): reader 2, card material 1, card 12345678, 2026-01-02 03:04:05
                     var data = new byte[15];
                     data[0] = 0x21;
@@ -46,14 +54,16 @@ namespace Gates.Tests
                     var status = (byte[])data.Clone();
                     status[0] = 0x80;
                     status[1] = 0x01;
-                    using (var sender = new UdpClient())
-                    {
-                        var frame = GateController.Frame(0x3282, 2, 0, 5, 0, data);
-                        sender.Send(frame, frame.Length, new IPEndPoint(IPAddress.Loopback, gate.Port));
-                        frame = GateController.Frame(0x3282, 2, 0, 5, 0, status);
-                        sender.Send(frame, frame.Length, new IPEndPoint(IPAddress.Loopback, gate.Port));
-                    }
+                    // one message a line, the packed frame in hex, as the gate controllers' packets come over the link
+                    writer.WriteLine(string.Concat(GateController.Frame(0x3282, 2, 0, 5, 0, data).Select(b => b.ToString("x2"))));
+                    writer.WriteLine(string.Concat(GateController.Frame(0x3282, 2, 0, 5, 0, status).Select(b => b.ToString("x2"))));
 
+                    var acks = 0;
+                    while (acks < 2)
+                    {
+                        var p = new TordeNia.CardSystem.Server.Packages.ParkStringPack().UnPack(reader.ReadLine());
+                        if (p.Command == 0x3282 && p.DestAddr == 5) acks++;
+                    }
                     for (int i = 0; i < 50 && Count("select count(1) from Gat2_EventRecord where ControllerNo='G05'") == 0; i++)
                         Thread.Sleep(100);
 
@@ -63,13 +73,13 @@ namespace Gates.Tests
                     Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), Convert.ToDateTime(row["IODateTime"]));
                     Assert.Equal(1, Count("select count(1) from Gat2_IORecord where ControllerNo='G05'"));
                     Assert.True(Convert.ToBoolean(DbHelperMSSQL.GetSingle("select FireSignal from Gat2_EventRecord where ControllerNo='G05'")));
-                    lock (gate.Sent)
-                        Assert.Equal(2, gate.Sent.Count(p => p.Command == 0x3282 && p.DestAddr == 5));
                 }
-                finally
-                {
-                    MonitorServer.Instance().Close();
-                }
+            }
+            finally
+            {
+                MonitorServer.Instance().Close();
+                TordeNia.CardSystem.Server.Communicate.CommunicateFactory.CloseCommunicate();
+                server.Stop();
             }
         }
 

@@ -42,14 +42,15 @@ namespace MELTERIA.Tests
                 {
                     Assert.Equal("MELTERIA.Monitor running; press Enter to stop.", p.StandardOutput.ReadLine());
                     string log = "";
-                    for (int i = 0; i < 100 && !(log.Contains("启动人脸识别梯控设备监控服务。") && log.Contains("启动测温仪监控服务。")); i++)
+                    // ": " before the words: "不启动测温仪监控服务。" (no thermometer found) ends with them as well
+                    for (int i = 0; i < 100 && !(log.Contains(": 启动人脸识别梯控设备监控服务。") && log.Contains(": 启动测温仪监控服务。")); i++)
                     {
                         Thread.Sleep(100);
                         log = string.Concat(Directory.Exists(Path.Combine(dir, "log"))
                             ? Directory.GetFiles(Path.Combine(dir, "log"), "*", SearchOption.AllDirectories).Select(ReadShared) : new string[0]);
                     }
-                    Assert.Contains("启动人脸识别梯控设备监控服务。", log);
-                    Assert.Contains("启动测温仪监控服务。", log);
+                    Assert.Contains(": 启动人脸识别梯控设备监控服务。", log);
+                    Assert.Contains(": 启动测温仪监控服务。", log);
                     p.StandardInput.WriteLine();
                     Assert.True(p.WaitForExit(10000));
                     Assert.Equal(0, p.ExitCode);

@@ -14,6 +14,7 @@ using Xunit;
 
 namespace Monitors.Tests
 {
+    [Collection("DbHelperMSSQL")]   // WelsanorFloorRequestAnswersTheRelayOfTheFloor sets the data layer's connection string
     public class ElevatorMonitorTests
     {
         /// <summary>A frame as an elevator controller sends it: command, source address and raw data.</summary>
@@ -38,7 +39,7 @@ namespace Monitors.Tests
                 var package = new DevicePackage(0x2282, 9, data).Create<ALROREN.AC.Services.Packages.X2282ResPackage>();
                 var device = new ElevDevice { ControllerNo = "E01", RelayNo = 3, Addr = 9, Location = "Lift 1" };
 
-                // the card-system link is the ATLComLib device stand-in, which never connects: the echo goes nowhere
+                // no card-system communication server listens on 127.0.0.1:4660 here: the echo goes nowhere
                 new X2282ElevLogProcess(CommunicateFactory.NewCommunicate("127.0.0.1", 4660, 0)).Process(device, package);
 
                 Assert.Equal("0000000012345678", sql.Scalar("SELECT CardID FROM Elev_IORecord WHERE ControllerNo=@p0 AND RelayNo=@p1", "E01", 3));
@@ -70,6 +71,40 @@ namespace Monitors.Tests
                 Assert.Equal(PackageCommand.Token, BitConverter.ToInt32(res, 4));
                 string token = System.Text.Encoding.ASCII.GetString(res, 8, 16);
                 Assert.Equal(token, WelsanorPackageUtil.GetToken("127.0.0.1").Token);
+            }
+        }
+
+        [Fact]
+        public void WelsanorFloorRequestAnswersTheRelayOfTheFloor()
+        {
+            using (var sql = new SqlServerStandIn("AlrorenMonitor", "060_TordeNiaCardSystemFunction/db/Pageation.sql", "015_MELTERIADAL/db/MELTERIA.sql",
+                "004_ALRORENAMDAL/db/ALROREN_AM.sql", "043_ALRORENACDAL/db", "109_ALRORENACMonitor/db", "112_ALRORENMonitor/db", "107_ALRORENAMMonitor/db"))
+            {
+                TordeNia.CardSystem.Function.DbHelperMSSQL.connectionString = sql.ConnectionString;
+                sql.Scalar("INSERT INTO Elev_Controller (ControllerNo,Address) VALUES (@p0,@p1)", "E01", 9);
+                sql.Scalar("INSERT INTO Elev_Relay (ControllerNo,RelayNo,FloorNo) VALUES (@p0,@p1,@p2)", "E01", 6, "7");
+                sql.Scalar("INSERT INTO Elev_ControllerRelateIP (ControllerNo,RelateIPAddress) VALUES (@p0,@p1)", "E01", "127.0.0.1");   // the partner's address
+                int port = SqlServerStandIn.FreePort();
+                using (var server = new WelsanorServerCommunicate(port))
+                using (var partner = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                {
+                    partner.Client.ReceiveTimeout = 5000;
+                    // served as the program's Welsanor thread serves it: a failed request is logged and the next one served
+                    var serving = Task.Run(() => { for (int i = 0; i < 2; i++) try { server.ReceiveAndProcess(); } catch (Exception) { } });
+                    var to = new IPEndPoint(IPAddress.Loopback, port);
+                    var from = new IPEndPoint(IPAddress.Any, 0);
+                    byte[] req = Int(3).Concat(Int(PackageCommand.Token)).Concat(new byte[12]).ToArray();
+                    partner.Send(req, req.Length, to);
+                    byte[] token = partner.Receive(ref from).Skip(8).Take(16).ToArray();
+
+                    req = Int(3).Concat(token).Concat(Int(PackageCommand.ShowLight)).Concat(Int(7)).Concat(Int(0)).ToArray();   // light floor 7
+                    partner.Send(req, req.Length, to);
+                    byte[] res = partner.Receive(ref from);
+                    serving.Wait(5000);
+
+                    // version, result 2 (the controller is not reached: no card-system server here), command, floor, its relay
+                    Assert.Equal(new[] { 3, 2, PackageCommand.ShowLight, 7, 6 }, Enumerable.Range(0, res.Length / 4).Select(i => BitConverter.ToInt32(res, i * 4)).ToArray());
+                }
             }
         }
 

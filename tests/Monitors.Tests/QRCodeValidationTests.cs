@@ -11,6 +11,7 @@ namespace Monitors.Tests
     /// The monitor server's visitor QR-code check (AcssDataService.ValidateQRCardId, as its face-terminal QR path calls it)
     /// on the SQL Server stand-in with the monitor server's schemas.
     /// </summary>
+    [Collection("DbHelperMSSQL")]   // the data layer's connection string is one static: tests that set it run one at a time
     public sealed class QRCodeValidationTests : IDisposable
     {
         readonly SqlServerStandIn sql;

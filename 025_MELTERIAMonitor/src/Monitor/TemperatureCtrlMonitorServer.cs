@@ -329,6 +329,8 @@ namespace MELTERIA.Monitor.Monitor
                 var bll = new MELTERIA.BLL.Pub_TemperatureCtrl();
                 //获取设备列表
                 var page = new Pub_PageVM();
+                page.PageSize = int.MaxValue;
+                page.PageIndex = 1;
                 page.ModuleType = this.ModuleType;
                 var hashTable = bll.GetListByPage(page);
                 // The page result is read from the "data" key; any other type gives null, and

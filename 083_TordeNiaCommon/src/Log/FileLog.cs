@@ -83,8 +83,6 @@ namespace TordeNia.Common.Log
                 return;
             }
             this._isWriting = true;
-            // The thread loops forever and is not a background thread, so once started it can keep
-            // the process alive after the main thread ends.
             Thread thread = new Thread(() =>
             {
                 string content = null;
@@ -147,6 +145,7 @@ namespace TordeNia.Common.Log
                 }
 
             });
+            thread.IsBackground = true;
             thread.Start();
         }
     }
