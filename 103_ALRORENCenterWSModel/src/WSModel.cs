@@ -874,6 +874,9 @@ namespace ALROREN.Center.WSModel {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         TttfPay = 54,
+        
+        // the name the client's commit (057) gives a payment that names no pay type: paid through Alipay
+        THIRD_ALIPAY = AliPay,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]

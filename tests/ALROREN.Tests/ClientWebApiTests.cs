@@ -50,9 +50,9 @@ namespace ALROREN.Tests
             }
         }
 
-        static JObject Signed(string key, JObject data = null)
+        static JObject Signed(string key, JObject data = null, JObject queryFormat = null)
         {
-            var packet = new ReqJsonPacket { From = "centre", BranchNo = "B001", Nonce = "7", Timestamp = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), Data = data ?? new JObject { ["areaId"] = -1 } };
+            var packet = new ReqJsonPacket { From = "centre", BranchNo = "B001", Nonce = "7", Timestamp = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), Data = data ?? new JObject { ["areaId"] = -1 }, QueryFormat = queryFormat };
             packet.Signs(key);
             return packet.ToJObject();
         }
@@ -160,14 +160,214 @@ namespace ALROREN.Tests
             }
         }
 
-        [Fact]
-        public void Service_HandsTheSignedRequestToTheHandlerOfItsUrl_WithTheUrlsDefaultParameters()
+        /// <summary>Seeds a car in area 1 (tariff 1: 15 free minutes, 5 the first hour, 3 each hour begun after) that came in at the given time.</summary>
+        void SeedCarIn(long cardInId, string plate, DateTime inAt)
         {
-            var res = (JObject)Post("api.aspx/test.echo", Signed("branch-key", new JObject { ["carNo"] = "E10101" }));
+            db.Scalar("DELETE FROM Park_AreaParams");
+            db.Scalar("DELETE FROM Park_ChargePeriod");
+            db.Scalar("INSERT INTO Park_AreaParams (AreaID, AreaNo, TariffID, Total, Available) VALUES (1, 'A', 1, 100, 40)");
+            db.Scalar("INSERT INTO Park_ChargePeriod (TariffID, FreeMinutes, FstSectTime, FstSectCharge, SectTime, SectCharge, MaxCharge) VALUES (1, 15, 60, 5, 60, 3, 50)");
+            db.Scalar("INSERT INTO Park_InData (AutoID, CardInID, LicensePlate, InDateTime, AreaID) VALUES (@p0, @p0, @p1, @p2, 1)", cardInId, plate, inAt);
+            db.Scalar("INSERT INTO Park_InDataDetail (CardInID, InDateTime, InLicensePlate, AreaID) VALUES (@p0, @p1, @p2, 1)", cardInId, inAt, plate);
+        }
 
-            Assert.True((bool)res["status"], (string)res["message"]);
-            Assert.Equal("E10101", (string)res["data"]["carNo"]);
-            Assert.Equal("20", (string)res["data"]["pageSize"]);
+        /// <summary>The kiosk's calc as 116's CaCenterUtil.CalcParkChargeInfo posts it (plate, no end time).</summary>
+        static JObject Calc(string plate)
+        {
+            return (JObject)Post("api.aspx/calc", Signed("branch-key", new JObject
+            {
+                ["credentialtype"] = 1, ["credential"] = plate, ["calcendtime"] = "1970-01-01 00:00:00", ["wsNo"] = "K1", ["payType"] = "2",
+            }));
+        }
+
+        [Fact]
+        public void CalcThenCommit_ChargesTheStayByItsAreasTariff_AndThePaymentClearsWhatIsOwed()
+        {
+            SeedCarIn(7101, "C71010", DateTime.Now.AddMinutes(-150));
+
+            var calc = Calc("C71010");
+
+            Assert.True((bool)calc["status"], (string)calc["message"]);
+            var fee = (JObject)calc["data"];
+            Assert.Equal("11.00", (string)fee["parkcost"]);
+            Assert.Equal("11.00", (string)fee["amount"]);
+            Assert.Equal(7101, (long)fee["cardInId"]);
+            string orderNo = (string)fee["orderNo"];
+            Assert.StartsWith("CA", orderNo);
+
+            // the kiosk's cash commit (116 CaCenterUtil.CommitParkChargeInfo) of what the calc answered
+            var commit = (JObject)Post("api.aspx/commit", Signed("branch-key", new JObject
+            {
+                ["credentialtype"] = 1, ["credential"] = "C71010", ["calcendtime"] = fee["calcendtime"], ["numno"] = fee["numno"], ["carno"] = "C71010",
+                ["entertime"] = fee["entertime"], ["parkcost"] = "11.00", ["amount"] = "11.00", ["payType"] = 2, ["orderNo"] = orderNo,
+                ["thirdPayId"] = "", ["onlyPartialFee"] = "0", ["thirdPayTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), ["calcId"] = fee["calcId"],
+            }));
+
+            Assert.True((bool)commit["status"], (string)commit["message"]);
+            Assert.Equal(1, (int)commit["data"]["flag"]);
+            Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT Status FROM Pay_OrderHistory WHERE OrderNo = @p0", orderNo)));
+            Assert.Equal(11m, Convert.ToDecimal(db.Scalar("SELECT Amount FROM Park_InDataDetail WHERE CardInID = 7101")));
+            // paid: the stay owes nothing more, and the paid order can't be paid again
+            Assert.Equal("0.00", (string)Calc("C71010")["data"]["amount"]);
+            var again = (JObject)Post("api.aspx/commit", Signed("branch-key", new JObject { ["credentialtype"] = 1, ["credential"] = "C71010", ["parkcost"] = "11.00", ["orderNo"] = orderNo }));
+            Assert.False((bool)again["status"]);
+            Assert.Equal(520, (int)again["code"]);
+        }
+
+        [Fact]
+        public void ParkOrderHandlers_AnswerTheWaitingOrder_AndCancelIt()
+        {
+            SeedCarIn(7202, "C72020", DateTime.Now.AddMinutes(-50));
+            string orderNo = (string)Calc("C72020")["data"]["orderNo"];
+
+            var order = (JObject)Post("api.aspx/park.order.get", Signed("branch-key", new JObject { ["orderNo"] = orderNo }));
+            Assert.True((bool)order["status"], (string)order["message"]);
+            Assert.Equal(0, (int)order["data"]["status"]);
+            Assert.Equal("5.00", (string)order["data"]["parkcost"]);
+
+            // as 076's park client cancels it: the plate (type 1) and the order
+            var cancel = (JObject)Post("api.aspx/park.charge.cancel", Signed("branch-key", new JObject { ["credentialtype"] = 1, ["credential"] = "C72020", ["orderNo"] = orderNo }));
+            Assert.True((bool)cancel["status"], (string)cancel["message"]);
+            Assert.Equal((int)tordenia.os.Common.OrderStatus.Cancel, (int)Post("api.aspx/park.order.get", Signed("branch-key", new JObject { ["orderNo"] = orderNo }))["data"]["status"]);
+            Assert.Equal(0L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Park_InChargeTemp WHERE CardId = 'C72020'")));
+
+            var missing = (JObject)Post("api.aspx/park.order.get", Signed("branch-key", new JObject { ["orderNo"] = "CA999" }));
+            Assert.False((bool)missing["status"]);
+            Assert.Equal(530, (int)missing["code"]);
+        }
+
+        [Fact]
+        public void ParkExitHandlers_NoteTheChangeOwed_RecordAStayNotCleared_AndAnswerTheBoundDiscount()
+        {
+            SeedCarIn(7303, "C73030", DateTime.Now.AddMinutes(-50));
+            string orderNo = (string)Calc("C73030")["data"]["orderNo"];
+            db.Scalar("INSERT INTO Park_DiscountBindInfo (PlateNo, DiscountName, ValidTime) VALUES ('C73030', 'Mall 2 hours', @p0)", DateTime.Now.AddDays(1));
+
+            // as 116's CaCenterUtil.2 posts them from the kiosk's cash page
+            var confirm = (JObject)Post("api.aspx/park.exit.confirm", Signed("branch-key", new JObject { ["orderNo"] = orderNo, ["amount"] = "5.00", ["notDispensed"] = 2.0, ["payType"] = "2", ["nonce"] = "n1" }));
+            Assert.True((bool)confirm["status"], (string)confirm["message"]);
+            Assert.Contains("2", (string)db.Scalar("SELECT Remark FROM Pay_Order WHERE OrderNo = @p0", orderNo));
+
+            var bound = (JObject)Post("api.aspx/park.bindcard.get", Signed("branch-key", new JObject { ["licensePlate"] = "C73030", ["calcendtime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") }));
+            Assert.True((bool)bound["status"]);
+            Assert.Equal("Mall 2 hours", (string)bound["message"]);
+
+            var notCleared = (JObject)Post("api.aspx/park.notclearing.add", Signed("branch-key", new JObject
+            {
+                ["outdate"] = "2026-12-14 10:00:00", ["licensePlate"] = "C73030", ["amount"] = 5.0, ["flag"] = 1, ["errorCode"] = 404, ["deviceType"] = 102, ["entertime"] = "2026-12-14 09:10:00",
+            }));
+            Assert.Equal(200, (int)notCleared["code"]);
+            Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Park_AbnormalData WHERE LicensePlate = 'C73030' AND InOutFlag = 2 AND AbnormalType = 1")));
+        }
+
+        [Fact]
+        public void PayHandlers_AlipayWapPayEndsUnpaidAtTheGatewayStandIn_AndTheQrcodesAreTheCloudsLinks()
+        {
+            SeedCarIn(7404, "C74040", DateTime.Now.AddMinutes(-50));
+            string orderNo = (string)Calc("C74040")["data"]["orderNo"];
+
+            // as 076's OrderBusiness.AlipayWapPay asks it: the gateway stand-in hands out no request token, so no pay page
+            var wap = (JObject)Post("api.aspx/alipay.wappay", Signed("branch-key", new JObject { ["orderNo"] = orderNo, ["payRequestSource"] = 1, ["callbackUrl"] = null, ["notifyUrl"] = null }));
+            Assert.False((bool)wap["status"]);
+            Assert.StartsWith("支付宝下单失败", (string)wap["message"]);
+            Assert.Equal(0, (int)Post("api.aspx/park.order.get", Signed("branch-key", new JObject { ["orderNo"] = orderNo }))["data"]["status"]);
+
+            var cloud = new HttpListener();
+            cloud.Prefixes.Add("http://127.0.0.1:18644/");
+            cloud.Start();
+            try
+            {
+                // as the kiosk's WeChat page (116 UnifiedReceivablesQrcode) asks it: the order goes to the cloud, its link comes back
+                var asked = System.Threading.Tasks.Task.Run(() => ParkReportJobTests.AnswerCloud(cloud, "GetUnifiedReceivablesQrcode", 0, "http://cat.local/pay?o=" + orderNo));
+                var unified = (JObject)Post("api.aspx/cat.unifiedReceivablesQrcode.get", Signed("branch-key", new JObject { ["orderNo"] = orderNo, ["wsNo"] = "K1", ["sourceFlag"] = "-3" }));
+                Assert.True((bool)unified["status"], (string)unified["message"]);
+                Assert.Equal("http://cat.local/pay?o=" + orderNo, (string)unified["data"]["qrcode"]);
+                Assert.Contains(orderNo, asked.Result.ToString());
+
+                // the kiosk's start page: the pay code of the park the cloud knows as CatAreaID
+                var parkAsked = System.Threading.Tasks.Task.Run(() => ParkReportJobTests.AnswerCloud(cloud, "GetParkPayQrcode", 0, "http://cat.local/park?a=7"));
+                var park = (JObject)Post("api.aspx/cat.parkPayQrcode.get", Signed("branch-key"));
+                Assert.Equal("http://cat.local/park?a=7", (string)park["data"]["qrcode"]);
+                Assert.Equal("7", parkAsked.Result.Elements().Single(e => e.Name.LocalName == "areaId").Value);
+            }
+            finally { cloud.Stop(); }
+        }
+
+        [Fact]
+        public void PubCardHandlers_IssueAPlateCardOfTheTypeSent_AndCancelItByThePlate()
+        {
+            // as 011's CaCenterUtil.IssueCard posts a monthly card (26) for a plate
+            var issue = Signed("branch-key", new JObject
+            {
+                ["NumNo"] = "C75050", ["FuncType"] = "26", ["Park"] = new JObject { ["StartDate"] = "2026-12-01 00:00:00", ["ExpiryDate"] = "2027-12-01 00:00:00" },
+            });
+            var add = (JObject)Post("api.aspx/pub.card.add", issue);
+            Assert.True((bool)add["status"], (string)add["message"]);
+            string cardNo = (string)add["data"]["CardNo"];
+            Assert.Equal(4L, Convert.ToInt64(db.Scalar("SELECT CardMaterial FROM Pub_CardInfo WHERE CardNo = @p0 AND CardID = 'C75050'", cardNo)));
+            Assert.Equal(26L, Convert.ToInt64(db.Scalar("SELECT ParkCardTypeID FROM Park_CardInfo WHERE CardNo = @p0", cardNo)));
+            Assert.Equal(510, (int)Post("api.aspx/pub.card.add", issue)["code"]);
+
+            var cancel = (JObject)Post("api.aspx/pub.card.cancel", Signed("branch-key", new JObject { ["CredentialType"] = "1", ["Credential"] = "C75050" }));
+            Assert.True((bool)cancel["status"], (string)cancel["message"]);
+            Assert.Equal(6L, Convert.ToInt64(db.Scalar("SELECT CardStatus FROM Pub_CardInfo WHERE CardNo = @p0", cardNo)));
+            // cancelled, the plate names no card any more
+            Assert.Equal(404, (int)Post("api.aspx/pub.card.cancel", Signed("branch-key", new JObject { ["CredentialType"] = "1", ["Credential"] = "C75050" }))["code"]);
+        }
+
+        [Fact]
+        public void ParkOrderListAndChargeExist_ListTheCarsOrdersByPage_AndTellWhenTheStayWasPaidOnline()
+        {
+            SeedCarIn(7606, "C76060", DateTime.Now.AddMinutes(-50));
+            var fee = (JObject)Calc("C76060")["data"];
+            string orderNo = (string)fee["orderNo"];
+            var range = new JObject { ["OrderNo"] = null, ["CredentialType"] = 1, ["Credential"] = "C76060",
+                ["ChargeTimeStart"] = DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"), ["ChargeTimeEnd"] = DateTime.Now.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss") };
+
+            // as 011's GetParkOrderListByQueryFormat pages it
+            var list = (JObject)Post("api.aspx/park.order.list", Signed("branch-key", range, new JObject { ["rowindex"] = 0, ["pagesize"] = 10 }));
+            Assert.True((bool)list["status"], (string)list["message"]);
+            Assert.Equal(orderNo, (string)((JArray)list["data"]).Single()["orderNo"]);
+            Assert.Empty((JArray)Post("api.aspx/park.order.list", Signed("branch-key", range, new JObject { ["rowindex"] = 1, ["pagesize"] = 10 }))["data"]);
+
+            // the kiosk's poll (116 ChargeExist) for a payment by Alipay, WeChat or the unified code since its own calc
+            var poll = new JObject { ["licensePlate"] = "C76060", ["afterTime"] = fee["calcendtime"], ["payType"] = "5,7,10" };
+            Assert.False((bool)Post("api.aspx/park.charge.exist", Signed("branch-key", poll))["data"]["exist"]);
+            var commit = (JObject)Post("api.aspx/commit", Signed("branch-key", new JObject
+            {
+                ["credentialtype"] = 1, ["credential"] = "C76060", ["calcendtime"] = fee["calcendtime"], ["carno"] = "C76060", ["entertime"] = fee["entertime"],
+                ["parkcost"] = fee["parkcost"], ["amount"] = fee["amount"], ["payType"] = 5, ["orderNo"] = orderNo, ["calcId"] = fee["calcId"],
+            }));
+            Assert.True((bool)commit["status"], (string)commit["message"]);
+            var exist = (JObject)Post("api.aspx/park.charge.exist", Signed("branch-key", poll))["data"];
+            Assert.True((bool)exist["exist"]);
+            Assert.Equal(orderNo, (string)exist["orderNo"]);
+        }
+
+        [Fact]
+        public void ParkBookingAndLaneHandlers_BookAPlateOnce_CancelTheBooking_AndListTheLanesByDirection()
+        {
+            // as 116's AddBookingOrder posts it
+            var booking = new JObject { ["licensePlate"] = "C77070", ["startTime"] = "2026-12-20 08:00:00", ["endTime"] = "2026-12-20 18:00:00" };
+            var create = (JObject)Post("api.aspx/park.booking.create", Signed("branch-key", booking));
+            Assert.True((bool)create["status"], (string)create["message"]);
+            string orderNo = (string)create["data"]["orderno"];
+            Assert.Equal("C77070", (string)db.Scalar("SELECT Credential FROM Park_BookingOrder WHERE OrderNo = @p0 AND Status = 1", orderNo));
+            Assert.Equal(510, (int)Post("api.aspx/park.booking.create", Signed("branch-key", booking))["code"]);
+
+            Assert.True((bool)Post("api.aspx/park.booking.cancel", Signed("branch-key", new JObject { ["orderNo"] = orderNo }))["status"]);
+            Assert.Equal(2L, Convert.ToInt64(db.Scalar("SELECT Status FROM Park_BookingOrder WHERE OrderNo = @p0", orderNo)));
+            Assert.Equal(404, (int)Post("api.aspx/park.booking.cancel", Signed("branch-key", new JObject { ["orderNo"] = orderNo }))["code"]);
+
+            db.Scalar("DELETE FROM Park_Controller");
+            db.Scalar("INSERT INTO Pub_DeviceInfo (DeviceID, DeviceName, DeviceTypeID) VALUES (61, 'Lane in', 2), (62, 'Lane out', 2)");
+            db.Scalar("INSERT INTO Park_Controller (ControllerNo, DeviceID, FullName, InOutFlag) VALUES ('C61', 61, 'North entry', 1), ('C62', 62, 'North exit', 2)");
+            // as 076's ControllerBusiness reads them: controllerNo, fullName, deviceID
+            Assert.Equal(2, ((JArray)Post("api.aspx/park.controllers", Signed("branch-key"))["data"]).Count);
+            var exits = (JArray)Post("api.aspx/park.out.controllers", Signed("branch-key"))["data"];
+            Assert.Equal("C62", (string)exits.Single()["controllerNo"]);
+            Assert.Equal("North exit", (string)exits.Single()["fullName"]);
+            Assert.Equal(62, (int)exits.Single()["deviceID"]);
         }
 
         [Fact]
@@ -184,12 +384,12 @@ namespace ALROREN.Tests
         }
 
         [Fact]
-        public void ZaltavoService_ReadsTheJsonThePartnerPostsAsAFormKey_AndAnswersWithItsHandlersReply()
+        public void ZaltavoService_ReadsTheJsonThePartnerPostsAsAFormKey_AndAnswersAUrlNoHandlerIsConfiguredFor_InItsOwnErrorFields()
         {
             var res = (JObject)Post("logan/park.status", "{\"plateNo\":\"Z30303\"}", "application/x-www-form-urlencoded");
 
-            Assert.Equal(1, (int)res["status"]);
-            Assert.Equal("Z30303", (string)res["data"]["plateNo"]);
+            Assert.Equal(0, (int)res["status"]);
+            Assert.Equal("config中找不到对应的资源:park.status", (string)res["msg"]);
         }
 
         [Theory]
@@ -203,23 +403,6 @@ namespace ALROREN.Tests
 
             Assert.Equal(code, (int)res[codeField]);
             Assert.Equal("config中找不到对应的资源:" + url, (string)res[messageField]);
-        }
-    }
-
-    /// <summary>A handler of the "service" section of this assembly's config: replies with the data it was handed.</summary>
-    public class EchoHandler : ALROREN.Service.Handlers.IHandler
-    {
-        public JsonPacket Handle(JsonPacket packet)
-        {
-            return new ResJsonPacket { Code = 200, Status = true, Data = packet.Data };
-        }
-    }
-
-    public class ZaltavoEchoHandler : ALROREN.Service.Handlers.IHandler
-    {
-        public JsonPacket Handle(JsonPacket packet)
-        {
-            return new ZaltavoResBaseJsonPacket { Status = 1, Msg = "ok", Data = packet.Data };
         }
     }
 }

@@ -14,19 +14,33 @@ namespace ALROREN.Tests
 {
     /// <summary>
     /// The park tables (Park_InData as the Role DAL schema has it, the in/out records, controllers and bookings of
-    /// tordenia.os.Park, areas, car types and monthly charges of the PELVOTO DAL, workstations of the device tree, berths of the guidance system, type names of the management site, manual openings
-    /// outside centre payments and face compare records of ALROREN.Pub) on the port DBConnection names.
+    /// tordenia.os.Park, the card register and the device register of the park database (046, 006), areas, car types and monthly charges of the PELVOTO DAL, workstations of the device tree, berths of the guidance system, type names of the management site, manual openings
+    /// outside centre payments and face compare records of ALROREN.Pub) on a free port, which DBConnection and
+    /// db.connection.string.sqlserver are set to name.
     /// </summary>
     public sealed class ParkDbFixture : IDisposable
     {
-        public SqlServerStandIn Db { get; } = new SqlServerStandIn("Park", 18643,
+        public SqlServerStandIn Db { get; } = new SqlServerStandIn("Park",
             "079_TordeNiaCardSystemRoleDAL/db/Roles.sql",
             "005_tordeniaosPark/db/Park.sql",
+            "046_tordeniaosGate/db/Gate.sql",
+            "006_tordeniaosPub/db/Pub.sql",
             "050_PELVOTODAL/db/PELVOTO.sql",
             "026_PELVOTODeviceDeploy/db/DeviceTree.sql",
             "016_TordeNiaParkLotSystemDAL/db/ParkLotSystem.sql",
             "085_ALRORENPub/db/Pub.sql",
             "045_PELVOTOWebUI/db/WebUI.sql");
+
+        public ParkDbFixture()
+        {
+            AppSettings.Set("DBConnection", Db.ConnectionString);
+            AppSettings.Set("db.connection.string.sqlserver", Db.ConnectionString);
+            // Mono's WCF finds an endpoint's contract by scanning each loaded assembly's types, once; the client program's
+            // assembly (loaded by the Web API tests) holds WPF types that don't load here, which fails the one scan that
+            // meets it: a lookup of the cloud park service up front takes that failure
+            try { ALROREN.Center.WSProxy.WSProxyFactory.GetCAToneParkWebService(); }
+            catch (System.Reflection.ReflectionTypeLoadException) { }
+        }
 
         public void Dispose() => Db.Dispose();
     }
@@ -53,7 +67,7 @@ namespace ALROREN.Tests
         }
 
         /// <summary>Takes one call to the cloud park service (on 127.0.0.1:18644) and answers it with the given ResResult.</summary>
-        static System.Xml.Linq.XElement AnswerCloud(HttpListener cloud, string operation, int errCode, string errMsg)
+        internal static System.Xml.Linq.XElement AnswerCloud(HttpListener cloud, string operation, int errCode, string errMsg)
         {
             var ctx = cloud.GetContextAsync();
             Assert.True(ctx.Wait(10000), "no call reached the cloud park service");

@@ -19,6 +19,10 @@ namespace ALROREN.Tests
             // The DAL factories read their appSettings key once. Under Mono the first use of HttpRuntime.Cache
             // (DataCache) switches the process to the web configuration, whose appSettings are empty, so both
             // factories read their setting before any of them caches.
+            // The access-management sites' settings (the client program's config, which these tests run under, has none):
+            // the DAL assemblies the factories load.
+            AppSettings.Set("CA.AM.DAL", "ALROREN.AM.DAL");
+            AppSettings.Set("CA.AC.DAL", "ALROREN.AC.DAL");
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALROREN.AM.Factory.DataAccess).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALROREN.AC.Factory.DataAccess).TypeHandle);
             server = new SqlServerStandIn("Alroren",
@@ -26,7 +30,9 @@ namespace ALROREN.Tests
                 "004_ALRORENAMDAL/db/ALROREN_AM.sql",
                 "043_ALRORENACDAL/db/ALROREN_AC.sql",
                 "008_ALRORENReportWebUIReport/db/Pub_ReportFilter.sql",
-                "085_ALRORENPub/db/Pub.sql");
+                "085_ALRORENPub/db/Pub.sql",
+                // the card swipes (Acss_InData) the access monitor records and the card DAL reads
+                "107_ALRORENAMMonitor/db/ALROREN_AM_Monitor.sql");
             DbHelperMSSQL.connectionString = ConnectionString;
         }
 

@@ -1,8 +1,7 @@
 using ALROREN.Center.Comm;
 using ALROREN.Center.Comm.Packets;
 using ALROREN.Center.Configurations;
-using ALROREN.Center.UI;
-using CA.Park;
+using ALROREN.Park;
 using ALROREN.Pub;
 using ALROREN.Pub.SysInfoSet;
 using log4net;
@@ -10,10 +9,9 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Net.Http;
-using CA.Park.Charge;
+using ALROREN.Park.Charge;
 using System.Web.Http;
-using ALROREN.Client.UI.WorkServices;
-using CA.Park.Car;
+using ALROREN.Park.Car;
 using TordeNia.Common;
 
 namespace ALROREN.Client.UI.Controllers
@@ -132,7 +130,7 @@ namespace ALROREN.Client.UI.Controllers
                 if (System.Configuration.ConfigurationManager.AppSettings["EnableABCharge"] == "true")
                 {
                     //车辆类型管理
-                    CA.Park.Car.ICarService carSvr = parkFactory.GetService<CA.Park.Car.ICarService>();
+                    ICarService carSvr = parkFactory.GetService<ICarService>();
                     //查询认证标志
                     string RecordFlag = carSvr.GetCarRecordFlag(calcRslt.CarNo);
                     if (!string.IsNullOrEmpty(RecordFlag))

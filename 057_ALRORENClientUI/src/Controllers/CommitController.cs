@@ -11,12 +11,10 @@ using ALROREN.Center.Comm;
 using ALROREN.Center.Comm.Packets;
 using ALROREN.Park;
 using ALROREN.Park.Charge;
-using ALROREN.Center.WSModel;
 using ALROREN.Center.WSProxy;
 using ALROREN.Park.Order;
 using ALROREN.Pub;
 using ALROREN.Pub.SysInfoSet;
-using ALROREN.Pub.Models;
 
 namespace ALROREN.Client.UI.Controllers
 {

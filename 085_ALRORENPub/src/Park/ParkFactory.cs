@@ -1,5 +1,5 @@
 // Written for the build: the park service factory the centre jobs and the client call; PubFactory with a
-// connection-string-only constructor, the SystemType the jobs read, and the park state provider.
+// connection-string-only constructor, the SystemType the jobs read, the park state provider and the charge calculator.
 using System;
 using System.Configuration;
 using ALROREN.Pub;
@@ -30,6 +30,11 @@ namespace ALROREN.Park
         public States.IStateProvider CreateStateProvider()
         {
             return new States.StateProvider(Db);
+        }
+
+        public Charge.CalcBase CreateCalculator()
+        {
+            return new Charge.ParkCalculator(Db);
         }
     }
 }

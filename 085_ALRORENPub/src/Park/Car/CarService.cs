@@ -259,5 +259,11 @@ namespace ALROREN.Park.Car
         {
             return Execute("UPDATE PLS_ParkLotStatus SET SendStatus = @p0 WHERE ParkLotNo = @p1", sendStatus, parkLotNo);
         }
+
+        public string GetCarRecordFlag(string licensePlate)
+        {
+            DataTable t = Query("SELECT TOP 1 RecordFlag FROM Park_CarInfo WHERE LicensePlateNo = @p0", licensePlate);
+            return t.Rows.Count == 0 ? null : Get<string>(t.Rows[0], "RecordFlag");
+        }
     }
 }
