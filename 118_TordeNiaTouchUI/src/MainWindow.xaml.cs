@@ -67,6 +67,7 @@ namespace TordeNia.Touch.UI
 
         private void MainWindow_Loaded(object sender, RoutedEventArgs e)
         {
+            ((ViewModels.CardReaderViewModel)DataContext).LoadedCommand.Execute(null);
             string sPath = AppDomain.CurrentDomain.BaseDirectory;
             DeleteLog(sPath + @"Log\");
             Log("自助机启动成功");
@@ -773,7 +774,7 @@ namespace TordeNia.Touch.UI
             }));
             if (IsHome)
             {
-                if (cmd == 0x9001)
+                if (cmd == ViewModels.PackData.UpgradeCmd)
                 {
 
                     Process p = null;

@@ -121,6 +121,7 @@ namespace TordeNia.Touch.Services
                     CellHeight = item.CellHeight,
                     CellWidth = item.CellWidth,
                     Barriers = item.Barriers,
+                    RoadPoints = FindRoadPoints((string)item.No),
                     Size = new Size(combinedImage.Width, combinedImage.Height),
                     ImgSource = combinedImage
                 };

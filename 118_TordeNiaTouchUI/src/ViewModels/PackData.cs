@@ -13,6 +13,9 @@ namespace TordeNia.Touch.UI.ViewModels
         private const int FixedLength = 15;
         private readonly List<byte> _pending = new List<byte>();
 
+        /// <summary>The upgrade notice's command (bytes 0x90 0x11), on which MainWindow.OnGetData runs CmdShell.bat.</summary>
+        public const int UpgradeCmd = 0x9011;
+
         public bool bCmd;
         public int cmd;
         public byte[] buf = new byte[0];
