@@ -5,7 +5,7 @@
 <head><meta charset="utf-8" /><title>登录</title></head>
 <body>
 <form id="form1" runat="server">
-<uc:Login ID="ucLogin" runat="server" />
+<uc:Login ID="ucLogin" runat="server" LoginMethod="LoginByComplex" />
 </form>
 </body>
 </html>

@@ -5,7 +5,7 @@
 <head><meta charset="utf-8" /><title>管理员登录</title></head>
 <body>
 <form id="form1" runat="server">
-<uc:Login ID="ucLogin" runat="server" />
+<uc:Login ID="ucLogin" runat="server" LoginMethod="LoginAdminByComplex" />
 </form>
 </body>
 </html>

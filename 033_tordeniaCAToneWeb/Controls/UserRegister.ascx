@@ -4,5 +4,5 @@
   <input type="password" name="password" id="txtRegisterPassword" placeholder="密码" />
   <input type="text" name="verificationCode" id="txtRegisterVerificationCode" />
   <asp:Image ID="imgVerificationCodeImage" runat="server" />
-  <input type="button" id="btnRegister" value="注册" />
+  <input type="submit" name="btnRegister" id="btnRegister" value="注册" />
 </div>

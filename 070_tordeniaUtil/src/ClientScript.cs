@@ -63,6 +63,12 @@ namespace tordenia.Util
             {
                 ScriptManager.RegisterStartupScript(panel, panel.GetType(), key, script, true);
             }
+            else if (ScriptManager.GetCurrent(page) == null)
+            {
+                // a page without a ScriptManager: Mono's ScriptManager.RegisterStartupScript registers nothing for it
+                // (.NET's hands it to the page), so the page's own script manager takes it
+                page.ClientScript.RegisterStartupScript(page.GetType(), key, script, true);
+            }
             else
             {
                 ScriptManager.RegisterStartupScript(page, page.GetType(), key, script, true);

@@ -10,9 +10,10 @@ using Xunit;
 namespace Web.Tests
 {
     /// <summary>
-    /// The jobs behind the site's logins: the administrator's and the car owner's login is the console's token (the
-    /// cookies owner, token and userid the site gives at login, checked against TokenService and UserService), the
-    /// merchant's the cookies the site leaves for a remembered merchant (checked against BusinessService).
+    /// The jobs behind the site's logins, logged on as a user does: the car owner and the administrator on their login
+    /// pages with the code of the verification picture (UserService.LoginByComplex, LoginAdminByComplex), the merchant on
+    /// the merchant login (BusinessService.Login); the site then knows them by its session, or a remembered merchant by the
+    /// cookies it leaves.
     /// </summary>
     [Collection("Site")]
     public class AccountTests
@@ -85,59 +86,90 @@ namespace Web.Tests
             return "<(\\w+:)?" + name + "( [^>]*)?>" + value + "</";
         }
 
-        static string Seal(string text)
+        /// <summary>
+        /// the form of a page with a verification picture as a browser posts it back, with the code read off the picture;
+        /// while a picture can't be read the page is asked again for a new one
+        /// </summary>
+        Dictionary<string, string> FormWithCode(string path, CookieContainer jar, string pictureId)
         {
-            return tordenia.os.Util.SecurityUtil.EncryptByAesEcbPKCS7(text, SiteFixture.AppSecret, "");
+            for (int tries = 1; ; tries++)
+            {
+                Reply page = Send(path, jar);
+                Match picture = Regex.Match(page.Text, "id=\"" + pictureId + "\" src=\"[^\"]*/(images/verificationCode/[^\"]+\\.jpg)\"");
+                Assert.True(picture.Success, page.Text);
+                string code = VerificationPicture.Read(Send(picture.Groups[1].Value, jar).Body);
+                if (code != null || tries == 6)
+                {
+                    var form = FormOf(page.Text);
+                    form["verificationCode"] = code;
+                    return form;
+                }
+                // the site draws a client at most one picture a second
+                System.Threading.Thread.Sleep(1100);
+            }
         }
 
-        /// <summary>
-        /// the cookies a client holds once logged in (UserUtil.SaveLoginInfo, SaveTokenToCookie), with the console holding
-        /// the user and the token it was given
-        /// </summary>
-        CookieContainer LoggedIn(UserModel user, string heldToken = null)
+        /// <summary>logs on at a login page (Login.aspx, Admin/Login.aspx) with the console taking the user's password</summary>
+        Reply LogOn(string loginPath, CookieContainer jar, string operation, UserModel user)
         {
-            string owner = user.UserID.ToString();
-            string token = "T" + Guid.NewGuid().ToString("N");
-            site.Console.Answers["TokenService/GetToken"] = new ResResult
-            {
-                Data = new TokenModel { TokenOwner = owner, Token = token, ExpireDateTime = DateTime.Now.AddHours(2) },
-            };
-            site.Console.Answers["UserService/GetUser"] = new ResResult { Data = user };
+            site.Console.Answers["UserService/" + operation] = new ResResult { Data = user };
+            var form = FormWithCode(loginPath, jar, "ucLogin_imgLoginVerificationCodeImage");
+            form["mobile"] = user.Mobile;
+            form["password"] = "Pa55word";
+            return Send(loginPath, jar, form);
+        }
+
+        CookieContainer LoggedOn(string loginPath, string operation, UserModel user)
+        {
             var jar = new CookieContainer();
-            var uri = new Uri(site.Site.BaseUrl);
-            jar.Add(uri, new Cookie("owner", Seal(owner)));
-            jar.Add(uri, new Cookie("token", heldToken ?? token));
-            jar.Add(uri, new Cookie("userid", Seal(Convert.ToString(user.UserID, 16))));
+            Reply res = LogOn(loginPath, jar, operation, user);
+            Assert.Equal(HttpStatusCode.Found, res.Status);
             return jar;
         }
 
         static UserModel Admin()
         {
-            return new UserModel { UserID = SiteFixture.AdminID, UserName = "admin", UserType = UserType.SysUser, Status = 1 };
+            return new UserModel { UserID = SiteFixture.AdminID, UserName = "admin", UserType = UserType.SysUser, Status = 1, Mobile = "13800000501" };
+        }
+
+        CookieContainer AdminLoggedOn()
+        {
+            return LoggedOn("Admin/Login.aspx", "LoginAdminByComplex", Admin());
         }
 
         [Fact]
-        public void AdminLoginWithTheConsolesTokenGoesToTheAdminMainPage()
+        public void AdminLogOnGoesToTheAdminMainPage()
         {
-            Reply res = Send("Admin/Default.aspx", LoggedIn(Admin()));
+            Reply res = LogOn("Admin/Login.aspx", new CookieContainer(), "LoginAdminByComplex", Admin());
 
             Assert.Equal(HttpStatusCode.Found, res.Status);
             Assert.Contains("/AdminMain.aspx", res.Location);
+            string request = site.Console.Requests["UserService/LoginAdminByComplex"];
+            Assert.Matches(Field("complexId", "13800000501"), request);
+            Assert.Matches(Field("password", "Pa55word"), request);
         }
 
         [Fact]
-        public void AdminLoginWithATokenTheConsoleDoesNotHoldIsSentToTheAdminLogin()
+        public void AdminLogOnTheConsoleRefusesAnswersItsMessageOnTheLoginPage()
         {
-            Reply res = Send("Admin/Default.aspx", LoggedIn(Admin(), "T-stale"));
+            site.Console.Answers["UserService/LoginAdminByComplex"] = new ResResult { ErrCode = 1, ErrMsg = "权限不足，无法登录管理端" };
+            var jar = new CookieContainer();
+            var form = FormWithCode("Admin/Login.aspx", jar, "ucLogin_imgLoginVerificationCodeImage");
+            form["mobile"] = "13800000601";
+            form["password"] = "Pa55word";
 
-            Assert.Equal(HttpStatusCode.Found, res.Status);
-            Assert.Contains("/Admin/Login.aspx", res.Location);
+            Reply res = Send("Admin/Login.aspx", jar, form);
+
+            Assert.Equal(HttpStatusCode.OK, res.Status);
+            Assert.Contains("alert('权限不足，无法登录管理端')", res.Text);
+            // not logged on: the admin pages still send the client to the login
+            Assert.Contains("/Admin/Login.aspx", Send("Admin/Default.aspx", jar).Location);
         }
 
         [Fact]
         public void AdminAreaListShowsTheConsolesAreas()
         {
-            Reply res = Send("PropertyManage/AreaList.aspx", LoggedIn(Admin()));
+            Reply res = Send("PropertyManage/AreaList.aspx", AdminLoggedOn());
 
             Assert.Equal(HttpStatusCode.OK, res.Status);
             Assert.Contains("<td>P7</td>", res.Text);
@@ -155,7 +187,7 @@ namespace Web.Tests
                 List = new ResultData[] { new CarInOutModel { AreaID = 7, LicensePlate = "粤B77777", InDate = DateTime.Today.AddHours(8), OutDate = DateTime.Today.AddHours(9) } },
             };
 
-            Reply res = Send("Car/ParkInOutSearch.aspx", LoggedIn(Admin()));
+            Reply res = Send("Car/ParkInOutSearch.aspx", AdminLoggedOn());
 
             Assert.Equal(HttpStatusCode.OK, res.Status);
             Assert.Contains("粤B77777", res.Text);
@@ -181,7 +213,7 @@ namespace Web.Tests
                     },
                 },
             };
-            CookieContainer jar = LoggedIn(Admin());
+            CookieContainer jar = AdminLoggedOn();
             Reply page = Send("Park/ParkPayOfflineTransfer.aspx", jar);
             Assert.Contains("29.82", page.Text);
             var form = FormOf(page.Text);
@@ -201,21 +233,35 @@ namespace Web.Tests
             Assert.Contains("结算总金额：29.82", sheet.GetRow(1).GetCell(10).StringCellValue);
         }
 
-        /// <summary>the cookies the site leaves for a merchant who asked to be remembered (UserUtil.SaveLoginInfo), with the console holding the merchant</summary>
-        CookieContainer MerchantRemembered(int parkId, BusinessSetModel business)
+        /// <summary>logs a merchant on at the merchant login of its park, with the console taking its password</summary>
+        CookieContainer MerchantLoggedOn(int parkId, BusinessSetModel business, bool remember = false)
         {
+            site.Console.Answers["BusinessService/Login"] = new ResResult { Data = business };
             site.Console.Answers["BusinessService/GetBusinessSet"] = new ResResult { Data = business };
             var jar = new CookieContainer();
-            var uri = new Uri(site.Site.BaseUrl);
-            jar.Add(uri, new Cookie("buserid", Seal(business.BusinessID.ToString())));
-            jar.Add(uri, new Cookie("parkid", Seal(parkId.ToString())));
+            var form = FormOf(Send("Businesses/Login.aspx?a=" + parkId, jar).Text);
+            form["userId"] = business.BusinessID.ToString();
+            form["password"] = "Pa55word";
+            if (remember) form["remember"] = "on";
+            else form.Remove("remember");
+            Reply res = Send("Businesses/Login.aspx?a=" + parkId, jar, form);
+            Assert.Equal(HttpStatusCode.Found, res.Status);
             return jar;
         }
 
         [Fact]
-        public void MerchantRememberedOnThisClientIsServedItsPagesWithoutTheLogin()
+        public void MerchantWhoAskedToBeRememberedIsServedItsPagesOnItsNextVisit()
         {
-            Reply res = Send("Businesses/CouponIssue.aspx", MerchantRemembered(7, new BusinessSetModel { BusinessID = 31, BusinessName = "M31", Status = 1 }));
+            CookieContainer jar = MerchantLoggedOn(7, new BusinessSetModel { BusinessID = 31, BusinessName = "M31", Status = 1 }, true);
+            string login = site.Console.Requests["BusinessService/Login"];
+            Assert.Matches(Field("parkId", "7"), login);
+            Assert.Matches(Field("userId", "31"), login);
+            // the next visit: the browser keeps the cookies that outlast it, not the session
+            var next = new CookieContainer();
+            foreach (Cookie cookie in jar.GetCookies(new Uri(site.Site.BaseUrl)))
+                if (cookie.Expires != DateTime.MinValue) next.Add(cookie);
+
+            Reply res = Send("Businesses/CouponIssue.aspx", next);
 
             Assert.Equal(HttpStatusCode.OK, res.Status);
             Assert.Contains("id=\"txtIssueNum\"", res.Text);
@@ -228,7 +274,7 @@ namespace Web.Tests
         [Fact]
         public void MerchantCouponIssueFormTakesItsParksCouponValidity()
         {
-            Reply res = Send("Businesses/CouponIssue.aspx", MerchantRemembered(7, new BusinessSetModel { BusinessID = 31, Status = 1 }));
+            Reply res = Send("Businesses/CouponIssue.aspx", MerchantLoggedOn(7, new BusinessSetModel { BusinessID = 31, Status = 1 }));
 
             // park 7 gives its coupons 3 days
             Assert.Contains("var couponDay = 3,", res.Text);
@@ -249,7 +295,7 @@ namespace Web.Tests
                 List = new ResultData[] { new CouponModel { CouponNumber = "C3100001", DiscountName = "免费2小时" } },
             };
 
-            Reply res = Send("Businesses/CouponSearch.aspx", MerchantRemembered(7, new BusinessSetModel { BusinessID = 31, Status = 1 }));
+            Reply res = Send("Businesses/CouponSearch.aspx", MerchantLoggedOn(7, new BusinessSetModel { BusinessID = 31, Status = 1 }));
 
             Assert.Equal(HttpStatusCode.OK, res.Status);
             Assert.Contains("C3100001", res.Text);
@@ -265,19 +311,75 @@ namespace Web.Tests
             return new UserModel { UserID = 601, UserName = "car owner", UserType = UserType.NormalUser, Status = 1, Mobile = "13800000601" };
         }
 
+        CookieContainer CarOwnerLoggedOn()
+        {
+            return LoggedOn("Login.aspx", "LoginByComplex", CarOwner());
+        }
+
         [Fact]
-        public void CarOwnerLoginWithTheConsolesTokenOpensMonthlyCardPayWithTheirBoundCards()
+        public void CarOwnerSentToTheLoginIsBroughtBackToMonthlyCardPayWithTheirBoundCards()
         {
             site.Console.Answers["CardService/GetCardBindList"] = new ResResult
             {
                 List = new ResultData[] { new CardBindModel { AreaId = 7, CardNo = "M7001" } },
             };
+            var jar = new CookieContainer();
+            Reply toLogin = Send("Card/MonthlyCardPay.aspx", jar);
+            Assert.Equal(HttpStatusCode.Found, toLogin.Status);
+            Assert.StartsWith("/Login.aspx?", toLogin.Location);
+            string login = toLogin.Location.TrimStart('/');
 
-            Reply res = Send("Card/MonthlyCardPay.aspx", LoggedIn(CarOwner()));
+            Reply loggedOn = LogOn(login, jar, "LoginByComplex", CarOwner());
 
+            Assert.Equal(HttpStatusCode.Found, loggedOn.Status);
+            Assert.EndsWith("/Card/MonthlyCardPay.aspx", loggedOn.Location);
+            string request = site.Console.Requests["UserService/LoginByComplex"];
+            Assert.Matches(Field("complexId", "13800000601"), request);
+            Assert.Matches(Field("password", "Pa55word"), request);
+            Reply res = Send("Card/MonthlyCardPay.aspx", jar);
             Assert.Equal(HttpStatusCode.OK, res.Status);
             Assert.Contains("<option value=\"7-M7001\">M7001</option>", res.Text);
             Assert.Matches(Field("userId", "601"), site.Console.Requests["CardService/GetCardBindList"]);
+        }
+
+        [Fact]
+        public void CarOwnerRegistersOnTheRegisterPageAndIsLoggedOnAsTheNewUser()
+        {
+            site.Console.Answers["UserService/AddUser"] = new ResResult { Data = new UserModel { UserID = 777, UserType = UserType.NormalUser, Status = 1, Mobile = "13900000777" } };
+            site.Console.Answers["AreaService/GetDefaultHistoryArea"] = new HistoryAreaModel { AreaID = 7 };
+            var jar = new CookieContainer();
+            var form = FormWithCode("Users/Register.aspx", jar, "ucUserRegister_imgVerificationCodeImage");
+            form["mobile"] = "13900000777";
+            form["password"] = "Reg1ster";
+
+            Reply res = Send("Users/Register.aspx", jar, form);
+
+            Assert.Equal(HttpStatusCode.Found, res.Status);
+            Assert.Contains("/Users/RegisterFinish.aspx", res.Location);
+            string request = site.Console.Requests["UserService/AddUser"];
+            Assert.Matches(Field("Mobile", "13900000777"), request);
+            Assert.Matches(Field("Psw", "Reg1ster"), request);
+            Assert.Matches(Field("UserType", "NormalUser"), request);
+            // the new user is logged on
+            Assert.Contains("id=\"ucCardBind_userId\" value=\"777\"", Send("LP/LicensePlateBind.aspx", jar).Text);
+        }
+
+        [Fact]
+        public void CarOwnerRegistrationWithAWrongCodeIsRefused()
+        {
+            site.Console.Answers["UserService/AddUser"] = new ResResult { Data = new UserModel { UserID = 778 } };
+            site.Console.Requests.TryRemove("UserService/AddUser", out _);
+            var jar = new CookieContainer();
+            var form = FormOf(Send("Users/Register.aspx", jar).Text);
+            form["mobile"] = "13900000778";
+            form["password"] = "Reg1ster";
+            form["verificationCode"] = "-";
+
+            Reply res = Send("Users/Register.aspx", jar, form);
+
+            Assert.Equal(HttpStatusCode.OK, res.Status);
+            Assert.Contains("alert('验证码错误')", res.Text);
+            Assert.False(site.Console.Requests.ContainsKey("UserService/AddUser"));
         }
 
         [Fact]
@@ -285,7 +387,7 @@ namespace Web.Tests
         {
             site.Console.Answers["LicensePlateService/GetDefaultLicensePlate"] = new LicensePlateModel { LicensePlate = "粤B60001" };
 
-            Reply res = Send("Park/ParkPay.aspx?a=7", LoggedIn(CarOwner()));
+            Reply res = Send("Park/ParkPay.aspx?a=7", CarOwnerLoggedOn());
 
             Assert.Equal(HttpStatusCode.OK, res.Status);
             // with a plate the payment goes on to its second step: the fee of that plate
@@ -299,7 +401,7 @@ namespace Web.Tests
         {
             site.Console.Answers["AreaService/GetDefaultHistoryArea"] = new HistoryAreaModel { AreaID = 7 };
 
-            Reply res = Send("LP/LicensePlateBind.aspx", LoggedIn(CarOwner()));
+            Reply res = Send("LP/LicensePlateBind.aspx", CarOwnerLoggedOn());
 
             Assert.Equal(HttpStatusCode.OK, res.Status);
             // the binding goes to the owner's account at the park of their parking history
@@ -318,7 +420,7 @@ namespace Web.Tests
                 List = new ResultData[] { new CardBindModel { AreaId = 7, CardNo = "S7001" } },
             };
 
-            Reply res = Send("Card/CardRecharge.aspx", LoggedIn(CarOwner()));
+            Reply res = Send("Card/CardRecharge.aspx", CarOwnerLoggedOn());
 
             Assert.Equal(HttpStatusCode.OK, res.Status);
             Assert.Contains("<option value=\"7-S7001\">S7001</option>", res.Text);
@@ -339,7 +441,7 @@ namespace Web.Tests
 
             // the payment of the booking fee comes back to the booking page
             Reply res = Send("Park/ParkBook.aspx?result=1&orderno=B7001&areaId=7&status=1&tradeNo=T7001&tradeTime=" + WebUtility.UrlEncode("2026-12-13 10:00:00"),
-                LoggedIn(CarOwner()));
+                CarOwnerLoggedOn());
 
             Assert.Equal(HttpStatusCode.OK, res.Status);
             Assert.Contains("<span id=\"lblOrderNo\">B7001</span>", res.Text);

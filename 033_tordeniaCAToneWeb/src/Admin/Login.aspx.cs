@@ -24,6 +24,9 @@ namespace tordenia.CATone.Web.Admin
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            //需要发送短信验证码（登录表单回发时也要验证）
+            ucLogin.NeedValidateSmsOnLogin = AppUtil.IsEnabledSmsOnAdminLogin;
+
             if (!IsPostBack)
             {
                 ucLogin.RedirectUrlOnLoginSuccess = PageBase.OldUrl;
@@ -38,9 +41,6 @@ namespace tordenia.CATone.Web.Admin
                         ucLogin.RedirectUrlOnLoginSuccess = AppUtil.ResolveUrl("~/AdminMain.aspx", null, true);
                     }
                 }
-
-                //需要发送短信验证码
-                ucLogin.NeedValidateSmsOnLogin = AppUtil.IsEnabledSmsOnAdminLogin;
 
                 #region 生成图形验证码
 

@@ -111,6 +111,47 @@ namespace tordenia.CATone.Web.Businesses
                             null, false, true);
                 }
             }
+            else
+            {
+                // the form posts back to this page, with the link after the log-on in a field of its own
+                RedirectUrlOnLoginSuccess = Request.Form["redirectUrl"];
+                if (Request.Form["btnLogin"] != null)
+                {
+                    LoginByForm(Request.Form["userId"], Request.Form["password"], "on".Equals(Request.Form["remember"]));
+                }
+            }
+        }
+
+        /// <summary>
+        /// 以商户编号/密码登录所选车场，保存商户登录信息并跳转
+        /// </summary>
+        protected void LoginByForm(string userId, string password, bool rememberOnClient)
+        {
+            int parkId = 0;
+            ResResult res;
+            try
+            {
+                parkId = SpecPark ? ParkID : int.Parse(ddlAreaList.SelectedValue);
+                res = ObjectFactory.GetWebService<BusinessWebService>().Login(parkId, userId, password);
+            }
+            catch (Exception ex)
+            {
+                Logger.GetRoot().Error(string.Format("商户【{0}】登录时出现错误", userId), ex);
+                res = new ResResult(1, "登录请求失败");
+            }
+
+            if (res.ErrCode != 0 || !(res.Data is BusinessSetModel))
+            {
+                tordenia.Util.ClientScript.ShowMessage(res.ErrMsg ?? "登录请求失败");
+                return;
+            }
+
+            BusinessSetModel businessSet = (BusinessSetModel)res.Data;
+            businessSet.ParkID = parkId;
+            UserUtil.SaveLoginInfo(businessSet, rememberOnClient);
+            Response.Redirect(string.IsNullOrEmpty(RedirectUrlOnLoginSuccess)
+                ? AppUtil.ResolveUrl(ZznzEnableDiscount ? "~/Businesses/ZznzDiscount.aspx" : "~/Businesses/Discount.aspx", null, false, true)
+                : RedirectUrlOnLoginSuccess);
         }
 
         protected void LoadAreaList()

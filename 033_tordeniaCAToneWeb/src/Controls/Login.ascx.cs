@@ -141,6 +141,68 @@ namespace tordenia.CATone.Web.Controls
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            // the form posts back to its page, with the page's link after the log-on in a field of its own
+            if (IsPostBack)
+            {
+                if (this.RedirectUrlOnLoginSuccess == null)
+                {
+                    this.RedirectUrlOnLoginSuccess = Request.Form["redirectUrl"];
+                }
+                if (Request.Form["btnLogin"] != null)
+                {
+                    LoginByForm(Request.Form["mobile"], Request.Form["password"]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 验证图形验证码（及短信验证码）后，以手机号/密码登录车安通，保存登录信息并跳转
+        /// </summary>
+        private void LoginByForm(string complexId, string password)
+        {
+            if (!VerificationCodeManager.GetManager().ValidateCode(Request.Form["verificationCode"]))
+            {
+                tordenia.Util.ClientScript.ShowMessage("验证码错误");
+                return;
+            }
+
+            bool loginAdmin = "LoginAdminByComplex".Equals(this.LoginMethod);
+            ResResult res;
+            try
+            {
+                CAToneUserWebService ws = ObjectFactory.GetWebService<CAToneUserWebService>();
+                if (this.NeedValidateSmsOnLogin)
+                {
+                    res = ws.ValidateMobileAuthNo(complexId, Request.Form["smsCode"]);
+                    if (res.ErrCode != 0)
+                    {
+                        tordenia.Util.ClientScript.ShowMessage(res.ErrMsg);
+                        return;
+                    }
+                }
+                res = loginAdmin ? ws.LoginAdminByComplex(complexId, password) : ws.LoginByComplex(complexId, password);
+            }
+            catch (Exception ex)
+            {
+                Logger.GetRoot().Error(string.Format("用户【{0}】登录时出现错误", complexId), ex);
+                res = new ResResult(1, "登录请求失败");
+            }
+
+            if (res.ErrCode != 0 || !(res.Data is UserModel))
+            {
+                tordenia.Util.ClientScript.ShowMessage(res.ErrMsg ?? "登录请求失败");
+                return;
+            }
+
+            UserUtil.SaveLoginInfo((UserModel)res.Data, false);
+            if (string.IsNullOrEmpty(this.RedirectUrlOnLoginSuccess))
+            {
+                AppUtil.GotoDefaultPage(loginAdmin);
+            }
+            else
+            {
+                Response.Redirect(this.RedirectUrlOnLoginSuccess);
+            }
         }
 
         #endregion
