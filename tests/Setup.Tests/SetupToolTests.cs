@@ -35,5 +35,20 @@ namespace Setup.Tests
             Assert.Equal("4670", Setting(config, "ServerPort"));
             Assert.Contains("Initial Catalog=AlrorenMonitor", Setting(config, "DBConnection"));
         }
+
+        [Fact]
+        public void CentreSetupReadsTheParkClientsSettings()
+        {
+            // the tool edits the config of the park client (057) that holds the centre's section (its Save ends in a WPF
+            // message box, which Mono lacks: only the load and the edit of the document run here)
+            File.Copy(Path.Combine(Root, "057_ALRORENClientUI", "App.config"), Path.Combine(Bin, "ALROREN.Client.UI.exe.config"), true);
+
+            var model = new ALROREN.Center.Setup.Config.ViewModels.ConfigViewModel();
+            Assert.Equal("127.0.0.1", model.CenterIP);
+            Assert.True(model.CatEnabled);
+            Assert.StartsWith("http://127.0.0.1:", model.CatWebServiceUrl);
+            model.CatEnabled = false;   // also turns off the cloud heartbeat job it names
+            Assert.False(model.CatEnabled);
+        }
     }
 }
