@@ -1,4 +1,4 @@
--- databases: Melteria, CardSystem, AlrorenMonitor, AlrorenElevator
+-- databases: Melteria, CardSystem, AlrorenMonitor, AlrorenElevator, Park
 -- MELTERIA one-card tables and the procedures MELTERIA.DAL calls for the jobs the tests follow: door grants
 -- (Acss_GrantM) and system settings (Sys_InfoSet), with the columns the DAL and entities read and write;
 -- plain T-SQL, loaded by stubs/SqlServer. Paging uses the Pageation procedure of 060_TordeNiaCardSystemFunction/db.
@@ -392,7 +392,10 @@ CREATE TABLE [dbo].[Pub_CardInfo](
 	[RelateNumNo] [varchar](20) NULL,
 	[CardStatusStr] [nvarchar](20) NULL,
 	[Issuer] [nvarchar](20) NULL,
-	[CardMaterialStr] [nvarchar](20) NULL
+	[CardMaterialStr] [nvarchar](20) NULL,
+	[ClearReason] [varchar](100) NULL,
+	[SourceUserNo] [varchar](10) NULL,
+	[UploadStatus] [int] NULL
 )
 GO
 CREATE PROCEDURE [dbo].[Pub_CardInfo_ADD]

@@ -1,4 +1,4 @@
--- databases: CardSystem
+-- databases: CardSystem, Park
 -- Gate (turnstile) tables and lookups the NORLALIX DAL reads and writes; loaded by stubs/SqlServer.
 CREATE TABLE Gat2_Controller (
     AutoID INT IDENTITY(1,1) PRIMARY KEY,

@@ -1,4 +1,4 @@
--- databases: PELVOTO
+-- databases: PELVOTO, Park
 -- The device tree and controller edit of the deploy pages (PELVOTO.DeviceDeploy, LINQ to SQL): the five tables its node
 -- and node-type repositories read, then the controllers and their communication routes, written from the classes' mapping
 -- attributes ([Table] names the class, [Column] each property).

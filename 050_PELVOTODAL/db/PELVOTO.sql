@@ -1,4 +1,4 @@
--- databases: PELVOTO
+-- databases: PELVOTO, Park
 -- PELVOTO parking management: the tables (with the columns the code reads and writes) that the
 -- parameter store, the operator log-in and the fee service (calculate, commit) use.
 -- Loaded by stubs/SqlServer (--schemas-under); plain T-SQL.

@@ -248,7 +248,7 @@ CREATE TABLE [dbo].[Cat_CardBind](
 	[CardType] int NULL,
 	[LicensePlate] nvarchar(1000) NULL,
 	[UserID] int NULL,
-	[CardFuncType] int NULL,
+	[CardFuncType] int NOT NULL DEFAULT 0,
 	[AuthType] int NULL,
 	[AuthMobile] nvarchar(1000) NULL,
 	[AuthPassword] nvarchar(1000) NULL,
@@ -595,7 +595,8 @@ CREATE TABLE [dbo].[Cat_Messages](
 	[autoId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[To] nvarchar(1000) NULL,
 	[FieldName10] nvarchar(1000) NULL,
-	[FieldValue10] nvarchar(1000) NULL
+	[FieldValue10] nvarchar(1000) NULL,
+	[From] nvarchar(1000) NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_MessagesHistory](
@@ -632,7 +633,8 @@ CREATE TABLE [dbo].[Cat_MessagesHistory](
 	[LMDateTime] datetime NULL,
 	[To] nvarchar(1000) NULL,
 	[FieldName10] nvarchar(1000) NULL,
-	[FieldValue10] nvarchar(1000) NULL
+	[FieldValue10] nvarchar(1000) NULL,
+	[From] nvarchar(1000) NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_NoPswPayOpen](
@@ -1120,7 +1122,7 @@ CREATE TABLE [dbo].[Cat_User](
 	[AliUserID] int NULL,
 	[BaiduOpenID] nvarchar(1000) NULL,
 	[HeadPic] nvarchar(1000) NULL,
-	[EverLogin] bit NULL,
+	[EverLogin] bit NOT NULL DEFAULT 0,
 	[CUserID] int NULL,
 	[CDateTime] datetime NULL,
 	[LMUserID] int NULL,

@@ -9,6 +9,7 @@ namespace tordenia.os.Pub.Company
     /// check success there rather than testing for null.
     /// </summary>
     [ServiceContract]
+    [ServiceKnownType(typeof(ExamineCompanyModel))]
     public interface CompanyService
     {
         /// <summary>
