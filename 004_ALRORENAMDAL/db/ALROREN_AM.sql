@@ -81,7 +81,7 @@ CREATE TABLE [dbo].[Acss_Controller](
 	[DeviceID] [int] NULL,
 	[CommType] [int] NULL,
 	[Channel] [varchar](50) NULL,
-	[Address] [int] NULL,
+	[Address] [smallint] NULL,
 	[LogicAddr] [int] NULL,
 	[CompanyName] [varchar](50) NULL,
 	[AreaIDS] [varchar](200) NULL,
@@ -102,7 +102,7 @@ AS
 	SELECT * FROM [Acss_Controller]
 GO
 CREATE TABLE [dbo].[Acss_AreaParams](
-	[AreaID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AreaID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[AreaNo] [varchar](20) NOT NULL,
 	[AreaName] [varchar](50) NULL,
 	[AreaIDS] [varchar](200) NULL
