@@ -65,9 +65,13 @@ CREATE TABLE [dbo].[Park_CarInfo](
 	[RecordFlag] [varchar](10) NULL
 )
 GO
+-- (CarTypeID, the monthly fee Charge and Remark as TariffDaoSqlServer's monthly rules read them)
 CREATE TABLE [dbo].[Park_MonthTariff](
 	[TariffID] [int] NOT NULL PRIMARY KEY,
-	[TariffName] [nvarchar](50) NULL
+	[TariffName] [nvarchar](50) NULL,
+	[CarTypeID] [smallint] NULL,
+	[Charge] [decimal](18, 2) NULL,
+	[Remark] [nvarchar](200) NULL
 )
 GO
 -- operator sign-ins as the sync reads them (Signin_Date as yyyyMMddHHmmss text)
@@ -593,7 +597,8 @@ CREATE TABLE [dbo].[Park_InChargeCenter](
 	[OutRemarkID] [int] NULL,
 	[CyveLiaCalcCharge] [bit] NULL,
 	[CalcChargeType] [int] NULL,
-	[UpLoaded] [int] NULL
+	[UpLoaded] [int] NULL,
+	[TempPayName] [nvarchar](50) NULL
 )
 GO
 -- the sync batches' record keys (CarInDaoSqlServer.InsertParkInOutGuIDValue / GetCarInGuid)
@@ -906,5 +911,20 @@ CREATE TABLE [dbo].[Park_Recharge](
 	[OperId] [int] NULL,
 	[WorkStationId] [varchar](20) NULL,
 	[Memo] [varchar](200) NULL
+)
+GO
+-- locked cars (LockCarDaoSqlServer; 045's visitor booking writes AreaID, LicensePlate, UserID, LockDate, Status):
+-- Status 1 locked, 2 unlocked (0 as UpdateLockCarStatus writes a manual unlock); LockUuid names the lock request
+CREATE TABLE [dbo].[Park_LockCar](
+	[AutoId] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AreaID] [int] NULL,
+	[LicensePlate] [nvarchar](20) NULL,
+	[UserID] [varchar](50) NULL,
+	[LockDate] [datetime] NULL,
+	[ConfirmDate] [datetime] NULL,
+	[UnlockDate] [datetime] NULL,
+	[Status] [int] NULL,
+	[Upload] [int] NULL,
+	[LockUuid] [varchar](50) NULL
 )
 GO

@@ -71,6 +71,30 @@ AS
 	VALUES (@FullName,@RoomID,@AbbrCode,@ContactPerson,@PhoneNo,@EcoType,@RegisteredMoney,@RegisteredCounty,@LegalRepresentative,@CompanyOwner,@Insway,@TradeType,@UnitNumber,@CompanyLicence,@OtherID)
 	SET @AutoID = @@IDENTITY
 GO
+-- the company edit of ExamineCompanyDaoSqlServer.UpdateCompany (the company by its AutoID)
+CREATE PROCEDURE [dbo].[Pub_ExamineCompany_Update]
+	@AutoID int,
+	@FullName nvarchar(100),
+	@RoomID int,
+	@AbbrCode varchar(50),
+	@ContactPerson nvarchar(50),
+	@PhoneNo varchar(30),
+	@EcoType int,
+	@RegisteredMoney decimal(18, 2),
+	@RegisteredCounty nvarchar(50),
+	@LegalRepresentative nvarchar(50),
+	@CompanyOwner nvarchar(50),
+	@Insway int,
+	@TradeType int,
+	@UnitNumber varchar(50),
+	@CompanyLicence varchar(50),
+	@OtherID varchar(64)
+AS
+	UPDATE [Pub_ExamineCompany] SET [FullName]=@FullName,[RoomID]=@RoomID,[AbbrCode]=@AbbrCode,[ContactPerson]=@ContactPerson,[PhoneNo]=@PhoneNo,[EcoType]=@EcoType,
+		[RegisteredMoney]=@RegisteredMoney,[RegisteredCounty]=@RegisteredCounty,[LegalRepresentative]=@LegalRepresentative,[CompanyOwner]=@CompanyOwner,[Insway]=@Insway,
+		[TradeType]=@TradeType,[UnitNumber]=@UnitNumber,[CompanyLicence]=@CompanyLicence,[OtherID]=@OtherID
+	WHERE [AutoID]=@AutoID
+GO
 -- changes waiting to go up to the central platform, and those already moved (UploadDaoSqlServer)
 CREATE TABLE [dbo].[Pub_Upload](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,

@@ -19,10 +19,64 @@ namespace Custom.Tests
 
         static SqlServerStandIn Database()
         {
-            var db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "015_MELTERIADAL/db", "079_TordeNiaCardSystemRoleDAL/db", "050_PELVOTODAL/db", "046_tordeniaosGate/db", "060_TordeNiaCardSystemFunction/db", "075_tordeniaosCustom/db");
+            var db = new SqlServerStandIn("Park", "--schemas-under \"" + SqlServerStandIn.Root + "\"");
             AppSettings.Set("db.type", "1");
             AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
             return db;
+        }
+
+        const string Key = "0123456789abcdef";
+
+        // the platform's names and numbers come AES-encrypted (ECB) with the key of its settings
+        static string Encrypt(string text)
+        {
+            using (var aes = new System.Security.Cryptography.RijndaelManaged { Key = System.Text.Encoding.UTF8.GetBytes(Key), Mode = System.Security.Cryptography.CipherMode.ECB })
+            {
+                byte[] plain = System.Text.Encoding.UTF8.GetBytes(text);
+                return Convert.ToBase64String(aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length));
+            }
+        }
+
+        // a tenant sent to a device is kept as the device's person and as a park user (075 TorbeVio's person, card and
+        // user DAOs, each in its own open transaction)
+        [Fact]
+        public void TenantAddedIsKeptAsTheDevicesPersonAndAParkUser()
+        {
+            BellenoUtil.ThirdPlatform = new tordenia.os.Pub.ThirdPlatform.ThirdPlatformModel { OtherKey = Key };
+            try
+            {
+                using (var db = Database())
+                {
+                    var rsp = Post("BellenoClientTenantAdd", "{\"deviceCodes\":[\"12_C01\"],\"tenants\":[{\"tenantCode\":\"T1\",\"tenantName\":\"" + Encrypt("Zhang San")
+                        + "\",\"credentialsNo\":\"" + Encrypt("330100199001010011") + "\",\"tel\":\"" + Encrypt("13800000001") + "\",\"sex\":0,\"state\":1}]}");
+
+                    Assert.Equal(0, (int)rsp["ErrCode"]);
+                    Assert.Equal("Zhang San", db.Scalar("SELECT Name FROM Torbevio_PersonInfo WHERE DeviceID='C01' AND Identification='330100199001010011'"));
+                    Assert.Equal("T1", db.Scalar("SELECT UserNo FROM Pub_HR_User WHERE IdentityNo='330100199001010011'"));
+                }
+            }
+            finally { BellenoUtil.ThirdPlatform = null; }
+        }
+
+        // a face for a device's person goes to the face terminal (a Haiqing one, played here) and is kept as the device's
+        // face and the user's enrolled face (075 TorbeVio's face DAO and 006's, each in its own open transaction)
+        [Fact]
+        public void FaceAddedIsSentToTheTerminalAndKept()
+        {
+            using (var db = Database())
+            using (var terminal = new PlatformStandIn("{\"code\":0}"))
+            {
+                db.Scalar("INSERT INTO Pub_HR_User(UserNo, FstName, IdentityNo) VALUES('T1', 'Zhang San', '330100199001010011')");
+                db.Scalar("INSERT INTO Torbevio_PersonInfo(DeviceID, Identification, Name, UserNo) VALUES('C01', '330100199001010011', 'Zhang San', 'T1')");
+                db.Scalar("INSERT INTO Pub_VideoCtrl(ControllerNo, FullName, Vendor, Address, PortNo, ModuleType, DeviceID, Password) VALUES('C01', 'Door', 'HQ', '127.0.0.1', " + terminal.Port + ", '171', '7', 'pw')");
+
+                var rsp = Post("BellenoClientFaceAdd", "{\"deviceCodes\":[\"12_C01\"],\"faces\":[{\"faceId\":\"F1\",\"credentialsNo\":\"330100199001010011\",\"faceData\":\"aW1n\"}]}");
+
+                Assert.Equal(0, (int)rsp["ErrCode"]);
+                Assert.StartsWith("/action/AddPerson", terminal.Requests[0].PathAndQuery);
+                Assert.Equal("F1", db.Scalar("SELECT UUID FROM Torbevio_FaceInfo"));
+                Assert.Equal("F1", db.Scalar("SELECT UUID FROM Pub_FaceEnroll WHERE UserNo='T1'"));
+            }
         }
 
         // the platform asks for a device's credentials: its people and faces go out, in one push, as the reply to its command

@@ -9,7 +9,6 @@ namespace Custom.Tests
     /// <summary>
     /// The Lormetec city platform's no-password-payment controllers the console hosts (LormetecSigning, LormetecGetSignStatus, LormetecPayParkingFee):
     /// each hands on to the card centre the console points CaCenterUtil at when it starts (garrelix.CATone.Address, center.pk).
-    /// (Of LormetecPayParkingFee only the refusal is tested here.)
     /// </summary>
     public class LormetecControllerTests : System.IDisposable
     {
@@ -62,10 +61,31 @@ namespace Custom.Tests
 
         static SqlServerStandIn Database()
         {
-            var db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db");
+            var db = new SqlServerStandIn("Park", "--schemas-under \"" + SqlServerStandIn.Root + "\"");
             AppSettings.Set("db.type", "1");
             AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
             return db;
+        }
+
+        // a fee the centre takes is marked on the order (the platform's order number) and on its entry's charge (the pay
+        // type's name), as 005 OrderBusiness.UpdateCloudOrderInfo writes them, each DAO in its own open transaction
+        [Fact]
+        public void PaidFeeIsMarkedOnTheOrderAndItsCharge()
+        {
+            using (var db = Database())
+            using (var centre = Centre("{\"status\":true,\"code\":0,\"message\":\"ok\"}"))
+            {
+                db.Scalar("INSERT INTO Pay_Order(OrderNo, CardInId, LicensePlate, InDate, OutDate) VALUES('O1', 7, 'A12345', '2026-12-13 08:00:00', '2026-12-13 10:00:00')");
+                db.Scalar("INSERT INTO Park_InChargeCenter(CardInID, PayType, BillSN) VALUES(7, 10, 'O1')");
+
+                var rsp = ConsoleRoute.PostJson("LormetecPayParkingFee", "api/lormetec/payParkingFee", Pay("O1"));
+
+                Assert.Equal("0", (string)rsp["resCode"]);
+                Assert.Equal(120, (int)JObject.Parse((string)rsp["data"])["parkingTime"]);
+                Assert.Equal("/api.aspx/commit", centre.Requests.Single().PathAndQuery);
+                Assert.Equal("CLOUD1", db.Scalar("SELECT Trade_No FROM Pay_Order WHERE OrderNo='O1'"));
+                Assert.Equal("现金", db.Scalar("SELECT TempPayName FROM Park_InChargeCenter WHERE BillSN='O1'"));
+            }
         }
 
         // a payment for an order the park doesn't hold is refused without reaching the centre

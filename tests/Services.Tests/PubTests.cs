@@ -88,15 +88,21 @@ namespace Services.Tests
         }
 
         [Fact]
-        public void AVisitedCompanyIsAddedAndReadBackUnderItsNewId()
+        public void AVisitedCompanyIsAddedAndUpdatedUnderItsNewId()
         {
-            // the console's visitor sync adds the companies through ObjectFactory
+            // the console's visitor sync adds and updates the companies through ObjectFactory
             CompanyService companies = ObjectFactory.GetService<CompanyService>();
-            var added = companies.AddCompany(new ExamineCompanyModel { FullName = "Acme Trading", AbbrCode = "ACME", ContactPerson = "Wu", PhoneNo = "13900000011", OtherID = "C-11" });
+            var company = new ExamineCompanyModel { FullName = "Acme Trading", AbbrCode = "ACME", ContactPerson = "Wu", PhoneNo = "13900000011", OtherID = "C-11" };
+            var added = companies.AddCompany(company);
             Assert.True(added.ErrCode == 0, added.ErrMsg);
             long id = ((ExamineCompanyModel)added.Data2).AutoID;
             Assert.True(id > 0);
             Assert.Equal("Acme Trading", ((ExamineCompanyModel)companies.GetExamineCompany(id).Data2).FullName);
+
+            company.FullName = "Acme Holdings";
+            var updated = companies.UpdateCompany(company);
+            Assert.True(updated.ErrCode == 0, updated.ErrMsg);
+            Assert.Equal("Acme Holdings", ((ExamineCompanyModel)companies.GetExamineCompany(id).Data2).FullName);
         }
 
         [Fact]
