@@ -371,6 +371,47 @@ namespace ALROREN.Tests
         }
 
         [Fact]
+        public void ParkLockCarHandlers_LockThePlateOnce_AndUnlockIt()
+        {
+            // as 076's CarBusiness locks, confirms and unlocks through 011's CaCenterUtil
+            var plate = new JObject { ["licensePlate"] = "C78080" };
+            Assert.True((bool)Post("api.aspx/park.lockcar", Signed("branch-key", plate))["status"]);
+            Assert.True((bool)Post("api.aspx/park.lockcar.confirm", Signed("branch-key", plate))["status"]);
+            Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Park_LockCar WHERE LicensePlate = 'C78080' AND Status = 1 AND UnlockDate IS NULL")));
+
+            Assert.True((bool)Post("api.aspx/park.unlockcar.confirm", Signed("branch-key", plate))["status"]);
+            Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Park_LockCar WHERE LicensePlate = 'C78080' AND Status = 0 AND UnlockDate IS NOT NULL")));
+        }
+
+        [Fact]
+        public void ParkMonthlyCardHandlers_ListTheTariffs_AnswerTheCardsFee_AndRenewIt()
+        {
+            db.Scalar("DELETE FROM Park_MonthTariff");
+            db.Scalar("INSERT INTO Park_MonthTariff (TariffID, TariffName, Charge) VALUES (3, 'Resident', 150)");
+            db.Scalar("INSERT INTO Pub_CardInfo (CardNo, CardID, NumNo, CardMaterial, CardStatus) VALUES ('M79090', 'C79090', 'C79090', 4, 3)");
+            db.Scalar("INSERT INTO Park_CardInfo (CardNo, ParkCardTypeID, MonthTariff, ExpiryDate) VALUES ('M79090', 26, 3, '2026-12-31 23:59:59')");
+
+            // as 076's CardBusiness.GetMonthTariff and OrderBusiness.GetMonthCardChargeInfo read them
+            var tariff = (JObject)((JArray)Post("api.aspx/park.monthtariffs.get", Signed("branch-key"))["data"]).Single();
+            Assert.Equal("Resident", (string)tariff["TariffName"]);
+            var plate = new JObject { ["credentialtype"] = 1, ["credential"] = "C79090", ["isGetInParkInfo"] = 0 };
+            var info = (JObject)Post("api.aspx/park.mcard.info", Signed("branch-key", plate))["data"];
+            Assert.Equal("150.00", (string)info["monthlyrent"]);
+            Assert.Equal("2026-12-31 23:59:59", (string)info["expirydate"]);
+            Assert.Equal("C79090", (string)info["carno"]);
+
+            // the paid order committed as 011's CommitMonthCardCharge posts it: two months on
+            var charge = (JObject)Post("api.aspx/park.mcard.charge", Signed("branch-key", new JObject
+            {
+                ["credentialtype"] = 1, ["credential"] = "C79090", ["number"] = 2, ["paytype"] = 5, ["isGroupCharge"] = "False", ["groupID"] = "0", ["orderNo"] = "MC001",
+            }));
+            Assert.True((bool)charge["status"], (string)charge["message"]);
+            Assert.Equal("2027-02-28 23:59:59", (string)Post("api.aspx/park.mcard.info", Signed("branch-key", plate))["data"]["expirydate"]);
+            Assert.Equal(300m, Convert.ToDecimal(db.Scalar("SELECT Paicl FROM Park_MonthlyCharge WHERE CardNo = 'M79090' AND BillSN = 'MC001' AND PayMonth = 2")));
+            Assert.Equal(404, (int)Post("api.aspx/park.mcard.info", Signed("branch-key", new JObject { ["credentialtype"] = 1, ["credential"] = "X00000" }))["code"]);
+        }
+
+        [Fact]
         public void NorretecService_AnswersAUrlNoHandlerIsConfiguredFor_InItsOwnErrorFields()
         {
             var packet = new NorretecReqJsonPacket { Data = new JObject { ["plateNo"] = "N20202" } };

@@ -1,0 +1,91 @@
+// Written for the build: the handlers of the monthly card urls the cloud (076 CardBusiness and OrderBusiness, through
+// 011 CaCenterUtil) posts to api.aspx (park.monthtariffs.get, park.mcard.info, park.mcard.charge), over the park's own
+// card, tariff and payment layers (005 CardBusiness, TariffBusiness, DealBusiness).
+using System;
+using System.Linq;
+using ALROREN.Center.Comm;
+using ALROREN.Center.Comm.Packets;
+using Newtonsoft.Json.Linq;
+using tordenia.os.Common;
+using tordenia.os.Park.Card;
+using tordenia.os.Park.Deal;
+using tordenia.os.Park.Tariff;
+
+namespace ALROREN.Service.Handlers.Park
+{
+    /// <summary>park.monthtariffs.get: the park's monthly tariffs, each as TariffID and TariffName.</summary>
+    public class ParkMonthTariffsGetHandler : IHandler
+    {
+        public JsonPacket Handle(JsonPacket packet)
+        {
+            var list = new JArray(new TariffBusiness().GetTariffLongRuleList().GroupBy(t => t.TariffID)
+                .Select(g => new JObject { ["TariffID"] = g.Key, ["TariffName"] = g.First().TariffName }));
+            return new ResJsonPacket { Code = 200, Status = true, Data = list };
+        }
+    }
+
+    /// <summary>
+    /// park.mcard.info: the monthly card of the credential (credentialtype 1 plate, else card number): its plate (carno),
+    /// expiry (expirydate), its tariff's monthly fee (monthlyrent) and its group (groupID).
+    /// </summary>
+    public class ParkMCardInfoHandler : IHandler
+    {
+        public JsonPacket Handle(JsonPacket packet)
+        {
+            var data = packet.Data;
+            CardModel card = GetMonthlyCard((int)data["credentialtype"], (string)data["credential"]);
+            var res = new JObject();
+            res["carno"] = card.CarInfo != null && !string.IsNullOrEmpty(card.CarInfo.LicensePlate) ? card.CarInfo.LicensePlate : card.CardID;
+            res["expirydate"] = DateUtil.Format(card.ExpiryDate);
+            res["monthlyrent"] = GetMonthlyRent(card).ToString("0.00");
+            res["groupID"] = card.GroupID;
+            return new ResJsonPacket { Code = 200, Status = true, Data = res };
+        }
+
+        /// <summary>The monthly card (park card type 26) a plate (credentialType 1) or card number names; 404 when none.</summary>
+        internal static CardModel GetMonthlyCard(int credentialType, string credential)
+        {
+            CardModel card = new CardBusiness().GetCardByID(credential, credentialType == 1 ? IDType.LicensePlate : IDType.CardNo);
+            if (card == null || card.ParkCardTypeID != 26)
+                throw new CenterException(404, "月卡不存在:" + credential);
+            return card;
+        }
+
+        /// <summary>The monthly fee of the card's tariff (0 when the tariff has none).</summary>
+        internal static decimal GetMonthlyRent(CardModel card)
+        {
+            var tariff = new TariffBusiness().GetTariffLongRuleList().FirstOrDefault(t => t.TariffID == card.MonthTariffID.ToString());
+            decimal charge;
+            return tariff != null && decimal.TryParse(tariff.Charge, out charge) ? charge : 0m;
+        }
+    }
+
+    /// <summary>
+    /// park.mcard.charge: renews the monthly card of the credential by number months (to expirydate, as the caller
+    /// worked it out, when sent) and records the payment (paytype, its order as the bill number).
+    /// </summary>
+    public class ParkMCardChargeHandler : IHandler
+    {
+        public JsonPacket Handle(JsonPacket packet)
+        {
+            var data = packet.Data;
+            CardModel card = ParkMCardInfoHandler.GetMonthlyCard((int)data["credentialtype"], (string)data["credential"]);
+            int months = (int)data["number"];
+            DateTime preExpiry = card.ExpiryDate;
+            DateTime curExpiry = data["expirydate"] == null ? preExpiry.AddMonths(months) : DateTime.Parse((string)data["expirydate"]).Date.AddDays(1).AddSeconds(-1);
+            decimal amount = ParkMCardInfoHandler.GetMonthlyRent(card) * months;
+            // the property fee is not paid here: its validity stays the card's (the old expiry when the card has none)
+            DateTime basementExpiry = card.BasementExpiry == DateTime.MinValue ? preExpiry : card.BasementExpiry;
+
+            if (!new CardBusiness().UpdateParkCardInfo(curExpiry, card.CardNo))
+                throw new CenterException(500, "月卡续期失败:" + card.CardNo);
+            new DealBusiness().AddMonthlyCharge(new MonthlyPaymentModel
+            {
+                CardNo = card.CardNo, ChargeType = card.MonthTariffID.ToString(), PayDateTime = DateTime.Now, PayMonth = months,
+                PreExpiry = preExpiry, CurExpiry = curExpiry, Receivable = amount, Paicl = amount, PayType = (int)data["paytype"],
+                PrvBasementExpiry = basementExpiry, CurBasementExpiry = basementExpiry, BillSN = (string)data["orderNo"],
+            });
+            return new ResJsonPacket { Code = 200, Status = true };
+        }
+    }
+}
