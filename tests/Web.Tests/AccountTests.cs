@@ -356,6 +356,8 @@ namespace Web.Tests
 
             Assert.Equal(HttpStatusCode.Found, res.Status);
             Assert.Contains("/Users/RegisterFinish.aspx", res.Location);
+            // the page the registration lands on answers with the new user's area form
+            Assert.Contains("id=\"ucAreaEdit_userId\" value=\"777\"", Send("Users/RegisterFinish.aspx", jar).Text);
             string request = site.Console.Requests["UserService/AddUser"];
             Assert.Matches(Field("Mobile", "13900000777"), request);
             Assert.Matches(Field("Psw", "Reg1ster"), request);
