@@ -384,7 +384,7 @@ namespace ALROREN.Tests
         }
 
         [Fact]
-        public void ParkMonthlyCardHandlers_ListTheTariffs_AnswerTheCardsFee_AndRenewIt()
+        public void ParkMonthlyCardHandlers_ListTheTariffs_AnswerTheCardsFee_OrderTheRenewal_AndRenewIt()
         {
             db.Scalar("DELETE FROM Park_MonthTariff");
             db.Scalar("INSERT INTO Park_MonthTariff (TariffID, TariffName, Charge) VALUES (3, 'Resident', 150)");
@@ -400,15 +400,60 @@ namespace ALROREN.Tests
             Assert.Equal("2026-12-31 23:59:59", (string)info["expirydate"]);
             Assert.Equal("C79090", (string)info["carno"]);
 
+            // the renewal's order as 011's CreateMonthlyCardOrder posts it, waiting for its payment
+            var created = (JObject)Post("api.aspx/park.mcard.order.create", Signed("branch-key", new JObject
+            {
+                ["credentialType"] = 1, ["credential"] = "C79090", ["aeceivable"] = "300.00", ["amount"] = "300.00", ["preExpireDate"] = "2026-12-31 23:59:59",
+                ["currExpireDate"] = "2027-02-28 23:59:59", ["payType"] = 5, ["isGroupCharge"] = false, ["groupID"] = "0", ["wsNo"] = "W1", ["remark"] = null, ["payMonth"] = 2,
+            }))["data"];
+            Assert.Equal("M79090", (string)created["cardNo"]);
+            string orderNo = (string)created["orderNo"];
+            Assert.Equal(0L, Convert.ToInt64(db.Scalar("SELECT Status FROM Pay_Order WHERE OrderNo = @p0 AND ChargeType = 1 AND Amount = 300", orderNo)));
+
             // the paid order committed as 011's CommitMonthCardCharge posts it: two months on
             var charge = (JObject)Post("api.aspx/park.mcard.charge", Signed("branch-key", new JObject
             {
-                ["credentialtype"] = 1, ["credential"] = "C79090", ["number"] = 2, ["paytype"] = 5, ["isGroupCharge"] = "False", ["groupID"] = "0", ["orderNo"] = "MC001",
+                ["credentialtype"] = 1, ["credential"] = "C79090", ["number"] = 2, ["paytype"] = 5, ["isGroupCharge"] = "False", ["groupID"] = "0", ["orderNo"] = orderNo,
             }));
             Assert.True((bool)charge["status"], (string)charge["message"]);
             Assert.Equal("2027-02-28 23:59:59", (string)Post("api.aspx/park.mcard.info", Signed("branch-key", plate))["data"]["expirydate"]);
-            Assert.Equal(300m, Convert.ToDecimal(db.Scalar("SELECT Paicl FROM Park_MonthlyCharge WHERE CardNo = 'M79090' AND BillSN = 'MC001' AND PayMonth = 2")));
+            Assert.Equal(300m, Convert.ToDecimal(db.Scalar("SELECT Paicl FROM Park_MonthlyCharge WHERE CardNo = 'M79090' AND BillSN = @p0 AND PayMonth = 2", orderNo)));
             Assert.Equal(404, (int)Post("api.aspx/park.mcard.info", Signed("branch-key", new JObject { ["credentialtype"] = 1, ["credential"] = "X00000" }))["code"]);
+        }
+
+        [Fact]
+        public void PlsCarPosByLicensePlate_AnswersTheFloorAndBerthThePlateStandsOn_AndNoDataForACarNotParked()
+        {
+            // the guidance map: a floor (category) holding a map, its area and one berth the plate stands on
+            db.Scalar("INSERT INTO PLS_Category (AutoID, FullName, OrderNum) VALUES (801, 'B2', 2)");
+            db.Scalar("INSERT INTO PLS_List (AutoID, CID) VALUES (802, 801)");
+            db.Scalar("INSERT INTO PLS_MapInfo (MapNo, MapName, PID) VALUES ('M80', 'B2 map', 802)");
+            db.Scalar("INSERT INTO PLS_AreaInfo (AreaNo, AreaName, MapNo) VALUES ('A80', 'North', 'M80')");
+            db.Scalar("INSERT INTO PLS_ParkLotInfo (ParkLotNo, ParkLotName, MapNo, AreaNo) VALUES ('P80', 'B2-080', 'M80', 'A80')");
+            db.Scalar("INSERT INTO PLS_ParkLotStatus (ParkLotNo, Status, LicensePlateNo, InDate) VALUES ('P80', 1, 'L80808', @p0)", DateTime.Now.AddHours(-1));
+
+            // as 076's BerthBusiness.GetCarPositionInfo reads it
+            var res = (JObject)Post("api.aspx/pls.car.pos.getByLP", Signed("branch-key", new JObject { ["licensePlate"] = "L80808" }));
+
+            Assert.True((bool)res["status"], (string)res["message"]);
+            Assert.Equal("B2", (string)res["data"]["FloorName"]);
+            Assert.Equal("B2-080", (string)res["data"]["ParkLotName"]);
+            Assert.Equal("L80808", (string)res["data"]["LicensePlate"]);
+            var none = (JObject)Post("api.aspx/pls.car.pos.getByLP", Signed("branch-key", new JObject { ["licensePlate"] = "L00000" }));
+            Assert.Equal(JTokenType.Null, none["data"].Type);
+        }
+
+        [Fact]
+        public void AcssDoorSetList_ListsTheParksDoorsOfTheControllerSent()
+        {
+            db.Scalar("INSERT INTO Acss_DoorSet (ControllerNo, DoorNo, DoorName, RoomID) VALUES ('C81', 1, 'Lobby', 5), ('C81', 2, 'Stairs', 0), ('C82', 1, 'Garage', 0)");
+
+            // as 076's RoomBusiness.GetDoorListFromArea reads it (101's DoorModel.From)
+            var res = (JObject)Post("api.aspx/acss.doorSet.list", Signed("branch-key", new JObject { ["controllerno"] = "C81" }));
+
+            Assert.True((bool)res["status"], (string)res["message"]);
+            Assert.Equal(new[] { "Lobby", "Stairs" }, ((JArray)res["data"]).Select(d => (string)d["doorname"]).OrderBy(n => n));
+            Assert.Equal(5, (int)((JArray)res["data"]).Single(d => (int)d["doorno"] == 1)["roomid"]);
         }
 
         [Fact]

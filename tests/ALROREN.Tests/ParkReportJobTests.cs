@@ -29,12 +29,14 @@ namespace ALROREN.Tests
             "026_PELVOTODeviceDeploy/db/DeviceTree.sql",
             "016_TordeNiaParkLotSystemDAL/db/ParkLotSystem.sql",
             "085_ALRORENPub/db/Pub.sql",
+            "101_tordeniaosAcss/db/Acss.sql",
             "045_PELVOTOWebUI/db/WebUI.sql");
 
         public ParkDbFixture()
         {
             AppSettings.Set("DBConnection", Db.ConnectionString);
             AppSettings.Set("db.connection.string.sqlserver", Db.ConnectionString);
+            AppSettings.Set("pls.db.connection.string.sqlserver", Db.ConnectionString);
             // Mono's WCF finds an endpoint's contract by scanning each loaded assembly's types, once; the client program's
             // assembly (loaded by the Web API tests) holds WPF types that don't load here, which fails the one scan that
             // meets it: a lookup of the cloud park service up front takes that failure

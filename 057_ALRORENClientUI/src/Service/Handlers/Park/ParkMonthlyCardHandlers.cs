@@ -1,7 +1,8 @@
 // Written for the build: the handlers of the monthly card urls the cloud (076 CardBusiness and OrderBusiness, through
-// 011 CaCenterUtil) posts to api.aspx (park.monthtariffs.get, park.mcard.info, park.mcard.charge), over the park's own
-// card, tariff and payment layers (005 CardBusiness, TariffBusiness, DealBusiness).
+// 011 CaCenterUtil) posts to api.aspx (park.monthtariffs.get, park.mcard.info, park.mcard.order.create, park.mcard.charge),
+// over the park's own card, tariff, order and payment layers (005 CardBusiness, TariffBusiness, OrderBusiness, DealBusiness).
 using System;
+using System.Globalization;
 using System.Linq;
 using ALROREN.Center.Comm;
 using ALROREN.Center.Comm.Packets;
@@ -9,6 +10,7 @@ using Newtonsoft.Json.Linq;
 using tordenia.os.Common;
 using tordenia.os.Park.Card;
 using tordenia.os.Park.Deal;
+using tordenia.os.Park.Order;
 using tordenia.os.Park.Tariff;
 
 namespace ALROREN.Service.Handlers.Park
@@ -86,6 +88,39 @@ namespace ALROREN.Service.Handlers.Park
                 PrvBasementExpiry = basementExpiry, CurBasementExpiry = basementExpiry, BillSN = (string)data["orderNo"],
             });
             return new ResJsonPacket { Code = 200, Status = true };
+        }
+    }
+
+    /// <summary>
+    /// park.mcard.order.create: the waiting order of a monthly card's renewal (credentialType 1 plate, else card number),
+    /// with the fees (aeceivable, amount), expiries (preExpireDate, currExpireDate) and months the cloud worked out; the
+    /// caller reads back orderNo, cardNo and cardId, and commits the paid order by park.mcard.charge.
+    /// </summary>
+    public class ParkMCardOrderCreateHandler : IHandler
+    {
+        public JsonPacket Handle(JsonPacket packet)
+        {
+            var data = packet.Data;
+            CardModel card = ParkMCardInfoHandler.GetMonthlyCard((int)data["credentialType"], (string)data["credential"]);
+            var order = new OrderModel
+            {
+                BarCode = (string)data["credential"], VoucherType = 3, CardMaterial = (int)CardMaterial.月居民卡和员工卡,
+                CardNo = card.CardNo, CardID = card.CardID, LicensePlate = card.CarInfo == null ? null : card.CarInfo.LicensePlate,
+                Receivable = decimal.Parse((string)data["aeceivable"], NumberStyles.Number), Amount = decimal.Parse((string)data["amount"], NumberStyles.Number),
+                InDate = DateTime.Parse((string)data["preExpireDate"]), OutDate = DateTime.Parse((string)data["currExpireDate"]),
+                PayType = (PayType)(int)data["payType"], PayMonth = (int)data["payMonth"], IsGroupCharge = (bool)data["isGroupCharge"],
+                GroupID = int.Parse((string)data["groupID"]), WorkStationNo = (string)data["wsNo"], Remark = (string)data["remark"],
+                ChargeType = ChargeType.MonthlyCharge, Status = OrderStatus.WaitingPay,
+            };
+            // numbered as the park numbers its orders (005 OrderBusiness.CreateOrder): "CA" and one past the highest number
+            string maxOrderNo = tordenia.os.Util.ObjectFactory.GetDao<OrderDao>("1").GetMaxOrderNo();
+            order.OrderNo = "CA" + (string.IsNullOrEmpty(maxOrderNo) ? 1 : (long.Parse(maxOrderNo.Substring(2)) + 1)).ToString().PadLeft(15, '0');
+            new OrderBusiness().InsertOrder(order);
+            var res = new JObject();
+            res["orderNo"] = order.OrderNo;
+            res["cardNo"] = card.CardNo;
+            res["cardId"] = card.CardID;
+            return new ResJsonPacket { Code = 200, Status = true, Data = res };
         }
     }
 }
