@@ -928,3 +928,59 @@ CREATE TABLE [dbo].[Park_LockCar](
 	[LockUuid] [varchar](50) NULL
 )
 GO
+-- the merchants (BusinessSetDaoSqlServer: its query's columns, the login fail count and status it writes); the same
+-- table as the PELVOTO site's (045's WebUI.sql), here on the Park database the park's merchant service reads
+CREATE TABLE [dbo].[Park_BusinessSet](
+	[BusinessID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[BusinessName] [varchar](50) NOT NULL,
+	[IfConsume] [bit] NULL,
+	[IfScore] [bit] NULL,
+	[Remark] [varchar](200) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL,
+	[DiscountPeriodBegin] [datetime] NULL,
+	[DiscountPeriodEnd] [datetime] NULL,
+	[Psw] [varchar](50) NULL,
+	[DiscountAmountBalance] [int] NULL,
+	[DiscountTimeBalance] [int] NULL,
+	[NeedPurchaseDiscount] [bit] NULL,
+	[LoginFailNum] [int] NOT NULL DEFAULT (0),
+	[Status] [int] NOT NULL DEFAULT (0),
+	[AllowSetFreePeriodOnDiscount] [bit] NULL,
+	[ResetFlag] [tinyint] NULL,
+	[ResetTimeValue] [int] NULL,
+	[ResetMoneyValue] [int] NULL,
+	[ResetCycle] [varchar](20) NULL,
+	[ResetData] [int] NULL
+)
+GO
+-- the merchants' discounts given to a car in the park (TollDataDaoSqlServer: its insert's columns and its query's, read
+-- through VW_Park_TollData; each row names the merchant and its discount type, Park_DiscountSet in 050's script)
+CREATE TABLE [dbo].[Park_TollData](
+	[TollID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardID] [varchar](50) NULL,
+	[CardNo] [varchar](50) NULL,
+	[BusinessID] [int] NULL,
+	[DiscountID] [int] NULL,
+	[RecordType] [int] NULL,
+	[TollDateTime] [datetime] NULL,
+	[CalcAmount] [decimal](18, 2) NULL,
+	[RealAmount] [decimal](18, 2) NULL,
+	[UsedType] [int] NULL,
+	[TollDevID] [int] NULL,
+	[BarCode] [varchar](50) NULL,
+	[CalcDateTime] [datetime] NULL,
+	[WorkStationNo] [varchar](20) NULL,
+	[WritecardTime] [datetime] NULL,
+	[ChargeSeqNo] [int] NULL,
+	[Used] [bit] NULL,
+	[CardInId] [bigint] NULL,
+	[LicensePlate] [nvarchar](20) NULL
+)
+GO
+CREATE VIEW [dbo].[VW_Park_TollData]
+AS
+SELECT * FROM [dbo].[Park_TollData]
+GO

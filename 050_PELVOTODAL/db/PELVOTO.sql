@@ -390,7 +390,17 @@ CREATE TABLE [dbo].[Park_DiscountSet](
 	[PresentType] [int] NULL,
 	[MaxValue] [decimal](18, 2) NULL,
 	[DiscountRate] [decimal](18, 2) NULL,
-	[Remark] [varchar](200) NULL
+	[Remark] [varchar](200) NULL,
+	-- the columns the park's discount-type service (005 DiscountSetDaoSqlServer) reads beside those
+	[DefaultType] [bit] NULL,
+	[Licensed] [bit] NULL,
+	[LicenseCardNo] [varchar](50) NULL,
+	[IssueCoupon] [bit] NULL,
+	[CouponName] [varchar](50) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
 )
 GO
 CREATE TABLE [dbo].[Coupon](

@@ -41,12 +41,14 @@ CREATE TABLE [dbo].[Acss_Controller](
 )
 GO
 -- the access cards (CardDaoSqlServer: the columns its card query joins from Pub_CardInfo, its issue insert and its upload
--- mark name); a card issued here gets sync type and version 0, which the card query reads without a null check
+-- mark name; 085's card service, CardDaoSqlServer, also reads and writes the card type and grant names and the grant list);
+-- a card issued here gets sync type and version 0, which the card query reads without a null check
 CREATE TABLE [dbo].[Acss_CardInfo](
 	[CardNo] [varchar](20) NOT NULL PRIMARY KEY,
 	[SyncType] [int] NOT NULL DEFAULT 0,
 	[SyncVersion] [int] NOT NULL DEFAULT 0,
 	[CardTypeID] [smallint] NULL,
+	[AcssCardTypeStr] [varchar](50) NULL,
 	[UserGroupID] [smallint] NULL,
 	[CardStatus] [smallint] NULL,
 	[IsMasterCard] [bit] NULL,
@@ -55,6 +57,8 @@ CREATE TABLE [dbo].[Acss_CardInfo](
 	[HolidayLevel] [smallint] NULL,
 	[AllGrant] [bit] NULL,
 	[GrantID] [int] NULL,
+	[GrantStr] [varchar](250) NULL,
+	[AcssGrantName] [varchar](50) NULL,
 	[StartDate] [datetime] NULL,
 	[ExpiryDate] [datetime] NULL,
 	[IssueDateTime] [datetime] NULL,

@@ -457,6 +457,110 @@ namespace ALROREN.Tests
         }
 
         [Fact]
+        public void AcssCardsGet_AnswersTheAccessCardOfTheNumberSent_AndNoneForACardWithoutItsAccessPart()
+        {
+            db.Scalar("INSERT INTO Pub_CardInfo (CardNo, CardID, NumNo, CardMaterial, CardStatus) VALUES ('A83001', 'ID83001', 'N83001', 1, 3), ('A83002', 'ID83002', 'N83002', 1, 3)");
+            db.Scalar("INSERT INTO Acss_CardInfo (CardNo, CardTypeID, AcssCardTypeStr, AllGrant, GrantStr, AcssGrantName, StartDate, ExpiryDate) VALUES ('A83001', 2, 'Staff', 1, '1,2', 'All doors', '2026-01-01 00:00:00', '2027-01-01 00:00:00')");
+
+            // as 076's CardBusiness asks for an access (J2) card: the number as NumNo, in use (3)
+            var res = (JObject)Post("api.aspx/acss.cards.get", Signed("branch-key", new JObject { ["CardNo"] = "", ["CardID"] = "", ["NumNo"] = "N83001", ["Status"] = "3", ["IncludeQrcode"] = "false" }));
+
+            Assert.True((bool)res["status"], (string)res["message"]);
+            var card = tordenia.os.Park.Card.CardModel.From(((JArray)res["data"]).Single());
+            Assert.Equal("ID83001", card.CardID);
+            Assert.Equal("Staff", card.ParkCardType);
+            Assert.Equal(new DateTime(2027, 1, 1), card.ExpiryDate);
+            Assert.Empty((JArray)Post("api.aspx/acss.cards.get", Signed("branch-key", new JObject { ["NumNo"] = "N83002", ["Status"] = "3" }))["data"]);
+        }
+
+        [Fact]
+        public void AcssDoorOpenDirectly_SendsTheOpenCommandToTheDoorsController_AndFailsWhenNoControllerAnswers()
+        {
+            db.Scalar("INSERT INTO Acss_Controller (ControllerNo, FullName, Address) VALUES ('C84', 'Lobby controller', 3)");
+            db.Scalar("INSERT INTO Acss_DoorSet (ControllerNo, DoorNo, DoorName) VALUES ('C84', 1, 'Lobby')");
+
+            // as 076's RoomBusiness.OpenDoor asks it; the card-server link (ServerIP/ServerPort) has no server behind it here
+            var open = (JObject)Post("api.aspx/acss.door.open.directly", Signed("branch-key", new JObject { ["controllerno"] = "C84", ["doorno"] = "1", ["passerNo"] = "U1" }));
+            Assert.False((bool)open["status"]);
+            Assert.Equal(500, (int)open["code"]);
+            Assert.Equal("远程开门失败", (string)open["message"]);
+
+            Assert.Equal(404, (int)Post("api.aspx/acss.door.open.directly", Signed("branch-key", new JObject { ["controllerno"] = "C84", ["doorno"] = "2" }))["code"]);
+        }
+
+        [Fact]
+        public void AcssDoorBluetoothList_ListsTheBluetoothDoorsTheCardSystemsShakeServiceGives()
+        {
+            var site = new HttpListener();
+            site.Prefixes.Add("http://127.0.0.1:18647/");
+            site.Start();
+            try
+            {
+                var asked = site.GetContextAsync().ContinueWith(t =>
+                {
+                    string doors = System.Security.SecurityElement.Escape("[{\"BDID\":\"BD-1\",\"DoorName\":\"Lobby\"}]");
+                    byte[] reply = Encoding.UTF8.GetBytes("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><GetDoorBluetoothResponse xmlns=\"http://tempuri.org/\">" +
+                        "<GetDoorBluetoothResult>" + doors + "</GetDoorBluetoothResult></GetDoorBluetoothResponse></s:Body></s:Envelope>");
+                    t.Result.Response.ContentType = "text/xml; charset=utf-8";
+                    t.Result.Response.OutputStream.Write(reply, 0, reply.Length);
+                    t.Result.Response.Close();
+                    return t.Result.Request.Url.AbsolutePath;
+                });
+
+                var res = (JObject)Post("api.aspx/acss.doorBluetooth.list", Signed("branch-key"));
+
+                Assert.True((bool)res["status"], (string)res["message"]);
+                Assert.Equal("/Examine/Shake.asmx", asked.Result);
+                Assert.Equal("BD-1", (string)((JArray)res["data"]).Single()["BDID"]);
+            }
+            finally { site.Stop(); }
+        }
+
+        [Fact]
+        public void ParkBusinessHandlers_LogTheMerchantIn_ChangeItsPassword_AndListIt()
+        {
+            db.Scalar("INSERT INTO Park_BusinessSet (BusinessName, Psw, DiscountAmountBalance, DiscountTimeBalance) VALUES ('Mall 85', 'pw1', 1250, 30)");
+            string id = Convert.ToString(db.Scalar("SELECT BusinessID FROM Park_BusinessSet WHERE BusinessName = 'Mall 85'"));
+
+            // as 076's BusinessBusiness logs in, changes the password and reads the merchant (005's BusinessSetModel.From)
+            Assert.Equal(500, (int)Post("api.aspx/park.business.login", Signed("branch-key", new JObject { ["businessID"] = id, ["password"] = "pw0" }))["code"]);
+            var login = (JObject)Post("api.aspx/park.business.login", Signed("branch-key", new JObject { ["businessID"] = id, ["password"] = "pw1" }));
+            Assert.True((bool)login["status"], (string)login["message"]);
+            Assert.Equal(1250, tordenia.os.Park.BusinessSet.BusinessSetModel.From(login["data"]).DiscountAmountBalance);
+
+            Assert.Equal(500, (int)Post("api.aspx/park.business.password.change", Signed("branch-key", new JObject { ["businessID"] = id, ["oldPassword"] = "pw0", ["newPassword"] = "pw2" }))["code"]);
+            Assert.True((bool)Post("api.aspx/park.business.password.change", Signed("branch-key", new JObject { ["businessID"] = id, ["oldPassword"] = "pw1", ["newPassword"] = "pw2" }))["status"]);
+            Assert.Equal("pw2", (string)db.Scalar("SELECT Psw FROM Park_BusinessSet WHERE BusinessID = @p0", id));
+
+            var merchant = tordenia.os.Park.BusinessSet.BusinessSetModel.From(((JArray)Post("api.aspx/park.business.list.get", Signed("branch-key", new JObject { ["businessID"] = id }))["data"])[0]);
+            Assert.Equal("Mall 85", merchant.BusinessName);
+            Assert.Equal(DateTime.Today, merchant.UpdateDate.Date);
+            Assert.Equal(404, (int)Post("api.aspx/park.business.list.get", Signed("branch-key", new JObject { ["businessID"] = "99999" }))["code"]);
+        }
+
+        [Fact]
+        public void ParkBusinessDiscount_GivesTheCarInTheParkTheMerchantsDiscount_FromItsBalance_AndListsIt()
+        {
+            SeedCarIn(8601, "D86010", DateTime.Now.AddMinutes(-30));
+            db.Scalar("INSERT INTO Park_BusinessSet (BusinessName, NeedPurchaseDiscount, DiscountAmountBalance) VALUES ('Mall 86', 1, 1000)");
+            int id = Convert.ToInt32(db.Scalar("SELECT BusinessID FROM Park_BusinessSet WHERE BusinessName = 'Mall 86'"));
+            db.Scalar("INSERT INTO Park_DiscountSet (BusinessID, DiscountID, DiscountName, PresentType, DiscountRate) VALUES (@p0, 1, '2 yuan off', 1, 200)", id);
+
+            // as 076's BusinessBusiness.Discount gives it by plate (type 1) and DiscountView lists it
+            var discount = Signed("branch-key", new JObject { ["businessID"] = id.ToString(), ["tollDevID"] = "3", ["credentialType"] = "1", ["credential"] = "D86010", ["discountIDs"] = "1", ["recordType"] = 0, ["operId"] = 0 });
+            var res = (JObject)Post("api.aspx/park.business.discount", discount);
+            Assert.True((bool)res["status"], (string)res["message"]);
+            Assert.Equal(800, tordenia.os.Park.BusinessSet.BusinessSetModel.From(res["data"]).DiscountAmountBalance);
+
+            var listed = (JObject)Post("api.aspx/park.business.discounts.get", Signed("branch-key",
+                new JObject { ["businessID"] = id.ToString(), ["tollDevID"] = "3", ["tollID"] = "0", ["licensePlate"] = "D86010", ["start"] = "", ["end"] = "" }, new JObject { ["rowindex"] = 0, ["pagesize"] = 10 }));
+            var toll = tordenia.os.Park.TollData.TollDataModel.From(((JArray)listed["data"]).Single());
+            Assert.Equal("2 yuan off", toll.DiscountName);
+            Assert.Equal(8601, toll.CardInId);
+            Assert.Equal(404, (int)Post("api.aspx/park.business.discount", Signed("branch-key", new JObject { ["businessID"] = id.ToString(), ["tollDevID"] = "3", ["credentialType"] = "1", ["credential"] = "D00000", ["discountIDs"] = "1" }))["code"]);
+        }
+
+        [Fact]
         public void NorretecService_AnswersAUrlNoHandlerIsConfiguredFor_InItsOwnErrorFields()
         {
             var packet = new NorretecReqJsonPacket { Data = new JObject { ["plateNo"] = "N20202" } };
