@@ -216,7 +216,11 @@ CREATE TABLE [dbo].[Pub_VideoCtrl](
 	[ElevCtrlDeviceType] [int] NULL,
 	[CallElevAfterPass] [bit] NULL,
 	[Dns] [varchar](50) NULL,
-	[EnableQRCode] [int] NULL
+	[EnableQRCode] [int] NULL,
+	[AutoUserSync] [bit] NULL,
+	[AutoUserSyncTime] [datetime] NULL,
+	[UserSyncID] [int] NULL,
+	[UserSyncDateTime] [datetime] NULL
 )
 GO
 -- the platform's data requests queued by MQCommandGetProcessor (SyncTaskDaoSqlServer) and the records each one still

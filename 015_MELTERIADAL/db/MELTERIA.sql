@@ -515,7 +515,11 @@ CREATE TABLE [dbo].[Pub_VideoCtrl](
 	[Latitude] [decimal](18, 6) NULL,
 	[CallElevAfterPass] [bit] NULL,
 	[Dns] [varchar](50) NULL,
-	[EnableQRCode] [int] NULL
+	[EnableQRCode] [int] NULL,
+	[AutoUserSync] [bit] NULL,
+	[AutoUserSyncTime] [datetime] NULL,
+	[UserSyncID] [int] NULL,
+	[UserSyncDateTime] [datetime] NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_FaceEnroll](

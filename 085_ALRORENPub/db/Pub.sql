@@ -3,7 +3,7 @@
 -- schema has it), and what a card cancel touches besides the card (Park_InData, Pub_CardOperate, Sys_OperLog;
 -- Park_InData and Sys_OperLog as the Role DAL schema has them, Park_InData with the plate and card material).
 -- Visitor orders and visitors (Pub_ExamineOrder as the MELTERIA DAL schema has it; Pub_ExamineUser with the
--- enable flag the guest service sets). The card register Pub_CardInfo stands in 004_ALRORENAMDAL/db. Plain T-SQL, loaded by stubs/SqlServer.
+-- enable flag the guest service sets and the identity its visitor check matches). The card register Pub_CardInfo stands in 004_ALRORENAMDAL/db. Plain T-SQL, loaded by stubs/SqlServer.
 CREATE TABLE [dbo].[Sys_InfoSet](
 	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[SysType] [varchar](20) NOT NULL,
@@ -78,7 +78,9 @@ CREATE TABLE [dbo].[Pub_ExamineUser](
 	[UserName] [nvarchar](50) NULL,
 	[Mobile] [varchar](20) NULL,
 	[CompanyID] [int] NULL,
-	[IsEnable] [bit] NULL
+	[IsEnable] [bit] NULL,
+	[IdentityType] [int] NULL,
+	[IdentityNo] [varchar](50) NULL
 )
 GO
 -- The park layer (ALROREN.Park): manual gate openings, and centre payments made outside the park, as its services read

@@ -294,7 +294,7 @@ namespace ALROREN.Tests
         }
 
         [Fact]
-        public void PubCardHandlers_IssueAPlateCardOfTheTypeSent_AndCancelItByThePlate()
+        public void PubCardHandlers_IssueAPlateCardOfTheTypeSent_ListIt_AndCancelItByThePlate()
         {
             // as 011's CaCenterUtil.IssueCard posts a monthly card (26) for a plate
             var issue = Signed("branch-key", new JObject
@@ -307,6 +307,11 @@ namespace ALROREN.Tests
             Assert.Equal(4L, Convert.ToInt64(db.Scalar("SELECT CardMaterial FROM Pub_CardInfo WHERE CardNo = @p0 AND CardID = 'C75050'", cardNo)));
             Assert.Equal(26L, Convert.ToInt64(db.Scalar("SELECT ParkCardTypeID FROM Park_CardInfo WHERE CardNo = @p0", cardNo)));
             Assert.Equal(510, (int)Post("api.aspx/pub.card.add", issue)["code"]);
+            // as 076's CardBusiness.GetCardList lists it (005's CardModel.From): the issued card, in use (3)
+            var listed = (JArray)Post("api.aspx/pub.cards.get", Signed("branch-key", new JObject { ["NumNo"] = "C75050", ["Status"] = "3" }, new JObject { ["rowindex"] = 0, ["pagesize"] = 10 }))["data"];
+            var card = tordenia.os.Park.Card.CardModel.From(listed.Single());
+            Assert.Equal(cardNo, card.CardNo);
+            Assert.Equal(26, card.ParkCardTypeID);
 
             var cancel = (JObject)Post("api.aspx/pub.card.cancel", Signed("branch-key", new JObject { ["CredentialType"] = "1", ["Credential"] = "C75050" }));
             Assert.True((bool)cancel["status"], (string)cancel["message"]);
@@ -558,6 +563,77 @@ namespace ALROREN.Tests
             Assert.Equal("2 yuan off", toll.DiscountName);
             Assert.Equal(8601, toll.CardInId);
             Assert.Equal(404, (int)Post("api.aspx/park.business.discount", Signed("branch-key", new JObject { ["businessID"] = id.ToString(), ["tollDevID"] = "3", ["credentialType"] = "1", ["credential"] = "D00000", ["discountIDs"] = "1" }))["code"]);
+        }
+
+        [Fact]
+        public void PubUserHandlers_AnswerTheUserOfTheMobileSent_WithItsDepartment_AndListTheDepartments()
+        {
+            db.Scalar("INSERT INTO Pub_HR_Dept (DeptName) VALUES ('Front desk 87')");
+            int deptId = Convert.ToInt32(db.Scalar("SELECT DeptID FROM Pub_HR_Dept WHERE DeptName = 'Front desk 87'"));
+            db.Scalar("INSERT INTO Pub_HR_User (UserNo, FstName, Mobile, DeptID) VALUES ('U8701', 'Host 87', '13900008701', @p0)", deptId);
+
+            // as 076's VisitorOrderBusiness asks for the visited person by mobile (type 4) and reads the department
+            var user = (JObject)Post("api.aspx/pub.user.info.get", Signed("branch-key", new JObject { ["CredentialType"] = "4", ["Credential"] = "13900008701" }));
+            Assert.True((bool)user["status"], (string)user["message"]);
+            Assert.Equal("U8701", (string)user["data"]["UserNo"]);
+            Assert.Equal("Front desk 87", tordenia.os.Pub.Dept.DeptModel.From(user["data"]).DeptName);
+            var none = (JObject)Post("api.aspx/pub.user.info.get", Signed("branch-key", new JObject { ["CredentialType"] = "4", ["Credential"] = "13900000000" }));
+            Assert.True((bool)none["status"]);
+            Assert.Equal(JTokenType.Null, none["data"].Type);
+
+            // as 076's DeptBusiness lists them (006's DeptModel.From)
+            var depts = ((JArray)Post("api.aspx/pub.dept.list", Signed("branch-key"))["data"]).Select(tordenia.os.Pub.Dept.DeptModel.From);
+            Assert.Contains(depts, d => d.DeptID == deptId && d.DeptName == "Front desk 87");
+        }
+
+        [Fact]
+        public void PubGuestAndFaceHandlers_BarADisabledVisitor_RefuseAFaceWithoutTheTestDevice_DeleteAFace_AndListTheFaceDevices()
+        {
+            db.Scalar("INSERT INTO Pub_ExamineUser (UserName, Mobile, IdentityType, IdentityNo, IsEnable) VALUES ('Barred 88', '13900008801', 1, 'ID8801', 0)");
+
+            // as 076's GuestBusiness checks a visitor: a disabled visitor's identity or mobile is refused as barred (532)
+            var barred = (JObject)Post("api.aspx/pub.guest.validate", Signed("branch-key", new JObject { ["identityType"] = "1", ["identityNo"] = "ID8801", ["mobile"] = "13900008899" }));
+            Assert.False((bool)barred["status"]);
+            Assert.Equal(532, (int)barred["code"]);
+            Assert.True((bool)Post("api.aspx/pub.guest.validate", Signed("branch-key", new JObject { ["identityType"] = "1", ["identityNo"] = "ID8802", ["mobile"] = "13900008802" }))["status"]);
+
+            // no face device is set to test photos (Pub_VideoCtrl IsEnroll): no photo will do
+            var face = (JObject)Post("api.aspx/pub.face.validate", Signed("branch-key", new JObject { ["facePhoto"] = "aGVsbG8=" }));
+            Assert.False((bool)face["status"]);
+            Assert.Equal("人脸图片不可用", (string)face["message"]);
+
+            // as 017's ClientCommunicatorDalrobex takes a departed person's face out (no face device holds it here)
+            db.Scalar("INSERT INTO Pub_FaceEnroll (UUID, UserNo, STATUS) VALUES ('F-8803', 'U8803', 1)");
+            Assert.True((bool)Post("api.aspx/pub.face.delete", Signed("branch-key", new JObject { ["uuid"] = "F-8803", ["type"] = 1 }))["status"]);
+            Assert.Equal(0L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Pub_FaceEnroll WHERE UUID = 'F-8803'")));
+            Assert.Equal(404, (int)Post("api.aspx/pub.face.delete", Signed("branch-key", new JObject { ["uuid"] = "F-8803", ["type"] = 1 }))["code"]);
+
+            // as 076's FaceDeviceInfoBusiness copies the park's face devices
+            db.Scalar("INSERT INTO Pub_VideoCtrl (ControllerNo, FullName, Vendor, Address, PortNo, ModuleType, SerialNo, IOFlag) VALUES ('V8804', 'Lobby face', 'HQ', '127.0.0.1', 8804, '171', 'SN8804', 1)");
+            var devices = Post("api.aspx/pub.face.device.list", Signed("branch-key"));
+            Assert.True((bool)devices["status"], (string)devices["message"]);
+            var device = ((JArray)devices["data"]).Single(d => (string)d["deviceNo"] == "V8804");
+            Assert.Equal("Lobby face", (string)device["deviceName"]);
+            Assert.Equal(171, int.Parse((string)device["moduleType"]));
+        }
+
+        [Fact]
+        public void ParkReadHandlers_AnswerTheParksParameters_AndTheMerchantsDiscounts()
+        {
+            db.Scalar("DELETE FROM Sys_InfoSet WHERE SysType = 'Parking' AND ItemName IN ('FreeMinutes', 'MCardExtensionMaxMonths')");
+            db.Scalar("INSERT INTO Sys_InfoSet (SysType, ItemName, ItemValue) VALUES ('Parking', 'FreeMinutes', '20'), ('Parking', 'MCardExtensionMaxMonths', '6')");
+            db.Scalar("INSERT INTO Park_DiscountSet (BusinessID, DiscountID, DiscountName, PresentType, DiscountRate) VALUES (89, 1, '1 hour free', 2, 60)");
+
+            // as 076's AreaBusiness reads the parameters
+            var param = (JObject)Post("api.aspx/park.params.get", Signed("branch-key"));
+            Assert.True((bool)param["status"], (string)param["message"]);
+            Assert.Equal(20, int.Parse(param["data"]["FreeMinutes"].ToString()));
+            Assert.Equal(6, int.Parse(param["data"]["MCardExtensionMaxMonths"].ToString()));
+
+            // as 076's BusinessBusiness lists the merchant's discounts (005's DiscountSetModel.From)
+            var set = tordenia.os.Park.DiscountSet.DiscountSetModel.From(((JArray)Post("api.aspx/park.discountset.get", Signed("branch-key", new JObject { ["BusinessID"] = "89" }))["data"]).Single());
+            Assert.Equal("1 hour free", set.DiscountName);
+            Assert.Equal(2, set.PresentType);
         }
 
         [Fact]

@@ -30,7 +30,8 @@ namespace ALROREN.Tests
             "016_TordeNiaParkLotSystemDAL/db/ParkLotSystem.sql",
             "085_ALRORENPub/db/Pub.sql",
             "101_tordeniaosAcss/db/Acss.sql",
-            "045_PELVOTOWebUI/db/WebUI.sql");
+            "045_PELVOTOWebUI/db/WebUI.sql",
+            "015_MELTERIADAL/db/MELTERIA.sql");
 
         public ParkDbFixture()
         {
