@@ -364,6 +364,13 @@ namespace ALROREN.Tests
             Assert.Equal(2L, Convert.ToInt64(db.Scalar("SELECT Status FROM Park_BookingOrder WHERE OrderNo = @p0", orderNo)));
             Assert.Equal(404, (int)Post("api.aspx/park.booking.cancel", Signed("branch-key", new JObject { ["orderNo"] = orderNo }))["code"]);
 
+            // 011's AgreeBookingOrder / RejectBookingOrder: a booking waiting for consent is booked or refused once
+            string agreed = (string)Post("api.aspx/park.booking.create", Signed("branch-key", booking))["data"]["orderno"];
+            db.Scalar("UPDATE Park_BookingOrder SET Status = 0 WHERE OrderNo = @p0", agreed);
+            Assert.True((bool)Post("api.aspx/park.booking.agree", Signed("branch-key", new JObject { ["orderNo"] = agreed }))["status"]);
+            Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT Status FROM Park_BookingOrder WHERE OrderNo = @p0", agreed)));
+            Assert.Equal(404, (int)Post("api.aspx/park.booking.reject", Signed("branch-key", new JObject { ["orderNo"] = agreed }))["code"]);
+
             db.Scalar("DELETE FROM Park_Controller");
             db.Scalar("INSERT INTO Pub_DeviceInfo (DeviceID, DeviceName, DeviceTypeID) VALUES (61, 'Lane in', 2), (62, 'Lane out', 2)");
             db.Scalar("INSERT INTO Park_Controller (ControllerNo, DeviceID, FullName, InOutFlag) VALUES ('C61', 61, 'North entry', 1), ('C62', 62, 'North exit', 2)");
@@ -373,6 +380,26 @@ namespace ALROREN.Tests
             Assert.Equal("C62", (string)exits.Single()["controllerNo"]);
             Assert.Equal("North exit", (string)exits.Single()["fullName"]);
             Assert.Equal(62, (int)exits.Single()["deviceID"]);
+        }
+
+        [Fact]
+        public void ParkInHandlers_AnswerTheCarsStay_AndWhereItStands_AsTheCloudReadsThem()
+        {
+            SeedCarIn(7801, "C78080", DateTime.Now.AddMinutes(-30));
+            db.Scalar("UPDATE Park_AreaParams SET PAreaNO = 'P' WHERE AreaID = 1");
+            db.Scalar("UPDATE Park_InData SET CarPlace = 'B2-017' WHERE CardInID = 7801");
+
+            // as 011's CaCenterUtil.GetParkInInfo posts it (076 CarBusiness reads numno, carno, entertime, parkposi ...)
+            var info = (JArray)Post("api.aspx/park.in.info", Signed("branch-key", new JObject { ["credentialtype"] = "1", ["credential"] = "C78080", ["starttime"] = "", ["endtime"] = "" }))["data"];
+            Assert.Equal("C78080", (string)info.Single()["carno"]);
+            Assert.Equal("A", (string)info.Single()["parkposi"]);
+
+            // as 011's CaCenterUtil.GetParkArea posts it (076 reads areaNo, site, pAreaNo; no data: not in)
+            var area = (JObject)Post("api.aspx/park.in.area", Signed("branch-key", new JObject { ["licensePlate"] = "C78080" }))["data"];
+            Assert.Equal("A", (string)area["areaNo"]);
+            Assert.Equal("B2-017", (string)area["site"]);
+            Assert.Equal("P", (string)area["pAreaNo"]);
+            Assert.False(((JObject)Post("api.aspx/park.in.area", Signed("branch-key", new JObject { ["licensePlate"] = "C78081" }))).TryGetValue("data", out var none) && none.Type != JTokenType.Null);
         }
 
         [Fact]
@@ -491,6 +518,21 @@ namespace ALROREN.Tests
             Assert.Equal("远程开门失败", (string)open["message"]);
 
             Assert.Equal(404, (int)Post("api.aspx/acss.door.open.directly", Signed("branch-key", new JObject { ["controllerno"] = "C84", ["doorno"] = "2" }))["code"]);
+        }
+
+        [Fact]
+        public void ParkGateOpen_SendsTheOpenCommandToTheLanesController_AndFailsWhenNoControllerAnswers()
+        {
+            db.Scalar("DELETE FROM Park_Controller");
+            db.Scalar("INSERT INTO Pub_DeviceInfo (DeviceID, DeviceName, DeviceTypeID) VALUES (85, 'Lane 85', 2)");
+            db.Scalar("INSERT INTO Park_Controller (ControllerNo, DeviceID, FullName, InOutFlag, Address) VALUES ('C85', 85, 'South exit', 2, 5)");
+
+            // as 076's ControllerBusiness.OpenGate asks it; no card server answers here
+            var open = (JObject)Post("api.aspx/park.gate.open", Signed("branch-key", new JObject { ["deviceID"] = "85" }));
+            Assert.Equal(500, (int)open["code"]);
+            Assert.Equal("远程开闸失败", (string)open["message"]);
+
+            Assert.Equal(404, (int)Post("api.aspx/park.gate.open", Signed("branch-key", new JObject { ["deviceID"] = "86" }))["code"]);
         }
 
         [Fact]

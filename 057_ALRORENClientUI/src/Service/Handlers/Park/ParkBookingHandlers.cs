@@ -1,5 +1,6 @@
 // Written for the build: the handlers of the booking and lane urls the park clients post to api.aspx (011 and 116
-// CaCenterUtil: park.booking.create, park.booking.cancel, park.controllers, park.in.controllers, park.out.controllers),
+// CaCenterUtil: park.booking.create, park.booking.cancel, park.booking.agree, park.booking.reject, park.controllers,
+// park.in.controllers, park.out.controllers),
 // over the park's own booking and controller layers (005 BookingOrderBusiness, ControllerBusiness).
 using System;
 using System.Linq;
@@ -57,6 +58,40 @@ namespace ALROREN.Service.Handlers.Park
             if (!new BookingOrderBusiness().ReleasePackBookingOder(orderNo))
                 throw new CenterException(404, "预约不存在或已结束:" + orderNo);
             return new ResJsonPacket { Code = 200, Status = true };
+        }
+    }
+
+    /// <summary>
+    /// park.booking.agree, park.booking.reject: the booking orderNo waiting for the park's consent (status 0) is booked (1,
+    /// the status 005 holds a booked berth by: ExistBookingPlateNo, the time-out job) or fails (5, 预约失败); an order not
+    /// waiting answers 404.
+    /// </summary>
+    public class ParkBookingAgreeHandler : IHandler
+    {
+        protected virtual int Status
+        {
+            get { return 1; }
+        }
+
+        public JsonPacket Handle(JsonPacket packet)
+        {
+            string orderNo = (string)packet.Data["orderNo"];
+            var business = new BookingOrderBusiness();
+            BookingOrderModel order = business.GetBookingOderByOrderNo(orderNo);
+            if (order == null || order.Status != 0)
+                throw new CenterException(404, "预约不存在或已结束:" + orderNo);
+            order.Status = Status;
+            business.UpdateBookingOrder(order);
+            return new ResJsonPacket { Code = 200, Status = true };
+        }
+    }
+
+    /// <summary>park.booking.reject: see ParkBookingAgreeHandler.</summary>
+    public class ParkBookingRejectHandler : ParkBookingAgreeHandler
+    {
+        protected override int Status
+        {
+            get { return 5; }
         }
     }
 
