@@ -364,9 +364,11 @@ namespace ALROREN.Tests
             Assert.Equal(2L, Convert.ToInt64(db.Scalar("SELECT Status FROM Park_BookingOrder WHERE OrderNo = @p0", orderNo)));
             Assert.Equal(404, (int)Post("api.aspx/park.booking.cancel", Signed("branch-key", new JObject { ["orderNo"] = orderNo }))["code"]);
 
-            // 011's AgreeBookingOrder / RejectBookingOrder: a booking waiting for consent is booked or refused once
-            string agreed = (string)Post("api.aspx/park.booking.create", Signed("branch-key", booking))["data"]["orderno"];
-            db.Scalar("UPDATE Park_BookingOrder SET Status = 0 WHERE OrderNo = @p0", agreed);
+            // a booking the cloud's administrator must approve (011's AddBookingOrderValid, approval status 7) waits for the
+            // park's consent; 011's AgreeBookingOrder / RejectBookingOrder book or refuse it once
+            booking["approvalResult"] = "7";
+            string agreed = (string)Post("api.aspx/park.booking.createvalid", Signed("branch-key", booking))["data"]["orderno"];
+            Assert.Equal(0L, Convert.ToInt64(db.Scalar("SELECT Status FROM Park_BookingOrder WHERE OrderNo = @p0", agreed)));
             Assert.True((bool)Post("api.aspx/park.booking.agree", Signed("branch-key", new JObject { ["orderNo"] = agreed }))["status"]);
             Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT Status FROM Park_BookingOrder WHERE OrderNo = @p0", agreed)));
             Assert.Equal(404, (int)Post("api.aspx/park.booking.reject", Signed("branch-key", new JObject { ["orderNo"] = agreed }))["code"]);
@@ -451,6 +453,80 @@ namespace ALROREN.Tests
             Assert.Equal("2027-02-28 23:59:59", (string)Post("api.aspx/park.mcard.info", Signed("branch-key", plate))["data"]["expirydate"]);
             Assert.Equal(300m, Convert.ToDecimal(db.Scalar("SELECT Paicl FROM Park_MonthlyCharge WHERE CardNo = 'M79090' AND BillSN = @p0 AND PayMonth = 2", orderNo)));
             Assert.Equal(404, (int)Post("api.aspx/park.mcard.info", Signed("branch-key", new JObject { ["credentialtype"] = 1, ["credential"] = "X00000" }))["code"]);
+        }
+
+        [Fact]
+        public void ParkOutNotice_AnswersTheFeeOwed_AndOpensTheLaneForACarOwingNothing()
+        {
+            SeedCarIn(8701, "C87010", DateTime.Now.AddMinutes(-150));
+            db.Scalar("INSERT INTO Park_InData (AutoID, CardInID, LicensePlate, InDateTime, AreaID) VALUES (8702, 8702, 'C87020', @p0, 1)", DateTime.Now.AddMinutes(-10));
+            db.Scalar("DELETE FROM Park_Controller");
+            db.Scalar("INSERT INTO Pub_DeviceInfo (DeviceID, DeviceName, DeviceTypeID) VALUES (87, 'Lane 87', 2)");
+            db.Scalar("INSERT INTO Park_Controller (ControllerNo, DeviceID, FullName, InOutFlag, Address) VALUES ('C87', 87, 'West exit', 2, 7)");
+            // as 011's NoticeOutPark posts it for a plate scanned at exit lane 87
+            Func<string, JObject> notice = plate => (JObject)Post("api.aspx/park.out.notice", Signed("branch-key", new JObject
+            {
+                ["deviceID"] = 87, ["credentialType"] = 1, ["credential"] = plate, ["openId"] = "0", ["scanTool"] = "0", ["checkWaitingCar"] = "True",
+            }));
+
+            var owing = notice("C87010");
+            Assert.Equal(520, (int)owing["code"]);
+            Assert.Equal("11.00", (string)owing["data"]["amount"]);
+            Assert.True((long)owing["data"]["calcId"] >= 0);
+
+            // within the free minutes: the lane's barrier is sent the open command (no card server answers here)
+            Assert.Equal("远程开闸失败", (string)notice("C87020")["message"]);
+            Assert.Equal(404, (int)notice("C87030")["code"]);
+        }
+
+        [Fact]
+        public void ParkMonthlyCardOnlinePayCreate_RecordsTheApplication_ForTheParksUploadJob()
+        {
+            // as 011's MonthlyCardOnlinePay posts it (076 CardBusiness reads only the status)
+            var res = (JObject)Post("api.aspx/park.monthlycardonlinepay.create", Signed("branch-key", new JObject
+            {
+                ["name"] = "Li Lei", ["tariffID"] = 3, ["mobile"] = "13800000001", ["licensePlate"] = "C79191", ["tariffName"] = "Resident",
+            }));
+
+            Assert.True((bool)res["status"], (string)res["message"]);
+            using (var factory = new ALROREN.Park.ParkFactory())
+            {
+                var pending = factory.GetService<ALROREN.Park.Car.ICarService>().GetMonthlyCardOnlinePays().Single(m => m.LicensePlate == "C79191");
+                Assert.Equal(3, pending.TariffID);
+                Assert.Equal("13800000001", pending.Mobile);
+            }
+        }
+
+        [Fact]
+        public void ParkDayBriefReport_AnswersEachDaysTakings_AsTheCloudReadsThem()
+        {
+            db.Scalar("DELETE FROM Park_InOutDataDetail");
+            db.Scalar("INSERT INTO Park_InOutDataDetail (CardNo, InDateTime, OutDateTime, Amount, PayType) VALUES ('T1', '2026-11-02 08:00:00', '2026-11-02 09:00:00', 10, 2), ('T2', '2026-11-02 10:00:00', '2026-11-02 12:00:00', 6, 7), ('T3', '2026-11-03 10:00:00', '2026-11-03 11:00:00', 4, 2)");
+
+            // as 011's GetParkDayBriefReport posts it
+            var days = (JArray)Post("api.aspx/park.daybrief.report", Signed("branch-key", new JObject { ["begindate"] = "2026-11-02", ["enddate"] = "2026-11-03" }))["data"];
+
+            Assert.Equal(new[] { "2026-11-02", "2026-11-03" }, days.Select(d => (string)d["stat_date"]));
+            Assert.Equal(10m, (decimal)days[0]["cash"]);
+            Assert.Equal(6m, (decimal)days[0]["MobileWXAmount"]);
+            Assert.Equal(16m, (decimal)days[0]["Total"]);
+            Assert.Equal(1, (int)days[1]["OutCount"]);
+        }
+
+        [Fact]
+        public void GateCardsGet_AnswersTheGateCardOfTheNumberSent()
+        {
+            db.Scalar("INSERT INTO Pub_CardInfo (CardNo, CardID, NumNo, CardMaterial, CardStatus) VALUES ('G84001', 'ID84001', 'N84001', 1, 3), ('G84002', 'ID84002', 'N84002', 1, 3)");
+            db.Scalar("INSERT INTO Gate_CardInfo (CardNo, CardTypeID, CardStatus, StartDate, ExpiryDate) VALUES ('G84001', 2, 3, '2026-01-01 00:00:00', '2027-01-01 00:00:00'), ('G84002', 2, 4, '2026-01-01 00:00:00', '2027-01-01 00:00:00')");
+
+            // as 076's CardBusiness asks for a through (SECCARD) card: the number as NumNo, in use (3)
+            var res = (JObject)Post("api.aspx/gate.cards.get", Signed("branch-key", new JObject { ["CardNo"] = "", ["CardID"] = "", ["NumNo"] = "N84001", ["UserNo"] = "", ["UserName"] = "", ["FuncType"] = "", ["CardMaterial"] = "", ["Status"] = "3", ["IncludeQrcode"] = "false" }));
+
+            Assert.True((bool)res["status"], (string)res["message"]);
+            var card = tordenia.os.Park.Card.CardModel.From(((JArray)res["data"]).Single());
+            Assert.Equal("ID84001", card.CardID);
+            Assert.Equal(new DateTime(2027, 1, 1), card.ExpiryDate);
+            Assert.Empty((JArray)Post("api.aspx/gate.cards.get", Signed("branch-key", new JObject { ["NumNo"] = "N84002", ["Status"] = "3" }))["data"]);
         }
 
         [Fact]

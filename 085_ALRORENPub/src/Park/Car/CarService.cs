@@ -255,6 +255,13 @@ namespace ALROREN.Park.Car
             return Execute("UPDATE Park_MonthlyCardOnlinePay SET UploadStatus = @p0 WHERE AutoId = @p1", uploadStatus, autoId);
         }
 
+        public int AddMonthlyCardOnlinePay(ALROREN.Center.WSModel.MonthlyCardOnlinePayModel model)
+        {
+            return Execute(@"INSERT INTO Park_MonthlyCardOnlinePay (Name, TariffID, TariffName, Mobile, Status, LicensePlate, CDateTime, UploadStatus)
+                             VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, 0)",
+                model.Name, model.TariffID, model.TariffName, model.Mobile, model.Status, model.LicensePlate, model.CDateTime);
+        }
+
         public int UpdateParkLotSendStatus(string parkLotNo, int sendStatus)
         {
             return Execute("UPDATE PLS_ParkLotStatus SET SendStatus = @p0 WHERE ParkLotNo = @p1", sendStatus, parkLotNo);

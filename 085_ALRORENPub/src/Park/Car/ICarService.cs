@@ -28,6 +28,8 @@ namespace ALROREN.Park.Car
         /// <summary>Monthly cards applied for and paid online that the cloud has not been told of.</summary>
         List<ALROREN.Center.WSModel.MonthlyCardOnlinePayModel> GetMonthlyCardOnlinePays();
         int UpdateMonthlyCardOnlinePayUploadStatus(int autoId, int uploadStatus);
+        /// <summary>Records a monthly card applied for online (not yet told to the cloud).</summary>
+        int AddMonthlyCardOnlinePay(ALROREN.Center.WSModel.MonthlyCardOnlinePayModel model);
         /// <summary>The car's charge area flag (A or B; Park_CarInfo.RecordFlag), null when none.</summary>
         string GetCarRecordFlag(string licensePlate);
     }

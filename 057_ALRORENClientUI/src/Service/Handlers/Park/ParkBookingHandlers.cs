@@ -1,5 +1,5 @@
 // Written for the build: the handlers of the booking and lane urls the park clients post to api.aspx (011 and 116
-// CaCenterUtil: park.booking.create, park.booking.cancel, park.booking.agree, park.booking.reject, park.controllers,
+// CaCenterUtil: park.booking.create, park.booking.createvalid, park.booking.cancel, park.booking.agree, park.booking.reject, park.controllers,
 // park.in.controllers, park.out.controllers),
 // over the park's own booking and controller layers (005 BookingOrderBusiness, ControllerBusiness).
 using System;
@@ -18,6 +18,11 @@ namespace ALROREN.Service.Handlers.Park
     /// </summary>
     public class ParkBookingCreateHandler : IHandler
     {
+        protected virtual int Status
+        {
+            get { return 1; }
+        }
+
         public JsonPacket Handle(JsonPacket packet)
         {
             var data = packet.Data;
@@ -33,7 +38,7 @@ namespace ALROREN.Service.Handlers.Park
                 StartTime = (DateTime)data["startTime"],
                 EndTime = (DateTime)data["endTime"],
                 Type = 1,
-                Status = 1,
+                Status = Status,
                 CDateTime = DateTime.Now,
                 LMDateTime = DateTime.Now,
                 ApplyDate = DateTime.Now,
@@ -46,6 +51,18 @@ namespace ALROREN.Service.Handlers.Park
             var res = new JObject();
             res["orderno"] = order.OrderNo;
             return new ResJsonPacket { Code = 200, Status = true, Data = res };
+        }
+    }
+
+    /// <summary>
+    /// park.booking.createvalid: the booking the cloud sends when its administrator must approve (076 BookingService, approval
+    /// status 7): recorded as create does, waiting for the park's consent (status 0) that park.booking.agree/reject give.
+    /// </summary>
+    public class ParkBookingCreateValidHandler : ParkBookingCreateHandler
+    {
+        protected override int Status
+        {
+            get { return 0; }
         }
     }
 

@@ -17,7 +17,13 @@ namespace ALROREN.Service.Handlers.Park
     {
         public JsonPacket Handle(JsonPacket packet)
         {
-            int deviceId = int.Parse((string)packet.Data["deviceID"]);
+            Open(int.Parse((string)packet.Data["deviceID"]));
+            return new ResJsonPacket { Code = 200, Status = true };
+        }
+
+        /// <summary>Opens the barrier of lane device deviceId (park.gate.open, and park.out.notice for a car owing nothing).</summary>
+        internal static void Open(int deviceId)
+        {
             ControllerModel controller = new ControllerBusiness().GetController(deviceId);
             if (controller == null)
                 throw new CenterException(404, "设备不存在:" + deviceId);
@@ -25,7 +31,6 @@ namespace ALROREN.Service.Handlers.Park
             open.DestAddr = open.SetAddr(0, int.Parse(controller.Address));
             if (open.SyncSend() == null)
                 throw new CenterException(500, "远程开闸失败");
-            return new ResJsonPacket { Code = 200, Status = true };
         }
     }
 }

@@ -1,6 +1,7 @@
 // Written for the build: the handlers of the monthly card urls the cloud (076 CardBusiness and OrderBusiness, through
-// 011 CaCenterUtil) posts to api.aspx (park.monthtariffs.get, park.mcard.info, park.mcard.order.create, park.mcard.charge),
-// over the park's own card, tariff, order and payment layers (005 CardBusiness, TariffBusiness, OrderBusiness, DealBusiness).
+// 011 CaCenterUtil) posts to api.aspx (park.monthtariffs.get, park.mcard.info, park.mcard.order.create, park.mcard.charge,
+// park.monthlycardonlinepay.create), over the park's own card, tariff, order and payment layers (005 CardBusiness,
+// TariffBusiness, OrderBusiness, DealBusiness) and the online applications the park reports to the cloud (085 ICarService).
 using System;
 using System.Globalization;
 using System.Linq;
@@ -121,6 +122,28 @@ namespace ALROREN.Service.Handlers.Park
             res["cardNo"] = card.CardNo;
             res["cardId"] = card.CardID;
             return new ResJsonPacket { Code = 200, Status = true, Data = res };
+        }
+    }
+
+    /// <summary>
+    /// park.monthlycardonlinepay.create: records the monthly card applied for online (name, tariffID, tariffName, mobile,
+    /// licensePlate) in Park_MonthlyCardOnlinePay, which the park's upload job (092 CatMonthlyCardOnlinePayRecordUploadJob)
+    /// reports to the cloud; the caller reads only the status.
+    /// </summary>
+    public class ParkMonthlyCardOnlinePayCreateHandler : IHandler
+    {
+        public JsonPacket Handle(JsonPacket packet)
+        {
+            var data = packet.Data;
+            using (var factory = new ALROREN.Park.ParkFactory())
+            {
+                factory.GetService<ALROREN.Park.Car.ICarService>().AddMonthlyCardOnlinePay(new ALROREN.Center.WSModel.MonthlyCardOnlinePayModel
+                {
+                    Name = (string)data["name"], TariffID = (int)data["tariffID"], TariffName = (string)data["tariffName"],
+                    Mobile = (string)data["mobile"], LicensePlate = (string)data["licensePlate"], CDateTime = DateTime.Now,
+                });
+            }
+            return new ResJsonPacket { Code = 200, Status = true };
         }
     }
 }
