@@ -237,6 +237,30 @@ namespace ALROREN.Tests
         }
 
         [Fact]
+        public void ParkEInvoiceOpenNotice_RecordsTheCloudsInvoice_AndLinksItsOrdersOnce()
+        {
+            db.Scalar("INSERT INTO Pay_Order (OrderNo, AreaID, Amount, Status) VALUES ('CA000000000079001', 0, 8, 1), ('CA000000000079002', 0, 4, 1)");
+            // as 076's NotifyParkOpenResult sends it (011 CaCenterUtil.NotifyEinvoiceOpenResult): every value a string, no plate
+            var notice = new JObject
+            {
+                ["gfmc"] = "Buyer Ltd", ["gfnsrsbh"] = "91330100", ["gfdzdh"] = "1 Buyer Road", ["gfyhmczh"] = "Bank 6222", ["email"] = "b@x.local",
+                ["mobile"] = "13800000000", ["remark"] = "", ["createTime"] = "2026-12-01 10:00:00.000", ["orderNo"] = "CA000000000079001,CA000000000079002",
+                ["licensePlate"] = "", ["amount"] = "12", ["einvoiceCode"] = "E79", ["einvoiceNumber"] = "N79", ["url"] = "http://cat.local/inv/79",
+                ["platformType"] = "1", ["account"] = "acc", ["xfnsrsbh"] = "91110000", ["xfmc"] = "Seller", ["einvoiceType"] = "1", ["taxType"] = "0", ["taxDiskType"] = "0",
+            };
+
+            var res = (JObject)Post("api.aspx/park.einvoice.open.notice", Signed("branch-key", notice));
+            Assert.True((bool)res["status"], (string)res["message"]);
+            long id = Convert.ToInt64(db.Scalar("SELECT EInvoiceID FROM Pay_EInvoice WHERE EInvoiceCode = 'E79' AND EInvoiceNumber = 'N79' AND Status = 4 AND Amount = 12"));
+            Assert.Equal(2L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Pay_Order WHERE EInvoiceID = @p0", id)));
+
+            // the cloud's notice again: its orders carry an invoice already
+            var again = (JObject)Post("api.aspx/park.einvoice.open.notice", Signed("branch-key", notice));
+            Assert.False((bool)again["status"]);
+            Assert.Equal(1, (int)again["code"]);
+        }
+
+        [Fact]
         public void ParkExitHandlers_NoteTheChangeOwed_RecordAStayNotCleared_AndAnswerTheBoundDiscount()
         {
             SeedCarIn(7303, "C73030", DateTime.Now.AddMinutes(-50));

@@ -23,6 +23,7 @@ namespace ALROREN.Tests
         public SqlServerStandIn Db { get; } = new SqlServerStandIn("Park",
             "079_TordeNiaCardSystemRoleDAL/db/Roles.sql",
             "005_tordeniaosPark/db/Park.sql",
+            "076_tordeniaosCATone/db/Invoice.sql",
             "046_tordeniaosGate/db/Gate.sql",
             "006_tordeniaosPub/db/Pub.sql",
             "050_PELVOTODAL/db/PELVOTO.sql",
