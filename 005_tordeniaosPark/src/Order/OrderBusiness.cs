@@ -173,16 +173,23 @@ namespace tordenia.os.Park.Order
                 // Zero-amount orders are returned to the caller but never stored or numbered.
                 if (order.Amount > 0)
                 {
-                    string maxOrderNo = OrderDao.GetMaxOrderNo();
-                    // Order numbers are "CA" plus 15 zero-padded digits, one past the current
-                    // maximum, e.g. CA000000000000041 becomes CA000000000000042; the first is
-                    // CA000000000000001. Two calls reading the same maximum would produce the same
-                    // number.
-                    order.OrderNo = "CA" + (string.IsNullOrEmpty(maxOrderNo) ? 1 : (long.Parse(maxOrderNo.Substring(2)) + 1)).ToString().PadLeft(15, '0');
+                    order.OrderNo = NextOrderNo();
                     OrderDao.InsertOrder(order);
                 }
                 return order;
             }
+        }
+
+        /// <summary>
+        /// Order numbers are "CA" plus 15 zero-padded digits, one past the current
+        /// maximum, e.g. CA000000000000041 becomes CA000000000000042; the first is
+        /// CA000000000000001. Two calls reading the same maximum would produce the same
+        /// number.
+        /// </summary>
+        public string NextOrderNo()
+        {
+            string maxOrderNo = OrderDao.GetMaxOrderNo();
+            return "CA" + (string.IsNullOrEmpty(maxOrderNo) ? 1 : (long.Parse(maxOrderNo.Substring(2)) + 1)).ToString().PadLeft(15, '0');
         }
 
         public int InsertOrder(OrderModel order)

@@ -113,10 +113,10 @@ namespace ALROREN.Service.Handlers.Park
                 GroupID = int.Parse((string)data["groupID"]), WorkStationNo = (string)data["wsNo"], Remark = (string)data["remark"],
                 ChargeType = ChargeType.MonthlyCharge, Status = OrderStatus.WaitingPay,
             };
-            // numbered as the park numbers its orders (005 OrderBusiness.CreateOrder): "CA" and one past the highest number
-            string maxOrderNo = tordenia.os.Util.ObjectFactory.GetDao<OrderDao>("1").GetMaxOrderNo();
-            order.OrderNo = "CA" + (string.IsNullOrEmpty(maxOrderNo) ? 1 : (long.Parse(maxOrderNo.Substring(2)) + 1)).ToString().PadLeft(15, '0');
-            new OrderBusiness().InsertOrder(order);
+            // numbered as the park numbers its orders (005 OrderBusiness.CreateOrder)
+            var orders = new OrderBusiness();
+            order.OrderNo = orders.NextOrderNo();
+            orders.InsertOrder(order);
             var res = new JObject();
             res["orderNo"] = order.OrderNo;
             res["cardNo"] = card.CardNo;
