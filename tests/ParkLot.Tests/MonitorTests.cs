@@ -38,6 +38,8 @@ namespace ParkLotTests
             var boot = Program.CreateBootstrapper(0, accept);
             Assert.IsType<MonitorBootstrapper>(boot);
             boot.Run();
+            // the workers are let start before Stop aborts them: Mono here now and then crashes (SIGSEGV) aborting a thread that has just begun
+            System.Threading.Thread.Sleep(500);
             ((MonitorBootstrapper)boot).Stop();
             Assert.Contains(accept.Lots, l => l.No == "L1" && l.Address == 5 && l.SubAddress == 2);
 
