@@ -307,6 +307,32 @@ CREATE TABLE PLS_List (
     OperID INT NULL
 );
 
+-- operators (Pls_Operator DAL and entity): the file server's close window (052 WinClose) checks one's password; no operator
+-- is seeded, each deployment has its own
+CREATE TABLE Pls_Operator (
+    OperID INT IDENTITY(1,1) PRIMARY KEY,
+    UserNo NVARCHAR(200) NULL,
+    OperNo NVARCHAR(200) NULL,
+    OperName NVARCHAR(200) NULL,
+    Psw NVARCHAR(200) NULL,
+    Status INT NULL,
+    LoginRoleID INT NULL,
+    OperDateTime DATETIME NULL,
+    LangID INT NULL,
+    LoginMode INT NULL,
+    Remark NVARCHAR(200) NULL,
+    COperID INT NULL,
+    CDateTime DATETIME NULL,
+    LMOperID INT NULL,
+    LMDateTime DATETIME NULL,
+    CardID NVARCHAR(200) NULL,
+    LoginCount INT NULL,
+    LastLoginTime DATETIME NULL,
+    LastLoginIP NVARCHAR(200) NULL,
+    HasSend BIT NULL,
+    TaxOperNo NVARCHAR(200) NULL
+);
+
 
 -- maps with their list entry and category (the map tree)
 CREATE VIEW VW_Map AS

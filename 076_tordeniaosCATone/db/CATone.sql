@@ -64,8 +64,7 @@ GO
 CREATE TABLE [dbo].[Cat_AppleUser](
 	[DeviceSN] nvarchar(1000) NULL,
 	[DeviceToken] nvarchar(1000) NULL,
-	[UserID] int NULL,
-	[INSERT] nvarchar(1000) NULL
+	[UserID] int NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_AreaParams](
@@ -177,8 +176,7 @@ CREATE TABLE [dbo].[Cat_AreaParams](
 	[AutoMobile] nvarchar(1000) NULL,
 	[AutoEmail] nvarchar(1000) NULL,
 	[RechargeCardInvoiceType] int NULL,
-	[CarOwnerRedInvoiceIsEnabled] bit NULL,
-	[sql] nvarchar(1000) NULL
+	[CarOwnerRedInvoiceIsEnabled] bit NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_BaiduConfig](
@@ -470,7 +468,6 @@ CREATE TABLE [dbo].[Cat_HistoryLP](
 	[IsDefault] bit NULL,
 	[CDateTime] datetime NULL,
 	[LMDateTime] datetime NULL,
-	[INSERT] nvarchar(1000) NULL,
 	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[LicenseColor] nvarchar(1000) NULL,
 	[LockStatus] int NULL,
@@ -724,8 +721,7 @@ CREATE TABLE [dbo].[Cat_ParkInOut](
 	[UserID] int NULL,
 	[PlateColor] nvarchar(1000) NULL,
 	[FreeTime] datetime NULL,
-	[ParkingId] int NULL,
-	[date] datetime NULL
+	[ParkingId] int NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_ParkInOutHistory](
@@ -740,13 +736,7 @@ CREATE TABLE [dbo].[Cat_ParkInOutHistory](
 	[UserID] int NULL,
 	[PlateColor] nvarchar(1000) NULL,
 	[ParkingId] int NULL,
-	[FreeTime] datetime NULL,
-	[SQL_GET_WITH_ROWNUM] int NULL,
-	[sqlData] nvarchar(1000) NULL,
-	[this] nvarchar(1000) NULL,
-	[long] nvarchar(1000) NULL,
-	[DateTime] datetime NULL,
-	[INSERT] nvarchar(1000) NULL
+	[FreeTime] datetime NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_ParkLocation](
@@ -758,9 +748,7 @@ CREATE TABLE [dbo].[Cat_ParkLocation](
 	[InDate] datetime NULL,
 	[OutDate] datetime NULL,
 	[CreateTime] datetime NULL,
-	[AutoId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[Date] datetime NULL,
-	[INSERT] nvarchar(1000) NULL
+	[AutoId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
 )
 GO
 CREATE TABLE [dbo].[Cat_ParkLotInfo](
@@ -795,11 +783,7 @@ CREATE TABLE [dbo].[Cat_ParkOutEvent](
 	[CardInID] int NULL,
 	[Remark] nvarchar(1000) NULL,
 	[CDateTime] datetime NULL,
-	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[can] nvarchar(1000) NULL,
-	[ordered] nvarchar(1000) NULL,
-	[both] nvarchar(1000) NULL,
-	[with] nvarchar(1000) NULL
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
 )
 GO
 CREATE TABLE [dbo].[Cat_PayLock](
@@ -1085,9 +1069,6 @@ CREATE TABLE [dbo].[Cat_TotalInfo](
 	[Total] nvarchar(1000) NULL,
 	[AreaViewed] nvarchar(1000) NULL,
 	[SysViewed] nvarchar(1000) NULL,
-	[foType] int NULL,
-	[else] nvarchar(1000) NULL,
-	[SERT] nvarchar(1000) NULL,
 	[AutoId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY
 )
 GO
@@ -1148,8 +1129,7 @@ CREATE TABLE [dbo].[Cat_UserConfig](
 	[CUserID] int NULL,
 	[CDateTime] datetime NULL,
 	[LMUserID] int NULL,
-	[LMDateTime] datetime NULL,
-	[UpdateDate] datetime NULL
+	[LMDateTime] datetime NULL
 )
 GO
 CREATE TABLE [dbo].[Cat_UserRelation](

@@ -52,7 +52,7 @@ namespace Web.Tests
                 .Replace("http://127.0.0.1:9000/tordenia.os.CATone.", Console.BaseUrl)
                 .Replace("<add key=\"cat.AppID\" value=\"\" />", "<add key=\"cat.AppID\" value=\"" + ParkClientAppID + "\" />")
                 .Replace("<add key=\"cat.AppSecret\" value=\"\" />", "<add key=\"cat.AppSecret\" value=\"" + ParkClientAppSecret + "\" />");
-            Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Login.aspx", "CatClientService.asmx", "Controls", "HttpServices", "Park", "Ums", "ums", "Alipay", "Admin", "Car", "Businesses", "Users", "Card", "Invoice", "Api", "Guest", "PropertyManage", "LP" },
+            Site = WebSite.LinkedCopy(site, new[] { "Global.asax", "Login.aspx", "CatClientService.asmx", "Controls", "HttpServices", "Park", "Ums", "ums", "Alipay", "Admin", "Car", "Businesses", "Users", "Card", "Invoice", "Api", "Guest", "PropertyManage", "LP", "BarCode", "error.aspx" },
                 config, to);
             Directory.CreateDirectory(Path.Combine(Root, "images", "verificationCode"));
             Directory.CreateDirectory(Path.Combine(Root, "log"));
@@ -279,6 +279,15 @@ namespace Web.Tests
             Assert.Contains("id=\"divAliPay\"", page);
             Assert.DoesNotContain("id=\"divWxPay\"", page);
             Assert.DoesNotContain("id=\"ddlCardList\"", page);
+        }
+
+        [Fact]
+        public void ScanOfAnEntryCodeForAParkTheSiteDoesNotKnowLandsOnTheErrorPageWithItsMessage()
+        {
+            // t=5: a park's entry code; park 9 is not among the console's areas, so the page transfers to error.aspx
+            string page = BrowserGet("BarCode/BarcodeScanResult.aspx?from=100&t=5&a=9");
+
+            Assert.Contains("<div id=\"divError\">场区已不存在</div>", page);
         }
 
         [Fact]
