@@ -10,6 +10,12 @@ namespace ALROREN.Center.Comm
         /// tree raises it yet).</summary>
         public static event EventHandler OutOfMemoryExceptionHandler;
 
+        /// <summary>The appSetting of the key (the Baidu gateway's BaiduMap.partnerid and BaiduMap.sk); null when unset.</summary>
+        public static string Get(string key)
+        {
+            return ConfigurationManager.AppSettings[key];
+        }
+
         /// <summary>Most months a monthly card may be extended by (appSetting MaxMCardChargeMonths); 0 when unset.</summary>
         public static int MaxMCardChargeMonths
         {

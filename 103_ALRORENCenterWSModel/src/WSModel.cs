@@ -877,6 +877,8 @@ namespace ALROREN.Center.WSModel {
         
         // the name the client's commit (057) gives a payment that names no pay type: paid through Alipay
         THIRD_ALIPAY = AliPay,
+        // the name the client's Alipay WAP notice (057) gives its payment: paid through Alipay
+        Alipay_Wap = AliPay,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]

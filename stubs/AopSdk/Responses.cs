@@ -129,6 +129,7 @@ namespace Aop.Api.Response
         public string TradeStatus { get; set; }
         public string TotalAmount { get; set; }
         public string BuyerLogonId { get; set; }
+        public string SendPayDate { get; set; }
     }
 
     public class AlipayTradeCancelResponse : AopResponse

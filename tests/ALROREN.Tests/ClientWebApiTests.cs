@@ -32,6 +32,11 @@ namespace ALROREN.Tests
 
         static JToken Post(string path, string body, string contentType)
         {
+            return JToken.Parse(Send(path, body, contentType));
+        }
+
+        static string Send(string path, string body, string contentType)
+        {
             var model = new ALROREN.Client.UI.ViewModels.Model();
             typeof(ALROREN.Client.UI.ViewModels.Model).GetMethod("StartWebApi", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(model, null);
             var server = (System.Web.Http.SelfHost.HttpSelfHostServer)typeof(ALROREN.Client.UI.ViewModels.Model)
@@ -41,7 +46,7 @@ namespace ALROREN.Tests
                 using (var client = new WebClient { Encoding = Encoding.UTF8 })
                 {
                     client.Headers[HttpRequestHeader.ContentType] = contentType;
-                    return JToken.Parse(client.UploadString("http://localhost:8090/" + path, body));
+                    return client.UploadString("http://localhost:8090/" + path, body);
                 }
             }
             finally
@@ -800,7 +805,43 @@ namespace ALROREN.Tests
             Assert.Equal("config中找不到对应的资源:park.status", (string)res["msg"]);
         }
 
+        [Fact]
+        public void AlipayWapPayNotify_RefusesANoticeWithABadSignature_AndItsOrderStaysUnpaid()
+        {
+            SeedCarIn(9373, "C93730", DateTime.Now.AddMinutes(-50));
+            string orderNo = (string)Calc("C93730")["data"]["orderNo"];
+
+            // the WAP gateway's notice of the order paid, as the notify url alipay.wappay names gets it, but not signed by the gateway
+            string notice = "<notify><out_trade_no>" + orderNo + "</out_trade_no><trade_no>2026121400937</trade_no><trade_status>TRADE_SUCCESS</trade_status><gmt_payment>2026-12-14 10:00:00</gmt_payment></notify>";
+            string res = Send("alipay.wappay.aspx/notify", "service=alipay.wap.trade.create.direct&v=1.0&sec_id=MD5&notify_data=" + Uri.EscapeDataString(notice) + "&sign=bad", "application/x-www-form-urlencoded");
+
+            Assert.Equal("fail", res);
+            Assert.Equal(0L, Convert.ToInt64(db.Scalar("SELECT Status FROM Pay_Order WHERE OrderNo = @p0", orderNo)));
+            Assert.Equal(0L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Pay_OrderHistory WHERE OrderNo = @p0", orderNo)));
+        }
+
+        [Fact]
+        public void LormeToService_AnswersAUrlNoHandlerIsConfiguredFor_WithNoShakeAndNoResult()
+        {
+            var res = (JObject)Post("AppPort/park.charge", new JObject { ["plateNo"] = "L50505" });
+
+            Assert.Equal(0, (int)res["shakeFlag"]);
+            Assert.Equal(0, (int)res["resultCode"]);
+        }
+
+        [Fact]
+        public void BaiduService_ReadsThePartnersMultipartForm_AndRefusesAnotherPartner()
+        {
+            string body = "--b7\r\nContent-Disposition: form-data; name=\"partner_id\"\r\n\r\npartner-9\r\n--b7\r\nContent-Disposition: form-data; name=\"data\"\r\n\r\nB60606\r\n--b7--\r\n";
+
+            var res = (JObject)Post("baidu/park.query", body, "multipart/form-data; boundary=b7");
+
+            Assert.Equal(1, (int)res["resCode"]);
+            Assert.Equal("partner_id无效", (string)res["resMsg"]);
+        }
+
         [Theory]
+        [InlineData("maoku/park.query", "park.query", "resCode", 1, "resMsg")]
         [InlineData("jalvora/pr/park.in", "jalvora/pr/park.in", "code", 0, "message")]
         [InlineData("yg/api/parkin", "yg/api/parkin", "code", 1, "message")]
         [InlineData("api/park.berth", "park.berth", "code", 1, "message")]

@@ -23,6 +23,8 @@ using log4net;
 using ALROREN.Park.Order;
 using ALROREN.Park.Charge;
 using ALROREN.Park.BLL;
+using OrderModel = ALROREN.Park.Order.OrderModel;
+using OrderStatus = ALROREN.Park.Order.OrderStatus;
 
 namespace ALROREN.Client.UI.Controllers
 {

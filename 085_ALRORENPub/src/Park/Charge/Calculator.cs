@@ -26,10 +26,18 @@ namespace ALROREN.Park.Charge
         public int CtrlAddr { get; set; }
     }
 
+    /// <summary>The credential types the client's Alipay WAP notice (057) commits with; the calculator's Commit reads none.</summary>
+    public static class CredentialType
+    {
+        public const int Barcode = 1;
+        public const int Ticket = 2;
+    }
+
     public class CommitParameter
     {
         public string Credential { get; set; }
         public int CredentialType { get; set; }
+        public string NumNo { get; set; }
         public decimal Aeceivable { get; set; }
         public bool OnlyPartialFee { get; set; }
         public DateTime InTime { get; set; }

@@ -13,6 +13,10 @@ namespace ALROREN.Park.Order
         Payed = 1,
         /// <summary>timed out or cancelled</summary>
         Timeout = 2,
+        // the names the client's Alipay WAP notice (057) gives the same states
+        Wait4Payment = WaitingPay,
+        Paid = Payed,
+        Cancelled = Timeout,
     }
 
     public class OrderModel
@@ -23,13 +27,27 @@ namespace ALROREN.Park.Order
         public int PurposeType { get; set; }
         public int SourceFlag { get; set; }
         public string WorkStationNo { get; set; }
+        public long CardInId { get; set; }
+        /// <summary>the credential (plate or card) the order is for</summary>
+        public string BarCode { get; set; }
+        public int VoucherType { get; set; }
+        public PayType PayType { get; set; }
+        public int PayRequestSource { get; set; }
+        public int AreaID { get; set; }
+        public decimal Receivable { get; set; }
+        public decimal Amount { get; set; }
+        public DateTime InDate { get; set; }
+        public DateTime ChargeStartTime { get; set; }
+        public DateTime OutDate { get; set; }
+        public string TradeNo { get; set; }
+        public DateTime TradeTime { get; set; }
     }
 
     public interface IOrderService
     {
         OrderModel GetOrder(string orderNo);
-        /// <summary>Records the order as paid (its fee, what was paid, the time the fee ran to, the pay platform's trade).</summary>
-        void SubmitOrder(PayType payType, string orderNo, double aeceivable, double amount, string sign, DateTime? calcEndTime,
+        /// <summary>Records the order as paid (its fee, what was paid, the time the fee ran to, the pay platform's trade): 1, the order submitted.</summary>
+        int SubmitOrder(PayType payType, string orderNo, double aeceivable, double amount, string sign, DateTime? calcEndTime,
             string tradeNo, DateTime tradeTime, DateTime payTime);
     }
 
@@ -51,10 +69,23 @@ namespace ALROREN.Park.Order
                 PurposeType = order.PurposeType,
                 SourceFlag = order.SourceFlag,
                 WorkStationNo = order.WorkStationNo,
+                CardInId = order.CardInId,
+                BarCode = order.BarCode,
+                VoucherType = order.VoucherType,
+                PayType = (PayType)(int)order.PayType,
+                PayRequestSource = order.PayRequestSource,
+                AreaID = order.AreaID,
+                Receivable = order.Receivable,
+                Amount = order.Amount,
+                InDate = order.InDate,
+                ChargeStartTime = order.ChargeStartTime,
+                OutDate = order.OutDate,
+                TradeNo = order.TradeNo,
+                TradeTime = order.TradeTime,
             };
         }
 
-        public void SubmitOrder(PayType payType, string orderNo, double aeceivable, double amount, string sign, DateTime? calcEndTime,
+        public int SubmitOrder(PayType payType, string orderNo, double aeceivable, double amount, string sign, DateTime? calcEndTime,
             string tradeNo, DateTime tradeTime, DateTime payTime)
         {
             var business = new OrderBusiness();
@@ -63,6 +94,7 @@ namespace ALROREN.Park.Order
                 order == null ? payTime : order.ChargeStartTime, calcEndTime ?? payTime, tradeNo ?? string.Empty, tradeTime);
             if (res.ErrCode != 0)
                 throw new Exception(res.ErrMsg);
+            return 1;
         }
     }
 }

@@ -1,0 +1,28 @@
+// Written for the build: the reply packet of the Maoku gateway (MaokuServiceController sets ResCode and ResMsg).
+// Guess: its json fields are its members in lower camel case, as its siblings' (errorCode, errorMsg), and data; nothing in the tree names them.
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace ALROREN.Center.Comm.Packets
+{
+    public class MaokuResJsonPacket : JsonPacket
+    {
+        [JsonProperty(PropertyName = "resCode")]
+        public int ResCode { get; set; }
+
+        [JsonProperty(PropertyName = "resMsg")]
+        public string ResMsg { get; set; }
+
+        [JsonProperty(PropertyName = "data")]
+        public override JToken Data { get; set; }
+
+        public override JObject ToJObject()
+        {
+            JObject rtn = new JObject();
+            rtn["resCode"] = this.ResCode;
+            rtn["resMsg"] = this.ResMsg;
+            rtn["data"] = this.Data;
+            return rtn;
+        }
+    }
+}
