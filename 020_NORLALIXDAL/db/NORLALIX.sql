@@ -243,3 +243,9 @@ CREATE TABLE Pub_MonNotice (
     OperID INT NULL
 );
 GO
+-- the park client (057) the gate monitor's (063) lane status and fault notices are posted to (its api.aspx gateway), at
+-- the port and with the key its App.config serves them (the "c" section's branch); Sys_InfoSet is 015's MELTERIA.sql
+INSERT INTO Sys_InfoSet (SysType, ItemName, ItemValue) VALUES ('System', 'BaseServerIpPort', 'localhost:8090');
+GO
+INSERT INTO Sys_InfoSet (SysType, ItemName, ItemValue) VALUES ('System', 'PrivateKey', 'branch-key');
+GO

@@ -20,6 +20,12 @@ GO
 -- the WG access work reads the card number's byte order from it on every packet; 1 reverses it
 INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','ReverseReadCard','0')
 GO
+-- the park client (057) the door notices and card swipes are posted to (its api.aspx gateway), at the port and with the key
+-- its App.config serves them (the "c" section's branch)
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('System','BaseServerIpPort','localhost:8090')
+GO
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('System','PrivateKey','branch-key')
+GO
 -- doors that share a room with another door
 CREATE PROCEDURE [dbo].[Acss_DoorSet_GetDoubleList]
 AS

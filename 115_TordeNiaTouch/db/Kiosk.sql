@@ -1,8 +1,9 @@
 -- databases: ParkLotSystem
 -- The kiosk's tables beyond 016's ParkLotSystem.sql (115 DataService and its plate finders, the kiosk 118 and its route
 -- tool 119): terminals, elevators and the routes between them, the map roads, the car park's entry records, the
--- self-service stations with their logs, events and charges, the cloud's scan notices, and the kiosk settings
--- DeviceContext.Init reads at start (SelfService_default; a SelfService_<wsNo> row overrides one for that station).
+-- self-service stations with their logs, events and charges, the cloud's scan notices, the kiosk settings
+-- (SelfService_default; a SelfService_<wsNo> row overrides one for that station), the kiosk's own station, and what its
+-- maintenance log-on, card reader, cash pages and door sensor read and write.
 -- Plain T-SQL, loaded by stubs/SqlServer.
 CREATE TABLE [dbo].[PLS_Terminal](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -266,6 +267,12 @@ CREATE TABLE [dbo].[Sys_InfoSet](
 	[ItemValue] [nvarchar](500) NULL
 )
 GO
+-- the guidance server (053 DataService, on this database) posts the berths' status to the park client (057) at its api.aspx
+-- gateway, at the port and with the key 057's App.config serves it (the "c" section's branch)
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('System','BaseServerIpPort','localhost:8090')
+GO
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('System','PrivateKey','branch-key')
+GO
 -- DeviceContext.Init: a parking-guidance kiosk, no debug, no animation; the intervals at their floor of 6, angle 0
 INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('SelfService_default','Mode','ParkLot')
 GO
@@ -288,9 +295,110 @@ GO
 -- the pay pages commit a zero fee by themselves only where FreeSubmit is '0'; '1' is what they do with no row
 INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Parking','FreeSubmit','1')
 GO
+-- the other settings the kiosk reads (a key with no SelfService_default row throws), each at what its reader takes when
+-- it has none. The window's load (ConfigHelper): no timed restart (at 03:00 when set; type 0 restarts the machine, 1 the
+-- program), no ping of the pay server, messages shown 15 s, the database checked every 5 s, the basic invoice (0)
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('SelfService_default','IsReboot','0'),
+	('SelfService_default','RebootTime','03:00'),('SelfService_default','RebootType','0'),('SelfService_default','IsPinging','0'),
+	('SelfService_default','ShowMsgSec','15'),('SelfService_default','SelectDbSec','5'),('SelfService_default','InvoiceType','0')
+GO
+-- the home page offers Pay and Find Car ('3'; '1' or anything else: Pay only, '2': Find Car only); the find-car page
+-- searches by plate, by bay and by the hour the car came in (each shown only at '1')
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('SelfService_default','PayOrFindCar','3'),
+	('SelfService_default','IsPlateSearch','1'),('SelfService_default','IsLotSearch','1'),('SelfService_default','IsNullSearch','1')
+GO
+-- the pay pages: the park client's gateway (057's Web API on this machine, branch port 8090; the pages add api.aspx/...)
+-- and its key, which each site sets; QR and cash payment offered; a zero fee not committed by the kiosk (IsSubmit '0'
+-- would); not a pay-only machine (IsSingle '1'), so the cash pages record their refunds; the scan payment's channels
+-- and the WeChat picture (PayImgType 0) the pages take with none; 15 minutes to leave after paying (the park's default,
+-- 005's AreaParamsModel); no receipt title or help-line number until the site sets them
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('SelfService_default','ChargeUrl','http://localhost:8090/'),
+	('SelfService_default','sign',''),('SelfService_default','IsQRPay','1'),('SelfService_default','IsCashPay','1'),
+	('SelfService_default','IsSubmit','1'),('SelfService_default','IsSingle','0'),('SelfService_default','PayType','5,7,10'),
+	('SelfService_default','PayImgType','0'),('SelfService_default','LeaveTime','15'),('SelfService_default','FreeLeaveMinutes','15'),
+	('SelfService_default','ParkTitle',''),('SelfService_default','Tel','')
+GO
+-- no intercom desk until the site names one (the call connects to none without an address); the serial ports, as Paper
+-- and print, of the coin changer, the barcode scanner, the door sensor and the UPS; the dongle's key and the lane
+-- controller a car is entered through, which each site sets
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('SelfService_default','SpeakerServerIP',''),
+	('SelfService_default','SpeakerServerPort','0'),('SelfService_default','CoinDispen','3'),('SelfService_default','scan','4'),
+	('SelfService_default','Access','5'),('SelfService_default','UPS','6'),('SelfService_default','Key',''),
+	('SelfService_default','ControllerNo','')
+GO
 -- the kiosk's terminal (118's App.config DeviceID=1) on map 1, which has no picture until the site loads one
 -- (its road's cell sizes are in Touch.sql)
 INSERT INTO [PLS_MapInfo]([MapNo],[MapName],[MapPath],[ColumnNumber]) VALUES ('1','1','',1)
 GO
 INSERT INTO [PLS_Terminal]([TerminalNo],[FullName],[MapNo],[X],[Y]) VALUES ('1','1','1',0,0)
+GO
+-- the kiosk's station (118's App.config wsNo=1): the pay pages and the header look it up, the start marks its version
+INSERT INTO [Park_SelfServiceWorkStation]([WorkStationNo],[DeviceID],[SiteID],[Addr],[WorkName]) VALUES ('1',1,1,1,'1')
+GO
+-- the operators the maintenance log-on (LoginPage) checks
+CREATE TABLE [dbo].[Pub_Operator](
+	[OperID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[OperNo] [varchar](20) NULL,
+	[Psw] [varchar](100) NULL
+)
+GO
+-- the card-reader localizers (FindLocalizerByID) and the dongle record the card reader checks (GetDogInfo)
+CREATE TABLE [dbo].[PLS_CarLocalizer](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[LocalizerNo] [varchar](20) NULL,
+	[WorkStationNo] [nvarchar](200) NULL,
+	[XPos] [int] NULL,
+	[YPos] [int] NULL,
+	[AreaName] [nvarchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[PLS_DogInfo](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[Info] [varchar](500) NULL
+)
+GO
+-- the cash pages' device notices, refunds and tax-control invoices, the door sensor's states (its reader orders them by
+-- a column named smallint, the latest first) and the lane controllers a car is entered through
+CREATE TABLE [dbo].[Pub_MonNotice](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DevNo] [varchar](50) NULL,
+	[Type] [int] NULL,
+	[Description] [nvarchar](500) NULL,
+	[Flag] [int] NULL,
+	[CDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_SelfRefund](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NULL,
+	[RefundState] [int] NULL,
+	[RefundOrder] [varchar](50) NULL,
+	[RefundMoney] [decimal](18, 2) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_SelfTaxControl](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[SerialNumber] [varchar](50) NULL,
+	[BeforeTax] [decimal](18, 2) NULL,
+	[AfterTax] [decimal](18, 2) NULL,
+	[CDateTime] [datetime] NULL,
+	[InvoiceCode] [varchar](50) NULL,
+	[Flag] [int] NULL,
+	[LicensePlate] [nvarchar](20) NULL,
+	[OrderNumber] [varchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_Door](
+	[smallint] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[WorkStationNo] [varchar](20) NULL,
+	[CDateTime] [datetime] NULL,
+	[DoorState] [varchar](10) NULL
+)
+GO
+CREATE TABLE [dbo].[park_controller](
+	[ControllerNo] [varchar](20) NOT NULL PRIMARY KEY,
+	[Address] [int] NULL,
+	[ToAreaId] [int] NULL,
+	[BelongAreaId] [int] NULL
+)
 GO

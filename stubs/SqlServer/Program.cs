@@ -108,7 +108,10 @@ namespace SqlServerStandIn
                 cmd.CommandText = "PRAGMA journal_mode=WAL; PRAGMA synchronous=NORMAL; PRAGMA busy_timeout=10000; CREATE TEMP TABLE __procs(name TEXT COLLATE NOCASE);" +
                     "CREATE TEMP VIEW sysobjects AS SELECT name COLLATE NOCASE AS name, rowid AS id, x AS xtype, x AS type FROM " +
                     "(SELECT name, rowid, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' WHEN 'index' THEN 'K' ELSE 'TR' END AS x FROM main.sqlite_master WHERE name NOT LIKE 'sqlite%' AND substr(name, 1, 2) <> '__')" +
-                    " UNION ALL SELECT name, -rowid, 'P', 'P' FROM temp.__procs;";
+                    " UNION ALL SELECT name, -rowid, 'P', 'P' FROM temp.__procs;" +
+                    // sys.columns: each table's and view's columns, under the id OBJECT_ID gives the table
+                    "CREATE TEMP VIEW syscolumns AS SELECT m.rowid AS object_id, m.rowid AS id, p.name COLLATE NOCASE AS name " +
+                    "FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p WHERE m.type IN ('table', 'view');";
                 cmd.ExecuteNonQuery();
             }
             return c;

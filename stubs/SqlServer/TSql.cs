@@ -160,6 +160,8 @@ namespace SqlServerStandIn
                 if ((x.Kind == K.Word || x.Kind == K.QName) && Next()?.Kind == K.Dot && Next(2)?.Kind == K.Dot) { t.RemoveRange(i, 3); i--; continue; }
                 if (x.IsName("sys") && Next()?.Kind == K.Dot && Next(2) != null && (Next(2).IsName("objects") || Next(2).IsName("tables") || Next(2).IsName("procedures")))
                 { t.RemoveRange(i, 3); t.Insert(i, new Tok(K.Word, "sysobjects")); continue; }
+                if (x.IsName("sys") && Next()?.Kind == K.Dot && Next(2) != null && Next(2).IsName("columns"))
+                { t.RemoveRange(i, 3); t.Insert(i, new Tok(K.Word, "syscolumns")); continue; }
                 // table hints
                 if (x.Is("WITH") && Next()?.Kind == K.LP && Next(2) != null && Hints.Contains(Next(2).Text))
                 { int e = Match(t, i + 1); t.RemoveRange(i, e - i + 1); i--; continue; }

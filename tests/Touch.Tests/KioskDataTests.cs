@@ -55,8 +55,8 @@ namespace Touch.Tests
         [Fact]
         public void AStationIsReadAndItsChargeRecorded()
         {
-            sql.Scalar("INSERT INTO Park_SelfServiceWorkStation (WorkStationNo,DeviceID,SiteID,Addr,IP,VerNumber,CurrentState) VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6)",
-                "1", 1, 1, 1, "127.0.0.1", "2.1", 1);
+            // station 1 ships in the seeds
+            sql.Scalar("UPDATE Park_SelfServiceWorkStation SET IP=@p1,VerNumber=@p2,CurrentState=1 WHERE WorkStationNo=@p0", "1", "127.0.0.1", "2.1");
             var station = service.FindSelfDevice("1");
             Assert.Equal("127.0.0.1", station.IP);
             Assert.Equal("2.1", station.VerNumber);
