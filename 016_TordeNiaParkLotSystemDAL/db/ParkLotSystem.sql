@@ -579,3 +579,28 @@ BEGIN
 	DELETE FROM PLS_ReportLog_Fix WHERE ParkLotNo=@ParkLotNo
 END
 GO
+-- the engine's (053) full-space notices: DataService.WriteNotice adds one when an LED's free count falls to its alarm,
+-- and the bootstrapper's WorkNotice polls the highest AutoID
+CREATE TABLE PLS_MonNotice (
+    AutoID INT IDENTITY(1,1) PRIMARY KEY,
+    Description NVARCHAR(200) NULL,
+    CDateTime DATETIME NULL,
+    DevNo NVARCHAR(20) NULL,
+    Type INT NULL
+);
+GO
+-- a space's manual snapshot (052's FileServices, "HandSnap"), written to the spaces of the snapshot space's detection device
+CREATE TABLE PLS_ParkLotStatus_Dev (
+    DevNo VARCHAR(20) NULL,
+    Status INT NULL,
+    ImgDataPath VARCHAR(128) NULL
+);
+GO
+-- each space's status under the LED that shows it, by the LED's node IP and port (052's remaining-space counts)
+CREATE VIEW VW_Pls_LED_ParkLotStatus AS
+SELECT n.NodeIP, l.NodePlace, l.LedNo, s.ParkLotNo, s.[Status]
+FROM PLS_ParkLotStatus s
+JOIN PLS_ParkLotLed pl ON pl.ParkLotNo = s.ParkLotNo
+JOIN PLS_LedInfo l ON l.LedNo = pl.LedNo
+JOIN PLS_NodeInfo n ON n.NodeNo = l.NodeNo;
+GO
