@@ -209,12 +209,36 @@ CREATE PROCEDURE [dbo].[Park_AreaParams_GetList]
 AS
 	SELECT * FROM [Park_AreaParams] ORDER BY [AreaID]
 GO
+-- the cards as PELVOTO.DAL.Pub_CardInfo reads and writes them (the columns of 015's Pub_CardInfo, which the Park database holds)
 CREATE TABLE [dbo].[Pub_CardInfo](
-	[CardNo] [varchar](20) NOT NULL PRIMARY KEY,
-	[CardID] [varchar](30) NULL,
-	[CardMaterial] [int] NULL,
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NOT NULL,
+	[CardID] [varchar](32) NULL,
 	[NumNo] [varchar](20) NULL,
-	[CardStatus] [int] NULL
+	[UserNo] [varchar](10) NULL,
+	[CardMaterial] [smallint] NULL,
+	[CardType] [smallint] NULL,
+	[CardStatus] [smallint] NULL,
+	[CntBalance] [decimal](9, 2) NULL,
+	[IssueDateTime] [datetime] NULL,
+	[StartDateTime] [datetime] NULL,
+	[ExpiryDateTime] [datetime] NULL,
+	[ChangeDateTime] [datetime] NULL,
+	[WebDel] [bit] NULL,
+	[WebUpdate] [bit] NULL,
+	[IssueOperID] [smallint] NULL,
+	[Remark] [varchar](50) NULL,
+	[RelateCardID] [varchar](20) NULL,
+	[RelateCardNo] [varchar](20) NULL,
+	[ElevatorCardNo] [varchar](20) NULL,
+	[HasSend] [bit] NULL,
+	[RelateNumNo] [varchar](20) NULL,
+	[CardStatusStr] [nvarchar](20) NULL,
+	[Issuer] [nvarchar](20) NULL,
+	[CardMaterialStr] [nvarchar](20) NULL,
+	[ClearReason] [varchar](100) NULL,
+	[SourceUserNo] [varchar](10) NULL,
+	[UploadStatus] [int] NULL
 )
 GO
 CREATE TABLE [dbo].[Park_CardInfo](
@@ -931,4 +955,194 @@ CREATE TABLE [dbo].[Park_TollDevice](
 	[LMOperID] [smallint] NULL,
 	[LMDateTime] [datetime] NULL
 )
+GO
+-- issue 49: the tables of the data classes PELVOTO.DAL gained (month tariffs, cars, coupon print batches, delete records,
+-- plate free-time list, custom booking slots, audit check ports) and the procedures they run
+-- Park_MonthTariff and Park_CarInfo: 005's Park script holds them for the Park database; here with what both read
+CREATE TABLE [dbo].[Park_MonthTariff](
+	[TariffID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[TariffName] [nvarchar](50) NULL,
+	[CarTypeID] [smallint] NULL,
+	[Charge] [int] NULL,
+	[Remark] [nvarchar](200) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL,
+	[UploadStatus] [int] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Park_MonthTariff_ADD]
+	@TariffID int OUTPUT,
+	@TariffName nvarchar(50),
+	@Charge int,
+	@Remark nvarchar(200),
+	@COperID int,
+	@CDateTime datetime,
+	@LMOperID int,
+	@LMDateTime datetime,
+	@CarTypeID int
+AS
+	INSERT INTO [Park_MonthTariff]([TariffName],[Charge],[Remark],[COperID],[CDateTime],[LMOperID],[LMDateTime],[CarTypeID]) VALUES (@TariffName,@Charge,@Remark,@COperID,@CDateTime,@LMOperID,@LMDateTime,@CarTypeID)
+	SET @TariffID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Park_MonthTariff_Update]
+	@TariffID int,
+	@TariffName nvarchar(50),
+	@Charge int,
+	@Remark nvarchar(200),
+	@COperID int,
+	@CDateTime datetime,
+	@LMOperID int,
+	@LMDateTime datetime,
+	@CarTypeID int
+AS
+	UPDATE [Park_MonthTariff] SET [TariffName] = @TariffName,[Charge] = @Charge,[Remark] = @Remark,[COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime,[CarTypeID] = @CarTypeID WHERE [TariffID] = @TariffID
+GO
+CREATE PROCEDURE [dbo].[Park_MonthTariff_Delete]
+	@TariffID int
+AS
+	DELETE FROM [Park_MonthTariff] WHERE [TariffID] = @TariffID
+GO
+CREATE PROCEDURE [dbo].[Park_MonthTariff_GetModel]
+	@TariffID int
+AS
+	SELECT * FROM [Park_MonthTariff] WHERE [TariffID] = @TariffID
+GO
+CREATE PROCEDURE [dbo].[Park_MonthTariff_GetList]
+AS
+	SELECT * FROM [Park_MonthTariff] ORDER BY [TariffID]
+GO
+CREATE TABLE [dbo].[Park_CarInfo](
+	[CarID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NULL,
+	[LicensePlateNo] [nvarchar](20) NULL,
+	[LicensePlateNo2] [nvarchar](20) NULL,
+	[CarType] [smallint] NULL,
+	[BrandID] [smallint] NULL,
+	[ColorID] [smallint] NULL,
+	[GroupID] [smallint] NULL,
+	[Description] [nvarchar](200) NULL,
+	[Photo] [image] NULL,
+	[uploaded] [int] NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[CarDot] [varchar](50) NULL,
+	[PlateColor] [nvarchar](10) NULL,
+	[PlateColor2] [nvarchar](10) NULL,
+	[DotUploaded] [int] NULL,
+	[RecordFlag] [varchar](10) NULL
+)
+GO
+-- a coupon print batch (BarCodeManagerSevice.IssueCoupon; CouponSet reads its day numbers)
+CREATE TABLE [dbo].[Park_PrintBarcodeDiscount](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DiscountId] [int] NULL,
+	[BusinessId] [int] NULL,
+	[SpaceDay] [bigint] NULL,
+	[EveryDayMaxNo] [int] NULL,
+	[ExpiryDate] [datetime] NULL,
+	[PrintTotalPage] [int] NULL,
+	[PrintDate] [datetime] NULL,
+	[OperId] [int] NULL
+)
+GO
+-- the plates whose black-list entry or discount was deleted, with the kind of record (Type)
+CREATE TABLE [dbo].[CaldaFen_DeleteRecord](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[Plate] [nvarchar](20) NULL,
+	[Type] [int] NULL
+)
+GO
+-- plates with a daily free parking time (FreePayService1.asmx)
+CREATE TABLE [dbo].[Park_LicensePlateDiscount](
+	[AutoId] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[LicensePlate] [nvarchar](20) NULL,
+	[StartDateTime] [datetime] NULL,
+	[EndDateTime] [datetime] NULL,
+	[EveryDayFreeTime] [int] NULL,
+	[LastUseDateTime] [datetime] NULL,
+	[COperID] [int] NULL,
+	[COperDateTime] [datetime] NULL,
+	[NOperID] [int] NULL,
+	[MOperDateTime] [datetime] NULL
+)
+GO
+-- the custom booking slots (ParkBooking service)
+CREATE TABLE [dbo].[Park_CustBookingTimeInterval](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[TimeInterval] [varchar](20) NOT NULL,
+	[BeginTime] [datetime] NOT NULL,
+	[EndTime] [datetime] NOT NULL,
+	[CDateTime] [datetime] NULL,
+	[COperID] [int] NULL,
+	[LMDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL
+)
+GO
+-- the audit check ports; 015's MELTERIA DAL runs the same procedures with the same parameters in the Park database
+CREATE TABLE [dbo].[Pub_AuditCheckPort](
+	[SystemId] [smallint] NULL,
+	[CheckPortNo] [varchar](50) NOT NULL PRIMARY KEY,
+	[CheckPortName] [varchar](50) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_AuditCheckPort_ADD]
+	@SystemId smallint,
+	@CheckPortNo varchar(50),
+	@CheckPortName varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime
+AS
+	INSERT INTO [Pub_AuditCheckPort]([SystemId],[CheckPortNo],[CheckPortName],[COperID],[CDateTime],[LMOperID],[LMDateTime]) VALUES (@SystemId,@CheckPortNo,@CheckPortName,@COperID,@CDateTime,@LMOperID,@LMDateTime)
+GO
+CREATE PROCEDURE [dbo].[Pub_AuditCheckPort_Update]
+	@SystemId smallint,
+	@CheckPortNo varchar(50),
+	@CheckPortName varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime
+AS
+	UPDATE [Pub_AuditCheckPort] SET [SystemId] = @SystemId,[CheckPortName] = @CheckPortName,[COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime WHERE [CheckPortNo] = @CheckPortNo
+GO
+CREATE PROCEDURE [dbo].[Pub_AuditCheckPort_Delete]
+	@CheckPortNo varchar(50)
+AS
+	DELETE FROM [Pub_AuditCheckPort] WHERE [CheckPortNo] = @CheckPortNo
+GO
+CREATE PROCEDURE [dbo].[Pub_AuditCheckPort_GetModel]
+	@CheckPortNo varchar(50)
+AS
+	SELECT * FROM [Pub_AuditCheckPort] WHERE [CheckPortNo] = @CheckPortNo
+GO
+CREATE PROCEDURE [dbo].[Pub_AuditCheckPort_GetList]
+AS
+	SELECT * FROM [Pub_AuditCheckPort] ORDER BY [CheckPortNo]
+GO
+-- the card look-ups PELVOTO.DAL.Pub_CardInfo runs; 015's and 020's DALs run them too, with the same parameters
+CREATE PROCEDURE [dbo].[Pub_CardInfo_GetModelByCardID]
+	@CardID varchar(32)
+AS
+	SELECT * FROM [Pub_CardInfo] WHERE [CardID] = @CardID
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_GetList]
+AS
+	SELECT * FROM [Pub_CardInfo] ORDER BY [AutoID]
+GO
+-- the settings 045's services read: the controllers' language (0, the first), the currency unit its pages show when
+-- none is set (元), and the hourly day and night charges of the charge reports (0)
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('System','ControllerLanguage','0')
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('System','CurrencyUnit','元')
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Parking','JYDayChargePerHour','0')
+INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Parking','JYNightChargePerHour','0')
 GO
