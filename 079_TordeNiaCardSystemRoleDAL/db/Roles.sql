@@ -300,6 +300,12 @@ GO
 CREATE VIEW [dbo].[VW_Operator] AS
 	SELECT o.*, r.[FullName], r.[IsEnable] FROM [Pub_Operator] o LEFT JOIN [Pub_Role_Info] r ON r.[AutoID] = o.[LoginRoleID]
 GO
+-- residents as the resident search (GetListVW) pages them: with their department's, duty's and post's names and their room
+CREATE VIEW [dbo].[vw_Pub_HR_User] AS
+	SELECT u.*, d.[DeptName], du.[DutyName], p.[PostName], r.[CellID], r.[RoomNo], r.[Room], r.[FloorNo], r.[DoorPlate]
+	FROM [Pub_HR_User] u LEFT JOIN [Pub_HR_Dept] d ON d.[DeptID] = u.[DeptID] LEFT JOIN [Pub_HR_Duty] du ON du.[DutyID] = u.[DutyID]
+	LEFT JOIN [Pub_HR_Post] p ON p.[PostID] = u.[PostID] LEFT JOIN [Pub_Hr_Room] r ON r.[RoomID] = u.[RoomID]
+GO
 -- duties, posts and identity types; the Park database's copies are 006's (Pub.sql)
 CREATE TABLE [dbo].[Pub_HR_Duty](
 	[DutyID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -1164,4 +1170,112 @@ CREATE PROCEDURE [dbo].[Park_UserGroupM_GetModel]
 	@GroupID smallint
 AS
 	SELECT * FROM [Park_UserGroupM] WHERE [GroupID] = @GroupID
+GO
+-- residents the site deletes: the DAL writes each one here (Pub_HR_User_LogicalDelete_ADD) before it removes it from Pub_HR_User
+CREATE TABLE [dbo].[Pub_HR_User_LogicalDelete](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DutyID] smallint NULL,
+	[PostID] smallint NULL,
+	[HomePhone] varchar(20) NULL,
+	[Mobile] varchar(15) NULL,
+	[HomeAddr] varchar(60) NULL,
+	[HomePCode] varchar(10) NULL,
+	[CompanyName] varchar(50) NULL,
+	[OfficePhone] varchar(20) NULL,
+	[CompanyAddr] varchar(60) NULL,
+	[CompanyPCode] varchar(10) NULL,
+	[UserNo] varchar(10) NULL,
+	[Email] varchar(30) NULL,
+	[SOSName] varchar(20) NULL,
+	[SOSPhone] varchar(20) NULL,
+	[SOSAddr] varchar(60) NULL,
+	[BankID] smallint NULL,
+	[Account] varchar(30) NULL,
+	[UserStatus] smallint NULL,
+	[Psw] varchar(6) NULL,
+	[OperDateTime] datetime NULL,
+	[Remark] varchar(200) NULL,
+	[DeptID] smallint NULL,
+	[COperID] smallint NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL,
+	[Photo] image NULL,
+	[RoomID] smallint NULL,
+	[CarDot] varchar(50) NULL,
+	[FstName] varchar(20) NULL,
+	[SndName] varchar(20) NULL,
+	[Gender] smallint NULL,
+	[Birthday] datetime NULL,
+	[IdentityType] smallint NULL,
+	[IdentityNo] varchar(44) NULL,
+	[CitizenType] int NULL,
+	[Census] nvarchar(20) NULL,
+	[EmployeeType] nvarchar(20) NULL,
+	[PropertyName] varchar(50) NULL,
+	[PropertyId] varchar(50) NULL,
+	[IdentityCategories] smallint NULL,
+	[OrgID] smallint NULL,
+	[NationID] smallint NULL,
+	[PhotoCollectType] smallint NULL,
+	[IdentityExpireDate] datetime NULL,
+	[CompanyCode] varchar(30) NULL,
+	[Country] int NULL,
+	[IdLabel] varchar(30) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_HR_User_LogicalDelete_ADD]
+	@AutoID int OUTPUT,
+	@DutyID smallint,
+	@PostID smallint,
+	@HomePhone varchar(20),
+	@Mobile varchar(15),
+	@HomeAddr varchar(60),
+	@HomePCode varchar(10),
+	@CompanyName varchar(50),
+	@OfficePhone varchar(20),
+	@CompanyAddr varchar(60),
+	@CompanyPCode varchar(10),
+	@UserNo varchar(10),
+	@Email varchar(30),
+	@SOSName varchar(20),
+	@SOSPhone varchar(20),
+	@SOSAddr varchar(60),
+	@BankID smallint,
+	@Account varchar(30),
+	@UserStatus smallint,
+	@Psw varchar(6),
+	@OperDateTime datetime,
+	@Remark varchar(200),
+	@DeptID smallint,
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@Photo image,
+	@RoomID smallint,
+	@CarDot varchar(50),
+	@FstName varchar(20),
+	@SndName varchar(20),
+	@Gender smallint,
+	@Birthday datetime,
+	@IdentityType smallint,
+	@IdentityNo varchar(44),
+	@CitizenType int,
+	@Census nvarchar(20),
+	@EmployeeType nvarchar(20),
+	@PropertyName varchar(50),
+	@PropertyId varchar(50),
+	@IdentityCategories smallint,
+	@OrgID smallint,
+	@NationID smallint,
+	@PhotoCollectType smallint,
+	@IdentityExpireDate datetime,
+	@CompanyCode varchar(30),
+	@Country int,
+	@IdLabel varchar(30)
+AS
+	INSERT INTO [Pub_HR_User_LogicalDelete]([DutyID],[PostID],[HomePhone],[Mobile],[HomeAddr],[HomePCode],[CompanyName],[OfficePhone],[CompanyAddr],[CompanyPCode],[UserNo],[Email],[SOSName],[SOSPhone],[SOSAddr],[BankID],[Account],[UserStatus],[Psw],[OperDateTime],[Remark],[DeptID],[COperID],[CDateTime],[LMOperID],[LMDateTime],[Photo],[RoomID],[CarDot],[FstName],[SndName],[Gender],[Birthday],[IdentityType],[IdentityNo],[CitizenType],[Census],[EmployeeType],[PropertyName],[PropertyId],[IdentityCategories],[OrgID],[NationID],[PhotoCollectType],[IdentityExpireDate],[CompanyCode],[Country],[IdLabel])
+	VALUES (@DutyID,@PostID,@HomePhone,@Mobile,@HomeAddr,@HomePCode,@CompanyName,@OfficePhone,@CompanyAddr,@CompanyPCode,@UserNo,@Email,@SOSName,@SOSPhone,@SOSAddr,@BankID,@Account,@UserStatus,@Psw,@OperDateTime,@Remark,@DeptID,@COperID,@CDateTime,@LMOperID,@LMDateTime,@Photo,@RoomID,@CarDot,@FstName,@SndName,@Gender,@Birthday,@IdentityType,@IdentityNo,@CitizenType,@Census,@EmployeeType,@PropertyName,@PropertyId,@IdentityCategories,@OrgID,@NationID,@PhotoCollectType,@IdentityExpireDate,@CompanyCode,@Country,@IdLabel)
+	SET @AutoID = SCOPE_IDENTITY()
 GO
