@@ -231,5 +231,19 @@ namespace Roles.Tests
             Assert.Equal("101", db.Db.Scalar("select RoomNo from Park_CarRegistration where Plate=@p0", "R" + tag));
             Assert.Equal("未找到可以导入的数据", Call<ParkCarRegistration>("SaveImportData", "data", car));
         }
+
+        [Fact]
+        public void OperationLogEntries_AreSavedFoundChangedAndRemoved()
+        {
+            string station = "ws" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string entry = "{\"Description\":\"TEXT\",\"WorkStationNo\":\"" + station + "\",\"LogID1\":\"10020601\",\"LogID2\":\"13\",\"LogID3\":\"1\",\"ErrorDesc\":\"\"ID}";
+            Call<SysOperLog>("SaveSysOperLog", "data", "[" + entry.Replace("TEXT", "one").Replace("ID}", "}") + "]");
+            Assert.Contains("\"Description\":\"one\"", Call<SysOperLog>("SearchSysOperLog", "key", station, "pageIndex", "0", "pageSize", "10"));
+            long id = Count("select AutoID from Sys_OperLog where WorkStationNo=@p0", station);
+            Call<SysOperLog>("SaveSysOperLog", "data", "[" + entry.Replace("TEXT", "two").Replace("ID}", ",\"AutoID\":\"" + id + "\"}") + "]");
+            Assert.Contains("\"Description\":\"two\"", Call<SysOperLog>("GetSysOperLogInfo", "id", id.ToString()));
+            Call<SysOperLog>("RemoveSysOperLog", "id", id.ToString());
+            Assert.Equal(0, Count("select count(*) from Sys_OperLog where AutoID=@p0", id));
+        }
     }
 }
