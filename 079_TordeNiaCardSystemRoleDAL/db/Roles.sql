@@ -411,11 +411,24 @@ CREATE TABLE [dbo].[Park_TempInsideCarHistory](
 	[OutTime] [datetime] NULL
 )
 GO
--- park user groups, as 046 (Gate.sql) holds them in the Park database
+-- park user groups, as 046 (Gate.sql) holds them in the Park database, with the further columns the PELVOTO (001) and
+-- role (042) entities read
 CREATE TABLE [dbo].[Park_UserGroupM](
 	[GroupID] [int] NOT NULL PRIMARY KEY,
 	[GroupName] [varchar](50) NULL,
-	[GroupBerth] int NULL
+	[GroupBerth] int NULL,
+	[GroupTypeID] int NULL,
+	[ReserveCount] int NULL,
+	[MasterSlave] bit NULL,
+	[Remark] varchar(50) NULL,
+	[COperID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] int NULL,
+	[LMDateTime] datetime NULL,
+	[MaxChargeOfMonth] int NULL,
+	[NormalChargeCarType] int NULL,
+	[OutnumberChargeCarType] int NULL,
+	[TeamChargeByGroup] int NULL
 )
 GO
 -- operators (Operator.aspx: SaveOperator, RemoveOperator, GetOperatorInfo)
