@@ -290,3 +290,34 @@ CREATE TABLE [dbo].[Park_Overspeed](
 	[LMDateTime] [datetime] NULL
 )
 GO
+-- issue 48: the abnormal lane events the monitor's service (Monitor/service.ashx) lists with their workstation's kiosk;
+-- the columns 005's Park_AbnormalData has in the Park database and 050's Park_AbnormalData and Park_Kiosk data access write
+CREATE TABLE [dbo].[Park_AbnormalData](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[WorkStationNo] [varchar](20) NULL,
+	[ControlAddr] [int] NULL,
+	[OccurDateTime] [datetime] NULL,
+	[AbnormalType] [int] NULL,
+	[OperID] [int] NULL,
+	[Photo] [varchar](260) NULL,
+	[Photo2] [varchar](260) NULL,
+	[Remark] [nvarchar](200) NULL,
+	[ControllerNo] [varchar](20) NULL,
+	[OperName] [nvarchar](50) NULL,
+	[InOutFlag] [int] NULL,
+	[LicensePlate] [nvarchar](20) NULL,
+	[UploadStatus] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_Kiosk](
+	[KioskNo] [varchar](20) NOT NULL PRIMARY KEY,
+	[SiteID] [smallint] NULL,
+	[KioskName] [varchar](30) NULL,
+	[Remark] [varchar](50) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[UploadStatus] [int] NULL
+)
+GO

@@ -16,27 +16,20 @@ namespace PELVOTO.Tests
         public PagesTests(PelvotoSiteFixture fixture) { site = fixture; }
 
         /// <summary>
-        /// The built pages and handlers of 045's src/ (the code-behinds whose class stands in PELVOTO.WebUI) under the paths
-        /// the filter takes, each requested by a logged-on operator: those answering "not found" or a parse or compile error.
+        /// The built pages and handlers of 045's src/ (BuiltPages lists them as pages.sh does, plainly named files included) under
+        /// the paths the filter takes, each requested by a logged-on operator: those answering "not found" or a parse or compile error.
         /// </summary>
         string[] NotOpening(Func<string, bool> relativePathFilter)
         {
             string src = Path.Combine(SqlServerStandIn.Root, "045_PELVOTOWebUI", "src");
-            var built = System.Reflection.Assembly.Load("PELVOTO.WebUI");
             var cookies = new SiteTests(site).LoggedOn();
 
             var failing = new List<string>();
-            foreach (var file in Directory.GetFiles(src, "*.cs", SearchOption.AllDirectories))
+            foreach (var built in BuiltPages.Of(System.Reflection.Assembly.Load("PELVOTO.WebUI"), src, src))
             {
-                string relative = file.Substring(src.Length + 1).Replace(Path.DirectorySeparatorChar, '/');
-                if (!Regex.IsMatch(relative, @"\.(aspx|ashx|asmx)\.cs$") || relative.StartsWith("bin/") || relative.StartsWith("obj/") || !relativePathFilter(relative))
+                string page = built.Key;
+                if (!relativePathFilter(page))
                     continue;
-                string code = File.ReadAllText(file);
-                string type = Regex.Match(code, @"^\s*namespace\s+([\w.]+)", RegexOptions.Multiline).Groups[1].Value + "." +
-                              Regex.Match(code, @"^\s*(?:(?:public|internal|sealed|abstract|partial)\s+)*class\s+(\w+)", RegexOptions.Multiline).Groups[1].Value;
-                if (built.GetType(type) == null)
-                    continue;
-                string page = relative.Substring(0, relative.Length - 3);
                 HttpStatusCode status;
                 string body = Get(page, cookies, out status);
                 if (status == HttpStatusCode.NotFound && body.Contains("cannot be found"))

@@ -25,24 +25,22 @@ namespace Web.Tests
             string src = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(src, "Directory.Build.props")))
                 src = Path.GetDirectoryName(src.TrimEnd(Path.DirectorySeparatorChar));
-            src = Path.Combine(src, "033_tordeniaCAToneWeb", "src");
+            string siteFolder = Path.Combine(src, "033_tordeniaCAToneWeb");
+            src = Path.Combine(siteFolder, "src");
             var site = typeof(tordenia.CATone.Web.Global).Assembly;
             CookieContainer admin = accounts.AdminLoggedOn(), carOwner = accounts.CarOwnerLoggedOn();
             CookieContainer merchant = accounts.MerchantLoggedOn(7, new BusinessSetModel { BusinessID = 31, Status = 1 });
             var failures = new List<string>();
             int asked = 0;
 
-            foreach (string file in Directory.GetFiles(src, "*.cs", SearchOption.AllDirectories))
+            // as pages.sh lists them, plainly named files included (the abstract bases and the application are left out)
+            foreach (var built in global::Tests.Shared.BuiltPages.Of(site, src, siteFolder))
             {
-                if (!Regex.IsMatch(file, "\\.(aspx|ashx|asmx)\\.cs$")) continue;
-                string code = File.ReadAllText(file);
-                Type type = site.GetType(Regex.Match(code, "namespace\\s+([\\w.]+)").Groups[1].Value + "." + Regex.Match(code, "\\bclass\\s+(\\w+)").Groups[1].Value);
-                // left out of the build, the base of other pages, or the application (Global.asax, not requested)
-                if (type == null || type.IsAbstract || typeof(System.Web.HttpApplication).IsAssignableFrom(type)) continue;
+                Type type = built.Value;
                 CookieContainer user = typeof(AdminPageBase).IsAssignableFrom(type) ? admin
                     : typeof(BusniessPageBase).IsAssignableFrom(type) ? merchant
                     : typeof(PageBase).IsAssignableFrom(type) ? carOwner : new CookieContainer();
-                string path = file.Substring(src.Length + 1, file.Length - src.Length - 4).Replace('\\', '/');
+                string path = built.Key;
 
                 AccountTests.Reply res = accounts.Send(path, user);
 

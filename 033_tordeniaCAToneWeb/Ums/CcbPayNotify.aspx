@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="tordenia.CATone.Web.Ums.CcbPayNotify" %>

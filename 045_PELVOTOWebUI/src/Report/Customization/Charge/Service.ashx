@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="PELVOTO.WebUI.Report.Customization.Charge.Service" %>
