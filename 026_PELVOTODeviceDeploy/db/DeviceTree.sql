@@ -331,7 +331,7 @@ CREATE TABLE [dbo].[Park_PrintBillD](
 GO
 -- issue 48: the deploy tree's LED boards and video cards (LEDDeviceRepository and VideoDeviceRepository map these
 -- columns; 045's Deploy/Forms/LEDService.ashx and the video services read them); 050's Park_LEDSet data access also
--- writes the font and IP columns
+-- writes the font and IP columns, and in the Park database 005's video-set and device-status readers read ItemId and StatusTime
 CREATE TABLE [dbo].[Park_LEDSet](
 	[LEDNo] [nvarchar](100) NULL,
 	[DeviceID] [smallint] NOT NULL PRIMARY KEY,
@@ -426,6 +426,8 @@ CREATE TABLE [dbo].[Park_VideoSet](
 	[TailDeviceId] [int] NULL,
 	[DiscardPlateColorId] [int] NULL,
 	[CaptureTriggerType] [int] NULL,
-	[CaptureDirection] [int] NULL
+	[CaptureDirection] [int] NULL,
+	[ItemId] [varchar](50) NULL,
+	[StatusTime] [datetime] NULL
 )
 GO
