@@ -321,3 +321,11 @@ CREATE TABLE [dbo].[Park_Kiosk](
 	[UploadStatus] [int] NULL
 )
 GO
+-- issue 48: the state of the charge statistics' last run (Report/Customization/Charge/Service.ashx GetLastTotalStatus)
+CREATE TABLE [dbo].[Park_TotalStatus](
+	[Type] [varchar](50) NOT NULL PRIMARY KEY,
+	[TotalTime] [datetime] NULL,
+	[FinishTime] [datetime] NULL,
+	[TotalStatus] [int] NULL
+)
+GO

@@ -57,17 +57,19 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
-        public void Reports_OfferTheShiftsEntryLanesStagesAndChargeDataTypes()
+        public void Reports_OfferTheShiftsEntryLanesStagesChargeDataTypes_AndTheLastChargeStatistics()
         {
             site.Db.Scalar("insert into Park_ExchangeSet(ExchangeID, ExchangeName, FromTime, ToTime) values('E61', 'Night', @p0, @p1)", new DateTime(2026, 3, 1, 20, 0, 0), new DateTime(2026, 3, 2, 8, 0, 0));
             site.Db.Scalar("insert into Park_Controller(DeviceID, ControllerNo, FullName, ETCPort, IsMonitored, CtrlLat, CtrlLng, InOutFlag) values(62, 'CT000062', 'Entry 62', 0, 0, 0, 0, 1)");
             site.Db.Scalar("insert into Sys_TypeList(SysType, ItemID, ItemName, ItemValue, LangID) values('ChargeDataType', 63, 'Cash63', '63', 1)");
+            site.Db.Scalar("insert into Park_TotalStatus(Type, TotalTime, TotalStatus) values('Park_Total_Charge', @p0, 1)", new DateTime(2026, 3, 2, 1, 0, 0));
 
             Assert.Contains("{\"Key\":\"E61\",\"Value\":\"Night\"}", Get("/Report/V2/Shift/Service.ashx?action=GetShifts"));
             Assert.Contains("{\"Key\":\"CT000062\",\"Value\":\"Entry 62\"}", Get("/Report/Customization/Traffic/Service.ashx?action=GetInControllers"));
             Assert.Contains("{\"Key\":\"D\",\"Value\":\"电动\"}", Get("/Report/Customization/Ledger/LedgerHandler.ashx?action=GetStageTypes"));
             Assert.Contains("{\"Key\":63,\"Value\":\"Cash63\"}", Get("/Report/Customization/Charge/Service.ashx?action=GetChargeDataTypeList"));
             Assert.Contains("{\"Key\":\"E61\",\"Value\":\"Night\"}", Get("/Report/Customization/Charge/Service.ashx?action=GetShifts"));
+            Assert.Equal("{\"TotalTime\":\"2026-03-02 01:00:00\",\"FinishTime\":\"\",\"TotalStatus\":1}", Get("/Report/Customization/Charge/Service.ashx?action=GetLastTotalStatus"));
         }
 
         [Fact]
