@@ -654,3 +654,132 @@ INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','Me
 INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','RemotePort','0')
 INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','EnableFaceCamera','0')
 GO
+-- ==== issue 51 (MELTERIA.DAL, for the jobs that reach it): Pub_CardInfo ====
+-- The card procedures MELTERIA.DAL (015) and NORLALIX.DAL (020) both run, defined once: 020's Delete passes no @OperID and
+-- its LogOut no @ClearReason (they default to NULL); each answers the rows it changed, as both DALs read it.
+-- Card states as the tree names them (085 CardModel.StatusStr, 085's log-out SQL): 1 disabled, 3 in use, 6 logged out.
+CREATE PROCEDURE [dbo].[Pub_CardInfo_Update]
+	@AutoID bigint, @IssueDateTime datetime, @StartDateTime datetime, @ExpiryDateTime datetime, @ChangeDateTime datetime,
+	@WebDel bit, @WebUpdate bit, @IssueOperID smallint, @Remark varchar(50), @RelateCardID varchar(20), @RelateCardNo varchar(20),
+	@CardNo varchar(20), @ElevatorCardNo varchar(20), @CardID varchar(32), @NumNo varchar(20), @UserNo varchar(10),
+	@CardMaterial smallint, @CardType smallint, @CardStatus smallint, @CntBalance decimal(9, 2)
+AS
+	UPDATE [Pub_CardInfo] SET [IssueDateTime] = @IssueDateTime,[StartDateTime] = @StartDateTime,[ExpiryDateTime] = @ExpiryDateTime,
+		[ChangeDateTime] = @ChangeDateTime,[WebDel] = @WebDel,[WebUpdate] = @WebUpdate,[IssueOperID] = @IssueOperID,[Remark] = @Remark,
+		[RelateCardID] = @RelateCardID,[RelateCardNo] = @RelateCardNo,[CardNo] = @CardNo,[ElevatorCardNo] = @ElevatorCardNo,[CardID] = @CardID,
+		[NumNo] = @NumNo,[UserNo] = @UserNo,[CardMaterial] = @CardMaterial,[CardType] = @CardType,[CardStatus] = @CardStatus,[CntBalance] = @CntBalance
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_Delete]
+	@AutoID bigint, @OperID smallint = NULL
+AS
+	DELETE FROM [Pub_CardInfo] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_DeleteByCardID]
+	@CardID varchar(32)
+AS
+	DELETE FROM [Pub_CardInfo] WHERE CardID = @CardID
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_GetModelByCardID]
+	@CardID varchar(32)
+AS
+	SELECT * FROM [Pub_CardInfo] WHERE CardID = @CardID
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_GetModelByCardNo]
+	@CardNo varchar(20)
+AS
+	SELECT * FROM [Pub_CardInfo] WHERE CardNo = @CardNo
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_GetList]
+AS
+	SELECT * FROM [Pub_CardInfo]
+GO
+-- all of a card: the card with its holder's name and department
+CREATE PROCEDURE [dbo].[Pub_CardInfoAll_GetModel]
+	@CardID varchar(32)
+AS
+	SELECT c.*, u.FstName, u.DeptID FROM [Pub_CardInfo] c LEFT JOIN [Pub_HR_User] u ON u.UserNo = c.UserNo WHERE c.CardID = @CardID
+GO
+-- a card in use is disabled, a disabled one enabled; a card of any other state is left as it is
+CREATE PROCEDURE [dbo].[Pub_CardInfo_Disable]
+	@AutoID bigint, @OperID smallint
+AS
+	UPDATE [Pub_CardInfo] SET CardStatus = 1, ChangeDateTime = GETDATE() WHERE AutoID = @AutoID AND CardStatus = 3
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_Enable]
+	@AutoID bigint, @OperID smallint
+AS
+	UPDATE [Pub_CardInfo] SET CardStatus = 3, ChangeDateTime = GETDATE() WHERE AutoID = @AutoID AND CardStatus = 1
+GO
+-- a card not yet logged out is logged out, with the reason given
+CREATE PROCEDURE [dbo].[Pub_CardInfo_LogOut]
+	@AutoID bigint, @OperID smallint, @ClearReason varchar(64) = NULL
+AS
+	UPDATE [Pub_CardInfo] SET CardStatus = 6, ClearReason = @ClearReason, ChangeDateTime = GETDATE() WHERE AutoID = @AutoID AND CardStatus <> 6
+GO
+-- a plate card (its CardID the plate) takes the new plate; a card found by its CardNo takes a new CardID and the state given
+CREATE PROCEDURE [dbo].[Pub_CardInfo_ReplacingForCP]
+	@oldCP varchar(20), @newCP varchar(20), @OperID smallint
+AS
+	UPDATE [Pub_CardInfo] SET CardID = @newCP, ChangeDateTime = GETDATE() WHERE CardID = @oldCP
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_ReplacingToll]
+	@oldCardNo varchar(20), @newCardID varchar(20), @status smallint
+AS
+	UPDATE [Pub_CardInfo] SET CardID = @newCardID, CardStatus = @status, ChangeDateTime = GETDATE() WHERE CardNo = @oldCardNo
+GO
+-- the next card code and card number not taken: one past the highest numeric one (1 when there is none)
+CREATE PROCEDURE [dbo].[Pub_CardInfo_GetNextCardNo]
+AS
+	SELECT CAST(ISNULL(MAX(CAST(CardNo AS bigint)), 0) + 1 AS varchar(20)) FROM [Pub_CardInfo] WHERE ISNUMERIC(CardNo) = 1
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_GetNextNumNo]
+AS
+	SELECT CAST(ISNULL(MAX(CAST(NumNo AS bigint)), 0) + 1 AS varchar(20)) FROM [Pub_CardInfo] WHERE ISNUMERIC(NumNo) = 1
+GO
+-- the plate of the car registered on a card (Park_CarInfo, 005's Park script)
+CREATE PROCEDURE [dbo].[CaldaFen_GetPlateInMonthyCard]
+	@CardNo varchar(20)
+AS
+	SELECT TOP 1 LicensePlateNo FROM [Park_CarInfo] WHERE CardNo = @CardNo
+GO
+-- the cards downloaded to each device (Pub_CardRegList, as MELTERIA.Entity.Pub_CardRegList reads it): a card sent to a
+-- device is recorded once with the time, and clearing a device forgets all its cards
+CREATE TABLE [dbo].[Pub_CardRegList](
+	[CardNo] [varchar](20) NOT NULL,
+	[DeviceID] [int] NOT NULL,
+	[DownloadTime] [datetime] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfoDownloadByCardID]
+	@CardNo varchar(20), @CardID varchar(32), @CardStatus smallint, @DeviceID int, @CardMaterial smallint, @OPType varchar(20), @OperID int
+AS
+	DELETE FROM [Pub_CardRegList] WHERE CardNo = @CardNo AND DeviceID = @DeviceID
+	INSERT INTO [Pub_CardRegList]([CardNo],[DeviceID],[DownloadTime]) VALUES (@CardNo,@DeviceID,GETDATE())
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfoDownloadClearByCardID]
+	@DeviceID int
+AS
+	DELETE FROM [Pub_CardRegList] WHERE DeviceID = @DeviceID
+GO
+-- the black and white list (Pub_Blacklist, as MELTERIA.Entity.Pub_Blacklist reads it): a card's entry of a list type is
+-- set, blacked or freed (IsFree), by the operator; a card ID with no card of that material sets nothing
+CREATE TABLE [dbo].[Pub_Blacklist](
+	[CardNo] [varchar](20) NULL,
+	[CardID] [varchar](32) NULL,
+	[DeviceID] [int] NULL,
+	[OperID] [int] NULL,
+	[AddDateTime] [datetime] NULL,
+	[SendOperID] [int] NULL,
+	[SendDateTime] [datetime] NULL,
+	[BlackType] [smallint] NULL,
+	[IsFree] [bit] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[SetBlackList]
+	@CardID varchar(32), @IsFree bit, @BlackType smallint, @CardMaterial smallint, @OperID int
+AS
+	DELETE FROM [Pub_Blacklist] WHERE CardID = @CardID AND BlackType = @BlackType
+	INSERT INTO [Pub_Blacklist]([CardNo],[CardID],[OperID],[AddDateTime],[BlackType],[IsFree])
+	SELECT CardNo, CardID, @OperID, GETDATE(), @BlackType, @IsFree FROM [Pub_CardInfo] WHERE CardID = @CardID AND CardMaterial = @CardMaterial
+GO
