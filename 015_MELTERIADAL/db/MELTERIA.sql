@@ -783,3 +783,148 @@ AS
 	INSERT INTO [Pub_Blacklist]([CardNo],[CardID],[OperID],[AddDateTime],[BlackType],[IsFree])
 	SELECT CardNo, CardID, @OperID, GETDATE(), @BlackType, @IsFree FROM [Pub_CardInfo] WHERE CardID = @CardID AND CardMaterial = @CardMaterial
 GO
+-- ==== issue 51: the elevator's active layers (109's elevator monitor), its cameras and rooms (025's camera server) ====
+CREATE TABLE [dbo].[Elev_ActiveLayer](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CellID] [smallint] NULL,
+	[ControllerNo] [varchar](20) NULL,
+	[ActiveLayer] [smallint] NULL,
+	[FloorNumber] [varchar](255) NULL,
+	[ActiveLayerDescription] [varchar](50) NULL,
+	[GrantID] [int] NULL,
+	[OperatType] [int] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_ADD]
+	@AutoID int OUTPUT, @CellID smallint, @ControllerNo varchar(20), @ActiveLayer smallint, @FloorNumber varchar(255),
+	@ActiveLayerDescription varchar(50), @GrantId int, @OperatType int
+AS
+	INSERT INTO [Elev_ActiveLayer]([CellID],[ControllerNo],[ActiveLayer],[FloorNumber],[ActiveLayerDescription],[GrantID],[OperatType])
+	VALUES (@CellID,@ControllerNo,@ActiveLayer,@FloorNumber,@ActiveLayerDescription,@GrantId,@OperatType)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_Update]
+	@AutoID int, @CellID smallint, @ControllerNo varchar(20), @ActiveLayer smallint, @FloorNumber varchar(255),
+	@ActiveLayerDescription varchar(50), @GrantId int, @OperatType int
+AS
+	UPDATE [Elev_ActiveLayer] SET [CellID] = @CellID,[ControllerNo] = @ControllerNo,[ActiveLayer] = @ActiveLayer,[FloorNumber] = @FloorNumber,
+		[ActiveLayerDescription] = @ActiveLayerDescription,[GrantID] = @GrantId,[OperatType] = @OperatType
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_Delete]
+	@GrantId smallint, @ControllerNo varchar(50)
+AS
+	DELETE FROM [Elev_ActiveLayer] WHERE GrantID = @GrantId AND ControllerNo = @ControllerNo
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Elev_ActiveLayer] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_GetModelByCNo]
+	@ControllerNo varchar(20), @FloorNumber int, @GrantId int, @OperatType int
+AS
+	SELECT * FROM [Elev_ActiveLayer] WHERE ControllerNo = @ControllerNo AND FloorNumber = @FloorNumber AND GrantID = @GrantId AND OperatType = @OperatType
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_GetModelByCellId]
+	@CellID int, @ControllerNo varchar(20), @FloorNumber int, @GrantId int, @OperatType int
+AS
+	SELECT * FROM [Elev_ActiveLayer]
+	WHERE CellID = @CellID AND ControllerNo = @ControllerNo AND FloorNumber = @FloorNumber AND GrantID = @GrantId AND OperatType = @OperatType
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_GetList]
+AS
+	SELECT * FROM [Elev_ActiveLayer]
+GO
+CREATE TABLE [dbo].[Elev_HKCameraToElvManage](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CameraIp] [varchar](50) NULL,
+	[CameraName] [varchar](50) NULL,
+	[OpenType] [smallint] NULL,
+	[OpenTypeName] [varchar](50) NULL,
+	[FloorNumber] [smallint] NULL,
+	[Struct] [varchar](50) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Elev_HKCameraToElvManage_ADD]
+	@AutoID int OUTPUT, @CameraIp varchar(50), @CameraName varchar(50), @OpenType smallint, @OpenTypeName varchar(50),
+	@FloorNumber smallint, @Struct varchar(50)
+AS
+	INSERT INTO [Elev_HKCameraToElvManage]([CameraIp],[CameraName],[OpenType],[OpenTypeName],[FloorNumber],[Struct])
+	VALUES (@CameraIp,@CameraName,@OpenType,@OpenTypeName,@FloorNumber,@Struct)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Elev_HKCameraToElvManage_Update]
+	@AutoID int, @CameraIp varchar(50), @CameraName varchar(50), @OpenType smallint, @OpenTypeName varchar(50),
+	@FloorNumber smallint, @Struct varchar(50)
+AS
+	UPDATE [Elev_HKCameraToElvManage] SET [CameraIp] = @CameraIp,[CameraName] = @CameraName,[OpenType] = @OpenType,
+		[OpenTypeName] = @OpenTypeName,[FloorNumber] = @FloorNumber,[Struct] = @Struct
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_HKCameraToElvManage_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Elev_HKCameraToElvManage] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_HKCameraToElvManage_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Elev_HKCameraToElvManage] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_HKCameraToElvManage_GetModel_ByIp]
+	@CameraIp varchar(50)
+AS
+	SELECT * FROM [Elev_HKCameraToElvManage] WHERE CameraIp = @CameraIp
+GO
+CREATE PROCEDURE [dbo].[Elev_HKCameraToElvManage_GetList]
+AS
+	SELECT * FROM [Elev_HKCameraToElvManage]
+GO
+CREATE TABLE [dbo].[Elev_RoomManage](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[RoomNumber] [varchar](50) NULL,
+	[FrontAndBackDoorLimit] [smallint] NULL,
+	[PositionType] [smallint] NULL,
+	[FrontAndBackDoorLimitDescription] [varchar](50) NULL,
+	[PositionTypeDescription] [varchar](50) NULL,
+	[Struct] [varchar](50) NULL,
+	[Elev] [varchar](50) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Elev_RoomManage_ADD]
+	@AutoID int OUTPUT, @RoomNumber varchar(50), @FrontAndBackDoorLimit smallint, @PositionType smallint,
+	@FrontAndBackDoorLimitDescription varchar(50), @PositionTypeDescription varchar(50), @Struct varchar(50), @Elev varchar(50)
+AS
+	INSERT INTO [Elev_RoomManage]([RoomNumber],[FrontAndBackDoorLimit],[PositionType],[FrontAndBackDoorLimitDescription],[PositionTypeDescription],[Struct],[Elev])
+	VALUES (@RoomNumber,@FrontAndBackDoorLimit,@PositionType,@FrontAndBackDoorLimitDescription,@PositionTypeDescription,@Struct,@Elev)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Elev_RoomManage_Update]
+	@AutoID int, @RoomNumber varchar(50), @FrontAndBackDoorLimit smallint, @PositionType smallint,
+	@FrontAndBackDoorLimitDescription varchar(50), @PositionTypeDescription varchar(50), @Struct varchar(50), @Elev varchar(50)
+AS
+	UPDATE [Elev_RoomManage] SET [RoomNumber] = @RoomNumber,[FrontAndBackDoorLimit] = @FrontAndBackDoorLimit,[PositionType] = @PositionType,
+		[FrontAndBackDoorLimitDescription] = @FrontAndBackDoorLimitDescription,[PositionTypeDescription] = @PositionTypeDescription,
+		[Struct] = @Struct,[Elev] = @Elev
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_RoomManage_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Elev_RoomManage] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_RoomManage_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Elev_RoomManage] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_RoomManage_GetModel_ByRoomNumber]
+	@RoomNumber varchar(50), @Struct varchar(50)
+AS
+	SELECT * FROM [Elev_RoomManage] WHERE RoomNumber = @RoomNumber AND Struct = @Struct
+GO
+CREATE PROCEDURE [dbo].[Elev_RoomManage_GetList]
+AS
+	SELECT * FROM [Elev_RoomManage]
+GO
