@@ -593,7 +593,8 @@ CREATE TABLE [dbo].[Pub_ExamineUser](
 	[OtherID] varchar(64) NULL,
 	[PersonCode] varchar(64) NULL,
 	[IsEnable] int NULL,
-	[UploadStatus] int NULL
+	[UploadStatus] int NULL,
+	[IDPNo] varchar(32) NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_TemperatureCtrl](
@@ -927,4 +928,194 @@ GO
 CREATE PROCEDURE [dbo].[Elev_RoomManage_GetList]
 AS
 	SELECT * FROM [Elev_RoomManage]
+GO
+-- ==== issue 51: visitors (Pub_ExamineUser, Pub_ExamineOrder, which the access monitor 112 reads), deposits (059's deposit page),
+-- workstations (097's device deploy), the monitored devices' states, settings rows ====
+CREATE PROCEDURE [dbo].[Pub_ExamineUser_ADD]
+	@AutoID int OUTPUT, @CompanyAddr varchar(64), @CompanyCode varchar(64), @Email varchar(32), @Photo varchar(256), @LicensePlateNo varchar(32),
+	@LicensePlateNoPhotoPath varchar(256), @IdentityPhotoPath varchar(256), @IdentityPhotoPath2 varchar(256), @Indate datetime, @Remark varchar(64),
+	@IdentityType smallint, @IdentityNo varchar(44), @UserName varchar(24), @Gender smallint, @Mobile varchar(16), @HomeAddr varchar(64),
+	@CompanyName varchar(64), @OfficePhone varchar(64), @Birthday datetime, @Census nvarchar(20), @EmployeeType nvarchar(20), @Position nvarchar(32),
+	@OtherID nvarchar(200), @IsEnable smallint, @IDPNo varchar(32), @EntrancePersonType varchar(40)
+AS
+	INSERT INTO [Pub_ExamineUser]([CompanyAddr],[CompanyCode],[Email],[Photo],[LicensePlateNo],[LicensePlateNoPhotoPath],[IdentityPhotoPath],[IdentityPhotoPath2],
+		[Indate],[Remark],[IdentityType],[IdentityNo],[UserName],[Gender],[Mobile],[HomeAddr],
+		[CompanyName],[OfficePhone],[Birthday],[Census],[EmployeeType],[Position],[OtherID],[IsEnable],
+		[IDPNo],[EntrancePersonType])
+	VALUES (@CompanyAddr,@CompanyCode,@Email,@Photo,@LicensePlateNo,@LicensePlateNoPhotoPath,@IdentityPhotoPath,@IdentityPhotoPath2,
+		@Indate,@Remark,@IdentityType,@IdentityNo,@UserName,@Gender,@Mobile,@HomeAddr,
+		@CompanyName,@OfficePhone,@Birthday,@Census,@EmployeeType,@Position,@OtherID,@IsEnable,
+		@IDPNo,@EntrancePersonType)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineUser_Update]
+	@AutoID int, @CompanyAddr varchar(64), @CompanyCode varchar(64), @Email varchar(32), @Photo varchar(256), @LicensePlateNo varchar(32),
+	@LicensePlateNoPhotoPath varchar(256), @IdentityPhotoPath varchar(256), @IdentityPhotoPath2 varchar(256), @Indate datetime, @Remark varchar(64),
+	@IdentityType smallint, @IdentityNo varchar(44), @UserName varchar(24), @Gender smallint, @Mobile varchar(16), @HomeAddr varchar(64),
+	@CompanyName varchar(64), @OfficePhone varchar(64), @Birthday datetime, @Census nvarchar(20), @EmployeeType nvarchar(20), @Position nvarchar(32),
+	@OtherID nvarchar(200), @IsEnable smallint, @IDPNo varchar(32), @EntrancePersonType varchar(40)
+AS
+	UPDATE [Pub_ExamineUser] SET [CompanyAddr] = @CompanyAddr,[CompanyCode] = @CompanyCode,[Email] = @Email,[Photo] = @Photo,[LicensePlateNo] = @LicensePlateNo,
+		[LicensePlateNoPhotoPath] = @LicensePlateNoPhotoPath,[IdentityPhotoPath] = @IdentityPhotoPath,[IdentityPhotoPath2] = @IdentityPhotoPath2,[Indate] = @Indate,[Remark] = @Remark,
+		[IdentityType] = @IdentityType,[IdentityNo] = @IdentityNo,[UserName] = @UserName,[Gender] = @Gender,[Mobile] = @Mobile,
+		[HomeAddr] = @HomeAddr,[CompanyName] = @CompanyName,[OfficePhone] = @OfficePhone,[Birthday] = @Birthday,[Census] = @Census,
+		[EmployeeType] = @EmployeeType,[Position] = @Position,[OtherID] = @OtherID,[IsEnable] = @IsEnable,[IDPNo] = @IDPNo,
+		[EntrancePersonType] = @EntrancePersonType
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineUser_UpdateIsEnable]
+	@AutoID int, @IsEnable smallint
+AS
+	UPDATE [Pub_ExamineUser] SET IsEnable = @IsEnable WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineUser_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Pub_ExamineUser] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineUser_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Pub_ExamineUser] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineUser_GetList]
+AS
+	SELECT * FROM [Pub_ExamineUser]
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineOrder_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Pub_ExamineOrder] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineOrder_GetList]
+AS
+	SELECT * FROM [Pub_ExamineOrder]
+GO
+-- a card's deposits: no key column, so a deposit is the row whose every column the DAL passes matches (NULL matching
+-- NULL); an update finds it by the card and the time it was paid
+CREATE TABLE [dbo].[Pub_Foregift](
+	[CardNo] [varchar](20) NULL,
+	[CardID] [varchar](20) NULL,
+	[PayDateTime] [datetime] NULL,
+	[TollOperID] [smallint] NULL,
+	[Foregift] [decimal](9, 2) NULL,
+	[RefundDateTime] [datetime] NULL,
+	[BackOperID] [smallint] NULL,
+	[RefundAmount] [decimal](9, 2) NULL,
+	[CurrencyID] [tinyint] NULL,
+	[Remark] [varchar](50) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_Foregift_ADD]
+	@CardNo varchar(20), @CardID varchar(20), @PayDateTime datetime, @TollOperID smallint, @Foregift decimal(9, 2),
+	@RefundDateTime datetime, @BackOperID smallint, @RefundAmount decimal(9, 2), @CurrencyID tinyint, @Remark varchar(50)
+AS
+	INSERT INTO [Pub_Foregift]([CardNo],[CardID],[PayDateTime],[TollOperID],[Foregift],[RefundDateTime],[BackOperID],[RefundAmount],[CurrencyID],[Remark])
+	VALUES (@CardNo,@CardID,@PayDateTime,@TollOperID,@Foregift,@RefundDateTime,@BackOperID,@RefundAmount,@CurrencyID,@Remark)
+GO
+CREATE PROCEDURE [dbo].[Pub_Foregift_Update]
+	@CardNo varchar(20), @CardID varchar(20), @PayDateTime datetime, @TollOperID smallint, @Foregift decimal(9, 2),
+	@RefundDateTime datetime, @BackOperID smallint, @RefundAmount decimal(9, 2), @CurrencyID tinyint, @Remark varchar(50)
+AS
+	UPDATE [Pub_Foregift] SET [CardID] = @CardID,[TollOperID] = @TollOperID,[Foregift] = @Foregift,[RefundDateTime] = @RefundDateTime,
+		[BackOperID] = @BackOperID,[RefundAmount] = @RefundAmount,[CurrencyID] = @CurrencyID,[Remark] = @Remark
+	WHERE CardNo = @CardNo AND PayDateTime = @PayDateTime
+GO
+CREATE PROCEDURE [dbo].[Pub_Foregift_Delete]
+	@CardNo varchar(20), @PayDateTime datetime, @TollOperID smallint, @Foregift decimal(9, 2), @RefundDateTime datetime,
+	@BackOperID smallint, @RefundAmount decimal(9, 2), @CurrencyID tinyint, @Remark varchar(50), @CardID varchar(20)
+AS
+	DELETE FROM [Pub_Foregift]
+	WHERE (CardNo = @CardNo OR CardNo IS NULL AND @CardNo IS NULL) AND (PayDateTime = @PayDateTime OR PayDateTime IS NULL AND @PayDateTime IS NULL)
+		AND (TollOperID = @TollOperID OR TollOperID IS NULL AND @TollOperID IS NULL) AND (Foregift = @Foregift OR Foregift IS NULL AND @Foregift IS NULL)
+		AND (RefundDateTime = @RefundDateTime OR RefundDateTime IS NULL AND @RefundDateTime IS NULL)
+		AND (BackOperID = @BackOperID OR BackOperID IS NULL AND @BackOperID IS NULL)
+		AND (RefundAmount = @RefundAmount OR RefundAmount IS NULL AND @RefundAmount IS NULL)
+		AND (CurrencyID = @CurrencyID OR CurrencyID IS NULL AND @CurrencyID IS NULL) AND (Remark = @Remark OR Remark IS NULL AND @Remark IS NULL)
+		AND (CardID = @CardID OR CardID IS NULL AND @CardID IS NULL)
+GO
+CREATE PROCEDURE [dbo].[Pub_Foregift_GetModel]
+	@CardNo varchar(20), @PayDateTime datetime, @TollOperID smallint, @Foregift decimal(9, 2), @RefundDateTime datetime,
+	@BackOperID smallint, @RefundAmount decimal(9, 2), @CurrencyID tinyint, @Remark varchar(50), @CardID varchar(20)
+AS
+	SELECT * FROM [Pub_Foregift]
+	WHERE (CardNo = @CardNo OR CardNo IS NULL AND @CardNo IS NULL) AND (PayDateTime = @PayDateTime OR PayDateTime IS NULL AND @PayDateTime IS NULL)
+		AND (TollOperID = @TollOperID OR TollOperID IS NULL AND @TollOperID IS NULL) AND (Foregift = @Foregift OR Foregift IS NULL AND @Foregift IS NULL)
+		AND (RefundDateTime = @RefundDateTime OR RefundDateTime IS NULL AND @RefundDateTime IS NULL)
+		AND (BackOperID = @BackOperID OR BackOperID IS NULL AND @BackOperID IS NULL)
+		AND (RefundAmount = @RefundAmount OR RefundAmount IS NULL AND @RefundAmount IS NULL)
+		AND (CurrencyID = @CurrencyID OR CurrencyID IS NULL AND @CurrencyID IS NULL) AND (Remark = @Remark OR Remark IS NULL AND @Remark IS NULL)
+		AND (CardID = @CardID OR CardID IS NULL AND @CardID IS NULL)
+GO
+CREATE PROCEDURE [dbo].[Pub_Foregift_GetList]
+AS
+	SELECT * FROM [Pub_Foregift]
+GO
+-- the workstations: 026's columns (DeviceTree.sql names the same table in Park) and the camera address MELTERIA.DAL adds
+CREATE TABLE [dbo].[Pub_PCSet](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[PCNo] [nvarchar](100) NULL,
+	[HostName] [nvarchar](100) NULL,
+	[IPAddress] [nvarchar](100) NULL,
+	[PortNo] [smallint] NULL,
+	[Location] [smallint] NULL,
+	[HasGPS] [bit] NULL,
+	[GPSCOM] [smallint] NULL,
+	[Remark] [nvarchar](100) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[UserID] [bigint] NULL,
+	[CameraIPAddress] [varchar](16) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_PCSet_ADD]
+	@AutoID bigint OUTPUT, @COperID smallint, @CDateTime datetime, @LMOperID smallint, @LMDateTime datetime, @UserID bigint,
+	@PCNo varchar(20), @HostName varchar(30), @IPAddress varchar(16), @PortNo smallint, @Location smallint, @HasGPS bit,
+	@GPSCOM smallint, @Remark varchar(50), @CameraIPAddress varchar(16)
+AS
+	INSERT INTO [Pub_PCSet]([COperID],[CDateTime],[LMOperID],[LMDateTime],[UserID],[PCNo],[HostName],[IPAddress],[PortNo],[Location],
+		[HasGPS],[GPSCOM],[Remark],[CameraIPAddress])
+	VALUES (@COperID,@CDateTime,@LMOperID,@LMDateTime,@UserID,@PCNo,@HostName,@IPAddress,@PortNo,@Location,@HasGPS,@GPSCOM,@Remark,@CameraIPAddress)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Pub_PCSet_Update]
+	@AutoID bigint, @COperID smallint, @CDateTime datetime, @LMOperID smallint, @LMDateTime datetime, @UserID bigint,
+	@PCNo varchar(20), @HostName varchar(30), @IPAddress varchar(16), @PortNo smallint, @Location smallint, @HasGPS bit,
+	@GPSCOM smallint, @Remark varchar(50), @CameraIPAddress varchar(16)
+AS
+	UPDATE [Pub_PCSet] SET [COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime,[UserID] = @UserID,
+		[PCNo] = @PCNo,[HostName] = @HostName,[IPAddress] = @IPAddress,[PortNo] = @PortNo,[Location] = @Location,[HasGPS] = @HasGPS,
+		[GPSCOM] = @GPSCOM,[Remark] = @Remark,[CameraIPAddress] = @CameraIPAddress
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_PCSet_Delete]
+	@AutoID bigint
+AS
+	DELETE FROM [Pub_PCSet] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_PCSet_GetModel]
+	@AutoID bigint
+AS
+	SELECT * FROM [Pub_PCSet] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_PCSet_GetList]
+AS
+	SELECT * FROM [Pub_PCSet]
+GO
+CREATE PROCEDURE [dbo].[Pub_MonDeviceDynamicState_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Pub_MonDeviceDynamicState] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Sys_InfoSet_Delete]
+	@AutoID bigint
+AS
+	DELETE FROM [Sys_InfoSet] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Sys_InfoSet_GetModel]
+	@AutoID bigint
+AS
+	SELECT * FROM [Sys_InfoSet] WHERE AutoID = @AutoID
 GO
