@@ -1119,3 +1119,42 @@ CREATE PROCEDURE [dbo].[Sys_InfoSet_GetModel]
 AS
 	SELECT * FROM [Sys_InfoSet] WHERE AutoID = @AutoID
 GO
+-- ==== issue 51: tables the jobs' plain SQL names: the dynamic QR codes the access monitor (112) checks a code against,
+-- the bank-terminal doors (Acss_CcbDoorSet) its dining-code service looks up by controller, and the monitor device types
+-- the monitor map (025) reads; the columns the DAL's and the monitor's SQL and entities name ====
+CREATE TABLE [dbo].[Pub_DynamicQRCode](
+	[DynamicCode] [int] NOT NULL PRIMARY KEY,
+	[QRCode] [varchar](256) NULL,
+	[NumNo] [varchar](20) NULL,
+	[CardId] [varchar](32) NULL,
+	[CreateDateTime] [datetime] NULL,
+	[EffectiveDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_CcbDoorSet](
+	[ControllerNo] [varchar](64) NULL,
+	[ServerAddress] [varchar](256) NULL,
+	[FirmCode] [varchar](64) NULL,
+	[DeviceNumber] [varchar](64) NOT NULL PRIMARY KEY,
+	[MerFlag] [int] NULL,
+	[MerchantId] [varchar](64) NULL,
+	[PosId] [varchar](64) NULL,
+	[BranchId] [varchar](64) NULL,
+	[SCode] [varchar](256) NULL,
+	[DeviceBindingStatus] [bit] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_MonDeviceTypeInfo](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[TypeID] [int] NULL,
+	[TypeName] [varchar](100) NULL,
+	[ModuleIDS] [varchar](512) NULL,
+	[ImgData] [image] NULL,
+	[ImgPath] [varchar](256) NULL,
+	[PID] [int] NULL,
+	[ImgWidth] [int] NULL,
+	[ImgHeight] [int] NULL
+)
+GO
