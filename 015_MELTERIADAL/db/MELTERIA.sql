@@ -718,17 +718,6 @@ CREATE PROCEDURE [dbo].[Pub_CardInfo_LogOut]
 AS
 	UPDATE [Pub_CardInfo] SET CardStatus = 6, ClearReason = @ClearReason, ChangeDateTime = GETDATE() WHERE AutoID = @AutoID AND CardStatus <> 6
 GO
--- a plate card (its CardID the plate) takes the new plate; a card found by its CardNo takes a new CardID and the state given
-CREATE PROCEDURE [dbo].[Pub_CardInfo_ReplacingForCP]
-	@oldCP varchar(20), @newCP varchar(20), @OperID smallint
-AS
-	UPDATE [Pub_CardInfo] SET CardID = @newCP, ChangeDateTime = GETDATE() WHERE CardID = @oldCP
-GO
-CREATE PROCEDURE [dbo].[Pub_CardInfo_ReplacingToll]
-	@oldCardNo varchar(20), @newCardID varchar(20), @status smallint
-AS
-	UPDATE [Pub_CardInfo] SET CardID = @newCardID, CardStatus = @status, ChangeDateTime = GETDATE() WHERE CardNo = @oldCardNo
-GO
 -- the next card code and card number not taken: one past the highest numeric one (1 when there is none)
 CREATE PROCEDURE [dbo].[Pub_CardInfo_GetNextCardNo]
 AS
@@ -737,12 +726,6 @@ GO
 CREATE PROCEDURE [dbo].[Pub_CardInfo_GetNextNumNo]
 AS
 	SELECT CAST(ISNULL(MAX(CAST(NumNo AS bigint)), 0) + 1 AS varchar(20)) FROM [Pub_CardInfo] WHERE ISNUMERIC(NumNo) = 1
-GO
--- the plate of the car registered on a card (Park_CarInfo, 005's Park script)
-CREATE PROCEDURE [dbo].[CaldaFen_GetPlateInMonthyCard]
-	@CardNo varchar(20)
-AS
-	SELECT TOP 1 LicensePlateNo FROM [Park_CarInfo] WHERE CardNo = @CardNo
 GO
 -- the cards downloaded to each device (Pub_CardRegList, as MELTERIA.Entity.Pub_CardRegList reads it): a card sent to a
 -- device is recorded once with the time, and clearing a device forgets all its cards
