@@ -593,7 +593,8 @@ CREATE TABLE [dbo].[Pub_ExamineUser](
 	[OtherID] varchar(64) NULL,
 	[PersonCode] varchar(64) NULL,
 	[IsEnable] int NULL,
-	[UploadStatus] int NULL
+	[UploadStatus] int NULL,
+	[IDPNo] varchar(32) NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_TemperatureCtrl](
@@ -653,4 +654,490 @@ INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','CA
 INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','MenaceSignal','0')
 INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','RemotePort','0')
 INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','EnableFaceCamera','0')
+GO
+-- ==== issue 51 (MELTERIA.DAL, for the jobs that reach it): Pub_CardInfo ====
+-- The card procedures MELTERIA.DAL (015) and NORLALIX.DAL (020) both run, defined once: 020's Delete passes no @OperID and
+-- its LogOut no @ClearReason (they default to NULL); each answers the rows it changed, as both DALs read it.
+-- Card states as the tree names them (085 CardModel.StatusStr, 085's log-out SQL): 1 disabled, 3 in use, 6 logged out.
+CREATE PROCEDURE [dbo].[Pub_CardInfo_Update]
+	@AutoID bigint, @IssueDateTime datetime, @StartDateTime datetime, @ExpiryDateTime datetime, @ChangeDateTime datetime,
+	@WebDel bit, @WebUpdate bit, @IssueOperID smallint, @Remark varchar(50), @RelateCardID varchar(20), @RelateCardNo varchar(20),
+	@CardNo varchar(20), @ElevatorCardNo varchar(20), @CardID varchar(32), @NumNo varchar(20), @UserNo varchar(10),
+	@CardMaterial smallint, @CardType smallint, @CardStatus smallint, @CntBalance decimal(9, 2)
+AS
+	UPDATE [Pub_CardInfo] SET [IssueDateTime] = @IssueDateTime,[StartDateTime] = @StartDateTime,[ExpiryDateTime] = @ExpiryDateTime,
+		[ChangeDateTime] = @ChangeDateTime,[WebDel] = @WebDel,[WebUpdate] = @WebUpdate,[IssueOperID] = @IssueOperID,[Remark] = @Remark,
+		[RelateCardID] = @RelateCardID,[RelateCardNo] = @RelateCardNo,[CardNo] = @CardNo,[ElevatorCardNo] = @ElevatorCardNo,[CardID] = @CardID,
+		[NumNo] = @NumNo,[UserNo] = @UserNo,[CardMaterial] = @CardMaterial,[CardType] = @CardType,[CardStatus] = @CardStatus,[CntBalance] = @CntBalance
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_Delete]
+	@AutoID bigint, @OperID smallint = NULL
+AS
+	DELETE FROM [Pub_CardInfo] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_DeleteByCardID]
+	@CardID varchar(32)
+AS
+	DELETE FROM [Pub_CardInfo] WHERE CardID = @CardID
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_GetModelByCardID]
+	@CardID varchar(32)
+AS
+	SELECT * FROM [Pub_CardInfo] WHERE CardID = @CardID
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_GetModelByCardNo]
+	@CardNo varchar(20)
+AS
+	SELECT * FROM [Pub_CardInfo] WHERE CardNo = @CardNo
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_GetList]
+AS
+	SELECT * FROM [Pub_CardInfo]
+GO
+-- all of a card: the card with its holder's name and department
+CREATE PROCEDURE [dbo].[Pub_CardInfoAll_GetModel]
+	@CardID varchar(32)
+AS
+	SELECT c.*, u.FstName, u.DeptID FROM [Pub_CardInfo] c LEFT JOIN [Pub_HR_User] u ON u.UserNo = c.UserNo WHERE c.CardID = @CardID
+GO
+-- a card in use is disabled, a disabled one enabled; a card of any other state is left as it is
+CREATE PROCEDURE [dbo].[Pub_CardInfo_Disable]
+	@AutoID bigint, @OperID smallint
+AS
+	UPDATE [Pub_CardInfo] SET CardStatus = 1, ChangeDateTime = GETDATE() WHERE AutoID = @AutoID AND CardStatus = 3
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_Enable]
+	@AutoID bigint, @OperID smallint
+AS
+	UPDATE [Pub_CardInfo] SET CardStatus = 3, ChangeDateTime = GETDATE() WHERE AutoID = @AutoID AND CardStatus = 1
+GO
+-- a card not yet logged out is logged out, with the reason given
+CREATE PROCEDURE [dbo].[Pub_CardInfo_LogOut]
+	@AutoID bigint, @OperID smallint, @ClearReason varchar(64) = NULL
+AS
+	UPDATE [Pub_CardInfo] SET CardStatus = 6, ClearReason = @ClearReason, ChangeDateTime = GETDATE() WHERE AutoID = @AutoID AND CardStatus <> 6
+GO
+-- the next card code and card number not taken: one past the highest numeric one (1 when there is none)
+CREATE PROCEDURE [dbo].[Pub_CardInfo_GetNextCardNo]
+AS
+	SELECT CAST(ISNULL(MAX(CAST(CardNo AS bigint)), 0) + 1 AS varchar(20)) FROM [Pub_CardInfo] WHERE ISNUMERIC(CardNo) = 1
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfo_GetNextNumNo]
+AS
+	SELECT CAST(ISNULL(MAX(CAST(NumNo AS bigint)), 0) + 1 AS varchar(20)) FROM [Pub_CardInfo] WHERE ISNUMERIC(NumNo) = 1
+GO
+-- the cards downloaded to each device (Pub_CardRegList, as MELTERIA.Entity.Pub_CardRegList reads it): a card sent to a
+-- device is recorded once with the time, and clearing a device forgets all its cards
+CREATE TABLE [dbo].[Pub_CardRegList](
+	[CardNo] [varchar](20) NOT NULL,
+	[DeviceID] [int] NOT NULL,
+	[DownloadTime] [datetime] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfoDownloadByCardID]
+	@CardNo varchar(20), @CardID varchar(32), @CardStatus smallint, @DeviceID int, @CardMaterial smallint, @OPType varchar(20), @OperID int
+AS
+	DELETE FROM [Pub_CardRegList] WHERE CardNo = @CardNo AND DeviceID = @DeviceID
+	INSERT INTO [Pub_CardRegList]([CardNo],[DeviceID],[DownloadTime]) VALUES (@CardNo,@DeviceID,GETDATE())
+GO
+CREATE PROCEDURE [dbo].[Pub_CardInfoDownloadClearByCardID]
+	@DeviceID int
+AS
+	DELETE FROM [Pub_CardRegList] WHERE DeviceID = @DeviceID
+GO
+-- the black and white list (Pub_Blacklist, as MELTERIA.Entity.Pub_Blacklist reads it): a card's entry of a list type is
+-- set, blacked or freed (IsFree), by the operator; a card ID with no card of that material sets nothing
+CREATE TABLE [dbo].[Pub_Blacklist](
+	[CardNo] [varchar](20) NULL,
+	[CardID] [varchar](32) NULL,
+	[DeviceID] [int] NULL,
+	[OperID] [int] NULL,
+	[AddDateTime] [datetime] NULL,
+	[SendOperID] [int] NULL,
+	[SendDateTime] [datetime] NULL,
+	[BlackType] [smallint] NULL,
+	[IsFree] [bit] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[SetBlackList]
+	@CardID varchar(32), @IsFree bit, @BlackType smallint, @CardMaterial smallint, @OperID int
+AS
+	DELETE FROM [Pub_Blacklist] WHERE CardID = @CardID AND BlackType = @BlackType
+	INSERT INTO [Pub_Blacklist]([CardNo],[CardID],[OperID],[AddDateTime],[BlackType],[IsFree])
+	SELECT CardNo, CardID, @OperID, GETDATE(), @BlackType, @IsFree FROM [Pub_CardInfo] WHERE CardID = @CardID AND CardMaterial = @CardMaterial
+GO
+-- ==== issue 51: the elevator's active layers (109's elevator monitor), its cameras and rooms (025's camera server) ====
+CREATE TABLE [dbo].[Elev_ActiveLayer](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CellID] [smallint] NULL,
+	[ControllerNo] [varchar](20) NULL,
+	[ActiveLayer] [smallint] NULL,
+	[FloorNumber] [varchar](255) NULL,
+	[ActiveLayerDescription] [varchar](50) NULL,
+	[GrantID] [int] NULL,
+	[OperatType] [int] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_ADD]
+	@AutoID int OUTPUT, @CellID smallint, @ControllerNo varchar(20), @ActiveLayer smallint, @FloorNumber varchar(255),
+	@ActiveLayerDescription varchar(50), @GrantId int, @OperatType int
+AS
+	INSERT INTO [Elev_ActiveLayer]([CellID],[ControllerNo],[ActiveLayer],[FloorNumber],[ActiveLayerDescription],[GrantID],[OperatType])
+	VALUES (@CellID,@ControllerNo,@ActiveLayer,@FloorNumber,@ActiveLayerDescription,@GrantId,@OperatType)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_Update]
+	@AutoID int, @CellID smallint, @ControllerNo varchar(20), @ActiveLayer smallint, @FloorNumber varchar(255),
+	@ActiveLayerDescription varchar(50), @GrantId int, @OperatType int
+AS
+	UPDATE [Elev_ActiveLayer] SET [CellID] = @CellID,[ControllerNo] = @ControllerNo,[ActiveLayer] = @ActiveLayer,[FloorNumber] = @FloorNumber,
+		[ActiveLayerDescription] = @ActiveLayerDescription,[GrantID] = @GrantId,[OperatType] = @OperatType
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_Delete]
+	@GrantId smallint, @ControllerNo varchar(50)
+AS
+	DELETE FROM [Elev_ActiveLayer] WHERE GrantID = @GrantId AND ControllerNo = @ControllerNo
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Elev_ActiveLayer] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_GetModelByCNo]
+	@ControllerNo varchar(20), @FloorNumber int, @GrantId int, @OperatType int
+AS
+	SELECT * FROM [Elev_ActiveLayer] WHERE ControllerNo = @ControllerNo AND FloorNumber = @FloorNumber AND GrantID = @GrantId AND OperatType = @OperatType
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_GetModelByCellId]
+	@CellID int, @ControllerNo varchar(20), @FloorNumber int, @GrantId int, @OperatType int
+AS
+	SELECT * FROM [Elev_ActiveLayer]
+	WHERE CellID = @CellID AND ControllerNo = @ControllerNo AND FloorNumber = @FloorNumber AND GrantID = @GrantId AND OperatType = @OperatType
+GO
+CREATE PROCEDURE [dbo].[Elev_ActiveLayer_GetList]
+AS
+	SELECT * FROM [Elev_ActiveLayer]
+GO
+CREATE TABLE [dbo].[Elev_HKCameraToElvManage](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CameraIp] [varchar](50) NULL,
+	[CameraName] [varchar](50) NULL,
+	[OpenType] [smallint] NULL,
+	[OpenTypeName] [varchar](50) NULL,
+	[FloorNumber] [smallint] NULL,
+	[Struct] [varchar](50) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Elev_HKCameraToElvManage_ADD]
+	@AutoID int OUTPUT, @CameraIp varchar(50), @CameraName varchar(50), @OpenType smallint, @OpenTypeName varchar(50),
+	@FloorNumber smallint, @Struct varchar(50)
+AS
+	INSERT INTO [Elev_HKCameraToElvManage]([CameraIp],[CameraName],[OpenType],[OpenTypeName],[FloorNumber],[Struct])
+	VALUES (@CameraIp,@CameraName,@OpenType,@OpenTypeName,@FloorNumber,@Struct)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Elev_HKCameraToElvManage_Update]
+	@AutoID int, @CameraIp varchar(50), @CameraName varchar(50), @OpenType smallint, @OpenTypeName varchar(50),
+	@FloorNumber smallint, @Struct varchar(50)
+AS
+	UPDATE [Elev_HKCameraToElvManage] SET [CameraIp] = @CameraIp,[CameraName] = @CameraName,[OpenType] = @OpenType,
+		[OpenTypeName] = @OpenTypeName,[FloorNumber] = @FloorNumber,[Struct] = @Struct
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_HKCameraToElvManage_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Elev_HKCameraToElvManage] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_HKCameraToElvManage_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Elev_HKCameraToElvManage] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_HKCameraToElvManage_GetModel_ByIp]
+	@CameraIp varchar(50)
+AS
+	SELECT * FROM [Elev_HKCameraToElvManage] WHERE CameraIp = @CameraIp
+GO
+CREATE PROCEDURE [dbo].[Elev_HKCameraToElvManage_GetList]
+AS
+	SELECT * FROM [Elev_HKCameraToElvManage]
+GO
+CREATE TABLE [dbo].[Elev_RoomManage](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[RoomNumber] [varchar](50) NULL,
+	[FrontAndBackDoorLimit] [smallint] NULL,
+	[PositionType] [smallint] NULL,
+	[FrontAndBackDoorLimitDescription] [varchar](50) NULL,
+	[PositionTypeDescription] [varchar](50) NULL,
+	[Struct] [varchar](50) NULL,
+	[Elev] [varchar](50) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Elev_RoomManage_ADD]
+	@AutoID int OUTPUT, @RoomNumber varchar(50), @FrontAndBackDoorLimit smallint, @PositionType smallint,
+	@FrontAndBackDoorLimitDescription varchar(50), @PositionTypeDescription varchar(50), @Struct varchar(50), @Elev varchar(50)
+AS
+	INSERT INTO [Elev_RoomManage]([RoomNumber],[FrontAndBackDoorLimit],[PositionType],[FrontAndBackDoorLimitDescription],[PositionTypeDescription],[Struct],[Elev])
+	VALUES (@RoomNumber,@FrontAndBackDoorLimit,@PositionType,@FrontAndBackDoorLimitDescription,@PositionTypeDescription,@Struct,@Elev)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Elev_RoomManage_Update]
+	@AutoID int, @RoomNumber varchar(50), @FrontAndBackDoorLimit smallint, @PositionType smallint,
+	@FrontAndBackDoorLimitDescription varchar(50), @PositionTypeDescription varchar(50), @Struct varchar(50), @Elev varchar(50)
+AS
+	UPDATE [Elev_RoomManage] SET [RoomNumber] = @RoomNumber,[FrontAndBackDoorLimit] = @FrontAndBackDoorLimit,[PositionType] = @PositionType,
+		[FrontAndBackDoorLimitDescription] = @FrontAndBackDoorLimitDescription,[PositionTypeDescription] = @PositionTypeDescription,
+		[Struct] = @Struct,[Elev] = @Elev
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_RoomManage_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Elev_RoomManage] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_RoomManage_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Elev_RoomManage] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_RoomManage_GetModel_ByRoomNumber]
+	@RoomNumber varchar(50), @Struct varchar(50)
+AS
+	SELECT * FROM [Elev_RoomManage] WHERE RoomNumber = @RoomNumber AND Struct = @Struct
+GO
+CREATE PROCEDURE [dbo].[Elev_RoomManage_GetList]
+AS
+	SELECT * FROM [Elev_RoomManage]
+GO
+-- ==== issue 51: visitors (Pub_ExamineUser, Pub_ExamineOrder, which the access monitor 112 reads), deposits (059's deposit page),
+-- workstations (097's device deploy), the monitored devices' states, settings rows ====
+CREATE PROCEDURE [dbo].[Pub_ExamineUser_ADD]
+	@AutoID int OUTPUT, @CompanyAddr varchar(64), @CompanyCode varchar(64), @Email varchar(32), @Photo varchar(256), @LicensePlateNo varchar(32),
+	@LicensePlateNoPhotoPath varchar(256), @IdentityPhotoPath varchar(256), @IdentityPhotoPath2 varchar(256), @Indate datetime, @Remark varchar(64),
+	@IdentityType smallint, @IdentityNo varchar(44), @UserName varchar(24), @Gender smallint, @Mobile varchar(16), @HomeAddr varchar(64),
+	@CompanyName varchar(64), @OfficePhone varchar(64), @Birthday datetime, @Census nvarchar(20), @EmployeeType nvarchar(20), @Position nvarchar(32),
+	@OtherID nvarchar(200), @IsEnable smallint, @IDPNo varchar(32), @EntrancePersonType varchar(40)
+AS
+	INSERT INTO [Pub_ExamineUser]([CompanyAddr],[CompanyCode],[Email],[Photo],[LicensePlateNo],[LicensePlateNoPhotoPath],[IdentityPhotoPath],[IdentityPhotoPath2],
+		[Indate],[Remark],[IdentityType],[IdentityNo],[UserName],[Gender],[Mobile],[HomeAddr],
+		[CompanyName],[OfficePhone],[Birthday],[Census],[EmployeeType],[Position],[OtherID],[IsEnable],
+		[IDPNo],[EntrancePersonType])
+	VALUES (@CompanyAddr,@CompanyCode,@Email,@Photo,@LicensePlateNo,@LicensePlateNoPhotoPath,@IdentityPhotoPath,@IdentityPhotoPath2,
+		@Indate,@Remark,@IdentityType,@IdentityNo,@UserName,@Gender,@Mobile,@HomeAddr,
+		@CompanyName,@OfficePhone,@Birthday,@Census,@EmployeeType,@Position,@OtherID,@IsEnable,
+		@IDPNo,@EntrancePersonType)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineUser_Update]
+	@AutoID int, @CompanyAddr varchar(64), @CompanyCode varchar(64), @Email varchar(32), @Photo varchar(256), @LicensePlateNo varchar(32),
+	@LicensePlateNoPhotoPath varchar(256), @IdentityPhotoPath varchar(256), @IdentityPhotoPath2 varchar(256), @Indate datetime, @Remark varchar(64),
+	@IdentityType smallint, @IdentityNo varchar(44), @UserName varchar(24), @Gender smallint, @Mobile varchar(16), @HomeAddr varchar(64),
+	@CompanyName varchar(64), @OfficePhone varchar(64), @Birthday datetime, @Census nvarchar(20), @EmployeeType nvarchar(20), @Position nvarchar(32),
+	@OtherID nvarchar(200), @IsEnable smallint, @IDPNo varchar(32), @EntrancePersonType varchar(40)
+AS
+	UPDATE [Pub_ExamineUser] SET [CompanyAddr] = @CompanyAddr,[CompanyCode] = @CompanyCode,[Email] = @Email,[Photo] = @Photo,[LicensePlateNo] = @LicensePlateNo,
+		[LicensePlateNoPhotoPath] = @LicensePlateNoPhotoPath,[IdentityPhotoPath] = @IdentityPhotoPath,[IdentityPhotoPath2] = @IdentityPhotoPath2,[Indate] = @Indate,[Remark] = @Remark,
+		[IdentityType] = @IdentityType,[IdentityNo] = @IdentityNo,[UserName] = @UserName,[Gender] = @Gender,[Mobile] = @Mobile,
+		[HomeAddr] = @HomeAddr,[CompanyName] = @CompanyName,[OfficePhone] = @OfficePhone,[Birthday] = @Birthday,[Census] = @Census,
+		[EmployeeType] = @EmployeeType,[Position] = @Position,[OtherID] = @OtherID,[IsEnable] = @IsEnable,[IDPNo] = @IDPNo,
+		[EntrancePersonType] = @EntrancePersonType
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineUser_UpdateIsEnable]
+	@AutoID int, @IsEnable smallint
+AS
+	UPDATE [Pub_ExamineUser] SET IsEnable = @IsEnable WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineUser_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Pub_ExamineUser] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineUser_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Pub_ExamineUser] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineUser_GetList]
+AS
+	SELECT * FROM [Pub_ExamineUser]
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineOrder_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Pub_ExamineOrder] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_ExamineOrder_GetList]
+AS
+	SELECT * FROM [Pub_ExamineOrder]
+GO
+-- a card's deposits: no key column, so a deposit is the row whose every column the DAL passes matches (NULL matching
+-- NULL); an update finds it by the card and the time it was paid
+CREATE TABLE [dbo].[Pub_Foregift](
+	[CardNo] [varchar](20) NULL,
+	[CardID] [varchar](20) NULL,
+	[PayDateTime] [datetime] NULL,
+	[TollOperID] [smallint] NULL,
+	[Foregift] [decimal](9, 2) NULL,
+	[RefundDateTime] [datetime] NULL,
+	[BackOperID] [smallint] NULL,
+	[RefundAmount] [decimal](9, 2) NULL,
+	[CurrencyID] [tinyint] NULL,
+	[Remark] [varchar](50) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_Foregift_ADD]
+	@CardNo varchar(20), @CardID varchar(20), @PayDateTime datetime, @TollOperID smallint, @Foregift decimal(9, 2),
+	@RefundDateTime datetime, @BackOperID smallint, @RefundAmount decimal(9, 2), @CurrencyID tinyint, @Remark varchar(50)
+AS
+	INSERT INTO [Pub_Foregift]([CardNo],[CardID],[PayDateTime],[TollOperID],[Foregift],[RefundDateTime],[BackOperID],[RefundAmount],[CurrencyID],[Remark])
+	VALUES (@CardNo,@CardID,@PayDateTime,@TollOperID,@Foregift,@RefundDateTime,@BackOperID,@RefundAmount,@CurrencyID,@Remark)
+GO
+CREATE PROCEDURE [dbo].[Pub_Foregift_Update]
+	@CardNo varchar(20), @CardID varchar(20), @PayDateTime datetime, @TollOperID smallint, @Foregift decimal(9, 2),
+	@RefundDateTime datetime, @BackOperID smallint, @RefundAmount decimal(9, 2), @CurrencyID tinyint, @Remark varchar(50)
+AS
+	UPDATE [Pub_Foregift] SET [CardID] = @CardID,[TollOperID] = @TollOperID,[Foregift] = @Foregift,[RefundDateTime] = @RefundDateTime,
+		[BackOperID] = @BackOperID,[RefundAmount] = @RefundAmount,[CurrencyID] = @CurrencyID,[Remark] = @Remark
+	WHERE CardNo = @CardNo AND PayDateTime = @PayDateTime
+GO
+CREATE PROCEDURE [dbo].[Pub_Foregift_Delete]
+	@CardNo varchar(20), @PayDateTime datetime, @TollOperID smallint, @Foregift decimal(9, 2), @RefundDateTime datetime,
+	@BackOperID smallint, @RefundAmount decimal(9, 2), @CurrencyID tinyint, @Remark varchar(50), @CardID varchar(20)
+AS
+	DELETE FROM [Pub_Foregift]
+	WHERE (CardNo = @CardNo OR CardNo IS NULL AND @CardNo IS NULL) AND (PayDateTime = @PayDateTime OR PayDateTime IS NULL AND @PayDateTime IS NULL)
+		AND (TollOperID = @TollOperID OR TollOperID IS NULL AND @TollOperID IS NULL) AND (Foregift = @Foregift OR Foregift IS NULL AND @Foregift IS NULL)
+		AND (RefundDateTime = @RefundDateTime OR RefundDateTime IS NULL AND @RefundDateTime IS NULL)
+		AND (BackOperID = @BackOperID OR BackOperID IS NULL AND @BackOperID IS NULL)
+		AND (RefundAmount = @RefundAmount OR RefundAmount IS NULL AND @RefundAmount IS NULL)
+		AND (CurrencyID = @CurrencyID OR CurrencyID IS NULL AND @CurrencyID IS NULL) AND (Remark = @Remark OR Remark IS NULL AND @Remark IS NULL)
+		AND (CardID = @CardID OR CardID IS NULL AND @CardID IS NULL)
+GO
+CREATE PROCEDURE [dbo].[Pub_Foregift_GetModel]
+	@CardNo varchar(20), @PayDateTime datetime, @TollOperID smallint, @Foregift decimal(9, 2), @RefundDateTime datetime,
+	@BackOperID smallint, @RefundAmount decimal(9, 2), @CurrencyID tinyint, @Remark varchar(50), @CardID varchar(20)
+AS
+	SELECT * FROM [Pub_Foregift]
+	WHERE (CardNo = @CardNo OR CardNo IS NULL AND @CardNo IS NULL) AND (PayDateTime = @PayDateTime OR PayDateTime IS NULL AND @PayDateTime IS NULL)
+		AND (TollOperID = @TollOperID OR TollOperID IS NULL AND @TollOperID IS NULL) AND (Foregift = @Foregift OR Foregift IS NULL AND @Foregift IS NULL)
+		AND (RefundDateTime = @RefundDateTime OR RefundDateTime IS NULL AND @RefundDateTime IS NULL)
+		AND (BackOperID = @BackOperID OR BackOperID IS NULL AND @BackOperID IS NULL)
+		AND (RefundAmount = @RefundAmount OR RefundAmount IS NULL AND @RefundAmount IS NULL)
+		AND (CurrencyID = @CurrencyID OR CurrencyID IS NULL AND @CurrencyID IS NULL) AND (Remark = @Remark OR Remark IS NULL AND @Remark IS NULL)
+		AND (CardID = @CardID OR CardID IS NULL AND @CardID IS NULL)
+GO
+CREATE PROCEDURE [dbo].[Pub_Foregift_GetList]
+AS
+	SELECT * FROM [Pub_Foregift]
+GO
+-- the workstations: 026's columns (DeviceTree.sql names the same table in Park) and the camera address MELTERIA.DAL adds
+CREATE TABLE [dbo].[Pub_PCSet](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[PCNo] [nvarchar](100) NULL,
+	[HostName] [nvarchar](100) NULL,
+	[IPAddress] [nvarchar](100) NULL,
+	[PortNo] [smallint] NULL,
+	[Location] [smallint] NULL,
+	[HasGPS] [bit] NULL,
+	[GPSCOM] [smallint] NULL,
+	[Remark] [nvarchar](100) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[UserID] [bigint] NULL,
+	[CameraIPAddress] [varchar](16) NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Pub_PCSet_ADD]
+	@AutoID bigint OUTPUT, @COperID smallint, @CDateTime datetime, @LMOperID smallint, @LMDateTime datetime, @UserID bigint,
+	@PCNo varchar(20), @HostName varchar(30), @IPAddress varchar(16), @PortNo smallint, @Location smallint, @HasGPS bit,
+	@GPSCOM smallint, @Remark varchar(50), @CameraIPAddress varchar(16)
+AS
+	INSERT INTO [Pub_PCSet]([COperID],[CDateTime],[LMOperID],[LMDateTime],[UserID],[PCNo],[HostName],[IPAddress],[PortNo],[Location],
+		[HasGPS],[GPSCOM],[Remark],[CameraIPAddress])
+	VALUES (@COperID,@CDateTime,@LMOperID,@LMDateTime,@UserID,@PCNo,@HostName,@IPAddress,@PortNo,@Location,@HasGPS,@GPSCOM,@Remark,@CameraIPAddress)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Pub_PCSet_Update]
+	@AutoID bigint, @COperID smallint, @CDateTime datetime, @LMOperID smallint, @LMDateTime datetime, @UserID bigint,
+	@PCNo varchar(20), @HostName varchar(30), @IPAddress varchar(16), @PortNo smallint, @Location smallint, @HasGPS bit,
+	@GPSCOM smallint, @Remark varchar(50), @CameraIPAddress varchar(16)
+AS
+	UPDATE [Pub_PCSet] SET [COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime,[UserID] = @UserID,
+		[PCNo] = @PCNo,[HostName] = @HostName,[IPAddress] = @IPAddress,[PortNo] = @PortNo,[Location] = @Location,[HasGPS] = @HasGPS,
+		[GPSCOM] = @GPSCOM,[Remark] = @Remark,[CameraIPAddress] = @CameraIPAddress
+	WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_PCSet_Delete]
+	@AutoID bigint
+AS
+	DELETE FROM [Pub_PCSet] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_PCSet_GetModel]
+	@AutoID bigint
+AS
+	SELECT * FROM [Pub_PCSet] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Pub_PCSet_GetList]
+AS
+	SELECT * FROM [Pub_PCSet]
+GO
+CREATE PROCEDURE [dbo].[Pub_MonDeviceDynamicState_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Pub_MonDeviceDynamicState] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Sys_InfoSet_Delete]
+	@AutoID bigint
+AS
+	DELETE FROM [Sys_InfoSet] WHERE AutoID = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Sys_InfoSet_GetModel]
+	@AutoID bigint
+AS
+	SELECT * FROM [Sys_InfoSet] WHERE AutoID = @AutoID
+GO
+-- ==== issue 51: tables the jobs' plain SQL names: the dynamic QR codes the access monitor (112) checks a code against,
+-- the bank-terminal doors (Acss_CcbDoorSet) its dining-code service looks up by controller, and the monitor device types
+-- the monitor map (025) reads; the columns the DAL's and the monitor's SQL and entities name ====
+CREATE TABLE [dbo].[Pub_DynamicQRCode](
+	[DynamicCode] [int] NOT NULL PRIMARY KEY,
+	[QRCode] [varchar](256) NULL,
+	[NumNo] [varchar](20) NULL,
+	[CardId] [varchar](32) NULL,
+	[CreateDateTime] [datetime] NULL,
+	[EffectiveDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_CcbDoorSet](
+	[ControllerNo] [varchar](64) NULL,
+	[ServerAddress] [varchar](256) NULL,
+	[FirmCode] [varchar](64) NULL,
+	[DeviceNumber] [varchar](64) NOT NULL PRIMARY KEY,
+	[MerFlag] [int] NULL,
+	[MerchantId] [varchar](64) NULL,
+	[PosId] [varchar](64) NULL,
+	[BranchId] [varchar](64) NULL,
+	[SCode] [varchar](256) NULL,
+	[DeviceBindingStatus] [bit] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_MonDeviceTypeInfo](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[TypeID] [int] NULL,
+	[TypeName] [varchar](100) NULL,
+	[ModuleIDS] [varchar](512) NULL,
+	[ImgData] [image] NULL,
+	[ImgPath] [varchar](256) NULL,
+	[PID] [int] NULL,
+	[ImgWidth] [int] NULL,
+	[ImgHeight] [int] NULL
+)
 GO
