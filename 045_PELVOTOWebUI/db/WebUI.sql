@@ -290,3 +290,548 @@ CREATE TABLE [dbo].[Park_Overspeed](
 	[LMDateTime] [datetime] NULL
 )
 GO
+-- ===== the PELVOTO site's own tables its services read (045's ParkCtrlGroup, ParkEntryCharge, ParkGuests, ParkCoupon and
+-- Report/Customization/Charge), and on this database only (the Park database has 005's and 085's) the centre-charge tables
+-- the data-clearing service (Business/ParkData) lists and deletes, with their _Bak tables
+-- the controller groups (045's ParkCtrlGroup service, the controller form's group list)
+CREATE TABLE [dbo].[Park_CtrlGroup](
+	[GroupID] int NOT NULL PRIMARY KEY,
+	[GroupName] varchar(100) NULL,
+	[COperID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] int NULL,
+	[LMDateTime] datetime NULL,
+	[Remark] varchar(100) NULL
+)
+GO
+-- the entry charges (045's ParkEntryCharge service)
+CREATE TABLE [dbo].[Park_EntryCharge](
+	[AutoID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[EntryChargeName] varchar(100) NULL,
+	[StartDateTime] datetime NULL,
+	[EndDateTime] datetime NULL,
+	[Charge] decimal(18,2) NULL,
+	[StatusFlag] int NULL,
+	[Remark] varchar(100) NULL,
+	[COperID] int NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] int NULL,
+	[LMDateTime] datetime NULL,
+	[COperName] varchar(100) NULL,
+	[LMOperName] varchar(100) NULL,
+	[ControllerNoCombination] varchar(100) NULL,
+	[ControllerNoCombinationName] varchar(100) NULL
+)
+GO
+-- the visitors registered against a car in the park (045's ParkGuests service)
+CREATE TABLE [dbo].[Park_Visitor](
+	[CardInId] bigint NULL,
+	[PlateNo] varchar(20) NULL,
+	[VisitorName] nvarchar(50) NULL,
+	[VisitorTel] varchar(30) NULL,
+	[Interviewee] nvarchar(50) NULL,
+	[VillageId] int NULL,
+	[BuildId] int NULL
+)
+GO
+-- the merchant tolls of cars that left (045's ParkCoupon service reads them beside Park_TollData)
+CREATE TABLE [dbo].[Park_OutTollData](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[BusinessID] int NULL,
+	[BarCode] varchar(50) NULL,
+	[TollDateTime] datetime NULL,
+	[LicensePlate] varchar(20) NULL,
+	[CardID] varchar(30) NULL
+)
+GO
+-- the state of the charge totals (045's Report/Customization/Charge service)
+CREATE TABLE [dbo].[Park_TotalStatus](
+	[AutoID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[Type] varchar(50) NULL,
+	[TotalTime] datetime NULL,
+	[FinishTime] datetime NULL,
+	[TotalStatus] int NULL
+)
+GO
+CREATE TABLE [dbo].[Park_InChargeCenter](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardInID] [bigint] NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[PayType] [smallint] NULL,
+	[CardNo] [varchar](100) NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[ChargeWorkStationNo] [varchar](100) NULL,
+	[CenterCharge] [bit] NULL,
+	[DeviceCharge] [bit] NULL,
+	[ParkTime] [bigint] NULL,
+	[ChargeInDateTime] [datetime] NULL,
+	[ChargeOutDateTime] [datetime] NULL,
+	[ChargeTime] [bigint] NULL,
+	[Charge] [decimal](18, 2) NULL,
+	[DiscountParktime] [int] NULL,
+	[DiscountMoney] [decimal](18, 2) NULL,
+	[Discount] [decimal](18, 2) NULL,
+	[Aeceivable] [decimal](18, 2) NULL,
+	[Charger] [int] NULL,
+	[IsFree] [bit] NULL,
+	[BusinessNumber] [varchar](100) NULL,
+	[POSNumber] [varchar](100) NULL,
+	[ExchangeId] [varchar](100) NULL,
+	[AdjustDiscount] [bit] NULL,
+	[AdjustGap] [decimal](18, 2) NULL,
+	[PrintBill] [bit] NULL,
+	[AdjustFreeType] [int] NULL,
+	[AdjustRcv] [decimal](18, 2) NULL,
+	[AdjustFact] [decimal](18, 2) NULL,
+	[ScoreDiscountMoney] [decimal](18, 2) NULL,
+	[ScoreDiscount] [decimal](18, 2) NULL,
+	[ShoppingBillDiscountMoney] [decimal](18, 2) NULL,
+	[ShoppingBillDiscount] [decimal](18, 2) NULL,
+	[CarType] [int] NULL,
+	[MobileChargeType] [int] NULL,
+	[ChargeType] [int] NULL,
+	[Remark] [varchar](100) NULL,
+	[PayDateTime] [datetime] NULL,
+	[BillSN] [varchar](100) NULL,
+	[ThirdBusinessId] [varchar](100) NULL,
+	[LicensePlate] [varchar](100) NULL,
+	[EInvoiceID] [bigint] NULL,
+	[OutRemarkID] [int] NULL,
+	[CyveLiaCalcCharge] [bit] NULL,
+	[CalcChargeType] [int] NULL,
+	[UpLoaded] [int] NULL,
+	[TempPayName] [nvarchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_InOutChargeCenter](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](20) NULL,
+	[CardInId] [bigint] NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[ParkTime] [int] NULL,
+	[ChargeInDateTime] [datetime] NULL,
+	[ChargeOutDateTime] [datetime] NULL,
+	[Charge] [decimal](18,2) NULL,
+	[Amount] [decimal](18,2) NULL,
+	[Discount] [decimal](18,2) NULL,
+	[Aeceivable] [decimal](18,2) NULL,
+	[PayType] [int] NULL,
+	[BillSN] [varchar](50) NULL,
+	[PayDateTime] [datetime] NULL,
+	[UpLoaded] [int] NULL,
+	[CardID] [varchar](20) NULL,
+	[CenterCharge] [bit] NULL,
+	[DeviceCharge] [bit] NULL,
+	[ChargeTime] [int] NULL,
+	[DiscountParktime] [int] NULL,
+	[DiscountMoney] [decimal](18,2) NULL,
+	[Charger] [int] NULL,
+	[IsFree] [bit] NULL,
+	[BusinessNumber] [varchar](50) NULL,
+	[POSNumber] [varchar](50) NULL,
+	[ExchangeId] [varchar](50) NULL,
+	[AdjustDiscount] [bit] NULL,
+	[AdjustGap] [decimal](18,2) NULL,
+	[PrintBill] [bit] NULL,
+	[AdjustFreeType] [int] NULL,
+	[AdjustRcv] [decimal](18,2) NULL,
+	[AdjustFact] [decimal](18,2) NULL,
+	[ScoreDiscountMoney] [decimal](18,2) NULL,
+	[ScoreDiscount] [decimal](18,2) NULL,
+	[ShoppingBillDiscountMoney] [decimal](18,2) NULL,
+	[ShoppingBillDiscount] [decimal](18,2) NULL,
+	[CarType] [int] NULL,
+	[MobileChargeType] [int] NULL,
+	[OutRemarkID] [int] NULL,
+	[CyveLiaCalcCharge] [bit] NULL,
+	[CalcChargeType] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_InChargeCenter_Bak](
+	[AutoID] [bigint] NULL,
+	[CardInID] [bigint] NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[PayType] [smallint] NULL,
+	[CardNo] [varchar](100) NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[ChargeWorkStationNo] [varchar](100) NULL,
+	[CenterCharge] [bit] NULL,
+	[DeviceCharge] [bit] NULL,
+	[ParkTime] [bigint] NULL,
+	[ChargeInDateTime] [datetime] NULL,
+	[ChargeOutDateTime] [datetime] NULL,
+	[ChargeTime] [bigint] NULL,
+	[Charge] [decimal](18, 2) NULL,
+	[DiscountParktime] [int] NULL,
+	[DiscountMoney] [decimal](18, 2) NULL,
+	[Discount] [decimal](18, 2) NULL,
+	[Aeceivable] [decimal](18, 2) NULL,
+	[Charger] [int] NULL,
+	[IsFree] [bit] NULL,
+	[BusinessNumber] [varchar](100) NULL,
+	[POSNumber] [varchar](100) NULL,
+	[ExchangeId] [varchar](100) NULL,
+	[AdjustDiscount] [bit] NULL,
+	[AdjustGap] [decimal](18, 2) NULL,
+	[PrintBill] [bit] NULL,
+	[AdjustFreeType] [int] NULL,
+	[AdjustRcv] [decimal](18, 2) NULL,
+	[AdjustFact] [decimal](18, 2) NULL,
+	[ScoreDiscountMoney] [decimal](18, 2) NULL,
+	[ScoreDiscount] [decimal](18, 2) NULL,
+	[ShoppingBillDiscountMoney] [decimal](18, 2) NULL,
+	[ShoppingBillDiscount] [decimal](18, 2) NULL,
+	[CarType] [int] NULL,
+	[MobileChargeType] [int] NULL,
+	[ChargeType] [int] NULL,
+	[Remark] [varchar](100) NULL,
+	[PayDateTime] [datetime] NULL,
+	[BillSN] [varchar](100) NULL,
+	[ThirdBusinessId] [varchar](100) NULL,
+	[LicensePlate] [varchar](100) NULL,
+	[EInvoiceID] [bigint] NULL,
+	[OutRemarkID] [int] NULL,
+	[CyveLiaCalcCharge] [bit] NULL,
+	[CalcChargeType] [int] NULL,
+	[UpLoaded] [int] NULL,
+	[TempPayName] [nvarchar](50) NULL,
+	[BakOperID] [int] NULL,
+	[BakDateTime] [datetime] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Park_InChargeCenter_DeleteAndBackup]
+	@autoId bigint,
+	@operId int
+AS
+	INSERT INTO [Park_InChargeCenter_Bak]([AutoID], [CardInID], [Amount], [PayType], [CardNo], [ChargeDateTime], [ChargeWorkStationNo], [CenterCharge], [DeviceCharge], [ParkTime], [ChargeInDateTime], [ChargeOutDateTime], [ChargeTime], [Charge], [DiscountParktime], [DiscountMoney], [Discount], [Aeceivable], [Charger], [IsFree], [BusinessNumber], [POSNumber], [ExchangeId], [AdjustDiscount], [AdjustGap], [PrintBill], [AdjustFreeType], [AdjustRcv], [AdjustFact], [ScoreDiscountMoney], [ScoreDiscount], [ShoppingBillDiscountMoney], [ShoppingBillDiscount], [CarType], [MobileChargeType], [ChargeType], [Remark], [PayDateTime], [BillSN], [ThirdBusinessId], [LicensePlate], [EInvoiceID], [OutRemarkID], [CyveLiaCalcCharge], [CalcChargeType], [UpLoaded], [TempPayName], [BakOperID], [BakDateTime])
+	SELECT [AutoID], [CardInID], [Amount], [PayType], [CardNo], [ChargeDateTime], [ChargeWorkStationNo], [CenterCharge], [DeviceCharge], [ParkTime], [ChargeInDateTime], [ChargeOutDateTime], [ChargeTime], [Charge], [DiscountParktime], [DiscountMoney], [Discount], [Aeceivable], [Charger], [IsFree], [BusinessNumber], [POSNumber], [ExchangeId], [AdjustDiscount], [AdjustGap], [PrintBill], [AdjustFreeType], [AdjustRcv], [AdjustFact], [ScoreDiscountMoney], [ScoreDiscount], [ShoppingBillDiscountMoney], [ShoppingBillDiscount], [CarType], [MobileChargeType], [ChargeType], [Remark], [PayDateTime], [BillSN], [ThirdBusinessId], [LicensePlate], [EInvoiceID], [OutRemarkID], [CyveLiaCalcCharge], [CalcChargeType], [UpLoaded], [TempPayName], @operId, GETDATE() FROM [Park_InChargeCenter] WHERE [AutoID] = @autoId
+	DELETE FROM [Park_InChargeCenter] WHERE [AutoID] = @autoId
+GO
+CREATE TABLE [dbo].[Park_InOutChargeCenter_Bak](
+	[AutoID] [bigint] NULL,
+	[CardNo] [varchar](20) NULL,
+	[CardInId] [bigint] NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[ParkTime] [int] NULL,
+	[ChargeInDateTime] [datetime] NULL,
+	[ChargeOutDateTime] [datetime] NULL,
+	[Charge] [decimal](18,2) NULL,
+	[Amount] [decimal](18,2) NULL,
+	[Discount] [decimal](18,2) NULL,
+	[Aeceivable] [decimal](18,2) NULL,
+	[PayType] [int] NULL,
+	[BillSN] [varchar](50) NULL,
+	[PayDateTime] [datetime] NULL,
+	[UpLoaded] [int] NULL,
+	[CardID] [varchar](20) NULL,
+	[CenterCharge] [bit] NULL,
+	[DeviceCharge] [bit] NULL,
+	[ChargeTime] [int] NULL,
+	[DiscountParktime] [int] NULL,
+	[DiscountMoney] [decimal](18,2) NULL,
+	[Charger] [int] NULL,
+	[IsFree] [bit] NULL,
+	[BusinessNumber] [varchar](50) NULL,
+	[POSNumber] [varchar](50) NULL,
+	[ExchangeId] [varchar](50) NULL,
+	[AdjustDiscount] [bit] NULL,
+	[AdjustGap] [decimal](18,2) NULL,
+	[PrintBill] [bit] NULL,
+	[AdjustFreeType] [int] NULL,
+	[AdjustRcv] [decimal](18,2) NULL,
+	[AdjustFact] [decimal](18,2) NULL,
+	[ScoreDiscountMoney] [decimal](18,2) NULL,
+	[ScoreDiscount] [decimal](18,2) NULL,
+	[ShoppingBillDiscountMoney] [decimal](18,2) NULL,
+	[ShoppingBillDiscount] [decimal](18,2) NULL,
+	[CarType] [int] NULL,
+	[MobileChargeType] [int] NULL,
+	[OutRemarkID] [int] NULL,
+	[CyveLiaCalcCharge] [bit] NULL,
+	[CalcChargeType] [int] NULL,
+	[BakOperID] [int] NULL,
+	[BakDateTime] [datetime] NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Park_InOutChargeCenter_DeleteAndBackup]
+	@autoId bigint,
+	@operId int
+AS
+	INSERT INTO [Park_InOutChargeCenter_Bak]([AutoID], [CardNo], [CardInId], [ChargeDateTime], [ChargeWorkStationNo], [ParkTime], [ChargeInDateTime], [ChargeOutDateTime], [Charge], [Amount], [Discount], [Aeceivable], [PayType], [BillSN], [PayDateTime], [UpLoaded], [CardID], [CenterCharge], [DeviceCharge], [ChargeTime], [DiscountParktime], [DiscountMoney], [Charger], [IsFree], [BusinessNumber], [POSNumber], [ExchangeId], [AdjustDiscount], [AdjustGap], [PrintBill], [AdjustFreeType], [AdjustRcv], [AdjustFact], [ScoreDiscountMoney], [ScoreDiscount], [ShoppingBillDiscountMoney], [ShoppingBillDiscount], [CarType], [MobileChargeType], [OutRemarkID], [CyveLiaCalcCharge], [CalcChargeType], [BakOperID], [BakDateTime])
+	SELECT [AutoID], [CardNo], [CardInId], [ChargeDateTime], [ChargeWorkStationNo], [ParkTime], [ChargeInDateTime], [ChargeOutDateTime], [Charge], [Amount], [Discount], [Aeceivable], [PayType], [BillSN], [PayDateTime], [UpLoaded], [CardID], [CenterCharge], [DeviceCharge], [ChargeTime], [DiscountParktime], [DiscountMoney], [Charger], [IsFree], [BusinessNumber], [POSNumber], [ExchangeId], [AdjustDiscount], [AdjustGap], [PrintBill], [AdjustFreeType], [AdjustRcv], [AdjustFact], [ScoreDiscountMoney], [ScoreDiscount], [ShoppingBillDiscountMoney], [ShoppingBillDiscount], [CarType], [MobileChargeType], [OutRemarkID], [CyveLiaCalcCharge], [CalcChargeType], @operId, GETDATE() FROM [Park_InOutChargeCenter] WHERE [AutoID] = @autoId
+	DELETE FROM [Park_InOutChargeCenter] WHERE [AutoID] = @autoId
+GO
+-- the generated procedures of the families whose tables stand in this script (050's DAL runs them)
+-- Park_BusinessSet (050's PELVOTO.DAL.Park_BusinessSet, through 105's BLL)
+CREATE PROCEDURE [dbo].[Park_BusinessSet_ADD]
+	@BusinessID smallint OUTPUT,
+	@BusinessName varchar(40),
+	@IfConsume bit,
+	@IfScore bit,
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@ResetFlag bit,
+	@ResetTimeValue int,
+	@ResetMoneyValue int,
+	@DiscountPeriodBegin datetime,
+	@DiscountPeriodEnd datetime,
+	@ResetCycle varchar(2),
+	@ResetData int
+AS
+	INSERT INTO [Park_BusinessSet]([BusinessName], [IfConsume], [IfScore], [Remark], [COperID], [CDateTime], [LMOperID], [LMDateTime], [ResetFlag], [ResetTimeValue], [ResetMoneyValue], [DiscountPeriodBegin], [DiscountPeriodEnd], [ResetCycle], [ResetData])
+	VALUES (@BusinessName, @IfConsume, @IfScore, @Remark, @COperID, @CDateTime, @LMOperID, @LMDateTime, @ResetFlag, @ResetTimeValue, @ResetMoneyValue, @DiscountPeriodBegin, @DiscountPeriodEnd, @ResetCycle, @ResetData)
+	SET @BusinessID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Park_BusinessSet_Update]
+	@BusinessID smallint,
+	@BusinessName varchar(40),
+	@IfConsume bit,
+	@IfScore bit,
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@ResetFlag bit,
+	@ResetTimeValue int,
+	@ResetMoneyValue int,
+	@DiscountPeriodBegin datetime,
+	@DiscountPeriodEnd datetime,
+	@ResetCycle varchar(2),
+	@ResetData int
+AS
+	UPDATE [Park_BusinessSet] SET [BusinessName] = @BusinessName, [IfConsume] = @IfConsume, [IfScore] = @IfScore, [Remark] = @Remark, [COperID] = @COperID, [CDateTime] = @CDateTime, [LMOperID] = @LMOperID, [LMDateTime] = @LMDateTime, [ResetFlag] = @ResetFlag, [ResetTimeValue] = @ResetTimeValue, [ResetMoneyValue] = @ResetMoneyValue, [DiscountPeriodBegin] = @DiscountPeriodBegin, [DiscountPeriodEnd] = @DiscountPeriodEnd, [ResetCycle] = @ResetCycle, [ResetData] = @ResetData
+	WHERE [BusinessID] = @BusinessID
+GO
+CREATE PROCEDURE [dbo].[Park_BusinessSet_Delete]
+	@BusinessID smallint
+AS
+	DELETE FROM [Park_BusinessSet] WHERE [BusinessID] = @BusinessID
+GO
+CREATE PROCEDURE [dbo].[Park_BusinessSet_GetModel]
+	@BusinessID smallint
+AS
+	SELECT * FROM [Park_BusinessSet] WHERE [BusinessID] = @BusinessID
+GO
+CREATE PROCEDURE [dbo].[Park_BusinessSet_GetList]
+AS
+	SELECT * FROM [Park_BusinessSet]
+GO
+-- Park_OutRemark (050's PELVOTO.DAL.Park_OutRemark, through 105's BLL)
+CREATE PROCEDURE [dbo].[Park_OutRemark_ADD]
+	@OutRemID smallint OUTPUT,
+	@OutRemark varchar(50),
+	@Remark varchar(100),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime
+AS
+	INSERT INTO [Park_OutRemark]([OutRemark], [Remark], [COperID], [CDateTime], [LMOperID], [LMDateTime])
+	VALUES (@OutRemark, @Remark, @COperID, @CDateTime, @LMOperID, @LMDateTime)
+	SET @OutRemID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Park_OutRemark_Update]
+	@OutRemID smallint,
+	@OutRemark varchar(50),
+	@Remark varchar(100),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime
+AS
+	UPDATE [Park_OutRemark] SET [OutRemark] = @OutRemark, [Remark] = @Remark, [COperID] = @COperID, [CDateTime] = @CDateTime, [LMOperID] = @LMOperID, [LMDateTime] = @LMDateTime
+	WHERE [OutRemID] = @OutRemID
+GO
+CREATE PROCEDURE [dbo].[Park_OutRemark_Delete]
+	@OutRemID smallint
+AS
+	DELETE FROM [Park_OutRemark] WHERE [OutRemID] = @OutRemID
+GO
+CREATE PROCEDURE [dbo].[Park_OutRemark_GetModel]
+	@OutRemID smallint
+AS
+	SELECT * FROM [Park_OutRemark] WHERE [OutRemID] = @OutRemID
+GO
+CREATE PROCEDURE [dbo].[Park_OutRemark_GetList]
+AS
+	SELECT * FROM [Park_OutRemark]
+GO
+-- Pub_AudioCheck (050's PELVOTO.DAL.Pub_AudioCheck, through 105's BLL)
+CREATE PROCEDURE [dbo].[Pub_AudioCheck_ADD]
+	@AutoId int OUTPUT,
+	@AudioNo varchar(30),
+	@CheckPortNo nvarchar(50),
+	@CheckPerson int,
+	@CheckMemo varchar(1000),
+	@HasChecked bit,
+	@CheckPass bit,
+	@HasSendSms bit,
+	@HasGetSms bit,
+	@Sms varchar(100),
+	@SmsTime varchar(20)
+AS
+	INSERT INTO [Pub_AudioCheck]([AudioNo], [CheckPortNo], [CheckPerson], [CheckMemo], [HasChecked], [CheckPass], [HasSendSms], [HasGetSms], [Sms], [SmsTime])
+	VALUES (@AudioNo, @CheckPortNo, @CheckPerson, @CheckMemo, @HasChecked, @CheckPass, @HasSendSms, @HasGetSms, @Sms, @SmsTime)
+	SET @AutoId = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Pub_AudioCheck_Update]
+	@AutoId int,
+	@AudioNo varchar(30),
+	@CheckPortNo nvarchar(50),
+	@CheckPerson int,
+	@CheckMemo varchar(1000),
+	@HasChecked bit,
+	@CheckPass bit,
+	@HasSendSms bit,
+	@HasGetSms bit,
+	@Sms varchar(100),
+	@SmsTime varchar(20)
+AS
+	UPDATE [Pub_AudioCheck] SET [AudioNo] = @AudioNo, [CheckPortNo] = @CheckPortNo, [CheckPerson] = @CheckPerson, [CheckMemo] = @CheckMemo, [HasChecked] = @HasChecked, [CheckPass] = @CheckPass, [HasSendSms] = @HasSendSms, [HasGetSms] = @HasGetSms, [Sms] = @Sms, [SmsTime] = @SmsTime
+	WHERE [AutoId] = @AutoId
+GO
+CREATE PROCEDURE [dbo].[Pub_AudioCheck_Delete]
+	@AutoId int
+AS
+	DELETE FROM [Pub_AudioCheck] WHERE [AutoId] = @AutoId
+GO
+CREATE PROCEDURE [dbo].[Pub_AudioCheck_GetModel]
+	@AutoId int
+AS
+	SELECT * FROM [Pub_AudioCheck] WHERE [AutoId] = @AutoId
+GO
+CREATE PROCEDURE [dbo].[Pub_AudioCheck_GetList]
+AS
+	SELECT * FROM [Pub_AudioCheck]
+GO
+-- Pub_AudioOrder (050's PELVOTO.DAL.Pub_AudioOrder, through 105's BLL)
+CREATE PROCEDURE [dbo].[Pub_AudioOrder_ADD]
+	@AudioNo varchar(30),
+	@ApplyDate smalldatetime,
+	@UsefulDate datetime,
+	@InvaliDate datetime,
+	@ApplyComp varchar(100),
+	@ApplyPerson varchar(20),
+	@Telphone varchar(40),
+	@ApplyCausation varchar(100),
+	@CertificateType varchar(20),
+	@CertificateNo varchar(40),
+	@PlateNo nvarchar(10),
+	@CardId varchar(20),
+	@LinkType smallint,
+	@CheckPressNo varchar(30),
+	@CheckPass bit,
+	@Remark nvarchar(500),
+	@InCheckCode smallint,
+	@InCheckRemark nvarchar(500),
+	@OutCheckCode smallint,
+	@OutCheckRemark nvarchar(500),
+	@InControlNo nvarchar(50),
+	@InDateTime datetime,
+	@OutControlNo nvarchar(50),
+	@OutDateTime datetime,
+	@InOperName nvarchar(50),
+	@OutOperName nvarchar(50),
+	@OrderClose bit,
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@Driver varchar(50),
+	@Destination varchar(200),
+	@SendHRSms bit,
+	@AutoId int OUTPUT
+AS
+	INSERT INTO [Pub_AudioOrder]([AudioNo], [ApplyDate], [UsefulDate], [InvaliDate], [ApplyComp], [ApplyPerson], [Telphone], [ApplyCausation], [CertificateType], [CertificateNo], [PlateNo], [CardId], [LinkType], [CheckPressNo], [CheckPass], [Remark], [InCheckCode], [InCheckRemark], [OutCheckCode], [OutCheckRemark], [InControlNo], [InDateTime], [OutControlNo], [OutDateTime], [InOperName], [OutOperName], [OrderClose], [COperID], [CDateTime], [LMOperID], [LMDateTime], [Driver], [Destination], [SendHRSms])
+	VALUES (@AudioNo, @ApplyDate, @UsefulDate, @InvaliDate, @ApplyComp, @ApplyPerson, @Telphone, @ApplyCausation, @CertificateType, @CertificateNo, @PlateNo, @CardId, @LinkType, @CheckPressNo, @CheckPass, @Remark, @InCheckCode, @InCheckRemark, @OutCheckCode, @OutCheckRemark, @InControlNo, @InDateTime, @OutControlNo, @OutDateTime, @InOperName, @OutOperName, @OrderClose, @COperID, @CDateTime, @LMOperID, @LMDateTime, @Driver, @Destination, @SendHRSms)
+	SET @AutoId = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Pub_AudioOrder_Update]
+	@AudioNo varchar(30),
+	@ApplyDate smalldatetime,
+	@UsefulDate datetime,
+	@InvaliDate datetime,
+	@ApplyComp varchar(100),
+	@ApplyPerson varchar(20),
+	@Telphone varchar(40),
+	@ApplyCausation varchar(100),
+	@CertificateType varchar(20),
+	@CertificateNo varchar(40),
+	@PlateNo nvarchar(10),
+	@CardId varchar(20),
+	@LinkType smallint,
+	@CheckPressNo varchar(30),
+	@CheckPass bit,
+	@Remark nvarchar(500),
+	@InCheckCode smallint,
+	@InCheckRemark nvarchar(500),
+	@OutCheckCode smallint,
+	@OutCheckRemark nvarchar(500),
+	@InControlNo nvarchar(50),
+	@InDateTime datetime,
+	@OutControlNo nvarchar(50),
+	@OutDateTime datetime,
+	@InOperName nvarchar(50),
+	@OutOperName nvarchar(50),
+	@OrderClose bit,
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@Driver varchar(50),
+	@Destination varchar(200),
+	@SendHRSms bit,
+	@AutoId int
+AS
+	UPDATE [Pub_AudioOrder] SET [AudioNo] = @AudioNo, [ApplyDate] = @ApplyDate, [UsefulDate] = @UsefulDate, [InvaliDate] = @InvaliDate, [ApplyComp] = @ApplyComp, [ApplyPerson] = @ApplyPerson, [Telphone] = @Telphone, [ApplyCausation] = @ApplyCausation, [CertificateType] = @CertificateType, [CertificateNo] = @CertificateNo, [PlateNo] = @PlateNo, [CardId] = @CardId, [LinkType] = @LinkType, [CheckPressNo] = @CheckPressNo, [CheckPass] = @CheckPass, [Remark] = @Remark, [InCheckCode] = @InCheckCode, [InCheckRemark] = @InCheckRemark, [OutCheckCode] = @OutCheckCode, [OutCheckRemark] = @OutCheckRemark, [InControlNo] = @InControlNo, [InDateTime] = @InDateTime, [OutControlNo] = @OutControlNo, [OutDateTime] = @OutDateTime, [InOperName] = @InOperName, [OutOperName] = @OutOperName, [OrderClose] = @OrderClose, [COperID] = @COperID, [CDateTime] = @CDateTime, [LMOperID] = @LMOperID, [LMDateTime] = @LMDateTime, [Driver] = @Driver, [Destination] = @Destination, [SendHRSms] = @SendHRSms
+	WHERE [AutoId] = @AutoId
+GO
+CREATE PROCEDURE [dbo].[Pub_AudioOrder_Delete]
+	@AutoId int
+AS
+	DELETE FROM [Pub_AudioOrder] WHERE [AutoId] = @AutoId
+GO
+CREATE PROCEDURE [dbo].[Pub_AudioOrder_GetModel]
+	@AutoId int
+AS
+	SELECT * FROM [Pub_AudioOrder] WHERE [AutoId] = @AutoId
+GO
+CREATE PROCEDURE [dbo].[Pub_AudioOrder_GetList]
+AS
+	SELECT * FROM [Pub_AudioOrder]
+GO
+-- the day brief of the records the operator's query authority shows (VW_Park_InOutDataList.DayBriefQueryHf), as the
+-- day brief above: the A or B records (RecordFlag), a record with no mark an A record
+CREATE PROCEDURE [dbo].[VW_Park_Day_Brief_Query_HF]
+	@Begin datetime,
+	@End datetime,
+	@QueryAuthority varchar(10)
+AS
+	SELECT CONVERT(varchar(10), @Begin, 120) AS stat_date
+		,ISNULL(SUM(CASE WHEN PayType = 2 THEN Amount ELSE 0 END), 0) AS cash
+		,0 AS DiscountRate
+		,ISNULL(SUM(Discount), 0) AS Discount
+		,0 AS ScoreDiscount
+		,0 AS MobileTimeAmount
+		,0 AS MobileScoreAmount
+		,ISNULL(SUM(CASE WHEN PayType = 7 THEN Amount ELSE 0 END), 0) AS MobileWXAmount
+		,ISNULL(SUM(CASE WHEN PayType = 5 THEN Amount ELSE 0 END), 0) AS MobileAlipayAmount
+		,ISNULL(SUM(CASE WHEN PayType IN (13, 14) THEN Amount ELSE 0 END), 0) AS POSAmount
+		,0 AS LastPaidAmount
+		,0 AS SelfPayCount
+		,(SELECT COUNT(*) FROM Park_InData WHERE InDateTime BETWEEN @Begin AND @End)
+			+ (SELECT COUNT(*) FROM Park_InOutDataDetail WHERE InDateTime BETWEEN @Begin AND @End AND ISNULL(RecordFlag, 'A') = @QueryAuthority) AS InCount
+		,COUNT(*) AS OutCount
+		,ISNULL(SUM(DiscountMoney), 0) AS DiscountAmount
+		,ISNULL(SUM(CASE WHEN IsFree = 1 THEN Charge ELSE 0 END), 0) AS FreeAmount
+		,ISNULL(SUM(Amount), 0) AS Total
+		,0 AS LcdInCount
+	FROM Park_InOutDataDetail
+	WHERE OutDateTime BETWEEN @Begin AND @End AND ISNULL(RecordFlag, 'A') = @QueryAuthority
+GO
