@@ -1927,8 +1927,9 @@ AS
 	DELETE FROM [Pub_CardReader] WHERE [AutoID] = @AutoID
 GO
 CREATE PROCEDURE [dbo].[Pub_CardReader_GetModel]
+	@AutoID bigint
 AS
-	SELECT * FROM [Pub_CardReader] WHERE 
+	SELECT * FROM [Pub_CardReader] WHERE [AutoID] = @AutoID
 GO
 CREATE PROCEDURE [dbo].[Pub_CardReader_GetList]
 AS
@@ -2673,7 +2674,8 @@ AS
 	GROUP BY CONVERT(varchar(10), d.ChargeDateTime, 120), o.OperName
 	ORDER BY ChargeDate, o.OperName
 GO
--- the month forms: ChargeMonth is the year and month of the charge as a number (202401)
+-- the month forms: ChargeMonth is the year and month of the charge as a number (202401); the month list's deferred-pay
+-- and display-terminal columns, which the table holds nothing for, come back empty
 CREATE PROCEDURE [dbo].[VW_Park_Month_Query]
 	@Begin datetime,
 	@End datetime
@@ -2682,6 +2684,8 @@ AS
 		,SUM(ISNULL(Aeceivable, 0)) AS Aeceivable, SUM(ISNULL(Discount, 0)) AS Discount, 0 AS ScoreDiscount, 0 AS ShoppingBillDiscount
 		,SUM(ISNULL(Charge, 0)) AS Charge, SUM(CASE WHEN IsFree = 1 THEN ISNULL(Charge, 0) ELSE 0 END) AS FreeCharge
 		,SUM(ISNULL(Amount, 0)) AS Amount
+		,NULL AS AfterPayAeceivable, NULL AS AfterPayDiscount, NULL AS AfterPayScoreDiscount, NULL AS AfterPayShoppingBillDiscount, NULL AS AfterPayCharge
+		,NULL AS LCDAeceivable, NULL AS LCDDiscount, NULL AS LCDScoreDiscount, NULL AS LCDShoppingBillDiscount, NULL AS LCDAmount, NULL AS LCDCharge
 	FROM Park_InOutDataDetail
 	WHERE ChargeDateTime BETWEEN @Begin AND @End
 	GROUP BY YEAR(ChargeDateTime) * 100 + MONTH(ChargeDateTime)

@@ -1292,6 +1292,7 @@ namespace PELVOTO.DAL
                        new SqlParameter("@QueryAuthority",SqlDbType.VarChar)};
             parameters[0].Value = begin;
             parameters[1].Value = end;
+            parameters[2].Value = queryAuthority;
 
             DataSet ds = DbHelperMSSQL.RunProcedure("VW_Park_Month_WorkStationNo", parameters, "ds");
             IList<VW_Park_Month_Query> list = new List<VW_Park_Month_Query>();
@@ -1331,6 +1332,7 @@ namespace PELVOTO.DAL
                        new SqlParameter("@QueryAuthority",SqlDbType.VarChar)};
             parameters[0].Value = begin;
             parameters[1].Value = end;
+            parameters[2].Value = queryAuthority;
 
             DataSet ds = DbHelperMSSQL.RunProcedure("VW_Park_Month_OperName", parameters, "ds");
             IList<VW_Park_Month_Query> list = new List<VW_Park_Month_Query>();
