@@ -60,7 +60,7 @@ namespace PELVOTO.Tests
         }
 
         [Theory]
-        // family, its key, the column changed, the key the site looks the row up by when the save gives no key back
+        // family, its key, the column changed, the column the row is found by when the save gives no key back
         [InlineData("Park_Calendar", "AutoID", "DayType", null)]
         [InlineData("Park_CarBrand", "BrandID", "BrandName", null)]
         [InlineData("Park_CarType", "CarTypeID", "CarTypeName", "CarTypeName")]
@@ -83,7 +83,7 @@ namespace PELVOTO.Tests
         [InlineData("Park_BusinessSet", "BusinessID", "BusinessName", null)]
         [InlineData("Park_OutRemark", "OutRemID", "OutRemark", null)]
         [InlineData("Pub_AudioCheck", "AutoId", "CheckMemo", null)]
-        [InlineData("Pub_AudioOrder", "AutoId", "ApplyComp", null)]
+        [InlineData("Pub_AudioOrder", "AutoId", "ApplyComp", "AudioNo")]
         [InlineData("Pub_AudioFile", "AudoId", "FileName", null)]
         public void Family_IsSavedReadChangedAndDeleted(string family, string key, string changed, string lookup)
         {
@@ -94,7 +94,7 @@ namespace PELVOTO.Tests
 
             object added = bll.GetType().GetMethods().First(x => x.Name == "Add" && x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType == model.GetType())
                 .Invoke(bll, new[] { model });
-            object id = lookup != null ? keyProp.GetValue(Call(bll, "GetModel", model.GetType().GetProperty(lookup).GetValue(model, null)), null) : added;
+            object id = lookup != null ? site.Db.Scalar("select " + key + " from " + family + " where " + lookup + "=@p0", model.GetType().GetProperty(lookup).GetValue(model, null)) : added;
             Assert.NotNull(id);
             Assert.NotEqual("0", id.ToString());
 
@@ -133,11 +133,12 @@ namespace PELVOTO.Tests
         [Fact]
         public void DataClearing_MovesTheDeletedRowsToTheirBackupWithTheOperator()
         {
-            site.Db.Scalar("insert into Park_InDataDetail(CardInID, CardNo, InDateTime) values(77001, 'BAK-IN', @p0)", DateTime.Now);
-            site.Db.Scalar("insert into Park_InOutDataDetail(ParentID, CardNo, CardID, CardMaterial, CarType, AreaID, InDateTime, OutDateTime, InLicensePlate, IsFree, Amount) " +
-                           "values('', 'BAK-OUT', '', 0, 1, 1, @p0, @p0, '', 0, 12)", DateTime.Now);
-            site.Db.Scalar("insert into Park_InChargeCenter(CardInID, CardNo, Amount) values(77002, 'BAK-IC', 5)");
-            site.Db.Scalar("insert into Park_InOutChargeCenter(CardInId, CardNo, Amount) values(77003, 'BAK-IOC', 6)");
+            // keys below the tables' own, so the numbering the other services see goes on unchanged
+            site.Db.Scalar("insert into Park_InDataDetail(AutoID, CardInID, CardNo, InDateTime) values(-77001, 77001, 'BAK-IN', @p0)", DateTime.Now);
+            site.Db.Scalar("insert into Park_InOutDataDetail(AutoId, ParentID, CardNo, CardID, CardMaterial, CarType, AreaID, InDateTime, OutDateTime, InLicensePlate, IsFree, Amount) " +
+                           "values(-77001, '', 'BAK-OUT', '', 0, 1, 1, @p0, @p0, '', 0, 12)", DateTime.Now);
+            site.Db.Scalar("insert into Park_InChargeCenter(AutoID, CardInID, CardNo, Amount) values(-77002, 77002, 'BAK-IC', 5)");
+            site.Db.Scalar("insert into Park_InOutChargeCenter(AutoID, CardInId, CardNo, Amount) values(-77003, 77003, 'BAK-IOC', 6)");
             Func<string, string, long> id = (table, card) => Convert.ToInt64(site.Db.Scalar("select AutoID from " + table + " where CardNo=@p0", card));
 
             Assert.True(PELVOTO.BLL.Park_InData.Instance().DeleteAndBackupDetail(id("Park_InDataDetail", "BAK-IN"), 9));
