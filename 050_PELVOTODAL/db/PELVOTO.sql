@@ -14,7 +14,23 @@ CREATE TABLE [dbo].[Park_CarType](
 	[CarTariffID] [smallint] NOT NULL PRIMARY KEY,
 	[CarTypeName] [varchar](20) NULL,
 	[DefaultCharge] [bit] NULL,
-	[CarTypeID] int IDENTITY(1,1) NOT NULL
+	[CarTypeID] int IDENTITY(1,1) NOT NULL,
+	[AuoIdentify] smallint NULL,
+	[FreeMin] int NULL,
+	[TimeLtd] bit NULL,
+	[Height] decimal(18,2) NULL,
+	[Weight] decimal(18,2) NULL,
+	[Description] varchar(50) NULL,
+	[COperID] smallint NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL,
+	[StoredLtd] bit NULL,
+	[PlateColor] varchar(30) NULL,
+	[NotInCenterCharge] bit NULL,
+	[ETCCarType] smallint NULL,
+	[BillingOnly] bit NULL,
+	[StoredLtdRsetAmount] int NULL
 )
 GO
 CREATE TABLE [dbo].[Park_Calendar](
@@ -32,7 +48,22 @@ CREATE TABLE [dbo].[Park_TariffM](
 	[ChargeMode] [int] NULL,
 	[MaxCharge] [int] NULL,
 	[LastGenTime] [datetime] NULL,
-	[Generated] [bit] NULL
+	[Generated] [bit] NULL,
+	[ChargeUnit] smallint NULL,
+	[TimeJumpMode] smallint NULL,
+	[FreeParkingMinute] smallint NULL,
+	[FreeLeaveMinute] smallint NULL,
+	[Midnight] datetime NULL,
+	[StayOver] smallint NULL,
+	[WeekEnd] char(4) NULL,
+	[Remark] varchar(50) NULL,
+	[COperID] smallint NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL,
+	[IsOverDay] smallint NULL,
+	[UploadStatus] smallint NULL,
+	[NotUseMax24H] bit NULL
 )
 GO
 CREATE TABLE [dbo].[Park_ChargePeriod](
@@ -230,7 +261,36 @@ CREATE TABLE [dbo].[Park_CardInfo](
 	[CurExpiry] [datetime] NULL,
 	[MonthTariff] [int] NULL,
 	[UserGroupID] [int] NULL,
-	[Reserved] [bit] NULL
+	[Reserved] [bit] NULL,
+	[CardGrade] smallint NULL,
+	[AreaTimeRatio] decimal(18,2) NULL,
+	[TimeGroupID] tinyint NULL,
+	[GrantID] int NULL,
+	[IfOwe] bit NULL,
+	[Photo] varchar(100) NULL,
+	[ColorID] int NULL,
+	[ModelID] int NULL,
+	[BrandID] int NULL,
+	[AreaTime] int NULL,
+	[HasPsw] bit NULL,
+	[Psw] varchar(6) NULL,
+	[SuspendDateTime] datetime NULL,
+	[AllGrant] bit NULL,
+	[HasBasement] bit NULL,
+	[BasementExpiry] datetime NULL,
+	[RelateCardNo] varchar(20) NULL,
+	[SumFree] int NULL,
+	[CurFree] int NULL,
+	[ClearDateTime] datetime NULL,
+	[ParkCardStatusID] smallint NULL,
+	[CardGroupName] varchar(20) NULL,
+	[IsMasterCard] bit NULL,
+	[AlleyWays] varchar(256) NULL,
+	[DiscountSetAutoID] smallint NULL,
+	[UseReserved] bit NULL,
+	[ParkLotName] varchar(20) NULL,
+	[StoredCardMaxDeductionAmount] decimal(18,2) NULL,
+	[GrantIdCombination] varchar(100) NULL
 )
 GO
 CREATE TABLE [dbo].[Park_RechargeBalance](
@@ -324,7 +384,8 @@ CREATE TABLE [dbo].[Park_InOutDataDetail](
 	[ScoreDiscount] decimal(18,2) NULL,
 	[ShoppingBillDiscount] decimal(18,2) NULL,
 	[OtherDiscount] decimal(18,2) NULL,
-	[SendFlag] int NULL
+	[SendFlag] int NULL,
+	[RecordFlag] varchar(10) NULL
 )
 GO
 CREATE TABLE [dbo].[Park_RepeatCharge](
@@ -406,7 +467,8 @@ CREATE TABLE [dbo].[Park_DiscountSet](
 	[COperID] [int] NULL,
 	[CDateTime] [datetime] NULL,
 	[LMOperID] [int] NULL,
-	[LMDateTime] [datetime] NULL
+	[LMDateTime] [datetime] NULL,
+	[DeviceID] smallint NULL
 )
 GO
 CREATE TABLE [dbo].[Coupon](
@@ -937,16 +999,8 @@ GO
 -- ===== the stored procedures and tables the PELVOTO site's jobs reach through 105's BLL and 050's DAL (and 009's
 -- charge service, 019's parameters): the generated ADD/Update/Delete/GetModel/GetList of each family take the DAL's
 -- parameters; ADD gives the new key (SCOPE_IDENTITY()) where the DAL reads one back
--- the columns the DAL writes that the tables above lack, and their keys: Park_Calendar, Park_CardInfo (AutoID),
--- Park_CarType (CarTypeID), Park_TariffM (TariffID) and Pub_Site (SiteID) number their rows
-ALTER TABLE [dbo].[Park_CarType] ADD [AuoIdentify] smallint NULL, [FreeMin] int NULL, [TimeLtd] bit NULL, [Height] decimal(18,2) NULL, [Weight] decimal(18,2) NULL, [Description] varchar(50) NULL, [COperID] smallint NULL, [CDateTime] datetime NULL, [LMOperID] smallint NULL, [LMDateTime] datetime NULL, [StoredLtd] bit NULL, [PlateColor] varchar(30) NULL, [NotInCenterCharge] bit NULL, [ETCCarType] smallint NULL, [BillingOnly] bit NULL, [StoredLtdRsetAmount] int NULL
-GO
-ALTER TABLE [dbo].[Park_CardInfo] ADD [CardGrade] smallint NULL, [AreaTimeRatio] decimal(18,2) NULL, [TimeGroupID] tinyint NULL, [GrantID] int NULL, [IfOwe] bit NULL, [Photo] varchar(100) NULL, [ColorID] int NULL, [ModelID] int NULL, [BrandID] int NULL, [AreaTime] int NULL, [HasPsw] bit NULL, [Psw] varchar(6) NULL, [SuspendDateTime] datetime NULL, [AllGrant] bit NULL, [HasBasement] bit NULL, [BasementExpiry] datetime NULL, [RelateCardNo] varchar(20) NULL, [SumFree] int NULL, [CurFree] int NULL, [ClearDateTime] datetime NULL, [ParkCardStatusID] smallint NULL, [CardGroupName] varchar(20) NULL, [IsMasterCard] bit NULL, [AlleyWays] varchar(256) NULL, [DiscountSetAutoID] smallint NULL, [UseReserved] bit NULL, [ParkLotName] varchar(20) NULL, [StoredCardMaxDeductionAmount] decimal(18,2) NULL, [GrantIdCombination] varchar(100) NULL
-GO
-ALTER TABLE [dbo].[Park_DiscountSet] ADD [DeviceID] smallint NULL
-GO
-ALTER TABLE [dbo].[Park_TariffM] ADD [ChargeUnit] smallint NULL, [TimeJumpMode] smallint NULL, [FreeParkingMinute] smallint NULL, [FreeLeaveMinute] smallint NULL, [Midnight] datetime NULL, [StayOver] smallint NULL, [WeekEnd] char(4) NULL, [Remark] varchar(50) NULL, [COperID] smallint NULL, [CDateTime] datetime NULL, [LMOperID] smallint NULL, [LMDateTime] datetime NULL, [IsOverDay] smallint NULL, [UploadStatus] smallint NULL, [NotUseMax24H] bit NULL
-GO
+-- (the columns the DAL writes that the tables above lacked stand in those tables; Park_Calendar, Park_CardInfo (AutoID),
+-- Park_CarType (CarTypeID), Park_TariffM (TariffID) and Pub_Site (SiteID) number their rows)
 -- Park_Calendar (050's PELVOTO.DAL.Park_Calendar, through 105's BLL)
 CREATE PROCEDURE [dbo].[Park_Calendar_ADD]
 	@AutoID int OUTPUT,
@@ -2613,9 +2667,7 @@ GO
 -- the day and month reports VW_Park_InOutDataList runs (045's Report/Day, Report/Month and Report/Customization/Day
 -- services), over the charge rows of Park_InOutDataDetail as the day reports above. The _HF forms and the month
 -- forms take the operator's query authority: the A or B records (RecordFlag) the operator may see; a record with no
--- mark is an A record, as the pages pass A when the marking is off.
-ALTER TABLE [dbo].[Park_InOutDataDetail] ADD [RecordFlag] varchar(10) NULL
-GO
+-- mark is an A record, as the pages pass A when the marking is off (RecordFlag stands in Park_InOutDataDetail above).
 CREATE PROCEDURE [dbo].[VW_Park_Day_Query]
 	@Begin datetime,
 	@End datetime
