@@ -835,3 +835,44 @@ AS
 	FROM Park_InOutDataDetail
 	WHERE OutDateTime BETWEEN @Begin AND @End AND ISNULL(RecordFlag, 'A') = @QueryAuthority
 GO
+-- on this database too (the Park database has 005's): the merchant tolls 045's ParkCoupon service reads and the abnormal
+-- records its Monitor service lists
+CREATE TABLE [dbo].[Park_TollData](
+	[TollID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardID] [varchar](50) NULL,
+	[CardNo] [varchar](50) NULL,
+	[BusinessID] [int] NULL,
+	[DiscountID] [int] NULL,
+	[RecordType] [int] NULL,
+	[TollDateTime] [datetime] NULL,
+	[CalcAmount] [decimal](18, 2) NULL,
+	[RealAmount] [decimal](18, 2) NULL,
+	[UsedType] [int] NULL,
+	[TollDevID] [int] NULL,
+	[BarCode] [varchar](50) NULL,
+	[CalcDateTime] [datetime] NULL,
+	[WorkStationNo] [varchar](20) NULL,
+	[WritecardTime] [datetime] NULL,
+	[ChargeSeqNo] [int] NULL,
+	[Used] [bit] NULL,
+	[CardInId] [bigint] NULL,
+	[LicensePlate] [nvarchar](20) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_AbnormalData](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[WorkStationNo] [varchar](20) NULL,
+	[ControlAddr] [int] NULL,
+	[OccurDateTime] [datetime] NULL,
+	[AbnormalType] [int] NULL,
+	[OperID] [int] NULL,
+	[Photo] [varchar](260) NULL,
+	[Photo2] [varchar](260) NULL,
+	[Remark] [nvarchar](200) NULL,
+	[ControllerNo] [varchar](20) NULL,
+	[OperName] [nvarchar](50) NULL,
+	[InOutFlag] [int] NULL,
+	[LicensePlate] [nvarchar](20) NULL,
+	[UploadStatus] [int] NULL
+)
+GO
