@@ -28,7 +28,7 @@ namespace Custom.Tests
                 AppSettings.Set("db.type", "1");
                 AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
                 AppSettings.Set("talrato.url.oa", oa.Url);
-                db.Scalar("CREATE TABLE Park_GrantM (AutoID int, IsDeleted bit)"); db.Scalar("INSERT INTO Park_GrantM (AutoID, IsDeleted) VALUES (3, 0)");
+                db.Scalar("INSERT INTO Park_GrantM (AutoID, GrantName, IsDeleted) VALUES (3, 'OA', 0)");
                 // the card a car approval becomes takes the car type's default monthly tariff
                 db.Scalar("INSERT INTO Park_CarType (CarTariffID, CarTypeName, DefaultCharge, CarTypeID) VALUES (1, 'small', 1, 1)");
                 db.Scalar("INSERT INTO Park_MonthTariff (TariffID, TariffName, CarTypeID, Charge) VALUES (5, 'month', 1, 100)");
