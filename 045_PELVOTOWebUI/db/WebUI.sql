@@ -290,3 +290,145 @@ CREATE TABLE [dbo].[Park_Overspeed](
 	[LMDateTime] [datetime] NULL
 )
 GO
+-- ==== issue 48 (045 Business/ services served from their plainly named classes): the tables and views their plain SQL reads
+-- the controller groups (ParkCtrlGroup/Service: the number is given by the operator)
+CREATE TABLE [dbo].[Park_CtrlGroup](
+	[GroupID] [int] NOT NULL PRIMARY KEY,
+	[GroupName] [nvarchar](50) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL,
+	[Remark] [nvarchar](200) NULL
+)
+GO
+-- the entry charges by name (ParkEntryCharge/Service)
+CREATE TABLE [dbo].[Park_EntryCharge](
+	[EntryChargeName] [nvarchar](50) NOT NULL PRIMARY KEY,
+	[StartDateTime] [datetime] NULL,
+	[EndDateTime] [datetime] NULL,
+	[Charge] [decimal](18, 2) NULL,
+	[StatusFlag] [int] NULL,
+	[Remark] [nvarchar](200) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[COperName] [nvarchar](50) NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL,
+	[LMOperName] [nvarchar](50) NULL,
+	[ControllerNoCombination] [varchar](500) NULL,
+	[ControllerNoCombinationName] [nvarchar](1000) NULL
+)
+GO
+-- the release (exception) types (ParkExceptType/Service)
+CREATE TABLE [dbo].[Park_ExceptType](
+	[TypeID] [int] NOT NULL PRIMARY KEY,
+	[TypeName] [nvarchar](50) NULL,
+	[Remark] [nvarchar](100) NULL
+)
+GO
+-- the plate-recognition units and the controller channels they serve (ParkNRUDevice/service)
+CREATE TABLE [dbo].[Park_NRUDeviceMap](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[IP] [varchar](50) NULL,
+	[Channel0] [smallint] NULL,
+	[Channel1] [smallint] NULL,
+	[Type] [smallint] NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[ServerIp] [varchar](50) NULL,
+	[Port] [int] NULL,
+	[SharePlate0] [bit] NULL,
+	[SharePlate1] [bit] NULL,
+	[ShareChannel02] [smallint] NULL,
+	[ShareChannel03] [smallint] NULL,
+	[ShareChannel04] [smallint] NULL,
+	[ShareChannel12] [smallint] NULL,
+	[ShareChannel13] [smallint] NULL,
+	[ShareChannel14] [smallint] NULL
+)
+GO
+-- the estate structure the guests' village and building name (ParkGuests/Service)
+CREATE TABLE [dbo].[Pub_UptownStruct](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[PID] [int] NULL,
+	[ObjectID] [varchar](50) NULL,
+	[ModuleID] [varchar](50) NULL,
+	[Name] [varchar](50) NULL,
+	[FullName] [varchar](200) NULL
+)
+GO
+-- the registered guests' cars (ParkGuests/Service), listed with their village and building names
+CREATE TABLE [dbo].[Park_Visitor](
+	[CardInId] [bigint] NOT NULL PRIMARY KEY,
+	[PlateNo] [nvarchar](20) NULL,
+	[IdCardNo] [varchar](50) NULL,
+	[IdCardId] [varchar](50) NULL,
+	[VisitorName] [nvarchar](50) NULL,
+	[VisitorTel] [varchar](50) NULL,
+	[Interviewee] [nvarchar](50) NULL,
+	[VillageId] [int] NULL,
+	[BuildId] [int] NULL
+)
+GO
+CREATE VIEW [dbo].[V_GUESTS_PARKGUESTS] AS
+	SELECT V.CardInId, V.PlateNo, V.IdCardNo, V.IdCardId, V.VisitorName, V.VisitorTel, V.Interviewee,
+		U.FullName Village, B.FullName Build, V.VillageId VillageID, V.BuildId BuildID
+	FROM Park_Visitor V
+	LEFT JOIN Pub_UptownStruct U ON U.AutoID = V.VillageId
+	LEFT JOIN Pub_UptownStruct B ON B.AutoID = V.BuildId
+GO
+-- the entries of the access-grant groups, an area's or a controller's (ParkGrant/Service; deleting sets IsDeleted)
+CREATE TABLE [dbo].[Park_GrantD](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GrantID] [int] NULL,
+	[TimeGroupID] [int] NULL,
+	[AreaID] [int] NULL,
+	[ControllerNo] [varchar](50) NULL,
+	[IsDeleted] [int] NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL
+)
+GO
+-- the receipt and VIP settings, each naming a discount (ParkToll/ParkReceiptSet, ParkToll/ParkVipSet)
+CREATE TABLE [dbo].[Park_ReceiptSet](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DiscountAutoID] [int] NULL,
+	[Threshold] [decimal](18, 2) NULL,
+	[Name] [nvarchar](50) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_VipSet](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DiscountAutoID] [int] NULL,
+	[Type] [int] NULL,
+	[Name] [nvarchar](50) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+-- the merchants' coupon purchases (ParkPurchaseCoupon/Service)
+CREATE TABLE [dbo].[Park_PurchaseCoupon](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[BusinessID] [int] NULL,
+	[PresentType] [int] NULL,
+	[DiscountRate] [int] NULL,
+	[ExpireTime] [datetime] NULL,
+	[BeforePurchaseTime] [int] NULL,
+	[BeforePurchaseMoney] [decimal](18, 2) NULL,
+	[AfterPurchaseTime] [int] NULL,
+	[AfterPurchaseMoney] [decimal](18, 2) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[Remark] [nvarchar](200) NULL
+)
+GO
+-- ==== end issue 48

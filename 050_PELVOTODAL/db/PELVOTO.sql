@@ -932,3 +932,30 @@ CREATE TABLE [dbo].[Park_TollDevice](
 	[LMDateTime] [datetime] NULL
 )
 GO
+-- ==== issue 48 (045 Business/ParkVideoGroup/Service1): the video groups and their monitors as the DAL's
+-- plain SQL and its Pageation reads name them; the view adds the names of the monitor's workstation, controller and group
+CREATE TABLE [dbo].[Park_VideoGroup](
+	[GroupId] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GroupName] [varchar](50) NULL,
+	[GroupType] [int] NULL,
+	[GroupOrder] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_VideoGroupMonitor](
+	[AutoId] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[WorkstationNo] [varchar](30) NULL,
+	[GroupId] [int] NULL,
+	[ControllerNo] [varchar](50) NULL,
+	[SerialNumber] [int] NULL,
+	[Remark] [varchar](100) NULL
+)
+GO
+CREATE VIEW [dbo].[VW_Park_VideoGroupMonitor] AS
+	SELECT M.AutoId, M.WorkstationNo, W.FullName WorkstationName, M.GroupId, M.ControllerNo, C.FullName ControllerName,
+		M.SerialNumber, M.Remark, G.GroupType, G.GroupName
+	FROM Park_VideoGroupMonitor M
+	LEFT JOIN Park_WorkStation W ON W.WorkStationNo = M.WorkstationNo
+	LEFT JOIN Park_Controller C ON C.ControllerNo = M.ControllerNo
+	LEFT JOIN Park_VideoGroup G ON G.GroupId = M.GroupId
+GO
+-- ==== end issue 48

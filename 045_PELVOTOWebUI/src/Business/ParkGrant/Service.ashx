@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="PELVOTO.WebUI.Business.ParkGrant.Service" %>
