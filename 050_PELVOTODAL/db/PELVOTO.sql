@@ -958,4 +958,9 @@ CREATE VIEW [dbo].[VW_Park_VideoGroupMonitor] AS
 	LEFT JOIN Park_Controller C ON C.ControllerNo = M.ControllerNo
 	LEFT JOIN Park_VideoGroup G ON G.GroupId = M.GroupId
 GO
+-- the controllers whose passes are audited (019 ParkParameters' audit-controller setting, read by ParkInOutParams/ParamsService)
+CREATE TABLE [dbo].[Pub_AudioController](
+	[ControllerNo] [varchar](50) NOT NULL PRIMARY KEY
+)
+GO
 -- ==== end issue 48

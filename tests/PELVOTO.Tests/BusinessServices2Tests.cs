@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using Tests.Shared;
+using Xunit;
+
+namespace PELVOTO.Tests
+{
+    /// <summary>The 045 Business/ services built from plainly named files (Service.cs, ...), each asked through its URL for its seeded row.</summary>
+    [Collection("PelvotoSite")]
+    public class BusinessServices2Tests
+    {
+        readonly PelvotoSiteFixture site;
+        readonly SiteTests web;
+        readonly CookieContainer cookies;
+        readonly int operId;
+        public BusinessServices2Tests(PelvotoSiteFixture fixture)
+        {
+            site = fixture; web = new SiteTests(fixture); cookies = web.LoggedOn();
+            operId = Convert.ToInt32(site.Db.Scalar("select max(OperID) from Pub_Operator"));
+        }
+
+        string Get(string path) { return web.Get("/Business/" + path, cookies); }
+
+        void Setting(string sysType, string item, string value)
+        {
+            site.Db.Scalar("insert into Sys_InfoSet(SysType, ItemName, ItemValue) select @p0, @p1, @p2 " +
+                           "where not exists(select 1 from Sys_InfoSet where SysType=@p0 and ItemName=@p1)", sysType, item, value);
+        }
+
+        [Fact]
+        public void ControllerSettings_ListTheirGroupsGrantsAndRecognitionUnits()
+        {
+            site.Db.Scalar("insert into Park_CtrlGroup(GroupID, GroupName, COperID, CDateTime, Remark) values(48, @p0, @p1, @p2, 'west')", "Gates-W", operId, DateTime.Now);
+            Setting("Parking", "IOGrantMode", "2");
+            site.Db.Scalar("insert into Park_GrantD(GrantID, TimeGroupID, ControllerNo, IsDeleted) values(48, 1, 'CT000041', 0)");
+            site.Db.Scalar("insert into Park_NRUDeviceMap(IP, Channel0, Type) values(@p0, 2, 0)", "10.0.0.48");
+
+            Assert.Contains("\"GroupName\":\"Gates-W\"", Get("ParkCtrlGroup/Service.ashx?action=Gets&pageIndex=0&pageSize=25"));
+            Assert.Contains("\"ControllerNo\":\"CT000041\",\"Name\":\"Barrier 1\",\"TimeGroupName\":\"时间组1\"", Get("ParkGrant/Service.ashx?action=GetGrantDetails&gid=48"));
+            string units = Get("ParkNRUDevice/service.ashx?action=Gets");
+            Assert.Contains("\"IP\":\"10.0.0.48\"", units);
+            Assert.Contains("\"Channel0Display\":\"Barrier 1\"", units);
+        }
+
+        [Fact]
+        public void InOutRules_ListGuestsEntryChargesExceptTypesAndBlackRemarks()
+        {
+            object village = site.Db.Scalar("insert into Pub_UptownStruct(PID, FullName) values(0, @p0); select SCOPE_IDENTITY()", "Pine Village");
+            site.Db.Scalar("insert into Park_Visitor(CardInId, PlateNo, VisitorName, VillageId) values(4801, @p0, 'Li', @p1)", "粤B-GST48", Convert.ToInt32(village));
+            site.Db.Scalar("insert into Park_EntryCharge(EntryChargeName, StartDateTime, EndDateTime, Charge, StatusFlag) values(@p0, '1970-01-01 08:00', '1970-01-01 20:00', 5, 0)", "Day entry");
+            site.Db.Scalar("insert into Park_ExceptType(TypeID, TypeName) values(48, @p0)", "Fire engine");
+            site.Db.Scalar("insert into Park_BlackRemark(BlackRemark) values(@p0)", "plate forged");
+
+            Assert.Contains("\"PlateNo\":\"粤B-GST48\"", Get("ParkGuests/Service1.ashx?action=Gets"));
+            Assert.Contains("\"Village\":\"Pine Village\"", Get("ParkGuests/Service1.ashx?action=Gets"));
+            Assert.Contains("\"EntryChargeName\":\"Day entry\"", Get("ParkEntryCharge/Service.ashx?action=Gets"));
+            Assert.Contains("\"TypeName\":\"Fire engine\"", Get("ParkExceptType/Service.ashx?action=Gets"));
+            Assert.Contains("\"BlackRemark\":\"plate forged\"", Get("ParkBlackRemark/Service.ashx?action=Gets"));
+        }
+
+        [Fact]
+        public void MonthCardOnlineChecks_ListTheOperatorsOrdersWithTheirProgress()
+        {
+            site.Db.Scalar("insert into Pub_AudioOrder(AudioNo, PlateNo, COperID) values(@p0, '粤B-MCC48', @p1)", "MC-48", operId);
+            site.Db.Scalar("insert into Pub_AudioCheck(AudioNo, CheckPortNo, HasChecked) values('MC-48', 1, 1)");
+            site.Db.Scalar("insert into Pub_AudioCheck(AudioNo, CheckPortNo, HasChecked) values('MC-48', 2, 0)");
+
+            string json = Get("ParkMCardOnlineCheck/Service.ashx?action=Gets");
+
+            Assert.Contains("\"AudioNo\":\"MC-48\"", json);
+            Assert.Contains("\"Progress\":0.5", json);
+        }
+
+        [Fact]
+        public void TollSettings_ListReceiptVipAndDownloadDevices()
+        {
+            Setting("System", "CurrencyUnit", "");
+            site.Db.Scalar("insert into Park_BusinessSet(BusinessName, Status) values(@p0, 0)", "Mall-48");
+            site.Db.Scalar("insert into Park_DiscountSet(BusinessID, DiscountID, DiscountName, PresentType) select BusinessID, 48, @p0, 2 from Park_BusinessSet where BusinessName='Mall-48'", "Two hours");
+            site.Db.Scalar("insert into Park_ReceiptSet(DiscountAutoID, Threshold, Name) select AutoID, 100, @p0 from Park_DiscountSet where DiscountID=48", "Receipt 100");
+            site.Db.Scalar("insert into Park_VipSet(DiscountAutoID, Type, Name) select AutoID, 1, @p0 from Park_DiscountSet where DiscountID=48", "Gold");
+            site.Db.Scalar("insert into Park_TollDevice(DeviceID, DeviceName, CommType, Address, BusinessID) select 48, @p0, 1, 7, BusinessID from Park_BusinessSet where BusinessName='Mall-48'", "Reader-48");
+            object business = site.Db.Scalar("select BusinessID from Park_BusinessSet where BusinessName='Mall-48'");
+
+            Assert.Contains("\"Threshold\":100.00,\"Name\":\"Receipt 100\"", Get("ParkToll/ParkReceiptSet/Service.ashx?action=Gets"));
+            Assert.Contains("\"BusinessName\":\"Mall-48\",\"PresentTypeName\":null,\"Type\":1,\"Name\":\"Gold\"", Get("ParkToll/ParkVipSet/Service.ashx?action=Gets"));
+            Assert.Contains("{\"ID\":7,\"Name\":\"Reader-48\"}", Get("ParkToll/ParkTollDownload/Service1.ashx?action=GetDevices&id=" + business));
+        }
+
+        [Fact]
+        public void EInvoice_IsOpenedByTheCatServerTheSettingsName()
+        {
+            // the CAT server the invoice goes to: a listener on this machine, named by the BaseServerIP setting
+            var free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            free.Start(); int port = ((IPEndPoint)free.LocalEndpoint).Port; free.Stop();
+            var cat = new HttpListener();
+            cat.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            cat.Start();
+            string posted = null;
+            var answer = System.Threading.Tasks.Task.Run(() =>
+            {
+                var ctx = cat.GetContext();
+                posted = ctx.Request.Url.AbsolutePath + " " + new StreamReader(ctx.Request.InputStream).ReadToEnd();
+                byte[] body = System.Text.Encoding.UTF8.GetBytes("{\"status\":true,\"message\":\"ok\",\"code\":0,\"data\":{\"invoiceNo\":\"INV-48\"}}");
+                ctx.Response.ContentType = "application/json";
+                ctx.Response.OutputStream.Write(body, 0, body.Length);
+                ctx.Response.Close();
+            });
+            site.Db.Scalar("delete from Sys_InfoSet where SysType='Parking' and ItemName='BaseServerIP'");
+            site.Db.Scalar("insert into Sys_InfoSet(SysType, ItemName, ItemValue) values('Parking', 'BaseServerIP', @p0)", "127.0.0.1:" + port);
+            Setting("system", "PrivateKey", "k48");
+            Setting("system", "CATAreaId", "48");
+            try
+            {
+                string json = Get("ParkToll/ParkEInvoice/Service1.ashx?action=SubmitInvoiceInfo&json=" +
+                    Uri.EscapeDataString("{\"invoiceTitle\":\"Mall-48 Ltd\",\"purchaserIdNo\":\"91440300\",\"purchaserTel\":\"\",\"purchaserBankNo\":\"\"," +
+                                         "\"purchaserEMail\":\"\",\"purchaserMobile\":\"13800000048\",\"orderNoList\":\"P-48\"}"));
+
+                Assert.True(answer.Wait(10000), json);
+                Assert.StartsWith("/api.aspx/cat.einvoice.open ", posted);
+                Assert.Contains("\"gfmc\":\"Mall-48 Ltd\"", posted);
+                Assert.Contains("\\\"invoiceNo\\\":\\\"INV-48\\\"", json);
+                Assert.Contains("\\\"status\\\":0", json);
+            }
+            finally { cat.Close(); }
+        }
+
+        [Fact]
+        public void VideoGroups_ListTheGroupsAndTheirMonitors()
+        {
+            object group = site.Db.Scalar("insert into Park_VideoGroup(GroupName, GroupType, GroupOrder) values(@p0, 1, 1); select SCOPE_IDENTITY()", "Lobby wall");
+            site.Db.Scalar("insert into Park_VideoGroupMonitor(WorkstationNo, GroupId, ControllerNo, SerialNumber) values('WS1', @p0, 'CT000041', 1)", Convert.ToInt32(group));
+
+            Assert.Contains("\"GroupName\":\"Lobby wall\"", Get("ParkVideoGroup/Service1.ashx?action=GetVideoGroups"));
+            Assert.Contains("\"ControllerName\":\"Barrier 1\"", Get("ParkVideoGroup/Service1.ashx?action=GetVideoGroupMonitors"));
+        }
+
+        [Fact]
+        public void InOutParameters_AnswerTheStoredSettings()
+        {
+            // the parameter object answers only with every parking setting it reads stored, as a set-up park has them:
+            // each one the parameters read that the store lacks is added for this request and removed after it
+            string source = string.Join("\n", Directory.GetFiles(Path.Combine(SqlServerStandIn.Root, "019_PELVOTOParameters", "src"), "ParkParameters*.cs").Select(File.ReadAllText));
+            var added = new List<string>();
+            foreach (string name in Regex.Matches(source, @"Params\.(\w+)").Cast<Match>().Select(m => m.Groups[1].Value).Distinct())
+                if (Convert.ToInt32(site.Db.Scalar("select count(*) from Sys_InfoSet where SysType='Parking' and ItemName=@p0", name)) == 0)
+                {
+                    site.Db.Scalar("insert into Sys_InfoSet(SysType, ItemName, ItemValue) values('Parking', @p0, @p1)", name, name == "IOStorageCardRepeat" ? "1" : "0");
+                    added.Add(name);
+                }
+            site.Db.Scalar("insert into Pub_AudioController(ControllerNo) values('CT000041')");
+            try
+            {
+                string json = Get("ParkInOutParams/ParamsService.ashx?action=Get");
+                Assert.Contains("\"AuditControllerNos\":\"CT000041\"", json);
+                Assert.Contains("\"IOStorageCardRepeat\":" + site.Db.Scalar("select ItemValue from Sys_InfoSet where SysType='Parking' and ItemName='IOStorageCardRepeat'") + ",", json);
+            }
+            finally
+            {
+                site.Db.Scalar("delete from Pub_AudioController");
+                foreach (string name in added) site.Db.Scalar("delete from Sys_InfoSet where SysType='Parking' and ItemName=@p0", name);
+            }
+        }
+
+        [Fact]
+        public void ServicesBehindTheDongleCheck_AnswerItsRefusal()
+        {
+            foreach (var path in new[] { "ParkMonthTariff/Service.aspx?action=Gets", "ParkKiosk/Service.aspx?action=Gets", "ParkExchangeSet/Service.aspx?action=Gets",
+                "ParkOutRemark/Service.aspx?action=Gets", "ParkAudit/PubAuditCheckPort/Service.aspx?action=Gets", "ParkAudit/PubAuditProcessM/Service.aspx?action=Gets",
+                "ParkAudit/PubAuditProcessD/Service.aspx?action=Gets", "ParkToll/ParkEInvoice/Service.aspx?action=Gets", "ParkToll/ParkTollDownload/Service.aspx?action=Init",
+                "ParkInOutParams/Service.aspx?action=GetLetters" })
+                Assert.Equal("<script language='javascript'>alert('加密狗出错!');top.location.href='/WebManage/Logon.aspx'</script>", Get(path));
+        }
+    }
+}
