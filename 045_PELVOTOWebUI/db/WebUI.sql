@@ -431,4 +431,33 @@ CREATE TABLE [dbo].[Park_PurchaseCoupon](
 	[Remark] [nvarchar](200) NULL
 )
 GO
+-- the booking time slots (ParkBooking/Service through 050's Park_BookingTimeInterval, plain SQL and Pageation)
+CREATE TABLE [dbo].[Park_BookingTimeInterval](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL,
+	[TimeInterval] [varchar](50) NOT NULL PRIMARY KEY,
+	[BeginTime] [datetime] NULL,
+	[EndTime] [datetime] NULL,
+	[AvailibleCount] [int] NULL,
+	[CreateDate] [datetime] NULL,
+	[CreateUserID] [int] NULL,
+	[ModifyDate] [datetime] NULL,
+	[ModifyUserID] [int] NULL,
+	[Remark] [nvarchar](200) NULL
+)
+GO
+-- the month cards paid online, waiting for a check (ParkMCardOnlineCheck/Service), as 085's Pub.sql has them in the Park database
+CREATE TABLE [dbo].[Park_MonthlyCardOnlinePay](
+	[AutoId] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AreaID] [int] NULL,
+	[CardNo] [varchar](20) NULL,
+	[Name] [nvarchar](50) NULL,
+	[TariffID] [int] NULL,
+	[TariffName] [nvarchar](50) NULL,
+	[Mobile] [varchar](20) NULL,
+	[Status] [int] NULL,
+	[LicensePlate] [nvarchar](20) NULL,
+	[CDateTime] [datetime] NULL,
+	[UploadStatus] [int] NULL
+)
+GO
 -- ==== end issue 48
