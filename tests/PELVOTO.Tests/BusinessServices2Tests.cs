@@ -55,8 +55,9 @@ namespace PELVOTO.Tests
             site.Db.Scalar("insert into Park_ExceptType(TypeID, TypeName) values(48, @p0)", "Fire engine");
             site.Db.Scalar("insert into Park_BlackRemark(BlackRemark) values(@p0)", "plate forged");
 
-            Assert.Contains("\"PlateNo\":\"粤B-GST48\"", Get("ParkGuests/Service1.ashx?action=Gets"));
-            Assert.Contains("\"Village\":\"Pine Village\"", Get("ParkGuests/Service1.ashx?action=Gets"));
+            string guests = Get("ParkGuests/Service1.ashx?action=Gets");
+            Assert.Contains("\"PlateNo\":\"粤B-GST48\"", guests);
+            Assert.Contains("\"Village\":\"Pine Village\"", guests);
             Assert.Contains("\"EntryChargeName\":\"Day entry\"", Get("ParkEntryCharge/Service.ashx?action=Gets"));
             Assert.Contains("\"TypeName\":\"Fire engine\"", Get("ParkExceptType/Service.ashx?action=Gets"));
             Assert.Contains("\"BlackRemark\":\"plate forged\"", Get("ParkBlackRemark/Service.ashx?action=Gets"));
