@@ -323,17 +323,6 @@ CREATE TABLE [dbo].[Park_EntryCharge](
 	[ControllerNoCombinationName] varchar(100) NULL
 )
 GO
--- the visitors registered against a car in the park (045's ParkGuests service)
-CREATE TABLE [dbo].[Park_Visitor](
-	[CardInId] bigint NULL,
-	[PlateNo] varchar(20) NULL,
-	[VisitorName] nvarchar(50) NULL,
-	[VisitorTel] varchar(30) NULL,
-	[Interviewee] nvarchar(50) NULL,
-	[VillageId] int NULL,
-	[BuildId] int NULL
-)
-GO
 -- the merchant tolls of cars that left (045's ParkCoupon service reads them beside Park_TollData)
 CREATE TABLE [dbo].[Park_OutTollData](
 	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -878,3 +867,80 @@ CREATE TABLE [dbo].[Park_AbnormalData](
 	[UploadStatus] [int] NULL
 )
 GO
+-- ==== issue 48 (045 Business/ services served from their plainly named classes): the tables and views their plain SQL reads
+-- the release (exception) types (ParkExceptType/Service)
+CREATE TABLE [dbo].[Park_ExceptType](
+	[TypeID] [int] NOT NULL PRIMARY KEY,
+	[TypeName] [nvarchar](50) NULL,
+	[Remark] [nvarchar](100) NULL
+)
+GO
+-- the estate structure the guests' village and building name (ParkGuests/Service)
+CREATE TABLE [dbo].[Pub_UptownStruct](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[PID] [int] NULL,
+	[ObjectID] [varchar](50) NULL,
+	[ModuleID] [varchar](50) NULL,
+	[Name] [varchar](50) NULL,
+	[FullName] [varchar](200) NULL
+)
+GO
+-- the registered guests' cars (ParkGuests/Service), listed with their village and building names
+CREATE TABLE [dbo].[Park_Visitor](
+	[CardInId] [bigint] NOT NULL PRIMARY KEY,
+	[PlateNo] [nvarchar](20) NULL,
+	[IdCardNo] [varchar](50) NULL,
+	[IdCardId] [varchar](50) NULL,
+	[VisitorName] [nvarchar](50) NULL,
+	[VisitorTel] [varchar](50) NULL,
+	[Interviewee] [nvarchar](50) NULL,
+	[VillageId] [int] NULL,
+	[BuildId] [int] NULL
+)
+GO
+CREATE VIEW [dbo].[V_GUESTS_PARKGUESTS] AS
+	SELECT V.CardInId, V.PlateNo, V.IdCardNo, V.IdCardId, V.VisitorName, V.VisitorTel, V.Interviewee,
+		U.FullName Village, B.FullName Build, V.VillageId VillageID, V.BuildId BuildID
+	FROM Park_Visitor V
+	LEFT JOIN Pub_UptownStruct U ON U.AutoID = V.VillageId
+	LEFT JOIN Pub_UptownStruct B ON B.AutoID = V.BuildId
+GO
+-- the receipt and VIP settings, each naming a discount (ParkToll/ParkReceiptSet, ParkToll/ParkVipSet)
+CREATE TABLE [dbo].[Park_ReceiptSet](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DiscountAutoID] [int] NULL,
+	[Threshold] [decimal](18, 2) NULL,
+	[Name] [nvarchar](50) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_VipSet](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DiscountAutoID] [int] NULL,
+	[Type] [int] NULL,
+	[Name] [nvarchar](50) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+-- the month cards paid online, waiting for a check (ParkMCardOnlineCheck/Service), as 085's Pub.sql has them in the Park database
+CREATE TABLE [dbo].[Park_MonthlyCardOnlinePay](
+	[AutoId] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AreaID] [int] NULL,
+	[CardNo] [varchar](20) NULL,
+	[Name] [nvarchar](50) NULL,
+	[TariffID] [int] NULL,
+	[TariffName] [nvarchar](50) NULL,
+	[Mobile] [varchar](20) NULL,
+	[Status] [int] NULL,
+	[LicensePlate] [nvarchar](20) NULL,
+	[CDateTime] [datetime] NULL,
+	[UploadStatus] [int] NULL
+)
+GO
+-- ==== end issue 48

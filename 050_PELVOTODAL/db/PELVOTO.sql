@@ -2539,31 +2539,27 @@ CREATE TABLE [dbo].[Park_TariffMSeg](
 	[CarTypeName] varchar(100) NULL
 )
 GO
--- the video groups (045's ParkVideoGroup services, 050's Park_VideoGroup)
+-- ==== issue 48 (045 Business/ParkVideoGroup/Service1): the video groups and their monitors as the DAL's
+-- plain SQL and its Pageation reads name them; the view adds the names of the monitor's workstation, controller and group
 CREATE TABLE [dbo].[Park_VideoGroup](
-	[GroupId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[GroupName] varchar(20) NULL,
-	[GroupType] int NULL,
-	[GroupOrder] int NULL
+	[GroupId] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GroupName] [varchar](50) NULL,
+	[GroupType] [int] NULL,
+	[GroupOrder] [int] NULL
 )
 GO
--- the cameras of a video group
 CREATE TABLE [dbo].[Park_VideoGroupMonitor](
-	[AutoId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[GroupId] int NULL,
-	[WorkstationNo] varchar(30) NULL,
-	[SerialNumber] int NULL,
-	[ControllerNo] varchar(50) NULL,
-	[Remark] varchar(100) NULL,
-	[WorkstationName] varchar(100) NULL,
-	[ControllerName] varchar(100) NULL,
-	[GroupName] varchar(100) NULL,
-	[GroupType] int NULL
+	[AutoId] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[WorkstationNo] [varchar](30) NULL,
+	[GroupId] [int] NULL,
+	[ControllerNo] [varchar](50) NULL,
+	[SerialNumber] [int] NULL,
+	[Remark] [varchar](100) NULL
 )
 GO
--- the cameras of a video group with the names the video-group pages show (050's Park_VideoGroupMonitor reads the view)
 CREATE VIEW [dbo].[VW_Park_VideoGroupMonitor] AS
-	SELECT M.*, W.FullName AS WorkstationName, C.FullName AS ControllerName, G.GroupName, G.GroupType
+	SELECT M.AutoId, M.WorkstationNo, W.FullName WorkstationName, M.GroupId, M.ControllerNo, C.FullName ControllerName,
+		M.SerialNumber, M.Remark, G.GroupType, G.GroupName
 	FROM Park_VideoGroupMonitor M
 	LEFT JOIN Park_WorkStation W ON W.WorkStationNo = M.WorkstationNo
 	LEFT JOIN Park_Controller C ON C.ControllerNo = M.ControllerNo
@@ -2991,3 +2987,4 @@ AS
 		+ ' UNION SELECT ' + @outTimeField + ' AS Xtime, 0 AS YInCount, COUNT(a.CardInOutID) AS YOutCount FROM vw_Park_InOutData a WHERE ' + @outWhere + ' GROUP BY ' + @outTimeField
 		+ ') AS TT GROUP BY TT.Xtime ORDER BY TT.Xtime')
 GO
+-- ==== end issue 48
