@@ -73,6 +73,7 @@ CREATE PROCEDURE [dbo].[Acss_TimeSectD_GetModelByGroupID]
 AS
 	SELECT * FROM [Acss_TimeSectD] WHERE GroupID = @GroupID AND WeekNo = @WeekNo
 GO
+-- controllers, with the columns ALROREN.AM.DAL's Acss_Controller_ADD/_Update (015's script) write
 CREATE TABLE [dbo].[Acss_Controller](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[ControllerNo] [varchar](20) NOT NULL,
@@ -94,18 +95,74 @@ CREATE TABLE [dbo].[Acss_Controller](
 	[NeedQueryDoorStatus] [bit] NULL,
 	[DoorStatusQueryInterval] [int] NULL,
 	[FireAlert] [bit] NULL,
-	[CheckAttendance] [bit] NULL
+	[CheckAttendance] [bit] NULL,
+	[CtrlGroupID] smallint NULL,
+	[CtrlType] smallint NULL,
+	[MultiCount] smallint NULL,
+	[DoorType] smallint NULL,
+	[AntiFollow] bit NULL,
+	[IOFlag] smallint NULL,
+	[OpenMode] smallint NULL,
+	[OpenDelay] smallint NULL,
+	[CardInterval] smallint NULL,
+	[MenaceSignal] varchar(3) NULL,
+	[FirstCard] bit NULL,
+	[FCStTime] datetime NULL,
+	[FCEndTime] datetime NULL,
+	[Logo] varchar(16) NULL,
+	[COperID] smallint NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL,
+	[HasMagnet] bit NULL,
+	[CardInterval2] smallint NULL,
+	[MACAddr] varchar(23) NULL,
+	[CellID] smallint NULL,
+	[FloorNo] smallint NULL,
+	[RoomID] smallint NULL,
+	[RealStatus] smallint NULL,
+	[DoorState] smallint NULL,
+	[CtrlState] smallint NULL,
+	[AlarmSign] smallint NULL,
+	[DoorNo] smallint NULL,
+	[CardMaterial] smallint NULL,
+	[CardID] varchar(16) NULL,
+	[IODateTime] datetime NULL,
+	[CtrlVersion] smallint NULL,
+	[KeyboardType] smallint NULL,
+	[Location] smallint NULL,
+	[Psw] varchar(20) NULL,
+	[SysPsw] varchar(20) NULL,
+	[AlarmTime] smallint NULL,
+	[SecurityMode] smallint NULL,
+	[EnableMonitorDoor] bit NULL,
+	[Language] smallint NULL,
+	[Port] int NULL,
+	[CtrlSerial] smallint NULL,
+	[AuthMode] smallint NULL,
+	[EnableBlueCom] bit NULL,
+	[NetMask] varchar(15) NULL,
+	[Gateway] varchar(15) NULL,
+	[DnsMain] varchar(15) NULL,
+	[DnsBakup] varchar(15) NULL
 )
 GO
 CREATE PROCEDURE [dbo].[Acss_Controller_GetList]
 AS
 	SELECT * FROM [Acss_Controller]
 GO
+-- areas, with the columns ALROREN.AM.DAL's Acss_AreaParams_ADD/_Update (015's script) write
 CREATE TABLE [dbo].[Acss_AreaParams](
 	[AreaID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[AreaNo] [varchar](20) NOT NULL,
 	[AreaName] [varchar](50) NULL,
-	[AreaIDS] [varchar](200) NULL
+	[AreaIDS] [varchar](200) NULL,
+	[Location] smallint NULL,
+	[Remark] varchar(50) NULL,
+	[COperID] smallint NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL
 )
 GO
 CREATE PROCEDURE [dbo].[Acss_AreaParams_GetList]
@@ -192,4 +249,198 @@ CREATE TABLE [dbo].[Pub_CardInfo](
 	[SourceUserNo] [varchar](10) NULL,
 	[UploadStatus] [int] NULL
 )
+GO
+-- procedures of the ALROREN.AM.DAL classes the monitor server (112) reaches at start (its cache of grants, count grants,
+-- controllers, cards, areas, doors and time sections): the rest of their families. Acss_GrantD stands in 015's script.
+-- count grant details (the doors, time groups and enabled count periods of a count grant)
+CREATE TABLE [dbo].[Acss_CounsGrantD](
+	[AutoID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GrantID] int NULL,
+	[CtrlGroupID] smallint NULL,
+	[ControllerNo] varchar(20) NULL,
+	[DoorNo] tinyint NULL,
+	[TimeGroupID] tinyint NULL,
+	[IsDeleted] bit NULL,
+	[COperID] smallint NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL,
+	[EnableTime1] bit NULL,
+	[EnableTime2] bit NULL,
+	[EnableTime3] bit NULL,
+	[EnableTime4] bit NULL,
+	[EnableTime5] bit NULL,
+	[EnableTime6] bit NULL,
+	[EnableTime7] bit NULL,
+	[EnableTime8] bit NULL,
+	[StartTime] datetime NULL,
+	[ExpireTime] datetime NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Acss_CounsGrantD_ADD]
+	@AutoID int OUTPUT,
+	@GrantID int,
+	@CtrlGroupID smallint,
+	@ControllerNo varchar(20),
+	@DoorNo tinyint,
+	@TimeGroupID tinyint,
+	@IsDeleted bit,
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@EnableTime1 bit,
+	@EnableTime2 bit,
+	@EnableTime3 bit,
+	@EnableTime4 bit,
+	@EnableTime5 bit,
+	@EnableTime6 bit,
+	@EnableTime7 bit,
+	@EnableTime8 bit,
+	@StartTime datetime,
+	@ExpireTime datetime
+AS
+	INSERT INTO [Acss_CounsGrantD]([GrantID],[CtrlGroupID],[ControllerNo],[DoorNo],[TimeGroupID],[IsDeleted],[COperID],[CDateTime],[LMOperID],[LMDateTime],[EnableTime1],[EnableTime2],[EnableTime3],[EnableTime4],[EnableTime5],[EnableTime6],[EnableTime7],[EnableTime8],[StartTime],[ExpireTime])
+	VALUES (@GrantID,@CtrlGroupID,@ControllerNo,@DoorNo,@TimeGroupID,@IsDeleted,@COperID,@CDateTime,@LMOperID,@LMDateTime,@EnableTime1,@EnableTime2,@EnableTime3,@EnableTime4,@EnableTime5,@EnableTime6,@EnableTime7,@EnableTime8,@StartTime,@ExpireTime)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Acss_CounsGrantD_Update]
+	@AutoID int,
+	@GrantID int,
+	@CtrlGroupID smallint,
+	@ControllerNo varchar(20),
+	@DoorNo tinyint,
+	@TimeGroupID tinyint,
+	@IsDeleted bit,
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@EnableTime1 bit,
+	@EnableTime2 bit,
+	@EnableTime3 bit,
+	@EnableTime4 bit,
+	@EnableTime5 bit,
+	@EnableTime6 bit,
+	@EnableTime7 bit,
+	@EnableTime8 bit,
+	@StartTime datetime,
+	@ExpireTime datetime
+AS
+	UPDATE [Acss_CounsGrantD] SET [GrantID] = @GrantID,[CtrlGroupID] = @CtrlGroupID,[ControllerNo] = @ControllerNo,[DoorNo] = @DoorNo,[TimeGroupID] = @TimeGroupID,[IsDeleted] = @IsDeleted,[COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime,[EnableTime1] = @EnableTime1,[EnableTime2] = @EnableTime2,[EnableTime3] = @EnableTime3,[EnableTime4] = @EnableTime4,[EnableTime5] = @EnableTime5,[EnableTime6] = @EnableTime6,[EnableTime7] = @EnableTime7,[EnableTime8] = @EnableTime8,[StartTime] = @StartTime,[ExpireTime] = @ExpireTime
+	WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_CounsGrantD_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Acss_CounsGrantD] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_CounsGrantD_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Acss_CounsGrantD] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_CounsGrantD_GetList]
+AS
+	SELECT * FROM [Acss_CounsGrantD]
+GO
+CREATE PROCEDURE [dbo].[Acss_GrantD_ADD]
+	@AutoID int OUTPUT,
+	@GrantID int,
+	@CtrlGroupID smallint,
+	@ControllerNo varchar(20),
+	@DoorNo tinyint,
+	@TimeGroupID tinyint,
+	@IsDeleted bit,
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime
+AS
+	INSERT INTO [Acss_GrantD]([GrantID],[CtrlGroupID],[ControllerNo],[DoorNo],[TimeGroupID],[IsDeleted],[COperID],[CDateTime],[LMOperID],[LMDateTime])
+	VALUES (@GrantID,@CtrlGroupID,@ControllerNo,@DoorNo,@TimeGroupID,@IsDeleted,@COperID,@CDateTime,@LMOperID,@LMDateTime)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Acss_GrantD_Update]
+	@AutoID int,
+	@GrantID int,
+	@CtrlGroupID smallint,
+	@ControllerNo varchar(20),
+	@DoorNo tinyint,
+	@TimeGroupID tinyint,
+	@IsDeleted bit,
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime
+AS
+	UPDATE [Acss_GrantD] SET [GrantID] = @GrantID,[CtrlGroupID] = @CtrlGroupID,[ControllerNo] = @ControllerNo,[DoorNo] = @DoorNo,[TimeGroupID] = @TimeGroupID,[IsDeleted] = @IsDeleted,[COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime
+	WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_GrantD_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Acss_GrantD] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_GrantD_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Acss_GrantD] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_GrantD_GetList]
+AS
+	SELECT * FROM [Acss_GrantD]
+GO
+CREATE PROCEDURE [dbo].[Acss_CardInfo_Update]
+	@CardNo varchar(20),
+	@CardTypeID smallint,
+	@UserGroupID smallint,
+	@CardStatus smallint,
+	@IsMasterCard bit,
+	@HasPsw bit,
+	@Psw varchar(6),
+	@HolidayLevel smallint,
+	@AllGrant bit,
+	@GrantID int,
+	@StartDate datetime,
+	@ExpiryDate datetime,
+	@IssueDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@GrantStr varchar(250),
+	@AllCounsGrant bit,
+	@CounsGrantID int
+AS
+	UPDATE [Acss_CardInfo] SET [CardTypeID] = @CardTypeID,[UserGroupID] = @UserGroupID,[CardStatus] = @CardStatus,[IsMasterCard] = @IsMasterCard,[HasPsw] = @HasPsw,[Psw] = @Psw,[HolidayLevel] = @HolidayLevel,[AllGrant] = @AllGrant,[GrantID] = @GrantID,[StartDate] = @StartDate,[ExpiryDate] = @ExpiryDate,[IssueDateTime] = @IssueDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime,[GrantStr] = @GrantStr,[AllCounsGrant] = @AllCounsGrant,[CounsGrantID] = @CounsGrantID
+	WHERE [CardNo] = @CardNo
+GO
+CREATE PROCEDURE [dbo].[Acss_CardInfo_Delete]
+	@CardNo varchar(20)
+AS
+	DELETE FROM [Acss_CardInfo] WHERE [CardNo] = @CardNo
+GO
+CREATE PROCEDURE [dbo].[Acss_CardInfo_GetList]
+AS
+	SELECT * FROM [Acss_CardInfo]
+GO
+-- a door bound to a room (Acss_DoorSet.DoorSetBindAdd, when a door is activated): it takes the room and keeps it as its
+-- bound room (BindRoomID, 015's Acss_DoorSet); @IsAddMon is taken as given, no column holds it
+CREATE PROCEDURE [dbo].[Acss_DoorSet_Update_BindRoomIDAdd]
+	@AutoID smallint,
+	@RoomID int,
+	@IsAddMon bit
+AS
+	UPDATE [Acss_DoorSet] SET [RoomID] = @RoomID, [BindRoomID] = @RoomID WHERE [AutoID] = @AutoID
+GO
+-- unbound (DoorSetUnBind, when the room's elevator is released): the doors bound to the room leave it
+CREATE PROCEDURE [dbo].[Acss_DoorSet_Update_UnBind]
+	@RoomID int
+AS
+	UPDATE [Acss_DoorSet] SET [RoomID] = NULL WHERE [BindRoomID] = @RoomID
+GO
+-- bound again (DoorSetReBind, when the elevator controller is back): the doors bound to the room take it again
+CREATE PROCEDURE [dbo].[Acss_DoorSet_Update_ReBind]
+	@RoomID int
+AS
+	UPDATE [Acss_DoorSet] SET [RoomID] = [BindRoomID] WHERE [BindRoomID] = @RoomID
 GO

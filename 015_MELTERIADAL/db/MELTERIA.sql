@@ -654,3 +654,802 @@ INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','Me
 INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','RemotePort','0')
 INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','EnableFaceCamera','0')
 GO
+-- procedures shared by 015 and 004/043: run by MELTERIA.DAL and by ALROREN.AM.DAL / ALROREN.AC.DAL under the same names;
+-- this script loads after 004's and 043's, so each is written once here, taking both DALs' parameters (those only one
+-- DAL passes default to NULL, and an update leaves the column as it was when they are not given). The tables they need,
+-- with the columns of both DALs and of the door/controller/record readers of 101 (Park) and 107/112 (AlrorenMonitor), whose
+-- later CREATE TABLE of the same name is then skipped; in AlrorenMonitor 004's Acss_Controller and Acss_AreaParams stand first.
+-- doors; BindRoomID keeps the room a door was bound to (Acss_DoorSet_Update_BindRoomIDAdd), for unbind and rebind (004)
+CREATE TABLE [dbo].[Acss_DoorSet](
+	[AutoID] smallint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] varchar(20) NOT NULL,
+	[DoorNo] tinyint NOT NULL,
+	[RoomID] smallint NULL,
+	[SameRoomID] smallint NULL,
+	[IOFlag] smallint NULL,
+	[CameraNo] varchar(20) NULL,
+	[DoorName] varchar(50) NULL,
+	[AreaNo] varchar(20) NULL,
+	[CtrlGroupID] int NULL,
+	[Location] varchar(100) NULL,
+	[OpenDelay] int NULL,
+	[OpenMethod] int NULL,
+	[OpenMode] int NULL,
+	[DoorType] int NULL,
+	[FirstCard] int NULL,
+	[MultiCount] int NULL,
+	[CardInterval] int NULL,
+	[AntiFollow] int NULL,
+	[VideoControllerNo] varchar(20) NULL,
+	[HasMagnet] bit NULL,
+	[Model] varchar(50) NULL,
+	[Picture] varchar(260) NULL,
+	[Longitude] decimal(12, 8) NULL,
+	[Latitude] decimal(12, 8) NULL,
+	[OtherID] varchar(100) NULL,
+	[Remark] varchar(100) NULL,
+	[FCStTime] datetime NULL,
+	[FCEndTime] datetime NULL,
+	[COperID] smallint NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL,
+	[MagnetTime] smallint NULL,
+	[CellID] smallint NULL,
+	[FloorNo] smallint NULL,
+	[Attd] bit NULL,
+	[TimeSectStateGroupID] int NULL,
+	[BDID] varchar(20) NULL,
+	[TempControllerNo] varchar(20) NULL,
+	[EnableTemperatureCheck] bit NULL,
+	[EnableIBMS] bit NULL,
+	[Kx485Address1] int NULL,
+	[Kx485Address2] int NULL,
+	[EnableCardholderAsVisitor] bit NULL,
+	[BindRoomID] smallint NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_Controller](
+	[AutoID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] varchar(20) NOT NULL,
+	[WorkStationNo] varchar(20) NULL,
+	[NodeNo] varchar(20) NULL,
+	[DeviceID] int NULL,
+	[CommType] int NULL,
+	[Channel] varchar(50) NULL,
+	[Address] smallint NULL,
+	[LogicAddr] int NULL,
+	[CompanyName] varchar(50) NULL,
+	[AreaIDS] varchar(200) NULL,
+	[Remark] varchar(50) NULL,
+	[AreaNo] varchar(20) NULL,
+	[FullName] varchar(100) NULL,
+	[MainCtrlNo] varchar(20) NULL,
+	[MagnetTime] int NULL,
+	[ControllerLastRecordIndex] int NULL,
+	[NeedQueryDoorStatus] bit NULL,
+	[DoorStatusQueryInterval] int NULL,
+	[FireAlert] bit NULL,
+	[CheckAttendance] bit NULL,
+	[CtrlGroupID] smallint NULL,
+	[CtrlType] smallint NULL,
+	[MultiCount] smallint NULL,
+	[DoorType] smallint NULL,
+	[AntiFollow] bit NULL,
+	[IOFlag] smallint NULL,
+	[OpenMode] smallint NULL,
+	[OpenDelay] smallint NULL,
+	[CardInterval] smallint NULL,
+	[MenaceSignal] varchar(3) NULL,
+	[FirstCard] bit NULL,
+	[FCStTime] datetime NULL,
+	[FCEndTime] datetime NULL,
+	[Logo] varchar(16) NULL,
+	[COperID] smallint NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL,
+	[HasMagnet] bit NULL,
+	[CardInterval2] smallint NULL,
+	[MACAddr] varchar(23) NULL,
+	[CellID] smallint NULL,
+	[FloorNo] smallint NULL,
+	[RoomID] smallint NULL,
+	[RealStatus] smallint NULL,
+	[DoorState] smallint NULL,
+	[CtrlState] smallint NULL,
+	[AlarmSign] smallint NULL,
+	[DoorNo] smallint NULL,
+	[CardMaterial] smallint NULL,
+	[CardID] varchar(16) NULL,
+	[IODateTime] datetime NULL,
+	[CtrlVersion] smallint NULL,
+	[KeyboardType] smallint NULL,
+	[Location] smallint NULL,
+	[Psw] varchar(20) NULL,
+	[SysPsw] varchar(20) NULL,
+	[AlarmTime] smallint NULL,
+	[SecurityMode] smallint NULL,
+	[EnableMonitorDoor] bit NULL,
+	[Language] smallint NULL,
+	[Port] int NULL,
+	[CtrlSerial] smallint NULL,
+	[AuthMode] smallint NULL,
+	[EnableBlueCom] bit NULL,
+	[NetMask] varchar(15) NULL,
+	[Gateway] varchar(15) NULL,
+	[DnsMain] varchar(15) NULL,
+	[DnsBakup] varchar(15) NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_AreaParams](
+	[AreaID] smallint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[AreaNo] varchar(20) NOT NULL,
+	[AreaName] varchar(50) NULL,
+	[AreaIDS] varchar(200) NULL,
+	[Location] smallint NULL,
+	[Remark] varchar(50) NULL,
+	[COperID] smallint NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_IORecord](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] varchar(20) NOT NULL,
+	[DoorNo] tinyint NOT NULL,
+	[CardID] varchar(20) NULL,
+	[CardMaterial] int NULL,
+	[IODateTime] datetime NULL,
+	[OpenMode] int NULL,
+	[CollectDateTime] datetime NULL,
+	[Photo] varchar(200) NULL,
+	[OperID] int NULL,
+	[UploadStatus] int NULL,
+	[UploadTime] datetime NULL,
+	[Remark] nvarchar(200) NULL,
+	[AlarmUploadStatus] int NULL,
+	[UploadedAttendance] int NULL
+)
+GO
+CREATE TABLE [dbo].[Acss_UserGroup](
+	[GroupID] smallint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GroupName] varchar(20) NULL,
+	[GroupCount] tinyint NULL,
+	[MasterSlave] bit NULL,
+	[Remark] varchar(50) NULL,
+	[COperID] smallint NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_Site](
+	[SiteID] smallint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL,
+	[SiteName] varchar(20) NULL,
+	[SiteTypeID] smallint NULL,
+	[Background] image NULL,
+	[PSiteID] smallint NULL,
+	[Address] varchar(50) NULL,
+	[Remark] varchar(50) NULL,
+	[COperID] smallint NULL,
+	[CDateTime] datetime NULL
+)
+GO
+CREATE TABLE [dbo].[Elev_CardInfo](
+	[CardNo] varchar(20) NOT NULL PRIMARY KEY,
+	[CardTypeID] smallint NULL,
+	[CardStatus] smallint NULL,
+	[DefGroup] bit NULL,
+	[StartDate] datetime NULL,
+	[ExpiryDate] datetime NULL,
+	[HolidayLevel] smallint NULL,
+	[GrantID1] int NULL,
+	[GrantID2] int NULL,
+	[GrantID3] int NULL,
+	[GrantID4] int NULL,
+	[GrantID5] int NULL,
+	[GrantID6] int NULL,
+	[GrantID7] int NULL,
+	[GrantID8] int NULL,
+	[IssueDateTime] datetime NULL,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL,
+	[RoomId] varchar(20) NULL
+)
+GO
+-- door grant details (the doors and time groups of a grant, Acss_GrantM)
+CREATE TABLE [dbo].[Acss_GrantD](
+	[AutoID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GrantID] int NULL,
+	[CtrlGroupID] smallint NULL,
+	[ControllerNo] varchar(20) NULL,
+	[DoorNo] tinyint NULL,
+	[TimeGroupID] tinyint NULL,
+	[IsDeleted] bit NULL,
+	[COperID] smallint NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL
+)
+GO
+CREATE PROCEDURE [dbo].[Acss_DoorSet_ADD]
+	@AutoID smallint OUTPUT,
+	@AntiFollow bit,
+	@IOFlag smallint,
+	@OpenMode smallint,
+	@OpenDelay smallint,
+	@CardInterval smallint,
+	@FirstCard bit,
+	@FCStTime datetime,
+	@FCEndTime datetime,
+	@Remark varchar(12),
+	@COperID smallint,
+	@ControllerNo varchar(20),
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@HasMagnet bit,
+	@MagnetTime smallint,
+	@CellID smallint,
+	@FloorNo smallint,
+	@RoomID smallint,
+	@Attd bit,
+	@TimeSectStateGroupID int,
+	@DoorNo tinyint,
+	@DoorName varchar(20),
+	@Location smallint,
+	@AreaNo varchar(20),
+	@CtrlGroupID smallint,
+	@MultiCount smallint,
+	@DoorType smallint,
+	@OpenMethod int = NULL,
+	@CameraNo varchar(20) = NULL,
+	@SameRoomID smallint = NULL,
+	@BDID varchar(20) = NULL,
+	@OtherID varchar(100) = NULL,
+	@TempControllerNo varchar(20) = NULL,
+	@VideoControllerNo varchar(20) = NULL,
+	@EnableTemperatureCheck bit = NULL,
+	@Longitude decimal(18, 8) = NULL,
+	@Latitude decimal(18, 8) = NULL,
+	@EnableIBMS bit = NULL,
+	@Model varchar(30) = NULL,
+	@Picture varchar(max) = NULL,
+	@Kx485Address1 int = NULL,
+	@Kx485Address2 int = NULL,
+	@EnableCardholderAsVisitor bit = NULL
+AS
+	INSERT INTO [Acss_DoorSet]([AntiFollow],[IOFlag],[OpenMode],[OpenDelay],[CardInterval],[FirstCard],[FCStTime],[FCEndTime],[Remark],[COperID],[ControllerNo],[CDateTime],[LMOperID],[LMDateTime],[HasMagnet],[MagnetTime],[CellID],[FloorNo],[RoomID],[Attd],[TimeSectStateGroupID],[DoorNo],[DoorName],[Location],[AreaNo],[CtrlGroupID],[MultiCount],[DoorType],[OpenMethod],[CameraNo],[SameRoomID],[BDID],[OtherID],[TempControllerNo],[VideoControllerNo],[EnableTemperatureCheck],[Longitude],[Latitude],[EnableIBMS],[Model],[Picture],[Kx485Address1],[Kx485Address2],[EnableCardholderAsVisitor])
+	VALUES (@AntiFollow,@IOFlag,@OpenMode,@OpenDelay,@CardInterval,@FirstCard,@FCStTime,@FCEndTime,@Remark,@COperID,@ControllerNo,@CDateTime,@LMOperID,@LMDateTime,@HasMagnet,@MagnetTime,@CellID,@FloorNo,@RoomID,@Attd,@TimeSectStateGroupID,@DoorNo,@DoorName,@Location,@AreaNo,@CtrlGroupID,@MultiCount,@DoorType,@OpenMethod,@CameraNo,@SameRoomID,@BDID,@OtherID,@TempControllerNo,@VideoControllerNo,@EnableTemperatureCheck,@Longitude,@Latitude,@EnableIBMS,@Model,@Picture,@Kx485Address1,@Kx485Address2,@EnableCardholderAsVisitor)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Acss_DoorSet_Update]
+	@AutoID smallint,
+	@AntiFollow bit,
+	@IOFlag smallint,
+	@OpenMode smallint,
+	@OpenDelay smallint,
+	@CardInterval smallint,
+	@FirstCard bit,
+	@FCStTime datetime,
+	@FCEndTime datetime,
+	@Remark varchar(12),
+	@COperID smallint,
+	@ControllerNo varchar(20),
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@HasMagnet bit,
+	@MagnetTime smallint,
+	@CellID smallint,
+	@FloorNo smallint,
+	@RoomID smallint,
+	@Attd bit,
+	@TimeSectStateGroupID int,
+	@DoorNo tinyint,
+	@DoorName varchar(20),
+	@Location smallint,
+	@AreaNo varchar(20),
+	@CtrlGroupID smallint,
+	@MultiCount smallint,
+	@DoorType smallint,
+	@OpenMethod int = NULL,
+	@CameraNo varchar(20) = NULL,
+	@SameRoomID smallint = NULL,
+	@BDID varchar(20) = NULL,
+	@OtherID varchar(100) = NULL,
+	@TempControllerNo varchar(20) = NULL,
+	@VideoControllerNo varchar(20) = NULL,
+	@EnableTemperatureCheck bit = NULL,
+	@Longitude decimal(18, 8) = NULL,
+	@Latitude decimal(18, 8) = NULL,
+	@EnableIBMS bit = NULL,
+	@Model varchar(30) = NULL,
+	@Picture varchar(max) = NULL,
+	@Kx485Address1 int = NULL,
+	@Kx485Address2 int = NULL,
+	@EnableCardholderAsVisitor bit = NULL
+AS
+	UPDATE [Acss_DoorSet] SET [AntiFollow] = @AntiFollow,[IOFlag] = @IOFlag,[OpenMode] = @OpenMode,[OpenDelay] = @OpenDelay,[CardInterval] = @CardInterval,[FirstCard] = @FirstCard,[FCStTime] = @FCStTime,[FCEndTime] = @FCEndTime,[Remark] = @Remark,[COperID] = @COperID,[ControllerNo] = @ControllerNo,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime,[HasMagnet] = @HasMagnet,[MagnetTime] = @MagnetTime,[CellID] = @CellID,[FloorNo] = @FloorNo,[RoomID] = @RoomID,[Attd] = @Attd,[TimeSectStateGroupID] = @TimeSectStateGroupID,[DoorNo] = @DoorNo,[DoorName] = @DoorName,[Location] = @Location,[AreaNo] = @AreaNo,[CtrlGroupID] = @CtrlGroupID,[MultiCount] = @MultiCount,[DoorType] = @DoorType,[OpenMethod] = ISNULL(@OpenMethod,[OpenMethod]),[CameraNo] = ISNULL(@CameraNo,[CameraNo]),[SameRoomID] = ISNULL(@SameRoomID,[SameRoomID]),[BDID] = ISNULL(@BDID,[BDID]),[OtherID] = ISNULL(@OtherID,[OtherID]),[TempControllerNo] = ISNULL(@TempControllerNo,[TempControllerNo]),[VideoControllerNo] = ISNULL(@VideoControllerNo,[VideoControllerNo]),[EnableTemperatureCheck] = ISNULL(@EnableTemperatureCheck,[EnableTemperatureCheck]),[Longitude] = ISNULL(@Longitude,[Longitude]),[Latitude] = ISNULL(@Latitude,[Latitude]),[EnableIBMS] = ISNULL(@EnableIBMS,[EnableIBMS]),[Model] = ISNULL(@Model,[Model]),[Picture] = ISNULL(@Picture,[Picture]),[Kx485Address1] = ISNULL(@Kx485Address1,[Kx485Address1]),[Kx485Address2] = ISNULL(@Kx485Address2,[Kx485Address2]),[EnableCardholderAsVisitor] = ISNULL(@EnableCardholderAsVisitor,[EnableCardholderAsVisitor])
+	WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_DoorSet_Delete]
+	@AutoID smallint
+AS
+	DELETE FROM [Acss_DoorSet] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_DoorSet_GetModel]
+	@AutoID smallint
+AS
+	SELECT * FROM [Acss_DoorSet] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_DoorSet_GetList]
+AS
+	SELECT * FROM [Acss_DoorSet]
+GO
+CREATE PROCEDURE [dbo].[Acss_Controller_ADD]
+	@ControllerNo varchar(20),
+	@CtrlGroupID smallint,
+	@CtrlType smallint,
+	@MultiCount smallint,
+	@DoorType smallint,
+	@AntiFollow bit,
+	@IOFlag smallint,
+	@OpenMode smallint,
+	@OpenDelay smallint,
+	@CardInterval smallint,
+	@MenaceSignal varchar(3),
+	@WorkStationNo varchar(20),
+	@FirstCard bit,
+	@FCStTime datetime,
+	@FCEndTime datetime,
+	@CompanyName varchar(16),
+	@Logo varchar(16),
+	@Remark varchar(12),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@DeviceID smallint,
+	@HasMagnet bit,
+	@MagnetTime smallint,
+	@CardInterval2 smallint,
+	@MACAddr varchar(23),
+	@CellID smallint,
+	@FloorNo smallint,
+	@RoomID smallint,
+	@MainCtrlNo varchar(20),
+	@RealStatus smallint,
+	@CommType smallint,
+	@DoorState smallint,
+	@CtrlState smallint,
+	@AlarmSign smallint,
+	@DoorNo smallint,
+	@CardMaterial smallint,
+	@CardID varchar(16),
+	@IODateTime datetime,
+	@CtrlVersion smallint,
+	@NodeNo varchar(20),
+	@AutoID int OUTPUT,
+	@Channel varchar(16),
+	@KeyboardType smallint,
+	@AreaIDS varchar(512),
+	@Address smallint,
+	@LogicAddr smallint,
+	@Location smallint,
+	@AreaNo varchar(20),
+	@FullName varchar(32),
+	@Psw varchar(20) = NULL,
+	@SysPsw varchar(20) = NULL,
+	@AlarmTime smallint = NULL,
+	@SecurityMode smallint = NULL,
+	@EnableMonitorDoor bit = NULL,
+	@Language smallint = NULL,
+	@Port int = NULL,
+	@CheckAttendance bit = NULL,
+	@CtrlSerial smallint = NULL,
+	@AuthMode smallint = NULL,
+	@EnableBlueCom bit = NULL,
+	@NetMask varchar(15) = NULL,
+	@Gateway varchar(15) = NULL,
+	@DnsMain varchar(15) = NULL,
+	@DnsBakup varchar(15) = NULL,
+	@NeedQueryDoorStatus bit = NULL,
+	@DoorStatusQueryInterval smallint = NULL
+AS
+	INSERT INTO [Acss_Controller]([ControllerNo],[CtrlGroupID],[CtrlType],[MultiCount],[DoorType],[AntiFollow],[IOFlag],[OpenMode],[OpenDelay],[CardInterval],[MenaceSignal],[WorkStationNo],[FirstCard],[FCStTime],[FCEndTime],[CompanyName],[Logo],[Remark],[COperID],[CDateTime],[LMOperID],[LMDateTime],[DeviceID],[HasMagnet],[MagnetTime],[CardInterval2],[MACAddr],[CellID],[FloorNo],[RoomID],[MainCtrlNo],[RealStatus],[CommType],[DoorState],[CtrlState],[AlarmSign],[DoorNo],[CardMaterial],[CardID],[IODateTime],[CtrlVersion],[NodeNo],[Channel],[KeyboardType],[AreaIDS],[Address],[LogicAddr],[Location],[AreaNo],[FullName],[Psw],[SysPsw],[AlarmTime],[SecurityMode],[EnableMonitorDoor],[Language],[Port],[CheckAttendance],[CtrlSerial],[AuthMode],[EnableBlueCom],[NetMask],[Gateway],[DnsMain],[DnsBakup],[NeedQueryDoorStatus],[DoorStatusQueryInterval])
+	VALUES (@ControllerNo,@CtrlGroupID,@CtrlType,@MultiCount,@DoorType,@AntiFollow,@IOFlag,@OpenMode,@OpenDelay,@CardInterval,@MenaceSignal,@WorkStationNo,@FirstCard,@FCStTime,@FCEndTime,@CompanyName,@Logo,@Remark,@COperID,@CDateTime,@LMOperID,@LMDateTime,@DeviceID,@HasMagnet,@MagnetTime,@CardInterval2,@MACAddr,@CellID,@FloorNo,@RoomID,@MainCtrlNo,@RealStatus,@CommType,@DoorState,@CtrlState,@AlarmSign,@DoorNo,@CardMaterial,@CardID,@IODateTime,@CtrlVersion,@NodeNo,@Channel,@KeyboardType,@AreaIDS,@Address,@LogicAddr,@Location,@AreaNo,@FullName,@Psw,@SysPsw,@AlarmTime,@SecurityMode,@EnableMonitorDoor,@Language,@Port,@CheckAttendance,@CtrlSerial,@AuthMode,@EnableBlueCom,@NetMask,@Gateway,@DnsMain,@DnsBakup,@NeedQueryDoorStatus,@DoorStatusQueryInterval)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Acss_Controller_Update]
+	@ControllerNo varchar(20),
+	@CtrlGroupID smallint,
+	@CtrlType smallint,
+	@MultiCount smallint,
+	@DoorType smallint,
+	@AntiFollow bit,
+	@IOFlag smallint,
+	@OpenMode smallint,
+	@OpenDelay smallint,
+	@CardInterval smallint,
+	@MenaceSignal varchar(3),
+	@WorkStationNo varchar(20),
+	@FirstCard bit,
+	@FCStTime datetime,
+	@FCEndTime datetime,
+	@CompanyName varchar(16),
+	@Logo varchar(16),
+	@Remark varchar(12),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@DeviceID smallint,
+	@HasMagnet bit,
+	@MagnetTime smallint,
+	@CardInterval2 smallint,
+	@MACAddr varchar(23),
+	@CellID smallint,
+	@FloorNo smallint,
+	@RoomID smallint,
+	@MainCtrlNo varchar(20),
+	@RealStatus smallint,
+	@CommType smallint,
+	@DoorState smallint,
+	@CtrlState smallint,
+	@AlarmSign smallint,
+	@DoorNo smallint,
+	@CardMaterial smallint,
+	@CardID varchar(16),
+	@IODateTime datetime,
+	@CtrlVersion smallint,
+	@NodeNo varchar(20),
+	@AutoID int,
+	@Channel varchar(16),
+	@KeyboardType smallint,
+	@AreaIDS varchar(512),
+	@Address smallint,
+	@LogicAddr smallint,
+	@Location smallint,
+	@AreaNo varchar(20),
+	@FullName varchar(32),
+	@Psw varchar(20) = NULL,
+	@SysPsw varchar(20) = NULL,
+	@AlarmTime smallint = NULL,
+	@SecurityMode smallint = NULL,
+	@EnableMonitorDoor bit = NULL,
+	@Language smallint = NULL,
+	@Port int = NULL,
+	@CheckAttendance bit = NULL,
+	@ControllerLastRecordIndex bigint = NULL,
+	@CtrlSerial smallint = NULL,
+	@AuthMode smallint = NULL,
+	@EnableBlueCom bit = NULL,
+	@NetMask varchar(15) = NULL,
+	@Gateway varchar(15) = NULL,
+	@DnsMain varchar(15) = NULL,
+	@DnsBakup varchar(15) = NULL,
+	@NeedQueryDoorStatus bit = NULL,
+	@DoorStatusQueryInterval smallint = NULL
+AS
+	UPDATE [Acss_Controller] SET [ControllerNo] = @ControllerNo,[CtrlGroupID] = @CtrlGroupID,[CtrlType] = @CtrlType,[MultiCount] = @MultiCount,[DoorType] = @DoorType,[AntiFollow] = @AntiFollow,[IOFlag] = @IOFlag,[OpenMode] = @OpenMode,[OpenDelay] = @OpenDelay,[CardInterval] = @CardInterval,[MenaceSignal] = @MenaceSignal,[WorkStationNo] = @WorkStationNo,[FirstCard] = @FirstCard,[FCStTime] = @FCStTime,[FCEndTime] = @FCEndTime,[CompanyName] = @CompanyName,[Logo] = @Logo,[Remark] = @Remark,[COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime,[DeviceID] = @DeviceID,[HasMagnet] = @HasMagnet,[MagnetTime] = @MagnetTime,[CardInterval2] = @CardInterval2,[MACAddr] = @MACAddr,[CellID] = @CellID,[FloorNo] = @FloorNo,[RoomID] = @RoomID,[MainCtrlNo] = @MainCtrlNo,[RealStatus] = @RealStatus,[CommType] = @CommType,[DoorState] = @DoorState,[CtrlState] = @CtrlState,[AlarmSign] = @AlarmSign,[DoorNo] = @DoorNo,[CardMaterial] = @CardMaterial,[CardID] = @CardID,[IODateTime] = @IODateTime,[CtrlVersion] = @CtrlVersion,[NodeNo] = @NodeNo,[Channel] = @Channel,[KeyboardType] = @KeyboardType,[AreaIDS] = @AreaIDS,[Address] = @Address,[LogicAddr] = @LogicAddr,[Location] = @Location,[AreaNo] = @AreaNo,[FullName] = @FullName,[Psw] = ISNULL(@Psw,[Psw]),[SysPsw] = ISNULL(@SysPsw,[SysPsw]),[AlarmTime] = ISNULL(@AlarmTime,[AlarmTime]),[SecurityMode] = ISNULL(@SecurityMode,[SecurityMode]),[EnableMonitorDoor] = ISNULL(@EnableMonitorDoor,[EnableMonitorDoor]),[Language] = ISNULL(@Language,[Language]),[Port] = ISNULL(@Port,[Port]),[CheckAttendance] = ISNULL(@CheckAttendance,[CheckAttendance]),[ControllerLastRecordIndex] = ISNULL(@ControllerLastRecordIndex,[ControllerLastRecordIndex]),[CtrlSerial] = ISNULL(@CtrlSerial,[CtrlSerial]),[AuthMode] = ISNULL(@AuthMode,[AuthMode]),[EnableBlueCom] = ISNULL(@EnableBlueCom,[EnableBlueCom]),[NetMask] = ISNULL(@NetMask,[NetMask]),[Gateway] = ISNULL(@Gateway,[Gateway]),[DnsMain] = ISNULL(@DnsMain,[DnsMain]),[DnsBakup] = ISNULL(@DnsBakup,[DnsBakup]),[NeedQueryDoorStatus] = ISNULL(@NeedQueryDoorStatus,[NeedQueryDoorStatus]),[DoorStatusQueryInterval] = ISNULL(@DoorStatusQueryInterval,[DoorStatusQueryInterval])
+	WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_Controller_Delete]
+	@ControllerNo varchar(20)
+AS
+	DELETE FROM [Acss_Controller] WHERE [ControllerNo] = @ControllerNo
+GO
+CREATE PROCEDURE [dbo].[Acss_Controller_GetModel]
+	@ControllerNo varchar(20)
+AS
+	SELECT * FROM [Acss_Controller] WHERE [ControllerNo] = @ControllerNo
+GO
+CREATE PROCEDURE [dbo].[Acss_AreaParams_ADD]
+	@AreaNo varchar(20),
+	@Location smallint,
+	@AreaID smallint,
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime
+AS
+	INSERT INTO [Acss_AreaParams]([AreaNo],[Location],[Remark],[COperID],[CDateTime],[LMOperID],[LMDateTime])
+	VALUES (@AreaNo,@Location,@Remark,@COperID,@CDateTime,@LMOperID,@LMDateTime)
+GO
+CREATE PROCEDURE [dbo].[Acss_AreaParams_Update]
+	@AreaNo varchar(20),
+	@Location smallint,
+	@AreaID smallint,
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime
+AS
+	UPDATE [Acss_AreaParams] SET [AreaNo] = @AreaNo,[Location] = @Location,[Remark] = @Remark,[COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime
+	WHERE [AreaID] = @AreaID
+GO
+CREATE PROCEDURE [dbo].[Acss_AreaParams_Delete]
+	@AreaNo varchar(20)
+AS
+	DELETE FROM [Acss_AreaParams] WHERE [AreaNo] = @AreaNo
+GO
+CREATE PROCEDURE [dbo].[Acss_AreaParams_GetModel]
+	@AreaNo varchar(20)
+AS
+	SELECT * FROM [Acss_AreaParams] WHERE [AreaNo] = @AreaNo
+GO
+CREATE PROCEDURE [dbo].[Acss_IORecord_ADD]
+	@AutoID bigint OUTPUT,
+	@ControllerNo varchar(20),
+	@DoorNo smallint,
+	@CardID varchar(16),
+	@CardMaterial smallint,
+	@IODateTime datetime,
+	@OpenMode smallint,
+	@CollectDateTime datetime,
+	@OperID smallint
+AS
+	INSERT INTO [Acss_IORecord]([ControllerNo],[DoorNo],[CardID],[CardMaterial],[IODateTime],[OpenMode],[CollectDateTime],[OperID])
+	VALUES (@ControllerNo,@DoorNo,@CardID,@CardMaterial,@IODateTime,@OpenMode,@CollectDateTime,@OperID)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Acss_IORecord_Update]
+	@AutoID bigint,
+	@ControllerNo varchar(20),
+	@DoorNo smallint,
+	@CardID varchar(16),
+	@CardMaterial smallint,
+	@IODateTime datetime,
+	@OpenMode smallint,
+	@CollectDateTime datetime,
+	@OperID smallint
+AS
+	UPDATE [Acss_IORecord] SET [ControllerNo] = @ControllerNo,[DoorNo] = @DoorNo,[CardID] = @CardID,[CardMaterial] = @CardMaterial,[IODateTime] = @IODateTime,[OpenMode] = @OpenMode,[CollectDateTime] = @CollectDateTime,[OperID] = @OperID
+	WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_IORecord_Delete]
+	@AutoID bigint
+AS
+	DELETE FROM [Acss_IORecord] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_IORecord_GetModel]
+	@AutoID bigint
+AS
+	SELECT * FROM [Acss_IORecord] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_IORecord_GetList]
+AS
+	SELECT * FROM [Acss_IORecord]
+GO
+CREATE PROCEDURE [dbo].[Acss_TimeSectD_Delete]
+	@AutoID smallint
+AS
+	DELETE FROM [Acss_TimeSectD] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Acss_TimeSectD_GetList]
+AS
+	SELECT * FROM [Acss_TimeSectD]
+GO
+CREATE PROCEDURE [dbo].[Acss_UserGroup_ADD]
+	@GroupID smallint OUTPUT,
+	@GroupName varchar(20),
+	@GroupCount tinyint,
+	@MasterSlave bit,
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime
+AS
+	INSERT INTO [Acss_UserGroup]([GroupName],[GroupCount],[MasterSlave],[Remark],[COperID],[CDateTime],[LMOperID],[LMDateTime])
+	VALUES (@GroupName,@GroupCount,@MasterSlave,@Remark,@COperID,@CDateTime,@LMOperID,@LMDateTime)
+	SET @GroupID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Acss_UserGroup_Update]
+	@GroupID smallint,
+	@GroupName varchar(20),
+	@GroupCount tinyint,
+	@MasterSlave bit,
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime
+AS
+	UPDATE [Acss_UserGroup] SET [GroupName] = @GroupName,[GroupCount] = @GroupCount,[MasterSlave] = @MasterSlave,[Remark] = @Remark,[COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime
+	WHERE [GroupID] = @GroupID
+GO
+CREATE PROCEDURE [dbo].[Acss_UserGroup_Delete]
+	@GroupID smallint
+AS
+	DELETE FROM [Acss_UserGroup] WHERE [GroupID] = @GroupID
+GO
+CREATE PROCEDURE [dbo].[Acss_UserGroup_GetModel]
+	@GroupID smallint
+AS
+	SELECT * FROM [Acss_UserGroup] WHERE [GroupID] = @GroupID
+GO
+CREATE PROCEDURE [dbo].[Acss_UserGroup_GetList]
+AS
+	SELECT * FROM [Acss_UserGroup]
+GO
+CREATE PROCEDURE [dbo].[Pub_Site_ADD]
+	@SiteID smallint OUTPUT,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@SiteName varchar(20),
+	@SiteTypeID smallint,
+	@Background image,
+	@PSiteID smallint,
+	@Address varchar(50),
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime
+AS
+	INSERT INTO [Pub_Site]([LMOperID],[LMDateTime],[SiteName],[SiteTypeID],[Background],[PSiteID],[Address],[Remark],[COperID],[CDateTime])
+	VALUES (@LMOperID,@LMDateTime,@SiteName,@SiteTypeID,@Background,@PSiteID,@Address,@Remark,@COperID,@CDateTime)
+	SET @SiteID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Pub_Site_Update]
+	@SiteID smallint,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@SiteName varchar(20),
+	@SiteTypeID smallint,
+	@Background image,
+	@PSiteID smallint,
+	@Address varchar(50),
+	@Remark varchar(50),
+	@COperID smallint,
+	@CDateTime datetime
+AS
+	UPDATE [Pub_Site] SET [LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime,[SiteName] = @SiteName,[SiteTypeID] = @SiteTypeID,[Background] = @Background,[PSiteID] = @PSiteID,[Address] = @Address,[Remark] = @Remark,[COperID] = @COperID,[CDateTime] = @CDateTime
+	WHERE [SiteID] = @SiteID
+GO
+CREATE PROCEDURE [dbo].[Pub_Site_Delete]
+	@SiteID smallint
+AS
+	DELETE FROM [Pub_Site] WHERE [SiteID] = @SiteID
+GO
+CREATE PROCEDURE [dbo].[Pub_Site_GetModel]
+	@SiteID smallint
+AS
+	SELECT * FROM [Pub_Site] WHERE [SiteID] = @SiteID
+GO
+CREATE PROCEDURE [dbo].[Pub_Site_GetList]
+AS
+	SELECT * FROM [Pub_Site]
+GO
+CREATE PROCEDURE [dbo].[Elev_CardInfo_ADD]
+	@CardNo varchar(20),
+	@CardTypeID smallint,
+	@CardStatus smallint,
+	@DefGroup bit,
+	@StartDate datetime,
+	@ExpiryDate datetime,
+	@HolidayLevel smallint,
+	@GrantID1 int,
+	@GrantID2 int,
+	@GrantID3 int,
+	@GrantID4 int,
+	@GrantID5 int,
+	@GrantID6 int,
+	@GrantID7 int,
+	@GrantID8 int,
+	@IssueDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@RoomId varchar(20) = NULL
+AS
+	INSERT INTO [Elev_CardInfo]([CardNo],[CardTypeID],[CardStatus],[DefGroup],[StartDate],[ExpiryDate],[HolidayLevel],[GrantID1],[GrantID2],[GrantID3],[GrantID4],[GrantID5],[GrantID6],[GrantID7],[GrantID8],[IssueDateTime],[LMOperID],[LMDateTime],[RoomId])
+	VALUES (@CardNo,@CardTypeID,@CardStatus,@DefGroup,@StartDate,@ExpiryDate,@HolidayLevel,@GrantID1,@GrantID2,@GrantID3,@GrantID4,@GrantID5,@GrantID6,@GrantID7,@GrantID8,@IssueDateTime,@LMOperID,@LMDateTime,@RoomId)
+GO
+CREATE PROCEDURE [dbo].[Elev_CardInfo_Update]
+	@CardNo varchar(20),
+	@CardTypeID smallint,
+	@CardStatus smallint,
+	@DefGroup bit,
+	@StartDate datetime,
+	@ExpiryDate datetime,
+	@HolidayLevel smallint,
+	@GrantID1 int,
+	@GrantID2 int,
+	@GrantID3 int,
+	@GrantID4 int,
+	@GrantID5 int,
+	@GrantID6 int,
+	@GrantID7 int,
+	@GrantID8 int,
+	@IssueDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@RoomId varchar(20) = NULL
+AS
+	UPDATE [Elev_CardInfo] SET [CardTypeID] = @CardTypeID,[CardStatus] = @CardStatus,[DefGroup] = @DefGroup,[StartDate] = @StartDate,[ExpiryDate] = @ExpiryDate,[HolidayLevel] = @HolidayLevel,[GrantID1] = @GrantID1,[GrantID2] = @GrantID2,[GrantID3] = @GrantID3,[GrantID4] = @GrantID4,[GrantID5] = @GrantID5,[GrantID6] = @GrantID6,[GrantID7] = @GrantID7,[GrantID8] = @GrantID8,[IssueDateTime] = @IssueDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime,[RoomId] = ISNULL(@RoomId,[RoomId])
+	WHERE [CardNo] = @CardNo
+GO
+CREATE PROCEDURE [dbo].[Elev_CardInfo_Delete]
+	@CardNo varchar(20)
+AS
+	DELETE FROM [Elev_CardInfo] WHERE [CardNo] = @CardNo
+GO
+CREATE PROCEDURE [dbo].[Elev_CardInfo_GetModel]
+	@CardNo varchar(20)
+AS
+	SELECT * FROM [Elev_CardInfo] WHERE [CardNo] = @CardNo
+GO
+CREATE PROCEDURE [dbo].[Elev_CardInfo_GetList]
+AS
+	SELECT * FROM [Elev_CardInfo]
+GO
+CREATE PROCEDURE [dbo].[Elev_GrantD_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Elev_GrantD] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_GrantD_GetList]
+AS
+	SELECT * FROM [Elev_GrantD]
+GO
+-- the room a door holds as one of an interlocked pair (Acss_DoorSet.UpdateRoomID of both DALs): door @newAutoID takes
+-- room @newRoomID and door @oldAutoID gives it up; the door paired with it (@SameDoorAutoID, 004 only) names that room
+-- as its same room (SameRoomID), by which the monitors find a door's partner
+CREATE PROCEDURE [dbo].[Acss_DoorSet_UpdateRoomID]
+	@oldAutoID smallint,
+	@newAutoID smallint,
+	@newRoomID smallint,
+	@SameDoorAutoID smallint = NULL
+AS
+	UPDATE [Acss_DoorSet] SET [RoomID] = NULL WHERE [AutoID] = @oldAutoID AND [AutoID] <> @newAutoID
+	UPDATE [Acss_DoorSet] SET [RoomID] = @newRoomID WHERE [AutoID] = @newAutoID
+	UPDATE [Acss_DoorSet] SET [SameRoomID] = @newRoomID WHERE [AutoID] = @SameDoorAutoID
+GO
+-- the linked areas of an area (Acss_AreaParams.Update(AreaID, AreaIDS)): the comma list of area ids
+CREATE PROCEDURE [dbo].[Acss_AreaParams_UpdateAreaIDS]
+	@AreaID smallint,
+	@AreaIDS varchar(512)
+AS
+	UPDATE [Acss_AreaParams] SET [AreaIDS] = @AreaIDS WHERE [AreaID] = @AreaID
+GO
+-- whether the door paired with this one was just passed (Acss_IORecord.CheckSameDoor), as the access monitor (107) checks
+-- it: the door whose room is this door's SameRoomID; @AutoID is that door's newest record when it is under 3 minutes
+-- old, else 0
+CREATE PROCEDURE [dbo].[Acss_IORecord_CheckSameDoor]
+	@AutoID bigint OUTPUT,
+	@ControllerNo varchar(20),
+	@DoorNo smallint
+AS
+	DECLARE @IODateTime datetime
+	SET @AutoID = 0
+	SELECT TOP 1 @AutoID = r.AutoID, @IODateTime = r.IODateTime
+	FROM [Acss_IORecord] r
+	INNER JOIN (SELECT TOP 1 ControllerNo, DoorNo FROM [Acss_DoorSet]
+		WHERE RoomID = (SELECT TOP 1 SameRoomID FROM [Acss_DoorSet] WHERE ControllerNo = @ControllerNo AND DoorNo = @DoorNo)) d
+		ON d.ControllerNo = r.ControllerNo AND d.DoorNo = r.DoorNo
+	ORDER BY r.AutoID DESC
+	IF @AutoID > 0 AND NOT (DATEDIFF(MINUTE, @IODateTime, GETDATE()) < 3)
+		SET @AutoID = 0
+GO
+-- a copy of door grant @AutoID (CopyAcssGrantM of both DALs): a new grant of the same name and remark, made by @COperID
+-- now, with the grant's doors and time groups (Acss_GrantD); no rows when there is no such grant
+CREATE PROCEDURE [dbo].[Accs_GrantM_Copy]
+	@AutoID int,
+	@COperID smallint
+AS
+	DECLARE @NewID int
+	IF NOT EXISTS (SELECT 1 FROM [Acss_GrantM] WHERE AutoID = @AutoID)
+		RETURN 0
+	INSERT INTO [Acss_GrantM]([GrantName],[IsDeleted],[Remark],[COperID],[CDateTime],[LMOperID],[LMDateTime])
+	SELECT [GrantName],[IsDeleted],[Remark],@COperID,GETDATE(),@COperID,GETDATE() FROM [Acss_GrantM] WHERE AutoID = @AutoID
+	SET @NewID = SCOPE_IDENTITY()
+	INSERT INTO [Acss_GrantD]([GrantID],[CtrlGroupID],[ControllerNo],[DoorNo],[TimeGroupID],[IsDeleted],[COperID],[CDateTime],[LMOperID],[LMDateTime])
+	SELECT @NewID,[CtrlGroupID],[ControllerNo],[DoorNo],[TimeGroupID],[IsDeleted],@COperID,GETDATE(),@COperID,GETDATE()
+	FROM [Acss_GrantD] WHERE GrantID = @AutoID
+GO

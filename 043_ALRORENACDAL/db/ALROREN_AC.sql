@@ -58,13 +58,40 @@ CREATE PROCEDURE [dbo].[Elev_GrantM_GetList]
 AS
 	SELECT * FROM [Elev_GrantM]
 GO
+-- elevator controllers, with the columns ALROREN.AC.DAL's Elev_Controller_ADD/_Update write
 CREATE TABLE [dbo].[Elev_Controller](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[ControllerNo] [varchar](20) NOT NULL,
 	[MainCtrlNo] [varchar](20) NULL,
 	[DeviceID] [int] NULL,
 	[Address] [int] NULL,
-	[Remark] [varchar](50) NULL
+	[Remark] [varchar](50) NULL,
+	[WorkStationNo] varchar(20) NULL,
+	[CellID] smallint NULL,
+	[ValidFloors] varchar(255) NULL,
+	[OpenFloors] varchar(255) NULL,
+	[HasSound] bit NULL,
+	[KeyOption] smallint NULL,
+	[PowerOption] smallint NULL,
+	[MenaceSignal] varchar(3) NULL,
+	[TriggerTime] smallint NULL,
+	[DelayTime] smallint NULL,
+	[CardInterval] smallint NULL,
+	[CardInterval2] smallint NULL,
+	[WarningTime] smallint NULL,
+	[COperID] smallint NULL,
+	[CDateTime] datetime NULL,
+	[LMOperID] smallint NULL,
+	[LMDateTime] datetime NULL,
+	[ValidFloors2] varchar(512) NULL,
+	[OpenFloors2] varchar(512) NULL,
+	[IsRelated] bit NULL,
+	[RelateTime] smallint NULL,
+	[FloorNo1] smallint NULL,
+	[RelateType] smallint NULL,
+	[RelateIPAddress] varchar(16) NULL,
+	[PositionType] smallint NULL,
+	[CallScene] varchar(16) NULL
 )
 GO
 CREATE PROCEDURE [dbo].[Elev_Controller_GetList]
@@ -100,4 +127,127 @@ CREATE VIEW [dbo].[VW_Elev_ControllerAndNode] AS
 	SELECT C.*, (CASE WHEN LEN(ISNULL(C.MainCtrlNo,''))=0 THEN 0 ELSE N.[Address] END) AS NodeAddress, N.ModuleID
 	FROM Elev_Controller C
 	LEFT JOIN (SELECT * FROM Pub_Node WHERE ModuleID=2) N ON C.MainCtrlNo=N.NodeNo
+GO
+-- procedures of the ALROREN.AC.DAL classes the elevator monitor (109) reaches: controllers and relays (Elev_Relay stands
+-- in 109's script); the partner IPs (Elev_ControllerRelateIP) are only read, through Pageation
+CREATE PROCEDURE [dbo].[Elev_Controller_ADD]
+	@ControllerNo varchar(20),
+	@WorkStationNo varchar(20),
+	@DeviceID smallint,
+	@Address smallint,
+	@CellID smallint,
+	@ValidFloors varchar(255),
+	@OpenFloors varchar(255),
+	@MainCtrlNo varchar(20),
+	@HasSound bit,
+	@KeyOption smallint,
+	@PowerOption smallint,
+	@MenaceSignal varchar(3),
+	@TriggerTime smallint,
+	@DelayTime smallint,
+	@CardInterval smallint,
+	@CardInterval2 smallint,
+	@WarningTime smallint,
+	@Remark varchar(12),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@ValidFloors2 varchar(512),
+	@OpenFloors2 varchar(512),
+	@IsRelated bit,
+	@RelateTime smallint,
+	@FloorNo1 smallint,
+	@RelateType smallint,
+	@RelateIPAddress varchar(16),
+	@PositionType smallint,
+	@CallScene varchar(16)
+AS
+	INSERT INTO [Elev_Controller]([ControllerNo],[WorkStationNo],[DeviceID],[Address],[CellID],[ValidFloors],[OpenFloors],[MainCtrlNo],[HasSound],[KeyOption],[PowerOption],[MenaceSignal],[TriggerTime],[DelayTime],[CardInterval],[CardInterval2],[WarningTime],[Remark],[COperID],[CDateTime],[LMOperID],[LMDateTime],[ValidFloors2],[OpenFloors2],[IsRelated],[RelateTime],[FloorNo1],[RelateType],[RelateIPAddress],[PositionType],[CallScene])
+	VALUES (@ControllerNo,@WorkStationNo,@DeviceID,@Address,@CellID,@ValidFloors,@OpenFloors,@MainCtrlNo,@HasSound,@KeyOption,@PowerOption,@MenaceSignal,@TriggerTime,@DelayTime,@CardInterval,@CardInterval2,@WarningTime,@Remark,@COperID,@CDateTime,@LMOperID,@LMDateTime,@ValidFloors2,@OpenFloors2,@IsRelated,@RelateTime,@FloorNo1,@RelateType,@RelateIPAddress,@PositionType,@CallScene)
+GO
+CREATE PROCEDURE [dbo].[Elev_Controller_Update]
+	@ControllerNo varchar(20),
+	@WorkStationNo varchar(20),
+	@DeviceID smallint,
+	@Address smallint,
+	@CellID smallint,
+	@ValidFloors varchar(255),
+	@OpenFloors varchar(255),
+	@MainCtrlNo varchar(20),
+	@HasSound bit,
+	@KeyOption smallint,
+	@PowerOption smallint,
+	@MenaceSignal varchar(3),
+	@TriggerTime smallint,
+	@DelayTime smallint,
+	@CardInterval smallint,
+	@CardInterval2 smallint,
+	@WarningTime smallint,
+	@Remark varchar(12),
+	@COperID smallint,
+	@CDateTime datetime,
+	@LMOperID smallint,
+	@LMDateTime datetime,
+	@ValidFloors2 varchar(512),
+	@OpenFloors2 varchar(512),
+	@IsRelated bit,
+	@RelateTime smallint,
+	@FloorNo1 smallint,
+	@RelateType smallint,
+	@RelateIPAddress varchar(16),
+	@PositionType smallint,
+	@CallScene varchar(16)
+AS
+	UPDATE [Elev_Controller] SET [WorkStationNo] = @WorkStationNo,[DeviceID] = @DeviceID,[Address] = @Address,[CellID] = @CellID,[ValidFloors] = @ValidFloors,[OpenFloors] = @OpenFloors,[MainCtrlNo] = @MainCtrlNo,[HasSound] = @HasSound,[KeyOption] = @KeyOption,[PowerOption] = @PowerOption,[MenaceSignal] = @MenaceSignal,[TriggerTime] = @TriggerTime,[DelayTime] = @DelayTime,[CardInterval] = @CardInterval,[CardInterval2] = @CardInterval2,[WarningTime] = @WarningTime,[Remark] = @Remark,[COperID] = @COperID,[CDateTime] = @CDateTime,[LMOperID] = @LMOperID,[LMDateTime] = @LMDateTime,[ValidFloors2] = @ValidFloors2,[OpenFloors2] = @OpenFloors2,[IsRelated] = @IsRelated,[RelateTime] = @RelateTime,[FloorNo1] = @FloorNo1,[RelateType] = @RelateType,[RelateIPAddress] = @RelateIPAddress,[PositionType] = @PositionType,[CallScene] = @CallScene
+	WHERE [ControllerNo] = @ControllerNo
+GO
+CREATE PROCEDURE [dbo].[Elev_Controller_Delete]
+	@ControllerNo varchar(20)
+AS
+	DELETE FROM [Elev_Controller] WHERE [ControllerNo] = @ControllerNo
+GO
+CREATE PROCEDURE [dbo].[Elev_Controller_GetModel]
+	@ControllerNo varchar(20)
+AS
+	SELECT * FROM [Elev_Controller] WHERE [ControllerNo] = @ControllerNo
+GO
+CREATE PROCEDURE [dbo].[Elev_Controller_GetList]
+AS
+	SELECT * FROM [Elev_Controller]
+GO
+CREATE PROCEDURE [dbo].[Elev_Relay_ADD]
+	@AutoID int OUTPUT,
+	@ControllerNo varchar(20),
+	@RelayNo smallint,
+	@FloorNo smallint,
+	@Remark varchar(50)
+AS
+	INSERT INTO [Elev_Relay]([ControllerNo],[RelayNo],[FloorNo],[Remark])
+	VALUES (@ControllerNo,@RelayNo,@FloorNo,@Remark)
+	SET @AutoID = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Elev_Relay_Update]
+	@AutoID int,
+	@ControllerNo varchar(20),
+	@RelayNo smallint,
+	@FloorNo smallint,
+	@Remark varchar(50)
+AS
+	UPDATE [Elev_Relay] SET [ControllerNo] = @ControllerNo,[RelayNo] = @RelayNo,[FloorNo] = @FloorNo,[Remark] = @Remark
+	WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_Relay_Delete]
+	@AutoID int
+AS
+	DELETE FROM [Elev_Relay] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_Relay_GetModel]
+	@AutoID int
+AS
+	SELECT * FROM [Elev_Relay] WHERE [AutoID] = @AutoID
+GO
+CREATE PROCEDURE [dbo].[Elev_Relay_GetList]
+AS
+	SELECT * FROM [Elev_Relay]
 GO
