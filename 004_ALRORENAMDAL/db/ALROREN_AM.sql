@@ -444,3 +444,23 @@ CREATE PROCEDURE [dbo].[Acss_DoorSet_Update_ReBind]
 AS
 	UPDATE [Acss_DoorSet] SET [RoomID] = [BindRoomID] WHERE [BindRoomID] = @RoomID
 GO
+-- each controller with the address of the network node it hangs on (Acss_Controller.GetListVW and GetControllerAndNode: the
+-- monitor server's controller cache and QR-code check): the Pub_Node of module 1 named by NodeNo, as the monitors join it;
+-- a controller on no node has node address 0
+CREATE VIEW [dbo].[VW_Acss_ControllerAndNode] AS
+	SELECT C.*, (CASE WHEN LEN(ISNULL(C.NodeNo,''))=0 THEN 0 ELSE N.[Address] END) AS NodeAddress, N.ModuleID
+	FROM Acss_Controller C
+	LEFT JOIN (SELECT * FROM Pub_Node WHERE ModuleID=1) N ON C.NodeNo=N.NodeNo
+GO
+-- the access cards with their card register row, holder, grant name and the doors their grant holds, one row a door
+-- (Acss_CardInfo.GetListVW: the monitor server's card cache, which it searches by controller, door and card id)
+CREATE VIEW [dbo].[VW_AcssCardInfo] AS
+	SELECT A.CardNo, P.CardID, P.NumNo, P.UserNo, P.CardMaterial, P.IssueDateTime, P.StartDateTime, A.CardStatus, A.CardTypeID,
+		A.ExpiryDate, A.GrantID, A.CounsGrantID, A.GrantStr, A.AllGrant, A.AllCounsGrant, A.UserGroupID, A.HolidayLevel, A.HasPsw,
+		A.Psw, A.IsMasterCard, G.GrantName, U.FstName, U.SndName, U.DeptID, U.Gender, U.Mobile, U.CompanyName, D.ControllerNo, D.DoorNo
+	FROM Acss_CardInfo A
+	INNER JOIN Pub_CardInfo P ON A.CardNo = P.CardNo
+	LEFT JOIN Pub_HR_User U ON P.UserNo = U.UserNo
+	LEFT JOIN Acss_GrantM G ON A.GrantID = G.AutoID
+	LEFT JOIN Acss_GrantD D ON D.GrantID = A.GrantID
+GO

@@ -249,7 +249,7 @@ namespace ALROREN.AM.DAL
             parameters[0].Value = PageSize;
             parameters[1].Value = PageIndex;
             parameters[2].Value = Where;
-            parameters[3].Value = "MELTERIA.Entity.VW_AcssCardInfo";
+            parameters[3].Value = "VW_AcssCardInfo";
             parameters[4].Value = "*";
             parameters[5].Value = OrderBy;
             parameters[6].Value = "CardNo";

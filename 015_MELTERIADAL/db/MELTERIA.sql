@@ -174,7 +174,11 @@ CREATE TABLE [dbo].[Acss_TimeSectD](
 	[Start3] [datetime] NULL, [End3] [datetime] NULL,
 	[Start4] [datetime] NULL, [End4] [datetime] NULL,
 	[Start5] [datetime] NULL, [End5] [datetime] NULL,
-	[Start6] [datetime] NULL, [End6] [datetime] NULL
+	[Start6] [datetime] NULL, [End6] [datetime] NULL,
+	-- the entry and exit counts of each section, which ALROREN.AM.DAL's reader (the monitor server's cache) reads
+	[EnterCount1] [smallint] NULL, [OutCount1] [smallint] NULL, [EnterCount2] [smallint] NULL, [OutCount2] [smallint] NULL,
+	[EnterCount3] [smallint] NULL, [OutCount3] [smallint] NULL, [EnterCount4] [smallint] NULL, [OutCount4] [smallint] NULL,
+	[EnterCount5] [smallint] NULL, [OutCount5] [smallint] NULL, [EnterCount6] [smallint] NULL, [OutCount6] [smallint] NULL
 )
 GO
 CREATE PROCEDURE [dbo].[Acss_TimeSectD_ADD]

@@ -138,6 +138,7 @@ namespace MELTERIA.Entity
             _cardot = dr["CarDot"] == null ? string.Empty : dr["CarDot"].ToString();
             _roomid = dr["RoomID"] == null ? 0 : Convert.ToInt32(dr["RoomID"]);
             _userno = dr["UserNo"] == null ? string.Empty : dr["UserNo"].ToString();
+            DoorNo = dr["DoorNo"] == null ? 0 : Convert.ToInt32(dr["DoorNo"]);
             // The Couns fields are optional in the source view. A missing CounsGrantIDStr becomes
             // an empty string.
             CounsGrantIDStr = dr["CounsGrantIDStr"] == null ? string.Empty : dr["CounsGrantIDStr"].ToString();
