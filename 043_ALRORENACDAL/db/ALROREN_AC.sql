@@ -64,7 +64,7 @@ CREATE TABLE [dbo].[Elev_Controller](
 	[ControllerNo] [varchar](20) NOT NULL,
 	[MainCtrlNo] [varchar](20) NULL,
 	[DeviceID] [int] NULL,
-	[Address] [int] NULL,
+	[Address] [smallint] NULL,
 	[Remark] [varchar](50) NULL,
 	[WorkStationNo] varchar(20) NULL,
 	[CellID] smallint NULL,

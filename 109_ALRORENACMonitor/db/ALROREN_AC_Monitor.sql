@@ -25,3 +25,21 @@ CREATE TABLE [dbo].[Elev_IORecord](
 	[SelectorAddress] [int] NULL
 )
 GO
+-- the cells of the estate with their building and uptown (the role part's Pub_Hr_Cell and Pub_Hr_Building, 079's Roles.sql),
+-- by which the monitor names the place of a controller's cell (DefaultDataService.Locations); the uptowns, which no script held
+CREATE TABLE [dbo].[Pub_Hr_Uptown](
+	[UptownID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[UptownNo] [int] NULL,
+	[UpTown] [varchar](50) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE VIEW [dbo].[VW_HR_Cell] AS
+	SELECT C.CellID, C.BuildID, C.CellNo, C.Cells, C.Floors, B.UptownID, B.BuildNo, B.Building, U.UptownNo, U.UpTown
+	FROM Pub_Hr_Cell C
+	LEFT JOIN Pub_Hr_Building B ON C.BuildID = B.BuildID
+	LEFT JOIN Pub_Hr_Uptown U ON B.UptownID = U.UptownID
+GO
