@@ -1001,3 +1001,26 @@ CREATE VIEW [dbo].[VW_Park_TollData]
 AS
 SELECT * FROM [dbo].[Park_TollData]
 GO
+-- issue 50: the driving licences read at the lanes (type 6) that the console's hosted DrivingLicenseService hands
+-- out until each is marked uploaded (DrivingLicenseInfoDaoSqlServer)
+CREATE TABLE [dbo].[Park_DrivingLicenseInfo](
+	[ID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[type] [int] NOT NULL,
+	[name] [nvarchar](50) NULL,
+	[sex] [int] NOT NULL,
+	[carNo] [nvarchar](20) NULL,
+	[cardNo] [varchar](50) NULL,
+	[address] [nvarchar](200) NULL,
+	[issueTime] [datetime] NOT NULL,
+	[expireStart] [datetime] NOT NULL,
+	[expireEnd] [datetime] NOT NULL,
+	[agency] [nvarchar](100) NULL,
+	[engineNo] [varchar](50) NULL,
+	[mobilePhone] [varchar](20) NULL,
+	[uploaded] [int] NOT NULL DEFAULT 0,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO

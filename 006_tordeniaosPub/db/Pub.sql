@@ -277,3 +277,75 @@ CREATE TABLE [dbo].[Pub_HR_Post](
 	[PostName] [varchar](50) NOT NULL
 )
 GO
+-- issue 50: the blacklist the console's hosted security service (SecurityBusiness) hands to the lanes, with its
+-- history (Pub_Blacklist2: each row's AutoID is the sync version the "After" queries compare); 085's face service
+-- reads Pub_Blacklist too
+CREATE TABLE [dbo].[Pub_Blacklist](
+	[CardNo] [varchar](50) NULL,
+	[CardID] [varchar](50) NULL,
+	[CardNum] [varchar](50) NULL,
+	[DeviceID] [int] NULL,
+	[OperID] [int] NULL,
+	[AddDateTime] [datetime] NULL,
+	[IsFree] [bit] NULL,
+	[BlackType] [int] NULL,
+	[SendOperID] [int] NULL,
+	[SendDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_Blacklist2](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](50) NULL,
+	[CardID] [varchar](50) NULL,
+	[CardNum] [varchar](50) NULL,
+	[DeviceID] [int] NULL,
+	[OperID] [int] NULL,
+	[AddDateTime] [datetime] NULL,
+	[IsFree] [bit] NULL,
+	[BlackType] [int] NULL,
+	[SendOperID] [int] NULL,
+	[SendDateTime] [datetime] NULL
+)
+GO
+-- the synced exit records and their charges the CalreRio communicator uploads (CarInOutDetailDaoSqlServer)
+CREATE TABLE [dbo].[Sync_InOutData](
+	[InOutID] [bigint] NOT NULL PRIMARY KEY,
+	[ParkingNo] [varchar](50) NULL,
+	[CardID] [varchar](50) NULL,
+	[OutLicensePlate] [nvarchar](20) NULL
+)
+GO
+CREATE TABLE [dbo].[Sync_InOutDetail](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[InOutID] [bigint] NULL,
+	[StDateTime] [datetime] NULL,
+	[EndDateTime] [datetime] NULL,
+	[Charger] [varchar](50) NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[ParkTime] [int] NULL,
+	[PresentTime] [int] NULL,
+	[ChargeTime] [int] NULL,
+	[Receivable] [decimal](18, 2) NULL,
+	[Discount] [decimal](18, 2) NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[PayType] [int] NULL,
+	[IsFree] [bit] NULL,
+	[IsCenterCharge] [bit] NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[FreeRemark] [nvarchar](100) NULL,
+	[OutRemark] [nvarchar](100) NULL,
+	[myTerminalType] [int] NULL,
+	[myCardType] [int] NULL,
+	[myPayModeID1] [int] NULL,
+	[MyPayAmount1] [decimal](18, 2) NULL,
+	[myPayModeID3] [int] NULL,
+	[MyPayAmount3] [decimal](18, 2) NULL,
+	[myPreSaleNo] [varchar](50) NULL,
+	[myPayModeID4] [int] NULL,
+	[MyPayAmount4] [decimal](18, 2) NULL,
+	[myVIPCardNo] [varchar](50) NULL,
+	[UploadFlag] [int] NULL,
+	[UploadDateTime] [datetime] NULL,
+	[Remark] [nvarchar](100) NULL
+)
+GO

@@ -95,8 +95,8 @@ namespace tordenia.os.Util
         /// <returns></returns>
         public static ChannelEndpointElement GetClientEndpointElement(string contractName)
         {
-            // Throws when the name is empty or no endpoint has that exact contract name. The first
-            // matching endpoint wins.
+            // Throws when the name is empty or no endpoint has that exact contract or endpoint name
+            // (GetCatWebService hands on an endpoint's name). The first matching endpoint wins.
             if (string.IsNullOrEmpty(contractName))
             {
                 throw new Exception("终结点配置的协定名称不能为空");
@@ -110,7 +110,7 @@ namespace tordenia.os.Util
             {
                 foreach (ChannelEndpointElement element in section.Endpoints)
                 {
-                    if (element.Contract == contractName)
+                    if (element.Contract == contractName || element.Name == contractName)
                     {
                         return element;
                     }

@@ -52,8 +52,7 @@ namespace tordenia.WSConsole
         {
             var flag = Config.Get("config.server.flag");
             ONSNormalMsgConfig onsMsgConfig = null;
-            // ClientCommunicatorMQSMJT (flag SMJT) is the PELRIRIO platform's MQ communicator: it reads PELRIRIOConfig throughout
-            if ("PELRIRIO".Equals(flag) || "SMJT".Equals(flag))
+            if ("PELRIRIO".Equals(flag))
             {
                 onsMsgConfig = new ONSNormalMsgConfig(PELRIRIOConfig.ServerMqAdress, PELRIRIOConfig.TopicUpLoad, PELRIRIOConfig.UploadProducerId,
                     PELRIRIOConfig.MqAccessKey, PELRIRIOConfig.SecretKey, PELRIRIOConfig.DownLoadConsumerId,

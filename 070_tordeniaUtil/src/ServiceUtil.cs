@@ -105,11 +105,11 @@ namespace tordenia.Util
             ClientSection clientSection = ConfigurationManager.GetSection("system.serviceModel/client") as ClientSection;
             if (clientSection != null)
             {
-                // The first endpoint whose contract or name equals the name (ordinal, case-sensitive)
-                // wins: GetWebService hands on its endpointConfigurationName when the caller names one.
+                // The first endpoint whose contract equals the name (ordinal, case-sensitive)
+                // wins.
                 foreach (ChannelEndpointElement endpointElement in clientSection.Endpoints)
                 {
-                    if (endpointElement.Contract == contractName || endpointElement.Name == contractName)
+                    if (endpointElement.Contract == contractName)
                     {
                         return endpointElement;
                     }

@@ -360,6 +360,7 @@ CREATE TABLE [dbo].[Cat_Coupon](
 )
 GO
 CREATE TABLE [dbo].[Cat_DogDelay](
+	[AutoID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[DogID] int NULL,
 	[PExpiryDateBefore] datetime NULL,
 	[PExpiryDateAfter] datetime NULL,
@@ -1348,4 +1349,24 @@ CREATE TABLE [dbo].[Sys_InfoSet](
 	[ItemName] varchar(100) NOT NULL,
 	[ItemValue] varchar(100) NULL
 )
+GO
+-- issue 50: the cloud's order service locks a payment (OrderBusiness.LockPay, PayLockDaoSqlServer.Lock): a plate whose
+-- lock has not run out yet gets no new lock (@AutoID 0, "already paying, try again after a minute"); otherwise the lock
+-- holds for @LockTimeM minutes and @AutoID is the new row's key
+CREATE PROCEDURE [dbo].[Cat_PayLock_ADD]
+	@AutoID bigint OUTPUT,
+	@AreaID int,
+	@LicensePlate nvarchar(1000),
+	@OrderNo nvarchar(1000),
+	@LockTimeM int
+AS
+BEGIN
+	SET @AutoID = 0
+	IF NOT EXISTS (SELECT 1 FROM Cat_PayLock WHERE AreaID = @AreaID AND LicensePlate = @LicensePlate AND LockTime > GETDATE())
+	BEGIN
+		INSERT INTO Cat_PayLock (AreaID, LicensePlate, OrderNo, LockTime, CDateTime)
+			VALUES (@AreaID, @LicensePlate, @OrderNo, DATEADD(minute, @LockTimeM, GETDATE()), GETDATE())
+		SET @AutoID = SCOPE_IDENTITY()
+	END
+END
 GO

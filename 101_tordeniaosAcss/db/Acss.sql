@@ -67,3 +67,45 @@ CREATE TABLE [dbo].[Acss_CardInfo](
 	[UploadStatus] [int] NULL
 )
 GO
+-- issue 50: tables the console's hosted Acss services read (ControllerBusiness: the magnet locks' states;
+-- CardReaderBusiness: the card readers' states; CardBusiness: the face-recognition records, which 092's
+-- VIORecordUploadJob and 101's video upload also send and mark)
+CREATE TABLE [dbo].[Acss_MagnetStateRecord](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[MagnetNo] [varchar](50) NULL,
+	[Status] [int] NULL,
+	[CDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_CardReaderStateRecord](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardReaderNo] [varchar](50) NULL,
+	[DeviceID] [int] NULL,
+	[PCNo] [varchar](50) NULL,
+	[Status] [int] NULL,
+	[CDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_VIORecord](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ControllerNo] [varchar](50) NULL,
+	[RecordID] [varchar](50) NULL,
+	[CardID] [varchar](50) NULL,
+	[UUID] [varchar](50) NULL,
+	[UserName] [nvarchar](50) NULL,
+	[CompareType] [int] NULL,
+	[CompareImg] [nvarchar](max) NULL,
+	[CapturedImg] [nvarchar](max) NULL,
+	[Similarity] [int] NULL,
+	[Threshold] [int] NULL,
+	[FaceContrast] [int] NULL,
+	[ModuleType] [int] NULL,
+	[CompareDateTime] [datetime] NULL,
+	[UploadStatus] [int] NULL,
+	[UploadTime] [datetime] NULL,
+	[AlarmUploadStatus] [int] NULL,
+	[AlarmUploadTime] [datetime] NULL,
+	[SnapUploadStatus] [int] NULL,
+	[SnapUploadTime] [datetime] NULL
+)
+GO

@@ -50,7 +50,7 @@ namespace Custom.Tests
 
         static T Field<T>(Main main, string name) => (T)typeof(Main).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
 
-        // protocol 3 with flag SMJT: the console starts the PELRIRIO platform's MQ communicator, which answers a fee
+        // protocol 3 with flag PELRIRIO: the console starts the PELRIRIO platform's MQ communicator, which answers a fee
         // query for a car in the park with the fee the CATone server (CaCenterUtil, told by WSConsoler) calculates
         [Fact]
         public void MqProtocolStartsTheFlagsCommunicatorWhichAnswersTheFeeFromCATone()
@@ -75,13 +75,13 @@ namespace Custom.Tests
                 var producer = ONSFactory.getInstance().createProducer(new ONSFactoryProperty());
                 producer.start();
                 var main = HeadlessMain();
-                AppSettings.Set("config.server.flag", "SMJT");
+                AppSettings.Set("config.server.flag", "PELRIRIO");
                 // config.server.protocol 3; the platform's MQ takes no login package and no heartbeat
                 object protocol = SetServerConfig("Protocol", 3), needLogin = SetServerConfig("NeedLogin", false), needHealthCheck = SetServerConfig("NeedHealthCheck", false);
                 try
                 {
                     Run(main, "StartCommunicator");
-                    Assert.Equal("tordenia.WSConsole.ClientCommunicatorMQSMJT", Field<ClientCommunicatorMQ>(main, "_communicatorMQ").GetType().FullName);
+                    Assert.Equal("tordenia.WSConsole.ClientCommunicatorMQPELRIRIO", Field<ClientCommunicatorMQ>(main, "_communicatorMQ").GetType().FullName);
 
                     var msg = new Message();
                     msg.setTopic("fee_query");

@@ -9,7 +9,7 @@ using Xunit;
 namespace Custom.Tests
 {
     /// <summary>
-    /// ClientCommunicatorMQSMJT, the PELRIRIO platform's MQ communicator (config.server.flag SMJT, created by
+    /// ClientCommunicatorMQPELRIRIO, the PELRIRIO platform's MQ communicator (config.server.flag PELRIRIO, created by
     /// CommunicatorUtil.CreateCommunicatorONSMQ), answering the platform's fee queries over the MQ (the ONS stand-in's
     /// in-process broker).
     /// </summary>
@@ -32,7 +32,7 @@ namespace Custom.Tests
             AppSettings.Set("config.server.TopicFeeData", "fee_data");
             AppSettings.Set("config.server.TopicPaidNotify", "paid_notify");
             AppSettings.Set("config.server.TopicPaidResult", "paid_result");
-            AppSettings.Set("config.server.flag", "SMJT");
+            AppSettings.Set("config.server.flag", "PELRIRIO");
             ClientCommunicatorMQ c;
             try { c = CommunicatorUtil.CreateCommunicatorONSMQ(ConsoleJoinTests.HeadlessLog()); }
             finally { AppSettings.Set("config.server.flag", ""); }

@@ -34,7 +34,7 @@ using System.Configuration;
 using Newtonsoft.Json;
 namespace tordenia.WSConsole
 {
-    public class ClientCommunicatorMQSMJT : ClientCommunicatorMQ
+    public class ClientCommunicatorMQPELRIRIO : ClientCommunicatorMQ
     {
         private Thread _uploadCarParkInData = null;
         private Thread _uploadCarParkOutData = null;
@@ -58,14 +58,14 @@ namespace tordenia.WSConsole
         /// 构造
         /// </summary>
         /// <param name="normalConfig"></param>
-        public ClientCommunicatorMQSMJT(ONSNormalMsgConfig normalConfig)
+        public ClientCommunicatorMQPELRIRIO(ONSNormalMsgConfig normalConfig)
             : base(normalConfig)
         {
             System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.CreateSpecificCulture("zh-Hans");
             Application.CurrentCulture = ci;
             Application.CurrentCulture = ci;
             PELRIRIOConfig.Event_Time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            base.GenericReceived += new EventHandler<ConnectionReceivedEventArgs>(ClientCommunicatorMQSMJT_GenericReceived);
+            base.GenericReceived += new EventHandler<ConnectionReceivedEventArgs>(ClientCommunicatorMQPELRIRIO_GenericReceived);
         }
         /// <summary>
         /// 关闭
@@ -2352,11 +2352,11 @@ namespace tordenia.WSConsole
             RunningProcesses.Remove("UploadOpenRecord");
         }
         /// <summary>
-        /// ClientCommunicatorMQSMJT_GenericReceived
+        /// ClientCommunicatorMQPELRIRIO_GenericReceived
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        void ClientCommunicatorMQSMJT_GenericReceived(object sender, ConnectionReceivedEventArgs e)
+        void ClientCommunicatorMQPELRIRIO_GenericReceived(object sender, ConnectionReceivedEventArgs e)
         {
             if (e.RecievedStatus == RecievedStatus.Success)
             {
