@@ -1024,3 +1024,256 @@ CREATE TABLE [dbo].[Park_DrivingLicenseInfo](
 	[LMDateTime] [datetime] NULL
 )
 GO
+-- the Dalrobex HR platform's persons, shifts, leaves and outings, copied here by its communicator (DalrobexDaoSqlServer;
+-- the platform hands its times on as text)
+CREATE TABLE [dbo].[Dalrobex_PersonInfo](
+	[Id] [int] NOT NULL,
+	[JobNo] [varchar](50) NULL,
+	[Name] [nvarchar](50) NULL,
+	[BelongOrg] [nvarchar](100) NULL,
+	[Sex] [int] NULL,
+	[IdCard] [varchar](30) NULL,
+	[PostCode] [varchar](50) NULL,
+	[IsDirector] [int] NULL,
+	[QuitTime] [varchar](50) NULL,
+	[UpdateTime] [varchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[Dalrobex_ClassInfo](
+	[Id] [int] NOT NULL,
+	[JobNo] [varchar](50) NULL,
+	[Name] [nvarchar](50) NULL,
+	[ClassType] [varchar](50) NULL,
+	[StartTime] [varchar](50) NULL,
+	[EndTime] [varchar](50) NULL,
+	[UpdateTime] [varchar](50) NULL,
+	[StartTime1] [varchar](50) NULL,
+	[EndTime1] [varchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[Dalrobex_LeaveInfo](
+	[Id] [int] NOT NULL,
+	[LeaveType] [varchar](50) NULL,
+	[PersonId] [varchar](50) NULL,
+	[StartTime] [varchar](50) NULL,
+	[RecordOrCancel] [varchar](50) NULL,
+	[EndTime] [varchar](50) NULL,
+	[CreateTime] [varchar](50) NULL,
+	[Remark] [nvarchar](200) NULL
+)
+GO
+CREATE TABLE [dbo].[Dalrobex_FreeOutInfo](
+	[Id] [int] NOT NULL,
+	[JobNo] [varchar](50) NULL,
+	[Name] [nvarchar](50) NULL,
+	[PostCode] [varchar](50) NULL,
+	[ApplyTime] [varchar](50) NULL,
+	[UpdateTime] [varchar](50) NULL
+)
+GO
+-- deferred payments of cars out (the Zenrerio and Eltelix communicators' ApplyPaymentService: sent, failed and moved to
+-- the history), the bills waiting to be posted of cars still in, and the plates signed up for no-sense payment
+CREATE TABLE [dbo].[Park_AfterPay](
+	[AutoId] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardInOutID] [bigint] NULL,
+	[ParkInOutDataDetailAutoId] [bigint] NULL,
+	[OrderNo] [varchar](50) NULL,
+	[SendFlag] [int] NULL,
+	[PayType] [int] NULL,
+	[CreateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_AfterPayHistory](
+	[AutoId] [bigint] NOT NULL,
+	[CardInOutID] [bigint] NULL,
+	[ParkInOutDataDetailAutoId] [bigint] NULL,
+	[OrderNo] [varchar](50) NULL,
+	[SendFlag] [int] NULL,
+	[PayType] [int] NULL,
+	[CreateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_WaitPost](
+	[AutoId] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardInId] [bigint] NULL,
+	[CardNo] [varchar](20) NULL,
+	[CardId] [varchar](50) NULL,
+	[CalcType] [int] NULL,
+	[InDateTime] [datetime] NULL,
+	[OutDateTime] [datetime] NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[OrderNo] [varchar](50) NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[Aeceivable] [decimal](18, 2) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_CarSignedInfo](
+	[PlateNo] [nvarchar](20) NOT NULL,
+	[PlateColor] [int] NULL,
+	[NoSense] [int] NULL,
+	[MoneyLimit] [int] NULL,
+	[DeparturePay] [int] NULL,
+	[CreateTime] [datetime] NULL
+)
+GO
+-- discounts other systems grant a car in (OtherSysDiscountService, saved by the SHHQV2 charge controller)
+CREATE TABLE [dbo].[Park_OtherSysDiscount](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardInId] [bigint] NULL,
+	[VipCardId] [varchar](50) NULL,
+	[CardNo] [varchar](20) NULL,
+	[CardId] [varchar](50) NULL,
+	[DiscountTime] [int] NULL,
+	[DiscountMoney] [decimal](18, 2) NULL,
+	[Used] [bit] NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[WorkstationNo] [varchar](20) NULL,
+	[CalcId] [bigint] NULL,
+	[VehicleType] [int] NULL,
+	[OrderNo] [varchar](50) NULL,
+	[DiscountStartTime] [datetime] NULL,
+	[DiscountEndTime] [datetime] NULL,
+	[ReduceCode] [varchar](50) NULL,
+	[ReduceTypeId] [varchar](50) NULL,
+	[RecordType] [int] NULL,
+	[OperDateTime] [datetime] NULL,
+	[CreateDateTime] [datetime] NULL,
+	[Remark] [nvarchar](200) NULL
+)
+GO
+-- the synced gate openings the CalreRio communicator uploads (GateRecordDaoSqlServer)
+CREATE TABLE [dbo].[Sync_GateRecord](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ParkingNo] [varchar](50) NULL,
+	[CardID] [varchar](50) NULL,
+	[LicensePlate] [nvarchar](20) NULL,
+	[InDateTime] [datetime] NULL,
+	[OutDateTime] [datetime] NULL,
+	[OpenType] [int] NULL,
+	[GateStatus] [int] NULL,
+	[Remark] [nvarchar](200) NULL,
+	[CDateTime] [datetime] NULL,
+	[UploadFlag] [int] NULL,
+	[UploadDateTime] [datetime] NULL
+)
+GO
+-- the vouchers and shopping receipts an order's payment took (BillOrderDao, ShoppingBillOrderDaoSqlServer)
+CREATE TABLE [dbo].[Pay_BillOrder](
+	[AreaId] [int] NOT NULL,
+	[OrderNo] [varchar](50) NOT NULL,
+	[TollID] [bigint] NOT NULL,
+	[BarCode] [varchar](100) NULL,
+	[PresentType] [int] NULL,
+	[DiscountRate] [decimal](18, 2) NULL
+)
+GO
+CREATE TABLE [dbo].[Pay_ShoppingBillOrder](
+	[AreaId] [int] NOT NULL,
+	[OrderNo] [varchar](50) NOT NULL,
+	[BarCode] [varchar](100) NULL,
+	[PresentType] [int] NULL,
+	[DiscountRate] [decimal](18, 2) NULL,
+	[Counter] [nvarchar](50) NULL,
+	[ShoppingMoney] [decimal](18, 2) NULL,
+	[ShoppingTime] [datetime] NULL
+)
+GO
+-- the payment platform's bills and its statement lines against the local charges (DealBusiness; the SHHQV2
+-- communicator keeps them)
+CREATE TABLE [dbo].[Park_PlatformBill](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[OrderNo] [varchar](50) NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[PayType] [int] NULL,
+	[ChargeTime] [datetime] NULL,
+	[BillID] [varchar](50) NULL,
+	[LicensePlate] [nvarchar](20) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_PlatformPaymentStatement](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[BussinessID] [varchar](50) NULL,
+	[OrderNo] [varchar](50) NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[PayType] [int] NULL,
+	[ChargeTime] [datetime] NULL,
+	[LocalOrderNo] [varchar](50) NULL,
+	[LocalAmount] [decimal](18, 2) NULL,
+	[LocalPayType] [int] NULL,
+	[LocalChargeTime] [datetime] NULL,
+	[LicensePlate] [nvarchar](20) NULL,
+	[CardInId] [bigint] NULL,
+	[InDate] [datetime] NULL,
+	[OutDate] [datetime] NULL,
+	[ParkTime] [int] NULL,
+	[Aeceivable] [decimal](18, 2) NULL,
+	[Remark] [nvarchar](200) NULL
+)
+GO
+-- the grant groups (GrantBusiness.ExistGrant; 085's and Dorretra's look-ups by id and name), the time sections of a
+-- group (one row a weekday, up to seven start/end pairs), the lane cameras (VideoSetBusiness; the device status reads
+-- their last status time) and the monitor notices' history (DeviceStatusDaoSqlServer)
+CREATE TABLE [dbo].[Park_GrantM](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[GrantName] [nvarchar](50) NULL,
+	[Remark] [nvarchar](100) NULL,
+	[IsDeleted] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_TimeSectM](
+	[GroupID] [int] NOT NULL PRIMARY KEY,
+	[GroupName] [nvarchar](50) NULL,
+	[Remark] [nvarchar](100) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_TimeSectD](
+	[GroupID] [int] NOT NULL,
+	[WeekNo] [int] NOT NULL,
+	[Start1] [varchar](10) NULL, [End1] [varchar](10) NULL,
+	[Start2] [varchar](10) NULL, [End2] [varchar](10) NULL,
+	[Start3] [varchar](10) NULL, [End3] [varchar](10) NULL,
+	[Start4] [varchar](10) NULL, [End4] [varchar](10) NULL,
+	[Start5] [varchar](10) NULL, [End5] [varchar](10) NULL,
+	[Start6] [varchar](10) NULL, [End6] [varchar](10) NULL,
+	[Start7] [varchar](10) NULL, [End7] [varchar](10) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_VideoSet](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[WorkStationNo] [varchar](20) NULL,
+	[VideoNo] [int] NOT NULL,
+	[ControllerNo1] [varchar](20) NULL,
+	[ControllerNo2] [varchar](20) NULL,
+	[Usage] [int] NULL,
+	[DisplayPos] [int] NULL,
+	[NetCam] [bit] NULL,
+	[NetCamType] [int] NULL,
+	[NetCamIp] [varchar](50) NULL,
+	[NetCamPort] [int] NULL,
+	[Remark] [nvarchar](100) NULL,
+	[COperID] [int] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [int] NULL,
+	[LMDateTime] [datetime] NULL,
+	[itemId] [varchar](50) NULL,
+	[FullName] [nvarchar](50) NULL,
+	[CaptureTriggerType] [int] NULL,
+	[CaptureDirection] [int] NULL,
+	[StatusTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_MonNoticeHistory](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[DevNo] [varchar](50) NULL,
+	[Type] [int] NULL,
+	[Description] [nvarchar](200) NULL,
+	[OperID] [int] NULL,
+	[OperDate] [datetime] NULL,
+	[CDateTime] [datetime] NULL,
+	[Flag] [int] NULL
+)
+GO
