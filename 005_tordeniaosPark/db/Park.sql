@@ -1277,3 +1277,58 @@ CREATE TABLE [dbo].[Pub_MonNoticeHistory](
 	[Flag] [int] NULL
 )
 GO
+-- the records an upload failed to send (CarOutDaoSqlServer: the VELRELIO, MQPELRIRIO and SELSAREX communicators keep,
+-- reread and clear them), a booking's entries and exits (BookingInOutDaoSqlServer; its first column is the plate the
+-- booking check reads) and the last fee waiting at each lane (the PELDEDEX fee query)
+CREATE TABLE [dbo].[Park_DataSyncAbnormal](
+	[AutoId] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[syncType] [int] NULL,
+	[tableName] [varchar](50) NULL,
+	[tableDataId] [bigint] NULL,
+	[tableDataTime] [datetime] NULL,
+	[CDatetime] [datetime] NULL,
+	[statusMessage] [nvarchar](500) NULL
+)
+GO
+CREATE TABLE [dbo].[Park_BookingInOut](
+	[Credential] [nvarchar](50) NULL,
+	[OrderNo] [varchar](50) NULL,
+	[ControllerNo] [varchar](20) NULL,
+	[InRecord] [bit] NOT NULL DEFAULT 0,
+	[InOutDateTime] [datetime] NULL,
+	[CardInId] [int] NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE [dbo].[Park_LastWaitPay](
+	[CardInId] [bigint] NOT NULL,
+	[LicensePlate] [nvarchar](20) NULL,
+	[CalcTime] [datetime] NULL,
+	[CalcId] [bigint] NOT NULL,
+	[DeviceId] [int] NOT NULL,
+	[ControllerNo] [varchar](20) NULL
+)
+GO
+-- the tariff segments the PELRIRIO platform's charge rules are read from (TariffDaoSqlServer.GetTariffTemRuleList)
+CREATE TABLE [dbo].[Park_TariffD2](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[TariffID] [int] NOT NULL,
+	[InTime] [int] NULL,
+	[StartPos] [int] NULL,
+	[EndPos] [int] NULL,
+	[Charge] [decimal](18, 2) NULL
+)
+GO
+-- the bills waiting to go to the Zenrerio platform (BillDaoSqlServer: a bill is picked up while its order number stands
+-- here, and moves to the history once sent)
+CREATE TABLE [dbo].[Park_ParkRecord](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[OrderNo] [varchar](50) NULL,
+	[CreateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_ParkRecordHistory](
+	[AutoID] [bigint] NOT NULL,
+	[OrderNo] [varchar](50) NULL,
+	[CreateTime] [datetime] NULL
+)
+GO
