@@ -261,7 +261,8 @@ BEGIN
 	SET @Result = 0
 END
 GO
--- the names UserDaoSqlServer's user query looks up for a user's identity type, duty and post
+-- the names UserDaoSqlServer's user query looks up for a user's identity type, duty and post; duties and posts with the
+-- columns the console's Duty and Post services (006 DutyDaoSqlServer, PostDaoSqlServer) and 079's DAL write and read
 CREATE TABLE [dbo].[Pub_HR_IdentityType](
 	[ITID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[ITName] [varchar](20) NOT NULL
@@ -269,12 +270,32 @@ CREATE TABLE [dbo].[Pub_HR_IdentityType](
 GO
 CREATE TABLE [dbo].[Pub_HR_Duty](
 	[DutyID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[DutyName] [varchar](50) NOT NULL
+	[DutyName] [varchar](50) NOT NULL,
+	[Remark] [varchar](50) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[ThirdpartyId] [varchar](50) NULL,
+	[ThirdpartyDataId] [varchar](50) NULL,
+	[ThirdpartyPID] [varchar](50) NULL,
+	[ThisLeader] [varchar](50) NULL,
+	[Status] [int] NOT NULL DEFAULT 1
 )
 GO
 CREATE TABLE [dbo].[Pub_HR_Post](
 	[PostID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[PostName] [varchar](50) NOT NULL
+	[PostName] [varchar](50) NOT NULL,
+	[Remark] [varchar](50) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[ThirdpartyId] [varchar](50) NULL,
+	[ThirdpartyDataId] [varchar](50) NULL,
+	[ThirdpartyPID] [varchar](50) NULL,
+	[ThisLeader] [varchar](50) NULL,
+	[Status] [int] NOT NULL DEFAULT 1
 )
 GO
 -- issue 50: the blacklist the console's hosted security service (SecurityBusiness) hands to the lanes, with its
