@@ -261,7 +261,8 @@ BEGIN
 	SET @Result = 0
 END
 GO
--- the names UserDaoSqlServer's user query looks up for a user's identity type, duty and post
+-- the names UserDaoSqlServer's user query looks up for a user's identity type, duty and post; duties and posts with the
+-- columns the console's Duty and Post services (006 DutyDaoSqlServer, PostDaoSqlServer) and 079's DAL write and read
 CREATE TABLE [dbo].[Pub_HR_IdentityType](
 	[ITID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[ITName] [varchar](20) NOT NULL
@@ -269,11 +270,291 @@ CREATE TABLE [dbo].[Pub_HR_IdentityType](
 GO
 CREATE TABLE [dbo].[Pub_HR_Duty](
 	[DutyID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[DutyName] [varchar](50) NOT NULL
+	[DutyName] [varchar](50) NOT NULL,
+	[Remark] [varchar](50) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[ThirdpartyId] [varchar](50) NULL,
+	[ThirdpartyDataId] [varchar](50) NULL,
+	[ThirdpartyPID] [varchar](50) NULL,
+	[ThisLeader] [varchar](50) NULL,
+	[Status] [int] NOT NULL DEFAULT 1
 )
 GO
 CREATE TABLE [dbo].[Pub_HR_Post](
 	[PostID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[PostName] [varchar](50) NOT NULL
+	[PostName] [varchar](50) NOT NULL,
+	[Remark] [varchar](50) NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL,
+	[ThirdpartyId] [varchar](50) NULL,
+	[ThirdpartyDataId] [varchar](50) NULL,
+	[ThirdpartyPID] [varchar](50) NULL,
+	[ThisLeader] [varchar](50) NULL,
+	[Status] [int] NOT NULL DEFAULT 1
+)
+GO
+-- issue 50: the blacklist the console's hosted security service (SecurityBusiness) hands to the lanes, with its
+-- history (Pub_Blacklist2: each row's AutoID is the sync version the "After" queries compare); 085's face service
+-- reads Pub_Blacklist too
+CREATE TABLE [dbo].[Pub_Blacklist](
+	[CardNo] [varchar](50) NULL,
+	[CardID] [varchar](50) NULL,
+	[CardNum] [varchar](50) NULL,
+	[DeviceID] [int] NULL,
+	[OperID] [int] NULL,
+	[AddDateTime] [datetime] NULL,
+	[IsFree] [bit] NULL,
+	[BlackType] [int] NULL,
+	[SendOperID] [int] NULL,
+	[SendDateTime] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[Pub_Blacklist2](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[CardNo] [varchar](50) NULL,
+	[CardID] [varchar](50) NULL,
+	[CardNum] [varchar](50) NULL,
+	[DeviceID] [int] NULL,
+	[OperID] [int] NULL,
+	[AddDateTime] [datetime] NULL,
+	[IsFree] [bit] NULL,
+	[BlackType] [int] NULL,
+	[SendOperID] [int] NULL,
+	[SendDateTime] [datetime] NULL
+)
+GO
+-- the synced exit records and their charges the CalreRio communicator uploads (CarInOutDetailDaoSqlServer)
+CREATE TABLE [dbo].[Sync_InOutData](
+	[InOutID] [bigint] NOT NULL PRIMARY KEY,
+	[ParkingNo] [varchar](50) NULL,
+	[CardID] [varchar](50) NULL,
+	[OutLicensePlate] [nvarchar](20) NULL
+)
+GO
+CREATE TABLE [dbo].[Sync_InOutDetail](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[InOutID] [bigint] NULL,
+	[StDateTime] [datetime] NULL,
+	[EndDateTime] [datetime] NULL,
+	[Charger] [varchar](50) NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[ParkTime] [int] NULL,
+	[PresentTime] [int] NULL,
+	[ChargeTime] [int] NULL,
+	[Receivable] [decimal](18, 2) NULL,
+	[Discount] [decimal](18, 2) NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[PayType] [int] NULL,
+	[IsFree] [bit] NULL,
+	[IsCenterCharge] [bit] NULL,
+	[ChargeWorkStationNo] [varchar](20) NULL,
+	[FreeRemark] [nvarchar](100) NULL,
+	[OutRemark] [nvarchar](100) NULL,
+	[myTerminalType] [int] NULL,
+	[myCardType] [int] NULL,
+	[myPayModeID1] [int] NULL,
+	[MyPayAmount1] [decimal](18, 2) NULL,
+	[myPayModeID3] [int] NULL,
+	[MyPayAmount3] [decimal](18, 2) NULL,
+	[myPreSaleNo] [varchar](50) NULL,
+	[myPayModeID4] [int] NULL,
+	[MyPayAmount4] [decimal](18, 2) NULL,
+	[myVIPCardNo] [varchar](50) NULL,
+	[UploadFlag] [int] NULL,
+	[UploadDateTime] [datetime] NULL,
+	[Remark] [nvarchar](100) NULL
+)
+GO
+-- the exit, parking and charge records the HST-family communicators (Hst, Dortavia, DortaviaYs, SzZhtc, Lordevel, the
+-- sync communicator) upload: pending rows, moved to the history once the platform confirms them
+CREATE TABLE [dbo].[HST_ParkLeave](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[uid] [varchar](64) NULL,
+	[parkingSpotId] [varchar](50) NULL,
+	[berthId] [varchar](50) NULL,
+	[businessType] [varchar](20) NULL,
+	[actType] [varchar](20) NULL,
+	[actTime] [datetime] NULL,
+	[carNumber] [nvarchar](20) NULL,
+	[monthlyCertNumber] [varchar](50) NULL,
+	[carType] [varchar](20) NULL,
+	[addBerth] [varchar](20) NULL,
+	[payMoney] [int] NULL,
+	[paymenType] [varchar](20) NULL,
+	[voucherType] [varchar](20) NULL,
+	[voucherNo] [varchar](50) NULL,
+	[platformId] [varchar](50) NULL,
+	[parkingTimeLength] [int] NULL,
+	[UpdateTime] [datetime] NULL,
+	[batchCode] [varchar](50) NULL,
+	[bizSn] [int] NULL,
+	[Spot_actTime] [datetime] NULL,
+	[Spot_parkingSpotId] [varchar](50) NULL,
+	[Spot_totBerthNum] [int] NULL,
+	[Spot_monthlyBerthNum] [int] NULL,
+	[Spot_guesBerthNum] [int] NULL,
+	[Spot_totRemainNum] [int] NULL,
+	[Spot_monthlyRemainNum] [int] NULL,
+	[Spot_guesRemainNum] [int] NULL,
+	[Spot_platformId] [varchar](50) NULL,
+	[Spot_Status] [varchar](20) NULL,
+	[HZuId] [varchar](64) NULL,
+	[HZgateNo] [varchar](50) NULL,
+	[HZparkingType] [varchar](20) NULL,
+	[HZentryNum] [varchar](50) NULL,
+	[HZoutNum] [varchar](50) NULL,
+	[HZarriveTime] [datetime] NULL,
+	[HZfile] [varchar](200) NULL,
+	[HZoperatorCode] [varchar](50) NULL,
+	[PlateColor] [nvarchar](20) NULL,
+	[ControllerNo] [varchar](20) NULL,
+	[ControllerName] [nvarchar](50) NULL,
+	[Aeceivable] [decimal](18, 2) NULL,
+	[PictureId] [varchar](64) NULL,
+	[UploadStatus] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[HST_ParkLeaveHistory](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[uid] [varchar](64) NULL,
+	[parkingSpotId] [varchar](50) NULL,
+	[berthId] [varchar](50) NULL,
+	[businessType] [varchar](20) NULL,
+	[actType] [varchar](20) NULL,
+	[actTime] [datetime] NULL,
+	[carNumber] [nvarchar](20) NULL,
+	[monthlyCertNumber] [varchar](50) NULL,
+	[carType] [varchar](20) NULL,
+	[addBerth] [varchar](20) NULL,
+	[payMoney] [int] NULL,
+	[paymenType] [varchar](20) NULL,
+	[voucherType] [varchar](20) NULL,
+	[voucherNo] [varchar](50) NULL,
+	[platformId] [varchar](50) NULL,
+	[parkingTimeLength] [int] NULL,
+	[UpdateTime] [datetime] NULL,
+	[batchCode] [varchar](50) NULL,
+	[bizSn] [int] NULL,
+	[Spot_actTime] [datetime] NULL,
+	[Spot_parkingSpotId] [varchar](50) NULL,
+	[Spot_totBerthNum] [int] NULL,
+	[Spot_monthlyBerthNum] [int] NULL,
+	[Spot_guesBerthNum] [int] NULL,
+	[Spot_totRemainNum] [int] NULL,
+	[Spot_monthlyRemainNum] [int] NULL,
+	[Spot_guesRemainNum] [int] NULL,
+	[Spot_platformId] [varchar](50) NULL,
+	[Spot_Status] [varchar](20) NULL,
+	[HZuId] [varchar](64) NULL,
+	[HZgateNo] [varchar](50) NULL,
+	[HZparkingType] [varchar](20) NULL,
+	[HZentryNum] [varchar](50) NULL,
+	[HZoutNum] [varchar](50) NULL,
+	[HZarriveTime] [datetime] NULL,
+	[HZfile] [varchar](200) NULL,
+	[HZoperatorCode] [varchar](50) NULL,
+	[PlateColor] [nvarchar](20) NULL,
+	[ControllerNo] [varchar](20) NULL,
+	[ControllerName] [nvarchar](50) NULL,
+	[Aeceivable] [decimal](18, 2) NULL,
+	[PictureId] [varchar](64) NULL,
+	[UploadStatus] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[HST_ParkRecord](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[uid] [varchar](64) NULL,
+	[parkingSpotId] [varchar](50) NULL,
+	[berthId] [varchar](50) NULL,
+	[businessType] [varchar](20) NULL,
+	[platformId] [varchar](50) NULL,
+	[addBerth] [varchar](20) NULL,
+	[carNumber] [nvarchar](20) NULL,
+	[carType] [varchar](20) NULL,
+	[parkingActType] [varchar](20) NULL,
+	[leavingActType] [varchar](20) NULL,
+	[parkingTime] [datetime] NULL,
+	[leavingTime] [datetime] NULL,
+	[parkingTimeLength] [int] NULL,
+	[leavingBatchCode] [varchar](50) NULL,
+	[leavingBizSn] [int] NULL,
+	[factMoney] [int] NULL,
+	[factDiscount] [int] NULL,
+	[dueMoney] [int] NULL,
+	[payMoney] [int] NULL,
+	[payDiscount] [int] NULL,
+	[dueBalance] [int] NULL,
+	[prepayTimeLength] [int] NULL,
+	[prepayMoney] [int] NULL,
+	[prepayDiscount] [int] NULL,
+	[compensateMoney] [int] NULL,
+	[UpdateTime] [datetime] NULL,
+	[parkingBatchCode] [varchar](50) NULL,
+	[parkingBizSn] [int] NULL,
+	[UploadStatus] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[HST_ParkRecordHistory](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[uid] [varchar](64) NULL,
+	[parkingSpotId] [varchar](50) NULL,
+	[berthId] [varchar](50) NULL,
+	[businessType] [varchar](20) NULL,
+	[platformId] [varchar](50) NULL,
+	[addBerth] [varchar](20) NULL,
+	[carNumber] [nvarchar](20) NULL,
+	[carType] [varchar](20) NULL,
+	[parkingActType] [varchar](20) NULL,
+	[leavingActType] [varchar](20) NULL,
+	[parkingTime] [datetime] NULL,
+	[leavingTime] [datetime] NULL,
+	[parkingTimeLength] [int] NULL,
+	[leavingBatchCode] [varchar](50) NULL,
+	[leavingBizSn] [int] NULL,
+	[factMoney] [int] NULL,
+	[factDiscount] [int] NULL,
+	[dueMoney] [int] NULL,
+	[payMoney] [int] NULL,
+	[payDiscount] [int] NULL,
+	[dueBalance] [int] NULL,
+	[prepayTimeLength] [int] NULL,
+	[prepayMoney] [int] NULL,
+	[prepayDiscount] [int] NULL,
+	[compensateMoney] [int] NULL,
+	[UpdateTime] [datetime] NULL,
+	[parkingBatchCode] [varchar](50) NULL,
+	[parkingBizSn] [int] NULL,
+	[UploadStatus] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_HSTCharge](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[HSTCardID] [varchar](50) NULL,
+	[HSTCardType] [int] NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[Park_InDataID] [bigint] NULL,
+	[SeqNo] [int] NULL,
+	[HSTData] [varchar](500) NULL,
+	[Upload] [int] NULL,
+	[UploadStatus] [int] NULL
+)
+GO
+CREATE TABLE [dbo].[Park_HSTChargeHistory](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[HSTCardID] [varchar](50) NULL,
+	[HSTCardType] [int] NULL,
+	[ChargeDateTime] [datetime] NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[Park_InDataID] [bigint] NULL,
+	[SeqNo] [int] NULL,
+	[HSTData] [varchar](500) NULL,
+	[Upload] [int] NULL,
+	[UploadStatus] [int] NULL
 )
 GO
