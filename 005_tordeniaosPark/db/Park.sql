@@ -1210,16 +1210,9 @@ CREATE TABLE [dbo].[Park_PlatformPaymentStatement](
 	[Remark] [nvarchar](200) NULL
 )
 GO
--- the grant groups (GrantBusiness.ExistGrant; 085's and Dorretra's look-ups by id and name), the time sections of a
--- group (one row a weekday, up to seven start/end pairs), the lane cameras (VideoSetBusiness; the device status reads
--- their last status time) and the monitor notices' history (DeviceStatusDaoSqlServer)
-CREATE TABLE [dbo].[Park_GrantM](
-	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[GrantName] [nvarchar](50) NULL,
-	[Remark] [nvarchar](100) NULL,
-	[IsDeleted] [int] NULL
-)
-GO
+-- the time sections of a group (one row a weekday, up to seven start/end pairs) and the monitor notices' history
+-- (DeviceStatusDaoSqlServer); the grant groups (GrantBusiness.ExistGrant; 085's and Dorretra's look-ups by id and name)
+-- are 050's Park_GrantM and the lane cameras (VideoSetBusiness; the device status reads their last status time) 026's Park_VideoSet
 CREATE TABLE [dbo].[Park_TimeSectM](
 	[GroupID] [int] NOT NULL PRIMARY KEY,
 	[GroupName] [nvarchar](50) NULL,
@@ -1240,30 +1233,6 @@ CREATE TABLE [dbo].[Park_TimeSectD](
 	[Start5] [varchar](10) NULL, [End5] [varchar](10) NULL,
 	[Start6] [varchar](10) NULL, [End6] [varchar](10) NULL,
 	[Start7] [varchar](10) NULL, [End7] [varchar](10) NULL
-)
-GO
-CREATE TABLE [dbo].[Park_VideoSet](
-	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[WorkStationNo] [varchar](20) NULL,
-	[VideoNo] [int] NOT NULL,
-	[ControllerNo1] [varchar](20) NULL,
-	[ControllerNo2] [varchar](20) NULL,
-	[Usage] [int] NULL,
-	[DisplayPos] [int] NULL,
-	[NetCam] [bit] NULL,
-	[NetCamType] [int] NULL,
-	[NetCamIp] [varchar](50) NULL,
-	[NetCamPort] [int] NULL,
-	[Remark] [nvarchar](100) NULL,
-	[COperID] [int] NULL,
-	[CDateTime] [datetime] NULL,
-	[LMOperID] [int] NULL,
-	[LMDateTime] [datetime] NULL,
-	[itemId] [varchar](50) NULL,
-	[FullName] [nvarchar](50) NULL,
-	[CaptureTriggerType] [int] NULL,
-	[CaptureDirection] [int] NULL,
-	[StatusTime] [datetime] NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_MonNoticeHistory](

@@ -265,7 +265,11 @@ GO
 -- columns the console's Duty and Post services (006 DutyDaoSqlServer, PostDaoSqlServer) and 079's DAL write and read
 CREATE TABLE [dbo].[Pub_HR_IdentityType](
 	[ITID] [smallint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[ITName] [varchar](20) NOT NULL
+	[ITName] [varchar](20) NOT NULL,
+	[COperID] [smallint] NULL,
+	[CDateTime] [datetime] NULL,
+	[LMOperID] [smallint] NULL,
+	[LMDateTime] [datetime] NULL
 )
 GO
 CREATE TABLE [dbo].[Pub_HR_Duty](
