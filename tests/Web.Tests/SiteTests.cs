@@ -44,6 +44,7 @@ namespace Web.Tests
             {
                 AreaID = 7, AreaNo = "P7", UserID = AdminID, CouponDay = 3, AppKey = "k7", AppSecret = "s7", ScanQRCodeUrl = "http://127.0.0.1/pay?p=7",
                 PaymentConfigs = new[] { new tordenia.CATone.WSModel.PaymentConfigModel { AreaID = 7, PaySystem = tordenia.CATone.WSModel.PayType.AliPay, PayAt = tordenia.CATone.WSModel.PayAtType.CATone, SignType = 1, IsEnabled = true } },
+                BaiduConfig = new tordenia.CATone.WSModel.BaiduConfigModel { AreaID = 7, BaiduAppKey = "bd-app-7", BaiduAppSecret = "bd-secret-7", BaiduPartnerID = "1886", BaiduPartnerSecret = "bd-partner-key" },
             };
             string from = config.Substring(config.IndexOf("<add key=\"app.pk\""));
             from = from.Substring(0, from.IndexOf("<add key=\"server.tcp.enabled\""));

@@ -33,6 +33,18 @@ namespace tordenia.os.CATone.Baidu
         }
 
         /// <summary>
+        /// 百度开放平台(OAuth)的地址
+        /// </summary>
+        public static String OpenApiAddress
+        {
+            get
+            {
+                String address = Config.Get("BaiduMap.OpenApi.address");
+                return String.IsNullOrEmpty(address) ? "https://openapi.baidu.com" : address.TrimEnd('/');
+            }
+        }
+
+        /// <summary>
         /// 获取百度授权access_token的超时时间(毫秒)
         /// </summary>
         public static int GetBaiduAccessTokenTimeout
@@ -241,7 +253,7 @@ namespace tordenia.os.CATone.Baidu
         {
             // Only redirectUrl is URL-encoded; scope and state are inserted as given, so they must
             // already be URL-safe.
-            return string.Format("https://openapi.baidu.com/oauth/2.0/authorize?response_type=code&client_id={0}&redirect_uri={1}&scope={2}&state={3}",
+            return string.Format(OpenApiAddress + "/oauth/2.0/authorize?response_type=code&client_id={0}&redirect_uri={1}&scope={2}&state={3}",
                 apiKey, HttpHelper.UrlEncode(redirectUrl, Encoding.UTF8), scope, state);
         }
 
@@ -257,7 +269,7 @@ namespace tordenia.os.CATone.Baidu
         {
             // code, apiKey and secretKey are placed into the query unencoded and must not contain
             // reserved URL characters.
-            string url = string.Format("https://openapi.baidu.com/oauth/2.0/token?grant_type=authorization_code&code={0}&client_id={1}&client_secret={2}&redirect_uri={3}",
+            string url = string.Format(OpenApiAddress + "/oauth/2.0/token?grant_type=authorization_code&code={0}&client_id={1}&client_secret={2}&redirect_uri={3}",
                 code, apiKey, secretKey, HttpHelper.UrlEncode(redirectUrl, Encoding.UTF8));
             BaiduUserAccessToken userAccessToken = null;
             HttpWebResponse httpWebResponse = null;
@@ -314,7 +326,7 @@ namespace tordenia.os.CATone.Baidu
         /// <returns>获取授权用户信息</returns>
         private static BaiduUserInfo GetBaiduUserInfo(string accessToken)
         {
-            var url = string.Format("https://openapi.baidu.com/rest/2.0/passport/users/getInfo?access_token={0}", accessToken);
+            var url = string.Format(OpenApiAddress + "/rest/2.0/passport/users/getInfo?access_token={0}", accessToken);
             BaiduUserInfo baiduUserInfo = null;
             HttpWebResponse httpWebResponse = null;
             try
