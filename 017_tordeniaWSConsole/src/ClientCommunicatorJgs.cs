@@ -121,7 +121,7 @@ namespace tordenia.WSConsole
                         JiaoGuanSuoConfig.GetInOutDatajkxlh, inOutDataText);
                     Logger.GetRoot().Info(string.Format("上传结果: {0}。", resultText));
 
-                    responseResult = ObjectFactory.XmlDeserialize<InOutResponseResult>(resultText);
+                    responseResult = ObjectFactory.XmlDataDeserialize<InOutResponseResult>(resultText);
                     response = responseResult.Response;
                 }
                 catch (Exception ex)
@@ -262,7 +262,7 @@ namespace tordenia.WSConsole
                             JiaoGuanSuoConfig.GetParkingStatejkxlh, parkingDataText);
                         Logger.GetRoot().Info(string.Format("上传结果: {0}。", resultText));
                         responseResult =
-                            ObjectFactory.XmlDeserialize<ParkingStateResponseResult>(resultText);
+                            ObjectFactory.XmlDataDeserialize<ParkingStateResponseResult>(resultText);
                         response = responseResult.Response;
                     }
                     catch (Exception ex)
