@@ -84,12 +84,14 @@ namespace Custom.Tests
                 ClientCommunicator c;
                 try { c = CommunicatorUtil.CreateCommunicator("127.0.0.1", platform.Port, ConsoleJoinTests.HeadlessLog()); }
                 finally { AppSettings.Set("config.server.flag", ""); }
-                // the ZenvoVan platform answers each frame with the request's serial (package.key ObjectID), no login, no heartbeat
+                // started as the console's Main starts it; the ZenvoVan platform answers each frame with the request's serial (package.key
+                // ObjectID), with no login and no heartbeat
                 WithPackageKey("ObjectID", () =>
                 {
                     c.NeedLogin = false;
                     c.NeedHealthCheck = false;
                     c.HasPackage = true;
+                    c.Timeout = ServerConfig.PackageConfig.PackageTimeout * 1000;
                     c.Open();
                     try
                     {
