@@ -1001,7 +1001,7 @@ CREATE VIEW [dbo].[VW_Park_TollData]
 AS
 SELECT * FROM [dbo].[Park_TollData]
 GO
--- issue 50: the driving licences read at the lanes (type 6) that the console's hosted DrivingLicenseService hands
+-- the driving licences read at the lanes (type 6) that the console's hosted DrivingLicenseService hands
 -- out until each is marked uploaded (DrivingLicenseInfoDaoSqlServer)
 CREATE TABLE [dbo].[Park_DrivingLicenseInfo](
 	[ID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,

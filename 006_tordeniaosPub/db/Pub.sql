@@ -302,7 +302,7 @@ CREATE TABLE [dbo].[Pub_HR_Post](
 	[Status] [int] NOT NULL DEFAULT 1
 )
 GO
--- issue 50: the blacklist the console's hosted security service (SecurityBusiness) hands to the lanes, with its
+-- the blacklist the console's hosted security service (SecurityBusiness) hands to the lanes, with its
 -- history (Pub_Blacklist2: each row's AutoID is the sync version the "After" queries compare); 085's face service
 -- reads Pub_Blacklist too
 CREATE TABLE [dbo].[Pub_Blacklist](

@@ -659,7 +659,7 @@ INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','Me
 INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','RemotePort','0')
 INSERT INTO [Sys_InfoSet]([SysType],[ItemName],[ItemValue]) VALUES ('Access','EnableFaceCamera','0')
 GO
--- ==== issue 51 (MELTERIA.DAL, for the jobs that reach it): Pub_CardInfo ====
+-- MELTERIA.DAL's Pub_CardInfo, for the jobs that reach it
 -- The card procedures MELTERIA.DAL (015) and NORLALIX.DAL (020) both run, defined once: 020's Delete passes no @OperID and
 -- its LogOut no @ClearReason (they default to NULL); each answers the rows it changed, as both DALs read it.
 -- Card states as the tree names them (085 CardModel.StatusStr, 085's log-out SQL): 1 disabled, 3 in use, 6 logged out.
@@ -771,7 +771,7 @@ AS
 	INSERT INTO [Pub_Blacklist]([CardNo],[CardID],[OperID],[AddDateTime],[BlackType],[IsFree])
 	SELECT CardNo, CardID, @OperID, GETDATE(), @BlackType, @IsFree FROM [Pub_CardInfo] WHERE CardID = @CardID AND CardMaterial = @CardMaterial
 GO
--- ==== issue 51: the elevator's active layers (109's elevator monitor), its cameras and rooms (025's camera server) ====
+-- the elevator's active layers (109's elevator monitor), its cameras and rooms (025's camera server)
 CREATE TABLE [dbo].[Elev_ActiveLayer](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[CellID] [smallint] NULL,
@@ -916,7 +916,7 @@ CREATE PROCEDURE [dbo].[Elev_RoomManage_GetList]
 AS
 	SELECT * FROM [Elev_RoomManage]
 GO
--- ==== issue 51: visitors (Pub_ExamineUser, Pub_ExamineOrder, which the access monitor 112 reads), deposits (059's deposit page),
+-- visitors (Pub_ExamineUser, Pub_ExamineOrder, which the access monitor 112 reads), deposits (059's deposit page),
 -- workstations (097's device deploy), the monitored devices' states, settings rows ====
 CREATE PROCEDURE [dbo].[Pub_ExamineUser_ADD]
 	@AutoID int OUTPUT, @CompanyAddr varchar(64), @CompanyCode varchar(64), @Email varchar(32), @Photo varchar(256), @LicensePlateNo varchar(32),
@@ -1106,7 +1106,7 @@ CREATE PROCEDURE [dbo].[Sys_InfoSet_GetModel]
 AS
 	SELECT * FROM [Sys_InfoSet] WHERE AutoID = @AutoID
 GO
--- ==== issue 51: tables the jobs' plain SQL names: the dynamic QR codes the access monitor (112) checks a code against,
+-- tables the jobs' plain SQL names: the dynamic QR codes the access monitor (112) checks a code against,
 -- the bank-terminal doors (Acss_CcbDoorSet) its dining-code service looks up by controller, and the monitor device types
 -- the monitor map (025) reads; the columns the DAL's and the monitor's SQL and entities name ====
 CREATE TABLE [dbo].[Pub_DynamicQRCode](

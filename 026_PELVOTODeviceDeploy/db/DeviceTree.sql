@@ -329,7 +329,7 @@ CREATE TABLE [dbo].[Park_PrintBillD](
 	[LMDateTime] [datetime] NULL
 )
 GO
--- issue 48: the deploy tree's LED boards and video cards (LEDDeviceRepository and VideoDeviceRepository map these
+-- the deploy tree's LED boards and video cards (LEDDeviceRepository and VideoDeviceRepository map these
 -- columns; 045's Deploy/Forms/LEDService.ashx and the video services read them); 050's Park_LEDSet data access also
 -- writes the font and IP columns, and in the Park database 005's video-set and device-status readers read ItemId and StatusTime
 CREATE TABLE [dbo].[Park_LEDSet](

@@ -848,7 +848,7 @@ CREATE TABLE [dbo].[Park_TollData](
 	[LicensePlate] [nvarchar](20) NULL
 )
 GO
--- issue 48: the abnormal lane events the monitor's service (Monitor/service.ashx) lists with their workstation's kiosk;
+-- the abnormal lane events the monitor's service (Monitor/service.ashx) lists with their workstation's kiosk;
 -- the columns 005's Park_AbnormalData has in the Park database and 050's Park_AbnormalData data access writes (Park_Kiosk: 050's script)
 CREATE TABLE [dbo].[Park_AbnormalData](
 	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -867,7 +867,7 @@ CREATE TABLE [dbo].[Park_AbnormalData](
 	[UploadStatus] [int] NULL
 )
 GO
--- ==== issue 48 (045 Business/ services served from their plainly named classes): the tables and views their plain SQL reads
+-- 045's Business/ services served from their plainly named classes: the tables and views their plain SQL reads
 -- the release (exception) types (ParkExceptType/Service)
 CREATE TABLE [dbo].[Park_ExceptType](
 	[TypeID] [int] NOT NULL PRIMARY KEY,
@@ -943,4 +943,3 @@ CREATE TABLE [dbo].[Park_MonthlyCardOnlinePay](
 	[UploadStatus] [int] NULL
 )
 GO
--- ==== end issue 48

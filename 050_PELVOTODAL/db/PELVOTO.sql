@@ -1020,7 +1020,7 @@ CREATE TABLE [dbo].[Park_TollDevice](
 	[LMDateTime] [datetime] NULL
 )
 GO
--- issue 49: the tables of the data classes PELVOTO.DAL gained (month tariffs, cars, coupon print batches, delete records,
+-- the tables of the data classes PELVOTO.DAL gained (month tariffs, cars, coupon print batches, delete records,
 -- plate free-time list, custom booking slots, audit check ports) and the procedures they run
 -- Park_MonthTariff and Park_CarInfo: 005's Park script holds them for the Park database; here with what both read
 CREATE TABLE [dbo].[Park_MonthTariff](
@@ -2539,7 +2539,7 @@ CREATE TABLE [dbo].[Park_TariffMSeg](
 	[CarTypeName] varchar(100) NULL
 )
 GO
--- ==== issue 48 (045 Business/ParkVideoGroup/Service1): the video groups and their monitors as the DAL's
+-- 045's Business/ParkVideoGroup/Service1: the video groups and their monitors as the DAL's
 -- plain SQL and its Pageation reads name them; the view adds the names of the monitor's workstation, controller and group
 CREATE TABLE [dbo].[Park_VideoGroup](
 	[GroupId] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -2987,4 +2987,3 @@ AS
 		+ ' UNION SELECT ' + @outTimeField + ' AS Xtime, 0 AS YInCount, COUNT(a.CardInOutID) AS YOutCount FROM vw_Park_InOutData a WHERE ' + @outWhere + ' GROUP BY ' + @outTimeField
 		+ ') AS TT GROUP BY TT.Xtime ORDER BY TT.Xtime')
 GO
--- ==== end issue 48

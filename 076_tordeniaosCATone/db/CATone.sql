@@ -1350,7 +1350,7 @@ CREATE TABLE [dbo].[Sys_InfoSet](
 	[ItemValue] varchar(100) NULL
 )
 GO
--- issue 50: the cloud's order service locks a payment (OrderBusiness.LockPay, PayLockDaoSqlServer.Lock): a plate whose
+-- the cloud's order service locks a payment (OrderBusiness.LockPay, PayLockDaoSqlServer.Lock): a plate whose
 -- lock has not run out yet gets no new lock (@AutoID 0, "already paying, try again after a minute"); otherwise the lock
 -- holds for @LockTimeM minutes and @AutoID is the new row's key
 CREATE PROCEDURE [dbo].[Cat_PayLock_ADD]

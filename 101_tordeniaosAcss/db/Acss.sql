@@ -67,7 +67,7 @@ CREATE TABLE [dbo].[Acss_CardInfo](
 	[UploadStatus] [int] NULL
 )
 GO
--- issue 50: tables the console's hosted Acss services read (ControllerBusiness: the magnet locks' states;
+-- tables the console's hosted Acss services read (ControllerBusiness: the magnet locks' states;
 -- CardReaderBusiness: the card readers' states; CardBusiness: the face-recognition records, which 092's
 -- VIORecordUploadJob and 101's video upload also send and mark)
 CREATE TABLE [dbo].[Acss_MagnetStateRecord](

@@ -20,7 +20,7 @@ using Xunit;
 namespace Console.Tests
 {
     /// <summary>
-    /// Names looked up at run time (issue 53): the endpoint name the communicators hand to GetCatWebService, the site's
+    /// Names looked up at run time: the endpoint name the communicators hand to GetCatWebService, the site's
     /// client endpoint of the WeChat platform service, and the CATone dongle-delay list the site pages.
     /// </summary>
     [Collection("Console")]

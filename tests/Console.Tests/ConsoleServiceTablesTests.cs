@@ -6,7 +6,7 @@ using Xunit;
 namespace Console.Tests
 {
     /// <summary>
-    /// The tables and procedures the console's hosted services reach (issue 50), one family a test, each through the
+    /// The tables and procedures the console's hosted services reach, one family a test, each through the
     /// service's own operations as a client calls them.
     /// </summary>
     [Collection("Console")]

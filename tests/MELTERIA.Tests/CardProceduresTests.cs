@@ -6,7 +6,7 @@ using Xunit;
 namespace MELTERIA.Tests
 {
     /// <summary>
-    /// The card procedures of issue 51 through MELTERIA.BLL.Pub_CardInfo, as the access monitor (112) looks a card up by its
+    /// The card procedures through MELTERIA.BLL.Pub_CardInfo, as the access monitor (112) looks a card up by its
     /// code: a card saved, read back, changed and deleted; its state rules; the next free codes; the cards downloaded to a
     /// device; the black list.
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace PELVOTO.Tests
 {
     /// <summary>
-    /// The data classes of 050 that 012's factory loads by name (issue 49), each through the site's service that reaches it, else
+    /// The data classes of 050 that 012's factory loads by name, each through the site's service that reaches it, else
     /// through the business layer as that service joins it (the DAL's static connection pointed at the site's database).
     /// </summary>
     [Collection("PelvotoSite")]

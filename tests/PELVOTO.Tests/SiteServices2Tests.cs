@@ -5,7 +5,7 @@ using Xunit;
 namespace PELVOTO.Tests
 {
     /// <summary>
-    /// The services outside Business/ built from plainly named files (issue 48): the device deploy's LED, gate switch, receipt-row,
+    /// The services outside Business/ built from plainly named files: the device deploy's LED, gate switch, receipt-row,
     /// video and toll services, the shift, traffic, ledger and charge report services, each read on rows seeded here.
     /// </summary>
     [Collection("PelvotoSite")]
