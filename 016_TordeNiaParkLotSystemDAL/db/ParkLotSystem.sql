@@ -604,3 +604,22 @@ JOIN PLS_ParkLotLed pl ON pl.ParkLotNo = s.ParkLotNo
 JOIN PLS_LedInfo l ON l.LedNo = pl.LedNo
 JOIN PLS_NodeInfo n ON n.NodeNo = l.NodeNo;
 GO
+-- the composite DVR and gate park (053's CompositeDataService, InPark other than 0): its devices, those of TypeID 1 matched
+-- to the spaces by address (NodeAddress, when set, packed as Address*4096+NodeAddress) and PartAddress (the probe), and
+-- each such device's state: InitDynamicStatus gives every one a row (StateID -1), the space changes set StateID and LMDateTime
+CREATE TABLE PLS_MonDeviceInfo (
+    DevNo VARCHAR(20) NOT NULL PRIMARY KEY,
+    DevName NVARCHAR(50) NULL,
+    TypeID INT NULL,
+    Address INT NULL,
+    NodeAddress INT NULL,
+    PartAddress INT NULL
+);
+GO
+CREATE TABLE PLS_MonDeviceDynamicState (
+    DevNo VARCHAR(20) NOT NULL,
+    StateID INT NULL,
+    IsPrimary BIT NULL,
+    LMDateTime DATETIME NULL
+);
+GO

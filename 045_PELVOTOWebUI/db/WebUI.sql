@@ -905,6 +905,18 @@ CREATE VIEW [dbo].[V_GUESTS_PARKGUESTS] AS
 	LEFT JOIN Pub_UptownStruct U ON U.AutoID = V.VillageId
 	LEFT JOIN Pub_UptownStruct B ON B.AutoID = V.BuildId
 GO
+-- a guest's car in the park takes the visitors' charge type (ParkGuests/Service1 and ParkVisitingBookCar/Service1 Update):
+-- @OperType 0, a visitor registered, sets ch_type '访客' on the plate's Park_InData rows; 1, the visitor deleted while the car
+-- is still in, clears it. The callers count the rows changed.
+CREATE PROCEDURE [dbo].[spSetChargeType]
+	@PlateNo varchar(20),
+	@OperType int
+AS
+	IF @OperType = 0
+		UPDATE Park_InData SET ch_type = N'访客' WHERE LicensePlate = @PlateNo
+	ELSE IF @OperType = 1
+		UPDATE Park_InData SET ch_type = NULL WHERE LicensePlate = @PlateNo
+GO
 -- the receipt and VIP settings, each naming a discount (ParkToll/ParkReceiptSet, ParkToll/ParkVipSet)
 CREATE TABLE [dbo].[Park_ReceiptSet](
 	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,

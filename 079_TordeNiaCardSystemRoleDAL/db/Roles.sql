@@ -87,7 +87,8 @@ AS
 	VALUES (@ErrorID,@ErrorDesc,@OperID,@OperDateTime,@WorkStationNo,@LogID1,@LogID2,@LogID3,@Description,@OperResult)
 	SET @AutoID = @@IDENTITY
 GO
--- rows the park side uploads to the centre (081 RowsHandler / ImagesHandler write them with ParkCode)
+-- rows the park side uploads to the centre (081 RowsHandler / ImagesHandler write them with ParkCode); ch_type: the charge
+-- type of a car in the park, '访客' while a visitor is registered for it (045's spSetChargeType)
 CREATE TABLE [dbo].[Park_InData](
 	[AutoID] [int] NOT NULL,
 	[ParkCode] [varchar](20) NULL,
@@ -115,7 +116,8 @@ CREATE TABLE [dbo].[Park_InData](
 	[PlateColor] varchar(20) NULL,
 	[InTypeID] int NULL,
 	[HasSend] int NULL,
-	[SendFlag] [int] NULL
+	[SendFlag] [int] NULL,
+	[ch_type] nvarchar(20) NULL
 )
 GO
 -- operators and roles, as the logon (checklogon / BLL Pub_Operator.GetModelRoleByName) reads them; the one operator table

@@ -64,6 +64,21 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
+        public void Guests_AVisitorRegisteredForACarInThePark_GivesItTheVisitorChargeType_TillDeleted()
+        {
+            site.Db.Scalar("insert into Park_InData(AutoID, CardNo, CardInID, LicensePlate, InDateTime, AreaID) values(4802, 'G48', 4802, @p0, @p1, 1)", "粤B-GST49", DateTime.Now);
+            const string chType = "select ch_type from Park_InData where CardInID=4802";
+
+            Assert.Equal("true", Get("ParkGuests/Service1.ashx?action=Save&json=" + Uri.EscapeDataString(
+                "{\"PlateNo\":\"粤B-GST49\",\"VisitorName\":\"Li\",\"VisitorTel\":\"\",\"Interviewee\":\"\",\"VillageID\":-1,\"BuildID\":-1,\"_plateNoOld\":\"\"}")));
+            Assert.Equal("访客", site.Db.Scalar(chType));
+
+            Assert.Equal("true", Get("ParkGuests/Service1.ashx?action=Delete&plateNo=" + Uri.EscapeDataString("粤B-GST49")));
+            Assert.Equal(DBNull.Value, site.Db.Scalar(chType));
+            Assert.Equal(0, Convert.ToInt32(site.Db.Scalar("select count(*) from Park_Visitor where CardInId=4802")));
+        }
+
+        [Fact]
         public void MonthCardOnlineChecks_ListTheOperatorsOrdersWithTheirProgress()
         {
             site.Db.Scalar("insert into Pub_AudioOrder(AudioNo, PlateNo, COperID) values(@p0, '粤B-MCC48', @p1)", "MC-48", operId);

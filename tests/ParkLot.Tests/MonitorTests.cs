@@ -6,11 +6,15 @@ using TordeNia.ParkLotSystem.Common;
 using TordeNia.ParkLotSystem.Server;
 using TordeNia.ParkLotSystem.Server.Handlers;
 using TordeNia.ParkLotSystem.Server.Models;
+using TordeNia.ParkLotSystem.Server.Services;
 using Xunit;
 
 namespace ParkLotTests
 {
-    /// <summary>The engine in Monitor mode: it builds the device graph from the tables and a probe report changes a space.</summary>
+    /// <summary>
+    /// The engine in Monitor mode: it builds the device graph from the tables and a probe report changes a space; and the
+    /// data service of a composite DVR and gate park (InPark other than 0).
+    /// </summary>
     [Collection("ParkLot")]
     public class MonitorTests
     {
@@ -49,6 +53,22 @@ namespace ParkLotTests
             new X2282Process().Process(received.Create<X2282ResPackage>());
 
             Assert.Equal(1, System.Convert.ToInt32(Db.Scalar("select Status from PLS_ParkLotStatus where ParkLotNo='L1'")));
+        }
+
+        [DbFact]
+        public void CompositePark_InitDynamicStatus_GivesEachDvrDeviceOneFreshStateRow()
+        {
+            Db.Use();
+            Db.Exec("insert into PLS_MonDeviceInfo(DevNo,DevName,TypeID,Address,NodeAddress,PartAddress) values ('DV1','dvr 1',1,7,0,1)");
+            Db.Exec("insert into PLS_MonDeviceInfo(DevNo,DevName,TypeID,Address,NodeAddress,PartAddress) values ('DV2','dvr 2',1,7,0,2)");
+            Db.Exec("insert into PLS_MonDeviceInfo(DevNo,DevName,TypeID,Address,NodeAddress,PartAddress) values ('GT1','gate',2,8,0,1)");
+            Db.Exec("insert into PLS_MonDeviceDynamicState(DevNo,StateID,IsPrimary,LMDateTime) values ('DV1',1,1,getdate())");
+
+            // the data service ServiceFactory.NewDataService builds when InPark is not 0
+            new CompositeDataService(TordeNia.ParkLotSystem.DAL.DbHelperSQL.connectionString).InitDynamicStatus();
+
+            Assert.Equal(2, System.Convert.ToInt32(Db.Scalar("select count(*) from PLS_MonDeviceDynamicState")));
+            Assert.Equal(2, System.Convert.ToInt32(Db.Scalar("select count(distinct DevNo) from PLS_MonDeviceDynamicState where DevNo like 'DV%' and StateID=-1 and IsPrimary=1")));
         }
     }
 }
