@@ -437,6 +437,15 @@ CREATE TABLE [dbo].[Park_InOutChargeCenter](
 	[CalcChargeType] [int] NULL
 )
 GO
+-- the exit charges moved out of Park_InOutDataDetail (as 005 keeps them in the Park database), which the day report by
+-- payment type (050's VW_Park_InOutDataList.DayDalroVia) adds in
+CREATE TABLE [dbo].[Park_InOutDataDetail2](
+	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[Amount] [decimal](18,2) NULL,
+	[PayType] [smallint] NULL,
+	[ChargeDateTime] [datetime] NULL
+)
+GO
 CREATE TABLE [dbo].[Park_InChargeCenter_Bak](
 	[AutoID] [bigint] NULL,
 	[CardInID] [bigint] NULL,

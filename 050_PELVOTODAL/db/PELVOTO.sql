@@ -2581,7 +2581,7 @@ AS
 GO
 -- the self-service refunds (045's Business/ParkATM/AtmRefund through 050's Park_SelfRefund): a refund owed to a
 -- self-service payment (Park_SelfChargeRecord, as 115's kiosk writes it, by its RecordOrder) and the display-terminal
--- charge (Park_LcdCharge) it refunds
+-- charge (Park_LcdCharge) it refunds, whose amount and time the day report by payment type counts as cash
 CREATE TABLE [dbo].[Park_SelfRefund](
 	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[CardNo] [varchar](20) NULL,
@@ -2613,7 +2613,9 @@ CREATE TABLE [dbo].[Park_LcdCharge](
 	[AutoID] [bigint] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[OrderNo] [varchar](50) NULL,
 	[FullChange] [tinyint] NULL,
-	[RefundMoney] [decimal](18, 2) NULL
+	[RefundMoney] [decimal](18, 2) NULL,
+	[Amount] [decimal](18, 2) NULL,
+	[OperTime] [datetime] NULL
 )
 GO
 CREATE VIEW [dbo].[VW_Park_SelfRefund] AS

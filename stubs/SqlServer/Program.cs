@@ -111,7 +111,10 @@ namespace SqlServerStandIn
                     " UNION ALL SELECT name, -rowid, 'P', 'P' FROM temp.__procs;" +
                     // sys.columns: each table's and view's columns, under the id OBJECT_ID gives the table
                     "CREATE TEMP VIEW syscolumns AS SELECT m.rowid AS object_id, m.rowid AS id, p.name COLLATE NOCASE AS name " +
-                    "FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p WHERE m.type IN ('table', 'view');";
+                    "FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p WHERE m.type IN ('table', 'view');" +
+                    // master.dbo.spt_values (the database name dropped, as in every name): its numbers 0-2047 of type 'P'
+                    "CREATE TEMP VIEW spt_values AS WITH RECURSIVE p(number) AS (SELECT 0 UNION ALL SELECT number + 1 FROM p WHERE number < 2047) " +
+                    "SELECT NULL AS name, number, 'P' AS type, number / 8 + 1 AS low, 1 << (number % 8) AS high, 0 AS status FROM p;";
                 cmd.ExecuteNonQuery();
             }
             return c;

@@ -72,6 +72,21 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
+        public void DayReportByPaymentType_ListsEachDayWithItsCharge()
+        {
+            // a WeChat charge in the car park on the first day, a cash charge at the exit on the second
+            site.Db.Scalar("insert into Park_InChargeCenter(CardNo, Amount, PayType, ChargeDateTime) values('DAY01', 12.5, 7, '2025-03-01 10:00')");
+            site.Db.Scalar("insert into Park_InOutDataDetail(CardNo, Amount, PayType, ChargeDateTime) values('DAY02', 8.5, 2, '2025-03-02 18:00')");
+            HttpStatusCode status;
+
+            string body = Get("Report/Customization/Day/DayDalroVia.aspx?begin=2025-03-01&end=2025-03-02 23:59:59", new SiteTests(site).LoggedOn(), out status);
+
+            // the columns: the day's number and date, then WeChat first of the 7 in-park columns, cash third of the 7 exit ones
+            Assert.Contains("<td nowrap>1</td><td nowrap>2025-03-01</td><td>12.50</td>", body);
+            Assert.Matches(@"<td nowrap>2</td><td nowrap>2025-03-02</td>(<td>[0.]+</td>\s*){9}<td>8.50</td>", body);
+        }
+
+        [Fact]
         public void OrderAttachment_Uploaded_DownloadsBack()
         {
             string file = Path.GetTempFileName();
