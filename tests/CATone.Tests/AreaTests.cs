@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using tordenia.os.Park.Area;
+using Xunit;
+
+namespace CATone.Tests
+{
+    [Collection("catone")]
+    public class AreaTests
+    {
+        readonly CatoneFixture db;
+        public AreaTests(CatoneFixture db) { this.db = db; }
+
+        // job: a park's settings - a park saved with a yes/no setting on, and its Baidu config (written by
+        // BaiduConfigDao), read back with both on (the DAOs write a bool as 1/0 and read it with Convert.ToBoolean)
+        [Fact]
+        public void ParkSavedWithSettingsOnReadsThemBack()
+        {
+            db.Scalar("INSERT INTO Cat_User(UserID,UserName,UserType,Mobile,UserStatus,status,Psw,LoginFailNum) VALUES(7601,'owner',10,'13800007601',1,1,'x',0)");
+            var areas = new tordenia.os.CATone.Area.AreaBusiness();
+            var park = new AreaParamsModel
+            {
+                AreaNo = "P76", ServiceUrl = "http://127.0.0.1", ServicePort = 8099, AppSecret = "s76", Position = "113.9,22.5", UserID = 7601,
+                EnableWxMini = true,
+                PaymentConfigs = new List<PaymentConfigModel> { new PaymentConfigModel { PayAt = PayAtType.CATone } },
+                BaiduConfig = new BaiduConfigModel { EnableBaiduMapPark4Guest = true, BaiduAppKey = "bd-76" }
+            };
+
+            Assert.Equal(0, areas.InsertArea(park).ErrCode);
+
+            var result = areas.GetArea(park.AreaID);
+            Assert.Equal(0, result.ErrCode);
+            var read = Assert.IsType<AreaParamsModel>(result.Data2);
+            Assert.True(read.EnableWxMini);
+            Assert.True(read.BaiduConfig.EnableBaiduMapPark4Guest);
+            Assert.False(read.BaiduConfig.ShowBaiduMapBtn4Guest);
+        }
+    }
+}
