@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using tordenia.os.Park.Area;
+using tordenia.os.Park.Booking;
 using Xunit;
 
 namespace CATone.Tests
@@ -11,7 +12,8 @@ namespace CATone.Tests
         public AreaTests(CatoneFixture db) { this.db = db; }
 
         // job: a park's settings - a park saved with a yes/no setting on, and its Baidu config (written by
-        // BaiduConfigDao), read back with both on (the DAOs write a bool as 1/0 and read it with Convert.ToBoolean)
+        // BaiduConfigDao), read back with both on (the DAOs write a bool as 1/0 and read it with Convert.ToBoolean);
+        // its booking config's certificate type, photo and reason land in their own columns
         [Fact]
         public void ParkSavedWithSettingsOnReadsThemBack()
         {
@@ -22,7 +24,8 @@ namespace CATone.Tests
                 AreaNo = "P76", ServiceUrl = "http://127.0.0.1", ServicePort = 8099, AppSecret = "s76", Position = "113.9,22.5", UserID = 7601,
                 EnableWxMini = true,
                 PaymentConfigs = new List<PaymentConfigModel> { new PaymentConfigModel { PayAt = PayAtType.CATone } },
-                BaiduConfig = new BaiduConfigModel { EnableBaiduMapPark4Guest = true, BaiduAppKey = "bd-76" }
+                BaiduConfig = new BaiduConfigModel { EnableBaiduMapPark4Guest = true, BaiduAppKey = "bd-76" },
+                BookingConfig = new BookingConfigModel { CertificateType = "ID", InputPersonPhoto = true }
             };
 
             Assert.Equal(0, areas.InsertArea(park).ErrCode);
@@ -33,6 +36,9 @@ namespace CATone.Tests
             Assert.True(read.EnableWxMini);
             Assert.True(read.BaiduConfig.EnableBaiduMapPark4Guest);
             Assert.False(read.BaiduConfig.ShowBaiduMapBtn4Guest);
+            Assert.Equal("ID", read.BookingConfig.CertificateType);
+            Assert.True(read.BookingConfig.InputPersonPhoto);
+            Assert.False(read.BookingConfig.VisitReason);
         }
     }
 }

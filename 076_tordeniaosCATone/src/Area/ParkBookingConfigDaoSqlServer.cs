@@ -96,7 +96,6 @@ namespace tordenia.os.CATone.Area
             builder.Append("").Append(this.GetFieldValueSql(bookingConfig.InputBookingPerson)).Append(",");
             builder.Append("").Append(this.GetFieldValueSql(bookingConfig.InputBookingPersonTel)).Append(",");
             builder.Append("").Append(this.GetFieldValueSql(bookingConfig.InputCertificateNo)).Append(",");
-            builder.Append("").Append(this.GetFieldValueSql(bookingConfig.VisitReason)).Append(",");
             if (string.IsNullOrEmpty(bookingConfig.CertificateType))
             {
                 builder.Append("null,");
@@ -106,6 +105,7 @@ namespace tordenia.os.CATone.Area
                 builder.Append("'").Append(this.GetFieldValueSql(bookingConfig.CertificateType)).Append("',");
             }
             builder.Append("").Append(this.GetFieldValueSql(bookingConfig.InputPersonPhoto)).Append(",");
+            builder.Append("").Append(this.GetFieldValueSql(bookingConfig.VisitReason)).Append(",");
             if (string.IsNullOrEmpty(bookingConfig.PersonPhotoType))
             {
                 builder.Append("null,");
