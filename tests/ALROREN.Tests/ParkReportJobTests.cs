@@ -445,7 +445,8 @@ namespace ALROREN.Tests
         [Fact]
         public void CatHeartbeatJob_SendsTheParksSettings_AndKeepsTheRemoteAddressTheCloudSees()
         {
-            db.Scalar("INSERT INTO Sys_InfoSet (SysType, ItemName, ItemValue) VALUES ('Parking', 'FreeLeaveMinute', '20'), ('Access', 'BlueSecret', 'blue-1')");
+            db.Scalar("UPDATE Sys_InfoSet SET ItemValue = '20' WHERE SysType = 'Parking' AND ItemName = 'FreeLeaveMinute'");
+            db.Scalar("INSERT INTO Sys_InfoSet (SysType, ItemName, ItemValue) VALUES ('Access', 'BlueSecret', 'blue-1')");
             string config = Path.Combine(Path.GetDirectoryName(typeof(ALROREN.Center.Jobs.CatHeartbeatJob).Assembly.Location), "ALROREN.Client.UI.exe.config");
             File.WriteAllText(config, "<configuration><c><branch no=\"B001\" remoteIp=\"127.0.0.1\" /></c></configuration>");
             try

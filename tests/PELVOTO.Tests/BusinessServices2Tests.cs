@@ -1,10 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
-using System.Text.RegularExpressions;
-using Tests.Shared;
 using Xunit;
 
 namespace PELVOTO.Tests
@@ -25,17 +21,11 @@ namespace PELVOTO.Tests
 
         string Get(string path) { return web.Get("/Business/" + path, cookies); }
 
-        void Setting(string sysType, string item, string value)
-        {
-            site.Db.Scalar("insert into Sys_InfoSet(SysType, ItemName, ItemValue) select @p0, @p1, @p2 " +
-                           "where not exists(select 1 from Sys_InfoSet where SysType=@p0 and ItemName=@p1)", sysType, item, value);
-        }
-
         [Fact]
         public void ControllerSettings_ListTheirGroupsGrantsAndRecognitionUnits()
         {
             site.Db.Scalar("insert into Park_CtrlGroup(GroupID, GroupName, COperID, CDateTime, Remark) values(48, @p0, @p1, @p2, 'west')", "Gates-W", operId, DateTime.Now);
-            Setting("Parking", "IOGrantMode", "2");
+            site.Db.Scalar("update Sys_InfoSet set ItemValue='2' where SysType='Parking' and ItemName='IOGrantMode'");
             site.Db.Scalar("insert into Park_GrantD(GrantID, TimeGroupID, ControllerNo, IsDeleted) values(48, 1, 'CT000041', 0)");
             site.Db.Scalar("insert into Park_NRUDeviceMap(IP, Channel0, Type) values(@p0, 2, 0)", "10.0.0.48");
 
@@ -79,7 +69,6 @@ namespace PELVOTO.Tests
         [Fact]
         public void TollSettings_ListReceiptVipAndDownloadDevices()
         {
-            Setting("System", "CurrencyUnit", "");
             site.Db.Scalar("insert into Park_BusinessSet(BusinessName, Status) values(@p0, 0)", "Mall-48");
             site.Db.Scalar("insert into Park_DiscountSet(BusinessID, DiscountID, DiscountName, PresentType) select BusinessID, 48, @p0, 2 from Park_BusinessSet where BusinessName='Mall-48'", "Two hours");
             site.Db.Scalar("insert into Park_ReceiptSet(DiscountAutoID, Threshold, Name) select AutoID, 100, @p0 from Park_DiscountSet where DiscountID=48", "Receipt 100");
@@ -113,8 +102,6 @@ namespace PELVOTO.Tests
             });
             site.Db.Scalar("delete from Sys_InfoSet where SysType='Parking' and ItemName='BaseServerIP'");
             site.Db.Scalar("insert into Sys_InfoSet(SysType, ItemName, ItemValue) values('Parking', 'BaseServerIP', @p0)", "127.0.0.1:" + port);
-            Setting("system", "PrivateKey", "k48");
-            Setting("system", "CATAreaId", "48");
             try
             {
                 string json = Get("ParkToll/ParkEInvoice/Service1.ashx?action=SubmitInvoiceInfo&json=" +
@@ -141,30 +128,23 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
-        public void InOutParameters_AnswerTheStoredSettings()
+        public void InOutParameters_AreReadOnTheShippedSettings_AndOneIsSavedAndReadBack()
         {
-            // the parameter object answers only with every parking setting it reads stored, as a set-up park has them:
-            // each one the parameters read that the store lacks is added for this request and removed after it
-            string source = string.Join("\n", Directory.GetFiles(Path.Combine(SqlServerStandIn.Root, "019_PELVOTOParameters", "src"), "ParkParameters*.cs").Select(File.ReadAllText));
-            var added = new List<string>();
-            foreach (string name in Regex.Matches(source, @"Params\.(\w+)").Cast<Match>().Select(m => m.Groups[1].Value).Distinct())
-                if (Convert.ToInt32(site.Db.Scalar("select count(*) from Sys_InfoSet where SysType='Parking' and ItemName=@p0", name)) == 0)
-                {
-                    site.Db.Scalar("insert into Sys_InfoSet(SysType, ItemName, ItemValue) values('Parking', @p0, @p1)", name, name == "IOStorageCardRepeat" ? "1" : "0");
-                    added.Add(name);
-                }
-            site.Db.Scalar("insert into Pub_AudioController(ControllerNo) values('CT000041')");
-            try
-            {
-                string json = Get("ParkInOutParams/ParamsService.ashx?action=Get");
-                Assert.Contains("\"AuditControllerNos\":\"CT000041\"", json);
-                Assert.Contains("\"IOStorageCardRepeat\":" + site.Db.Scalar("select ItemValue from Sys_InfoSet where SysType='Parking' and ItemName='IOStorageCardRepeat'") + ",", json);
-            }
-            finally
-            {
-                site.Db.Scalar("delete from Pub_AudioController");
-                foreach (string name in added) site.Db.Scalar("delete from Sys_InfoSet where SysType='Parking' and ItemName=@p0", name);
-            }
+            string json = Get("ParkInOutParams/ParamsService.ashx?action=Get");
+            Assert.Contains("\"ParkTimeOutValue\":0,", json);
+            Assert.Contains("\"IsSelfCharge\":false,", json);
+
+            Assert.Equal("true", Get("ParkInOutParams/ParamsService.ashx?action=Save&json=" + Uri.EscapeDataString("{\"ParkTimeOutValue\":36}")));
+
+            Assert.Contains("\"ParkTimeOutValue\":36,", Get("ParkInOutParams/ParamsService.ashx?action=Get"));
+        }
+
+        [Fact]
+        public void TollDownload_ListsThePackagesOnTheShippedSettings()
+        {
+            string json = Get("ParkToll/ParkTollDownload/Service1.ashx?action=GetPackages");
+            Assert.Contains("\"X3150\":\"", json);
+            Assert.Contains("\"X1288\":null", json);
         }
 
         [Fact]

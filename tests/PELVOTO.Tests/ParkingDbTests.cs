@@ -71,8 +71,7 @@ namespace PELVOTO.Tests
         internal static void SeedTariff(Action<string> exec = null)
         {
             exec = exec ?? Exec;
-            foreach (var kv in new[] { "FreeMinutes=15", "HolidayOpen=0", "WeekEndOpen=0", "MExtendDays=0", "TariffCur=1", "FreeLeaveMinute=15",
-                                       "HourIterationPay=1", "IOStorageCardRepeat=0", "MOverNoCharge=0", "SubAreaAll=0", "FeeCrossDaysComputeMode=0" })
+            foreach (var kv in new[] { "FreeMinutes=15", "TariffCur=1", "FreeLeaveMinute=15" })
             {
                 var pair = kv.Split('=');
                 SetParam(exec, "Parking", pair[0], pair[1]);

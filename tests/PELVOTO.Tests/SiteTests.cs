@@ -25,7 +25,7 @@ namespace PELVOTO.Tests
             Db.Scalar("insert into Pub_Role_Info(FullName, IsEnable, CreateTime) values('Admin', 1, @p0)", DateTime.Now);
             // the history purge job reads its days when the site starts, and purges at once: 30 days kept; a record
             // 40 days old and one 10 days old are there before the first request
-            Db.Scalar("insert into Sys_InfoSet(SysType, ItemName, ItemValue) values('Parking', 'DeleteBeforeDays', '30')");
+            Db.Scalar("update Sys_InfoSet set ItemValue='30' where SysType='Parking' and ItemName='DeleteBeforeDays'");
             foreach (var days in new[] { 40, 10 })
                 Db.Scalar("insert into Park_InOutDataDetail (ParentID, CardNo, CardID, CardMaterial, CarType, AreaID, InDateTime, OutDateTime, InLicensePlate, IsFree) " +
                     "values('', @p0, '', 0, 1, 1, @p1, @p1, '', 0)", "HIST" + days, DateTime.Now.AddDays(-days));
@@ -305,8 +305,6 @@ namespace PELVOTO.Tests
         {
             // 10 places, 2 kept back; inside: a temporary card (type 10) and a month card (type 30), month cars not
             // reserved, so both take a place: 10 - 2 - 1 - 1 = 6
-            site.Db.Scalar("delete from Sys_InfoSet where SysType='Parking' and ItemName='MonthReserve'");
-            site.Db.Scalar("insert into Sys_InfoSet(SysType, ItemName, ItemValue) values('Parking', 'MonthReserve', '0')");
             site.Db.Scalar("insert into Park_AreaParams(AreaID, AreaNo, Total, Reserve) values(5, 'A5', 10, 2)");
             site.Db.Scalar("insert into Park_CardInfo(CardNo, ParkCardTypeID, Reserved) values('T-05', 10, 0)");
             site.Db.Scalar("insert into Park_CardInfo(CardNo, ParkCardTypeID, Reserved) values('M-05', 30, 0)");
