@@ -102,7 +102,7 @@ namespace PELVOTO.Entity
             }
             try
             {
-                this.Price = Convert.ToInt32(dr["Count2"].ToString());
+                this.Price = Convert.ToInt32(dr["Price"].ToString());
             }
             catch
             {
