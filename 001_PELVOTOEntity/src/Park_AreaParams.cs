@@ -107,14 +107,12 @@ namespace PELVOTO.Entity
 			// than false. ContainsKey on a default Hashtable is case-sensitive, so the column name
 			// must match exactly.
 			_canbookberth = dr.ContainsKey("CanBookBerth") ? ((dr["CanBookBerth"] == null || dr["CanBookBerth"] == DBNull.Value) ? (bool?)null : Convert.ToBoolean(dr["CanBookBerth"].ToString())) : (bool?)null;
-			// An absent column gives 0. A present column holding DBNull becomes "", and
-			// Convert.ToInt32("") throws FormatException. That exception is not caught, so it
-			// leaves ConvertEntity and the constructor.
-			_canbookberthcount = dr.ContainsKey("CanBookBerthCount") ? Convert.ToInt32(dr["CanBookBerthCount"].ToString()) : 0;
+			// An absent column gives 0. A present column holding null or DBNull also gives 0.
+			_canbookberthcount = dr.ContainsKey("CanBookBerthCount") ? ((dr["CanBookBerthCount"] == null || dr["CanBookBerthCount"] == DBNull.Value) ? 0 : Convert.ToInt32(dr["CanBookBerthCount"].ToString())) : 0;
 			_setmonthlycardberth = dr.ContainsKey("SetMonthlyCardBerth") ? ((dr["SetMonthlyCardBerth"] == null || dr["SetMonthlyCardBerth"] == DBNull.Value) ? (bool?)null : Convert.ToBoolean(dr["SetMonthlyCardBerth"].ToString())) : (bool?)null;
-			// Same rule as CanBookBerthCount: an absent column gives 0, and a DBNull value throws
-			// out of ConvertEntity.
-			_monthlycardberthcount = dr.ContainsKey("MonthlyCardBerthCount") ? Convert.ToInt32(dr["MonthlyCardBerthCount"].ToString()) : 0;
+			// Same rule as CanBookBerthCount: an absent column gives 0, and a DBNull value gives
+			// 0 as well.
+			_monthlycardberthcount = dr.ContainsKey("MonthlyCardBerthCount") ? ((dr["MonthlyCardBerthCount"] == null || dr["MonthlyCardBerthCount"] == DBNull.Value) ? 0 : Convert.ToInt32(dr["MonthlyCardBerthCount"].ToString())) : 0;
 		}
 		#region Public Properties
 		/// <summary>
