@@ -36,7 +36,7 @@ namespace PELVOTO.Entity
                 // string, which Convert.ToDateTime would reject; a null column leaves
                 // DateTime.MinValue.
                 if (!string.IsNullOrWhiteSpace(dr["LastUseDateTime"].ToString())) _lastUseDateTime=Convert.ToDateTime(dr["LastUseDateTime"].ToString());
-                // Unlike the DataRow constructor, COperID is treated as nullable here while
+                // COperID is treated as nullable here while
                 // NOperID is not, so a null NOperID ends loading at that point and MOperDateTime
                 // is never read.
                 if(!string.IsNullOrWhiteSpace(dr["COperID"].ToString())) _cOperID=Convert.ToInt32(dr["COperID"].ToString());
@@ -65,9 +65,8 @@ namespace PELVOTO.Entity
                 _endDateTime=Convert.ToDateTime(dr["EndDateTime"].ToString());
                 _everyDayFreeTime=Convert.ToInt32(dr["EveryDayFreeTime"].ToString());
                 if(!string.IsNullOrWhiteSpace(dr["LastUseDateTime"].ToString())) _lastUseDateTime=Convert.ToDateTime(dr["LastUseDateTime"].ToString());
-                // Here COperID is read without a null check, so a null value ends loading and the
-                // later COperDateTime, NOperID and MOperDateTime keep their defaults.
-                _cOperID=Convert.ToInt32(dr["COperID"].ToString());
+                // A null COperID is skipped here and leaves 0.
+                if(!string.IsNullOrWhiteSpace(dr["COperID"].ToString())) _cOperID=Convert.ToInt32(dr["COperID"].ToString());
                 if (!string.IsNullOrWhiteSpace(dr["COperDateTime"].ToString())) _cOperDateTime=Convert.ToDateTime(dr["COperDateTime"].ToString());
                 // A null NOperID is skipped in this constructor and leaves 0.
                 if(!string.IsNullOrWhiteSpace(dr["NOperID"].ToString())) _nOperID=Convert.ToInt32(dr["NOperID"].ToString());
