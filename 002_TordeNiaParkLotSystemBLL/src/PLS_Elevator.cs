@@ -183,9 +183,9 @@ namespace TordeNia.ParkLotSystem.BLL
 
                  foreach(var n in floorlist)
                  {
-                     // ValidFloors is treated as space-separated ids; the leading space makes "3"
-                     // match " 3" at a word start, but " 3" also matches the start of " 31".
-                     if ((" "+ m.ValidFloors).IndexOf(" " + n.AutoID.ToString(), StringComparison.Ordinal)<0)
+                     // ValidFloors is treated as space-separated ids; the leading and trailing
+                     // spaces make "3" match " 3 " as a whole word only, not the start of " 31".
+                     if ((" "+ m.ValidFloors + " ").IndexOf(" " + n.AutoID.ToString() + " ", StringComparison.Ordinal)<0)
                           continue;
                      // Names are appended to any ValidFloorNames already loaded, separated by
                      // commas, e.g. "B1,B2".
