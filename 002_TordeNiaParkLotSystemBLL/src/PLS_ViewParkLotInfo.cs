@@ -42,6 +42,11 @@ namespace TordeNia.ParkLotSystem.BLL
                 {
                     entity.ViewProbeInfo.NodeInfo = nodelist.SingleOrDefault(a => a.NodeNo == entity.ViewProbeInfo.ProbeInfo.NodeNo);
                 }
+                if (!string.IsNullOrEmpty(entity.ParkLotInfo.AreaNo))
+                {
+                    entity.AreaInfo = PLS_AreaInfo.Instance().GetModel(entity.ParkLotInfo.AreaNo);
+                }
+                entity.LedInfo = PLS_LedInfo.Instance().GetListByParkLotNo(entity.ParkLotInfo.ParkLotNo);
                 return entity;
             }
             return null;
