@@ -41,7 +41,7 @@ namespace PELVOTO.Setup.Config
             string targetSite = Context.Parameters["targetsite"];
             string targetVDir = Context.Parameters["targetvdir"];
             string targetDirectory = Context.Parameters["targetdir"];
-            string user = "everyone";
+            string user = "IIS_IUSRS";
             targetDirectory = targetDirectory.Replace(Path.DirectorySeparatorChar + "" + Path.DirectorySeparatorChar, "" + Path.DirectorySeparatorChar);
 
             if (targetSite == null) throw new InstallException("IIS Site Name Not Specified!");
