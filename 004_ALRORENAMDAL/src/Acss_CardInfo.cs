@@ -17,7 +17,7 @@ namespace ALROREN.AM.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select count(1) from Acss_CardInfo");
-			strSql.Append(" where ");
+			strSql.Append(" where 1=1 ");
 
             SqlParameter[] parameters = { };
 
@@ -69,7 +69,6 @@ namespace ALROREN.AM.DAL
             parameters[16].Value = model.AllCounsGrant;
             parameters[17].Value = model.CounsGrantID;
             DbHelperMSSQL.RunProcedure("Acss_CardInfo_ADD", parameters, out rows);
-			Convert.ToInt32(parameters[0].Value.ToString());
 		}
 		/// <summary>
 		/// 更新一条数据
