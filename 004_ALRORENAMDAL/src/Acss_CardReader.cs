@@ -62,7 +62,6 @@ namespace ALROREN.AM.DAL
 			parameters[12].Value = model.LMDateTime;
 
 			DbHelperMSSQL.RunProcedure("Acss_CardReader_ADD",  parameters,out rows);
-			Convert.ToInt32(parameters[0].Value.ToString());
 		}
 		/// <summary>
 		/// 更新一条数据
