@@ -31,7 +31,7 @@ namespace ALROREN.AM.DAL
             {
                 strSql.Append(" and AllowID<>" + AllowID);
             }
-            SqlParameter[] parameters = new SqlParameter[] { new SqlParameter("@AllowName", SqlDbType.VarChar, 20) };
+            SqlParameter[] parameters = new SqlParameter[] { new SqlParameter("@AllowName", SqlDbType.VarChar, 50) };
             parameters[0].Value = AllowName;
             return TordeNia.CardSystem.Function.DbHelperMSSQL.Exists(strSql.ToString(), parameters);
         }
