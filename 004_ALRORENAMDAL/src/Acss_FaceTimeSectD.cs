@@ -18,7 +18,7 @@ namespace ALROREN.AM.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Acss_FaceTimeSectD");
-            strSql.Append(" where ");
+            strSql.Append(" where AutoID=@AutoID ");
             SqlParameter[] parameters = new SqlParameter[] { new SqlParameter("@AutoID", SqlDbType.SmallInt) };
             parameters[0].Value = 0;
             return TordeNia.CardSystem.Function.DbHelperMSSQL.Exists(strSql.ToString(), parameters);
@@ -87,8 +87,8 @@ namespace ALROREN.AM.DAL
         }
 
         /// <summary>
-        /// Success here is judged from the AutoID read back after the call, not from the count in
-        /// result.
+        /// Success here is judged from the count in result together with the AutoID read back after
+        /// the call.
         /// </summary>
         public bool Update(ALROREN.AM.Entity.Acss_FaceTimeSectD model)
         {
@@ -139,11 +139,10 @@ namespace ALROREN.AM.DAL
             parameters[19].Value = model.AllowType5;
             parameters[20].Value = model.AllowType6;
 
-            TordeNia.CardSystem.Function.DbHelperMSSQL.RunProcedure("Acss_FaceTimeSectD_Add", parameters, ref result);
-            // The ref result from the call is overwritten by the AutoID read back, and only that
-            // value decides the return.
-            result = Convert.ToInt32(parameters[0].Value.ToString());
-            if (result > 0)
+            TordeNia.CardSystem.Function.DbHelperMSSQL.RunProcedure("Acss_FaceTimeSectD_Update", parameters, ref result);
+            // The ref result from the call and the AutoID read back must both be positive.
+            int autoID = Convert.ToInt32(parameters[0].Value.ToString());
+            if (result > 0 && autoID > 0)
             {
                 return true;
             }
@@ -159,7 +158,7 @@ namespace ALROREN.AM.DAL
             int result = 0;
             SqlParameter[] parameters = new SqlParameter[] { new SqlParameter("@AutoID", SqlDbType.SmallInt) };
             parameters[0].Value = AutoID;
-            TordeNia.CardSystem.Function.DbHelperMSSQL.RunProcedure("Acss_TimeSectD_Delete", parameters, ref result);
+            TordeNia.CardSystem.Function.DbHelperMSSQL.RunProcedure("Acss_FaceTimeSectD_Delete", parameters, ref result);
             if (result > 0)
             {
                 return true;
