@@ -25,7 +25,7 @@ namespace ALROREN.AM.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Acss_GrantD");
-            strSql.Append(" where ");
+            strSql.Append(" where AutoID=@AutoID ");
             SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.Int,4)			};
             parameters[0].Value = 0;
