@@ -18,7 +18,7 @@ namespace ALROREN.AM.DAL
 
             strSql.Append("select count(1) from Acss_IORecord");
 
-            strSql.Append(" where ");
+            strSql.Append(" where AutoID=@AutoID ");
             SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.BigInt)			};
             parameters[0].Value = 0;
