@@ -19,7 +19,7 @@ namespace ALROREN.AM.DAL
 {
     StringBuilder strSql=new StringBuilder();
     strSql.Append("select count(1) from Acss_MapSetM");
-    strSql.Append(" where ");
+    strSql.Append(" where MapID=@MapID ");
 	SqlParameter[] parameters = {
 					new SqlParameter("@MapID", SqlDbType.SmallInt)};
 	parameters[0].Value = 0;
