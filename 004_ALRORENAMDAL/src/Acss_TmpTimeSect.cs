@@ -14,7 +14,7 @@ namespace ALROREN.AM.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select count(1) from Acss_TmpTimeSect");
-			strSql.Append(" where ");
+			strSql.Append(" where AutoID=@AutoID ");
 			SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.SmallInt)			};
 			parameters[0].Value = 0;
