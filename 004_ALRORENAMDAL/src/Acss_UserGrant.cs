@@ -21,7 +21,7 @@ namespace ALROREN.AM.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Acss_UserGrant");
-            strSql.Append(" where ");
+            strSql.Append(" where AutoID=@AutoID ");
             
             SqlParameter[] parameters = {					
                     new SqlParameter("@AutoID", SqlDbType.Int,4)		};
