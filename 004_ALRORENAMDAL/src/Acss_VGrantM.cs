@@ -27,7 +27,7 @@ namespace ALROREN.AM.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Acss_VGrantM");
-            strSql.Append(" where GrantName=@GrantName and AutoID=@AutoID ");
+            strSql.Append(" where GrantName=@GrantName and AutoID<>@AutoID ");
             SqlParameter[] parameters = { new SqlParameter("@GrantName", SqlDbType.VarChar,20),
                                         new SqlParameter("@AutoID", SqlDbType.Int,4)};
             parameters[0].Value = GrantName;
