@@ -375,7 +375,7 @@ namespace ALROREN.AM.DAL
                         ALROREN.AM.Entity.Acss_VideoCtrlGrantStatus entity = new ALROREN.AM.Entity.Acss_VideoCtrlGrantStatus();
                         entity.ControllerNo = dr.Field<string>("ControllerNo");
                         entity.Address = dr.Field<string>("Address");
-                        entity.PortNo = dr.Field<int>("PortNo");
+                        entity.PortNo = dr.Field<short>("PortNo");
                         entity.SerialNo = dr.Field<string>("SerialNo");
                         entity.Location = dr.Field<string>("Location");
                         entity.IsGrant = dr.Field<bool>("IsGrant");
@@ -549,7 +549,7 @@ namespace ALROREN.AM.DAL
             {
                 ControllerNo = row.Field<string>("ControllerNo"),
                 Address = row.Field<string>("Address"),
-                PortNo = row.Field<int>("PortNo"),
+                PortNo = row.Field<short>("PortNo"),
                 IsBind = row.Field<bool>("IsBind"),
                 IsEnroll = row.Field<bool>("IsEnroll"),
                 Location = row.Field<string>("Location"),
