@@ -154,12 +154,14 @@ namespace ALROREN.AM.DAL
 					new SqlParameter("@AutoID", SqlDbType.BigInt)			};
             parameters[0].Value = AutoID;
 
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (dr.Read())
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters))
             {
-                return new ALROREN.AM.Entity.Sys_TypeList(dr);
+                if (dr.Read())
+                {
+                    return new ALROREN.AM.Entity.Sys_TypeList(dr);
+                }
+                else return null;
             }
-            else return null;
         }
 
         /// <summary>
@@ -170,10 +172,12 @@ namespace ALROREN.AM.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select  * from  Sys_TypeList ");
             IList<ALROREN.AM.Entity.Sys_TypeList> list = new List<ALROREN.AM.Entity.Sys_TypeList>();
-            IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString());
-            while (reader.Read())
+            using (IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString()))
             {
-                list.Add(new ALROREN.AM.Entity.Sys_TypeList(reader));
+                while (reader.Read())
+                {
+                    list.Add(new ALROREN.AM.Entity.Sys_TypeList(reader));
+                }
             }
             return list;
         }
