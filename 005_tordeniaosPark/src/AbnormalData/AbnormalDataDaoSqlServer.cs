@@ -84,19 +84,19 @@ namespace tordenia.os.Park.AbnormalData
             string sql = "{0} WHERE a.OccurDateTime between '{1}' and getdate() and a.AbnormalType = b.ItemID and b.ItemName='手工开闸' and c.address =a.ControlAddr";
             string select = SQL_GET;
 
-            // The start time is built from the local clock and formatted with the current culture,
-            // so the server must parse that date format; seconds=60 means the last minute.
-            string s = string.Format(sql, select, DateTime.Now.AddSeconds(-1 * seconds).ToString());
+            // The start time is built from the local clock and formatted as yyyy-MM-dd HH:mm:ss,
+            // whatever the current culture; seconds=60 means the last minute.
+            string s = string.Format(sql, select, DateTime.Now.AddSeconds(-1 * seconds).ToString("yyyy-MM-dd HH:mm:ss"));
             return DBAccessor.Query<AbnormalDataModel>(s, this);
         }
         public List<AbnormalDataModel> GetAbnormalOpenGateList(int dataCount)
         {
-            // This query names the device column ControllerNO without the DeviceName alias, so
-            // ProcessResultSet's row["DeviceName"] lookup finds no such column here. Rows come
+            // This query names the device column ControllerNO with the DeviceName alias, as
+            // ProcessResultSet's row["DeviceName"] lookup expects. Rows come
             // from the past day, limited to types 1, 2, 3, 4 and 16, oldest first.
-            string s = string.Format("select top {0} c.DeviceId,c.ControllerNO,a.AutoID,a.WorkStationNo,ControlAddr,a.OccurDateTime,b.ItemName AbnormalType,a.OperID,a.Photo,a.Remark,a.ControllerNo,a.OperName,a.Photo2 from Park_AbnormalData a, (select * from Sys_TypeList where (LangID = 1 ) and (SysType = 'AbnormalType')) b,Park_Controller c WHERE a.OccurDateTime between '{1}' and getdate() and a.AbnormalType = b.ItemID and b.ItemID in(1,2,3,4,16) and c.address =a.ControlAddr order by OccurDateTime asc"
+            string s = string.Format("select top {0} c.DeviceId,c.ControllerNO DeviceName,a.AutoID,a.WorkStationNo,ControlAddr,a.OccurDateTime,b.ItemName AbnormalType,a.OperID,a.Photo,a.Remark,a.ControllerNo,a.OperName,a.Photo2 from Park_AbnormalData a, (select * from Sys_TypeList where (LangID = 1 ) and (SysType = 'AbnormalType')) b,Park_Controller c WHERE a.OccurDateTime between '{1}' and getdate() and a.AbnormalType = b.ItemID and b.ItemID in(1,2,3,4,16) and c.address =a.ControlAddr order by OccurDateTime asc"
                                                     , dataCount
-                                                    , DateTime.Now.AddDays(-1));
+                                                    , DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss"));
             return DBAccessor.Query<AbnormalDataModel>(s, this);
 
 
