@@ -318,7 +318,7 @@ namespace tordenia.os.Park.Area
                 // DataRow lookup falls back to a case-insensitive match, so "Total" finds the
                 // alias "total".
                 DataRow row = ds.Tables[0].Rows[0];
-                model.Total = Convert.ToInt32(row["Total"]);
+                model.Total = Convert.ToInt32(row["Total"] == DBNull.Value ? 0 : row["Total"]);
                 model.Used = Convert.ToInt32(row["UseLot"]);
             }
             model.Available = model.Total - model.Used;
@@ -544,10 +544,10 @@ namespace tordenia.os.Park.Area
         /// <returns></returns>
         public int GetParkLotNumber()
         {
-            // SUM over an empty table returns NULL, and the result relies on the conversion of
-            // that value.
+            // SUM over an empty table returns NULL, which is mapped to 0 below.
             string sql = string.Format(@"select SUM(Total) Seats from Park_AreaParams");
-            return Convert.ToInt32(DBAccessor.ExecuteScalar(CommandType.Text, sql));
+            object o = DBAccessor.ExecuteScalar(CommandType.Text, sql);
+            return (o == null || DBNull.Value == o) ? 0 : Convert.ToInt32(o);
         }
     }
 }
