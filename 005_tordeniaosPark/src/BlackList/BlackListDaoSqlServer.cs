@@ -57,14 +57,13 @@ namespace tordenia.os.Park.BlackList
         /// <returns>对象</returns>
         public object ProcessResultSet(DataRow row)
         {
-            // isAllowEnter is not read back, so models from this mapping keep its default value
-            // even though the query selects it.
             BlackListModel model = new BlackListModel
             {
                 carNo=Convert.ToString(row["carNo"]),  
                 custCode=Convert.ToString(row["CustCode"]),
                 propertyCode=Convert.ToString(row["propertyCode"]), 
                 blackDescription=Convert.ToString(row["blackDescription"]),  
+                isAllowEnter=Convert.ToInt32(row["isAllowEnter"]),
                 carType=Convert.ToInt32(row["carType"]) , 
                 carNoColor=Convert.ToInt32(row["carNoColor"]),  
                 carColor=Convert.ToInt32(row["carColor"]), 
