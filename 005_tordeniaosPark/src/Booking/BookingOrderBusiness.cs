@@ -62,12 +62,15 @@ namespace tordenia.os.Park.Booking
         /// <returns></returns>
         public tordenia.os.Util.ResResult AddBookingOrder(string OrderNo, int Type, int Status, DateTime CDateTime)
         {
-            // The OrderNo, Type, Status and CDateTime arguments are not copied into the model. A
-            // fresh BookingOrderModel is passed to the DAO, so only the DAO's defaults, such as
-            // the times set to now, reach the row. Errors are logged and swallowed, and the
+            // The OrderNo, Type, Status and CDateTime arguments are copied into a fresh
+            // BookingOrderModel, which is passed to the DAO. Errors are logged and swallowed, and the
             // returned ResResult is the freshly constructed one in every case.
             tordenia.os.Util.ResResult result = new tordenia.os.Util.ResResult();
             tordenia.os.Park.Booking.BookingOrderModel model = new tordenia.os.Park.Booking.BookingOrderModel();
+            model.OrderNo = OrderNo;
+            model.Type = Type;
+            model.Status = Status;
+            model.CDateTime = CDateTime;
             if (model != null)
             {
                 try
