@@ -132,8 +132,8 @@ namespace tordenia.os.Park.Booking
         /// <returns></returns>
         public bool UpdateBookingOrderByLP(BookingOrderModel model)
         {
-            // Updates every order for the plate that has Status 0 or 1. It is true when any row
-            // changed, not necessarily exactly one.
+            // Updates the newest order for the plate that has Status 0 or 1. It is true when that
+            // row changed.
             int result = BookOrderDao.UpdateBookingOrder(model, true);
             return result > 0;
         }

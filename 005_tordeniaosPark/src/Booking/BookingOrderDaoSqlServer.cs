@@ -412,11 +412,9 @@ namespace tordenia.os.Park.Booking
             string sql = SQL_UPDATE;
             if (byLicensePlate)
             {
-                // In plate mode, every order for this Credential with Status 0 or 1 is
-                // overwritten. That includes OrderNo, so several matching rows can end up with the
-                // same OrderNo. The return value is the number of rows changed and can be greater
-                // than 1.
-                sql += " WHERE Credential=@Credential AND (Status=0 OR Status=1)";
+                // In plate mode, only the most recently created order for this Credential with
+                // Status 0 or 1 is overwritten, so other pending orders keep their own values.
+                sql += " WHERE OrderNo=(SELECT TOP 1 OrderNo FROM Park_BookingOrder WHERE Credential=@Credential AND (Status=0 OR Status=1) ORDER BY CDateTime DESC)";
             }
             else
             {
