@@ -22,7 +22,7 @@ namespace tordenia.os.Park.Booking
         /// An overload with the same name as the model version. WCF needs unique operation names,
         /// so exposing both needs an explicit Name on one of them.
         /// </summary>
-        [OperationContract]
+        [OperationContract(Name = "AddBookingOrderByFields")]
         ResResult AddBookingOrder(string OrderNo, int Type, int Status, System.DateTime CDateTime);
         
         /// <summary>
