@@ -184,9 +184,8 @@ namespace tordenia.os.Park.BusinessSet
             }
             if (!DateUtil.IsEmpty(CreateDate))
             {
-                // Only createDate goes through DateUtil.Format. The other dates below use
-                // DateTime.ToString, whose output depends on the current culture, while From reads
-                // every date back with DateUtil.FromLong.
+                // Every date goes through DateUtil.Format, and From reads every date back with
+                // DateUtil.FromLong.
                 obj["createDate"] = DateUtil.Format(CreateDate);
             }
             if (UpdateOperID > 0)
@@ -195,15 +194,15 @@ namespace tordenia.os.Park.BusinessSet
             }
             if (!DateUtil.IsEmpty(UpdateDate))
             {
-                obj["updateDate"] = UpdateDate.ToString();
+                obj["updateDate"] = DateUtil.Format(UpdateDate);
             }
             if (!DateUtil.IsEmpty(DiscountPeriodBegin))
             {
-                obj["discountPeriodBegin"] = DiscountPeriodBegin.ToString();
+                obj["discountPeriodBegin"] = DateUtil.Format(DiscountPeriodBegin);
             }
             if (!DateUtil.IsEmpty(DiscountPeriodEnd))
             {
-                obj["discountPeriodEnd"] = DiscountPeriodEnd.ToString();
+                obj["discountPeriodEnd"] = DateUtil.Format(DiscountPeriodEnd);
             }
             return obj;
         }
