@@ -9,11 +9,11 @@ namespace tordenia.os.Park.Car
     public class CarConditionModel : CarBase
     {
         /// <summary>
-        /// TopCount has no DataMember attribute, so it is not serialized and any value set by a
-        /// client is lost over WCF.
+        /// TopCount is a DataMember, so a value set by a client is serialized and carried over WCF.
         /// </summary>
         private int? topCount;
 
+        [DataMember]
         public int? TopCount
         {
             get { return topCount; }
