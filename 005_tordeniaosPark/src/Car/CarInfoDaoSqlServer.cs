@@ -27,24 +27,23 @@ namespace tordenia.os.Park.Car
         /// <returns>对象</returns>
         public object ProcessResultSet(DataRow row)
         {
-            // Every Convert call here throws on DBNull for the integer and date columns, so a row
-            // with a null CarType, CDateTime or similar stops the whole mapping; string columns
+            // The nullable integer and date columns map DBNull to null; string columns
             // become empty instead.
             return new CarInfoModel {
                 CarID = Convert.ToInt32(row["CarID"]),
                 LicensePlateNo = Convert.ToString(row["LicensePlateNo"]),
                 LicensePlateNo2 = Convert.ToString(row["LicensePlateNo2"]),
-                CarType = Convert.ToInt32(row["CarType"]),
-                BrandID = Convert.ToInt32(row["BrandID"]),
-                ColorID = Convert.ToInt32(row["ColorID"]),
+                CarType = row.IsNull("CarType") ? (int?)null : Convert.ToInt32(row["CarType"]),
+                BrandID = row.IsNull("BrandID") ? (int?)null : Convert.ToInt32(row["BrandID"]),
+                ColorID = row.IsNull("ColorID") ? (int?)null : Convert.ToInt32(row["ColorID"]),
                 CardNo = Convert.ToString(row["CardNo"]),
-                GroupID = Convert.ToInt32(row["GroupID"]),
+                GroupID = row.IsNull("GroupID") ? (int?)null : Convert.ToInt32(row["GroupID"]),
                 Description = Convert.ToString(row["Description"]),
                 Photo = System.Text.Encoding.Default.GetBytes(Convert.ToString(row["Photo"])),
-                COperID =  Convert.ToInt32(row["COperID"]),
-                CDateTime = Convert.ToDateTime(row["CDateTime"]),
-                LMDateTime = Convert.ToDateTime(row["LMDateTime"]),
-                LMOperID = Convert.ToInt32(row["LMOperID"]),
+                COperID =  row.IsNull("COperID") ? (int?)null : Convert.ToInt32(row["COperID"]),
+                CDateTime = row.IsNull("CDateTime") ? (DateTime?)null : Convert.ToDateTime(row["CDateTime"]),
+                LMDateTime = row.IsNull("LMDateTime") ? (DateTime?)null : Convert.ToDateTime(row["LMDateTime"]),
+                LMOperID = row.IsNull("LMOperID") ? (int?)null : Convert.ToInt32(row["LMOperID"]),
                 CarDot = Convert.ToString(row["CarDot"]),
                 PlateColor = Convert.ToString(row["PlateColor"]),
                 PlateColor2 = Convert.ToString(row["PlateColor2"])
