@@ -14,14 +14,17 @@ namespace tordenia.os.Park.Car
         /// <summary>
         /// 进场影像
         /// </summary>
+        [EnumMember]
         InImage=1,
         /// <summary>
         /// 出场影像
         /// </summary>
+        [EnumMember]
         OutImage=2,
         /// <summary>
         /// 超时续费
         /// </summary>
+        [EnumMember]
         ChargeExtra=3
     }
 }
