@@ -341,7 +341,7 @@ namespace tordenia.os.Park.Controller
                   ,b.CaptureMode,b.Remark AS CtrlRemark,b.COperID,b.CDateTime,b.LMOperID
                   ,b.LMDateTime
                   ,b.CommType
-                  ,b.DisplaySeqNo,b.CtrlLng,b.CtrlLat
+                  ,b.DisplaySeqNo,b.CtrlLng,b.CtrlLat,b.CtrlRoadName,b.Direction,b.Picture,b.VehicleLaneType,b.InstallAddress
                   ,c.DeviceID AS WorkStationID,c.FullName AS WorkStationName
               FROM Pub_DeviceInfo a, Park_Controller b
          LEFT JOIN Park_WorkStation c ON b.WorkStationNo=c.WorkStationNo
