@@ -86,11 +86,11 @@ namespace tordenia.os.Park.Dalrobex
          */
         public void SaveClassInfos(ClassInfo classInfo)
         {
-            // An insert happens when no row has this JobNo with this UpdateTime. Otherwise the row
+            // An insert happens when no row has this Id. Otherwise the row
             // with this Id is rewritten, and only if its UpdateTime differs.
             string sql =
                 string.Format(
-                    @"if (not exists(select id from Dalrobex_ClassInfo where JobNo = '{1}' and UpdateTime = '{6}'))
+                    @"if (not exists(select id from Dalrobex_ClassInfo where Id={0}))
                   begin 
                     insert into Dalrobex_ClassInfo(Id,JobNo,Name ,ClassType ,StartTime ,EndTime ,UpdateTime ,StartTime1 ,EndTime1 ) values({0},'{1}','{2}','{3}','{4}','{5}','{6}','{7}','{8}')
                   end
