@@ -56,6 +56,7 @@ namespace tordenia.os.Park.Dalrobex
         /// 批量删除请假
         /// </summary>
         /// <param name="idList"></param>
+        [OperationContract]
         void DeleteLeaveInfos(List<int> idList);
 
         /// <summary>
@@ -68,6 +69,7 @@ namespace tordenia.os.Park.Dalrobex
         /// 批量删除外出
         /// </summary>
         /// <param name="idList"></param>
+        [OperationContract]
         void DeleteFreeOutInfos(List<int> idList);
 
         #endregion
