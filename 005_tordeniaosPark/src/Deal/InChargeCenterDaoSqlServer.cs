@@ -422,9 +422,9 @@ namespace tordenia.os.Park.Deal
 
         public int AddInChargeCenterInfo(InChargeCenterModel model)
         {
-            // The count given to CreateParameters must match the indexes 0 to 23 that follow.
+            // The count given to CreateParameters must match the indexes 0 to 37 that follow.
             // Adding a parameter means raising the count as well.
-            this.DBAccessor.CreateParameters(24);
+            this.DBAccessor.CreateParameters(38);
             this.DBAccessor.AddParameters(0, "@CardNo", model.CardNo);
             this.DBAccessor.AddParameters(1, "@CardInId", model.CardInId);
             this.DBAccessor.AddParameters(2, "@ChargeDateTime", model.ChargeDateTime);
@@ -455,6 +455,21 @@ namespace tordenia.os.Park.Deal
             this.DBAccessor.AddParameters(21, "@Remark", model.Remark);
             this.DBAccessor.AddParameters(22, "@PayDateTime", model.PayDateTime.Value);
             this.DBAccessor.AddParameters(23, "@BillSN", model.BillSN);
+
+            this.DBAccessor.AddParameters(24, "@ChargeWorkStationNo", model.ChargeWorkStationNo);
+            this.DBAccessor.AddParameters(25, "@BusinessNumber", model.BusinessNumber);
+            this.DBAccessor.AddParameters(26, "@POSNumber", model.POSNumber);
+            this.DBAccessor.AddParameters(27, "@ExchangeId", model.ExchangeId);
+            this.DBAccessor.AddParameters(28, "@AdjustDiscount", model.AdjustDiscount);
+            this.DBAccessor.AddParameters(29, "@AdjustGap", model.AdjustGap);
+            this.DBAccessor.AddParameters(30, "@PrintBill", model.PrintBill);
+            this.DBAccessor.AddParameters(31, "@AdjustFreeType", model.AdjustFreeType);
+            this.DBAccessor.AddParameters(32, "@AdjustRcv", model.AdjustRcv);
+            this.DBAccessor.AddParameters(33, "@AdjustFact", model.AdjustFact);
+            this.DBAccessor.AddParameters(34, "@ScoreDiscountMoney", model.ScoreDiscountMoney);
+            this.DBAccessor.AddParameters(35, "@ScoreDiscount", model.ScoreDiscount);
+            this.DBAccessor.AddParameters(36, "@ShoppingBillDiscountMoney", model.ShoppingBillDiscountMoney);
+            this.DBAccessor.AddParameters(37, "@ShoppingBillDiscount", model.ShoppingBillDiscount);
 
             int num = this.DBAccessor.ExecuteNonQuery(SQL_INSERT);
             // Parameters are cleared after execution so they do not carry over to the next command
