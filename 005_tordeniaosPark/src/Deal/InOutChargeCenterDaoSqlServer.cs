@@ -303,7 +303,7 @@ namespace tordenia.os.Park.Deal
                 model.UpLoaded = Convert.ToInt32(row["UpLoaded"]);
             }
 
-            if (row.Table.Constraints.Contains("CarTypeName") && row["CarTypeName"] != DBNull.Value)
+            if (row.Table.Columns.Contains("CarTypeName") && row["CarTypeName"] != DBNull.Value)
             {
                 model.CarTypeName = Convert.ToString(row["CarTypeName"]);
             }
