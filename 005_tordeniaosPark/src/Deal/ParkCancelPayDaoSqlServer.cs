@@ -144,17 +144,17 @@ namespace tordenia.os.Park.Deal
             {
                 model.MobileChargeType = Convert.ToInt32(row["MobileChargeType"]);
             }
-            // These three columns are read only when the table's Constraints contains that name;
+            // These three columns are read only when the result table has a column of that name;
             // otherwise the properties keep their defaults.
-            if (row.Table.Constraints.Contains("ChargeType") && row["ChargeType"] != DBNull.Value)
+            if (row.Table.Columns.Contains("ChargeType") && row["ChargeType"] != DBNull.Value)
             {
                 model.ChargeType = Convert.ToInt32(row["ChargeType"]);
             } 
-            if (row.Table.Constraints.Contains("Remark") && row["Remark"] != DBNull.Value)
+            if (row.Table.Columns.Contains("Remark") && row["Remark"] != DBNull.Value)
             {
                 model.Remark = Convert.ToString(row["Remark"]);
             }
-            if (row.Table.Constraints.Contains("PayDateTime") && row["PayDateTime"] != DBNull.Value)
+            if (row.Table.Columns.Contains("PayDateTime") && row["PayDateTime"] != DBNull.Value)
             {
                 model.PayDateTime = Convert.ToDateTime(row["PayDateTime"]);
             }
