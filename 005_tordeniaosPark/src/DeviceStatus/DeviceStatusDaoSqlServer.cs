@@ -57,7 +57,7 @@ namespace tordenia.os.Park.DeviceStatus
         /// </summary>
         const string SELECT_SQL_TROUBLE = @"
             SELECT DeviceID,TroubleID,TroubleDateTime,Status FROM RM_TroubleUpload a 
-            WHERE NOT EXISTS(SELECT * FROM Pub_MonNotice b WHERE b.DevNo=a.DeviceID and b.description = a.TroubleID and b.Type=a.Status) and a.status=0
+            WHERE NOT EXISTS(SELECT * FROM Pub_MonNotice b WHERE b.DevNo=a.DeviceID and b.description = a.TroubleID) and a.status=0
             Union ALL
             SELECT DeviceID,TroubleID,TroubleDateTime,Status FROM RM_TroubleUpload a 
             WHERE EXISTS(SELECT * FROM Pub_MonNotice b WHERE b.DevNo=a.DeviceID and b.description = a.TroubleID and (b.Type<>a.Status OR (b.Type=a.Status and (b.Flag IS NULL or b.Flag=0))))";
@@ -268,7 +268,7 @@ namespace tordenia.os.Park.DeviceStatus
 
                         // When the old notice is still open, this row is its clearing: OccurTime
                         // becomes the clear time and the original start time is kept.
-                        if (DateUtil.IsEmpty(((AlarmUploadReqPackage)oldPack).RetractTime))
+                        if (newPack.Level != ((AlarmUploadReqPackage)oldPack).Level && DateUtil.IsEmpty(((AlarmUploadReqPackage)oldPack).RetractTime))
                         {
                             newPack.RetractTime = newPack.OccurTime;
                             newPack.OccurTime = ((AlarmUploadReqPackage)oldPack).OccurTime;
