@@ -20,11 +20,10 @@ namespace tordenia.os.Park.DiscountBind
         /// </summary>
         public object ProcessResultSet(System.Data.DataRow row)
         {
-            // ParkingCode is filled from the PlateNo column, so a model read back carries the
-            // plate in both properties rather than the stored ParkingCode.
+            // ParkingCode is filled from the ParkingCode column and PlateNo from the PlateNo column.
             return new DiscountBindModel()
             {
-                ParkingCode = Convert.ToString(row["PlateNo"]),
+                ParkingCode = Convert.ToString(row["ParkingCode"]),
                 DiscountID = Convert.ToInt32(row["DiscountID"]),
                 BusinessID = Convert.ToInt32(row["BusinessID"]),
                 PlateNo = Convert.ToString(row["PlateNo"]),
