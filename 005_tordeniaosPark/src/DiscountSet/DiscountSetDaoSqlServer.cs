@@ -31,7 +31,7 @@ namespace tordenia.os.Park.DiscountSet
             if (DBNull.Value != row["PresentType"])
             { model.PresentType = Convert.ToInt32(row["PresentType"]); }
             if (DBNull.Value != row["DiscountRate"])
-            { model.DiscountRate = Convert.ToInt32(row["DiscountRate"]); }
+            { model.DiscountRate = Convert.ToDecimal(row["DiscountRate"]); }
             if (DBNull.Value != row["MaxValue"])
             { model.MaxValue = Convert.ToInt32(row["MaxValue"]); }
             if (DBNull.Value != row["DefaultType"])
