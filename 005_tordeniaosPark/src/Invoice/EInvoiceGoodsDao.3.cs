@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using tordenia.os.Util;
 using System.Data;
+using System.Globalization;
 
 namespace tordenia.os.Park.Invoice
 {
@@ -81,11 +82,10 @@ namespace tordenia.os.Park.Invoice
             values.Append("'").Append(GetFieldValueSql(einvoiceGoods.Code)).Append("',");
             values.Append("'").Append(GetFieldValueSql(einvoiceGoods.Name)).Append("',");
             values.Append("'").Append(GetFieldValueSql(einvoiceGoods.Model)).Append("',");
-            // Decimals are appended through StringBuilder, which formats them with the current
-            // culture.
-            values.Append(einvoiceGoods.Amount).Append(",");
-            values.Append(einvoiceGoods.TaxRate).Append(",");
-            values.Append(einvoiceGoods.TaxAmount).Append(")");
+            // Decimals are formatted with the invariant culture before they are appended.
+            values.Append(Convert.ToString(einvoiceGoods.Amount, CultureInfo.InvariantCulture)).Append(",");
+            values.Append(Convert.ToString(einvoiceGoods.TaxRate, CultureInfo.InvariantCulture)).Append(",");
+            values.Append(Convert.ToString(einvoiceGoods.TaxAmount, CultureInfo.InvariantCulture)).Append(")");
             int result = DBAccessor.ExecuteNonQuery(string.Format("{0} {1}", SQL_INSERT, values.ToString()));
             // True when at least one row was inserted.
             return result > 0;
