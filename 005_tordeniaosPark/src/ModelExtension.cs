@@ -19,7 +19,7 @@ namespace tordenia.os.Park
         {
             // A database NULL arrives as DBNull and comes back as default(T): null for reference
             // types, 0 for numbers.
-            if (obj == DBNull.Value)
+            if (obj == null || obj == DBNull.Value)
                 return default(T);
 
             object o;
