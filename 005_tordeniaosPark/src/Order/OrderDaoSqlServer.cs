@@ -1097,7 +1097,7 @@ namespace tordenia.os.Park.Order
                 sbInsert.AppendFormat(@" IF NOT EXISTS(SELECT TOP 1 1 FROM Park_ZenrerioPayResult WHERE billID = '{1}')
 INSERT Park_ZenrerioPayResult(plateNo,billID,billTime,shouldPay,payStatus,actualPay,dealTime,orderCode,paidType,payType,requestId,processStatus,requestTimestamp,CreateTime) 
 VALUES('{0}','{1}',@BillTime,{2},{3},{4},@DealTime,'{5}',{6},{7},@RequestId,{8},@RequestTimestamp,getdate())
-ELSE UPDATE Park_ZenrerioPayResult SET plateNo='{0}',billID='',billTime=@BillTime,shouldPay={2},payStatus={3},actualPay={4},dealTime=@DealTime
+ELSE UPDATE Park_ZenrerioPayResult SET plateNo='{0}',billID='{1}',billTime=@BillTime,shouldPay={2},payStatus={3},actualPay={4},dealTime=@DealTime
 ,orderCode='{5}',paidType={6},payType= {7},requestId=@RequestId,processStatus={8},requestTimestamp=@RequestTimestamp,CreateTime = getdate()
 WHERE billID = '{1}' "
                , GetFieldValueSql(payResult.plateNo), GetFieldValueSql(payResult.billID), payResult.shouldPay, payResult.payStatus
@@ -1492,6 +1492,10 @@ WHERE billID = '{1}' "
         public List<OrderModel> GetStoreOrderList(int userId, OrderModel condition)
         {
             string where = GetWhere(userId, condition);
+            if (string.IsNullOrEmpty(where))
+            {
+                where = " WHERE 1=1";
+            }
             // The ChargeType filter is appended with "and", so it relies on the where text already
             // having a WHERE clause.
             return DBAccessor.Query<OrderModel>(string.Format(@"
@@ -1513,7 +1517,7 @@ WHERE billID = '{1}' "
             {
                 // The total amount counts only statuses 1, 3 and 5, so it can differ from the sum
                 // over all listed rows.
-                var w2 = " and a.Status in (1,3,5)";
+                var w2 = string.IsNullOrEmpty(where) ? " WHERE a.Status in (1,3,5)" : " and a.Status in (1,3,5)";
                 string sqlAmount = string.Format("SELECT sum(Amount) FROM (select sum(Amount) Amount from Pay_Order a {0} {1} UNION ALL select sum(Amount) Amount from Pay_OrderHistory a {0} {1}) a ", where, w2);
                 object resultVal = DBAccessor.ExecuteScalar(sqlAmount);
                 // The total is put into Array[0] as text with 2 decimals, or "0" when no row
