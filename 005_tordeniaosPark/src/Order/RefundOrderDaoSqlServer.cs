@@ -273,8 +273,11 @@ namespace tordenia.os.Park.Order
             model.Msg = Convert.ToString(row["Msg"]);
             model.SUserID = Convert.ToInt32(row["SUserID"]);
             model.SDateTime = Convert.ToDateTime(row["SDateTime"]);
-            // Unlike DataTableToList, RDateTime is converted without a DBNull check.
-            model.RDateTime = Convert.ToDateTime(row["RDateTime"]);
+            // As in DataTableToList, RDateTime is converted only when it is not NULL.
+            if (!row["RDateTime"].Equals(DBNull.Value))
+            {
+                model.RDateTime = Convert.ToDateTime(row["RDateTime"]);
+            }
 
             return model;           
         }
