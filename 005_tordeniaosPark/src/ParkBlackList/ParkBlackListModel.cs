@@ -13,6 +13,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// 主ID
         /// </summary>
         private long autoId;
+        [DataMember]
         public long AutoId
         {
             get { return autoId; }
@@ -23,6 +24,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// 车牌
         /// </summary>
         private string plateNo;
+        [DataMember]
         public string PlateNo
         {
             get { return plateNo; }
@@ -34,6 +36,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// 客户姓名
         /// </summary>
         private string blackListName;
+        [DataMember]
         public string BlackListName
         {
             get { return blackListName; }
@@ -44,6 +47,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// 黑名单电话
         /// </summary>
         private string blackListPhone;
+        [DataMember]
         public string BlackListPhone
         {
             get { return blackListPhone; }
@@ -58,6 +62,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// List type code as stored; the values that mean blacklist or whitelist are fixed by
         /// callers, not checked here.
         /// </summary>
+        [DataMember]
         public int BlackType
         {
             get { return blackType; }
@@ -72,6 +77,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// Start and end of the listing period are independent fields; nothing here enforces
         /// StartDateTime &lt;= EndDateTime.
         /// </summary>
+        [DataMember]
         public DateTime StartDateTime
         {
             get { return startDateTime; }
@@ -82,6 +88,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// 结束日期
         /// </summary>
         private DateTime endDateTime;
+        [DataMember]
         public DateTime EndDateTime
         {
             get { return endDateTime; }
@@ -92,6 +99,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// 提示Id
         /// </summary>
         private int blackHintId;
+        [DataMember]
         public int BlackHintId
         {
             get { return blackHintId; }
@@ -102,6 +110,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// 备注
         /// </summary>
         private string remark;
+        [DataMember]
         public string Remark
         {
             get { return remark; }
@@ -116,6 +125,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// Soft-delete flag; DelOperId and DelDateTime are only meaningful when this is true,
         /// otherwise DelDateTime stays DateTime.MinValue.
         /// </summary>
+        [DataMember]
         public bool IsDelete
         {
             get { return isDelete; }
@@ -126,6 +136,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// 创建人
         /// </summary>
         private int cOperId;
+        [DataMember]
         public int COperId
         {
             get { return cOperId; }
@@ -140,6 +151,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// Unset DateTime fields default to DateTime.MinValue, which is below the SQL Server
         /// datetime range, so set them before saving.
         /// </summary>
+        [DataMember]
         public DateTime CDateTime
         {
             get { return cDateTime; }
@@ -150,6 +162,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// 修改人
         /// </summary>
         private int lmOperId;
+        [DataMember]
         public int LmOperId
         {
             get { return lmOperId; }
@@ -160,6 +173,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// 修改时间
         /// </summary>
         private DateTime lmDateTime;
+        [DataMember]
         public DateTime LmDateTime
         {
             get { return lmDateTime; }
@@ -170,6 +184,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// 删除人
         /// </summary>
         private int delOperId;
+        [DataMember]
         public int DelOperId
         {
             get { return delOperId; }
@@ -180,6 +195,7 @@ namespace tordenia.os.Park.ParkBlackList
         /// 删除时间
         /// </summary>
         private DateTime delDateTime;
+        [DataMember]
         public DateTime DelDateTime
         {
             get { return delDateTime; }
