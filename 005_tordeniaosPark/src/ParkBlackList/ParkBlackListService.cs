@@ -13,12 +13,14 @@ namespace tordenia.os.Park.ParkBlackList
         /// 添加自主系统黑名单
         /// </summary>
         /// <param name="model"></param>
+        [OperationContract]
         int AddBlackList(ParkBlackListModel model);
 
         /// <summary>
         /// 取消自主系统黑名单
         /// </summary>
         /// <param name="autoId"></param>
+        [OperationContract]
         int CancelBlacklist(int autoId);
     }
 }
