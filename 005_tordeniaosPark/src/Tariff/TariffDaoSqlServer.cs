@@ -347,8 +347,8 @@ where m.ChargeMode={1} and p.TariffID={0}
                     Comment = row["Comment"].ToString(),
                     Charge = row["Charge"].ToString(),
                     Cycle = row["Cycle"].ToString(),
-                    UpdateTime = Convert.ToDateTime(row["UpdateTime"]).ToString("yy-MM-dd HH:mm:ss"),
-                    CreatTeime = Convert.ToDateTime(row["CreatTeime"]).ToString("yy-MM-dd HH:mm:ss")
+                    UpdateTime = DBNull.Value == row["UpdateTime"] ? string.Empty : Convert.ToDateTime(row["UpdateTime"]).ToString("yy-MM-dd HH:mm:ss"),
+                    CreatTeime = DBNull.Value == row["CreatTeime"] ? string.Empty : Convert.ToDateTime(row["CreatTeime"]).ToString("yy-MM-dd HH:mm:ss")
                 };
                 return model;
             }
