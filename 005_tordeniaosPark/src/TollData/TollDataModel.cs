@@ -301,10 +301,11 @@ namespace tordenia.os.Park.TollData
             {
                 ret.ChargeSeqNo = int.Parse(data["chargeSeqNo"].ToString());
             }
-            // bool.Parse accepts only "True"/"False" in any case; a numeric 1 or 0 throws.
+            // A numeric 1 or 0 is read directly; other text goes to bool.Parse, which accepts "True"/"False" in any case.
             if (data["used"] != null && data["used"].ToString() != "")
             {
-                ret.Used = bool.Parse(data["used"].ToString());
+                string usedText = data["used"].ToString();
+                ret.Used = usedText == "1" || (usedText != "0" && bool.Parse(usedText));
             }
 
             if (data["freeTimeStart"] != null && data["freeTimeStart"].ToString() != "")
