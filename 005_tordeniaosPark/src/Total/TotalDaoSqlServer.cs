@@ -110,7 +110,7 @@ namespace tordenia.os.Park.Total
                 (select sum(IsNull(Discount,0)+IsNull(ScoreDiscount,0)+IsNull(ShoppingBillDiscount,0)+IsNull(OtherDiscount,0))  
                 from Park_InOutDataDetail where OutDateTime between '{0}' and '{1}' and PayType = 7) ticketAmount,
                 --ticketTime 抵用券时长
-                (select count(DiscountParktime) from Park_InOutDataDetail where OutDateTime between '{0}' and '{1}')ticketTime,
+                (select sum(DiscountParktime) from Park_InOutDataDetail where OutDateTime between '{0}' and '{1}')ticketTime,
                 --tempAmount 临停金额
                 (select Sum(a.Amount) from Park_InOutDataDetail a
                 left join Park_InOutData b on b.CardInOutID = a.CardInOutID 
