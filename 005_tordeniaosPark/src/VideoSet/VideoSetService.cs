@@ -10,8 +10,11 @@ namespace tordenia.os.Park.VideoSet
     [ServiceContract]
     public interface VideoSetService
     {
+        [OperationContract]
         VideoSetModel GetVideoSet(int autoID);
+        [OperationContract(Name = "GetVideoSetByControllerNo")]
         VideoSetModel GetVideoSet(string controllerNo);
+        [OperationContract]
         List<VideoSetModel> GetVideoSets(List<int> autoIDs);
     }
 }
