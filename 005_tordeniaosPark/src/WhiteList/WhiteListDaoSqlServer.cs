@@ -61,25 +61,29 @@ namespace tordenia.os.Park.WhiteList
         /// <returns></returns>
         public object ProcessResultSet(DataRow row)
         {
-            // The numeric columns are converted with no DBNull check, so a NULL in visitTypeId,
-            // startTime, endTime, isFree, carType, carNoColor, carColor or carMaker makes Convert
-            // throw and fails the whole query.
+            // A NULL in visitTypeId, startTime, endTime or isFree is passed to Convert as null, so it
+            // reads as zero; a NULL in carType, carNoColor, carColor or carMaker stays null.
             return new WhiteListModel()
             {
                 carNo = Convert.ToString(row["carNo"]),
                 whiteDescription = Convert.ToString(row["whiteDescription"]),
                 visitor = Convert.ToString(row["visitor"]),
-                visitTypeId = Convert.ToInt32(row["visitTypeId"]),
-                startTime = Convert.ToInt64(row["startTime"]),
-                endTime = Convert.ToInt64(row["endTime"]),
-                isFree = Convert.ToInt32(row["isFree"])
-                ,carType = Convert.ToInt32(row["carType"])
-                ,carNoColor = Convert.ToInt32(row["carNoColor"])
-                ,carColor = Convert.ToInt32(row["carColor"])
-                ,carMaker = Convert.ToInt32(row["carMaker"])
+                visitTypeId = Convert.ToInt32(DbValue(row["visitTypeId"])),
+                startTime = Convert.ToInt64(DbValue(row["startTime"])),
+                endTime = Convert.ToInt64(DbValue(row["endTime"])),
+                isFree = Convert.ToInt32(DbValue(row["isFree"]))
+                ,carType = row["carType"] == DBNull.Value ? (int?)null : Convert.ToInt32(row["carType"])
+                ,carNoColor = row["carNoColor"] == DBNull.Value ? (int?)null : Convert.ToInt32(row["carNoColor"])
+                ,carColor = row["carColor"] == DBNull.Value ? (int?)null : Convert.ToInt32(row["carColor"])
+                ,carMaker = row["carMaker"] == DBNull.Value ? (int?)null : Convert.ToInt32(row["carMaker"])
                 ,carMakerType = Convert.ToString(row["carMakerType"])
                 ,certificateId = Convert.ToString(row["certificateId"])
             };
+        }
+
+        private static object DbValue(object value)
+        {
+            return value == DBNull.Value ? null : value;
         }
 
         /// <summary>
