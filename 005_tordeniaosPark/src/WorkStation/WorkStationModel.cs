@@ -58,6 +58,7 @@ namespace tordenia.os.Park.WorkStation
         /// <summary>
         /// 映射目录
         /// </summary>
+        [DataMember]
         public string MappedDirectory { get; set; }
         /// <summary>
         /// 文件服务器
