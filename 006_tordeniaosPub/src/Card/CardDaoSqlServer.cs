@@ -195,7 +195,7 @@ namespace tordenia.os.Pub.Card
             string sql;
             // The TopCount value goes into the {1} slot of SQL_GET, so "top 50" yields "SELECT top
             // 50 a.AutoID ...".
-            if (condition.TopCount.HasValue)
+            if (condition != null && condition.TopCount.HasValue)
             {
                 sql = string.Format(SQL_GET, Config.LangID, "top " + condition.TopCount) + GetWhere(condition);
             }
@@ -256,10 +256,9 @@ namespace tordenia.os.Pub.Card
                 }
                 else
                 {
-                    int maxCardNo = 0;
-                    // A value that does not parse as int, including anything above 2147483647,
-                    // restarts from MinCardNo.
-                    if (int.TryParse(maxNo, out maxCardNo))
+                    long maxCardNo = 0;
+                    // A value that does not parse as long restarts from MinCardNo.
+                    if (long.TryParse(maxNo, out maxCardNo))
                     {
                         ++maxCardNo;
                         // Short numbers are widened to the minimum length with a leading 1. For
