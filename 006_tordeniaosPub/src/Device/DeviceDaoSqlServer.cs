@@ -97,10 +97,10 @@ namespace tordenia.os.Pub.Device
 
             foreach(var device in allList)
             {
-                // The tree is built only from devices whose PDeviceID is 0, which includes NULL
-                // parents left at the default. Devices whose parent is absent from allList stay
+                // The tree is built only from devices whose PDeviceID is 0 or less, which includes
+                // NULL parents left at the default. Devices whose parent is absent from allList stay
                 // unlinked.
-                if (device.PDeviceID == 0)
+                if (device.PDeviceID <= 0)
                 {
                     //递归设置childs
                     SetChildren(device, allList);
