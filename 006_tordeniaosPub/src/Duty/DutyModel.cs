@@ -78,21 +78,21 @@ namespace tordenia.os.Pub.Duty
         /// </summary>
         public void ConvertEntity(Hashtable dr)
         {
-            // Absent columns default to 0, "" or default DateTime; a DBNull in a numeric or date
-            // column makes Convert throw because its string form is "".
+            // Absent columns default to 0, "" or default DateTime; a DBNull in DutyID makes Convert
+            // throw because its string form is "", while other numeric or date columns take the default.
             DutyID = dr.ContainsKey("DutyID") ? Convert.ToInt32(dr["DutyID"].ToString()) : 0;
             DutyName = dr.ContainsKey("DutyName") ? dr["DutyName"].ToString() : "";
             Remark = dr.ContainsKey("Remark") ? dr["Remark"].ToString() : "";
-            COperID = dr.ContainsKey("COperID") ? Convert.ToInt32(dr["COperID"].ToString()) : 0;
+            COperID = dr.ContainsKey("COperID") && !(dr["COperID"] is DBNull) ? Convert.ToInt32(dr["COperID"].ToString()) : 0;
             // Dates go through ToString and back, so parsing follows the current thread culture.
-            CDateTime = dr.ContainsKey("CDateTime") ? Convert.ToDateTime(dr["CDateTime"].ToString()) : new DateTime();
-            LMOperID = dr.ContainsKey("LMOperID") ? Convert.ToInt32(dr["LMOperID"].ToString()) : 0;
-            LMDateTime = dr.ContainsKey("LMDateTime") ? Convert.ToDateTime(dr["LMDateTime"].ToString()) : new DateTime();
+            CDateTime = dr.ContainsKey("CDateTime") && !(dr["CDateTime"] is DBNull) ? Convert.ToDateTime(dr["CDateTime"].ToString()) : new DateTime();
+            LMOperID = dr.ContainsKey("LMOperID") && !(dr["LMOperID"] is DBNull) ? Convert.ToInt32(dr["LMOperID"].ToString()) : 0;
+            LMDateTime = dr.ContainsKey("LMDateTime") && !(dr["LMDateTime"] is DBNull) ? Convert.ToDateTime(dr["LMDateTime"].ToString()) : new DateTime();
             ThirdpartyId = dr.ContainsKey("ThirdpartyId") ? (dr["ThirdpartyId"].ToString()) : ""; //第三方系统的ID
             ThirdpartyDataId = dr.ContainsKey("ThirdpartyDataId") ? (dr["ThirdpartyDataId"].ToString()) : "";   //第三方系统数据的ID
             ThirdpartyPID = dr.ContainsKey("ThirdpartyPID") ? (dr["ThirdpartyPID"].ToString()) : "";    //第三方系统数据的父ID
             ThisLeader = dr.ContainsKey("ThisLeader") ? (dr["ThisLeader"].ToString()) : "";   //上级领导
-            Status = dr.ContainsKey("Status") ? Convert.ToInt32(dr["Status"].ToString()) : 0;
+            Status = dr.ContainsKey("Status") && !(dr["Status"] is DBNull) ? Convert.ToInt32(dr["Status"].ToString()) : 0;
         }
 
         #region Model
