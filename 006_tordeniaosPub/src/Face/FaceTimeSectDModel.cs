@@ -28,12 +28,13 @@ namespace tordenia.os.Pub.Face
         }
 
         /// <summary>
-        /// From WeekNo down, no member has DataMember. Under the DataContract attribute,
-        /// DataContractSerializer (as used by WCF) therefore carries only AutoID and GroupID. The
+        /// From WeekNo down, every member has DataMember as well, so DataContractSerializer (as
+        /// used by WCF) carries all of them. The
         /// Serializable attribute still lets field-based serializers such as BinaryFormatter take
         /// every field.
         /// </summary>
         private int _WeekNo;
+        [System.Runtime.Serialization.DataMember]
         public virtual int WeekNo
         {
             get { return _WeekNo; }
@@ -45,6 +46,7 @@ namespace tordenia.os.Pub.Face
         /// as DateTime.MinValue at both ends and cannot be told from one set to that value.
         /// </summary>
         private DateTime _Start1;
+        [System.Runtime.Serialization.DataMember]
         public virtual DateTime Start1
         {
             get { return _Start1; }
@@ -52,6 +54,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private DateTime _End1;
+        [System.Runtime.Serialization.DataMember]
         public virtual DateTime End1
         {
             get { return _End1; }
@@ -59,6 +62,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private DateTime _Start2;
+        [System.Runtime.Serialization.DataMember]
         public virtual DateTime Start2
         {
             get { return _Start2; }
@@ -66,6 +70,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private DateTime _End2;
+        [System.Runtime.Serialization.DataMember]
         public virtual DateTime End2
         {
             get { return _End2; }
@@ -73,6 +78,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private DateTime _Start3;
+        [System.Runtime.Serialization.DataMember]
         public virtual DateTime Start3
         {
             get { return _Start3; }
@@ -80,6 +86,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private DateTime _End3;
+        [System.Runtime.Serialization.DataMember]
         public virtual DateTime End3
         {
             get { return _End3; }
@@ -87,6 +94,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private DateTime _Start4;
+        [System.Runtime.Serialization.DataMember]
         public virtual DateTime Start4
         {
             get { return _Start4; }
@@ -94,6 +102,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private DateTime _End4;
+        [System.Runtime.Serialization.DataMember]
         public virtual DateTime End4
         {
             get { return _End4; }
@@ -101,6 +110,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private DateTime _Start5;
+        [System.Runtime.Serialization.DataMember]
         public virtual DateTime Start5
         {
             get { return _Start5; }
@@ -108,6 +118,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private DateTime _End5;
+        [System.Runtime.Serialization.DataMember]
         public virtual DateTime End5
         {
             get { return _End5; }
@@ -115,6 +126,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private DateTime _Start6;
+        [System.Runtime.Serialization.DataMember]
         public virtual DateTime Start6
         {
             get { return _Start6; }
@@ -122,6 +134,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private DateTime _End6;
+        [System.Runtime.Serialization.DataMember]
         public virtual DateTime End6
         {
             get { return _End6; }
@@ -133,6 +146,7 @@ namespace tordenia.os.Pub.Face
         /// decide how to treat null.
         /// </summary>
         private int? _AllowType1;
+        [System.Runtime.Serialization.DataMember]
         public virtual int? AllowType1
         {
             get { return _AllowType1; }
@@ -140,6 +154,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private int? _AllowType2;
+        [System.Runtime.Serialization.DataMember]
         public virtual int? AllowType2
         {
             get { return _AllowType2; }
@@ -147,6 +162,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private int? _AllowType3;
+        [System.Runtime.Serialization.DataMember]
         public virtual int? AllowType3
         {
             get { return _AllowType3; }
@@ -154,6 +170,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private int? _AllowType4;
+        [System.Runtime.Serialization.DataMember]
         public virtual int? AllowType4
         {
             get { return _AllowType4; }
@@ -161,6 +178,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private int? _AllowType5;
+        [System.Runtime.Serialization.DataMember]
         public virtual int? AllowType5
         {
             get { return _AllowType5; }
@@ -168,6 +186,7 @@ namespace tordenia.os.Pub.Face
         }
 
         private int? _AllowType6;
+        [System.Runtime.Serialization.DataMember]
         public virtual int? AllowType6
         {
             get { return _AllowType6; }
