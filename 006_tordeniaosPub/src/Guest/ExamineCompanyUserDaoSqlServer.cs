@@ -134,7 +134,7 @@ namespace tordenia.os.Pub.Guest
         {
             // Single quotes are doubled so a ThirdUserID containing a quote stays inside the SQL
             // string literal; a null ID is written as an empty string, not NULL.
-            string strSql = String.Format(@"UPDATE Pub_ExamineCompanyUser SET ThirdUserID='{0}' WHERE AutoID={1}",
+            string strSql = String.Format(@"UPDATE Pub_ExamineUser SET ThirdUserID='{0}' WHERE AutoID={1}",
                                           (thirdUserID ?? string.Empty).Replace("'", "''"), userID);
             // Returns the affected row count, so 0 means no row matched userID.
             return DBAccessor.ExecuteNonQuery(strSql);
