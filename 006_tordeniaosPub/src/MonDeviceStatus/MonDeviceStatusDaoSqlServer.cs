@@ -140,7 +140,7 @@ namespace tordenia.os.Pub.MonDeviceStatus
                     if not exists(SELECT DevNo FROM Pub_MonDeviceInfo WHERE DevNo='{0}')
                     insert into Pub_MonDeviceInfo(DevNo,DevName,TypeID)
                     VALUES('{0}','{3}',{4});",
-        tordenia.os.Util.SqlUtil.GetValue4SqlServer(devNo), status, tordenia.os.Util.DateUtil.Format(checkDate), tordenia.os.Util.SqlUtil.GetValue4SqlServer(devName), (devNo.IndexOf("_") > 0) ? (Convert.ToInt32(devNo.Substring(0, devNo.IndexOf("_"))).ToString()) : (string.Empty)));
+        tordenia.os.Util.SqlUtil.GetValue4SqlServer(devNo), status, tordenia.os.Util.DateUtil.Format(checkDate), tordenia.os.Util.SqlUtil.GetValue4SqlServer(devName), (devNo.IndexOf("_") > 0) ? (Convert.ToInt32(devNo.Substring(0, devNo.IndexOf("_"))).ToString()) : ("NULL")));
     }
     /// <summary>
     /// 更新数据发送状态
@@ -173,7 +173,7 @@ namespace tordenia.os.Pub.MonDeviceStatus
     public List<MonDeviceStatusModel> GetUploadMonDeviceList(int dataCount)
     {
       return DBAccessor.Query<MonDeviceStatusModel>(
-                    string.Format(@"SELECT top {0} a.AutoID,a.DevNo,a.StateID,a.LMDateTime,a.IsPrimary,a.Remark,a.SendStatus,c.StateName,a.Description,a.Reason,a.Level,a.OperStatus,a.OperID,a.OperName,a.OperDateTime,a.CDateTime FROM Pub_MonDeviceDynamicState a LEFT JOIN Pub_MonDeviceInfo b ON a.DevNo=b.DevNo LEFT JOIN Pub_MonDeviceStateInfo c ON c.TypeID=b.TypeID where a.SendStatus=0 and c.StateName='故障' ORDER BY a.CDateTime DESC", dataCount), this);
+                    string.Format(@"SELECT top {0} a.AutoID,a.DevNo,a.StateID,a.LMDateTime,a.IsPrimary,a.Remark,a.SendStatus,c.StateName,a.Description,a.Reason,a.Level,a.OperStatus,a.OperID,a.OperName,a.OperDateTime,a.CDateTime FROM Pub_MonDeviceDynamicState a LEFT JOIN Pub_MonDeviceInfo b ON a.DevNo=b.DevNo LEFT JOIN Pub_MonDeviceStateInfo c ON c.TypeID=b.TypeID and a.StateID=c.StateID where a.SendStatus=0 and c.StateName='故障' ORDER BY a.CDateTime DESC", dataCount), this);
     }
 
     #region 当前状态，历史状态
