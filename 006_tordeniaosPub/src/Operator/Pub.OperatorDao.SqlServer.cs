@@ -158,23 +158,13 @@ namespace tordenia.os.Pub.Operator
         {
             if (model == null)           
                 return false;
-            int roleId = -1;
-            // If a role named admin exists, every new operator gets that role, and
-            // model.LoginRoleID is used only when the lookup finds nothing (roleId stays -1).
-            var strSql = $"select top 1 AutoID from Pub_Role_Info where FullName='admin'";
-            var obj = this.DBAccessor.ExecuteScalar(strSql);
-
-            if (obj != null)
-            {
-                roleId = Convert.ToInt32(obj);
-            }
-
+            // The new operator gets the role requested in model.LoginRoleID.
             // The IF NOT EXISTS guard makes a repeated add a no-op instead of a duplicate row.
             // Placeholder {8} is referenced only inside that guard, not in the values list.
-            strSql = string.Format(@"if not exists(select 1 from Pub_Operator where OperName='{1}' and OperNo='{8}')
+            var strSql = string.Format(@"if not exists(select 1 from Pub_Operator where OperName='{1}' and OperNo='{8}')
 insert into Pub_Operator(OperNo, OperName, Psw, LoginRoleID,LoginMode, CDateTime, COperID, UserNo, Status) 
-values('{0}', '{1}', '{2}', '{3}', {4}, '{5}', {6}, '{7}', 1)", SqlUtil.GetValue4SqlServer(model.OperNo), SqlUtil.GetValue4SqlServer(model.OperName), SqlUtil.GetValue4SqlServer(model.Password), roleId == -1 ? model.LoginRoleID : roleId, (int)LoginMode.WEB,
-            DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), model.CreateOperID, SqlUtil.GetValue4SqlServer(model.UserNo), string.Format("talrato{0}", model.OperID));
+values('{0}', '{1}', '{2}', '{3}', {4}, '{5}', {6}, '{7}', 1)", SqlUtil.GetValue4SqlServer(model.OperNo), SqlUtil.GetValue4SqlServer(model.OperName), SqlUtil.GetValue4SqlServer(model.Password), model.LoginRoleID, (int)LoginMode.WEB,
+            DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), model.CreateOperID, SqlUtil.GetValue4SqlServer(model.UserNo), SqlUtil.GetValue4SqlServer(model.OperNo));
             return this.DBAccessor.ExecuteNonQuery(strSql) > 0;
         }
 
