@@ -112,6 +112,7 @@ namespace tordenia.os.Pub.Post
         /// <summary>
         /// 岗位ID号
         /// </summary>
+        [DataMemberAttribute]
         public virtual int PostID
         {
             set { _postid = value; }
@@ -120,6 +121,7 @@ namespace tordenia.os.Pub.Post
         /// <summary>
         /// 岗位名称
         /// </summary>
+        [DataMemberAttribute]
         public virtual string PostName
         {
             set { _postname = value; }
@@ -128,6 +130,7 @@ namespace tordenia.os.Pub.Post
         /// <summary>
         /// 备注
         /// </summary>
+        [DataMemberAttribute]
         public virtual string Remark
         {
             set { _remark = value; }
@@ -136,6 +139,7 @@ namespace tordenia.os.Pub.Post
         /// <summary>
         /// 创建人ID
         /// </summary>
+        [DataMemberAttribute]
         public virtual int COperID
         {
             set { _coperid = value; }
@@ -144,6 +148,7 @@ namespace tordenia.os.Pub.Post
         /// <summary>
         /// 创建时间
         /// </summary>
+        [DataMemberAttribute]
         public virtual DateTime CDateTime
         {
             set { _cdatetime = value; }
@@ -152,6 +157,7 @@ namespace tordenia.os.Pub.Post
         /// <summary>
         /// 修改人ID
         /// </summary>
+        [DataMemberAttribute]
         public virtual int LMOperID
         {
             set { _lmoperid = value; }
@@ -160,6 +166,7 @@ namespace tordenia.os.Pub.Post
         /// <summary>
         /// 修改时间
         /// </summary>
+        [DataMemberAttribute]
         public virtual DateTime LMDateTime
         {
             set { _lmdatetime = value; }
