@@ -231,10 +231,9 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 data.CreateTime = DateTime.Now;
                 data.Status = 1; // 0 恢复正常 1 : 设备非正常
 
-                // The event_time check reads the top-level form, but the value itself is read from
-                // "info". Unless both carry the field, the defaults stay in place or the catch
-                // returns null.
-                if (jsonParameters["event_time"] != null)
+                // The event_time check and the value are both read from "info". Without the
+                // field, the defaults stay in place.
+                if (jsonData["event_time"] != null)
                 {
                     data.CreateTime = Convert.ToDateTime(jsonData["event_time"].ToString());
                     // status is read only together with event_time; otherwise the default of 1,
