@@ -218,10 +218,10 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 request.SerialNo = jh["DeviceID"].ToString();
                 request.CreateTime = DateTime.Now;
                 request.Status = 1;
-                // The top-level event_time key decides whether time and status are read; the
+                // The event_time key in info decides whether time and status are read; the
                 // values themselves come from info. Without it the alarm keeps the server time and
                 // status 1.
-                if (parameters["event_time"] != null)
+                if (jh["event_time"] != null)
                 {
                     request.CreateTime = Convert.ToDateTime(jh["event_time"].ToString());
                     request.Status = Convert.ToInt32(jh["status"]);
