@@ -62,11 +62,11 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 else if (ex.Message == "基础连接已经关闭: 连接被意外关闭。")
                 {
                     // On this connection-closed message the post is retried once as
-                    // form-urlencoded with the 5000 ms timeout; the retry result is only logged
-                    // and "" is returned.
+                    // form-urlencoded with the 5000 ms timeout; the retry result is logged
+                    // and returned.
                     string responseStr = PostHttp(url, body, "application/x-www-form-urlencoded", pwd);
                     Logger.GetRoot().Error(string.Format("请求{0}发生异常.重试结果:{1}", url, ex.Message + Environment.NewLine + responseStr));
-                    return "";
+                    return responseStr;
                 }
                 else
                 {
