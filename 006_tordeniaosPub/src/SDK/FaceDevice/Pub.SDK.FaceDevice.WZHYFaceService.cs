@@ -315,9 +315,9 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                     whilelist.Data.Icno = Convert.ToInt64(cardno, 16).ToString();
                 }
                 whilelist.Data.Usertype = "white";//white白名单   black黑名单
-                // The device keys the person by userno, not by uuid. Deletion later matches on
-                // this same EmployeeNumber.
-                whilelist.Data.EmployeeNumber = userno.ToString(); //人员编号
+                // The device keys the person by userno, or by uuid when userno is 0. Deletion
+                // later matches on this same EmployeeNumber.
+                whilelist.Data.EmployeeNumber = userno == 0 && !string.IsNullOrEmpty(uuid) ? uuid : userno.ToString(); //人员编号
                 whilelist.Data.Name = name;
                 // Any gender other than 1, including 0 for unknown, is sent as female.
                 whilelist.Data.Sex = gender == 1 ? "男" : "女";
@@ -456,8 +456,11 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 response["message"] = "修改人脸失败";
                 Logger.GetRoot().Error(string.Format("修改人脸失败: ip={0}, uuid={1}", ip, uuid), ex);
             }
-            // The "code" set by the inner call is overwritten here with 1 in every case.
-            response["code"] = code;
+            // The "code" set by the inner call is kept; 1 is used only when none was set.
+            if (response["code"] == null)
+            {
+                response["code"] = code;
+            }
             return response;
         }
 
