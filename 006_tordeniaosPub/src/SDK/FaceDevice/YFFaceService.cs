@@ -45,6 +45,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                     Logger.GetRoot().Info("接收到的刷二维码的网页请求信息:" + parser.JObjectParameters.ToString(Newtonsoft.Json.Formatting.None));
                 }
 
+                qrcodeRequest = null;
                 Logger.GetRoot().Error("无法解析接收到的刷二维码的网页请求信息:", ex);
             }
 
@@ -319,11 +320,10 @@ namespace tordenia.os.Pub.SDK.FaceDevice
             short gender = 0;
             //temp_valid，此字段在人脸代码中没有作用
             int tempvalid = 0;
-            // A visitor record runs from now to the maximum date, but the full overload deletes
-            // visitors instead of adding them.
+            // An authorised record runs from now to the maximum date.
             DateTime starttime = DateTime.Now;
             DateTime expriytime = YFPackageUtility.MAX_DATE;
-            int persontype = PersonType.VISITOR;
+            int persontype = PersonType.AUTHORISED;
             string telnumber = "";
             return this.AddPerson(allowDownFace, ip, port, pwd, devid, name, cardno, idcard, imgdata, uuid, userno, gender, tempvalid, starttime, expriytime, persontype, telnumber, SDKFactory.FaceCardReverse);
         }
@@ -706,9 +706,9 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 jch["res"] = res;
                 jarray.Add(jch);
 
-                // The overall code is set to 1 when any item's code is not "1". Each item's own
+                // The overall code is set to 1 when any item's code is not "0". Each item's own
                 // result is kept under "detail".
-                if (res["code"].ToString() != "1")
+                if (res["code"].ToString() != "0")
                 {
                     code = 1;
                 }
