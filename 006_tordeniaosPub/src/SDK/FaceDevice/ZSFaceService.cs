@@ -672,9 +672,9 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 jo["res"] = k_r;
                 details.Add(jo);
 
-                // The overall code becomes 1 as soon as any single entry's code is not "1". A run
-                // where every deletion succeeds (code 0) therefore reports 1.
-                if (k_r["code"].ToString() != "1")
+                // The overall code becomes 1 as soon as any single entry's code is not "0". A run
+                // where every deletion succeeds (code 0) therefore reports 0.
+                if (k_r["code"].ToString() != "0")
                 {
                     code = 1;
                 }
