@@ -12,13 +12,13 @@ namespace tordenia.os.Pub.Sync.HstCharge
         /// </summary>
         [OperationContract]
         int UpdateHstChargeSuccess(HstChargeModel model);
-        [OperationContract]
+        [OperationContract(Name = "UpdateHstChargeListSuccess")]
         int UpdateHstChargeSuccess(List<HstChargeModel> list);
         [OperationContract]
         List<HstChargeModel> GetUnuploadList() ;
         [OperationContract]
         int UpdateHisHstChargeSuccess(HstChargeModel model);
-        [OperationContract]
+        [OperationContract(Name = "UpdateHisHstChargeListSuccess")]
         int UpdateHisHstChargeSuccess(List<HstChargeModel> list);
         [OperationContract]
         List<HstChargeModel> GetUnuploadHisList() ;
