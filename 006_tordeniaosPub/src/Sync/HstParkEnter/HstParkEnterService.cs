@@ -19,7 +19,7 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
         int UpdateUploadStatus(long autoId, int uploadStatus);
         [OperationContract]
         int UpdateHstParkEnterSuccess(HstParkEnterModel model);
-        [OperationContract]
+        [OperationContract(Name = "UpdateHstParkEnterSuccessList")]
         int UpdateHstParkEnterSuccess(List<HstParkEnterModel> list);
         [OperationContract]
         int UpdateHstParkingSpot(long autoId, HstParkingSpot.HstParkingSpotModel parkingSpot);
@@ -43,7 +43,7 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
         List<HstParkEnterModel> GetUnuploadListByTime(DateTime start, DateTime end, int dataType = 0);
         [OperationContract]
         int UpdateHisHstParkEnterSuccess(HstParkEnterModel model);
-        [OperationContract]
+        [OperationContract(Name = "UpdateHisHstParkEnterSuccessList")]
         int UpdateHisHstParkEnterSuccess(List<HstParkEnterModel> list);
         [OperationContract]
         List<HstParkEnterModel> GetUnuploadHisList() ;
@@ -72,7 +72,7 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
         /// <summary>
         /// Plate-number overload of UpdateUploadStatus, while the one above is keyed by autoId.
         /// </summary>
-        [OperationContract]
+        [OperationContract(Name = "UpdateUploadStatusByPlateNo")]
         int UpdateUploadStatus(string plateNo, int uploadStatus);
         #endregion
     }
