@@ -27,7 +27,7 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
 
         /// <summary>
         /// parkingTimeLength is reported as 0 whenever bizSn is 0, whatever the stored value. This
-        /// query has no PictureId column.
+        /// query lists the same columns as SQL_GET.
         /// </summary>
         private const string SQL_GET_HIS = @"SELECT TOP {0} AutoId,uid,parkingSpotId,berthId,businessType,actType,actTime,carNumber,monthlyCertNumber,carType,
                                                 addBerth,payMoney,paymenType,voucherType,voucherNo,platformId,
@@ -36,7 +36,7 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
                                                 Spot_actTime,Spot_parkingSpotId,Spot_totBerthNum,Spot_monthlyBerthNum,Spot_guesBerthNum,
                                                 Spot_totRemainNum,Spot_monthlyRemainNum,Spot_guesRemainNum,Spot_platformId,Spot_Status,
                                                 HZuId,HZgateNo,HZparkingType,HZentryNum,HZoutNum,HZarriveTime,HZfile,HZoperatorCode,PlateColor,
-                                                ControllerNo,ControllerName,Aeceivable
+                                                ControllerNo,ControllerName,Aeceivable,PictureId
                                            FROM HST_ParkLeaveHistory";
 
         /// <summary>
