@@ -32,7 +32,7 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
         [OperationContract]
         int UpdateParkLeavePhotoSuccess(HstParkLeaveModel model);
 
-        [OperationContract]
+        [OperationContract(Name = "UpdateHstParkLeaveSuccessList")]
         int UpdateHstParkLeaveSuccess(List<HstParkLeaveModel> list);
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
         [OperationContract]
         int UpdateHisHstParkLeaveSuccess(HstParkLeaveModel model);
 
-        [OperationContract]
+        [OperationContract(Name = "UpdateHisHstParkLeaveSuccessList")]
         int UpdateHisHstParkLeaveSuccess(List<HstParkLeaveModel> list);
 
         [OperationContract]
@@ -130,14 +130,14 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
         [OperationContract]
         int Delete(long autoId);
 
-        [OperationContract]
+        [OperationContract(Name = "DeleteByTime")]
         int Delete(DateTime startTime, DateTime endTime);
 
         /// <summary>
         /// Shares its name with the autoId overload above, but selects records by plate number
         /// instead.
         /// </summary>
-        [OperationContract]
+        [OperationContract(Name = "UpdateUploadStatusByPlateNo")]
         int UpdateUploadStatus(string plateNo, int uploadStatus);
     }
 }
