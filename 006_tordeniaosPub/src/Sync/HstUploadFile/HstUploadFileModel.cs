@@ -4,7 +4,7 @@ using System;
 namespace tordenia.os.Pub.Sync.HstUploadFile
 {
    /// <summary>
-   /// Only FilePath, CreateDateTime and OperName are contract members. AutoId and UpdateTime are
+   /// Only AutoId, FilePath, CreateDateTime and OperName are contract members. UpdateTime is
    /// not serialised.
    /// </summary>
    [DataContract]
@@ -20,6 +20,7 @@ namespace tordenia.os.Pub.Sync.HstUploadFile
         /// <summary>
         /// AutoId
         /// </summary>
+        [DataMember(Name = "AutoId")]
         public int AutoId
         {
             get { return _AutoId; }
