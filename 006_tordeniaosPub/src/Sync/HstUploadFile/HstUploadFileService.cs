@@ -22,7 +22,7 @@ namespace tordenia.os.Pub.Sync.HstUploadFile
         /// </summary>
         /// <param name="list">上传文件同步的集合对象</param>
         /// <returns>影响行数</returns>
-        [OperationContract]
+        [OperationContract(Name = "UpdateHstUploadFileListSuccess")]
         int UpdateHstUploadFileSuccess(List<HstUploadFileModel> list);
 
         /// <summary>
