@@ -277,9 +277,9 @@ namespace tordenia.os.Pub.SysType
             string sql = "";
             foreach (var item in list)
             {
-                // The key is written into CardTypeItemId and the value picks the ItemID; the row's
-                // SysType is not part of the filter.
-                sql += string.Format(" update Sys_TypeList set CardTypeItemId = '{0}' where ItemID='{1}' ; ", GetFieldValueSql(item.Key), GetFieldValueSql(item.Value));
+                // The key is written into CardTypeItemId and the value picks the ItemID; only
+                // FuncCardType rows in language 1 are changed.
+                sql += string.Format(" update Sys_TypeList set CardTypeItemId = '{0}' where SysType='FuncCardType' and LangID=1 and ItemID='{1}' ; ", GetFieldValueSql(item.Key), GetFieldValueSql(item.Value));
             }
 
             DBAccessor.ExecuteNonQuery(sql);
