@@ -62,9 +62,11 @@ namespace tordenia.os.Pub.SysType
         /// <returns></returns>
         public static string GetMonDeviceTypeName(int code)
         {
-            // The table holds device type models, not strings, so "as string" can give null here.
-            // An empty cache throws instead.
-            return MonDeviceTypeList[code] as string;
+            // The table holds device type models; the name is the model's TypeName.
+            // If there is no cache or no entry, the result is null.
+            Hashtable monDeviceTypeList = MonDeviceTypeList;
+            MonDeviceTypeModel monDeviceType = monDeviceTypeList == null ? null : monDeviceTypeList[code] as MonDeviceTypeModel;
+            return monDeviceType == null ? null : monDeviceType.TypeName;
         }
         
         public static string GetBerthTypeName()
