@@ -67,7 +67,7 @@ namespace tordenia.os.Pub.Upload
                 PK = Convert.ToString(row["PK"]),
                 PKV = Convert.ToString(row["PKV"]),
                 Action = Convert.ToInt32(row["Action"]),
-                UploadStatus = Convert.ToBoolean(row["UploadStatus"]),
+                UploadStatus = !Convert.IsDBNull(row["UploadStatus"]) && Convert.ToBoolean(row["UploadStatus"]),
                 InDate = Convert.ToDateTime(row["InDate"]),
                 Data = Convert.ToString(row["Data"]),
             };
