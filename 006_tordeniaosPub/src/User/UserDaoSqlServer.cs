@@ -280,7 +280,7 @@ namespace tordenia.os.Pub.User
         private const string SQL_GET_BANKCARDNO = "SELECT a.Account FROM Pub_HR_User a, Pub_CardInfo b WHERE a.UserNo = b.UserNo";
 
         #region GetPhoto
-        private const string SQL_GET_PHOTO = @"SELECT UserNo, Photo FROM Pub_HR_User";
+        private const string SQL_GET_PHOTO = @"SELECT UserNo, Photo FROM Pub_HR_User a";
 
         private const string SQL_GET_PHOTO_BY_ID = @"SELECT UserNo, Photo FROM Pub_HR_User 
             WHERE UserNo IN (SELECT a.UserNo FROM Pub_HR_User a, Pub_CardInfo b WHERE a.UserNo = b.UserNo {0})";
@@ -469,7 +469,7 @@ namespace tordenia.os.Pub.User
                 DBAccessor.AddParameters(26, "@Remark", model.Remark);
                 DBAccessor.AddParameters(27, "@HasSend", false);
                 DBAccessor.AddParameters(28, "@EmployeeType", model.EmployeeType);
-                DBAccessor.AddParameters(29, "@OtherID", model.OfficePhone);
+                DBAccessor.AddParameters(29, "@OtherID", model.OtherID);
                 DBAccessor.AddParameters(30, "@CDateTime", model.CreateDate);
                 DBAccessor.AddParameters(31, "@PersonCode", model.PersonCode);
                 DBAccessor.AddParameters(32, "@UserUploadStatus", model.UserUploadStatus);
@@ -611,7 +611,7 @@ namespace tordenia.os.Pub.User
                 DBAccessor.AddParameters(26, "@Remark", model.Remark);
                 DBAccessor.AddParameters(27, "@HasSend", false);
                 DBAccessor.AddParameters(28, "@EmployeeType", model.EmployeeType);
-                DBAccessor.AddParameters(29, "@OtherID", model.OfficePhone);
+                DBAccessor.AddParameters(29, "@OtherID", model.OtherID);
                 DBAccessor.AddParameters(30, "@LMDateTime", model.UpdateDate);
                 DBAccessor.AddParameters(31, "@PersonCode", model.PersonCode);
                 DBAccessor.AddParameters(32, "@UserUploadStatus", model.UserUploadStatus);
