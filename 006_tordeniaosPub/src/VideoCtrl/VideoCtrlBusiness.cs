@@ -397,8 +397,8 @@ namespace tordenia.os.Pub.VideoCtrl
 
                 IFaceService svc = SDKFactory.GetFaceService(ctrl.Vendor);
                 var resJo = svc.AddStrategy(ctrl.Address, ctrl.PortNo, ctrl.Password, ctrl.DeviceID, faceAccessStrategy);
-                // The success text is compared exactly and case-sensitively.
-                if (resJo.Property("info") != null && resJo["info"]["Result"].ToString() == "Ok")
+                // The success text is compared without regard to case ("Ok" or "OK").
+                if (resJo.Property("info") != null && string.Equals(resJo["info"]["Result"].ToString(), "Ok", StringComparison.OrdinalIgnoreCase))
                 {
                     Logger.GetRoot().Info(string.Format("设备{0}添加人脸通行策略成功！【策略id={1}】", ctrl.ControllerNo, faceAcssAllowGroupTime.AllowID));
                     result = true;
