@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using TordeNia.Common.Data;
 using tordenia.os.Util;
 
@@ -62,9 +63,9 @@ namespace ALROREN.Acss.Controller
 
                 //更新监控设备状态
                 var devNo = "3_" + controllerNo + "_" + roomId;  //监控设备的编号规则：【设备类别】_【驱动服务编号】_【门ID】
-                // DateTime.Now is formatted with the current culture, unlike the GetDate() used by
+                // DateTime.Now is formatted as culture-independent ISO 8601 text, unlike the GetDate() used by
                 // the other statements.
-                sql += string.Format(SQL_TEMPLATE_UPDATE_COMMON_STATE, stateId, DateTime.Now, EscapeSql(devNo));
+                sql += string.Format(SQL_TEMPLATE_UPDATE_COMMON_STATE, stateId, DateTime.Now.ToString("yyyy-MM-dd'T'HH:mm:ss.fff", CultureInfo.InvariantCulture), EscapeSql(devNo));
 
                 //插入记录
                 sql += string.Format(@"INSERT INTO Acss_IORecord 
