@@ -230,11 +230,13 @@ namespace tordenia.os.Util.ActiveMQ
                 // Consumers are closed before their sessions, and both before the connection.
                 foreach (KeyValuePair<string, IMessageConsumer> consumer in this.Consumers)
                 {
-                    consumer.Value.Close();
+                    try { consumer.Value.Close(); }
+                    catch (Exception) { }
                 }
                 foreach (KeyValuePair<string, ISession> session in this.ConsumerSessions)
                 {
-                    session.Value.Close();
+                    try { session.Value.Close(); }
+                    catch (Exception) { }
                 }
                 _restartTimer.Enabled = false;
                 if (_connection != null)
@@ -322,11 +324,13 @@ namespace tordenia.os.Util.ActiveMQ
             try
             {
                 // The name is always treated as a queue, even when it names a topic.
-                IMessageProducer producer = session.CreateProducer(new ActiveMQQueue(queueName));
-                ITextMessage textMessage1 = producer.CreateTextMessage();
-                textMessage1.Text = msgJsonText;
-                // TimeSpan.MinValue is passed as the time to live for every message.
-                producer.Send(textMessage1, mdMode, MsgPriority.Normal, TimeSpan.MinValue);
+                using (IMessageProducer producer = session.CreateProducer(new ActiveMQQueue(queueName)))
+                {
+                    ITextMessage textMessage1 = producer.CreateTextMessage();
+                    textMessage1.Text = msgJsonText;
+                    // TimeSpan.MinValue is passed as the time to live for every message.
+                    producer.Send(textMessage1, mdMode, MsgPriority.Normal, TimeSpan.MinValue);
+                }
                 iResult = 0;
             }
             catch (Exception)
@@ -365,10 +369,12 @@ namespace tordenia.os.Util.ActiveMQ
 
             try
             {
-                IMessageProducer producer = session.CreateProducer(new ActiveMQQueue(queueName));
-                ITextMessage textMessage1 = producer.CreateTextMessage();
-                textMessage1.Text = msgJsonText;
-                producer.Send(textMessage1, mdMode, MsgPriority.Normal, TimeSpan.MinValue);
+                using (IMessageProducer producer = session.CreateProducer(new ActiveMQQueue(queueName)))
+                {
+                    ITextMessage textMessage1 = producer.CreateTextMessage();
+                    textMessage1.Text = msgJsonText;
+                    producer.Send(textMessage1, mdMode, MsgPriority.Normal, TimeSpan.MinValue);
+                }
                 iResult = 0;
             }
             catch (Exception)
@@ -431,9 +437,8 @@ namespace tordenia.os.Util.ActiveMQ
 
         private void _connection_ConnectionResumedListener()
         {
-            // Both branches leave the timer as it was, so a running restart timer keeps firing
-            // after the connection resumes.
-            if (!_restartTimer.Enabled)
+            // A running restart timer is switched off once the connection resumes.
+            if (_restartTimer.Enabled)
             {
                 this._restartTimer.Enabled = false;
             }
