@@ -131,11 +131,15 @@ namespace tordenia.os.Util
             // Must run inside a WCF operation, because OperationContext.Current is null elsewhere.
             // The credentials come from message headers named tordenia.appKey and
             // tordenia.appSecret in the "header" namespace.
-            string appKey = OperationContext.Current.IncomingMessageHeaders.GetHeader<string>(
+            int keyIndex = OperationContext.Current.IncomingMessageHeaders.FindHeader(
                 "header", "tordenia.appKey");
+            string appKey = keyIndex < 0 ? null :
+                OperationContext.Current.IncomingMessageHeaders.GetHeader<string>(keyIndex);
 
-            string appSecret = OperationContext.Current.IncomingMessageHeaders.GetHeader<string>(
+            int secretIndex = OperationContext.Current.IncomingMessageHeaders.FindHeader(
                 "header", "tordenia.appSecret");
+            string appSecret = secretIndex < 0 ? null :
+                OperationContext.Current.IncomingMessageHeaders.GetHeader<string>(secretIndex);
 
             // Returns null rather than throwing when credentials are absent, unknown, or the
             // secret does not match.
