@@ -1873,8 +1873,9 @@ namespace tordenia.os.Util.CaCenter {
             if (!lastResult.Status)
                 return lastResult;
             // Every page, the first included, is appended to the file named by the server. A file
-            // with that name already left in the log directory from an earlier run keeps its old
-            // bytes in front.
+            // with that name already left in the log directory from an earlier run is removed
+            // first.
+            DeleteLogFile(lastResult.Data["FileName"].ToString());
             filePath = SaveLogFile(lastResult.Data["FileName"].ToString(),lastResult.Data["PageData"].ToString());
             if (lastResult.Total > 1) {
                 // The loop goes from page 1 up to Total - 1. For example, Total = 3 fetches
@@ -2164,6 +2165,19 @@ namespace tordenia.os.Util.CaCenter {
                 fs.Flush();
                 fs.Close();
                 return filePath;
+            }
+            catch(Exception ex) {
+                throw new Exception("日志文件保存在本地时出错。",ex);
+            }
+        }
+
+        private static void DeleteLogFile(string filename) {
+            try {
+                string logDir=Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log"));
+                string logDirPrefix=logDir.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                string filePath=Path.GetFullPath(Path.Combine(logDir, filename));
+                if (filePath.StartsWith(logDirPrefix, StringComparison.OrdinalIgnoreCase) && File.Exists(filePath))
+                    File.Delete(filePath);
             }
             catch(Exception ex) {
                 throw new Exception("日志文件保存在本地时出错。",ex);
