@@ -18,8 +18,8 @@ namespace tordenia.os.Util
 
 		public static void ShowAndRedirect(string msg, string url)
 		{
-			// Only msg is JavaScript-encoded. url is inserted into the script exactly as given.
-			Register("ShowAndRedirect", string.Format("alert('{0}');\r\n window.location.href='{1}';\r\n", HttpUtility.JavaScriptStringEncode(msg), url));
+			// Both msg and url are JavaScript-encoded before being inserted into the script.
+			Register("ShowAndRedirect", string.Format("alert('{0}');\r\n window.location.href='{1}';\r\n", HttpUtility.JavaScriptStringEncode(msg), HttpUtility.JavaScriptStringEncode(url)));
 		}
 
 		public static void Register(string key, string script)
