@@ -19,8 +19,8 @@ namespace tordenia.os.Util
         /// </summary>
         public CommonElementCollection()
         {
-            // The list mirrors every element the configuration system creates, so enumeration sees
-            // them in creation order.
+            // The list mirrors every element the configuration system creates, so GetElementKey can
+            // find them.
             _list = new List<T>();
         }
 
@@ -32,7 +32,7 @@ namespace tordenia.os.Util
         {
             T element = new T();
 
-            // Recording the element here is what makes it visible to GetEnumerator below.
+            // Recording the element here is what makes it visible to GetElementKey below.
             _list.Add(element);
 
             return element;
@@ -60,8 +60,11 @@ namespace tordenia.os.Util
         /// </returns>
         public new IEnumerator<T> GetEnumerator()
         {
-            // This enumerates _list, not the base collection.
-            return _list.GetEnumerator();
+            // This enumerates the base collection, not _list.
+            for (int i = 0; i < Count; i++)
+            {
+                yield return (T)BaseGet(i);
+            }
         }
     }
 }
