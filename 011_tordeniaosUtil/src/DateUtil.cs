@@ -27,9 +27,9 @@ namespace tordenia.os.Util
         private const string LONG_DATETIME_TEXT_FORMAT = "yyyyMMddHHmmss";
 
         /// <summary>
-        /// 长文本格式（yyyyMMddHHmmssss）
+        /// 长文本格式（yyyyMMddHHmmssff）
         /// </summary>
-        private const string LONG_DATETIME_TEXT_FORMATS = "yyyyMMddHHmmssss";
+        private const string LONG_DATETIME_TEXT_FORMATS = "yyyyMMddHHmmssff";
 
         /// <summary>
         /// 短文本格式
@@ -173,7 +173,7 @@ namespace tordenia.os.Util
 
 
         /// <summary>
-        /// 获取长文本（yyyyMMddHHmmssss）
+        /// 获取长文本（yyyyMMddHHmmssff）
         /// </summary>
         /// <param name="dt"></param>
         /// <returns></returns>
