@@ -228,7 +228,7 @@ namespace tordenia.os.Util
             // The buffer is 50 KB and grows to 1 GB only for sources larger than 1 GB. sourceBytes
             // then counts the bytes written, and the loop ends when it reaches the file length.
             long bufferSize = 1024 * 50;
-            int sourceBytes = (int)fs.Length;
+            long sourceBytes = fs.Length;
             int gbSize = 1024 * 1024 * 1024;
             if (sourceBytes > gbSize)
             {
@@ -236,7 +236,7 @@ namespace tordenia.os.Util
             }
             byte[] buffer = new byte[bufferSize];
             sourceBytes = fs.Read(buffer, 0, buffer.Length);
-            s.Write(buffer, 0, sourceBytes);
+            s.Write(buffer, 0, (int)sourceBytes);
             while (sourceBytes < fs.Length)
             {
                 int read = fs.Read(buffer, 0, buffer.Length);
@@ -407,8 +407,9 @@ namespace tordenia.os.Util
                             continue;
                         }
 
-                        // File.Create overwrites existing files. Parent folders are not created
-                        // here, so a missing parent throws and the call returns false.
+                        // File.Create overwrites existing files. Missing parent folders are
+                        // created first.
+                        Directory.CreateDirectory(Path.GetDirectoryName(fileName));
                         fs = File.Create(fileName);
                         int size = 2048;
                         byte[] data = new byte[size];
