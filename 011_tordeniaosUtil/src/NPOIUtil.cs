@@ -75,11 +75,11 @@ namespace tordenia.os.Util
             cellStyle.BorderLeft = BorderStyle.Thin;
             cellStyle.WrapText = true;
             //创建数据行和表头
-            for (int i = 0; i < list.Length; i++)
+            for (int i = 0; i < list.Length || i == 0; i++)
             {
                 // A new sheet starts once i reaches pagesize * sheetIndex. With 70000 items,
                 // sheet1 holds items 0–65499 and sheet2 holds items 65500–69999. An empty list
-                // creates no sheet at all.
+                // creates one sheet holding only the header rows.
                 if (i == 0 || i >= pagesize * sheetIndex)//第一块和新sheet表头
                 {
                     sheetIndex++;
@@ -129,14 +129,16 @@ namespace tordenia.os.Util
                     // exist.
                     headerCell.SetCellValue(fileName);
                 }
+                if (i >= list.Length)
+                    break;
 
                 //填充内容
                 var dataRow2 = sheet.CreateRow(rowIndex);
                 for (int j = 0; j < cols.Length; j++)
                 {
                     string cellValue = null;
-                    // Values are read by reflection and converted with ToString. Each FieldName
-                    // must name a public property on every item, and its value must not be null.
+                    // Values are read by reflection and converted to text. Each FieldName
+                    // must name a public property on every item; a null value becomes empty text.
                     var propValue = list[i].GetType().GetProperty(cols[j].FieldName).GetValue(list[i], null);
                     switch (cols[j].CellType)
                     {
@@ -151,10 +153,10 @@ namespace tordenia.os.Util
                                 cellValue = ((DateTime)propValue).ToString(cols[j].CellFormat);
                             break;
                         case CellType.Numeric://(数值)
-                            cellValue = propValue.ToString();
+                            cellValue = Convert.ToString(propValue);
                             break;
                         default:
-                            cellValue = propValue.ToString();
+                            cellValue = Convert.ToString(propValue);
                             break;
                     }
 
