@@ -132,9 +132,9 @@ namespace tordenia.os.Util
 
         public virtual String ToUrlParamStr()
         {
-            // Only four fields are included; nonce and model are left out. Values are inserted
-            // unencoded, and the whole string is then URL-decoded.
-            return System.Web.HttpUtility.UrlDecode(String.Format("app_key={0}&method={1}&timestamp={2}&sign={3}", this.AppKey, this.Method, this.Timestamp,this.Sign));
+            // Only four fields are included; nonce and model are left out. Each value is
+            // URL-encoded before it is inserted.
+            return String.Format("app_key={0}&method={1}&timestamp={2}&sign={3}", System.Web.HttpUtility.UrlEncode(this.AppKey), System.Web.HttpUtility.UrlEncode(this.Method), System.Web.HttpUtility.UrlEncode(this.Timestamp), System.Web.HttpUtility.UrlEncode(this.Sign));
         }
     }
 }
