@@ -169,7 +169,7 @@ namespace tordenia.os.Util.RocketMQ
             _factoryInfo.setFactoryProperty(ONSFactoryProperty.ProducerId, _parameter.ProducerId);
             // Send timeout is 10000 milliseconds; values are passed to the client as strings.
             _factoryInfo.setFactoryProperty(ONSFactoryProperty.SendMsgTimeoutMillis, "10000");
-            _factoryInfo.setFactoryProperty(ONSFactoryProperty.SendMsgRetryTimes, "5000");
+            _factoryInfo.setFactoryProperty(ONSFactoryProperty.SendMsgRetryTimes, "3");
             _factoryInfo.setFactoryProperty(ONSFactoryProperty.LogPath, Config.Get("config.server.MqLog"));
             return _factoryInfo;
         }
