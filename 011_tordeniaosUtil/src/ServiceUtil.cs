@@ -91,7 +91,8 @@ namespace tordenia.os.Util
             {
                 foreach (ServiceElement element in section.Services)
                 {
-                    list.Add(new ServiceListViewItem(element.Name, element.Host.BaseAddresses[0].BaseAddress, ServiceType.WebService));
+                    string baseAddress = (element.Host.BaseAddresses.Count > 0) ? element.Host.BaseAddresses[0].BaseAddress : string.Empty;
+                    list.Add(new ServiceListViewItem(element.Name, baseAddress, ServiceType.WebService));
                 }
             }
             HttpServiceModel model2 = ConfigurationManager.GetSection("httpServiceModel") as HttpServiceModel;
