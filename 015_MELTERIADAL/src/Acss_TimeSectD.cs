@@ -23,7 +23,7 @@ namespace MELTERIA.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Acss_TimeSectD");
-            strSql.Append(" where ");
+            strSql.Append(" where AutoID=@AutoID");
             SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.SmallInt)			};
             parameters[0].Value = 0;
