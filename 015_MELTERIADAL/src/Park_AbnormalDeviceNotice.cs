@@ -113,7 +113,7 @@ namespace MELTERIA.DAL
             SqlParameter[] parameters ={new SqlParameter("@AutoId", SqlDbType.Int,4)};
             parameters[0].Value = AutoId;
 
-            DbHelperMSSQL.RunProcedure("PPark_AbnormalDeviceNotice_Delete", parameters, out _result);
+            DbHelperMSSQL.RunProcedure("Park_AbnormalDeviceNotice_Delete", parameters, out _result);
 
             if (_result > 0)
             {
