@@ -227,7 +227,7 @@ namespace MELTERIA.DAL
             parameters[3].Value = "Park_CarRegistration"; //表名或多个表的连接语句----**********表名**********   
             parameters[4].Value = "*"; //返回的列名字符串,*代表所有
             parameters[5].Value = orderBy;     //排序方式
-            parameters[6].Value = "Name";   //唯一键字段名  如：ID
+            parameters[6].Value = "AutoId";   //唯一键字段名  如：ID
 
             DataSet ds = DbHelperMSSQL.RunProcedure("Pageation", parameters, "ds");
             System.Collections.Generic.IList<MELTERIA.Entity.Park_CarRegistration> items = new System.Collections.Generic.List<MELTERIA.Entity.Park_CarRegistration>();
