@@ -111,7 +111,7 @@ namespace MELTERIA.DAL
             parameters[34].Direction = ParameterDirection.Output;
 
             DbHelperMSSQL.RunProcedure("Pub_AudioOrder_ADD", parameters, out AutoId);
-            return AutoId;
+            return (int)parameters[34].Value;
         }
 
         /// <summary>
