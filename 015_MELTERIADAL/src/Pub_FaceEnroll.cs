@@ -199,10 +199,11 @@ namespace MELTERIA.DAL
                     if (model.Grants != null && model.Grants.Count > 0)
                     {
                         var grantSql = @" insert into Pub_FaceGrant
-                                            (UUID,UserID,ModuleType,AllGrant,GrantID,GrantStr,ExpiryTime) 
+                                            (UUID,UserID,ModuleType,AllGrant,GrantID,GrantStr,StartTime,ExpiryTime) 
                                             values 
-                                            (@UUID,@UserID,@ModuleType,@AllGrant,@GrantID,@GrantStr,@ExpiryTime)";
-                        conn.Execute(grantSql, model.Grants, trans);
+                                            (@UUID,@UserID,@ModuleType,@AllGrant,@GrantID,@GrantStr,@StartTime,@ExpiryTime)";
+                        // A grant with no start time keeps StartTime NULL, as an imported one does.
+                        conn.Execute(grantSql, model.Grants.Select(g => new { g.UUID, g.UserID, g.ModuleType, g.AllGrant, g.GrantID, g.GrantStr, StartTime = g.StartTime == DateTime.MinValue ? (DateTime?)null : g.StartTime, g.ExpiryTime }), trans);
 
                         //record face adding
                         foreach (var item in model.Grants)
@@ -298,10 +299,10 @@ namespace MELTERIA.DAL
                         conn.Execute(grantSql, model.Grants, trans);
 
                         //record face adding
+                        conn.Execute("  delete from Pub_FaceAdd where UUID=@UUID ", new { UUID = model.UUID }, trans);
                         foreach (var item in model.Grants)
                         {
-                            var faceAddStatueSql = @"  delete from Pub_FaceAdd where UUID=@UUID ;
-                                                   Insert into Pub_FaceAdd(UUID,ControllerNo,ModifyTime) select @UUID ,ControllerNo,getdate() from Pub_VideoCtrl   ";
+                            var faceAddStatueSql = @"  Insert into Pub_FaceAdd(UUID,ControllerNo,ModifyTime) select @UUID ,ControllerNo,getdate() from Pub_VideoCtrl   ";
                             if (item.AllGrant)
                                 conn.Execute(faceAddStatueSql, new { UUID = item.UserID }, trans);
                             else
@@ -1047,7 +1048,7 @@ namespace MELTERIA.DAL
                     foreach (Pub_FaceGrant itemGrant in item.Grants)
                     {
                         var faceAddStatueSql = @"  Insert into Pub_FaceAdd(UUID ,ControllerNo,CDateTime,ModifyTime) select @UserID,ControllerNo,getdate(),getdate() from Pub_VideoCtrl   ";
-                        if (itemGrant.AllGrant || string.IsNullOrEmpty(itemGrant.GrantStr) || itemGrant.GrantID == null)
+                        if (itemGrant.AllGrant || (string.IsNullOrEmpty(itemGrant.GrantStr) && itemGrant.GrantID == null))
                             con.Execute(faceAddStatueSql, itemGrant);
                         else
                         {
