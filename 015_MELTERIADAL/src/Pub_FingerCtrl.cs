@@ -577,6 +577,8 @@ namespace MELTERIA.DAL
 							inner join Pub_HR_User pu
 							on fe.UserNo=pu.UserNo 
                             where isnull(fg.AllGrant,0)=0 and fg.ModuleType=@ModuleType ";
+                if (!downloadAllData)
+                    sql = sql + "and  fe.EnrollNo in (select EnrollNo from Pub_FingerAdd where  DownStatus=0 and ControllerNo in @controllerNos )   ";
             }
             sql = sql + @"union all
                             select fc.*
