@@ -89,7 +89,7 @@ namespace MELTERIA.DAL
                 }
                 if (rowsAffected > 0)
                 {
-                    foreach (var itm in model.Grants)
+                    foreach (var itm in model.Grants ?? Enumerable.Empty<Pub_FingerGrant>())
                     {
                         if (!string.IsNullOrEmpty(itm.GrantStr))
                         {
@@ -190,7 +190,7 @@ namespace MELTERIA.DAL
                 }
                 if (rowsAffected > 0)
                 {
-                    foreach (var itm in model.Grants)
+                    foreach (var itm in model.Grants ?? Enumerable.Empty<Pub_FingerGrant>())
                     {
                         if (!string.IsNullOrEmpty(itm.GrantStr))
                         {
@@ -208,10 +208,10 @@ namespace MELTERIA.DAL
                                               values 
                                               (@EnrollNo,@ModuleType,@AllGrant,@GrantStr,@GrantID)";
                         conn.Execute(insGrantsSql, model.Grants, tran);
+                        conn.Execute("  delete from Pub_FingerAdd where EnrollNo=@EnrollNo ", new { EnrollNo = model.EnrollNo }, tran);
                         foreach (var itm in model.Grants)
                         {
-                            var insfingerAddSql = "  delete from Pub_FingerAdd where EnrollNo=@EnrollNo ;\r\n" +
-                                                   "Insert into Pub_FingerAdd(EnrollNo,ControllerNo,ModifyTime) select @EnrollNo ,ControllerNo,getdate() from pub_fingerCtrl  where LEFT(ControllerNo,2)='FM' ";
+                            var insfingerAddSql = "Insert into Pub_FingerAdd(EnrollNo,ControllerNo,ModifyTime) select @EnrollNo ,ControllerNo,getdate() from pub_fingerCtrl  where LEFT(ControllerNo,2)='FM' ";
                             if (itm.AllGrant)
                             {
                                 conn.Execute(insfingerAddSql, new { EnrollNo = itm.EnrollNo }, tran);
@@ -318,6 +318,8 @@ namespace MELTERIA.DAL
                     return f;
                 }, childs, splitOn: splitOn);
                 pub_enroll = pub_enrolls.FirstOrDefault();
+                if (pub_enroll == null)
+                    return null;
 
                 var childEnrollNos = new { EnrollNo = pub_enroll.EnrollNo };
                 var pub_grants = conn.Query<Pub_FingerGrant>("select * from Pub_FingerGrant where EnrollNo=@EnrollNo", childEnrollNos);
@@ -351,9 +353,9 @@ namespace MELTERIA.DAL
                     {
                         t_pub_enroll.FingerData.Add(fd);
                     }
-                    return f;
+                    return t_pub_enroll;
                 }, splitOn: splitOn);
-                pub_enrolls = pub_enrollitms.ToList();
+                pub_enrolls = pub_enrollitms.Distinct().ToList();
             }
             return pub_enrolls;
         }
