@@ -128,10 +128,11 @@ namespace MELTERIA.DAL {
             parameters[0].Value = lampDeviceID;
 
             // Returns null when no device has this id.
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (dr.Read()) {
-                return new Pub_LampDeviceInfo(dr);
-            } else return null;
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters)) {
+                if (dr.Read()) {
+                    return new Pub_LampDeviceInfo(dr);
+                } else return null;
+            }
         }
 
         /// <summary>
@@ -148,10 +149,11 @@ namespace MELTERIA.DAL {
 
             // If several devices share the value, only the first row returned is used; there is no
             // ORDER BY, so which one is not fixed.
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (dr.Read()) {
-                return new Pub_LampDeviceInfo(dr);
-            } else return null;
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters)) {
+                if (dr.Read()) {
+                    return new Pub_LampDeviceInfo(dr);
+                } else return null;
+            }
         }
         /// <summary>
         /// 获得全部数据列表
@@ -161,9 +163,10 @@ namespace MELTERIA.DAL {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from Pub_LampDeviceInfo");
             IList<Pub_LampDeviceInfo> listItem = new List<Pub_LampDeviceInfo>();
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null);
-            while (dr.Read()) {
-                listItem.Add(new Pub_LampDeviceInfo(dr));
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null)) {
+                while (dr.Read()) {
+                    listItem.Add(new Pub_LampDeviceInfo(dr));
+                }
             }
             return listItem;
         }
