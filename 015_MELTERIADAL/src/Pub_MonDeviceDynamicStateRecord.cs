@@ -23,11 +23,11 @@ namespace MELTERIA.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select count(1) from Pub_MonDeviceDynamicStateRecord");
-			strSql.Append(" where ");
+			strSql.Append(" where AutoID=@AutoID ");
 			SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.Int,4)			};
 
-			// The condition stays empty after "where" and the AutoID parameter is given no value.
+			// The AutoID parameter is given no value, so it is sent as NULL.
 			return DbHelperMSSQL.Exists(strSql.ToString(),parameters);
 		}
 
