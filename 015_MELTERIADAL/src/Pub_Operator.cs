@@ -204,10 +204,11 @@ namespace MELTERIA.DAL {
             parameters[0].Value = OperID;
 
             // Only the first row is used; null when the key is not found.
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (dr.Read()) {
-                return new MELTERIA.Entity.Pub_Operator(dr);
-            } else return null;
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters)) {
+                if (dr.Read()) {
+                    return new MELTERIA.Entity.Pub_Operator(dr);
+                } else return null;
+            }
         }
 
         /// <summary>
@@ -218,9 +219,10 @@ namespace MELTERIA.DAL {
             // Loads every operator with no filter or ordering.
             strSql.Append("select  * from  Pub_Operator ");
             IList<MELTERIA.Entity.Pub_Operator> listItem = new List<MELTERIA.Entity.Pub_Operator>();
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null);
-            while (dr.Read()) {
-                listItem.Add(new MELTERIA.Entity.Pub_Operator(dr));
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null)) {
+                while (dr.Read()) {
+                    listItem.Add(new MELTERIA.Entity.Pub_Operator(dr));
+                }
             }
             return listItem;
         }
