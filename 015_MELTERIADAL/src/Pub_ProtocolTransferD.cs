@@ -130,9 +130,10 @@ namespace MELTERIA.DAL {
             strSql.Append("select  * from  Pub_ProtocolTransferD ");
             IList<MELTERIA.Entity.Pub_ProtocolTransferD> listItem = new List<MELTERIA.Entity.Pub_ProtocolTransferD>();
             // A null parameter array is passed because the statement has no placeholders.
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null);
-            while (dr.Read()) {
-                listItem.Add(new MELTERIA.Entity.Pub_ProtocolTransferD(dr));
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null)) {
+                while (dr.Read()) {
+                    listItem.Add(new MELTERIA.Entity.Pub_ProtocolTransferD(dr));
+                }
             }
             return listItem;
         }
