@@ -18,7 +18,7 @@ namespace MELTERIA.DAL
     public class Pub_VIORecord : IPub_VIORecord
     {
         const string SQL_SELECT_ONE = @"select top 1 AutoID,ControllerNo,RecordID,CompareType,UUID,UserName,CardType,FullName
-                    ,CardID,Location,CapturedImg,CompareImg,Similarity,Threshold,FaceContrast,CompareDateTime,BindControllerNo,IsGuest 
+                    ,CardID,Location,CapturedImg,CompareImg,Similarity,Threshold,FaceContrast,CompareDateTime,BindControllerNo,IsGuest,ModuleType 
                 from VW_Pub_VIORecord";
 
         public Pub_VIORecord()
