@@ -153,11 +153,13 @@ namespace MELTERIA.DAL
 					new SqlParameter("@AutoID", SqlDbType.BigInt)			};
 			parameters[0].Value = AutoID;
 
-            IDataReader idr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
+            using (IDataReader idr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters))
+            {
             if (idr.Read())
            {
                 return new MELTERIA.Entity.Sys_TypeList( idr);
            }
+            }
             return null;
 		}
 
@@ -177,10 +179,12 @@ namespace MELTERIA.DAL
             parameters[0].Value = systype;
             parameters[1].Value = itemId;
 
-            IDataReader idr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
+            using (IDataReader idr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters))
+            {
             if (idr.Read())
             {
                 return new MELTERIA.Entity.Sys_TypeList(idr);
+            }
             }
             return null;
         }
@@ -199,10 +203,12 @@ namespace MELTERIA.DAL
             parameters[0].Value = systype;
             parameters[1].Value = itemName;
 
-            IDataReader idr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
+            using (IDataReader idr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters))
+            {
             if (idr.Read())
             {
                 return new MELTERIA.Entity.Sys_TypeList(idr);
+            }
             }
             return null;
         }
@@ -215,10 +221,12 @@ namespace MELTERIA.DAL
 			strSql.Append("select  * from  Sys_TypeList "); 
 
             IList<MELTERIA.Entity.Sys_TypeList> IList = new List<MELTERIA.Entity.Sys_TypeList>();
-            IDataReader idr = DbHelperMSSQL.ExecuteReader(strSql.ToString());
+            using (IDataReader idr = DbHelperMSSQL.ExecuteReader(strSql.ToString()))
+            {
             while (idr.Read())
             {
                 IList.Add(new MELTERIA.Entity.Sys_TypeList(idr));
+            }
             }
             return IList;
 		}
