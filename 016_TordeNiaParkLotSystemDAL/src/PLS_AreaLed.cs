@@ -190,7 +190,7 @@ namespace TordeNia.ParkLotSystem.DAL
                         backList.Add(new TordeNia.ParkLotSystem.Entity.PLS_AreaLed(tempC.Tables[0].Rows[i]));
                     }
                 }
-                RecordCount = Convert.ToInt32(tempC.Tables[0].Rows[0][0].ToString());
+                RecordCount = Convert.ToInt32(tempC.Tables[1].Rows[0][0].ToString());
             }
             return backList;
         }
