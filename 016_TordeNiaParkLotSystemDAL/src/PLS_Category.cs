@@ -175,14 +175,16 @@ namespace TordeNia.ParkLotSystem.DAL
 					new SqlParameter("@AutoID", SqlDbType.BigInt)			};
 			parameters[0].Value = AutoID;
 
-			IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(),parameters);
-			if(reader.Read())
+			using (IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(),parameters))
 			{
-				return new TordeNia.ParkLotSystem.Entity.PLS_Category(reader);
-			}
-			else
-			{
-				return null;
+				if(reader.Read())
+				{
+					return new TordeNia.ParkLotSystem.Entity.PLS_Category(reader);
+				}
+				else
+				{
+					return null;
+				}
 			}
 		}
 
@@ -202,14 +204,16 @@ namespace TordeNia.ParkLotSystem.DAL
 			parameters[0].Value = Code;
 			parameters[1].Value = FullName;
 
-			IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(),parameters);
-			if(reader.Read())
+			using (IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(),parameters))
 			{
-				return new TordeNia.ParkLotSystem.Entity.PLS_Category(reader);
-			}
-			else
-			{
-				return null;
+				if(reader.Read())
+				{
+					return new TordeNia.ParkLotSystem.Entity.PLS_Category(reader);
+				}
+				else
+				{
+					return null;
+				}
 			}
 		}
 		
@@ -222,10 +226,12 @@ namespace TordeNia.ParkLotSystem.DAL
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select  * from  PLS_Category ");
 			IList<TordeNia.ParkLotSystem.Entity.PLS_Category> list = new List<TordeNia.ParkLotSystem.Entity.PLS_Category>();
-			IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), null);
-			while(reader.Read())
+			using (IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), null))
 			{
-				list.Add(new TordeNia.ParkLotSystem.Entity.PLS_Category(reader));
+				while(reader.Read())
+				{
+					list.Add(new TordeNia.ParkLotSystem.Entity.PLS_Category(reader));
+				}
 			}
 			return list;
 		}
