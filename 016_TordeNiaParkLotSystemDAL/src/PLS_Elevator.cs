@@ -203,7 +203,7 @@ namespace TordeNia.ParkLotSystem.DAL
 			}
 			else {
                 // Only the first matching row is read. Null is returned when there is no match.
-                IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
+                using (IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
 				if (reader.Read())
 				{
                     return new Entity.PLS_Elevator(reader);
@@ -232,7 +232,7 @@ namespace TordeNia.ParkLotSystem.DAL
 			};
             parameters[0].Value = mapNo;
             parameters[1].Value = elevatorNo;
-            IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
+            using (IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
             // The loop returns on its first pass, so at most one placement is read, even if the
             // same elevator appears more than once on the map.
             while (reader.Read())
@@ -249,7 +249,7 @@ namespace TordeNia.ParkLotSystem.DAL
 		{
 			IList<Entity.PLS_Elevator> list = new List<Entity.PLS_Elevator>();
 			//查询数据库中相应的数据区将数据添至ToboList中
-			IDataReader reader = DbHelperSQL.ExecuteReader(SQL_PLS_ELEVATOR);
+			using (IDataReader reader = DbHelperSQL.ExecuteReader(SQL_PLS_ELEVATOR))
 			while (reader.Read())
 			{
                 list.Add(new Entity.PLS_Elevator(reader));
@@ -273,7 +273,7 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters[0].Value = mapNo;
             IList<Entity.PLS_Elevator> list = new List<Entity.PLS_Elevator>();
             //查询数据库中相应的数据区将数据添至ToboList中
-            IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
+            using (IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
             while (reader.Read())
             {
                 list.Add(new Entity.PLS_Elevator(reader));
@@ -295,7 +295,7 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters[0].Value = mapNo;
             IList<Entity.PLS_Elevator> list = new List<Entity.PLS_Elevator>();
             //查询数据库中相应的数据区将数据添至ToboList中
-            IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
+            using (IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
             while (reader.Read())
             {
                 list.Add(new Entity.PLS_Elevator(reader));
