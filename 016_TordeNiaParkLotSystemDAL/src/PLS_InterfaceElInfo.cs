@@ -222,7 +222,7 @@ namespace TordeNia.ParkLotSystem.DAL
                     }
                 }
 
-                RecordCount = Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
+                RecordCount = Convert.ToInt32(ds.Tables[1].Rows[0][0].ToString());
             }
 
             return list;
