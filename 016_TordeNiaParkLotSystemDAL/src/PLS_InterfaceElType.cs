@@ -191,7 +191,7 @@ namespace TordeNia.ParkLotSystem.DAL
                         list.Add(new TordeNia.ParkLotSystem.Entity.PLS_InterfaceElType(ds.Tables[0].Rows[i]));
                     }
                 }
-                RecordCount = Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
+                RecordCount = Convert.ToInt32(ds.Tables[1].Rows[0][0].ToString());
             }
             return list;
 		}
