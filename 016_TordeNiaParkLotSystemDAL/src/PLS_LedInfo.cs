@@ -364,6 +364,8 @@ namespace TordeNia.ParkLotSystem.DAL{
 			strSql.Append("UserName=@UserName,");
 			strSql.Append("PW=@PW,");
 			strSql.Append("Port=@Port,");
+            strSql.Append("ConnectDevType=@ConnectDevType,");
+            strSql.Append("ShowType=@ShowType,");
             strSql.Append("LedComAddr2=@LedComAddr2,");
             strSql.Append("StopSenonds=@StopSenonds,");
             strSql.Append("MoveSpeed=@MoveSpeed,");
@@ -442,6 +444,7 @@ namespace TordeNia.ParkLotSystem.DAL{
                     new SqlParameter("@Group", SqlDbType.VarChar,200),
                     new SqlParameter("@TotalSpace", SqlDbType.Int,4),
                     new SqlParameter("@IsShowSpace", SqlDbType.Int,4),
+                    new SqlParameter("@ShowType", SqlDbType.Int,4),
                     };
 	
 			parameters[0].Value = model.LedNo;
@@ -508,6 +511,8 @@ namespace TordeNia.ParkLotSystem.DAL{
             //是否显示剩余车位
             parameters[48].Value = model.IsShowSpace;
 
+            parameters[49].Value = model.ShowType;
+
 			int rows=DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);
 			if (rows > 0)
 			{
@@ -539,6 +544,11 @@ namespace TordeNia.ParkLotSystem.DAL{
             strSql.Append("ConnectDevType=" + model.ConnectDevType.ToString());
             strSql.Append(" where AutoID=" + model.AutoID);
             list.Add(strSql.ToString());
+            if (entityArea != null)
+            {
+                list.Insert(0, "delete from PLS_AreaLed where LedNo in(select LedNo from PLS_LedInfo where AutoID=" + model.AutoID + ")");
+                list.Add("insert into PLS_AreaLed(AreaNo,LedNo) values ('" + SqlText(entityArea.AreaNo) + "','" + SqlText(model.LedNo) + "')");
+            }
 
             int i =  DbHelperSQL.ExecuteSqlTran(list);
             if (i > 0)
