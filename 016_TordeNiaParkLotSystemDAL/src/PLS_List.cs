@@ -137,7 +137,7 @@ namespace TordeNia.ParkLotSystem.DAL
 					new SqlParameter("@AutoID", SqlDbType.BigInt)			};
 			parameters[0].Value = AutoID;
 
-			IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(),parameters);
+			using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(),parameters))
                 if (dr.Read())
             {
 				return new Entity.PLS_List(dr);
@@ -152,7 +152,7 @@ namespace TordeNia.ParkLotSystem.DAL
             strSql.Append("select  * from  PLS_List ");
 
             IList<Entity.PLS_List> list = new List<Entity.PLS_List>();
-            IDataReader dr =  DbHelperSQL.ExecuteReader(strSql.ToString(), null);
+            using (IDataReader dr =  DbHelperSQL.ExecuteReader(strSql.ToString(), null))
             while (dr.Read())
             {
                 list.Add(new Entity.PLS_List(dr));
