@@ -117,9 +117,12 @@ namespace TordeNia.ParkLotSystem.DAL {
         public IList<TordeNia.ParkLotSystem.Entity.PLS_MapDivisionInfo> GetList(string mapNo)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select  * from  PLS_MapDivisionInfo order by autoid desc");
+            strSql.Append("select  * from  PLS_MapDivisionInfo where MapNo=@MapNo order by autoid desc");
+            SqlParameter[] parameters = {
+					new SqlParameter("@MapNo", SqlDbType.VarChar,20)};
+            parameters[0].Value = mapNo;
             IList<TordeNia.ParkLotSystem.Entity.PLS_MapDivisionInfo> Entity = new List<TordeNia.ParkLotSystem.Entity.PLS_MapDivisionInfo>();
-            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), (SqlParameter[])null))
+            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
             {
                 while (dr.Read())
                 {
