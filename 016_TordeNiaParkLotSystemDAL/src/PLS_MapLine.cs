@@ -141,6 +141,7 @@ namespace TordeNia.ParkLotSystem.DAL
                     model.MapNo = ds.Tables[0].Rows[0]["MapNo"].ToString();
                     model.StartXY = ds.Tables[0].Rows[0]["StartXY"].ToString();
                     model.EndXY = ds.Tables[0].Rows[0]["EndXY"].ToString();               
+                    model.Distance = Entity.PLS_MapLine.GetList(ds.Tables[0])[0].Distance;
 
                 return model;
             }
@@ -160,10 +161,12 @@ namespace TordeNia.ParkLotSystem.DAL
             strSql.Append(" FROM PLS_MapLine ");
             IList<TordeNia.ParkLotSystem.Entity.PLS_MapLine> backList =
                 new List<TordeNia.ParkLotSystem.Entity.PLS_MapLine>();
-            IDataReader dataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), (SqlParameter[])null);
-            while (dataReader.Read())
+            using (IDataReader dataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), (SqlParameter[])null))
             {
-                backList.Add(new TordeNia.ParkLotSystem.Entity.PLS_MapLine(dataReader));
+                while (dataReader.Read())
+                {
+                    backList.Add(new TordeNia.ParkLotSystem.Entity.PLS_MapLine(dataReader));
+                }
             }
             return backList;
         }
