@@ -181,13 +181,15 @@ namespace TordeNia.ParkLotSystem.DAL
 					new SqlParameter("@AutoID", SqlDbType.Int,4)			};
             parameters[0].Value = AutoID;
 
-            IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (dr.Read())
+            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
             {
-                return new Entity.PLS_NodeDownStatus(dr);
+                if (dr.Read())
+                {
+                    return new Entity.PLS_NodeDownStatus(dr);
+                }
+                else
+                    return null;
             }
-            else
-                return null;
         }
         /// <summary>
         /// 获得数据列表
@@ -197,10 +199,12 @@ namespace TordeNia.ParkLotSystem.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select  * from  PLS_NodeDownStatus ");
             IList<Entity.PLS_NodeDownStatus> result = new List<Entity.PLS_NodeDownStatus>();
-            IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString());
-            while (dr.Read())
+            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString()))
             {
-                result.Add(new Entity.PLS_NodeDownStatus(dr));
+                while (dr.Read())
+                {
+                    result.Add(new Entity.PLS_NodeDownStatus(dr));
+                }
             }
             return result;
         }
@@ -221,7 +225,7 @@ namespace TordeNia.ParkLotSystem.DAL
 										new SqlParameter("@OrderType", SqlDbType.Bit),
 										new SqlParameter("@strWhere", SqlDbType.VarChar,1000),
 										};
-            parameters[0].Value = "PLS_AreaLed";
+            parameters[0].Value = "PLS_NodeDownStatus";
             parameters[1].Value = "AutoID";
             parameters[2].Value = PageSize;
             parameters[3].Value = PageIndex;
