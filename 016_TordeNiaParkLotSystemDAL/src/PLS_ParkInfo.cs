@@ -35,7 +35,7 @@ namespace TordeNia.ParkLotSystem.DAL
         public  int Add(TordeNia.ParkLotSystem.Entity.PLS_ParkInfo model, int FloorUp, int FloorDown)
         {
             List<string> lstsql = new List<string>();
-            lstsql.Add(string.Format("insert into PLS_ParkInfo(Code,FullName,Remark,CreateTime,ImgPath,ImgData,OperID) values ('{0}','{1}','{2}','{3}','{4}','{5}',{6})", SqlText(model.Code), SqlText(model.FullName), SqlText(model.Remark), model.CreateTime, SqlText(model.ImgPath), model.ImgData, model.OperID));
+            lstsql.Add(string.Format("insert into PLS_ParkInfo(Code,FullName,Remark,CreateTime,ImgPath,ImgData,OperID) values ('{0}','{1}','{2}','{3}','{4}',{5},{6})", SqlText(model.Code), SqlText(model.FullName), SqlText(model.Remark), model.CreateTime, SqlText(model.ImgPath), model.ImgData == null ? "''" : "0x" + BitConverter.ToString(model.ImgData).Replace("-", ""), model.OperID));
             for (int i = 1; i <= FloorUp; i++)
                 lstsql.Add(string.Format("insert into PLS_List(ParkCode,CID,PID,Alias,OperID) select '{0}',AutoID,0,'',0    from PLS_Category where Code='Floor' and OrderNum={1} ", SqlText(model.Code), i));
             for (int i = 1; i <= FloorDown; i++)
@@ -73,9 +73,9 @@ namespace TordeNia.ParkLotSystem.DAL
             List<string> lstsql = new List<string>();
             lstsql.Add(string.Format(" update PLS_ParkInfo set FullName='{0}',OperID={1} where AutoID={2}", SqlText(model.FullName), model.OperID, model.AutoID));
             for (int i = 1; i <= FloorUp; i++)
-                lstsql.Add(string.Format("insert into PLS_List(ParkCode,CID,PID,Alias,OperID) select '{0}',AutoID,0,'',0    from PLS_Category where Code='Floor' and OrderNum={1} ", SqlText(model.Code), i));
+                lstsql.Add(string.Format("insert into PLS_List(ParkCode,CID,PID,Alias,OperID) select '{0}',AutoID,0,'',0    from PLS_Category where Code='Floor' and OrderNum={1} and not exists (select 1 from PLS_List where PLS_List.ParkCode='{0}' and PLS_List.CID=PLS_Category.AutoID) ", SqlText(model.Code), i));
             for (int i = 1; i <= FloorDown; i++)
-                lstsql.Add(string.Format("insert into PLS_List(ParkCode,CID,PID,Alias,OperID) select '{0}',AutoID,0,'',0    from PLS_Category where Code='Floor' and OrderNum=-{1}", SqlText(model.Code), i));
+                lstsql.Add(string.Format("insert into PLS_List(ParkCode,CID,PID,Alias,OperID) select '{0}',AutoID,0,'',0    from PLS_Category where Code='Floor' and OrderNum=-{1} and not exists (select 1 from PLS_List where PLS_List.ParkCode='{0}' and PLS_List.CID=PLS_Category.AutoID)", SqlText(model.Code), i));
 
            
             int rows = DbHelperSQL.ExecuteSqlTran(lstsql);
@@ -182,10 +182,12 @@ namespace TordeNia.ParkLotSystem.DAL
             SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.Int,4)			};
             parameters[0].Value = AutoID;
-            IDataReader oIDataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (oIDataReader.Read())
+            using (IDataReader oIDataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
             {
-                return new TordeNia.ParkLotSystem.Entity.PLS_ParkInfo(oIDataReader);
+                if (oIDataReader.Read())
+                {
+                    return new TordeNia.ParkLotSystem.Entity.PLS_ParkInfo(oIDataReader);
+                }
             }
             return null;
         }
@@ -203,10 +205,12 @@ namespace TordeNia.ParkLotSystem.DAL
             SqlParameter[] parameters = {
 					new SqlParameter("@Code", SqlDbType.NVarChar,20)			};
             parameters[0].Value = Code;
-            IDataReader oIDataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (oIDataReader.Read())
+            using (IDataReader oIDataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
             {
-                return new TordeNia.ParkLotSystem.Entity.PLS_ParkInfo(oIDataReader);
+                if (oIDataReader.Read())
+                {
+                    return new TordeNia.ParkLotSystem.Entity.PLS_ParkInfo(oIDataReader);
+                }
             }
             return null;
         }
@@ -221,10 +225,12 @@ namespace TordeNia.ParkLotSystem.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select  * from  PLS_ParkInfo ");
             IList<TordeNia.ParkLotSystem.Entity.PLS_ParkInfo> modelList = new List<TordeNia.ParkLotSystem.Entity.PLS_ParkInfo>();
-            IDataReader oIDataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), null);
-            while (oIDataReader.Read())
+            using (IDataReader oIDataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), null))
             {
-                modelList.Add(new TordeNia.ParkLotSystem.Entity.PLS_ParkInfo(oIDataReader));
+                while (oIDataReader.Read())
+                {
+                    modelList.Add(new TordeNia.ParkLotSystem.Entity.PLS_ParkInfo(oIDataReader));
+                }
             }
             return modelList;
         }
