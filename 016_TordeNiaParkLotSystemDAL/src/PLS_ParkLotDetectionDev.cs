@@ -334,7 +334,7 @@ namespace TordeNia.ParkLotSystem.DAL
         /// </summary>
         public TordeNia.ParkLotSystem.Entity.PLS_ParkLotDetectionDev GetNextModelByMapNo(string MapNo,string ip)
         {
-            string sql = "select top 1 *    from PLS_ParkLotDetectionDev where MapNo=@MapNo and  CONVERT(numeric(20),replace(ip,'.',''))>=CONVERT(numeric(20),replace(@IP,'.','')) and  (isnull(ParkLotNo1,'')=''  or   isnull(ParkLotNo2,'')='')  ";
+            string sql = "select top 1 *    from PLS_ParkLotDetectionDev where MapNo=@MapNo and  CONVERT(numeric(20),replace(ip,'.',''))>=CONVERT(numeric(20),replace(@IP,'.','')) and  (isnull(ParkLotNo1,'')=''  or   isnull(ParkLotNo2,'')='') order by  CONVERT(numeric(20),replace(ip,'.','')) asc ";
             SqlParameter[] parameters = {
 					new SqlParameter("@MapNo", SqlDbType.VarChar,20),
 					new SqlParameter("@IP", SqlDbType.VarChar,15)};
