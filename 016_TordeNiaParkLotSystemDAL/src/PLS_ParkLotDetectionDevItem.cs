@@ -124,7 +124,7 @@ namespace TordeNia.ParkLotSystem.DAL
 					new SqlParameter("@DevItemNo", SqlDbType.VarChar,20)			};
                 parameters[0].Value = model.DevItemNo;
 
-                oIDataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
+                using (oIDataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
                 if (oIDataReader.Read())
                 {
                     return TordeNia.ParkLotSystem.Entity.PLS_ParkLotDetectionDevItem.GetInfo(oIDataReader);
@@ -140,7 +140,7 @@ namespace TordeNia.ParkLotSystem.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select  * from  PLS_ParkLotDetectionDevItem ");
             IList<TordeNia.ParkLotSystem.Entity.PLS_ParkLotDetectionDevItem> oPLS_ParkLotDetectionDevItemList = new List<TordeNia.ParkLotSystem.Entity.PLS_ParkLotDetectionDevItem>();
-            IDataReader oIDataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), null);
+            using (IDataReader oIDataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), null))
             while (oIDataReader.Read())
             {
                 TordeNia.ParkLotSystem.Entity.PLS_ParkLotDetectionDevItem model = new TordeNia.ParkLotSystem.Entity.PLS_ParkLotDetectionDevItem();
