@@ -217,7 +217,7 @@ namespace TordeNia.ParkLotSystem.DAL
 			};
 			parameters[0].Value = AutoID;
 
-			IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(),parameters);
+			using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(),parameters))
 			if(dr.Read())
 			{
 				return new TordeNia.ParkLotSystem.Entity.PLS_ParkLotLed(dr);
@@ -234,7 +234,7 @@ namespace TordeNia.ParkLotSystem.DAL
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select  * from  PLS_ParkLotLed ");
 			IList<TordeNia.ParkLotSystem.Entity.PLS_ParkLotLed> list = new List<TordeNia.ParkLotSystem.Entity.PLS_ParkLotLed>();
-			IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString());
+			using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString()))
 			while (dr.Read())
 			{
 				list.Add(new TordeNia.ParkLotSystem.Entity.PLS_ParkLotLed(dr));
@@ -252,7 +252,7 @@ namespace TordeNia.ParkLotSystem.DAL
 					new SqlParameter("@MapNo", SqlDbType.VarChar)};
             parameters[0].Value = MapNo ?? string.Empty;
             IList<TordeNia.ParkLotSystem.Entity.PLS_ParkLotLed> list = new List<TordeNia.ParkLotSystem.Entity.PLS_ParkLotLed>();
-            IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
+            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
             while (dr.Read())
             {
                 list.Add(new TordeNia.ParkLotSystem.Entity.PLS_ParkLotLed(dr));
