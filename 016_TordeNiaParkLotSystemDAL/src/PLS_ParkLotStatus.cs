@@ -573,13 +573,15 @@ namespace TordeNia.ParkLotSystem.DAL
 					new SqlParameter("@ParkLotNo", SqlDbType.VarChar,20)			};
 			parameters[0].Value = ParkLotNo;
 
-			IDataReader rdr=DbHelperSQL.ExecuteReader(strSql.ToString(),parameters);
-			if(rdr.Read())
+			using (IDataReader rdr=DbHelperSQL.ExecuteReader(strSql.ToString(),parameters))
 			{
-				return new Entity.PLS_ParkLotStatus (rdr);
+				if(rdr.Read())
+				{
+					return new Entity.PLS_ParkLotStatus (rdr);
+				}
+				else
+					return null;
 			}
-			else
-				return null;
 		}
 
 		/// <summary>
@@ -617,7 +619,7 @@ namespace TordeNia.ParkLotSystem.DAL
         public IList<Entity.PLS_ParkLotStatus> GetListFix()
 		{
 			StringBuilder strSql=new StringBuilder();
-			strSql.Append("select  * from   ");
+			strSql.Append("select  * from  PLS_ParkLotStatus_Fix ");
 
             IList<Entity.PLS_ParkLotStatus> objList = new List<Entity.PLS_ParkLotStatus>();
             using (IDataReader dataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), null))
