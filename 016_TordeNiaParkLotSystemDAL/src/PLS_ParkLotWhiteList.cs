@@ -207,14 +207,16 @@ namespace TordeNia.ParkLotSystem.DAL
 					new SqlParameter("@AutoID", SqlDbType.Int,4)			};
             parameters[0].Value = autoID;
 
-            IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (reader.Read())
+            using (IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
             {
-                return new TordeNia.ParkLotSystem.Entity.PLS_ParkLotWhiteList(reader);
-            }
-            else
-            {
-                return null;
+                if (reader.Read())
+                {
+                    return new TordeNia.ParkLotSystem.Entity.PLS_ParkLotWhiteList(reader);
+                }
+                else
+                {
+                    return null;
+                }
             }
         }
         /// <summary>
@@ -229,14 +231,16 @@ namespace TordeNia.ParkLotSystem.DAL
 					new SqlParameter("@ParkLotNo", SqlDbType.VarChar,20)		};
             parameters[0].Value = parkLotNo;
 
-            IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (reader.Read())
+            using (IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
             {
-                return new TordeNia.ParkLotSystem.Entity.PLS_ParkLotWhiteList(reader);
-            }
-            else
-            {
-                return null;
+                if (reader.Read())
+                {
+                    return new TordeNia.ParkLotSystem.Entity.PLS_ParkLotWhiteList(reader);
+                }
+                else
+                {
+                    return null;
+                }
             }
         }
 
@@ -252,14 +256,16 @@ namespace TordeNia.ParkLotSystem.DAL
 					new SqlParameter("@ParkLotName", SqlDbType.VarChar,20)		};
             parameters[0].Value = parkLotName;
 
-            IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (reader.Read())
+            using (IDataReader reader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
             {
-                return new TordeNia.ParkLotSystem.Entity.PLS_ParkLotWhiteList(reader);
-            }
-            else
-            {
-                return null;
+                if (reader.Read())
+                {
+                    return new TordeNia.ParkLotSystem.Entity.PLS_ParkLotWhiteList(reader);
+                }
+                else
+                {
+                    return null;
+                }
             }
         }
 
@@ -269,10 +275,12 @@ namespace TordeNia.ParkLotSystem.DAL
         public IList<TordeNia.ParkLotSystem.Entity.PLS_ParkLotWhiteList> GetList()
         {            
             IList<TordeNia.ParkLotSystem.Entity.PLS_ParkLotWhiteList> list = new List<TordeNia.ParkLotSystem.Entity.PLS_ParkLotWhiteList>();
-            IDataReader reader = DbHelperSQL.ExecuteReader(SQL_SELECT, null);
-            while (reader.Read())
+            using (IDataReader reader = DbHelperSQL.ExecuteReader(SQL_SELECT, null))
             {
-                list.Add(new TordeNia.ParkLotSystem.Entity.PLS_ParkLotWhiteList(reader));
+                while (reader.Read())
+                {
+                    list.Add(new TordeNia.ParkLotSystem.Entity.PLS_ParkLotWhiteList(reader));
+                }
             }
             return list;
         }
