@@ -134,7 +134,7 @@ namespace TordeNia.ParkLotSystem.DAL
         public TordeNia.ParkLotSystem.Entity.PLS_Terminal GetModel(string TerminalNo)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select TerminalNo, FullName, MapNo, X, Y, IsUsed  ");
+            strSql.Append("select TerminalNo, FullName, MapNo, X, Y, IsUsed, Channel, ReaderType, Baud  ");
             strSql.Append("  from PLS_Terminal ");
             strSql.Append(" where TerminalNo=@TerminalNo ");
             SqlParameter[] parameters = {
