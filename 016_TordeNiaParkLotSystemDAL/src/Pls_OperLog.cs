@@ -21,7 +21,7 @@ namespace TordeNia.ParkLotSystem.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Pls_OperLog");
-            strSql.Append(" where ");
+            strSql.Append(" where AutoID=@AutoID ");
             SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.Int,4)			};
             parameters[0].Value = 0;
@@ -165,10 +165,12 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters[0].Value = AutoID;
 
             
-            IDataReader dataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (dataReader.Read())
-            { 
-                return new TordeNia.ParkLotSystem.Entity.Pls_OperLog(dataReader); 
+            using (IDataReader dataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
+            {
+                if (dataReader.Read())
+                { 
+                    return new TordeNia.ParkLotSystem.Entity.Pls_OperLog(dataReader); 
+                }
             }
             return null;
         }
@@ -183,10 +185,12 @@ namespace TordeNia.ParkLotSystem.DAL
             strSql.Append(" FROM Pls_OperLog ");
             IList<TordeNia.ParkLotSystem.Entity.Pls_OperLog> backList =
                 new List<TordeNia.ParkLotSystem.Entity.Pls_OperLog>();
-            IDataReader dataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), (SqlParameter[])null);
-            while (dataReader.Read())
+            using (IDataReader dataReader = DbHelperSQL.ExecuteReader(strSql.ToString(), (SqlParameter[])null))
             {
-                backList.Add(new TordeNia.ParkLotSystem.Entity.Pls_OperLog(dataReader));
+                while (dataReader.Read())
+                {
+                    backList.Add(new TordeNia.ParkLotSystem.Entity.Pls_OperLog(dataReader));
+                }
             }
             return backList;
         }
