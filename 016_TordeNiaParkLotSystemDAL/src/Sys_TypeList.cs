@@ -150,13 +150,15 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters[0].Value = autoID;
 
             // Returns null when no row has that AutoID.
-            IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (dr.Read())
+            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters))
             {
-                return new Entity.Sys_TypeList(dr);
+                if (dr.Read())
+                {
+                    return new Entity.Sys_TypeList(dr);
+                }
+                else
+                    return null;
             }
-            else
-                return null;
         }
         /// <summary>
         /// 获得数据列表
@@ -166,10 +168,12 @@ namespace TordeNia.ParkLotSystem.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select  * from  Sys_TypeList ");
             IList<Entity.Sys_TypeList> result = new List<Entity.Sys_TypeList>();
-            IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString());
-            while (dr.Read())
+            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString()))
             {
-                result.Add(new Entity.Sys_TypeList(dr));
+                while (dr.Read())
+                {
+                    result.Add(new Entity.Sys_TypeList(dr));
+                }
             }
             return result;
         }
