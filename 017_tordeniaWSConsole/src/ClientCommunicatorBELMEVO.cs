@@ -235,6 +235,8 @@ namespace tordenia.WSConsole
                     LogListView.Info(LogType.SystemInfo, s);
 
                     dataList = response.GetMessageObj<DataPerson>();
+                    DeptService deptService = ObjectFactory.GetService<DeptService>();
+                    _deptModelsCache = deptService.GetDeptList(new DeptConditionModel { ThirdpartyIdIsNotNull = true });
                     SaveUser(dataList);
 
                     s = string.Format("获取所有人员基本信息处理成功.总共{0}条", dataList.Count);
@@ -354,8 +356,14 @@ namespace tordenia.WSConsole
                 catch (System.Exception e)
                 {
                     // A failure in one pass is only logged. The outer loop carries on with the
-                    // next pass.
+                    // next pass after the usual wait.
                     Logger.GetRoot().Debug(string.Format("获取需要更新的机构信息处理异常.{0}", e.Message));
+                    cnt = 0;
+                    while (this.Status != CommunicatorStatus.Closing && cnt < updatedInfoInterval)
+                    {
+                        Thread.Sleep(200);
+                        cnt += 200;
+                    }
                 }
             }
             Logger.GetRoot().Debug("退出线程GetUpdatedElementsInfoProcess");
