@@ -230,7 +230,7 @@ namespace tordenia.WSConsole
                         carOut.carType = (car == null ? 0 : 2);
                         carOut.leavePlace = le.HZoutNum;
                         carOut.imgName = GetBase64Pic(le.HZfile);
-                        carOut.imgName = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                        carOut.eventTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 
                         var res = ts.CarOut(carOut);
 
