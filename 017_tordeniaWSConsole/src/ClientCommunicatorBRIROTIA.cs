@@ -204,9 +204,19 @@ namespace tordenia.WSConsole
                         carOutParam.parkCode = BRIROTIAConfig.ParkID;
                         carOutParam.plateNo = m.CarNumber;
                         carOutParam.cardNo = m.VoucherNo;
-                        // If HZarriveTime cannot be parsed, this throws and ends the rest of the
-                        // batch. The remaining records are tried again next pass.
-                        carOutParam.entryTime = Convert.ToDateTime(m.HZarriveTime).ToString("yyyy-MM-dd HH:mm:ss");
+                        // If HZarriveTime cannot be parsed, the record is logged and skipped, and
+                        // the rest of the batch goes on.
+                        DateTime arriveTime;
+                        try
+                        {
+                            arriveTime = Convert.ToDateTime(m.HZarriveTime);
+                        }
+                        catch (Exception ex)
+                        {
+                            WriteError($"车辆离开记录进场时间无效：{m.CarNumber}", ex);
+                            continue;
+                        }
+                        carOutParam.entryTime = arriveTime.ToString("yyyy-MM-dd HH:mm:ss");
                         carOutParam.leaveTime = DateUtil.FromLongText(m.ActTime).ToString("yyyy-MM-dd HH:mm:ss");
                         carOutParam.preMoney = 0;
                         carOutParam.payMoney = Convert.ToInt32(m.PayMoney);
@@ -217,7 +227,7 @@ namespace tordenia.WSConsole
                         carOutParam.carType = car == null ? 0 : 2; //1-临时车 2- 月租车 3- 会员车 4- 储值车 5- 免费车 9-其他
                         carOutParam.leavePlace = m.HZoutNum;
                         carOutParam.imgName = GetBase64Pic(m.HZfile);
-                        carOutParam.imgName = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                        carOutParam.eventTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                         var resModel = comService.CarOut(carOutParam);
                         if (resModel.resCode == "0")
                         {
@@ -418,8 +428,9 @@ namespace tordenia.WSConsole
                         model.idNumber = guest.IdentityNo;
                         model.phone = guest.Mobile;
 
-                        // Both lists start empty. They get one entry each only when the guest has
-                        // a card number, so a guest without a card is sent with empty lists.
+                        // Both lists start empty. Recognition gets one entry when the guest has a
+                        // card number, and permissionGrant one only when that card is also found,
+                        // so a guest without a card is sent with empty lists.
                         model.recognition = new List<PassPermissionParam.Recognition>();
 
                         model.keepInfo = false;
@@ -443,6 +454,7 @@ namespace tordenia.WSConsole
                             var card = cardService.GetCard(guest.CardNo);
                             // grantCode is the MD5 of the card number followed by GrantID, so the
                             // same card and grant always give the same code.
+                            if (card != null)
                             permissionGrant.Add(new PassPermissionParam.Permissiongrant()
                             {
                                 actionType = "PUT",
