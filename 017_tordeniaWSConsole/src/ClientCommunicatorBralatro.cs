@@ -306,7 +306,7 @@ namespace tordenia.WSConsole
             {
                 var billService = ObjectFactory.GetService<BillService>(ZenrerioConfig.YktType);
                 //停车金额或笔数不一致
-                downUidRequest.ParkBillID = billService.GetZenrerioUIDs(DateTime.Now);
+                downUidRequest.ParkBillID = billService.GetZenrerioUIDs(DateTime.Now.AddDays(-1));
 
                 // Type 2 is only carried into log text to tag these passes as bill checks.
                 DownUIDEach(ref bralatroService, ref downUidRequest, ref checkRequest, 2);
