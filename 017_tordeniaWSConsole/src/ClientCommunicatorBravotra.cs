@@ -116,7 +116,7 @@ namespace tordenia.WSConsole
         /// <summary>
         /// The flag 'Parking/BravotraParking' in SysInfoSet records whether the park has been reported
         /// before. On the first run it is missing, so operatiorType 0 is sent and the flag is
-        /// written. On every later start operatiorType 1 is sent.
+        /// written once that upload succeeds. On every later start operatiorType 1 is sent.
         /// </summary>
         private void UploadParkInfo()
         {
@@ -128,12 +128,6 @@ namespace tordenia.WSConsole
             if (!string.IsNullOrEmpty(svrs.GetItemValue("Parking", "BravotraParking")))
             {
                 operatiorType = 1;
-            }
-            else
-            {
-                // The flag is written before the upload result is known. If this first upload
-                // fails, the next start still sends operatiorType 1.
-                svrs.InsertItemValue("Parking", "BravotraParking", "1");
             }
 
             var info = new BravotraParkInfoReq
@@ -151,6 +145,12 @@ namespace tordenia.WSConsole
 
             var result = service.UploadParkInfo("车场信息上报", new List<BravotraParkInfoReq> { info });
             PrintLog(result, "车场信息上报", Newtonsoft.Json.JsonConvert.SerializeObject(info), info.yardName);
+
+            // The flag is written only after the first upload succeeds.
+            if (operatiorType == 0 && result.code == (int)BravotraResultType.请求成功)
+            {
+                svrs.InsertItemValue("Parking", "BravotraParking", "1");
+            }
         }
 
         /// <summary>
@@ -1264,12 +1264,6 @@ namespace tordenia.WSConsole
             {
                 operatiorType = 1;
             }
-            else
-            {
-                // The flag is written before the result is known, so later starts send 1 even if
-                // this first call failed.
-                svrs.InsertItemValue("Parking", "BravotraFactory", "1");
-            }
 
             var info = new BravotraFactoryReq
             {
@@ -1290,6 +1284,12 @@ namespace tordenia.WSConsole
 
             var result = service.UploadFactoryRela("厂家和安心加车场匹配关系", new List<BravotraFactoryReq> { info });
             PrintLog(result, "厂家和安心加车场匹配关系", Newtonsoft.Json.JsonConvert.SerializeObject(info), info.factoryName);
+
+            // The flag is written only after the first call succeeds.
+            if (operatiorType == 0 && result.code == (int)BravotraResultType.请求成功)
+            {
+                svrs.InsertItemValue("Parking", "BravotraFactory", "1");
+            }
         }
 
         /// <summary>
