@@ -120,9 +120,9 @@ namespace tordenia.WSConsole
 
             ResResult result = new ResResult();
             ResResult projectResult = service.UploadParkingLotInfo(BravovexConfig.AppID, new BravovexParkingLotInfo());
-            // The response is built from the new empty ResResult, not from projectResult, so the
-            // status sent back does not depend on what the platform replied.
-            e.Response = ClientSyncCommunicatorResponse.From(result);
+            // The response is built from projectResult, so the status sent back depends on what
+            // the platform replied.
+            e.Response = ClientSyncCommunicatorResponse.From(projectResult);
             return;
         }
         //上报人员档案信息
