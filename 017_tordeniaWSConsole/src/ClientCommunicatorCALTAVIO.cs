@@ -116,9 +116,11 @@ namespace tordenia.WSConsole
                 // never kills the thread.
                 try
                 {
-                    // The query is repeated until it returns null or no rows, so a backlog is
-                    // drained in one cycle instead of one batch per interval.
-                    while (true)
+                    // The query is repeated until it returns null or no rows, or a batch has a
+                    // failed record, so a backlog is drained in one cycle instead of one batch
+                    // per interval.
+                    bool failed = false;
+                    while (!failed && Status != CommunicatorStatus.CLOSED)
                     {
                         DataTable dt = carservice.GetCaltavioCarIn();
                         if (dt != null && dt.Rows.Count > 0)
@@ -144,6 +146,7 @@ namespace tordenia.WSConsole
                                 else
                                 {
                                     WriteError("入场记录上传失败：" + uploadmodel.order_id + "   " + uploadmodel.car_number);
+                                    failed = true;
                                 }
                                 // This short pause between records spaces out the requests to the
                                 // platform.
@@ -183,9 +186,10 @@ namespace tordenia.WSConsole
                 try
                 {
                     // This works the same way as the entry loop: it repeats until
-                    // GetCaltavioCarInOut returns no rows. A success is marked with
-                    // UpdateCarInOutStatus.
-                    while (true)
+                    // GetCaltavioCarInOut returns no rows or a batch has a failed record.
+                    // A success is marked with UpdateCarInOutStatus.
+                    bool failed = false;
+                    while (!failed && Status != CommunicatorStatus.CLOSED)
                     {
                         DataTable dt = carservice.GetCaltavioCarInOut();
                         if (dt != null && dt.Rows.Count > 0)
@@ -206,6 +210,7 @@ namespace tordenia.WSConsole
                                 else
                                 {
                                     WriteError("出场记录上传失败：" + uploadmodel.order_id + "   " + uploadmodel.car_number);
+                                    failed = true;
                                 }
                                 Thread.Sleep(10);
                             }
