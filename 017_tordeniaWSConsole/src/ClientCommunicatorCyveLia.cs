@@ -232,7 +232,8 @@ namespace tordenia.WSConsole
                                         {
                                             // If the service stops after a good batch, the loop
                                             // leaves with result still true. The outer loop then
-                                            // breaks and the whole list is marked as uploaded.
+                                            // breaks, and the list is left unmarked because the
+                                            // service stopped.
                                             break;
                                         }
                                     }
@@ -286,7 +287,7 @@ namespace tordenia.WSConsole
                     LogListView.Error(LogType.OtherProcess, string.Format("{0}重试中[{1}]......", msg, retryCount));
                 }
 
-                if (result)
+                if (Status != CommunicatorStatus.StartService && result)
                 {
                     try
                     {
