@@ -21,7 +21,7 @@ namespace ALROREN.AC.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Elev_IORecord");
-            strSql.Append(" where ");
+            strSql.Append(" where AutoID=@AutoID ");
             SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.BigInt)			};
             parameters[0].Value = 0;
