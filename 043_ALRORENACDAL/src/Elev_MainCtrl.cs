@@ -25,7 +25,7 @@ namespace ALROREN.AC.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select count(1) from Elev_MainCtrl");
-			strSql.Append(" where ");
+			strSql.Append(" where 1=1 ");
 			SqlParameter[] parameters = {
 			};
 
