@@ -16,7 +16,7 @@ namespace ALROREN.AC.DAL {
 		public bool Exists( ) {
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append("select count(1) from Elev_Reader");
-			strSql.Append(" where ");
+			strSql.Append(" where AutoID=@AutoID ");
 			SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.Int,4)			};
 			parameters[0].Value = 0;
