@@ -24,7 +24,7 @@ namespace ALROREN.AC.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Elev_Relay");
-            strSql.Append(" where ");
+            strSql.Append(" where AutoID=@AutoID ");
             SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.Int,4)			};
             parameters[0].Value = 0;
