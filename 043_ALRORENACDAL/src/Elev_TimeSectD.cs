@@ -16,7 +16,7 @@ namespace ALROREN.AC.DAL {
 		public bool Exists( ) {
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append("select count(1) from Elev_TimeSectD");
-			strSql.Append(" where ");
+			strSql.Append(" where AutoID=@AutoID ");
 			SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.SmallInt)};
 			parameters[0].Value = 0;
