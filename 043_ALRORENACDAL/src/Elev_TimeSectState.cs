@@ -23,7 +23,7 @@ namespace ALROREN.AC.DAL
 		{
 			var strSql = new StringBuilder();
 			strSql.Append("select count(1) from Elev_TimeSectState");
-			strSql.Append(" where ");
+			strSql.Append(" where AutoID=@AutoID ");
 			
 			SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.SmallInt)			};
