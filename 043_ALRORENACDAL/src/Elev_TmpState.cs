@@ -25,7 +25,7 @@ namespace ALROREN.AC.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select count(1) from Elev_TmpState");
-			strSql.Append(" where ");
+			strSql.Append(" where AutoID=@AutoID ");
 			SqlParameter[] parameters = {
 					new SqlParameter("@AutoID", SqlDbType.SmallInt)			};
 			parameters[0].Value = 0;
