@@ -19,7 +19,7 @@ namespace PELVOTO.DAL
             {
                 System.Text.StringBuilder strSql=new System.Text.StringBuilder();
                 strSql.Append("select count(1) from Acss_CardInfo");
-                strSql.Append(" where ");
+                strSql.Append(" where 1=1 ");
                 SqlParameter[] parameters = {
                                            };
 
