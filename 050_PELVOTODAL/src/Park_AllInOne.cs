@@ -17,7 +17,7 @@ namespace PELVOTO.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Park_AllInOne");
-           strSql.Append(" where ");
+           strSql.Append(" where 1=1 ");
             SqlParameter[] parameters = {
 					};
             return DbHelperMSSQL.Exists(strSql.ToString(),parameters);
