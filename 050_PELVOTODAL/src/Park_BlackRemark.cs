@@ -18,10 +18,9 @@ namespace PELVOTO.DAL
 		/// </summary>
 		public bool Exists()
 		{
-			// This builds "... where " with nothing after it, which is not valid SQL.
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select count(1) from Park_BlackRemark");
-			strSql.Append(" where ");
+			strSql.Append(" where 1=1 ");
 			SqlParameter[] parameters = {
 					};
 		
