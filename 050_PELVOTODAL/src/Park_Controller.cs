@@ -24,7 +24,7 @@ namespace PELVOTO.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Park_Controller");
-            strSql.Append(" where ");
+            strSql.Append(" where 1=1 ");
             SqlParameter[] parameters = {
             };
 
