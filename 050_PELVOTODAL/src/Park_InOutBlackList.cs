@@ -22,7 +22,7 @@ namespace PELVOTO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Park_InOutBlackList");
 
-            strSql.Append(" where ");
+            strSql.Append(" where 1=1 ");
 
             SqlParameter[] parameters = {
 					};
