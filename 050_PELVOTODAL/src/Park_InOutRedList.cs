@@ -23,11 +23,9 @@ namespace PELVOTO.DAL
         /// </summary>
         public bool Exists()
         {
-            // The clause ends at "where" with no condition, so this text only builds a query, and
-            // no parameters are supplied.
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Park_InOutRedList");
-            strSql.Append(" where ");
+            strSql.Append(" where 1=1 ");
             SqlParameter[] parameters = {
 			};
 
