@@ -149,7 +149,7 @@ namespace PELVOTO.DAL
 					new SqlParameter("@AutoID", SqlDbType.BigInt)			};
 			parameters[0].Value = AutoID;
 
-			IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(),parameters);
+			using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(),parameters))
 			if(dr.Read())
 			{
 				return new PELVOTO.Entity.Sys_TypeList(dr);
@@ -177,7 +177,7 @@ namespace PELVOTO.DAL
             parameters[0].Value = sysType;
             parameters[1].Value = itemID;
 
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters))
             if (dr.Read())
             {
                 return new PELVOTO.Entity.Sys_TypeList(dr);
@@ -197,7 +197,7 @@ namespace PELVOTO.DAL
             strSql.Append("select  * from  Sys_TypeList ");
 			System.Collections.Generic.IList<PELVOTO.Entity.Sys_TypeList> List = new System.Collections.Generic.List<PELVOTO.Entity.Sys_TypeList>();
 
-			IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), (SqlParameter[])null);
+			using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), (SqlParameter[])null))
 			while(dr.Read())
 			{
 				List.Add(new PELVOTO.Entity.Sys_TypeList(dr));
