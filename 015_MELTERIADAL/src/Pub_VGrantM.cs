@@ -30,7 +30,7 @@ namespace MELTERIA.DAL
         {
             var strSql = new StringBuilder();
             strSql.Append("select count(1) from Pub_VGrantM");
-            strSql.Append(" where GrantName=@GrantName and ModuleType=@ModuleType and AutoID=@AutoID ");
+            strSql.Append(" where GrantName=@GrantName and ModuleType=@ModuleType and AutoID<>@AutoID ");
             var parameters = new[]
 						{
 							new SqlParameter("@GrantName", GrantName),
