@@ -24,7 +24,7 @@ namespace MELTERIA.DAL
         {
             StringBuilder strSql=new StringBuilder();
             strSql.Append("select count(1) from Pub_FingerGrantM");
-            strSql.Append(" where GrantName=@GrantName and ModuleType=@ModuleType and AutoID=@AutoID ");
+            strSql.Append(" where GrantName=@GrantName and ModuleType=@ModuleType and AutoID<>@AutoID ");
             SqlParameter[] parameters = {
 					new SqlParameter("@GrantName", GrantName),
                     new SqlParameter("@ModuleType", ModuleType),
