@@ -52,7 +52,7 @@ namespace MELTERIA.Setup.Config
       try
       {
         var parkFormsDir = Path.Combine(targetDir, "park\\deploy\\forms");
-        AddFullControlPermissionToDir(parkFormsDir, user);
+        AddFullControlPermissionToDir(parkFormsDir, "IIS_IUSRS");
       }
       catch { }
 
@@ -91,7 +91,7 @@ namespace MELTERIA.Setup.Config
       try
       {
         var parkFormsDir = Path.Combine(targetDir, "park\\deploy\\forms");
-        AddFullControlPermissionToDir(parkFormsDir, user);
+        AddFullControlPermissionToDir(parkFormsDir, "IIS_IUSRS");
       }
       catch { }
 
