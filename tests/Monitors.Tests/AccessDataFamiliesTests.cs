@@ -167,6 +167,10 @@ namespace Monitors.Tests
 
             Assert.True(cards.Delete("1001"));
             Assert.Empty(cards.GetList());
+
+            // a card number with letters is added like any other (no conversion of it to a number after the insert)
+            cards.Add(new AM.Acss_CardInfo { CardNo = "AB1001", CardStatus = 3, GrantID = 7, StartDate = DateTime.Today, ExpiryDate = DateTime.Today.AddYears(1), IssueDateTime = DateTime.Now, LMDateTime = DateTime.Now });
+            Assert.Equal("AB1001", cards.GetModel("AB1001").CardNo);
         }
 
         [Fact]
