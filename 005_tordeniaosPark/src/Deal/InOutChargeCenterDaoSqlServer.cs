@@ -268,17 +268,16 @@ namespace tordenia.os.Park.Deal
             {
                 model.MobileChargeType = Convert.ToInt32(row["MobileChargeType"]);
             }
-            // Constraints.Contains looks up a constraint by name, not a column, so these optional
-            // fields are filled only when the table carries a constraint so named.
-            if (row.Table.Constraints.Contains("ChargeType") && row["ChargeType"] != DBNull.Value)
+            // These optional fields are filled only when the result table has a column of that name.
+            if (row.Table.Columns.Contains("ChargeType") && row["ChargeType"] != DBNull.Value)
             {
                 model.ChargeType = Convert.ToInt32(row["ChargeType"]);
             }
-            if (row.Table.Constraints.Contains("Remark") && row["Remark"] != DBNull.Value)
+            if (row.Table.Columns.Contains("Remark") && row["Remark"] != DBNull.Value)
             {
                 model.Remark = Convert.ToString(row["Remark"]);
             }
-            if (row.Table.Constraints.Contains("PayDateTime") && row["PayDateTime"] != DBNull.Value)
+            if (row.Table.Columns.Contains("PayDateTime") && row["PayDateTime"] != DBNull.Value)
             {
                 model.PayDateTime = Convert.ToDateTime(row["PayDateTime"]);
             }
