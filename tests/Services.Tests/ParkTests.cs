@@ -1,5 +1,7 @@
 using System;
+using tordenia.os.Park.AbnormalData;
 using tordenia.os.Park.Area;
+using tordenia.os.Park.Booking;
 using tordenia.os.Park.BlackList;
 using tordenia.os.Park.Deal;
 using tordenia.os.Park.Operator;
@@ -264,6 +266,39 @@ namespace Services.Tests
             Assert.Equal(450m, paid.Receivable);
             Assert.Equal(3m, paid.PayMonth);
             Assert.Equal(expiry, paid.CurExpiry);
+        }
+            [Fact]
+        public void ManualGateOpeningsOfThePastDayAreListedWithTheirLane()
+        {
+            db.Exec("INSERT INTO Sys_TypeList(SysType, ItemID, ItemName, LangID) VALUES('AbnormalType', 1, 'Manual', 1)");
+            db.Exec("INSERT INTO Park_Controller(ControllerNo, DeviceID, Address) VALUES('AB7', 'D-AB7', 77)");
+            db.Exec("INSERT INTO Park_AbnormalData(WorkStationNo, ControlAddr, OccurDateTime, AbnormalType, ControllerNo) VALUES('WS7', 77, '" + DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss") + "', 1, 'AB7')");
+            // the console's MQ communicator uploads these through AbnormalDataService
+            var opening = Assert.Single(ObjectFactory.GetService<AbnormalDataService>().GetAbnormalOpenGateList(5), a => a.ControlAddr == 77);
+            Assert.Equal("AB7", opening.DeviceName);
+            Assert.Equal("Manual", opening.AbnormalType);
+        }
+            [Fact]
+        public void ACentralChargeIsRecorded()
+        {
+            Assert.True(ObjectFactory.GetService<DealService>().InsertInChargeCenterRecords(new InChargeCenterModel
+            {
+                CardNo = "IC-1", CardInId = 801, ChargeDateTime = new DateTime(2026, 4, 1, 10, 0, 0), ParkTime = 60, ChargeInDateTime = new DateTime(2026, 4, 1, 9, 0, 0),
+                ChargeOutDateTime = new DateTime(2026, 4, 1, 10, 0, 0), ChargeTime = 60, Charge = 5m, Amount = 5m, DiscountParktime = 0, DiscountMoney = 0m, Discount = 0m, Aeceivable = 5m,
+                Charger = 1, PayType = 10, CarType = 1, MobileChargeType = 0, ChargeType = 1, PayDateTime = new DateTime(2026, 4, 1, 10, 0, 0), BillSN = "IC-B1", Remark = "",
+                ChargeWorkStationNo = "WS1", BusinessNumber = "", POSNumber = "", ExchangeId = ""
+            }));
+            Assert.Equal(5m, Convert.ToDecimal(db.Scalar("SELECT Amount FROM Park_InChargeCenter WHERE BillSN = 'IC-B1'")));
+        }
+            [Fact]
+        public void ABookingUpdatedByPlateLeavesTheOlderPendingOrder()
+        {
+            db.Exec("INSERT INTO Park_BookingOrder(OrderNo, Credential, Status, CDateTime) VALUES('BP1', 'P-BP', 1, '2026-01-01 10:00')");
+            db.Exec("INSERT INTO Park_BookingOrder(OrderNo, Credential, Status, CDateTime) VALUES('BP2', 'P-BP', 1, '2026-01-02 10:00')");
+            // the booking file import updates the plate's pending order by plate (DownloadBusiness)
+            Assert.True(ObjectFactory.GetService<BookingOrderService>().UpdateBookingOrderByLP(new BookingOrderModel { OrderNo = "BP3", Credential = "P-BP", Status = 1 }));
+            Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Park_BookingOrder WHERE OrderNo = 'BP1'")));
+            Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Park_BookingOrder WHERE OrderNo = 'BP3'")));
         }
             [Fact]
         public void FreeSpacesNowFallWithEachTemporaryOrUnreservedMonthlyCarIn()
