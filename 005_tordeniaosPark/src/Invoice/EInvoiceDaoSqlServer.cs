@@ -336,7 +336,7 @@ namespace tordenia.os.Park.Invoice
             {
                 strUserField.Append("null,");
             }
-            strUserField.Append(einvoice.Amount).Append(",");
+            strUserField.Append(Convert.ToString(einvoice.Amount, System.Globalization.CultureInfo.InvariantCulture)).Append(",");
             if (einvoice.Phone != null)
             {
                 strUserField.Append("'").Append(GetFieldValueSql(einvoice.Phone)).Append("',");
@@ -604,7 +604,7 @@ namespace tordenia.os.Park.Invoice
             {
                 sbUpdateFieldValue.Append("Gfdzdh=null,");
             }
-            sbUpdateFieldValue.Append("Amount=").Append(einvoice.Amount).Append(",");
+            sbUpdateFieldValue.Append("Amount=").Append(Convert.ToString(einvoice.Amount, System.Globalization.CultureInfo.InvariantCulture)).Append(",");
             if (einvoice.Phone != null)
             {
                 sbUpdateFieldValue.Append("Phone='").Append(GetFieldValueSql(einvoice.Phone)).Append("',");
