@@ -14,12 +14,14 @@ namespace tordenia.os.Park.SignedInfo
         /// <summary>
         /// 保存签到信息
         /// </summary>
+        [OperationContract]
         bool Save(CarSignedInfoModel model);
 
         /// <summary>
         /// 获取指定车牌的签到信息
         /// </summary>
         /// <param name="plateNo">车牌（入场车牌）</param>
+        [OperationContract]
         CarSignedInfoModel Get(string plateNo); 
     }
 }
