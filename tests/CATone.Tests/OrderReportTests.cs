@@ -108,5 +108,21 @@ namespace CATone.Tests
             Assert.Equal(8m, charge.Amount);
             Assert.Equal(120, charge.ParkTime);
         }
+
+        // the centre's order screens: a refund not yet answered (RDateTime NULL) is found by its order, and with no
+        // user and no condition the store orders and the paged orders are listed rather than failing
+        [Fact]
+        public void UnansweredRefundIsFoundByItsOrder_AndOrdersListWithNoFilter()
+        {
+            var orders = ObjectFactory.GetService<OrderService>();
+            Assert.Equal(0, orders.AddRefundOrder(new RefundOrderModel { RefundNo = "RF-1", OrderNo = "RF-O1", RefundFee = 5, SDateTime = DateTime.Now, AreaID = 41 }).ErrCode);
+            Assert.Equal("RF-1", Assert.IsType<RefundOrderModel>(orders.GetRefundOrderByOrderNo("RF-O1").Data2).RefundNo);
+
+            Order("Pay_Order", "ST-1", 1, DateTime.Today);
+            Assert.Equal(0, orders.GetStoreOrderList(0, null).ErrCode);
+            ResResult page = orders.GetOrderListWithFormat(0, null, new DBQueryFormat { RowIndex = 0, MaxRowCount = 10 });
+            Assert.Equal(0, page.ErrCode);
+            Assert.NotEqual("0", page.Array[0]);
+        }
     }
 }

@@ -84,6 +84,26 @@ namespace Services.Tests
         }
 
         [Fact]
+        public void AWhiteListedPlateWithNoVehicleDetailsIsFoundWithThemLeftEmpty()
+        {
+            WhiteListDao white = ObjectFactory.GetDao<WhiteListDao>();
+            Assert.Equal(1, white.AddWhiteList(new WhiteListModel { carNo = "W00NUL", whiteDescription = "courier", visitTypeId = 1, startTime = 1767225600000, endTime = 1767312000000, isFree = 1 }));
+            var entry = Assert.Single(white.GetWhiteListModelByLicensePlate("W00NUL"));
+            Assert.Null(entry.carType);
+            Assert.Null(entry.carColor);
+        }
+
+        [Fact]
+        public void DayBriefExtSumsTheVoucherTimeOfTheDaysExits()
+        {
+            const string pass = "INSERT INTO Park_InOutDataDetail(CardNo, InDateTime, OutDateTime, Charge, Amount, PayType, DiscountParktime) VALUES";
+            db.Exec(pass + "('V-1', '2026-03-12 08:00', '2026-03-12 10:00', 10, 6, 7, 30)");
+            db.Exec(pass + "('V-2', '2026-03-12 09:00', '2026-03-12 11:00', 10, 8, 7, 45)");
+            var day = ObjectFactory.GetService<TotalService>().DayBriefExt(new DateTime(2026, 3, 12), new DateTime(2026, 3, 12, 23, 59, 59));
+            Assert.Equal(75, day.DiscountParktime);
+        }
+
+        [Fact]
         public void DayBriefSumsTheDaysExitChargesByPayType()
         {
             const string detail = "INSERT INTO Park_InOutDataDetail(CardNo, InDateTime, OutDateTime, Charge, Amount, Discount, DiscountMoney, IsFree, PayType) VALUES";
