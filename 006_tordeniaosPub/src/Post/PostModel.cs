@@ -80,24 +80,24 @@ namespace tordenia.os.Pub.Post
         public void ConvertEntity(Hashtable dr)
         {
             // Missing columns fall back to 0, "" or default DateTime. A present column holding
-            // DBNull gives "" from ToString, so Convert.ToInt32 throws for numeric fields, while
-            // string fields become "".
+            // DBNull gives "" from ToString, so Convert.ToInt32 throws for PostID, while the other
+            // numeric or date fields take the default and string fields become "".
             PostID = dr.ContainsKey("PostID") ? Convert.ToInt32(dr["PostID"].ToString()) : 0;
             PostName = dr.ContainsKey("PostName") ? dr["PostName"].ToString() : "";
             Remark = dr.ContainsKey("Remark") ? dr["Remark"].ToString() : "";
-            COperID = dr.ContainsKey("COperID") ? Convert.ToInt32(dr["COperID"].ToString()) : 0;
+            COperID = dr.ContainsKey("COperID") && !(dr["COperID"] is DBNull) ? Convert.ToInt32(dr["COperID"].ToString()) : 0;
             // DateTime parsed from its string form, so it depends on the current culture; for
             // example "2020/1/2" is read by the thread's date format.
-            CDateTime = dr.ContainsKey("CDateTime") ? Convert.ToDateTime(dr["CDateTime"].ToString()) : new DateTime();
-            LMOperID = dr.ContainsKey("LMOperID") ? Convert.ToInt32(dr["LMOperID"].ToString()) : 0;
-            LMDateTime = dr.ContainsKey("LMDateTime") ? Convert.ToDateTime(dr["LMDateTime"].ToString()) : new DateTime();
+            CDateTime = dr.ContainsKey("CDateTime") && !(dr["CDateTime"] is DBNull) ? Convert.ToDateTime(dr["CDateTime"].ToString()) : new DateTime();
+            LMOperID = dr.ContainsKey("LMOperID") && !(dr["LMOperID"] is DBNull) ? Convert.ToInt32(dr["LMOperID"].ToString()) : 0;
+            LMDateTime = dr.ContainsKey("LMDateTime") && !(dr["LMDateTime"] is DBNull) ? Convert.ToDateTime(dr["LMDateTime"].ToString()) : new DateTime();
             ThirdpartyId = dr.ContainsKey("ThirdpartyId") ? (dr["ThirdpartyId"].ToString()) : ""; //第三方系统的ID
             ThirdpartyDataId = dr.ContainsKey("ThirdpartyDataId") ? (dr["ThirdpartyDataId"].ToString()) : "";   //第三方系统数据的ID
             ThirdpartyPID = dr.ContainsKey("ThirdpartyPID") ? (dr["ThirdpartyPID"].ToString()) : "";    //第三方系统数据的父ID
             ThisLeader = dr.ContainsKey("ThisLeader") ? (dr["ThisLeader"].ToString()) : "";   //上级领导
             // Status defaults to 0 when the column is absent, unlike DeptBase, whose constructor
             // uses -1.
-            Status = dr.ContainsKey("Status") ? Convert.ToInt32(dr["Status"].ToString()) : 0;
+            Status = dr.ContainsKey("Status") && !(dr["Status"] is DBNull) ? Convert.ToInt32(dr["Status"].ToString()) : 0;
         }
 
         #region Model
