@@ -107,6 +107,7 @@ namespace tordenia.os.Pub.Duty
         /// <summary>
         /// 职务ID号
         /// </summary>
+        [DataMemberAttribute]
         public virtual int DutyID
         {
             set { _dutyid = value; }
@@ -115,6 +116,7 @@ namespace tordenia.os.Pub.Duty
         /// <summary>
         /// 职务名称
         /// </summary>
+        [DataMemberAttribute]
         public virtual string DutyName
         {
             set { _dutyname = value; }
@@ -123,6 +125,7 @@ namespace tordenia.os.Pub.Duty
         /// <summary>
         /// 备注
         /// </summary>
+        [DataMemberAttribute]
         public virtual string Remark
         {
             set { _remark = value; }
@@ -131,6 +134,7 @@ namespace tordenia.os.Pub.Duty
         /// <summary>
         /// 创建人ID
         /// </summary>
+        [DataMemberAttribute]
         public virtual int COperID
         {
             set { _coperid = value; }
@@ -139,6 +143,7 @@ namespace tordenia.os.Pub.Duty
         /// <summary>
         /// 创建时间
         /// </summary>
+        [DataMemberAttribute]
         public virtual DateTime CDateTime
         {
             set { _cdatetime = value; }
@@ -147,6 +152,7 @@ namespace tordenia.os.Pub.Duty
         /// <summary>
         /// 修改人ID
         /// </summary>
+        [DataMemberAttribute]
         public virtual int LMOperID
         {
             set { _lmoperid = value; }
@@ -155,6 +161,7 @@ namespace tordenia.os.Pub.Duty
         /// <summary>
         /// 修改时间
         /// </summary>
+        [DataMemberAttribute]
         public virtual DateTime LMDateTime
         {
             set { _lmdatetime = value; }
@@ -163,8 +170,8 @@ namespace tordenia.os.Pub.Duty
 
 
         /// <summary>
-        /// One of the few DataMember fields in this class, together with the third-party fields
-        /// below.
+        /// Marked DataMember, so it is part of the serialized contract along with the third-party
+        /// fields below.
         /// </summary>
         private int _status;
         [DataMemberAttribute]
