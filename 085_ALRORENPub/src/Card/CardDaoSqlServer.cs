@@ -758,12 +758,12 @@ namespace ALROREN.Pub.Card
                 }
                 else
                 {
-                    int cardNo = 0;
+                    long cardNo = 0;
                     // Worked numbers: a stored "1000000005" gives "1000000006". A stored value
                     // shorter than MinCardNo, such as "57" with a ten-digit minimum, gives "1"
-                    // plus 58 padded to nine digits, "1000000058". A value that is not an int,
-                    // including one above 2147483647, restarts at MinCardNo.
-                    if (int.TryParse(maxCardNo, out cardNo))
+                    // plus 58 padded to nine digits, "1000000058". A value that is not a long
+                    // restarts at MinCardNo.
+                    if (long.TryParse(maxCardNo, out cardNo))
                     {
                         cardNo++;
                         maxCardNo = maxCardNo.Length >= MinCardNo.Length ? cardNo.ToString() : "1" + cardNo.ToString().PadLeft(MinCardNo.Length - 1, '0');
