@@ -40,11 +40,11 @@ namespace ALROREN.Pub.Card {
                     isInsert = true;
                 }
                 else {
-                    int parseNo = 0;
+                    long parseNo = 0;
                     // The stored value is incremented numerically, for example "1005" becomes
-                    // "1006". A value that is not an int restarts from MinCardNo. Leading zeros
+                    // "1006". A value that is not a long restarts from MinCardNo. Leading zeros
                     // are not kept, so "0042" becomes "43".
-                    if (int.TryParse(cardNo, out parseNo)) {
+                    if (long.TryParse(cardNo, out parseNo)) {
                         parseNo++;
                         cardNo = parseNo.ToString();
                     }
@@ -73,8 +73,8 @@ namespace ALROREN.Pub.Card {
             if (!Exists(cardNo)) {
                 return cardNo;
             }
-            int noTemp = 0;
-            if (int.TryParse(cardNo, out noTemp)) {
+            long noTemp = 0;
+            if (long.TryParse(cardNo, out noTemp)) {
                 noTemp++;
                 cardNo = noTemp.ToString();
             }
