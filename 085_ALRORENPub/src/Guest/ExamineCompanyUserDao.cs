@@ -201,9 +201,9 @@ namespace ALROREN.Pub.Guest
             // Doubling single quotes keeps the value inside the SQL literal. For example, O'Brien
             // becomes O''Brien.
             string safeThirdUserID = thirdUserID == null ? null : thirdUserID.Replace("'", "''");
-            // This updates Pub_ExamineCompanyUser, while GetExamineCompanyUser reads
-            // Pub_ExamineUser. A null thirdUserID is written as an empty string, not NULL.
-            string sql = string.Format("UPDATE Pub_ExamineCompanyUser SET ThirdUserID='{0}' WHERE AutoID={1}", safeThirdUserID, userID);
+            // This updates Pub_ExamineUser, the table GetExamineCompanyUser reads. A null
+            // thirdUserID is written as an empty string, not NULL.
+            string sql = string.Format("UPDATE Pub_ExamineUser SET ThirdUserID='{0}' WHERE AutoID={1}", safeThirdUserID, userID);
             return _db.Excute(sql);
         }
     }
