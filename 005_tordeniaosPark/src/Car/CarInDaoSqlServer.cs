@@ -515,7 +515,7 @@ namespace tordenia.os.Park.Car
             StringBuilder sql = new StringBuilder();
             // TopCount, when set, becomes a "top n" clause. Unlike the history list, this query
             // gets no ORDER BY.
-            sql.AppendFormat(SQL_GET_CAR_IN_CURR, Config.LangID, condition.TopCount.HasValue ? "top " + condition.TopCount : string.Empty);
+            sql.AppendFormat(SQL_GET_CAR_IN_CURR, Config.LangID, condition != null && condition.TopCount.HasValue ? "top " + condition.TopCount : string.Empty);
             sql.Append(GetWhere(condition, false));
 
             return DBAccessor.Query<CarInModel>(sql.ToString(), this, 0);
