@@ -331,7 +331,7 @@ namespace tordenia.os.Park.Deal
         {
             StringBuilder sql = new StringBuilder();
             // TopCount is used only when it has a value. The results are always newest first.
-            sql.AppendFormat(SQL_GET, condition.TopCount.HasValue ? "top " + condition.TopCount : string.Empty);
+            sql.AppendFormat(SQL_GET, condition != null && condition.TopCount.HasValue ? "top " + condition.TopCount : string.Empty);
             sql.Append(GetWhere(condition));
             sql.Append(" ORDER BY a.PayDateTime DESC ");
             return DBAccessor.Query<MonthlyPaymentModel>(sql.ToString(), this);
