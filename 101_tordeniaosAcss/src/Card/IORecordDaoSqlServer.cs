@@ -356,7 +356,7 @@ namespace tordenia.os.Acss.Card
         public virtual List<VIORecordModel> GetVIORecordList(VIORecordConditionModel condition)
         {
             // Without TopCount every matching row is returned.
-            String sql = String.Format("{0} {1}", string.Format(SQL_GET_VIORecord, condition.TopCount.HasValue ? "top " + condition.TopCount.Value : String.Empty), GetWhere(condition));
+            String sql = String.Format("{0} {1}", string.Format(SQL_GET_VIORecord, condition != null && condition.TopCount.HasValue ? "top " + condition.TopCount.Value : String.Empty), GetWhere(condition));
             return DBAccessor.Query<VIORecordModel>(sql, new VIORecoidDBResultSetProcessor());
 
         }
