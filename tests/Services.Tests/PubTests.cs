@@ -3,6 +3,7 @@ using tordenia.os.Pub.Company;
 using tordenia.os.Pub.Dept;
 using PubCardBusiness = tordenia.os.Pub.Card.CardBusiness;
 using PubCardService = tordenia.os.Pub.Card.CardService;
+using PubOperatorService = tordenia.os.Pub.Operator.OperatorService;
 using tordenia.os.Pub.Device;
 using tordenia.os.Pub.Guest;
 using tordenia.os.Pub.SysInfoSet;
@@ -116,6 +117,33 @@ namespace Services.Tests
                 Assert.Equal(6, svc.Client.GetCard("U0042").Status);
             }
             Assert.Equal(3L, Convert.ToInt64(db.Scalar("SELECT CardOperType FROM Pub_CardOperate WHERE CardNo='U0042'")));
+        }
+
+        [Fact]
+        public void NewCardNumbersCountOnPastTheIntRangeAndANullConditionListsEveryCard()
+        {
+            db.Exec("DELETE FROM Sys_InfoSet WHERE SysType='System' AND ItemName='MaxCardNo'");
+            db.Exec("INSERT INTO Sys_InfoSet(SysType, ItemName, ItemValue) VALUES('System', 'MaxCardNo', '2147483647')");
+            var cards = ObjectFactory.GetDao<tordenia.os.Pub.Card.CardDao>();
+            Assert.Equal("2147483648", cards.GetNewCardNo());
+            Assert.Equal("2147483649", cards.GetNewCardNo());
+
+            db.Exec("INSERT INTO Pub_CardInfo(CardNo, CardID, NumNo, CardMaterial, CardStatus, IssueOperID, Remark) VALUES('U0050', 'E50', '0050', 1, 1, 1, '')");
+            Assert.Contains(ObjectFactory.GetService<PubCardService>().GetCardList(null), c => c.CardNo == "U0050");
+        }
+
+        [Fact]
+        public void AnOperatorGetsTheRoleAskedForAndIsAddedOnce()
+        {
+            db.Exec("INSERT INTO Pub_Role_Info(FullName, CreateTime) VALUES('admin', '2026-01-01')");
+            db.Exec("INSERT INTO Pub_Role_Info(FullName, CreateTime) VALUES('clerk', '2026-01-01')");
+            int clerk = Convert.ToInt32(db.Scalar("SELECT AutoID FROM Pub_Role_Info WHERE FullName='clerk'"));
+            var operators = ObjectFactory.GetService<PubOperatorService>();
+            var model = new tordenia.os.Pub.Operator.OperatorModel { OperNo = "OP-7", OperName = "clerk7", Password = "x", LoginRoleID = clerk, CreateOperID = 1 };
+            Assert.True(operators.AddOperator(model));
+            Assert.Equal(clerk, Convert.ToInt32(db.Scalar("SELECT LoginRoleID FROM Pub_Operator WHERE OperNo='OP-7'")));
+            Assert.False(operators.AddOperator(model));
+            Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Pub_Operator WHERE OperNo='OP-7'")));
         }
             [Fact]
         public void AVisitorsApplicationIsSavedAnsweredAndUploadedOnce()
