@@ -14,7 +14,7 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
         /// <param name="autoId"></param>
         /// <param name="uploadStatus"></param>
         /// <returns></returns>
-        [OperationContract]
+        [OperationContract(Name = "UpdateUploadStatusByIntId")]
         int UpdateUploadStatus(int autoId, int uploadStatus);
 
         /// <summary>
@@ -23,7 +23,7 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
         /// <param name="autoId"></param>
         /// <param name="parkingSpot"></param>
         /// <returns></returns>
-        [OperationContract]
+        [OperationContract(Name = "UpdateHstParkingSpotByIntId")]
         int UpdateHstParkingSpot(int autoId, HstParkingSpotModel parkingSpot);
     }
 }
