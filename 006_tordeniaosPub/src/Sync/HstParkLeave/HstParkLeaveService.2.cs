@@ -12,13 +12,13 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
         /// Marks one record by its row id. Compare the overload near the end, which selects rows by
         /// plate number.
         /// </summary>
-        [System.ServiceModel.OperationContract]
+        [System.ServiceModel.OperationContract(Name = "UpdateUploadStatusByIntId")]
         int UpdateUploadStatus(int autoId, int uploadStatus);
 
-        [System.ServiceModel.OperationContract]
+        [System.ServiceModel.OperationContract(Name = "UpdateHstParkingSpotByIntId")]
         int UpdateHstParkingSpot(int autoId, HstParkingSpotModel parkingSpot);
 
-        [System.ServiceModel.OperationContract]
+        [System.ServiceModel.OperationContract(Name = "DeleteByIntId")]
         int Delete(int autoId);
         
     }
