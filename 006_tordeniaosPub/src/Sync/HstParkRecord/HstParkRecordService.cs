@@ -22,7 +22,7 @@ namespace tordenia.os.Pub.Sync.HstParkRecord
         /// </summary>
         /// <param name="list">停车记录同步的集合对象</param>
         /// <returns>影响行数</returns>
-        [OperationContract]
+        [OperationContract(Name = "UpdateHstParkRecordListSuccess")]
         int UpdateHstParkRecordSuccess(List<HstParkRecordModel> list);
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace tordenia.os.Pub.Sync.HstParkRecord
         /// </summary>
         /// <param name="list">停车记录同步的集合对象</param>
         /// <returns>影响行数</returns>
-        [OperationContract]
+        [OperationContract(Name = "UpdateHisHstParkRecordListSuccess")]
         int UpdateHisHstParkRecordSuccess(List<HstParkRecordModel> list);
 
         /// <summary>
