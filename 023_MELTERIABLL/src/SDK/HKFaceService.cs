@@ -189,9 +189,8 @@ namespace MELTERIA.BLL.SDK
                 // clock and status is 1.
                 request.CreateTime = DateTime.Now;
                 request.Status = 1;
-                // The check is on the top-level event_time key, but the values are read from info.
-                // If info has no event_time, the conversion throws and the report is dropped.
-                if (jobj["event_time"] != null)
+                // The event_time check and the values are both read from info.
+                if (infoToken["event_time"] != null)
                 {
                     request.CreateTime = Convert.ToDateTime(infoToken["event_time"].ToString());                   
                     request.Status = Convert.ToInt32(infoToken["status"]);
