@@ -42,6 +42,7 @@ namespace MELTERIA.Monitor.SDK
             }
             catch (Exception ex)
             {
+                request = null;
                 Logger.Error("无法解析接收到的刷二维码的网页请求:", ex);
             }
             return request;
@@ -235,10 +236,8 @@ namespace MELTERIA.Monitor.SDK
                 // If event_time is absent, the alarm gets the receive time and status 1.
                 request.CreateTime = DateTime.Now;
                 request.Status = 1;
-                // Presence is checked on the top-level event_time, but the values are read from
-                // "info". If "info" has no event_time, ToString on null throws and the report
-                // becomes null.
-                if (json["event_time"] != null)
+                // Presence is checked on event_time in "info", where the values are read from.
+                if (o["event_time"] != null)
                 {
                     request.CreateTime = Convert.ToDateTime(o["event_time"].ToString());
                     request.Status = Convert.ToInt32(o["status"]);
