@@ -46,6 +46,7 @@ namespace MELTERIA.BLL.SDK
                     Logger.Info("接收到的刷二维码的网页请求信息:" + parser.JObjectParameters.ToString(Formatting.None));
                 }
 
+                request = null;
                 Logger.Error("无法解析接收到的刷二维码的网页请求信息:", exp);
             }
 
@@ -485,7 +486,7 @@ namespace MELTERIA.BLL.SDK
             JObject result = new JObject();
             JArray records = new JArray();
 
-            // Overall code 0 unless some item's code is not "1"; the detail array keeps every
+            // Overall code 0 unless some item's code is not "0"; the detail array keeps every
             // per-uuid result in input order. A null uuidList throws; an empty list gives code 0
             // with an empty detail.
             int code = 0;
@@ -497,7 +498,7 @@ namespace MELTERIA.BLL.SDK
                 record["res"] = tempResult;
                 records.Add(record);
 
-                if (tempResult["code"].ToString() != "1")
+                if (tempResult["code"].ToString() != "0")
                 {
                     code = 1;
                 }
