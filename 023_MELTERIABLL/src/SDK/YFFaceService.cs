@@ -43,6 +43,7 @@ namespace MELTERIA.BLL.SDK
                 {
                     Logger.Info("接收到的刷二维码的网页请求信息:" + parser.JObjectParameters.ToString(Newtonsoft.Json.Formatting.None));
                 }
+                rst = null;
                 Logger.Error("无法解析接收到的刷二维码的网页请求信息:", ex);
             }
             return rst;
