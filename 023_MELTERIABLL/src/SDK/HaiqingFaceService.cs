@@ -66,6 +66,7 @@ namespace MELTERIA.BLL.SDK
             }
             catch(Exception ex)
             {
+                request = null;
                 Logger.Error("无法解析接收到的刷二维码的网页请求:", ex);
             }
             return request;
