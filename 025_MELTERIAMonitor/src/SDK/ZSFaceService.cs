@@ -45,6 +45,7 @@ namespace MELTERIA.Monitor.SDK
                 {
                     Logger.Info("接收到的刷二维码的网页请求信息:" + pageParser.JObjectParameters.ToString(Formatting.None));
                 }
+                request = null;
                 Logger.Error("无法解析接收到的刷二维码的网页请求信息:", ex);
             }
             return request;
