@@ -39,6 +39,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
             }
             catch (Exception ex)
             {
+                qr = null;
                 Logger.GetRoot().Error("无法解析接收到的二维码网页请求信息:", ex);
             }
             return qr;
