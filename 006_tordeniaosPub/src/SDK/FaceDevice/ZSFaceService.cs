@@ -47,6 +47,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 {
                     Logger.GetRoot().Info("接收到的刷二维码的网页请求信息:" + parser.JObjectParameters.ToString(Formatting.None));
                 }
+                request = null;
                 Logger.GetRoot().Error("无法解析接收到的刷二维码的网页请求信息:", exp);
             }
 
