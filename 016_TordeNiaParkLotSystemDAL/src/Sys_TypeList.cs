@@ -217,8 +217,7 @@ namespace TordeNia.ParkLotSystem.DAL
                 {
                     result = Entity.Sys_TypeList.GetList(val.Tables[0]);
                 }
-                // The record count is taken from the first cell of the first returned table.
-                RecordCount = Convert.ToInt32(val.Tables[0].Rows[0][0].ToString());
+                RecordCount = Convert.ToInt32(val.Tables[1].Rows[0][0].ToString());
             }
 
             return result;
