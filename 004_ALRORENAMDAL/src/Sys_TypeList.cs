@@ -216,7 +216,7 @@ namespace ALROREN.AM.DAL
                 {
                     list = ALROREN.AM.Entity.Sys_TypeList.GetList(ds.Tables[0]);
                 }
-                RecordCount = Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
+                RecordCount = Convert.ToInt32(ds.Tables[1].Rows[0][0].ToString());
             }
 
             return list;
