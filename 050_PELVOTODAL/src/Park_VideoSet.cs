@@ -220,10 +220,7 @@ namespace PELVOTO.DAL
                 {
                     list.Add(new PELVOTO.Entity.Park_VideoSet(ds.Tables[0].Rows[i]));
                 }
-                if (ds.Tables[0].Rows.Count > 0)
-                {
-                    RecordCount = Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
-                }
+                RecordCount = Convert.ToInt32(ds.Tables[1].Rows[0][0].ToString());
 
             }
 
