@@ -143,7 +143,7 @@ namespace TordeNia.ParkLotSystem.DAL
 					new SqlParameter("@AutoID", SqlDbType.Int,4)			};
 			parameters[0].Value = AutoID;
 
-			IDataReader dr=DbHelperSQL.ExecuteReader(strSql.ToString(),parameters);
+			using (IDataReader dr=DbHelperSQL.ExecuteReader(strSql.ToString(),parameters))
 			if(dr.Read())
 			{
 				return new TordeNia.ParkLotSystem.Entity.PLS_Report(dr);
@@ -161,7 +161,7 @@ namespace TordeNia.ParkLotSystem.DAL
             strSql.Append("select  * from  PLS_Report ");
 
             System.Collections.Generic.IList<TordeNia.ParkLotSystem.Entity.PLS_Report> list = new System.Collections.Generic.List<TordeNia.ParkLotSystem.Entity.PLS_Report>();
-            IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString());
+            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString()))
             while (dr.Read())
             {
 
@@ -209,7 +209,7 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters.Add(new SqlParameter("@edate", edate));
             strSql.Append(" order by autoid asc ");
             System.Collections.Generic.IList<TordeNia.ParkLotSystem.Entity.PLS_Report> list = new System.Collections.Generic.List<TordeNia.ParkLotSystem.Entity.PLS_Report>();
-            IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters.ToArray());
+            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters.ToArray()))
             while (dr.Read())
             {
 
@@ -257,7 +257,7 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters.Add(new SqlParameter("@edate", edate));
             strSql.Append(" order by a.parklotno asc ");
             System.Collections.Generic.IList<TordeNia.ParkLotSystem.Entity.PLS_Report> list = new System.Collections.Generic.List<TordeNia.ParkLotSystem.Entity.PLS_Report>();
-            IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters.ToArray());
+            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters.ToArray()))
             while (dr.Read())
             {
 
@@ -301,7 +301,7 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters.Add(new SqlParameter("@edate", edate));
             strSql.Append(" order by autoid asc ");
             System.Collections.Generic.IList<TordeNia.ParkLotSystem.Entity.PLS_Report> list = new System.Collections.Generic.List<TordeNia.ParkLotSystem.Entity.PLS_Report>();
-            IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters.ToArray());
+            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters.ToArray()))
             while (dr.Read())
             {
 
@@ -325,7 +325,7 @@ namespace TordeNia.ParkLotSystem.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from (select a.indate,a.nowdate,b.ParkLotName,c.FullName,c.MapName,c.MapNo,d.AreaNo,d.AreaName,b.PlateNo from (select parklotno,max(indate) as indate,getdate() as nowdate from PLS_ParkLotStatus  where    status in (1,4) group by parklotno ) as a left join PLS_ParkLotInfo as b on a.parklotno=b.parklotno left join VW_Map as c on b.MapNo=c.MapNo left join PLS_AreaInfo as d on b.AreaNo=d.AreaNo "+ where + ") as t  order by t.indate,t.ParkLotName");
             System.Collections.Generic.IList<TordeNia.ParkLotSystem.Entity.PLS_ReportIn> list = new System.Collections.Generic.List<TordeNia.ParkLotSystem.Entity.PLS_ReportIn>();
-            IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters.ToArray());
+            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters.ToArray()))
             while (dr.Read())
             {
 
@@ -351,7 +351,7 @@ namespace TordeNia.ParkLotSystem.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from (select a.ImgDataPath,a.LicensePlateNo,a.indate,a.nowdate,b.ParkLotName,c.FullName,c.MapName,c.MapNo,d.AreaNo,d.AreaName,b.PlateNo from (select ImgDataPath,LicensePlateNo,parklotno, indate,getdate() as nowdate from PLS_ParkLotStatus  where   status in (1,4)  ) as a left join PLS_ParkLotInfo as b on a.parklotno=b.parklotno left join VW_Map as c on b.MapNo=c.MapNo left join PLS_AreaInfo as d on b.AreaNo=d.AreaNo " + where + ") as t  order by t.indate,t.ParkLotName");
             System.Collections.Generic.IList<TordeNia.ParkLotSystem.Entity.PLS_ReportIn> list = new System.Collections.Generic.List<TordeNia.ParkLotSystem.Entity.PLS_ReportIn>();
-            IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters.ToArray());
+            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters.ToArray()))
             while (dr.Read())
             {
 
@@ -381,7 +381,7 @@ namespace TordeNia.ParkLotSystem.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from (select a.ParkLotNo,a.ImgDataPath,a.LicensePlateNo,a.indate,a.nowdate,b.ParkLotName,c.FullName,c.MapName,c.MapNo,d.AreaNo,d.AreaName,b.PlateNo from (select ImgDataPath,LicensePlateNo,parklotno, indate,getdate() as nowdate from PLS_ParkLotStatus    ) as a left join PLS_ParkLotInfo as b on a.parklotno=b.parklotno left join VW_Map as c on b.MapNo=c.MapNo left join PLS_AreaInfo as d on b.AreaNo=d.AreaNo " + where + ") as t  order by t.indate,t.ParkLotName");
             System.Collections.Generic.IList<TordeNia.ParkLotSystem.Entity.PLS_ReportIn> list = new System.Collections.Generic.List<TordeNia.ParkLotSystem.Entity.PLS_ReportIn>();
-            IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters.ToArray());
+            using (IDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters.ToArray()))
             while (dr.Read())
             {
 
