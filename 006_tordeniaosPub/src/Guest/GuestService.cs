@@ -41,7 +41,7 @@ namespace tordenia.os.Pub.Guest
         /// <param name="personCode"></param>
         /// <param name="identityNo"></param>
         /// </summary>
-        [OperationContract]
+        [OperationContract(Name = "GetGuestInfoByPersonCode")]
         ResResult GetGuestInfo(string personCode, string identityNo);
 
         /// <summary>
