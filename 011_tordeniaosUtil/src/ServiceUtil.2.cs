@@ -135,8 +135,8 @@ namespace tordenia.os.Util
                 foreach (ServiceElement element in section.Services)
                 {
                     // Only the first base address of each service is used. A service without one
-                    // makes the indexer throw.
-                    result.Add(new ServiceListViewItem(element.Name, element.Host.BaseAddresses[0].BaseAddress, ServiceType.WebService));
+                    // is listed with an empty address.
+                    result.Add(new ServiceListViewItem(element.Name, element.Host.BaseAddresses.Count > 0 ? element.Host.BaseAddresses[0].BaseAddress : string.Empty, ServiceType.WebService));
                 }
             }
 
