@@ -132,10 +132,10 @@ namespace tordenia.Util
             {
                 foreach (ServiceElement element in section.Services)
                 {
-                    // Each service needs at least one base address; an empty list makes the index
-                    // throw.
+                    // Only the first base address is used; a service without one is listed with
+                    // an empty address.
                     listViewItems.Add(
-                        new ServiceListViewItem(element.Name, element.Host.BaseAddresses[0].BaseAddress, ServiceType.WebService)
+                        new ServiceListViewItem(element.Name, element.Host.BaseAddresses.Count > 0 ? element.Host.BaseAddresses[0].BaseAddress : string.Empty, ServiceType.WebService)
                     );
                 }
             }
