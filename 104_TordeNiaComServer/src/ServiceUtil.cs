@@ -133,8 +133,8 @@ namespace TordeNia.ComServer
                 foreach (ServiceElement item in servicesSection.Services)
                 {
                     // Only the first configured base address of each service is used. A service
-                    // with no base address makes the indexer throw.
-                    items.Add(new ServiceListViewItem(item.Name, item.Host.BaseAddresses[0].BaseAddress, ServiceType.WebService));
+                    // with no base address is listed with an empty address.
+                    items.Add(new ServiceListViewItem(item.Name, item.Host.BaseAddresses.Count > 0 ? item.Host.BaseAddresses[0].BaseAddress : string.Empty, ServiceType.WebService));
                 }
             }
             //获取Api的服务项
