@@ -28,9 +28,8 @@ namespace tordenia.Util
         /// <param name="url">url地址</param>
         public static void ShowAndRedirect(string msg, string url)
         {
-            // url is inserted as given between single quotes, so it must contain no quote or
-            // backslash.
-            Register("ShowAndRedirect", String.Format("alert('{0}');\r\n window.location.href='{1}';\r\n", EscapeJs(msg), url));
+            // url is escaped like msg, so a quote or backslash in it stays inside the string.
+            Register("ShowAndRedirect", String.Format("alert('{0}');\r\n window.location.href='{1}';\r\n", EscapeJs(msg), EscapeJs(url)));
         }
 
         /// <summary>
