@@ -53,8 +53,7 @@ namespace PELVOTO.DeviceDeploy.Configuration
         }
 
         /// <summary>
-        /// Each created element is also kept in _list, which is the only source GetEnumerator reads
-        /// from.
+        /// Each created element is also kept in _list, which GetElementKey searches.
         /// </summary>
         protected override ConfigurationElement CreateNewElement()
         {
@@ -71,12 +70,12 @@ namespace PELVOTO.DeviceDeploy.Configuration
         }
 
         /// <summary>
-        /// Hides the base enumerator. Code that enumerates through ConfigurationElementCollection
-        /// gets the base one instead, not this list.
+        /// Hides the base enumerator, and like it enumerates the elements the collection holds.
         /// </summary>
         public new IEnumerator<T> GetEnumerator()
         {
-            return this._list.GetEnumerator();
+            for (int i = 0; i < Count; i++)
+                yield return (T)BaseGet(i);
         }      
         
     }
