@@ -15,7 +15,7 @@ namespace tordenia.Util
 
         /// <summary>
         /// Every element the configuration system creates is also kept here, in creation order, for
-        /// the typed enumerator.
+        /// GetElementKey.
         /// </summary>
         protected override ConfigurationElement CreateNewElement()
         {
@@ -34,7 +34,8 @@ namespace tordenia.Util
 
         public new IEnumerator<T> GetEnumerator()
         {
-            return _list.GetEnumerator();
+            for (int i = 0; i < Count; i++)
+                yield return (T)BaseGet(i);
         }
     }
 }
