@@ -124,10 +124,8 @@ namespace tordenia.Util.Result
 
         public virtual string ToUrlParamStr()
         {
-            // The model is left out and values are inserted without encoding. Because the whole
-            // string is then URL-decoded, an encoded '&' or '=' inside a value becomes a
-            // separator.
-            return HttpUtility.UrlDecode(string.Format("app_key={0}&method={1}&timestamp={2}&sign={3}", AppKey, Method, Timestamp, Sign));
+            // The model is left out. Each value is URL-encoded before it is inserted.
+            return string.Format("app_key={0}&method={1}&timestamp={2}&sign={3}", HttpUtility.UrlEncode(AppKey), HttpUtility.UrlEncode(Method), HttpUtility.UrlEncode(Timestamp), HttpUtility.UrlEncode(Sign));
         }
     }
 }
