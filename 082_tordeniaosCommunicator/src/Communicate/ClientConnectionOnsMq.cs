@@ -165,7 +165,7 @@ namespace tordenia.os.Communicator.Communicate
                     // Both values are passed as strings, because setFactoryProperty takes text;
                     // the timeout is in milliseconds.
                     _factoryInfo.setFactoryProperty(ONSFactoryProperty.SendMsgTimeoutMillis,"10000");
-                    _factoryInfo.setFactoryProperty(ONSFactoryProperty.SendMsgRetryTimes,"5000");
+                    _factoryInfo.setFactoryProperty(ONSFactoryProperty.SendMsgRetryTimes,"3");
                     _factoryInfo.setFactoryProperty(ONSFactoryProperty.LogPath, tordenia.os.Util.Config.Get("config.server.MqLog"));
                 }
                 return _factoryInfo;
