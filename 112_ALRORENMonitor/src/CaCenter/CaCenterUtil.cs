@@ -547,7 +547,7 @@ namespace ALROREN.Monitor.CaCenter
                     {
                         throw new InvalidOperationException("日志文件名无效: " + fileName);
                     }
-                    System.IO.FileStream fs = new System.IO.FileStream(filePath, System.IO.FileMode.OpenOrCreate);
+                    System.IO.FileStream fs = new System.IO.FileStream(filePath, System.IO.FileMode.Create);
                     fs.Write(bytes, 0, bytes.Length);
                     fs.Flush();
                     fs.Close();
