@@ -212,10 +212,19 @@ namespace tordenia.WSConsole
                         carOut.parkCode = BRIROTIAConfig.ParkID;
                         carOut.plateNo = le.CarNumber;
                         carOut.cardNo = le.VoucherNo;
-                        // HZarriveTime goes through Convert.ToDateTime, which throws
-                        // FormatException on text it cannot parse. That exception ends the rest of
-                        // this batch for the current cycle.
-                        carOut.entryTime = Convert.ToDateTime(le.HZarriveTime).ToString("yyyy-MM-dd HH:mm:ss");
+                        // HZarriveTime goes through Convert.ToDateTime. A record whose text it
+                        // cannot parse is logged and skipped, and the rest of the batch goes on.
+                        DateTime arriveTime;
+                        try
+                        {
+                            arriveTime = Convert.ToDateTime(le.HZarriveTime);
+                        }
+                        catch (Exception err)
+                        {
+                            WriteError("车辆离开记录进场时间无效：" + le.CarNumber, err);
+                            continue;
+                        }
+                        carOut.entryTime = arriveTime.ToString("yyyy-MM-dd HH:mm:ss");
                         carOut.leaveTime = DateUtil.FromLongText(le.ActTime).ToString("yyyy-MM-dd HH:mm:ss");
                         carOut.preMoney = 0;
                         // Convert.ToInt32 rounds PayMoney to the nearest whole number, using
@@ -469,10 +478,10 @@ namespace tordenia.WSConsole
                                 proofValue = person.CardNo
                             });
 
-                            // GetCard's result is used without a null check. A card number with no
-                            // matching card throws, and the remaining guests in the batch are
-                            // skipped.
+                            // A card number with no matching card is sent without a permission
+                            // grant.
                             var card = cardService.GetCard(person.CardNo);
+                            if (card != null)
                             param.permissionGrant.Add(new PassPermissionParam.Permissiongrant
                             {
                                 actionType = "PUT",
