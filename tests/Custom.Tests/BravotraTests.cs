@@ -56,6 +56,31 @@ namespace Custom.Tests
             }
         }
 
+        // the first report refused: no flag is noted, so the next start reports the park as new (0) again
+        [Fact]
+        public void RefusedFirstParkInfoIsSentAsNewAgain()
+        {
+            using (var db = new SqlServerStandIn("Park", "015_MELTERIADAL/db"))
+            using (var platform = new PlatformStandIn("{\"code\":1,\"msg\":\"refused\"}"))
+            {
+                AppSettings.Set("db.type", "1");
+                AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
+                AppSettings.Set("bravotra.upload.park.addr", platform.Url + "yard");
+                AppSettings.Set("bravotra.park.lotnum", "100");
+                AppSettings.Set("bravotra.park.freemin", "15");
+                AppSettings.Set("bravotra.park.leavemin", "15");
+                var c = Communicator();
+
+                UploadParkInfo(c);
+                platform.Reply = "{\"code\":0,\"msg\":\"ok\"}";
+                UploadParkInfo(c);
+
+                Assert.Equal(2, platform.Requests.Count);
+                Assert.Equal(0, (int)JArray.Parse(platform.Requests[1].Body).Single()["operatiorType"]);
+                Assert.Equal("1", Convert.ToString(db.Scalar("SELECT ItemValue FROM Sys_InfoSet WHERE SysType = 'Parking' AND ItemName = 'BravotraParking'")));
+            }
+        }
+
         // lot count not a number: the park info can't be built and nothing reaches the platform
         [Fact]
         public void BadLotCountSendsNothing()
