@@ -200,7 +200,7 @@ namespace TordeNia.CardSystem.Role.DAL
             parameters[3].Value = "Park_CarRegistration";
             parameters[4].Value = "*";
             parameters[5].Value = orderBy;
-            parameters[6].Value = "Name";
+            parameters[6].Value = "AutoId";
             DataSet ds = DbHelperMSSQL.RunProcedure("Pageation", parameters, "ds");
             IList<TordeNia.CardSystem.Role.Entity.Park_CarRegistration> r = new List<TordeNia.CardSystem.Role.Entity.Park_CarRegistration>();
             if (ds != null)
