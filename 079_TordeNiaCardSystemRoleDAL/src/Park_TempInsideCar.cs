@@ -151,7 +151,7 @@ namespace TordeNia.CardSystem.Role.DAL
             parameters[3].Value = "Park_TempInsideCar";
             parameters[4].Value = "*";
             parameters[5].Value = orderBy;
-            parameters[6].Value = "Name";
+            parameters[6].Value = "CarId";
             DataSet ds = DbHelperMSSQL.RunProcedure("Pageation", parameters, "ds");
             IList<TordeNia.CardSystem.Role.Entity.Park_TempInsideCar> r = new List<TordeNia.CardSystem.Role.Entity.Park_TempInsideCar>();
             if (ds != null)
