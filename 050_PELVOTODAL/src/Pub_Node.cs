@@ -20,13 +20,15 @@ namespace PELVOTO.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select count(1) from Pub_Node");
-			strSql.Append(" where (NodeNo=@NodeNo or Address=@Address)  ");
+			strSql.Append(" where (NodeNo=@NodeNo or Address=@Address) and ModuleID=@ModuleID ");
             if (AutoID > 0) { strSql.Append(" and AutoID<>" + AutoID); }
 			SqlParameter[] parameters = {
 					new SqlParameter("@NodeNo", SqlDbType.VarChar,20),
-					new SqlParameter("@Address", SqlDbType.Int,4)			};
+					new SqlParameter("@Address", SqlDbType.Int,4),
+					new SqlParameter("@ModuleID", SqlDbType.SmallInt,2)};
 			parameters[0].Value = NodeNo;
 			parameters[1].Value = Address;
+			parameters[2].Value = ModuleID;
             return DbHelperMSSQL.Exists(strSql.ToString(), parameters);
 		}
 
