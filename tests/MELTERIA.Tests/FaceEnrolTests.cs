@@ -38,5 +38,16 @@ namespace MELTERIA.Tests
             Assert.False(bll.Save(Face("F-2", "P002", "CARD77"), true, ref error));
             Assert.Contains("CARD77", error);
         }
+
+        [Fact]
+        public void EnrolledFace_KeepsItsGrantStartTime()
+        {
+            var face = Face("F-3", "P003", "CARD78");
+            face.Grants[0].StartTime = new DateTime(2024, 5, 1, 8, 0, 0);
+            string error = null;
+
+            Assert.True(new MELTERIA.BLL.Pub_FaceEnroll().Save(face, true, ref error));
+            Assert.Equal(new DateTime(2024, 5, 1, 8, 0, 0), Convert.ToDateTime(DbHelperMSSQL.GetSingle("select StartTime from Pub_FaceGrant where UUID='F-3'")));
+        }
     }
 }
