@@ -96,7 +96,7 @@ namespace tordenia.os.Park.InOutData
             // The new DataTable is replaced by the query result below.
             DataTable dt = new DataTable();
 
-            string sql = string.Format(@"{0}", SQL_QUERY, DateTime.Now.ToString("yyyy-MM-dd HH:MM:SS"));
+            string sql = SQL_QUERY;
 
             // Only the first table of the returned DataSet is used.
             dt = DBAccessor.ExecuteDataSet(CommandType.Text, sql).Tables[0];

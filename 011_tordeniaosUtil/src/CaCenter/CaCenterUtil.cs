@@ -1872,11 +1872,9 @@ namespace tordenia.os.Util.CaCenter {
             ResJsonPacket lastResult= Request(requestUrl, pk, json_data, protocol, parkId, queryFormat,timeout);
             if (!lastResult.Status)
                 return lastResult;
-            // Every page, the first included, is appended to the file named by the server. A file
-            // with that name already left in the log directory from an earlier run is removed
-            // first.
-            DeleteLogFile(lastResult.Data["FileName"].ToString());
-            filePath = SaveLogFile(lastResult.Data["FileName"].ToString(),lastResult.Data["PageData"].ToString());
+            // The first page replaces a file with that name left in the log directory from an
+            // earlier run; every later page is appended to it.
+            filePath = SaveLogFile(lastResult.Data["FileName"].ToString(),lastResult.Data["PageData"].ToString(),false);
             if (lastResult.Total > 1) {
                 // The loop goes from page 1 up to Total - 1. For example, Total = 3 fetches
                 // rowindex 1 and 2 after the first page at rowindex 0.
@@ -2144,7 +2142,7 @@ namespace tordenia.os.Util.CaCenter {
         /// <param name="filename"></param>
         /// <param name="data"></param>
         /// <returns></returns>
-        private static string SaveLogFile(string filename,string data) {
+        private static string SaveLogFile(string filename,string data,bool append=true) {
             try {
                 byte[] bytes=ExternalBitConverter.GetBytesFromHexStr(data);
                 string logDir=Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log"));
@@ -2158,26 +2156,13 @@ namespace tordenia.os.Util.CaCenter {
                 if (!filePath.StartsWith(logDirPrefix, StringComparison.OrdinalIgnoreCase))
                     throw new ArgumentException("日志文件名无效。", "filename");
                 // OpenWrite does not truncate an existing file, so the position is moved to the
-                // end first and each call appends to what is already there.
-                FileStream fs=File.OpenWrite(filePath);
+                // end first and each appending call adds to what is already there; Create empties it.
+                FileStream fs=append ? File.OpenWrite(filePath) : File.Create(filePath);
                 fs.Position = fs.Length;
                 fs.Write(bytes, 0, bytes.Length);
                 fs.Flush();
                 fs.Close();
                 return filePath;
-            }
-            catch(Exception ex) {
-                throw new Exception("日志文件保存在本地时出错。",ex);
-            }
-        }
-
-        private static void DeleteLogFile(string filename) {
-            try {
-                string logDir=Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log"));
-                string logDirPrefix=logDir.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-                string filePath=Path.GetFullPath(Path.Combine(logDir, filename));
-                if (filePath.StartsWith(logDirPrefix, StringComparison.OrdinalIgnoreCase) && File.Exists(filePath))
-                    File.Delete(filePath);
             }
             catch(Exception ex) {
                 throw new Exception("日志文件保存在本地时出错。",ex);
