@@ -1329,7 +1329,7 @@ namespace tordenia.WSConsole
                         // and continue to the next row.
                         if (!string.IsNullOrWhiteSpace(car.OutRemark) && car.OutRemark.Contains("快速通行重复入场"))
                         {
-                            if (outExList != null || outExList.Count == 1)
+                            if (outExList != null && outExList.Count == 1)
                             {
                                 continue;
                             }
@@ -1915,6 +1915,7 @@ namespace tordenia.WSConsole
                             WriteInfo(actionName + "成功上传 " + list.Count + " 条");
                             carService.UpdateItemIdForCar(ItemId);
                             Thread.Sleep(300);
+                            if (ItemId.Count == 0) { break; }
                         }
                         else
                         {
@@ -2096,6 +2097,7 @@ namespace tordenia.WSConsole
                             WriteInfo(actionName + "成功上传 " + dataList.Count + " 条");
                             carService.UpdateMonthCarStatus(datas);
                             Thread.Sleep(300);
+                            if (datas.Count == 0) { break; }
                         }
                         else
                         {
@@ -2143,7 +2145,7 @@ namespace tordenia.WSConsole
                             sleepTime += 300;
                             Thread.Sleep(300);
                         }
-                        break;
+                        continue;
                     }
                     var ItemId = new Dictionary<string, string>();
 
@@ -2561,6 +2563,7 @@ namespace tordenia.WSConsole
                         {
                             WriteInfo(actionName + "成功上传 " + dataList.Count + " 条");
                             carService.UpdateServiceID(serviceId);
+                            if (serviceId.Count == 0) { break; }
 
                             Thread.Sleep(300);
                         }
@@ -2633,9 +2636,9 @@ namespace tordenia.WSConsole
                                 cardItem.payType = item.payType;
                                 cardItem.timestamp = DateUtil.CreateTimestamp();
                                 // Category 1 is marked by operation time mapped to card number,
-                                // and a repeated time throws in Add. Categories 2 and 3 are marked
+                                // and a repeated time keeps its first entry. Categories 2 and 3 are marked
                                 // by AutoID.
-                                if (i == 1)
+                                if (i == 1 && !itemIdTimeFee.ContainsKey(item.operateTime))
                                     itemIdTimeFee.Add(item.operateTime, item.CardNo);
                                 if (i == 2 || i == 3)
                                     autoIds.Add(item.AutoID);
@@ -3112,6 +3115,7 @@ namespace tordenia.WSConsole
                             WriteInfo(actionName + "成功上传 " + dataList.Count + " 条");
                             carService.UpdateYXKTJFTCCStatus(success);
                             Thread.Sleep(300);
+                            if (success.Count == 0) { break; }
                         }
                         else
                         {
@@ -3313,18 +3317,20 @@ namespace tordenia.WSConsole
             // conversion the other intervals get.
             int spanSend = DORVIRELConfig.TempSummaryInterval;
             string actionName = "临停数据汇总上报 ";
+            DateTime lastRunDate = DateTime.MinValue;
 
             var service = ObjectFactory.GetService<DORVIRELService>();
             var carService = ObjectFactory.GetService<CarService>();
             while (!(Status == CommunicatorStatus.ESTABLISHED))
             {
 
-                // Blocks until the local clock reads exactly 01:00:00, checking every 1.1 s. This
+                // Blocks until the local clock reads 01:00, once per day, checking every 1.1 s. This
                 // loop does not look at Status, so Close can stop it only by aborting the thread.
                 while (true)
                 {
-                    if (DateTime.Now.ToString("HH:mm:ss") == "01:00:00")
+                    if (DateTime.Now.ToString("HH:mm") == "01:00" && DateTime.Now.Date != lastRunDate)
                     {
+                        lastRunDate = DateTime.Now.Date;
                         break;
                     }
                     else
@@ -3389,14 +3395,16 @@ namespace tordenia.WSConsole
 
             int spanSend = DORVIRELConfig.McardSummaryInterval;
             string actionName = "月卡数据汇总上报 ";
+            DateTime lastRunDate = DateTime.MinValue;
             var service = ObjectFactory.GetService<DORVIRELService>();
             var carService = ObjectFactory.GetService<CarService>();
             while (!(Status == CommunicatorStatus.ESTABLISHED))
             {
                 while (true)
                 {
-                    if (DateTime.Now.ToString("HH:mm:ss") == "01:00:00")
+                    if (DateTime.Now.ToString("HH:mm") == "01:00" && DateTime.Now.Date != lastRunDate)
                     {
+                        lastRunDate = DateTime.Now.Date;
                         break;
                     }
                     else
@@ -3456,6 +3464,7 @@ namespace tordenia.WSConsole
 
             int spanSend = DORVIRELConfig.BasicSummaryInterval;
             string actionName = "基础数据汇总上报 ";
+            DateTime lastRunDate = DateTime.MinValue;
 
             var service = ObjectFactory.GetService<DORVIRELService>();
             var carService = ObjectFactory.GetService<CarService>();
@@ -3463,8 +3472,9 @@ namespace tordenia.WSConsole
             {
                 while (true)
                 {
-                    if (DateTime.Now.ToString("HH:mm:ss") == "01:00:00")
+                    if (DateTime.Now.ToString("HH:mm") == "01:00" && DateTime.Now.Date != lastRunDate)
                     {
+                        lastRunDate = DateTime.Now.Date;
                         break;
                     }
                     else
