@@ -132,6 +132,7 @@ namespace tordenia.WSConsole
                     // the same number.
                     reqPackage.SeqNo = model.Version;
                     reqPackage.Uid = model.Uid;
+                    resPackage = null;
 
                     try
                     {
@@ -265,6 +266,7 @@ namespace tordenia.WSConsole
                 {
                     DortaviaParkLeaveModel reqPackage = new DortaviaParkLeaveModel();
                     reqPackage.BusinessLogList = new List<HstParkLeaveModel>() { model };
+                    resPackage = null;
                     reqPackage.Version = model.Version;
                     reqPackage.SeqNo = model.Version;
                     reqPackage.Uid = model.Uid;
@@ -374,6 +376,8 @@ namespace tordenia.WSConsole
                 {
                     Logger.GetRoot().Error("获取未上传的完整停车记录列表时出现错误。", exc);
                     this.LogListView.Error(LogType.UploadParkingRecord, "获取未上传的完整停车记录列表时出现错误。");
+                    Thread.Sleep(2000);
+                    delay += 2000;
                 }
             }
 
@@ -400,6 +404,7 @@ namespace tordenia.WSConsole
                 // Full records go in CommParkingRecord, not BusinessLogList. Each package holds
                 // exactly one record.
                 reqPackage.CommParkingRecord = new List<HstParkRecordModel>() { model };
+                resPackage = null;
                 reqPackage.Version = model.Version;
                 reqPackage.SeqNo = model.Version;
                 reqPackage.Uid = model.Uid;
@@ -702,6 +707,7 @@ namespace tordenia.WSConsole
                 {
                     DortaviaChargeModel reqPackage = new DortaviaChargeModel();
                     reqPackage.CommTradeRecord = new List<HstChargeModel>() { model };
+                    resPackage = null;
 
                     // Transit-card packages get a new sequence number on every send instead of the
                     // record's Version, so a record that is sent again goes out under a different
