@@ -91,7 +91,7 @@ namespace tordenia.WSConsole
             Logger.GetRoot().Info(string.Format("登录授权......", ServerIP));
 
             int miniteInterval = 0; //保存经过的毫秒数
-            // Only a first value, used until a login returns expireInSeconds. It is in
+            // Only a first value; each pass sets it again before the login. It is in
             // milliseconds, so an expireInSeconds above about 2,147,483 would overflow the int.
             int sec = 3300 * 1000; //token 过期时间 55min 
             bool isFirst = false;//判断是否是第一次启动
@@ -103,6 +103,7 @@ namespace tordenia.WSConsole
                     DorvaVanLoginReq dorvaVanLoginReq = new DorvaVanLoginReq();
                     dorvaVanLoginReq.UserNameOrEmailAddress = DorvaVanConfig.UserName;
                     dorvaVanLoginReq.Password = DorvaVanConfig.Password;
+                    sec = 180 * 1000;
                     //调用厂商的登录接口服务
                     BaseResponse stgeBackend = dorvaVanService.Login(dorvaVanLoginReq);
                     if (stgeBackend.success)
@@ -125,8 +126,7 @@ namespace tordenia.WSConsole
                 }
                 // Renew three minutes before the token expires: expireInSeconds 3600 gives
                 // 3,600,000 - 180,000 = 3,420,000 ms (57 min) until the next login. A lifetime of
-                // 180 s or less is used as is. If no login has succeeded yet, the starting
-                // 3,300,000 ms becomes 3,120,000 ms (52 min) before the next try.
+                // 180 s or less is used as is. If a login fails, the next try comes after 180 s.
                 if (sec > 180 * 1000) sec -= 180 * 1000;//每次缩短登录时间 3分钟
                 miniteInterval = 0;
 
@@ -252,7 +252,7 @@ namespace tordenia.WSConsole
                 if (stgeBackend.success)
                 {
                     WriteInfo(strInfo + "成功!");
-                    // If this fails, nothing is saved, so the next start of the upload threads
+                    // If this fails, nothing is saved, so the next pass of ModifyParkInfo
                     // tries to register again.
                     sysInfoSetService.UpdateItemValue("Parking", "DorvaVanParkId", stgeBackend.result);
                 }
@@ -270,8 +270,7 @@ namespace tordenia.WSConsole
         }
         /// <summary>
         /// Sends the full park description again on every interval, using the stored platform id.
-        /// Unlike the first registration, charge rule prices are sent as stored, without the
-        /// currency scaling.
+        /// As at the first registration, charge rule prices are scaled by the currency setting.
         /// </summary>
         void ModifyParkInfo()
         {
@@ -279,12 +278,17 @@ namespace tordenia.WSConsole
             DorvaVanService dorvaVanService = ObjectFactory.GetService<DorvaVanService>();
             int miniteInterval = DorvaVanConfig.ParkinfoInterval * 1000;
 
-            // The try block wraps the whole loop, so one exception, or a missing portal table,
-            // ends this thread for the rest of the run.
-            try
+            // Each pass has its own try block, so an exception or a missing portal table only
+            // skips that pass.
+            while (this.Status != CommunicatorStatus.Stop)
             {
-                while (this.Status != CommunicatorStatus.Stop)
+                try
                 {
+                    string storedParkId = ObjectFactory.GetService<SysInfoSetService>().GetItemValue("Parking", "DorvaVanParkId");
+                    if (storedParkId == "0" || string.IsNullOrEmpty(storedParkId))
+                    {
+                        UpLoadParkInfo();
+                    }
                     // Built from live data on each pass, so changes to gates, tariffs and free
                     // spaces reach the platform within one interval.
                     DorvaVanParkInfoReq dorvaVanParkInfoReq = DorvaVanConfig.ParkInfoReq;
@@ -332,7 +336,7 @@ namespace tordenia.WSConsole
                     else
                     {
                         WriteInfo(strInfo + "获取出入口失败!");
-                        return;
+                        continue;
                     }
 
 
@@ -351,6 +355,22 @@ namespace tordenia.WSConsole
                         {
                             List<ChargeRulesReq> lstChargeRule = ModelConvertHelper<ChargeRulesReq>.ConvertToModel(detailData).ToList();
                             tempTariff.Rules = lstChargeRule;
+                            //金额截取
+                            foreach (ChargeRulesReq tempChargeRule in tempTariff.Rules)
+                            {
+                                ///1人民币 2美元 3日圆 4欧元 5台币 6港币 7韩圆 8英磅
+                                if (sysInfoSetService.GetItemValue("Parking", "TariffCur") == "1")//RMB 元
+                                {
+                                }
+                                else if (sysInfoSetService.GetItemValue("Parking", "TariffCur") == "2")// 美元
+                                {
+                                    tempChargeRule.Price = tempChargeRule.Price / 10;
+                                }
+                                else//按角计算
+                                {
+                                    tempChargeRule.Price = tempChargeRule.Price / 100;
+                                }
+                            }
                         }
                         lstTariff.Add(tempTariff);
                     }
@@ -366,7 +386,14 @@ namespace tordenia.WSConsole
                         System.Threading.Thread.Sleep(2000);
                         WriteInfo(strInfo + "失败!");
                     }
-
+                }
+                catch (Exception ex)
+                {
+                    WriteError(strInfo + "发生异常,", ex);
+                    System.Threading.Thread.Sleep(2000);
+                }
+                finally
+                {
                     int sleepTime = 0;
                     // Sleep in 200 ms steps so a Stop status is noticed quickly even with long
                     // intervals.
@@ -377,16 +404,11 @@ namespace tordenia.WSConsole
                     }
                 }
             }
-            catch (Exception ex)
-            {
-                WriteError(strInfo + "发生异常,", ex);
-                System.Threading.Thread.Sleep(2000);
-            }
         }
 
         /// <summary>
-        /// Sends each parking space status, then waits SpaceInterval seconds. An exception ends the
-        /// thread.
+        /// Sends each parking space status, then waits SpaceInterval seconds. An exception ends
+        /// only that pass.
         /// </summary>
         void UpLoadSpaceInfo()//上传停车位
         {
@@ -396,9 +418,9 @@ namespace tordenia.WSConsole
 
             SysInfoSetService sysInfoSetService = ObjectFactory.GetService<SysInfoSetService>();
             BerthService berthService = ObjectFactory.GetService<BerthService>();
-            try
+            while (this.Status != CommunicatorStatus.Stop)
             {
-                while (this.Status != CommunicatorStatus.Stop)
+                try
                 {
                     List<ParkLotModel> lstPli = berthService.GetPLSParkLotInfoList();
                     // When there are no spaces, wait a full interval before asking again, so the
@@ -451,17 +473,17 @@ namespace tordenia.WSConsole
                         sleepTime1 += 200;
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                WriteError(strInfo + "发生异常,", ex);
-                System.Threading.Thread.Sleep(2000);
+                catch (Exception ex)
+                {
+                    WriteError(strInfo + "发生异常,", ex);
+                    System.Threading.Thread.Sleep(2000);
+                }
             }
         }
 
         /// <summary>
         /// Sends vehicle entry and exit records in batches of up to 10 each, then waits
-        /// RecordInterval seconds. An exception ends the thread.
+        /// RecordInterval seconds. An exception ends only that pass.
         /// </summary>
         void UpLoadRecord()
         {
@@ -473,9 +495,9 @@ namespace tordenia.WSConsole
             CarService carService = ObjectFactory.GetService<CarService>();
             SysInfoSetService sysInfoSetService = ObjectFactory.GetService<SysInfoSetService>();
             BerthService berthService = ObjectFactory.GetService<BerthService>();
-            try
+            while (this.Status != CommunicatorStatus.Stop)
             {
-                while (this.Status != CommunicatorStatus.Stop)
+                try
                 {
                     tordenia.os.Park.Area.AreaParamsModel areaParamsModel;
 
@@ -615,11 +637,11 @@ namespace tordenia.WSConsole
                         sleepTime1 += 200;
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                WriteError(strInfo + "发生异常,", ex);
-                System.Threading.Thread.Sleep(2000);
+                catch (Exception ex)
+                {
+                    WriteError(strInfo + "发生异常,", ex);
+                    System.Threading.Thread.Sleep(2000);
+                }
             }
         }
         #endregion
