@@ -939,6 +939,7 @@ namespace tordenia.WSConsole
                     request.data = data;
                     try
                     {
+                        result = null;
                         result = zenrerioService.UploadApplyPayment(request);
                         if (result != null && result.Status == "200")
                         {
@@ -1146,6 +1147,12 @@ namespace tordenia.WSConsole
             // number.
             request.data.plateNo = afterPayModel.PlateNo;
             EltelixGetPayResultWSResult result = eltelixService.GetPayResult(request);
+            if (result == null)
+            {
+                disLog = String.Format("账单支付扣费结果查询失败:账单[{0}],车牌[{1}]", request.data.billID, request.data.plateNo);
+                PrintLog(disLog, disLog, LogType.PAYMENT, LogLevel.ERROR);
+                return false;
+            }
 
             // A non-200 status is only logged. payStatus is still checked below.
             if (result.Status == "200")
@@ -1214,8 +1221,8 @@ namespace tordenia.WSConsole
             Int32 currentInterval = 0;
             ApplyPaymentService applyPaymentService = ObjectFactory.GetService<ApplyPaymentService>(ZenrerioConfig.YktType);
             EltelixService eltelixService = ObjectFactory.GetService<EltelixService>();
-            // The try block wraps the whole loop, so any exception, including a null reply, ends
-            // this thread after one log line.
+            // Each pass has its own try block, so any exception, including a null reply, ends
+            // only that pass after one log line.
             try
             {
                 while (Status != CommunicatorStatus.Closing)
@@ -1232,7 +1239,8 @@ namespace tordenia.WSConsole
                     }
                     currentInterval = 0;
                     hasNew = false;
-
+                    try
+                    {
                     List<ApplyPaymentModel> modelList = applyPaymentService.GetAbnormalBillList();
 
                     foreach (ApplyPaymentModel model in modelList)
@@ -1274,6 +1282,12 @@ namespace tordenia.WSConsole
                             PrintLog(log, disLog, LogType.PAYMENT, LogLevel.ERROR);
                         }
 
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        disLog = String.Format("异常账单上报异常[{0}]", ex.Message);
+                        PrintLog(disLog, disLog, LogType.PARKINGUPLOAD, LogLevel.ERROR);
                     }
                 }
             }
