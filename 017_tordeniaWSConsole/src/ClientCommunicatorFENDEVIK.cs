@@ -70,12 +70,12 @@ namespace tordenia.WSConsole
                     if (allPubCode.Status != 201)
                     {
                         LogListView.Error(LogType.CluterMsg, allPubCode.Message);
-                        return;
+                        continue;
                     }
                     if (allPubCode.Data == null)
                     {
                         LogListView.Error(LogType.CluterMsg, "获取分点数据库配置失败");
-                        return;
+                        continue;
                     }
                     List<PubCodeModel> list = (List<PubCodeModel>)allPubCode.Data;
                     int index = 0;
@@ -247,6 +247,7 @@ namespace tordenia.WSConsole
                     }
                     else
                     {
+                        iLoop = 86400000;
                         foreach (PubCodeModel item in list)
                         {
                             if (Status == CommunicatorStatus.DISCONNECTED)
@@ -274,7 +275,6 @@ namespace tordenia.WSConsole
                             }
                             Logger.GetRoot().Info("同步【" + str + "】卡信息完成。");
                             LogListView.Info(LogType.CluterMsg, "同步【" + str + "】卡信息完成。");
-                            iLoop = 86400000;
                         }
                     }
                 }
