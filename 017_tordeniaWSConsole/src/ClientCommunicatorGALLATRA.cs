@@ -71,7 +71,6 @@ namespace tordenia.WSConsole
 
             thread = new Thread(UploadRecordProc);
             thread.Start();
-            base.StartProcess();
             
         }
 
@@ -121,6 +120,12 @@ namespace tordenia.WSConsole
                     {
                         Logger.GetRoot().Error("获取未上传的人员进出记录列表时出现错误：" +result.ErrMsg );
                         this.LogListView.Error(LogType.ACCESS, "获取未上传的人员进出记录列表时出现错误：" + result.ErrMsg);
+                        elapsedTime = 0;
+                        while (this.Status != CommunicatorStatus.DUTY && elapsedTime < interval)
+                        {
+                            elapsedTime += 500;
+                            Thread.Sleep(500);
+                        }
                         continue;
                     }
                     if (result.List == null) result.List=new List<ResultData>();
@@ -165,7 +170,6 @@ namespace tordenia.WSConsole
                         else
                         {
                             this.WriteError("上传信息失败" + gallatraResult.success + gallatraResult.message);
-                            continue;
                         }
                     }
                     #endregion
