@@ -352,9 +352,7 @@ namespace tordenia.WSConsole
                 catch (Exception ex)
                 {
                     Logger.GetRoot().Error($"{"场内车辆数上传"}:{ex.StackTrace}]");
-                    // The rethrow ends this thread for good, and since it is a foreground thread
-                    // the exception goes unhandled.
-                    throw;
+                    // The error is logged and the upload is tried again after the next interval.
                 }
             }
         }
@@ -382,6 +380,8 @@ namespace tordenia.WSConsole
                     }
                     sleep = 0;
                     isFirst = false;
+                    try
+                    {
 
                     // Batches are at most 10 records, polled every 10 s.
                     var updateCarIn = carService.GetUploadCarInDetailListBySendFlag(10);
@@ -418,14 +418,18 @@ namespace tordenia.WSConsole
 
                     }
 
-
+                    }
+                    catch (Exception ex) when (!(ex is ThreadAbortException))
+                    {
+                        Logger.GetRoot().Error($"{"车辆入场信息上传"}:{ex.StackTrace}]");
+                    }
                 }
             }
             catch (Exception ex)
             {
                 Logger.GetRoot().Error($"{"车辆入场信息上传"}:{ex.StackTrace}]");
-                // The try is around the whole loop, so one exception stops all further entry
-                // uploads.
+                // An error in one pass is logged inside the loop and the next pass goes on; only
+                // what escapes the loop ends entry uploads.
                 throw;
             }
         }
@@ -453,6 +457,8 @@ namespace tordenia.WSConsole
                     }
                     sleep = 0;
                     isFirst = false;
+                    try
+                    {
 
                     var updateCarOut = carService.GetParkOutDetailList(10);
                     if (updateCarOut == null || updateCarOut.Count == 0)
@@ -486,7 +492,11 @@ namespace tordenia.WSConsole
 
                     }
 
-
+                    }
+                    catch (Exception ex) when (!(ex is ThreadAbortException))
+                    {
+                        Logger.GetRoot().Error($"{"车辆出场信息上传"}:{ex.StackTrace}]");
+                    }
                 }
             }
             catch (Exception ex)
@@ -526,8 +536,7 @@ namespace tordenia.WSConsole
                             foreach (var item in inOutInfoList)
                             {
                                 // Center payments with no matching exit are left out of the
-                                // request, yet they are still marked as uploaded if the batch
-                                // succeeds.
+                                // request and stay unmarked, so a later batch tries them again.
                                 var carOutModel = carOutList.Find(p => p.OutSeqNo == item.CardInId);
                                 if (carOutModel == null)
                                 {
@@ -538,7 +547,7 @@ namespace tordenia.WSConsole
                             var res = lormetecSerice.ThirdAPI_carcharge(upReqModel);
                             if (res.result_code == 0)
                             {
-                                dealService.UpdateUploadInOutChargeCenterStatus((from p in inOutInfoList select p.AutoId).ToList());
+                                dealService.UpdateUploadInOutChargeCenterStatus((from p in inOutInfoList where carOutList.Exists(c => c.OutSeqNo == p.CardInId) select p.AutoId).ToList());
                                 WriteInfo($"{FunctionTag}成功,上传{upReqModel.data_items.Count()}条记录");
                             }
                             else
