@@ -100,6 +100,7 @@ namespace tordenia.WSConsole
             // the terminals. This full sync runs on the calling thread and blocks until every
             // record has been tried.
             UploadDeptInfoFromSource();
+            UploadNoDeptInfo();
             UploadUserInfoFromSource();
 
             // Background threads do not keep the process alive on exit. Close also aborts them.
