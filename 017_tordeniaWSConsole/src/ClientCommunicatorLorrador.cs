@@ -149,6 +149,7 @@ namespace tordenia.WSConsole
                         {
                             Logger.GetRoot().Error("数据库停车场状态数据为空，请联系管理员！");
                             LogListView.Info(LogType.告警信息, "数据库停车场状态数据为空，请联系管理员！");
+                            isSuccess = false;
                             break;
                         }
                         var parkResStatus = SendParkData(parkModel, out msg);
@@ -246,6 +247,7 @@ namespace tordenia.WSConsole
             if (loseTimes >= 3)
             {
                 Thread.Sleep(TryAgainWaitSecond * 1000);
+                this.hbThread = null;
                 ReOpen();
             }
         }
