@@ -1259,12 +1259,12 @@ namespace tordenia.WSConsole
                             data.card_code = model.CardNo;
                             data.userNo = model.UserNo;
                             data.carStyleId = string.Empty;
-                            data.userTel = model.UserInfo.Mobile;
+                            data.userTel = model.UserInfo != null ? model.UserInfo.Mobile : string.Empty;
                             data.charge_user_type = string.Empty;
                             data.chargeRuleID = "0";
                             data.record_id = model.AutoId;
                             data.userName = cardInfo != null && cardInfo.UserInfo != null ? cardInfo.UserInfo.FstName : "临时车";
-                            data.userAddress = model.UserInfo.HomeAddr;
+                            data.userAddress = model.UserInfo != null ? model.UserInfo.HomeAddr : string.Empty;
                             data.endTime = model.ExpiryDate.ToString("yyyy-MM-dd HH:mm:ss");
                             data.startTime = model.IssueDate.ToString("yyyy-MM-dd HH:mm:ss");
                             data.parkingSpaceNumber = model.UsedBerthNum.ToString();
