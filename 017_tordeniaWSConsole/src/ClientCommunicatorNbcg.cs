@@ -297,6 +297,7 @@ namespace tordenia.WSConsole
 				}
 				time = 0;
 				first = false;
+				timeResult = null;
 				try
 				{
 					NbcgService service = ObjectFactory.GetService<NbcgService>();
