@@ -64,7 +64,7 @@ namespace tordenia.WSConsole
 
             while (Status != CommunicatorStatus.Terminated)
             {
-                while (first && DateTime.Now.ToString("dd HH:mm:ss") != "01 01:00:00")
+                while (first && DateTime.Now.ToString("dd HH:mm") != "01 01:00")
                 {
                     Thread.Sleep(1100);
                 }
@@ -171,7 +171,7 @@ namespace tordenia.WSConsole
                             }
                             else
                             {
-                                throw new Exception(string.Format("车场服务器上传车牌为【{0}】的图片失败!", enter.CarNumber));
+                                WriteError(string.Format("车场服务器上传车牌为【{0}】的图片失败!", enter.CarNumber), null);
                             }
                         }
                     }
@@ -259,7 +259,7 @@ namespace tordenia.WSConsole
                             }
                             else
                             {
-                                throw new Exception(string.Format("车场服务器上传车牌为【{0}】的图片失败!", leave.CarNumber));
+                                WriteError(string.Format("车场服务器上传车牌为【{0}】的图片失败!", leave.CarNumber), null);
                             }
                         }
                     }
@@ -283,7 +283,7 @@ namespace tordenia.WSConsole
             var controllerService = ObjectFactory.GetService<ControllerService>();
             while (Status != CommunicatorStatus.Terminated)
             {
-                while (first && DateTime.Now.ToString("dd HH:mm:ss") != "01 01:00:00")
+                while (first && DateTime.Now.ToString("dd HH:mm") != "01 01:00")
                 {
                     Thread.Sleep(1100);
                 }
