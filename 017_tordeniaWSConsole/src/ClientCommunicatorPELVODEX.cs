@@ -565,6 +565,9 @@ namespace tordenia.WSConsole
             //Url是接收文件的服务器地址
 
             string result = string.Empty;
+            FileStream fileStream = null;
+            Stream Tempreqstream = null;
+            System.Net.WebResponse resp = null;
             try
             {
                 Logger.GetRoot().Info(string.Format("正在上传{0}内容:{1}.....\r\n", packName, poststr));
@@ -649,12 +652,12 @@ namespace tordenia.WSConsole
                 byte[] boundaryBytes = Encoding.ASCII.GetBytes(BOUNDARY + "--" + strBoundary + "--" + BOUNDARY);
 
                 //这里开始读取本地文件。这从本地取文件，然后传服务器
-                FileStream fileStream = new FileStream(filepath, FileMode.Open, FileAccess.Read);
+                fileStream = new FileStream(filepath, FileMode.Open, FileAccess.Read);
                 //这里Content-Length是整个post body的长度。不单单是文件长度
                 long length = postHeader.Length + fileStream.Length + boundaryBytes.Length;
                 request.ContentLength = length; // 设置长度
 
-                Stream Tempreqstream = request.GetRequestStream();
+                Tempreqstream = request.GetRequestStream();
 
 
                 Tempreqstream.Write(postHeader, 0, postHeader.Length);
@@ -670,7 +673,7 @@ namespace tordenia.WSConsole
 
                 // The response is requested only after the whole body has been written, because
                 // the declared ContentLength has to be met first.
-                System.Net.WebResponse resp = request.GetResponse();
+                resp = request.GetResponse();
                 HttpWebResponse httpResponse = (HttpWebResponse)resp;
                 string responseContent = HttpHelper.GetResponseString(httpResponse);
 
@@ -686,6 +689,19 @@ namespace tordenia.WSConsole
             {
                 Logger.GetRoot().Error("无法上报[" + packName + "]", ex);
                 result = "-1";
+            }
+            finally
+            {
+                if (resp != null) resp.Close();
+                if (fileStream != null) fileStream.Close();
+                if (Tempreqstream != null)
+                {
+                    try
+                    {
+                        Tempreqstream.Close();
+                    }
+                    catch { }
+                }
             }
             return result;
         }
