@@ -85,12 +85,12 @@ namespace tordenia.WSConsole
                         {
                             foreach (var recordId in dataResult.failRecordIds)
                             {
-                                // Matches on CardInOutID. The uploaded recordId is built from
-                                // CardInID in GetParkInList. If no record in the copy matches,
+                                // Matches on CardInID, from which the uploaded recordId is built
+                                // in GetParkInList. If no record in the copy matches,
                                 // model is null, and the log line below throws. The catch then
                                 // ends the pass before any success is marked, so the whole batch
                                 // is retried.
-                                CarInModel model = dataList.FirstOrDefault(t => t.CardInOutID == Convert.ToInt64(recordId));
+                                CarInModel model = dataList.FirstOrDefault(t => Convert.ToInt64(t.CardInID) == Convert.ToInt64(recordId));
                                 dataList.Remove(model);
                                 log = string.Format("上传进场记录失败.车牌号={0},进场时间={1}", model.LicensePlate, model.InDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                 Logger.GetRoot().Info(log);
@@ -271,7 +271,7 @@ namespace tordenia.WSConsole
                             // Same lookup rule as the timer path: an unmatched failRecordId gives
                             // null, and the exception is caught below before any temp data is
                             // removed.
-                            CarInModel model = dataList.FirstOrDefault(t => t.CardInOutID == Convert.ToInt64(recordId));
+                            CarInModel model = dataList.FirstOrDefault(t => Convert.ToInt64(t.CardInID) == Convert.ToInt64(recordId));
                             dataList.Remove(model);
                             log = string.Format("MQ获取数据，上传进场记录失败.车牌号={0},进场时间={1},requestId:{2}", model.LicensePlate, model.InDate.ToString("yyyy-MM-dd HH:mm:ss"), task.BusinessKey);
                             Logger.GetRoot().Info(log);
