@@ -142,7 +142,7 @@ namespace tordenia.WSConsole
                         ResponseUploadResult result = service.Report<DataTenantVehiclePlate>(
                             tenantVehiclePlateList, "report.vehicle.tenant.plate", "NOTIFY_GET", task.BusinessKey);
                         // Status Succeed can still carry failRecordIds. Those ids are dropped from
-                        // the success count, but the temp row for this car is still deleted below.
+                        // the success count, and the temp row for this car is then kept.
                         if (result.Status == 1)
                         {
                             //上传成功
@@ -165,7 +165,8 @@ namespace tordenia.WSConsole
 
                             // Temp data for this car is removed only when the platform answered
                             // Succeed. Rejected cars keep their temp row.
-                            taskService.DeleteTempData(task.AutoID, "Park_CarInfo", car.CarId.ToString());
+                            if (result.failRecordIds == null || !result.failRecordIds.Any(id => Convert.ToInt32(id) == car.CarId))
+                                taskService.DeleteTempData(task.AutoID, "Park_CarInfo", car.CarId.ToString());
 
                             msg = string.Format("MQ获取数据，上传月卡车车牌信息成功.车牌号={0},创建时间={1},requestId:{2}", car.LicensePlate, car.CreateDate.ToString("yyyy-MM-dd HH:mm:ss"), task.BusinessKey);
                             Logger.GetRoot().Info(msg);
@@ -360,7 +361,8 @@ namespace tordenia.WSConsole
                                         carLot.LicensePlate, carLot.CarDot, carLot.CreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
 
                                 // 更新成功状态
-                                Util.ObjectFactory.GetService<CarService>().UpdatCarDotUploadStatus(carLot.CarId, 1);
+                                if (result.failRecordIds == null || !result.failRecordIds.Any(id => Convert.ToInt32(id) == carLot.CarId))
+                                    Util.ObjectFactory.GetService<CarService>().UpdatCarDotUploadStatus(carLot.CarId, 1);
 
                                 Logger.GetRoot().Info(msg);
                             }
