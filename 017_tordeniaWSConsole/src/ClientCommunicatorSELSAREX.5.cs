@@ -147,6 +147,8 @@ namespace tordenia.WSConsole
 
                 isNormalInterval = false;
 
+                try
+                {
                 ///处理通行缴费记录
                 IList<InChargeCenterModel> inChargeCenterDataList = ObjectFactory.GetService<DealService>().GetInChargeCenterDataList(true, 5);
                 if (inChargeCenterDataList != null && inChargeCenterDataList.Count > 0)
@@ -178,6 +180,13 @@ namespace tordenia.WSConsole
                 if (parkCancelPayList != null && parkCancelPayList.Count > 0)
                 {
                     this.UploadParkCancelPay(parkCancelPayList);
+                }
+                }
+                catch (Exception ex)
+                {
+                    string msg = "上传临时停车缴费记录线程出错....错误信息";
+                    Logger.GetRoot().Info(msg, ex.InnerException ?? ex);
+                    LogListView.Error(LogType.Report, msg, ex.InnerException ?? ex);
                 }
                 // This short pause is added on top of the interval wait at the start of the next
                 // pass.
