@@ -304,9 +304,10 @@ namespace tordenia.WSConsole
                         foreach (var recordId in response.failRecordIds)
                         {
                             // Ids are matched against CardInID as strings; an id with no match
-                            // leaves carInModel null, and the log line that follows then throws
-                            // and ends the pass through the catch below.
+                            // leaves carInModel null and is skipped.
                             var carInModel = successRecords.FirstOrDefault(arg => arg.CardInID == recordId);
+                            if (carInModel == null)
+                                continue;
                             successRecords.Remove(carInModel);
                             sMsg = string.Format("MQ获取数据，进场图片失败.车牌号={0},进场时间={1},requestId:{2}", carInModel.LicensePlate, carInModel.InDate.ToString("yyyy-MM-dd HH:mm:ss"), task.BusinessKey);
                             Logger.GetRoot().Info(sMsg);
@@ -365,6 +366,8 @@ namespace tordenia.WSConsole
                             // A null CardInOutID converts to an empty string and so never matches
                             // a returned id.
                             var carOutModel = successRecords.FirstOrDefault(arg => arg.CardInOutID.ToString() == recordId);
+                            if (carOutModel == null)
+                                continue;
                             successRecords.Remove(carOutModel);
                             sMsg = string.Format("MQ获取数据，出场图片失败.车牌号={0},出场时间={1},requestId:{2}", carOutModel.LicensePlate, carOutModel.OutDate.ToString("yyyy-MM-dd HH:mm:ss"), task.BusinessKey);
                             Logger.GetRoot().Info(sMsg);
