@@ -1079,18 +1079,22 @@ namespace tordenia.WSConsole
             // UIDs (Type 1) and 4 requests bill UIDs (Type 2). For example, mark 3 downloads Types
             // 0 and 1, mark 6 downloads Types 1 and 2, and mark 7 downloads all three. Marks
             // outside 1 to 7 leave accountMark at 0, so nothing is downloaded.
+            int checkRecordNum = _checkRecordNum;
             if ((accountMark & 1) == 1)
             {
+                _checkRecordNum = checkRecordNum;
                 downUidRequest.Data.Type = 0;
                 DownUIDEach(ref downUidRequest, ref checkRequest);
             }
             if ((accountMark & 2) == 2)
             {
+                _checkRecordNum = checkRecordNum;
                 downUidRequest.Data.Type = 1;
                 DownUIDEach(ref downUidRequest, ref checkRequest);
             }
             if ((accountMark & 4) == 4)
             {
+                _checkRecordNum = checkRecordNum;
                 downUidRequest.Data.Type = 2;
                 DownUIDEach(ref downUidRequest, ref checkRequest);
             }
