@@ -214,10 +214,9 @@ namespace tordenia.WSConsole
                         }
                     }
 
-                    // The MAC here is computed over this fixed string, not over the message body,
-                    // so changing any field of the park-info message leaves the signature
-                    // unchanged.
-                    string dataStr = "0000000010000001111111.jpg";
+                    // The MAC here is computed over the message body as it stands before MAC is
+                    // assigned, as with the other messages.
+                    string dataStr = JsonConvert.SerializeObject(uploadModel).TrimStart('[').TrimEnd(']');
                     uploadModel.MAC = macSignature.MacSignature(dataStr);
 
                     if (Status != CommunicatorStatus.Stop)
@@ -598,7 +597,7 @@ namespace tordenia.WSConsole
                             }
                             if (outModel != null)
                             {
-                                var arrPaths = outModel.InPhoto.Split('\\');
+                                var arrPaths = outModel.OutPhoto.Split('\\');
                                 photoName = arrPaths[arrPaths.Length - 1].ToString();
                                 photoStrPath = outModel.OutPhoto;
 
@@ -615,6 +614,7 @@ namespace tordenia.WSConsole
                             uploadModel.TPIDS = new List<ParkOutImageList>();
                             var listImages = new ParkOutImageList();
                             listImages.ImageName = photoName;
+                            uploadModel.TPIDS.Add(listImages);
 
                             // As with the entry message, the MAC covers the message as it stands
                             // before MAC is assigned.
@@ -994,6 +994,9 @@ namespace tordenia.WSConsole
         public string HttpUploadFile(string url, string poststr, string filepath, string imageName, string cookie, string refre, string packName)
         {
             var result = string.Empty;
+            FileStream fs = null;
+            Stream reqStream = null;
+            HttpWebResponse response = null;
             try
             {
                 Logger.GetRoot().Info(string.Format("正在上传{0}内容:{1}.....\r\n", packName, poststr));
@@ -1047,13 +1050,13 @@ namespace tordenia.WSConsole
                 // closes the multipart body.
                 byte[] bFoot = Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
 
-                FileStream fs = new FileStream(filepath, FileMode.Open, FileAccess.Read);
+                fs = new FileStream(filepath, FileMode.Open, FileAccess.Read);
                 // ContentLength must equal exactly the header bytes, plus the file bytes, plus the
                 // footer bytes written below. It has to be set before GetRequestStream.
                 long postLength = bInfo.Length + fs.Length + bFoot.Length;
                 req.ContentLength = postLength;
 
-                Stream reqStream = req.GetRequestStream();
+                reqStream = req.GetRequestStream();
                 reqStream.Write(bInfo, 0, bInfo.Length);
 
                 byte[] bBuf = new byte[4096];
@@ -1062,8 +1065,9 @@ namespace tordenia.WSConsole
                 while ((size = fs.Read(bBuf, 0, bBuf.Length)) != 0)
                     reqStream.Write(bBuf, 0, size);
                 reqStream.Write(bFoot, 0, bFoot.Length);
+                reqStream.Close();
                 WebResponse rep = req.GetResponse();
-                HttpWebResponse response = (HttpWebResponse)rep;
+                response = (HttpWebResponse)rep;
                 string str = HttpHelper.GetResponseString(response);
                 Logger.GetRoot().Info("[" + packName + "]返回数据：\r\n" + str);
                 result = str;
@@ -1077,6 +1081,13 @@ namespace tordenia.WSConsole
             {
                 Logger.GetRoot().Error("无法上报[" + packName + "]", ex);
                 result = "-1";
+            }
+            finally
+            {
+                if (fs != null) fs.Close();
+                // Closing a request stream that did not get all its bytes throws; that is ignored.
+                try { if (reqStream != null) reqStream.Close(); } catch { }
+                if (response != null) response.Close();
             }
             return result;
         }
