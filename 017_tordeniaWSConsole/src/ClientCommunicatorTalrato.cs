@@ -164,6 +164,7 @@ namespace tordenia.WSConsole
                     {
                         strMsg = $"刷新Token失败[{response.Content}]";
                         PrintLog(false, strMsg, strMsg);
+                        GetToken();
                     }
                 }
             }
@@ -183,9 +184,9 @@ namespace tordenia.WSConsole
             string strMsg;
             var strAllUsersUrl = Config.Get("talrato.url.allusers");
             var operSvc = ObjectFactory.GetService<OperatorService>();
-            try
+            while (Status != CommunicatorStatus.Stopped)
             {
-                while (Status != CommunicatorStatus.Stopped)
+                try
                 {
                     if (string.IsNullOrEmpty(_authToken))
                     {
@@ -206,7 +207,7 @@ namespace tordenia.WSConsole
                         strMsg = $"获取组织和用户信息失败[{response.Content}]";
                         PrintLog(false, strMsg, strMsg);
                     }
-                    else if (result.code == 200 && result.data != null)
+                    else if (result.code == 200 && result.data != null && result.data.userList != null)
                     {
                         foreach (var item in result.data.userList)
                         {
@@ -232,12 +233,13 @@ namespace tordenia.WSConsole
                     }
                     Thread.Sleep(60 * 60 * 1000);
                 }
-            }
-            catch (Exception ex)
-            {
-                strMsg = $"获取组织和用户信息异常[{ex.StackTrace}]";
-                var strView = $"获取组织和用户信息异常[{ex.Message}]";
-                PrintLog(false, strMsg, strView);
+                catch (Exception ex)
+                {
+                    strMsg = $"获取组织和用户信息异常[{ex.StackTrace}]";
+                    var strView = $"获取组织和用户信息异常[{ex.Message}]";
+                    PrintLog(false, strMsg, strView);
+                    Thread.Sleep(10000);
+                }
             }
         }
 
@@ -521,9 +523,9 @@ namespace tordenia.WSConsole
             var enterSvc = ObjectFactory.GetService<HstParkEnterService>();
             var blackListSvc = ObjectFactory.GetService<BlackListService>();
             var oaCarSvc = ObjectFactory.GetService<OaCarService>();
-            try
+            while (Status != CommunicatorStatus.Stopped)
             {
-                while (Status != CommunicatorStatus.Stopped)
+                try
                 {
                     if (string.IsNullOrEmpty(_authToken))
                     {
@@ -561,8 +563,16 @@ namespace tordenia.WSConsole
                             foreach (var car in cars)
                             {
                                 var dt = item.detectTime;
-                                var start = Convert.ToDateTime(car.BeginDate);
-                                var end = Convert.ToDateTime(car.EndDate);
+                                DateTime start, end;
+                                try
+                                {
+                                    start = Convert.ToDateTime(car.BeginDate);
+                                    end = Convert.ToDateTime(car.EndDate);
+                                }
+                                catch (FormatException)
+                                {
+                                    continue;
+                                }
                                 if (dt >= start && dt <= end)
                                 {
                                     item.isChecked = 1; // 审批的通行时间段
@@ -611,12 +621,13 @@ namespace tordenia.WSConsole
                         PrintLog(false, strMsg, strView, false);
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                var strMsg = $"上传车辆入场记录异常[{strResp}][{ex.StackTrace}]";
-                var strView = $"上传车辆入场记录异常[{ex.Message}]";
-                PrintLog(false, strMsg, strView);
+                catch (Exception ex)
+                {
+                    var strMsg = $"上传车辆入场记录异常[{strResp}][{ex.StackTrace}]";
+                    var strView = $"上传车辆入场记录异常[{ex.Message}]";
+                    PrintLog(false, strMsg, strView);
+                    Thread.Sleep(10000);
+                }
             }
         }
 
@@ -630,9 +641,9 @@ namespace tordenia.WSConsole
             var leaveSvc = ObjectFactory.GetService<HstParkLeaveService>();
             var blackListSvc = ObjectFactory.GetService<BlackListService>();
             var oaCarSvc = ObjectFactory.GetService<OaCarService>();
-            try
+            while (Status != CommunicatorStatus.Stopped)
             {
-                while (Status != CommunicatorStatus.Stopped)
+                try
                 {
 
                     if (string.IsNullOrEmpty(_authToken))
@@ -671,8 +682,16 @@ namespace tordenia.WSConsole
                             foreach (var car in cars)
                             {
                                 var dt = DateUtil.FromLongText(model.ActTime);
-                                var start = Convert.ToDateTime(car.BeginDate);
-                                var end = Convert.ToDateTime(car.EndDate);
+                                DateTime start, end;
+                                try
+                                {
+                                    start = Convert.ToDateTime(car.BeginDate);
+                                    end = Convert.ToDateTime(car.EndDate);
+                                }
+                                catch (FormatException)
+                                {
+                                    continue;
+                                }
                                 if (dt >= start && dt <= end)
                                 {
                                     item.isChecked = 1; // 审批的通行时间段
@@ -723,12 +742,13 @@ namespace tordenia.WSConsole
                     }
                     Thread.Sleep(10000);
                 }
-            }
-            catch (Exception ex)
-            {
-                var strMsg = $"上传车辆出场记录异常[{strResp}][{ex.StackTrace}]";
-                var strView = $"上传车辆出场记录异常[{ex.Message}]";
-                PrintLog(false, strMsg, strView);
+                catch (Exception ex)
+                {
+                    var strMsg = $"上传车辆出场记录异常[{strResp}][{ex.StackTrace}]";
+                    var strView = $"上传车辆出场记录异常[{ex.Message}]";
+                    PrintLog(false, strMsg, strView);
+                    Thread.Sleep(10000);
+                }
             }
         }
 
