@@ -298,7 +298,7 @@ namespace tordenia.WSConsole
                 List<os.Pub.Sync.HstParkLeave.HstParkLeaveModel> nohistoryleavelist = null;
                 try
                 {
-                    nohistoryleavelist = yktservice.GetUnuploadListByTime(System.DateTime.Now.AddSeconds(-25d), System.DateTime.Now.AddDays(1d), 0);
+                    nohistoryleavelist = yktservice.GetUnuploadListByTime(System.DateTime.Now.AddYears(-1), System.DateTime.Now.AddDays(1d), 0);
                 }
                 catch (Exception ex)
                 {
