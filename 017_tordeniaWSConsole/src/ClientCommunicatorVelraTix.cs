@@ -124,7 +124,7 @@ namespace tordenia.WSConsole
                             Logger.GetRoot().Info(string.Format("上传车辆入场数据成功。"));
                             this.LogListView.Info(LogType.tslbTakePhoto, string.Format("上传车辆入场数据成功。"));
 
-                            break;
+                            continue;
                         }
                         else
                         {
@@ -250,7 +250,7 @@ namespace tordenia.WSConsole
                             Logger.GetRoot().Info(string.Format("上传车辆出场数据成功。"));
                             this.LogListView.Info(LogType.tslbTakePhoto, string.Format("上传车辆出场数据成功。"));
 
-                            break;
+                            continue;
                         }
                         else
                         {
