@@ -80,6 +80,7 @@ namespace tordenia.WSConsole
                     //入场
                     if (enterList != null && enterList.Count > 0) {
                         foreach (var m in enterList) {
+                            try {
                             // Entry records without an HZuId stay unsent and are fetched again on
                             // every pass.
                             if (!string.IsNullOrEmpty(m.HZuId)) {
@@ -111,12 +112,18 @@ namespace tordenia.WSConsole
                                     WriteError("车场服务器推送车辆入场数据失败：code：" + reponse.ReturnCode + " Msg:" + reponse.Message);
                                 }
                             }
+                            }
+                            catch (Exception ex) {
+                                hstParkEnterservice.UpdateUploadStatus(m.AutoId, 9);
+                                WriteError("车场服务器推送车辆入场数据发生异常", ex);
+                            }
                         }
                     }
 
                     //出场
                     if (leaveList != null && leaveList.Count > 0) {
                         foreach (var m in leaveList) {
+                            try {
                             if (!string.IsNullOrEmpty(m.HZuId)) {
                                 
                                 request = new ZallelinRequest() {
@@ -149,6 +156,11 @@ namespace tordenia.WSConsole
                                 // Exit records without an HZuId are deleted instead of left
                                 // unsent, unlike entry records.
                                 hstParkLeaveservice.Delete(m.AutoId);
+                            }
+                            }
+                            catch (Exception ex) {
+                                hstParkLeaveservice.UpdateUploadStatus(m.AutoId, 9);
+                                WriteError("车场服务器推送车辆出场数据发生异常", ex);
                             }
 
                         }
