@@ -50,7 +50,7 @@ namespace tordenia.WSConsole
         {
             // The card number is read as a decimal number; "255" becomes "FF", padded to
             // "000000FF" by x8 and then to "00000000000000FF". A non-numeric card number throws,
-            // and that ends the merge thread.
+            // and that row is skipped for this pass.
             long l = Convert.ToInt64(decStr);
             var hexStr = l.ToString("x8").ToUpper();
             return hexStr.Replace("-", "").PadLeft(16, '0');
@@ -68,8 +68,8 @@ namespace tordenia.WSConsole
 
             try
             {
-                // Any exception thrown in a pass is logged and rethrown, which ends this thread;
-                // no later pass runs.
+                // An exception thrown by a single row is logged and that row is skipped; any other
+                // exception is logged and rethrown, which ends this thread.
                 while (Status != CommunicatorStatus.CS_CONNECTED)
                 {
                     var lstCard = personnelCardService.GetPersonnelCards();
@@ -79,6 +79,8 @@ namespace tordenia.WSConsole
 
                     foreach (var card in lstCard)
                     {
+                        try
+                        {
                         switch (card.Opera)
                         {
                             case "I":
@@ -181,6 +183,11 @@ namespace tordenia.WSConsole
                                     PrintLog(true, strTemp, strTemp);
                                 }
                                 break;
+                        }
+                        }
+                        catch (Exception ex)
+                        {
+                            PrintLog(false, ex.StackTrace, ex.Message);
                         }
                     }
 
