@@ -1598,11 +1598,10 @@ namespace tordenia.WSConsole
             int sleepCount = 0;
             ApplyPaymentService zenrerioService = ObjectFactory.GetService<ApplyPaymentService>(ZenrerioConfig.YktType);
             ZenrerioService service = ObjectFactory.GetService<ZenrerioService>();
-            // The whole loop is inside this try block, so any exception ends the loop and this
-            // thread.
-            try
+            // Each pass is inside its own try block, so an exception ends only that pass.
+            while (Status != CommunicatorStatus.Stoped)
             {
-                while (Status != CommunicatorStatus.Stoped)
+                try
                 {
                     while (!firstRun && Status != CommunicatorStatus.Stoped && sleepCount < sleepThreshold)
                     {
@@ -1664,11 +1663,11 @@ namespace tordenia.WSConsole
                     }
 
                 }
-            }
-            catch (Exception ex)
-            {
-                viewMsg = string.Format("异常账单上报异常[{0}]", ex.Message);
-                PrintLog(viewMsg, viewMsg, LogType.Execption, LogLevel.Warnning);
+                catch (Exception ex)
+                {
+                    viewMsg = string.Format("异常账单上报异常[{0}]", ex.Message);
+                    PrintLog(viewMsg, viewMsg, LogType.Execption, LogLevel.Warnning);
+                }
             }
         }
 
@@ -1780,6 +1779,7 @@ namespace tordenia.WSConsole
                 foreach (ApplyPaymentModel model in modelList)
                 {
                     long autoId = model.AutoId;
+                    applyPaymentResult = null;
                     ZenrerioApplyPayment uploadModel = ZenrerioApplyPayment.From(model);
                     ZenrerioApplyPaymentRequest request = new ZenrerioApplyPaymentRequest();
                     request.data = uploadModel;
@@ -1879,7 +1879,7 @@ namespace tordenia.WSConsole
                                 afterPay.OrderNo = model.BillID;
                                 afterPay.ParkingCode = Config.Get("system.parkID");
                                 afterPay.ParkInOutDataDetailAutoId = model.ParkInOutDataDetailAutoId;
-                                afterPay.PayType = applyPaymentResult.paidType.Value;
+                                afterPay.PayType = applyPaymentResult.paidType.GetValueOrDefault(-1);
                                 afterPay.SendFlag = (int)ApplyPayStatus.SendFailure;
                                 afterPay.CreateTime = DateTime.Now;
 
