@@ -114,10 +114,9 @@ namespace tordenia.WSConsole
                 }
                 else if (pkg1.Result.Code == ZenvoVanServerResCode.InvalidReq.ToString("D"))
                 {
-                    // An invalid-request reply resends the same package with a 5000 ms timeout
-                    // instead of the caller's timeout. This is recursive and has no retry limit,
-                    // so it repeats for as long as the server keeps returning that code.
-                    return SendSync(package, 5 * 1000);
+                    // An invalid-request reply resends the same package once with the caller's
+                    // timeout, and that second reply is returned as it is.
+                    return base.SendSync(package, timeout);
                 }
             }
             return pkg;
