@@ -110,9 +110,9 @@ namespace tordenia.WSConsole
                 else if (p.Result.Code == ((int)ZenvoVanServerResCode.系统内部异常).ToString("D"))
                 {
                     // On an internal system error the same request package is sent again, with the
-                    // timeout cut to 5000 ms. Each retry goes through this method, so it is
-                    // retried again for as long as that code comes back.
-                    return SendSync(package, 5000);
+                    // timeout cut to 5000 ms. The retry goes straight to the base method, so it is
+                    // made only once.
+                    return base.SendSync(package, 5000);
                 }
             }
             // Any other code is handed back to the caller unchanged.
