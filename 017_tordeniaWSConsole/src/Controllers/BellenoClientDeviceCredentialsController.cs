@@ -71,37 +71,42 @@ namespace tordenia.WSConsole.Controllers
                         while (i < users.Count || j < faces.Count)
                         {
                             PushData item = new PushData();
+                            BellenoCredentialsResponse pushResponse = new BellenoCredentialsResponse();
+                            pushResponse.Data = new CredentialsData();
+                            pushResponse.ErrCode = 0;
                             item.SeqNo = credentials.CommandId;
                             item.Method = "BellenoCatDeviceCredentialsController";
 
                             if (users.Count > BellenoConfig.ResidentsFarwordSize)//如果是大于数据量
                             {
                                 int size = Math.Max(BellenoConfig.ResidentsFarwordSize, 1);
-                                response.Data.TenantList = tenantses.Skip(i).Take(size).ToList();
+                                pushResponse.Data.TenantList = tenantses.Skip(i).Take(size).ToList();
                                 i += size;
                             }
                             else
                             {
-                                response.Data.TenantList = tenantses;
+                                pushResponse.Data.TenantList = tenantses;
                                 i = users.Count;
                             }
                             if (faces.Count > BellenoConfig.FaceFarwordSize)//如果是大于数据量
                             {
                                 int size = Math.Max(BellenoConfig.FaceFarwordSize, 1);
-                                response.Data.FaceList = faceDatas.Skip(j).Take(size).ToList();
+                                pushResponse.Data.FaceList = faceDatas.Skip(j).Take(size).ToList();
                                 j += size;
                             }
                             else
                             {
-                                response.Data.FaceList = faceDatas;
+                                pushResponse.Data.FaceList = faceDatas;
                                 j = faces.Count;
                             }
-                            item.Data = ObjectFactory.JsonSerializeNoFormat(response);
+                            item.Data = ObjectFactory.JsonSerializeNoFormat(pushResponse);
                             PushDataUtil.AddPushData(item);
                         }
                     });
                     thread.Start();
                     thread.IsBackground = true;
+                    // The batches go out by push; a reply without data makes the caller wait for them.
+                    response.Data = null;
                     response.ErrCode = 0;
                 }
                 else
