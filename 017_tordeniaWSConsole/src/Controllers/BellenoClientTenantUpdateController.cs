@@ -46,7 +46,7 @@ namespace tordenia.WSConsole.Controllers
                             IdentityNo = identityNo,
                             Gender = v.Sex == 0 ? 1 : 2,
                             Mobile = mobile,
-                            Status = v.State == 0 || v.State == 1 ? 2 : 1,//公租房：0-已退房；1-正常，车安通：0-禁用，1-可用,2-未同步
+                            Status = v.State == 1 ? 2 : 0,//公租房：0-已退房；1-正常，车安通：0-禁用，1-可用,2-未同步
                             HomeAddr = v.Address,
                             CompanyName = v.GardenName,
                             Birthday = DateTime.Now,
