@@ -144,7 +144,7 @@ namespace tordenia.WSConsole.Controllers
             resp.carInDate = jObj["entertime"].ToString();
             resp.chargeDate = jObj["calcstarttime"].ToString();
             resp.carType = "1";
-            resp.carImg = carInDetailInfo.InPhoto;
+            resp.carImg = carInDetailInfo != null ? carInDetailInfo.InPhoto : "";
 
             return resp;
 
