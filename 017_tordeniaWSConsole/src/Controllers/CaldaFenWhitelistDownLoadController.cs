@@ -42,14 +42,19 @@ namespace tordenia.WSConsole.Controllers
                 {
                     return new ResResult() { ErrCode = 1, ErrMsg = "无法访问url" };
                 }
+                Uri downUri;
+                if (!Uri.TryCreate(url, UriKind.Absolute, out downUri) || (downUri.Scheme != Uri.UriSchemeHttp && downUri.Scheme != Uri.UriSchemeHttps))
+                {
+                    return new ResResult() { ErrCode = 1, ErrMsg = "无法访问url" };
+                }
 
                 //如果文件夹不存在，就先创建文件夹
                 if (!Directory.Exists(_downLoadPath))
                     Directory.CreateDirectory(_downLoadPath);
                 //将白名单的压缩包下载到指定的文件夹下
                 string zipFile = _downLoadPath + "/" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".zip";
-                WebClient myWebClient = new WebClient { Credentials = CredentialCache.DefaultCredentials };
-                myWebClient.DownloadFile(url, zipFile);
+                WebClient myWebClient = new WebClient();
+                myWebClient.DownloadFile(downUri, zipFile);
                 //如果文件夹不存在，就先创建文件夹
                 if (!Directory.Exists(_downFilePath))
                     Directory.CreateDirectory(_downFilePath);
