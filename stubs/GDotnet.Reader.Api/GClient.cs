@@ -41,6 +41,11 @@ namespace GDotnet.Reader.Api.DAL
         {
             msg.RtCode = 1;
         }
+
+        /// <summary>closes the connection to the reader (none is open here)</summary>
+        public void Close()
+        {
+        }
     }
 }
 

@@ -13,10 +13,12 @@ namespace tordenia.WSConsole.Controllers
     public class ReadRfidCardController : ApiController
     {
         /// <summary>
-        /// Shared by all requests, because the static tag callbacks write the TID here; overlapping
-        /// requests can overwrite each other's value.
+        /// Shared by all requests, because the static tag callbacks write the TID here; requests
+        /// are serialized on _tidLock so they do not overwrite each other's value.
         /// </summary>
         static string _tid = "";
+
+        private static readonly object _tidLock = new object();
 
         // POST api/<controller>
         [HttpGet, HttpPost]
@@ -28,6 +30,8 @@ namespace tordenia.WSConsole.Controllers
             string pid = req["pid"].ToString();
 
 
+            lock (_tidLock)
+            {
             try
             {
                 var deviceList = new List<string>();
@@ -47,6 +51,8 @@ namespace tordenia.WSConsole.Controllers
                         // The 3000 ms value is passed as the timeout for opening the device.
                         if (client.OpenUsbHid(name, IntPtr.Zero, 3000, out eConnectionAttemptEventStatusType))
                         {
+                            try
+                            {
                             client.OnEncapedTagEpcLog += new GDotnet.Reader.Api.DAL.delegateEncapedTagEpcLog(OnEncapedTagEpcLog);
                             client.OnEncapedTagEpcOver += new GDotnet.Reader.Api.DAL.delegateEncapedTagEpcOver(OnEncapedTagEpcOver);
 
@@ -90,6 +96,20 @@ namespace tordenia.WSConsole.Controllers
                             {
                                 throw new Exception("读取EPC结束后，读卡器设备停止失败！");
                             }
+                            }
+                            finally
+                            {
+                                client.OnEncapedTagEpcLog -= new GDotnet.Reader.Api.DAL.delegateEncapedTagEpcLog(OnEncapedTagEpcLog);
+                                client.OnEncapedTagEpcOver -= new GDotnet.Reader.Api.DAL.delegateEncapedTagEpcOver(OnEncapedTagEpcOver);
+                                try
+                                {
+                                    client.SendSynMsg(new GDotnet.Reader.Api.Protocol.Gx.MsgBaseStop());
+                                }
+                                finally
+                                {
+                                    client.Close();
+                                }
+                            }
                         }
                     }
                 }
@@ -102,6 +122,7 @@ namespace tordenia.WSConsole.Controllers
             // Any error is logged only; the caller gets whatever _tid holds at this point, which
             // is empty when nothing was read.
             return _tid;
+            }
         }
 
 
