@@ -24,7 +24,7 @@ namespace tordenia.WSConsole.Controllers
 
             try
             {
-                string contentJson = Request.Content.ReadAsStringAsync().Result;
+                string contentJson = req == null ? string.Empty : req.ToString(Formatting.None);
                 Logger.GetRoot().Info(string.Format("刷新第三方token的请求:{0}\r\n{1}", Request.RequestUri.OriginalString, contentJson));
                 TokenModel model = ObjectFactory.JsonDeserializeWithFormat<TokenModel>(contentJson);
                 if (model == null || string.IsNullOrWhiteSpace(model.Token))
