@@ -43,7 +43,8 @@ namespace tordenia.WSConsole.Controllers
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                Logger.GetRoot().Error("API error -> BookingDelete", ex);
+                return ObjectFactory.JsonSerialize<BaseResModel>(new BaseResModel { resCode = "-1", resMsg = ex.Message });
             }
         }
     }
