@@ -159,7 +159,7 @@ namespace tordenia.WSConsole
                         // the two must use the same format.
                         deviceInfo.MachineId = ((int)MonDeviceType.Gate).ToString("D") + '_' + controller.ControllerNo;
                         deviceInfo.MachineName = controller.FullName;
-                        deviceInfo.MachineIp = localIpAddress.Substring(0, localIpAddress.LastIndexOf(".")) + controller.Address;
+                        deviceInfo.MachineIp = localIpAddress.Substring(0, localIpAddress.LastIndexOf(".") + 1) + controller.Address;
                         deviceInfo.PassagewayId = controller.WorkStationID;
                         deviceInfo.PassagewayName = controller.WorkStationName;
                     }
