@@ -264,6 +264,7 @@ namespace tordenia.WSConsole
             //基于WebService的WebSocket服务端
             tordenia.os.CATone.Server.CatWebSocketUtil.CloseService();
             tordenia.os.CATone.IntercomRecord.IntercomRequestValidator.GetManager().Stop();
+            tordenia.os.CATone.Invoice.AutoOpenInvoiceManager.GetManager().Stop();
 
             if (ThirdAppUtil.ThirdTokenEnabled)
             {
