@@ -47,7 +47,7 @@ namespace NORLALIX.DAL
 					new SqlParameter("@ItemName", SqlDbType.VarChar,20)
 			};
             parameters[0].Value = itemName;
-            return DbHelperMSSQL.GetSingle(strSql.ToString(), parameters).ToString();
+            return Convert.ToString(DbHelperMSSQL.GetSingle(strSql.ToString(), parameters));
         }
 
 		public long Add(NORLALIX.Entity.Gat2_IORecord model)
