@@ -146,7 +146,7 @@ namespace NORLALIX.DAL
             strSql.Append("delete from Gat2_MainCtrl ");
             strSql.Append(" where AutoID=@AutoID");
             SqlParameter[] parameters = {
-					new SqlParameter("@AutoID", SqlDbType.TinyInt,1)			};
+					new SqlParameter("@AutoID", SqlDbType.Int,4)			};
             parameters[0].Value = autoID;
 
             int rows = DbHelperMSSQL.ExecuteSql(strSql.ToString(), parameters);
@@ -164,7 +164,7 @@ namespace NORLALIX.DAL
             strSql.Append("  from Gat2_MainCtrl ");
             strSql.Append(" where AutoID=@AutoID");
             SqlParameter[] parameters = {
-					new SqlParameter("@AutoID", SqlDbType.TinyInt,1)			};
+					new SqlParameter("@AutoID", SqlDbType.Int,4)			};
             parameters[0].Value = autoID;
 
             NORLALIX.Entity.Gat2_MainCtrl model = new NORLALIX.Entity.Gat2_MainCtrl();
