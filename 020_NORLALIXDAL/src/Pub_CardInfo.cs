@@ -22,15 +22,16 @@ namespace NORLALIX.DAL
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select count(1) from Pub_CardInfo");
 			strSql.Append(" where ");
-			strSql.Append(" (CardNo = @CardNo or  NumNo=@NumNo)  ");
+			strSql.Append(" (CardNo = @CardNo or  NumNo=@NumNo or CardID=@CardID)  ");
             if (AutoID > 0)
             {
                 strSql.Append(" and AutoID<>" +AutoID.ToString());
             }
 			SqlParameter[] parameters = {
-					new SqlParameter("@CardNo", SqlDbType.VarChar,20),new SqlParameter("@NumNo", SqlDbType.VarChar,20)			};
+					new SqlParameter("@CardNo", SqlDbType.VarChar,20),new SqlParameter("@NumNo", SqlDbType.VarChar,20),new SqlParameter("@CardID", SqlDbType.VarChar,20)			};
 			parameters[0].Value = CardNo;
 			parameters[1].Value = NumNo;
+			parameters[2].Value = CardID == null ? (object)DBNull.Value : CardID.ToUpper();
 
 			return DbHelperMSSQL.Exists(strSql.ToString(),parameters);
 		}
