@@ -23,8 +23,10 @@ namespace MELTERIA.Unity.Common
             Type genericEnumType = typeof(T);
 
             // A value that matches no declared member, such as a combined flag or an undefined
-            // number, gives a null FieldInfo and the next line throws.
+            // number, gives a null FieldInfo and keeps the name.
             FieldInfo fieldInfo = genericEnumType.GetField(value.ToString());
+            if (fieldInfo == null)
+                return description;
 
             object[] attribs = fieldInfo.GetCustomAttributes(typeof(DescriptionAttribute), true);
 
