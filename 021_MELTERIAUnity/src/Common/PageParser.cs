@@ -126,9 +126,8 @@ namespace MELTERIA.Unity.Common
                 using (Stream stream = Context.Request.InputStream)
                 {
                     StreamReader reader = new StreamReader(stream, Encoding.GetEncoding(Charset));
-                    // The whole body is URL-decoded before parsing, including JSON, so a literal
-                    // "+" or "%xx" inside JSON text is changed.
-                    string content = HttpHelper.UrlDecode(reader.ReadToEnd(), Charset);
+                    // The body is read as raw text; URL-encoded pairs are decoded after splitting.
+                    string content = reader.ReadToEnd();
 
                     // Only the first 1000 characters are logged, so a large body does not fill the
                     // log.
@@ -160,7 +159,7 @@ namespace MELTERIA.Unity.Common
             using (Stream stream = Context.Request.InputStream)
             {
                 var reader = new StreamReader(stream, Encoding.GetEncoding(Charset));
-                string content = HttpHelper.UrlDecode(reader.ReadToEnd(), Charset);
+                string content = reader.ReadToEnd();
                 switch (ContentType)
                 {
                     case PageContentType.Json:
@@ -225,7 +224,7 @@ namespace MELTERIA.Unity.Common
                 // A pair with no "=" or with more than one "=" is dropped, for example "a=b=c".
                 if (arrNameValue.Length == 2)
                 {
-                    SetParameter(arrNameValue[0], arrNameValue[1]);
+                    SetParameter(HttpHelper.UrlDecode(arrNameValue[0], Charset), HttpHelper.UrlDecode(arrNameValue[1], Charset));
                 }
             }
         }
