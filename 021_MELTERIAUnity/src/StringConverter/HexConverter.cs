@@ -37,7 +37,7 @@ namespace MELTERIA.Unity.StringConverter
         {
             string head = ToHex("MUD:");
 
-            int lenght = Encoding.ASCII.GetBytes(body).Length;
+            int lenght = Encoding.Default.GetBytes(body).Length;
             // Body length is an 8-digit hex value split into byte pairs, for example 300 bytes
             // gives "00 00 01 2C".
             string lenHex = lenght.ToString("X").PadLeft(8, '0');
