@@ -240,6 +240,10 @@ namespace MELTERIA.BLL
             {
                 //计算区域树
                 MELTERIA.Entity.Pub_UptownStruct pList = page.SingleOrDefault(room => room.AutoID == t.RoomID);
+                if (pList == null)
+                {
+                    continue;
+                }
 
 
 
