@@ -130,6 +130,7 @@ namespace MELTERIA.BLL
                 if (tag == null || tag.RoomID < 1) continue;
                 var up = listuptownstruct.SingleOrDefault(a => a.AutoID == tag.RoomID);
                 if (up == null) continue;
+                up = CopyOf(up);
                 up.ShowPIDSFullName = Pub_UptownStruct.GetFullRoom(listuptownstruct, up.AutoID);
                 up.ShowTimeGroupID = GetTimeGroupName(listtm, item.TimeGroupID);
                 up.TimeGroupID = item.TimeGroupID;
@@ -156,6 +157,22 @@ namespace MELTERIA.BLL
             }
             catch { }
             return "";
+        }
+
+        private static T CopyOf<T>(T src) where T : new()
+        {
+            var copy = new T();
+            foreach (var p in typeof(T).GetProperties())
+            {
+                if (p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0)
+                    p.SetValue(copy, p.GetValue(src, null), null);
+            }
+            foreach (var f in typeof(T).GetFields())
+            {
+                if (!f.IsInitOnly && !f.IsLiteral && !f.IsStatic)
+                    f.SetValue(copy, f.GetValue(src));
+            }
+            return copy;
         }
 
         public int GetMaxSeg(int grantID)
