@@ -149,7 +149,7 @@ namespace MELTERIA.BLL
             
             
             object Hk = Common.Instance().GetList(new Entity.Elev_HKCameraToElvManage(), "Elev_HKCameraToElvManage", "AutoID", 
-                                                    int.MaxValue, 1, Where, sortOrder, ref totalCount);
+                                                    PageSize, PageIndex, Where, sortOrder, ref totalCount);
 
             rs.Add("data", Hk);
             if (Hk != null)
