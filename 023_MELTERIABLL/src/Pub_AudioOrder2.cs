@@ -13,6 +13,7 @@ using MELTERIA.Interface;
 using MELTERIA.Entity;
 using MELTERIA.Factory;
 using System.Linq.Expressions;
+using System.Text.RegularExpressions;
 namespace MELTERIA.BLL
 {
     public class Pub_AudioOrder2
@@ -95,9 +96,10 @@ namespace MELTERIA.BLL
             System.Collections.Hashtable ht = new System.Collections.Hashtable();
 
             string OrderBy = "";
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && Regex.IsMatch(sortField.Trim(), @"^\w+(\.\w+)?$"))
             {
-                OrderBy = " order by " + sortField + " " + sortOrder;
+                string safeOrder = (sortOrder != null && sortOrder.Trim().ToLower() == "desc") ? "desc" : "asc";
+                OrderBy = " order by " + sortField.Trim() + " " + safeOrder;
             }
             else
             {
