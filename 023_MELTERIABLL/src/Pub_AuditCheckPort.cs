@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using MELTERIA.Entity;
 using System.Collections;
+using System.Text.RegularExpressions;
 
 namespace MELTERIA.BLL
 {
@@ -95,7 +96,7 @@ namespace MELTERIA.BLL
 
             Hashtable ht = new Hashtable();
 
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && Regex.IsMatch(sortField, @"^[A-Za-z_][A-Za-z0-9_\.]*$") && Regex.IsMatch(sortOrder ?? "", @"^\s*(asc|desc)?\s*$", RegexOptions.IgnoreCase))
             {
                 sortOrder = " order by " + sortField + " " + sortOrder;
             }
