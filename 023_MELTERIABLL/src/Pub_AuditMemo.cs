@@ -86,9 +86,10 @@ namespace MELTERIA.BLL
             System.Collections.Hashtable ht = new System.Collections.Hashtable();
 
             string OrderBy = "";
-            if (!string.IsNullOrWhiteSpace(sortField))
+            System.Reflection.PropertyInfo sortProp = string.IsNullOrWhiteSpace(sortField) ? null : typeof(MELTERIA.Entity.Pub_AuditMemo).GetProperty(sortField.Trim(), System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+            if (sortProp != null)
             {
-                OrderBy = " order by " + sortField + " " + sortOrder;
+                OrderBy = " order by " + sortProp.Name + " " + (string.Equals((sortOrder ?? "").Trim(), "desc", System.StringComparison.OrdinalIgnoreCase) ? "desc" : "asc");
             }
             else
             {
