@@ -120,7 +120,8 @@ namespace MELTERIA.BLL
             ht.Add("data", log);
             foreach (var entity in log)
             {
-                entity.PCNo = pcsets.SingleOrDefault(a => a.PCNo ==entity.PCNo).HostName;
+                var pcset = pcsets.SingleOrDefault(a => a.PCNo ==entity.PCNo);
+                if (pcset != null) entity.PCNo = pcset.HostName;
             }
             if (log != null)
             {
