@@ -125,9 +125,9 @@ namespace MELTERIA.BLL
             // The structure table is loaded once here and shared by every row. This avoids a
             // full-table read per company.
             var RoomList = Pub_UptownStruct.List();
-            // This loop throws if the data access layer returns a null list, so the null check
-            // below comes too late to help.
-            foreach (var data in List)
+            // A null list from the data access layer is treated as empty by this loop; the null
+            // check below still decides whether "total" is added.
+            foreach (var data in List ?? new List<MELTERIA.Entity.Pub_ExamineCompany>())
             {
                 // RoomIDS is overwritten with the readable location path, which is "" when the
                 // room is not found.
