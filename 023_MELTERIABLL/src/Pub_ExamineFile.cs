@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using MELTERIA.Entity;
 using System.Collections;
 
@@ -97,9 +99,9 @@ namespace MELTERIA.BLL
 
             Hashtable ht = new Hashtable();
 
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && Regex.IsMatch(sortField.Trim(), @"^[A-Za-z_][A-Za-z0-9_\.]*$"))
             {
-                sortOrder = " order by " + sortField + " " + sortOrder;
+                sortOrder = " order by " + sortField.Trim() + " " + (string.Equals((sortOrder ?? "").Trim(), "desc", StringComparison.OrdinalIgnoreCase) ? "desc" : "asc");
             }
             else
             {
