@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
+using System.Text.RegularExpressions;
 using MELTERIA.Entity;
 
 namespace MELTERIA.BLL
@@ -96,7 +97,9 @@ namespace MELTERIA.BLL
 
             Hashtable ht = new Hashtable();
 
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField)
+                && Regex.IsMatch(sortField, @"^[A-Za-z_][A-Za-z0-9_\.]*$")
+                && (string.IsNullOrWhiteSpace(sortOrder) || Regex.IsMatch(sortOrder.Trim(), "^(asc|desc)$", RegexOptions.IgnoreCase)))
             {
                 sortOrder = " order by " + sortField + " " + sortOrder;
             }
