@@ -147,9 +147,17 @@ new System.Data.DataColumn("ModuleType",typeof(ModuleType)),
             {
                 where += string.Format(" and ControllerNo like '%{0}%' ", query.ControllerNo.FilterSQLForbiddenChar());
             }
+            if (!string.IsNullOrWhiteSpace(query.ControllerName))
+            {
+                where += string.Format(" and fr.ControllerNo in (select v.ControllerNo from Pub_FingerCtrl v where v.FullName like '%{0}%') ", query.ControllerName.FilterSQLForbiddenChar());
+            }
             if (!string.IsNullOrWhiteSpace(query.UserName))
             {
                 where += string.Format(" and FstName like '%{0}%' ", query.UserName.FilterSQLForbiddenChar());
+            }
+            if (!string.IsNullOrWhiteSpace(query.ModuleType))
+            {
+                where += string.Format(" and ModuleType = {0} ", query.ModuleType.FilterSQLForbiddenChar());
             }
             if (query.Mode.HasValue)
             {
