@@ -76,7 +76,7 @@ namespace MELTERIA.BLL
         {
             int total = 0;
             IList<VW_MonDeviceDynamicState> lst = dal.GetListVM(1, 1, " Where AutoID=" + AutoID, "", ref total);
-            return lst[0];
+            return (lst != null && lst.Count > 0) ? lst[0] : null;
         }
 
         public Hashtable GetListVM(int PageSize, int PageIndex, string Where, string sortField, string sortOrder)
