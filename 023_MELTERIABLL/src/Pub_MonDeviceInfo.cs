@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using MELTERIA.Entity;
 using System.Collections;
+using System.Text.RegularExpressions;
 
 
 namespace MELTERIA.BLL
@@ -18,6 +19,12 @@ namespace MELTERIA.BLL
         }
 
         private readonly MELTERIA.Interface.IPub_MonDeviceInfo dal = MELTERIA.Factory.DataAccess.CreatePub_MonDeviceInfo();
+
+        private static bool IsValidSort(string sortField, string sortOrder)
+        {
+            return Regex.IsMatch(sortField.Trim(), @"^[\w\.]+$")
+                && (string.IsNullOrWhiteSpace(sortOrder) || Regex.IsMatch(sortOrder.Trim(), @"^(asc|desc)$", RegexOptions.IgnoreCase));
+        }
 
         /// <summary>
         /// 是否存在该记录
@@ -113,7 +120,7 @@ namespace MELTERIA.BLL
 
             Hashtable ht = new Hashtable();
 
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && IsValidSort(sortField, sortOrder))
             {
                 sortOrder = " order by " + sortField + " " + sortOrder;
             }
@@ -147,7 +154,7 @@ namespace MELTERIA.BLL
 
             Hashtable ht = new Hashtable();
 
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && IsValidSort(sortField, sortOrder))
             {
                 sortOrder = " order by " + sortField + " " + sortOrder;
             }
