@@ -99,8 +99,13 @@ namespace MELTERIA.BLL
             System.Collections.Hashtable ht = new System.Collections.Hashtable();
 
             string OrderBy = "";
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && sortField.All(c => char.IsLetterOrDigit(c) || c == '_' || c == '.'))
             {
+                sortOrder = (sortOrder ?? "").Trim();
+                if (!string.Equals(sortOrder, "asc", System.StringComparison.OrdinalIgnoreCase) && !string.Equals(sortOrder, "desc", System.StringComparison.OrdinalIgnoreCase))
+                {
+                    sortOrder = "";
+                }
                 OrderBy = " order by " + sortField + " " + sortOrder;
             }
             else
@@ -108,6 +113,7 @@ namespace MELTERIA.BLL
                 OrderBy = "";
             }
             var logs = dal.GetList(PageSize, PageIndex, Where, OrderBy, ref RecordCount);
+            if (logs != null)
             foreach (var log in logs)
             {
                 if(log.PID > 0)
