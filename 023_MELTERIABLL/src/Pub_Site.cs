@@ -173,9 +173,14 @@ namespace MELTERIA.BLL
         }
         /// <summary>
         /// Recursively appends the site name, then its parents' names, until PSiteID is 0 or less
-        /// or points to itself.
+        /// or points to itself or to a site already visited.
         /// </summary>
         public static void GetPubSiteNameCollect(MELTERIA.Entity.Pub_Site entity, ref ArrayList temp)
+        {
+            CollectSiteNames(entity, ref temp, new HashSet<int>());
+        }
+
+        private static void CollectSiteNames(MELTERIA.Entity.Pub_Site entity, ref ArrayList temp, HashSet<int> visited)
         {
             // Any failure, including a missing parent, ends the walk silently and keeps the names
             // gathered so far.
@@ -185,10 +190,11 @@ namespace MELTERIA.BLL
                 temp.Add(entity.SiteName);
 
                 //防止出现自己的id 等于自己的父id的情况  
-                if (entity.PSiteID > 0 && entity.PSiteID != entity.SiteID)
+                if (entity.PSiteID > 0 && entity.PSiteID != entity.SiteID
+                    && visited.Add(entity.SiteID) && !visited.Contains(Convert.ToInt32(entity.PSiteID)))
                 {
 
-                    GetPubSiteNameCollect(Pub_Site.Instance().GetModelByCache(Convert.ToInt32(entity.PSiteID)), ref temp);
+                    CollectSiteNames(Pub_Site.Instance().GetModelByCache(Convert.ToInt32(entity.PSiteID)), ref temp, visited);
 
                 }
             }
