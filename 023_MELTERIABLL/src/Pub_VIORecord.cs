@@ -24,19 +24,23 @@ namespace MELTERIA.BLL
 
         //用于临时取一个不重复的招呼id
         private static long _recordTemporaryId = 0;
+        private static readonly object _recordTemporaryIdLock = new object();
 
         public static long GetRecordTemporaryId()
         {
-            if (_recordTemporaryId == 0)
+            lock (_recordTemporaryIdLock)
             {
-                IPub_VIORecord dal = DataAccess.CreatePub_VIORecord();
-                _recordTemporaryId = dal.GetRecordTemporaryId();
+                if (_recordTemporaryId == 0)
+                {
+                    IPub_VIORecord dal = DataAccess.CreatePub_VIORecord();
+                    _recordTemporaryId = dal.GetRecordTemporaryId();
+                }
+                else
+                {
+                    System.Threading.Interlocked.Increment(ref _recordTemporaryId);
+                }
+                return _recordTemporaryId;
             }
-            else
-            {
-                System.Threading.Interlocked.Increment(ref _recordTemporaryId);
-            }
-            return _recordTemporaryId;
         }
 
         #region  BasicMethod
@@ -322,7 +326,7 @@ namespace MELTERIA.BLL
             }
             
             string filePath = "";
-            string filename = userName +  "_"; 
+            string filename = SafeFileNamePart(userName) +  "_"; 
 
             if(compareDateTime.HasValue)
             {
@@ -339,7 +343,7 @@ namespace MELTERIA.BLL
                 Logger.Info("保存比对记录图片时ioRecord.CompareDateTime为空  filename = " + filename);
             }
 
-            string controllerPath = Path.Combine(filePath, controllerNo);
+            string controllerPath = Path.Combine(filePath, SafeFileNamePart(controllerNo));
 
             if (!Directory.Exists(controllerPath))
             {
@@ -387,6 +391,20 @@ namespace MELTERIA.BLL
                 throw new System.ArgumentException("sortOrder");
             }
             return " order by " + field + " " + order;
+        }
+
+        private static string SafeFileNamePart(string value)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                return value;
+            }
+            foreach (char c in Path.GetInvalidFileNameChars())
+            {
+                value = value.Replace(c, '_');
+            }
+            value = value.Replace('\\', '_'); // a separator too under Mono's MONO_IOMAP=all
+            return value == "." || value == ".." ? value.Replace('.', '_') : value;
         }
 
         private static string GetFaceSavePath
