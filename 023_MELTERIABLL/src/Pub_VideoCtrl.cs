@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using MELTERIA.Entity;
 using MELTERIA.Factory;
 using MELTERIA.Interface;
@@ -65,7 +66,8 @@ namespace MELTERIA.BLL
 					error = string.Format("Ip地址[{0}]已经存在", model.Address);
 					return false;
 				}
-				if (model.IsEnroll && entity != null && !entity.IsEnroll)
+				var current = entity ?? dal.GetModel(model.ControllerNo);
+				if (model.IsEnroll && (current == null || !current.IsEnroll))
 				{
 					dal.ClearEnrollStatus(model.ModuleType);
 				}
@@ -187,7 +189,7 @@ namespace MELTERIA.BLL
 			System.Collections.Hashtable ht = new System.Collections.Hashtable();
 			if (!string.IsNullOrWhiteSpace(pageVM.SortField))
 			{
-				pageVM.OrderByString = " order by " + pageVM.SortField + " " + pageVM.SortOrder;
+				pageVM.OrderByString = BuildOrderBy(pageVM.SortField, pageVM.SortOrder);
 			}
 			else
 			{
@@ -216,7 +218,7 @@ namespace MELTERIA.BLL
 			System.Collections.Hashtable ht = new System.Collections.Hashtable();
 			if (!string.IsNullOrWhiteSpace(doorSet.SortField))
 			{
-				doorSet.OrderByString = " order by " + doorSet.SortField + " " + doorSet.SortOrder;
+				doorSet.OrderByString = BuildOrderBy(doorSet.SortField, doorSet.SortOrder);
 			}
 			else
 			{
@@ -232,6 +234,18 @@ namespace MELTERIA.BLL
 			ht.Add("total", totalCount);
 			return ht;
 		}
+
+        private static string BuildOrderBy(string sortField, string sortOrder)
+        {
+            string field = sortField.Trim();
+            if (!Regex.IsMatch(field, @"^[\w\.\[\]]+$"))
+            {
+                return "";
+            }
+            string order = string.IsNullOrWhiteSpace(sortOrder) ? ""
+                : ("desc".Equals(sortOrder.Trim(), StringComparison.OrdinalIgnoreCase) ? "desc" : "asc");
+            return " order by " + field + " " + order;
+        }
 
         public List<MELTERIA.Entity.Pub_VideoCtrl> Search(string keyWord, string moduleType)
         {
