@@ -28,6 +28,7 @@ namespace MELTERIA.BLL.SDK.HK
 
         private uint iLastErr = 0;
         private CHCNetSDK.EXCEPYIONCALLBACK _exCallback = null;
+        private CHCNetSDK.SERIALDATACALLBACK _serialDataCallback = null;
         /// <summary>
         /// 海康sdk实例构造
         /// </summary>
@@ -395,10 +396,13 @@ namespace MELTERIA.BLL.SDK.HK
                     // Clears the shared field first so a handle left over from an earlier device
                     // or call is not taken as this device's handle.
                     _serialHandle = -1;
-                    // This overload of ExCallback only records the handle. The delegate is local,
-                    // so it is reachable only during this call.
-                    CHCNetSDK.SERIALDATACALLBACK bCallback = new CHCNetSDK.SERIALDATACALLBACK(ExCallback);
-                    st = CHCNetSDK.NET_DVR_SerialStart((int)devEx.LoginHandle, 2, bCallback, 0);
+                    // This overload of ExCallback only records the handle. The delegate is kept in
+                    // a field so it stays reachable while native code may still call it.
+                    if (_serialDataCallback == null)
+                    {
+                        _serialDataCallback = new CHCNetSDK.SERIALDATACALLBACK(ExCallback);
+                    }
+                    st = CHCNetSDK.NET_DVR_SerialStart((int)devEx.LoginHandle, 2, _serialDataCallback, 0);
                     if (!st)
                     {
                         throw new Exception(string.Format("设备[{0}]打开串口失败，无法发送485数据。", ip));
@@ -406,8 +410,7 @@ namespace MELTERIA.BLL.SDK.HK
 
                     // Polls for the serial handle that the SDK delivers through ExCallback. The
                     // budget is 5000 ms in 100 ms steps, so at most 50 checks. If it never
-                    // arrives, SerialHandle stays -1 and the send below is skipped without an
-                    // exception.
+                    // arrives, SerialHandle stays -1 and an exception is thrown without sending.
                     while (loop > 0)
                     {
                         if (_serialHandle > -1)
@@ -417,6 +420,10 @@ namespace MELTERIA.BLL.SDK.HK
                         }
                         loop -= 100;
                         System.Threading.Thread.Sleep(100);
+                    }
+                    if (devEx.SerialHandle == -1)
+                    {
+                        throw new Exception(string.Format("设备[{0}]未获取到串口句柄，无法发送485数据。", ip));
                     }
                 }
             }
