@@ -122,7 +122,7 @@ namespace MELTERIA.BLL.SDK.HX
 			}
 
             //发送字串。
-			var res = ipgsdk.ICE_IPCSDK_TransSerialPort(devEx.LoginHandle, data, (uint)data.Length + 2);
+			var res = ipgsdk.ICE_IPCSDK_TransSerialPort(devEx.LoginHandle, data, (uint)data.Length);
 			var sendData = "";
 			foreach (var b in data)
 			{
@@ -166,6 +166,7 @@ namespace MELTERIA.BLL.SDK.HX
 			try
 			{
 				ipgsdk.ICE_IPCSDK_Logout(devEx.LoginHandle);
+				devEx.LoginHandle = (IntPtr)0;
 			}
 			catch (Exception err)
 			{
