@@ -19,9 +19,9 @@ namespace MELTERIA.BLL.SDK
 
         #region contants and variables
         /// <summary>
-        /// Static, so every handler instance shares a single reconnect thread.
+        /// Per instance, so every handler runs its own reconnect thread over its own queue.
         /// </summary>
-        private static Thread _autoConnectThread = null;
+        private Thread _autoConnectThread = null;
         /// <summary>
         /// Poll delay in milliseconds: 100 while devices are waiting, 1000 when the queue is empty.
         /// </summary>
@@ -240,12 +240,12 @@ namespace MELTERIA.BLL.SDK
         }
 
         /// <summary>
-        /// Only the first call starts a thread. Once the thread exits after a close, the field is
-        /// still set, so later calls do not start a new one.
+        /// A call starts a thread unless one is still running. Once the thread exits after a
+        /// close, a later call starts a new one.
         /// </summary>
         protected virtual void AutoConnect()
         {
-            if (_autoConnectThread != null)
+            if (_autoConnectThread != null && _autoConnectThread.IsAlive)
             {
                 return;
             }
