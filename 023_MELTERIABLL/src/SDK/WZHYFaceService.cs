@@ -87,7 +87,7 @@ namespace MELTERIA.BLL.SDK
                         cardRequest.SerialNo = callBackData.Devicename;
                         cardRequest.CardNo = callBackData.IcNum;
                         cardRequest.UserName = callBackData.Name;
-                        cardRequest.PersonUUID = callBackData.Id;
+                        cardRequest.PersonUUID = callBackData.EmployeeNumber;
                         cardRequest.CreateTime = DateUtil.FromLong(callBackData.Time);
                         if (!string.IsNullOrEmpty(callBackData.FaceBase64))
                         {
