@@ -13,6 +13,7 @@ using MELTERIA.Interface;
 using MELTERIA.Entity;
 using MELTERIA.Factory;
 using System.Linq.Expressions;
+using System.Text.RegularExpressions;
 namespace MELTERIA.BLL
 {
     public class VW_MonDeviceDynamicStateRecord
@@ -46,9 +47,14 @@ namespace MELTERIA.BLL
             System.Collections.Hashtable ht = new System.Collections.Hashtable();
 
             string OrderBy = "";
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && Regex.IsMatch(sortField.Trim(), @"^[\w\.]+$"))
             {
-                OrderBy = " order by " + sortField + " " + sortOrder;
+                string order = sortOrder == null ? "" : sortOrder.Trim();
+                if (!Regex.IsMatch(order, @"^(?i:asc|desc)$"))
+                {
+                    order = "";
+                }
+                OrderBy = " order by " + sortField.Trim() + " " + order;
             }
             else
             {
