@@ -29,6 +29,8 @@ namespace MELTERIA.Monitor.Camera
         private TPOpenSDK.SDKPlayerCallbackContext callBcakCtx;
         private Hashtable reqOpHashTable = new Hashtable();
         private Hashtable reqControllerHashTable = new Hashtable();
+        private TPOpenSDK.SDKReqCallback reqCallback;
+        private TPOpenSDK.SDKReqCallback connectReqCallback;
         protected bool _isInit = false;
         /// <summary>
         /// Single shared instance; the camera list is static, so all callers see the same cameras.
@@ -179,7 +181,9 @@ namespace MELTERIA.Monitor.Camera
             }
             // Login is asynchronous: the request id is recorded with the camera index and
             // operation so handleReqCallback can continue to connect.
-            int reqId = TPOpenSDK.SDKReqLogin(camInfo.DevHandle, new TPOpenSDK.SDKReqCallback(this.handleReqCallback),
+            if (reqCallback == null)
+                reqCallback = new TPOpenSDK.SDKReqCallback(this.handleReqCallback);
+            int reqId = TPOpenSDK.SDKReqLogin(camInfo.DevHandle, reqCallback,
                                               System.IntPtr.Zero, camInfo.LoginUserNo, camInfo.LoginPassword);
             reqControllerHashTable.Add(reqId, camIndex);
             reqOpHashTable.Add(reqId, SDKReqOperation.DevLogin);
@@ -218,8 +222,10 @@ namespace MELTERIA.Monitor.Camera
             // GetIndex may return -1 here, which would make the list indexer throw; callers are
             // expected to pass a registered camera.
             int camIndex = GetIndex(objCamera);
+            if (reqCallback == null)
+                reqCallback = new TPOpenSDK.SDKReqCallback(this.handleReqCallback);
             int reqId = TPOpenSDK.SDKReqGetVideoPort(CameraInfoList[camIndex].DevHandle,
-                                                     new TPOpenSDK.SDKReqCallback(this.handleReqCallback),
+                                                     reqCallback,
                                                      System.IntPtr.Zero);
             if (reqId < 0)
             {
@@ -266,15 +272,14 @@ namespace MELTERIA.Monitor.Camera
         private void handleReqCallback(System.IntPtr pContext, TPOpenSDK.SDKIPCReqResponse resp, int iDataNum,
                                        System.IntPtr pData)
         {
-            // This cast runs before the Contains check, so an unknown request id throws when the
-            // null from the Hashtable is unboxed.
-            int camIndex = (int)reqControllerHashTable[resp.iReqID];
+            // The Contains check runs before the cast, so an unknown request id is dropped.
             if (!reqControllerHashTable.Contains(resp.iReqID) || !reqOpHashTable.Contains(resp.iReqID))
             {
                 reqControllerHashTable.Remove(resp.iReqID);
                 reqOpHashTable.Remove(resp.iReqID);
                 return;
             }
+            int camIndex = (int)reqControllerHashTable[resp.iReqID];
             SDKReqOperation op = (SDKReqOperation)reqOpHashTable[resp.iReqID];
             // Download-progress requests keep their entries because more callbacks arrive for the
             // same id; all others are removed after the first response.
@@ -302,9 +307,10 @@ namespace MELTERIA.Monitor.Camera
                                     "摄像机：设备 [{0}] 登录成功！\n", CameraInfoList[camIndex].IPAddress));
                     // After a successful login the connect request is chained, and its response
                     // goes to handleConnectReqCallback.
+                    if (connectReqCallback == null)
+                        connectReqCallback = new TPOpenSDK.SDKReqCallback(this.handleConnectReqCallback);
                     int reqId = TPOpenSDK.SDKReqConnectDev(CameraInfoList[camIndex].DevHandle,
-                                                           new TPOpenSDK.SDKReqCallback(
-                                                               this.handleConnectReqCallback),
+                                                           connectReqCallback,
                                                            System.IntPtr.Zero);
                     if (reqId < 0)
                     {
