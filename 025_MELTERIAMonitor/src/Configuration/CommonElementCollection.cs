@@ -27,7 +27,7 @@ namespace MELTERIA.Monitor.Configuration
         protected override ConfigurationElement CreateNewElement()
         {
             // Every element the configuration system creates is also kept here, in creation order,
-            // for enumeration.
+            // for key lookup.
             T element = new T();
             _list.Add(element);
             return element;
@@ -52,7 +52,10 @@ namespace MELTERIA.Monitor.Configuration
         /// <returns></returns>
         public new IEnumerator<T> GetEnumerator()
         {
-            return _list.GetEnumerator();
+            for (int i = 0; i < Count; i++)
+            {
+                yield return (T)BaseGet(i);
+            }
         }
         #endregion
     }
