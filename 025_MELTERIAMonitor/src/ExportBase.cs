@@ -5,6 +5,7 @@ using System.Text;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace MELTERIA.Monitor
@@ -148,12 +149,21 @@ namespace MELTERIA.Monitor
             foreach (var item in row.ItemArray)//为字段找到相应的值
             {
                 value = item;
-                // Value types are written with their current-culture ToString, so numbers with a
-                // comma decimal separator or DateTime values give invalid SQL; other values are
+                // DBNull is written as NULL, DateTime as a quoted ISO string, bool as 1 or 0, and
+                // other value types with the invariant culture; other values are
                 // quoted with single quotes doubled, for example O'Neil becomes 'O''Neil'.
-                if (value.GetType().IsValueType)
+                if (value == null || value == DBNull.Value)
                 {
-                    sbValues.Append(value);
+                    sbValues.Append("NULL");
+                }else if (value is DateTime)
+                {
+                    sbValues.AppendFormat("'{0}'", ((DateTime)value).ToString("yyyy-MM-dd'T'HH:mm:ss.fff", CultureInfo.InvariantCulture));
+                }else if (value is bool)
+                {
+                    sbValues.Append((bool)value ? "1" : "0");
+                }else if (value.GetType().IsValueType)
+                {
+                    sbValues.Append(Convert.ToString(value, CultureInfo.InvariantCulture));
                 }else
                 {
                     sbValues.AppendFormat("'{0}'", value.ToString().Replace("'", "''"));
