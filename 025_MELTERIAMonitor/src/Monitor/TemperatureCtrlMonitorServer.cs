@@ -126,7 +126,7 @@ namespace MELTERIA.Monitor.Monitor
         /// </summary>
         public void Close()
         {
-            if (!this.Opened)
+            if (!this.Opened && _hkSdkHanddler == null)
             {
                 return;
             }
@@ -182,12 +182,16 @@ namespace MELTERIA.Monitor.Monitor
             {
                 while (this.Opened)
                 {
-                    // The static Queue is filled from the SDK callback and emptied here with no
-                    // lock; Queue is not thread-safe for concurrent Enqueue and Dequeue.
+                    // The static Queue is filled from the SDK callback and emptied here; both
+                    // sides lock the queue because Queue is not thread-safe.
                     if (_temperatureRecordUpdateQueue.Count > 0)
                     {
                         //获取队列中的测温记录
-                        var record = _temperatureRecordUpdateQueue.Dequeue();
+                        TemperatureRecord record;
+                        lock (_temperatureRecordUpdateQueue)
+                        {
+                            record = _temperatureRecordUpdateQueue.Dequeue();
+                        }
 
                         Logger.Debug(string.Format("正在保存设备测温记录队列(已有{0})：通道={1}，测温仪={2}，IP={3}，温度={4}。",
                             _temperatureRecordUpdateQueue.Count,
@@ -379,7 +383,10 @@ namespace MELTERIA.Monitor.Monitor
                             info.DeviceInfo.ControllerNo,
                             info.DeviceInfo.Address,
                             info.Temperature));
-                        _temperatureRecordUpdateQueue.Enqueue(info);
+                        lock (_temperatureRecordUpdateQueue)
+                        {
+                            _temperatureRecordUpdateQueue.Enqueue(info);
+                        }
                     };
                 }
                 if (_hkSdkHanddler != null)
