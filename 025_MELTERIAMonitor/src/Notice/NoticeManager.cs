@@ -91,7 +91,8 @@ namespace MELTERIA.Monitor.Notice
 
             // The database row is flagged first, then the in-memory entry is removed; an ID not in
             // the list still gets flagged but changes no counter and sends no gate command.
-            var notice = this.list.FirstOrDefault(i => i.ID == id);
+            Notice notice;
+            lock (_lock) notice = this.list.FirstOrDefault(i => i.ID == id);
             if (notice != null)
             {
                 lock (_lock)
@@ -121,7 +122,8 @@ namespace MELTERIA.Monitor.Notice
 
             // ToList takes a copy so the loop can remove items from list without changing the
             // sequence it walks.
-            var noticeList = this.list.Where(i => i.ID <= id).ToList();
+            List<Notice> noticeList;
+            lock (_lock) noticeList = this.list.Where(i => i.ID <= id).ToList();
             if (noticeList != null && noticeList.Count() > 0)
             {
                 lock (_lock)
@@ -152,7 +154,7 @@ namespace MELTERIA.Monitor.Notice
 
         public IEnumerable<Notice> GetNotices()
         {
-            return list;
+            lock (_lock) return list.ToList();
         }
 
         
