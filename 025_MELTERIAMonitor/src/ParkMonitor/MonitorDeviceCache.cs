@@ -69,7 +69,8 @@ namespace MELTERIA.Monitor.ParkMonitor
         {
             // The snapshot is used to find devices missing from the workstation list; whatever is
             // left in it afterwards is to be unmonitored.
-            var copy = new ConcurrentDictionary<string, Park_MonitoredDevice>(_devices);
+            var copy = new ConcurrentDictionary<string, Park_MonitoredDevice>(
+                _devices.Where(kv => currentMonitor.Any(c => c.WorkStationNo == kv.Value.WorkStationNo)));
             notToMonitor = new List<Park_MonitoredDevice>();
             // newMonitor aliases addToMonitor because an out parameter cannot be captured by the
             // lambda.
@@ -78,10 +79,9 @@ namespace MELTERIA.Monitor.ParkMonitor
             {
                 Park_MonitoredDevice t = null;
                 var key = string.Format("{0}_{1}", d.DeviceType,  d.DeviceID);
-                // The snapshot holds every cached device of every workstation, so any cached
-                // device absent from currentMonitor, even one belonging to another workstation, is
-                // removed.
-                var temp = copy.Where(ee => ee.Key == key);
+                // The snapshot holds only cached devices of the workstations in currentMonitor, so
+                // devices of other workstations are left in the cache.
+                var temp = _devices.Where(ee => ee.Key == key);
                 //当前监控不存在的设备，添加该设备到当前监控并更新监控缓存
                 if (!temp.Any())
                 {
