@@ -19,6 +19,7 @@ namespace MELTERIA.Monitor.SDK.HK
         /// </summary>
         private static object _lockSerialHandle = new object();
         private int _serialHandle = 0;
+        private CHCNetSDK.SERIALDATACALLBACK _serialDataCallback = null;
         public object _lockInit = new object();
 
         #region 构造
@@ -233,7 +234,8 @@ namespace MELTERIA.Monitor.SDK.HK
         /// </summary>
         public void ExCallback(Int32 lSerialHandle, string pRecvDataBuffer, UInt32 dwBufSize, UInt32 dwUser)
         {
-            _serialHandle = lSerialHandle;
+            if (!ParkLotDetectionDevExLst.Any(a => a.SerialHandle == lSerialHandle))
+                _serialHandle = lSerialHandle;
         }
         /// <summary>
         /// 发送485数据(发送端通过RS485总线与车位检测器通讯)
@@ -277,16 +279,17 @@ namespace MELTERIA.Monitor.SDK.HK
                     // Reset before starting, so a handle left over from an earlier callback is not
                     // mistaken for this channel's.
                     _serialHandle = -1;
-                    // This delegate is local only. Nothing keeps it alive after the method
-                    // returns, even though the SDK may still call it.
-                    CHCNetSDK.SERIALDATACALLBACK serialDataCallback = new CHCNetSDK.SERIALDATACALLBACK(ExCallback);
-                    serialSuccess = CHCNetSDK.NET_DVR_SerialStart((int)devEx.LoginHandle, 2, serialDataCallback, 0);
+                    // The delegate is kept in a field so it stays alive while the SDK may still
+                    // call it.
+                    if (_serialDataCallback == null)
+                        _serialDataCallback = new CHCNetSDK.SERIALDATACALLBACK(ExCallback);
+                    serialSuccess = CHCNetSDK.NET_DVR_SerialStart((int)devEx.LoginHandle, 2, _serialDataCallback, 0);
                     if (!serialSuccess)
                     {
                         throw new Exception(string.Format("设备[{0}]打开串口失败，无法发送485数据。", ip));
                     }
                     // Polls in 100 ms steps for up to 5000 ms, i.e. 50 tries. On timeout
-                    // SerialHandle stays -1 and nothing is sent or thrown.
+                    // SerialHandle stays -1 and an exception is thrown.
                     while (waitSerialHanlderTime > 0)
                     {
                         if (_serialHandle > -1)
@@ -296,6 +299,10 @@ namespace MELTERIA.Monitor.SDK.HK
                         }
                         waitSerialHanlderTime -= 100;
                         Thread.Sleep(100);
+                    }
+                    if (devEx.SerialHandle == -1)
+                    {
+                        throw new Exception(string.Format("设备[{0}]等待串口句柄超时，无法发送485数据。", ip));
                     }
                 }
             }
