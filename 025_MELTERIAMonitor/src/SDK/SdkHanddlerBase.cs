@@ -52,7 +52,9 @@ namespace MELTERIA.Monitor.SDK
 
 
 
-        private static Thread _autoConnectThread = null;
+        private Thread _autoConnectThread = null;
+
+        private readonly object _unOpenedLock = new object();
 
         private static int _interval = 100;
 
@@ -254,7 +256,10 @@ namespace MELTERIA.Monitor.SDK
                 // connecting. Only then is the device queued for retry.
                 if (!IsConnected(ParkLotDetectionDevExLst[i]))
                 {
-                    UnOpenedDevices.Enqueue(ParkLotDetectionDevExLst[i]);
+                    lock (_unOpenedLock)
+                    {
+                        UnOpenedDevices.Enqueue(ParkLotDetectionDevExLst[i]);
+                    }
                     // Called for every failed device. Only the first call starts the thread; later
                     // calls return at once.
                     AutoConnect();
@@ -276,19 +281,17 @@ namespace MELTERIA.Monitor.SDK
 
         protected virtual void AutoConnect()
         {
-            // The retry thread is static, so only one is ever started. It is shared by every
-            // handler instance and is never cleared, so a later InitSdk after CloseSdk starts no
-            // new loop.
-            if (_autoConnectThread != null)
+            // Each handler instance has its own retry thread. A new one is started when the
+            // previous loop has ended, for example after CloseSdk and a later InitSdk.
+            if (_autoConnectThread != null && _autoConnectThread.IsAlive)
             {
                 return;
             }
 
             _autoConnectThread = new Thread(() =>
             {
-                // The loop checks IsClosed on the instance that first started the thread. Other
-                // instances never stop or feed it, because UnOpenedDevices belongs to that one
-                // instance.
+                // The loop checks IsClosed on the instance that started the thread and drains
+                // that instance's UnOpenedDevices.
                 while (!IsClosed)
                 {
                     try
@@ -296,22 +299,33 @@ namespace MELTERIA.Monitor.SDK
 
                         Thread.Sleep(_interval);
 
-                        // An empty queue stretches the wait to 1000 ms. Pending devices drop it
-                        // back to 100 ms, so retries run every 100 ms until the queue drains.
-                        if (UnOpenedDevices == null || UnOpenedDevices.Count == 0)
+                        DeviceInfo dev;
+                        lock (_unOpenedLock)
                         {
-                            _interval = 1000;
-                            continue;
-                        }
-                        _interval = 100;
+                            // An empty queue stretches the wait to 1000 ms. Pending devices drop it
+                            // back to 100 ms, so retries run every 100 ms until the queue drains.
+                            if (UnOpenedDevices == null || UnOpenedDevices.Count == 0)
+                            {
+                                _interval = 1000;
+                                continue;
+                            }
+                            _interval = 100;
 
-                        var dev = UnOpenedDevices.Dequeue();
+                            dev = UnOpenedDevices.Dequeue();
+                        }
 
                         if (IsConnected(dev))
                         {
                             continue;
                         }
-                        Connect(dev);
+                        try
+                        {
+                            Connect(dev);
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.Error($"连接设备[{dev.Address}]时出现错误。", ex);
+                        }
 
                         // If shutdown begins during a slow Connect, the device is neither queued
                         // again nor alarmed. The loop then ends at the next check.
@@ -324,7 +338,10 @@ namespace MELTERIA.Monitor.SDK
                         // each pending device gets a turn in order.
                         if (!IsConnected(dev))
                         {
-                            UnOpenedDevices.Enqueue(dev);
+                            lock (_unOpenedLock)
+                            {
+                                UnOpenedDevices.Enqueue(dev);
+                            }
 
                         }
                         else
