@@ -287,8 +287,8 @@ internal class TPOpenSDK
     public delegate void SDKPlayerRecordDurationCallback(IntPtr pPlayer, long llRecordTime);
     public delegate void SDKPlayerChangeQualityCallback(IntPtr pPlayer, Int32 iQuality);
 
-    public delegate void SDKPlayerReceiveDataCallback(IntPtr pPlayer, Byte[] pucData, Int32 iDataLength);
-    public delegate void SDKPlayerReceiveESFrameCallback(IntPtr pPlayer, Byte[] pucData, Int32 iLength, Int32 iCodec, Int32 bKeyFrame, long lPTS, long DTS, Int32 iTimescale);
+    public delegate void SDKPlayerReceiveDataCallback(IntPtr pPlayer, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)]Byte[] pucData, Int32 iDataLength);
+    public delegate void SDKPlayerReceiveESFrameCallback(IntPtr pPlayer, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)]Byte[] pucData, Int32 iLength, Int32 iCodec, Int32 bKeyFrame, long lPTS, long DTS, Int32 iTimescale);
     public delegate void SDKPlayerReceiveESFormatCallback(IntPtr pPlayer, Int32 iVideoCodec, Int32 iAudioCodec, Int32 iAudioSampleRate, Int32 iAudioChannels, Int32 iAudioNumBits);
 
     /// <summary>
