@@ -146,11 +146,10 @@ namespace PELVOTO.DeviceDeploy.Models
 
         protected override bool SaveDevice()
         {
-            if (IsNew)
             {
-                // Duplicate numbers are checked only for a new device, so an edited device can
-                // keep its own number without matching itself.
-                var exist = DeviceBase.Gets<CounterDevice>().Any(i => i.CounterNo == CounterNo);
+                // Duplicate numbers are checked on every save; an edited device is skipped by its
+                // ID so it can keep its own number without matching itself.
+                var exist = DeviceBase.Gets<CounterDevice>().Any(i => i.CounterNo == CounterNo && (IsNew || i.ID != ID));
                 if (exist)
                     throw new Exception("编号不能重复");
             }
