@@ -186,7 +186,11 @@ namespace PELVOTO.DeviceDeploy.Models
                 {
                     // The node is saved first because the device takes its ID from the node. A new
                     // device has no ID until RealNode.Save assigns one.
-                    SaveNode();
+                    if (!SaveNode())
+                    {
+                        s.TransactionFailed = true;
+                        return false;
+                    }
                     // The node ID is narrowed to short. An ID above 32767 wraps to a negative
                     // value.
                     ID = (short)RealNode.ID;
@@ -199,7 +203,11 @@ namespace PELVOTO.DeviceDeploy.Models
                     }
                     else
                         LMDateTime = DateTime.Now;
-                    SaveDevice();
+                    if (!SaveDevice())
+                    {
+                        s.TransactionFailed = true;
+                        return false;
+                    }
 
                     Repositories.Linq.HelperRepository helper = new Repositories.Linq.HelperRepository();
                     // Logs action 1 for add and 2 for update. The matching operator id must be set
@@ -216,7 +224,8 @@ namespace PELVOTO.DeviceDeploy.Models
                     s.TransactionFailed = true;
                     success = false;
                     // Rethrowing with "throw ex" resets the stack trace. Callers see the exception
-                    // instead of a false return, so success is only ever returned as true.
+                    // instead of a false return; false is returned only when SaveNode or
+                    // SaveDevice reports failure.
                     throw ex;
                 }
             }
@@ -264,6 +273,8 @@ namespace PELVOTO.DeviceDeploy.Models
                     // DeleteDevice is never called. Unlike Save, exceptions here are swallowed and
                     // reported as false.
                     success = DeleteNode() && DeleteDevice();
+                    if (!success)
+                        s.TransactionFailed = true;
 
                 }
                 catch (Exception)
