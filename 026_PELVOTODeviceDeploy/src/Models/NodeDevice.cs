@@ -84,8 +84,8 @@ namespace PELVOTO.DeviceDeploy.Models
         }
 
         /// <summary>
-        /// Number uniqueness is checked only on insert, so an edit that changes No is not checked
-        /// against other boards. The address is checked on both insert and update.
+        /// Number uniqueness is checked on insert and, excluding this board by ID, on update.
+        /// The address is checked on both insert and update.
         /// </summary>
         protected override bool SaveDevice()
         {
@@ -95,6 +95,10 @@ namespace PELVOTO.DeviceDeploy.Models
                 {
                     throw (new Exception("编号不能重复"));
                 }
+            }
+            else if (DeviceBase.Gets<NodeDevice>().Any(i => i.ID != ID && i.No == No))
+            {
+                throw (new Exception("编号不能重复"));
             }
 
             if(ExistAddr())
