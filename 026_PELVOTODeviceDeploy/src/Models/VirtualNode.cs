@@ -90,6 +90,7 @@ namespace PELVOTO.DeviceDeploy.Models
                         {
                             ret = ret && this.DeviceBase.Delete();
                         }
+                        if (!ret) conn.TransactionFailed = true;
                     }
                     catch (Exception ex)
                     {
