@@ -40,12 +40,9 @@ namespace PELVOTO.DeviceDeploy.Models
         }
 
         /// <summary>
-        /// This always returns 0 and has no setter.
+        /// 0 for a new board; a loaded board keeps its stored value.
         /// </summary>
-        public short? ModuleID
-        {
-            get { return 0; }
-        }
+        public short? ModuleID { get; internal set; } = 0;
 
         // 编号
         [Display(Name = "编号")]

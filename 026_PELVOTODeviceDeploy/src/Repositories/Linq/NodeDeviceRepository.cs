@@ -24,6 +24,7 @@ namespace PELVOTO.DeviceDeploy.Repositories.Linq
             device.No = model.NodeNo;
             device.Address = model.Address;
             device.ID = model.DeviceID;
+            device.ModuleID = model.ModuleID;
             device.COperID = model.COperID;
             device.CDateTime = model.CDateTime;
             device.LMOperID = model.LMOperID;
@@ -43,7 +44,7 @@ namespace PELVOTO.DeviceDeploy.Repositories.Linq
             // The record's ID is written as the key, so on insert it must already hold the
             // intended device ID.
             model.DeviceID = device.ID;
-            // ModuleID is written here but never read back by ModelToDevice.
+            // ModuleID is written here and read back by ModelToDevice.
             model.ModuleID = device.ModuleID;
             model.COperID = device.COperID;
             model.CDateTime = device.CDateTime;
