@@ -22,7 +22,7 @@ namespace PELVOTO.DeviceDeploy.Repositories.Linq
         }
 
         /// <summary>
-        /// Carries BillID back to the caller because Delete needs it to remove the layout lines.
+        /// Carries BillID back to the caller.
         /// </summary>
         void ModelToDevice(Park_PrintBillM model, PrinterDevice device)
         {
@@ -84,7 +84,7 @@ namespace PELVOTO.DeviceDeploy.Repositories.Linq
                 Context.SubmitChanges();
 
                 // After SubmitChanges the entity holds the BillID the database produced. It is
-                // copied back so a later Delete on this same object can find the layout lines.
+                // copied back so the caller sees it.
                 record.BillID = entity.BillID;
             }
             else
@@ -115,9 +115,9 @@ namespace PELVOTO.DeviceDeploy.Repositories.Linq
             {
                 Table.DeleteOnSubmit(entity);
                 // Runs at once, before SubmitChanges, so the lines are gone even if removing the
-                // header then fails. The lines are matched by the caller's BillID, not the stored
-                // row's, so a stale BillID leaves the real lines behind.
-                Context.ExecuteCommand("delete Park_PrintBillD where BillID={0}", record.BillID);
+                // header then fails. The lines are matched by the stored row's BillID, not the
+                // caller's.
+                Context.ExecuteCommand("delete Park_PrintBillD where BillID={0}", entity.BillID);
                 Context.SubmitChanges();
             }
             else
