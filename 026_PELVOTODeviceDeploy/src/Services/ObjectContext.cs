@@ -177,6 +177,7 @@ namespace PELVOTO.DeviceDeploy.Services
             if (Level == 0)
             {
                 Connection = new SqlConnection(XMLHelp.RoleConnectionString);
+                DbContext = null;
             }
             // Only the first scope asking for a transaction starts one; inner scopes join it.
             // Example: outer scope without a transaction at Level 0, inner one with it at Level 1:
