@@ -209,10 +209,9 @@ namespace BELRANOR.Packages
         public virtual byte[] Checksum(byte[] dataBytes, int startIndex)
         {
             Int32 length = (dataBytes.Length - startIndex) % 2 != 0 ? dataBytes.Length - startIndex + 1 : dataBytes.Length - startIndex;
-            // With an even count, the original array is indexed from 0 rather than from
-            // startIndex.
+            // With an even count and a startIndex of 0, the original array is used directly.
             Byte[] addPadding = dataBytes;
-            if (length != dataBytes.Length - startIndex)
+            if (length != dataBytes.Length - startIndex || startIndex != 0)
             {
                 addPadding = new Byte[length];
                 Array.Copy(dataBytes, startIndex, addPadding, 0, dataBytes.Length - startIndex);
@@ -355,7 +354,7 @@ namespace BELRANOR.Packages
             Byte[] bytes = new byte[2] { rawData[2], rawData[1] };
             UInt16 checksumValue = BitConverter.ToUInt16(bytes, 0);
             // The checksum is recomputed from index 3, the same range GetRawData sums over. The
-            // received length bytes, which were zero when the sender summed, are included here.
+            // received length bytes are included, as the card server's BytePack sums them.
             UInt16 caculateChecksumValue = BitConverter.ToUInt16(Checksum(rawData, 3), 0);
 
             return checksumValue == caculateChecksumValue;
@@ -388,7 +387,7 @@ namespace BELRANOR.Packages
             // numeric value.
             Int32 length = (bytes.Length - startIndex) % 2 != 0 ? bytes.Length - startIndex + 1 : bytes.Length - startIndex;
             Byte[] addPadding = bytes;
-            if (length != bytes.Length - startIndex)
+            if (length != bytes.Length - startIndex || startIndex != 0)
             {
                 addPadding = new Byte[length];
                 Array.Copy(bytes, startIndex, addPadding, 0, bytes.Length - startIndex);
