@@ -23,7 +23,7 @@ namespace tordenia.CATone.Web.Controls
         /// </summary>
         public string ToHtml()
         {
-            return string.Format("<option value=\"{0}\">{1}</option>", this.Value, this.Text);
+            return string.Format("<option value=\"{0}\">{1}</option>", System.Net.WebUtility.HtmlEncode(this.Value), System.Net.WebUtility.HtmlEncode(this.Text));
         }
     }
 }
