@@ -70,9 +70,9 @@ namespace tordenia.CATone.Web.Controls
 
         protected override void AddParsedSubObject(object obj)
         {
-            // A fresh builder on each call means every parsed sub-object replaces Text rather than
-            // appending to it.
-            StringBuilder builder = new StringBuilder();
+            // The builder starts from the current Text so that every parsed sub-object is appended
+            // to it.
+            StringBuilder builder = new StringBuilder(this.Text);
             if (obj is LiteralControl)
             {
                 builder.Append(((LiteralControl)obj).Text);
