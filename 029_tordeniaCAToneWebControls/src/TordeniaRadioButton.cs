@@ -183,6 +183,10 @@ namespace tordenia.CATone.Web.Controls
             // name are mutually exclusive in the browser. Radios with different GroupName values
             // can all be checked at once.
             w.Write("<input id=\"{0}\" type=\"radio\" name=\"{1}\" ", this.UniqueID, GroupName);
+            if (this.Checked)
+            {
+                w.Write("checked=\"checked\" ");
+            }
             // Extra attributes, including any value from SetValue, are written inside the input
             // tag before it is closed.
             this.InputAttributes.Render(w);
