@@ -98,7 +98,7 @@ namespace PELVOTO.Recharge.Chargers
 
             MChargeRecord record = null;
 
-            var lastFirst = this.Db.Query(string.Format(MCharger.SQL_SELECT_LAST_FIRST, Card.CardNo)).FirstOrDefault();
+            var lastFirst = this.Db.Query(string.Format(MCharger.SQL_SELECT_LAST_FIRST, Card.CardNo.Replace("'", "''"))).FirstOrDefault();
 
             if (lastFirst == null)
             {
@@ -107,7 +107,7 @@ namespace PELVOTO.Recharge.Chargers
 
             int monthlyChargeId = lastFirst.MonthlyChargeID;
 
-            var lastSecond = this.Db.Query(string.Format(MCharger.SQL_SELECT_LAST_SECOND, Card.CardNo, monthlyChargeId)).FirstOrDefault();
+            var lastSecond = this.Db.Query(string.Format(MCharger.SQL_SELECT_LAST_SECOND, Card.CardNo.Replace("'", "''"), monthlyChargeId)).FirstOrDefault();
 
             if (lastSecond != null)
             {
