@@ -59,15 +59,15 @@ namespace PELVOTO.Recharge.Chargers
 
             //月卡在每月的最后一天延期其有效日期必须都是往后延1个月（以当月的最后一天为有效期，而非28日，29日，30日）
             {
-                // If preExpire is the last day of its month, postExpire is moved to the last day
-                // of its own month. For example, 2015-02-28 plus 1 month gives 2015-03-28, which
-                // becomes 2015-03-31.
+                // If preExpire is the last day of its month and months are added, postExpire is
+                // moved to the last day of its own month. For example, 2015-02-28 plus 1 month
+                // gives 2015-03-28, which becomes 2015-03-31.
                 DateTime tyLastDay = Convert.ToDateTime(preExpire.ToString("yyyy-MM-01 00:00:00"));
                 tyLastDay = tyLastDay.AddMonths(1);
                 tyLastDay = tyLastDay.AddDays(-1);
                 int curMonthLastDay = tyLastDay.Day;
                 int preDay = preExpire.Day;
-                if (curMonthLastDay == preDay)
+                if (curMonthLastDay == preDay && months > 0)
                 {
                     tyLastDay = Convert.ToDateTime(postExpire.ToString("yyyy-MM-01 00:00:00"));
                     tyLastDay = tyLastDay.AddMonths(1);
