@@ -39,15 +39,15 @@ namespace PELVOTO.Recharge.Chargers
             dynamic data = new
             {
                 record.CardNo
-                , record.ChargeTime
-                , record.PayAmount
-                , record.Discount
-                , DepositMoney = record.PayAmount + record.Discount
-                , record.PreBalance
-                , record.PostBalance
-                , record.OperId
-                , WorkStationId = _context.WorkstationNo
-                , _context.Memo
+                , BuildDateTime = record.ChargeTime
+                , BuildMoney = record.PayAmount
+                , PresentMoney = record.Discount
+                , ActualMoney = record.PayAmount + record.Discount
+                , BeforeMoney = record.PreBalance
+                , AfterMoney = record.PostBalance
+                , Charger = record.OperId
+                , ChargeWorkStationNo = _context.WorkstationNo
+                , RechargeMemo = _context.Memo
                 , BuildType = 1
                 , Source = _context.Source
                 , PaymentType = _context.PayType
@@ -72,11 +72,11 @@ namespace PELVOTO.Recharge.Chargers
 
 
             //先更新余额表
-            _db.Excute(sqlbalance);
+            string sqlrecordQuery = "set xact_abort on;begin tran;" + sqlbalance;
 
             //再写交易流水表
-            string sqlrecordQuery = _db.BuildInsertSql(data, table: "Park_Recharge");
-            sqlrecordQuery += ";select SCOPE_IDENTITY()";
+            sqlrecordQuery += _db.BuildInsertSql(data, table: "Park_Recharge");
+            sqlrecordQuery += ";commit tran;select SCOPE_IDENTITY()";
 
             decimal? flowId = _db.GetSingle<decimal?>(sqlrecordQuery);
 
