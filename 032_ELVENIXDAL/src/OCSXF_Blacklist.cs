@@ -51,7 +51,7 @@ namespace ELVENIX.DAL
             parameters[12].Value = model.Comment;
 
             DbHelperMSSQL.RunProcedure("OCSXF_Blacklist_ADD", parameters, out result);
-            return (long)parameters[0].Value;
+            return Convert.ToInt64(parameters[1].Value);
         }
         /// <summary>
         /// 更新一条数据
