@@ -362,11 +362,12 @@ namespace ELVENIX.DAL
         public DateTime? GetServerTime()
         {
             string ss = " select getdate() as sd ";
-            IDataReader sdrt = DbHelperMSSQL.ExecuteReader(ss);
-
-            if (sdrt.Read())
+            using (IDataReader sdrt = DbHelperMSSQL.ExecuteReader(ss))
             {
-                return Convert.ToDateTime(sdrt["sd"]);
+                if (sdrt.Read())
+                {
+                    return Convert.ToDateTime(sdrt["sd"]);
+                }
             }
 
             return null;
