@@ -111,7 +111,7 @@ namespace ELVENIX.DAL
             Int32 c = 0;
             SqlParameter[] parameters = { new SqlParameter("@CardNO", SqlDbType.VarChar, 20) };
             parameters[0].Value = CardNO;
-            DbHelperMSSQL.RunProcedure("Toll_CardInfo_Delete", parameters, out c);
+            c = DbHelperMSSQL.ExecuteSql(" delete from Toll_CardInfo where CardNo = @CardNO ", parameters);
             return c > 0;
         }
 
