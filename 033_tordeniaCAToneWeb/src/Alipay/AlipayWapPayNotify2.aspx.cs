@@ -81,7 +81,7 @@ namespace tordenia.CATone.Web.Alipay
                     orderId = responseParams["out_trade_no"];
                     tradeNo = responseParams["trade_no"];
                     string tradeStatus = responseParams["trade_status"];
-                    DateTime tradeTime = DateUtil.FromLong(responseParams["gmt_payment"]);
+                    DateTime tradeTime = responseParams.ContainsKey("gmt_payment") ? DateUtil.FromLong(responseParams["gmt_payment"]) : DateTime.MinValue;
 
                     CAToneOrderWebService orderService = ObjectFactory.GetWebService<CAToneOrderWebService>();
                     ResResult orderResult = orderService.GetOrder(areaParams.AreaID, orderId);
