@@ -269,8 +269,8 @@ namespace tordenia.CATone.Web.Alipay
                     }
                     catch (System.Exception ex)
                     {
-                        error = string.Format("向用户推送【{0}】订单缴费成功通知时出现错误。", order.OrderNo);
-                        Logger.GetRoot().Error(error, ex);
+                        string msgError = string.Format("向用户推送【{0}】订单缴费成功通知时出现错误。", order.OrderNo);
+                        Logger.GetRoot().Error(msgError, ex);
                     }
                 }
             }
@@ -324,7 +324,7 @@ namespace tordenia.CATone.Web.Alipay
                 AlipayF2FPay.IAlipayTradeService service = new AlipayTradeImpl("https://openapi.alipay.com/gateway.do", alipayConfig.AlipayAppID, string.Format("{0}Alipay{1}\\rsa_private_key.pem", System.Web.HttpRuntime.AppDomainAppPath.ToString(), order.AreaID == 0 ? "" : "\\" + order.AreaID), string.Format("{0}Alipay{1}\\alipay_rsa_public_key.pem", System.Web.HttpRuntime.AppDomainAppPath.ToString(), order.AreaID == 0 ? "" : "\\" + order.AreaID), alipayConfig.AlipaySignType);
 
                 AlipayF2FPay.AlipayTradeRefundContentBuilder builder = new AlipayF2FPay.AlipayTradeRefundContentBuilder();
-                builder.out_trade_no = order.TradeNo;
+                builder.out_trade_no = order.OrderNo;
                 builder.out_request_no = order.OrderNo;
                 builder.refund_amount = order.Amount.ToString("F2");
                 builder.refund_reason = string.Format("停车缴费失败的退款");
