@@ -57,12 +57,15 @@ namespace tordenia.CATone.Web.Api
 
             byte[] data = new byte[1024];
             StringBuilder s = new StringBuilder();
+            Decoder decoder = Encoding.UTF8.GetDecoder();
+            char[] chars = new char[Encoding.UTF8.GetMaxCharCount(1024)];
 
             // Reads the whole request body in 1024-byte blocks until Read returns 0.
             while ((read = inputStream.Read(data, 0, 1024)) > 0)
             {
-                s.Append(Encoding.UTF8.GetString(data, 0, read));
+                s.Append(chars, 0, decoder.GetChars(data, 0, read, chars, 0));
             }
+            s.Append(chars, 0, decoder.GetChars(data, 0, 0, chars, 0, true));
 
             inputStream.Flush();
             inputStream.Close();
