@@ -29,6 +29,8 @@ namespace tordenia.CATone.Web.Api
             string reqData = GetPostData();
             if (string.IsNullOrEmpty(reqData)) {
                 qualatiaElcChargingRespone = new QualatiaElcChargingRespone(-1, "0", "国家电网平台请求参数为空");
+                WriteRespone(qualatiaElcChargingRespone);
+                return;
             }
 
             try
@@ -80,10 +82,24 @@ namespace tordenia.CATone.Web.Api
                 Context.Response.Write(ObjectFactory.JsonSerializeWithFormat<Result>(finResult));
                 Context.Response.End();
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
                 Logger.GetRoot().Error("国家电网车辆充电记录优惠失败", ex);
+                WriteRespone(new QualatiaElcChargingRespone(-1, "0", "国家电网车辆充电记录优惠失败"));
             }
+        }
+
+        private void WriteRespone(QualatiaElcChargingRespone respone)
+        {
+            string responeStr = ObjectFactory.JsonSerializeWithFormat<QualatiaElcChargingRespone>(respone);
+            Result finResult = new Result();
+            finResult.Data = QualatiaElcChargingUtil.AesEncrypt(responeStr, QualatiaElcChargingUtil.SKey, QualatiaElcChargingUtil.IvStr);
+            Context.Response.Write(ObjectFactory.JsonSerializeWithFormat<Result>(finResult));
+            Context.Response.End();
         }
 
         /// <summary>
