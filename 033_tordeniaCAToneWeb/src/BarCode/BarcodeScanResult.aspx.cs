@@ -80,12 +80,12 @@ namespace tordenia.CATone.Web.BarCode
         /// </summary>
         protected string GetUrlBaseParams(ClientSystem clientSystem)
         {
-            string str = "from=" + (int)clientSystem + "&k=" + Request.QueryString["k"] + "&a=" + Request.QueryString["a"] + "&t=" + Request.QueryString["t"];
-            string rnd = Request.QueryString["rnd"];
-            string nt = Request.QueryString["nt"];
-            string nfcid = Request.QueryString["nid"];
-            string lp = Request.QueryString["lp"];
-            string dj = Request.QueryString["dj"];
+            string str = "from=" + (int)clientSystem + "&k=" + Server.UrlEncode(Request.QueryString["k"]) + "&a=" + Server.UrlEncode(Request.QueryString["a"]) + "&t=" + Server.UrlEncode(Request.QueryString["t"]);
+            string rnd = Server.UrlEncode(Request.QueryString["rnd"]);
+            string nt = Server.UrlEncode(Request.QueryString["nt"]);
+            string nfcid = Server.UrlEncode(Request.QueryString["nid"]);
+            string lp = Server.UrlEncode(Request.QueryString["lp"]);
+            string dj = Server.UrlEncode(Request.QueryString["dj"]);
             if (!string.IsNullOrEmpty(rnd))
             {
                 str = str + "&rnd=" + rnd;
