@@ -366,7 +366,7 @@ namespace tordenia.CATone.Web.Card
                     {
                         // The red-reversal entry needs both park-level switches on and an invoice
                         // in status 1.
-                        if (amPara.EInvoiceAccount.EnableInvoiceRed && amPara.CarOwnerRedInvoiceIsEnabled && order.CanOpenEInvoice && order.EInvoiceStatus == 1)
+                        if (amPara != null && amPara.EInvoiceAccount.EnableInvoiceRed && amPara.CarOwnerRedInvoiceIsEnabled && order.CanOpenEInvoice && order.EInvoiceStatus == 1)
                         {
                             strSpan = string.Format("<div class=\"am-dropdown\" data-am-dropdown><div class=\"am-dropdown-toggle\" data-am-dropdown-toggle><div class=\"am-list-arrow\"><span class=\"am-icon-angle-right am-fr\"></span></div></div><ul class=\"am-dropdown-content\"><li><a href='javascript:void(0);' onclick='{0}'><span>详情</span></a></li><li><a href='javascript:void(0);' onclick='cardRed({4})'><span>发票红冲</span></a></li><li><a href='{1}' onclick=\"{3}processLoading.open('加载中...');\"><span>{2}</span></a></li></ul></div>", strUrl, strButton, strOpenStatus, buttonFunc, order.EInvoiceID);
                         }
