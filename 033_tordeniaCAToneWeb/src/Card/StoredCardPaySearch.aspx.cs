@@ -365,9 +365,10 @@ namespace tordenia.CATone.Web.Card
                         operationText = "查询发票";
                     }
 
-                    // No invoice action, or RechargeCardInvoiceType 1, gives only the details
-                    // arrow. Otherwise a drop-down holds details and the action.
-                    if (operationText == null || areaModel.RechargeCardInvoiceType == 1)
+                    // No invoice action, a car park missing from the cache, or
+                    // RechargeCardInvoiceType 1, gives only the details arrow. Otherwise a
+                    // drop-down holds details and the action.
+                    if (operationText == null || areaModel == null || areaModel.RechargeCardInvoiceType == 1)
                     {
                         arrowDiv = string.Format("<div class=\"am-list-arrow\" onclick='{0}'><span class=\"am-icon-angle-right am-fr\"></span></div>", strProcessLoadingScript);
                     }
