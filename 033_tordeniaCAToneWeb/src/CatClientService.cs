@@ -1303,7 +1303,7 @@ namespace tordenia.CATone.Web
                         parking_name = parkName,
                         plate_number = licensePlate,
                         plate_color = WxPayApiV3.CheckPlateColor(plateColor),
-                        start_time = dtStart.ToString("yyyy-MM-ddTHH:mm:ssK") + "+08:00",
+                        start_time = dtStart.ToString("yyyy-MM-ddTHH:mm:ss") + "+08:00",
                         free_duration = freeTime
                     }
                     , 20);
