@@ -47,8 +47,9 @@ namespace tordenia.CATone.Web.Controls
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            // Runs on every request, postbacks included, not only on first load.
-            LoadMonthCardChargeTypeList();
+            // Runs on every request; the list is filled only when view state has not restored it.
+            if (ddlMonthCardChargeType.Items.Count == 0)
+                LoadMonthCardChargeTypeList();
         }
         #region 页面数据加载方法
         /// <summary>
