@@ -109,7 +109,7 @@ namespace tordenia.CATone.Web.Controls
         public void ClearValue()
         {
             if (ViewMode == OrganizationTreeViewMode.OnlyAreaList)
-                ddlAreaList.SelectedValue = "";
+                ddlAreaList.ClearSelection();
             else
                 hdAreaList.Value = "";
         }
