@@ -86,7 +86,7 @@ namespace tordenia.CATone.Web.Data
             sb.Append("<tr>");
             foreach (KeyValuePair<string, JToken> item in (jsonArray[0] as JObject))
             {
-                sb.AppendFormat("<td>{0}</td>", item.Key);
+                sb.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(item.Key));
             }
             sb.Append("</tr>");
 
@@ -95,7 +95,7 @@ namespace tordenia.CATone.Web.Data
                 sb.Append("<tr>");
                 foreach (KeyValuePair<string, JToken> item in jo)
                 {
-                    sb.AppendFormat("<td>{0}</td>", item.Value);
+                    sb.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(Convert.ToString(item.Value)));
                 }
                 sb.Append("</tr>");
             }
