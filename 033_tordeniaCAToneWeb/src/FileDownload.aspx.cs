@@ -89,7 +89,13 @@ namespace tordenia.CATone.Web
             }
             else
             {
-                retFile = File.ReadAllBytes(path);//把文件读入到二进制数组中去
+                String fullPath = Path.GetFullPath(path);
+                String rootPath = Path.GetFullPath(HttpRuntime.AppDomainAppPath);
+                if (!fullPath.StartsWith(rootPath, StringComparison.OrdinalIgnoreCase) || format == "config")
+                {
+                    throw new Exception("路径不允许");
+                }
+                retFile = File.ReadAllBytes(fullPath);//把文件读入到二进制数组中去
             }
 
             context.Response.BinaryWrite(retFile);//把文件输出到页面上打开
