@@ -62,6 +62,13 @@ namespace tordenia.CATone.Web
 				ResultModel(result);
 				return;
 			}
+			if (IsBlockedExtension(fileName))
+			{
+				result.status = 1;
+				result.statusMessage = "不允许上传该类型的文件";
+				ResultModel(result);
+				return;
+			}
 			
 			try
 			{
@@ -99,10 +106,19 @@ namespace tordenia.CATone.Web
 			StringBuilder sb = new StringBuilder();
 			sb.Append("{");
 			sb.AppendFormat("status:{0},statusMessage:'{1}',fileName:'{2}',fileFullName:'{3}'",
-				result.status, result.statusMessage, result.fileName,(result.fileFullName ?? "").Replace("\\","\\\\"));
+				result.status, HttpUtility.JavaScriptStringEncode(result.statusMessage), HttpUtility.JavaScriptStringEncode(result.fileName), HttpUtility.JavaScriptStringEncode(result.fileFullName ?? ""));
 			sb.Append("}");
-            string scripts = string.Format("<script type='text/javascript'> parent.UploadFileCallback('{0}',{1});</script>", Request["senderId"], sb);
+            string scripts = string.Format("<script type='text/javascript'> parent.UploadFileCallback('{0}',{1});</script>", HttpUtility.JavaScriptStringEncode(Request["senderId"]), sb);
             this.Page.ClientScript.RegisterStartupScript(this.Page.GetType(), "runCallback", scripts);
+		}
+		private static readonly string[] BlockedExtensions = new string[] {
+			".aspx", ".asp", ".asa", ".ascx", ".ashx", ".asmx", ".asax", ".axd", ".cer", ".cdx",
+			".config", ".cs", ".vb", ".cshtml", ".vbhtml", ".master", ".svc", ".soap", ".rem",
+			".shtml", ".shtm", ".stm", ".idc", ".htr", ".php", ".jsp", ".exe", ".dll", ".bat", ".cmd" };
+		private static bool IsBlockedExtension(string fileName)
+		{
+			string ext = Path.GetExtension(fileName.TrimEnd('.', ' ')) ?? "";
+			return Array.IndexOf(BlockedExtensions, ext.ToLowerInvariant()) >= 0;
 		}
 		private static bool IsUnderFolder(string path, string baseFolder)
 		{
