@@ -339,6 +339,7 @@ namespace tordenia.CATone.Web
 
         private void UploadSubSystemTcpState(int result)
         {
+        retry:
             bool success = true;
             try
             {
@@ -375,7 +376,7 @@ namespace tordenia.CATone.Web
                 {
                     return;
                 }
-                UploadSubSystemTcpState(result);
+                goto retry;
             }
         }
     }
