@@ -96,6 +96,10 @@ namespace tordenia.CATone.Web.Guest
                     Server.Transfer("~/error.aspx?msg=" + HttpHelper.UrlEncode(res.ErrMsg), false);
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
                 Logger.GetRoot().Error(string.Format("{0} - 获取百度授权用户信息时出现错误：{1}", HttpHelper.GetIpAddress(), this.Request.Url.OriginalString), ex);
