@@ -151,11 +151,15 @@ namespace tordenia.CATone.Web.Msg
                 {
                     btnExport.Visible = false;
                 }
+                else
+                {
+                    btnExport.Visible = true;
+                }
 
                 // 设定分布相关数据
                 gvOrderList.PageNavigator.PageNo = newPageNo;
                 gvOrderList.PageNavigator.TotalRowCount = resResult.Total;
-                gvOrderList.PageNavigator.Url = AppUtil.ResolveUrl("~/Msg/GuestOrderMsg.aspx");
+                gvOrderList.PageNavigator.Url = AppUtil.ResolveUrl("~/Msg/GuestRecordMsg.aspx");
 
                 gvOrderList.DataSource = resResult.List;
                 gvOrderList.DataBind();
