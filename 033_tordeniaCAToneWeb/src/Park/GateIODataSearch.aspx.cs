@@ -158,6 +158,7 @@ namespace tordenia.CATone.Web.Park
             txtMobile.Text = "";
             txtUserName.Text = "";
             txtCardNo.Text = "";
+            txtGateName.Text = "";
             this.ddlIOFlag.SelectedIndex = 0;
         }
 
