@@ -480,7 +480,7 @@ namespace tordenia.CATone.Web.Park
             }
 
             string picStr = picObject.ToString();
-            if (!string.IsNullOrEmpty(picStr) && picStr.IndexOf("http", StringComparison.OrdinalIgnoreCase) > 0)
+            if (!string.IsNullOrEmpty(picStr) && picStr.IndexOf("http", StringComparison.OrdinalIgnoreCase) >= 0)
             {
                 return picStr;
             }
