@@ -730,7 +730,7 @@ namespace tordenia.CATone.Web.Park
 
                     // Stored-value-card payments get no invoice menu when their area's
                     // RechargeCardInvoiceType is 0, even if an invoice action was set above.
-                    if (className == null || ((item.PayType == PayType.SVCPay) && (_area.RechargeCardInvoiceType == 0)))//储值卡没开票 有部分商户能开
+                    if (className == null || ((item.PayType == PayType.SVCPay) && (_area == null || _area.RechargeCardInvoiceType == 0)))//储值卡没开票 有部分商户能开
                     {
                         transDetail =
                             "<div class=\"am-list-arrow\" onclick='" + js + "'>" +
