@@ -39,6 +39,7 @@ namespace tordenia.CATone.Web.TalnoZa
             {
                 Response.Write(ObjectFactory.JsonSerializeWithoutFormat<Result>(new Result(false, ex.Message)));
                 Logger.GetRoot().Error("示例集团通知访客预约结果时出现错误。", ex);
+                Context.Response.End();
             }
             Response.Write(ObjectFactory.JsonSerializeWithoutFormat<FkToBpmResponse>(response));
             Context.Response.End();
