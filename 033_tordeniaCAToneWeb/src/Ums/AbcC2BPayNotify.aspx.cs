@@ -99,7 +99,7 @@ namespace tordenia.CATone.Web.Ums
                 //OrderUtil保存的格式 areaId+"-"+orderId+"_"+TransSeqNum
                 string[] arr = chargeNoticeObj.Msg.Info.Input1.Split('-');
                 int areaId = Convert.ToInt32(arr[0]);
-                string orderId = arr[1];
+                string orderId = arr[1].Split('_')[0];
 
                 ChargeNoticeRetInfo chargeNoticeRetInfo = chargeNoticeRetObj.Msg.Info;
                 ChargeNoticeInfo chargeNoticeInfo = chargeNoticeObj.Msg.Info;
