@@ -102,12 +102,12 @@ namespace tordenia.CATone.Web.Ums
                 else
                 {
                     ret = true;
-                    Logger.GetRoot().Warn(string.Format("通联支付结果通知，已经处理:订单号={0}，状态={1}", _order.OrderNo, _order.Status));
+                    Logger.GetRoot().Warn(string.Format("通联支付结果通知，已经处理:订单号={0}，状态={1}", _order != null ? _order.OrderNo : AllinPayCallback.Cusorderid, _order != null ? (object)_order.Status : null));
                 }
             }
             catch (Exception ex)
             {
-                Logger.GetRoot().Error(string.Format("通联支付结果通知，更新订单[{0}]时出现错误。", _order.OrderNo), ex);
+                Logger.GetRoot().Error(string.Format("通联支付结果通知，更新订单[{0}]时出现错误。", _order != null ? _order.OrderNo : AllinPayCallback.Cusorderid), ex);
             }
 
             return ret;
