@@ -72,11 +72,14 @@ namespace tordenia.CATone.Web.Ums
                     Logger.GetRoot().Info(string.Format("交通银行主扫(C扫B)支付结果通知，完成了订单【{0}】的确认缴费。", _order.OrderNo));
 
                     //回复处理成功
-                    BcmMpngPayNotifyResponse response = new BcmMpngPayNotifyResponse();
-                    response.BizState = "S";
-                    response.RspCode = "0000";
-                    response.RspMsg = "success";
-                    Context.Response.Write(response);
+                    if (result)
+                    {
+                        BcmMpngPayNotifyResponse response = new BcmMpngPayNotifyResponse();
+                        response.BizState = "S";
+                        response.RspCode = "0000";
+                        response.RspMsg = "success";
+                        Context.Response.Write(response);
+                    }
                 }
                 catch (Exception ex)
                 {
