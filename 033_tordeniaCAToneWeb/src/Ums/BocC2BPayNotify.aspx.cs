@@ -108,6 +108,7 @@ namespace tordenia.CATone.Web.Ums
             catch (Exception ex)
             {
                 Logger.GetRoot().Error(string.Format("中国银行支付结果通知【MerchantNo={0},ParkID={1},OrderNo={2}】时出现错误。", BocRequest.MerchantNo, areaId, BocRequest.OrderNo), ex);
+                throw;
             }
             #endregion
         }
