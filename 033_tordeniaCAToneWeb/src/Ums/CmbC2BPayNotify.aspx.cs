@@ -150,8 +150,9 @@ namespace tordenia.CATone.Web.Ums
             catch (Exception ex)
             {
                 Logger.GetRoot().Error(string.Format("招商银行支付结果通知【ParkID={0},OrderNo={1}】时出现错误。", areaID, tradeNo), ex);
+                return false;
             }
-            // "notify_success" is written whatever happened, including after an exception. The
+            // "notify_success" is written unless an exception occurred above. The
             // return value reports whether the order was updated.
             this.Context.Response.Write("notify_success");
             return handled;
