@@ -14,6 +14,7 @@ namespace tordenia.CATone.Web.Ums
     {
         private PaymentConfigModel _paymentConfig = null;
         private AreaParamsModel _areaParams = null;
+        private bool _notifyHandled = true;
 
         protected void GetAreaParams(int areaId)
         {
@@ -53,7 +54,7 @@ namespace tordenia.CATone.Web.Ums
         {
             UpdateOrderStatus(_areaId);
 
-            return true;
+            return _notifyHandled;
         }
 
         protected void UpdateOrderStatus(int areaId)
@@ -102,6 +103,7 @@ namespace tordenia.CATone.Web.Ums
                         else
                         {
                             Logger.GetRoot().Error(string.Format("威富通扫码支付结果通知，确认缴费【{0}】时出现错误：{1}。", SwiftpassRequest.OrderNo, result.ErrMsg));
+                            _notifyHandled = false;
                         }
                     }
                     else                                            //其他做失败处理
@@ -126,6 +128,7 @@ namespace tordenia.CATone.Web.Ums
             catch (Exception ex)
             {
                 Logger.GetRoot().Error(string.Format("威富通扫码支付结果通知【MerchantNo={0},ParkID={1},OrderNo={2}】时出现错误。", SwiftpassRequest.MerchantNo, areaId, SwiftpassRequest.OrderNo), ex);
+                _notifyHandled = false;
             }
         }
     }
