@@ -33,6 +33,8 @@ namespace TordeNia.CardSystem.Role.WebUI
         public static string Lang = "zh_CN";
         private static string _dictLang = "zh_CN";
         public static IDictionary<string, object> _dict = null;
+        private static readonly Dictionary<string, IDictionary<string, object>> _dictCache = new Dictionary<string, IDictionary<string, object>>();
+        private static readonly object _dictCacheLock = new object();
 
         public static SysDog sysDog = new SysDog();
 
@@ -264,26 +266,32 @@ namespace TordeNia.CardSystem.Role.WebUI
 
         public static string T(string text)
         {
-            if (_dict == null) return text;
+            IDictionary<string, object> dict = (HttpContext.Current != null ? HttpContext.Current.Items["Dict"] as IDictionary<string, object> : null) ?? _dict;
+            if (dict == null) return text;
             object val = text;
-            _dict.TryGetValue(text, out val);
+            dict.TryGetValue(text, out val);
             return string.IsNullOrWhiteSpace((string)val) ? text : val as string;
         }
 
         public static IDictionary<string, object> GetDict(HttpServerUtility context)
         {
+            IDictionary<string, object> dict = null;
             try
             {
-                Lang = GetLang();
+                string lang = GetLang();
+                Lang = lang;
 
-                //如果语言未变化就直接返回
-                if (Lang == _dictLang && _dict != null)
+                //如果该语言已加载就直接返回
+                lock (_dictCacheLock)
                 {
-                    return _dict;
+                    if (_dictCache.TryGetValue(lang, out dict))
+                    {
+                        return dict;
+                    }
                 }
                 //load Dict
                 string langDir = Path.GetFullPath(context.MapPath("/Lang/")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-                string fileUrl = Path.GetFullPath(context.MapPath(string.Format("/Lang/{0}.js", Lang)));
+                string fileUrl = Path.GetFullPath(context.MapPath(string.Format("/Lang/{0}.js", lang)));
                 if (fileUrl.StartsWith(langDir, StringComparison.OrdinalIgnoreCase) && System.IO.File.Exists(fileUrl))
                 {
                     using (StreamReader sr = new StreamReader(fileUrl))
@@ -292,15 +300,23 @@ namespace TordeNia.CardSystem.Role.WebUI
                         int index = s.IndexOf('{');
                         int last = s.LastIndexOf('}');
                         JavaScriptSerializer jss = new JavaScriptSerializer();
-                        _dict = jss.DeserializeObject(s.Substring(index, last - index + 1)) as IDictionary<string, object>;
-                        _dictLang = Lang;
+                        dict = jss.DeserializeObject(s.Substring(index, last - index + 1)) as IDictionary<string, object>;
+                        if (dict != null)
+                        {
+                            lock (_dictCacheLock)
+                            {
+                                _dictCache[lang] = dict;
+                            }
+                        }
+                        _dict = dict;
+                        _dictLang = lang;
                     }
                 }
             }
             catch (Exception)
             {
             }
-            return _dict;
+            return dict;
         }
 
         public void WriteLog(string WorkStationNo, string LogID1, int LogID2, int LogID3, string Description, int OperResult = 0, int ErrorID = 0, string ErrorDesc = "")
@@ -437,6 +453,7 @@ namespace TordeNia.CardSystem.Role.WebUI
                     case "en_US":
                         LangID = 1;
                         break;
+                    case "pt_PT":
                     case "pt-PT":
                         LangID = 2;
                         break;
