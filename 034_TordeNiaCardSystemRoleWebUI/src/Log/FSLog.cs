@@ -13,6 +13,8 @@ namespace TordeNia.CardSystem.Role.WebUI.Log
     {
         private static string directoryRoot = null;
 
+        private static readonly object writeLock = new object();
+
         const string logFolder = @"/OperateLog";
 
         static FSLog()
@@ -85,9 +87,12 @@ namespace TordeNia.CardSystem.Role.WebUI.Log
             string filename = directoryRoot + now.ToString("yyyyMMdd") + ".txt";
             try
             {
-                using (StreamWriter sw = new StreamWriter(filename, true, Encoding.Default))
+                lock (writeLock)
                 {
-                    sw.Write(logstr);
+                    using (StreamWriter sw = new StreamWriter(filename, true, Encoding.Default))
+                    {
+                        sw.Write(logstr);
+                    }
                 }
             }
             catch
