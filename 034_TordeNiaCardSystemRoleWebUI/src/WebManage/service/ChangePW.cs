@@ -48,7 +48,10 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                         {
                             oper.SignKey = Guid.NewGuid().ToString().Replace("-", "");
                         }
-                        sCode1 = BLL.Pub_Operator.Sign2(sCode1, oper.SignKey);
+                        else
+                        {
+                            sCode1 = BLL.Pub_Operator.Sign2(sCode1, oper.SignKey);
+                        }
                     }
                     if (oper.Psw.ToString() == sCode1)
                     {
