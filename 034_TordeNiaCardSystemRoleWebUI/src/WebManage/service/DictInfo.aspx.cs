@@ -36,7 +36,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 error["error"] = -1;
                 error["message"] = ex.Message;
                 error["stackTrace"] = ex.StackTrace;
-
+                Response.Write(JSON.Encode(error));
             }
             finally { }
 
@@ -409,11 +409,11 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             {
                 if (i < 1)
                 {
-                    data += "{id:" + model.AutoID.ToString() + ",name:\"" + model.FullName + "\"}";
+                    data += "{id:" + model.AutoID.ToString() + ",name:\"" + HttpUtility.JavaScriptStringEncode(model.FullName) + "\"}";
                 }
                 else
                 {
-                    data += ",{id:" + model.AutoID.ToString() + ",name:\"" + model.FullName + "\"}";
+                    data += ",{id:" + model.AutoID.ToString() + ",name:\"" + HttpUtility.JavaScriptStringEncode(model.FullName) + "\"}";
                 }
                 i++;
             }
