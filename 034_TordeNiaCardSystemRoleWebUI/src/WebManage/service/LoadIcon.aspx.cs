@@ -301,7 +301,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     {
                         entity.Icon48 = "/images/nopic60.60.png";
                     }
-                    strHTML.Append(string.Format("<dl class=\"centerdl\"><div  onmouseout=\"this.className='d_outModul'\"  onmouseover=\"this.className='d_overModul'\"  onclick=\"RunModule('{0}',{1},{2},{3});\"><center><div class=\"ModuleICON\"><div >", entity.Icon48, T(entity.FullName), entity.AutoID, entity.OpenWidth, entity.OpenHeight));
+                    strHTML.Append(string.Format("<dl class=\"centerdl\"><div  onmouseout=\"this.className='d_outModul'\"  onmouseover=\"this.className='d_overModul'\"  onclick=\"RunModule('{0}',{1},{2},{3});\"><center><div class=\"ModuleICON\"><div >", T(entity.FullName), entity.AutoID, entity.OpenWidth, entity.OpenHeight));
                     strHTML.Append(string.Format("<img src=\"{0}\"/>", entity.Icon48));
                     strHTML.Append("</div><div class=\"ModuleText\">" + T(entity.FullName) + "</div></div></center></div></dl>");
                     i++;
