@@ -367,6 +367,11 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 		public void GetPhoto()
 		{
 			var path = this.Server.MapPath(Request["data"]);
+			string ext = Path.GetExtension(path).ToLowerInvariant();
+			if (ext != ".jpg" && ext != ".jpeg" && ext != ".png" && ext != ".gif" && ext != ".bmp")
+			{
+				return;
+			}
 			FileStream fs = File.OpenRead(path);
 			byte[] buffer = new byte[fs.Length];
 			fs.Read(buffer, 0, buffer.Length);
