@@ -122,7 +122,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             {
                 string filepath = Request["filepath"].ToString();
                 IWorkbook wk = null;
-                FileStream fs = new FileStream(filepath, FileMode.Open, FileAccess.Read);
+                FileStream fs = new FileStream(Server.MapPath(filepath), FileMode.Open, FileAccess.Read);
                 if (filepath.IndexOf(".xlsx") > 0)
                 {
                     wk = new XSSFWorkbook(fs);
@@ -430,7 +430,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                             tempcarExcel.Plate = row.GetCell(0).ToString().Trim();
                             tempcarExcel.Name = row.GetCell(1).ToString().Trim();
                             tempcarExcel.Mobile = row.GetCell(2).ToString().Trim();
-                            tempcarExcel.Comment = row.GetCell(3).ToString().Trim();
+                            tempcarExcel.Comment = Convert.ToString(row.GetCell(3)).Trim();
                             // 车牌必填项
                             if (string.IsNullOrWhiteSpace(tempcarExcel.Plate))
                             {
@@ -700,7 +700,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 }
                 else
                 {
-                    if (Icon16.Length > 10)
+                    if (Icon16.Length > 10 && IsImageFile(Server.MapPath(Icon16)))
                     {
                         System.IO.FileStream myfs = System.IO.File.OpenRead(Server.MapPath(Icon16));
                         byte[] mypic = new byte[myfs.Length];
@@ -897,6 +897,10 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         public void GetPhoto()
         {
             string file = Server.MapPath(Request["data"]);
+            if (!IsImageFile(file))
+            {
+                return;
+            }
             System.IO.FileStream myfs = System.IO.File.OpenRead(file);
             byte[] myphoto = new byte[myfs.Length];
             myfs.Read(myphoto, 0, myphoto.Length);
@@ -936,6 +940,12 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         {
             TordeNia.CardSystem.Role.Entity.Sys_InfoSet cars = TordeNia.CardSystem.Role.BLL.Sys_InfoSet.GetModelByItemName("Parking", "ForbidDelUserCardCar");
             Response.Write(cars.ItemValue);
+        }
+
+        private bool IsImageFile(string path)
+        {
+            string ext = Path.GetExtension(path).ToLowerInvariant();
+            return ext == ".jpg" || ext == ".jpeg" || ext == ".png" || ext == ".gif" || ext == ".bmp";
         }
 
         private bool IsRowEmpty(IRow row)
