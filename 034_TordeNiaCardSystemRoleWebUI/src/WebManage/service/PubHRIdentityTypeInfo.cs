@@ -36,6 +36,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 ht["error"] = -1;
                 ht["message"] = ex.Message;
                 ht["stackTrace"] = ex.StackTrace;
+                Response.Write(Function.Utils.JSON.Encode(ht));
             }
             finally
             {
