@@ -42,6 +42,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 ht["error"] = -1;
                 ht["message"] = NullException.Message;
                 ht["stackTrace"] = NullException.StackTrace;
+                Response.Write(JSON.Encode(ht));
             }
             finally
             {
@@ -116,7 +117,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     model.CDateTime = model1.CDateTime;
                     model.COperID = model1.COperID;
                     model.LMDateTime = DateTime.Now;
-                    model.LMOperID = pageMember.COperID;
+                    model.LMOperID = pageMember.OperID;
                 }
 
                 if (id > 0)
