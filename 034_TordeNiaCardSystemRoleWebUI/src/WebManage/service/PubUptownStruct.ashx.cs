@@ -36,6 +36,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 hashtable["error"] = -1;
                 hashtable["message"] = ex.Message;
                 hashtable["stackTrace"] = ex.StackTrace;
+                Response.Write(JSON.Encode(hashtable));
             }
             finally
             {
