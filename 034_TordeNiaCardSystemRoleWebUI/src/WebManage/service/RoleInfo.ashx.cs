@@ -27,6 +27,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             }
             catch (Exception ex)
             {
+                throw;
             }
             finally
             {
