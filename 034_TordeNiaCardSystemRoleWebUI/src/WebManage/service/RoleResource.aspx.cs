@@ -36,6 +36,8 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 h["message"] = exp.Message;
 
                 h["stackTrace"] = exp.StackTrace;
+
+                this.WJSON(h);
             }
             finally
             {
@@ -130,11 +132,11 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             if (ModelID > 0)
             {
                 //不单单选已选定模块的功能
-                list2 = list.Where(a => (a.PID == ModelID || a.IsCommon) && a.IsShowInMenu && a.AutoID != CurrentModel.PID && string.IsNullOrWhiteSpace(a.URL)).OrderBy(b => b.OrderNum).ToList();
+                list2 = list.Where(a => (a.PID == ModelID || a.IsCommon) && a.IsShowInMenu && (CurrentModel == null || a.AutoID != CurrentModel.PID) && string.IsNullOrWhiteSpace(a.URL)).OrderBy(b => b.OrderNum).ToList();
             }
             else
             {
-                list2 = list.Where(a => a.PID == RootModel.AutoID && !a.IsModule && a.IsShowInMenu && a.AutoID != CurrentModel.PID && string.IsNullOrWhiteSpace(a.URL)).OrderBy(b => b.OrderNum).ToList();
+                list2 = list.Where(a => a.PID == RootModel.AutoID && !a.IsModule && a.IsShowInMenu && (CurrentModel == null || a.AutoID != CurrentModel.PID) && string.IsNullOrWhiteSpace(a.URL)).OrderBy(b => b.OrderNum).ToList();
             }
 
             Hashtable hs = new Hashtable();
@@ -505,6 +507,8 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 
                 WriteLog("", "10010304", (int)TordeNia.CardSystem.Role.BLL.Common.ModuleType.全局模块, (int)TordeNia.CardSystem.Role.BLL.Common.OperType.删除, T("资源"), model.FullName, 0, 0, "");
 
+                TordeNia.CardSystem.Function.DataCache.ClearCache();
+
             }
         }
 
@@ -587,6 +591,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         }
         public void ShowToolBar()
         {
+            CheckAccess("10010303");
             string id = Request["id"];
 
             Pub_Role_Resource model = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().GetModel(Convert.ToInt32(id));
@@ -599,6 +604,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         }
         public void HideToolBar()
         {
+            CheckAccess("10010303");
             string id = Request["id"];
 
             Pub_Role_Resource model = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().GetModel(Convert.ToInt32(id));
@@ -613,6 +619,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 
         public void ChangePID()
         {
+            CheckAccess("10010303");
             int id = Convert.ToInt32(Request["id"]);
             int pid = Convert.ToInt32(Request["pid"]);
 
@@ -649,6 +656,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 
         public void HideShowInMenu()
         {
+            CheckAccess("10010303");
             string id = Request["id"];
 
             Pub_Role_Resource model = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().GetModel(Convert.ToInt32(id));
