@@ -35,6 +35,8 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 h["message"] = exp.Message;
 
                 h["stackTrace"] = exp.StackTrace;
+
+                Response.Write(new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(h));
             }
             finally
             {
@@ -106,7 +108,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     {
 
 
-                        string[] id2 = ResourceID.Substring(1, ResourceID.Length - 2).Split(new char[] { ',' });
+                        string[] id2 = ResourceID.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
                         for (int i = 0; i < id2.Length; i++)
                         {
@@ -118,6 +120,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 }
                 catch
                 {
+                    throw;
                 }
 
                //然后判断新增的权限中，如果新增的权限中，存在上级权限节点（原来没有），也要增加上级权限，这样才符合规则。
