@@ -39,6 +39,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 errors["error"] = -1;
                 errors["message"] = ex.Message;
                 errors["stackTrace"] = ex.StackTrace;
+                Response.Write(JSON.Encode(errors));
             }
             finally
             {
