@@ -91,7 +91,7 @@ namespace ALROREN.AM.Setup.Setting
 
             string targetDir = Context.Parameters["targetdir"];
 
-            string user = "everyone";
+            string user = "IIS_IUSRS";
 
             #region reg iis maps
 
