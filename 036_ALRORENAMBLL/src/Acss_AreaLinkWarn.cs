@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using System.Text.RegularExpressions;
 using ALROREN.AM.Entity;
 using ALROREN.AM.Interface;
 using ALROREN.AM.Factory;
@@ -83,9 +84,9 @@ namespace ALROREN.AM.BLL
         {
             int count = 0;
             Hashtable ht = new Hashtable();
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && Regex.IsMatch(sortField.Trim(), @"^[\w\.\[\]]+$"))
             {
-                sortOrder = " order by " + sortField + " " + sortOrder;
+                sortOrder = " order by " + sortField.Trim() + " " + (string.Equals(sortOrder == null ? null : sortOrder.Trim(), "desc", StringComparison.OrdinalIgnoreCase) ? "desc" : "asc");
             }
             else
             {
