@@ -5,6 +5,7 @@ using ALROREN.AM.Entity;
 using ALROREN.AM.Interface;
 using ALROREN.AM.Factory;
 using System.Linq;
+using System.Text.RegularExpressions;
 namespace ALROREN.AM.BLL
 {
 	/// <summary>
@@ -114,9 +115,14 @@ namespace ALROREN.AM.BLL
         {
             int count = 0;
             Hashtable ht = new Hashtable();
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && Regex.IsMatch(sortField.Trim(), @"^[A-Za-z_\[][A-Za-z0-9_\.\[\]]*$"))
             {
-                sortOrder = " order by " + sortField + " " + sortOrder;
+                string dir = (sortOrder ?? "").Trim();
+                if (!dir.Equals("asc", StringComparison.OrdinalIgnoreCase) && !dir.Equals("desc", StringComparison.OrdinalIgnoreCase))
+                {
+                    dir = "";
+                }
+                sortOrder = " order by " + sortField.Trim() + " " + dir;
             }
             else
             {
