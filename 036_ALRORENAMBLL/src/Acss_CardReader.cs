@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace ALROREN.AM.BLL
 {
@@ -82,9 +83,14 @@ namespace ALROREN.AM.BLL
             int recordCount = 0;
             Hashtable FT = new Hashtable();
             #region
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && Regex.IsMatch(sortField.Trim(), @"^[\w\.]+\z"))
             {
-                sortOrder = " order by " + sortField + " " + sortOrder;
+                string dir = (sortOrder ?? "").Trim().ToLowerInvariant();
+                if (dir != "asc" && dir != "desc")
+                {
+                    dir = "";
+                }
+                sortOrder = " order by " + sortField.Trim() + " " + dir;
             }
             else
             {
