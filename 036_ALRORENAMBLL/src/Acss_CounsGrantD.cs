@@ -95,16 +95,16 @@ namespace ALROREN.AM.BLL
         {
             int count = 0;
             Hashtable ht = new Hashtable();
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && sortField.All(c => char.IsLetterOrDigit(c) || c == '_'))
             {
-                sortOrder = " order by " + sortField + " " + sortOrder;
+                sortOrder = " order by " + sortField + (string.Equals((sortOrder ?? "").Trim(), "desc", StringComparison.OrdinalIgnoreCase) ? " desc" : " asc");
             }
             else
             {
                 sortOrder = "";
             }
             string tableName = "VW_Acss_CounsGrantD";
-            object list = Common.Instance().GetList(new ALROREN.AM.Entity.VW_Acss_CounsGrantD(), tableName, "AutoID", int.MaxValue, 1, Where, sortOrder, ref count);
+            object list = Common.Instance().GetList(new ALROREN.AM.Entity.VW_Acss_CounsGrantD(), tableName, "AutoID", PageSize, PageIndex, Where, sortOrder, ref count);
             ht.Add("data", list);
             if (list != null)
             {
@@ -122,9 +122,9 @@ namespace ALROREN.AM.BLL
         {
             int count = 0;
             Hashtable ht = new Hashtable();
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && sortField.All(c => char.IsLetterOrDigit(c) || c == '_'))
             {
-                sortOrder = " order by " + sortField + " " + sortOrder;
+                sortOrder = " order by " + sortField + (string.Equals((sortOrder ?? "").Trim(), "desc", StringComparison.OrdinalIgnoreCase) ? " desc" : " asc");
             }
             else
             {
@@ -148,6 +148,7 @@ namespace ALROREN.AM.BLL
                 if (dt != null && dt.RoomID > 0)
                 {
                     ALROREN.AM.Entity.Pub_UptownStruct ut = listUps.SingleOrDefault(a => a.AutoID == dt.RoomID); //得到对应编号在UpTown里的链
+                    if (ut == null) continue;
                     ut.ShowPIDSFullName = Pub_UptownStruct.GetFullRoom(listUps, ut.AutoID);   //得到对应的UPS字符
                     ut.ShowTimeGroupID = GetTimeGroupName(listtm, tag.TimeGroupID);  //得到对应的时间组字符
                     ut.TimeGroupID = tag.TimeGroupID;// 得到时间组ID
@@ -168,7 +169,7 @@ namespace ALROREN.AM.BLL
             ht.Add("data", list);
             if (type != null)
             {
-                ht.Add("total", tmpCount);
+                ht.Add("total", count);
             }
             return ht;
         }
