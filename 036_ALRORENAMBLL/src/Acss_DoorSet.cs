@@ -213,15 +213,26 @@ namespace ALROREN.AM.BLL
 
 
         #region //返回分页
+        private static bool IsSafeSortField(string sortField)
+        {
+            return !string.IsNullOrWhiteSpace(sortField) && sortField.Trim().All(c => char.IsLetterOrDigit(c) || c == '_' || c == '.' || c == '[' || c == ']');
+        }
+
+        private static string SafeSortOrder(string sortOrder)
+        {
+            string order = sortOrder == null ? "" : sortOrder.Trim();
+            return order.Equals("asc", StringComparison.OrdinalIgnoreCase) || order.Equals("desc", StringComparison.OrdinalIgnoreCase) ? order : "";
+        }
+
         public Hashtable GetList(int PageSize, int PageIndex, string Where, string sortField, string sortOrder)
         {
 
             int recordCount = 0;
             Hashtable FT = new Hashtable();
             #region
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (IsSafeSortField(sortField))
             {
-                sortOrder = " order by " + sortField + " " + sortOrder;
+                sortOrder = " order by " + sortField.Trim() + " " + SafeSortOrder(sortOrder);
             }
             else
             {
@@ -270,9 +281,9 @@ namespace ALROREN.AM.BLL
             int recordCount = 0;
             Hashtable FT = new Hashtable();
             #region
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (IsSafeSortField(sortField))
             {
-                sortOrder = " order by " + sortField + " " + sortOrder;
+                sortOrder = " order by " + sortField.Trim() + " " + SafeSortOrder(sortOrder);
             }
             else
             {
@@ -312,9 +323,9 @@ namespace ALROREN.AM.BLL
             int recordCount = 0;
             Hashtable FT = new Hashtable();
             #region
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (IsSafeSortField(sortField))
             {
-                sortOrder = " order by " + sortField + " " + sortOrder;
+                sortOrder = " order by " + sortField.Trim() + " " + SafeSortOrder(sortOrder);
             }
             else
             {
