@@ -49,7 +49,8 @@ namespace tordenia.WSConsole.Controllers
             }
             catch (Exception e)
             {
-                return e.Message;
+                Logger.GetRoot().Error("API error -> BookingUpdate", e);
+                return ObjectFactory.JsonSerialize<BaseResModel>(new BaseResModel { resCode = "-1", resMsg = e.Message });
             }
         }
     }
