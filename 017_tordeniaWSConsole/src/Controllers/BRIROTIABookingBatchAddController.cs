@@ -41,7 +41,8 @@ namespace tordenia.WSConsole.Controllers
             }
             catch (Exception error)
             {
-                return error.Message;
+                Logger.GetRoot().Error("API error -> BookingBatchAdd", error);
+                return ObjectFactory.JsonSerialize<BaseResModel>(new BaseResModel { resCode = "-1", resMsg = error.Message });
             }
 
         }
