@@ -40,7 +40,8 @@ namespace tordenia.WSConsole.Controllers
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                Logger.GetRoot().Error("API error -> VehicleQuery", ex);
+                return ObjectFactory.JsonSerialize<BaseResModel>(new BaseResModel { resCode = "-1", resMsg = ex.Message });
             }
         }
 
