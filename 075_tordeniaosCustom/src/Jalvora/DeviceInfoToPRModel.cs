@@ -98,7 +98,7 @@ namespace tordenia.os.Custom.Jalvora
                             ParkId = Util.Config.Get("system.parkID"),
                             Type = controller.InOutFlag == 1 ? "00" : "10",
                             Name = controller.FullName,
-                            IP = localIpAddress.Substring(0, localIpAddress.LastIndexOf(".")) + controller.Address,
+                            IP = localIpAddress.Substring(0, localIpAddress.LastIndexOf(".") + 1) + controller.Address,
                             Status = uploadData.Action == 2 ? "3" : "1",
                             DeviceID = controller.DeviceID.ToString(),
                             ControllerNo = controller.ControllerNo,
