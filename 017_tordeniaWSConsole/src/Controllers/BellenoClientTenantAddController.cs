@@ -62,7 +62,7 @@ namespace tordenia.WSConsole.Controllers
                             IdentityNo = cardNo,
                             Gender = tenant.Sex == 0 ? 1 : 2,
                             Mobile = mobile,
-                            Status = tenant.State == 0 || tenant.State == 1 ? 2 : 1,
+                            Status = tenant.State == 1 ? 2 : 0,
                             HomeAddr = tenant.Address,
                             CompanyName = tenant.GardenName,
                             Birthday = DateTime.Now,
