@@ -373,7 +373,10 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     {
                         pageMember.SignKey = Guid.NewGuid().ToString().Replace("-", "");
                     }
-                    psw = BLL.Pub_Operator.Sign2(psw, pageMember.SignKey);
+                    else
+                    {
+                        psw = BLL.Pub_Operator.Sign2(psw, pageMember.SignKey);
+                    }
                 }
                 if (pageMember.Psw.ToString() == psw)
                 {
