@@ -37,7 +37,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 error["error"] = -1;
                 error["message"] = ex.Message;
                 error["stackTrace"] = ex.StackTrace;
-
+                Response.Write(JSON.Encode(error));
             }
             finally { }
 
