@@ -33,6 +33,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 result["error"] = -1;
                 result["message"] = ex.Message;
                 result["stackTrace"] = ex.StackTrace;
+                Response.Write(JSON.Encode(result));
             }
         }
         #endregion
