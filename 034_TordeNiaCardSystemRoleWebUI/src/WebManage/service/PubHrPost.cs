@@ -35,6 +35,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 ht["error"] = -1;
                 ht["message"] = ex.Message;
                 ht["stackTrace"] = ex.StackTrace;
+                Response.Write(Function.Utils.JSON.Encode(ht));
             }
             finally
             {
