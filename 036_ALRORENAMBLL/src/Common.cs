@@ -72,9 +72,9 @@ namespace ALROREN.AM.BLL
         {
             int count = 0;
             Hashtable ht = new Hashtable();
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && System.Text.RegularExpressions.Regex.IsMatch(sortField.Trim(), @"^[\w\.\[\]]+$"))
             {
-                sortOrder = " order by " + sortField + " " + sortOrder;
+                sortOrder = " order by " + sortField.Trim() + " " + (string.Equals((sortOrder ?? "").Trim(), "desc", StringComparison.OrdinalIgnoreCase) ? "desc" : "asc");
             }
             else
             {
