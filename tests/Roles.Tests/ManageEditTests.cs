@@ -129,6 +129,25 @@ namespace Roles.Tests
         }
 
         [Fact]
+        public void RoleResourceRelation_ANonNumericResourceId_IsNotReportedSaved_WhileSavingTheSameResourcesAgainIs()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+            Call<RoleInfo>("SaveRoleInfo", "data", "[{\"FullName\":\"Q" + tag + "\",\"IsEnable\":\"true\",\"Remark\":\"\"}]");
+            long role = Count("select AutoID from Pub_Role_Info where FullName=@p0", "Q" + tag);
+            Call<RoleResource>("SaveRoleResource", "data", "[{\"Code\":\"Q" + tag + "\",\"FullName\":\"Q" + tag + "\",\"IsLeaf\":\"true\",\"PID\":\"0\",\"URL\":\"/q.aspx\",\"Icon16\":\"\",\"Icon32\":\"\",\"Icon48\":\"\","
+                + "\"IsModule\":\"false\",\"OpenWidth\":\"0\",\"OpenHeight\":\"0\",\"OrderNum\":\"1\",\"IsShowInMenu\":\"true\",\"IsToolBar\":\"false\",\"IsCommon\":\"false\",\"IsEnable\":\"true\"}]");
+            long res = Count("select AutoID from Pub_Role_Resource where Code=@p0", "Q" + tag);
+
+            Assert.Equal("保存成功!", Call<RoleResourceRelation>("SaveRoleResourceRelation", "RoleID", role.ToString(), "ResourceIDS", res.ToString()));
+            Assert.Equal("保存成功!", Call<RoleResourceRelation>("SaveRoleResourceRelation", "RoleID", role.ToString(), "ResourceIDS", res.ToString()));
+            // a resource id that is no number stops the save with its error, instead of answering success
+            Assert.Throws<TargetInvocationException>(() => Call<RoleResourceRelation>("SaveRoleResourceRelation", "RoleID", role.ToString(), "ResourceIDS", res + ",x"));
+
+            Call<RoleInfo>("RemoveRoleInfo", "id", role.ToString());
+            Call<RoleResource>("RemoveRoleResource", "id", res.ToString());
+        }
+
+        [Fact]
         public void DepartmentsDutiesPostsIdentityTypesBanksAndUptowns_AreSavedFoundChangedAndRemoved_ThroughTheirPages()
         {
             Family<PubHrDept>("PubHRDept", "Pub_HR_Dept", "DeptID", "DeptName");
