@@ -143,6 +143,7 @@ namespace NORLALIX.DeviceDeploy.Services
                 // Only the outermost scope (Level 0) creates a fresh connection; inner scopes
                 // reuse it.
                 Connection = new SqlConnection(XMLHelp.RoleConnectionString);
+                DbContext = null;
             }
 
             // A transaction starts only if none is open; TranLevel records the depth so Dispose
