@@ -228,7 +228,11 @@ namespace NORLALIX.DeviceDeploy.Models
                 {
                     // The node is saved first because a new device takes its ID from the node's
                     // newly assigned ID.
-                    SaveNode();
+                    if (!SaveNode())
+                    {
+                        ctx.TransactionFailed = true;
+                        return false;
+                    }
                     // Narrowing cast: a node ID above short.MaxValue (32767) wraps around.
                     ID = (short)RealNode.ID;
                     // Whether the device is new is decided by a missing creation time, not by ID.
@@ -238,7 +242,11 @@ namespace NORLALIX.DeviceDeploy.Models
                         CDateTime = DateTime.Now;
                     else
                         LMDateTime = DateTime.Now;
-                    SaveDevice();
+                    if (!SaveDevice())
+                    {
+                        ctx.TransactionFailed = true;
+                        return false;
+                    }
                     var helper = new HelperRepository();
                     // Needs COperID on insert and LMOperID on update. If the needed one is null,
                     // .Value throws and the whole save is rolled back.
@@ -302,6 +310,8 @@ namespace NORLALIX.DeviceDeploy.Models
                     // and DeleteDevice is never called. Exceptions are swallowed and only show as
                     // false.
                     ret = DeleteNode() && DeleteDevice();
+                    if (!ret)
+                        ctx.TransactionFailed = true;
                 }
                 catch
                 {
