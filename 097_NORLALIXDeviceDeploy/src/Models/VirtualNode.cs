@@ -74,6 +74,7 @@ namespace NORLALIX.DeviceDeploy.Models
                         {
                             ret = ret && this.DeviceBase.Delete();
                         }
+                        if (!ret) objectContext.TransactionFailed = true;
                     }
                     catch(Exception ex)
                     {
