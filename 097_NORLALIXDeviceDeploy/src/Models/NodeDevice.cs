@@ -86,8 +86,8 @@ namespace NORLALIX.DeviceDeploy.Models
         }
 
         /// <summary>
-        /// Numbers are checked for duplicates only on insert, but the address is checked on every
-        /// save. Either conflict throws instead of returning false.
+        /// Numbers are checked for duplicates on insert and, excluding this board by ID, on update;
+        /// the address is checked on every save. Either conflict throws instead of returning false.
         /// </summary>
         protected override bool SaveDevice()
         {
@@ -97,6 +97,10 @@ namespace NORLALIX.DeviceDeploy.Models
                 {
                     throw new Exception("编号不能重复");
                 }
+            }
+            else if (DeviceBase.Gets<NodeDevice>().Any(i => i.ID != ID && i.No == No))
+            {
+                throw new Exception("编号不能重复");
             }
             if (ExistAddr())
             {
