@@ -39,15 +39,9 @@ namespace NORLALIX.DeviceDeploy.Models
         }
 
         /// <summary>
-        /// Always 0 for node boards.
+        /// 0 for a new board; a loaded board keeps its stored value.
         /// </summary>
-        public short? ModuleID
-        {
-            get
-            {
-                return 0;
-            }
-        }
+        public short? ModuleID { get; internal set; } = 0;
 
         [System.ComponentModel.DataAnnotations.Display(Name = "编号")]
         [System.ComponentModel.DataAnnotations.RegularExpression("^[\\w\\W]{1,20}$", ErrorMessage = "不能为空,且最多20个字符")]

@@ -19,13 +19,14 @@ namespace NORLALIX.DeviceDeploy.Repositories.Linq
         #region 内部函数
 
         /// <summary>
-        /// ModuleID is not read into the device here, though DeviceToModel writes it.
+        /// ModuleID is read into the device here and written back by DeviceToModel.
         /// </summary>
         private void ModelToDevice(Pub_Node model, NodeDevice device)
         {
             device.No = model.NodeNo;
             device.Address = model.Address;
             device.ID = model.DeviceID;
+            device.ModuleID = model.ModuleID;
             device.COperID = model.COperID;
             device.CDateTime = model.CDateTime;
             device.LMOperID = model.LMOperID;
