@@ -125,5 +125,16 @@ namespace Gates.Tests
             }
             File.Delete(file);
         }
+
+        [Fact]
+        public void MainController_WithAutoIdAbove255_IsLoadedAndDeleted()
+        {
+            db.Exec("insert into Gat2_MainCtrl(AutoID, MainCtrlNo, Address) values (300, 'M300', 3)");
+            var dal = new NORLALIX.DAL.Gat2_MainCtrl();
+
+            Assert.Equal("M300", dal.GetModel(300).MainCtrlNo);
+            Assert.True(dal.Delete(300));
+            Assert.Equal(0, Count("select count(1) from Gat2_MainCtrl where AutoID = 300"));
+        }
     }
 }

@@ -36,5 +36,20 @@ namespace Gates.Tests
             Assert.Equal("180309173B07", Encoding.ASCII.GetString(frame, 4, 12));
             Assert.Equal(0x0a, frame[frame.Length - 1]);
         }
+
+        [Fact]
+        public void OneCardFrame_WithAnEvenSummedRange_ChecksumsFromTheLengthFieldOn()
+        {
+            var p = new BELRANOR.Packages.PackageOneCardBase();
+            p.SetData(new System.Collections.Generic.List<byte> { 0x01, 0x02 });
+
+            byte[] raw = p.GetRawData();
+
+            Assert.Equal(0, (raw.Length - 3) % 2);
+            raw[3] = 0; raw[4] = 0; // zero while the sender sums
+            ushort sum = 0;
+            for (int i = 3; i < raw.Length; i += 2) sum += (ushort)(raw[i] | raw[i + 1] << 8);
+            Assert.Equal(sum, (ushort)(raw[1] << 8 | raw[2]));
+        }
     }
 }
