@@ -22,12 +22,11 @@ namespace ALROREN.AM.Unity.StringConverter
         public static string ToMudHex(string body)
         {
             string mudHex = ToHex("MUD:");
-            // The length is an ASCII byte count written as 8 hex digits. A body of 26 chars gives
-            // "0000001A", split into "00 00 00 1A".
-            string lenHex = System.Text.ASCIIEncoding.ASCII.GetBytes(body).Length.ToString("X").PadLeft(8,'0');
+            // The length is the body's byte count in Encoding.Default written as 8 hex digits. A
+            // body of 26 bytes gives "0000001A", split into "00 00 00 1A".
+            string lenHex = Encoding.Default.GetBytes(body).Length.ToString("X").PadLeft(8,'0');
             lenHex = string.Join(" ", Regex.Matches(lenHex, "..").Cast<Match>().ToList());
-            // The body is encoded with Encoding.Default but its length is counted in ASCII, so the
-            // two agree only for single-byte text.
+            // The body is encoded with Encoding.Default, as its length is counted.
             string bodyHex = ToHex(body);
 
             return string.Format("{0} {1} {2}", mudHex, lenHex, bodyHex);
