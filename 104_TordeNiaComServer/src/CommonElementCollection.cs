@@ -12,8 +12,7 @@ namespace TordeNia.ComServer {
         }
 
         /// <summary>
-        /// Every element the configuration system creates is also kept in _list, so enumeration
-        /// returns the entries in the order they were read.
+        /// Every element the configuration system creates is also kept in _list, for key lookup.
         /// </summary>
         protected override ConfigurationElement CreateNewElement() {
             T element = new T();
@@ -29,7 +28,9 @@ namespace TordeNia.ComServer {
         }
 
         public new IEnumerator<T> GetEnumerator() {
-            return _list.GetEnumerator();
+            for (int i = 0; i < Count; i++) {
+                yield return (T)BaseGet(i);
+            }
         }
     }
 }
