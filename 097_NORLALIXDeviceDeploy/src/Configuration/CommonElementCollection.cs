@@ -6,8 +6,8 @@ using System.Configuration;
 namespace NORLALIX.DeviceDeploy.Configuration
 {
     /// <summary>
-    /// Collection that also keeps its own list of created elements so callers can enumerate them as
-    /// typed items.
+    /// Collection that also keeps its own list of created elements, for key lookup; callers
+    /// enumerate the collection's items as typed items.
     /// </summary>
     public class CommonElementCollection<T> : ConfigurationElementCollection, IEnumerable<T> where T : ConfigurationElement, new()
     {
@@ -36,11 +36,14 @@ namespace NORLALIX.DeviceDeploy.Configuration
         }
 
         /// <summary>
-        /// Hides the base enumerator so that foreach yields typed items from the list.
+        /// Hides the base enumerator so that foreach yields the collection's items, typed.
         /// </summary>
         public new IEnumerator<T> GetEnumerator()
         {
-            return _list.GetEnumerator();
+            for (int i = 0; i < Count; i++)
+            {
+                yield return (T)BaseGet(i);
+            }
         }
     }
 }
