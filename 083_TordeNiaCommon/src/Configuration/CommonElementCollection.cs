@@ -24,7 +24,10 @@ namespace TordeNia.Common.Configuration
 
         public new IEnumerator<T> GetEnumerator()
         {
-            return _list.GetEnumerator();
+            for (int i = 0; i < Count; i++)
+            {
+                yield return (T)BaseGet(i);
+            }
         }
     }
 }
