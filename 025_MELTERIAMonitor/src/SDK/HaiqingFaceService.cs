@@ -580,8 +580,8 @@ namespace MELTERIA.Monitor.SDK
         /// <returns></returns>
         public virtual FaceSnapResponse Snap(FaceSnapRequest request)
         {
-            // The response starts with code 1, meaning failure; only a non-empty reply sets it to
-            // 0.
+            // The response starts with code 1, meaning failure; only a reply with FacePic sets it
+            // to 0.
             var response = new FaceSnapResponse(1);
             try
             {
@@ -601,13 +601,13 @@ namespace MELTERIA.Monitor.SDK
                 if (html != "")
                 {
                     result = JObject.Parse(html);
-                    response.Code = 0;
-                    // A reply without FacePic throws here and ends up as the failure message, even
-                    // though Code was already set to 0 just before.
+                    // A reply without FacePic throws here and ends up as the failure message, and
+                    // Code stays at 1.
                     response.FacePic = result["FacePic"].ToString();
                     // The data-URI prefix is removed; unlike the report parsers, spaces are not
                     // turned back into '+'.
                     response.FacePic = response.FacePic.Substring(response.FacePic.IndexOf(",") + 1);
+                    response.Code = 0;
                 }
                 else
                 {
