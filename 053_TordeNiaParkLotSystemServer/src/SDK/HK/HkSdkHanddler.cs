@@ -31,6 +31,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.HK
         public string PW = "";
         public int LedAddr = 0;
         public int LSerialHandle = 0;
+        private CHCNetSDK.SERIALDATACALLBACK exCallBack = null;
         public HkSdkHanddler(string _IP, UInt16 _Port, string _UserName, string _PW, int _LedAddr)
         {
             IP = _IP;
@@ -77,9 +78,10 @@ namespace TordeNia.ParkLotSystem.Server.SDK.HK
             if (LoginID > 0)
             {
                 //监听串口
-                CHCNetSDK.SERIALDATACALLBACK exCallBack = new CHCNetSDK.SERIALDATACALLBACK(ExCallback);
-                // Serial channel type 2 is opened on every send, and the callback delegate must
-                // stay referenced while the SDK may call it.
+                if (exCallBack == null)
+                    exCallBack = new CHCNetSDK.SERIALDATACALLBACK(ExCallback);
+                // Serial channel type 2 is opened on every send; the callback delegate is kept in
+                // a field so it stays referenced while the SDK may call it.
                 var netRes = CHCNetSDK.NET_DVR_SerialStart(LoginID, 2, exCallBack, 0);
                 GC.KeepAlive(exCallBack);
                 //发送数据
