@@ -32,7 +32,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK
         /// <summary>
         /// 自动连接该系统在运行的相机，防止断网等原因，相机连接中断引起数据更新不及时的情况
         /// </summary>
-        private static Thread _autoConnectThread = null;
+        private Thread _autoConnectThread = null;
         private static int _interval = 0;//自动连接间隔时间
         /// <summary>
         /// SDK实例初始化标识
@@ -492,9 +492,9 @@ namespace TordeNia.ParkLotSystem.Server.SDK
         /// </summary>
         protected virtual void AutoConnect()
         {
-            // The thread field is static, so only the first instance that reaches this point
-            // starts the thread. Its loop runs on that instance's IsClose and queue only.
-            if (_autoConnectThread != null)
+            // Each instance has its own thread, which runs on that instance's IsClose and queue;
+            // a new one starts once the previous loop has ended, e.g. after a close and restart.
+            if (_autoConnectThread != null && _autoConnectThread.IsAlive)
             {
                 return;
             }
