@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using TordeNia.CardSystem.Function;
 using Xunit;
 
@@ -23,6 +25,14 @@ namespace MELTERIA.Tests
             Assert.Equal("D77", cam.DeviceID);
             Assert.False(cam.IsEnroll);
             Assert.DoesNotContain(cams, c => c.ControllerNo == "V78");
+        }
+
+        [Fact]
+        public void TheMudPacketLengthCountsTheBodyBytesOfChineseText()
+        {
+            // 059's NetTCPClient sends the JSON to the camera as "MUD:", a 4-byte length, then the body bytes.
+            string[] bytes = MELTERIA.Unity.StringConverter.HexConverter.ToMudHex("{\"name\":\"张三\"}").Split(' ');
+            Assert.Equal(bytes.Length - 8, Convert.ToInt32(string.Concat(bytes.Skip(4).Take(4)), 16));
         }
     }
 }
