@@ -1,5 +1,9 @@
 using System;
 using System.Data.SqlClient;
+using System.IO;
+using System.Text;
+using System.Web;
+using System.Web.Hosting;
 using TordeNia.CardSystem.Function;
 using Xunit;
 
@@ -52,6 +56,26 @@ namespace MELTERIA.Tests
 
             string cardId = "11223344";
             Assert.True(MELTERIA.BLL.Pub_CardInfo.Instance().ValidateCard(ref cardId));
+        }
+
+        /// <summary>A device's POST with a JSON body, as the face readers send their reports.</summary>
+        class JsonPost : SimpleWorkerRequest
+        {
+            readonly byte[] body;
+            public JsonPost(string json) : base("/", Path.GetTempPath(), "report.ashx", "", new StringWriter()) { body = Encoding.UTF8.GetBytes(json); }
+            public override string GetHttpVerbName() => "POST";
+            public override string GetKnownRequestHeader(int index) =>
+                index == HeaderContentLength ? body.Length.ToString() : index == HeaderContentType ? "application/json" : base.GetKnownRequestHeader(index);
+            public override byte[] GetPreloadedEntityBody() => body;
+            public override bool IsEntireEntityBodyIsPreloaded() => true;
+        }
+
+        [Fact]
+        public void QrReport_WithPlusAndPercentInItsJson_KeepsTheCodeAsSent()
+        {
+            var request = new MELTERIA.BLL.SDK.HaiqingFaceService().ParseQrcodeRequest(
+                new HttpContext(new JsonPost("{\"info\":{\"DeviceID\":\"D1\",\"QRcodeInfo\":\"ab+cd%2B==\"}}")));
+            Assert.Equal("ab+cd%2B==", request.Qrcode);
         }
     }
 }
