@@ -86,11 +86,11 @@ namespace tordenia.WSConsole
                             foreach (var recordId in dataResult.failRecordIds)
                             {
                                 // Matches on CardInID, from which the uploaded recordId is built
-                                // in GetParkInList. If no record in the copy matches,
-                                // model is null, and the log line below throws. The catch then
-                                // ends the pass before any success is marked, so the whole batch
-                                // is retried.
+                                // in GetParkInList. An id that matches no record in the copy
+                                // is skipped.
                                 CarInModel model = dataList.FirstOrDefault(t => Convert.ToInt64(t.CardInID) == Convert.ToInt64(recordId));
+                                if (model == null)
+                                    continue;
                                 dataList.Remove(model);
                                 log = string.Format("上传进场记录失败.车牌号={0},进场时间={1}", model.LicensePlate, model.InDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                 Logger.GetRoot().Info(log);
@@ -268,10 +268,11 @@ namespace tordenia.WSConsole
                     {
                         foreach (var recordId in dataResult.failRecordIds)
                         {
-                            // Same lookup rule as the timer path: an unmatched failRecordId gives
-                            // null, and the exception is caught below before any temp data is
-                            // removed.
+                            // Same lookup rule as the timer path: an unmatched failRecordId is
+                            // skipped.
                             CarInModel model = dataList.FirstOrDefault(t => Convert.ToInt64(t.CardInID) == Convert.ToInt64(recordId));
+                            if (model == null)
+                                continue;
                             dataList.Remove(model);
                             log = string.Format("MQ获取数据，上传进场记录失败.车牌号={0},进场时间={1},requestId:{2}", model.LicensePlate, model.InDate.ToString("yyyy-MM-dd HH:mm:ss"), task.BusinessKey);
                             Logger.GetRoot().Info(log);
