@@ -175,6 +175,8 @@ namespace tordenia.WSConsole
                                 // The platform returns ids as strings, so matching uses the AutoID
                                 // text form.
                                 UserModel delItem = successList.Where(c => c.AutoID.ToString() == recordId).FirstOrDefault();
+                                if (delItem == null)
+                                    continue;
                                 successList.Remove(delItem);
                                 msg = string.Format("上传月卡车基础信息失败.用户编号={0},出场时间={1}", delItem.UserNo, delItem.CreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                 Logger.GetRoot().Info(msg);
@@ -316,6 +318,8 @@ namespace tordenia.WSConsole
                         foreach (string recordId in testRsult.failRecordIds)
                         {
                             var delItem = successList.Where(c => c.AutoID.ToString() == recordId).FirstOrDefault();
+                            if (delItem == null)
+                                continue;
                             successList.Remove(delItem);
                             msg = string.Format("MQ获取数据，上传月卡车基础信息失败.用户编号={0},出场时间={1}.requestId:{2}", delItem.UserNo, delItem.CreateDate.ToString("yyyy-MM-dd HH:mm:ss"), task.BusinessKey);
                             Logger.GetRoot().Info(msg);
@@ -451,6 +455,8 @@ namespace tordenia.WSConsole
                                     foreach (var recordId in ret.failRecordIds)
                                     {
                                         CarModel failItem = successList.Where(c => c.CarId.ToString() == recordId).FirstOrDefault();
+                                        if (failItem == null)
+                                            continue;
                                         successList.Remove(failItem);
                                         msg = string.Format("上传月卡车车牌信息失败.车牌号={0},创建时间={1}", failItem.LicensePlate, failItem.CreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         Logger.GetRoot().Info(msg);
