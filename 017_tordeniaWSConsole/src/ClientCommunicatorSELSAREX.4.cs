@@ -154,6 +154,8 @@ namespace tordenia.WSConsole
                                     // recordId comes back as text and is matched against the
                                     // numeric CarId.
                                     CarModel failCar = existList.FirstOrDefault(o => o.CarId == Convert.ToInt32(recordId));
+                                    if (failCar == null)
+                                        continue;
 
                                     existList.Remove(failCar);
 
@@ -348,6 +350,8 @@ namespace tordenia.WSConsole
                                     foreach (string recordId in result.failRecordIds)
                                     {
                                         CarModel failCar = existList.FirstOrDefault(o => o.CarId == Convert.ToInt32(recordId));
+                                        if (failCar == null)
+                                            continue;
 
                                         existList.Remove(failCar);
 
@@ -512,6 +516,8 @@ namespace tordenia.WSConsole
                                 foreach (string recordId in result.failRecordIds)
                                 {
                                     CarModel failCar = existList.FirstOrDefault(o => o.CarId == Convert.ToInt32(recordId));
+                                    if (failCar == null)
+                                        continue;
 
                                     existList.Remove(failCar);
 
