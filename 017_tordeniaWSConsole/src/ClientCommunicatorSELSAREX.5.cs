@@ -231,6 +231,8 @@ namespace tordenia.WSConsole
                             ///recordId格式为mode-autoid.是否合法的自验证
                             var id = recordid.Split('-')[1];
                             var record = successList.FirstOrDefault(w => w.AutoId.ToString() == id);
+                            if (record == null)
+                                continue;
                             successList.Remove(record);
                             msg = string.Format("正在上传临时停车缴费记录失败(场内中央收费).车牌号={0},缴费时间={1}", record.LicensePlate, record.ChargeDateTime.ToString("yyyy-MM-dd HH:mm:ss"));
                             Logger.GetRoot().Info(msg);
@@ -304,6 +306,8 @@ namespace tordenia.WSConsole
                             var id = recordid.Split('-')[1];
                             // Records are matched on the numeric AutoId turned into text.
                             var record = successList.FirstOrDefault(w => w.AutoId.ToString() == id);
+                            if (record == null)
+                                continue;
                             successList.Remove(record);
                             msg = string.Format("上传临时停车中央缴费记录失败(出口中央收费).车牌号={0},缴费时间={1}", record.LicensePlate, record.ChargeDateTime.ToString("yyyy-MM-dd HH:mm:ss"));
                             Logger.GetRoot().Info(msg);
@@ -375,6 +379,8 @@ namespace tordenia.WSConsole
                             // by setting its upload status to 1, which takes it out of the
                             // UploadStatus = 0 query.
                             var record = successList.FirstOrDefault(w => w.AutoId.ToString() == id);
+                            if (record == null)
+                                continue;
                             successList.Remove(record);
                             msg = string.Format("上传临时停车缴费的取消缴费记录失败.车牌号={0},缴费时间={1}", record.CardNo, record.ChargeDateTime.ToString("yyyy-MM-dd HH:mm:ss"));
                             Logger.GetRoot().Info(msg);
@@ -442,6 +448,8 @@ namespace tordenia.WSConsole
                             ///recordId格式为mode-autoid.是否合法的自验证
                             var id = recordid.Split('-')[1];
                             var record = successList.FirstOrDefault(w => w.CardInOutID.ToString() == id);
+                            if (record == null)
+                                continue;
                             successList.Remove(record);
                             // ChargeDateTime is nullable on this model, and .Value is read without
                             // a check.
