@@ -49,10 +49,10 @@ namespace tordenia.WSConsole
                             // IndexOutOfRangeException and the catch below abandons the rest of
                             // the batch before any staging row is deleted.
                             var id = fail.Split('-')[1];
-                            // FirstOrDefault returns null when no staged record has that AutoId,
-                            // and the log line below then dereferences it, which also ends the
-                            // whole batch in the catch block.
+                            // An id that matches no staged AutoId is skipped.
                             var data = uploadDatas.FirstOrDefault(p => p.AutoId.ToString() == id);
+                            if (data == null)
+                                continue;
                             // A failed record is removed from the working copy so the deletion
                             // loop keeps it in local staging for a later upload.
                             uploadDatas.Remove(data);
@@ -121,10 +121,12 @@ namespace tordenia.WSConsole
                         foreach (var fail in result.failRecordIds)
                         {
                             // Same failure-id rule as the in-lot upload: the part after the first
-                            // '-' must equal a staged AutoId, otherwise the batch stops in the
-                            // catch block.
+                            // '-' is matched against a staged AutoId; an id that matches none is
+                            // skipped.
                             var id = fail.Split('-')[1];
                             var data = uploadDatas.FirstOrDefault(p => p.AutoId.ToString() == id);
+                            if (data == null)
+                                continue;
                             uploadDatas.Remove(data);
                             log = string.Format("MQ获取数据，临时停车中央缴费记录失败(出口中央收费).车牌号={0},缴费时间={1}.requestId:{2}", data.LicensePlate, data.ChargeDateTime.ToString("yyyy-MM-dd HH:mm:ss"), task.BusinessKey);
                             Logger.GetRoot().Info(log);
@@ -189,10 +191,12 @@ namespace tordenia.WSConsole
                     {
                         foreach (var fail in result.failRecordIds)
                         {
-                            // A failure id that cannot be split or matched ends the batch in the
-                            // catch block, leaving every record staged.
+                            // A failure id that cannot be split ends the batch in the catch
+                            // block, leaving every record staged; one that matches none is skipped.
                             var id = fail.Split('-')[1];
                             var data = uploadDatas.FirstOrDefault(p => p.AutoId.ToString() == id);
+                            if (data == null)
+                                continue;
                             uploadDatas.Remove(data);
                             log = string.Format("MQ获取数据，上传临时停车缴费的取消缴费记录失败.车牌号={0},缴费时间={1}.requestId:{2}", data.CardNo, data.ChargeDateTime.ToString("yyyy-MM-dd HH:mm:ss"), task.BusinessKey);
                             Logger.GetRoot().Info(log);
