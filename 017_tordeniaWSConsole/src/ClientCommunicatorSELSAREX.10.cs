@@ -50,9 +50,11 @@ namespace tordenia.WSConsole
                         {
                             // Matches a platform-reported failure id against the same
                             // "CarOutDetailModel_{AutoID}" key that
-                            // GetTemporaryChargeImageAddressList builds. If either format changes,
-                            // no id matches, fitem is null, and the log line below throws.
+                            // GetTemporaryChargeImageAddressList builds. An id that matches no
+                            // record is skipped.
                             var fitem = successRecords.FirstOrDefault(d => string.Format("{0}_{1}", baseTableName, d.AutoID) == recordId);
+                            if (fitem == null)
+                                continue;
                             // Removing from the copy rather than from records keeps the caller's
                             // list intact. Every record left in the copy is treated as uploaded,
                             // and its temp data is deleted.
