@@ -247,6 +247,23 @@ namespace Custom.Tests
             }
         }
 
+        // a Succeed reply that lists the car among its failed record ids leaves its car dot unsent (DotUploaded 0), for the next pass
+        [Fact]
+        public void TenantLotListedAsFailedStaysUnsent()
+        {
+            using (var db = Database())
+            using (var platform = new PlatformStandIn("{\"status\":1,\"failRecordIds\":[\"2\"],\"parkingId\":\"9\",\"timestamp\":0,\"respondFor\":\"\"}"))
+            {
+                PointAt(platform);
+                db.Scalar("INSERT INTO Park_CarInfo (CardNo, LicensePlateNo, CarDot, COperID, CDateTime) VALUES ('M-2', 'MA0002', 'B-101', 0, @p0)", new DateTime(2026, 1, 2, 3, 4, 5));
+                Assert.Equal(2, Convert.ToInt32(db.Scalar("SELECT CarID FROM Park_CarInfo WHERE LicensePlateNo = 'MA0002'")));
+                ConsoleJoinTests.RunLoopOnce("SELSAREX", "UploadTenantVehicleLot", platform);
+
+                Assert.NotEmpty(platform.Requests);
+                Assert.Equal(0, Convert.ToInt32(db.Scalar("SELECT ISNULL(DotUploaded, 0) FROM Park_CarInfo WHERE LicensePlateNo = 'MA0002'")));
+            }
+        }
+
         // a platform request queued as a task, as MQCommandGetProcessor stores it, read back as the task loop reads it
         static MQCommandGetTaskModel QueueTask(SqlServerStandIn db, string action, CommandGetMode mode, string content)
         {
