@@ -563,11 +563,11 @@ namespace MELTERIA.BLL.SDK
                 if (rs != "")
                 {
                     jdata = JObject.Parse(rs);
-                    response.Code = 0;
                     // A reply without FacePic throws and is reported as a snap failure; the data
                     // URI prefix is then stripped.
                     response.FacePic = jdata["FacePic"].ToString();
                     response.FacePic = response.FacePic.Substring(response.FacePic.IndexOf(",") + 1);
+                    response.Code = 0;
                 }
                 else
                 {
