@@ -84,12 +84,11 @@ namespace MELTERIA.BLL.SDK
                     request.CardNo = long.Parse(record.IdCardNum).ToString("X16");
                 }
                 //抓拍推送的卡号格式反向
-                if (cardReverse)
+                if (cardReverse && !string.IsNullOrEmpty(request.CardNo))
                 {
                     // Reverses the byte order of the low four bytes and pads the result with eight
                     // zeros. For example, "0000000012345678" becomes "0000000078563412". When
-                    // IdCardNum is empty, CardNo is null, the indexing throws, and the whole
-                    // request becomes null.
+                    // IdCardNum is empty, CardNo stays null and no reversal is done.
                     request.CardNo = string.Format("00000000{0}{1}{2}{3}{4}{5}{6}{7}",
                         request.CardNo[14], request.CardNo[15],
                         request.CardNo[12], request.CardNo[13],
