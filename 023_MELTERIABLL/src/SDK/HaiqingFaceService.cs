@@ -767,14 +767,14 @@ namespace MELTERIA.BLL.SDK
                 string reqData = sendData;
                 string resData = HttpHelper.PostHttp(hostUrl, reqData, "application/x-www-form-urlencoded",
                     request.Password);
-                // Code starts at 1 (failure) and becomes 0 only when a response arrives. A
+                // Code starts at 1 (failure) and becomes 0 only when a reply with FacePic arrives. A
                 // response without FacePic throws, and is reported as a snapshot failure.
                 if (resData != "")
                 {
                     resultJObj = JObject.Parse(resData);
-                    fsr.Code = 0;
                     fsr.FacePic = resultJObj["FacePic"].ToString();
                     fsr.FacePic = fsr.FacePic.Substring(fsr.FacePic.IndexOf(",") + 1);
+                    fsr.Code = 0;
                 }
                 else
                 {
