@@ -276,11 +276,11 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 if (json != "")
                 {
                     rsp = JObject.Parse(json);
-                    res.Code = 0;
                     // A reply without FacePic throws, and is caught and reported as a failed snap
                     // rather than a timeout.
                     res.FacePic = rsp["FacePic"].ToString();
                     res.FacePic = res.FacePic.Substring(res.FacePic.IndexOf(",") + 1);
+                    res.Code = 0;
                 }
                 else
                 {
