@@ -56,12 +56,11 @@ namespace ALROREN.Pub.Face
                 {
                     infoItem = JObject.Parse(result);
 
-                    response.Code = 0;
-
                     response.FacePic = infoItem["FacePic"].ToString();
                     // Keeps the text after the first comma, or the whole string when there is
                     // none, since IndexOf returns -1.
                     response.FacePic = response.FacePic.Substring(response.FacePic.IndexOf(",") + 1);
+                    response.Code = 0;
                 }
                 else
                 {
