@@ -109,7 +109,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                     request.SerialNo = callBackData.Devicename;
                     request.CardNo = callBackData.IcNum;
                     request.UserName = callBackData.Name;
-                    request.PersonUUID = callBackData.Id;
+                    request.PersonUUID = callBackData.EmployeeNumber;
                     request.CreateTime = DateUtil.FromLong(callBackData.Time);
                     if (!string.IsNullOrEmpty(callBackData.FaceBase64))
                     {
