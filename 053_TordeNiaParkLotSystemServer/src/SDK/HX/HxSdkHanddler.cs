@@ -114,8 +114,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.HX
             {
                 throw new Exception(string.Format("相机[{0}]连接失败，无法发送485数据。", ip));
             }
-            // The length passed is two more than the buffer holds.
-            uint lRet = ipgsdk.ICE_IPCSDK_TransSerialPort(devEx.m_LoginHandle, data, (uint)(data.Length + 2));
+            uint lRet = ipgsdk.ICE_IPCSDK_TransSerialPort(devEx.m_LoginHandle, data, (uint)data.Length);
             string s = "";
             foreach (byte dataItem in data)
             {
@@ -182,8 +181,9 @@ namespace TordeNia.ParkLotSystem.Server.SDK.HX
             }
             try
             {
-                // Only logs an SDK error; the handle on devEx is left as it is.
+                // Only logs an SDK error; the handle is then cleared.
                 ipgsdk.ICE_IPCSDK_Logout(devEx.m_LoginHandle);
+                devEx.m_LoginHandle = IntPtr.Zero;
             }
             catch (Exception ex)
             {
