@@ -141,17 +141,19 @@ namespace PELVOTO.BLL {
         /// </summary>
         /// <param name="entity"></param>
         /// <param name="temp"></param>
-        public static void GetPubSiteNameCollect(PELVOTO.Entity.Pub_Site entity, ref System.Collections.ArrayList temp) {
+        public static void GetPubSiteNameCollect(PELVOTO.Entity.Pub_Site entity, ref System.Collections.ArrayList temp, HashSet<int> visited = null) {
             // Any exception, such as a null entity when a parent id is not in the cache, ends the
             // walk. The names gathered so far are kept.
             try {
                 // The name is added before the parent check, so the starting site always appears
                 // once the walk begins.
                 temp.Add(entity.SiteName);
+                visited = visited ?? new HashSet<int>();
                 // Recursion stops when the parent id is null, zero or negative, or equal to the
-                // site's own id.
-                if (entity.PSiteID != null && entity.PSiteID > 0 && entity.PSiteID != entity.SiteID)
-                    GetPubSiteNameCollect(Pub_Site.Instance().GetModelByCache(Convert.ToInt32(entity.PSiteID)), ref temp);
+                // site's own id or to a site already visited.
+                if (entity.PSiteID != null && entity.PSiteID > 0 && entity.PSiteID != entity.SiteID
+                    && visited.Add(entity.SiteID) && !visited.Contains(Convert.ToInt32(entity.PSiteID)))
+                    GetPubSiteNameCollect(Pub_Site.Instance().GetModelByCache(Convert.ToInt32(entity.PSiteID)), ref temp, visited);
             }
             catch { }
         }
