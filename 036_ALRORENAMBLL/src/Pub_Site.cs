@@ -182,14 +182,16 @@ namespace ALROREN.AM.BLL
         /// </summary>
         /// <param name="entity"></param>
         /// <param name="temp"></param>
-        public static void GetPubSiteNameCollect(ALROREN.AM.Entity.Pub_Site entity, ref ArrayList temp)
+        public static void GetPubSiteNameCollect(ALROREN.AM.Entity.Pub_Site entity, ref ArrayList temp, HashSet<int> visited = null)
         {
             try
             {
                 temp.Add(entity.SiteName);
-                if (entity.PSiteID > 0 && !(entity.PSiteID == entity.SiteID))
+                visited = visited ?? new HashSet<int>();
+                if (entity.PSiteID > 0 && !(entity.PSiteID == entity.SiteID)
+                    && visited.Add(entity.SiteID) && !visited.Contains(Convert.ToInt32(entity.PSiteID)))
                 {
-                    GetPubSiteNameCollect(Instance().GetModelByCache(Convert.ToInt32(entity.PSiteID)), ref temp);
+                    GetPubSiteNameCollect(Instance().GetModelByCache(Convert.ToInt32(entity.PSiteID)), ref temp, visited);
                 }
             }
             catch { }
