@@ -104,9 +104,10 @@ namespace PELVOTO.BLL
             ht.Add("data", list);
             foreach (var entity in list)
             {
-                // SingleOrDefault throws when two PC sets share a PCNo. Reading HostName throws
-                // when none matches.
-                entity.PCNo = pcSets.SingleOrDefault(a => a.PCNo == entity.PCNo).HostName;
+                // SingleOrDefault throws when two PC sets share a PCNo. When none matches, PCNo
+                // stays as it is.
+                var pcSet = pcSets.SingleOrDefault(a => a.PCNo == entity.PCNo);
+                if (pcSet != null) entity.PCNo = pcSet.HostName;
             }
             if (list != null)
             {
