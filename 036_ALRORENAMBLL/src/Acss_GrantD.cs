@@ -137,6 +137,7 @@ namespace ALROREN.AM.BLL
                 if (dt != null && dt.RoomID > 0)
                 {
                     ALROREN.AM.Entity.Pub_UptownStruct ut = listUps.SingleOrDefault(a => a.AutoID == dt.RoomID); //得到对应编号在UpTown里的链
+                    ut = CopyOf(ut); // two grants on doors of one room must not share (and overwrite) one object
                     ut.ShowPIDSFullName = Pub_UptownStruct.GetFullRoom(listUps, ut.AutoID);   //得到对应的UPS字符
                     ut.ShowTimeGroupID = GetTimeGroupName(listtm, tag.TimeGroupID);  //得到对应的时间组字符
                     ut.TimeGroupID = tag.TimeGroupID;// 得到时间组ID
@@ -166,6 +167,22 @@ namespace ALROREN.AM.BLL
         public bool AddNew(string controllerNo, int grantID)
         {
             return dal.AddNew(controllerNo, grantID);
+        }
+
+        private static T CopyOf<T>(T src) where T : new()
+        {
+            var copy = new T();
+            foreach (var p in typeof(T).GetProperties())
+            {
+                if (p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0)
+                    p.SetValue(copy, p.GetValue(src, null), null);
+            }
+            foreach (var f in typeof(T).GetFields())
+            {
+                if (!f.IsInitOnly && !f.IsLiteral && !f.IsStatic)
+                    f.SetValue(copy, f.GetValue(src));
+            }
+            return copy;
         }
 
         /// <summary>
