@@ -33,6 +33,19 @@ namespace MELTERIA.Tests
         }
 
         [Fact]
+        public void CameraGrid_GivesTheRequestedPage()
+        {
+            var cameras = MELTERIA.BLL.Elev_HKCameraToElvManage.Instance();
+            foreach (var n in new[] { "p1", "p2", "p3" })
+                cameras.Add(new MELTERIA.Entity.Elev_HKCameraToElvManage { CameraIp = "10.0.52.1", CameraName = n, OpenType = 1, FloorNumber = 1, Struct = "B9" });
+
+            var page = cameras.GetList(2, 2, " CameraIp='10.0.52.1'", "CameraName", "asc");
+            var rows = (System.Collections.Generic.IEnumerable<MELTERIA.Entity.Elev_HKCameraToElvManage>)page["data"];
+            Assert.Equal(new[] { "p3" }, rows.Select(c => c.CameraName).ToArray());
+            Assert.Equal(3, page["total"]);
+        }
+
+        [Fact]
         public void CameraAndRoom_AreFoundByAddressAndByNumberInTheirStructure()
         {
             var cameras = MELTERIA.BLL.Elev_HKCameraToElvManage.Instance();

@@ -34,5 +34,20 @@ namespace MELTERIA.Tests
             string[] bytes = MELTERIA.Unity.StringConverter.HexConverter.ToMudHex("{\"name\":\"张三\"}").Split(' ');
             Assert.Equal(bytes.Length - 8, Convert.ToInt32(string.Concat(bytes.Skip(4).Take(4)), 16));
         }
+
+        [Fact]
+        public void AKsCameraMadeTheEnrollCamera_ReleasesTheModulesFormerOne()
+        {
+            DbHelperMSSQL.ExecuteSql("insert into Pub_VideoCtrl(ControllerNo,FullName,Vendor,Address,SerialNo,PortNo,ModuleType,IsEnroll) values('V91','desk cam','HK','127.0.0.91','S91',8000,'191',1)");
+            DbHelperMSSQL.ExecuteSql("insert into Pub_VideoCtrl(ControllerNo,FullName,Vendor,Address,SerialNo,PortNo,ModuleType,IsEnroll) values('V92','ks cam','KS','127.0.0.92','127.0.0.92',8000,'191',0)");
+            var bll = new MELTERIA.BLL.Pub_VideoCtrl();
+            var ks = bll.GetModel("V92");
+            ks.IsEnroll = true;
+            string error = null;
+
+            Assert.True(bll.Save(ks, false, ref error), error);
+            Assert.True(bll.GetModel("V92").IsEnroll);
+            Assert.False(bll.GetModel("V91").IsEnroll);
+        }
     }
 }
