@@ -49,5 +49,32 @@ namespace MELTERIA.Tests
             Assert.True(new MELTERIA.BLL.Pub_FaceEnroll().Save(face, true, ref error));
             Assert.Equal(new DateTime(2024, 5, 1, 8, 0, 0), Convert.ToDateTime(DbHelperMSSQL.GetSingle("select StartTime from Pub_FaceGrant where UUID='F-3'")));
         }
+
+        [Fact]
+        public void HkFaceSnap_WhoseReplyHoldsNoPicture_IsAFailure()
+        {
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            var device = new System.Net.HttpListener();
+            device.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            device.Start();
+            try
+            {
+                device.BeginGetContext(r =>
+                {
+                    var ctx = device.EndGetContext(r);
+                    byte[] body = System.Text.Encoding.UTF8.GetBytes("{\"operator\":\"FrontalFaceSnap\",\"code\":200}");
+                    ctx.Response.OutputStream.Write(body, 0, body.Length);
+                    ctx.Response.Close();
+                }, null);
+
+                var snap = new MELTERIA.BLL.SDK.HKFaceService().Snap(new MELTERIA.BLL.SDK.FaceSnapRequest("1", "127.0.0.1", port, "pwd", 0));
+                Assert.NotEqual(0, snap.Code);
+                Assert.Null(snap.FacePic);
+            }
+            finally { device.Close(); }
+        }
     }
 }
