@@ -231,8 +231,7 @@ namespace tordenia.CATone.Web.Alipay
                 }
                 catch (Exception ex)
                 {
-                    result = string.Format("向用户推送【{0}】订单缴费成功通知时出现错误。", order.OrderNo);
-                    Logger.GetRoot().Error(result, ex);
+                    Logger.GetRoot().Error(string.Format("向用户推送【{0}】订单缴费成功通知时出现错误。", order.OrderNo), ex);
                 }
             }
             return result;
@@ -273,7 +272,7 @@ namespace tordenia.CATone.Web.Alipay
                     string.Format("{0}Alipay{1}\\alipay_rsa_public_key.pem", System.Web.HttpRuntime.AppDomainAppPath.ToString(), order.AreaID == 0 ? "" : "\\" + order.AreaID),
                     aliConfig.AlipaySignType);
                 AlipayTradeRefundContentBuilder builder = new AlipayTradeRefundContentBuilder();
-                builder.out_trade_no = order.TradeNo;
+                builder.out_trade_no = order.OrderNo;
                 builder.out_request_no = order.OrderNo;
                 // The full order amount is refunded, e.g. 12.5 is sent as "12.50".
                 builder.refund_amount = order.Amount.ToString("F2");
