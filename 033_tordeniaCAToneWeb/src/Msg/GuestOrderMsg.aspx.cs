@@ -159,6 +159,7 @@ namespace tordenia.CATone.Web.Msg
                 // The export button is hidden when the page of results is empty.
                 if (result.List != null && result.List.Length > 0)
                 {
+                    btnExport.Visible = true;
                 }
                 else {
                     btnExport.Visible = false;
