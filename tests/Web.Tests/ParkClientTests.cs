@@ -177,6 +177,28 @@ namespace Web.Tests
             Assert.Matches("<(\\w+:)?userId( [^>]*)?>602</", site.Console.Requests["InvoiceService/GetEInvoiceBuyerHistoryListByUserID"]);
         }
 
+        [Fact]
+        public void CarOwnersPaymentListsShowAnInvoicedPaymentOfAParkTheSiteDoesNotKnow()
+        {
+            // park 9 is not among the console's areas, so the site has no settings for it
+            var owner = new UserModel { UserID = 603, UserName = "car owner 603", UserType = UserType.NormalUser, Status = 1, Mobile = "13800000603" };
+            var payment = new SimpleOrderModel { AreaID = 9, AreaName = "P9", OrderNo = "S9001", BarCode = "S9", Amount = 50, TradeTime = DateTime.Today.AddHours(9), CanOpenEInvoice = true, EInvoiceStatus = 1, EInvoiceID = 91 };
+            site.Console.Answers["OrderService/GetSimpleSCardOrderList"] = new ResResult { Total = 1, List = new ResultData[] { payment } };
+            site.Console.Answers["OrderService/GetSimpleMCardOrderList"] = new ResResult { Total = 1, List = new ResultData[] { payment } };
+
+            string stored = LoggedInGet("Card/StoredCardPaySearch.aspx", owner);
+            string monthly = LoggedInGet("Card/MonthlyCardPaySearch.aspx", owner);
+            payment.PayType = PayType.SVCPay;
+            site.Console.Answers["OrderService/GetSimpleOrderList"] = new ResResult { Total = 1, List = new ResultData[] { payment } };
+            string parking = LoggedInGet("Park/ParkPaySearch.aspx", owner);
+
+            Assert.Contains("S9001", stored);
+            Assert.Contains(">P9<", stored);
+            Assert.Contains(">P9<", monthly);
+            Assert.Contains("EInvoiceFile.aspx", monthly);
+            Assert.Contains("S9001", parking);
+        }
+
         /// <summary>a page for a logged-in car owner: the cookies the site gives at login, with the console holding the user and token</summary>
         string LoggedInGet(string path, UserModel user)
         {
