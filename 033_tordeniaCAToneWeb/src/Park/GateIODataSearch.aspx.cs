@@ -175,7 +175,7 @@ namespace tordenia.CATone.Web.Park
 
                 gvOrderList.PageNavigator.TotalRowCount = result.Total;
                 gvOrderList.PageNavigator.PageNo = newPageNo;
-                gvOrderList.PageNavigator.Url = AppUtil.ResolveUrl("~/Gate/GateIODataSearch.aspx", null, false, false);
+                gvOrderList.PageNavigator.Url = AppUtil.ResolveUrl("~/Park/GateIODataSearch.aspx", null, false, false);
 
                 gvOrderList.DataSource = result.List;
                 gvOrderList.DataBind();
