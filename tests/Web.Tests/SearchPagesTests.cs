@@ -112,6 +112,23 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void GateRecordSearchResetDropsTheTypedGateName()
+        {
+            CookieContainer jar = LocalAdministratorLoggedOn();
+            string searched = Search("Park/GateIODataSearch.aspx?from=3", jar, "GateInOutService/GetList", Rows(), "txtGateName", "东门");
+            Assert.Matches(AccountTests.Field("GateName", "东门"), site.Console.Requests["GateInOutService/GetList"]);
+
+            var form = AccountTests.FormOf(searched);
+            form["__EVENTTARGET"] = "btnReset";
+            form["__EVENTARGUMENT"] = "";
+            AccountTests.Reply reset = accounts.Send("Park/GateIODataSearch.aspx?from=3", jar, form);
+
+            Assert.Equal(HttpStatusCode.OK, reset.Status);
+            Assert.DoesNotContain("东门", reset.Text);
+            Assert.DoesNotMatch(AccountTests.Field("GateName", "东门"), site.Console.Requests["GateInOutService/GetList"]);
+        }
+
+        [Fact]
         public void AccessRecordSearchFindsTheSwipesOfTheTypedCard()
         {
             CookieContainer jar = LocalAdministratorLoggedOn();
