@@ -30,10 +30,13 @@ namespace tordenia.WXServices.WXPayV3
 
             int count = 0;
             byte[] buffer = new byte[1024];
+            Decoder decoder = Encoding.UTF8.GetDecoder();
             StringBuilder builder = new StringBuilder();
             while ((count = s.Read(buffer, 0, 1024)) > 0)
             {
-                builder.Append(Encoding.UTF8.GetString(buffer, 0, count));
+                char[] chars = new char[decoder.GetCharCount(buffer, 0, count)];
+                decoder.GetChars(buffer, 0, count, chars, 0);
+                builder.Append(chars);
             }
             s.Flush();
             s.Close();
@@ -59,10 +62,13 @@ namespace tordenia.WXServices.WXPayV3
 
                 int count = 0;
                 byte[] buffer = new byte[1024];
+                Decoder decoder = Encoding.UTF8.GetDecoder();
                 StringBuilder builder = new StringBuilder();
                 while ((count = s.Read(buffer, 0, 1024)) > 0)
                 {
-                    builder.Append(Encoding.UTF8.GetString(buffer, 0, count));
+                    char[] chars = new char[decoder.GetCharCount(buffer, 0, count)];
+                    decoder.GetChars(buffer, 0, count, chars, 0);
+                    builder.Append(chars);
                 }
                 s.Flush();
                 s.Close();
