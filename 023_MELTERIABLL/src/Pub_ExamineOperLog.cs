@@ -25,9 +25,9 @@ namespace MELTERIA.BLL
         {
             int RecordCount = 0;
             Hashtable ht = new Hashtable();
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && System.Text.RegularExpressions.Regex.IsMatch(sortField, @"^[A-Za-z0-9_\.\[\]]+$"))
             {
-                sortOrder = " order by " + sortField + " " + sortOrder;
+                sortOrder = " order by " + sortField + " " + (string.Equals((sortOrder ?? string.Empty).Trim(), "desc", System.StringComparison.OrdinalIgnoreCase) ? "desc" : "asc");
             }
             else
             {
