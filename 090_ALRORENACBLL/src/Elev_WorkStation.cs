@@ -80,9 +80,9 @@ namespace ALROREN.AC.BLL
         {
             int recordCount = 0;
             Hashtable hs = new Hashtable();
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && System.Text.RegularExpressions.Regex.IsMatch(sortField.Trim(), @"^[\w\.\[\]]+$"))
             {
-                sortOrder = " order by " + sortField + " " + sortOrder;
+                sortOrder = " order by " + sortField.Trim() + " " + (string.Equals((sortOrder ?? "").Trim(), "desc", System.StringComparison.OrdinalIgnoreCase) ? "desc" : "asc");
             }
             else
             {
