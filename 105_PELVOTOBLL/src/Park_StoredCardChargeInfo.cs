@@ -143,7 +143,7 @@ namespace PELVOTO.BLL
         {
             int number = 0;
             var ht = new Hashtable();
-            sortOrder = string.IsNullOrWhiteSpace(sortField) ? string.Empty : " order by " + sortField + " " + sortOrder;
+            sortOrder = string.IsNullOrWhiteSpace(sortField) || !System.Text.RegularExpressions.Regex.IsMatch(sortField, @"^[\w\.\[\]]+$") ? string.Empty : " order by " + sortField + " " + (string.Equals((sortOrder ?? "").Trim(), "desc", StringComparison.OrdinalIgnoreCase) ? "desc" : "asc");
             IList<PELVOTO.Entity.Park_StoredCardChargeInfo> ilist = dal.GetList(pageSize, pageIndex, where, sortOrder, ref number);
             ht.Add("data", ilist);
             if (ilist != null)
