@@ -92,9 +92,9 @@ namespace PELVOTO.BLL
         {
             int Number = 0;
             Hashtable ht = new Hashtable();
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && System.Text.RegularExpressions.Regex.IsMatch(sortField, @"^[\w\.\[\]]+$"))
             {
-                sortOrder = " order by " + sortField + " " + sortOrder;
+                sortOrder = " order by " + sortField + " " + (string.Equals((sortOrder ?? "").Trim(), "desc", System.StringComparison.OrdinalIgnoreCase) ? "desc" : "asc");
             }
             else
             {
