@@ -49,6 +49,7 @@ namespace PELVOTO.WebUI.Business.ParkTariff.service
                 ht["error"] = -1;
                 ht["message"] = ex.Message;
                 ht["stackTrace"] = ex.StackTrace;
+                Response.Write(JSON.Encode(ht));
             }
         }
 
