@@ -44,6 +44,7 @@ namespace PELVOTO.WebUI.Business.ParkVideoGroup
                 ht["error"] = -1;
                 ht["message"] = ex.Message;
                 ht["stackTrace"] = ex.StackTrace;
+                Response.Write(JSON.Encode(ht));
             }
         }
 
