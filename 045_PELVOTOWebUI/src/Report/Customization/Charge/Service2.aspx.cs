@@ -52,12 +52,11 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
             }
             catch (Exception ex)
             {
-                // The error table is built but never written, so a failing method returns only
-                // whatever output it wrote before the exception.
                 Hashtable error = new Hashtable();
                 error["error"] = -1;
                 error["message"] = ex.Message;
                 error["stackTrace"] = ex.StackTrace;
+                Response.Write(JSON.Encode(error));
             }
             finally
             {
