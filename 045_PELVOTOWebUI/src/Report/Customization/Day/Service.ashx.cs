@@ -34,6 +34,7 @@ namespace PELVOTO.WebUI.Report.Customization.Day
                 table["error"] = -1;
                 table["message"] = ex.Message;
                 table["stackTrace"] = ex.StackTrace;
+                Response.Write(TordeNia.CardSystem.Function.Utils.JSON.Encode(table));
             }
             finally
             {
