@@ -41,6 +41,7 @@ namespace PELVOTO.WebUI.Report.Customization.Ledger
                 resultObj["error"] = -1;
                 resultObj["message"] = ex.Message;
                 resultObj["stackTrace"] = ex.StackTrace;
+                Response.Write(JSON.Encode(resultObj));
             }
             finally
             {
