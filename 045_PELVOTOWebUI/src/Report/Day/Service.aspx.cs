@@ -34,6 +34,7 @@ namespace PELVOTO.WebUI.Report.Day
                 result["error"] = -1;
                 result["message"] = e2.Message;
                 result["stackTrace"] = e2.StackTrace;
+                Response.Write(JSON.Encode(result));
             }
             finally
             {
