@@ -168,6 +168,7 @@ namespace PELVOTO.WebUI.Report.InData
                 ht["error"] = -1;
                 ht["message"] = ex.Message;
                 ht["stackTrace"] = ex.StackTrace;
+                Response.Write(JSON.Encode(ht));
             }
         }
 
