@@ -36,6 +36,7 @@ namespace PELVOTO.WebUI.Report.Month
                 ht["error"] = -1;
                 ht["message"] = ex.Message;
                 ht["stackTrace"] = ex.StackTrace;
+                Response.Write(JSON.Encode(ht));
             }
             finally
             {
