@@ -46,12 +46,11 @@ namespace PELVOTO.WebUI.Report.ParkExchange
             }
             catch (Exception ex)
             {
-                // The error table is built but never written to the response, so a failing method
-                // returns whatever it had already written.
                 Hashtable tb = new Hashtable();
                 tb["error"] = -1;
                 tb["message"] = ex.Message;
                 tb["stackTrace"] = ex.StackTrace;
+                Response.Write(TordeNia.CardSystem.Function.Utils.JSON.Encode(tb));
             }
             finally
             {
