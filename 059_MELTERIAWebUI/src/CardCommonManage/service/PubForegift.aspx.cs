@@ -36,6 +36,7 @@ namespace MELTERIA.WebUI.CardCommonManage.service
                 h["error"] = -1;
                 h["message"] = ex.Message;
                 h["stackTrace"] = ex.StackTrace;
+                Response.Write(JSON.Encode(h));
             }
             finally
             {
