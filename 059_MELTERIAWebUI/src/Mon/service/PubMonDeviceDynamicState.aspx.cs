@@ -32,6 +32,7 @@ namespace MELTERIA.WebUI.Mon.service
                 h["error"] = -1;
                 h["message"] = ex.Message;
                 h["stackTrace"] = ex.StackTrace;
+                Response.Write(TordeNia.CardSystem.Function.Utils.JSON.Encode(h));
             }
             finally
             {
