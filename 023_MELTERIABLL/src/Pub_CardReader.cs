@@ -107,9 +107,9 @@ namespace MELTERIA.BLL
             System.Collections.Hashtable ht = new System.Collections.Hashtable();
 
             string OrderBy = "";
-            if (!string.IsNullOrWhiteSpace(sortField))
+            if (!string.IsNullOrWhiteSpace(sortField) && System.Text.RegularExpressions.Regex.IsMatch(sortField, @"^[A-Za-z0-9_\.\[\]]+$"))
             {
-                OrderBy = " order by " + sortField + " " + sortOrder;
+                OrderBy = " order by " + sortField + " " + (string.Equals((sortOrder ?? string.Empty).Trim(), "desc", System.StringComparison.OrdinalIgnoreCase) ? "desc" : "asc");
             }
             else
             {
