@@ -226,22 +226,7 @@ namespace tordenia.WSConsole
                     {
                         List<ChargeRulesReq> lstChargeRule = ModelConvertHelper<ChargeRulesReq>.ConvertToModel(detailData).ToList();
                         tempTariff.Rules = lstChargeRule;
-                        //金额截取
-                        foreach (ChargeRulesReq tempChargeRule in tempTariff.Rules)
-                        {
-                            ///1人民币 2美元 3日圆 4欧元 5台币 6港币 7韩圆 8英磅
-                            if (sysInfoSetService.GetItemValue("Parking", "TariffCur") == "1")//RMB 元
-                            {
-                            }
-                            else if (sysInfoSetService.GetItemValue("Parking", "TariffCur") == "2")// 美元
-                            {
-                                tempChargeRule.Price = tempChargeRule.Price / 10;
-                            }
-                            else//按角计算
-                            {
-                                tempChargeRule.Price = tempChargeRule.Price / 100;
-                            }
-                        }
+                        ScalePrices(tempTariff.Rules, sysInfoSetService);
                     }
                     lstTariff.Add(tempTariff);
                 }
@@ -266,6 +251,29 @@ namespace tordenia.WSConsole
             {
                 WriteError(strInfo + "发生异常,", ex);
                 System.Threading.Thread.Sleep(2000);
+            }
+        }
+        /// <summary>
+        /// Scales the charge rule prices by the currency setting, for both the first registration
+        /// and the later updates.
+        /// </summary>
+        void ScalePrices(List<ChargeRulesReq> rules, SysInfoSetService sysInfoSetService)
+        {
+            //金额截取
+            foreach (ChargeRulesReq tempChargeRule in rules)
+            {
+                ///1人民币 2美元 3日圆 4欧元 5台币 6港币 7韩圆 8英磅
+                if (sysInfoSetService.GetItemValue("Parking", "TariffCur") == "1")//RMB 元
+                {
+                }
+                else if (sysInfoSetService.GetItemValue("Parking", "TariffCur") == "2")// 美元
+                {
+                    tempChargeRule.Price = tempChargeRule.Price / 10;
+                }
+                else//按角计算
+                {
+                    tempChargeRule.Price = tempChargeRule.Price / 100;
+                }
             }
         }
         /// <summary>
@@ -355,22 +363,7 @@ namespace tordenia.WSConsole
                         {
                             List<ChargeRulesReq> lstChargeRule = ModelConvertHelper<ChargeRulesReq>.ConvertToModel(detailData).ToList();
                             tempTariff.Rules = lstChargeRule;
-                            //金额截取
-                            foreach (ChargeRulesReq tempChargeRule in tempTariff.Rules)
-                            {
-                                ///1人民币 2美元 3日圆 4欧元 5台币 6港币 7韩圆 8英磅
-                                if (sysInfoSetService.GetItemValue("Parking", "TariffCur") == "1")//RMB 元
-                                {
-                                }
-                                else if (sysInfoSetService.GetItemValue("Parking", "TariffCur") == "2")// 美元
-                                {
-                                    tempChargeRule.Price = tempChargeRule.Price / 10;
-                                }
-                                else//按角计算
-                                {
-                                    tempChargeRule.Price = tempChargeRule.Price / 100;
-                                }
-                            }
+                            ScalePrices(tempTariff.Rules, sysInfoSetService);
                         }
                         lstTariff.Add(tempTariff);
                     }
