@@ -130,7 +130,7 @@ namespace ALROREN.AM.BLL
             }
             if (null != query.EndCompareDateTime)
             {
-                Where += string.Format(" and CompareDateTime < Convert(datetime,'{0}',110) ", query.EndCompareDateTime.Value.ToDashedString());
+                Where += string.Format(" and CompareDateTime < Convert(datetime,'{0}',110) ", query.EndCompareDateTime.Value.AddDays(1).ToDashedString());
             }
             if (!string.IsNullOrWhiteSpace(query.CardID))
             {
