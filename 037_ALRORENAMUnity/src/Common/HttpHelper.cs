@@ -57,7 +57,7 @@ namespace ALROREN.AM.Unity.Common
                 {
                     // This assumes "~/", and two characters are dropped. A lone "~" leaves an
                     // empty path.
-                    path = path.Substring(2);
+                    path = path.Substring(Math.Min(2, path.Length));
                 }
             }
 
