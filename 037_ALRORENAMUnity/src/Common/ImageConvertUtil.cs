@@ -71,14 +71,14 @@ namespace ALROREN.AM.Unity.Common
                         // The JPEG encoder is matched by its FormatDescription text.
                         codecInfo = codecInfoArr.FirstOrDefault(c => c.FormatDescription.Equals("JPEG"));
                         destBitmap.Save(ms, codecInfo, eps);
-                        // GetBuffer returns the whole internal buffer, which can be longer than
-                        // the encoded data, with trailing zero bytes.
-                        arrayBytes = ms.GetBuffer();
+                        // ToArray copies only the encoded data, without the unused tail of the
+                        // internal buffer.
+                        arrayBytes = ms.ToArray();
                     }
                     else
                     {
                         destBitmap.Save(ms, format ?? ImageFormat.Jpeg);
-                        arrayBytes = ms.GetBuffer();
+                        arrayBytes = ms.ToArray();
 
                     }
            
