@@ -23,6 +23,9 @@ namespace ALROREN.AM.Unity
         [DllImport("Kernel32.dll")]
         public static extern void SetLocalTime(SystemTime st);
 
+        [DllImport("Kernel32.dll", EntryPoint = "SetLocalTime", SetLastError = true)]
+        private static extern bool SetLocalTimeWithResult(SystemTime st);
+
         /// <summary>
         /// The fields must stay in this order and stay ushort, because the layout is marshaled
         /// sequentially to the native SYSTEMTIME.
@@ -40,7 +43,7 @@ namespace ALROREN.AM.Unity
             public ushort Milliseconds;
         }
         /// <summary>
-        /// This returns true even when SetLocalTime fails, because the native result is ignored.
+        /// This returns false when SetLocalTime fails, as reported by the native result.
         /// DayOfWeek and Milliseconds are left at 0.
         /// </summary>
         public static bool SetSystemTime(DateTime dateTime)
@@ -55,8 +58,7 @@ namespace ALROREN.AM.Unity
                 st.Hour = (ushort)dateTime.Hour;
                 st.Minute = (ushort)dateTime.Minute;
                 st.Second = (ushort)dateTime.Second;
-                SetLocalTime(st);
-                return true;
+                return SetLocalTimeWithResult(st);
             }
             catch
             {
