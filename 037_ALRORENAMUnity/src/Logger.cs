@@ -170,16 +170,16 @@ namespace ALROREN.AM.Unity
                     return;
                 }
                 //当输出等级为信息时不记录调试日志
-                if (LogLevel.ToLower() == "info" && logType < LogType.Info)
+                if (LogLevel.ToLower() == "info" && logType > LogType.Info)
                 {
                     return;
                 }
                 //当输出等级调整为警告时仅记录警告和错误日志
-                else if (LogLevel.ToLower() == "warn" && logType < LogType.Warn)
+                else if (LogLevel.ToLower() == "warn" && logType > LogType.Warn)
                 {
                     return;
                 }
-                else if (LogLevel.ToLower() == "error" && logType < LogType.Error)
+                else if (LogLevel.ToLower() == "error" && logType > LogType.Error)
                 {
                     return;
                 }
