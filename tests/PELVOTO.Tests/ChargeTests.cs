@@ -16,10 +16,13 @@ namespace PELVOTO.Tests
         {
             public DateTime In;
             public TimeSpan FreeTimeSpan;
+            public Card Card;
+            public IORecord Earlier;
 
             public IOContext CreateIOContext(string credential, CredentialType credentialType)
             {
-                var io = new IOContext { Card = new HCard { CardNo = credential } };
+                var io = new IOContext { Card = Card ?? new HCard { CardNo = credential } };
+                if (Earlier != null) io.Add(Earlier);
                 io.Add(new IORecord { CardNo = credential, InTime = In, Area = new Area { AreaNo = "01" } });
                 return io;
             }
@@ -85,6 +88,20 @@ namespace PELVOTO.Tests
 
             Assert.Equal(ResultExceptionType.CarIsFree, result.Status);
             Assert.Equal(0m, result.TotalAmount);
+        }
+
+        [Fact]
+        public void MonthlyCardExpiredBeforeAnEarlierStayPaysFromThatStay()
+        {
+            // An earlier stay (06:00 to 07:00) in a valid area also began after the delayed expiry.
+            var card = new MCard { CardNo = "A001", ExpireDate = new DateTime(2026, 3, 1, 12, 0, 0) };
+            var earlier = new IORecord { CardNo = "A001", InTime = new DateTime(2026, 3, 2, 6, 0, 0), OutTime = new DateTime(2026, 3, 2, 7, 0, 0), Area = new Area { AreaNo = "01" } };
+            var service = new TariffService { In = new DateTime(2026, 3, 2, 8, 0, 0), Card = card, Earlier = earlier };
+            CalcResult result = Calculate(service, new DateTime(2026, 3, 2, 10, 20, 30));
+
+            Assert.Equal(200, result.Status);
+            Assert.Equal(new DateTime(2026, 3, 2, 6, 0, 0), result.CalcBeginTime);
+            Assert.Equal(25m, result.TotalAmount);
         }
     }
 }

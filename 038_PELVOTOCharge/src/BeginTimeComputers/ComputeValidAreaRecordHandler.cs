@@ -35,7 +35,10 @@ namespace PELVOTO.Charge.BeginTimeComputers
                         {
                             // The stay crosses expiry: only the part up to expiry is skipped, and
                             // later records are left for charging.
-                            result.Time += expDate - i.InTime;
+                            if (expDate > i.InTime)
+                            {
+                                result.Time += expDate - i.InTime;
+                            }
                             i.Computed = true;
                             break;
                         }
