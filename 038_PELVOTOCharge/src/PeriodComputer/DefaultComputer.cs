@@ -23,8 +23,8 @@ namespace PELVOTO.Charge.PeriodComputer
             var day = days.First();
             if (day.Item3 - day.Item2 > H24)
             {
-                var day1 = new Tuple<CalendarType, DateTime, DateTime>(day.Item1,day.Item2, day.Item3 - H24);
-                var day2 = new Tuple<CalendarType, DateTime, DateTime>(day.Item1,day.Item3 - H24, day.Item3);
+                var day1 = new Tuple<CalendarType, DateTime, DateTime>(day.Item1,day.Item2, day.Item2 + H24);
+                var day2 = new Tuple<CalendarType, DateTime, DateTime>(day.Item1,day.Item2 + H24, day.Item3);
                 return new[] { day1, day2 }.Concat(days.Skip(1));
             }
             return days;
