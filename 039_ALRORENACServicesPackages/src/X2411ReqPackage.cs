@@ -14,8 +14,8 @@ namespace ALROREN.AC.Services.Packages
         {
             Command = (ushort)0x2411;
             ReqRes = 0x00;
-            // 8 * 7 + 6 gives 62 bytes.
-            Data = new byte[8 * 7 + 6];
+            // 2 header bytes plus 8 blocks of 20 bytes gives 162 bytes.
+            Data = new byte[8 * (4 + 16) + 2];
         }
         #endregion
 
