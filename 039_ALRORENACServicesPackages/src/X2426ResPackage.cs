@@ -4,7 +4,7 @@ using TordeNia.CardSystem.Server.Packages;
 namespace ALROREN.AC.Services.Packages
 {
     /// <summary>
-    /// Room response whose room getters all take their 4 bytes from data offset 1.
+    /// Room response whose room getters each take their own consecutive 4 bytes, starting at data offset 1.
     /// </summary>
     public class X2426ResPackage : ResPackage
     {
@@ -33,7 +33,7 @@ namespace ALROREN.AC.Services.Packages
             get
             {
                 var room2 = new byte[4];
-                Array.Copy(Data, 1, room2, 0, room2.Length);
+                Array.Copy(Data, 5, room2, 0, room2.Length);
                 return BytesToHexString(room2);
             }
         }
@@ -46,7 +46,7 @@ namespace ALROREN.AC.Services.Packages
             get
             {
                 var room3 = new byte[4];
-                Array.Copy(Data, 1, room3, 0, room3.Length);
+                Array.Copy(Data, 9, room3, 0, room3.Length);
                 return BytesToHexString(room3);
             }
         }
@@ -59,7 +59,7 @@ namespace ALROREN.AC.Services.Packages
             get
             {
                 var room4 = new byte[4];
-                Array.Copy(Data, 1, room4, 0, room4.Length);
+                Array.Copy(Data, 13, room4, 0, room4.Length);
                 return BytesToHexString(room4);
             }
         }
@@ -72,7 +72,7 @@ namespace ALROREN.AC.Services.Packages
             get
             {
                 var room5 = new byte[4];
-                Array.Copy(Data, 1, room5, 0, room5.Length);
+                Array.Copy(Data, 17, room5, 0, room5.Length);
                 return BytesToHexString(room5);
             }
         }
@@ -85,7 +85,7 @@ namespace ALROREN.AC.Services.Packages
             get
             {
                 var room6 = new byte[4];
-                Array.Copy(Data, 1, room6, 0, room6.Length);
+                Array.Copy(Data, 21, room6, 0, room6.Length);
                 return BytesToHexString(room6);
             }
         }
@@ -98,7 +98,7 @@ namespace ALROREN.AC.Services.Packages
             get
             {
                 var room7 = new byte[4];
-                Array.Copy(Data, 1, room7, 0, room7.Length);
+                Array.Copy(Data, 25, room7, 0, room7.Length);
                 return BytesToHexString(room7);
             }
         }
@@ -111,7 +111,7 @@ namespace ALROREN.AC.Services.Packages
             get
             {
                 var room8 = new byte[4];
-                Array.Copy(Data, 1, room8, 0, room8.Length);
+                Array.Copy(Data, 29, room8, 0, room8.Length);
                 return BytesToHexString(room8);
             }
         }

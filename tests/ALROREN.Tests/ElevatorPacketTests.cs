@@ -101,6 +101,19 @@ namespace ALROREN.Tests
         }
 
         [Fact]
+        public void X2426_RoomReply_EachRoomReadsItsOwnFourBytes()
+        {
+            var reply = new Package { Command = 0x2426, ReqRes = 0x01, SrcAddr = 0x0001 };
+            var data = Enumerable.Range(0, 33).Select(i => (byte)i).ToArray();
+            typeof(Package).GetProperty("Data", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(reply, data);
+            var res = RoundTrip(reply).Create<X2426ResPackage>();
+
+            Assert.Equal("01020304", res.Room1);
+            Assert.Equal("05060708", res.Room2);
+            Assert.Equal("1D1E1F20", res.Room8);
+        }
+
+        [Fact]
         public void X2411_FloorBitmap_TwoBitsPerFloor_StateCodes()
         {
             // floor 1 in the low bits of byte 0, floor 4 in its high bits, floor 5 in byte 1
