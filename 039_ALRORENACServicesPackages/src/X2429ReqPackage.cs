@@ -4,7 +4,7 @@ using TordeNia.CardSystem.Server.Packages;
 namespace ALROREN.AC.Services.Packages
 {
     /// <summary>
-    /// The constructor sets command 0x2416 and does not set ReqRes.
+    /// The constructor sets command 0x2429 and does not set ReqRes.
     /// </summary>
     public class X2429ReqPackage : ReqPackage
     {
@@ -16,7 +16,7 @@ namespace ALROREN.AC.Services.Packages
         public X2429ReqPackage()
         {
             //设置请求命令字
-            Command = (ushort)0x2416;
+            Command = (ushort)0x2429;
             //初始化数据域字节数
             Data = new byte[3 + 16 + 12];
         }

@@ -101,6 +101,12 @@ namespace ALROREN.Tests
         }
 
         [Fact]
+        public void X2429_IsSentAsCommand2429()
+        {
+            Assert.Equal(0x2429, RoundTrip(new X2429ReqPackage()).Command);
+        }
+
+        [Fact]
         public void X2426_RoomReply_EachRoomReadsItsOwnFourBytes()
         {
             var reply = new Package { Command = 0x2426, ReqRes = 0x01, SrcAddr = 0x0001 };
