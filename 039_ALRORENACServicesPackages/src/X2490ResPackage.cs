@@ -87,11 +87,11 @@ namespace ALROREN.AC.Services.Packages
         {
             get
             {
-                // The hex text is not padded, so bytes 0x01 0x23 0x45 come back as "12345" and
-                // lose the zero digit.
+                // Only the first byte's hex text is not padded, so bytes 0x01 0x23 0x45 come back as "12345" and
+                // lose the leading zero digit.
                 string Intimidate1 = Convert.ToString(Data[6], 16);
-                string Intimidate2 = Convert.ToString(Data[7], 16);
-                string Intimidate3 = Convert.ToString(Data[8], 16);
+                string Intimidate2 = Convert.ToString(Data[7], 16).PadLeft(2, '0');
+                string Intimidate3 = Convert.ToString(Data[8], 16).PadLeft(2, '0');
 
                 return Intimidate1 + Intimidate2 + Intimidate3;
             }
