@@ -41,9 +41,11 @@ namespace NORLALIX.Packages
                 int readerNo = 0;
                 if (this.RecordType == OfflineRecordType.OfflineRecord)
                 {
-                    // Both fields are the same bit fields that InOutFlag reads, multiplied
-                    // together. For example, 0x23 gives 3 * 2 = 6.
-                    readerNo = this.Data[0].GetBitValue(0, 4) * this.Data[0].GetBitValue(4, 3);
+                    // Both fields are the same bit fields that InOutFlag reads: the reader bits give
+                    // reader 1-4 of a board, and area 2 is the second board, 5-8 as in Gat2_Reader.
+                    // For example, 0x21 gives 2 and 0x12 gives 4 + 1 = 5.
+                    int area = this.Data[0].GetBitValue(0, 4);
+                    readerNo = this.Data[0].GetBitValue(4, 3) + (area > 1 ? (area - 1) * 4 : 0);
 
                 }
                 return readerNo;

@@ -84,6 +84,16 @@ namespace Gates.Tests
         }
 
         [Fact]
+        public void IoRecord_ReaderNumber_TellsTheReadersOfTheTwoBoardsApart()
+        {
+            Func<byte, int> readerNo = b => new TordeNia.CardSystem.Server.Packages.BytePack()
+                .UnPack(GateController.Frame(0x3282, 2, 0, 5, 0, new byte[] { b, 0 })).Create<X3282ReqPackage>().ReaderNo;
+            // byte 0: area (board) in bits 0-3, reader in bits 4-6; readers are numbered 1-8 as in Gat2_Reader
+            Assert.Equal(2, readerNo(0x21));
+            Assert.Equal(5, readerNo(0x12));
+        }
+
+        [Fact]
         public void MainBoardUpgrade_SwitchesToUpgradeMode_SendsTheSectorsAndEnds()
         {
             string file = Path.GetTempFileName();
