@@ -4,7 +4,7 @@ using TordeNia.CardSystem.Server.Packages;
 namespace NORLALIX.Packages
 {
     /// <summary>
-    /// Chosen from byte 0 of the reply: 0x80 means a plain record, any other value an event record.
+    /// Chosen from byte 0 of the reply: bit 7 set means a plain record, clear an event record.
     /// </summary>
     public enum OfflineRecordType
     {
@@ -33,9 +33,9 @@ namespace NORLALIX.Packages
         /// </summary>
         public OfflineRecordType RecordType
         {
-            // Only the exact byte 0x80 counts as a plain record. Any other value, 0 included,
+            // A byte with bit 7 set counts as a plain record. Any other value, 0 included,
             // reads as an event record.
-            get { return this.Data[0] == 0x80 ? OfflineRecordType.OfflineRecord : OfflineRecordType.OfflineEventRecord; }
+            get { return (this.Data[0] & 0x80) == 0x80 ? OfflineRecordType.OfflineRecord : OfflineRecordType.OfflineEventRecord; }
         }
 
         /// <summary>
