@@ -150,21 +150,20 @@ namespace TordeNia.CardSystem.Role.Entity
             {
                 this.SuperLeader = dr["SuperLeader"].ToString();
             }
-            // A missing OrgType gives 0. One that is present but DBNull has empty text, so
-            // Convert.ToInt32 throws FormatException.
-            this.OrgType = dr.ContainsKey("OrgType") ? Convert.ToInt32(dr["OrgType"].ToString()) : 0;
+            // A missing OrgType gives 0. One that is present but null or DBNull also gives 0.
+            this.OrgType = dr.ContainsKey("OrgType") && dr["OrgType"] != null && dr["OrgType"] != DBNull.Value ? Convert.ToInt32(dr["OrgType"].ToString()) : 0;
             if (dr.ContainsKey("CheckAttendance"))
             {
-                // Only "1" or lowercase "true" count as true. A bool column's ToString gives
-                // "True", which does not match and becomes false.
-                bool checkAttendance = dr["CheckAttendance"].ToString() == "1" || dr["CheckAttendance"].ToString() == "true";
+                // Only "1" or "true" in any letter case count as true, so a bool column's
+                // "True" matches.
+                bool checkAttendance = dr["CheckAttendance"].ToString() == "1" || string.Equals(dr["CheckAttendance"].ToString(), "true", StringComparison.OrdinalIgnoreCase);
                 this.CheckAttendance = checkAttendance;
             }
             if (dr.ContainsKey("IsSubsidy"))
             {
-                // Matches the same way as CheckAttendance: "1" or lowercase "true" only, so a
-                // boxed bool true reads as false.
-                bool isSubsidy = dr["IsSubsidy"].ToString() == "1" || dr["IsSubsidy"].ToString() == "true";
+                // Matches the same way as CheckAttendance: "1" or "true" in any letter case, so a
+                // boxed bool true reads as true.
+                bool isSubsidy = dr["IsSubsidy"].ToString() == "1" || string.Equals(dr["IsSubsidy"].ToString(), "true", StringComparison.OrdinalIgnoreCase);
                 this.IsSubsidy = isSubsidy;
             }
         }

@@ -46,6 +46,16 @@ namespace Roles.Tests
             Assert.Equal("Stores" + tag, page.Single().DeptName);
         }
 
+        [Fact]
+        public void HrDepartment_FromARowWithANullOrgTypeAndBitFlags()
+        {
+            var dept = new Dept(new System.Collections.Hashtable { { "DeptID", 3 }, { "OrgType", DBNull.Value }, { "CheckAttendance", true }, { "IsSubsidy", true } });
+
+            Assert.Equal(0, dept.OrgType);
+            Assert.True(dept.CheckAttendance);
+            Assert.True(dept.IsSubsidy);
+        }
+
         class Identity : ITranslate { public string T(string text) => text; }
 
         [Fact]
