@@ -133,10 +133,10 @@ namespace TordeNia.CardSystem.Role.Entity
             {
                 this.ThisLeader = dr["ThisLeader"].ToString();
             }
-            // With no Status column the duty counts as enabled (1). A present but empty or
-            // non-numeric value throws out of ConvertEntity and out of the constructor, unlike the
-            // columns above.
-            this.Status = dr.ContainsKey("Status") ? Convert.ToInt32(dr["Status"].ToString()) : 1;
+            // With no Status column or a NULL value the duty counts as enabled (1). A present but
+            // empty or non-numeric value throws out of ConvertEntity and out of the constructor,
+            // unlike the columns above.
+            this.Status = dr.ContainsKey("Status") && !Convert.IsDBNull(dr["Status"]) ? Convert.ToInt32(dr["Status"].ToString()) : 1;
 
 
         }
