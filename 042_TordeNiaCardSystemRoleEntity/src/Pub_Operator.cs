@@ -200,8 +200,8 @@ namespace TordeNia.CardSystem.Role.Entity
         /// <param name="dr"></param>
         public Pub_Operator(DataRow dr)
         {
-            // This path does not read CheckSelfCharge, NotAllowViewVip or CannotQueryRedList. They
-            // keep their field initializers, false, false and 0, whatever the row holds.
+            // CheckSelfCharge, NotAllowViewVip and CannotQueryRedList fall back to false, false and 0
+            // when the row lacks them or holds an invalid value.
             _userno = (string)dr["UserNo"];
             try
             {
@@ -270,6 +270,22 @@ namespace TordeNia.CardSystem.Role.Entity
                 _lastlogintime = (DateTime)dr["LastLoginTime"];
             }
             catch { _lastlogintime = DateTime.Now; }
+            try
+            {
+                _checkSelfCharge = Convert.ToBoolean(dr["CheckSelfCharge"].ToString());
+            }
+            catch { _checkSelfCharge = false; }
+            try
+            {
+                _notAllowViewVip = Convert.ToBoolean(dr["NotAllowViewVip"].ToString());
+            }
+            catch { _notAllowViewVip = false; }
+            //禁止查看红名单
+            try
+            {
+                _CannotQueryRedList = Convert.ToInt32(dr["CannotQueryRedList"].ToString());
+            }
+            catch { _CannotQueryRedList = 0; }
             try
             {
                 _OperMaxOpenCard = Convert.ToInt32(dr["OperMaxOpenCard"].ToString());
@@ -476,7 +492,7 @@ namespace TordeNia.CardSystem.Role.Entity
             set { _lastloginip = value; }
         }
         /// <summary>
-        /// This initializer is the only value the DataRow constructor gives CheckSelfCharge.
+        /// This initializer is the value kept when a constructor cannot read CheckSelfCharge.
         /// </summary>
         private bool _checkSelfCharge = false;
         /// <summary>
@@ -488,8 +504,7 @@ namespace TordeNia.CardSystem.Role.Entity
             set { _checkSelfCharge = value; }
         }
         /// <summary>
-        /// The DataRow constructor never assigns this field, so the false set here is the value it
-        /// keeps.
+        /// The false set here is the value kept when a constructor cannot read NotAllowViewVip.
         /// </summary>
         private bool _notAllowViewVip = false;
         /// <summary>
