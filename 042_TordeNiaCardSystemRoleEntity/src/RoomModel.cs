@@ -110,11 +110,13 @@ public class RoomModel:FloorModel
     }
     #region Common method
     public RoomModel(System.Collections.Hashtable dr)
+        : this()
     {
         this.ConvertEntity(dr);
     }
 
     public RoomModel(System.Data.IDataReader dr)
+        : this()
     {
         System.Collections.Hashtable ht = new System.Collections.Hashtable();
         for (int i = 0; i < dr.FieldCount; i++)
