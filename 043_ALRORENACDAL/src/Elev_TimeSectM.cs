@@ -67,7 +67,7 @@ namespace ALROREN.AC.DAL
                 new SqlParameter("@COperID", SqlDbType.SmallInt,2)};
             parameters[0].Value = id;
             parameters[1].Value = OperID;
-            TordeNia.CardSystem.Function .DbHelperMSSQL .RunProcedure("Park_AcssSectM_Copy", parameters, out result);
+            TordeNia.CardSystem.Function .DbHelperMSSQL .RunProcedure("Elev_TimeSectM_Copy", parameters, out result);
             if (result > 0)
             {
                 return true;
