@@ -50,9 +50,14 @@ namespace PELVOTO.ReportProvider
                 dt.Columns.Add("ParkTimeSpan");
                 foreach (DataRow row in dt.Rows)
                 {
-                    // minutestr is parsed as text. A null or non-numeric value makes
-                    // Convert.ToInt64 throw, unlike the ParkTime handling elsewhere.
-                    var minutes = Convert.ToInt64(row["minutestr"].ToString());
+                    // minutestr is parsed as text. A null or non-numeric value leaves
+                    // the span empty.
+                    long minutes;
+                    if (!long.TryParse(row["minutestr"].ToString(), out minutes))
+                    {
+                        row["ParkTimeSpan"] = string.Empty;
+                        continue;
+                    }
                     var time = TimeSpan.FromMinutes(minutes);
 
                     var sb = new StringBuilder();
