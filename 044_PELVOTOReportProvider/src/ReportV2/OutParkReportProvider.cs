@@ -19,6 +19,7 @@ namespace PELVOTO.ReportProvider.ReportV2
         public override ReportResult Handle(Filter filter)
         {
             var fields = filter.Fields;
+            var parkTimeRequested = fields.Contains("ParkTime");
             // ParkTimeSpan is computed from ParkTime, so ParkTime is added to the requested fields
             // before the query runs; Union leaves the list unchanged if ParkTime was already
             // requested.
@@ -49,8 +50,8 @@ namespace PELVOTO.ReportProvider.ReportV2
                     }
                     row["ParkTimeSpan"] = sb.ToString();
                 }
-                // ParkTime was only needed to build the span, so it is dropped from the result.
-                re.Table.Columns.Remove("ParkTime");
+                // When ParkTime was only needed to build the span, it is dropped from the result.
+                if (!parkTimeRequested) re.Table.Columns.Remove("ParkTime");
             }
             return re;
         }
