@@ -36,9 +36,8 @@ namespace PELVOTO.WebUI.Base
             object o = null;
             if (dic.TryGetValue(key, out o))
             {
-                // A key that is present with a null value throws here, because GetType is called
-                // on null.
-                if (typeof(T).IsAssignableFrom(o.GetType()))
+                // A key that is present with a null value gives default(T).
+                if (o != null && typeof(T).IsAssignableFrom(o.GetType()))
                     return (T)o;
                 // A value of another type gives default(T) without any conversion, so a number
                 // read from JSON as int is not returned for T = long.
