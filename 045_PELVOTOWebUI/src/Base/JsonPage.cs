@@ -127,7 +127,7 @@ namespace PELVOTO.WebUI.Base
                     post_data = text;
                 }
                 var method = type.GetMethod(name, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
-                if (method == null)
+                if (method == null || !method.GetBaseDefinition().DeclaringType.IsSubclassOf(typeof(JsonPage)))
                 {
                     throw new Exception("method is null");
                 }
