@@ -103,9 +103,13 @@ namespace PELVOTO.WebUI.Business.ParkATM.AtmRefund
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
-
+                WJSON(new Hashtable
+                          {
+                              {"error", -1},
+                              {"message", ex.Message}
+                          });
             }
 
         }
