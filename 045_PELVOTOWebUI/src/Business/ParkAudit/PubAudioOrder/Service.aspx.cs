@@ -16,6 +16,7 @@ namespace PELVOTO.WebUI.Business.ParkAudit.PubAudioOrder
     public partial class Service : JsonPage
     {
         IEnumerable<Pub_CardInfo> _cards;
+        private static readonly object _orderNoLock = new object();
 
         /// <summary>
         /// Open orders come first and closed ones last, since false sorts before true. Within that,
@@ -330,7 +331,14 @@ namespace PELVOTO.WebUI.Business.ParkAudit.PubAudioOrder
                 model.LMOperID = (Int16)pageMember.OperID;
                 model.LMDateTime = DateTime.Now;
 
-                result = PELVOTO.BLL.Pub_AudioOrder.Instance().Add(model) > 0;
+                lock (_orderNoLock)
+                {
+                    // Keep the number shown on the form unless another order has already taken it.
+                    var taken = DbHelperMSSQL.Query("select AudioNo from Pub_AudioOrder where AudioNo=@AudioNo union select AudioNo from Pub_AudioOrder2 where AudioNo=@AudioNo", new SqlParameter[] { new SqlParameter("@AudioNo", model.AudioNo ?? string.Empty) });
+                    if (string.IsNullOrEmpty(model.AudioNo) || (taken != null && taken.Tables.Count > 0 && taken.Tables[0].Rows.Count > 0))
+                        model.AudioNo = GenOrderNo();
+                    result = PELVOTO.BLL.Pub_AudioOrder.Instance().Add(model) > 0;
+                }
 
             }
             else
@@ -527,7 +535,7 @@ namespace PELVOTO.WebUI.Business.ParkAudit.PubAudioOrder
 
             IList<Pub_AudioCheck> checks = PELVOTO.BLL.Pub_AudioCheck.Instance().GetList();
             if (checks == null || checks.Count == 0) throw new Exception("无审核点");
-            var subChecks = checks.Where(i => i.AudioNo == audioNo).ToList();
+            var subChecks = checks.Where(i => i.AudioNo == order.AudioNo).ToList();
             if (subChecks == null || subChecks.Count == 0) throw new Exception("无审核点");
             var check = subChecks.FirstOrDefault(i => i.CheckPerson == pageMember.OperID);
             // Only an operator who is assigned to a step of this order may decide it.
