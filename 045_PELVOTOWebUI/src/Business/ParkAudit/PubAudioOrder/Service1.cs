@@ -213,7 +213,7 @@ namespace PELVOTO.WebUI.Business.ParkAudit.PubAudioOrder
                 join (Select * FROM Sys_TypeList WHERE SysType='FuncCardType') C 
 	                on B.ParkCardTypeID=C.ItemID
                 left join Park_CarInfo D on B.CardNo=D.CardNo
-                where A.CardStatus=6 AND A.CardID like '%{0}%' or  A.NumNo like '%{0}%'";
+                where A.CardStatus=6 AND (A.CardID like '%{0}%' or  A.NumNo like '%{0}%')";
 
             #endregion
 
@@ -420,11 +420,11 @@ namespace PELVOTO.WebUI.Business.ParkAudit.PubAudioOrder
             int num = Service.GetSingle<int>(sql);
             if (num > 0) throw new Exception("已经有审核的单据不能删除");
 
-            sqlTemplate = @"DELETE FROM Pub_AudioFile WHERE AudioNo='{0}';
-                DELETE FROM Pub_AudioCheck WHERE AudioNo='{0}';
-                DELETE FROM Pub_AudioOrder WHERE AudioNo='{0}';
+            sqlTemplate = @"DELETE FROM Pub_AudioFile WHERE AudioNo='{0}' AND EXISTS(SELECT 1 FROM Pub_AudioOrder WHERE AudioNo='{0}' AND COperID={1});
+                DELETE FROM Pub_AudioCheck WHERE AudioNo='{0}' AND EXISTS(SELECT 1 FROM Pub_AudioOrder WHERE AudioNo='{0}' AND COperID={1});
+                DELETE FROM Pub_AudioOrder WHERE AudioNo='{0}' AND COperID={1};
                 ";
-            sql = string.Format(sqlTemplate, item);
+            sql = string.Format(sqlTemplate, item, OperID);
 
             Service.Excute(sql);
 
