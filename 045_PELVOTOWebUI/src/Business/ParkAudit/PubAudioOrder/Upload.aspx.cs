@@ -36,6 +36,12 @@ namespace PELVOTO.WebUI.Business.ParkAudit.PubAudioOrder
                     }
                 }
 
+                if (model == null)
+                {
+                    Response.StatusCode = 500;
+                    return;
+                }
+
                 var imageHolder = new { Id = model.AudioNo, Path = model.FileName };
                 var jsonSerialiser = new JavaScriptSerializer();
                 var json = jsonSerialiser.Serialize(imageHolder);
