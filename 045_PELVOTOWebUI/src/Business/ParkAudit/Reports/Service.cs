@@ -58,8 +58,8 @@ namespace PELVOTO.WebUI.Business.ParkAudit.Reports
                 ) T
                 left join Park_Controller E on E.ControllerNo=T.InControlNo
                 Left join Park_Controller F on F.ControllerNo=T.OutControlNo
-                Left Join Pub_CardInfo G on G.CardID=T.CardId
-                where G.CardStatus<>6 And T.audioNo = '{0}'             
+                Left Join Pub_CardInfo G on G.CardID=T.CardId And G.CardStatus<>6
+                where T.audioNo = '{0}'             
                 ";
 
             string sql = string.Format(s, (AudioNo ?? string.Empty).Replace("'", "''"));
