@@ -110,8 +110,20 @@ namespace PELVOTO.WebUI.Business.ParkCalendar
         private void Save(List<KeyValuePair<DateTime, int>> data)
         {
             if (data == null || data.Count == 0) return;
+            var kept = PELVOTO.BLL.Park_Calendar.Instance().GetList()
+                .Where(p => !data.Any(d => d.Key.Year == p.Year && d.Key.Month == p.Month && d.Key.Day == p.Day))
+                .ToList();
             PELVOTO.BLL.Park_Calendar.Instance().DeleteAllCalendarInfo();
             PELVOTO.Entity.Park_Calendar model;
+            foreach (var p in kept)
+            {
+                model = new PELVOTO.Entity.Park_Calendar();
+                model.Year = p.Year;
+                model.Month = p.Month;
+                model.Day = p.Day;
+                model.DayType = p.DayType;
+                PELVOTO.BLL.Park_Calendar.Instance().Add(model);
+            }
             foreach (var item in data)
             {
                 model = new PELVOTO.Entity.Park_Calendar();
