@@ -120,9 +120,9 @@ namespace PELVOTO.WebUI.Business.ParkChargePeriod
 
             int tariffid = -1;
             bool flag = true;
-            // Records parsed before the delete go nowhere if parsing fails; one that fails after
-            // the delete leaves the tariff with only the periods added so far, as no transaction
-            // wraps the loop.
+            // Every record is parsed once before anything is deleted, so a record that fails to
+            // parse leaves the tariff's existing periods untouched.
+            foreach(dynamic o in list) ArgsToModel(o, new Park_ChargePeriod());
             foreach(dynamic o in list)
             {
                 Park_ChargePeriod c = new Park_ChargePeriod();
@@ -188,8 +188,8 @@ namespace PELVOTO.WebUI.Business.ParkChargePeriod
                 }
             }
 
-            // Runs even when an update found no record; custom is then null and this line throws
-            // after nothing was saved.
+            // An update that found no record returns false without touching the tariff.
+            if (custom == null) return false;
             Park_TariffM tm = PELVOTO.BLL.Park_TariffM.Instance().GetModel(custom.TariffID);
             if (tm != null)
             {
@@ -203,9 +203,18 @@ namespace PELVOTO.WebUI.Business.ParkChargePeriod
         public bool Delete(int id)
         {
             Park_ChargePeriod custom = PELVOTO.BLL.Park_ChargePeriod.Instance().GetModel(id);
-            // Deleting does not clear the tariff's Generated flag, unlike Save and SaveList.
+            // Deleting also clears the tariff's Generated flag, like Save and SaveList.
             if (custom != null)
-                return PELVOTO.BLL.Park_ChargePeriod.Instance().Delete(id);
+            {
+                bool ok = PELVOTO.BLL.Park_ChargePeriod.Instance().Delete(id);
+                Park_TariffM tm = PELVOTO.BLL.Park_TariffM.Instance().GetModel(custom.TariffID);
+                if (ok && tm != null)
+                {
+                    tm.Generated = false;
+                    PELVOTO.BLL.Park_TariffM.Instance().Update(tm);
+                }
+                return ok;
+            }
 
             return false;
         }
