@@ -43,6 +43,9 @@ namespace PELVOTO.WebUI.Business.ParkCtrlGroup
             if (id > 0) {
                 Park_CtrlGroup model = new Park_CtrlGroup();
                 model = GetCtrlGroupById(id);
+                if (model == null) {
+                    throw new Exception("控制器分组不存在！");
+                }
                 obj = new {
                     groupID = model.GroupID,
                     groupName = model.GroupName,
