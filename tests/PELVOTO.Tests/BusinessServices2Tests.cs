@@ -54,6 +54,32 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
+        public void EntryCharges_ASearchPagesThroughTheMatchesAlone()
+        {
+            // more later rows than a page holds come before the one that matches
+            for (int i = 0; i < 26; i++)
+                site.Db.Scalar("insert into Park_EntryCharge(EntryChargeName, StartDateTime, EndDateTime, Charge, StatusFlag) values(@p0, @p1, @p1, 1, 0)", "Filler-" + i, new DateTime(1990, 1, 1).AddDays(i));
+            site.Db.Scalar("insert into Park_EntryCharge(EntryChargeName, StartDateTime, EndDateTime, Charge, StatusFlag) values(@p0, '1960-01-01 20:00', '1960-01-02 06:00', 9, 0)", "Night-48");
+
+            string json = web.Post("/Business/ParkEntryCharge/Service.ashx?action=Gets&pageIndex=0&pageSize=25",
+                "data=" + Uri.EscapeDataString("[{\"searchKey\":\"Night-48\"}]"), cookies);
+
+            Assert.Contains("\"EntryChargeName\":\"Night-48\"", json);
+        }
+
+        [Fact]
+        public void Discounts_AreFilteredByABeginDateAlone()
+        {
+            site.Db.Scalar("insert into Park_YC_Discount(LicensePlate, StartTime, EndTime, Status, COperID, CDateTime) values(@p0, @p1, @p2, 0, @p3, @p1)",
+                "粤B-DSC48", DateTime.Now, DateTime.Now.AddDays(1), operId);
+
+            string json = web.Post("/Business/ParkDiscount/Service.ashx?action=Gets&pageIndex=0&pageSize=25",
+                "data=" + Uri.EscapeDataString("[{\"begin\":\"2000-01-01T00:00:00\",\"end\":\"\",\"LicensePlate\":\"DSC48\",\"Name\":\"\",\"Mobile\":\"\"}]"), cookies);
+
+            Assert.Contains("\"LicensePlate\":\"粤B-DSC48\"", json);
+        }
+
+        [Fact]
         public void Guests_AVisitorRegisteredForACarInThePark_GivesItTheVisitorChargeType_TillDeleted()
         {
             site.Db.Scalar("insert into Park_InData(AutoID, CardNo, CardInID, LicensePlate, InDateTime, AreaID) values(4802, 'G48', 4802, @p0, @p1, 1)", "粤B-GST49", DateTime.Now);

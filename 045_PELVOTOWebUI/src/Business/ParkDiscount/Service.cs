@@ -77,6 +77,10 @@ namespace PELVOTO.WebUI.Business.ParkDiscount
                         }
                         sqlWhere += "  A.CDateTime <='" + endTime + "' AND";
                     }
+                    if (hasBegin && !sqlWhere.TrimEnd().EndsWith("AND"))
+                    {
+                        sqlWhere += " AND ";
+                    }
                     sqlWhere += string.Format(" A.LicensePlate LIKE '%{0}%' AND ISNULL(A.Name,'') LIKE '%{1}%' AND ISNULL(A.Mobile,'') LIKE '%{2}%' ", EscapeSql(item["LicensePlate"].ToString().Trim()), EscapeSql(item["Name"].ToString().Trim()), EscapeSql(item["Mobile"].ToString().Trim()));
                 }
                 if (sqlWhere.Length > 10)
@@ -672,7 +676,16 @@ namespace PELVOTO.WebUI.Business.ParkDiscount
             d.LicensePlate = dr["LicensePlate"].ToString();
             var status = dr["Status"].ToString();
             d.Status = Convert.ToInt32(dr["Status"].ToString());
-            d.BD = dr["BusinessID"].ToString() + ":" + dr["DiscountID"].ToString();
+            if (dr["BusinessID"] != DBNull.Value)
+                d.BD = dr["BusinessID"].ToString() + ":" + dr["DiscountID"].ToString();
+            if (dr["Name"] != DBNull.Value)
+                d.Name = dr["Name"].ToString();
+            if (dr["Mobile"] != DBNull.Value)
+                d.Mobile = dr["Mobile"].ToString();
+            if (dr["OnlyOne"] != DBNull.Value)
+                d.OnlyOne = Convert.ToBoolean(dr["OnlyOne"]);
+            if (dr["Comment"] != DBNull.Value)
+                d.Comment = dr["Comment"].ToString();
             return d;
         }
 
