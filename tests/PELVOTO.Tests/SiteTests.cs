@@ -342,7 +342,7 @@ namespace PELVOTO.Tests
             }
         }
 
-        string Post(string path, string form, CookieContainer cookies = null)
+        internal string Post(string path, string form, CookieContainer cookies = null)
         {
             var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + path.TrimStart('/'));
             req.CookieContainer = cookies;

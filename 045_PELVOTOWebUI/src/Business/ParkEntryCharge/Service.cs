@@ -57,7 +57,7 @@ namespace PELVOTO.WebUI.Business.ParkEntryCharge
             //获取要显示的记录
             query = string.Format(@"select * from (select *,
                  ROW_NUMBER() over (order by StartDateTime desc) as rowId
-                 from Park_EntryCharge) b  where 1=1 {0}", search);
+                 from Park_EntryCharge where 1=1 {0}) b  where 1=1", search);
             query += " and rowId > {0} and rowid<= {1}";
             query = string.Format(query, start, end);
             List<Park_EntryCharge> parkEntryCharge = Service.Query<Park_EntryCharge>(query).ToList();
@@ -79,9 +79,9 @@ namespace PELVOTO.WebUI.Business.ParkEntryCharge
         public ActionResult Get(string entryChargeName)
         {
             object ret = null;
-            if (!string.IsNullOrWhiteSpace(entryChargeName))
+            var entryCharge = string.IsNullOrWhiteSpace(entryChargeName) ? null : GetEntryChargeByEntryChargeName(entryChargeName);
+            if (entryCharge != null)
             {
-                var entryCharge = GetEntryChargeByEntryChargeName(entryChargeName);
 
 
                 ret = new
@@ -310,14 +310,19 @@ namespace PELVOTO.WebUI.Business.ParkEntryCharge
 
                 else
                 {
-                    if (!ExistEntryChargeName(paramObj.EntryChargeName))
+                    string entryChargeNameOld = json._entryChargeNameOld;
+                    if (!ExistEntryChargeName(entryChargeNameOld))
                     {
                         throw new Exception("修改失败！不存在该入场收费时段！");
                     }
-                    string query = "update Park_EntryCharge set StartDateTime='{0}',EndDateTime='{1}',Charge={2},LMOperID={3},LMDateTime= '{4}',LMOperName = '{6}',ControllerNoCombination = '{7}',ControllerNoCombinationName = '{8}' where EntryChargeName = '{5}' ";
+                    if (entryChargeNameOld != paramObj.EntryChargeName && ExistEntryChargeName(paramObj.EntryChargeName))
+                    {
+                        throw new Exception("修改失败！重复的入场收费时段！");
+                    }
+                    string query = "update Park_EntryCharge set EntryChargeName='{9}',StartDateTime='{0}',EndDateTime='{1}',Charge={2},LMOperID={3},LMDateTime= '{4}',LMOperName = '{6}',ControllerNoCombination = '{7}',ControllerNoCombinationName = '{8}' where EntryChargeName = '{5}' ";
 
                     query = string.Format(query, paramObj.StartDateTime,
-                        paramObj.EndDateTime, paramObj.Charge,  base.OperID, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), SqlText(paramObj.EntryChargeName), SqlText(operModel.OperName),SqlText(paramObj.ControllerNoCombination),SqlText(controllerNoCombinationName));
+                        paramObj.EndDateTime, paramObj.Charge,  base.OperID, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), SqlText(entryChargeNameOld), SqlText(operModel.OperName),SqlText(paramObj.ControllerNoCombination),SqlText(controllerNoCombinationName), SqlText(paramObj.EntryChargeName));
                     Service.Excute(query);
 
                 }
@@ -400,11 +405,13 @@ namespace PELVOTO.WebUI.Business.ParkEntryCharge
             strSql.Append(@"select ControllerNo,FullName from Park_Controller where InOutFlag=1 ");
             IList<ParkController> lisPC = new List<ParkController>();
 
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString());
-            while (dr.Read())
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString()))
             {
-                lisPC.Add(
-                    new ParkController(dr));
+                while (dr.Read())
+                {
+                    lisPC.Add(
+                        new ParkController(dr));
+                }
             }
             return lisPC;
         }
