@@ -72,14 +72,10 @@ namespace PELVOTO.WebUI.Business.ParkExchangeSet
 	        return result;
 	    }
         public bool SaveList(dynamic arr) {
-            // Removes every row before re-adding; if the loop below fails partway, the table is
-            // left holding only the rows added so far.
-            string sql = "DELETE Park_ExchangeSet";
-            DbHelperMSSQL.ExecuteSql(sql);
-
-            // A non-enumerable argument makes args null and the foreach throws, after the table
-            // has already been emptied.
+            // A non-enumerable argument makes args null and the foreach throws, before any row
+            // has been removed.
             var args = arr as IEnumerable<dynamic>;
+            var models = new List<Entity.Park_ExchangeSet>();
             foreach (var arg in args)
             { 
                 var model=new Entity.Park_ExchangeSet();
@@ -88,8 +84,15 @@ namespace PELVOTO.WebUI.Business.ParkExchangeSet
                 model.CDateTime = DateTime.Now;
                 model.LMOperID = pageMember.OperID;
                 model.LMDateTime = DateTime.Now;
-                Park_ExchangeSet.Instance().Add(model);
+                models.Add(model);
             }
+
+            // Removes every row before re-adding; if an add below fails partway, the table is
+            // left holding only the rows added so far.
+            string sql = "DELETE Park_ExchangeSet";
+            DbHelperMSSQL.ExecuteSql(sql);
+            foreach (var model in models)
+                Park_ExchangeSet.Instance().Add(model);
             return true;
         }
 
