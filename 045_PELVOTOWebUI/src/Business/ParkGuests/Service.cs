@@ -53,7 +53,7 @@ namespace PELVOTO.WebUI.Business.ParkGuests
             if (plateNo != "")
             {
                 var model = new Park_VisitoCarRegister();
-                model = GetParkVisitoCarRegisterByPlateNo(plateNo);
+                model = GetParkVisitoCarRegisterByPlateNo(plateNo) ?? model;
                 model.Village = GetVill(model.VillageID);
                 model.Build = GetBuild(model.BuildID);
                 result = new
