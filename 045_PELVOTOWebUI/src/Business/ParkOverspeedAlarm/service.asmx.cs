@@ -203,6 +203,10 @@ namespace PELVOTO.WebUI.Business.ParkOverspeedAlarm
             {
                 return false;
             }
+            if (parkOverspeeds.Any(data => (prakOverspeed.OverspeedStart <= data.OverspeedStart && prakOverspeed.OverspeedEnd >= data.OverspeedEnd)))
+            {
+                return false;
+            }
 
             return true;
         }
