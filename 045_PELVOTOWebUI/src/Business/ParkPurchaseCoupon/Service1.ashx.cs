@@ -104,9 +104,10 @@ namespace PELVOTO.WebUI.Business.ParkPurchaseCoupon
                     _Model.LMDateTime = DateTime.Now;
                     _Model.LMOperID = this.pageMember.OperID;
                 }
-                // The duplicate-name check runs for updates too, and it returns at once, so
-                // earlier items in the array stay saved.
-                if (PELVOTO.BLL.Park_BusinessSet.Instance().Exists(_Model.BusinessName))
+                // The duplicate-name check skips updates that keep the stored name, and it returns
+                // at once, so earlier items in the array stay saved.
+                if ((_Model.BusinessID < 1 || PELVOTO.BLL.Park_BusinessSet.Instance().GetModel(_Model.BusinessID).BusinessName != _Model.BusinessName)
+                    && PELVOTO.BLL.Park_BusinessSet.Instance().Exists(_Model.BusinessName))
                 {
                     return new JsonResult { Data = BasePage.T("已存在相同商家名称，请重新输入!") };
                 }
