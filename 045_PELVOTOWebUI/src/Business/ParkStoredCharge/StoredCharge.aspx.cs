@@ -149,7 +149,7 @@ namespace PELVOTO.WebUI.Business.ParkStoredCharge
 
 
             //本次充值包括团队押金
-            TeamHasDeposit = PELVOTO.BLL.Sys_InfoSet.Instance().GetModelByItemName("Parking", "TeamHasDeposit").ItemValue;
+            TeamHasDeposit = GetItemValue("Parking", "TeamHasDeposit") ?? TeamHasDeposit;
 
 
         }
