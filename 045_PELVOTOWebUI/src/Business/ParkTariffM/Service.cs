@@ -103,6 +103,7 @@ namespace PELVOTO.WebUI.Business.ParkTariffM
             {
                 model = new Park_TariffM();
             }
+            if (model == null) throw new Exception("没有找到相应记录");
             return new
             {
                 model.TariffID,
