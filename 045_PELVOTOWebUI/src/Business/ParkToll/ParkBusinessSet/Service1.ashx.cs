@@ -177,7 +177,7 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkBusinessSet
                 }
                 json["DiscountAmountBalance"] = Convert.ToInt32(num);
                 if (json["ResetFlag"] == "true") {
-                    int int32resetMonery = Int32.Parse(json["ResetMoneyValue"]);
+                    float int32resetMonery = float.Parse(json["ResetMoneyValue"]);
                     if (itemValue == "2")
                     {
                         int32resetMonery = int32resetMonery * 10;
