@@ -70,7 +70,7 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkEInvoice
                 begin = begin.AddSeconds(-begin.Second);
                 end = end.AddSeconds(-end.Second).AddSeconds(59);
                 list = PELVOTO.BLL.Park_PaidOrder.Instance().GetList(dateType, begin, end, licensePlate, pageSize, pageIndex, ""
-                    , !string.IsNullOrEmpty(sortField) ? string.Format("order by {0} desc", sortField) : "", ref totalMatches);
+                    , !string.IsNullOrEmpty(sortField) ? string.Format("order by {0} {1}", sortField, string.Equals(sortOrder, "asc", StringComparison.OrdinalIgnoreCase) ? "asc" : "desc") : "", ref totalMatches);
 
             }
             Hashtable hashtable = new Hashtable();
