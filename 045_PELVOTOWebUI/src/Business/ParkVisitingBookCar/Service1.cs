@@ -127,9 +127,9 @@ namespace PELVOTO.WebUI.Business.ParkVisitingBookCar
         {
             object result = null;
 
-            if (orderNo != "")
+            Park_VisitoCarRegister visitCarRegister = string.IsNullOrEmpty(orderNo) ? null : GetParkVisitoCarRegisterByOrderNo(orderNo);
+            if (visitCarRegister != null)
             {
-                Park_VisitoCarRegister visitCarRegister = GetParkVisitoCarRegisterByOrderNo(orderNo);
                 result = new
                 {
                     OrderNo = visitCarRegister.OrderNo,
@@ -271,7 +271,7 @@ namespace PELVOTO.WebUI.Business.ParkVisitingBookCar
             }
 
             PELVOTO.Entity.Sys_InfoSet st = PELVOTO.BLL.Sys_InfoSet.Instance().GetModelByItemName("Parking", "AllowEnterTimes4ParkBooking");
-            int allowEnterTimes = !String.IsNullOrEmpty(st.ItemValue) ? Convert.ToInt32(st.ItemValue) : 1000;
+            int allowEnterTimes = st != null && !String.IsNullOrEmpty(st.ItemValue) ? Convert.ToInt32(st.ItemValue) : 1000;
 
             Service.BeginTransaction();
 
