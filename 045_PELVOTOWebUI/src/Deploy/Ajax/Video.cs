@@ -48,13 +48,16 @@ namespace PELVOTO.WebUI.Deploy.Ajax
 
             var t = this.GetType();
             var method = t.GetMethod(action, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Public);
-            if (method == null) throw new Exception("method is null");
+            if (method == null || !method.GetBaseDefinition().DeclaringType.IsSubclassOf(typeof(JsonPage))) throw new Exception("method is null");
             string data = string.Empty;
             try
             {
                 object ret = null;
+                var ps = method.GetParameters();
                 if (arg == null)
                     ret = method.Invoke(this, new object[0]);
+                else if (ps.Length == 1 && ps[0].ParameterType != typeof(object))
+                    ret = method.Invoke(this, new[] { new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize(json, ps[0].ParameterType) });
                 else
                     ret = method.Invoke(this, new[] { arg });
                 data = Serialize(new Ret() { Success = true, Record = ret });
