@@ -78,6 +78,10 @@ namespace PELVOTO.WebUI.Deploy.Forms
                     byte[] bytes = new byte[fs.Length];
                     fs.Read(bytes, 0, bytes.Length);
                     fs.Close();
+                    using (MemoryStream ms = new MemoryStream(bytes))
+                    using (Image img = Image.FromStream(ms))
+                    {
+                    }
                     try
                     {
                         File.Delete(path);
