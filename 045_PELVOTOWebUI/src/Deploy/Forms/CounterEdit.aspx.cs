@@ -131,7 +131,7 @@ namespace PELVOTO.WebUI.Deploy.Forms
                 result = device.Save();
                 // PopClose is already called after a successful Save, so the later result check
                 // only runs its failure branch.
-                PopClose();
+                if (result) { PopClose(); return; }
             }
             catch (Exception ex)
             {
