@@ -229,8 +229,10 @@ namespace PELVOTO.WebUI.Deploy.Forms
                 this.gridDevices.DataSource = source;
                 this.gridDevices.DataBind();
 	        }
-	        catch
+	        catch (Exception ex)
 	        {
+                this.ClientScript.RegisterStartupScript(this.GetType(), "InitSourceError",
+                    "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');", true);
 	        }
         }
 
