@@ -79,6 +79,22 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
+        public void HourAnalysis_CountsACarStillInAndACarGoneThatCameInTheSameHourAsTwo()
+        {
+            // three days ago: a car in at 10:15 and still in, and a stay from 08:00 that left at 10:40 (its entry counts in its exit hour)
+            DateTime day = DateTime.Today.AddDays(-3);
+            site.Db.Scalar("insert into Park_InData(AutoID, CardNo, InDateTime, CardInID, LicensePlate) values(9101, 'HA-IN', @p0, 9101, 'HA-IN')", day.AddHours(10.25));
+            site.Db.Scalar("insert into Park_InDataDetail(CardInID, CardNo, InDateTime, InControllerNo) values(9101, 'HA-IN', @p0, 'CT000041')", day.AddHours(10.25));
+            site.Db.Scalar("insert into Park_InOutData(CardNo, InDateTime, LeaveDateTime, InControllerNo, OutControllerNo) values('HA-OUT', @p0, @p1, 'CT000041', 'CT000041')", day.AddHours(8), day.AddHours(10 + 2 / 3.0));
+            object stay = site.Db.Scalar("select CardInOutID from Park_InOutData where CardNo='HA-OUT'");
+            site.Db.Scalar("insert into Park_InOutDataDetail(ParentID, CardNo, CardID, CardMaterial, CarType, AreaID, InDateTime, OutDateTime, InLicensePlate, IsFree, Charge, Amount, CardInOutID) " +
+                           "values('', 'HA-OUT', '', 0, 1, 1, @p0, @p1, '', 0, 5, 5, @p2)", day.AddHours(8), day.AddHours(10 + 2 / 3.0), stay);
+
+            string hours = pages.Get("/Report/Analysis/HourAnalysisHandler.ashx?action=Query&dt=" + day.ToString("yyyy-MM-dd"), pages.LoggedOn());
+            Assert.Contains("{\"n\":10,\"tempi\":2,\"tempo\":1,", hours);
+        }
+
+        [Fact]
         public void ReportServices_OfferTheCardTypesLanesAreasPayTypesAndShifts()
         {
             site.Db.Scalar("update Park_Controller set InOutFlag=1 where DeviceID=2");

@@ -74,13 +74,13 @@ namespace PELVOTO.WebUI.Report.Analysis
 		            where InDateTime>=@time and InDateTime<DATEADD(day,1,@time)
 		            group by h,temp		
 		            --场外入场
-		            union
+		            union all
 		            select h,temp,count(*) as i,0 as o
 		            from orecords
 		            where InDateTime>=@time and InDateTime<DATEADD(day,1,@time)
 		            group by h,temp 
 		            --场外出场
-		            union
+		            union all
 		            select h,temp,0 as i,count(*) as o
 		            from orecords
 		            where OutDateTime>=@time and OutDateTime<DATEADD(day,1,@time)
