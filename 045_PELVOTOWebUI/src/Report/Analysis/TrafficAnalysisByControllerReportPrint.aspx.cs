@@ -43,13 +43,13 @@ namespace PELVOTO.WebUI.Report.Analysis
 	            select {0} as Xtime,a.InControllerNo as ControllerNo,
 		            Count(a.CardinId) as Count
 	            from VW_Park_InDataRecord a
-	            where {1} and (InControllerNo is not null and InControllerNo<>'')
+	            where ({1}) and (InControllerNo is not null and InControllerNo<>'')
 	            group by {0},a.InControllerNo
-	            union
+	            union all
 	            select {2} as Xtime,a.OutControllerNo as ControllerNo,
 		            Count(a.CardinOutId) as Count 
 	            from vw_Park_InOutData a
-	            where {3} and (OutControllerNo is not null and OutControllerNo<>'')
+	            where ({3}) and (OutControllerNo is not null and OutControllerNo<>'')
 	            group by {2},a.OutControllerNo
             ) as TT 
         left join Park_Controller bb
@@ -68,13 +68,13 @@ namespace PELVOTO.WebUI.Report.Analysis
 	            select {0} as Xtime,a.InControllerNo as ControllerNo,
 		            Count(a.CardinId) as Count
 	            from VW_Park_InDataRecord a
-	            where {1} and (InControllerNo is not null and InControllerNo<>'')
+	            where ({1}) and (InControllerNo is not null and InControllerNo<>'')
 	            group by {0},a.InControllerNo
-	            union
+	            union all
 	            select {2} as Xtime,a.OutControllerNo as ControllerNo,
 		            Count(a.CardinOutId) as Count 
 	            from vw_Park_InOutData a
-	            where {3} and (OutControllerNo is not null and OutControllerNo<>'')
+	            where ({3}) and (OutControllerNo is not null and OutControllerNo<>'')
 	            group by {2},a.OutControllerNo
             ) as TT 
             left join Park_Controller bb
@@ -266,26 +266,26 @@ namespace PELVOTO.WebUI.Report.Analysis
                 {
                     sql = string.Format(_countquarter,
     ParseType(type, "a.InDateTime"),
-    (io == "in" || io == "all" ? string.Format("((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and a.InControllerNo = '{2}' or ((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and a.OutControllerNo = '{3}' ", stTime, endTime, innum, outnum) : " 1<>1 "),
+    (io == "in" || io == "all" ? string.Format("((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and a.InControllerNo = '{2}' and '{2}'<>'' or ((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and a.OutControllerNo = '{3}' and '{3}'<>'' ", stTime, endTime, innum, outnum) : " 1<>1 "),
     ParseType(type, "a.LeaveDateTime"),
-    (io == "out" || io == "all" ? string.Format("((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and a.InControllerNo = '{2}' or ((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and a.OutControllerNo = '{3}' ", stTime, endTime, innum, outnum) : " 1<>1 ")
+    (io == "out" || io == "all" ? string.Format("((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and a.InControllerNo = '{2}' and '{2}'<>'' or ((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and a.OutControllerNo = '{3}' and '{3}'<>'' ", stTime, endTime, innum, outnum) : " 1<>1 ")
     );
                 }
                 else if (type == "week")
                 {
                     sql = string.Format(_countTemplate,
     ParseType(type, "a.InDateTime"),
-    (io == "in" || io == "all" ? string.Format("((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and DATEPART(WEEK,a.InDateTime) >={2} and DATEPART(WEEK,a.InDateTime) <= {3} and a.InControllerNo = '{4}' or ((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and DATEPART(WEEK,a.InDateTime) >={2} and DATEPART(WEEK,a.InDateTime) <= {3} and a.OutControllerNo = '{5}' ", stTime, endTime, weekst, weekend, innum, outnum) : " 1<>1 "),
+    (io == "in" || io == "all" ? string.Format("((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and DATEPART(WEEK,a.InDateTime) >={2} and DATEPART(WEEK,a.InDateTime) <= {3} and a.InControllerNo = '{4}' and '{4}'<>'' or ((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and DATEPART(WEEK,a.InDateTime) >={2} and DATEPART(WEEK,a.InDateTime) <= {3} and a.OutControllerNo = '{5}' and '{5}'<>'' ", stTime, endTime, weekst, weekend, innum, outnum) : " 1<>1 "),
     ParseType(type, "a.LeaveDateTime"),
-    (io == "out" || io == "all" ? string.Format("((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and DATEPART(WEEK,a.LeaveDateTime) >={2} and DATEPART(WEEK,a.LeaveDateTime) <= {3} and a.InControllerNo = '{4}' or ((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and DATEPART(WEEK,a.LeaveDateTime) >={2} and DATEPART(WEEK,a.LeaveDateTime) <= {3} and a.OutControllerNo = '{5}' ", stTime, endTime, weekst, weekend, innum, outnum) : " 1<>1 "));
+    (io == "out" || io == "all" ? string.Format("((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and DATEPART(WEEK,a.LeaveDateTime) >={2} and DATEPART(WEEK,a.LeaveDateTime) <= {3} and a.InControllerNo = '{4}' and '{4}'<>'' or ((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and DATEPART(WEEK,a.LeaveDateTime) >={2} and DATEPART(WEEK,a.LeaveDateTime) <= {3} and a.OutControllerNo = '{5}' and '{5}'<>'' ", stTime, endTime, weekst, weekend, innum, outnum) : " 1<>1 "));
                 }
                 else
                 {
                     sql = string.Format(_countTemplate,
     ParseType(type, "a.InDateTime"),
-    (io == "in" || io == "all" ? string.Format("((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and a.InControllerNo = '{2}' or ((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and a.OutControllerNo = '{3}' ", stTime, endTime, innum, outnum) : " 1<>1 "),
+    (io == "in" || io == "all" ? string.Format("((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and a.InControllerNo = '{2}' and '{2}'<>'' or ((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and a.OutControllerNo = '{3}' and '{3}'<>'' ", stTime, endTime, innum, outnum) : " 1<>1 "),
     ParseType(type, "a.LeaveDateTime"),
-    (io == "out" || io == "all" ? string.Format("((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and a.InControllerNo = '{2}' or ((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and a.OutControllerNo = '{3}'", stTime, endTime, innum, outnum) : " 1<>1 ")
+    (io == "out" || io == "all" ? string.Format("((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and a.InControllerNo = '{2}' and '{2}'<>'' or ((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and a.OutControllerNo = '{3}' and '{3}'<>''", stTime, endTime, innum, outnum) : " 1<>1 ")
 );
                 }
             }
