@@ -186,27 +186,27 @@ namespace PELVOTO.WebUI.Report.Analysis
                 if (type == "quarter")
                 {
                     sqlString = string.Format(_countquarter, ParseType(type, "a.InDateTime"),
-                    (inout == "in" || inout == "all") ? string.Format("((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and a.InControllerNo = '{2}' or ((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and a.OutControllerNo = '{3}' ", stTime, endTime, inputInControllerNo, inputOutControllerNo) : " 1<>1 ",
+                    (inout == "in" || inout == "all") ? string.Format("((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and ((a.InControllerNo = '{2}' and '{2}'<>'') or (a.OutControllerNo = '{3}' and '{3}'<>'')) ", stTime, endTime, inputInControllerNo, inputOutControllerNo) : " 1<>1 ",
                     ParseType(type, "a.LeaveDateTime"),
-                    (inout == "out" || inout == "all") ? string.Format("((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and a.InControllerNo = '{2}' or ((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and a.OutControllerNo = '{3}' ", stTime, endTime, inputInControllerNo, inputOutControllerNo) : " 1<>1 "
+                    (inout == "out" || inout == "all") ? string.Format("((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and ((a.InControllerNo = '{2}' and '{2}'<>'') or (a.OutControllerNo = '{3}' and '{3}'<>'')) ", stTime, endTime, inputInControllerNo, inputOutControllerNo) : " 1<>1 "
                     );
 
                 }
                 else if (type == "week")
                 {
                     sqlString = string.Format(_countTemplate, ParseType(type, "a.InDateTime"),
-                    (inout == "in" || inout == "all") ? string.Format("((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and DATEPART(WEEK,a.InDateTime) >={2} and DATEPART(WEEK,a.InDateTime) <= {3} and a.InControllerNo = '{4}' or ((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and DATEPART(WEEK,a.InDateTime) >={2} and DATEPART(WEEK,a.InDateTime) <= {3} and a.OutControllerNo = '{5}' ", stTime, endTime, weekst, weekend, inputInControllerNo, inputOutControllerNo) : " 1<>1 ", //进场时间
+                    (inout == "in" || inout == "all") ? string.Format("((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and DATEPART(WEEK,a.InDateTime) >={2} and DATEPART(WEEK,a.InDateTime) <= {3} and ((a.InControllerNo = '{4}' and '{4}'<>'') or (a.OutControllerNo = '{5}' and '{5}'<>'')) ", stTime, endTime, weekst, weekend, inputInControllerNo, inputOutControllerNo) : " 1<>1 ", //进场时间
                     ParseType(type, "a.LeaveDateTime"),
-                    (inout == "out" || inout == "all") ? string.Format("((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and DATEPART(WEEK,a.LeaveDateTime) >={2} and DATEPART(WEEK,a.LeaveDateTime) <= {3} and a.InControllerNo = '{4}' or ((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and DATEPART(WEEK,a.LeaveDateTime) >={2} and DATEPART(WEEK,a.LeaveDateTime) <= {3} and a.OutControllerNo = '{5}' ", stTime, endTime, weekst, weekend, inputInControllerNo, inputOutControllerNo) : " 1<>1 "//出场时间
+                    (inout == "out" || inout == "all") ? string.Format("((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and DATEPART(WEEK,a.LeaveDateTime) >={2} and DATEPART(WEEK,a.LeaveDateTime) <= {3} and ((a.InControllerNo = '{4}' and '{4}'<>'') or (a.OutControllerNo = '{5}' and '{5}'<>'')) ", stTime, endTime, weekst, weekend, inputInControllerNo, inputOutControllerNo) : " 1<>1 "//出场时间
                     );
 
                 }
                 else
                 {
                     sqlString = string.Format(_countTemplate, ParseType(type, "a.InDateTime"),
-                   (inout == "in" || inout == "all") ? string.Format("((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and a.InControllerNo = '{2}' or ((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and a.OutControllerNo = '{3}' ", stTime, endTime, inputInControllerNo, inputOutControllerNo) : " 1<>1 ",
+                   (inout == "in" || inout == "all") ? string.Format("((a.InDateTime >= '{0}') and (a.InDateTime < '{1}')) and ((a.InControllerNo = '{2}' and '{2}'<>'') or (a.OutControllerNo = '{3}' and '{3}'<>'')) ", stTime, endTime, inputInControllerNo, inputOutControllerNo) : " 1<>1 ",
                    ParseType(type, "a.LeaveDateTime"),
-                   (inout == "out" || inout == "all") ? string.Format("((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and a.InControllerNo = '{2}' or ((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and a.OutControllerNo = '{3}'", stTime, endTime, inputInControllerNo, inputOutControllerNo) : " 1<>1 "
+                   (inout == "out" || inout == "all") ? string.Format("((a.LeaveDateTime >= '{0}') and (a.LeaveDateTime < '{1}')) and ((a.InControllerNo = '{2}' and '{2}'<>'') or (a.OutControllerNo = '{3}' and '{3}'<>''))", stTime, endTime, inputInControllerNo, inputOutControllerNo) : " 1<>1 "
                    );
 
                 }
