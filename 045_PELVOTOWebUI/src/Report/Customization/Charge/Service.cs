@@ -8,6 +8,7 @@ using PELVOTO.BLL;
 using TordeNia.CardSystem.Function.Utils;
 using System.Data.SqlClient;
 using System.Data;
+using System.Data.SqlTypes;
 using TordeNia.Common.Data;
 using PELVOTO.Common;
 using System.Configuration;
@@ -142,10 +143,10 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
                 int dataType = 0;
                 string detailType = null;
                 // Missing or blank keys fall back to an unbounded range, 1900-01-01 up to
-                // DateTime.MaxValue. A blank dataType sends 0, and a blank detailType sends
+                // SqlDateTime.MaxValue. A blank dataType sends 0, and a blank detailType sends
                 // DBNull-less null, so the procedure receives no value for it.
                 var begin = DateTime.Parse("1900-1-1");
-                var end = DateTime.MaxValue;
+                var end = SqlDateTime.MaxValue.Value;
                 int queryFromTotal = 0;
 
                 if (item["dataType"] != null && item["dataType"].ToString() != "")
