@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Web;
 using PELVOTO.Common;
 using PELVOTO.BLL;
 
@@ -62,8 +63,8 @@ namespace PELVOTO.WebUI.Report.Customization.Day
                 // Each data row has 15 cells, and the totals row below must keep the same column
                 // count.
                 tempBuilder.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td><td>{6}</td><td>{7}</td><td>{8}</td><td>{9}</td><td>{10}</td>\r\n<td>{11}</td><td>{12}</td><td>{13}</td><td>{14}</td></tr>",
-                   index, l.WorkstationNo, l.ChargeDate, l.ChargeDateTime, l.SelfWorkstationNo, l.SelfOperName, l.Aeceivable,     
-                   l.Discount, l.ScoreDiscount, l.ShoppingBillDiscount, l.Charge, l.FreeCharge, l.DayCharge, l.NightCharge, l.PayWorkstationNo);
+                   index, HttpUtility.HtmlEncode(Convert.ToString(l.WorkstationNo)), l.ChargeDate, l.ChargeDateTime, HttpUtility.HtmlEncode(Convert.ToString(l.SelfWorkstationNo)), HttpUtility.HtmlEncode(Convert.ToString(l.SelfOperName)), l.Aeceivable,     
+                   l.Discount, l.ScoreDiscount, l.ShoppingBillDiscount, l.Charge, l.FreeCharge, l.DayCharge, l.NightCharge, HttpUtility.HtmlEncode(Convert.ToString(l.PayWorkstationNo)));
                 index++;
             }
             // The label spans the first 11 columns, so the three sums line up under the free, day
