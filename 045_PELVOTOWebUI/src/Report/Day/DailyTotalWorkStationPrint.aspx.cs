@@ -47,7 +47,7 @@ namespace PELVOTO.WebUI.Report.Day
                 //BeginTime赋初值为无限小时间:1900-01-01  
                 BeginTime = DateTime.Parse("1900-1-1");
                 //EndTime赋初值为无限大时间  
-                EndTime = DateTime.MaxValue;
+                EndTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
                 //查询起始时间
                 if (item["begin"] != null && item["begin"].ToString() != "")
                 {
@@ -58,7 +58,7 @@ namespace PELVOTO.WebUI.Report.Day
                 //查询结束时间
                 if (item["end"] != null && item["end"].ToString() != "")
                 {
-                    // An empty or absent "end" leaves DateTime.MaxValue, so the query is
+                    // An empty or absent "end" leaves SqlDateTime.MaxValue, so the query is
                     // open-ended at the end.
                     EndTime = Convert.ToDateTime(item["end"]);
                 }
