@@ -132,8 +132,8 @@ namespace PELVOTO.WebUI.Report
                         Info = Info + "<td >" + ds.Tables[0].Rows[i]["ChargeItemType"].ToString() + "</td>";
 
                         Info = Info + "<td style='text-align:right;'>" + ds.Tables[0].Rows[i]["ParkTime"].ToString() + "</td>";
-                        this.Info = this.Info + "<td style='text-align:right;'>" + Convert.ToInt32(ds.Tables[0].Rows[i]["Count1"]) + "</td>";
-                        this.Info = this.Info + "<td style='text-align:right;'>" + Convert.ToInt32(ds.Tables[0].Rows[i]["Count2"]) + "</td>";
+                        this.Info = this.Info + "<td style='text-align:right;'>" + (Convert.IsDBNull(ds.Tables[0].Rows[i]["Count1"]) ? "" : Convert.ToInt32(ds.Tables[0].Rows[i]["Count1"]).ToString()) + "</td>";
+                        this.Info = this.Info + "<td style='text-align:right;'>" + (Convert.IsDBNull(ds.Tables[0].Rows[i]["Count2"]) ? "" : Convert.ToInt32(ds.Tables[0].Rows[i]["Count2"]).ToString()) + "</td>";
                         if (!hideChangeTotalPrice)
                         {
                             Info = Info + "<td style='text-align:center;'>" + ds.Tables[0].Rows[i]["Price"].ToString() + "</td>";
