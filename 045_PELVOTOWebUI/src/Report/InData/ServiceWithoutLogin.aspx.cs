@@ -38,7 +38,7 @@ namespace PELVOTO.WebUI.Report.InData
             {
                 res["error"] = -1;
                 res["message"] = "无法获取场内车辆数据";
-                res["stackTrace"] = ex.StackTrace;
+                res["stackTrace"] = string.Empty;
                 PELVOTO.Common.Log.Error("获取场内车辆大屏显示数据时出错：", ex);
             }
             string json = Utils.JSON.Encode(res);
