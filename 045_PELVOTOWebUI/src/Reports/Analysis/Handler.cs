@@ -87,6 +87,7 @@ namespace PELVOTO.WebUI.Reports.Analysis
             int h = string.IsNullOrWhiteSpace(height) ? 500 : int.Parse(height);
 
             string where = fil.GetWhere();
+            where = (where != null) ? " and " + where : string.Empty;
             PELVOTO.Entity.Pub_Operator oper = (PELVOTO.BLL.Pub_Operator.Instance()).GetModel(Convert.ToInt32(operId));
             if (!string.IsNullOrEmpty(oper.QueryAuthority))
             {
@@ -98,7 +99,6 @@ namespace PELVOTO.WebUI.Reports.Analysis
                     default: break;
                 }
             }
-            where = (where != null) ? " and " + where : string.Empty;
 
             string sql = string.Format(_amountTemplate, ParseType(type, "OutDateTime"), where);
             Stream stream = null;
@@ -164,7 +164,7 @@ namespace PELVOTO.WebUI.Reports.Analysis
                 case "year": time = string.Format("cast(year({0}) as varchar(4))", field); break;
                 case "grouphour": time = string.Format("convert(varchar(2),{0},114 )", field); break;
                 case "groupday": time = string.Format("(case when cast(Day({0}) as varchar(2)) < 10 then '0'+cast(Day({0}) as varchar(2)) else cast(Day({0}) as varchar(2)) end)", field); break;
-                case "groupmonth": time = string.Format("cast(Month({0}) as varchar(2))", field); break;
+                case "groupmonth": time = string.Format("right('0'+cast(Month({0}) as varchar(2)),2)", field); break;
                 case "week": time = string.Format("DATEPART(WEEK,{0})", field); break;
                 case "quarter": time = string.Format("DATEPART(QUARTER,{0})", field); break;
                 case "thirtyminute": time = string.Format("(case when datepart(mi,{0})<30 then (case when datename(hh,{0}) < 10 then '0'+datename(hh,{0})+':00' else datename(hh,{0})+':00' end) else (case when datename(hh,{0}) < 10 then '0'+datename(hh,{0})+':30' else datename(hh,{0})+':30' end) end)", field); break;
@@ -438,7 +438,7 @@ namespace PELVOTO.WebUI.Reports.Analysis
                 case "groupmonth":
                     {
                         int month = int.Parse(currTime) + 1;
-                        fixTime = month.ToString();
+                        fixTime = month.ToString().PadLeft(2, '0');
 
                         if (fixTime != nextTime)
                         {
@@ -459,8 +459,9 @@ namespace PELVOTO.WebUI.Reports.Analysis
                     }
                 case "quarter":
                     {
-                        int quarter = int.Parse(currTime) + 1;
-                        fixTime = quarter.ToString();
+                        int quarter;
+                        if (!int.TryParse(currTime, out quarter)) break;
+                        fixTime = (quarter + 1).ToString();
 
                         if (fixTime != nextTime)
                         {
