@@ -52,5 +52,20 @@ namespace Services.Tests
             Assert.Equal(0, gate.UpdateGat2IORecordUploaded(pass.AutoID).ErrCode);
             Assert.Null(gate.GetUnuploadIORecord(10).List);
         }
+
+        [Fact]
+        public void GateCardMarkedUploadedLeavesThePendingCards()
+        {
+            db.Exec("INSERT INTO Pub_CardInfo(CardNo, CardID, NumNo, CardMaterial, IssueOperID, Remark) VALUES('G0011', 'GC0011', '0011', 1, 1, '')");
+            db.Exec("INSERT INTO Gate_CardInfo(CardNo, CardTypeID, UserGroupID, CardStatus, IsMasterCard, HasPsw, AllGrant, GrantID, StartDate, ExpiryDate, IssueDateTime, LMOperID, LMDateTime) "
+                + "VALUES('G0011', 2, 4, 1, 0, 0, 1, 0, '2026-01-01', '2027-01-01', '2026-01-01', 1, '2026-01-01')");
+
+            CardService gate = ObjectFactory.GetService<CardService>();
+            Assert.Single(gate.GetCardList(new CardConditionModel { CardNo = "G0011", UploadStatus = 0 }));
+
+            Assert.Equal(0, gate.UpdateCardInfoUploadStatus("G0011", 1).ErrCode);
+            Assert.Empty(gate.GetCardList(new CardConditionModel { CardNo = "G0011", UploadStatus = 0 }));
+            Assert.Single(gate.GetCardList(new CardConditionModel { CardNo = "G0011", UploadStatus = 1 }));
+        }
     }
 }

@@ -179,9 +179,9 @@ namespace tordenia.os.Gate.Card
 
         public int UpdateCardInfoUploadStatus(string cardId, int uploadStatus)
         {
-            // Writes to Acss_CardInfo, a different table from the Gate_CardInfo that reads use,
+            // Writes to Gate_CardInfo, the same table that reads use,
             // and matches its cardNo column against the cardId argument.
-            String sql = string.Format(" update Acss_CardInfo set UploadStatus = {1} where cardNo = '{0}' ", SqlUtil.GetValue4SqlServer(cardId), uploadStatus);
+            String sql = string.Format(" update Gate_CardInfo set UploadStatus = {1} where cardNo = '{0}' ", SqlUtil.GetValue4SqlServer(cardId), uploadStatus);
             return DBAccessor.ExecuteNonQuery(sql);
         }
 
