@@ -20,15 +20,15 @@ namespace tordenia.os.Gate.Card
 
         /// <summary>
         /// For each ControllerNo plus OpenMode pair, this takes the highest AutoID among records
-        /// with AlarmUploadStatus=1, so it returns the latest reported alarm per pair. Unlike
-        /// SQL_GET, it does not filter out CardStatus 6.
+        /// with AlarmUploadStatus=1, so it returns the latest reported alarm per pair. Like
+        /// SQL_GET, it filters out CardStatus 6.
         /// </summary>
         private const string SQL_GET_ALL_UPLOADED_ALERT = @"
             SELECT a.AutoID,a.ControllerNo,a.ReaderNo,a.CardID,a.CardMaterial,a.IODateTime,a.InOutFlag,a.OpenMode,e.ItemValue as OpenModeName
                    ,b.NumNo,b.UserNo,c.FstName,c.IdentityType,c.IdentityNo,c.Mobile
               FROM (SELECT MAX(AutoID) AutoID FROM Gat2_IORecord WHERE AlarmUploadStatus=1 GROUP BY ControllerNo+'_'+CAST(OpenMode as varchar)) aa
          LEFT JOIN Gat2_IORecord a ON a.AutoID=aa.AutoID
-         LEFT JOIN Pub_CardInfo b ON a.CardID=b.CardID
+         LEFT JOIN Pub_CardInfo b ON a.CardID=b.CardID and b.CardStatus <> 6
          LEFT JOIN Pub_Hr_User c ON b.UserNo=c.UserNo
          LEFT JOIN (select * from Sys_TypeList where SysType = 'GateIOMode' and LangID = 1 ) e on e.ItemID = a.OpenMode ";            
 
