@@ -10,6 +10,7 @@ namespace tordenia.os.Gate.CardReader
     /// </summary>
     [ServiceContract]
     [ServiceKnownType(typeof(CardBindCheckItem))]
+    [ServiceKnownType(typeof(GateReaderModel))]
     public interface CardReaderService
     {
         /// <summary>
