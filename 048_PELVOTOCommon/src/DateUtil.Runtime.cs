@@ -25,10 +25,12 @@ namespace PELVOTO.Common
         public static extern void GetLocalTime(SystemTime st);
         [System.Runtime.InteropServices.DllImport("Kernel32.dll")]
         public static extern void SetLocalTime(SystemTime st);
+        [System.Runtime.InteropServices.DllImport("Kernel32.dll", EntryPoint = "SetLocalTime")]
+        private static extern bool SetLocalTimeChecked(SystemTime st);
 
         /// <summary>
-        /// DayOfWeek and Milliseconds are left at 0. This returns false only if the interop call
-        /// throws. The return value of SetLocalTime is not checked.
+        /// DayOfWeek and Milliseconds are left at 0. This returns false if the interop call
+        /// throws or if SetLocalTime reports failure.
         /// </summary>
         public static bool SetSystemTime(DateTime dateTime)
         {
@@ -43,8 +45,7 @@ namespace PELVOTO.Common
                     Minute = (ushort)dateTime.Minute,
                     Second = (ushort)dateTime.Second
                 };
-                SetLocalTime(setTime);
-                return true;
+                return SetLocalTimeChecked(setTime);
             }
             catch
             {
