@@ -24,15 +24,15 @@ namespace PELVOTO.Common.Job
         public abstract void Stop();
 
         /// <summary>
-        /// Non-object JSON makes ParseArgs return null, and the foreach then throws
-        /// NullReferenceException. A repeated key throws on Add.
+        /// Non-object JSON makes ParseArgs return null, and the job then starts
+        /// with no args. A repeated key throws on Add.
         /// </summary>
         public JobBase(string args)
         {
             _args = new ExpandoObject();
             _dic = _args;
             var dic = ParseArgs(args);
-            foreach (var item in dic)
+            foreach (var item in dic ?? new Dictionary<string, object>())
             {
                 _dic.Add(item);
             }
