@@ -111,11 +111,11 @@ namespace PELVOTO.Common
             if (!IsLog || (string.IsNullOrEmpty(message) && ex == null))
                 return;
 
-            // LogType values grow as severity drops. "info" drops Debug, and "warn" drops Warn,
-            // Info and Debug. "error" drops Info and Debug but keeps Warn. Any other level,
+            // LogType values grow as severity drops. "info" drops Debug, and "warn" drops Info
+            // and Debug. "error" drops Info and Debug but keeps Warn. Any other level,
             // including the default "debug", keeps everything.
             if ((LogLevel.ToLower() == "info" && logType >= LogType.Debug)
-              || (LogLevel.ToLower() == "warn" && logType >= LogType.Warn)
+              || (LogLevel.ToLower() == "warn" && logType >= LogType.Info)
               || (LogLevel.ToLower() == "error" && logType >= LogType.Info))
                 return;
 
