@@ -249,8 +249,16 @@ namespace PELVOTO.Common.PathGenerate
             else
             {
                 // The neighbour added has no Neighbors list and is not in Vertexs.
-                target.Neighbors.Add(new Vertex(targetX, targetY));
-                return Dijkstra(start, target);
+                var extra = new Vertex(targetX, targetY);
+                target.Neighbors.Add(extra);
+                try
+                {
+                    return Dijkstra(start, target);
+                }
+                finally
+                {
+                    target.Neighbors.Remove(extra);
+                }
             }
         }
 
