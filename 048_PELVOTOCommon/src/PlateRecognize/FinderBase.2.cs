@@ -35,9 +35,10 @@ namespace PELVOTO.Common.PlateRecognize
             foreach (var item in _plates)
             {
                 var regstr = BuildRegex(item, level);
-                // Each plate overwrites the list for this level, so only the last plate's patterns
-                // remain.
-                _container[level] = new List<string>(regstr);
+                // Each plate's patterns are added to the list for this level.
+                if (!_container.ContainsKey(level))
+                    _container[level] = new List<string>();
+                _container[level].AddRange(regstr);
             }
 
             _isBuilded = true;
