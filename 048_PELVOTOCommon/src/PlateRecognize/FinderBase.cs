@@ -54,7 +54,7 @@ namespace PELVOTO.Common.PlateRecognize
                 return result;
             }
 
-            var regexes = BuildRegex(plate, level);
+            var regexes = BuildRegex(plate_similitude, level);
             if (regexes == null)
                 return null;
             foreach (var r in regexes)
