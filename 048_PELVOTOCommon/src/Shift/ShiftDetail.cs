@@ -208,19 +208,17 @@ namespace PELVOTO.Common.Shift
             {
                 if (rcd.IOType == 1)
                 {
-                    // Each record overwrites the count, so InCardCount keeps only the CardCount of
-                    // the last record with IOType 1; counts from earlier entry records are not
-                    // summed.
-                    this.InCardCount = Convert.ToInt32(rcd.CardCount);
+                    // The CardCount of every record with IOType 1 is summed into InCardCount.
+                    this.InCardCount += Convert.ToInt32(rcd.CardCount);
                 }
                 else
                 {
                     // Any IOType other than 1, including a missing or zero value, counts as an
-                    // exit; the last such record's CardCount wins.
-                    this.OutCardCount = Convert.ToInt32(rcd.CardCount);
+                    // exit; its CardCount is summed into OutCardCount.
+                    this.OutCardCount += Convert.ToInt32(rcd.CardCount);
                 }
-                // FreeCount values are summed into FreeCardCount, while the entry and exit counts
-                // above are overwritten.
+                // FreeCount values are summed into FreeCardCount, like the entry and exit counts
+                // above.
                 freeTime += rcd.FreeCount;
                 // Amount due is what was paid plus what was waived, e.g. Amount 8 and FreeCharge 2
                 // give 10 due and 8 paid.
@@ -242,8 +240,8 @@ namespace PELVOTO.Common.Shift
                 this.CardType = rcd.CardType;
             }
 
-            // Totals are summed in locals and copied here only after the loop; a record that
-            // throws mid-loop leaves every total on this instance at zero.
+            // The remaining totals are summed in locals and copied here only after the loop; a
+            // record that throws mid-loop leaves those totals on this instance at zero.
             this.FreeCardCount = freeTime;
             this.Receivable = receivable;
             this.Realable = realable;
