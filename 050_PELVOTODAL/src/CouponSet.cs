@@ -140,7 +140,7 @@ namespace PELVOTO.DAL
             if (rows["ExpiryDate"] != null)
             {
                 model.ExpiryDate = (DateTime)rows["ExpiryDate"];
-                model.ExpiryDateText = ((DateTime)rows["ExpiryDate"]).ToString("yyyy-MM-dd hh:mm");
+                model.ExpiryDateText = ((DateTime)rows["ExpiryDate"]).ToString("yyyy-MM-dd HH:mm");
             }
             model.FooterText = (string)rows["FooterText"];
             model.HeadText = (string)rows["HeadText"];
@@ -175,7 +175,7 @@ namespace PELVOTO.DAL
             if (printTime.Length > 0)
             {
                 model.PrintTime = (DateTime)rows["PrintTime"];
-                model.PrintTimeText = ((DateTime)rows["PrintTime"]).ToString("yyyy-MM-dd hh:mm:ss");
+                model.PrintTimeText = ((DateTime)rows["PrintTime"]).ToString("yyyy-MM-dd HH:mm:ss");
             }
             var used = rows["Used"].ToString();
             if (used.Length > 0)
@@ -201,7 +201,7 @@ namespace PELVOTO.DAL
                 model.EveryDayMaxNo = (int)rows["EveryDayMaxNo"];
             }
 
-            if (rows["PicType"] != null)
+            if (rows["PicType"] != null && rows["PicType"] != DBNull.Value)
             {
                 int picType = System.Convert.ToInt32(rows["picType"]);
                 model.PicType = picType;
@@ -240,7 +240,7 @@ namespace PELVOTO.DAL
                 if (rows[0]["ExpiryDate"] != null)
                 {
                     model.ExpiryDate = (DateTime)rows[0]["ExpiryDate"];
-                    model.ExpiryDateText = ((DateTime)rows[0]["ExpiryDate"]).ToString("yyyy-MM-dd hh:mm");
+                    model.ExpiryDateText = ((DateTime)rows[0]["ExpiryDate"]).ToString("yyyy-MM-dd HH:mm");
                 }
                 model.FooterText = (string)rows[0]["FooterText"];
                 model.HeadText = (string)rows[0]["HeadText"];
@@ -275,7 +275,7 @@ namespace PELVOTO.DAL
                 if (printTime.Length > 0)
                 {
                     model.PrintTime = (DateTime)rows[0]["PrintTime"];
-                    model.PrintTimeText = ((DateTime)rows[0]["PrintTime"]).ToString("yyyy-MM-dd hh:mm:ss");
+                    model.PrintTimeText = ((DateTime)rows[0]["PrintTime"]).ToString("yyyy-MM-dd HH:mm:ss");
                 }
                 var used = rows[0]["Used"].ToString();
                 if (used.Length > 0)
@@ -443,7 +443,8 @@ namespace PELVOTO.DAL
         /// <returns></returns>
         public int GetEveryDayMaxNo(int spaceDay)
         {
-            return (int)DbHelperMSSQL.GetSingle(string.Format("Select max(EveryDayMaxNo) as EveryDayMaxNo from Park_PrintBarcodeDiscount where SpaceDay={0}", spaceDay));
+            var dbVal = DbHelperMSSQL.GetSingle(string.Format("Select max(EveryDayMaxNo) as EveryDayMaxNo from Park_PrintBarcodeDiscount where SpaceDay={0}", spaceDay));
+            return (dbVal == null || dbVal == DBNull.Value) ? 0 : (int)dbVal;
 
         }
 
