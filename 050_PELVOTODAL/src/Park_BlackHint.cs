@@ -142,7 +142,8 @@ namespace PELVOTO.DAL
 			parameters[0].Value = id;
 
             
-			IDataReader dr=DbHelperMSSQL.ExecuteReader(strSql.ToString(),parameters);
+			using (IDataReader dr=DbHelperMSSQL.ExecuteReader(strSql.ToString(),parameters))
+			{
             if (dr.Read())
             {
                 return new PELVOTO.Entity.Park_BlackHint(dr);
@@ -150,6 +151,7 @@ namespace PELVOTO.DAL
 			else
 			{
 				return null;
+			}
 			}
 		}
 
@@ -165,7 +167,8 @@ namespace PELVOTO.DAL
             parameters[0].Value = name;
 
 
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters))
+            {
             if (dr.Read())
             {
                 return new PELVOTO.Entity.Park_BlackHint(dr);
@@ -173,6 +176,7 @@ namespace PELVOTO.DAL
             else
             {
                 return null;
+            }
             }
         }
 		/// <summary>
@@ -183,11 +187,13 @@ namespace PELVOTO.DAL
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select * from  Park_BlackHint  ");
             IList<PELVOTO.Entity.Park_BlackHint> li = new List<PELVOTO.Entity.Park_BlackHint>();
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null);
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null))
+            {
             while (dr.Read())
             {
                 li.Add(new PELVOTO.Entity.Park_BlackHint(dr));
 
+            }
             }
             return li;
         }
