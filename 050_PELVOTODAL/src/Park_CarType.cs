@@ -79,7 +79,7 @@ namespace PELVOTO.DAL
             parameters[19].Value = model.StoredLtdRsetAmount;
 
             DbHelperMSSQL.RunProcedure("Park_CarType_ADD", parameters, out result);
-               return  Convert.ToInt32(parameters[0].Value.ToString());
+               return  Convert.ToInt32(parameters[1].Value.ToString());
 		}
 		/// <summary>
 		/// 更新一条数据
