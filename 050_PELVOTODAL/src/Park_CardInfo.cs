@@ -136,6 +136,7 @@ namespace PELVOTO.DAL{
             catch (Exception ex)
             {
                 string s = ex.Message;
+                throw;
             }
             return Convert.ToInt32(parameters[0].Value.ToString());
         }
