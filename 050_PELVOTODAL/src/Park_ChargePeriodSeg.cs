@@ -299,6 +299,10 @@ namespace PELVOTO.DAL
                 {
                     model.CycTime = int.Parse(row["CycTime"].ToString());
                 }
+                if (row["TempFlag"] != null && row["TempFlag"].ToString() != "")
+                {
+                    model.TempFlag = int.Parse(row["TempFlag"].ToString());
+                }
 
             }
             return model;
