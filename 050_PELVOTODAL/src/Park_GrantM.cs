@@ -144,7 +144,7 @@ namespace PELVOTO.DAL
 
         public PELVOTO.Entity.Park_GrantM GetModel(string name)
         {
-            string strSql = string.Format("select * from Park_GrantM where GrantName=@GrantName");
+            string strSql = string.Format("select * from Park_GrantM where GrantName=@GrantName and IsNull(IsDeleted, 0) = 0");
             SqlParameter[] parameters = {
 		            new SqlParameter("@GrantName",SqlDbType.VarChar,20)
 			};
