@@ -175,14 +175,16 @@ namespace PELVOTO.DAL
 			};
             parameters[0].Value = id;
 
-            // This reader is not wrapped in using, so it is not closed here on either path.
-            IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (reader.Read())
+            // This reader is wrapped in using, so it is closed here on either path.
+            using (IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters))
             {
-                return new PELVOTO.Entity.Park_InOutRedList(reader);
+                if (reader.Read())
+                {
+                    return new PELVOTO.Entity.Park_InOutRedList(reader);
+                }
+                else
+                    return null;
             }
-            else
-                return null;
         }
 
         /// <summary>
@@ -195,10 +197,12 @@ namespace PELVOTO.DAL
             IList<PELVOTO.Entity.Park_InOutRedList> list = new List<PELVOTO.Entity.Park_InOutRedList>();
             // The cast picks the overload that takes a parameter array, passing null to mean no
             // parameters.
-            IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(), (SqlParameter[])null);
-            while (reader.Read())
+            using (IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(), (SqlParameter[])null))
             {
-                list.Add(new PELVOTO.Entity.Park_InOutRedList(reader));
+                while (reader.Read())
+                {
+                    list.Add(new PELVOTO.Entity.Park_InOutRedList(reader));
+                }
             }
             return list;
         }
