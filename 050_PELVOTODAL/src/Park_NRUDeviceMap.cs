@@ -160,10 +160,12 @@ namespace PELVOTO.DAL
 					new SqlParameter("@AutoID", SqlDbType.Int,4)			};
             parameters[0].Value = AutoID;
 
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
-            if (dr.Read())
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters))
             {
-                return new Entity.Park_NRUDeviceMap(dr);
+                if (dr.Read())
+                {
+                    return new Entity.Park_NRUDeviceMap(dr);
+                }
             }
             return null;
         }
@@ -174,10 +176,12 @@ namespace PELVOTO.DAL
 
             IList<Entity.Park_NRUDeviceMap> list = new List<Entity.Park_NRUDeviceMap>();
 
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null);
-            while (dr.Read())
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null))
             {
-                list.Add(new Entity.Park_NRUDeviceMap(dr));
+                while (dr.Read())
+                {
+                    list.Add(new Entity.Park_NRUDeviceMap(dr));
+                }
             }
             return list;
         }
@@ -193,7 +197,7 @@ namespace PELVOTO.DAL
 					new SqlParameter("@strWhere", SqlDbType.VarChar, 1000)
                     };
             parameters[0].Value = "Park_NRUDeviceMap";
-            parameters[1].Value = "AutoID=@AutoID ";
+            parameters[1].Value = "AutoID";
             parameters[2].Value = PageSize;
             parameters[3].Value = PageIndex;
             parameters[4].Value = 0;
