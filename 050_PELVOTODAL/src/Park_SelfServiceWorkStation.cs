@@ -335,7 +335,7 @@ namespace PELVOTO.DAL
 									new SqlParameter("@strWhere",SqlDbType.VarChar,1000),
 									};
 			prams[0].Value = "Park_SelfServiceWorkStation";
-			prams[1].Value = "ATMID=@ATMID ";
+			prams[1].Value = "ATMID";
 			prams[2].Value = PageSize;
 			prams[3].Value = PageIndex;
 			prams[4].Value = 0;
@@ -355,7 +355,7 @@ namespace PELVOTO.DAL
                   m_entitys.Add(new PELVOTO.Entity.Park_SelfServiceWorkStation(ds.Tables[0].Rows[i]));
               }
           }
-          RecordCount = Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
+          RecordCount = Convert.ToInt32(ds.Tables[1].Rows[0][0].ToString());
       }
       
       return m_entitys;
