@@ -130,7 +130,7 @@ namespace PELVOTO.DAL
             SqlParameter[] parameters = {
 					new SqlParameter("@GroupId", SqlDbType.Int,4)			};
             parameters[0].Value = groupId;
-            IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
+            using (IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters))
 
             if (reader.Read())
             {
@@ -147,7 +147,7 @@ namespace PELVOTO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from  Park_VideoGroup ");
             IList<Entity.Park_VideoGroup> resultList = new List<Entity.Park_VideoGroup>();
-            IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null);
+            using (IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null))
             while (reader.Read())
             {
                 resultList.Add(new Entity.Park_VideoGroup(reader));
