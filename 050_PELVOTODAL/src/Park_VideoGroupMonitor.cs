@@ -188,12 +188,13 @@ namespace PELVOTO.DAL
 					new SqlParameter("@AutoId", SqlDbType.Int)			};
 			parameters[0].Value = autoId;
 
-			IDataReader dataReader=DbHelperMSSQL.ExecuteReader(strSql.ToString(),parameters);
-
+			using (IDataReader dataReader=DbHelperMSSQL.ExecuteReader(strSql.ToString(),parameters))
+			{
             if (dataReader.Read())
             {
                 return new PELVOTO.Entity.Park_VideoGroupMonitor(dataReader);
             }
+			}
 			return null;
 		}
         /// <summary>
@@ -205,10 +206,12 @@ namespace PELVOTO.DAL
             strSql.Append("select * from VW_Park_VideoGroupMonitor");
 
             IList<PELVOTO.Entity.Park_VideoGroupMonitor> listmodel = new List<PELVOTO.Entity.Park_VideoGroupMonitor>();
-            IDataReader dataReader = DbHelperMSSQL.ExecuteReader(strSql.ToString());
+            using (IDataReader dataReader = DbHelperMSSQL.ExecuteReader(strSql.ToString()))
+            {
             while (dataReader.Read())
             {
                 listmodel.Add(new PELVOTO.Entity.Park_VideoGroupMonitor(dataReader));
+            }
             }
             return listmodel;
         }
