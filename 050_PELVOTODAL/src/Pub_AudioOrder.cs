@@ -102,7 +102,7 @@ namespace PELVOTO.DAL
             parameters[33].Value = model.SendHRSms;
 			parameters[34].Direction = ParameterDirection.Output;
             DbHelperMSSQL.RunProcedure("Pub_AudioOrder_ADD",parameters, ref Result);
-            return Result;
+            return (int)parameters[34].Value;
 		}
 		/// <summary>
 		/// 更新一条数据
