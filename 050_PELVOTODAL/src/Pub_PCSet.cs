@@ -53,13 +53,15 @@ namespace PELVOTO.DAL
 					new SqlParameter("@PCNo", SqlDbType.VarChar,20)			};
             parameters[0].Value = PCNo;
 
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters))
+            {
             if (dr.Read())
             {
                 return new Entity.Pub_PCSet(dr);
             }
             else
                 return null;
+            }
         }
         /// <summary>
         /// 增加一条数据
