@@ -90,9 +90,11 @@ namespace ALROREN.Center.Comm
             string result = null;
             try
             {
-                Bitmap bmp = new Bitmap(fileName);
-                ms = new MemoryStream();
-                bmp.Save(ms, ImageFormat.Jpeg);
+                using (Bitmap bmp = new Bitmap(fileName))
+                {
+                    ms = new MemoryStream();
+                    bmp.Save(ms, ImageFormat.Jpeg);
+                }
                 byte[] arr = new byte[ms.Length];
                 ms.Position = 0;
                 ms.Read(arr, 0, (int)ms.Length);
