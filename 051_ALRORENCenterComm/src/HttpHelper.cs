@@ -55,7 +55,7 @@ namespace ALROREN.Center.Comm
             }
             request.Method = "GET";
             request.UserAgent = userAgent;
-            request.Timeout = timeout;
+            if (timeout > 0) request.Timeout = timeout;
             if (header != null)
             {
                 request.Headers = header;
@@ -99,7 +99,7 @@ namespace ALROREN.Center.Comm
                 }
 
                 req.UserAgent = userAgent;
-                req.Timeout = timeout;
+                if (timeout > 0) req.Timeout = timeout;
 
                 if (cookies != null)
                 {
@@ -226,14 +226,14 @@ namespace ALROREN.Center.Comm
             Dictionary<string, string> urlParameters = new Dictionary<string, string>();
             if (string.IsNullOrEmpty(uri.Query)) return urlParameters;
 
-            string[] array = HttpUtility.UrlDecode(uri.Query).Replace("?", "").Split('&');
+            string[] array = uri.Query.Substring(1).Split('&');
             foreach (var item in array)
             {
                 if (string.IsNullOrEmpty(item))
                     continue;
 
-                string[] kv = item.Split('=');
-                urlParameters.Add(kv[0], kv.Length > 1 ? kv[1] : string.Empty);
+                string[] kv = item.Split(new[] { '=' }, 2);
+                urlParameters[HttpUtility.UrlDecode(kv[0])] = kv.Length > 1 ? HttpUtility.UrlDecode(kv[1]) : string.Empty;
             }
             return urlParameters;
         }
@@ -411,9 +411,13 @@ namespace ALROREN.Center.Comm
             {
                 Uri uri = new Uri("http://pv.sohu.com/cityjson?ie=utf-8");
                 WebRequest webreq = WebRequest.Create(uri);
-                Stream stream = webreq.GetResponse().GetResponseStream();
-                StreamReader reader = new StreamReader(stream, Encoding.UTF8);
-                string html = reader.ReadToEnd();
+                string html;
+                using (WebResponse response = webreq.GetResponse())
+                using (Stream stream = response.GetResponseStream())
+                using (StreamReader reader = new StreamReader(stream, Encoding.UTF8))
+                {
+                    html = reader.ReadToEnd();
+                }
                 string jsonpart = html.Substring(html.IndexOf('{'));
                 jsonpart = jsonpart.Substring(0, jsonpart.IndexOf('}') + 1);
                 JObject jp = JObject.Parse(jsonpart);
