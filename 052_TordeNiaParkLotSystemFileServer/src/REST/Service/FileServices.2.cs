@@ -30,8 +30,8 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
             if (t == null)
             {
                 // The first report for a space seeds its cache entry with that report's InDate.
-                // InDate must have a value here, or .Value throws before anything is stored.
-                t = new PLS_ParkLotStatusCache(model.ParkLotNo, model.InDate.Value);
+                // A report with no InDate seeds it with the current time, as the upload path does.
+                t = new PLS_ParkLotStatusCache(model.ParkLotNo, model.InDate ?? DateTime.Now);
                 _parkLotStatusList.Add(t.ParkLotNo,t);
             }
             // Only statuses 1 and 4 touch the Fix records. Both are written as status 1, so a 4
@@ -198,7 +198,7 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
                 // window.
                 if (updateNumber > 0)
                 {
-                    t.LastInOutTime = model.InDate.Value;
+                    t.LastInOutTime = model.InDate ?? DateTime.Now;
                     t.LastInTime = t.LastInOutTime;
 
                     // Only a positive insert result is a new record ID, and later same-car updates
