@@ -26,8 +26,8 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
             List<LedBase> leds = new List<LedBase>();
             // The first branch joins signs to controller nodes and their switch. The second joins
             // signs to detection devices: it puts the device IP in ControllerNo, leaves SwitchIP
-            // and NodeIP null and forces ConnectDevType to 1. A type-3 sign is kept even with no
-            // matching node or device, so it can appear once from each branch.
+            // and NodeIP null and forces ConnectDevType to 1. A type-3 sign is kept by the first
+            // branch even with no matching node, and the second branch leaves it out.
             var sql = @"
                 Select A.AutoID,A.PID,A.LedNo No,A.LedName Name,A.NodePlace SubAddress,
                      A.LedX X,A.LedY Y,10 Height,20 Width,A.Angle,A.LedType Type,
@@ -46,7 +46,7 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
                      1 ConnectDevType,A.FirstRowFixShow,A.SecondRowFixShow
                    From PLS_LedInfo A
                 Left Join PLS_ParkLotDetectionDev B on A.NodeNo=B.DevNo
-                Where isnull(A.IsGroupLed,'') <> 'true' and (A.LedType=3 or (A.LedType <> 3 and B.DevNo is not null))
+                Where isnull(A.IsGroupLed,'') <> 'true' and (A.LedType <> 3 and B.DevNo is not null)
             ";
             var resultLeds = default(IEnumerable<dynamic>);
             using (var ctx = new DbContext(connStr))
