@@ -106,6 +106,8 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
                     {
                         using (DFSnap df = new DFSnap(ParkLotNo))
                         {
+                            // DFSnap always sets IsFinally, at the latest when its SnapWait timer
+                            // fires, so the loop waits for it and sleeps between checks.
                             for (int i = 0; i < 20; )
                             {
                                 if (df.IsFinally)
@@ -114,6 +116,7 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
                                     res.ImgPath = df.ImgPath;
                                     break;
                                 }
+                                Thread.Sleep(50);
                             }
                         }
                     }
@@ -566,6 +569,8 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
                 //通过线程，避免停车场反应慢而导致相机抓拍出问题（抓拍地址还未找到）。
                 ThreadStart th = new ThreadStart(() =>
                 {
+                    try
+                    {
                     //获取PLS_ParkingLightInfo实体
                     var parkingLightModel = new PLS_ParkingLightController().GetModel(entity.ParkingLightNo);
                     if (parkingLightModel == null)
@@ -645,6 +650,11 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
                     else
                     {
                         Log.Error(string.Format("控制器中的车位指示灯编号为空！"));
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.Error("设置车位指示灯状态时出现错误：", ex);
                     }
 
                 });
