@@ -208,19 +208,30 @@ namespace TordeNia.ParkLotSystem.Server
             TordeNia.Common.Data.DbContext dbContext = new TordeNia.Common.Data.DbContext(connectionString);
             // Starts from the current highest notice id, so notices already stored at startup
             // raise no alert.
-            long count = dbContext.GetSingle<long>(@"select isnull(max(AutoID),0) num from PLS_MonNotice");
+            long count = -1;
             // Never returns; it must run on its own thread and polls the table once a second.
             while (true)
             {
                 Thread.Sleep(TimeSpan.FromSeconds(1));
-                long cnewCount = dbContext.GetSingle<long>("select isnull(max(AutoID),0) num from PLS_MonNotice where autoid>" + count);
-                // Several notices arriving within one second raise a single alert, since only the
-                // highest id is kept.
-                if (cnewCount > count)
+                try
                 {
-                    count = cnewCount;
-                    if (AcceptNotice != null)
-                        AcceptNotice.AcceptNotice();
+                    if (count < 0)
+                    {
+                        count = dbContext.GetSingle<long>(@"select isnull(max(AutoID),0) num from PLS_MonNotice");
+                    }
+                    long cnewCount = dbContext.GetSingle<long>("select isnull(max(AutoID),0) num from PLS_MonNotice where autoid>" + count);
+                    // Several notices arriving within one second raise a single alert, since only the
+                    // highest id is kept.
+                    if (cnewCount > count)
+                    {
+                        count = cnewCount;
+                        if (AcceptNotice != null)
+                            AcceptNotice.AcceptNotice();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Log.Error("轮询通知时发生错误:", ex);
                 }
             }
         }
