@@ -80,6 +80,7 @@ namespace TordeNia.ParkLotSystem.Server.Handlers
                 try
                 {
                     //已经加入队列中更新的车位需要放在最后更新
+                    lock (_changedParkLots)
                     if (_changedParkLots.FirstOrDefault(a => a.No == lot.No) == null)
                     {
                         lot.DelaySaveTime = DateTime.Now.AddSeconds(Settings.DelaySaveTime);
@@ -123,7 +124,9 @@ namespace TordeNia.ParkLotSystem.Server.Handlers
                         }
                         _interval = 20;
 
-                        var lot = _changedParkLots.Dequeue();
+                        ParkLot lot;
+                        lock (_changedParkLots)
+                            lot = _changedParkLots.Dequeue();
 
                         // The status may have changed while the space was waiting; a state no
                         // longer in the delay list is saved at once.
@@ -141,7 +144,8 @@ namespace TordeNia.ParkLotSystem.Server.Handlers
                             {
                                 // A space not yet due goes back to the end of the queue, so due
                                 // items behind it are still reached.
-                                _changedParkLots.Enqueue(lot);
+                                lock (_changedParkLots)
+                                    _changedParkLots.Enqueue(lot);
                             }
                         }
                     }
