@@ -289,10 +289,10 @@ namespace TordeNia.ParkLotSystem.Server.Handlers
                 ParkLotDetectionDevEx entity = GetModelForlAnalyzerHandle(lAnalyzerHandle);
                 PLS_ParkLotStatus pls = new PLS_ParkLotStatus();
 
-                if (entity != null)
+                if (entity != null && (dwAlarmType == 0x12b || dwAlarmType == 0x12c))
                 {
-                    // The alarm info is read as the parking-space layout whatever the alarm type;
-                    // only types 0x12b and 0x12c use it.
+                    // The alarm info is read as the parking-space layout, which is used only by
+                    // types 0x12b and 0x12c.
                     DEV_EVENT_TRAFFIC_PARKINGSPACEPARKING_INFO info = (DEV_EVENT_TRAFFIC_PARKINGSPACEPARKING_INFO)Marshal.PtrToStructure(pAlarmInfo, typeof(DEV_EVENT_TRAFFIC_PARKINGSPACEPARKING_INFO));
                     // The SDK returns fixed-size NUL-padded GB2312 byte arrays, so the NUL
                     // characters are stripped after decoding.
