@@ -232,6 +232,8 @@ namespace TordeNia.ParkLotSystem.Server.Models
             {
                 #region LAN
                 //发送数据包
+                if (this.Controller == null)
+                    return true;
                 X5003ReqPackage pack = new X5003ReqPackage();
                 pack.NodePlace = this.SubAddress;
                 pack.DestAddr = this.Address;
