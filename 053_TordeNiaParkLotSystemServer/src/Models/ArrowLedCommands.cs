@@ -75,7 +75,7 @@ namespace TordeNia.ParkLotSystem.Server.Models
             // The list holds 22 header bytes plus 60 text bytes, so 82 is its full size; with no
             // text the rest of the copy is zero-filled.
             byte[] source = new byte[82];  //截取为82个字节的数组
-            Array.Copy(listResult.ToArray(), 0, source, 0, source.Length);
+            Array.Copy(listResult.ToArray(), 0, source, 0, Math.Min(listResult.Count, source.Length));
 
             byte[] tempResult = PackData(source);
 
