@@ -93,9 +93,8 @@ namespace TordeNia.ParkLotSystem.Server.Models
                 }
                 else if (System.Configuration.ConfigurationManager.AppSettings["DeviceType"].ToString() == "3")
                 {
-                    // The result of this send is not captured, so isOk stays false even when the
-                    // send succeeds.
-                    ZhenShiParkingHanddler.Instance().SendBy485(ControllerNo, messageByte);
+                    // The result of this send is captured in isOk.
+                    isOk = ZhenShiParkingHanddler.Instance().SendBy485(ControllerNo, messageByte);
                 }
             }
             else
