@@ -349,14 +349,13 @@ namespace TordeNia.ParkLotSystem.Server.Models
             string firstRowMsg = "";
             string nextRowMsg = "";
 
-            // Clearing showSecondRow here does not stop the second send below, which still goes to
-            // address 0.
+            // With showSecondRow cleared, the second row is neither built nor sent.
             if (this.LedComAddr2 == 0) this.showSecondRow = false;
-            // Both row infos must be set; a null row info throws inside GetShowInfoMsg.
+            // The first row info must be set, and the second when it is shown; a null row info throws inside GetShowInfoMsg.
             firstRowMsg = GetShowInfoMsg(this.LedFirstRowInfo);
-            nextRowMsg = GetShowInfoMsg(this.LedSecondRowInfo);
+            if (this.showSecondRow) nextRowMsg = GetShowInfoMsg(this.LedSecondRowInfo);
             SendMsg(this.SubAddress, firstRowMsg, this.Address);
-            SendMsg(this.LedComAddr2, nextRowMsg, this.Address);
+            if (this.showSecondRow) SendMsg(this.LedComAddr2, nextRowMsg, this.Address);
 
             // Always reports success, whatever the sends returned.
             return true;
