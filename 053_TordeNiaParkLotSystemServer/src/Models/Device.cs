@@ -27,10 +27,13 @@ namespace TordeNia.ParkLotSystem.Server.Models
         protected static void Regist(Device device)
         {
             // The flag keeps a device from being added twice and checked twice per sweep.
-            if (!device._isRegist)
+            lock (_devices)
             {
-                _devices.Add(device);
-                device._isRegist = true;
+                if (!device._isRegist)
+                {
+                    _devices.Add(device);
+                    device._isRegist = true;
+                }
             }
         }
 
@@ -62,7 +65,12 @@ namespace TordeNia.ParkLotSystem.Server.Models
             {
                 Thread.Sleep(ts);
                 //遍历所有设备，一定时间内没有心跳则掉线
-                foreach (Device device in _devices)
+                Device[] snapshot;
+                lock (_devices)
+                {
+                    snapshot = _devices.ToArray();
+                }
+                foreach (Device device in snapshot)
                 {
                     // Only connected devices are checked. Going back online is left to whatever
                     // updates HeartbeatUpdated and sets Connected.
