@@ -38,6 +38,7 @@ namespace TordeNia.ParkLotSystem.Server.Models
             if (Settings.EnableClientDriveLED)
             {
                 _thread = new Thread(Work);
+                _thread.IsBackground = true;
                 _thread.Start();
             }
         }
