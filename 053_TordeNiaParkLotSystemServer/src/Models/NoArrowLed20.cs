@@ -61,9 +61,7 @@ namespace TordeNia.ParkLotSystem.Server.Models
                 }
                 else if (ConfigurationManager.AppSettings["DeviceType"].ToString() == "3")//连接宇视摄像机透传
                 {
-                    // This branch ignores the send result, so the method returns false even when
-                    // the send went through.
-                    ZhenShiParkingHanddler.Instance().SendBy485(ControllerNo, data);
+                    result = ZhenShiParkingHanddler.Instance().SendBy485(ControllerNo, data);
                 }
             }
             else
