@@ -34,7 +34,7 @@ namespace TordeNia.ParkLotSystem.Server.Packages
             // For example 0x123456 gives x = 0x123 and y = 0x456.
             var v = (Data[3] << 16) + (Data[4] << 8) + Data[5];
             x = (v >> 12);
-            y = v << 20 >> 20;
+            y = v & 0xFFF;
         }
         /// <summary> 停车场编码 </summary>
         public int ParkCode { get { return (Data[6] << 8) + Data[7]; } }
