@@ -305,6 +305,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
             }
 
             bool ret = false;
+            bool isTempDev = false;
 
             // After any 485 send, later successful connects no longer start the polling thread. A
             // thread that is already running is not affected.
@@ -323,6 +324,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
                 // Only the first matching row is used. The model built here is not added to
                 // ParkLotDetectionDevExLst.
                 dev = (devLst == null || devLst.Count == 0) ? null : new ParkLotDetectionDevEx(devLst[0]);
+                isTempDev = dev != null;
             }
 
             if (dev == null || string.IsNullOrWhiteSpace(dev.DevNo))
@@ -378,6 +380,11 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
             else
             {
                 Log.Error("相机设备485透传失败：打开失败。devNo：" + dev.DevNo + " ip:" + dev.IP);
+            }
+
+            if (isTempDev)
+            {
+                Disconnect(dev);
             }
 
             return ret;
@@ -467,8 +474,8 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
         #region 添加白名单
         protected override bool AddWhitelist(ParkLotDetectionDevEx devEx, Entity.PLS_ParkLotDetectionDevItem devItem, Entity.PLS_ParkLotWhiteList whitelist)
         {
-            // The camera's list is loaded once and then cached. ClearTempWhitelist sets it back to
-            // null so the next add or delete reads the camera again.
+            // The camera's list is loaded and then cached. Each add and ClearTempWhitelist set it
+            // back to null so the next add or delete reads the camera again.
             if (devEx.WhiteListInfos == null)
             {
                 devEx.WhiteListInfos = GetWhiteListInfos(devEx.Handle);
@@ -558,6 +565,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
 
             // Only the result of the last insert or update decides the return value. The earlier
             // delete and mode calls are not checked.
+            devEx.WhiteListInfos = null;
             return ret == 0;
         }
         #endregion
@@ -584,6 +592,10 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
                 {
                     isSuccess = false;
                 }
+                else
+                {
+                    devEx.WhiteListInfos.Remove(wl);
+                }
             }
 
             return isSuccess;
@@ -593,8 +605,9 @@ namespace TordeNia.ParkLotSystem.Server.SDK.ZhenShi
         #region 清空该相机的所有白名单
         protected override bool ClearWhitelist(ParkLotDetectionDevEx devEx)
         {
-            // Clears the whole list on the camera. The cached WhiteListInfos is left unchanged.
+            // Clears the whole list on the camera. The cached WhiteListInfos is dropped so it is read again.
             int ret = VzParkingSdk.VzPGS_WhiteListClearVehicles(devEx.Handle);
+            devEx.WhiteListInfos = null;
             return ret == 0;
         }
         #endregion
