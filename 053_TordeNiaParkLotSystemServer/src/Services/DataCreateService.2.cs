@@ -25,7 +25,7 @@ namespace TordeNia.ParkLotSystem.Server.Services
                 // Appended after the base query, so it relies on that query aliasing the space
                 // table as A and ending without its own where clause. isnull(...,0) means a space
                 // with no device row is excluded.
-                sql += @"left join PLS_ParkLotDetectionDevItem D on A.ParkLotNo=D.ParkLotNo
+                sql += @" left join PLS_ParkLotDetectionDevItem D on A.ParkLotNo=D.ParkLotNo
                          left join PLS_ParkLotDetectionDev E on D.DevNo=E.DevNo
                              where isnull(E.EnablePlaneParkingGuidance,0)=1";
             }
