@@ -20,10 +20,19 @@ namespace ParkLotTests
 
             new GroupProcess().Process(null);
 
-            // the group board comes out of both halves of the board query; each copy gets the count
+            // the group board gets the count
             var leds = new ServiceFactory().CreateDataService().CreateGroupLeds().OfType<ComLed>().Where(l => l.No == "LG1").ToList();
             Assert.NotEmpty(leds);
             Assert.All(leds, led => Assert.Equal("余003", led.Display));
+        }
+
+        [DbFact]
+        public void GroupLeds_ASerialGroupBoardIsBuiltOnce()
+        {
+            Scenario.Ensure();
+
+            var leds = new ServiceFactory().CreateDataService().CreateGroupLeds().Where(l => l.No == "LG1").ToList();
+            Assert.Single(leds);
         }
 
         [DbFact]

@@ -19,8 +19,8 @@ namespace TordeNia.ParkLotSystem.Server.Services
 
             // The two halves differ only in the join: the first resolves ControllerNo from
             // PLS_NodeInfo.NodeNo, the second from PLS_ParkLotDetectionDev, taking the device IP
-            // as ControllerNo. Type 3 boards pass either filter even with no match, so a type 3
-            // board can come back twice, once from each half.
+            // as ControllerNo. Type 3 boards pass the first filter even with no match and are
+            // left out of the second, so each type 3 board comes back once.
             string sql = @"
                 Select A.AutoID,A.PID,A.LedNo No,A.LedName Name,A.NodePlace SubAddress,
                      A.LedX X,A.LedY Y,10 Height,20 Width,A.Angle,A.LedType Type,
@@ -38,7 +38,7 @@ namespace TordeNia.ParkLotSystem.Server.Services
                     , LedComAddr2 ,ShowType, StopSenonds,MoveSpeed,FirstRowFixShow,SecondRowFixShow,FirstShow1,FirstSpaceTag1,FirstSpaceSelect1 ,FirstShow2, FirstSpaceTag2,FirstSpaceSelect2,FirstShow3, SecondShow1,SecondSpaceTag1,SecondSpaceSelect1 ,SecondShow2,SecondSpaceTag2,SecondSpaceSelect2,SecondShow3
                    From PLS_LedInfo A
                 Left Join PLS_ParkLotDetectionDev B on A.NodeNo=B.DevNo
-                Where A.IsGroupLed='True' and (A.LedType in(3) or (A.LedType <> 3 and B.DevNo is not null))";
+                Where A.IsGroupLed='True' and A.LedType <> 3 and B.DevNo is not null";
 
             IEnumerable<object> results = null;
             // The query result is used after the context is disposed, so db.Query must return
