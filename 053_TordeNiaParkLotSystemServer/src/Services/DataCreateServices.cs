@@ -32,7 +32,7 @@ namespace TordeNia.ParkLotSystem.Server.Services
                     ,  LedComAddr2 ,ShowType, StopSenonds,MoveSpeed,FirstRowFixShow,SecondRowFixShow,FirstShow1,FirstSpaceTag1,FirstSpaceSelect1 ,FirstShow2, FirstSpaceTag2,FirstSpaceSelect2,FirstShow3, SecondShow1,SecondSpaceTag1,SecondSpaceSelect1 ,SecondShow2,SecondSpaceTag2,SecondSpaceSelect2,SecondShow3  
                        From PLS_LedInfo A
                 Left Join PLS_NodeInfo B on A.NodeNo=B.NodeNo
-                Where isnull(A.IsGroupLed,'') <> 'true' and A.LedType in(3) or (A.LedType <> 3 and B.NodeNo is not null)
+                Where isnull(A.IsGroupLed,'') <> 'true' and (A.LedType in(3) or (A.LedType <> 3 and B.NodeNo is not null))
             union all
                Select A.AutoID,A.PID,A.LedNo No,A.LedName Name,A.NodePlace SubAddress,A.IsShowSpace,A.TotalSpace,
                      A.LedX X,A.LedY Y,10 Height,20 Width,A.Angle,A.LedType Type,
