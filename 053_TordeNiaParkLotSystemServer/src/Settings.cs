@@ -360,9 +360,9 @@ namespace TordeNia.ParkLotSystem.Server
                 {
                     string ss = ConfigurationManager.AppSettings["WorkMode"];
                     _workMode = 1;
-                    // A failed TryParse overwrites the 1 just set, so a missing or bad value gives
-                    // 0, meaning no database storage.
-                    int.TryParse(ss, out _workMode);
+                    // A failed TryParse overwrites the 1 just set with 0, so the 1 is put back and
+                    // a missing or bad value means the local database.
+                    if (!int.TryParse(ss, out _workMode)) { _workMode = 1; }
                 }
                 return _workMode;
             }
