@@ -78,13 +78,16 @@ namespace TordeNia.ParkLotSystem.Server.Video485.dh
                 // exception is not a NETClientExcetion, so it leaves this method.
                 int timeout = Convert.ToInt32(ConfigurationManager.AppSettings["TransComInterval"].ToString());
                 bool isSuccess = false;
-                // Only a positive interval counts as success, whatever the SDK send returned. The
-                // thread then waits that many milliseconds before the channel is closed.
-                if (timeout > 0)
+                // Success follows the SDK send result. With a positive interval the thread then
+                // waits that many milliseconds before the channel is closed.
+                if (result)
                 {
                     isSuccess = true;
                     Log.Info(string.Format("相机透传数据成功:IP={0},Channel={1},Data={2},[{3}]。", ip, lTransComChannel, sendstring, sendNum));
-                    Thread.Sleep(timeout);
+                    if (timeout > 0)
+                    {
+                        Thread.Sleep(timeout);
+                    }
                 }
                 else
                 {
@@ -98,7 +101,8 @@ namespace TordeNia.ParkLotSystem.Server.Video485.dh
                     // 1, the data is sent at most three times, with counts 1, 2 and 3.
                     if (sendNum < 4)
                     {
-                        SendTransComData(byDatas, ip, sendNum);
+                        // The retry closes the channel itself, and its result is returned.
+                        return SendTransComData(byDatas, ip, sendNum);
                     }
                 }
             }
@@ -113,6 +117,7 @@ namespace TordeNia.ParkLotSystem.Server.Video485.dh
                 // The close runs on its own thread so that a blocking SDK call cannot hold this
                 // method longer than the polling window.
                 Thread closeTransComChanelThread = new Thread(new ThreadStart(DestroyTransComChannel));
+                _destroyPassed = -1;
                 closeTransComChanelThread.Start();
 
                 // Polls every 20 ms for DeviceConnectTimeout seconds. For example, 5 seconds gives
