@@ -61,8 +61,8 @@ namespace TordeNia.ParkLotSystem.Server.Video485.dh
 
         #region 初始化相机监控启动器
         /// <summary>
-        /// Set only inside IsInit under objINit, so Init runs at most once per process even if it
-        /// failed part way.
+        /// Set inside IsInit under objINit and cleared again when Init fails, so a failed Init is
+        /// run again on the next call.
         /// </summary>
         private static bool _IsInit = false;
 
@@ -188,8 +188,8 @@ namespace TordeNia.ParkLotSystem.Server.Video485.dh
             {
                 if (!_IsInit)
                 {
-                    Init();
                     _IsInit = true;
+                    Init();
                 }
             }
         }
@@ -215,6 +215,7 @@ namespace TordeNia.ParkLotSystem.Server.Video485.dh
             }
             catch (Exception ex)
             {
+                _IsInit = false;
                 Log.Error("对相机进行监控的启动器初始化时出现错误：", ex);
             }
         }
@@ -228,6 +229,7 @@ namespace TordeNia.ParkLotSystem.Server.Video485.dh
             }
             catch (Exception ex)
             {
+                _IsInit = false;
                 Log.Error("初始化相机SDK时出现错误：", ex);
             }
         }
@@ -541,9 +543,12 @@ namespace TordeNia.ParkLotSystem.Server.Video485.dh
                     {
 
                         result = aCfg.transHelper.SendTransComData(data, aCfg.IP, 1);
-                        // Logout runs only when the channel was opened. After a successful login
-                        // that failed to open the serial channel, the handle stays set until the
-                        // next Login overwrites it.
+                        // Logout runs here when the channel was opened. After a successful login
+                        // that failed to open the serial channel, the session is logged out below.
+                        Logout(aCfg);
+                    }
+                    else if (IntPtr.Zero != aCfg.m_LoginHandle)
+                    {
                         Logout(aCfg);
                     }
                 }
