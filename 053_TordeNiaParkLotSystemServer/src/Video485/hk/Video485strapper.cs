@@ -85,13 +85,17 @@ namespace TordeNia.ParkLotSystem.Server.Video485.hk
         }
 
         /// <summary>
-        /// Stops the serial channel of every camera in the shared static list, even though that
-        /// list belongs to the class and not to this instance.
+        /// Stops the serial channel of every camera in the shared static list, but only when the
+        /// runtime is shutting down, because that list belongs to the class and not to this instance.
         /// </summary>
         ~Video485strapper()
         {
             try
             {
+                if (!Environment.HasShutdownStarted)
+                {
+                    return;
+                }
                 foreach (var item in ParkLotDetectionDevExLst)
                 {
                     TordeNia.ParkLotSystem.Server.Video485.hk.CHCNetSDK.NET_DVR_SerialStop(item.lAnalyzerHandle);
@@ -115,9 +119,8 @@ namespace TordeNia.ParkLotSystem.Server.Video485.hk
                 lock (objINit)
                 {
                     Init();
-                    // The flag is set even if Init returned early or failed, so setup is never
-                    // retried through IsInit.
-                    _IsInit = true;
+                    // Init sets the flag only when it completes, so a failed setup is retried on
+                    // the next call.
                 }
             }
         }
@@ -147,6 +150,7 @@ namespace TordeNia.ParkLotSystem.Server.Video485.hk
                 }
 
                 Exec();
+                _IsInit = true;
             }
             catch (Exception ex)
             {
