@@ -150,7 +150,7 @@ namespace tordenia.CATone.WSProxy {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(tordenia.CATone.WSModel.RefundOrderModel))]
         tordenia.CATone.WSModel.ResResult GetRefundOrderByOrderNo(string orderNo);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/OrderService/AddRefundOrder", ReplyAction="http://tempuri.org/OrderService/GetRefundOrderByOrderNoResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/OrderService/AddRefundOrder", ReplyAction="http://tempuri.org/OrderService/AddRefundOrderResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(tordenia.CATone.WSModel.RefundOrderModel))]
         tordenia.CATone.WSModel.ResResult AddRefundOrder(tordenia.CATone.WSModel.RefundOrderModel model);
         
