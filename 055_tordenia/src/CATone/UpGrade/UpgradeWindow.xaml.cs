@@ -239,7 +239,7 @@ namespace tordenia.CATone.UpGrade
 			item.DataContext = "5";
 			item.Header = "不检测Http服务";
 			item.IsCheckable = true;
-			item.IsChecked = program.NoNeedCheckHttp = true;
+			item.IsChecked = program.NoNeedCheckHttp;
 			thisBtn.ContextMenu.Items.Add(item);
 
 			item = new MenuItem();
@@ -248,7 +248,7 @@ namespace tordenia.CATone.UpGrade
 			item.DataContext = "6";
 			item.Header = "不检测TCP服务";
 			item.IsCheckable = true;
-			item.IsChecked = program.NoNeedCheckTcp = true;
+			item.IsChecked = program.NoNeedCheckTcp;
 			thisBtn.ContextMenu.Items.Add(item);
 
 			item = new MenuItem();
@@ -257,7 +257,7 @@ namespace tordenia.CATone.UpGrade
 			item.DataContext = "7";
 			item.Header = "检测Http服务失败后继续升级";
 			item.IsCheckable = true;
-			item.IsChecked = program.IgnoreCheckHttpResult = true;
+			item.IsChecked = program.IgnoreCheckHttpResult;
 			thisBtn.ContextMenu.Items.Add(item);
 
 			item = new MenuItem();
@@ -266,7 +266,7 @@ namespace tordenia.CATone.UpGrade
 			item.DataContext = "8";
 			item.Header = "检测TCP服务失败后继续升级";
 			item.IsCheckable = true;
-			item.IsChecked = program.IgnoreCheckTcpResult = true;
+			item.IsChecked = program.IgnoreCheckTcpResult;
 			thisBtn.ContextMenu.Items.Add(item);
 
 			item = new MenuItem();
@@ -275,7 +275,7 @@ namespace tordenia.CATone.UpGrade
 			item.DataContext = "9";
 			item.Header = "静默升级";
 			item.IsCheckable = true;
-			item.IsChecked = program.SilentUpgrade = true;
+			item.IsChecked = program.SilentUpgrade;
 			thisBtn.ContextMenu.Items.Add(item);
 
 			thisBtn.ContextMenu.Items.Add(new Separator());
@@ -342,9 +342,21 @@ namespace tordenia.CATone.UpGrade
 			var program = thisBtn.Tag as UpgradeProgram;
 			if (program == null) return;
 
-			// Returns before any button is disabled when the user cancels or the running process
+			// Returns with the button enabled when the user cancels or the running process
 			// cannot be found or closed.
-			if (!CheckUpgradeBefore(program)) return;
+			if (!CheckUpgradeBefore(program))
+			{
+				thisBtn.IsEnabled = true;
+				if (_isUpgradeAll)
+				{
+					_upgradeBalance--;
+					if (_upgradeBalance == 0)
+					{
+						BtnAll.IsEnabled = true;
+					}
+				}
+				return;
+			}
 
 			// Both buttons stay disabled until the Upgraded handler reports a final status, so no
 			// second upgrade or restore can start on this row meanwhile.
@@ -603,12 +615,11 @@ namespace tordenia.CATone.UpGrade
 			var program = sender as UpgradeProgram;
 			double percent = 0;
 			// ReSharper disable once CompareOfFloatsByEqualityOperator
-			if (program.ProgressBarLength == 0)
+			if (program.ProgressBarLength != 0)
 			{
-				return;
+				// Rounded down, e.g. 37 of 120 files gives 30.83 and shows 30.
+				percent = Math.Floor((float)program.ProgressBarValue / (float)program.ProgressBarLength * 100);
 			}
-			// Rounded down, e.g. 37 of 120 files gives 30.83 and shows 30.
-			percent = Math.Floor((float)program.ProgressBarValue / (float)program.ProgressBarLength * 100);
 			this.Dispatcher.BeginInvoke(new Action(() =>
 			{
 				// Any status other than Upgrading is final and counts one program off an
