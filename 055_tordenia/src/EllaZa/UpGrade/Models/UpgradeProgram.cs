@@ -572,14 +572,15 @@ namespace tordenia.CATone.UpGrade.Models
                 return false;
             }
 
-            // Cancelling after files are copied marks the log failed but does not restore, leaving
-            // the copied files in place.
+            // Cancelling after files are copied marks the log failed and restores the backup.
             if (_cancel)
             {
                 if (Upgraded != null)
                     Upgraded(this, new UpgradeEventArgs(UpgradeStatus.Cancel));
 
                 UpdateUpgradeLog(UpgradeStatus.UpgradeFailed);
+
+                Restore();
 
                 return false;
             }
@@ -1633,12 +1634,18 @@ namespace tordenia.CATone.UpGrade.Models
         {
             string oldUpgradePath = Path.Combine(OldProgramPath, "UpgradeBak");
 
-            // Throws instead of returning false, and Upgrade calls Restore outside any try. So
-            // with no UpgradeBak folder, for example when NoNeedBackup was set, a failing step
-            // ends Upgrade with this exception.
+            // With no UpgradeBak folder, for example when NoNeedBackup was set, the failure is
+            // reported and false is returned.
             if (!Directory.Exists(oldUpgradePath))
             {
-                throw new Exception("备份文件不存在");
+                Logger.GetRoot().Error("还原系统时出现错误：备份文件不存在");
+
+                WriteUpgradeLog("还原系统时出现错误：备份文件不存在");
+
+                if (Restored != null)
+                    Restored(this, new UpgradeEventArgs(UpgradeStatus.UpgradeFailed, 0, "还原系统时出现错误：备份文件不存在"));
+
+                return false;
             }
             LogService logSvc = null;
 
