@@ -20,6 +20,16 @@ namespace Roles.Tests
         }
 
         [Fact]
+        public void AConditionWithAnApostropheAndABackslash_SerializesAndReadsBack()
+        {
+            var f = new Filter("{\"fields\":[\"OperName\"],\"filter\":{\"left\":\"OperName\",\"operator\":\"=\",\"right\":\"O'Neil \\\\ x\"}}");
+
+            var back = new Filter(f.Serialize(new string[0]));
+
+            Assert.Equal("(OperName = 'O''Neil \\ x')", back.GetWhere());
+        }
+
+        [Fact]
         public void AColumnNameThatIsNotAnIdentifier_IsRefused()
         {
             var f = new Filter("{\"filter\":{\"left\":\"1=1 or x\",\"operator\":\"=\",\"right\":1}}");

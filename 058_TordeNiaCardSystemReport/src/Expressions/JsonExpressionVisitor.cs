@@ -32,7 +32,8 @@ namespace TordeNia.CardSystem.Report.Expressions
         public override Expression Visit(ConstantExpression node)
         {
             if (node.Type == typeof(string)) sb.Append("'");
-            sb.Append(node.Value);
+            if (node.Type == typeof(string)) sb.Append(Convert.ToString(node.Value).Replace("\\", "\\\\").Replace("'", "\\u0027"));
+            else sb.Append(node.Value);
             if (node.Type == typeof(string)) sb.Append("'");
             return node;
         }
