@@ -190,7 +190,7 @@ namespace TordeNia.CardSystem.Report.Handlers
             foreach (var item in disp)
             {
                 var f = item;
-                if (f.Total && source.Totals[f.Name] != null)
+                if (f.Total && source != null && source.Totals[f.Name] != null)
                 {
                     json.Add(f.Display, source.Totals[f.Name]);
                 }
@@ -219,8 +219,8 @@ namespace TordeNia.CardSystem.Report.Handlers
                     m = disp2,
                     d = rows,
                     t = total,
-                    c = source.Count,
-                    p = source.UsePage
+                    c = source != null ? (object)source.Count : 0,
+                    p = source != null ? (object)source.UsePage : null
                 }
             };
             return result;
