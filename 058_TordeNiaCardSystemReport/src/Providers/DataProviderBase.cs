@@ -67,7 +67,14 @@ namespace TordeNia.CardSystem.Report.Providers
             }
             
 
-            adapter.Fill(ds);
+            try
+            {
+                adapter.Fill(ds);
+            }
+            finally
+            {
+                adapter.SelectCommand.Parameters.Clear();
+            }
             return ds;
         }
         #endregion
