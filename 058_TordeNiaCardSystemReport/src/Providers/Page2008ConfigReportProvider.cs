@@ -108,6 +108,8 @@ namespace TordeNia.CardSystem.Report.Providers
         private string BuildSql(Filter filter, int from, int to)
         {
             string where = filter.GetWhere();
+            if (string.IsNullOrWhiteSpace(where))
+                where = " 1=1 ";
 
             if (ReportName == "访客进出统计")
             {
