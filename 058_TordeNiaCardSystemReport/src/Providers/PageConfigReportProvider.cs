@@ -72,7 +72,7 @@ namespace TordeNia.CardSystem.Report.Providers
 
         private string BuildSql(Filter filter, int pageSize, int skip)
         {
-            string where = filter.GetWhere();
+            string where = filter.GetWhere() ?? "1=1";
 
           
 
