@@ -41,7 +41,9 @@ namespace PELVOTO.WebUI.Business.ParkTariff.service
 
             try
             {
-                method.Invoke(this, null);
+                ActionResult result = method.Invoke(this, method.GetParameters().Length == 1 ? new object[] { Request["key"] } : null) as ActionResult;
+                if (result != null)
+                    result.ExecuteResult(new HttpContextWrapper(Context));
             }
             catch (Exception ex)
             {
