@@ -36,6 +36,7 @@ namespace PELVOTO.WebUI.Business.ParkATM.AtmRefund
                                      {"message", ex.Message},
                                      {"stackTrace", ex.StackTrace}
                                  };
+                WJSON(result);
             }
             finally
             {
