@@ -820,9 +820,9 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
                     BLL.PLS_ParkLotStatus.Instance().UpdateFixOut(item);
                     Log.Info("延迟出场," + JsonConvert.SerializeObject(item));
 
-                    // InDate must have a value here, because .Value is read without a check. The
-                    // new cache starts as an empty space with status 0 and no plate.
-                    cache = new PLS_ParkLotStatusCache(item.ParkLotNo, item.InDate.Value);
+                    // An item with no InDate seeds the cache with the current time. The new cache
+                    // starts as an empty space with status 0 and no plate.
+                    cache = new PLS_ParkLotStatusCache(item.ParkLotNo, item.InDate ?? DateTime.Now);
                     cache.ParkLotStatusFix = new Entity.PLS_ParkLotStatus();
                     cache.ParkLotStatusFix.Status = 0;
                     cache.ParkLotStatusFix.LicensePlateNo = "";
