@@ -23,7 +23,8 @@ namespace TordeNia.ParkLotSystem.Server.Services
             // ControllerNo taken from NodeNo) and once joined to PLS_ParkLotDetectionDev
             // (ConnectDevType 1, ControllerNo taken from the device IP). Height 10 and Width 20
             // are fixed in the query, not read from the table. Remain counts the parking spaces
-            // linked to the board whose Status is 0.
+            // linked to the board whose Status is 0. Type 3 (serial) boards come from the first
+            // half only, and group boards from neither.
             string sql = @"
                 Select A.AutoID,A.PID,A.LedNo No,A.LedName Name,A.NodePlace SubAddress,A.IsShowSpace,A.TotalSpace,
                      A.LedX X,A.LedY Y,10 Height,20 Width,A.Angle,A.LedType Type,
@@ -41,7 +42,7 @@ namespace TordeNia.ParkLotSystem.Server.Services
                     ,  LedComAddr2 ,ShowType, StopSenonds,MoveSpeed,FirstRowFixShow,SecondRowFixShow,FirstShow1,FirstSpaceTag1,FirstSpaceSelect1 ,FirstShow2, FirstSpaceTag2,FirstSpaceSelect2,FirstShow3, SecondShow1,SecondSpaceTag1,SecondSpaceSelect1 ,SecondShow2,SecondSpaceTag2,SecondSpaceSelect2,SecondShow3 
                    From PLS_LedInfo A
                 Left Join PLS_ParkLotDetectionDev B on A.NodeNo=B.DevNo
-                Where isnull(A.IsGroupLed,'') <> 'true' and  A.LedType in(3) or (A.LedType <> 3 and B.DevNo is not null)";
+                Where isnull(A.IsGroupLed,'') <> 'true' and A.LedType <> 3 and B.DevNo is not null";
             IEnumerable<object> rows = null;
             using (var context = new DbContext(_conn))
             {
