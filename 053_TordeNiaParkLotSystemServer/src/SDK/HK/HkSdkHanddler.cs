@@ -18,9 +18,10 @@ namespace TordeNia.ParkLotSystem.Server.SDK.HK
             catch
             {
             }
-            // Cleanup is process-wide in the SDK, so finalising one handler also affects other
-            // handlers still in use.
-            CHCNetSDK.NET_DVR_Cleanup();
+            // Cleanup is process-wide in the SDK, so it runs only when the last initialised
+            // handler is finalised.
+            if (sdkInited && System.Threading.Interlocked.Decrement(ref sdkUsers) == 0)
+                CHCNetSDK.NET_DVR_Cleanup();
             GC.Collect();
         }
 
@@ -32,6 +33,9 @@ namespace TordeNia.ParkLotSystem.Server.SDK.HK
         public int LedAddr = 0;
         public int LSerialHandle = 0;
         private CHCNetSDK.SERIALDATACALLBACK exCallBack = null;
+        private static int sdkUsers = 0;
+        private bool sdkInited = false;
+        private bool serialStarted = false;
         public HkSdkHanddler(string _IP, UInt16 _Port, string _UserName, string _PW, int _LedAddr)
         {
             IP = _IP;
@@ -60,6 +64,11 @@ namespace TordeNia.ParkLotSystem.Server.SDK.HK
                 bool initSuc = CHCNetSDK.NET_DVR_Init();
                 if (!initSuc)
                     return;
+                if (!sdkInited)
+                {
+                    sdkInited = true;
+                    System.Threading.Interlocked.Increment(ref sdkUsers);
+                }
 
                 CHCNetSDK.NET_DVR_USER_LOGIN_INFO struLogInfo = new CHCNetSDK.NET_DVR_USER_LOGIN_INFO();
                 struLogInfo.sDeviceAddress = IP;
@@ -80,9 +89,9 @@ namespace TordeNia.ParkLotSystem.Server.SDK.HK
                 //监听串口
                 if (exCallBack == null)
                     exCallBack = new CHCNetSDK.SERIALDATACALLBACK(ExCallback);
-                // Serial channel type 2 is opened on every send; the callback delegate is kept in
+                // Serial channel type 2 is opened on the first send; the callback delegate is kept in
                 // a field so it stays referenced while the SDK may call it.
-                var netRes = CHCNetSDK.NET_DVR_SerialStart(LoginID, 2, exCallBack, 0);
+                var netRes = serialStarted || (serialStarted = CHCNetSDK.NET_DVR_SerialStart(LoginID, 2, exCallBack, 0));
                 GC.KeepAlive(exCallBack);
                 //发送数据
                 if (netRes)
@@ -92,6 +101,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.HK
         }
         public bool Stop()
         {
+            serialStarted = false;
             return CHCNetSDK.NET_DVR_SerialStop(LSerialHandle);
         }
 
