@@ -73,6 +73,8 @@ namespace TordeNia.ParkLotSystem.Server.Models
             }
             else
             {
+                if (Controller == null)
+                    return true;
                 LedPackage ledPackage = new LedPackage();
                 ledPackage.SetAddr(this.SubAddress);
                 ledPackage.Color = (byte)ArrowColor;
