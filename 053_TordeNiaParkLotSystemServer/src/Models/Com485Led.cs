@@ -56,6 +56,8 @@ namespace TordeNia.ParkLotSystem.Server.Models
             package.Text = Display;
 
             //第二步:控制器命令数据            
+            if (this.Controller == null)
+                return true;
             X5002ReqPackage reqPackage = new X5002ReqPackage();
             // The LED packet travels inside a controller 0x5002 request addressed to the
             // controller. Address is read through Controller.
