@@ -438,8 +438,8 @@ namespace TordeNia.ParkLotSystem.Server
                 if (_queryDBInterval == -1)
                 {
                     _queryDBInterval = 1;
-                    // A failed parse overwrites the 1 with 0, so the default is 0.
-                    int.TryParse(ConfigurationManager.AppSettings["QueryDBInterval"], out _queryDBInterval);
+                    // A failed parse overwrites the 1 with 0, so the 1 is put back.
+                    if (!int.TryParse(ConfigurationManager.AppSettings["QueryDBInterval"], out _queryDBInterval)) { _queryDBInterval = 1; }
                 }
                 return _queryDBInterval;
             }
@@ -494,8 +494,8 @@ namespace TordeNia.ParkLotSystem.Server
                 if (_ledSendInterval == -1)
                 {
                     _ledSendInterval = 1;
-                    // A failed parse leaves 0, not 1.
-                    int.TryParse(ConfigurationManager.AppSettings["LEDSendInterval"], out _ledSendInterval);
+                    // A failed parse leaves 0, so the 1 is put back.
+                    if (!int.TryParse(ConfigurationManager.AppSettings["LEDSendInterval"], out _ledSendInterval)) { _ledSendInterval = 1; }
                 }
                 return _ledSendInterval;
             }
