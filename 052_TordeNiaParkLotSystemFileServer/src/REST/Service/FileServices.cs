@@ -519,7 +519,17 @@ namespace TordeNia.ParkLotSystem.FileServer.REST.Service
 
                 // The display is pushed on a background thread, so a ResStatus of 1 means only
                 // that the data check passed. It does not mean the screen was updated.
-                var thStartLedShow = new Thread(new ThreadStart(() => { arrowLed.SetDisplay(true); }));
+                var thStartLedShow = new Thread(new ThreadStart(() =>
+                {
+                    try
+                    {
+                        arrowLed.SetDisplay(true);
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.Error("在车位引导屏上显示剩余车位数时出现错误：", ex);
+                    }
+                }));
                 thStartLedShow.IsBackground = true;
                 thStartLedShow.Start();
 
