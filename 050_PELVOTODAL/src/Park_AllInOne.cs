@@ -488,7 +488,8 @@ namespace PELVOTO.DAL
 
             // Only the first matching row is read. If several rows share this controller number,
             // which one is returned depends on the order the server chooses.
-            IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(),parameters);
+            using (IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(),parameters))
+            {
             if(reader.Read())
             {
                 return new PELVOTO.Entity.Park_AllInOne( reader);
@@ -498,6 +499,7 @@ namespace PELVOTO.DAL
                 // null means no unit is configured for this controller number. Callers must check
                 // for it.
                 return null;
+            }
             }
         }
         /// <summary>
@@ -514,7 +516,8 @@ namespace PELVOTO.DAL
 					new SqlParameter("@ID", SqlDbType.Int)			};
             parameters[0].Value = id;
 
-            IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(),parameters);
+            using (IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(),parameters))
+            {
             if(reader.Read())
             {
                 return new PELVOTO.Entity.Park_AllInOne( reader);
@@ -523,6 +526,7 @@ namespace PELVOTO.DAL
             {
                 // null means no row has this ID.
                 return null;
+            }
             }
         }
         
@@ -540,10 +544,12 @@ namespace PELVOTO.DAL
             IList<PELVOTO.Entity.Park_AllInOne> modelList = new List<PELVOTO.Entity.Park_AllInOne>();
             // No parameters are needed because the query has no filter. Every configured unit is
             // returned, and an empty table gives an empty list.
-            IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null);
+            using (IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(), null))
+            {
             while(reader.Read())
             {
                  modelList.Add(new PELVOTO.Entity.Park_AllInOne(reader));
+            }
             }
             return modelList;
         }
