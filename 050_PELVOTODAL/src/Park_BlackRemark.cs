@@ -169,7 +169,7 @@ namespace PELVOTO.DAL
 			parameters[0].Value = id;
 
 			// Only the first row is read.
-			IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(),parameters);
+			using (IDataReader reader = DbHelperMSSQL.ExecuteReader(strSql.ToString(),parameters))
 			if(reader.Read())
 			{
 				return new PELVOTO.Entity.Park_BlackRemark(reader);
@@ -187,7 +187,7 @@ namespace PELVOTO.DAL
 			strSql.Append("select * from  Park_BlackRemark  ");
             IList<PELVOTO.Entity.Park_BlackRemark> List = new List<PELVOTO.Entity.Park_BlackRemark>();
 			// Every row is read with no filter or order.
-			IDataReader reader=DbHelperMSSQL.ExecuteReader(strSql.ToString(), null);
+			using (IDataReader reader=DbHelperMSSQL.ExecuteReader(strSql.ToString(), null))
 			while(reader.Read())
 			{
                 List.Add(new PELVOTO.Entity.Park_BlackRemark(reader));
