@@ -296,7 +296,7 @@ namespace PELVOTO.DAL
 			};
             parameters[0].Value = id;
 
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters);
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), parameters))
             if (dr.Read())
             {
                 return new PELVOTO.Entity.Park_InOutBlackList(dr);
@@ -319,7 +319,7 @@ namespace PELVOTO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from  Park_InOutBlackList  ");
             IList<PELVOTO.Entity.Park_InOutBlackList> list = new List<PELVOTO.Entity.Park_InOutBlackList>();
-            IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), (SqlParameter[])null);
+            using (IDataReader dr = DbHelperMSSQL.ExecuteReader(strSql.ToString(), (SqlParameter[])null))
             while (dr.Read())
             {
                 list.Add(new PELVOTO.Entity.Park_InOutBlackList(dr));
