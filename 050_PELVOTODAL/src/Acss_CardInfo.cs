@@ -64,7 +64,8 @@ namespace PELVOTO.DAL
                 parameters[14].Value = model.LMDateTime;
 
                 DbHelperMSSQL.RunProcedure("Acss_CardInfo_ADD", parameters, out RetVal);
-                int i = Convert.ToInt32(parameters[0].Value.ToString());
+                int i;
+                int.TryParse(parameters[0].Value.ToString(), out i);
             }
 
             /// <summary>
