@@ -210,7 +210,7 @@ namespace PELVOTO.DAL
             parameters[3].Value = "Park_VideoSet";
             parameters[4].Value = "*";
             parameters[5].Value = OrderBy;
-            parameters[6].Value = "ControllerNo";
+            parameters[6].Value = "AutoID";
 
             DataSet ds = DbHelperMSSQL.RunProcedure("Pageation", parameters, "ds");
             IList<PELVOTO.Entity.Park_VideoSet> list = new List<PELVOTO.Entity.Park_VideoSet>();
