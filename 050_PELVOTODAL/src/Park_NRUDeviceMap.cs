@@ -215,7 +215,7 @@ namespace PELVOTO.DAL
                         items.Add(new Entity.Park_NRUDeviceMap(ds.Tables[0].Rows[i]));
                     }
                 }
-                RecordCount = Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
+                RecordCount = Convert.ToInt32(ds.Tables[1].Rows[0][0].ToString());
             }
             return items;
         }
