@@ -112,7 +112,10 @@ namespace PELVOTO.ReportProvider
                     }
                     row["ParkTimeSpan"] = sb.ToString();
                 }
-                dt.Columns.Remove("ParkTime");
+                if (!filter.Fields.Contains("ParkTime"))
+                {
+                    dt.Columns.Remove("ParkTime");
+                }
             }
 
             return reportSource;
