@@ -91,6 +91,19 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
+        public void MonthlyCardExpiredBeforeEntryPaysFromEntryLikeATemporaryCar()
+        {
+            // The delayed expiry (1 March 12:00) lies before the entry at 08:00 on 2 March.
+            var card = new MCard { CardNo = "A001", ExpireDate = new DateTime(2026, 3, 1, 12, 0, 0) };
+            var service = new TariffService { In = new DateTime(2026, 3, 2, 8, 0, 0), Card = card };
+            CalcResult result = Calculate(service, new DateTime(2026, 3, 2, 10, 20, 30));
+
+            Assert.Equal(200, result.Status);
+            Assert.Equal(new DateTime(2026, 3, 2, 8, 0, 0), result.CalcBeginTime);
+            Assert.Equal(15m, result.TotalAmount);
+        }
+
+        [Fact]
         public void MonthlyCardExpiredBeforeAnEarlierStayPaysFromThatStay()
         {
             // An earlier stay (06:00 to 07:00) in a valid area also began after the delayed expiry.

@@ -54,7 +54,10 @@ namespace PELVOTO.Charge.BeginTimeComputers
                         }
                         else
                         {
-                            result.Time += expDate - i.InTime;
+                            if (expDate > i.InTime)
+                            {
+                                result.Time += expDate - i.InTime;
+                            }
                             // Here the record is left uncomputed, so it is still open to later
                             // handlers.
                             break;
