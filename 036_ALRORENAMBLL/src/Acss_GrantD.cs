@@ -93,7 +93,7 @@ namespace ALROREN.AM.BLL
                 sortOrder = "";
             }
             string tableName = "VW_Acss_GrantD";
-            object list = Common.Instance().GetList(new ALROREN.AM.Entity.VW_Acss_GrantD(), tableName, "AutoID", int.MaxValue, 1, Where, sortOrder, ref count);
+            object list = Common.Instance().GetList(new ALROREN.AM.Entity.VW_Acss_GrantD(), tableName, "AutoID", PageSize, PageIndex, Where, sortOrder, ref count);
             ht.Add("data", list);
             if (list != null)
             {
@@ -148,7 +148,7 @@ namespace ALROREN.AM.BLL
             ht.Add("data", list);
             if (type != null)
             {
-                ht.Add("total", tmpCount);
+                ht.Add("total", count);
             }
             return ht;
         }
