@@ -37,11 +37,13 @@ public class FloorModel:Pub_UptownStruct
     /// query's column names and not the Pub_UptownStruct ones.
     /// </summary>
     public FloorModel(System.Collections.Hashtable dr)
+        : this()
     {
         this.ConvertEntity(dr);
     }
 
     public FloorModel(System.Data.IDataReader dr)
+        : this()
     {
         System.Collections.Hashtable ht = new System.Collections.Hashtable();
         for (int i = 0; i < dr.FieldCount; i++)
