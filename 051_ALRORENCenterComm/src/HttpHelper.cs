@@ -214,7 +214,7 @@ namespace ALROREN.Center.Comm
                 }
                 else if (path.IndexOf("~") == 0)
                 {
-                    path = path.Substring(2);
+                    path = path.Substring(Math.Min(2, path.Length));
                 }
             }
 
