@@ -101,13 +101,15 @@ namespace ALROREN.AM.Unity.Common
             string strbaser64 = null;
             try
             {
-                // The Bitmap is never disposed, so the source file stays locked until GC.
+                // The Bitmap is disposed once saved, so the source file is released.
                 // Exceptions propagate to the caller.
-                Bitmap bmp = new Bitmap(fileName);
-                ms = new MemoryStream();
+                using (Bitmap bmp = new Bitmap(fileName))
+                {
+                    ms = new MemoryStream();
 
-                // Bitmap 转换成Base64String
-                bmp.Save(ms, ImageFormat.Jpeg);
+                    // Bitmap 转换成Base64String
+                    bmp.Save(ms, ImageFormat.Jpeg);
+                }
                 byte[] arr = new byte[ms.Length];
                 ms.Position = 0;
                 ms.Read(arr, 0, (int)ms.Length);
