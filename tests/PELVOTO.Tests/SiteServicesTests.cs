@@ -73,7 +73,7 @@ namespace PELVOTO.Tests
             string filter = Uri.EscapeDataString("[{\"type\":\"day\",\"inputStDay\":\"" + date + "\",\"inputEndDay\":\"" + date + "\",\"inout\":\"all\"}]");
             Assert.Contains("{\"Xtime\":\"" + date + "\",\"YInCount\":1,\"YOutCount\":1,\"TotalCount\":2}",
                 pages.Get("/Report/Analysis/TrafficHandler.ashx?action=GetTrafficAnalysisList&data=" + filter, cookies));
-            Assert.Contains("{\"Xtime\":\"" + date + "\",\"Count\":1,\"ControllerNo\":\"CT000041\",\"FullName\":\"Barrier 1\"}",
+            Assert.Contains("{\"Xtime\":\"" + date + "\",\"Count\":2,\"ControllerNo\":\"CT000041\",\"FullName\":\"Barrier 1\"}",
                 pages.Get("/Report/Analysis/TrafficHandler.ashx?action=GetTrafficAnalysisListByController&data=" + filter, cookies));
             Assert.Contains("{\"ControllerNo\":\"CT000041\",\"FullName\":\"Barrier 1\"}", pages.Get("/Report/Analysis/TrafficHandler.ashx?action=GetAllControllerList", cookies));
         }

@@ -55,7 +55,7 @@ namespace PELVOTO.WebUI.Report.Analysis
 	            from VW_Park_InDataRecord a
 	            where {1} and (InControllerNo is not null and InControllerNo<>'')
 	            group by {0},a.InControllerNo
-	            union
+	            union all
 	            select {2} as Xtime,a.OutControllerNo as ControllerNo,
 		            Count(a.CardinOutId) as Count 
 	            from vw_Park_InOutData a
@@ -76,7 +76,7 @@ namespace PELVOTO.WebUI.Report.Analysis
 	            from VW_Park_InDataRecord a
 	            where {1} and (InControllerNo is not null and InControllerNo<>'')
 	            group by {0},a.InControllerNo
-	            union
+	            union all
 	            select {2} as Xtime,a.OutControllerNo as ControllerNo,
 		            Count(a.CardinOutId) as Count 
 	            from vw_Park_InOutData a
