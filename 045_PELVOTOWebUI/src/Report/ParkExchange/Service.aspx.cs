@@ -75,11 +75,11 @@ namespace PELVOTO.WebUI.Report.ParkExchange
             foreach (Hashtable aryObj in jsonList)
             {
                 // Defaults for an omitted field: operator -1, empty workstation, and the range
-                // 1900-01-01 to DateTime.MaxValue.
+                // 1900-01-01 to SqlDateTime.MaxValue.
                 int operID = -1;
                 string WSNo = "";
                 DateTime beginTime = DateTime.Parse("1900-1-1");
-                DateTime endTime = DateTime.MaxValue;
+                DateTime endTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
 
                 if (aryObj["operID"] != null && aryObj["operID"].ToString() != "")
                 {
@@ -146,7 +146,7 @@ namespace PELVOTO.WebUI.Report.ParkExchange
                 int operID = -1;
                 string WSNo = "";
                 DateTime beginTime = DateTime.Parse("1900-1-1");
-                DateTime endTime = DateTime.MaxValue;
+                DateTime endTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
 
                 if (aryObj["operID"] != null && aryObj["operID"].ToString() != "")
                 {
