@@ -77,11 +77,11 @@ namespace PELVOTO.WebUI.Report
             foreach (Hashtable hs in list)
             {
                 // Defaults: operator -1, empty workstation, and a date range from 1900-01-01 to
-                // DateTime.MaxValue.
+                // SqlDateTime.MaxValue.
                 int operID = -1;//操作员
                 string workstationNo = "";
                 BeginTime = DateTime.Parse("1900-1-1");
-                EndTime = System.DateTime.MaxValue;//结束时间
+                EndTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;//结束时间
                 if (hs["operID"] != null && hs["operID"].ToString() != "") operID = Convert.ToInt32(hs["operID"]);
                 if (hs["workstationNo"] != null) workstationNo = Convert.ToString(hs["workstationNo"]);
                 if (hs["begin"] != null && !string.IsNullOrEmpty(hs["begin"].ToString())) BeginTime = Convert.ToDateTime(hs["begin"]);
