@@ -50,9 +50,9 @@ namespace PELVOTO.WebUI.Report.Day
             foreach (Hashtable parm in parms)
             {
                 // A missing begin or end leaves that side unbounded, from 1900-01-01 up to
-                // DateTime.MaxValue.
+                // SqlDateTime.MaxValue.
                 BeginTime = DateTime.Parse("1900-1-1");
-                EndTime = DateTime.MaxValue;
+                EndTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
                 if (parm["begin"] != null && parm["begin"].ToString() != "")
                     BeginTime = Convert.ToDateTime(parm["begin"]);
                 if (parm["end"] != null && parm["end"].ToString() != "")
