@@ -66,9 +66,9 @@ namespace PELVOTO.WebUI.Report.Day
             foreach (Hashtable parm in parms)
             {
                 // A missing or empty begin/end widens the range to 1900-01-01 through
-                // DateTime.MaxValue, so no bound is applied on that side.
+                // SqlDateTime.MaxValue, so no bound is applied on that side.
                 BeginTime = DateTime.Parse("1900-1-1");
-                EndTime = DateTime.MaxValue;
+                EndTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
                 if (parm["begin"] != null && parm["begin"].ToString() != "")
                     BeginTime = Convert.ToDateTime(parm["begin"]);
                 if (parm["end"] != null && parm["end"].ToString() != "")
