@@ -50,7 +50,7 @@ namespace PELVOTO.WebUI.Report.Day
             foreach (Hashtable table in arrayList)
             {
                 BeginTime = DateTime.Parse("1900-1-1");
-                EndTime = DateTime.MaxValue;
+                EndTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
                 if (table["begin"] != null && table["begin"].ToString() != "")
                 {
                     BeginTime = Convert.ToDateTime(table["begin"]);
