@@ -78,9 +78,9 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
             {
                 int exchangeOperatorID = 0;
                 DateTime beginTime = DateTime.Parse("1900-1-1");
-                // With no "end" given the range is open to DateTime.MaxValue; it is aligned to
+                // With no "end" given the range is open to SqlDateTime.MaxValue; it is aligned to
                 // second 59 before the query.
-                DateTime endTime = DateTime.MaxValue;
+                DateTime endTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
 
                 if (h["operID"] != null && h["operID"].ToString() != "") exchangeOperatorID = Convert.ToInt32(h["operID"]);
 
@@ -121,7 +121,7 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
                 int dataType = 0;
                 string detailType = null;
                 DateTime beginTime = DateTime.Parse("1900-1-1");
-                DateTime endTime = DateTime.MaxValue;
+                DateTime endTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
                 int queryFromTotal = 0;
 
                 if (h["dataType"] != null && h["dataType"].ToString() != "") dataType = Convert.ToInt32(h["dataType"]);
@@ -160,7 +160,7 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
                 int dataType = 0;
                 string detailType = null;
                 DateTime beginTime = DateTime.Parse("1900-1-1");
-                DateTime endTime = DateTime.MaxValue;
+                DateTime endTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
                 int queryFromTotal = 0;
 
                 if (h["dataType"] != null && h["dataType"].ToString() != "") dataType = Convert.ToInt32(h["dataType"]);
