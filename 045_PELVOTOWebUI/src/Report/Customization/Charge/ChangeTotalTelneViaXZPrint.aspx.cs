@@ -87,7 +87,7 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
                 // field is absent.
                 int OperID = -1;
                 this.BeginTime = DateTime.Parse("1900-1-1");
-                this.EndTime = DateTime.MaxValue;
+                this.EndTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
                 if (_hClass["operID"] != null && _hClass["operID"].ToString() != "")
                 {
                     OperID = Convert.ToInt32(_hClass["operID"]);
