@@ -95,7 +95,7 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
                 //BeginTime赋初值为无限小时间:1900-01-01  
                 BeginTime = DateTime.Parse("1900-1-1");
                 //EndTime赋初值为无限大时间  
-                EndTime = DateTime.MaxValue;
+                EndTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
                 // 0 reads current data; 1 is sent when "queryFromTotal" is true.
                 int queryFromTotal = 0;
 
