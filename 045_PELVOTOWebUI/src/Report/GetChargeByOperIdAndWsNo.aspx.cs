@@ -80,7 +80,7 @@ namespace PELVOTO.WebUI.Report
                 int operID = -1;
                 string workstationNo = "";
                 BeginTime = DateTime.Parse("1900-1-1");
-                EndTime = DateTime.MaxValue;
+                EndTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
                 if (item["operID"] != null && item["operID"].ToString() != "")
                 {
                     operID = Convert.ToInt32(item["operID"]);
