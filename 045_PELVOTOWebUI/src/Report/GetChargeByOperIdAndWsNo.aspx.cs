@@ -125,8 +125,8 @@ namespace PELVOTO.WebUI.Report
                     {
                         this.Info += "<tr>";
                         Info = Info + "<td >" + (i + 1).ToString() + "</td>";
-                        Info = Info + "<td >" + ds.Tables[0].Rows[i]["WorkStationName"].ToString() + "</td>";
-                        Info = Info + "<td >" + ds.Tables[0].Rows[i]["OperName"].ToString() + "</td>";
+                        Info = Info + "<td >" + System.Web.HttpUtility.HtmlEncode(ds.Tables[0].Rows[i]["WorkStationName"].ToString()) + "</td>";
+                        Info = Info + "<td >" + System.Web.HttpUtility.HtmlEncode(ds.Tables[0].Rows[i]["OperName"].ToString()) + "</td>";
                         Info = Info + "<td >" + ds.Tables[0].Rows[i]["WorkDate"].ToString() + "</td>";
                         Info = Info + "<td >" + ds.Tables[0].Rows[i]["ExchangeDate"].ToString() + "</td>";
                         Info = Info + "<td >" + ds.Tables[0].Rows[i]["ChargeItemType"].ToString() + "</td>";
