@@ -115,7 +115,7 @@ namespace PELVOTO.WebUI.Report
                         // rows for each one in a single table.
                         Info = Info + "<tr>";
                         Info = Info + "<td >" + (i + 1) + "</td>";
-                        Info = Info + "<td >" + ds.Tables[0].Rows[i]["OperName"] + "</td>";
+                        Info = Info + "<td >" + System.Web.HttpUtility.HtmlEncode(Convert.ToString(ds.Tables[0].Rows[i]["OperName"])) + "</td>";
                         Info = Info + "<td style='text-align:right;'>" + ds.Tables[0].Rows[i]["InCount"] + "</td>";
                         Info = Info + "<td style='text-align:right;'>" + ds.Tables[0].Rows[i]["Amount"] + "</td>";
                         // Empty cells are shown but left out of the totals.
