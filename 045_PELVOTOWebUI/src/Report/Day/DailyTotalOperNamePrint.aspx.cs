@@ -118,7 +118,7 @@ namespace PELVOTO.WebUI.Report.Day
                     for (int i = 0; i < dataAD.Rows.Count; i++)
                     {
                         Info += "<tr class='row'>";
-                        Info += "<td class='data' style='text-align:center'>" + dataAD.Rows[i]["OperName"].ToString() + "</td>";
+                        Info += "<td class='data' style='text-align:center'>" + HttpUtility.HtmlEncode(dataAD.Rows[i]["OperName"].ToString()) + "</td>";
                         Info += "<td class='data' style='text-align:center'>" + dataAD.Rows[i]["ChargeDate"].ToString() + "</td>";
                         Info += "<td class='data' style='text-align:center'>" + dataAD.Rows[i]["FreeCharge"].ToString() + "</td>";
                         Info += "<td class='data' style='text-align:center'>" + dataAD.Rows[i]["Aeceivable"].ToString() + "</td>";
