@@ -73,7 +73,7 @@ namespace PELVOTO.WebUI.Report.Customization.Day
                     + "<td>{11}</td>"
                     + "</tr>",
                    dbindex, //序号
-                   dataModel.WorkstationNo,
+                   HttpUtility.HtmlEncode(Convert.ToString(dataModel.WorkstationNo)),
                    dataModel.ChargeDate, //结算日期
                    dataModel.Aeceivable.ToString(),
                    dataModel.Discount.ToString(),
