@@ -63,7 +63,7 @@ namespace PELVOTO.WebUI.Report.Customization.Ledger
                 strb.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td>" +
                     "<td>{5}</td><td>{6}</td><td>{7}</td><td>{8}</td><td>{9}</td><td>{10}</td>\r\n" +
                     "<td>{11}</td><td>{12}</td></tr>",
-                      num, item.OperName, item.ChargeDate, item.Aeceivable,item.Discount, item.ScoreDiscount, 
+                      num, System.Web.HttpUtility.HtmlEncode(Convert.ToString(item.OperName)), item.ChargeDate, item.Aeceivable,item.Discount, item.ScoreDiscount, 
                        item.ShoppingBillDiscount, item.Charge, item.FreeCharge, item.DayCharge, item.NightCharge,item.Amount,item.DZPay);
                 num++;
             }
