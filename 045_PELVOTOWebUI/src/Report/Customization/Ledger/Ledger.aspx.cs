@@ -54,7 +54,7 @@ namespace PELVOTO.WebUI.Report.Customization.Ledger
             foreach (var d in dataList)
             {
                 sb.AppendFormat(@"<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td><td>{6}</td><td>{7}</td><td>{8}</td><td>{9}</td><td>{10}</td>
-<td>{11}</td></tr>", index, d.WorkstationNo, d.ChargeDate, d.Aeceivable, d.Discount, d.ScoreDiscount, d.ShoppingBillDiscount, d.Charge, d.FreeCharge, d.DayCharge, d.NightCharge, d.Amount);
+<td>{11}</td></tr>", index, HttpUtility.HtmlEncode(Convert.ToString(d.WorkstationNo)), d.ChargeDate, d.Aeceivable, d.Discount, d.ScoreDiscount, d.ShoppingBillDiscount, d.Charge, d.FreeCharge, d.DayCharge, d.NightCharge, d.Amount);
                 index++;
             }
             sb.AppendFormat(@"<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td><td>{6}</td><td>{7}</td><td>{8}</td><td>{9}</td><td>{10}</td>
