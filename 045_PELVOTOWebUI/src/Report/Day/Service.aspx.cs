@@ -21,8 +21,8 @@ namespace PELVOTO.WebUI.Report.Day
         {
 
             string method_name = this.Request["method"];  //method是哪个函数的参数明名    
-            Type self = base.GetType();
-            MethodInfo method = self.GetMethod(method_name);
+            Type self = typeof(Service);
+            MethodInfo method = self.GetMethod(method_name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
             if (method == null) throw new Exception("method is null");
             try
             {
