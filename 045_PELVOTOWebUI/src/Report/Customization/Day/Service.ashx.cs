@@ -20,8 +20,8 @@ namespace PELVOTO.WebUI.Report.Customization.Day
         protected void Page_Load(object sender, EventArgs e)
         {
             string ac = Request["method"];
-            Type type = this.GetType();
-            var method= type.GetMethod(ac);
+            Type type = typeof(Service);
+            var method= type.GetMethod(ac, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly);
             if (method == null) throw new Exception("method is null");
 
             try
