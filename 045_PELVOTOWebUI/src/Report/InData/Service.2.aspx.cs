@@ -154,8 +154,8 @@ namespace PELVOTO.WebUI.Report.InData
         protected void Page_Load(object sender, EventArgs e)
         {
             string method = Request["method"];
-            var type = this.GetType();
-            var mi = type.GetMethod(method);
+            var type = typeof(Service1);
+            var mi = type.GetMethod(method, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly);
             if (mi == null)
                 throw new Exception("method is null");
             try
