@@ -112,11 +112,11 @@ namespace PELVOTO.Common
                 return;
 
             // LogType values grow as severity drops. "info" drops Debug, and "warn" drops Info
-            // and Debug. "error" drops Info and Debug but keeps Warn. Any other level,
+            // and Debug, and "error" drops Warn, Info and Debug. Any other level,
             // including the default "debug", keeps everything.
             if ((LogLevel.ToLower() == "info" && logType >= LogType.Debug)
               || (LogLevel.ToLower() == "warn" && logType >= LogType.Info)
-              || (LogLevel.ToLower() == "error" && logType >= LogType.Info))
+              || (LogLevel.ToLower() == "error" && logType >= LogType.Warn))
                 return;
 
             StringBuilder sb = new StringBuilder();
