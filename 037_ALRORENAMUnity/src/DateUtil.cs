@@ -21,10 +21,7 @@ namespace ALROREN.AM.Unity
         /// </summary>
         /// <param name="st"></param>
         [DllImport("Kernel32.dll")]
-        public static extern void SetLocalTime(SystemTime st);
-
-        [DllImport("Kernel32.dll", EntryPoint = "SetLocalTime", SetLastError = true)]
-        private static extern bool SetLocalTimeWithResult(SystemTime st);
+        public static extern bool SetLocalTime(SystemTime st);
 
         /// <summary>
         /// The fields must stay in this order and stay ushort, because the layout is marshaled
@@ -58,7 +55,7 @@ namespace ALROREN.AM.Unity
                 st.Hour = (ushort)dateTime.Hour;
                 st.Minute = (ushort)dateTime.Minute;
                 st.Second = (ushort)dateTime.Second;
-                return SetLocalTimeWithResult(st);
+                return SetLocalTime(st);
             }
             catch
             {

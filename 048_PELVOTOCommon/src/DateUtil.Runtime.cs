@@ -24,9 +24,7 @@ namespace PELVOTO.Common
         [System.Runtime.InteropServices.DllImport("Kernel32.dll")]
         public static extern void GetLocalTime(SystemTime st);
         [System.Runtime.InteropServices.DllImport("Kernel32.dll")]
-        public static extern void SetLocalTime(SystemTime st);
-        [System.Runtime.InteropServices.DllImport("Kernel32.dll", EntryPoint = "SetLocalTime")]
-        private static extern bool SetLocalTimeChecked(SystemTime st);
+        public static extern bool SetLocalTime(SystemTime st);
 
         /// <summary>
         /// DayOfWeek and Milliseconds are left at 0. This returns false if the interop call
@@ -45,7 +43,7 @@ namespace PELVOTO.Common
                     Minute = (ushort)dateTime.Minute,
                     Second = (ushort)dateTime.Second
                 };
-                return SetLocalTimeChecked(setTime);
+                return SetLocalTime(setTime);
             }
             catch
             {
