@@ -120,13 +120,17 @@ namespace PELVOTO.WebUI.Business.ParkChargePeriod
 
             int tariffid = -1;
             bool flag = true;
-            // Every record is parsed once before anything is deleted, so a record that fails to
+            // Every record is parsed before anything is deleted, so a record that fails to
             // parse leaves the tariff's existing periods untouched.
-            foreach(dynamic o in list) ArgsToModel(o, new Park_ChargePeriod());
+            var periods = new List<Park_ChargePeriod>();
             foreach(dynamic o in list)
             {
                 Park_ChargePeriod c = new Park_ChargePeriod();
                 ArgsToModel(o, c);
+                periods.Add(c);
+            }
+            foreach(Park_ChargePeriod c in periods)
+            {
                 if (flag)
                 {
                     // The first record's TariffID decides which tariff's periods are wiped; every
