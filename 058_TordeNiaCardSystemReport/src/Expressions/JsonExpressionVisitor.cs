@@ -31,10 +31,8 @@ namespace TordeNia.CardSystem.Report.Expressions
 
         public override Expression Visit(ConstantExpression node)
         {
-            if (node.Type == typeof(string)) sb.Append("'");
-            if (node.Type == typeof(string)) sb.Append(Convert.ToString(node.Value).Replace("\\", "\\\\").Replace("'", "\\u0027"));
+            if (node.Type == typeof(string)) sb.Append("'").Append(Convert.ToString(node.Value).Replace("\\", "\\\\").Replace("'", "\\u0027")).Append("'");
             else sb.Append(node.Value);
-            if (node.Type == typeof(string)) sb.Append("'");
             return node;
         }
 
