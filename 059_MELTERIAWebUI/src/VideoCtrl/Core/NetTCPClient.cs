@@ -75,6 +75,7 @@ namespace MELTERIA.WebUI.VideoCtrl.Core
                 }
                 if (!client.NetClient.Connected)
                 {
+                        connTimeoutMRE.Reset();
                         client.NetClient.BeginConnect(IP, Port, new AsyncCallback(ConnCallBack), client.NetClient);
 
                     if (connTimeoutMRE.WaitOne(ConnTimeout,false))
