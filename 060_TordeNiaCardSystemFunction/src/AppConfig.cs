@@ -33,12 +33,12 @@ namespace TordeNia.CardSystem.Function
         {
             // The key must already exist as an add element; SetValue only changes an existing
             // entry and never creates one.
-            var node = _doc.Descendants("add").FirstOrDefault(i => i.Attribute("key").Value == key);
+            var node = _doc.Descendants("add").FirstOrDefault(i => (string)i.Attribute("key") == key);
             node.SetAttributeValue("value", value);
         }
         public string GetValue(string key)
         {
-            var node = _doc.Descendants("add").FirstOrDefault(i => i.Attribute("key").Value == key);
+            var node = _doc.Descendants("add").FirstOrDefault(i => (string)i.Attribute("key") == key);
             // A missing key and a missing value attribute both read as an empty string.
             return node == null || node.Attribute("value") == null ? string.Empty : node.Attribute("value").Value;
         }
