@@ -73,7 +73,8 @@ namespace TordeNia.CardSystem.Function
                 }
                 if (rCount > 0)
                 {
-                    No = No.Replace(NoCount.ToString(), rCount.ToString());
+                    int idx = No.LastIndexOf(NoCount.ToString(), StringComparison.Ordinal);
+                    No = No.Remove(idx, NoCount.ToString().Length).Insert(idx, rCount.ToString());
                 }
                 else
                 {
