@@ -18,7 +18,12 @@ namespace TordeNia.CardSystem.Function
                 return source;
 
             var parameter = Expression.Parameter(source.ElementType, String.Empty);
-            var property = Expression.Property(parameter, propertyName);
+            object first = source.ElementType == typeof(object) ? (object)source.FirstOrDefault() : null;
+            // An empty list of objects has no element type to sort by, and nothing to sort.
+            if (source.ElementType == typeof(object) && first == null)
+                return source;
+            Expression target = first != null ? Expression.Convert(parameter, first.GetType()) : (Expression)parameter;
+            var property = Expression.Property(target, propertyName);
             var lambda = Expression.Lambda(property, parameter);
             string sortingMethodName = sort == SortDirectionEnum.Ascending ? "OrderBy" : "OrderByDescending";
             Expression sortExpression = Expression.Call(typeof(Queryable), sortingMethodName,
