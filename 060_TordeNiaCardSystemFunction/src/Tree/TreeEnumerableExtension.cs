@@ -27,10 +27,13 @@ namespace TordeNia.CardSystem.Function.Tree
                 //指定节点
                 if (predicate(n.Item))
                 {
-                    // A matching node is dropped, and the skip restarts at its level even if it
+                    // A matching node is dropped, and the skip starts at its level unless it
                     // sits inside a subtree already being skipped.
+                    if (!has || n.Level <= level)
+                    {
+                        level = n.Level;
+                    }
                     has = true;
-                    level = n.Level;
                     continue;
                 }
 
