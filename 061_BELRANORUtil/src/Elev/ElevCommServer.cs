@@ -243,11 +243,9 @@ namespace BELRANOR.Util.Elev
                     }
                     catch (System.InvalidOperationException)
                     {
-                        // The port was closed under the read. Reopen it, wait one second, then
-                        // keep reading.
-                        OpenCom();
-                        Thread.Sleep(1000);
-                        continue;
+                        // The port was closed under the read. Stop reading; the send thread
+                        // reopens the port when it needs it.
+                        return;
                     }
                     catch (TimeoutException)
                     {
@@ -268,6 +266,7 @@ namespace BELRANOR.Util.Elev
 
                         // Clear keeps the list's capacity for the next frame.
                         data.Clear();
+                        break;
                     }
                 }
             }
