@@ -49,8 +49,21 @@ namespace BELRANOR.Util.Elev
                 // example, a 7-byte frame sums indexes 1 to 3.
                 var checksum = ElevCommandRendania.Checksum(CommandBytes, 1, CommandBytes.Length - 4);
                 // The checksum is sent as two ASCII hex digits. A non-hex pair makes
-                // Convert.ToByte throw FormatException instead of returning false.
-                var checksumPackage = Convert.ToByte(Encoding.ASCII.GetString(CommandBytes, CommandBytes.Length - 3, 2), 16);
+                // the frame invalid.
+                byte checksumPackage;
+                try
+                {
+                    checksumPackage = Convert.ToByte(Encoding.ASCII.GetString(CommandBytes, CommandBytes.Length - 3, 2), 16);
+                }
+                catch (FormatException)
+                {
+                    return false;
+                }
+                catch (ArgumentException)
+                {
+                    // A '-' in the pair ("-1") is refused this way rather than as a format error.
+                    return false;
+                }
 
                 if (checksum != checksumPackage)
                 {
