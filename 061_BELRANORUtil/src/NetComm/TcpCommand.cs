@@ -100,9 +100,21 @@ namespace BELRANOR.Util.NetComm
                 }
                 // Each connection gets a single Receive of at most 1024 bytes and is then closed.
                 var buf = new byte[1024];
-                socket.Receive(buf);
-                socket.Shutdown(SocketShutdown.Both);
-                socket.Close();
+                ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    try
+                    {
+                        socket.Receive(buf);
+                        socket.Shutdown(SocketShutdown.Both);
+                    }
+                    catch (SocketException)
+                    {
+                    }
+                    finally
+                    {
+                        socket.Close();
+                    }
+                });
             }
         }
     }
