@@ -625,8 +625,12 @@ namespace BELRANOR.Util.NetComm
         {
             try
             {
-                // Counts the connection before checking the accept result, so a failed accept
-                // still bumps the count and holds a semaphore slot.
+                // A failed accept gives its semaphore slot back and is not counted.
+                if (e.SocketError != SocketError.Success)
+                {
+                    _maxNumOfAcceptedClients.Release();
+                    return;
+                }
                 Interlocked.Increment(ref _numOfConnectedSockets);
                 if (Logger.WriteLog)
                     Logger.GetRoot().Info("连接数：" + _numOfConnectedSockets.ToString());
@@ -634,7 +638,6 @@ namespace BELRANOR.Util.NetComm
                 //从和客户端交互的socket中得到一个同步或异步通信的操作对象socket
                 Socket tmpSocket = e.AcceptSocket;
 
-                StartAccept(e);
                 SocketAsyncEventArgs readEventArgs = _readWritePool.Pop();
 
                 if (readEventArgs != null)
@@ -677,6 +680,10 @@ namespace BELRANOR.Util.NetComm
             catch (Exception ex)
             {
                 BELRANOR.Util.Logger.GetRoot().Error(ex);
+            }
+            finally
+            {
+                StartAccept(e);
             }
         }
 
@@ -867,12 +874,15 @@ namespace BELRANOR.Util.NetComm
                 AsyncUserToken userToken = e.UserToken as AsyncUserToken;
                 if (userToken == null)
                     return;
+                string tableKey = null;
                 lock (userToken)
                 {
                     if (userToken.ConnectInstance != null)
                     {
                         try
                         {
+                            if (userToken.ConnectInstance.RemoteEndPoint != null)
+                                tableKey = userToken.ConnectInstance.RemoteEndPoint.ToString();
                             // Raised before the socket closes, so handlers can still read
                             // RemoteEndPoint.
                             if (userToken.ConnectInstance.RemoteEndPoint != null && OnRemoveConnection != null)
@@ -900,6 +910,15 @@ namespace BELRANOR.Util.NetComm
                         //关闭Socket会话
                         userToken.ConnectInstance.Close();
                         userToken.ConnectInstance = null;
+                    }
+                }
+
+                if (tableKey != null)
+                {
+                    lock (_AsyncEventHashtable.SyncRoot)
+                    {
+                        if (object.ReferenceEquals(_AsyncEventHashtable[tableKey], e))
+                            _AsyncEventHashtable.Remove(tableKey);
                     }
                 }
 
@@ -948,7 +967,7 @@ namespace BELRANOR.Util.NetComm
         }
 
         /// <summary>
-        /// Sends through the same args used for receiving. The key is the remote endpoint string.
+        /// Sends through separate args for each call. The key is the remote endpoint string.
         /// The lookup takes no table lock.
         /// </summary>
         public void SendDataAsync(string key, byte[] sendBuffer)
@@ -968,13 +987,18 @@ namespace BELRANOR.Util.NetComm
                     Logger.GetRoot().Error("SendDataAsync:套接字已关闭，不能发送数据。");
                     return;
                 }
-                // The buffer is not length-checked: data longer than the buffer throws and is only
-                // logged. The send count stays the full segment, not sendBuffer.Length.
-                System.Buffer.BlockCopy(sendBuffer, 0, sendAsyncEvent.Buffer, sendAsyncEvent.Offset, sendBuffer.Length);
+                // Each send gets its own args sized to the data, so it does not collide with the
+                // pending receive and sends exactly sendBuffer.Length bytes.
+                SocketAsyncEventArgs sendArgs = new SocketAsyncEventArgs();
+                sendArgs.SetBuffer(new byte[sendBuffer.Length], 0, sendBuffer.Length);
+                sendArgs.UserToken = userToken;
+                sendArgs.Completed += delegate(object sender, SocketAsyncEventArgs se) { se.Dispose(); };
+                System.Buffer.BlockCopy(sendBuffer, 0, sendArgs.Buffer, sendArgs.Offset, sendBuffer.Length);
 
-                // Sharing the args with the pending receive makes SendAsync throw while a receive
-                // is outstanding. The exception is only logged.
-                userToken.ConnectInstance.SendAsync(sendAsyncEvent);
+                if (!userToken.ConnectInstance.SendAsync(sendArgs))
+                {
+                    sendArgs.Dispose();
+                }
             }
             catch (Exception ex)
             {
