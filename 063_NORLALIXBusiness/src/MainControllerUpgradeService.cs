@@ -207,7 +207,7 @@ namespace NORLALIX.Business
         }
         /// <summary>
         /// Polls about once per second for up to 30 seconds until the board reports upgrade mode.
-        /// Any other status value does not sleep or decrement, so the loop spins again right away.
+        /// Any other status value is treated the same way and also waits before polling again.
         /// </summary>
         private bool CheckStartStatus(ControllerDevice entity)
         {
@@ -223,6 +223,7 @@ namespace NORLALIX.Business
                         return true;
                     case (int)SectorProgStatus.NONE:
                     case (int)SectorProgStatus.NORMAL_RUN:
+                    default:
                         Thread.Sleep(1000);
                         loopCounter -= 1000;
                         break;
