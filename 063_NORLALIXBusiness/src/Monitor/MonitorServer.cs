@@ -241,8 +241,8 @@ namespace NORLALIX.Business.Monitor
                 int serverPort = int.Parse(ConfigurationManager.AppSettings["ServerPort"]);
               
                 _monitorCommunicator = new MonitorCommunicator( serverIp,serverPort, LocalPort);
-                // The flag is copied once at creation. If StartTemperatureCheck sets it later, the
-                // communicator keeps the earlier value.
+                // The flag is copied at creation. If StartTemperatureCheck sets it later, it also
+                // updates the communicator.
                 _monitorCommunicator.EnableTemperatureCheck = this.EnableTemperatureCheck;
                 while(Opened)
                 {
@@ -273,7 +273,20 @@ namespace NORLALIX.Business.Monitor
             {
                 while(Opened)
                 {
-                    List<NORLALIX.Entity.Gat2_Controller> controllers = NORLALIX.BLL.Gat2_Controller.Instance().GetModelList("");
+                    List<NORLALIX.Entity.Gat2_Controller> controllers;
+                    try
+                    {
+                        controllers = NORLALIX.BLL.Gat2_Controller.Instance().GetModelList("");
+                    }
+                    catch (ThreadAbortException)
+                    {
+                        throw;
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.GetRoot().Error("获取通道控制机列表时出现错误：", ex);
+                        controllers = new List<NORLALIX.Entity.Gat2_Controller>();
+                    }
 
                     foreach (NORLALIX.Entity.Gat2_Controller controller in controllers)
                     {
@@ -309,8 +322,7 @@ namespace NORLALIX.Business.Monitor
             { }
             catch (Exception e)
             {
-                // Any error other than an abort, including one from the controller list query,
-                // stops the whole server.
+                // Any other unexpected error outside the per-round handling stops the whole server.
                 Opened = false;
                 Logger.GetRoot().Error("通道控制机设置时间时出现错误：", e);
             }
@@ -353,6 +365,12 @@ namespace NORLALIX.Business.Monitor
             catch (Exception e)
             {
                 Logger.GetRoot().Warn("出现错误，无法确定是否启用体温筛查：", e);
+            }
+
+            var communicator = _monitorCommunicator;
+            if (communicator != null)
+            {
+                communicator.EnableTemperatureCheck = EnableTemperatureCheck;
             }
 
             if (EnableTemperatureCheck)
