@@ -95,6 +95,7 @@ namespace NORLALIX.Business
             {
                 string msg = string.Empty;
                 int thiscount = 0;
+                bool packetFailed = false;
 
                 if (device == null)
                 {
@@ -117,7 +118,7 @@ namespace NORLALIX.Business
                         ProgressPercentage = 100,
                         Success = false
                     });
-                    return;
+                    continue;//继续下一个设备的升级
                 }
 
                 Thread.Sleep(2000);//延迟两秒钟
@@ -145,7 +146,8 @@ namespace NORLALIX.Business
                                 ProgressPercentage = 100,
                                 Success = false
                             });
-                            return;
+                            packetFailed = true;
+                            break;
                         }
                     }
                     else
@@ -154,6 +156,10 @@ namespace NORLALIX.Business
                     }
                 }
                 #endregion
+                if (packetFailed)
+                {
+                    continue;//继续下一个设备的升级
+                }
 
                 for (int count = 0; count < allPacketCount1; count++)
                 {
@@ -172,7 +178,8 @@ namespace NORLALIX.Business
                             Success = false
                         };
                         OnProgressChanged(device, args);
-                        return;
+                        packetFailed = true;
+                        break;
                     }
 
                     #region 发送进度包
@@ -194,6 +201,10 @@ namespace NORLALIX.Business
 
                     Thread.Sleep(100);
                 }
+                if (packetFailed)
+                {
+                    continue;//继续下一个设备的升级
+                }
                 if (allFileData.Length % 64 > 0)
                 {
                     thiscount++;//这次已处理的
@@ -211,7 +222,7 @@ namespace NORLALIX.Business
                             Success = false
                         };
                         OnProgressChanged(device, args);
-                        return;
+                        continue;//继续下一个设备的升级
                     }
                     Thread.Sleep(100);
                 }
