@@ -192,7 +192,7 @@ namespace NORLALIX.Business.SDK.CaCenter
         {
             ReqJsonPacket _reqPacket = new ReqJsonPacket();
             _reqPacket.From = Config.Get("center.from");
-            _reqPacket.BranchNo = Config.Get("center.branchNo") ;
+            _reqPacket.BranchNo = branchNo;
             _reqPacket.Timestamp = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             _reqPacket.QueryFormat = queryFormat;
             byte[] _nonceBytes = new byte[ 4 ];
