@@ -82,7 +82,7 @@ namespace NORLALIX.Business.SDK.CaCenter
             instance.BranchNo = jObject["branchno"].ToString();
             instance.Timestamp = jObject["timestamp"].ToString();
             if (jObject["data"] != null && jObject["data"].HasValues)
-                instance.Data = (JObject)jObject["data"];
+                instance.Data = jObject["data"];
             else
                 instance.Data = null;
 
