@@ -51,8 +51,9 @@ namespace NORLALIX.Business.SDK.CaCenter
             instance.Code = jObject["code"].ToObject<int>();
             if (jObject["time"] != null)
                 instance.Time = jObject["time"].ToString();
-            if (jObject["data"].HasValues)
-                instance.Data = jObject["data"];
+            var data = jObject["data"];
+            if (data != null && (data.HasValues || (data is JValue && data.Type != JTokenType.Null)))
+                instance.Data = data;
             else
                 instance.Data = null;
             if (jObject["rowindex"] != null)
