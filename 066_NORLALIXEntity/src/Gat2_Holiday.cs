@@ -87,16 +87,25 @@ namespace NORLALIX.Entity
             try { HolidayName = (string)dr["HolidayName"]; }
             catch { }
 
+            try { Level = Convert.ToInt32(dr["Level"].ToString()); }
+            catch { }
+
             try { StMonth = Convert.ToInt32(dr["StMonth"].ToString()); }
             catch { }
 
             try { StDay = Convert.ToInt32(dr["StDay"].ToString()); }
             catch { }
 
+            try { StTime = Convert.ToInt32(dr["StTime"].ToString()); }
+            catch { }
+
             try { EndMonth = Convert.ToInt32(dr["EndMonth"].ToString()); }
             catch { }
 
             try { EndDay = Convert.ToInt32(dr["EndDay"].ToString()); }
+            catch { }
+
+            try { EndTime = Convert.ToInt32(dr["EndTime"].ToString()); }
             catch { }
 
             try { Remark = (string)dr["Remark"]; }
