@@ -72,7 +72,7 @@ namespace MELTERIA.Entity
             /// <summary>
             /// Every key is read with the exact column name. A missing key returns null from the
             /// Hashtable and falls back to a default, but a DBNull value is not null and makes
-            /// Convert throw.
+            /// Convert throw, except for the last-modified fields, which default as for a missing key.
             /// </summary>
             public void ConvertEntity(Hashtable dr)
             {
@@ -87,8 +87,8 @@ namespace MELTERIA.Entity
                  // A missing timestamp defaults to the current local time rather than MinValue.
                  _cdatetime = (null == dr["CDateTime"]) ? DateTime.Now : Convert.ToDateTime(dr["CDateTime"]);
                  // Goes through ToString before converting, unlike the other integer fields.
-                 _lmoperid = (null == dr["LMOperID"]) ? 0 : Convert.ToInt32(dr["LMOperID"].ToString());
-                 _lmdatetime = (null == dr["LMDateTime"]) ? DateTime.Now : Convert.ToDateTime(dr["LMDateTime"]);
+                 _lmoperid = (null == dr["LMOperID"] || dr["LMOperID"] is DBNull) ? 0 : Convert.ToInt32(dr["LMOperID"].ToString());
+                 _lmdatetime = (null == dr["LMDateTime"] || dr["LMDateTime"] is DBNull) ? DateTime.Now : Convert.ToDateTime(dr["LMDateTime"]);
             }
 
 			#endregion
