@@ -72,22 +72,21 @@ namespace MELTERIA.Entity
         /// <param name="dr">树</param>
 	    public void ConvertEntity(Hashtable dr)
 	    {
-            // Only a real null, which is what a missing key returns, maps to the default. A DBNull
-            // cell is not null, so it reaches Convert, which throws InvalidCastException for
-            // DBNull. Callers must therefore supply non-NULL values, or nulls, for every column.
-            _autoid = dr["AutoID"] == null ? 0 : Convert.ToInt64(dr["AutoID"]);
+            // A real null, which is what a missing key returns, or a DBNull cell in a numeric or
+            // date column maps to the default, so it never reaches Convert.
+            _autoid = dr["AutoID"] == null || dr["AutoID"] is DBNull ? 0 : Convert.ToInt64(dr["AutoID"]);
             _controllerno = dr["ControllerNo"] == null ? null : dr["ControllerNo"].ToString();
             // Values are converted directly, without going through a string, so no culture is
             // involved for numbers already typed as numbers.
-            _doorno = dr["DoorNo"] == null ? 0 : Convert.ToInt32(dr["DoorNo"]);
+            _doorno = dr["DoorNo"] == null || dr["DoorNo"] is DBNull ? 0 : Convert.ToInt32(dr["DoorNo"]);
             _cardid = dr["CardID"] == null ? null : dr["CardID"].ToString();
-            _cardmaterial = dr["CardMaterial"] == null ? 0 : Convert.ToInt32(dr["CardMaterial"]);
+            _cardmaterial = dr["CardMaterial"] == null || dr["CardMaterial"] is DBNull ? 0 : Convert.ToInt32(dr["CardMaterial"]);
             // The value is converted directly rather than reparsed from text. A stored DateTime
-            // keeps its exact value, and a missing key gives DateTime.MinValue.
-            _iodatetime = dr["IODateTime"] == null ? DateTime.MinValue : Convert.ToDateTime(dr["IODateTime"]);
-            _openmode = dr["OpenMode"] == null ? 0 : Convert.ToInt32(dr["OpenMode"]);
-            _collectdatetime = dr["CollectDateTime"] == null ? DateTime.MinValue : Convert.ToDateTime(dr["CollectDateTime"]);
-            _operid = dr["OperID"] == null ? 0 : Convert.ToInt32(dr["OperID"]);
+            // keeps its exact value, and a missing key or NULL cell gives DateTime.MinValue.
+            _iodatetime = dr["IODateTime"] == null || dr["IODateTime"] is DBNull ? DateTime.MinValue : Convert.ToDateTime(dr["IODateTime"]);
+            _openmode = dr["OpenMode"] == null || dr["OpenMode"] is DBNull ? 0 : Convert.ToInt32(dr["OpenMode"]);
+            _collectdatetime = dr["CollectDateTime"] == null || dr["CollectDateTime"] is DBNull ? DateTime.MinValue : Convert.ToDateTime(dr["CollectDateTime"]);
+            _operid = dr["OperID"] == null || dr["OperID"] is DBNull ? 0 : Convert.ToInt32(dr["OperID"]);
 	    }
 		#endregion Model
 		#region PublicEntity
