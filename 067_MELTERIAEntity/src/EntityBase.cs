@@ -272,23 +272,24 @@ namespace MELTERIA.Entity
         /// <param name="dr"></param>
         public Pub_Operator(DataRow dr)
         {
-            this._userno = (string)dr["UserNo"];
-            this._operid = (int)dr["OperID"];
-            this._operno = (string)dr["OperNo"];
-            this._opername = (string)dr["OperName"];
-            this._psw = (string)dr["Psw"];
-            this._status = (int)dr["Status"];
-            this._loginroleid = (int)dr["LoginRoleID"];
-            this._operdatetime = (DateTime)dr["OperDateTime"];
-            this._langid = (int)dr["LangID"];
-            this._loginmode = (int)dr["LoginMode"];
-            this._remark = (string)dr["Remark"];
-            this._coperid = (int)dr["COperID"];
-            this._cdatetime = (DateTime)dr["CDateTime"];
-            this._lmoperid = (int)dr["LMOperID"];
-            this._lmdatetime = (DateTime)dr["LMDateTime"];
-            this._cardid = (string)dr["CardID"];
-            this._queryAuthority = (string)dr["QueryAuthority"];
+            this._userno = EntityExtension.To<string>(dr["UserNo"]);
+            this._operid = EntityExtension.To<int>(dr["OperID"]);
+            this._operno = EntityExtension.To<string>(dr["OperNo"]);
+            this._opername = EntityExtension.To<string>(dr["OperName"]);
+            this._psw = EntityExtension.To<string>(dr["Psw"]);
+            this._status = EntityExtension.To<int>(dr["Status"]);
+            this._loginroleid = EntityExtension.To<int>(dr["LoginRoleID"]);
+            this._operdatetime = EntityExtension.To<DateTime>(dr["OperDateTime"]);
+            this._langid = EntityExtension.To<int>(dr["LangID"]);
+            this._loginmode = EntityExtension.To<int>(dr["LoginMode"]);
+            this._remark = EntityExtension.To<string>(dr["Remark"]);
+            this._coperid = EntityExtension.To<int>(dr["COperID"]);
+            this._cdatetime = EntityExtension.To<DateTime>(dr["CDateTime"]);
+            this._lmoperid = EntityExtension.To<int>(dr["LMOperID"]);
+            this._lmdatetime = EntityExtension.To<DateTime>(dr["LMDateTime"]);
+            this._cardid = EntityExtension.To<string>(dr["CardID"]);
+            if (dr.Table.Columns.Contains("QueryAuthority"))
+                this._queryAuthority = EntityExtension.To<string>(dr["QueryAuthority"]);
         }
 
         #region Model
