@@ -149,15 +149,14 @@ namespace MELTERIA.Entity
             StringBuilder result_where = new StringBuilder();
             // Keys are comma separated and trimmed; "A, B" gives " A=@A  and B=@B ". Each key must
             // also be a column of the model, so its parameter gets created.
-            string[] priks = primaryKey.Split(',');
+            string[] priks = string.IsNullOrEmpty(primaryKey) ? new string[0] : primaryKey.Split(',');
             foreach (string pri in priks)
             {
                 result_where.Append(result_where.Length == 0 ? string.Format(" {0}=@{0} ", pri.Trim()) : string.Format(" and {0}=@{0} ", pri.Trim()));
             }
             if (deleteFirst)
             {
-                // This check runs after the split; an empty key would already have added " =@ " to
-                // the where text.
+                // This check runs after the split; an empty key adds nothing to the where text.
                 if (string.IsNullOrEmpty(primaryKey))
                 {
                     throw new Exception("主键参数primaryKey，需要是数据表中的字段");
@@ -217,7 +216,7 @@ namespace MELTERIA.Entity
                 }
 
                 // The autoid parameter is added only when the schema has that column. Its property
-                // is looked up by the exact name "autoid", which is case-sensitive in reflection.
+                // is looked up by the name "autoid", ignoring case.
                 if (schema.Columns.Contains("autoid"))
                 {
                     parameters.Add(new SqlParameter()
@@ -227,7 +226,7 @@ namespace MELTERIA.Entity
                         IsNullable = false,
                         DbType = GetDbType(schema.Columns["autoid"].DataType),
                         Size = schema.Columns["autoid"].MaxLength,
-                        Value = model.GetType().GetProperty("autoid").GetValue(model, null)
+                        Value = model.GetType().GetProperty("autoid", BindingFlags.IgnoreCase | BindingFlags.Public | BindingFlags.Instance).GetValue(model, null)
                     });
                 }
 
