@@ -33,15 +33,15 @@ namespace MELTERIA.Entity
             _deviceid = (Int16)dr["DeviceID"];
             _devicename = (String)dr["DeviceName"];
             _devicetypeid = (Int16)dr["DeviceTypeID"];
-            // All five optional fields share one try block, so the first failure, such as a DBNull
-            // Description, skips that field and every field after it.
+            // Each optional field is read in its own try block, so a failure, such as a DBNull
+            // Description, skips only that field.
             try
             {
-            _pdeviceid = (Int16)dr["PDeviceID"];
-            _moduleid = (Int16)dr["ModuleID"];
-            _siteid = (Int16)dr["SiteID"];
-            _description = (String)dr["Description"];
-            _remark = (String)dr["Remark"];
+            try { _pdeviceid = (Int16)dr["PDeviceID"]; } catch { }
+            try { _moduleid = (Int16)dr["ModuleID"]; } catch { }
+            try { _siteid = (Int16)dr["SiteID"]; } catch { }
+            try { _description = (String)dr["Description"]; } catch { }
+            try { _remark = (String)dr["Remark"]; } catch { }
             }
             catch { }
         }
@@ -57,11 +57,11 @@ namespace MELTERIA.Entity
             _devicetypeid = (Int16)dr["DeviceTypeID"];
             try
             {
-                _pdeviceid = (Int16)dr["PDeviceID"];
-                _moduleid = (Int16)dr["ModuleID"];
-                _siteid = (Int16)dr["SiteID"];
-                _description = (String)dr["Description"];
-                _remark = (String)dr["Remark"];
+                try { _pdeviceid = (Int16)dr["PDeviceID"]; } catch { }
+                try { _moduleid = (Int16)dr["ModuleID"]; } catch { }
+                try { _siteid = (Int16)dr["SiteID"]; } catch { }
+                try { _description = (String)dr["Description"]; } catch { }
+                try { _remark = (String)dr["Remark"]; } catch { }
             }
             catch { }
         }
