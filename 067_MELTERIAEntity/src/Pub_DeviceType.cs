@@ -43,13 +43,13 @@ namespace MELTERIA.Entity
         {
             this._langid = (byte)dr["LangID"];
             this._devicetypeid = (short)dr["DeviceTypeID"];
-            // The three strings share one try block. If DeviceTypeName is DBNull, Description and
-            // Remark are skipped and also stay null.
+            // The three strings share one try block. A DBNull column leaves only its own field
+            // null.
             try
             {
-                this._devicetypename = (string)dr["DeviceTypeName"];
-                this._description = (string)dr["Description"];
-                this._remark = (string)dr["Remark"];
+                this._devicetypename = dr["DeviceTypeName"] as string;
+                this._description = dr["Description"] as string;
+                this._remark = dr["Remark"] as string;
             }
             catch { }
         }
