@@ -34,8 +34,8 @@ namespace MELTERIA.Entity
         }
         public void ConvertEntity(Hashtable dr)
         {
-            // One try covers the whole conversion, so the first failing column silently stops it
-            // and every later field and grant stays unset.
+            // One try covers the whole conversion, so the first failing column stops it and the
+            // error is passed on to the caller.
             try
             {
                 // AutoID of zero or less marks a new record: it gets a fresh UUID and creation
@@ -59,7 +59,8 @@ namespace MELTERIA.Entity
                 IsGuest = false;
                 UserNo = (string)dr["UserNo"];
                 FaceStrategyAllowID = Convert.ToInt32(dr["FaceStrategyAllowID"]);
-                CardID = (string)dr["CardID"];
+                // An enrolment without a card holds a NULL card column; it reads as no card.
+                CardID = dr["CardID"] is DBNull ? null : (string)dr["CardID"];
                 // The module column is a text list searched by substring, and each module code
                 // found adds one grant below.
                 string module = (string)dr["module"];
@@ -189,7 +190,7 @@ namespace MELTERIA.Entity
             }
             catch
             {
-
+                throw;
             }
         }
 
