@@ -14,7 +14,7 @@ namespace MELTERIA.Entity
         #region Model
         /// <summary>
         /// The whole mapping sits in one try, so the first failing column silently stops it. Every
-        /// field after that point keeps its default. For example, a DBNull Remark leaves CreateTime
+        /// field after that point keeps its default. For example, a DBNull PDeviceID leaves CreateTime
         /// at DateTime.MinValue and LightStatus at 0.
         /// </summary>
         public Pub_LampDeviceInfo(IDataReader dr)
@@ -22,11 +22,11 @@ namespace MELTERIA.Entity
             try
             {
                 _lampDeviceID = Convert.ToInt32(dr["LampDeviceID"].ToString());
-                _lampDeviceName = (string)dr["LampDeviceName"];
-                _lampDeviceValue = (string)dr["LampDeviceValue"];
+                _lampDeviceName = dr["LampDeviceName"] as string;
+                _lampDeviceValue = dr["LampDeviceValue"] as string;
                 _pDeviceID = Convert.ToInt32(dr["PDeviceID"].ToString());
                 _lampDeviceTypeID = Convert.ToInt32(dr["LampDeviceTypeID"].ToString());
-                _remark = (string)dr["Remark"];
+                _remark = dr["Remark"] as string;
                 // CreateTime is round-tripped through ToString, so parsing follows the current
                 // culture's date format.
                 _createTime = Convert.ToDateTime(dr["CreateTime"].ToString());
@@ -37,19 +37,19 @@ namespace MELTERIA.Entity
         }
 
         /// <summary>
-        /// This overload unboxes LampDeviceID as short. If the column is typed int, the unbox
-        /// throws at the first line and the whole object stays at its defaults.
+        /// This overload maps the same columns as the IDataReader overload; a failing column
+        /// leaves the fields after it at their defaults.
         /// </summary>
         public Pub_LampDeviceInfo(DataRow dr)
         {
             try
             {
-                _lampDeviceID = (short)dr["LampDeviceID"];
-                _lampDeviceName = (string)dr["LampDeviceName"];
-                _lampDeviceValue = (string)dr["LampDeviceValue"];
+                _lampDeviceID = Convert.ToInt32(dr["LampDeviceID"].ToString());
+                _lampDeviceName = dr["LampDeviceName"] as string;
+                _lampDeviceValue = dr["LampDeviceValue"] as string;
                 _pDeviceID = Convert.ToInt32(dr["PDeviceID"].ToString());
                 _lampDeviceTypeID = Convert.ToInt32(dr["LampDeviceTypeID"].ToString());
-                _remark = (string)dr["Remark"];
+                _remark = dr["Remark"] as string;
                 _createTime = Convert.ToDateTime(dr["CreateTime"].ToString());
                 _lightStatus = Convert.ToInt32(dr["LightStatus"].ToString());
             }
