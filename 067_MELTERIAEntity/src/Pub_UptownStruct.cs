@@ -101,9 +101,9 @@ namespace MELTERIA.Entity
             catch{}
             try { _fullname = dr["FullName"].ToString(); }
             catch { }
-            // The key is lowercase "code", and Hashtable lookup is case-sensitive. A column named
-            // "Code" would not match, and Code would keep its old value.
-            try { Code = dr["code"].ToString(); }
+            // The key "Code" is read, falling back to lowercase "code", as Hashtable lookup is
+            // case-sensitive. If neither is present, Code keeps its old value.
+            try { Code = (dr.ContainsKey("Code") ? dr["Code"] : dr["code"]).ToString(); }
             catch { }
             try { _cid = Convert.ToInt32(dr["CID"].ToString()); }
             catch { }
