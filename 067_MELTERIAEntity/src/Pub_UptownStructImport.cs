@@ -190,15 +190,14 @@ namespace MELTERIA.Entity
             this.CID = Convert.ToInt32(dr["CID"].ToString());
             this.PID = Convert.ToInt32(dr["PID"].ToString());
             this.PCode = dr["PCode"].ToString();
-            // These checks test only for null, meaning the key is absent from the Hashtable, not
-            // for DBNull. A DBNull value therefore yields an empty string for PIDS and a
-            // FormatException for the integer fields.
+            // The PIDS check tests only for null, meaning the key is absent from the Hashtable, not
+            // for DBNull. A DBNull value therefore yields an empty string for PIDS; the integer
+            // fields below treat DBNull as null.
             this.PIDS = dr["PIDS"] == null ? string.Empty : dr["PIDS"].ToString();
-            this.ModuleID = dr["ModuleID"] != null ? Convert.ToInt32(dr["ModuleID"].ToString()) : default(int?);
-            this.ObjectID = dr["ObjectID"] != null ? Convert.ToInt32(dr["ObjectID"].ToString()) : default(int?);
-            // Whether Remark is read depends on the ObjectID entry, not on the Remark entry. When
-            // ObjectID is present but Remark is absent, the ToString call throws.
-            this.Remark = dr["ObjectID"] == null ? null : dr["Remark"].ToString(); 
+            this.ModuleID = dr["ModuleID"] != null && !Convert.IsDBNull(dr["ModuleID"]) ? Convert.ToInt32(dr["ModuleID"].ToString()) : default(int?);
+            this.ObjectID = dr["ObjectID"] != null && !Convert.IsDBNull(dr["ObjectID"]) ? Convert.ToInt32(dr["ObjectID"].ToString()) : default(int?);
+            // Remark is read only when its own entry is present.
+            this.Remark = dr["Remark"] == null ? null : dr["Remark"].ToString(); 
             // The key is spelled "sysAutoID" with a capital D. Hashtable lookups are
             // case-sensitive by default, so the source column must use exactly this casing.
             this.sysAutoId = dr["sysAutoID"] != null ? Convert.ToInt32(dr["sysAutoID"].ToString()) : default(int?);
