@@ -82,7 +82,8 @@ namespace MELTERIA.Entity
         public static System.Drawing.Image GetImageByBytes(Byte[] bytes)
         {
             System.Drawing.Image image = null;
-            using (MemoryStream memoryStream = new MemoryStream(bytes))
+            // The stream stays open for the lifetime of the image, as GDI+ requires.
+            MemoryStream memoryStream = new MemoryStream(bytes);
             {
                 memoryStream.Write(bytes, 0, bytes.Length);
                 //创建图像
