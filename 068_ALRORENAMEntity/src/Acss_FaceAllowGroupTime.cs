@@ -42,8 +42,7 @@ namespace ALROREN.AM.Entity
 		}
 
 		/// <summary>
-		/// Each field has its own try block, apart from the COperID block below, which sets five
-		/// fields.
+		/// Each field has its own try block.
 		/// </summary>
 		public void ConvertEntity(Hashtable dr){
 			try{
@@ -62,13 +61,20 @@ namespace ALROREN.AM.Entity
 				this._remark = dr["Remark"].ToString();
 			}catch{}
 			try{
-				// If COperID fails to parse, the holiday ID, holiday name, controller name and
-				// time name after it are all skipped. A row with a null COperID therefore loses
-				// those four fields.
+				// Holiday ID, holiday name, controller name and time name are read in their own
+				// blocks, so a row with a null COperID still sets those four fields.
 				this._coperid = Convert.ToInt32(dr["COperID"].ToString());
+            }catch{}
+            try{
                 this._holidayid = dr["HolidayID"].ToString();
+            }catch{}
+            try{
                 this._holidayName = dr["HolidayName"].ToString();
+            }catch{}
+            try{
                 this._controllerName = dr["ControllerName"].ToString();
+            }catch{}
+            try{
                 this._timeName = dr["TimeName"].ToString();
             }catch{}
 			try{
