@@ -45,7 +45,7 @@ namespace tordenia.Util
         {
             // Backslashes are doubled first so the backslashes added before quotes are not doubled
             // again; it's becomes it\'s. msg must not be null.
-            return msg.Replace("\\", "\\\\").Replace("'", "\\'");
+            return msg.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
         }
 
         /// <summary>
