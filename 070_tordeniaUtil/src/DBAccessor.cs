@@ -152,11 +152,16 @@ namespace tordenia.os.Util
             _idbCommand = NewCommand();
             PrepareCommand(commandType, commandText);
 
-            this.DataReader = _idbCommand.ExecuteReader();
-
-            // This detaches the shared parameter objects so the next command can attach them. A
-            // SqlParameter already in another command's collection cannot be added again.
-            _idbCommand.Parameters.Clear();
+            try
+            {
+                this.DataReader = _idbCommand.ExecuteReader();
+            }
+            finally
+            {
+                // This detaches the shared parameter objects so the next command can attach them. A
+                // SqlParameter already in another command's collection cannot be added again.
+                _idbCommand.Parameters.Clear();
+            }
             return this.DataReader;
         }
 
@@ -205,10 +210,10 @@ namespace tordenia.os.Util
             {
                 // When NeedClose is false, the connection closes after each command, whether it
                 // succeeds or fails. DaoBase reopens it on next access because Close sets Closed.
+                _idbCommand.Parameters.Clear();
                 if (!this.NeedClose) Close();
             }
 
-            _idbCommand.Parameters.Clear();
             return val;
         }
 
@@ -236,10 +241,10 @@ namespace tordenia.os.Util
             }
             finally
             {
+                _idbCommand.Parameters.Clear();
                 if (!this.NeedClose) Close();
             }
 
-            _idbCommand.Parameters.Clear();
             return val;
         }
 
@@ -279,10 +284,10 @@ namespace tordenia.os.Util
             }
             finally
             {
+                _idbCommand.Parameters.Clear();
                 if (!this.NeedClose) Close();
             }
 
-            _idbCommand.Parameters.Clear();
             return dataSet;
         }
 
