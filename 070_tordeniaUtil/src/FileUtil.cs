@@ -115,10 +115,12 @@ namespace tordenia.Util
             string str = null;
             try
             {
-                Bitmap bmp = new Bitmap(fileName);
-                ms = new MemoryStream();
-                // The output is always JPEG, whatever the source format.
-                bmp.Save(ms, ImageFormat.Jpeg);
+                using (Bitmap bmp = new Bitmap(fileName))
+                {
+                    ms = new MemoryStream();
+                    // The output is always JPEG, whatever the source format.
+                    bmp.Save(ms, ImageFormat.Jpeg);
+                }
                 byte[] arr = new byte[ms.Length];
                 ms.Position = 0;
                 ms.Read(arr, 0, (int)ms.Length);
