@@ -420,10 +420,15 @@ namespace tordenia.os.Util
                 JObject jo =  JsonConvert.DeserializeObject(jsonString) as JObject;
                 JToken jt = null;
                 if(jo != null){
+                    jt = jo;
                     string[] properties = propertyDir.Split('.');
                     foreach (string property in properties)
                     {
-                        jt = jo[property];
+                        jt = jt[property];
+                        if (jt == null)
+                        {
+                            break;
+                        }
                     }
                 }
                 // When the JSON is not an object or the property is absent, an empty string is
