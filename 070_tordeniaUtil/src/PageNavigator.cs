@@ -87,6 +87,7 @@ namespace tordenia.Util
                     if (_MaxRowCount <= 0)
                     {
                         _MaxRowCount = int.Parse(Config.Get("MaxRowCountInPage"));
+                        RowCount = _MaxRowCount;
                     }
                 }
                 catch (Exception)
