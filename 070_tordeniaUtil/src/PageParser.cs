@@ -69,8 +69,11 @@ namespace tordenia.Util
                 using (Stream stream = Context.Request.InputStream)
                 {
                     var reader = new StreamReader(stream, System.Text.Encoding.GetEncoding(Charset));
-                    // The whole body is decoded before it is split or parsed as JSON.
-                    content = HttpHelper.UrlDecode(reader.ReadToEnd(), Charset);
+                    // The returned content and a JSON body are decoded whole (a JSON body's
+                    // URL-encoded values, such as a signature, come out plain); form and key-value
+                    // bodies are split raw and each key and value decoded after the split.
+                    string raw = reader.ReadToEnd();
+                    content = HttpHelper.UrlDecode(raw, Charset);
                     // The log keeps at most the first 1000 characters.
                     Logger.GetRoot().Info(string.Format("解析网页内容为：\r\n{0}", content.Length > 1000 ? content.Substring(0, 1000) + "......(内容太多省略)" : content));
                     switch (ContentType)
@@ -79,10 +82,10 @@ namespace tordenia.Util
                             ParseJsonContent(content);
                             break;
                         case PageContentType.UrlParams:
-                            ParseUrlContent(content);
+                            ParseUrlContent(raw);
                             break;
                         case PageContentType.KeyValue:
-                            ParseKeyValueContent(content);
+                            ParseKeyValueContent(raw);
                             break;
                     }
                 }
@@ -162,7 +165,7 @@ namespace tordenia.Util
                 {
                     // Only parts with exactly one '=' are kept: "a=" keeps an empty value, and
                     // "a=b=c" is dropped.
-                    SetParameter(keyValue[0], keyValue[1]);
+                    SetParameter(HttpHelper.UrlDecode(keyValue[0], Charset), HttpHelper.UrlDecode(keyValue[1], Charset));
                 }
             }
         }
@@ -182,7 +185,7 @@ namespace tordenia.Util
                 // Lines with an empty key or an empty value are dropped.
                 if (index > 0 && index < item.Length - 1)
                 {
-                    SetParameter(item.Substring(0, index), item.Substring(index + 1));
+                    SetParameter(HttpHelper.UrlDecode(item.Substring(0, index), Charset), HttpHelper.UrlDecode(item.Substring(index + 1), Charset));
                 }
             }
         }
