@@ -68,17 +68,17 @@ namespace tordenia.Util.Result
         }
 
         /// <summary>
-        /// All four keys must be present, because a missing key yields null before HasValues is
+        /// All four keys must be present, because a missing key yields null before Type is
         /// read.
         /// </summary>
         public static ResJsonResult Create(JObject jObject)
         {
             return new ResJsonResult
             {
-                Success = jObject["success"].HasValues ? jObject["success"].ToObject<bool>() : false,
-                Message = jObject["message"].HasValues ? jObject["message"].ToString() : null,
-                Code = jObject["code"].HasValues ? jObject["code"].ToString() : null,
-                Data = jObject["model"].HasValues ? jObject["model"] as JValue : null,
+                Success = jObject["success"].Type != JTokenType.Null ? jObject["success"].ToObject<bool>() : false,
+                Message = jObject["message"].Type != JTokenType.Null ? jObject["message"].ToString() : null,
+                Code = jObject["code"].Type != JTokenType.Null ? jObject["code"].ToString() : null,
+                Data = jObject["model"].Type != JTokenType.Null ? jObject["model"] as JValue : null,
             };
         }
     }
