@@ -128,7 +128,7 @@ namespace tordenia.Util
             requestStream.Close();
 
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            Encoding encoding = Encoding.GetEncoding(response.CharacterSet);
+            Encoding encoding = string.IsNullOrEmpty(response.CharacterSet) ? Encoding.UTF8 : Encoding.GetEncoding(response.CharacterSet);
 
             Stream responseStream = response.GetResponseStream();
             StreamReader reader = new StreamReader(responseStream, encoding);
