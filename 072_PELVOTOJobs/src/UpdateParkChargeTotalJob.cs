@@ -61,8 +61,8 @@ namespace PELVOTO.Jobs
 
         void DoWork()
         {
-            // Runs only when today equals _lastRunDate and the clock shows exactly _time.
-            if (_lastRunDate.Date != DateTime.Now.Date)
+            // Runs only when today is on or after _lastRunDate and the clock shows exactly _time.
+            if (_lastRunDate.Date > DateTime.Now.Date)
                 return;
 
             // Compares at minute precision, so _time must use the same zero-padded 24-hour "HH:mm"
@@ -79,7 +79,7 @@ namespace PELVOTO.Jobs
 
             // Moves the due date to the next day, so later ticks in the same minute do not run the
             // procedure again.
-            _lastRunDate = _lastRunDate.AddDays(1.0);
+            _lastRunDate = DateTime.Now.Date.AddDays(1.0);
         }
 
         public override void Stop()
