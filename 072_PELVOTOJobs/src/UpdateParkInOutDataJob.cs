@@ -67,6 +67,10 @@ namespace PELVOTO.Jobs
             // Both checks must hold: the date matches the counter and the clock shows exactly
             // _time. With a 10000 ms interval, a check falls inside each minute, so the run is not
             // skipped.
+            if (_lastRunDate.Date < DateTime.Now.Date)
+            {
+                _lastRunDate = DateTime.Now.Date;
+            }
             if (_lastRunDate.Date == DateTime.Now.Date && DateTime.Now.ToString("HH:mm") == _time)
             {
                 using (var db = new DbContext(_conn))
@@ -76,7 +80,7 @@ namespace PELVOTO.Jobs
                     PELVOTO.Common.Log.Info("更新进出场明细统计表完成。");
                 }
                 // Moving on by one day, not to today, stops a second run in the same minute. If a
-                // day is missed, the counter stays behind and the job stops running.
+                // day is missed, the counter is brought up to today on the next check.
                 _lastRunDate = _lastRunDate.AddDays(1);
             }
         }
