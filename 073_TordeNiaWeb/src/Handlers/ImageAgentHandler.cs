@@ -16,6 +16,13 @@ namespace TordeNia.Web.Handlers
                 return GetDefaultImage();
             }
 
+            string root = Path.GetFullPath(HttpContext.Current.Server.MapPath("~/")).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            path = Path.GetFullPath(path);
+            if (!path.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+            {
+                return GetDefaultImage();
+            }
+
             string fileName = Path.GetFileName(path);
 
             string ext = fileName.Substring(fileName.LastIndexOf(".") + 1).ToLowerInvariant();
