@@ -160,7 +160,10 @@ namespace TordeNia.Web.Handlers
                             if (param.IsDefined(typeof(System.Runtime.CompilerServices.DynamicAttribute), false))
                                 goto case Format.Dynamic;
                             var jss = new JavaScriptSerializer();
-                            parameters[i] = jss.DeserializeObject(context.Request[param.Name]);
+                            // an object parameter takes the JSON's own shape (arrays, dictionaries); a typed one its class
+                            parameters[i] = param.ParameterType == typeof(object)
+                                ? jss.DeserializeObject(context.Request[param.Name])
+                                : jss.Deserialize(context.Request[param.Name], param.ParameterType);
                         }
                         break;
                     case Format.Dynamic:
