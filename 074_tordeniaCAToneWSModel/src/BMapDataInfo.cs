@@ -6,6 +6,7 @@ namespace tordenia.CATone.WSModel
     /// Holds one map marker. The setters only store the value and raise no change notification, so
     /// a bound view does not refresh after later edits.
     /// </summary>
+    [DataContract]
     public class BMapDataInfo : ResultData
     {
         private int idField;
