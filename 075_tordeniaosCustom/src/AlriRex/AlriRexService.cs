@@ -10,7 +10,7 @@ using Newtonsoft.Json.Serialization;
 namespace tordenia.os.Custom.AlriRex
 {
     /// <summary>
-    /// No member has [OperationContract], so nothing here is exposed through WCF.
+    /// Members marked [OperationContract] are exposed through WCF.
     /// </summary>
     [ServiceContract]
     public interface AlriRexService
@@ -20,6 +20,7 @@ namespace tordenia.os.Custom.AlriRex
         /// </summary>
         /// <param name="request"></param>
         /// <returns></returns>
+        [OperationContract]
         AlriRexResponse ParkMonthFee(ParkMonthFeeRequest request);
 
         /// <summary>
@@ -27,11 +28,13 @@ namespace tordenia.os.Custom.AlriRex
         /// </summary>
         /// <param name="request"></param>
         /// <returns></returns>
+        [OperationContract]
         AlriRexResponse ParkPayDetail(ParkPayDetailRequest request);
 
         /// <summary>
         /// Monthly car query.
         /// </summary>
+        [OperationContract]
         AlriRexResponse ParkMonthCar(ParkMonthCarRequest request);
 
         /// <summary>
@@ -39,6 +42,7 @@ namespace tordenia.os.Custom.AlriRex
         /// </summary>
         /// <param name="request"></param>
         /// <returns></returns>
+        [OperationContract]
         AlriRexResponse ParkDevices(ParkDevicesRequest request);
 
         /// <summary>
@@ -46,6 +50,7 @@ namespace tordenia.os.Custom.AlriRex
         /// </summary>
         /// <param name="request"></param>
         /// <returns></returns>
+        [OperationContract]
         AlriRexResponse ParkSeats(ParkSeatsRequest request);
 
         /// <summary>
@@ -53,11 +58,13 @@ namespace tordenia.os.Custom.AlriRex
         /// </summary>
         /// <param name="request"></param>
         /// <returns></returns>
+        [OperationContract]
         AlriRexResponse ParkCars(ParkCarsRequest request);
 
         /// <summary>
         /// Monthly card query, separate from ParkMonthCar.
         /// </summary>
+        [OperationContract]
         AlriRexResponse ParkMonthCard(ParkMonthCardRequest request);
     }
 }
