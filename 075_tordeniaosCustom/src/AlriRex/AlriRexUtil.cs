@@ -186,7 +186,7 @@ namespace tordenia.os.Custom.AlriRex
             // 边界符
             var beginBoundary = Encoding.ASCII.GetBytes("--" + boundary + "\r\n");
             // 最后的结束符
-            var endBoundary = Encoding.ASCII.GetBytes("--" + boundary + "--\r\n");
+            var endBoundary = Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
             var fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
             webRequest.Method = "POST";
             webRequest.Timeout = timeOut;
@@ -208,7 +208,7 @@ namespace tordenia.os.Custom.AlriRex
             }
 
             // 写字符串
-            var keyHeader = "\r\n--" + boundary + "\r\nContent-Disposition: form-data; name=\"{0}\"\r\n\r\n{1}\r\n";
+            var keyHeader = "\r\n--" + boundary + "\r\nContent-Disposition: form-data; name=\"{0}\"\r\n\r\n{1}";
             // Each text field begins with its own CRLF and boundary, which also ends the part
             // written before it; an empty collection sends the file part alone.
             foreach (var formitem in stringDict.Keys.Cast<string>().Select(key => string.Format(keyHeader, key, stringDict[key])).Select(formitem => Encoding.UTF8.GetBytes(formitem)))
