@@ -107,7 +107,7 @@ namespace tordenia.os.Custom.AlriRex
         public ParkDevicesRequest()
         {
             this.AreaCode = AlriRexConfig.AreaCode;
-            string parkName = HttpHelper.UrlEncode(AlriRexConfig.ParkName, Encoding.GetEncoding("GB2312"));
+            this.ParkName = HttpHelper.UrlEncode(AlriRexConfig.ParkName, Encoding.GetEncoding("GB2312"));
             // ParkType is sent as an empty string rather than left null.
             this.ParkType = "";
             // The sign is worked out once here, so it is whatever GetSign returns at the moment
