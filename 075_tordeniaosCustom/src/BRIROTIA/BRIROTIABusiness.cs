@@ -359,6 +359,14 @@ namespace tordenia.os.Custom.BRIROTIA
 			if (list != null && list.Count == 1)
 			{
 				BookingOrderModel tempBook = list.ElementAt(0);
+				if (string.IsNullOrWhiteSpace(mod.validFrom))
+				{
+					bookingOrderModel.StartTime = tempBook.StartTime;
+				}
+				if (string.IsNullOrWhiteSpace(mod.validTo))
+				{
+					bookingOrderModel.EndTime = tempBook.EndTime;
+				}
 				bookingOrderModel.Credential = tempBook.Credential;
 				bookingOrderModel.Type = 1;
 				bookingOrderModel.Status = 1;
