@@ -165,9 +165,9 @@ namespace tordenia.os.Custom.Baidu
         /// <summary>
         /// Sends one UTF-8 message of the form "class|method:json", with the payload nested under
         /// "data". For example, Encrypt sends
-        /// "...BaiduProxy|encrypt:{"data":{"data":...,"key":...}}". The reply is read with a single
-        /// Receive into a 4 KB buffer and parsed as one JSON object. Any error is logged and yields
-        /// null.
+        /// "...BaiduProxy|encrypt:{"data":{"data":...,"key":...}}". The reply is read in 4 KB chunks
+        /// until it forms one complete JSON object or the connection closes. Any error is logged and
+        /// yields null.
         /// </summary>
         private static JObject RequestJavaProxy(JObject data, string requestName, string requestDesc)
         {
@@ -188,16 +188,24 @@ namespace tordenia.os.Custom.Baidu
                 jObject["data"] = data; 
                 string request = string.Format("cn.tordenia.javaproxy.baidu.BaiduProxy|{0}:{1}", requestName, jObject.ToString(Formatting.None));
                 
-                Logger.GetRoot().Info(string.Format("正在向JAVA代理服务器发送百度平台{0}的请求: {1}", requestDesc, request));
+                Logger.GetRoot().Info(string.Format("正在向JAVA代理服务器发送百度平台{0}的请求: {1}", requestDesc, requestName));
 
                 byte[] requestBytes = Encoding.UTF8.GetBytes(request);
                 socket.Send(requestBytes);
 
                 byte[] buffer = new byte[4 * 1024];
-                int num = socket.Receive(buffer, buffer.Length, SocketFlags.None);
-                string result = Encoding.UTF8.GetString(buffer, 0, num);
+                MemoryStream received = new MemoryStream();
+                string result = "";
+                int num;
+                while ((num = socket.Receive(buffer, buffer.Length, SocketFlags.None)) > 0)
+                {
+                    received.Write(buffer, 0, num);
+                    result = Encoding.UTF8.GetString(received.ToArray());
+                    if (IsCompleteJson(result))
+                        break;
+                }
 
-                Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取百度平台{0}的应答: {1}", requestDesc, result));
+                Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取百度平台{0}的应答，长度: {1}", requestDesc, result.Length));
                 
                 socket.Close();
 
@@ -208,6 +216,19 @@ namespace tordenia.os.Custom.Baidu
                 Logger.GetRoot().Error(string.Format("向JAVA代理服务器发送百度平台{0}的请求时出现错误。", requestDesc), ex);
             }
             return response;
+        }
+
+        private static bool IsCompleteJson(string text)
+        {
+            try
+            {
+                JObject.Parse(text);
+                return true;
+            }
+            catch (JsonReaderException)
+            {
+                return false;
+            }
         }
     }
 }
