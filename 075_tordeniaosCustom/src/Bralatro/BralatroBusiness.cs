@@ -436,7 +436,7 @@ namespace tordenia.os.Custom.Bralatro
             Logger.GetRoot().Info($"准备通停通付支付:{url}, \r\n{data}");
             try
             {
-                response = BralatroUtil.CreatePostHttpResponse(appKey, appSecret, url, model, BralatroConfig.ApplyPaymentTimeout);
+                response = BralatroUtil.CreatePostHttpResponse(appKey, appSecret, url, model, token, BralatroConfig.ApplyPaymentTimeout);
                 if (response == null)
                 {
                     Logger.GetRoot().Error("服务器无应答");
