@@ -212,7 +212,7 @@ namespace tordenia.os.Custom.Bralatro
 
             var signature = SecurityUtil.Md5HashUpper(string.Format("{0}{1}", sign, appSecret));
 
-            headers.Add("Signature", data.Timestamp);
+            headers.Add("Signature", signature);
 
             // A token is required on every call except token requests; an empty one throws 741
             // before anything is sent.
