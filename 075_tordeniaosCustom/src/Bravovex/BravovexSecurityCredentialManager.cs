@@ -85,7 +85,7 @@ namespace tordenia.os.Custom.Bravovex
 		{
 			lock (BravovexSecurityCredentialManager._lockManager)
 			{
-				// If Start failed to log in, _isRunning is still true, so later calls do not retry
+				// If Start failed to log in, _isRunning is false again, so the next call retries
 				// through this path.
 				if (BravovexSecurityCredentialManager._manager == null || !BravovexSecurityCredentialManager._manager._isRunning)
 				{
@@ -137,7 +137,7 @@ namespace tordenia.os.Custom.Bravovex
 			}
 			this._isRunning = true;
 			// The initial login runs on the caller's thread. If it throws, the method returns
-			// without starting the refresh thread, but the running flag stays set.
+			// without starting the refresh thread and clears the running flag.
 			if (this.SecurityCredentialList == null)
 			{
 				try
@@ -147,6 +147,7 @@ namespace tordenia.os.Custom.Bravovex
 				catch (Exception exception)
 				{
 					Logger.GetRoot().Error("获取安全凭证时出现错误，广州公安平台的安全凭证管理器无法启动。", exception);
+					this._isRunning = false;
 					return;
 				}
 			}
