@@ -61,10 +61,11 @@ namespace tordenia.os.Custom.CaldaFen
         public static TcpState GetState(this TcpClient tcpClient)
         {
             // SingleOrDefault throws InvalidOperationException if two active connections share
-            // this local endpoint. When none matches, the result is Unknown.
+            // this local and remote endpoint pair. When none matches, the result is Unknown.
             var foo = IPGlobalProperties.GetIPGlobalProperties()
               .GetActiveTcpConnections()
-              .SingleOrDefault(x => x.LocalEndPoint.Equals(tcpClient.Client.LocalEndPoint));
+              .SingleOrDefault(x => x.LocalEndPoint.Equals(tcpClient.Client.LocalEndPoint)
+                  && x.RemoteEndPoint.Equals(tcpClient.Client.RemoteEndPoint));
 
             return foo != null ? foo.State : TcpState.Unknown;
         }
