@@ -227,9 +227,9 @@ namespace tordenia.os.Custom.CyveLia.Deal
             WSResult wsResult = null;
             HttpWebResponse response = null;
             string address = Config.Get("cyvelia.notifications.address");
-            // data is inserted without URL encoding, so JSON containing '&' or '+' reaches the
-            // server altered.
-            string param = string.Format("{0}&type={1}&data={2}", HttpHelper.GetHttpPostParams(), type, data);
+            // data is URL-encoded with the configured encoding, so JSON containing '&' or '+'
+            // reaches the server intact.
+            string param = string.Format("{0}&type={1}&data={2}", HttpHelper.GetHttpPostParams(), type, HttpHelper.UrlEncode(data, Config.DefaultEncoding));
             Logger.GetRoot().Debug("params:\r\n" + param);
             try
             {
