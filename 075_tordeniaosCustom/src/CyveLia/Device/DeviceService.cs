@@ -17,10 +17,10 @@ namespace tordenia.os.Custom.CyveLia.Device
         /// <returns></returns>
         [OperationContract]WSHardResult ReportFault(List<DeviceStatusInfo> list, int reportType);
         /// <summary>
-        /// Single-item overload; WCF rejects duplicate operation names, so this contract as written
-        /// does not load as a service.
+        /// Single-item overload; WCF rejects duplicate operation names, so this operation
+        /// is exposed under its own name.
         /// </summary>
-        [OperationContract]WSHardResult ReportFault(DeviceStatusInfo uploadData, int reportType);
+        [OperationContract(Name = "ReportSingleFault")]WSHardResult ReportFault(DeviceStatusInfo uploadData, int reportType);
 
         /// <summary>
         /// 上报设备信息
