@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Runtime.CompilerServices;
 using tordenia.os.Park.Car;
 using tordenia.os.Util;
 
@@ -46,6 +47,7 @@ namespace tordenia.os.Custom.DORVIREL
         /// Never throws: transport, signing and parse failures all come back as resultCode 1 with
         /// the exception text in message.
         /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
         private T GetResultOBJ<T>(string jsonParm) where T : BaseResult, new()
         {
             var result = new T();
@@ -103,6 +105,7 @@ namespace tordenia.os.Custom.DORVIREL
         /// Sends the login body without the token wrapper, and the token and timeout are stored
         /// only when resultCode is 0.
         /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELLoginResult Login(DORVIRELLoginParm pa)
         {
             var postPara = ObjectFactory.JsonSerialize(pa);
@@ -122,6 +125,7 @@ namespace tordenia.os.Custom.DORVIREL
         /// The logout body is also sent unwrapped, and the stored token is cleared only on success;
         /// after a failed logout the old token is still used.
         /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public BaseResult Logout(DORVIRELLoginoutParm pa)
         {
             var postPara = ObjectFactory.JsonSerialize(pa);
@@ -135,6 +139,7 @@ namespace tordenia.os.Custom.DORVIREL
         }
 
         #region 模块1:系统基础设施类接口
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_info(DORVIRELParkInfoParm pa)
         {
             // Checked before anything is sent, so with no login no request is made and the caller
@@ -148,6 +153,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Equip_info(DORVIRELEquipInfoParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -159,6 +165,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_yardcar(DORVIRELParkYardCarParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -171,6 +178,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_space(DORVIRELParkSpaceParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -182,6 +190,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_carIn(DORVIRELParkCarInParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -193,6 +202,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_carOut(DORVIRELParkCarOutParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -204,6 +214,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_charge(DORVIRELParkChargeParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -217,6 +228,7 @@ namespace tordenia.os.Custom.DORVIREL
         }
         #endregion
         #region 模块2:临停付费API
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_seatStat(DORVIRELSeatStatParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -228,6 +240,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_daystat(DORVIRELDayStatParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -239,6 +252,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Base_person(DORVIRELUserInfoParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -250,6 +264,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Card_type(DORVIRELCardTypeParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -261,6 +276,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_card(DORVIRELParkCardParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -272,6 +288,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_card_operator(DORVIRELParkCardOperatorParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -283,6 +300,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_fixedcar(DORVIRELParkFixedCarParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -294,6 +312,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Base_area(DORVIRELBaseAreaParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -309,6 +328,7 @@ namespace tordenia.os.Custom.DORVIREL
         /// Same shape as the other uploads, but the reply is parsed as DORVIRELBaseTimeResult so its
         /// extra fields are kept.
         /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELBaseTimeResult Base_time(DORVIRELBaseTimeParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -320,6 +340,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELBaseTimeResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_monthCharge(DORVIRELMonthChargeParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -331,6 +352,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_carInfo(DORVIRELCarInfoParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -342,6 +364,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_fixedIncome(DORVIRELFixedIncomeParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -353,6 +376,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_service(DORVIRELParkServiceParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -364,6 +388,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_service_operator(DORVIRELParkServiceOperatorParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -375,6 +400,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Equip_status(DORVIRELEquipStatusParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -386,6 +412,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_black(DORVIRELParkBlackParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -397,6 +424,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_exceptCharge(DORVIRELExceptChargeParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -408,6 +436,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_deviceAlarm(DORVIRELDeviceAlarmParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -419,6 +448,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_sfgz(JFTCCSFGZParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -430,6 +460,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_yzkt(JFTCCYZKTParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -441,6 +472,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_carPositionRelaion(DORVIRELCarPositionRelaionParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -452,6 +484,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Base_person_area(DORVIRELPersonAreaParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -465,6 +498,7 @@ namespace tordenia.os.Custom.DORVIREL
         }
         #endregion
         #region 模块3:记账报表API
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_tempSummary(DORVIRELTempSummaryParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -476,6 +510,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_mcardSummary(DORVIRELMcardSummaryParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -487,6 +522,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_basicSummary(DORVIRELBasicSummaryParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -498,6 +534,7 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_comShiftRecord(DORVIRELComShiftRecordParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -511,6 +548,7 @@ namespace tordenia.os.Custom.DORVIREL
         }
         #endregion
         #region 模块4:月卡续费API
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_cardService(DORVIRELParkCardServiceParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
