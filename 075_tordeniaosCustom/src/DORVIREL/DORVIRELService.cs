@@ -117,6 +117,7 @@ namespace tordenia.os.Custom.DORVIREL
         [OperationContract]
         DORVIRELResult Alnoro_yzkt(JFTCCYZKTParm pa);
 
+        [OperationContract]
         DORVIRELResult Alnoro_carPositionRelaion(DORVIRELCarPositionRelaionParm pa);
         [OperationContract]
         DORVIRELResult Base_person_area(DORVIRELPersonAreaParm pa);
