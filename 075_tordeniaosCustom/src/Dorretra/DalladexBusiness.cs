@@ -485,6 +485,7 @@ namespace tordenia.os.Custom.Dorretra
                             result.retcode = "1";
                             result.retmsg = "原车辆人员信息不存在！";
                             result.data = null;
+                            DBAccessor.RollbackTransaction();
                             return result;
                         }
                         string userno = ds.Tables[0].Rows[0]["UserNo"].ToString();
@@ -509,6 +510,7 @@ namespace tordenia.os.Custom.Dorretra
                             result.retcode = "1";
                             result.retmsg = "原车辆信息不存在！";
                             result.data = null;
+                            DBAccessor.RollbackTransaction();
                             return result;
                         }
                         string cardno = ds.Tables[0].Rows[0]["CardNo"].ToString();
