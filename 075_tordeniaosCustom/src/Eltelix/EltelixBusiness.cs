@@ -994,11 +994,11 @@ namespace tordenia.os.Custom.Eltelix
                     // The clock is only changed when the two times differ by more than 2 seconds.
                     // For example, a 1.5 second gap is left alone, while a 3 second gap triggers a
                     // reset.
-                    if (Math.Abs((DateTime.Now - DateTime.Parse(heartbeatResult.SrvTime)).TotalSeconds) > 2)
+                    DateTime datime = DateUtil.FromLong(heartbeatResult.SrvTime);
+                    if (Math.Abs((DateTime.Now - datime).TotalSeconds) > 2)
                     {
-                        // The new time comes from DateUtil.FromLong, which is a different
-                        // conversion from the DateTime.Parse used in the comparison above.
-                        DateTime datime = DateUtil.FromLong(heartbeatResult.SrvTime);
+                        // The new time comes from DateUtil.FromLong, the same conversion used in
+                        // the comparison above.
                         DateUtil.SetSystemTime(datime);
                     }
                 }
@@ -1132,11 +1132,12 @@ namespace tordenia.os.Custom.Eltelix
                         ResultCode = uploadResult.Status,
                         Msg = uploadResult.ErrorCode
                     };
-                    // dealTime is only converted when present. A value Convert.ToDateTime cannot
-                    // read throws, and the catch below handles it before AddDeductPayment runs.
-                    if (!string.IsNullOrWhiteSpace(uploadResult.dealTime))
+                    // dealTime is only converted when present. A value that cannot be read is
+                    // skipped, so AddDeductPayment still runs.
+                    DateTime dealTime;
+                    if (!string.IsNullOrWhiteSpace(uploadResult.dealTime) && DateTime.TryParse(uploadResult.dealTime, out dealTime))
                     {
-                        deductPaymentData.DealTime = Convert.ToDateTime(uploadResult.dealTime);
+                        deductPaymentData.DealTime = dealTime;
                     }
                     service.AddDeductPayment(deductPaymentData);
                 }
@@ -1159,9 +1160,10 @@ namespace tordenia.os.Custom.Eltelix
                         ResultCode = uploadResult.Status,
                         Msg = uploadResult.ErrorCode
                     };
-                    if (!string.IsNullOrWhiteSpace(uploadResult.dealTime))
+                    DateTime dealTime;
+                    if (!string.IsNullOrWhiteSpace(uploadResult.dealTime) && DateTime.TryParse(uploadResult.dealTime, out dealTime))
                     {
-                        deductPaymentData.DealTime = Convert.ToDateTime(uploadResult.dealTime);
+                        deductPaymentData.DealTime = dealTime;
                     }
                     service.AddDeductPayment(deductPaymentData);
                     Logger.GetRoot().Error(string.Format("上传先付款后离场的支付扣款记录[{0}]失败，状态码：{1}，消息：{2}", uploadBillID, uploadResult.Status, uploadResult.ErrorCode));
@@ -1170,6 +1172,11 @@ namespace tordenia.os.Custom.Eltelix
             catch (Exception ex)
             {
                 Logger.GetRoot().Error(string.Format("上传先付款后离场的支付扣款记录[{0}]失败：{1}", uploadBillID, ex.ToString()));
+                if (uploadResult != null)
+                {
+                    uploadResult.Status = "500";
+                    uploadResult.ErrorCode = string.Format("保存支付扣款记录[{0}]失败：{1}", uploadBillID, ex.Message);
+                }
             }
             // If uploadResult is null at this point, the string returned is the JSON literal null.
             return JsonConvert.SerializeObject(uploadResult);
