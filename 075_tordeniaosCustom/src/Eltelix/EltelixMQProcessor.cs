@@ -151,7 +151,18 @@ namespace tordenia.os.Custom.Eltelix
 
         public void Stop()
         {
-            if (_emqCommunicate != null) _emqCommunicate.Stop();
+            if (_emqCommunicate != null)
+            {
+                _emqCommunicate.OnListening -= EmqCommunicate_OnListening;
+                _emqCommunicate.OnStatusChanged -= EmqCommunicate_OnStatusChanged;
+                _emqCommunicate.Stop();
+            }
+            _threadSignInfo = null;
+            _threadFeeQuery = null;
+            _threadPayResult = null;
+            _threadOverDue = null;
+            _threadDiscountBind = null;
+            _threadClearDic = null;
             _signInfoDic.Clear();
             _feeQueryDic.Clear();
             _payResultDic.Clear();
@@ -329,7 +340,7 @@ namespace tordenia.os.Custom.Eltelix
         private void ProcessSignInfo()
         {
             var msg = string.Empty;
-            while (true)
+            while (Thread.CurrentThread == _threadSignInfo)
             {
                 Thread.Sleep(1);
                 if (_signInfoDic.Count == 0)
@@ -406,7 +417,7 @@ namespace tordenia.os.Custom.Eltelix
         private void ProcessFeeQuery()
         {
             string msg = string.Empty;
-            while (true)
+            while (Thread.CurrentThread == _threadFeeQuery)
             {
                 Thread.Sleep(1);
                 if (_feeQueryDic.Count == 0)
@@ -455,7 +466,7 @@ namespace tordenia.os.Custom.Eltelix
         private void ProcessPayResult()
         {
            
-            while (true)
+            while (Thread.CurrentThread == _threadPayResult)
             {
                 Thread.Sleep(1000);
                 if (_payResultDic.Count == 0) continue;
@@ -466,6 +477,7 @@ namespace tordenia.os.Custom.Eltelix
                     {
                         var mqRequest = item.Value;
                         if (_toClearDic.ContainsKey(item.Key)) continue;
+                        if (Thread.CurrentThread != _threadPayResult) break;
                         var payResult = (EltelixMQPayResult)mqRequest.Data;
 
                         var orderSvce = ObjectFactory.GetService<tordenia.os.Park.Order.OrderService>(ZenrerioConfig.YktType);
@@ -585,7 +597,7 @@ namespace tordenia.os.Custom.Eltelix
 
         private void ConfirmOverDueResult()
         {
-            while (true)
+            while (Thread.CurrentThread == _threadOverDue)
             {
                 Thread.Sleep(1000);
                 if (_overDueResultDic.Count == 0) continue;
@@ -637,7 +649,7 @@ namespace tordenia.os.Custom.Eltelix
 
         private void DiscountBind()
         {
-            while (true)
+            while (Thread.CurrentThread == _threadDiscountBind)
             {
                 Thread.Sleep(1000);
                 if (_discountBindInfoDic.Count == 0) continue;
@@ -693,7 +705,7 @@ namespace tordenia.os.Custom.Eltelix
         /// </summary>
         private void ProcessClearDic()
         {
-            while (true)
+            while (Thread.CurrentThread == _threadClearDic)
             {
                 Thread.Sleep(30 * 1000);
                 if (_toClearDic.Count == 0) continue;
