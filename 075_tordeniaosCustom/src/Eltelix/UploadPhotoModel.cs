@@ -85,9 +85,8 @@ namespace tordenia.os.Custom.Eltelix
             var model = new UploadPhotoModel();
             model.Uid = parkLeave.HZuId;
             model.Time = DateUtil.Format(DateUtil.FromLongText(parkLeave.ActTime));
-            // Type 2 is written for a leave photo, but the Type summary lists 2 as mid-stay
-            // modelling and 3 as exit capture.
-            model.Type = 2;
+            // Type 3 marks an exit capture.
+            model.Type = 3;
             model.Name = string.Format("{0}_{1}.jpg", parkLeave.CarNumber, DateUtil.GetTimestamp(DateUtil.FromLongText(parkLeave.ActTime)));
             model.UploadTime = parkLeave.UpdateTime.ToString("yyyy-MM-dd HH:mm:ss");
             model.ParkingCode = EltelixConfig.ParkingCode;
