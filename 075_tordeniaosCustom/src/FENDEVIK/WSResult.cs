@@ -1,5 +1,6 @@
 namespace tordenia.os.Custom.FENDEVIK
 {
+    [System.Runtime.Serialization.DataContract]
     public class WSResult
     {
         /// <summary>
