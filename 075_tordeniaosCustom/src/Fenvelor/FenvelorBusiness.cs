@@ -68,9 +68,9 @@ namespace tordenia.os.Custom.Fenvelor
 						Logger.GetRoot().Info("返回数据：\r\n" + text);
 
 						JObject jRes = JObject.Parse(text);
-						// Success means only that a "success" member exists and is not empty text,
-						// so a value of false still counts as success.
-						if (jRes != null && jRes["success"] != null && jRes["success"].ToString() != "")
+						// Success means that a "success" member exists, is not empty text and is
+						// not false.
+						if (jRes != null && jRes["success"] != null && jRes["success"].ToString() != "" && !string.Equals(jRes["success"].ToString(), "false", StringComparison.OrdinalIgnoreCase))
 						{
 							response.Success = true;
 						}
@@ -132,8 +132,8 @@ namespace tordenia.os.Custom.Fenvelor
 				response = new ResResult(1, ex.Message);
 			}
 
-			// Same parsing rules as the entry and exit push: a non-empty "success" member means
-			// success.
+			// Same parsing rules as the entry and exit push: a non-empty "success" member that is
+			// not false means success.
 			try
 			{
 				if (response == null)
@@ -145,7 +145,7 @@ namespace tordenia.os.Custom.Fenvelor
 						Logger.GetRoot().Info("返回数据：\r\n" + text);
 
 						JObject jRes = JObject.Parse(text);
-						if (jRes != null && jRes["success"] != null && jRes["success"].ToString() != "")
+						if (jRes != null && jRes["success"] != null && jRes["success"].ToString() != "" && !string.Equals(jRes["success"].ToString(), "false", StringComparison.OrdinalIgnoreCase))
 						{
 							response.Success = true;
 						}
