@@ -215,7 +215,7 @@ namespace tordenia.os.Custom.GALDARIO
 
             for (int i = 0; i < targetData.Length; i++)
             {
-                byte2String += targetData[i].ToString("x");
+                byte2String += targetData[i].ToString("x2");
             }
 
             return byte2String;
