@@ -84,6 +84,7 @@ namespace tordenia.os.Custom.IXVALIA
                         cs.Close();
                     }
                     string str = Encoding.UTF8.GetString(ms.ToArray());
+                    if (paddingMode == PaddingMode.Zeros) str = str.TrimEnd('\0');
                     ms.Close();
                     return str;
                 }
