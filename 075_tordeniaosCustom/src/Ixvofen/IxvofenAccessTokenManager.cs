@@ -64,7 +64,7 @@ namespace tordenia.os.Custom.Ixvofen
                 }
             }
 
-            // Returned outside the lock; Start may have failed, leaving _isRunning true and
+            // Returned outside the lock; Start may have failed, leaving _isRunning false and
             // AccessTokenList empty or null.
             return _manager;
         }
@@ -133,8 +133,8 @@ namespace tordenia.os.Custom.Ixvofen
             {
                 return;
             }
-            // Set before the first fetch, so an exception below still leaves the instance marked
-            // running without a thread.
+            // Set before the first fetch; an exception below clears it again so the instance is
+            // recreated later.
             _isRunning = true;
             if (AccessTokenList == null)
             {
@@ -146,6 +146,7 @@ namespace tordenia.os.Custom.Ixvofen
                 catch (Exception e)
                 {
                     Logger.GetRoot().Error("获取access token时出现错误，滨江区智慧安防小区平台的access token管理器无法启动。", e);
+                    _isRunning = false;
                     return;
                 }
             }
