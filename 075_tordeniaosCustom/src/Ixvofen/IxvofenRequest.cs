@@ -170,6 +170,7 @@ namespace tordenia.os.Custom.Ixvofen
         /// <summary>
         /// 车位信息业务数据
         /// </summary>
+        [DataContract]
         public class ParkingLotInfoData
         {
             #region 字段
