@@ -139,6 +139,7 @@ namespace tordenia.os.Custom.Ixvofen
         /// <summary>
         /// 出入数据
         /// </summary>
+        [DataContract]
         public class VehicleRecordData
         {
             /// <summary>
