@@ -432,15 +432,14 @@ public class RespBase
 							{
 								string result = resultReader.ReadToEnd();
 								RespHeartbeat respHeartbeat = JsonConvert.DeserializeObject<RespHeartbeat>(result);
-								// A null deserialization result would throw a
-								// NullReferenceException here, which is not a WebException and so
-								// ends the loop.
-								Logger.GetRoot().Info(string.Format("当前时间：{0}", respHeartbeat.CurrentTime));
+								// An empty body deserializes to null and is not logged.
+								if (respHeartbeat != null)
+									Logger.GetRoot().Info(string.Format("当前时间：{0}", respHeartbeat.CurrentTime));
 							}
 						}
 					}
-					// A value of 2 sleeps 120000 ms. After a WebException the loop retries at once
-					// with no sleep.
+					// A value of 2 sleeps 120000 ms. After a WebException the loop logs in again and
+					// waits the same interval.
 					Thread.Sleep(60000 * actvivateInterval);
 				}
 				catch (WebException ex)
@@ -452,6 +451,12 @@ public class RespBase
 					{
 						_token = respAuth.Token;
 					}
+					Thread.Sleep(60000 * actvivateInterval);
+				}
+				catch (JsonException ex)
+				{
+					Logger.GetRoot().Error("心跳异常：", ex);
+					Thread.Sleep(60000 * actvivateInterval);
 				}
 			}
 		}
@@ -499,10 +504,12 @@ public class RespBase
 			{
 				// Errors return a small JSON object with a status code and description instead of
 				// the server body; StatusCode 0 means no HTTP reply arrived.
-				var response = (HttpWebResponse)ex.Response;
-				if (response == null)
-					return JsonConvert.SerializeObject(new { StatusCode = 0, StatusDescription = ex.Message });
-				return JsonConvert.SerializeObject(new { response.StatusCode, response.StatusDescription });
+				using (var response = (HttpWebResponse)ex.Response)
+				{
+					if (response == null)
+						return JsonConvert.SerializeObject(new { StatusCode = 0, StatusDescription = ex.Message });
+					return JsonConvert.SerializeObject(new { response.StatusCode, response.StatusDescription });
+				}
 			}
 		}
 
@@ -537,10 +544,12 @@ public class RespBase
 			{
 				// Same error format as GetJson, so callers get JSON text in both the success and
 				// the failure case.
-				var response = (HttpWebResponse)ex.Response;
-				if (response == null)
-					return JsonConvert.SerializeObject(new { StatusCode = 0, StatusDescription = ex.Message });
-				return JsonConvert.SerializeObject(new { response.StatusCode, response.StatusDescription });
+				using (var response = (HttpWebResponse)ex.Response)
+				{
+					if (response == null)
+						return JsonConvert.SerializeObject(new { StatusCode = 0, StatusDescription = ex.Message });
+					return JsonConvert.SerializeObject(new { response.StatusCode, response.StatusDescription });
+				}
 			}
 		}
 		
