@@ -18,7 +18,7 @@ namespace tordenia.os.Custom.LANVAREN
         /// <summary>
         ///  应答消息
         /// </summary>
-        [DataMember, JsonProperty("id")]
+        [DataMember, JsonProperty("message")]
         public string Message { get; set; }
     }
 }
