@@ -1326,7 +1326,7 @@ namespace tordenia.os.Custom.Landedor
             catch (WebException e)
             {
                 Logger.GetRoot().Error("临停费用上传失败", e);
-                result = new WSResult(0, e.Message);
+                result = new WSResult(1, e.Message);
 
             }
             catch (Exception e)
