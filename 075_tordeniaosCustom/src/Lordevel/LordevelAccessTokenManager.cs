@@ -112,8 +112,8 @@ namespace tordenia.os.Custom.Lordevel
         {
             if (_isRunning) return;
 
-            // Set before the first fetch so a failed fetch still leaves the flag true with no
-            // worker thread; GetManager then will not rebuild it.
+            // Set before the first fetch; a failed fetch clears it again so GetManager rebuilds
+            // the manager on the next call.
             _isRunning = true;
 
             if (AccessTokenList == null)
@@ -127,6 +127,7 @@ namespace tordenia.os.Custom.Lordevel
                 catch (Exception ex)
                 {
                     Logger.GetRoot().Error("获取access token时出现错误，太仓智慧停车平台的access token管理器无法启动。", ex);
+                    _isRunning = false;
                     return;
                 }
             }
