@@ -2,6 +2,7 @@ using tordenia.os.Park.Car;
 using tordenia.os.Util;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace tordenia.os.Custom.Lormetec
 {
@@ -34,7 +35,7 @@ namespace tordenia.os.Custom.Lormetec
             item.park_id = LormetecConfig.ParkID;
             item.event_type = "BRUSHCARD";
             item.car_no = model.LicensePlate;
-            item.out_time = model.OutDateTime == null ? "1990-01-01 00:00:00" : model.OutDateTime.ToString();
+            item.out_time = model.OutDateTime == null ? "1990-01-01 00:00:00" : string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss}", model.OutDateTime);
             if (model.InControlAddr > 0)
                 item.out_equipment_id = LormetecConfig.GetGUID("E163F107018CAF0387C1A0BCA1705491", model.OutControlAddr.ToString());
             // Charge and Amount are copied unscaled into ys_money and ss_money, so their units
@@ -54,9 +55,9 @@ namespace tordenia.os.Custom.Lormetec
             // This recomputes park_in_id with the same prefix and input as above, so the result is
             // identical.
             item.park_in_id = LormetecConfig.GetGUID("E163F107018CAF0387C1A0BCA1705491", model.InSeqNo.ToString());
-            // DateTime.ToString uses the current culture's format, so the text may differ from
-            // yyyy-MM-dd HH:mm:ss depending on machine settings.
-            item.in_time = model.InDateTime.ToString();
+            // The time is formatted with the invariant culture as yyyy-MM-dd HH:mm:ss, whatever the
+            // machine settings.
+            item.in_time = string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss}", model.InDateTime);
             this.data_items.Add(item);
         }
     }
