@@ -11,7 +11,7 @@ namespace tordenia.os.Custom.MIBEVIK
     {
         public MibevikLoadRequest()
         {
-            this.Timestamp = MibevikUtil.CreateTimestamp(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss fff"));
+            this.Timestamp = MibevikUtil.CreateTimestamp(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fff"));
         }
 
         [DataMember(Name = "dataItems")]
