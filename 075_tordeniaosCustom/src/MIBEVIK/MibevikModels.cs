@@ -59,9 +59,9 @@ namespace tordenia.os.Custom.MIBEVIK
         public MibevikParkInRequest()
         {
             this.Pno = "mibevik_park";
-            // The "hh" format is the 12-hour clock, so 14:05 and 02:05 give the same text before
+            // The "HH" format is the 24-hour clock, so 14:05 and 02:05 give different text before
             // conversion.
-            this.Timestamp = MibevikUtil.CreateTimestamp(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss fff"));
+            this.Timestamp = MibevikUtil.CreateTimestamp(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fff"));
         }
 
         private List<ParkInData> _dataItems;
