@@ -28,7 +28,7 @@ namespace tordenia.os.Custom.MIBEVIK
         public MibevikParkOutRequest()
         {
             Pno = "mibevik_park";
-            Timestamp = MibevikUtil.CreateTimestamp(System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss fff"));
+            Timestamp = MibevikUtil.CreateTimestamp(System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fff"));
         }
 
         /// <summary>
