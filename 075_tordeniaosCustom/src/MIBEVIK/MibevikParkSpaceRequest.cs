@@ -18,7 +18,7 @@ namespace tordenia.os.Custom.MIBEVIK
     public MibevikParkSpaceRequest()
     {
       Pno = "mibevik_park";
-      Timestamp = MibevikUtil.CreateTimestamp(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss fff"));
+      Timestamp = MibevikUtil.CreateTimestamp(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fff"));
     }
 
     /// <summary>
