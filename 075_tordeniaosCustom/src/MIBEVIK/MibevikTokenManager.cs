@@ -301,16 +301,16 @@ namespace tordenia.os.Custom.MIBEVIK
             MibevikLoadRequest request = new MibevikLoadRequest();
             dict.Add("pno", "mibevik_park");
             dict.Add("secret", appUser.AppSecret);
-            string data = string.Format("pno={0}&secret={1}",MibevikConfig.Pno, MibevikConfig.Secret);
-            string sign = MibevikConfig.Secret +  "20190716093141191" + data;
+            string data = string.Format("pno={0}&secret={1}",appUser.AppKey, appUser.AppSecret);
+            string sign = appUser.AppSecret +  "20190716093141191" + data;
             // The signature is the MD5 of the secret, a fixed string and the pno/secret query
             // string, in that order; changing any part changes the signature.
             request.Sign = tordenia.os.Util.SecurityUtil.MD5Encrypt32(sign);
             request.Pno = "mibevik_park";
             request.Token = "";
             LoadData pData = new LoadData();
-            pData.Pno = MibevikConfig.Pno;
-            pData.Secret = MibevikConfig.Secret;
+            pData.Pno = appUser.AppKey;
+            pData.Secret = appUser.AppSecret;
             request.DataItems = pData;
             
 
