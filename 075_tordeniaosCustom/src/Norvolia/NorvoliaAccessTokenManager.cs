@@ -50,6 +50,7 @@ namespace tordenia.os.Custom.Norvolia
         /// </summary>
         private DateTime _expireTime = DateTime.Now;
         private Object _lockObject = new object();
+        private Object _tokenListLock = new object();
         private int? _aheadOfTimeOnRefreshAccessToken = null;
         /// <summary>
         /// Builds a new manager whenever none exists or the last one has stopped, including when
@@ -57,12 +58,15 @@ namespace tordenia.os.Custom.Norvolia
         /// </summary>
         public static NorvoliaAccessTokenManager GetManager()
         {
-            if (_manager == null || !_manager._isRunning)
+            lock (_managerLock)
             {
-                _manager = new NorvoliaAccessTokenManager();
-                lock (_manager)
+                if (_manager == null || !_manager._isRunning)
                 {
-                    _manager.Start();
+                    _manager = new NorvoliaAccessTokenManager();
+                    lock (_manager)
+                    {
+                        _manager.Start();
+                    }
                 }
             }
             return _manager;
@@ -105,9 +109,12 @@ namespace tordenia.os.Custom.Norvolia
         }
         public NorvoliaAccessToken GetAccessToken(string appid)
         {
-            if (this.AccessTokenList != null && this.AccessTokenList.ContainsKey(appid))
+            lock (_tokenListLock)
             {
-                return this.AccessTokenList[appid];
+                if (this.AccessTokenList != null && this.AccessTokenList.ContainsKey(appid))
+                {
+                    return this.AccessTokenList[appid];
+                }
             }
             // On a miss, fetches this appid's token from the server over the network.
             return this.UpdateAccessToken(appid);
@@ -121,14 +128,17 @@ namespace tordenia.os.Custom.Norvolia
             }
             NorvoliaGateInfo user = NorvoliaUtil.AppList[appid];
             var accessToken =this.GetAccessToken(user);
-            if (this.AccessTokenList == null)
+            lock (_tokenListLock)
             {
-                this.AccessTokenList = new Dictionary<string, NorvoliaAccessToken>();
+                if (this.AccessTokenList == null)
+                {
+                    this.AccessTokenList = new Dictionary<string, NorvoliaAccessToken>();
+                }
             }
             // A failed or empty token is returned to the caller but never cached.
             if (accessToken != null && !string.IsNullOrEmpty(accessToken.Token))
             {
-                lock(this.AccessTokenList)
+                lock(_tokenListLock)
                 {
                     if(this.AccessTokenList.ContainsKey(appid))
                     {
@@ -205,7 +215,10 @@ namespace tordenia.os.Custom.Norvolia
                     }
                 }
             }
-            this.AccessTokenList = dic;
+            lock (_tokenListLock)
+            {
+                this.AccessTokenList = dic;
+            }
         }
         /// <summary>
         /// 获取access token。
@@ -222,7 +235,7 @@ namespace tordenia.os.Custom.Norvolia
             NorvoliaAccessToken accessToken = null;
             try
             {
-                Logger.GetRoot().Info(string.Format("准备在基建人员实名制管理系统中获取access token：{0}", jsonBody.ToString(Newtonsoft.Json.Formatting.None)));
+                Logger.GetRoot().Info(string.Format("准备在基建人员实名制管理系统中获取access token：{0}", appUser.BidNo));
                 HttpWebResponse response = NorvoliaUtil.CreatePostHttpResponse(appUser.BidNo, relativeUrl, jsonBody, NorvoliaConfig.GetTokenTimeout, true);
                 if (response == null)
                 {
@@ -230,7 +243,7 @@ namespace tordenia.os.Custom.Norvolia
                     return null;
                 }
                 string content = HttpHelper.GetResponseString(response);
-                Logger.GetRoot().Info("获取基建人员实名制管理系统的access token：" + content);
+                Logger.GetRoot().Info("已收到基建人员实名制管理系统的access token应答：" + appUser.BidNo);
                 if (string.IsNullOrEmpty(content))
                 {
                     Logger.GetRoot().Error("无应答内容。");
@@ -254,6 +267,7 @@ namespace tordenia.os.Custom.Norvolia
         }
         #region 单例
         private static NorvoliaAccessTokenManager _manager = null;
+        private static readonly object _managerLock = new object();
         #endregion
 
         /// <summary>
