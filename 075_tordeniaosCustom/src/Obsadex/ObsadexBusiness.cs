@@ -57,7 +57,7 @@ namespace tordenia.os.Custom.Obsadex
             {
                 // A WebException leaves result non-null, so after logging, the second block still
                 // reads and parses whatever response holds.
-                var content = HttpHelper.GetResponseString(response);
+                var content = HttpHelper.GetResponseString((HttpWebResponse)webex.Response);
                 Logger.GetRoot().Info("上报北京大兴区停车平台停车场静态信息失败返回400，返回的数据：" + content, webex);
                 Logger.GetRoot().Error("上报北京大兴区停车平台停车场静态信息失败", webex);
             }
