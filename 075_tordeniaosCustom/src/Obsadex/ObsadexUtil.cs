@@ -67,7 +67,7 @@ namespace tordenia.os.Custom.Obsadex
             // The file is opened before the request is sent and is only closed once the response
             // has been read, so an exception on the way leaves it open.
             var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-            var endBoundary = Encoding.ASCII.GetBytes("--" + boundary + "--\r\n");
+            var endBoundary = Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
             //请求头部信息
             webRequest.Method = "POST";
             // HttpWebRequest.Timeout is in milliseconds.
@@ -88,7 +88,7 @@ namespace tordenia.os.Custom.Obsadex
             // 写入字符串的Key
             var stringKeyHeader = "\r\n--" + boundary +
                                   "\r\nContent-Disposition: form-data; name=\"{0}\"" +
-                                  "\r\n\r\n{1}\r\n";
+                                  "\r\n\r\n{1}";
 
             // Each text field is written after the file part, and each one opens with its own CRLF
             // and boundary, which also ends the file bytes.
@@ -171,11 +171,13 @@ namespace tordenia.os.Custom.Obsadex
             postStream.Write(imgContent, 0, imgContent.Length);
             postStream.Write(ends, 0, ends.Length);
             postStream.Close();
-            HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-            Stream myResponseStream = response.GetResponseStream();
-            StreamReader sreamReader = new StreamReader(myResponseStream, Encoding.UTF8);
-            string retrunStr = sreamReader.ReadToEnd();
-            return retrunStr;
+            using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
+            using (Stream myResponseStream = response.GetResponseStream())
+            using (StreamReader sreamReader = new StreamReader(myResponseStream, Encoding.UTF8))
+            {
+                string retrunStr = sreamReader.ReadToEnd();
+                return retrunStr;
+            }
         }
         #endregion
 
