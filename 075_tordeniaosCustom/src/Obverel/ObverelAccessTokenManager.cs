@@ -147,8 +147,8 @@ namespace tordenia.os.Custom.Obverel
 
             _isRunning = true;
 
-            // A failed first fetch leaves the manager marked running but with no refresh thread,
-            // so GetManager will keep returning it without retrying.
+            // A failed first fetch clears the running flag, so the next GetManager call starts a
+            // fresh manager and tries again.
             if (AccessTokenList == null)
             {
                 try
@@ -158,6 +158,7 @@ namespace tordenia.os.Custom.Obverel
                 catch (Exception e)
                 {
                     Logger.GetRoot().Error("获取access token时出现错误，拱墅区智慧安防小区平台的access token管理器无法启动。", e);
+                    _isRunning = false;
                     return;
                 }
             }
@@ -205,6 +206,8 @@ namespace tordenia.os.Custom.Obverel
             // Built in a separate map and swapped in at the end so readers never see a half-filled
             // list.
             Dictionary<string, ObverelAccessToken> dicAccessToken = new Dictionary<string, ObverelAccessToken>();
+            Dictionary<string, ObverelAccessToken> oldList = AccessTokenList;
+            bool keptOld = false;
             DateTime now;
 
             // Locks the shared app list so it cannot change while it is enumerated.
@@ -228,14 +231,23 @@ namespace tordenia.os.Custom.Obverel
                         {
                             dicAccessToken.Add(appUser.AppID, accessToken);
                         }
+                        else if (oldList != null && now < _expireTime && oldList.ContainsKey(appUser.AppID))
+                        {
+                            dicAccessToken.Add(appUser.AppID, oldList[appUser.AppID]);
+                            keptOld = true;
+                        }
                     }
 
                     // 更新令牌的到期时间
                     if (dicAccessToken.Count > 0)
                     {
                         // Expiry is taken as two hours after the request started, not read from
-                        // the response; it moves only if at least one token was obtained.
-                        _expireTime = now.AddHours(2);
+                        // the response; it moves only if at least one token was obtained and no
+                        // still-valid old token had to be kept.
+                        if (!keptOld)
+                        {
+                            _expireTime = now.AddHours(2);
+                        }
                     }
                 }
             }
