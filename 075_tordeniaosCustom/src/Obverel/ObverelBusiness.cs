@@ -71,9 +71,9 @@ namespace tordenia.os.Custom.Obverel
             String url = HttpHelper.CombinePath(ObverelConfig.Address, "/uip-wgateway/api/personInfo/save");
 
             // Clearing the image before serializing keeps photo data out of both the log line and
-            // the request; the field name is passed to the proxy call as well. Throws if PhotoData
+            // the request; the field name is passed to the proxy call as well. Skipped if PhotoData
             // is null.
-            model.PhotoData.ImageBaseData = null;  // 不发送照片
+            if (model.PhotoData != null) model.PhotoData.ImageBaseData = null;  // 不发送照片
             String jsonString = ObjectFactory.JsonSerializeNoFormat(model);
 
             Logger.GetRoot().Info(String.Format("发送数据:{0}\r\n{1}", url, jsonString));
@@ -342,9 +342,8 @@ namespace tordenia.os.Custom.Obverel
 
             string postRes = null;
             String url = HttpHelper.CombinePath(ObverelConfig.Address, "/uip-wgateway/api/personGuestEvent/save");
-            // PhotoDate is dereferenced without a null check, unlike PicData on the next line, so
-            // a guest record must always have PhotoDate.
-            model.PhotoDate.ImageBaseData = null; // 不发送照片
+            // PhotoDate and PicData are each cleared only when they are set.
+            if (model.PhotoDate != null) model.PhotoDate.ImageBaseData = null; // 不发送照片
             if (model.PicData != null) model.PicData.ImageBaseData = null;  // 不发送照片
 
             String jsonString = ObjectFactory.JsonSerializeNoFormat(model);
