@@ -583,13 +583,11 @@ namespace tordenia.os.Custom.Obverel
                 //调用Send方法，将消息发送至服务器
                 clientSocket.Send(sendData);
 
-                // A single Receive of up to 4096 bytes is taken as the whole reply. A longer
-                // reply, or one split across TCP segments, gets cut and then fails to parse.
+                // The reply is read in chunks of up to 4096 bytes until it forms complete JSON or
+                // the proxy closes the connection.
                 var recvData = new Byte[4096];
 
-                var iBytesReceived = clientSocket.Receive(recvData, recvData.Length, 0);
-
-                var strRecvData = Encoding.UTF8.GetString(recvData, 0, iBytesReceived);
+                var strRecvData = ReceiveReply(clientSocket, recvData);
 
                 Util.Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取拱墅区智慧安防小区平台{0}的应答: {1}", requestDesc, strRecvData));
 
@@ -645,9 +643,7 @@ namespace tordenia.os.Custom.Obverel
 
                 var recvData = new Byte[4096];
 
-                var iBytesReceived = clientSocket.Receive(recvData, recvData.Length, 0);
-
-                var strRecvData = Encoding.UTF8.GetString(recvData, 0, iBytesReceived);
+                var strRecvData = ReceiveReply(clientSocket, recvData);
 
                 Util.Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取拱墅区智慧安防小区平台{0}的应答: {1}", requestDesc, strRecvData));
 
@@ -685,6 +681,33 @@ namespace tordenia.os.Custom.Obverel
                 }
             }
             return joLogPackage;
+        }
+
+        /// <summary>
+        /// 读取代理服务器应答，直到构成完整JSON或连接关闭
+        /// </summary>
+        private static string ReceiveReply(Socket clientSocket, byte[] recvData)
+        {
+            var received = new MemoryStream();
+            while (true)
+            {
+                var iBytesReceived = clientSocket.Receive(recvData, recvData.Length, 0);
+                if (iBytesReceived == 0)
+                {
+                    break;
+                }
+                received.Write(recvData, 0, iBytesReceived);
+                var text = Encoding.UTF8.GetString(received.ToArray());
+                try
+                {
+                    JObject.Parse(text);
+                    return text;
+                }
+                catch (Newtonsoft.Json.JsonReaderException)
+                {
+                }
+            }
+            return Encoding.UTF8.GetString(received.ToArray());
         }
 
         /// <summary>
@@ -727,9 +750,7 @@ namespace tordenia.os.Custom.Obverel
 
             var recvData = new Byte[4096];
 
-            var iBytesReceived = clientSocket.Receive(recvData, recvData.Length, 0);
-
-            var strRecvData = Encoding.UTF8.GetString(recvData, 0, iBytesReceived);
+            var strRecvData = ReceiveReply(clientSocket, recvData);
 
             clientSocket.Close();
 
