@@ -501,9 +501,14 @@ namespace tordenia.os.Custom.PELDEDEX
         }
         public static string GetRequestId()
         {
-            _sequenceNo = _sequenceNo == int.MaxValue ? 1 : System.Threading.Interlocked.Increment(ref _sequenceNo);
+            int seq, next;
+            do
+            {
+                seq = _sequenceNo;
+                next = seq == int.MaxValue ? 1 : seq + 1;
+            } while (System.Threading.Interlocked.CompareExchange(ref _sequenceNo, next, seq) != seq);
 
-            string retValue = string.Format("{0}{1}{2}", ParkId, DateTime.Now.ToString("yyyyMMddHHmmss"),_sequenceNo.ToString("0000000000"));
+            string retValue = string.Format("{0}{1}{2}", ParkId, DateTime.Now.ToString("yyyyMMddHHmmss"),next.ToString("0000000000"));
             return retValue;
         }
 
