@@ -152,7 +152,7 @@ namespace tordenia.os.Custom.PELRIRIO
                                         PELRIRIOPaymentRecardsResPack.DownPaymentDatas d = new PELRIRIOPaymentRecardsResPack.DownPaymentDatas();
                                         d.index = item.index.ToString();
                                         d.orderId = item.orderId;
-                                        d.result = "0";
+                                        d.result = "1";
                                         exResultList.Add(d);
                                         Logger.GetRoot().Error($"长期用户缴费信息更新失败:{tResPackMon?.Message}");
                                     }
