@@ -184,10 +184,10 @@ namespace tordenia.os.Custom.PELRIRIO
                                     {
                                         Code = "1";
                                         exResultData.response_data = new PELRIRIOGetParkCostResPack.ExecResultRepoanDataList();
-                                        // Here and in the branch below, Code is "1" while
-                                        // response_code is "0", so the two status fields disagree
+                                        // Here and in the branch below, Code and response_code
+                                        // are both "1", so the two status fields agree
                                         // on these failure paths.
-                                        exResultData.response_code = "0";
+                                        exResultData.response_code = "1";
                                         exResultData.response_msg = string.Format("查询停车费失败:未返回计费数据!");
 
                                         exResultData.response_data.amount_receivable = "0";
@@ -210,7 +210,7 @@ namespace tordenia.os.Custom.PELRIRIO
                                 else
                                 {
                                     Code = "1";
-                                    exResultData.response_code = "0";
+                                    exResultData.response_code = "1";
                                     exResultData.response_data = new PELRIRIOGetParkCostResPack.ExecResultRepoanDataList();
                                     // This branch is also taken when the service result is null,
                                     // and reading Message then throws into the catch below.
