@@ -72,6 +72,8 @@ namespace tordenia.os.Custom.PELRIRIO
                         string strSaveUserInfoMsg = string.Empty;
                         foreach (var info in ServerReqData.request_data.IssuedLongUserInfo.data)
                         {
+                            isSuccess = false;
+                            strSaveUserInfoMsg = string.Empty;
                             string code = string.IsNullOrWhiteSpace(info.card_code) ? info.plate_no : info.card_code;
                             DateTime stt = Convert.ToDateTime(info.start_time);
                             DateTime endTime = Convert.ToDateTime(info.end_time);
@@ -115,7 +117,7 @@ namespace tordenia.os.Custom.PELRIRIO
                                         userModel.OperDate = Convert.ToDateTime(info.event_time);
                                     bool isSave = userService.InsertUserInfo(userModel);
                                     strSaveUserInfoMsg = info.user_no + (isSave ? "长期用户信息新增成功" : "长期用户信息新增失败");
-                                    isSuccess = true;
+                                    isSuccess = isSave;
                                     Thread.Sleep(200);
                                 }
                                 else
@@ -143,7 +145,8 @@ namespace tordenia.os.Custom.PELRIRIO
                                         userInfo.UpdateDate = Convert.ToDateTime(info.event_time);
                                     if (info.act.Equals("0"))
                                         userInfo.Status = 2;
-                                    strSaveUserInfoMsg = userService.UpdateUserInfo(userInfo) ? info.user_no + "长期用户信息更新成功" : info.user_no + "长期用户信息更新失败";
+                                    isSuccess = userService.UpdateUserInfo(userInfo);
+                                    strSaveUserInfoMsg = isSuccess ? info.user_no + "长期用户信息更新成功" : info.user_no + "长期用户信息更新失败";
                                 }
                             }
                             PELRIRIOLongUserInfoResPack.ExecResultData execResultData = new PELRIRIOLongUserInfoResPack.ExecResultData()
