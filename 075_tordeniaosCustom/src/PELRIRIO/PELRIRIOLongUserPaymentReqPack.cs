@@ -96,6 +96,7 @@ namespace tordenia.os.Custom.PELRIRIO
                     if (ServerReqData.request_data.data != null && ServerReqData.request_data.data.Count > 0)
                     {
                         bool rsult = false;
+                        bool failed = false;
                         string msg = string.Empty;
                         CardService cardService = ObjectFactory.GetService<CardService>();
                         DealService dealService = ObjectFactory.GetService<DealService>();
@@ -129,11 +130,18 @@ namespace tordenia.os.Custom.PELRIRIO
                                 {
                                     Code = "1";
                                     rsult = false;
+                                    failed = true;
                                     msg = string.Format("续费失败！");
                                     Logger.GetRoot().Error(string.Format("长期用户续费失败:{0}", rp != null ? rp.Message : string.Empty));
                                 }
 
                             }
+                        }
+                        if (failed)
+                        {
+                            Code = "1";
+                            rsult = false;
+                            msg = string.Format("续费失败！");
                         }
                         exResultData.result = rsult ? "1" : "0";
                         exResultData.msg = msg;
@@ -151,6 +159,8 @@ namespace tordenia.os.Custom.PELRIRIO
             catch (Exception ex)
             {
                 Code = "1";
+                if (exResultData == null)
+                    exResultData = new PELRIRIOLongUserPaymentResPack.ExecResult();
                 exResultData.result = "0";
                 exResultData.msg = "续费失败！";
                 Logger.GetRoot().Error(string.Format("解析长期用户续费请求报文时接口程序发生错误:......[{0}]", ex.Message));
