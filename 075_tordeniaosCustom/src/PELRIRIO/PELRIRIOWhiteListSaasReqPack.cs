@@ -142,13 +142,13 @@ namespace tordenia.os.Custom.PELRIRIO
                                 else
                                 {
                                     // The delete runs without checking that the plate exists. It
-                                    // reports a code of "1" and a result of "0" even though its
-                                    // message says success.
+                                    // reports a code of "0" and a result of "1", matching its
+                                    // success message.
                                     DaoWhiteList.DeleteWhiteList(item.plate_no);
 
-                                    Code = "1";
+                                    Code = "0";
 
-                                    ExResultData.result = "0";
+                                    ExResultData.result = "1";
                                     ExResultData.parkid = PELRIRIOConfig.ParkId.ToString();
                                     ExResultData.recordId = item.source_id;
                                     ExResultData.msg = "执行白名单[删除]操作成功!";
@@ -194,9 +194,9 @@ namespace tordenia.os.Custom.PELRIRIO
                                 {
                                     DaoBlackLlist.DeleteBlackList(item.plate_no);
 
-                                    Code = "1";
+                                    Code = "0";
 
-                                    ExResultData.result = "0";
+                                    ExResultData.result = "1";
                                     ExResultData.parkid = PELRIRIOConfig.ParkId.ToString();
                                     ExResultData.recordId = item.source_id;
                                     ExResultData.msg = "执行黑名单[删除]操作成功!";
