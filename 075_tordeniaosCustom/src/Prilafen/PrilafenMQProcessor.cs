@@ -194,8 +194,8 @@ namespace tordenia.os.Custom.Prilafen
                     {
                         if (!RunningFaceInfo) { break; }
                         PrilafenFaceMQRequest Req = item.Value;
-                        // Handled keys are skipped, because entries stay in _FaceDic after
-                        // processing.
+                        // Keys still marked in _toClearDic are skipped; handled entries leave
+                        // _FaceDic after processing.
                         if (_toClearDic.ContainsKey(item.Key)) { continue; }
                         FaceData data = Req.Data;
 
@@ -211,10 +211,10 @@ namespace tordenia.os.Custom.Prilafen
                         LogListView.Error(LogType.INFO, msg);
                         Logger.GetRoot().Error(msg);
                     }
-                    // The key is marked handled whether the upload succeeded or threw, so a failed
+                    // The entry is removed whether the upload succeeded or threw, so a failed
                     // item is not retried on later passes.
-                    if (!_toClearDic.ContainsKey(item.Key))
-                        _toClearDic.GetOrAdd(item.Key, item.Value);
+                    PrilafenFaceMQRequest handled;
+                    _FaceDic.TryRemove(item.Key, out handled);
                 }
             }
         }
