@@ -84,7 +84,7 @@ namespace tordenia.os.Custom.RalraVia.Person
         /// <summary>
         /// 室房 编码
         /// </summary>
-        [DataMember(Name = "houseCode", IsRequired = true, EmitDefaultValue = false)]
+        [DataMember(Name = "houseCode", IsRequired = true, EmitDefaultValue = true)]
         public string HouseCode
         {
             get { return houseCode; }
@@ -94,7 +94,7 @@ namespace tordenia.os.Custom.RalraVia.Person
         /// <summary>
         /// 室房 名称
         /// </summary>
-        [DataMember(Name = "houseName", IsRequired = true, EmitDefaultValue = false)]
+        [DataMember(Name = "houseName", IsRequired = true, EmitDefaultValue = true)]
         public string HouseName
         {
             get { return houseName; }
