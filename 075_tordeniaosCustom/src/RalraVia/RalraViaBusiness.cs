@@ -556,9 +556,8 @@ namespace tordenia.os.Custom.RalraVia
                 // get a single return type.
                 switch (parameter.Range)
                 {
-                    // A null Range matches no case, so no request is sent and an empty response
-                    // with no Error is returned. Callers that want the default shape must pass "",
-                    // not null.
+                    // A null Range is handled the same as "" and requests the default shape.
+                    case null:
                     case "":
                         {
                             var result = GetResultOBJ<PersonGetInfoResult<PersonGetInfoDefualt>, PersonGetInfoParam>(personUrl, request);
@@ -748,6 +747,7 @@ namespace tordenia.os.Custom.RalraVia
                     {
                         tordenia.os.Util.Logger.GetRoot().Error(string.Format("上传人脸识别记录 从图片文件名中读取base64字符串失败:{0}"
                              , eventPicData.Length > 1024 ? eventPicData.Substring(1000) : eventPicData), ex);
+                        eventPicData = null;//表示没正确获取到数据
                     }
                 }
                 #endregion
@@ -1021,6 +1021,7 @@ namespace tordenia.os.Custom.RalraVia
                     {
                         tordenia.os.Util.Logger.GetRoot().Error(string.Format("上传人脸识别记录 从图片文件名中读取base64字符串失败:{0}"
                              , eventPicData.Length > 1024 ? eventPicData.Substring(1000) : eventPicData), ex);
+                        eventPicData = null;//表示没正确获取到数据
                     }
                 }
                 #endregion
