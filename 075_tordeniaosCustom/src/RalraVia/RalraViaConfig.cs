@@ -40,13 +40,12 @@ namespace tordenia.os.Custom.RalraVia
         {
             get
             {
-                // The 5000 ms default applies only when reading or converting throws;
-                // Convert.ToInt32 on a null string returns 0, so a missing key may give 0 rather
-                // than 5000.
+                // The 5000 ms default applies when reading or parsing throws, which includes a
+                // missing or empty key.
                 int _interval = 5000;
                 try
                 {
-                    _interval = Convert.ToInt32(Config.Get("RALRAVIA.heartbeat.interval"));
+                    _interval = int.Parse(Config.Get("RALRAVIA.heartbeat.interval"));
                 }
                 catch (Exception)
                 {
@@ -65,9 +64,9 @@ namespace tordenia.os.Custom.RalraVia
             {
                 try
                 {
-                    // If Config.Get returns null, Convert.ToInt32 yields 0 with no exception, so
-                    // the 2000 ms fallback covers only non-numeric text.
-                    return Convert.ToInt32(Config.Get("RalraVia.upload.interval"));
+                    // A missing, empty or non-numeric value throws here, so the 2000 ms fallback
+                    // applies.
+                    return int.Parse(Config.Get("RalraVia.upload.interval"));
                 }
                 catch (Exception)
                 {
