@@ -356,7 +356,7 @@ namespace tordenia.os.Custom.RalraVia
                 PersonGetInfoBasic person = (PersonGetInfoBasic)getInfoResult.Result.personInfo;
                 if (person == null)
                 {
-                    WriteInfo(string.Format("根据MQ通知的人员身份证号获取人员信息,查无此人.CertifiedType: {0},CredentialNo:{1},message{2}", payload.CertifiedType, payload.CertifiedNo, getInfoResult.Error.message));
+                    WriteInfo(string.Format("根据MQ通知的人员身份证号获取人员信息,查无此人.CertifiedType: {0},CredentialNo:{1},message{2}", payload.CertifiedType, payload.CertifiedNo, getInfoResult.Error?.message));
                     // A person the platform does not know counts as handled. Only a null Result,
                     // meaning a failed call, returns false and leads to a retry.
                     return true;
