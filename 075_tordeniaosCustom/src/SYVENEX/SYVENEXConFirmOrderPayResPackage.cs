@@ -85,8 +85,8 @@ namespace tordenia.os.Custom.SYVENEX
             string str = string.Empty;
             str += string.Format("{0}: \r\n", this.GetPackageName());
             // ResData is only set by PackBody, so calling this before PackBody, or after it
-            // skipped an empty Code, throws on the null head.
-            str += string.Format("{0} = {1}\r\n", "应答消息Id:", ResData.head.msgId);
+            // skipped an empty Code, logs an empty Id for the null head.
+            str += string.Format("{0} = {1}\r\n", "应答消息Id:", ResData?.head?.msgId);
             str += string.Format("{0} = {1}\r\n", "应答内容:", SendStr);
             str += string.Format("{0} = {1}\r\n", "应答时间:", (DateTime.Now));
             return str;
