@@ -80,16 +80,16 @@ namespace tordenia.os.Custom.SYVENEX
                     sendData.parameter.pageSize = ReqData.parameter.pageSize.ToString();
                     sendData.parameter.parkNo = ReqData.parameter.parkNo.ToString();
                     this.PageSize = sendData.parameter.pageSize;
-                    // numSkip starts at 0 and is only multiplied, so it is 0 for page 1 and 1 for
-                    // any later page; for example page 3 with size 20 gives 0*20+1 = 1.
+                    // numSkip is 0 for page 1 and (pageNo-1)*pageSize for any later page; for
+                    // example page 3 with size 20 gives 2*20 = 40.
                     int numSkip=0;
-                    // Page "0" is rejected as invalid input; any other page text, including
-                    // non-numeric text, goes on to the query.
+                    // Page "0" is rejected as invalid input; any other page text goes on, and
+                    // non-numeric text throws and is reported as a format error.
                     if(!ReqData.parameter.pageNo.ToString().Equals("0"))
                     {
                         if(!ReqData.parameter.pageNo.ToString().Equals("1"))
                         {
-                            numSkip =numSkip* Int32.Parse(sendData.parameter.pageSize)+1;
+                            numSkip =(Int32.Parse(sendData.parameter.pageNo)-1)* Int32.Parse(sendData.parameter.pageSize);
                         }
                         // The query takes the first row to skip and the page size; the 0 and 10
                         // arguments are passed through unchanged. A non-numeric pageSize throws
@@ -174,8 +174,8 @@ namespace tordenia.os.Custom.SYVENEX
         {
             string xml = string.Empty;
             xml += string.Format("{0}: \r\n", GetPackageName());
-            // ReqData is null when the body failed to deserialize, so this throws for bad input.
-            xml += string.Format("{0} = {1}\r\n", "请求消息Id:", ReqData.head.msgId);
+            // ReqData is null when the body failed to deserialize, so the message Id is then left empty.
+            xml += string.Format("{0} = {1}\r\n", "请求消息Id:", (ReqData != null && ReqData.head != null) ? ReqData.head.msgId : string.Empty);
             xml += string.Format("{0} = {1}\r\n", "请求内容:", ServerReqPackText);
             xml += string.Format("{0} = {1}\r\n", "请求时间:", DateTime.Now);
 
