@@ -150,8 +150,8 @@ namespace tordenia.os.Custom.SYVENEX
         {
             string result = string.Empty;
             result += string.Format("{0}: {1}", (object)this.GetPackageName(), Environment.NewLine);
-            // Assumes a request with a head was parsed; called after a failed parse, this throws.
-            result += string.Format("{0} = {1}{2}", (object)"请求消息Id:", ReqData.head.msgId,Environment.NewLine);
+            // The message id is left blank when no request with a head was parsed.
+            result += string.Format("{0} = {1}{2}", (object)"请求消息Id:", (ReqData != null && ReqData.head != null) ? ReqData.head.msgId : string.Empty, Environment.NewLine);
             result += string.Format("{0} = {1}{2}", (object)"请求内容:", ServerReqPackText, Environment.NewLine);
             result += string.Format("{0} = {1}{2}", (object)"请求时间:", DateTime.Now, Environment.NewLine);
             return result;
