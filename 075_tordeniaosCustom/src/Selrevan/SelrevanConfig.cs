@@ -146,9 +146,9 @@ namespace tordenia.os.Custom.Selrevan
         private static JObject GetSortedJson(Hashtable parameters, bool allowEmpty)
         {
             var akeys = new ArrayList(parameters.Keys);
-            // ArrayList.Sort on strings uses the default comparer, which follows the current
+            // ArrayList.Sort on strings uses an ordinal comparer, independent of the current
             // culture.
-            akeys.Sort();
+            akeys.Sort(StringComparer.Ordinal);
 
             var obj = new JObject();
             JToken val;
