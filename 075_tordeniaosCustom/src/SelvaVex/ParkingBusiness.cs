@@ -19,7 +19,7 @@ namespace tordenia.os.Custom.SelvaVex
             ParkingStateExModel pm = new ParkingStateExModel();
             if (row.Table.Columns.Contains("AutoId"))
                 pm.AutoId = Convert.ToInt64(row["AutoId"].ToString());
-            pm.AreaId = Convert.ToInt32(row["GroupNo"].ToString());
+            pm.AreaId = row["GroupNo"] == DBNull.Value ? 0 : Convert.ToInt32(row["GroupNo"].ToString());
             pm.ParkingNo = row["ParkLotNo"].ToString();
             // Status holds the space state before the change, either vacant or occupied.
             pm.ParkingState = Convert.ToInt32(row["Status"].ToString());//--改变前是空停还是占用
