@@ -84,13 +84,13 @@ where LedNo='{0}'", (deviceNo ?? string.Empty).Replace("'", "''"));
                 return false;
             }
 
-            // ConnectDevType is written from ScreenDirection, while the read path fills
+            // ConnectDevType is written from ControlMode, and the read path fills
             // ControlMode from the same column.
             string sql = string.Format(@"update PLS_LedInfo set ArrowAspect={0},RemainCarNum={1}, 
 ConnectDevType={2} where LedNo='{3}'",
                 model.ArrowDirection,
                 Convert.ToInt32(model.FreeBerthNum),
-                model.ScreenDirection,
+                model.ControlMode,
                 deviceNo.Replace("'", "''"));
             return DBAccessor.ExecuteNonQuery(sql) > 0;
         }
