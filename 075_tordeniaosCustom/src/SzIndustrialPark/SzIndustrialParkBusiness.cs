@@ -176,12 +176,12 @@ namespace tordenia.os.Custom.SzIndustrialPark
                         Logger.GetRoot().Info("苏州2.5产业园无感支付扣款返回数据：\r\n" + xml);
                         //解析
                         JObject joRes = JObject.Parse(xml);
-                        // Unlike the entry upload, a 200 reply must also carry "message"; without
-                        // it the lookup below throws and the catch reports ErrCode 1.
+                        // Unlike the entry upload, a 200 reply may also carry "message", which is
+                        // kept as ErrMsg when present.
                         if (joRes != null && joRes["code"] != null && Convert.ToInt32(joRes["code"].ToString()) == 200)
                         {
                             result.Success = true;
-                            result.ErrMsg = joRes["message"].ToString();
+                            result.ErrMsg = joRes["message"] != null ? joRes["message"].ToString() : null;
                         }
                         else if (joRes != null && joRes["msg"] != null)
                         {
