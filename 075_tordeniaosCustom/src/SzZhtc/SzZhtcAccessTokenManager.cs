@@ -118,13 +118,14 @@ namespace tordenia.os.Custom.SzZhtc
             {
                 try
                 {
-                    // A failed first load returns before the thread starts, leaving _isRunning
-                    // true but no loop, so GetManager keeps returning this idle instance.
+                    // A failed first load returns before the thread starts and clears _isRunning,
+                    // so the next GetManager call creates a new instance.
                     GetAllAccessToken();
                 }
                 catch (Exception ex)
                 {
                     Logger.GetRoot().Error("获取access token时出现错误，深圳市智慧停车平台的access token管理器无法启动。", ex);
+                    _isRunning = false;
                     return;
                 }
             }
