@@ -436,9 +436,8 @@ namespace tordenia.os.Custom.SzZhtc
             SzZhtcPictureResponse szZhtcPictureResponse = null;
             string data = "";
 
-            // This adds "/" before "picture", unlike the other endpoints, which append their name
-            // straight to SzZhtcConfig.Url. If Url ends with "/", the result has a double slash.
-            string pickUrl = string.Format(SzZhtcConfig.Url + "/{0}", "picture");
+            // Like the other endpoints, "picture" is appended straight to SzZhtcConfig.Url.
+            string pickUrl = string.Format(SzZhtcConfig.Url + "{0}", "picture");
             // These form fields go with the file in one post. ImageBizType is sent as its
             // ToString() text.
             System.Collections.Specialized.NameValueCollection parameters = new System.Collections.Specialized.NameValueCollection();
