@@ -55,7 +55,7 @@ namespace tordenia.os.Custom.SzZhtc {
 
             // A token with at least one data entry is required. Otherwise the message and url are
             // logged and an exception is thrown before any request is built.
-            SzZhtcToken token = SzZhtcAccessTokenManager.GetManager().GetAccessToken(SzZhtcConfig.UserId);
+            SzZhtcToken token = SzZhtcAccessTokenManager.GetManager().GetAccessToken(userId);
             if (token == null || token.Data == null || !token.Data.Any()) {
                 Logger.GetRoot().Info($"{msg}：{posturl}");
                 throw new Exception("无法获取token");
@@ -113,9 +113,13 @@ namespace tordenia.os.Custom.SzZhtc {
             int bytesRead;
 
             var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-            // Copies the file in chunks of up to 1024 bytes.
-            while ((bytesRead = fileStream.Read(buffer, 0, buffer.Length)) != 0) {
-                memStream.Write(buffer, 0, bytesRead);
+            try {
+                // Copies the file in chunks of up to 1024 bytes.
+                while ((bytesRead = fileStream.Read(buffer, 0, buffer.Length)) != 0) {
+                    memStream.Write(buffer, 0, bytesRead);
+                }
+            } finally {
+                fileStream.Close();
             }
             
             //写入字符串的Key
@@ -147,15 +151,22 @@ namespace tordenia.os.Custom.SzZhtc {
             memStream.Read(tempBuffer, 0, tempBuffer.Length);
             memStream.Close();
 
-            requestStream.Write(tempBuffer, 0, tempBuffer.Length);
-            requestStream.Close();
+            try {
+                requestStream.Write(tempBuffer, 0, tempBuffer.Length);
+            } finally {
+                requestStream.Close();
+            }
             //发送数据包
             var httpWebResponse = (HttpWebResponse)webRequest.GetResponse();
 
-            // The reply is decoded as UTF-8 whatever charset the response declares.
-            using (var httpStreamReader = new StreamReader(httpWebResponse.GetResponseStream(),
-                System.Text.Encoding.GetEncoding("utf-8"))) {
-                responseContent = httpStreamReader.ReadToEnd();
+            try {
+                // The reply is decoded as UTF-8 whatever charset the response declares.
+                using (var httpStreamReader = new StreamReader(httpWebResponse.GetResponseStream(),
+                    System.Text.Encoding.GetEncoding("utf-8"))) {
+                    responseContent = httpStreamReader.ReadToEnd();
+                }
+            } finally {
+                httpWebResponse.Close();
             }
             fileStream.Close();
             httpWebResponse.Close();
