@@ -68,9 +68,8 @@ namespace tordenia.os.Custom.TORTARIX
         }
 
         /// <summary>
-        /// Returns the RSA signature of the UTF-8 body as upper-case hex. On any error it returns
-        /// the exception text instead, so callers cannot tell a signature from a failure by its
-        /// type.
+        /// Returns the RSA signature of the UTF-8 body as upper-case hex. On any error the
+        /// exception is passed on to the caller.
         /// </summary>
         public string MacSignature(string conentJsonStr)
         {
@@ -88,9 +87,9 @@ namespace tordenia.os.Custom.TORTARIX
                         .signature(conentJsonStr, "UTF-8", rsaPrivateKey, ""));
                 signature = signBase64.ToUpper();
             }
-            catch (System.Exception e)
+            catch (System.Exception)
             {
-                signature = e.Message;
+                throw;
             }
             return signature;
         }
