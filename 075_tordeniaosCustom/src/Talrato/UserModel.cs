@@ -15,6 +15,7 @@ namespace tordenia.os.Custom.Talrato
     /// DataContractSerializer writes none of these properties.
     /// </summary>
     [DataContract]
+    [JsonObject(MemberSerialization.OptOut)]
     public  class UserModel
     {
         /// <summary>
