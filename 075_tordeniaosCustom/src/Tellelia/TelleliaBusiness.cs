@@ -56,9 +56,10 @@ namespace tordenia.os.Custom.Tellelia
                         var responseString = HttpHelper.GetResponseString(response);
 
                         JObject resultJson = JObject.Parse(responseString);
-                        // Any "success" value that is not empty counts as success, including
+                        // Any "success" value that is not empty counts as success, except
                         // "false".
-                        if (resultJson != null && resultJson["success"] != null && resultJson["success"].ToString() != "")
+                        if (resultJson != null && resultJson["success"] != null && resultJson["success"].ToString() != ""
+                            && !string.Equals(resultJson["success"].ToString(), "false", System.StringComparison.OrdinalIgnoreCase))
                         {
                             result.Success = true;
                         }
