@@ -9,14 +9,19 @@ namespace tordenia.os.Custom.Teltara
     [ServiceContract]
     public interface TeltaraService
     {
+        [OperationContract]
         TeltaraResponse UpLoadHeatBeat(TeltaraRequest request);
 
+        [OperationContract]
         TeltaraResponse UpLoadCarIn(TeltaraRequest request);
 
+        [OperationContract]
         TeltaraResponse UpLoadCarOut(TeltaraRequest request);
 
+        [OperationContract]
         TeltaraResponse UpLoadParkLot(TeltaraRequest request);
 
+        [OperationContract]
         TeltaraResponse UploadHandOver(TeltaraRequest request);
     }
 }
