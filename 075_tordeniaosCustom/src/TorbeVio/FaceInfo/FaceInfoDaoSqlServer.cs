@@ -73,7 +73,7 @@ namespace tordenia.os.Custom.TorbeVio.FaceInfo
         {
             // The device ID is passed through GetFieldValueSql before being placed inside the
             // quoted SQL literal.
-            string strSql = string.Format("select PersonID,UUID,PictureBase4,CDateTime,LMDateTime from Torbevio_FaceInfo where deviceId = '{0}'", GetFieldValueSql(deviceId));
+            string strSql = string.Format("select PersonID,UUID,PictureBase4,CDateTime,LMDateTime from Torbevio_FaceInfo where PersonID in (select PersonID from Torbevio_PersonInfo where deviceId = '{0}')", GetFieldValueSql(deviceId));
             return DBAccessor.Query<FaceInfoModel>(strSql, this);
         }
 
@@ -99,9 +99,8 @@ namespace tordenia.os.Custom.TorbeVio.FaceInfo
         {
             string strsSql = string.Format("insert into Torbevio_FaceInfo(PersonID,UUID,PictureBase4,CDateTime,LMDateTime) values({0},'{1}','{2}',getdate(),getdate())",
             faceInfo.PersonID, GetFieldValueSql(faceInfo.UUID), GetFieldValueSql(faceInfo.PictureBase4));
-            // The identity value returned by the insert overwrites the PersonID that was supplied
-            // on the model.
-            faceInfo.PersonID = (int)this.DBAccessor.ExecuteIdentity(strsSql);
+            // The PersonID supplied on the model is kept as the key of the inserted row.
+            this.DBAccessor.ExecuteNonQuery(strsSql);
             // Clears parameters left on the shared accessor so they do not carry over to the next
             // statement.
             DBAccessor.ClearParameters();
