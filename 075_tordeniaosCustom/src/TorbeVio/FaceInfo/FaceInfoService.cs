@@ -40,7 +40,7 @@ namespace tordenia.os.Custom.TorbeVio.FaceInfo
         /// Extended update that also takes enrolment, user and controller data. startTime and
         /// endTime are strings whose format is set by the caller.
         /// </summary>
-        [OperationContract]
+        [OperationContract(Name = "UpdateFaceInfoWithEnroll")]
         int UpdateFaceInfo(FaceInfoModel faceInfo, FaceEnrollModel faceEnrollModel, UserModel user, string controllerNo, string startTime, string endTime);
 
 
