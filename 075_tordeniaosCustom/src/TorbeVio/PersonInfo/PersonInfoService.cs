@@ -49,7 +49,7 @@ namespace tordenia.os.Custom.TorbeVio.PersonInfo
         /// <summary>
         /// Takes the acting user along with the record.
         /// </summary>
-        [OperationContract] int AddPersonInfo(PersonInfoModel person, UserModel user);
+        [OperationContract(Name = "AddPersonInfoWithUser")] int AddPersonInfo(PersonInfoModel person, UserModel user);
 
         /// <summary>
         /// 更新单个人员信息
@@ -58,7 +58,7 @@ namespace tordenia.os.Custom.TorbeVio.PersonInfo
         /// <summary>
         /// Takes the acting user along with the record.
         /// </summary>
-        [OperationContract] int UpdatePersonInfo(PersonInfoModel person, UserModel user);
+        [OperationContract(Name = "UpdatePersonInfoWithUser")] int UpdatePersonInfo(PersonInfoModel person, UserModel user);
 
         /// <summary>
         /// 根据设备ID和证件号删除单个人员信息数据
