@@ -34,7 +34,15 @@ namespace Custom.Tests
                 var body = JObject.Parse(sent.Body);
                 Assert.Equal("S1", (string)body["sysServiceCode"]);
                 Assert.False(string.IsNullOrEmpty((string)body["sign"]));
-                Assert.Equal("A12345", (string)JObject.Parse((string)body["cipherText"])["carNumber"]);
+                // the record goes RSA-encrypted (blocks of the key's size) in cipherText
+                byte[] cipher = System.Convert.FromBase64String((string)body["cipherText"]);
+                var plain = new System.IO.MemoryStream();
+                for (int off = 0; off < cipher.Length; off += 128)
+                {
+                    byte[] part = rsa.Decrypt(cipher.Skip(off).Take(128).ToArray(), false);
+                    plain.Write(part, 0, part.Length);
+                }
+                Assert.Equal("A12345", (string)JObject.Parse(System.Text.Encoding.UTF8.GetString(plain.ToArray()))["carNumber"]);
             }
         }
 

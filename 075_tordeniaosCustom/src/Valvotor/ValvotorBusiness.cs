@@ -24,12 +24,13 @@ namespace tordenia.os.Custom.Valvotor
             // facility's keep-alive to this platform.
             string url = ValvotorConfig.ServerAddress + "/heartBeat";
 
-            // CipherText receives the plain JSON, not the encrypted SrcData; the encrypted text is
-            // used only as the input to the signature.
+            // CipherText is first set to the plain JSON and then replaced by the encrypted SrcData,
+            // which is also the input to the signature.
             jrequest.CipherText = ObjectFactory.JsonSerialize<ValvotorParkingInfoRequest>(request);
             string data = ObjectFactory.JsonSerialize<ValvotorParkingInfoRequest>(request);
             string SrcData = SecurityUtil.EncryptByRsa(data, ValvotorConfig.VendorPublicKey, "UTF-8");
             Logger.GetRoot().Debug(string.Format("即墨停车平台停车场信息上报RSA加密的原始数据：{0} /r/n，加密后的数据：{1}", data, SrcData));
+            jrequest.CipherText = SrcData;
             // The signature covers the RSA output, so the JSON that is signed must be serialized
             // the same way as the JSON placed in CipherText.
             jrequest.Sign = ValvotorUtil.Sign(SrcData, ValvotorConfig.VendorPrivateKey, "UTF-8");
@@ -94,6 +95,7 @@ namespace tordenia.os.Custom.Valvotor
             string data = ObjectFactory.JsonSerialize<ValvotorCarInRequest>(request);
             string SrcData = SecurityUtil.EncryptByRsa(data, ValvotorConfig.VendorPublicKey, "UTF-8");
             Logger.GetRoot().Debug(string.Format("即墨停车平台实时入场上报RSA加密的原始数据：{0} /r/n，加密后的数据：{1}", data, SrcData));
+            jrequest.CipherText = SrcData;
             jrequest.Sign = ValvotorUtil.Sign(SrcData, ValvotorConfig.VendorPrivateKey, "UTF-8");
             string DestData = ObjectFactory.JsonSerialize(jrequest);
             Logger.GetRoot().Debug(string.Format("即墨停车平台车辆进场信息上报---URL:{0} \r\n DATA:{1}", url, DestData));
@@ -146,6 +148,7 @@ namespace tordenia.os.Custom.Valvotor
             string data = ObjectFactory.JsonSerialize<ValvotorCarOutRequest>(request);
             string SrcData = SecurityUtil.EncryptByRsa(data, ValvotorConfig.VendorPublicKey, "UTF-8");
             Logger.GetRoot().Debug(string.Format("即墨停车平台实时出场上报RSA加密的原始数据：{0} /r/n，加密后的数据：{1}", data, SrcData));
+            jrequest.CipherText = SrcData;
             jrequest.Sign = ValvotorUtil.Sign(SrcData, ValvotorConfig.VendorPrivateKey, "UTF-8");
             string DestData = ObjectFactory.JsonSerialize(jrequest);
 
@@ -201,6 +204,7 @@ namespace tordenia.os.Custom.Valvotor
             string data = ObjectFactory.JsonSerialize<ValvotorPayorderInfoRequest>(request);
             string SrcData = SecurityUtil.EncryptByRsa(data, ValvotorConfig.VendorPublicKey, "UTF-8");
             Logger.GetRoot().Debug(string.Format("即墨停车平台支付订单上报RSA加密的原始数据：{0} /r/n，加密后的数据：{1}", data, SrcData));
+            jrequest.CipherText = SrcData;
             jrequest.Sign = ValvotorUtil.Sign(SrcData, ValvotorConfig.VendorPrivateKey, "UTF-8");
             string DestData = ObjectFactory.JsonSerialize<ValvotorRequest>(jrequest);
 
@@ -256,6 +260,7 @@ namespace tordenia.os.Custom.Valvotor
             string data = ObjectFactory.JsonSerialize<ValvotorAbnormalOrderRequest>(request);
             string SrcData = SecurityUtil.EncryptByRsa(data, ValvotorConfig.VendorPublicKey, "UTF-8");
             Logger.GetRoot().Debug(string.Format("即墨停车平台异常订单上报RSA加密的原始数据：{0} /r/n，加密后的数据：{1}", data, SrcData));
+            jrequest.CipherText = SrcData;
             jrequest.Sign = ValvotorUtil.Sign(SrcData, ValvotorConfig.VendorPrivateKey, "UTF-8");
             string DestData = ObjectFactory.JsonSerialize(jrequest);
             
@@ -311,6 +316,7 @@ namespace tordenia.os.Custom.Valvotor
             string data = ObjectFactory.JsonSerialize<ValvotorOperateOrderRequest>(request);
             string SrcData = SecurityUtil.EncryptByRsa(data, ValvotorConfig.VendorPublicKey, "UTF-8");
             Logger.GetRoot().Debug(string.Format("即墨停车平台修改订单上报RSA加密的原始数据：{0} /r/n，加密后的数据：{1}", data, SrcData));
+            jrequest.CipherText = SrcData;
             jrequest.Sign = ValvotorUtil.Sign(SrcData, ValvotorConfig.VendorPrivateKey, "UTF-8");
             string DestData = ObjectFactory.JsonSerialize(jrequest);
             
