@@ -124,10 +124,10 @@ namespace tordenia.os.Custom.Valvotor
             // Cars currently inside is total spaces minus remaining spaces, e.g. 200 total and 35
             // remaining gives 165.
             request.InAmount = Convert.ToInt32(model.Spot_TotBerthNum) - Convert.ToInt32(model.Spot_TotRemainNum);
-            // Amounts are sent in cents, so 12 becomes 1200; the conversion runs before the
-            // multiply, so the fraction of a decimal amount is rounded away first.
-            request.ChargeFee = Convert.ToInt32(model.Aeceivable) * 100;
-            request.RealCharge = Convert.ToInt32(model.PayMoney) * 100;
+            // Amounts are sent in cents, so 12 becomes 1200; the amount is scaled before the
+            // conversion, so a decimal amount such as 12.5 becomes 1250.
+            request.ChargeFee = Convert.ToInt32(Convert.ToDecimal(model.Aeceivable) * 100);
+            request.RealCharge = Convert.ToInt32(Convert.ToDecimal(model.PayMoney) * 100);
             request.ChargeType = "PC01";
             return request;
         }
