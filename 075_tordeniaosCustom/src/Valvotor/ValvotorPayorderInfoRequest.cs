@@ -88,8 +88,8 @@ namespace tordenia.os.Custom.Valvotor
             return new ValvotorPayorderInfoRequest()
             {
                 RecordId = leaveService.GetHzidByBizsn(model.ParkingBatchCode),
-                ChargeFee = Convert.ToInt32(model.FactMoney),
-                RealCharge = Convert.ToInt32(model.DueMoney),
+                ChargeFee = Convert.ToInt32(model.DueMoney),
+                RealCharge = Convert.ToInt32(model.FactMoney),
                 ActualPay = Convert.ToInt32(model.PayMoney),
                 ChargeType = "PC01",
                 CreateTime = DateUtil.CreateLocalTimestampMs(DateUtil.FromLongText(model.LeavingTime)),
