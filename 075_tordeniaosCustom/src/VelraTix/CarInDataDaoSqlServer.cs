@@ -76,6 +76,10 @@ namespace tordenia.os.Custom.VelraTix
             {
                 carInDataModel.Remark = Convert.ToString(row["Remark"]);
             }
+            if (DBNull.Value != row["PlateNil"])
+            {
+                carInDataModel.PlateNil = Convert.ToString(row["PlateNil"]);
+            }
             return carInDataModel;
         }
         public List<CarInDataModel> GetUploadCarInData()
