@@ -7,6 +7,7 @@ namespace tordenia.os.Custom.VelraTix
     /// Exit record for a vehicle leaving the car park. Each DataMember name is the key used on the
     /// wire, so renaming a property does not change its serialized name.
     /// </summary>
+    [DataContract]
     public class CarOutDataModel
     {
         /// <summary>
