@@ -144,11 +144,14 @@ namespace tordenia.os.Custom.ZENVELIO
                         }
                     }
                     parkingInfo.CardType = parkCardTypeId.ToString();//卡类型 st/1、临时/2、包月/3、记次/4、其它/5
-                    // currArea is null when no area matches the record's AreaID, and this line
-                    // then throws, failing the whole batch.
-                    parkingInfo.SpareBerth = currArea.UseLotNow.ToString();
-                    // Total spaces are monthly plus temporary spaces, e.g. 40 + 60 gives 100.
-                    parkingInfo.ParkingNum = (currArea.MonthNumber + currArea.TempNumber).ToString();
+                    // currArea is null when no area matches the record's AreaID; the area fields
+                    // are then left unset.
+                    if (currArea != null)
+                    {
+                        parkingInfo.SpareBerth = currArea.UseLotNow.ToString();
+                        // Total spaces are monthly plus temporary spaces, e.g. 40 + 60 gives 100.
+                        parkingInfo.ParkingNum = (currArea.MonthNumber + currArea.TempNumber).ToString();
+                    }
 
                     listParkingInfo.Add(parkingInfo);
                 }
