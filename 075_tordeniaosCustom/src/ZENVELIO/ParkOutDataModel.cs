@@ -7,6 +7,7 @@ namespace tordenia.os.Custom.ZENVELIO
     /// <summary>
     /// 停车出场数据
     /// </summary>
+    [DataContract]
     public class ParkOutDataModel
     {
         /// <summary>
