@@ -48,12 +48,12 @@ namespace tordenia.os.Custom.Zallelin
 
             try
             {
-                // A failed request leaves response null, so the caller gets null here rather than
-                // the failure result built above.
+                // A failed request leaves response null, so the caller gets the failure result
+                // built above.
                 if (response == null)
                 {
                     Logger.GetRoot().Error("无应答内容。");
-                    return null;
+                    return result;
                 }
 
                 string responseString = HttpHelper.GetResponseString(response);
