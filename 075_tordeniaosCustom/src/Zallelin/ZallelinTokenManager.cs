@@ -114,8 +114,8 @@ namespace tordenia.os.Custom.Zallelin
             {
                 return;
             }
-            // Set before the first fetch so that a failed fetch leaves the instance marked running
-            // without a worker thread.
+            // Set before the first fetch; a failed fetch clears it again so that GetManager
+            // replaces the instance.
             _isRunning = true;
 
             // 获取全部安全凭证
@@ -128,6 +128,7 @@ namespace tordenia.os.Custom.Zallelin
                 catch (Exception e)
                 {
                     Logger.GetRoot().Error("获取安全凭证时出现错误，苏州产业园平台的安全凭证管理器无法启动。", e);
+                    _isRunning = false;
                     return;
                 }
             }
