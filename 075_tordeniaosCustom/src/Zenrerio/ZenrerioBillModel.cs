@@ -36,10 +36,7 @@ namespace tordenia.os.Custom.Zenrerio
         public int plateColor { get; set; }
     }
 
-    /// <summary>
-    /// This type has no DataContract attribute, so the DataMember attributes here may not be
-    /// honoured when it is serialized. Keep that in mind before changing serializers.
-    /// </summary>
+    [DataContract]
     public class ZenrerioUploadFeeInfo : ZenrerioCarInfoBase
     {
         [DataMember]
@@ -82,6 +79,7 @@ namespace tordenia.os.Custom.Zenrerio
     }
 
     //上传停车费请求
+    [DataContract]
     public class ZenrerioUploadFeeRequest : ZenrerioRequest
     {
         /// <summary>
