@@ -564,7 +564,7 @@ namespace tordenia.os.Custom.Zenrerio
                 {
                     if (!string.IsNullOrEmpty(Config.Get("zenrerio.upload.getDeparturePayInfo.timeout")))
                     {
-                        return int.Parse(Config.Get("zenrerio.upload.getDeparturePayInfo.timeout"));
+                        return int.Parse(Config.Get("zenrerio.upload.getDeparturePayInfo.timeout")) * 1000;
                     }
 
                 }
