@@ -62,9 +62,9 @@ namespace tordenia.os.Custom.ZenvoVan
 		/// <returns></returns>
 		public override byte[] Pack()
 		{
-            // 53 is the fixed header size added to Content.Length, which counts characters, not
-            // UTF-8 bytes, so non-ASCII content makes the length differ from the byte count.
-            Length = 53 + (String.IsNullOrEmpty(Content) ? 0 : Content.Length);
+            // 53 is the fixed header size added to the UTF-8 byte count of Content, so the length
+            // matches the bytes of the frame.
+            Length = 53 + (String.IsNullOrEmpty(Content) ? 0 : Encoding.UTF8.GetByteCount(Content));
 			var m_packageStr = PACKAGE_START;
 			// The length is padded to 4 digits; a length above 9999 widens the field and shifts
 			// the whole frame.
@@ -104,7 +104,7 @@ namespace tordenia.os.Custom.ZenvoVan
 		{
             // Sets Length the same way as Pack so the text dump shows the value a real frame would
             // carry.
-            Length = 53 + (String.IsNullOrEmpty(Content) ? 0 : Content.Length);
+            Length = 53 + (String.IsNullOrEmpty(Content) ? 0 : Encoding.UTF8.GetByteCount(Content));
 			var m_packageStr = string.Empty;
 			m_packageStr += string.Format("{0}: \r\n", "Head");
 			m_packageStr += string.Format("{0} = {1}\r\n", "Start", PACKAGE_START);
