@@ -32,6 +32,11 @@ namespace tordenia.os.Custom.ZenvoVan2
 
             // 企业信息，id编号
             company.AutoID = Convert.ToInt32(row["AutoID"]);
+            // 房间ID
+            if (row["RoomID"] != DBNull.Value)
+            {
+                company.RoomID = Convert.ToInt32(row["RoomID"]);
+            }
             // 企业名称
             if (row["FullName"] != DBNull.Value)
             {
