@@ -121,9 +121,9 @@ namespace tordenia.os.Custom.ZenvoVan2
                 data.InOrOut = Convert.ToInt32(null);
             }
 
-            // InOrOutTime is converted before any DBNull check. When DateUtil.IsEmpty reports an
+            // When InOrOutTime is NULL or DateUtil.IsEmpty reports an
             // empty value, the field gets the timestamp-0 value in place of the read date.
-            if (DateUtil.IsEmpty(Convert.ToDateTime(row["InOrOutTime"])))
+            if (row["InOrOutTime"] == DBNull.Value || DateUtil.IsEmpty(Convert.ToDateTime(row["InOrOutTime"])))
             {
                 data.InOrOutTime = DateUtil.FromTimestamp(0);
             }
