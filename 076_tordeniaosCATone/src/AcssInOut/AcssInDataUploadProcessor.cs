@@ -85,14 +85,23 @@ namespace tordenia.os.CATone.AcssInOut
             int failedInterval = 2000;
             while (true)
             {
-                // Count and Dequeue here run without the lock that AddData holds while enqueueing.
-                if (_acssInDataSaveQueue.Count == 0)
+                // Count and Dequeue here run under the same lock that AddData holds while enqueueing.
+                InInfo inInfo = null;
+                bool hasData;
+                lock (_lockAcssInDataSaveQueue)
+                {
+                    hasData = _acssInDataSaveQueue.Count > 0;
+                    if (hasData)
+                    {
+                        inInfo = _acssInDataSaveQueue.Dequeue();
+                    }
+                }
+
+                if (!hasData)
                 {
                     Thread.Sleep(10);
                     continue;
                 }
-
-                InInfo inInfo = _acssInDataSaveQueue.Dequeue();
 
                 // Null entries are logged and dropped rather than retried.
                 if (inInfo == null)
