@@ -86,14 +86,23 @@ namespace tordenia.os.CATone.AcssInOut
             int failedInterval = 2000;
             while (true)
             {
-                // Count and Dequeue here run without the lock that AddData holds while enqueueing.
-                if (_acssOutDataSaveQueue.Count == 0)
+                // Count and Dequeue here run under the same lock that AddData holds while enqueueing.
+                bool isEmpty;
+                OutInfo outInfo = null;
+                lock (_lockAcssOutDataSaveQueue)
+                {
+                    isEmpty = _acssOutDataSaveQueue.Count == 0;
+                    if (!isEmpty)
+                    {
+                        outInfo = _acssOutDataSaveQueue.Dequeue();
+                    }
+                }
+
+                if (isEmpty)
                 {
                     Thread.Sleep(10);
                     continue;
                 }
-
-                OutInfo outInfo = _acssOutDataSaveQueue.Dequeue();
 
                 // Null entries are logged and dropped rather than retried.
                 if (outInfo == null)
