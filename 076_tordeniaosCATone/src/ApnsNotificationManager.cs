@@ -105,17 +105,23 @@ namespace tordenia.os.CATone
                     {
                         ApnsNotificationService apnsService = new ApnsNotificationService();
 
-                        foreach (AppleMsgModel appleMsg in resResult.List)
+                        try
                         {
-                            apnsService.SendMessage(appleMsg.DeviceSN, appleMsg.Body, appleMsg.Url);   //推送消息
-                            // Status is set only after SendMessage returns; if it throws, this
-                            // message and the rest of the list stay unsent and are picked up again
-                            // next round.
-                            msgService.UpdateAppleMsgStatus(appleMsg.MsgID, CatMsgStatus.APPLE_MSG_STATE_SENT);//更改消息状态为已发送
+                            foreach (AppleMsgModel appleMsg in resResult.List)
+                            {
+                                apnsService.SendMessage(appleMsg.DeviceSN, appleMsg.Body, appleMsg.Url);   //推送消息
+                                // Status is set only after SendMessage returns; if it throws, this
+                                // message and the rest of the list stay unsent and are picked up again
+                                // next round.
+                                msgService.UpdateAppleMsgStatus(appleMsg.MsgID, CatMsgStatus.APPLE_MSG_STATE_SENT);//更改消息状态为已发送
+                            }
                         }
-                        // Close is skipped when a send throws, since the exception jumps straight
-                        // to the catch.
-                        apnsService.Close();
+                        finally
+                        {
+                            // Close runs even when a send throws, before the exception reaches
+                            // the catch.
+                            apnsService.Close();
+                        }
                     }
                 }
                 catch (Exception ex)
