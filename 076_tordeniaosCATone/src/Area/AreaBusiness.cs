@@ -276,9 +276,8 @@ namespace tordenia.os.CATone.Area
             }
             catch (Exception e)
             {
-                resResult.ErrCode = 1;
-                resResult.ErrMsg = "检查应用标识是否重复时出现错误: " + e.Message;
                 Logger.GetRoot().Error(string.Format("检查分区【{0}】应用标识是否重复时出现错误", areaParamsModel.AreaNo), e);
+                return new ResResult(1, "检查应用标识是否重复时出现错误: " + e.Message);
             }
 
             resResult = new ResResult();
@@ -530,6 +529,7 @@ namespace tordenia.os.CATone.Area
 
                     foreach (PaymentConfigModel paymentConfig in areaParamsModel.PaymentConfigs)
                     {
+                        paymentConfig.AreaID = areaParamsModel.AreaID;
                         int rowsAffected = PaymentConfigDao.InsertPaymentConfig(paymentConfig);
                         if (rowsAffected <= 0)
                         {
@@ -582,7 +582,12 @@ namespace tordenia.os.CATone.Area
                     EInvoiceAccountDao.DeleteEInvoiceAccount(areaParamsModel.AreaID);
                     if (areaParamsModel.EInvoiceAccount != null)
                     {
-                        EInvoiceAccountDao.UpdateEInvoiceAccount(areaParamsModel.EInvoiceAccount);
+                        areaParamsModel.EInvoiceAccount.AreaID = areaParamsModel.AreaID;
+                        if (!EInvoiceAccountDao.UpdateEInvoiceAccount(areaParamsModel.EInvoiceAccount))
+                        {
+                            resResult.ErrCode = 1;
+                            resResult.ErrMsg = "未知错误，无法更新电子发票配置";
+                        }
                     }
                 }
                 catch (Exception e)
@@ -2092,6 +2097,7 @@ namespace tordenia.os.CATone.Area
                 // and there are 10 other areas, this adds 20 vendor rows and 30 config rows.
                 AdVendorDao.DeleteAllAdVendorsBut(areaId);
                 AdConfigDao.DeleteAllAdConfigsBut(areaId);
+                List<Action> cacheUpdates = new List<Action>();
                 List<AreaParamsModel> list = WSProxyFactory.GetAllAreaParams();
                 foreach (AreaParamsModel areaParams in list)
                 {
@@ -2099,8 +2105,8 @@ namespace tordenia.os.CATone.Area
 
                     // The cached lists of each target area are replaced, not appended to, to match
                     // the rows just deleted above.
-                    areaParams.AdConfigList = new List<AdConfigModel>();
-                    areaParams.AdVendorList = new List<AdVendorModel>();
+                    List<AdConfigModel> newConfigList = new List<AdConfigModel>();
+                    List<AdVendorModel> newVendorList = new List<AdVendorModel>();
                     foreach (AdVendorModel oldVendor in areaParamsModel.AdVendorList)
                     {
                         // A source vendor without a park ID is registered with the vendor platform
@@ -2125,7 +2131,7 @@ namespace tordenia.os.CATone.Area
                         vendor.UpdateOperID = operId;
                         InitAdVendorPark(oldVendor);
                         AdVendorDao.AddAdVendor(vendor);
-                        areaParams.AdVendorList.Add(vendor);
+                        newVendorList.Add(vendor);
                     }
                     foreach (AdConfigModel oldConfig in areaParamsModel.AdConfigList)
                     {
@@ -2136,8 +2142,14 @@ namespace tordenia.os.CATone.Area
                         config.UpdateDate = DateTime.Now;
                         config.UpdateOperID = operId;
                         AdConfigDao.AddAdConfig(config);
-                        areaParams.AdConfigList.Add(config);
+                        newConfigList.Add(config);
                     }
+                    AreaParamsModel target = areaParams;
+                    cacheUpdates.Add(() =>
+                    {
+                        target.AdConfigList = newConfigList;
+                        target.AdVendorList = newVendorList;
+                    });
                     // A short pause between areas, so the loop calls the vendor platform and the
                     // database no faster than one area every 50 ms.
                     Thread.Sleep(50);
@@ -2148,6 +2160,10 @@ namespace tordenia.os.CATone.Area
 
                 AdVendorDao.CommitTransaction();
                 AdConfigDao.CommitTransaction();
+                foreach (Action update in cacheUpdates)
+                {
+                    update();
+                }
 
             }
             catch (Exception e)
