@@ -222,10 +222,20 @@ namespace tordenia.os.CATone.Baidu
                 socketRequest.Send(bytes);
                 //获取服务器返回消息
                 byte[] buffer = new byte[4096];
-                // A single Receive call into a 4096-byte buffer; a longer reply, or one split
-                // across TCP segments, is cut short and then fails in JObject.Parse.
-                int i = socketRequest.Receive(buffer, buffer.Length, 0);
-                string message = Encoding.GetEncoding("GB2312").GetString(buffer, 0, i);
+                // Receives in 4096-byte chunks until the accumulated reply is a complete JSON
+                // object or the proxy closes the connection.
+                System.IO.MemoryStream received = new System.IO.MemoryStream();
+                string message = "";
+                int i;
+                while ((i = socketRequest.Receive(buffer, buffer.Length, 0)) > 0)
+                {
+                    received.Write(buffer, 0, i);
+                    message = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
+                    if (IsCompleteJson(message))
+                    {
+                        break;
+                    }
+                }
                 Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取百度平台{0}的应答: {1}", requestDesc, message));
                 socketRequest.Close(); //关闭
                 jobj = JObject.Parse(message);
@@ -235,6 +245,19 @@ namespace tordenia.os.CATone.Baidu
                 Logger.GetRoot().Error(string.Format("向JAVA代理服务器发送百度平台{0}的请求时出现错误。", requestDesc), ex);
             }
             return jobj;
+        }
+
+        private static bool IsCompleteJson(string text)
+        {
+            try
+            {
+                JObject.Parse(text);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
         }
         
         #endregion
