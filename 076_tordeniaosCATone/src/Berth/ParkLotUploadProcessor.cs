@@ -60,13 +60,18 @@ namespace tordenia.os.CATone.Berth
             var failedInterval = 2000;
             while (true)
             {
-                if (_parkLotSaveQueue.Count == 0)
+                var isEmpty = false;
+                ParkLotModel parkLot = null;
+                lock (_lockParkLotSaveQueue)
+                {
+                    if (_parkLotSaveQueue.Count == 0) isEmpty = true;
+                    else parkLot = _parkLotSaveQueue.Dequeue();
+                }
+                if (isEmpty)
                 {
                     System.Threading.Thread.Sleep(10);
                     continue;
                 }
-
-                var parkLot = _parkLotSaveQueue.Dequeue();
                 if (parkLot == null)
                 {
                     Logger.GetRoot().Warn(string.Format("从队列中取出的车位信息为空[剩余数={0}]", _parkLotSaveQueue.Count));
