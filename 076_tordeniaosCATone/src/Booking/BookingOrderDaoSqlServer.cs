@@ -140,11 +140,9 @@ namespace tordenia.os.CATone.Booking
                 model.EndTime < DateTime.Now)
             {
                 model.Status = BookingOrderStatus.Timeout; //设置订单超时
-                // The status write always passes BookingOrderType.ParkBooking, while the row's own
-                // type was read into model.Type. For other order types, UpdateBookingOrderStatus
-                // matches on Type, so this call may match no row while the returned model still
-                // says Timeout.
-                UpdateBookingOrderStatus(model.AreaID,BookingOrderType.ParkBooking ,model.OrderNo, BookingOrderStatus.Timeout);//写入数据库
+                // The status write passes the row's own type, read into model.Type, since
+                // UpdateBookingOrderStatus matches on Type.
+                UpdateBookingOrderStatus(model.AreaID,model.Type ,model.OrderNo, BookingOrderStatus.Timeout);//写入数据库
             }
 
             if (row["BookingPerson"] != DBNull.Value) model.BookingPerson = Convert.ToString(row["BookingPerson"]);
@@ -263,11 +261,16 @@ namespace tordenia.os.CATone.Booking
                 //加上车场备案申报待处理情况
                 if (condition.Status == BookingOrderStatus.Approve && !string.IsNullOrEmpty(condition.ApproveCatoneNo))
                 {
-                    // This OR is appended with no parentheses around the preceding conditions.
-                    // Because AND binds tighter, rows with a matching ApproveCatoneNo come back
-                    // whatever their Type, AreaID or Status. It also sits before the date filters,
-                    // so those filters only narrow the OR branch.
-                    whereSql.Append(" or (ApproveCatoneNo = '").Append(GetFieldValueSql(condition.ApproveCatoneNo)).Append("')");
+                    // The preceding conditions and this OR are wrapped in one pair of parentheses.
+                    // The OR branch keeps Type, AreaID and Status, so a matching ApproveCatoneNo
+                    // only relaxes the other filters. The date filters below narrow both branches.
+                    whereSql.Insert(" WHERE ".Length, "(");
+                    whereSql.Append(" or (ApproveCatoneNo = '").Append(GetFieldValueSql(condition.ApproveCatoneNo)).Append("' AND Type=").Append(condition.Type.ToString("D")).Append(" AND Status=").Append(condition.Status.ToString("D"));
+                    if (condition.AreaID > 0)
+                    {
+                        whereSql.Append(" AND AreaID=").Append(condition.AreaID);
+                    }
+                    whereSql.Append("))");
                 }
                 if (condition.CreateDateStart.HasValue)
                 {
