@@ -583,8 +583,8 @@ namespace tordenia.os.CATone.Booking
                 }
             }
 
-            //如果订单记录保存到平台成功或者预约订单状态为成功或失败，则给用户提供提示信息
-            if (statusBooking || (bookingOrder.Status == BookingOrderStatus.Valid || bookingOrder.Status == BookingOrderStatus.Refuse))
+            //如果订单记录保存到平台成功或者预约订单状态为失败，则给用户提供提示信息
+            if (statusBooking || bookingOrder.Status == BookingOrderStatus.Refuse)
             {
                 //不管成功还是失败都提示
                 //将结果保存到Msg中，并发送短信提醒
@@ -647,6 +647,7 @@ namespace tordenia.os.CATone.Booking
         public ResResult UpdateBookingOrderStatus(int areaId, BookingOrderType type, string orderNo, BookingOrderStatus status, bool showBookingController)
         {
             ResResult rr = new ResResult();
+            bool transactionDone = false;
 
             //挪到数据库事务中
             BookingOrderDao.BeginTransaction();
@@ -740,6 +741,7 @@ namespace tordenia.os.CATone.Booking
                     }
                     catch
                     {
+                        throw;
 
                     }
                 }
@@ -762,6 +764,7 @@ namespace tordenia.os.CATone.Booking
 
                 // The packet decides between rollback and commit for all three branches. For any
                 // other status value, the untouched default packet decides.
+                transactionDone = true;
                 if (!jsonPacket.Status)
                 {
                     //更新状态操作未成功，则恢复停车预约订单状态
@@ -815,6 +818,17 @@ namespace tordenia.os.CATone.Booking
                 rr.ErrCode = (int)ResultCode.Exception;
                 rr.ErrMsg = "停车预约订单状态更新失败: " + ex.Message;
                 Logger.GetRoot().Error(string.Format("更新指定分区【{0}】类型为【{1}】的停车预约订单【{2}】状态时出现错误", areaId, type, orderNo), ex);
+                if (!transactionDone)
+                {
+                    try
+                    {
+                        BookingOrderDao.RollbackTransaction();
+                    }
+                    catch (Exception rex)
+                    {
+                        Logger.GetRoot().Warn("恢复停车预约订单状态时出现错误", rex);
+                    }
+                }
             }
 
             return rr;
