@@ -406,7 +406,7 @@ namespace tordenia.os.CATone.Businesses
                 AreaParamsModel areaModel = WSProxyFactory.GetAreaParams(parkId);
 
                 string caCenterUrl = WSProxyFactory.GetCenterServiceUrl(areaModel);
-                ResJsonPacket packet = CaCenterUtil.GetTollDevices(caCenterUrl, areaModel.AppSecret, businessId, null, areaModel.Protocol, areaModel.AreaID);
+                ResJsonPacket packet = CaCenterUtil.GetTollDevices(caCenterUrl, areaModel.AppSecret, businessId, tollDevId.ToString(), areaModel.Protocol, areaModel.AreaID);
 
                 if (!packet.Status)
                 {
