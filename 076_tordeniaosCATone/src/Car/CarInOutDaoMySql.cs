@@ -41,11 +41,12 @@ namespace tordenia.os.CATone.Car
             DBAccessor.AddParameters(0, "@AreaID"  , areaId);  //车场编号
             DBAccessor.AddParameters(1, "@CardInId", cardInId); // 出场卡号
             DBAccessor.AddParameters(2, "@OutDate" , outDate);  // 出场时间
-            // Any earlier history row for this entry is cleared first so that the insert below
-            // cannot create a duplicate history entry.
+            // Any earlier history row for this entry is cleared first, while the live row still
+            // exists, so that the insert below cannot create a duplicate history entry.
             DBAccessor.ExecuteNonQuery(@"
                 DELETE FROM Cat_ParkInOutHistory
-                      WHERE AreaID=@AreaID AND CardInId=@CardInId");
+                      WHERE AreaID=@AreaID AND CardInId=@CardInId
+                        AND EXISTS (SELECT * FROM Cat_ParkInOut a WHERE a.AreaID=@AreaID AND a.CardInId=@CardInId)");
             // The returned count reflects only this copy; zero means the car was not in the live
             // table.
             int records = DBAccessor.ExecuteNonQuery(@"
