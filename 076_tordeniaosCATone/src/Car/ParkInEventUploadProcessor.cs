@@ -79,7 +79,11 @@ namespace tordenia.os.CATone.Car
                     continue;
                 }
 
-                ParkInEventModel inInfo = _parkInEventSaveQueue.Dequeue();
+                ParkInEventModel inInfo;
+                lock (_lockParkInEventSaveQueue)
+                {
+                    inInfo = _parkInEventSaveQueue.Dequeue();
+                }
                 if (inInfo == null)
                 {
                     Logger.GetRoot().Warn(
