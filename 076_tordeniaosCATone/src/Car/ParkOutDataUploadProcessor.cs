@@ -201,14 +201,23 @@ namespace tordenia.os.CATone.Car
             while (true)
             {
                 // Polls every 10 ms instead of waiting for a signal. Count and Dequeue here run
-                // without the lock that AddData holds while enqueuing.
-                if (_parkOutDataSaveQueue.Count == 0)
+                // under the lock that AddData holds while enqueuing.
+                bool isEmpty;
+                lock (_lockParkOutDataSaveQueue)
+                {
+                    isEmpty = _parkOutDataSaveQueue.Count == 0;
+                }
+                if (isEmpty)
                 {
                     Thread.Sleep(10);
                     continue;
                 }
 
-                OutInfo outInfo = _parkOutDataSaveQueue.Dequeue();
+                OutInfo outInfo;
+                lock (_lockParkOutDataSaveQueue)
+                {
+                    outInfo = _parkOutDataSaveQueue.Dequeue();
+                }
                 if (outInfo == null)
                 {
                     Logger.GetRoot().Warn(string.Format("从队列中取出的车场出场记录为空[剩余数={0}]", _parkOutDataSaveQueue.Count));
