@@ -396,14 +396,14 @@ namespace tordenia.os.CATone.Card
             ResResult rr = new ResResult();
             try
             {
-                // Both timestamps are replaced only when the caller already supplied them. A null
-                // ApproveTime or UpdateDate is stored as null.
-                if (mcam.ApproveTime.HasValue)
+                // Both timestamps are filled in only when the caller left them unset. A null
+                // ApproveTime becomes now, and a null UpdateDate takes the approval time.
+                if (!mcam.ApproveTime.HasValue)
                 {
                     mcam.ApproveTime = DateTime.Now;
                 }
 
-                if (mcam.UpdateDate.HasValue)
+                if (!mcam.UpdateDate.HasValue)
                 {
                     mcam.UpdateDate = mcam.ApproveTime;
                 }
