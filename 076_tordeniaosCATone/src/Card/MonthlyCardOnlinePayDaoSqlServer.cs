@@ -125,7 +125,7 @@ namespace tordenia.os.CATone.Card
 
         public MonthlyCardOnlinePayModel GetMCardChargeApproval(long autoId)
         {
-            string sql = @"{0} WHERE a.AutoID = {2} UNION ALL {1} WHERE a.AutoID = {2}";
+            string sql = @"{0} WHERE a.AutoID = {2}";
             string sql2 = string.Format(sql, SQL_GET, SQL_GET_HISTORY, autoId);
             List<MonthlyCardOnlinePayModel> mcardList = DBAccessor.Query<MonthlyCardOnlinePayModel>(sql2, this);
             return (null != mcardList && 0 != mcardList.Count) ? mcardList[0] : null;
