@@ -235,9 +235,10 @@ namespace tordenia.os.CATone.Card
                 }
                 else
                 {
-                    // An empty batch is turned into a failure, so the caller retries it forever
-                    // with the capped delay. Callers must not enqueue empty lists.
-                    throw new Exception("逃费记录为空");
+                    // An empty batch has nothing to save, so it is logged and reported as done
+                    // rather than retried.
+                    Logger.GetRoot().Warn("逃费记录为空");
+                    result = new ResResult(0, "逃费记录为空");
                 }
 
             }
