@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using System.Text;
 using System.Data;
+using System.Globalization;
 
 namespace tordenia.os.CATone.Charging
 {
@@ -148,11 +149,11 @@ namespace tordenia.os.CATone.Charging
             DBAccessor.AddParameters(3, "@StationNo", (object)charging.StationNo ?? DBNull.Value);
             fieldValues.Append("@StationName,");
             DBAccessor.AddParameters(4, "@StationName", (object)charging.StationName ?? DBNull.Value);
-            // Floats are appended with the current culture, so a culture using a comma decimal
-            // separator would emit text that the SQL statement cannot parse as intended.
-            fieldValues.Append("").Append(charging.Power).Append(",");
-            fieldValues.Append("").Append(charging.ElecMoney).Append(",");
-            fieldValues.Append("").Append(charging.ServiceMoney).Append(",");
+            // Floats are appended with the invariant culture, so the decimal separator is always
+            // a period regardless of the current culture.
+            fieldValues.Append("").Append(charging.Power.ToString(CultureInfo.InvariantCulture)).Append(",");
+            fieldValues.Append("").Append(charging.ElecMoney.ToString(CultureInfo.InvariantCulture)).Append(",");
+            fieldValues.Append("").Append(charging.ServiceMoney.ToString(CultureInfo.InvariantCulture)).Append(",");
             fieldValues.Append("@ParkOverTime,");
             DBAccessor.AddParameters(5, "@ParkOverTime", (object)charging.ParkOverTime ?? DBNull.Value);
             fieldValues.Append("@DiscountName,");
