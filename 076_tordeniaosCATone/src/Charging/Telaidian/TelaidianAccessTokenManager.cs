@@ -40,7 +40,7 @@ namespace tordenia.os.CATone.Charging.Telaidian
                 Monitor.Enter(_lockManager = tordenia.os.CATone.Charging.Telaidian.TelaidianAccessTokenManager._lockManager);
                 try
                 {
-                    if (_manager != null)
+                    if ((_manager != null) && _manager._isRunning)
                     {
                         return _manager;
                     }
