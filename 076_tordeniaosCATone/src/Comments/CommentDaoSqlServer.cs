@@ -114,8 +114,8 @@ namespace tordenia.os.CATone.Comments
         {
             DBAccessor.CreateParameters(1);
             DBAccessor.AddParameters(0, "@AutoID", id);
-            // The return value of ExecuteIdentity is taken here as the success indicator.
-            long num = DBAccessor.ExecuteIdentity(SQL_DEL);
+            // The number of affected rows is taken here as the success indicator.
+            long num = DBAccessor.ExecuteNonQuery(SQL_DEL);
             DBAccessor.ClearParameters();
             // Replies are deleted after the comment, whatever the result of that delete.
             CommentReplyDaoSqlServer dao = new CommentReplyDaoSqlServer();
@@ -142,7 +142,7 @@ namespace tordenia.os.CATone.Comments
         {
             // Convert.ToInt32 throws on DBNull. The left-joined columns AreaAdminId, UserName and
             // HeadPic are empty when there is no matching row. The string conversions yield an
-            // empty string, but AreaAdminId would throw.
+            // empty string, and an empty AreaAdminId is read as 0.
             CommentModel model = new CommentModel()
             {
                 AutoID = Convert.ToInt32(row["AutoID"]),
@@ -159,7 +159,7 @@ namespace tordenia.os.CATone.Comments
                 UserName = Convert.ToString(row["UserName"]),
                 HeadPic = Convert.ToString(row["HeadPic"]),
                 AreaName = Convert.ToString(row["AreaName"]),
-                AreaAdminId = Convert.ToInt32(row["AreaAdminId"])
+                AreaAdminId = row["AreaAdminId"] == DBNull.Value ? 0 : Convert.ToInt32(row["AreaAdminId"])
             };
             return model;
         }
