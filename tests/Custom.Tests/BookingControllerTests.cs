@@ -105,6 +105,22 @@ namespace Custom.Tests
             }
         }
 
+        // an update that leaves out the end of the period keeps the stored one
+        [Fact]
+        public void UpdateWithoutEndKeepsTheStoredEnd()
+        {
+            using (var db = Database())
+            {
+                string bookId = (string)PostBrirotia("BRIROTIABookingAdd", "{\"parkCode\":\"P1\",\"plateNo\":\"A12345\",\"validFrom\":\"2026-12-20 08:00:00\",\"validTo\":\"2026-12-20 18:00:00\",\"bookType\":\"1\"}")["data"]["bookId"];
+
+                var rsp = PostBrirotia("BRIROTIABookingUpdate", "{\"parkCode\":\"P1\",\"bookId\":\"" + bookId + "\",\"validFrom\":\"2026-12-20 09:00:00\"}");
+
+                Assert.Equal("0", (string)rsp["resCode"]);
+                Assert.Equal(new DateTime(2026, 12, 20, 18, 0, 0), Convert.ToDateTime(db.Scalar("SELECT EndTime FROM Park_BookingOrder WHERE OrderNo=@p0", bookId)));
+                Assert.Equal(new DateTime(2026, 12, 20, 9, 0, 0), Convert.ToDateTime(db.Scalar("SELECT StartTime FROM Park_BookingOrder WHERE OrderNo=@p0", bookId)));
+            }
+        }
+
         // a booking for another park is refused before anything is stored
         [Fact]
         public void BookingForAnotherParkIsRefused()
