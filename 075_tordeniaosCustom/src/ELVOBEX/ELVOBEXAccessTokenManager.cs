@@ -142,6 +142,7 @@ namespace tordenia.os.Custom.ELVOBEX
                     GetAllAccessToken();
                 } catch (Exception ex) {
                     Logger.GetRoot().Error("获取access token时出现错误，对接平台的access token管理器无法启动。", ex);
+                    _isRunning = false;
                     return;
                 }
             }
