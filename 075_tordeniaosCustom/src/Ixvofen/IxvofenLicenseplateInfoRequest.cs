@@ -93,6 +93,7 @@ namespace tordenia.os.Custom.Ixvofen
         /// Nested payload; optional fields marked EmitDefaultValue = false are left out of the
         /// output while at their default, e.g. ChargeType 0 or a null IdType.
         /// </summary>
+        [DataContract]
         public class LicenseplateInfoData
         {
             /// <summary>
