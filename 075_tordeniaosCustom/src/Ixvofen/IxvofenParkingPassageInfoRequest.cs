@@ -113,6 +113,7 @@ namespace tordenia.os.Custom.Ixvofen
         ///<summary>
         ///车道信息数据实体对象
         ///</summary>
+        [DataContract]
         public class PassageInfoData
         {
             ///<summary>
