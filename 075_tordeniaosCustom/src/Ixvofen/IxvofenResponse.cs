@@ -105,13 +105,10 @@ namespace tordenia.os.Custom.Ixvofen
     /// <summary>
     /// Token数据
     /// </summary>
+    [DataContract]
     public class TokenData
     {
         #region 字段
-        /// <summary>
-        /// TokenData has no DataContract attribute, so its DataMember names take effect only with a
-        /// serializer that reads them without one, such as Json.NET.
-        /// </summary>
         private string token;
         private int period;
         #endregion
