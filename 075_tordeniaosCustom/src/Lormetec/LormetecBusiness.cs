@@ -1,5 +1,6 @@
 using tordenia.os.Util;
 using System;
+using System.Runtime.CompilerServices;
 
 namespace tordenia.os.Custom.Lormetec
 {
@@ -18,6 +19,7 @@ namespace tordenia.os.Custom.Lormetec
         /// The token and timeout are stored only when result_code is 0. A failed login leaves any
         /// earlier token in place.
         /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecLogRes Login(LormetecLogin model)
         {
             var p = ObjectFactory.JsonSerialize(model);
@@ -29,6 +31,7 @@ namespace tordenia.os.Custom.Lormetec
             }
             return res;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public BaseResult Logout(LormetecLogOut model)
         {
             var p = ObjectFactory.JsonSerialize(model);
@@ -41,6 +44,7 @@ namespace tordenia.os.Custom.Lormetec
             }
             return res;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecResult ThirdAPI_parkinfo(LormetecParkInfoModel model)
         {
             // Every ThirdAPI call needs the token from Login. Without it the call returns
@@ -53,6 +57,7 @@ namespace tordenia.os.Custom.Lormetec
             var res = GetResultOBJ<LormetecResult>(p);
             return res;
         }
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecResult ThirdAPI_equipinfo(LormetecEquipInfoModel model)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -64,6 +69,7 @@ namespace tordenia.os.Custom.Lormetec
             return res;
         }
 
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecResult ThirdAPI_parkspace(LormetecParkspaceModel model)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -75,6 +81,7 @@ namespace tordenia.os.Custom.Lormetec
             return res;
         }
 
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecResult ThirdAPI_carIn(LormetecCarInModel model)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -86,6 +93,7 @@ namespace tordenia.os.Custom.Lormetec
             return res;
         }
 
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecResult ThirdAPI_carOut(LormetecCarOutModel model)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -97,6 +105,7 @@ namespace tordenia.os.Custom.Lormetec
             return res;
         }
 
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecResult ThirdAPI_carcharge(LormetecCarChargeModel model)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -118,6 +127,7 @@ namespace tordenia.os.Custom.Lormetec
         /// <summary>
         /// Stores the MQTT client credentials only on result_code 0.
         /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public KzshLogMQttRes Mqtt_login(LormetecLogin model)
         {
             var p = ObjectFactory.JsonSerialize(model);
@@ -171,6 +181,7 @@ namespace tordenia.os.Custom.Lormetec
             return Util.HttpHelper.GetResponseString(response);
         }
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
         private TRes GetResultOBJ<TRes>(string jsonParm) where TRes : BaseResult, new()
         {
             TRes res = new TRes();
