@@ -1,6 +1,7 @@
 using tordenia.os.Park;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace tordenia.os.Custom.Lormetec
 {
@@ -39,10 +40,10 @@ namespace tordenia.os.Custom.Lormetec
                 item.item_id = LormetecConfig.GetGUID(LormetecDataType.CarInChargeCenter.ToString(), model.BillSN);
                 item.park_id = LormetecConfig.ParkID;
                 item.car_no = model.LicensePlate;
-                // The times use DateTime.ToString(), which follows the current culture's format.
-                // Code 4 in the response flags times that are not in the standard format.
-                item.in_time = model.ChargeInDateTime.ToString();
-                item.charge_time = model.ChargeDateTime.ToString();
+                // The times are written as yyyy-MM-dd HH:mm:ss whatever the culture; code 4 in the
+                // response flags times that are not in the standard format.
+                item.in_time = string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss}", model.ChargeInDateTime);
+                item.charge_time = string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss}", model.ChargeDateTime);
                 // A missing Charge or Amount becomes 0, which matches the rule that free parking
                 // records carry 0.
                 item.ys_money = (!model.Charge.HasValue ? 0 : Convert.ToDecimal(model.Charge));
@@ -69,8 +70,8 @@ namespace tordenia.os.Custom.Lormetec
                 // The equipment id is derived the same way from the exit controller address, so
                 // the same lane always gets the same id.
                 item.charge_equipment_id = LormetecConfig.GetGUID(LormetecDataType.CarOutDetail.ToString(), model.OutControlAddr.ToString());
-                item.in_time = model.ChargeInDateTime.ToString();
-                item.charge_time = model.ChargeDateTime.ToString();
+                item.in_time = string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss}", model.ChargeInDateTime);
+                item.charge_time = string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss}", model.ChargeDateTime);
                 item.ys_money = (!model.Charge.HasValue ? 0 : Convert.ToDecimal(model.Charge));
                 // yh_money, hg_money, pay_type and the other optional fields stay at their
                 // defaults, which is 0 or null.
