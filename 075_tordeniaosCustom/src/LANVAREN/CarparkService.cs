@@ -397,6 +397,7 @@ public class RespBase
 				// Only WebException is caught; other failures propagate to Start or to the
 				// heartbeat loop.
 				Logger.GetRoot().Error("登录失败。", ex);
+				if (ex.Response != null) ex.Response.Close();
 				return string.Empty;
 			}
 		}
@@ -445,6 +446,7 @@ public class RespBase
 				catch (WebException ex)
 				{
 					Logger.GetRoot().Error("心跳异常重新登录：", ex);
+					if (ex.Response != null) ex.Response.Close();
 					var result = Login();
 					var respAuth = JsonConvert.DeserializeObject<RespAuth>(result);
 					if (respAuth != null)
