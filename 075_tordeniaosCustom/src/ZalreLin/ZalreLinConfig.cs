@@ -258,7 +258,7 @@ namespace tordenia.os.Custom.ZalreLin
             cs.Write(inputByteArray, 0, inputByteArray.Length);
             cs.FlushFinalBlock();
 
-            return Encoding.Default.GetString(ms.ToArray());
+            return Encoding.Default.GetString(ms.ToArray()).TrimEnd('\0');
         }
 
         public static String FAILE = "004";
