@@ -70,6 +70,37 @@ namespace Custom.Tests
             }
         }
 
+        // notification: the car's JSON reaches the platform whole, '+' and '&' included
+        [Fact]
+        public void NotificationDataReachesThePlatformWhole()
+        {
+            using (var platform = new PlatformStandIn("{\"status\":0,\"msg\":\"ok\"}"))
+            {
+                AppSettings.Set("cyvelia.notifications.address", platform.Url + "notify");
+                string data = "{\"carLicense\":\"A12345\",\"remark\":\"A+B&C=1\"}";
+                new DealBusiness().Notifications(1, data);
+
+                var form = HttpUtility.ParseQueryString(platform.Requests.Single().Body);
+                Assert.Equal(data, form["data"]);
+                Assert.Equal("1", form["type"]);
+            }
+        }
+
+        // Ixvofen token: the token and its period are read from the platform's reply
+        [Fact]
+        public void IxvofenTokenIsReadFromTheReply()
+        {
+            using (var platform = new PlatformStandIn("{\"code\":200,\"msg\":\"ok\",\"data\":{\"token\":\"T0K\",\"period\":2}}"))
+            {
+                AppSettings.Set("Ixvofen.Server.Url", platform.Url.TrimEnd('/'));
+                var token = new tordenia.os.Custom.Ixvofen.IxvofenBusiness().GetToken(new tordenia.os.Custom.Ixvofen.IxvofenTokenRequest());
+
+                Assert.Equal("/system/token", platform.Requests.Single().PathAndQuery);
+                Assert.Equal("T0K", token.Data.Token);
+                Assert.Equal(2, token.Data.Period);
+            }
+        }
+
         // a free release needs its reason: without one nothing is sent and code 10 comes back
         [Fact]
         public void FreeReleaseWithoutReasonIsRefusedBeforeAnyRequest()
