@@ -16,6 +16,7 @@ namespace tordenia.os.Custom.MIBEVIK
         #region 属性、字段
 
         private static MibevikTokenManager _manager;
+        private static readonly object _managerLock = new object();
 
         /// <summary>
         /// 获取一个值，该值指示管道是否正在运行
@@ -67,6 +68,7 @@ namespace tordenia.os.Custom.MIBEVIK
         private DateTime _expireTime = DateTime.Now;
 
         private object _lockObject = new object();
+        private object _tokenListLock = new object();
 
         #endregion
 
@@ -85,11 +87,11 @@ namespace tordenia.os.Custom.MIBEVIK
         {
             // A stopped manager is not restarted; a fresh instance is built and started, so
             // callers holding the old instance keep its stale tokens.
-            if (_manager == null || !_manager._isRunning)
+            lock (_managerLock)
             {
-                _manager = new MibevikTokenManager();
-                lock (_manager)
+                if (_manager == null || !_manager._isRunning)
                 {
+                    _manager = new MibevikTokenManager();
                     _manager.Start();
                 }
             }
@@ -148,9 +150,12 @@ namespace tordenia.os.Custom.MIBEVIK
         /// <param name="appid">对父平台申请的，具有唯一性</param>
         public MibevikTokenRespone GetAccessToken(string appid)
         {
-            if (AccessTokenList != null && AccessTokenList.ContainsKey(appid))
+            lock (_tokenListLock)
             {
-                return AccessTokenList[appid];
+                if (AccessTokenList != null && AccessTokenList.ContainsKey(appid))
+                {
+                    return AccessTokenList[appid];
+                }
             }
 
             // An appid absent from MibevikUtil.AppList yields null rather than a failed result.
@@ -168,17 +173,16 @@ namespace tordenia.os.Custom.MIBEVIK
 
             MibevikTokenRespone accesstoken = GetAccessToken(appUser);
 
-            if (AccessTokenList == null)
-            {
-                AccessTokenList = new Dictionary<string, MibevikTokenRespone>();
-            }
-
             // Only a login with ResultCode 0 is stored; a failed result is still returned so the
             // caller can read its message.
             if (accesstoken != null && accesstoken.ResultCode == 0)
             {
-                lock (AccessTokenList)
+                lock (_tokenListLock)
                 {
+                    if (AccessTokenList == null)
+                    {
+                        AccessTokenList = new Dictionary<string, MibevikTokenRespone>();
+                    }
                     if (AccessTokenList.ContainsKey(appid))
                     {
                         AccessTokenList[appid] = accesstoken;
@@ -284,7 +288,10 @@ namespace tordenia.os.Custom.MIBEVIK
             }
             // The whole dictionary is replaced at once, so apps whose login failed this round drop
             // out and are fetched again on demand through GetAccessToken.
-            AccessTokenList = temp;
+            lock (_tokenListLock)
+            {
+                AccessTokenList = temp;
+            }
         }
 
 
