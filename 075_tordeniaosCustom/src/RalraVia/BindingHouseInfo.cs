@@ -27,7 +27,7 @@ namespace tordenia.os.Custom.RalraVia
         /// 房屋编码
         /// </summary>
         [DataMember(Name = "houseCode",
-            IsRequired = true, EmitDefaultValue = false)]
+            IsRequired = true, EmitDefaultValue = true)]
         public string HouseCode { get; set; }
         /// <summary>
         /// 业主人代码
