@@ -9,6 +9,7 @@ using tordenia.os.Communicator.Communicate;
 using tordenia.os.Custom.RalraVia;
 using tordenia.os.Custom.RalraVia.Alarm;
 using tordenia.os.Custom.RalraVia.Entrance;
+using tordenia.os.Custom.RalraVia.Person;
 using tordenia.os.Util;
 using CommunicatorUtil = tordenia.WSConsole.CommunicatorUtil;
 using Tests.Shared;
@@ -124,6 +125,36 @@ namespace Custom.Tests
                 Assert.Contains("filename=\"entranceEvent_face01.png\"", sent.Body);
                 Assert.Contains("PICTUREBYTES", sent.Body);
             }
+        }
+
+        // a person lookup with no range (the default shape) is posted as getInfo and its person read back
+        [Fact]
+        public void PersonLookupWithoutRangeAsksThePlatform()
+        {
+            using (var platform = new PlatformStandIn("{\"jsonrpc\":\"2.0\",\"id\":\"1\",\"result\":{\"personInfo\":{\"personCode\":\"P1\",\"personName\":\"Ann\"}}}"))
+            {
+                AppSettings.Set("RalraVia.aip.address", platform.Url);
+                AppSettings.Set("RALRAVIA.aip.key", Key);
+
+                var res = ObjectFactory.GetService<RalraViaService>().PersonGetInfo(new PersonGetInfoParam { CredentialNo = "330100199001010011" });
+
+                Assert.Null(res.Error);
+                Assert.Equal("P1", ((PersonGetInfoDefualt)res.Result.personInfo).personCode);
+                var sent = platform.Requests.Single();
+                Assert.Equal("/person/", sent.PathAndQuery);
+                Assert.Contains("\"method\":\"getInfo\"", sent.Body);
+            }
+        }
+
+        // heartbeat and upload intervals left out of the settings take their defaults (5000 and 2000 ms), not 0
+        [Fact]
+        public void MissingIntervalsTakeTheirDefaults()
+        {
+            AppSettings.Set("RALRAVIA.heartbeat.interval", null);
+            AppSettings.Set("RalraVia.upload.interval", null);
+
+            Assert.Equal(5000, RalraViaConfig.HeartbeatInterval);
+            Assert.Equal(2000, RalraViaConfig.UploadInterval);
         }
 
         // a platform that answers nothing: the reply carries error 1 (no answer)
