@@ -112,8 +112,8 @@ namespace tordenia.os.Custom.SYVENEX
         {
             string xmlStr = string.Empty;
             xmlStr += string.Format("{0}: \r\n", GetPackageName());
-            // Throws if the body could not be parsed, because ReqData or its head is null then.
-            xmlStr += string.Format("{0} = {1}\r\n", "请求消息Id:", ReqData.head.msgId);
+            // The message Id is left empty if the body could not be parsed.
+            xmlStr += string.Format("{0} = {1}\r\n", "请求消息Id:", ReqData?.head?.msgId);
             xmlStr += string.Format("{0} = {1}\r\n", "请求内容:", ServerReqPackText);
             xmlStr += string.Format("{0} = {1}\r\n", "请求时间:", System.DateTime.Now);
             return xmlStr;
