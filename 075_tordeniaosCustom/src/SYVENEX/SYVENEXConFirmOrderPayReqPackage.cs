@@ -280,7 +280,7 @@ namespace tordenia.os.Custom.SYVENEX
         {
             string package = string.Empty;
             package += string.Format("{0}: \r\n", GetPackageName());
-            package += string.Format("{0} = {1}\r\n", "请求消息Id:", ReqData.head.msgId);
+            package += string.Format("{0} = {1}\r\n", "请求消息Id:", ReqData?.head?.msgId);
             package += string.Format("{0} = {1}\r\n", "请求内容:", ServerReqPackText);
             package += string.Format("{0} = {1}\r\n", "请求时间:", DateTime.Now);
             return package;
