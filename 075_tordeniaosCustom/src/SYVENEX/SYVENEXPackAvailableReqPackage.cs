@@ -111,9 +111,9 @@ namespace tordenia.os.Custom.SYVENEX
         {
             string xml = string.Empty;
             xml += string.Format("{0}: \r\n", GetPackageName());
-            xml += string.Format("{0} = {1}\r\n", "请求消息Id:", PackAvailablePackage.head.msgId);
+            xml += string.Format("{0} = {1}\r\n", "请求消息Id:", PackAvailablePackage?.head?.msgId);
             xml += string.Format("{0} = {1}\r\n", "请求内容:", ServerReqPackText);
-            xml += string.Format("{0} = {1}\r\n", "请求时间:", PackAvailablePackage.head.serverDate);
+            xml += string.Format("{0} = {1}\r\n", "请求时间:", PackAvailablePackage?.head?.serverDate);
 
             return xml;
         }
