@@ -63,9 +63,9 @@ namespace tordenia.os.Custom.SYVENEX
         {
             string xml = string.Empty;
             xml += string.Format("{0}: \r\n", GetPackageName());
-            // ResData.head is null when Code was empty, so this throws if called before a body was
-            // packed.
-            xml += string.Format("{0} = {1}\r\n", "应答消息Id:", ResData.head.msgId);
+            // ResData.head is null when Code was empty or before a body was packed; the Id is then
+            // left empty.
+            xml += string.Format("{0} = {1}\r\n", "应答消息Id:", ResData?.head?.msgId);
             xml += string.Format("{0} = {1}\r\n", "应答内容:", SendStr);
             xml += string.Format("{0} = {1}\r\n", "应答时间:", DateTime.Now);
 
