@@ -141,14 +141,14 @@ namespace tordenia.os.Custom.SYVENEX
             return "确定缴费车场回调通知请求报文";
         }
         /// <summary>
-        /// Throws NullReferenceException if ReqData is null, meaning PackBody has not built it or
+        /// The message Id is left empty if ReqData is null, meaning PackBody has not built it or
         /// was given a blank ReqOrderId.
         /// </summary>
         public override string ToXml()
         {
             String outputInfo = string.Empty;
             outputInfo += string.Format("{0}: \r\n", GetPackageName());
-            outputInfo += string.Format("{0} = {1}\r\n", "请求消息Id:", ReqData.head.msgId);
+            outputInfo += string.Format("{0} = {1}\r\n", "请求消息Id:", ReqData?.head?.msgId);
             outputInfo += string.Format("{0} = {1}\r\n", "请求内容:", SendStr);
             outputInfo += string.Format("{0} = {1}\r\n", "请求时间:", DateTime.Now);
             return outputInfo;
