@@ -542,14 +542,14 @@ namespace tordenia.os.Custom.SYVENEX
         }
 
         /// <summary>
-        /// Reads ResData.head, so it only works after PackBody has run. Before that, ResData is
-        /// null and this throws.
+        /// Reads ResData.head, which PackBody sets. Before that, ResData is null and the message
+        /// Id is left empty.
         /// </summary>
         public override string ToXml()
         {
             string xml = string.Empty;
             xml += string.Format("{0}: \r\n", GetPackageName());
-            xml += string.Format("{0} = {1}\r\n", "应答消息Id:", ResData.head.msgId);
+            xml += string.Format("{0} = {1}\r\n", "应答消息Id:", ResData?.head?.msgId);
             xml += string.Format("{0} = {1}\r\n", "应答内容:", SendStr);
             xml += string.Format("{0} = {1}\r\n", "应答时间:", DateTime.Now);
             return xml;
