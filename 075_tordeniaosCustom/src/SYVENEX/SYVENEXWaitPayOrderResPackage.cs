@@ -195,8 +195,8 @@ namespace tordenia.os.Custom.SYVENEX
         {
             string text = string.Empty;
             text += string.Format("{0}: {1}", (object)this.GetPackageName(), Environment.NewLine);
-            // Needs PackBody to have run; before that ResData is null and this throws.
-            text += string.Format("{0} = {1}{2}", (object)"应答消息Id:", ResData.head.msgId, Environment.NewLine);
+            // Before PackBody has run, or with a blank Code, the message Id is left empty.
+            text += string.Format("{0} = {1}{2}", (object)"应答消息Id:", ResData?.head?.msgId, Environment.NewLine);
             text += string.Format("{0} = {1}{2}", (object)"应答内容:", SendStr, Environment.NewLine);
             text += string.Format("{0} = {1}{2}", (object)"应答时间:", DateTime.Now, Environment.NewLine);
             return text;
