@@ -101,11 +101,11 @@ namespace tordenia.os.Custom.SYVENEX
             // Despite its name, this returns plain log text rather than XML.
             var xml = string.Empty;
             xml += string.Format("{0}: \r\n", GetPackageName());
-            // This throws if SetBody failed or the JSON had no head object, because resData or
-            // head is then null.
-            xml += string.Format("{0} = {1}\r\n", "应答消息Id:", resData.head.msgId);
+            // If SetBody failed or the JSON had no head object, resData or head is null and the
+            // Id and time are left empty.
+            xml += string.Format("{0} = {1}\r\n", "应答消息Id:", resData?.head?.msgId);
             xml += string.Format("{0} = {1}\r\n", "应答内容:", RevStr);
-            xml += string.Format("{0} = {1}\r\n", "应答时间:", resData.head.serverDate);
+            xml += string.Format("{0} = {1}\r\n", "应答时间:", resData?.head?.serverDate);
             return xml;
         }
     }
