@@ -6,8 +6,8 @@ using tordenia.os.Custom.ZalreLin;
 namespace tordenia.os.Custom.ZalreLin
 {
     /// <summary>
-    /// WCF turns each operation into a message by its method name. Two overloads with the same name
-    /// would clash, so they need distinct Name values before the service can be hosted.
+    /// WCF turns each operation into a message by its method name, so each overload carries its
+    /// own Name.
     /// </summary>
     [ServiceContract]
     public interface ZalreLinService
@@ -19,7 +19,7 @@ namespace tordenia.os.Custom.ZalreLin
         /// This overload takes the main fields as flat arguments instead of a request object. The
         /// enter time uses the format yyyy-MM-dd HH:mm:ss.
         /// </summary>
-        [OperationContract]
+        [OperationContract(Name = "ZalreLinParkFeeQueryWithFields")]
         ZalreLinResponseWrapper<ZalreLinParkFeeQueryResponse> ZalreLinParkFeeQuery(
             string strOrderNo,//订单号，停车宝侧唯一标识
             string strStoreId,//门店号
@@ -35,7 +35,7 @@ namespace tordenia.os.Custom.ZalreLin
         ZalreLinResponseWrapper<ZalreLinParkFeeRemissResponse> ZalreLinParkFeeRemiss(
             ZalreLinParkFeeRemissRequest request);
 
-        [OperationContract]
+        [OperationContract(Name = "ZalreLinParkFeeRemissWithOrderNo")]
         ZalreLinResponseWrapper<ZalreLinParkFeeRemissResponse> ZalreLinParkFeeRemiss(string strOrderNo);
     }
 }
