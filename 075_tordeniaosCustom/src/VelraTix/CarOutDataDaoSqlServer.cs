@@ -59,6 +59,8 @@ namespace tordenia.os.Custom.VelraTix
                 model.Amount = Convert.ToString(row["Amount"]);
             if (DBNull.Value != row["Remark"])
                 model.Remark = Convert.ToString(row["Remark"]);
+            if (DBNull.Value != row["PlateNil"])
+                model.PlateNil = Convert.ToString(row["PlateNil"]);
             return model;
         }
 
