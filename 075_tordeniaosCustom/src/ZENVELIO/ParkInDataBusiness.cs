@@ -93,8 +93,11 @@ namespace tordenia.os.Custom.ZENVELIO
                             parkCardTypeId = 5;
                     }
                     parkingInfo.CardType = parkCardTypeId.ToString();
-                    parkingInfo.SpareBerth = currArea.UseLotNow.ToString();
-                    parkingInfo.ParkingNum = (currArea.MonthNumber + currArea.TempNumber).ToString();
+                    if (currArea != null)
+                    {
+                        parkingInfo.SpareBerth = currArea.UseLotNow.ToString();
+                        parkingInfo.ParkingNum = (currArea.MonthNumber + currArea.TempNumber).ToString();
+                    }
                     listParkingInfo.Add(parkingInfo);
                 }
 
