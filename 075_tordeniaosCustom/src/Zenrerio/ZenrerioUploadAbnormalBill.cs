@@ -6,6 +6,7 @@ namespace tordenia.os.Custom.Zenrerio
     /// <summary>
     /// 上报异常停车账单请求
     /// </summary>
+    [DataContract]
     public class ZenrerioUploadAbnormalBill:ZenrerioRequest
     {
         /// <summary>
