@@ -101,6 +101,25 @@ namespace Custom.Tests
             }
         }
 
+        // a record whose area the status list doesn't hold (or that has none) still goes, without the area's spaces
+        [Fact]
+        public void RecordOfAnUnknownAreaIsStillUploaded()
+        {
+            using (var platform = new PlatformStandIn("{\"status\":201,\"message\":\"ok\"}"))
+            {
+                AppSettings.Set("zenvelio.upload.parks.address", platform.Url + "parks");
+                var entries = WithAreas(ObjectFactory.GetService<ParkInDataService>());
+                var exits = WithAreas(ObjectFactory.GetService<ParkOutDataService>());
+
+                Assert.Equal(201, entries.UploadInCarInfo(new List<ParkInDataModel> { new ParkInDataModel { LicensePlate = "A1", AreaID = "" } }).Status);
+                Assert.Equal(201, exits.UploadOutCarInfo(new List<ParkOutDataModel> { new ParkOutDataModel { LicensePlate = "A2", AreaID = "9" } }).Status);
+
+                Assert.Equal(2, platform.Requests.Count);
+                Assert.Equal("A1", (string)JObject.Parse(platform.Requests[0].Body)["parkinginfo"][0]["plate_num"]);
+                Assert.Equal("A2", (string)JObject.Parse(platform.Requests[1].Body)["parkinginfo"][0]["plate_num"]);
+            }
+        }
+
         // a platform that can't be reached: the upload throws, which the communicator turns into a failed batch (nothing marked sent)
         [Fact]
         public void UnreachablePlatformThrows()
