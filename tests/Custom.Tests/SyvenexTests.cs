@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text;
 using tordenia.os.Communicator.Communicate;
 using tordenia.os.Communicator.Packages;
@@ -52,6 +53,29 @@ namespace Custom.Tests
             var pkg = Parse(ParserOfTheFlag(), "{\"head\":{\"functionId\":\"8008\",\"msgId\":\"M2\"},\"parameter\":{\"orderId\":\"O1\"}}");
 
             Assert.Equal("{\"head\":{\"functionId\":\"8008\",\"msgId\":\"M2\"},\"parameter\":{\"orderId\":\"O1\"}}", Assert.IsType<SYVENEXConFirmOrderBackResPackage>(pkg).RevStr);
+        }
+
+        // the platform asks for page 3 of its paid orders, 20 a page: the card centre is asked for the 20 rows after the first 40
+        [Fact]
+        public void PaidOrderPageIsAskedFromItsFirstRow()
+        {
+            string address = tordenia.os.Util.CaCenter.CaCenterUtil.ServerAddress;
+            using (var centre = new PlatformStandIn("{\"status\":true,\"code\":200,\"data\":[]}"))
+            {
+                AppSettings.Set("system.parkID", "P1");
+                AppSettings.Set("center.pk", "K1");
+                tordenia.os.Util.CaCenter.CaCenterUtil.ServerAddress = centre.Url;
+                try
+                {
+                    Parse(ParserOfTheFlag(), "{\"head\":{\"functionId\":\"6001\",\"msgId\":\"M3\"},\"parameter\":{\"parkNo\":\"P1\","
+                        + "\"startDate\":\"2026-01-01 00:00:00\",\"endDate\":\"2026-01-02 00:00:00\",\"pageNo\":\"3\",\"pageSize\":\"20\"}}");
+
+                    var query = Newtonsoft.Json.Linq.JObject.Parse(centre.Requests.Single().Body)["queryFormat"];
+                    Assert.Equal(40, (int)query["rowindex"]);
+                    Assert.Equal(20, (int)query["pagesize"]);
+                }
+                finally { tordenia.os.Util.CaCenter.CaCenterUtil.ServerAddress = address; }
+            }
         }
 
         // a message with neither a known function nor a code is refused as a package of invalid format
