@@ -71,6 +71,7 @@ namespace NORLALIX.Business
             {
                 string msg = null;
                 int sectorsSent = 0;
+                bool sectorFailed = false;
                 if (item == null)
                 {
                     ControllerDownloadProgressEventArgs ar = new ControllerDownloadProgressEventArgs()
@@ -95,7 +96,7 @@ namespace NORLALIX.Business
                             ProgressPercentage = 100,
                             Success = false
                         });
-                        return;
+                        continue;
                     case (int)SectorProgStatus.UPGRADING:
                         break;
                     case (int)SectorProgStatus.NORMAL_RUN:
@@ -108,7 +109,7 @@ namespace NORLALIX.Business
                                 ProgressPercentage = 100,
                                 Success = false
                             });
-                            return;
+                            continue;
                         }
                         if (!CheckStartStatus(item))
                         {
@@ -119,7 +120,7 @@ namespace NORLALIX.Business
                                 ProgressPercentage = 100,
                                 Success = false
                             });
-                            return;
+                            continue;
                         }
                         break;
                     default:
@@ -141,7 +142,8 @@ namespace NORLALIX.Business
                             Success = false
                         };
                         OnProgressChanged(item, ar);
-                        return;
+                        sectorFailed = true;
+                        break;
                     }
                     // Percent is based on all sectors, including the tail, so it stays below 100
                     // while the tail is still pending.
@@ -158,6 +160,10 @@ namespace NORLALIX.Business
                     if (args.Cancel) return;
                     // Pauses between sectors to give the board time to write.
                     Thread.Sleep(100);
+                }
+                if (sectorFailed)
+                {
+                    continue;
                 }
                 if (bytes.Length % 64 > 0)
                 {
@@ -177,7 +183,7 @@ namespace NORLALIX.Business
                             Success = false
                         };
                         OnProgressChanged(item, arl);
-                        return;
+                        continue;
                     }
                     Thread.Sleep(100);
                 }
