@@ -67,6 +67,7 @@ namespace NORLALIX.Business
             {
                 string msg = null;
                 int sectorsSent = 0;
+                bool sectorFailed = false;
                 if (item == null)
                 {
                     ControllerDownloadProgressEventArgs ar = new ControllerDownloadProgressEventArgs()
@@ -88,7 +89,7 @@ namespace NORLALIX.Business
                         ProgressPercentage = 100,
                         Success = false
                     });
-                    return;
+                    continue;
                 }
                 // Waits between prepare and start, and again after start, before the first sector
                 // is sent.
@@ -102,7 +103,7 @@ namespace NORLALIX.Business
                         ProgressPercentage = 100,
                         Success = false
                     });
-                    return;
+                    continue;
                 }
                 Thread.Sleep(1000);
 
@@ -124,7 +125,8 @@ namespace NORLALIX.Business
                             Success = false
                         };
                         OnProgressChanged(item, ar);
-                        return;
+                        sectorFailed = true;
+                        break;
                     }
                     // Example: with 16 sectors in total, after full sector 15 the progress is 93.
                     _progress = (int)((float)(i + 1) / (float)sectorsNum * 100);
@@ -138,6 +140,10 @@ namespace NORLALIX.Business
                     // Cancel from a handler stops the run without ending the upgrade session.
                     if (args.Cancel) return;
                     Thread.Sleep(100);
+                }
+                if (sectorFailed)
+                {
+                    continue;
                 }
                 if (bytes.Length % 64 > 0)
                 {
@@ -157,7 +163,7 @@ namespace NORLALIX.Business
                             Success = false
                         };
                         OnProgressChanged(item, ar);
-                        return;
+                        continue;
                     }
                     Thread.Sleep(100);
                 }
