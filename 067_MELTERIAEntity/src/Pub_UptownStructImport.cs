@@ -200,7 +200,7 @@ namespace MELTERIA.Entity
             this.Remark = dr["Remark"] == null ? null : dr["Remark"].ToString(); 
             // The key is spelled "sysAutoID" with a capital D. Hashtable lookups are
             // case-sensitive by default, so the source column must use exactly this casing.
-            this.sysAutoId = dr["sysAutoID"] != null ? Convert.ToInt32(dr["sysAutoID"].ToString()) : default(int?);
+            this.sysAutoId = dr["sysAutoID"] != null && !Convert.IsDBNull(dr["sysAutoID"]) ? Convert.ToInt32(dr["sysAutoID"].ToString()) : default(int?);
         }
 
         #endregion
