@@ -92,7 +92,7 @@ namespace ALROREN.Center.Comm.Packets
             ResJsonPacket packet = new ResJsonPacket();
 
 
-            // "status", "message", "code" and "data" must be present; a missing one throws.
+            // "status", "message" and "code" must be present; a missing one throws.
             packet.Status = jObject["status"].ToObject<bool>();
             packet.Message = jObject["message"].ToString();
             packet.Code = jObject["code"].ToObject<int>();
@@ -102,7 +102,7 @@ namespace ALROREN.Center.Comm.Packets
                 packet.Time = jObject["time"].ToString();
             }
             // A scalar, an empty object or an empty array in "data" all become null.
-            if (jObject["data"].HasValues)
+            if (jObject["data"] != null && jObject["data"].HasValues)
             {
                 packet.Data = jObject["data"];
             }
