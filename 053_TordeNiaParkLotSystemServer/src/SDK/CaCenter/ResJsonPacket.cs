@@ -84,7 +84,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.CaCenter
         }
 
         /// <summary>
-        /// status, message, code and data are required; a missing key gives a null token and
+        /// status, message and code are required; a missing key gives a null token and
         /// throws.
         /// </summary>
         public static ResJsonPacket Create(JObject jObject)
@@ -97,7 +97,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.CaCenter
             if (jObject["time"] != null) res.Time = jObject["time"].ToString();
 
             // An empty object or array in data becomes a null Data.
-            if (jObject["data"].HasValues)
+            if (jObject["data"] != null && jObject["data"].HasValues)
                 res.Data = jObject["data"];
             else res.Data = null;
             // rowindex and total are parsed from text, so a non-numeric value throws
