@@ -130,7 +130,7 @@ namespace ALROREN.Monitor.CaCenter
             {
                 resPackage.Time = jObject["time"].ToString();
             }
-            if (jObject["data"].HasValues)
+            if (jObject["data"] != null && jObject["data"].HasValues)
             {
                 resPackage.Data = jObject["data"];
             }
