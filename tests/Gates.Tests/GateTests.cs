@@ -137,6 +137,56 @@ namespace Gates.Tests
         }
 
         [Fact]
+        public void Upgrade_AFirstDeviceThatCannotStart_DoesNotStopTheNextDevice()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, new byte[10]);
+            using (var gate = new GateController())
+            {
+                // driver board: the first device refuses the start request, the second takes start, prepare, the data and the end
+                int starts = 0;
+                gate.Answer = p => GateController.Reply(p, (byte)(p.Command == 0x32B0 && starts++ == 0 ? 1 : 0), new byte[0]);
+                var progress = new List<ControllerDownloadProgressEventArgs>();
+                var driver = new DriverBoardUpgradeService(new List<ControllerDevice> { new ControllerDevice { Address = 7 }, new ControllerDevice { Address = 8 } }, 1, file, null);
+                driver.ProgressChanged += (s, e) => progress.Add(e);
+
+                driver.Download();
+
+                Assert.Equal(new ushort[] { 0x32B0, 0x32B0, 0x32B1, 0x32B2, 0x32B0 }, gate.Sent.Select(p => p.Command).ToArray());
+                Assert.False(progress.First().Success);
+                Assert.True(progress.Last().Success);
+
+                // main board: the first device has no program, the second is already in upgrade mode
+                gate.Sent.Clear();
+                int queries = 0;
+                gate.Answer = p => p.Command == 0x1343
+                    ? GateController.Reply(p, 0, new[] { (byte)(queries++ == 0 ? SectorProgStatus.NONE : SectorProgStatus.UPGRADING) })
+                    : GateController.Reply(p, 0, new byte[0]);
+                progress.Clear();
+                var main = new MainControllerUpgradeService(new List<ControllerDevice> { new ControllerDevice { Address = 7 }, new ControllerDevice { Address = 8 } }, file, null);
+                main.ProgressChanged += (s, e) => progress.Add(e);
+
+                main.Download();
+
+                Assert.Equal(new ushort[] { 0x1343, 0x1343, 0x1333, 0x1003 }, gate.Sent.Select(p => p.Command).ToArray());
+                Assert.False(progress.First().Success);
+                Assert.True(progress.Last().Success);
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void CenterReply_WithoutData_OrWithAPlainValueAsData_IsRead()
+        {
+            var bare = NORLALIX.Business.SDK.CaCenter.ResJsonPacket.Create(Newtonsoft.Json.Linq.JObject.Parse("{\"status\":true,\"message\":\"\",\"code\":0}"));
+            Assert.True(bare.Status);
+            Assert.Null(bare.Data);
+
+            var plain = NORLALIX.Business.SDK.CaCenter.ResJsonPacket.Create(Newtonsoft.Json.Linq.JObject.Parse("{\"status\":true,\"message\":\"\",\"code\":0,\"data\":\"ok\"}"));
+            Assert.Equal("ok", plain.Data.ToString());
+        }
+
+        [Fact]
         public void MainController_WithAutoIdAbove255_IsLoadedAndDeleted()
         {
             db.Exec("insert into Gat2_MainCtrl(AutoID, MainCtrlNo, Address) values (300, 'M300', 3)");
