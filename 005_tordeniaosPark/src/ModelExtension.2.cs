@@ -110,7 +110,7 @@ namespace tordenia.os.Park
 
             StringBuilder whereClause = new StringBuilder();
             //构建初始条件，primaryKey以逗号进行分割
-            string[] keys = primaryKey.Split(',');
+            string[] keys = string.IsNullOrEmpty(primaryKey) ? new string[0] : primaryKey.Split(',');
             foreach (string key in keys)
             {
                 whereClause.Append(whereClause.Length == 0 ? string.Format(" {0}=@{0} ", key.Trim()) : string.Format(" and {0}=@{0} ", key.Trim()));
@@ -119,8 +119,7 @@ namespace tordenia.os.Park
             //如果需要在数据库中先删除数据，然后重新生成数据
             if (deleteFirst)
             {
-                // This check comes after the where clause is built; an empty string splits to one
-                // empty key and would give " =@ ".
+                // This check comes after the where clause is built; an empty key adds nothing to it.
                 if (string.IsNullOrEmpty(primaryKey))
                     throw new Exception("主键参数primaryKey，需要是数据表中的字段");
 
