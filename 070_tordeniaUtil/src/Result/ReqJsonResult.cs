@@ -100,7 +100,7 @@ namespace tordenia.Util.Result
                         result.Timestamp = item.Value;
                         break;
                     case "model":
-                        result.Data = (JObject)(JToken)item.Value;
+                        result.Data = string.IsNullOrEmpty(item.Value) ? null : JObject.Parse(item.Value);
                         break;
                 }
             }
