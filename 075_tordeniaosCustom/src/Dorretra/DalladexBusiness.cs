@@ -772,7 +772,8 @@ namespace tordenia.os.Custom.Dorretra
                 {
                     // value.ToString() has no leading zeros. It is the zero-stripped digits that
                     // are searched for, so a run such as "0010" matches only its "10" part.
-                    No = No.Replace(value.ToString(), valuen.ToString());
+                    int idx = No.LastIndexOf(value.ToString(), StringComparison.Ordinal);
+                    No = No.Remove(idx, value.ToString().Length).Insert(idx, valuen.ToString());
                 }
                 else
                 {
