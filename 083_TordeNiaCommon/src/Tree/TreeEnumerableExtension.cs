@@ -23,8 +23,10 @@ namespace TordeNia.Common.Tree
             {
                 if (predicate(node.Item))
                 {
+                    // Inside a subtree already being skipped, the skip keeps its level.
+                    if (!excepted || node.Level <= level)
+                        level = node.Level;
                     excepted = true;
-                    level = node.Level;
                     continue;
                 }
 
