@@ -167,9 +167,11 @@ namespace tordenia.CATone.Common
 
             try
             {
-                System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(fileName);
-                ms = new MemoryStream();
-                bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+                using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(fileName))
+                {
+                    ms = new MemoryStream();
+                    bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+                }
                 byte[] arr = new byte[ms.Length];
                 ms.Position = 0;
                 ms.Read(arr, 0, (int)ms.Length);
