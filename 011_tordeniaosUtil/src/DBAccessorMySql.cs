@@ -64,8 +64,10 @@ namespace tordenia.os.Util
                 Logger.GetRoot().Error("执行数据库编辑命令时出现错误。", ex);
                 throw new Exception("执行数据库编辑命令时出现错误。", ex);
             }
-
-            Command.Parameters.Clear();
+            finally
+            {
+                Command.Parameters.Clear();
+            }
 
             object result = ExecuteScalar(CommandType.Text, "SELECT LAST_INSERT_ID()");
             // LAST_INSERT_ID gives 0 when no auto-increment row was added; a null or DBNull result
