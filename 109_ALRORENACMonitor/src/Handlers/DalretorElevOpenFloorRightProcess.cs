@@ -217,8 +217,8 @@ namespace ALROREN.AC.Monitor.Handlers
             }
 
             HttpWebResponse httpWebResponse = (HttpWebResponse)request.GetResponse();
-            // If the response names no charset, GetEncoding throws.
-            Encoding encoding = Encoding.GetEncoding(httpWebResponse.CharacterSet);
+            // A response that names no charset is read as UTF-8.
+            Encoding encoding = string.IsNullOrEmpty(httpWebResponse.CharacterSet) ? Encoding.UTF8 : Encoding.GetEncoding(httpWebResponse.CharacterSet);
             writer = httpWebResponse.GetResponseStream();
             try
             {
