@@ -56,5 +56,26 @@ namespace Util.Tests
                 Assert.Equal(new[] { "车3" }, page.List.ToArray());
             }
         }
+
+        [Fact]
+        public void A_command_that_fails_leaves_the_parameter_set_free_for_the_next_command()
+        {
+            using (DBAccessor db = new DBAccessorSqlServer(_db.ConnectionString))
+            {
+                db.Open();
+                db.ExecuteNonQuery("CREATE TABLE Park_SamplePlate (Plate NVARCHAR(20) PRIMARY KEY)");
+                db.CreateParameters(1);
+                db.AddParameters(0, "@Plate", "粤B12345");
+                db.Open();
+                db.ExecuteNonQuery("INSERT INTO Park_SamplePlate (Plate) VALUES (@Plate)");
+
+                // the same plate again violates the key
+                db.Open();
+                Assert.Throws<Exception>(() => db.ExecuteNonQuery("INSERT INTO Park_SamplePlate (Plate) VALUES (@Plate)"));
+
+                db.Open();
+                Assert.Equal(1, Convert.ToInt32(db.ExecuteScalar(CommandType.Text, "SELECT COUNT(1) FROM Park_SamplePlate WHERE Plate = @Plate")));
+            }
+        }
     }
 }
