@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
+using Newtonsoft.Json.Linq;
 using tordenia.os.Util;
+using tordenia.Util.Result;
 using Xunit;
 
 namespace Util.Tests
@@ -48,6 +50,20 @@ namespace Util.Tests
             Assert.Equal(new[] { "B1", "B2" }, back.List.ConvertAll(m => ((SampleModel)m).Plate).ToArray());
             Assert.Equal(12, back.Total);
             Assert.Equal(10, back.RowIndex);
+        }
+
+        [Fact]
+        public void Json_results_read_back_their_plain_values()
+        {
+            ResJsonResult res = ResJsonResult.Create(JObject.Parse("{\"success\":true,\"message\":\"ok\",\"code\":\"0\",\"model\":\"12\"}"));
+            Assert.True(res.Success);
+            Assert.Equal("ok", res.Message);
+            Assert.Equal("0", res.Code);
+            Assert.Equal("12", (string)res.Data);
+
+            ReqJsonResult req = ReqJsonResult.Create(new Dictionary<string, string> { { "method", "park.get" }, { "model", "{\"parkId\":7}" } });
+            Assert.Equal("park.get", req.Method);
+            Assert.Equal(7, (int)req.Data["parkId"]);
         }
     }
 }
