@@ -20,6 +20,13 @@ namespace Foundations.Tests
         }
 
         [Fact]
+        public void AutoNumberIncrementsOnlyTheLastRunOfDigits()
+        {
+            Assert.Equal("AB12-0035", Common.GetAutoNo("AB12-0034"));
+            Assert.Equal("C12-13", Common.GetAutoNo("C12-12"));
+        }
+
+        [Fact]
         public void LicenceSerialFileIsNeverAccepted()
         {
             Assert.Throws<NotSupportedException>(() => DESEncrypt.Decrypt("00112233", "anykey", true));
