@@ -25,6 +25,11 @@ namespace Roles.Tests
                 return new JsonResult { Data = ((object[])items).Length };
             }
 
+            public ActionResult Area([Bind(Format = Format.Json)] Size size)
+            {
+                return new JsonResult { Data = size.Width * size.Height };
+            }
+
             public ActionResult ReadName([Bind(Format = Format.Dynamic)] dynamic person)
             {
                 return new JsonResult { Data = (string)person.Name };
@@ -32,6 +37,12 @@ namespace Roles.Tests
 
             [Authorize("denied")]
             public ActionResult Secret() { return new JsonResult { Data = "secret" }; }
+        }
+
+        public class Size
+        {
+            public int Width { get; set; }
+            public int Height { get; set; }
         }
 
         static (int status, string body) Run(CalcHandler handler, string query)
@@ -56,6 +67,8 @@ namespace Roles.Tests
         {
             Assert.Equal("3", Run(new CalcHandler(), "action=Count&items=" + HttpUtility.UrlEncode("[1,2,3]")).body);
             Assert.Equal("\"Li\"", Run(new CalcHandler(), "action=ReadName&person=" + HttpUtility.UrlEncode("{\"Name\":\"Li\"}")).body);
+            // a parameter of a class type gets that class, filled from the JSON's members
+            Assert.Equal("12", Run(new CalcHandler(), "action=Area&size=" + HttpUtility.UrlEncode("{\"Width\":3,\"Height\":4}")).body);
         }
 
         [Fact]
