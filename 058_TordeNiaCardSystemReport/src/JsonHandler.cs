@@ -195,7 +195,9 @@ namespace TordeNia.CardSystem.Report
                         break;
                     case Format.Json:
                         var ser = new JavaScriptSerializer();
-                        parameters[i] = ser.DeserializeObject(context.Request[p.Name]);
+                        parameters[i] = p.ParameterType == typeof(object)
+                            ? ser.DeserializeObject(context.Request[p.Name])
+                            : ser.Deserialize(context.Request[p.Name], p.ParameterType);
                         break;
                     case Format.Dynamic:
                         ser = new JavaScriptSerializer();
