@@ -15,6 +15,11 @@ namespace PELVOTO.WebUI {
             if (!System.IO.File.Exists(path)) {
                 return GetDefaultImage();
             }
+            var root = System.IO.Path.GetFullPath(System.Web.HttpContext.Current.Server.MapPath("~/")).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
+            path = System.IO.Path.GetFullPath(path);
+            if (!path.StartsWith(root, StringComparison.OrdinalIgnoreCase)) {
+                return GetDefaultImage();
+            }
             var filename = System.IO.Path.GetFileName(path);
 
             var fileType = filename.Substring(filename.LastIndexOf(".") + 1);

@@ -133,14 +133,18 @@ namespace PELVOTO.Tests
         [Fact]
         public void ImageAgent_ServesTheImageAtThePath_OrTheNotFoundPicture()
         {
-            string file = Path.Combine(Path.GetTempPath(), "agent-" + Guid.NewGuid().ToString("N") + ".png");
+            // a picture under the site's folder is served; one outside it gets the not-found picture
+            string file = Path.Combine(site.Site.Root, "agent-" + Guid.NewGuid().ToString("N") + ".png");
+            string outside = Path.Combine(Path.GetTempPath(), "agent-" + Guid.NewGuid().ToString("N") + ".png");
             File.WriteAllText(file, "PNG-BYTES");
+            File.WriteAllText(outside, "PNG-BYTES");
             try
             {
                 Assert.Equal("image/png PNG-BYTES", Image(file));
                 Assert.StartsWith("image/gif GIF89a", Image(file + ".missing.png"));
+                Assert.StartsWith("image/gif GIF89a", Image(outside));
             }
-            finally { File.Delete(file); }
+            finally { File.Delete(file); File.Delete(outside); }
         }
 
         string Image(string path)
