@@ -212,14 +212,17 @@ namespace tordenia.os.CATone.Car
 			int delay = 2000;
 			while (true)
 			{
-				// The queue is checked and dequeued without the lock; this relies on there being a
-				// single consumer thread.
+				// The single consumer dequeues under the lock that AddData holds while enqueueing.
 				if (_parkInDataSaveQueue.Count == 0)
 				{
 					Thread.Sleep(10);
 					continue;
 				}
-				InInfo inInfo = _parkInDataSaveQueue.Dequeue();
+				InInfo inInfo;
+				lock (_lockParkInDataSaveQueue)
+				{
+					inInfo = _parkInDataSaveQueue.Dequeue();
+				}
 				if (inInfo == null)
 				{
 					Logger.GetRoot().Warn(string.Format("从队列中取出的车场入场记录为空[剩余数={0}]", _parkInDataSaveQueue.Count));
@@ -387,7 +390,11 @@ namespace tordenia.os.CATone.Car
 					Thread.Sleep(10);
 					continue;
 				}
-				InInfo inInfo = _parkInDataNoticeQueue.Dequeue();
+				InInfo inInfo;
+				lock (_lockParkInDataNoticeQueue)
+				{
+					inInfo = _parkInDataNoticeQueue.Dequeue();
+				}
 				if (inInfo == null)
 				{
 					Logger.GetRoot().Warn(string.Format("从队列中取出的为车场入场记录发送消息通知为空[剩余数={0}]", _parkInDataNoticeQueue?.Count ?? 0));
@@ -504,7 +511,11 @@ namespace tordenia.os.CATone.Car
 					Thread.Sleep(10);
 					continue;
 				}
-				tordenia.os.Park.Car.NopswPayCarModel nopswPayCar = _noPswPayCarSaveQueue.Dequeue();
+				tordenia.os.Park.Car.NopswPayCarModel nopswPayCar;
+				lock (_lockNoPswPayCarSaveQueue)
+				{
+					nopswPayCar = _noPswPayCarSaveQueue.Dequeue();
+				}
 				if (nopswPayCar == null)
 				{
 					Logger.GetRoot().Warn(string.Format("从队列中取出的无感支付车辆信息为空[剩余数={0}]", _noPswPayCarSaveQueue?.Count ?? 0));
