@@ -121,8 +121,12 @@ namespace tordenia.os.CATone.GateInOut
                     Thread.Sleep(10);
                     continue;
                 }
-                // The loop dequeues outside the lock that AddData uses to enqueue.
-                var outInfo = _gateOutDataSaveQueue.Dequeue();
+                // The loop dequeues under the lock that AddData uses to enqueue.
+                OutInfo outInfo;
+                lock (_lockGateOutDataSaveQueue)
+                {
+                    outInfo = _gateOutDataSaveQueue.Dequeue();
+                }
                 if (outInfo == null)
                 {
                     tordenia.os.Util.Logger.GetRoot().Warn(string.Format("从队列中取出的通道闸出场记录为空[剩余数={0}]", _gateOutDataSaveQueue != null ? _gateOutDataSaveQueue.Count : 0));
