@@ -154,15 +154,19 @@ namespace tordenia.os.CATone.DodgingToll
             int failedInterval = 2000;
             while (true)
             {
-                // The worker checks and dequeues without the lock AddData holds. It polls every 10
-                // ms while the queue is empty.
+                // The worker dequeues under the lock AddData holds. It polls every 10 ms while the
+                // queue is empty.
                 if (_DodgingRecordSaveQueue.Count == 0)
                 {
                     Thread.Sleep(10);
                     continue;
                 }
 
-                List<DodgingTollModel> orders = _DodgingRecordSaveQueue.Dequeue();
+                List<DodgingTollModel> orders;
+                lock (_lockDodgingRecordSaveQueue)
+                {
+                    orders = _DodgingRecordSaveQueue.Dequeue();
+                }
                 // A null batch is logged and dropped, and the loop moves to the next one.
                 if (orders == null)
                 {
@@ -244,7 +248,10 @@ namespace tordenia.os.CATone.DodgingToll
                 }
                 else
                 {
-                    throw new Exception("逃费记录为空");
+                    // An empty batch has nothing to save, so it is logged and reported as done
+                    // rather than retried.
+                    Logger.GetRoot().Warn("逃费记录为空");
+                    res = new ResResult(0, "逃费记录为空");
                 }
             }
             catch (Exception err)
