@@ -169,9 +169,10 @@ namespace tordenia.os.CATone.Order
                 }
                 else
                 {
-                    // Throwing here sends an empty batch to the same error result as a failed
-                    // insert.
-                    throw new Exception("支付记录为空");
+                    // An empty batch has nothing to save, so it is logged and reported as done
+                    // rather than retried.
+                    Logger.GetRoot().Warn("支付记录为空");
+                    result = new ResResult(0, "支付记录为空");
                 }    
             }
             catch (Exception ex)
