@@ -145,8 +145,8 @@ namespace tordenia.os.CATone.DodgingPayRecord
             try
             {
 
-                // An empty batch counts as a failure. It is retried forever and never leaves the
-                // loop.
+                // An empty batch has nothing to save, so it is logged and reported as done rather
+                // than retried.
                 if (orders.Any())
                 {
                     foreach (var order in orders)
@@ -160,7 +160,8 @@ namespace tordenia.os.CATone.DodgingPayRecord
                 }
                 else
                 {
-                    throw new Exception("缴费记录为空");
+                    Logger.GetRoot().Warn("缴费记录为空");
+                    result = new ResResult(0, "缴费记录为空");
                 }
             }
             catch (Exception ex)
