@@ -184,7 +184,8 @@ namespace tordenia.os.CATone.Car
         {
             string sqlQuery = @"
                 DELETE FROM Cat_ParkInOutHistory
-                      WHERE AreaID=@AreaID AND CardInId=@CardInId;
+                      WHERE AreaID=@AreaID AND CardInId=@CardInId
+                        AND EXISTS (SELECT * FROM Cat_ParkInOut a WHERE a.AreaID=@AreaID AND a.CardInId=@CardInId);
                 INSERT INTO Cat_ParkInOutHistory(AreaID,CardInId,CardNo,CardType,LicensePlate,InDate,OutDate,Status,UserID,PlateColor,ParkingId,FreeTime)
                      SELECT AreaID,CardInId,CardNo,CardType,LicensePlate,InDate,@OutDate,Status,UserID,PlateColor,ParkingId,FreeTime
                        FROM Cat_ParkInOut a
