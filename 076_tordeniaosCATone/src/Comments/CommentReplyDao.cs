@@ -87,10 +87,8 @@ namespace tordenia.os.CATone.Comments
         {
             DBAccessor.CreateParameters(1);
             DBAccessor.AddParameters(0, "@CommentId", commentId);
-            // ExecuteIdentity is used for a delete. The result is true only when DBAccessor
-            // returns a positive value for this statement, so it may not mean that rows were
-            // deleted.
-            long ret = DBAccessor.ExecuteIdentity(SQL_DEL);
+            // The number of affected rows is taken here as the success indicator.
+            long ret = DBAccessor.ExecuteNonQuery(SQL_DEL);
             DBAccessor.ClearParameters();
 
             return ret > 0;
