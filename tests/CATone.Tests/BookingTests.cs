@@ -26,5 +26,24 @@ namespace CATone.Tests
             Assert.Equal(new DateTime(2099, 3, 1, 10, 0, 0), order.EndTime);
             Assert.Equal("Li", order.BookingPerson);
         }
+
+        // job: visitors and bookings - the approver's list of bookings waiting for approval holds the ones routed to
+        // them, not their bookings of any other status
+        [Fact]
+        public void ApproversPendingListHoldsOnlyBookingsWaitingForApproval()
+        {
+            const string columns = "INSERT INTO Cat_BookingOrder(AreaId,OrderNo,Type,StoreNo,Credential,CredentialType,StartTime,EndTime,TimeInterval,Receivable,PayAmount,Status,CDateTime,ApproveCatoneNo) ";
+            db.Scalar(columns + "VALUES(9103,'BK9103A',1,'','TEST-9103',1,'2099-03-01 08:00:00','2099-03-01 10:00:00','08:00-10:00',0,0,7,'2026-02-28 12:00:00','9103')");
+            db.Scalar(columns + "VALUES(9103,'BK9103V',1,'','TEST-9103',1,'2099-03-02 08:00:00','2099-03-02 10:00:00','08:00-10:00',0,0,1,'2026-02-28 12:00:00','9103')");
+
+            var result = new BookingBusiness().GetBookingOrderList(new BookingOrderModel
+            {
+                Type = BookingOrderType.ParkBooking, Status = BookingOrderStatus.Approve, CreateOperID = 9103, ApproveCatoneNo = "9103"
+            });
+
+            Assert.Equal(0, result.ErrCode);
+            var order = Assert.IsType<BookingOrderModel>(Assert.Single(result.List));
+            Assert.Equal("BK9103A", order.OrderNo);
+        }
     }
 }
