@@ -2204,7 +2204,9 @@ namespace tordenia.os.CATone.Area
                 // Only area 0's configs are cleared and rebuilt here. Vendors are left unchanged,
                 // and other areas' ad configs are not touched.
                 AdConfigDao.DeleteAllAdConfigs(adParams.AreaID);
-                adParams.AdConfigList = new List<AdConfigModel>();
+                // The cached list is replaced only after the commit, so a rollback leaves the cache
+                // as the database is.
+                List<AdConfigModel> adConfigList = new List<AdConfigModel>();
 
                 // Five default placements are made: a popup on the main page shown for 5 with the
                 // WanChengJiaMeng vendor, plus four fixed images with showTime 0. Only the popup
@@ -2216,23 +2218,24 @@ namespace tordenia.os.CATone.Area
                 // NewDefaultAdConfig.
                 RefreshAdSize(adConfig, defaultVendor);
                 AdConfigDao.AddAdConfig(adConfig);
-                adParams.AdConfigList.Add(adConfig);
+                adConfigList.Add(adConfig);
                 adConfig = NewDefaultAdConfig((int)AdPageType.MainPage, (int)AdPageType.SwitchArea, (int)AdShowType.Image, 0, (int)AdVendorType.TordeNia, operId);
                 AdConfigDao.AddAdConfig(adConfig);
-                adParams.AdConfigList.Add(adConfig);
+                adConfigList.Add(adConfig);
                 adConfig = NewDefaultAdConfig((int)AdPageType.MainPage, (int)AdPageType.MyAccount, (int)AdShowType.Image, 0, (int)AdVendorType.Other, operId);
                 AdConfigDao.AddAdConfig(adConfig);
-                adParams.AdConfigList.Add(adConfig);
+                adConfigList.Add(adConfig);
                 adConfig = NewDefaultAdConfig((int)AdPageType.MainPage, (int)AdPageType.InviteFriend, (int)AdShowType.Image, 0, (int)AdVendorType.TordeNia, operId);
                 AdConfigDao.AddAdConfig(adConfig);
-                adParams.AdConfigList.Add(adConfig);
+                adConfigList.Add(adConfig);
                 adConfig = NewDefaultAdConfig((int)AdPageType.MainPage, (int)AdPageType.SearchCar, (int)AdShowType.Image, 0, (int)AdVendorType.TordeNia, operId);
                 AdConfigDao.AddAdConfig(adConfig);
-                adParams.AdConfigList.Add(adConfig);
+                adConfigList.Add(adConfig);
 
                 AddOperLog(operId, true, (int)OperType.LocalEdit, "重置默认广告");
 
                 AdConfigDao.CommitTransaction();
+                adParams.AdConfigList = adConfigList;
                 resResult.List = new List<ResultData>(adParams.AdConfigList);
             }
             catch (Exception e)
