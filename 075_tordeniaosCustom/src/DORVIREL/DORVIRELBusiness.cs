@@ -47,8 +47,7 @@ namespace tordenia.os.Custom.DORVIREL
         /// Never throws: transport, signing and parse failures all come back as resultCode 1 with
         /// the exception text in message.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private T GetResultOBJ<T>(string jsonParm) where T : BaseResult, new()
+        private T GetResultOBJ<T>(string jsonParm, [CallerMemberName] string funcName = null) where T : BaseResult, new()
         {
             var result = new T();
             try
@@ -57,7 +56,6 @@ namespace tordenia.os.Custom.DORVIREL
                 // directly from the public method; renaming that method or adding a helper between
                 // them changes the URL. "Park_info" becomes "park/info", "Alnoro_seatStat"
                 // becomes "alnoro/seatStat" and "Login" becomes "login".
-                var funcName = new System.Diagnostics.StackTrace(true).GetFrame(1).GetMethod().Name;
                 // Every underscore becomes a path separator, so "Park_card_operator" is sent to
                 // "park/card/operator".
                 funcName = funcName.Replace("_", "/");
@@ -105,7 +103,6 @@ namespace tordenia.os.Custom.DORVIREL
         /// Sends the login body without the token wrapper, and the token and timeout are stored
         /// only when resultCode is 0.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELLoginResult Login(DORVIRELLoginParm pa)
         {
             var postPara = ObjectFactory.JsonSerialize(pa);
@@ -125,7 +122,6 @@ namespace tordenia.os.Custom.DORVIREL
         /// The logout body is also sent unwrapped, and the stored token is cleared only on success;
         /// after a failed logout the old token is still used.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public BaseResult Logout(DORVIRELLoginoutParm pa)
         {
             var postPara = ObjectFactory.JsonSerialize(pa);
@@ -139,7 +135,6 @@ namespace tordenia.os.Custom.DORVIREL
         }
 
         #region 模块1:系统基础设施类接口
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_info(DORVIRELParkInfoParm pa)
         {
             // Checked before anything is sent, so with no login no request is made and the caller
@@ -153,7 +148,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Equip_info(DORVIRELEquipInfoParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -165,7 +159,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_yardcar(DORVIRELParkYardCarParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -178,7 +171,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_space(DORVIRELParkSpaceParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -190,7 +182,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_carIn(DORVIRELParkCarInParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -202,7 +193,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_carOut(DORVIRELParkCarOutParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -214,7 +204,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_charge(DORVIRELParkChargeParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -228,7 +217,6 @@ namespace tordenia.os.Custom.DORVIREL
         }
         #endregion
         #region 模块2:临停付费API
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_seatStat(DORVIRELSeatStatParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -240,7 +228,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_daystat(DORVIRELDayStatParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -252,7 +239,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Base_person(DORVIRELUserInfoParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -264,7 +250,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Card_type(DORVIRELCardTypeParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -276,7 +261,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_card(DORVIRELParkCardParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -288,7 +272,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_card_operator(DORVIRELParkCardOperatorParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -300,7 +283,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_fixedcar(DORVIRELParkFixedCarParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -312,7 +294,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Base_area(DORVIRELBaseAreaParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -328,7 +309,6 @@ namespace tordenia.os.Custom.DORVIREL
         /// Same shape as the other uploads, but the reply is parsed as DORVIRELBaseTimeResult so its
         /// extra fields are kept.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELBaseTimeResult Base_time(DORVIRELBaseTimeParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -340,7 +320,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELBaseTimeResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_monthCharge(DORVIRELMonthChargeParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -352,7 +331,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_carInfo(DORVIRELCarInfoParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -364,7 +342,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_fixedIncome(DORVIRELFixedIncomeParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -376,7 +353,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_service(DORVIRELParkServiceParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -388,7 +364,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_service_operator(DORVIRELParkServiceOperatorParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -400,7 +375,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Equip_status(DORVIRELEquipStatusParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -412,7 +386,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_black(DORVIRELParkBlackParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -424,7 +397,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_exceptCharge(DORVIRELExceptChargeParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -436,7 +408,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_deviceAlarm(DORVIRELDeviceAlarmParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -448,7 +419,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_sfgz(JFTCCSFGZParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -460,7 +430,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_yzkt(JFTCCYZKTParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -472,7 +441,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_carPositionRelaion(DORVIRELCarPositionRelaionParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -484,7 +452,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Base_person_area(DORVIRELPersonAreaParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -498,7 +465,6 @@ namespace tordenia.os.Custom.DORVIREL
         }
         #endregion
         #region 模块3:记账报表API
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_tempSummary(DORVIRELTempSummaryParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -510,7 +476,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_mcardSummary(DORVIRELMcardSummaryParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -522,7 +487,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_basicSummary(DORVIRELBasicSummaryParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -534,7 +498,6 @@ namespace tordenia.os.Custom.DORVIREL
             var result = GetResultOBJ<DORVIRELResult>(para);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Alnoro_comShiftRecord(DORVIRELComShiftRecordParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -548,7 +511,6 @@ namespace tordenia.os.Custom.DORVIREL
         }
         #endregion
         #region 模块4:月卡续费API
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public DORVIRELResult Park_cardService(DORVIRELParkCardServiceParm pa)
         {
             if (string.IsNullOrWhiteSpace(token))

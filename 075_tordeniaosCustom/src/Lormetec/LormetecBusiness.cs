@@ -19,7 +19,6 @@ namespace tordenia.os.Custom.Lormetec
         /// The token and timeout are stored only when result_code is 0. A failed login leaves any
         /// earlier token in place.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecLogRes Login(LormetecLogin model)
         {
             var p = ObjectFactory.JsonSerialize(model);
@@ -31,7 +30,6 @@ namespace tordenia.os.Custom.Lormetec
             }
             return res;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public BaseResult Logout(LormetecLogOut model)
         {
             var p = ObjectFactory.JsonSerialize(model);
@@ -44,7 +42,6 @@ namespace tordenia.os.Custom.Lormetec
             }
             return res;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecResult ThirdAPI_parkinfo(LormetecParkInfoModel model)
         {
             // Every ThirdAPI call needs the token from Login. Without it the call returns
@@ -57,7 +54,6 @@ namespace tordenia.os.Custom.Lormetec
             var res = GetResultOBJ<LormetecResult>(p);
             return res;
         }
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecResult ThirdAPI_equipinfo(LormetecEquipInfoModel model)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -69,7 +65,6 @@ namespace tordenia.os.Custom.Lormetec
             return res;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecResult ThirdAPI_parkspace(LormetecParkspaceModel model)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -81,7 +76,6 @@ namespace tordenia.os.Custom.Lormetec
             return res;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecResult ThirdAPI_carIn(LormetecCarInModel model)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -93,7 +87,6 @@ namespace tordenia.os.Custom.Lormetec
             return res;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecResult ThirdAPI_carOut(LormetecCarOutModel model)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -105,7 +98,6 @@ namespace tordenia.os.Custom.Lormetec
             return res;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public LormetecResult ThirdAPI_carcharge(LormetecCarChargeModel model)
         {
             if (string.IsNullOrWhiteSpace(token))
@@ -127,7 +119,6 @@ namespace tordenia.os.Custom.Lormetec
         /// <summary>
         /// Stores the MQTT client credentials only on result_code 0.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public KzshLogMQttRes Mqtt_login(LormetecLogin model)
         {
             var p = ObjectFactory.JsonSerialize(model);
@@ -181,18 +172,15 @@ namespace tordenia.os.Custom.Lormetec
             return Util.HttpHelper.GetResponseString(response);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private TRes GetResultOBJ<TRes>(string jsonParm) where TRes : BaseResult, new()
+        private TRes GetResultOBJ<TRes>(string jsonParm, [CallerMemberName] string fnc = null) where TRes : BaseResult, new()
         {
             TRes res = new TRes();
             try
             {
-                // The endpoint path comes from the caller's method name: frame 1 is the public
-                // method that called this one. For example, ThirdAPI_carIn becomes
+                // The endpoint path comes from the caller's method name, which the compiler passes in
+                // as fnc. For example, ThirdAPI_carIn becomes
                 // "thirdAPI/carIn". Renaming a public method, or calling this from a helper in
                 // between, changes the URL.
-                var method = new System.Diagnostics.StackTrace(true).GetFrame(1).GetMethod();
-                var fnc = method.Name;
                 fnc = fnc.Replace("_", "/");
                 fnc = fnc[0].ToString().ToLower() + fnc.Substring(1);
                 Util.Logger.GetRoot().Info("send ->" + fnc + " : " + jsonParm);
