@@ -35,15 +35,11 @@ namespace MELTERIA.Entity
             _devicetypeid = (Int16)dr["DeviceTypeID"];
             // Each optional field is read in its own try block, so a failure, such as a DBNull
             // Description, skips only that field.
-            try
-            {
             try { _pdeviceid = (Int16)dr["PDeviceID"]; } catch { }
             try { _moduleid = (Int16)dr["ModuleID"]; } catch { }
             try { _siteid = (Int16)dr["SiteID"]; } catch { }
             try { _description = (String)dr["Description"]; } catch { }
             try { _remark = (String)dr["Remark"]; } catch { }
-            }
-            catch { }
         }
 
         /// <summary>
@@ -55,15 +51,11 @@ namespace MELTERIA.Entity
             _deviceid = (Int16)dr["DeviceID"];
             _devicename = (String)dr["DeviceName"];
             _devicetypeid = (Int16)dr["DeviceTypeID"];
-            try
-            {
-                try { _pdeviceid = (Int16)dr["PDeviceID"]; } catch { }
-                try { _moduleid = (Int16)dr["ModuleID"]; } catch { }
-                try { _siteid = (Int16)dr["SiteID"]; } catch { }
-                try { _description = (String)dr["Description"]; } catch { }
-                try { _remark = (String)dr["Remark"]; } catch { }
-            }
-            catch { }
+            try { _pdeviceid = (Int16)dr["PDeviceID"]; } catch { }
+            try { _moduleid = (Int16)dr["ModuleID"]; } catch { }
+            try { _siteid = (Int16)dr["SiteID"]; } catch { }
+            try { _description = (String)dr["Description"]; } catch { }
+            try { _remark = (String)dr["Remark"]; } catch { }
         }
 
         public virtual int DeviceID
