@@ -24,9 +24,7 @@ namespace tordenia.os.Custom.Valvotor
             // facility's keep-alive to this platform.
             string url = ValvotorConfig.ServerAddress + "/heartBeat";
 
-            // CipherText is first set to the plain JSON and then replaced by the encrypted SrcData,
-            // which is also the input to the signature.
-            jrequest.CipherText = ObjectFactory.JsonSerialize<ValvotorParkingInfoRequest>(request);
+            // CipherText carries the encrypted SrcData, which is also the input to the signature.
             string data = ObjectFactory.JsonSerialize<ValvotorParkingInfoRequest>(request);
             string SrcData = SecurityUtil.EncryptByRsa(data, ValvotorConfig.VendorPublicKey, "UTF-8");
             Logger.GetRoot().Debug(string.Format("即墨停车平台停车场信息上报RSA加密的原始数据：{0} /r/n，加密后的数据：{1}", data, SrcData));
@@ -91,7 +89,6 @@ namespace tordenia.os.Custom.Valvotor
             ValvotorRequest jrequest = new ValvotorRequest();
             System.Net.HttpWebResponse HttpResponse = null;
             string url = ValvotorConfig.ServerAddress + "/driverin";
-            jrequest.CipherText = ObjectFactory.JsonSerialize<ValvotorCarInRequest>(request);
             string data = ObjectFactory.JsonSerialize<ValvotorCarInRequest>(request);
             string SrcData = SecurityUtil.EncryptByRsa(data, ValvotorConfig.VendorPublicKey, "UTF-8");
             Logger.GetRoot().Debug(string.Format("即墨停车平台实时入场上报RSA加密的原始数据：{0} /r/n，加密后的数据：{1}", data, SrcData));
@@ -144,7 +141,6 @@ namespace tordenia.os.Custom.Valvotor
             System.Net.HttpWebResponse HttpResponse = null;
             string url = ValvotorConfig.ServerAddress + "/driverout";
 
-            jrequest.CipherText = ObjectFactory.JsonSerialize<ValvotorCarOutRequest>(request);
             string data = ObjectFactory.JsonSerialize<ValvotorCarOutRequest>(request);
             string SrcData = SecurityUtil.EncryptByRsa(data, ValvotorConfig.VendorPublicKey, "UTF-8");
             Logger.GetRoot().Debug(string.Format("即墨停车平台实时出场上报RSA加密的原始数据：{0} /r/n，加密后的数据：{1}", data, SrcData));
@@ -200,7 +196,6 @@ namespace tordenia.os.Custom.Valvotor
             System.Net.HttpWebResponse HttpResponse = null;
             string url = ValvotorConfig.ServerAddress + "/payOrderInfo";
 
-            jrequest.CipherText = ObjectFactory.JsonSerialize<ValvotorPayorderInfoRequest>(request);
             string data = ObjectFactory.JsonSerialize<ValvotorPayorderInfoRequest>(request);
             string SrcData = SecurityUtil.EncryptByRsa(data, ValvotorConfig.VendorPublicKey, "UTF-8");
             Logger.GetRoot().Debug(string.Format("即墨停车平台支付订单上报RSA加密的原始数据：{0} /r/n，加密后的数据：{1}", data, SrcData));
@@ -256,7 +251,6 @@ namespace tordenia.os.Custom.Valvotor
             System.Net.HttpWebResponse HttpResponse = null;
             string url = ValvotorConfig.ServerAddress + "/abnormalOrder";
 
-            jrequest.CipherText = ObjectFactory.JsonSerialize<ValvotorAbnormalOrderRequest>(request);
             string data = ObjectFactory.JsonSerialize<ValvotorAbnormalOrderRequest>(request);
             string SrcData = SecurityUtil.EncryptByRsa(data, ValvotorConfig.VendorPublicKey, "UTF-8");
             Logger.GetRoot().Debug(string.Format("即墨停车平台异常订单上报RSA加密的原始数据：{0} /r/n，加密后的数据：{1}", data, SrcData));
@@ -312,7 +306,6 @@ namespace tordenia.os.Custom.Valvotor
             System.Net.HttpWebResponse HttpResponse = null;
             string url = ValvotorConfig.ServerAddress + "/operateOrder";
 
-            jrequest.CipherText = ObjectFactory.JsonSerialize<ValvotorOperateOrderRequest>(request);
             string data = ObjectFactory.JsonSerialize<ValvotorOperateOrderRequest>(request);
             string SrcData = SecurityUtil.EncryptByRsa(data, ValvotorConfig.VendorPublicKey, "UTF-8");
             Logger.GetRoot().Debug(string.Format("即墨停车平台修改订单上报RSA加密的原始数据：{0} /r/n，加密后的数据：{1}", data, SrcData));
