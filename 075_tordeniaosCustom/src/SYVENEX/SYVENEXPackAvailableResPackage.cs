@@ -224,7 +224,7 @@ namespace tordenia.os.Custom.SYVENEX
         {
             string xml = string.Empty;
             xml += string.Format("{0}: \r\n", GetPackageName());
-            xml += string.Format("{0} = {1}\r\n", "应答消息Id:", (ResData != null && ResData.head != null) ? ResData.head.msgId : string.Empty);
+            xml += string.Format("{0} = {1}\r\n", "应答消息Id:", ResData?.head?.msgId);
             xml += string.Format("{0} = {1}\r\n", "应答内容:", SendStr);
             xml += string.Format("{0} = {1}\r\n", "应答时间:", DateTime.Now);
             return xml;

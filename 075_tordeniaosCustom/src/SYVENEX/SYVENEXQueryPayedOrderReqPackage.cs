@@ -175,7 +175,7 @@ namespace tordenia.os.Custom.SYVENEX
             string xml = string.Empty;
             xml += string.Format("{0}: \r\n", GetPackageName());
             // ReqData is null when the body failed to deserialize, so the message Id is then left empty.
-            xml += string.Format("{0} = {1}\r\n", "请求消息Id:", (ReqData != null && ReqData.head != null) ? ReqData.head.msgId : string.Empty);
+            xml += string.Format("{0} = {1}\r\n", "请求消息Id:", ReqData?.head?.msgId);
             xml += string.Format("{0} = {1}\r\n", "请求内容:", ServerReqPackText);
             xml += string.Format("{0} = {1}\r\n", "请求时间:", DateTime.Now);
 

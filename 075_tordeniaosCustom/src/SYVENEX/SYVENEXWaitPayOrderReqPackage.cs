@@ -151,7 +151,7 @@ namespace tordenia.os.Custom.SYVENEX
             string result = string.Empty;
             result += string.Format("{0}: {1}", (object)this.GetPackageName(), Environment.NewLine);
             // The message id is left blank when no request with a head was parsed.
-            result += string.Format("{0} = {1}{2}", (object)"请求消息Id:", (ReqData != null && ReqData.head != null) ? ReqData.head.msgId : string.Empty, Environment.NewLine);
+            result += string.Format("{0} = {1}{2}", (object)"请求消息Id:", ReqData?.head?.msgId, Environment.NewLine);
             result += string.Format("{0} = {1}{2}", (object)"请求内容:", ServerReqPackText, Environment.NewLine);
             result += string.Format("{0} = {1}{2}", (object)"请求时间:", DateTime.Now, Environment.NewLine);
             return result;
