@@ -203,9 +203,14 @@ namespace tordenia.os.CATone.Car
                 // Polls every 10 ms instead of waiting for a signal. Count and Dequeue here run
                 // under the lock that AddData holds while enqueuing.
                 bool isEmpty;
+                OutInfo outInfo = null;
                 lock (_lockParkOutDataSaveQueue)
                 {
                     isEmpty = _parkOutDataSaveQueue.Count == 0;
+                    if (!isEmpty)
+                    {
+                        outInfo = _parkOutDataSaveQueue.Dequeue();
+                    }
                 }
                 if (isEmpty)
                 {
@@ -213,11 +218,6 @@ namespace tordenia.os.CATone.Car
                     continue;
                 }
 
-                OutInfo outInfo;
-                lock (_lockParkOutDataSaveQueue)
-                {
-                    outInfo = _parkOutDataSaveQueue.Dequeue();
-                }
                 if (outInfo == null)
                 {
                     Logger.GetRoot().Warn(string.Format("从队列中取出的车场出场记录为空[剩余数={0}]", _parkOutDataSaveQueue.Count));
