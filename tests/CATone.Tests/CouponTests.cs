@@ -28,5 +28,18 @@ namespace CATone.Tests
             Assert.Equal(3, page.Total);
             Assert.Equal(new[] { "CP-003", "CP-002" }, page.List.Cast<CouponModel>().Select(c => c.CouponNumber).ToArray());
         }
+
+        // job: coupons - a park's daily print numbering goes on from its own highest number, whatever other parks printed
+        [Fact]
+        public void DailyMaxNumberIsThePark()
+        {
+            db.Scalar("INSERT INTO Cat_PrintBarcodeDiscount(AreaID,ParkMainID,BusinessId,DiscountId,SpaceDay,EveryDayMaxNo,ExpiryDate,PrintTotalPage,PrintDate,OperId) VALUES(43,43,3,1,5,4,'2027-01-01 00:00:00',1,'2026-04-01 00:00:00',1)");
+            db.Scalar("INSERT INTO Cat_PrintBarcodeDiscount(AreaID,ParkMainID,BusinessId,DiscountId,SpaceDay,EveryDayMaxNo,ExpiryDate,PrintTotalPage,PrintDate,OperId) VALUES(44,44,3,1,5,9,'2027-01-01 00:00:00',1,'2026-04-01 00:00:00',1)");
+
+            ResResult max = ObjectFactory.GetService<CouponService>().GetEveryDayMaxNo(43, 5);
+
+            Assert.Equal(0, max.ErrCode);
+            Assert.Equal("4", max.ErrMsg);
+        }
     }
 }

@@ -112,7 +112,7 @@ namespace tordenia.os.CATone.Coupon
         /// </summary>
         public int GetEveryDayMaxNo(int parkId, int spaceDay)
         {
-            object obj = DBAccessor.ExecuteScalar(string.Format("Select max(EveryDayMaxNo) as EveryDayMaxNo from Cat_PrintBarcodeDiscount where SpaceDay={0}", spaceDay));
+            object obj = DBAccessor.ExecuteScalar(string.Format("Select max(EveryDayMaxNo) as EveryDayMaxNo from Cat_PrintBarcodeDiscount where SpaceDay={0} and ParkMainID={1}", spaceDay, parkId));
             return (obj == null || System.DBNull.Value == obj ? 0 : Convert.ToInt32(obj));
         }
 
@@ -125,7 +125,7 @@ namespace tordenia.os.CATone.Coupon
         /// <param name="everyDayMaxNo">每日最大编号</param>
         public int UpdateEveryDayMaxNo(int parkId, int spaceDay, DateTime printDate, int everyDayMaxNo)
         {
-            return DBAccessor.ExecuteNonQuery(string.Format("Update Cat_PrintBarcodeDiscount set EveryDayMaxNo ={2} where SpaceDay={0} and PrintDate={1}", spaceDay, GetFieldValueSql(printDate),everyDayMaxNo));
+            return DBAccessor.ExecuteNonQuery(string.Format("Update Cat_PrintBarcodeDiscount set EveryDayMaxNo ={2} where SpaceDay={0} and PrintDate={1} and ParkMainID={3}", spaceDay, GetFieldValueSql(printDate),everyDayMaxNo, parkId));
         }
 
         /// <summary>
