@@ -29,6 +29,18 @@ namespace CATone.Tests
             Assert.Equal(0, (int)bill.PayStatus);
         }
 
+        // a listed bill carries the area it was stored under, not the default one
+        [Fact]
+        public void ListedBillCarriesItsArea()
+        {
+            db.Scalar("INSERT INTO Park_DodgingToll(AreaID,CardInOutId,CardNo,LicensePlate,InDateTime,OutDateTime,ParkTime,TotalAmount,PaidAmount,DodgingTollAmount,PayStatus,PayOrder) " +
+                      "VALUES(7,503,'C503','TEST-003','2026-01-06 08:00:00','2026-01-06 10:00:00',120,20,0,20,0,'DT503')");
+
+            var result = new DodgingTollBusiness().GetDodgingTolls(new DodgingTollModel { AreaID = 7, LicensePlate = "TEST-003" });
+
+            Assert.Equal(7, Assert.Single(result.List.Cast<DodgingTollModel>()).AreaID);
+        }
+
         // the branch the listing rests on: a plate with no bill gives no list rather than an empty one
         [Fact]
         public void PlateWithoutBillGivesNoList()

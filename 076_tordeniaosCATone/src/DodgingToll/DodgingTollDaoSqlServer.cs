@@ -261,6 +261,10 @@ namespace tordenia.os.CATone.DodgingToll
             {
                 model.CardInOutId = Convert.ToInt64(row["CardInOutId"]);
             }
+            if (DBNull.Value != row["AreaID"])
+            {
+                model.AreaID = Convert.ToInt32(row["AreaID"]);
+            }
             if (DBNull.Value != row["CardNo"])
             {
                 model.CardNo = Convert.ToString(row["CardNo"]);
