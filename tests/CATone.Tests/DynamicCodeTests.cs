@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using tordenia.os.CATone.Car;
 using tordenia.os.CATone.DynamicCode;
 using tordenia.os.Util;
@@ -26,6 +27,21 @@ namespace CATone.Tests
             var stored = Assert.IsType<DynamicCodeModel>(found.Data2);
             Assert.Equal(5, stored.AreaID);
             Assert.Equal(2, stored.CtrlDeviceID);
+        }
+
+        // job: dynamic QR codes - the list of a gate's codes is paged newest first
+        [Fact]
+        public void CodesAreListedNewestFirst()
+        {
+            DynamicCodeService service = ObjectFactory.GetService<DynamicCodeService>();
+            string older = Guid.NewGuid().ToString("N"), newer = Guid.NewGuid().ToString("N");
+            db.Scalar("INSERT INTO Cat_DynamicCode(AreaID,DynamicCode,CtrlDeviceID,UseDate,ExpireDate,CreateDate) VALUES(6,'" + older + "',3,'2026-02-01 09:00:00','2099-01-01 00:00:00','2026-02-01 09:00:00')");
+            db.Scalar("INSERT INTO Cat_DynamicCode(AreaID,DynamicCode,CtrlDeviceID,UseDate,ExpireDate,CreateDate) VALUES(6,'" + newer + "',3,'2026-02-01 10:00:00','2099-01-01 00:00:00','2026-02-01 10:00:00')");
+
+            ResResult list = service.GetDynamicCodeList(new DynamicCodeModel { AreaID = 6, CtrlDeviceID = 3 }, new DBQueryFormat { PageIndex = 1, PageRowCount = 10, OrderBy = "CreateDate DESC" });
+
+            Assert.Equal(0, list.ErrCode);
+            Assert.Equal(new[] { newer, older }, list.List.Cast<DynamicCodeModel>().Select(c => c.DynamicCode).ToArray());
         }
 
         // the branch entry by QR code rests on: an expired code is refused before the park is asked, and the purge removes it

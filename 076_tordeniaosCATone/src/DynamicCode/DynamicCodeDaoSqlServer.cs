@@ -100,12 +100,17 @@ namespace tordenia.os.CATone.DynamicCode
                 CheckOrderBy(orderBy, SQL_DynamicCode_PROPERTIES + ",AreaName");
                 //加入autoid排序，保证排序在被排序字段完全重复的情况下可以得到稳定的顺序
                 String[] orderByList = orderBy.Split(',');
+                bool hasAutoId = false;
                 for (int i = 0; i < orderByList.Length; ++i)
                 {
-                    if (orderByList[i].Substring(0, 6).ToUpper() != "AUTOID")
+                    if (orderByList[i].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[0].ToUpper() == "AUTOID")
                     {
-                        orderBy += "," + orderByList[i] + " ASC";
+                        hasAutoId = true;
                     }
+                }
+                if (!hasAutoId)
+                {
+                    orderBy += ",AutoID ASC";
                 }
             }
 
