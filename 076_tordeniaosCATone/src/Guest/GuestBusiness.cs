@@ -415,12 +415,19 @@ namespace tordenia.os.CATone.Guest
                 {
                     Thread thread = new Thread(() =>
                     {
-                        // 推送停车预约数据到百度
-                        UserModel member = UserDao.GetUserByMobile(guestOrder.GuestList[0].Mobile);
-                        if (member != null && !string.IsNullOrEmpty(member.BaiduOpenID))
+                        try
                         {
-                            CATone.Baidu.BaiduMapService baiduService = ObjectFactory.GetService<CATone.Baidu.BaiduMapService>();
-                            baiduService.PushParkBookingOrder(areaParams.BaiduConfig.BaiduPartnerID, areaParams.BaiduConfig.BaiduPartnerSecret, new CATone.Baidu.BaiduBookingOrder(bookingOrder, member.BaiduOpenID));
+                            // 推送停车预约数据到百度
+                            UserModel member = UserDao.GetUserByMobile(guestOrder.GuestList[0].Mobile);
+                            if (member != null && !string.IsNullOrEmpty(member.BaiduOpenID))
+                            {
+                                CATone.Baidu.BaiduMapService baiduService = ObjectFactory.GetService<CATone.Baidu.BaiduMapService>();
+                                baiduService.PushParkBookingOrder(areaParams.BaiduConfig.BaiduPartnerID, areaParams.BaiduConfig.BaiduPartnerSecret, new CATone.Baidu.BaiduBookingOrder(bookingOrder, member.BaiduOpenID));
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.GetRoot().Warn("推送停车预约数据到百度时出现错误：", ex);
                         }
 
                     });
