@@ -474,7 +474,7 @@ namespace tordenia.os.CATone.IntercomRecord
             this.DBAccessor.CreateParameters(1);
             this.DBAccessor.AddParameters(0, "@RequestID", requestId);
             DataSet result = this.DBAccessor.ExecuteDataSet(CommandType.Text, @"select 
-                (select count(*) from Cat_IntercomAdminDevice where DeviceNo in (select DeviceNo from Cat_IntercomRequest where RequestID=@RequestID)) as AdminCount,
+                (select count(*) from Cat_IntercomAdminDevice e, Cat_IntercomRequest r where r.RequestID=@RequestID and e.AreaID=r.AreaID and e.DeviceNo=r.DeviceNo) as AdminCount,
                 (select count(*) from (select distinct ResponseUserID from Cat_IntercomRecord where Status=6 and RequestID=@RequestID) as tt) as RecordCount");
             this.DBAccessor.ClearParameters();
             int adminCount = Convert.ToInt32(result.Tables[0].Rows[0]["AdminCount"]);
