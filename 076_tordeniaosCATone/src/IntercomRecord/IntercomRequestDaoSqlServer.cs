@@ -184,7 +184,7 @@ namespace tordenia.os.CATone.IntercomRecord
             {
                 // Alias e is Cat_IntercomAdminDevice in the per-user query and Cat_Controller
                 // otherwise, so the device column name has to follow the join in use.
-                if (model.ExcludeUserID > 0 && model.ExcludeStaus > 0 && model.Status > 0)
+                if (model.ExcludeUserID > 0 && model.ExcludeStaus > 0)
                 {
                     where += string.Format(" and e.DeviceName='{0}'", GetFieldValueSql(model.DeviceName));
                 }
