@@ -60,6 +60,11 @@ namespace tordenia.os.CATone.Invoice
         private Queue<EInvoiceModel> _list = new Queue<EInvoiceModel>();
 
         /// <summary>
+        /// 队列访问锁定对象
+        /// </summary>
+        private readonly object _listLock = new object();
+
+        /// <summary>
         /// 构造函数
         /// </summary>
         private AbnomalEInvoiceManager()
@@ -115,7 +120,8 @@ namespace tordenia.os.CATone.Invoice
         /// </summary>
         public void Add(EInvoiceModel item)
         {
-            _list.Enqueue(item);
+            lock (_listLock)
+                _list.Enqueue(item);
         }
 
         /// <summary>
@@ -135,7 +141,8 @@ namespace tordenia.os.CATone.Invoice
                     foreach (EInvoiceModel item in listNoticeFailed)
                     {
                         var itemToAdd = item;
-                        _list.Enqueue(itemToAdd);
+                        lock (_listLock)
+                            _list.Enqueue(itemToAdd);
                     }
                 }
             } 
@@ -151,7 +158,8 @@ namespace tordenia.os.CATone.Invoice
                 // batch.
                 if (itemCount == 0)
                 {
-                    itemCount = _list.Count;
+                    lock (_listLock)
+                        itemCount = _list.Count;
                     Thread.Sleep(MangeInterval);
                 }
                 else Thread.Sleep(100);
@@ -163,7 +171,9 @@ namespace tordenia.os.CATone.Invoice
                         continue;
                     // A dequeued item is not re-queued if the notification throws; it is only
                     // logged.
-                    EInvoiceModel item = _list.Dequeue();
+                    EInvoiceModel item;
+                    lock (_listLock)
+                        item = _list.Dequeue();
                     InvoiceService service = ObjectFactory.GetService<InvoiceService>();
                     service.NotifyParkOpenResult(item);
                 }
@@ -193,7 +203,8 @@ namespace tordenia.os.CATone.Invoice
             }
             Logger.GetRoot().Info("异常发票管理器已停止。");
             _isRunning = false;
-            _list.Clear();
+            lock (_listLock)
+                _list.Clear();
         }
 
         #endregion
