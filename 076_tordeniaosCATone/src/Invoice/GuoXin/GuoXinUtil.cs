@@ -129,6 +129,11 @@ namespace tordenia.os.CATone.Invoice.GuoXin
         {
             GuoXinResponseContentWrapper<GuoXinQueryResponseInfo> typeResult = 
                 JsonConvert.DeserializeObject<GuoXinResponseContentWrapper<GuoXinQueryResponseInfo>>(responseContentStr);
+            if (typeResult == null || typeResult.DATA == null)
+            {
+                // A reply without data (an error or pending code) is reported with its code.
+                throw new CAException(string.Format("查询失败[{0}]{1}", typeResult != null ? typeResult.CODE : "", typeResult != null ? typeResult.MESSAGE : ""));
+            }
             emModel.EInvoiceCode = typeResult.DATA.FP_DM;//发票代码
             emModel.EInvoiceNumber = typeResult.DATA.FP_HM;//发票号码
             emModel.URL = typeResult.DATA.PDF_URL; //电子发票PDF文件
