@@ -332,6 +332,11 @@ namespace tordenia.os.CATone.Invoice
                             string json = Encoding.UTF8.GetString(Convert.FromBase64String(message.Interface.Data.content));
                             tordenia.os.CATone.Invoice.GuoXin.GuoXinUtil.GetQueryModel(eInvoice, json);
                         }
+                        else
+                        {
+                            result.ErrCode = (int)Enums.ErrorCode.Error;
+                            result.ErrMsg = "查询失败";
+                        }
                         break;
                     case (int)Enums.PlatformTypeEnum.Ums:
                         UmsEInvoiceService umsService = tordenia.os.Util.ObjectFactory.GetService<UmsEInvoiceService>();
@@ -803,6 +808,11 @@ namespace tordenia.os.CATone.Invoice
                     // This method returns once the confirmation has been submitted.
                     result.ErrCode = (int)Enums.ErrorCode.OK;
                 }
+                else if (response.Code != "E0000")
+                {
+                    result.ErrCode = (int)Enums.ErrorCode.Error;
+                    result.ErrMsg = "红冲确认单提交失败";
+                }
             }
             catch (Exception ex)
             {
@@ -951,7 +961,7 @@ namespace tordenia.os.CATone.Invoice
                     // When the confirmation has no invoice serial number yet, a fast red invoice
                     // is requested for the confirmation's bill. Its order number is "CA" followed
                     // by BillNo.
-                    if (response.Code != "E0000" || string.IsNullOrWhiteSpace(response.Result.List[0].InvoiceSerialNum))
+                    if (response.Code == "E0000" && string.IsNullOrWhiteSpace(response.Result.List[0].InvoiceSerialNum))
                     {
                         tordenia.os.CATone.Invoice.NuoNuoSdk.NuoNuoSdkFastInvoiceRedRequest fastRedRequest = new NuoNuoSdkFastInvoiceRedRequest();
                         fastRedRequest.OrderNo = "CA" + response.Result.List[0].BillNo;
@@ -985,7 +995,7 @@ namespace tordenia.os.CATone.Invoice
                     }
 
 
-                    if (response.Code == "E0000" || response.Result.List[0].OpenStatus == "1")
+                    if (response.Code == "E0000" && response.Result.List[0].OpenStatus == "1")
                     {
                         List<string> serialNos = new List<string>();
                         serialNos.Add(response.Result.List[0].InvoiceSerialNum);
@@ -1103,8 +1113,7 @@ namespace tordenia.os.CATone.Invoice
             ResResult result = new ResResult();
             try
             {
-                // On success the caller gets a new ResResult. AfterOpenEInvoice works on its own
-                // reference and does not change this one.
+                // AfterOpenEInvoice writes its outcome into this ResResult.
                 AfterOpenEInvoice(einvoice, areaParams, result);
             }
             catch (Exception ex)
@@ -1130,10 +1139,10 @@ namespace tordenia.os.CATone.Invoice
                 // The message is saved before UpdateEInvoice overwrites result, so a SuccessPush
                 // reply can still carry the platform's "please wait" text.
                 string message = result.ErrMsg;//开具之后的提示信息,推送时
-                // Assigning the update result to result only replaces this method's local
-                // reference. The ResResult object the caller passed in is not modified by this
-                // assignment.
-                result = UpdateEInvoice(einvoice);
+                // The update outcome is copied into the ResResult object the caller passed in.
+                ResResult updateResult = UpdateEInvoice(einvoice);
+                result.ErrCode = updateResult.ErrCode;
+                result.ErrMsg = updateResult.ErrMsg;
                 result.Data2 = einvoice;
                 if (einvoice.Status == (int)Enums.EInvoiceStatus.SuccessPush)
                 {
