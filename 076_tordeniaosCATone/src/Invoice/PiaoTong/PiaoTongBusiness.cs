@@ -122,7 +122,7 @@ namespace tordenia.os.CATone.Invoice.PiaoTong
             // "F2" rounds to two decimals and uses the current thread culture's decimal separator.
             // For example, 0.06 becomes "0.06".
             goods.TaxRate = taxRate.ToString("F2");
-            goods.Tax = (amount * taxRate).ToString("F2");
+            goods.Tax = (amount * taxRate / (1 + taxRate)).ToString("F2");
             goods.InvoiceAmount = amount.ToString("F2");
             goods.Price = amount.ToString("F2");
             goodsList.Add(goods);
