@@ -51,6 +51,11 @@ namespace tordenia.os.CATone.Invoice.PrisaVikJiuFu
         /// </summary>
         private object _lockObject = new object();
 
+        /// <summary>
+        /// 管理器创建锁对象
+        /// </summary>
+        private static readonly object _managerLock = new object();
+
         #region 百望九赋服务平台上下线管理
         /// <summary>
         /// 获取百望九赋服务平台access_token管理器，如果没有则启动
@@ -58,19 +63,21 @@ namespace tordenia.os.CATone.Invoice.PrisaVikJiuFu
         /// <returns>百望九赋服务平台access_token管理器</returns>
         public static PrisaVikJiuFuAccessTokenManager GetManager()
         {
-            // This check runs outside any lock, so two callers arriving together can each create
-            // and start a manager, and the last assignment wins.
-            if (_manager == null || !_manager._isRunning)
+            // The check and creation run under a static lock, so only one caller at a time can
+            // create and start a manager.
+            lock (_managerLock)
             {
-                _manager = new PrisaVikJiuFuAccessTokenManager();
-                // The lock is taken on a fresh instance no other thread has seen yet, so it does
-                // not serialize concurrent GetManager calls.
-                lock (_manager)
+                if (_manager == null || !_manager._isRunning)
                 {
-                    _manager.Start();
+                    _manager = new PrisaVikJiuFuAccessTokenManager();
+                    // Concurrent GetManager calls are serialized by the static lock above.
+                    lock (_manager)
+                    {
+                        _manager.Start();
+                    }
                 }
+                return _manager;
             }
-            return _manager;
         }
 
         /// <summary>
