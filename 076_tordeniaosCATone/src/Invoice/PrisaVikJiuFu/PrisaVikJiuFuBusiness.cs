@@ -134,10 +134,9 @@ namespace tordenia.os.CATone.Invoice.PrisaVikJiuFu
 
             goods.TaxRate = taxRate.ToString("F2");
             goods.Amount = amount.ToString("F2");
-            // The line tax is taxRate times amount. For example, 0.06 × 100.00 gives 6.0000, which
-            // is sent as "6.00".
-            goods.TaxAmount = (taxRate * amount).ToString("F2");
-            goods.TaxFlag = 0;
+            // The line tax is the supplied taxAmount. For example, 6.0000 is sent as "6.00".
+            goods.TaxAmount = taxAmount.ToString("F2");
+            goods.TaxFlag = taxFlag;
             goodsList.Add(goods);
 
             return this.OpenEInvoice(keyCode, accessKey, reqSerialNo, terminalCode, invoiceKindCode, invoiceType,
