@@ -261,12 +261,12 @@ namespace tordenia.os.CATone.Invoice.PrisaVikJiuFu
         {
             decimal minusValue;
 
-            // Mode 0 compares taxAmount with taxRate + amount; mode 1 compares it with taxRate *
+            // Mode 0 and mode 1 both compare taxAmount with taxRate *
             // amount. Returns true when the difference is outside [0.01, 0.02]. Any other mode
             // returns false.
             if (checkFlag == 0)
             {
-                minusValue = taxRate + amount;
+                minusValue = taxRate * amount;
                 if ((taxAmount - minusValue) <0.01m || (taxAmount - minusValue)>0.02m)
                 {
                     // Each call also records its result in the shared static ResultCheckFlag.
