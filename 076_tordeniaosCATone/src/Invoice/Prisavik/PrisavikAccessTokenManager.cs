@@ -132,6 +132,8 @@ namespace tordenia.os.CATone.Invoice.Prisavik
 
         private object _lockObject = new object();
 
+        private static readonly object _managerLock = new object();
+
         /// <summary>
         /// 获取所有用户的access token
         /// </summary>
@@ -189,9 +191,12 @@ namespace tordenia.os.CATone.Invoice.Prisavik
         /// <returns>access token</returns>
         public PrisavikAccessToken GetAccessToken(string appid)
         {
-            if (AccessTokenList != null && AccessTokenList.ContainsKey(appid))
+            lock (_lockObject)
             {
-                return AccessTokenList[appid];
+                if (AccessTokenList != null && AccessTokenList.ContainsKey(appid))
+                {
+                    return AccessTokenList[appid];
+                }
             }
             return UpdateAccessToken(appid);
         }
@@ -209,15 +214,16 @@ namespace tordenia.os.CATone.Invoice.Prisavik
             }
             Logger.GetRoot().Info(String.Format("正在更新指定用户[{0}]的百旺服务平台的access token...", appid));
             AppUserInfo appUser = PrisavikUtil.AppList[appid];
-            PrisavikAccessToken token = GetAccessToken(appUser);
-            if (AccessTokenList == null)
-            { 
-                AccessTokenList = new Dictionary<string, PrisavikAccessToken>();
-            }
-            if (token != null &&
-                token.ErrCode.ToLower() == "success")
+            PrisavikAccessToken token;
+            lock (_lockObject)
             {
-                lock (AccessTokenList)
+                token = GetAccessToken(appUser);
+                if (AccessTokenList == null)
+                { 
+                    AccessTokenList = new Dictionary<string, PrisavikAccessToken>();
+                }
+                if (token != null &&
+                    token.ErrCode.ToLower() == "success")
                 {
                     if (AccessTokenList.ContainsKey(appUser.AppKey))
                     {
@@ -238,15 +244,15 @@ namespace tordenia.os.CATone.Invoice.Prisavik
         /// <returns>百旺服务平台access token管理器</returns>
         public static PrisavikAccessTokenManager GetManager()
         {
-            if (_manager == null || !_manager._isRunning)
+            lock (_managerLock)
             {
-                _manager = new PrisavikAccessTokenManager();
-                lock(_manager)
+                if (_manager == null || !_manager._isRunning)
                 {
+                    _manager = new PrisavikAccessTokenManager();
                     _manager.Start();
                 }
+                return _manager;
             }
-            return _manager;
         }
 
         /// <summary>
