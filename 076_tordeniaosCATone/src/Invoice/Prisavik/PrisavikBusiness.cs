@@ -194,8 +194,8 @@ namespace tordenia.os.CATone.Invoice.Prisavik
         /// <summary>
         /// Issues an invoice with one line of quantity 1, where the unit price and line amount both
         /// equal the amount. Tax is the amount times the rate, so amount 100 at rate 0.13 gives a
-        /// tax of "13.00". The same product is passed as the invoice tax total, so the net becomes
-        /// 87.00.
+        /// tax of "13.00". The same product is passed as the invoice tax total and added to the
+        /// amount for the invoice total, so the net stays 100.00.
         /// </summary>
         public PrisavikResponse OpenEInvoice(string appId, string pkey, string orderNo, string xfnsrsbh,
             string gfmc, string goodsCode, string goodsName, string goodsModel, decimal amount, decimal taxRate, string remark)
@@ -213,7 +213,7 @@ namespace tordenia.os.CATone.Invoice.Prisavik
             goods.TaxRate = taxRate.ToString("F2");
             goods.TaxAmount = (amount * taxRate).ToString("F2");
             goodslist.Add(goods);
-            return OpenEInvoice(appId, pkey, orderNo, xfnsrsbh, gfmc, goodslist, amount, amount * taxRate, remark);
+            return OpenEInvoice(appId, pkey, orderNo, xfnsrsbh, gfmc, goodslist, amount + amount * taxRate, amount * taxRate, remark);
         }
 
         #endregion
