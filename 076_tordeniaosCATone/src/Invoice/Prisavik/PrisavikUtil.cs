@@ -58,11 +58,15 @@ namespace tordenia.os.CATone.Invoice.Prisavik
                 // Lazy fill: when the cache is empty, subscribers receive the live dictionary and
                 // are expected to fill it in place. The getter's return value reflects what they
                 // added.
-                if (_appList.Count == 0 && _AppListCacheUpdated != null)
+                lock (_appListLock)
                 {
-                    _AppListCacheUpdated(null, new AppListCacheUpdateEventArgs(_appList));
+                    EventHandler<AppListCacheUpdateEventArgs> handler = _AppListCacheUpdated;
+                    if (_appList.Count == 0 && handler != null)
+                    {
+                        handler(null, new AppListCacheUpdateEventArgs(_appList));
+                    }
+                    return _appList;
                 }
-                return _appList;
             }
             set
             {
@@ -78,6 +82,7 @@ namespace tordenia.os.CATone.Invoice.Prisavik
         }
 
         private static Dictionary<string, AppUserInfo> _appList = new Dictionary<string, AppUserInfo>();
+        private static readonly object _appListLock = new object();
         #endregion
 
         /// <summary>
