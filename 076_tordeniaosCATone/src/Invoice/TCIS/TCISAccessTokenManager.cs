@@ -16,10 +16,13 @@ namespace tordenia.os.CATone.Invoice.TCIS
         {
             if (_manager == null || !_manager._isRunning)
             {
-                _manager = new TCISAccessTokenManager();
-                lock (_manager)
+                lock (_managerLock)
                 {
-                    _manager.Start();
+                    if (_manager == null || !_manager._isRunning)
+                    {
+                        _manager = new TCISAccessTokenManager();
+                        _manager.Start();
+                    }
                 }
             }
             return _manager;
@@ -77,6 +80,11 @@ namespace tordenia.os.CATone.Invoice.TCIS
         /// 锁
         /// </summary>
         private object _lockObject = new object();
+
+        /// <summary>
+        /// AccessToken列表的锁
+        /// </summary>
+        private readonly object _tokenListLock = new object();
 
         private TCISAccessTokenManager()
         {
@@ -171,14 +179,14 @@ namespace tordenia.os.CATone.Invoice.TCIS
         /// <returns></returns>
         public TCISAccessToken GetAccessToken(string appid)
         {
-            if (AccessTokenList != null && AccessTokenList.ContainsKey(appid))
+            lock (_tokenListLock)
             {
-                return AccessTokenList[appid];
+                if (AccessTokenList != null && AccessTokenList.ContainsKey(appid))
+                {
+                    return AccessTokenList[appid];
+                }
             }
-            else
-            {
-                return UpdateAccessToken(appid);
-            }
+            return UpdateAccessToken(appid);
         }
         /// <summary>
         /// 获取AccessToken
@@ -193,14 +201,21 @@ namespace tordenia.os.CATone.Invoice.TCIS
             //除了从server获取值之外，更新AccessTokens
             AppUserInfo appuser = TCISUtil.AppList[appid];
             TCISAccessToken result = GetAccessToken(appuser);
-            if (AccessTokenList == null)
+            lock (_tokenListLock)
             {
-                AccessTokenList = new Dictionary<string, TCISAccessToken>();
+                if (AccessTokenList == null)
+                {
+                    AccessTokenList = new Dictionary<string, TCISAccessToken>();
+                }
             }
             if (result != null && result.ErrCode == "1")
             {
-                lock (AccessTokenList)
+                lock (_tokenListLock)
                 {
+                    if (AccessTokenList == null)
+                    {
+                        AccessTokenList = new Dictionary<string, TCISAccessToken>();
+                    }
                     if (AccessTokenList.ContainsKey(appuser.AppKey))
                     {
                         AccessTokenList[appuser.AppKey] = result;
@@ -242,7 +257,10 @@ namespace tordenia.os.CATone.Invoice.TCIS
             }
 
             //重新设置列表
-            AccessTokenList = dicAccessTokenList;
+            lock (_tokenListLock)
+            {
+                AccessTokenList = dicAccessTokenList;
+            }
         }
 
         /// <summary>
@@ -268,5 +286,10 @@ namespace tordenia.os.CATone.Invoice.TCIS
         /// 单例对象
         /// </summary>
         private static TCISAccessTokenManager _manager = null;
+
+        /// <summary>
+        /// 单例创建锁
+        /// </summary>
+        private static readonly object _managerLock = new object();
     }
 }
