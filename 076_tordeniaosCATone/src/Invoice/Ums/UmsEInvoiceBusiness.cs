@@ -39,8 +39,9 @@ namespace tordenia.os.CATone.Invoice.Ums
                 // A fresh message id is set on every call, so retrying the same request object
                 // still sends a new id.
                 requestObj.MsgId = Guid.NewGuid().ToString();
-                // A sign already present is reused as is; since MsgId changed above, a sign left
-                // over from an earlier attempt is not recomputed.
+                // Since MsgId changed above, a sign left over from an earlier attempt is cleared
+                // so it is recomputed for the new message id.
+                requestObj.Sign = null;
                 if (String.IsNullOrEmpty(requestObj.Sign))
                 {
                     requestObj.Sign = UmsEInvoiceUtil.GenerateSign(key, requestObj);
