@@ -226,11 +226,10 @@ namespace tordenia.os.CATone.Invoice.Ums
             if(!string.IsNullOrEmpty(einvoice.Gfyhmczh)
                 && (string.IsNullOrEmpty(einvoice.Gfyhmc) || string.IsNullOrEmpty(einvoice.Gfyhzh)))
             {
-                // Splits at the first space or comma only, and the bank name takes the first part;
-                // text after a second separator is lost, and a leading separator leaves the name
-                // empty.
-                string[] tmp = einvoice.Gfyhmczh.Split(new char[] { ' ', ',' });
-                request.Gfyhmczh = tmp[0];
+                // Splits at spaces or commas, ignoring empty parts; the bank name takes the first
+                // part and text after the second part is lost.
+                string[] tmp = einvoice.Gfyhmczh.Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
+                request.Gfyhmczh = tmp.Length > 0 ? tmp[0] : "";
                 request.BuyerAccount = tmp.Length > 1 ? tmp[1] : "";
             }
             else
