@@ -95,7 +95,7 @@ namespace tordenia.os.CATone.Msg
             string strMaxMsgId = string.Empty;
             if (maxMsgId > 0)
             {
-                strMaxMsgId = string.Format(" AND AUTOID<={0}", maxMsgId);
+                strMaxMsgId = string.Format(" AND AUTOID<{0}", maxMsgId);
             }
             string sqlCount = string.Format(@"SELECT SUM(rownum) AS rownum 
                 FROM (SELECT COUNT(1) AS rownum FROM Cat_Messages WHERE (`To`={0} OR AreaAuditor={0}){1} 
