@@ -17,7 +17,7 @@ namespace tordenia.os.CATone.Order
     {
         private OrderDao _orderDao;
         /// <summary>
-        /// A plain, non-thread-safe Queue. Add can run on callers' threads while the worker thread
+        /// A plain Queue, locked on itself: Add can run on callers' threads while the worker thread
         /// dequeues.
         /// </summary>
         private Queue<OrderModel> NoticeList { get; set; }
@@ -55,7 +55,7 @@ namespace tordenia.os.CATone.Order
 
         public void Add(OrderModel order)
         {
-            NoticeList.Enqueue(order);
+            lock (NoticeList) { NoticeList.Enqueue(order); }
         }
 
         bool _isRunning = false;
@@ -87,7 +87,7 @@ namespace tordenia.os.CATone.Order
                 {
                     foreach (var item in list)
                     {
-                        NoticeList.Enqueue(item);
+                        lock (NoticeList) { NoticeList.Enqueue(item); }
                     }
                 }
             }
@@ -127,14 +127,15 @@ namespace tordenia.os.CATone.Order
                 count++;
                 try
                 {
-                    var order = NoticeList.Dequeue();
+                    OrderModel order;
+                    lock (NoticeList) { order = NoticeList.Dequeue(); }
                     // An order that is not yet due goes to the back of the queue. Because it still
                     // counts toward the pass, a queue holding only future orders is rechecked
                     // every 200 ms, with a 2 s pause after each pass.
                     if (order.AutoRefundTime > DateTime.Now)
                     {
                         ///延迟退款
-                        NoticeList.Enqueue(order);
+                        lock (NoticeList) { NoticeList.Enqueue(order); }
                         continue;
                     }
                     //退款
@@ -152,7 +153,7 @@ namespace tordenia.os.CATone.Order
                     }
                     else
                     {
-                        NoticeList.Enqueue(order);
+                        lock (NoticeList) { NoticeList.Enqueue(order); }
                         order.AutoRefundTimes++;
                     }
                 }
@@ -204,7 +205,7 @@ namespace tordenia.os.CATone.Order
             if (_manager == null) return;
             Logger.GetRoot().Info("自动退款管理器正在停止中......");
             _isRunning = false;
-            NoticeList.Clear();
+            lock (NoticeList) { NoticeList.Clear(); }
         }
 
         public void Dispose()
