@@ -1342,7 +1342,12 @@ namespace tordenia.os.CATone.Order
                 try
                 {
                     // 通知进出控制系统缴费成功
-                    SubmitChargeInfoToPark(parkId, order, true);
+                    var submitResult = SubmitChargeInfoToPark(parkId, order, true);
+                    if (submitResult.ErrCode != 0)
+                    {
+                        retVal.ErrCode = submitResult.ErrCode;
+                        retVal.ErrMsg = submitResult.ErrMsg;
+                    }
                 }
                 catch (Exception ex)
                 {
