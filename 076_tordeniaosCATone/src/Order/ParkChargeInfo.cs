@@ -267,6 +267,7 @@ namespace tordenia.os.CATone.Order
             order.AreaID = AreaID;
             order.BillDiscounts = BillDiscounts;
             order.ShoppingBills = ShoppingBills;
+            order.ShoppingBillPolicy = Info.ShoppingBillPolicy;
 
             return order;
         }
