@@ -62,7 +62,7 @@ namespace tordenia.os.CATone.Order
         /// <param name="order"></param>
         public void Add(OrderModel order)
         {
-            NoticeList.Enqueue(order);
+            lock (NoticeList) { NoticeList.Enqueue(order); }
         }
 
         private bool _isRunning = false;
@@ -99,7 +99,7 @@ namespace tordenia.os.CATone.Order
                 {
                     foreach (var order in orders)
                     {
-                        NoticeList.Enqueue(order);
+                        lock (NoticeList) { NoticeList.Enqueue(order); }
                     }
                 }
             }
@@ -142,9 +142,10 @@ namespace tordenia.os.CATone.Order
                 Thread.Sleep(200);
                 current++;
 
+                OrderModel order = null;
                 try
                 {
-                    OrderModel order = NoticeList.Dequeue();
+                    lock (NoticeList) { order = NoticeList.Dequeue(); }
 
                     ResResult ret = orderService.SubmitParkChargeInfo2(order.AreaID, order);
                     if (ret.ErrCode != 0)
@@ -158,7 +159,7 @@ namespace tordenia.os.CATone.Order
                         }
                         else
                         {
-                            NoticeList.Enqueue(order);
+                            lock (NoticeList) { NoticeList.Enqueue(order); }
                             // The counter is raised after requeueing; both refer to the same
                             // object, so the next attempt sees the new count.
                             order.NoticeParkTimes++;
@@ -170,6 +171,11 @@ namespace tordenia.os.CATone.Order
                     // Any error, including from Dequeue, is logged and the loop carries on, so one
                     // bad record does not stop the thread.
                     Logger.GetRoot().Error("把待通知的订单列表中的记录通知车场时出现错误。", ex);
+                    if (null != order)
+                    {
+                        order.NoticeParkTimes++;
+                        lock (NoticeList) { NoticeList.Enqueue(order); }
+                    }
                 }
 
                 if (total == current)
@@ -193,7 +199,7 @@ namespace tordenia.os.CATone.Order
             _isRunning = false;
             // Clearing drops orders still waiting; the ones that failed before are read again from
             // the DAO on the next Start.
-            NoticeList.Clear();
+            lock (NoticeList) { NoticeList.Clear(); }
         }
 
         /// <summary>
