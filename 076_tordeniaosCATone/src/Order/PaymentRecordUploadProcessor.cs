@@ -50,8 +50,7 @@ namespace tordenia.os.CATone.Order
         }
 
         /// <summary>
-        /// A null or empty batch is still enqueued; the worker later skips a null batch with a
-        /// warning, while an empty one fails to save on every try.
+        /// A null or empty batch is still enqueued; the worker later skips it with a warning.
         /// </summary>
         public void AddData(List<OrderModel> order)
         {
@@ -98,14 +97,15 @@ namespace tordenia.os.CATone.Order
                     saveOrders = _PaymentRecordSaveQueue.Dequeue();
                 }
 
-                if (saveOrders == null)
+                if (saveOrders == null || saveOrders.Count == 0)
                 {
                     Logger.GetRoot().Warn(string.Format("从队列中取出的车场支付记录为空[剩余数={0}]", _PaymentRecordSaveQueue.Count));
                     continue;
                 }
+                saveOrders = new List<OrderModel>(saveOrders);
 
-                // The same batch is retried with no limit until it saves, so later batches wait
-                // behind a batch that keeps failing.
+                // A failed batch is retried until it saves; when other batches are waiting it goes
+                // back to the end of the queue so they are not held behind it.
                 while (true)
                 {
                     try
@@ -136,6 +136,15 @@ namespace tordenia.os.CATone.Order
                     {
                         failedInterval = PaymentRecordUploadProcessor.MAX_FAILED_INTERVAL;
                     }
+
+                    lock (_lockPaymentRecordSaveQueue)
+                    {
+                        if (_PaymentRecordSaveQueue.Count > 0)
+                        {
+                            _PaymentRecordSaveQueue.Enqueue(saveOrders);
+                            break;
+                        }
+                    }
                 }
                 System.Threading.Thread.Sleep(10);
             }
@@ -143,7 +152,7 @@ namespace tordenia.os.CATone.Order
 
 
         /// <summary>
-        /// A non-zero ErrCode means the batch failed, including when the batch is empty.
+        /// A non-zero ErrCode means the batch failed; an empty batch counts as saved.
         /// </summary>
         private ResResult SavePaymentRecord(List<OrderModel> orders)
         {
@@ -153,17 +162,19 @@ namespace tordenia.os.CATone.Order
             {
                 if (orders.Any())
                 {
-                    foreach (var item in orders)
+                    while (orders.Count > 0)
                     {
+                        var item = orders[0];
                         // Every record is stored as paid, with the exit time as the trade time and
                         // the park notice marked as done.
                         item.Status = OrderStatus.PAYMENT;
                         item.TradeTime = item.OutDate;
                         item.NoticeParkResult = 1;
                         item.NoticeParkTime = DateTime.Now;
-                        // Records are inserted one at a time, so a failure part way through leaves
-                        // the earlier ones stored, and the retry inserts them again.
+                        // Records are inserted one at a time, and each stored record is removed
+                        // from the batch, so a retry inserts only the ones not yet stored.
                         OrderDao.InsertOrder(item);
+                        orders.RemoveAt(0);
                     }
                     result = new ResResult(0, "上传成功");
                 }
