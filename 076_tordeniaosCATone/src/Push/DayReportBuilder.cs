@@ -104,9 +104,9 @@ namespace tordenia.os.CATone.Push
                         titleStyle.FillBackgroundColor = NPOI.HSSF.Util.HSSFColor.Red.Index;//设置背景颜色
 
                         #endregion
-                        // Every sheet gets the same name, but NPOI requires sheet names to be
-                        // unique within a workbook.
-                        sheet = (HSSFSheet)workbook.CreateSheet("日缴费记录表");
+                        // Sheets after the first get a numeric suffix, as NPOI requires sheet
+                        // names to be unique within a workbook.
+                        sheet = (HSSFSheet)workbook.CreateSheet(sheetCount == 1 ? "日缴费记录表" : "日缴费记录表" + sheetCount);
                         var firstRow = sheet.CreateRow(0);
                         var secendRow = sheet.CreateRow(1);
                         for (int j = 0; j < headers.Length; j++)
