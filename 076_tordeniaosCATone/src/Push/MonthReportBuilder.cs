@@ -226,6 +226,7 @@ namespace tordenia.os.CATone.Push
             catch (Exception ex)
             {
                 Logger.GetRoot().ErrorFormat("导出月报表文件失败:{0}", ex);
+                return string.Empty;
             }
             Logger.GetRoot().InfoFormat("生成月报表文件[{0}]", excelPath);
             return excelPath;
