@@ -27,7 +27,7 @@ namespace tordenia.os.CATone.Push
         /// </summary>
         public override string CreateReportFile(ResResult data)
         {
-            if (data == null) return string.Empty;
+            if (data == null || data.List.Count == 0) return string.Empty;
             string date = DateTimeExtensions.StartOfWeek(DateTime.Now, DayOfWeek.Monday).ToString("yyyyMMdd");
             string filename = string.Format("{0}\\周简报表_{1}.xls", ReportHost.ReportDir, date);
             try
