@@ -152,7 +152,7 @@ namespace tordenia.os.CATone.Server
 
             str += string.Format("{0}: \r\n", "Body");
             str += string.Format("{0} = {1}\r\n", "ParkID", this.ParkID);
-            str += string.Format("{0} = {1}", "Password", this.Password);
+            str += string.Format("{0} = {1}", "Password", "******");
 
             return str;
         }
