@@ -186,7 +186,7 @@ namespace tordenia.os.CATone.Server
                 packetData["ID"] = id.ToString();
                 packetData["data"] = reqData;
 
-                var rtnRes = communicate.Send(packetData, timeout * 1000);
+                var rtnRes = communicate.Send(packetData, timeout);
                 res = ResJsonPacket.Create(rtnRes);
             }
             catch (Exception e)
