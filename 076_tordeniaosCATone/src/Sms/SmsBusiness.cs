@@ -618,6 +618,10 @@ namespace tordenia.os.CATone.Sms {
 				// before the clear.
 				this.SmsDao.ClearAddSmsObserve();
 				this.SmsDao.ResetSmsObserveTotalNum();
+				if (setModel != null) {
+					setModel.SetItemValue("IsStopSmsService", "0");
+					infoService.UpdateSysInfoSet(setModel);
+				}
 			}
 			catch (Exception ex) {
 				result.ErrCode = (int)ErrorCode.UnSpecific;
