@@ -107,16 +107,26 @@ namespace tordenia.os.CATone.SubSystemInfo
             {
                 // The subsystem list and both settings are read again on every pass, so changes
                 // take effect without restarting this service.
-                List<SubSystemInfoModel> listModels = SubSystemInfoDao.GetNeedRestartSystem();
-                //获取服务器重启时间
-                RestartTime = SysService.GetMonRebootTimeForSubSite().ErrMsg;
-                // The interval setting must parse as a whole number of days.
-                RestInterval = Convert.ToInt32(SysService.GetMonRebootIntervalForSubSite().ErrMsg);
+                List<SubSystemInfoModel> listModels;
+                try
+                {
+                    listModels = SubSystemInfoDao.GetNeedRestartSystem();
+                    //获取服务器重启时间
+                    RestartTime = SysService.GetMonRebootTimeForSubSite().ErrMsg;
+                    // The interval setting must parse as a whole number of days.
+                    RestInterval = Convert.ToInt32(SysService.GetMonRebootIntervalForSubSite().ErrMsg);
+                }
+                catch (Exception ex)
+                {
+                    Logger.GetRoot().Error(string.Format("自动重启子系统网站时出现错误。"), ex);
+                    System.Threading.Thread.Sleep(1000);
+                    continue;
+                }
                 // Restarts fire only when the clock shows exactly RestartTime, compared as a
                 // zero-padded 24-hour "HH:mm" string. On the first run any matching day qualifies.
-                // After that, the day must be exactly RestartDay plus RestInterval: last restart
+                // After that, the day must be on or after RestartDay plus RestInterval: last restart
                 // on the 5th with interval 2 fires on the 7th.
-                if (listModels != null && listModels.Count > 0 && RestartTime == DateTime.Now.ToString("HH:mm")&&(RestartDay == null ||RestartDay.Value.AddDays(RestInterval).Date==DateTime.Now.Date))
+                if (listModels != null && listModels.Count > 0 && RestartTime == DateTime.Now.ToString("HH:mm")&&(RestartDay == null ||RestartDay.Value.AddDays(RestInterval).Date<=DateTime.Now.Date))
                 {
                     try
                     {
