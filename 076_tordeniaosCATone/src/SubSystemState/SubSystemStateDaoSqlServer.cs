@@ -57,7 +57,7 @@ namespace tordenia.os.CATone.SubSystemState
             }
             else
             {
-                // A missing state row reads as State 0, matching the isnull(a.State,0) filter.
+                // A missing state row reads as State 0, matching the COALESCE(a.State,0) filter.
                 model.State = 0;
             }
             if (row["Remark"] != System.DBNull.Value)
@@ -136,8 +136,8 @@ namespace tordenia.os.CATone.SubSystemState
                 }
                 if (condition.State.HasValue)
                 {
-                    // isnull lets a filter on State 0 also match subsystems with no state row.
-                    sb.Append(string.Format(" AND isnull(a.State,0)={0}", condition.State.Value));
+                    // COALESCE lets a filter on State 0 also match subsystems with no state row.
+                    sb.Append(string.Format(" AND COALESCE(a.State,0)={0}", condition.State.Value));
                 }
                 if (condition.CreateDateStart.HasValue)
                 {
