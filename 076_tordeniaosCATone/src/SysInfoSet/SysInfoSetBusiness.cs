@@ -43,12 +43,13 @@ namespace tordenia.os.CATone.SysInfoSet
             ResResult result = new ResResult();
             try
             {
-                // If the load throws, the cache has already been assigned a model before
-                // ConfigList was set, so later calls return it without retrying the load.
+                // The cache is assigned only after ConfigList is loaded, so a failed load is
+                // retried on the next call.
                 if (_catSysInfoSet == null)
                 {
-                    _catSysInfoSet = new CatSysInfoSetModel();
-                    _catSysInfoSet.ConfigList = SysInfoSetDao.GetItemValues("Cat");
+                    CatSysInfoSetModel model = new CatSysInfoSetModel();
+                    model.ConfigList = SysInfoSetDao.GetItemValues("Cat");
+                    _catSysInfoSet = model;
                 }
                 result.Data2 = _catSysInfoSet;
             }
@@ -71,8 +72,9 @@ namespace tordenia.os.CATone.SysInfoSet
             {
                 if (_catMonInfoSet == null)
                 {
-                    _catMonInfoSet = new CatSysInfoSetModel();
-                    _catMonInfoSet.ConfigList = SysInfoSetDao.GetItemValues("Mon");
+                    CatSysInfoSetModel model = new CatSysInfoSetModel();
+                    model.ConfigList = SysInfoSetDao.GetItemValues("Mon");
+                    _catMonInfoSet = model;
                 }
                 result.Data2 = _catMonInfoSet;
             }
