@@ -105,7 +105,7 @@ namespace tordenia.os.CATone.Third.Privoro
             {
                 // The whole dictionary reference is swapped. A null or empty list stops the
                 // manager.
-                _appList = appList;
+                _appList = appList ?? new Dictionary<string, ThirdAppInfo>();
             }
             if (_appList == null || _appList.Count == 0)
             {
