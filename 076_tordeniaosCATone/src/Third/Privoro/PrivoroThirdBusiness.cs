@@ -237,6 +237,11 @@ namespace tordenia.os.CATone.Third.Privoro
         /// <returns>查询结果，入住订单的状态为有效时返回成功，否则返回失败</returns>
         public ResResult ExistsValidOrder(ThirdPlatformModel thirdPlatformInfo, string mobile)
         {
+            return this.ExistsValidOrder(thirdPlatformInfo, mobile, false);
+        }
+
+        private ResResult ExistsValidOrder(ThirdPlatformModel thirdPlatformInfo, string mobile, bool sessionRenewed)
+        {
             // The result starts as a failure and is cleared only when a stay falls inside the
             // window. Every other path keeps ErrCode 1 with a message.
             ResResult resResult = new ResResult(1, "无法从酒店平台查询入住订单");
@@ -289,9 +294,9 @@ namespace tordenia.os.CATone.Third.Privoro
                     orderQueryResponse = response as PrivoroOrderQueryResponse;
                     // Only this session-invalid code triggers a new login. Other failure codes
                     // keep the initial error message.
-                    if (orderQueryResponse != null && orderQueryResponse.Code != null && orderQueryResponse.Code == "xmsopen.exception.request.session.invalid")
+                    if (!sessionRenewed && orderQueryResponse != null && orderQueryResponse.Code != null && orderQueryResponse.Code == "xmsopen.exception.request.session.invalid")
                     {
-                        // The session is renewed and the whole check is run again with it. That
+                        // The session is renewed and the whole check is run again once with it. That
                         // nested call's result is returned directly.
                         token = PrivoroSessionManager.GetManager().UpdateAccessToken(thirdPlatformInfo.AppID, thirdPlatformInfo.ProductCode);
                         if (token == null || string.IsNullOrEmpty(token.Token))
@@ -299,7 +304,7 @@ namespace tordenia.os.CATone.Third.Privoro
                             throw new CAException(1, "无法获取酒店平台的登录session");
                         }
 
-                        return this.ExistsValidOrder(thirdPlatformInfo, mobile);
+                        return this.ExistsValidOrder(thirdPlatformInfo, mobile, true);
                     }
                 }
             }
