@@ -25,5 +25,22 @@ namespace CATone.Tests
             Assert.Equal("owner1", db.Scalar("SELECT UserName FROM Cat_User WHERE Mobile='13800000001'"));
             Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(1) FROM Cat_UserConfig WHERE UserID=" + user.UserID)));
         }
+
+        // job: the system manager deletes an app user (UserService.DeleteAppUser) - the deleted user's park
+        // management rows go, and the manager keeps his own
+        [Fact]
+        public void DeletedUserLosesParkManagementAndManagerKeepsHis()
+        {
+            db.Scalar("INSERT INTO Cat_User(UserID,UserName,UserType,Mobile,UserStatus,status,Psw,LoginFailNum) VALUES(7611,'sysmgr'," + (int)UserType.SysManager + ",'13800007611',1,1,'x',0)");
+            db.Scalar("INSERT INTO Cat_User(UserID,UserName,UserType,Mobile,UserStatus,status,Psw,LoginFailNum) VALUES(7612,'keeper',10,'13800007612',1,1,'x',0)");
+            db.Scalar("INSERT INTO Cat_ManageUser(AreaID,UserID) VALUES(761,7611)");
+            db.Scalar("INSERT INTO Cat_ManageUser(AreaID,UserID) VALUES(762,7612)");
+
+            ResResult result = ObjectFactory.GetService<UserService>().DeleteAppUser(7611, 7612);
+
+            Assert.Equal(0, result.ErrCode);
+            Assert.Equal(0L, Convert.ToInt64(db.Scalar("SELECT COUNT(1) FROM Cat_ManageUser WHERE UserID=7612")));
+            Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(1) FROM Cat_ManageUser WHERE UserID=7611")));
+        }
     }
 }

@@ -200,7 +200,7 @@ namespace tordenia.os.CATone.User
         {
             StringBuilder sbSQL = new StringBuilder();
             sbSQL.AppendFormat(@" UPDATE Cat_User SET UserStatus={2},Mobile='',Email='',LMUserID={0},LMDateTime={3} WHERE UserID={1} ", userId, deletedUserId, (int)UserStatus.删除, GetFieldValueSql(DateTime.Now));
-            sbSQL.AppendFormat(" delete from Cat_ManageUser where UserID = {0} ", userId);
+            sbSQL.AppendFormat(" delete from Cat_ManageUser where UserID = {0} ", deletedUserId);
             return DBAccessor.ExecuteNonQuery(sbSQL.ToString());
         }
 
