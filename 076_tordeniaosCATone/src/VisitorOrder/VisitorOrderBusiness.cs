@@ -683,9 +683,9 @@ namespace tordenia.os.CATone.VisitorOrder
                 }
 
                 vom = VOrderMapDao.GetVisitorOrder(autoID);
-                // A positive type at step 0 means the order is already finished, so repeating an
-                // approval or refusal is rejected.
-                if (vom.VisitorApprovalType > 0 && vom.VisitorApprovalStep == 0)
+                // A positive type at step 0, or type 0 with a decided status, means the order is
+                // already finished, so repeating an approval or refusal is rejected.
+                if ((vom.VisitorApprovalType > 0 && vom.VisitorApprovalStep == 0) || (vom.VisitorApprovalType == 0 && vom.OrderStatus != 0))
                 {
                     throw new Exception("已审批完成，不能再次处理");
                 }
@@ -993,6 +993,9 @@ namespace tordenia.os.CATone.VisitorOrder
         {
             // Each SMS goes on its own thread, so a slow SMS gateway does not block the request.
             // Because the thread reads vom when it runs, later changes to the model are seen.
+            var msgText = msg.ToString();
+            var msgTypeText = msg.MsgType.ToString("D");
+            var msgId = msg.MsgID;
             Thread thread = new Thread(new ThreadStart(delegate
             {
                 // Step 0 texts the visitor with confirm type 1 when approved and type 2 otherwise.
@@ -1003,11 +1006,11 @@ namespace tordenia.os.CATone.VisitorOrder
                     {
                         if (vom.OrderStatus == 1)
                         {
-                            SmsManager.GetSmsManager().SendSms(vom.VisitorPhone, SmsType.VisitorMessageConfirm_1, msg.ToString(), msg.MsgType.ToString("D"), msg.MsgID);
+                            SmsManager.GetSmsManager().SendSms(vom.VisitorPhone, SmsType.VisitorMessageConfirm_1, msgText, msgTypeText, msgId);
                         }
                         else
                         {
-                            SmsManager.GetSmsManager().SendSms(vom.VisitorPhone, SmsType.VisitorMessageConfirm_2, msg.ToString(), msg.MsgType.ToString("D"), msg.MsgID);
+                            SmsManager.GetSmsManager().SendSms(vom.VisitorPhone, SmsType.VisitorMessageConfirm_2, msgText, msgTypeText, msgId);
                         }
                     }
                     catch (Exception ex)
@@ -1019,7 +1022,7 @@ namespace tordenia.os.CATone.VisitorOrder
                 {
                     try
                     {
-                        SmsManager.GetSmsManager().SendSms(approvalUser.Mobile, SmsType.VisitorMessage, msg.ToString(), msg.MsgType.ToString("D"), msg.MsgID);
+                        SmsManager.GetSmsManager().SendSms(approvalUser.Mobile, SmsType.VisitorMessage, msgText, msgTypeText, msgId);
                     }
                     catch (Exception ex)
                     {
