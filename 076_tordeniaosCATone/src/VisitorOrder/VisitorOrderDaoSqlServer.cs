@@ -21,7 +21,7 @@ namespace tordenia.os.CATone.VisitorOrder
         /// </summary>
         const string SQL_GET_GUEST = @"
                 SELECT a.AutoID,a.AreaID,a.OrderNo,c.UserName,c.Gender,a.GuestedUserID,d.UserName,d.Gender,c.IdentityType
-                       ,c.IdentityNo,c.FacePhotoUrl,c.FacePhoto,c.IdentityPhoto,null as VisitedPhone,d.Mobile,a.UsefulDate,a.InvaliDate,a.ApplyCausation,a.CUserID,a.CDateTime,a.LMUserID,a.LMDateTime,a.OrderStatus
+                       ,c.IdentityNo,c.FacePhotoUrl,c.FacePhoto,c.IdentityPhoto,d.Mobile as VisitedPhone,null as VisitorPhone,a.UsefulDate,a.InvaliDate,a.ApplyCausation,a.CUserID,a.CDateTime,a.LMUserID,a.LMDateTime,a.OrderStatus
                        ,a.DeptNo,a.DeptName,a.VisitedCellID,a.VisitedCellName,a.GuestedCompanyID as VisitedCompanyID,a.GuestedCompanyName as VisitedCompanyName,null as VisitorApprovalType,null as VisitorApprovalStep,null as EnableFixedVisitedUser
                        ,a.VisitByCar,a.LicensePlate,a.ParkBookingOrderNo,null as AccompanyNameAndPhone,null as Remark,null as VisitorWorkUnit
                        ,b.AreaName,0 as RecordType
@@ -171,13 +171,14 @@ namespace tordenia.os.CATone.VisitorOrder
         }
 
         /// <summary>
-        /// Paged search across visitor and guest orders. The same where clause is applied to both
-        /// halves of the union and to the count query, so it may only use columns that exist in
+        /// Paged search across visitor and guest orders. The same where clause, apart from the message
+        /// type in the user filter, is applied to both halves of the union and to the count query, so it may only use columns that exist in
         /// both tables under the alias a.
         /// </summary>
         public DBQueryResult<VisitorOrderModel> GetVisitorOrderList(VisitorOrderModel model, DBQueryFormat queryFormat = null)
         {
             string whereSql = " where 1=1";
+            string guestWhereSql = null;
             if (model != null)
             {
                 // An AreaID of 0 still filters; only a negative value skips the area filter.
@@ -206,25 +207,29 @@ namespace tordenia.os.CATone.VisitorOrder
                     whereSql += string.Format(" and ({0})", SqlUtil.GetSqlWhere("a.AreaID", model.AreaIDs));
                 }
 
-                // Limits the results to orders for which a type-19 message was sent to this user,
+                // Limits the results to orders for which a type-19 message (type-22 guest order
+                // application messages for guest orders) was sent to this user,
                 // searching both live and history messages. SourceKey holds the order AutoID as
                 // text.
                 if (model.CUserID > 0)
                 {
-                    whereSql += string.Format(" and a.AutoID in (select cast(SourceKey as int) from Cat_Messages where [To]={0} and MsgType=19 union all select cast(SourceKey as int) from Cat_MessagesHistory where [To]={0} and MsgType=19)", model.CUserID);
+                    string msgFilter = " and a.AutoID in (select cast(SourceKey as int) from Cat_Messages where [To]={0} and MsgType={1} union all select cast(SourceKey as int) from Cat_MessagesHistory where [To]={0} and MsgType={1})";
+                    guestWhereSql = whereSql + string.Format(msgFilter, model.CUserID, (int)CatMsgType.ApplyGuestOrder);
+                    whereSql += string.Format(msgFilter, model.CUserID, 19);
                 }
             }
+            guestWhereSql = guestWhereSql ?? whereSql;
 
             // The count adds the matches from both tables, so the total covers the whole union.
             string sqlCount = string.Format(
                 @"SELECT SUM(rownum) AS rownum 
                 FROM (SELECT COUNT(1) AS rownum FROM Cat_VisitorOrder a {0}
-                    UNION ALL SELECT COUNT(1) AS rownum FROM Cat_GuestOrder a {0}) AS temp"
-                , whereSql);
+                    UNION ALL SELECT COUNT(1) AS rownum FROM Cat_GuestOrder a {1}) AS temp"
+                , whereSql, guestWhereSql);
 
-            // Placeholders: {1} is the visitor select, {2} the guest select and {3} the shared
-            // where clause; both selects end in FROM/JOIN, so the clause can be appended to each.
-            string sql = string.Format("{0} FROM ({1} {3} UNION ALL {2} {3}) AS tempCat_VisitorOrder", SQL_GET_WITH_ROWNUM, SQL_GET, SQL_GET_GUEST, whereSql);
+            // Placeholders: {1} is the visitor select, {2} the guest select, {3} the visitor
+            // where clause and {4} the guest one; both selects end in FROM/JOIN, so a clause can be appended to each.
+            string sql = string.Format("{0} FROM ({1} {3} UNION ALL {2} {4}) AS tempCat_VisitorOrder", SQL_GET_WITH_ROWNUM, SQL_GET, SQL_GET_GUEST, whereSql, guestWhereSql);
 
             return DBAccessor.QueryWithFormat<VisitorOrderModel>(sqlCount, sql, this, queryFormat);
         }
