@@ -762,7 +762,9 @@ namespace tordenia.os.CATone {
                             ThirdAppInfo appInfo = new ThirdAppInfo(ap.ThirdPlatform.AppID, ap.ThirdPlatform.AppSecret, ap.ThirdPlatform.PlatformNo, ap.ThirdPlatform.Url, ap.ThirdPlatform.AheadOfTimeOnRefreshAccessToken,ap.ThirdPlatform.ProductCode);
                             if (ap.ThirdPlatform.PlatformNo == PrivoroSessionManager.PlatformNo) {
                                 // 杭州行云的AppKey定义与统一的不同，即是一个AppID有指定多个ProductCode组成
-                                privoro_thirdAppList.Add(appInfo.AppKey + appInfo.ProductCode, appInfo);
+                                if (!privoro_thirdAppList.ContainsKey(appInfo.AppKey + appInfo.ProductCode)) {
+                                    privoro_thirdAppList.Add(appInfo.AppKey + appInfo.ProductCode, appInfo);
+                                }
                             }
                             else if (!pub_thirdAppList.ContainsKey(appInfo.AppKey)) {
                                 pub_thirdAppList.Add(appInfo.AppKey, appInfo);
@@ -818,8 +820,8 @@ namespace tordenia.os.CATone {
                 return null;
             PaymentConfigModel paymentConfig = null;
             foreach (var item in areaParams.PaymentConfigs) {
-                if (item.IsEnabled && (item.PaySystem == PayType.OtherMicroPaySs || item.PaySystem == PayType.OtherMicroPayWx) ||
-                    (item.PaySystem == PayType.UnionpayMicro || item.PaySystem == PayType.UnionpayMicroYsf) || item.PaySystem == PayType.FujianYsMerchant) {
+                if (item.IsEnabled && ((item.PaySystem == PayType.OtherMicroPaySs || item.PaySystem == PayType.OtherMicroPayWx) ||
+                    (item.PaySystem == PayType.UnionpayMicro || item.PaySystem == PayType.UnionpayMicroYsf) || item.PaySystem == PayType.FujianYsMerchant)) {
                     paymentConfig = item;
                     break;
                 }
@@ -884,14 +886,14 @@ namespace tordenia.os.CATone {
             }
             // An AliPay Option2 entry replaces the enabled entry from the loop unless that one has
             // Option1 set. A WeChat Option2 entry then replaces the result unless the result has
-            // Option2 set. Example: an enabled Zoss entry with Option1 false, plus AliPay and
+            // Option2 set or is a Zoss entry with Option1 set. Example: an enabled Zoss entry with Option1 false, plus AliPay and
             // WeChat Option2 entries, yields the AliPay entry, because its Option2 keeps WeChat
             // out.
             if (paySsOption2Model != null && (paymentConfig == null || !paymentConfig.Option1)) {
               //Zoss为优先一，Zoss为空或Zoss没有开通时，优先使用蚂蚁免密，蚂蚁免密和Zoss都为空或没有开通时，优先使用微信支付
                 paymentConfig = paySsOption2Model;
             }
-            if (payWxOption2Model!=null && (paymentConfig == null || !paymentConfig.Option2)) {
+            if (payWxOption2Model!=null && (paymentConfig == null || !(paymentConfig.Option2 || (paymentConfig.PaySystem == PayType.Zoss && paymentConfig.Option1)))) {
                 paymentConfig = payWxOption2Model;
             }
             return paymentConfig;
