@@ -258,9 +258,8 @@ namespace tordenia.os.CATone.WxPlatform
 			{
                 resRes.ErrCode = (int)EnumErrCode.失败;
                 resRes = new ResResult((int)EnumErrCode.失败, ex.Message);
-				// The full authorizer token model, including its tokens, is serialized into the
-				// error log.
-				Logger.GetRoot().Error(string.Format("更新授权方的AccessToken时出现错误.appid={0},{1}", authAccessToken.AppId, ObjectFactory.JsonSerialize<WXAuthorizerAccessTokenModel>(authAccessToken)), ex);
+				// Only the appid of the authorizer token model is written to the error log.
+				Logger.GetRoot().Error(string.Format("更新授权方的AccessToken时出现错误.appid={0}", authAccessToken.AppId), ex);
 			}
 			return resRes;
 		}
