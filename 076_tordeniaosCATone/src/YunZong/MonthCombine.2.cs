@@ -53,6 +53,11 @@ namespace tordenia.os.CATone.YunZong
                                 Logger.GetRoot().Info("以云纵为开头的文件路径：" + fInfo.FullName);
                             }
                         }
+                        // The merge rebuilds the monthly file from the source logs, so an earlier
+                        // output for this month is removed first.
+                        var monthFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"log\") + DateTime.Now.Year.ToString(System.Globalization.CultureInfo.InvariantCulture) + DateTime.Now.Month.ToString(System.Globalization.CultureInfo.InvariantCulture) + "月云纵.csv";
+                        if (File.Exists(monthFile))
+                            File.Delete(monthFile);
                         CombineData(fileList);
                         // _isCombine is set only after CombineData returns. CombineData catches
                         // its own errors, though, so a partly failed merge is still marked as
@@ -84,6 +89,8 @@ namespace tordenia.os.CATone.YunZong
                 {
                     //将CSV文件读取为DataTable
                     dataTable = OpenCsv(fileStr);
+                    if (dataTable == null)
+                        continue;
                     foreach (DataRow row in dataTable.Rows)
                     {
                         var licensePlate = row["LicensePlate"].ToString();
