@@ -153,8 +153,17 @@ namespace tordenia.os.CATone.Invoice.TCIS
                                 openResponse.ErrCode = queryResponse.ErrCode;
                                 openResponse.ErrMsg = queryResponse.ErrMsg;
                                 break;
-
+                            default:
+                                openResponse.ErrCode = queryResponse.ErrCode;
+                                openResponse.ErrMsg = queryResponse.ErrMsg;
+                                break;
                         }
+                    }
+                    else
+                    {
+                        openResponse.ErrCode = "4";
+                        openResponse.ErrMsg = "查询开具结果超时了";
+                        openResponse.Status = 2;//超时
                     }
                     // UpdateTime marks the end of polling, even when no query answered.
                     openResponse.UpdateTime = DateTime.Now;
@@ -192,9 +201,9 @@ namespace tordenia.os.CATone.Invoice.TCIS
         /// </summary>
         public TCISResponse OpenEInvoice(string appId, string pkey, string xfnsrsbh, string gfmc, List<TCISEInvoiceGoods> goodsList, decimal amount, string remark)
         {
-            // Only the token, seller, buyer, amount, goods and remark are filled in. The appId
-            // parameter is not copied onto the request.
+            // Only the app id, token, seller, buyer, amount, goods and remark are filled in.
             TCISEInvoiceOpenRequest request = new TCISEInvoiceOpenRequest();
+            request.AppId = appId;
             request.Token = pkey;
             request.Xfnsrsbh = xfnsrsbh;
             request.Gfmc = gfmc;
@@ -264,6 +273,7 @@ namespace tordenia.os.CATone.Invoice.TCIS
         public TCISResponse QueryEInvoice(string appId, string pkey, string taxPayerID, string einvoiceID)
         {
             TCISEInvoiceQueryRequest request = new TCISEInvoiceQueryRequest();
+            request.AppId = appId;
             request.Token = pkey;
             request.TaxPayerID = taxPayerID;
             request.EInvoiceID = einvoiceID;
@@ -305,6 +315,7 @@ namespace tordenia.os.CATone.Invoice.TCIS
         public TCISResponse GetEInvoiceFile(string appId, string pkey, string taxPayerID, string einvoiceCode, string einvoiceNumber)
         {
             TCISEInvoiceFileGetRequest request = new TCISEInvoiceFileGetRequest();
+            request.AppId = appId;
             request.Token = pkey;
             request.TaxPayerID = taxPayerID;
             request.EInvoiceCode = einvoiceCode;
