@@ -21,7 +21,7 @@ namespace ALROREN.Report.Expressions
                 if (node.Operator == "not like")
                 {
                     var right = node.Right as ConstantExpression;
-                    if (right != null && !string.IsNullOrEmpty(right.Value.ToString()))
+                    if (right != null && !string.IsNullOrEmpty(Convert.ToString(right.Value)))
                     {
                         sb.Append(" or ");
                         Visit(node.Left);
