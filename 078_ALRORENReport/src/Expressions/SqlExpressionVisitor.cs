@@ -23,10 +23,10 @@ namespace ALROREN.Report.Expressions
         public override Expression Visit(ConstantExpression node)
         {
             object val = node.Value;
-            if (node.Type == typeof(string))
+            if (node.Type == typeof(string) || node.InLike)
             {
                 sb.Append("'");
-                val = ((string)node.Value).Replace("'", "''");
+                val = Convert.ToString(node.Value).Replace("'", "''");
             }
             if (node.InLike)
             {
@@ -36,7 +36,7 @@ namespace ALROREN.Report.Expressions
             sb.Append(val);
             if (node.InLike)
                 sb.Append("%");
-            if (node.Type == typeof(string))
+            if (node.Type == typeof(string) || node.InLike)
                 sb.Append("'");
             return node;
         }
