@@ -133,7 +133,7 @@ namespace ALROREN.Report.Models
                         if (noPush)
                         {
                             h.Visited = noPush;
-                            if (h.Headers.Count() == 0)
+                            if (h.Headers.Count() == 0 && h.Parent != null)
                             {
                                 h.Parent.Remove(h);
                             }
