@@ -206,7 +206,7 @@ namespace ALROREN.Report.Models
 					if (header is ColumnHeader)
 					{
 						var h = header as ColumnHeader;
-						if (h.Field == column.ColumnName)
+						if (string.Equals(h.Field, column.ColumnName, StringComparison.OrdinalIgnoreCase))
 						{
 							root.Add(header);
 							header.Visited = true;
@@ -260,7 +260,7 @@ namespace ALROREN.Report.Models
 						{
 							n.Visited = allChildVisited;
 
-							if (n.Headers.Count() == 0)
+							if (n.Headers.Count() == 0 && n.Parent != null)
 							{
 								n.Parent.Remove(n);
 							}
