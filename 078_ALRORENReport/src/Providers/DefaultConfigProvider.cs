@@ -210,7 +210,7 @@ namespace ALROREN.Report.Providers
             if (reader.ReadToFollowing("filter"))
             {
                 //默认过滤
-                if (reader.ReadToFollowing("default"))
+                if (reader.ReadToDescendant("default"))
                 {
                     var jsonText = reader.ReadElementContentAsString();
                     if (!string.IsNullOrWhiteSpace(jsonText))
@@ -256,12 +256,14 @@ namespace ALROREN.Report.Providers
         {
             SqlStatement statement = new SqlStatement();
             XmlReader subReader = reader.ReadSubtree();
-            if (subReader.ReadToFollowing("cte"))
+            subReader.Read();
+            subReader.Read();
+            if (subReader.IsStartElement("cte"))
             {
                 statement.CTE = subReader.ReadElementContentAsString();
             }
             //body
-            if (subReader.ReadToFollowing("body"))
+            if (subReader.IsStartElement("body") || subReader.ReadToFollowing("body"))
             {
                 statement.Body = subReader.ReadElementContentAsString();
             }
