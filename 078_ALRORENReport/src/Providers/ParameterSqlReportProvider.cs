@@ -163,7 +163,7 @@ namespace ALROREN.Report.Providers
 
 			const string PATTERN = @"(?!=\{)\w+(?=\})";
 			var body = ApplyParameters(Config.Query.Body);
-			var fields = string.Join(",", filter.Fields);
+			var fields = string.Join(",", filter.Fields.Where(f => Config.ColumnHeaders.Any(h => string.Equals(h.Field, f, StringComparison.OrdinalIgnoreCase))));
 
 			var reg = new Regex(PATTERN, RegexOptions.Multiline);
 			var sql = reg.Replace(SQL_TEMPLATE_QUERY, i =>
