@@ -164,7 +164,9 @@ namespace ALROREN.Report.Providers
                 }
                 return s;
             });
-            string cte = string.IsNullOrWhiteSpace(Config.Total.CTE) ? "with" : Config.Total.CTE + ",";
+            string totalCte = !string.IsNullOrWhiteSpace(Config.Total.CTE) ? Config.Total.CTE
+                : (string.IsNullOrWhiteSpace(Config.Total.Body) ? BuildQueryCTESql(filter) : null);
+            string cte = string.IsNullOrWhiteSpace(totalCte) ? "with" : totalCte + ",";
             sql = cte + sql;
             return sql.Replace("{", string.Empty).Replace("}", string.Empty);
         }
