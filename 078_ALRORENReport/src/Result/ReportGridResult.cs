@@ -34,6 +34,8 @@ namespace ALROREN.Report.Result
                     Data.Add(r);
                 }
             }
+            if (_source == null)
+                return;
             Dictionary<string, object> summary = new Dictionary<string, object>();
             foreach (ColumnHeader col in _source.ColumnHeaders)
             {
