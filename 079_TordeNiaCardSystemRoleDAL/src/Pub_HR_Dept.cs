@@ -81,7 +81,7 @@ namespace TordeNia.CardSystem.Role.DAL
             parameters[9].Value = model.CheckAttendance;
             parameters[10].Value = model.IsSubsidy;
 
-            DbHelperMSSQL.RunProcedure("Pub_HR_Dept_ADD", parameters, ref result);
+            DbHelperMSSQL.RunProcedure("Pub_HR_Dept_ADD", parameters, out result);
 
             return Convert.ToInt32(parameters[0].Value.ToString());
         }
@@ -121,7 +121,7 @@ namespace TordeNia.CardSystem.Role.DAL
             parameters[13].Value = model.OrgType;
             parameters[14].Value = model.CheckAttendance;
             parameters[15].Value = model.IsSubsidy;
-            DbHelperMSSQL.RunProcedure("Pub_HR_Dept_Update", parameters, ref result);
+            DbHelperMSSQL.RunProcedure("Pub_HR_Dept_Update", parameters, out result);
             return result > 0;
         }
 
@@ -132,7 +132,7 @@ namespace TordeNia.CardSystem.Role.DAL
 					new SqlParameter("@DeptID", SqlDbType.SmallInt)			};
             parameters[0].Value = DeptID;
 
-            DbHelperMSSQL.RunProcedure("Pub_HR_Dept_Delete", parameters, ref result);
+            DbHelperMSSQL.RunProcedure("Pub_HR_Dept_Delete", parameters, out result);
             if (result > 0)
             {
                 return true;
