@@ -60,7 +60,7 @@ namespace TordeNia.CardSystem.Role.DAL
 
             parameters[11].Value = model.Status;
 
-            DbHelperMSSQL.RunProcedure("Pub_HR_Duty_ADD", parameters, ref result);
+            DbHelperMSSQL.RunProcedure("Pub_HR_Duty_ADD", parameters, out result);
 
             return Convert.ToInt32(parameters[0].Value.ToString());
         }
@@ -95,7 +95,7 @@ namespace TordeNia.CardSystem.Role.DAL
             parameters[10].Value = model.ThisLeader;
             parameters[11].Value = model.Status;
 
-            DbHelperMSSQL.RunProcedure("Pub_HR_Duty_Update", parameters, ref result);
+            DbHelperMSSQL.RunProcedure("Pub_HR_Duty_Update", parameters, out result);
             return result > 0;
         }
 
@@ -106,7 +106,7 @@ namespace TordeNia.CardSystem.Role.DAL
 					new SqlParameter("@DutyID", SqlDbType.SmallInt)			};
             parameters[0].Value = DutyID;
 
-            DbHelperMSSQL.RunProcedure("Pub_HR_Duty_Delete", parameters, ref result);
+            DbHelperMSSQL.RunProcedure("Pub_HR_Duty_Delete", parameters, out result);
             if (result > 0)
             {
                 return true;
