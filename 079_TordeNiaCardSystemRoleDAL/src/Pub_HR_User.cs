@@ -389,6 +389,10 @@ namespace TordeNia.CardSystem.Role.DAL
         {
             // user
             var user = GetModel(AutoID);
+            if (user == null)
+            {
+                return false;
+            }
 
             // logical delete user 
             Add(user, true);
