@@ -30,7 +30,7 @@ namespace BELRANOR.DAL
             StringBuilder strSql = new StringBuilder();
             // The workstation value goes into the SQL text inline, so every single quote is
             // doubled to keep it inside the string literal. The buildNo and village columns come
-            // from Pub_UptownStruct rows with cid = 2, and baseFloor is the lift's own floor
+            // from Pub_UptownStruct rows with cid = 2 and their parents, and baseFloor is the lift's own floor
             // number.
             strSql.AppendFormat(@"
 select e.*,build.buildNo,build.buildName ,build.buildId ,build.villageName,build.villageId,build.villageNo
@@ -40,9 +40,9 @@ from ElevCar_Elev e
 left join view_ElevCar_FloorInfo fi on e.floorId = fi.floorId
 left join 
 (--楼栋（单元）信息
-	select b.*,(select fullname from Pub_UptownStruct where autoid = v.pid) villageName,v.objectid villageNo 
+	select b.*,(select fullname from Pub_UptownStruct where autoid = b.villageId) villageName,v.objectid villageNo 
 	from (select autoid buildId,fullname buildName,objectid buildNo,pid villageId from Pub_UptownStruct where cid = 2) b 
-	left join Pub_UptownStruct v on v.autoid=b.buildId
+	left join Pub_UptownStruct v on v.autoid=b.villageId
 ) build on build.buildId = e.cellid
 where e.workstationNo = '{0}'", workstationNo.Replace("'", "''"));
             DataSet ds = DbHelperMSSQL.Query(strSql.ToString());
@@ -93,9 +93,9 @@ left join
 		left join ElevCar_elev e on cd.elevid = e.autoid
 		left join 
 		(--楼栋（单元）信息
-			select b.*,(select top 1 fullname from Pub_UptownStruct where autoid =v.pid )  villageName,v.objectid villageNo 
+			select b.*,(select top 1 fullname from Pub_UptownStruct where autoid =b.villageId )  villageName,v.objectid villageNo 
 			from (select autoid buildId,fullname buildName,objectid buildNo,pid villageId from Pub_UptownStruct where cid = 2) b 
-			left join Pub_UptownStruct v on v.autoid=b.buildId
+			left join Pub_UptownStruct v on v.autoid=b.villageId
 		) build on build.buildId = e.cellid
 		where cl.workstationNo = '{0}'
    ) devbuild group by devbuild.controllerNo
@@ -177,7 +177,7 @@ inner join
 ( /*楼栋（单元）信息*/
 	select b.*,(select top 1 fullname from  Pub_UptownStruct where autoid=b.villageid)  villageName,v.objectid villageNo 
 	from (select autoid buildId,fullname buildName,objectid buildNo,pid villageId from Pub_UptownStruct where cid = 2) b 
-	left join Pub_UptownStruct v on v.autoid=b.buildId
+	left join Pub_UptownStruct v on v.autoid=b.villageId
 ) b on b.buildId = c.buildId
 left join (
 	/*楼栋（单元）的基层、电梯的基层*/
