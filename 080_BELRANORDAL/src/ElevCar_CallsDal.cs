@@ -192,7 +192,7 @@ namespace BELRANOR.DAL
                           ,plateNumber
                           ,callStatus
                           ,elevNo
-                          ,replyTime==null?null:string.Format("'{0}'",replyTime.Value.ToString("yyyy-MM-dd HH:mm:ss.fff"))));
+                          ,replyTime==null?"null":string.Format("'{0}'",replyTime.Value.ToString("yyyy-MM-dd HH:mm:ss.fff"))));
                     break;
                 case (int)BELRANOR.Dto.CallStatus.Finish:
                       if (srcFloor < destFloor)
@@ -201,7 +201,7 @@ namespace BELRANOR.DAL
                           , plateNumber
                           , callStatus
                           , elevNo
-                          , replyTime == null ? null : string.Format("'{0}'", replyTime.Value.ToString("yyyy-MM-dd HH:mm:ss.fff"))));
+                          , replyTime == null ? "null" : string.Format("'{0}'", replyTime.Value.ToString("yyyy-MM-dd HH:mm:ss.fff"))));
 
                           cmds.Add(string.Format(
                   "   INSERT INTO dbo.ElevCar_CallsHistory\r\n" +
@@ -220,7 +220,7 @@ namespace BELRANOR.DAL
                           , plateNumber
                           , callStatus
                           , elevNo
-                          , replyTime == null ? null : string.Format("'{0}'", replyTime.Value.ToString("yyyy-MM-dd HH:mm:ss.fff"))));
+                          , replyTime == null ? "null" : string.Format("'{0}'", replyTime.Value.ToString("yyyy-MM-dd HH:mm:ss.fff"))));
                       }
                     break;
             }
@@ -235,7 +235,7 @@ namespace BELRANOR.DAL
                 , plateNumber
                 , callStatus
                 , elevNo
-                , sendTime == null ? null : string.Format("'{0}'", sendTime.Value.ToString("yyyy-MM-dd HH:mm:ss.fff")));
+                , sendTime == null ? "null" : string.Format("'{0}'", sendTime.Value.ToString("yyyy-MM-dd HH:mm:ss.fff")));
 
             int result;
             var list = new List<string>();

@@ -51,6 +51,20 @@ namespace Gates.Tests
         }
 
         [Fact]
+        public void SendAndReply_WithoutATime_StillStoreTheStatus()
+        {
+            db.Exec("insert into ElevCar_RegisterInfo(CardNo, LicensePlateNo, BuildId, VillageId, FloorNo) values ('K2005', 'P-2005', 14, 1, 6)");
+            var bll = ElevCarCalls.Instance();
+            var call = bll.AddAndGet(CallFor(bll.GetRegisterInfo(1, "K2005"), 1, DateTime.Now));
+            ushort plate = (ushort)(call.AutoId % 65535);
+
+            Assert.True(bll.UpdateSend(plate, (int)CallStatus.Sent, 3, null));
+            Assert.Equal((int)CallStatus.Sent, bll.Get(call.AutoId).CallStatus);
+            Assert.True(bll.UpdateReply(plate, (int)CallStatus.Replied, 3, null, 1, 6));
+            Assert.Equal((int)CallStatus.Replied, bll.Get(call.AutoId).CallStatus);
+        }
+
+        [Fact]
         public void CallByPlate_FindsTheRegistration_AndAnUnknownPlateFindsNone()
         {
             db.Exec("insert into ElevCar_RegisterInfo(CardNo, LicensePlateNo, BuildId, VillageId, FloorNo) values ('K2002', 'P-2002', 12, 1, 5)");
