@@ -66,10 +66,11 @@ namespace TordeNia.Center.Transport.Handlers
 
                 if (string.IsNullOrEmpty(_imgPath))
                 {
+                    b = false;
                     resPackage.Status = 500;
                     resPackage.Message = "服务器没有配置图片路径";
                 }
-                try
+                else try
                 {
 
 
