@@ -37,7 +37,7 @@ namespace TordeNia.Center.Transport.Handlers
                         }
                         row["ParkCode"] = rows.Src;
                         Db.Delete(row, new string[] { rows.KeyField, "ParkCode" }, table: name);
-                        if (flag) flag = Db.Insert(row, table: name);
+                        if (!Db.Insert(row, table: name)) flag = false;
                     }
                 }
                 catch (Exception ex)
