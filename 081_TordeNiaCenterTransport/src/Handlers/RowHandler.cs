@@ -49,7 +49,7 @@ namespace TordeNia.Center.Transport.Handlers
 
                 #region 封装上传结果
                 Pakcages.RowResPackage result = new Pakcages.RowResPackage();
-                result.Status = 200;
+                result.Status = isOK ? 200 : 500;
                 result.DataType = reqPackage.DataType;
 
                 pList.Add(result);
