@@ -99,7 +99,7 @@ namespace TordeNia.Center.Transport.Handlers
 
                             #region 记录
 
-                            isOK = isOK && Db.Insert(item, table: type);
+                            isOK = Db.Insert(item, table: type) && isOK;
 
                             #endregion
                         }
