@@ -33,6 +33,8 @@ namespace tordenia.os.Communicator.Communicate
         private CommunicatorStatus _status;
         private int _maxUpload;
         private LogListView _logListView;
+        private volatile bool _openFailed;
+        private volatile int _reopenCount;
 
         public event EventHandler<CommunicatorConnectingEventArgs> Connecting;
 
@@ -423,9 +425,10 @@ namespace tordenia.os.Communicator.Communicate
                     this.Sended(sender, new PackageSendedEventArgs(packages, SendStatus.Timeout, 0));
                 }
                 // This builds a new login package only to compare its CommandID; if building
-                // fails, CreateLoginReqPackage closes the connection and returns null, and the
-                // CommandID access then throws.
-                if (e.Package.CommandID == this.CreateLoginReqPackage().CommandID)
+                // fails, CreateLoginReqPackage closes the connection and returns null, and no
+                // login is retried.
+                Package loginPackage = this.CreateLoginReqPackage();
+                if ((loginPackage != null) && (e.Package.CommandID == loginPackage.CommandID))
                 {
                     // A login request that timed out is sent again, so login keeps retrying for as
                     // long as the server does not answer.
@@ -502,6 +505,7 @@ namespace tordenia.os.Communicator.Communicate
                     {
                         this.Connecting(this._clientConnection, new CommunicatorConnectingEventArgs(CommunicatorConnectingType.ValidateFailed));
                     }
+                    this._openFailed = true;
                     return;
                 }
             }
@@ -512,6 +516,7 @@ namespace tordenia.os.Communicator.Communicate
                 {
                     this.Connecting(this._clientConnection, new CommunicatorConnectingEventArgs(CommunicatorConnectingType.ValidateFailed, exception2));
                 }
+                this._openFailed = true;
                 return;
             }
             // Without packages there is nothing to connect; the communicator goes straight to Open
@@ -536,6 +541,7 @@ namespace tordenia.os.Communicator.Communicate
                 catch (Exception exception3)
                 {
                     Logger.GetRoot().Error(string.Format("无法连接到主机[{0}]。", this._serverIP), exception3);
+                    this._openFailed = true;
                     if (this.Connecting != null)
                     {
                         this.Connecting(this._clientConnection, new CommunicatorConnectingEventArgs(CommunicatorConnectingType.ConnectFailed, exception3));
@@ -561,13 +567,15 @@ namespace tordenia.os.Communicator.Communicate
         {
             if (this.Status != CommunicatorStatus.Close)
             {
-                this.Status = CommunicatorStatus.ConnectPreparing;
+                int reopenCount = this._reopenCount;
                 // Locking on the connection keeps two ReOpen calls from running at once; the
-                // second sees the status already moved on.
+                // second sees that a reconnect has finished meanwhile, or that Close was called,
+                // and does nothing. After a reconnect that could not start, it tries again.
                 lock (this._clientConnection)
                 {
-                    if (this.Status == CommunicatorStatus.ConnectPreparing)
+                    if ((reopenCount == this._reopenCount) && (this.Status != CommunicatorStatus.Close))
                     {
+                        this.Status = CommunicatorStatus.ConnectPreparing;
                         Logger.GetRoot().Info(string.Format("断开主机[{0}]连接......", this._serverIP));
                         if (this._clientConnection != null)
                         {
@@ -575,13 +583,15 @@ namespace tordenia.os.Communicator.Communicate
                         }
                         Thread.Sleep(0x1388);
                         Logger.GetRoot().Info(string.Format("正在重新连接主机[{0}]......", this._serverIP));
+                        this._openFailed = false;
                         this.Open(true);
-                        // Blocks the caller until login ends in Open or Close; if neither ever
-                        // happens, this loop does not end.
-                        while ((this.Status != CommunicatorStatus.Close) && (this.Status != CommunicatorStatus.Open))
+                        // Blocks the caller until login ends in Open or Close, or until Open
+                        // fails validation or cannot start the connect.
+                        while ((this.Status != CommunicatorStatus.Close) && (this.Status != CommunicatorStatus.Open) && !this._openFailed)
                         {
                             Thread.Sleep(100);
                         }
+                        if (!this._openFailed) this._reopenCount++;
                     }
                 }
             }
