@@ -193,7 +193,8 @@ namespace tordenia.os.Communicator.Communicate
             // Building the login package just to read its CommandID creates a new LoginReqPackage.
             // If creation throws, CreateLoginReqPackage closes the link and raises LoginFailed
             // from inside this timeout handler.
-            if (e.Package.CommandID == CreateLoginReqPackage().CommandID) {
+            Package loginPackage = CreateLoginReqPackage();
+            if (loginPackage != null && e.Package.CommandID == loginPackage.CommandID) {
                 // 处理第一个报文响应超时的问题
                 Login();
             }
@@ -367,9 +368,9 @@ namespace tordenia.os.Communicator.Communicate
         /// <param name="resPackage"></param>
         protected void DoServerResponse(ServerResPackage resPackage)
         {
-            // Despite the method's purpose, only packages whose IsRequest is true are handled.
+            // Only packages whose IsRequest is false are handled.
             // Others fall through with nothing done.
-            if (resPackage.IsRequest)
+            if (!resPackage.IsRequest)
             {
                 // TakeRequest pairs the response with the pending request held by the connection.
                 // A null result means no matching request was found, and the response is dropped.
