@@ -239,7 +239,8 @@ namespace tordenia.os.Communicator.Communicate
 				this.Sended(sender, new PackageSendedEventArgs(packages, SendStatus.Timeout, 0));
 
 			//如果报文是登录请求报文，则重新登录。
-			if (e.Package.CommandID == this.CreateLoginReqPackage().CommandID)
+			Package loginReqPackage = this.CreateLoginReqPackage();
+			if (loginReqPackage != null && e.Package.CommandID == loginReqPackage.CommandID)
 			{
 				// Only a timed-out login request is retried here. CreateLoginReqPackage is called
 				// just to read its CommandID, so a failure there closes the communicator and
@@ -722,9 +723,9 @@ namespace tordenia.os.Communicator.Communicate
                     /// 清除 RunningProcesses 中的垃圾
                     try
                     {
-                        foreach (String str in RunningProcesses)
+                        foreach (String str in new List<String>(RunningProcesses))
                         {
-                            if (!String.IsNullOrEmpty(str))
+                            if (String.IsNullOrEmpty(str))
                             {
                                 RunningProcesses.Remove(str);
                             }
