@@ -399,9 +399,6 @@ namespace tordenia.os.Communicator.Communicate
                     Logger.GetRoot().Debug($"接收到报文【文本】：\r\n{Encoding.GetEncoding(ServerConfig.EncodingFlag).GetString(rec)}");
                 }
 
-                // The next receive is posted before parsing. A later callback can therefore run
-                // while this one is still parsing on the same reader.
-                socket.BeginReceive(_msgBuffer, 0, _msgBuffer.Length, SocketFlags.None, ReceiveCallBack, socket);
             }
             catch (Exception ex)
             {
@@ -477,6 +474,21 @@ namespace tordenia.os.Communicator.Communicate
             {
                 Received(this, new ConnectionReceivedEventArgs(packages, rstatus));
                 
+            }
+            // The next receive is posted only after this data is parsed, so the reader is used
+            // by one callback at a time and packages keep their order.
+            try
+            {
+                socket.BeginReceive(_msgBuffer, 0, _msgBuffer.Length, SocketFlags.None, ReceiveCallBack, socket);
+            }
+            catch (Exception ex)
+            {
+                if (Status == ConnectionStatus.Connected)
+                {
+                    Logger.GetRoot().Error("接收报文时发生错误：", ex);
+                    if (Received != null)
+                        Received(this, new ConnectionReceivedEventArgs(RecievedStatus.ConnectFailed));
+                }
             }
          }
 
