@@ -354,7 +354,7 @@ namespace tordenia.os.Communicator.Communicate
 		{
 			if (_socket != null && _socket.State.Equals(WebSocketState.Connecting))
 			{
-				Status = ConnectionStatus.Connected;
+				Status = ConnectionStatus.Connecting;
 			}
 			else
 			{
@@ -366,16 +366,13 @@ namespace tordenia.os.Communicator.Communicate
 				_socket.Open();
 			}
 
-			// Status is set to Connected as soon as Open() has been called, without waiting for
-			// the Opened event, so sends may start before the handshake is done.
-			Status = ConnectionStatus.Connected;
-			_packageManager.Start();
-			if (NeedHealthCheck && _healthChecker != null)
+			// Waits until the handshake has finished or failed. WebSocket_Opened sets the status
+			// to Connected, reports success and starts the health check.
+			while (_socket.State.Equals(WebSocketState.Connecting) || (_socket.State.Equals(WebSocketState.Open) && Status != ConnectionStatus.Connected))
 			{
-				_healthChecker.Start();
+				Thread.Sleep(10);
 			}
-
-			if (Received != null) Received(this, new ConnectionReceivedEventArgs(RecievedStatus.ConnectSuccess));
+			_packageManager.Start();
 		}
 
 
@@ -418,9 +415,13 @@ namespace tordenia.os.Communicator.Communicate
 			if (_socket == null) return;
 			lock (_socket)
 			{
-				// The socket is closed and released only when it has not finished its handshake.
-				if (_socket != null && !_socket.Handshaked)
+				// The socket is closed and released. Its handlers are detached first, so a Closed
+				// event it raises later cannot mark a newer connection closed.
+				if (_socket != null)
 				{
+					_socket.Opened -= WebSocket_Opened;
+					_socket.Closed -= WebSocket_Closed;
+					_socket.MessageReceived -= Websocket_MessageReceived;
 					_socket.Close();
 					_socket.Dispose();
 				}
