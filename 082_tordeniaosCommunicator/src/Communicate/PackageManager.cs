@@ -121,9 +121,9 @@ namespace tordenia.os.Communicator.Communicate
                     {
                         try
                         {
-                            // For WebSocket, when health responses are off or a check throws, the
-                            // whole thread returns while Status stays Busy, so no later Add starts
-                            // counting again.
+                            // For WebSocket, when health responses are off the thread returns and
+                            // goes Free, so a later Add starts counting again; a check that throws
+                            // is logged.
                             if (ServerConfig.HealthHasResponse)
                             {
                                 if (mp.HasTimeout())
@@ -134,12 +134,13 @@ namespace tordenia.os.Communicator.Communicate
                             }
                             else
                             {
+                                if (Status == PackageCountStatus.Busy) Status = PackageCountStatus.Free;
                                 return;
                             }
                         }
-                        catch
+                        catch (Exception err)
                         {
-                            return;
+                            Logger.GetRoot().Error("处理超时报文时出现错误：", err);
                         }
                     } else {
                         try
