@@ -67,6 +67,32 @@ namespace Util.Tests
             return port;
         }
 
+        private static byte[] Login(string station)
+        {
+            return new LoginReqPackage { CommandID = LoginReqPackage.PACKAGE_TYPE, ParkStationNo = station, Password = "secret" }.Pack();
+        }
+
+        [Fact]
+        public void Packages_split_across_reads_all_come_out_of_the_reader()
+        {
+            // p2 is longer than p3 (only the first 7 bytes of the station number are read back)
+            byte[] p1 = Login("P000001"), p2 = Login("P000002" + new string('0', 40)), p3 = Login("P000003");
+            // the first read holds p1 and all of p2 but its last byte; the second the rest of p2 and p3
+            byte[] read1 = new byte[p1.Length + p2.Length - 1];
+            p1.CopyTo(read1, 0);
+            System.Array.Copy(p2, 0, read1, p1.Length, p2.Length - 1);
+            byte[] read2 = new byte[1 + p3.Length];
+            read2[0] = p2[p2.Length - 1];
+            p3.CopyTo(read2, 1);
+            PackageStreamReader reader = new PackageStreamReader(new LoopbackParser());
+
+            var first = reader.ReadPackage(read1, read1.Length);
+            var second = reader.ReadPackage(read2, read2.Length);
+
+            Assert.Equal(new[] { "P000001" }, first.ConvertAll(p => ((LoginReqPackage)p).ParkStationNo));
+            Assert.Equal(new[] { "P000002", "P000003" }, second.ConvertAll(p => ((LoginReqPackage)p).ParkStationNo));
+        }
+
         [Fact]
         public void A_client_logs_in_to_the_server_over_loopback()
         {

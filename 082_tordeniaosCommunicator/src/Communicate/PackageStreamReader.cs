@@ -54,10 +54,9 @@ namespace tordenia.os.Communicator.Communicate
                 Array.Copy(buffer, 0, temp, _msgBuffer.Length, buffer.Length);
                 _msgBuffer = temp;
             }
-            // The loop is bounded by the length of this read, not by the joined buffer. Data
-            // carried over from an earlier read can shift parsing past that bound, and the loop
-            // then stops before reaching the end.
-            while (cursor < receiveEnd)
+            // The loop is bounded by the length of the joined buffer, so data carried over from
+            // an earlier read is parsed through to the end.
+            while (cursor < _msgBuffer.Length)
             {
                 tordenia.os.Communicator.Packages.Package package = _packageParser.GetPackage(_msgBuffer, ref cursor);
                 if (package == null)
