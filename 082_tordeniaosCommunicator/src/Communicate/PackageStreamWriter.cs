@@ -79,14 +79,15 @@ namespace tordenia.os.Communicator.Communicate
         {
             NeedRetry = false;
             Logger.GetRoot().Debug("正在发送报文(转换前)：\r\n" + BitConverter.ToString(_sendBuffer).Replace("-", " "));
+            byte[] sendData = _sendBuffer;
             if (ServerConfig.PackageConfig.SendString)
             {
                 // In string mode each byte goes out as two uppercase hex characters with no
                 // separators, so 3 bytes become 6 bytes of UTF-8 text.
-                _sendBuffer = System.Text.Encoding.UTF8.GetBytes(BitConverter.ToString(_sendBuffer).Replace("-", ""));
-                Logger.GetRoot().Debug("正在发送报文(转换后)：\r\n" + BitConverter.ToString(_sendBuffer).Replace("-", " "));
+                sendData = System.Text.Encoding.UTF8.GetBytes(BitConverter.ToString(_sendBuffer).Replace("-", ""));
+                Logger.GetRoot().Debug("正在发送报文(转换后)：\r\n" + BitConverter.ToString(sendData).Replace("-", " "));
             }
-            socket.Send(_sendBuffer);
+            socket.Send(sendData);
         }
 
         public void WritePackage(WebSocket4Net.WebSocket socket)
@@ -98,9 +99,9 @@ namespace tordenia.os.Communicator.Communicate
             if (!ServerConfig.PackageConfig.SendString)
             {
                 Logger.GetRoot().Debug("正在发送报文(转换前)：\r\n" + System.Text.Encoding.UTF8.GetString(_sendBuffer));
-                _sendBuffer = System.Text.Encoding.UTF8.GetBytes(BitConverter.ToString(_sendBuffer).Replace("-", ""));
-                Logger.GetRoot().Debug("正在发送报文(转换后)：\r\n" + BitConverter.ToString(_sendBuffer).Replace("-", " "));
-                socket.Send(_sendBuffer, 0, _sendBuffer.Length);
+                byte[] hexBuffer = System.Text.Encoding.UTF8.GetBytes(BitConverter.ToString(_sendBuffer).Replace("-", ""));
+                Logger.GetRoot().Debug("正在发送报文(转换后)：\r\n" + BitConverter.ToString(hexBuffer).Replace("-", " "));
+                socket.Send(hexBuffer, 0, hexBuffer.Length);
             }
             else
             {
