@@ -379,17 +379,14 @@ namespace tordenia.os.Communicator.Communicate
                         break;
                     case SendStatus.Failed:
                         Logger.GetRoot().Error(string.Format("[{2}]报文[{0},{1}]发送失败。", package.PackageKeyValue, package.GetPackageName(), client.RemoteAddress));
-                        // This call sits inside the per-package loop and receives the whole
-                        // e.Packages list. A failed batch of N packages therefore calls
-                        // DoSendFailure N times with the same list, so overrides must tolerate
-                        // repeats.
-                        DoSendFailure(client, e.Packages);
                         break;
                     case SendStatus.Timeout:
                         Logger.GetRoot().Error(string.Format("[{2}]报文[{0},{1}]应答超时。", package.PackageKeyValue, package.GetPackageName(), client.RemoteAddress));
                         break;
                 }
             }
+            // DoSendFailure is called once per failed batch and receives the whole e.Packages list.
+            if (e.SendStatus == SendStatus.Failed) DoSendFailure(client, e.Packages);
             // Sended is raised once per batch, after the per-package logging, and it carries the
             // original package list and retry number.
             if (Sended != null) Sended(sender, new PackageSendedEventArgs(e.Packages, e.SendStatus, e.RetryNumber));
