@@ -82,7 +82,23 @@ namespace tordenia.os.Communicator.Communicate
         public void Stop()
         {
             Status = ServerStatus.Closed;
-            _clientConnections.Clear();
+            List<ClientConnection> closing = new List<ClientConnection>();
+            lock (_clientConnections)
+            {
+                foreach (ClientConnection conn in _clientConnections.Values)
+                {
+                    closing.Add(conn);
+                }
+                _clientConnections.Clear();
+            }
+            foreach (ClientConnection conn in closing)
+            {
+                try
+                {
+                    conn.Close();
+                }
+                catch { }
+            }
         }
 
         /// <summary>
@@ -227,7 +243,13 @@ namespace tordenia.os.Communicator.Communicate
                     // The connection is closed before it is removed, so the socket and timers stop
                     // even though the table no longer holds a reference.
                     client.Close();
-                    RemoveClient(clientId);
+                    lock (_clientConnections)
+                    {
+                        if (ReferenceEquals(_clientConnections[clientId], client))
+                        {
+                            _clientConnections.Remove(clientId);
+                        }
+                    }
                     // Rethrowing with "throw ex" resets the exception's stack trace to this
                     // method.
                     throw ex;
