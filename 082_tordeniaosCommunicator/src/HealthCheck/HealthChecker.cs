@@ -215,6 +215,12 @@ namespace tordenia.os.Communicator.HealthCheck
                     }
 
 
+                    // Close may have been called while the send was waiting, so the result is dropped.
+                    if (Status == HealthCheckStatus.Closed)
+                    {
+                        return;
+                    }
+
                     // Without an MQ reply there is nothing to wait for, so a send that does not
                     // throw counts as a response and the event carries a null package.
                     if(ServerConfig.Protocol==3 && !ServerConfig.HealthHasResponse)
