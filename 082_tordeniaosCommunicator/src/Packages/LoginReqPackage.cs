@@ -75,8 +75,8 @@ namespace tordenia.os.Communicator.Packages
             output += string.Format("{0} = {1}\r\n", "CommandID", CommandID);
             output += string.Format("{0}: \r\n", "Body");
             output += string.Format("{0} = {1}\r\n", "ParkStationNo", ParkStationNo);
-            // The plain password is written into this text output.
-            output += string.Format("{0} = {1}\r\n", "Password", Password);
+            // The password is masked in this text output.
+            output += string.Format("{0} = {1}\r\n", "Password", "******");
             return output;
         }
     }
