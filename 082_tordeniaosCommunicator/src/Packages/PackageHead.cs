@@ -294,7 +294,8 @@ namespace tordenia.os.Communicator.Packages
                         buffer = ExternalBitConverter.GetBytesStrGB(this.DataLength);
                         break;
                     default:
-                        break;
+                        pos += item.Length;
+                        continue;
                 }
                 buffer.CopyTo(this.Data, pos);
                 pos += item.Length;
