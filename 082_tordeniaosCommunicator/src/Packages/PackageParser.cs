@@ -28,6 +28,7 @@ namespace tordenia.os.Communicator.Packages
         {
             PackageHead head = null;
             byte[] bodyBuffer = null;
+            int startPos = pos;
 
             try
             {
@@ -108,7 +109,7 @@ namespace tordenia.os.Communicator.Packages
 
                 try
                 {
-                    if (false == CrcUtil.CheckCrc16(msgBuffer, (msgBuffer.Length - pos), (bodyBuffer.Length + PackageHead.PACKAGE_HEAD_LENGTH), resPackage.Validation))
+                    if (false == CrcUtil.CheckCrc16(msgBuffer, startPos, (bodyBuffer.Length + PackageHead.PACKAGE_HEAD_LENGTH), resPackage.Validation))
                     {
                         throw new PackageException(PackageStatus.BodyParseError);
                     }
