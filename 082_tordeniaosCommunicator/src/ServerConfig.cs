@@ -508,9 +508,12 @@ namespace tordenia.os.Communicator
 
             try
             {
-                // If Config.Get returns null without throwing, EncodingFlag stays null and the
-                // UTF-8 fallback is not applied.
+                // If Config.Get returns null without throwing, the UTF-8 fallback is applied too.
                 EncodingFlag = Config.Get("config.server.Encoding");
+                if (EncodingFlag == null)
+                {
+                    EncodingFlag = "UTF-8";
+                }
             }
             catch (Exception)
             {
@@ -789,6 +792,10 @@ namespace tordenia.os.Communicator
             {
                 // Same key as ServerConfig.EncodingFlag, so both hold the same value.
                 config.EncodingFlag = Config.Get("config.server.Encoding");
+                if (config.EncodingFlag == null)
+                {
+                    config.EncodingFlag = "UTF-8";
+                }
             }
             catch (Exception)
             {
