@@ -221,8 +221,8 @@ namespace tordenia.os.Communicator.WebSockets
 
         private void SendMessage(WebSocketSession session, string message)
         {
-            // Sending to a missing or disconnected session throws, which ends a broadcast loop at
-            // that session.
+            // Sending to a missing or disconnected session throws; a broadcast logs it and goes
+            // on with the next session.
             if (session != null && session.Connected)
             {
                 session.Send(message);
@@ -235,10 +235,19 @@ namespace tordenia.os.Communicator.WebSockets
 
         public override void SendMessage(string message)
         {
-            // The first disconnected session stops the broadcast, so sessions after it get
-            // nothing.
+            // A disconnected session is logged and skipped, so sessions after it still get the
+            // message.
             foreach(WebSocketSession session in _webSocket.GetAllSessions())
-                SendMessage(session, message);
+            {
+                try
+                {
+                    SendMessage(session, message);
+                }
+                catch (Exception err)
+                {
+                    Logger.GetRoot().Error("广播消息时出现错误：", err);
+                }
+            }
         }
 
         public override void SendMessage(string clientId, string message)
