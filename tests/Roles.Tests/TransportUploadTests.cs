@@ -49,6 +49,22 @@ namespace Roles.Tests
         }
 
         [Fact]
+        public void ADataSetQuery_InsideATransaction_SeesTheRowsWrittenInIt()
+        {
+            int id = new Random().Next(100000, 900000);
+            using (var ctx = new DbContext(db.ConnectionString))
+            {
+                ctx.BeginTransaction();
+                ctx.Insert(new Dictionary<string, object> { { "AutoID", id }, { "CardNo", "T001" }, { "ParkCode", "P03" } }, table: "Park_InData");
+
+                var ds = ctx.QueryDataSet("select CardNo from Park_InData where AutoID=" + id);
+
+                ctx.Rollback();
+                Assert.Equal("T001", (string)ds.Tables[0].Rows[0]["CardNo"]);
+            }
+        }
+
+        [Fact]
         public void AnImageUpload_IsSavedToTheImageFolder_AndItsPathWrittenIntoTheRow()
         {
             int id = new Random().Next(100000, 900000);

@@ -212,6 +212,7 @@ namespace TordeNia.Common.Data
             var dt = new DataTable();
             using (var command = new SqlDataAdapter(sql, this.Connection as SqlConnection))
             {
+                command.SelectCommand.Transaction = _trans as SqlTransaction;
                 command.Fill(dt);
             }
             return dt;
@@ -226,6 +227,7 @@ namespace TordeNia.Common.Data
         {
             var ds = new DataSet();
             using (var command = new SqlDataAdapter(sql, this.Connection as SqlConnection)) {
+                command.SelectCommand.Transaction = _trans as SqlTransaction;
                 if (timeout == 0)
                 {
                     command.SelectCommand.CommandTimeout = 0;
@@ -529,7 +531,7 @@ namespace TordeNia.Common.Data
             else if (value is bool)
                 return ((bool)value) ? "1" : "0";
             else if (value is string)
-                return "'" + value.ToString().Replace("'", "''") + "'";
+                return "N'" + value.ToString().Replace("'", "''") + "'";
             else if (value is DateTime)
                 return "'" + ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss.fff").Replace("'", "''") + "'";
             else
