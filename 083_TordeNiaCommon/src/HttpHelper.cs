@@ -179,7 +179,10 @@ namespace TordeNia.Common
             if (response == null) return null;
             using (Stream s = response.GetResponseStream())
             {
-                return Bitmap.FromStream(s);
+                MemoryStream ms = new MemoryStream();
+                s.CopyTo(ms);
+                ms.Position = 0;
+                return Bitmap.FromStream(ms);
             }
         }
 
