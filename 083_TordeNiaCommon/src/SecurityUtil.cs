@@ -20,7 +20,7 @@ namespace TordeNia.Common
         public static string GetSha1(string str)
         {
             SHA1 sha1 = new SHA1CryptoServiceProvider();
-            ASCIIEncoding enc = new ASCIIEncoding();
+            UTF8Encoding enc = new UTF8Encoding();
             byte[] dataToHash = enc.GetBytes(str);
             byte[] dataHashed = sha1.ComputeHash(dataToHash);
             return BitConverter.ToString(dataHashed).Replace("-", "");
@@ -197,7 +197,7 @@ namespace TordeNia.Common
             catch (FormatException)
             {
                 if (forJava)
-                    cipherBytes = Convert.FromBase64String(encryptData + "=");
+                    cipherBytes = Convert.FromBase64String(encryptData.PadRight(encryptData.Length + (4 - encryptData.Length % 4) % 4, '='));
                 else
                     throw;
             }

@@ -94,6 +94,16 @@ namespace Foundations.Tests
             Assert.Equal("root->child->grandchild", tree[2].GetPath(d => d.Name));
         }
 
+        [Fact]
+        public void UrlSafeAesTextOfOneBlockDecryptsBack()
+        {
+            // a short text is one block: 24 Base64 characters, two of them padding the URL-safe form leaves out
+            string cipher = TordeNia.Common.SecurityUtil.EncryptByAes("park", "key", "", 32, System.Security.Cryptography.CipherMode.ECB, System.Security.Cryptography.PaddingMode.PKCS7, true);
+
+            Assert.Equal(22, cipher.Length);
+            Assert.Equal("park", TordeNia.Common.SecurityUtil.DecryptByAes(cipher, "key", "", 32, System.Security.Cryptography.CipherMode.ECB, System.Security.Cryptography.PaddingMode.PKCS7, true));
+        }
+
         class Model
         {
             public int Count { get; set; }
