@@ -104,6 +104,22 @@ namespace Foundations.Tests
             Assert.Equal("park", TordeNia.Common.SecurityUtil.DecryptByAes(cipher, "key", "", 32, System.Security.Cryptography.CipherMode.ECB, System.Security.Cryptography.PaddingMode.PKCS7, true));
         }
 
+        [Fact]
+        public void TreeTakesTheRootListedAfterItsChildren()
+        {
+            var items = new[]
+            {
+                new Dept { ID = 2, PID = 1, Name = "child" },
+                new Dept { ID = 4, PID = 1, Name = "second child" },
+                new Dept { ID = 1, PID = 0, Name = "root" },
+                new Dept { ID = 3, PID = 2, Name = "grandchild" },
+            };
+            var tree = new TreeFactory().Create(items).ToList();
+
+            Assert.Equal(new[] { 1, 2, 3, 4 }, tree.Select(n => n.Item.ID));
+            Assert.Equal(new[] { 0, 1, 2, 1 }, tree.Select(n => n.Level));
+        }
+
         class Model
         {
             public int Count { get; set; }

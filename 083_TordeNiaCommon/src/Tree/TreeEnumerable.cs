@@ -21,6 +21,17 @@ namespace TordeNia.Common.Tree
                 root = node;
                 node.Level = 0;
             }
+            else if (root.Item.PID == node.Item.ID)
+            {
+                foreach (var existing in this)
+                    existing.Level++;
+                if (node.Children == null)
+                    node.Children = new List<Node<T>>();
+                node.Children.Add(root);
+                root.Parent = node;
+                node.Level = 0;
+                root = node;
+            }
             else
             {
                 var parent = this.FirstOrDefault(i => i.Item.ID == node.Item.PID);
