@@ -21,13 +21,13 @@ namespace ALROREN.Pub.Card {
         private DateTime? _pmOutTime;
 
         /// <summary>
-        /// AutoID, UserNo, IODateTime, AmIoTime and PmIoTime carry no DataMember. They stay at
-        /// their defaults (0, null, DateTime.MinValue) on the receiving side.
+        /// AutoID carries no DataMember. It stays at its default (0) on the receiving side.
         /// </summary>
         public long AutoID {
             get { return _autoId; }
             set { _autoId = value; }
         }
+        [DataMember]
         public String UserNo {
             get { return _userNo; }
             set { _userNo = value; }
@@ -69,6 +69,7 @@ namespace ALROREN.Pub.Card {
             get { return _birthday; }
             set { _birthday = value; }
         }
+        [DataMember]
         public DateTime IODateTime {
             get { return _iodateTime; }
             set { _iodateTime = value; }
@@ -77,10 +78,12 @@ namespace ALROREN.Pub.Card {
         /// AmIoTime and PmIoTime are nullable, so a day with no morning entry or no afternoon exit
         /// stays null.
         /// </summary>
+        [DataMember]
         public DateTime? AmIoTime {
             get { return _amInTime; }
             set { _amInTime = value; }
         }
+        [DataMember]
         public DateTime? PmIoTime {
             get { return _pmOutTime; }
             set { _pmOutTime = value; }
