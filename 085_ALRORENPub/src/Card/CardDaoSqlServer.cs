@@ -525,7 +525,7 @@ namespace ALROREN.Pub.Card
             // so an ambiguous short number never picks a card.
             string strSql = string.Format(@"{0} WHERE a.NumNo LIKE '%{1}' and a.CardStatus<>6;", SQL_SELECT, EscapeSql(numNo));
             DataTable row = _db.QueryTable(strSql);
-            if (row != null && row.Rows.Count == 1)
+            if (row != null && row.Rows.Count > 0 && row.DefaultView.ToTable(true, "CardNo").Rows.Count == 1)
             {
                 cardInfo = ConvertToCardInfo(row.Rows[0]);
             }
@@ -1347,8 +1347,8 @@ namespace ALROREN.Pub.Card
             }
 
             // A blank window value comes back as 1900-01-01 and is treated the same as no time.
-            // The string comparison depends on the culture's date format.
-            if (DBNull.Value != row["AmIoTime"] && row["AmIoTime"].ToString() != "1900-01-01 00:00:00")
+            // The comparison is made on the date value, so it does not depend on the culture.
+            if (DBNull.Value != row["AmIoTime"] && Convert.ToDateTime(row["AmIoTime"]) != new DateTime(1900, 1, 1))
             {
                 brarivexIoRecord.AmIoTime = Convert.ToDateTime(row["AmIoTime"]);
             }
@@ -1356,7 +1356,7 @@ namespace ALROREN.Pub.Card
             {
                 brarivexIoRecord.AmIoTime = null;
             }
-            if (DBNull.Value != row["PmIoTime"] && row["PmIoTime"].ToString() != "1900-01-01 00:00:00")
+            if (DBNull.Value != row["PmIoTime"] && Convert.ToDateTime(row["PmIoTime"]) != new DateTime(1900, 1, 1))
             {
                 brarivexIoRecord.PmIoTime = Convert.ToDateTime(row["PmIoTime"]);
             }
