@@ -129,8 +129,9 @@ namespace ALROREN.Pub.Card
         [DataMember()]
         public string StatusStr
         {
-            // Get-only yet marked DataMember; WCF needs a setter to deserialize it, so receivers
-            // cannot round-trip this value back.
+            // Derived from Status; the empty setter exists only so WCF can deserialize the member,
+            // and a received value is ignored.
+            private set { }
             get
             {
                 string str = "";
