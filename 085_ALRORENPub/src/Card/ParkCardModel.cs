@@ -96,9 +96,9 @@ namespace ALROREN.Pub.Card
             set { areaTime = value; }
         }
         /// <summary>
-        /// Not marked DataMember, so TimeGroupID is dropped in serialization and arrives as 0 on
-        /// the other side, while TimeGroup still travels.
+        /// Marked DataMember, so TimeGroupID travels in serialization together with TimeGroup.
         /// </summary>
+        [DataMember]
         public int TimeGroupID
         {
             get { return timeGroupID; }
