@@ -373,10 +373,9 @@ namespace ALROREN.Pub.Face
             else if (faceEnroll.Access != null && !faceEnroll.Access.AllGrant)
             {
                 //只有授权的门禁机下传人脸数据
-                ctrls = this.VideoCtrlDao.GetVideoCtrls(faceEnroll.Access.GrantID.Value);
-                // This replaces ctrls, so the Gate pass below searches the granted list, not all
-                // controllers.
-                List<VideoCtrlModel> ctrlAccs = ctrls.FindAll(a => a.ModuleType == "171");
+                List<VideoCtrlModel> grantCtrls = this.VideoCtrlDao.GetVideoCtrls(faceEnroll.Access.GrantID.Value);
+                // Kept apart from ctrls, so the Gate pass below still searches all controllers.
+                List<VideoCtrlModel> ctrlAccs = grantCtrls.FindAll(a => a.ModuleType == "171");
                 if (ctrlAccs != null)
                 {
                     foreach (VideoCtrlModel c in ctrlAccs)
@@ -387,8 +386,7 @@ namespace ALROREN.Pub.Face
                 }
             }
 
-            // The Gate pass uses ctrls as left by the Access pass, which may be narrowed to the
-            // access grant.
+            // The Gate pass uses ctrls, the list of all controllers.
             if (faceEnroll.Gate != null && faceEnroll.Gate.AllGrant)
             {
                 //所有门禁机都有下传权限
