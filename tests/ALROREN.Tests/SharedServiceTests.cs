@@ -84,6 +84,8 @@ namespace ALROREN.Tests
 
                 Assert.Equal(1, guests.Logout(orderId, guestId, 7));
                 Assert.Equal(1, guests.GetCallBackStatus("V20240001"));
+                // the operator who checked the visitor out is recorded
+                Assert.Equal(7, Convert.ToInt32(DbHelperMSSQL.GetSingle("select CallBackCOperID from Pub_ExamineOrder where AutoID=" + orderId)));
                 Assert.True(Convert.ToBoolean(DbHelperMSSQL.GetSingle("select IsEnable from Pub_ExamineUser where AutoID=" + guestId)));
 
                 Assert.Equal(1, guests.CancelVistor("V20240001"));

@@ -271,9 +271,9 @@ namespace ALROREN.Pub.Guest
         /// <returns></returns>
         public int Logout(long autoID, int operId)
         {
-            // operId is not written; CallBackCOperID is always set to 0.
+            // CallBackCOperID records the operator who checked the guest out.
             string sql =
-                string.Format("UPDATE Pub_ExamineOrder SET CallBackState=1,CallBackCDateTime=getdate(),CallBackCOperID=0 WHERE AutoID={0}", autoID);
+                string.Format("UPDATE Pub_ExamineOrder SET CallBackState=1,CallBackCDateTime=getdate(),CallBackCOperID={1} WHERE AutoID={0}", autoID, operId);
             return _db.Excute(sql);
         }
 
