@@ -88,9 +88,11 @@ namespace ALROREN.Pub.Guest
         [OperationContract]
         int EnableGuestInfo(long autoID);
         // 验证IdentityNo、IdentityType、Mobile是否存在于卡务或诉讼人员
+        [OperationContract]
         bool ValidateGuestInfo(int identityType, string identityNo, string mobile);
         
 
+        [OperationContract]
         bool ExistsOrder(string orderNo);
 
         [OperationContract]
