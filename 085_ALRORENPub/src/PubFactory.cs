@@ -197,9 +197,8 @@ namespace ALROREN.Pub
             // T must be an interface whose name is "I" plus the implementing class name in the
             // same namespace. For example, ISysInfoSetService resolves to SysInfoSetService.
             var type = typeof(T);
-            // Loads by module file name, which is resolved against the current directory, so the
-            // process must run where that assembly file sits.
-            Assembly ass = Assembly.LoadFrom(type.Module.Name);
+            // Looks in the assembly that defines the interface, wherever that file sits.
+            Assembly ass = type.Module.Assembly;
             // If no class matches, editType is null and CreateInstance throws. The implementation
             // must have a constructor taking a DbContext.
             var editType = ass.GetType(String.Format("{0}.{1}", type.Namespace, type.Name.Substring(1)));

@@ -18,7 +18,7 @@ namespace ALROREN.Tests
         public SharedServiceTests(SqlServerFixture fixture)
         {
             this.fixture = fixture;
-            // PubFactory loads the service assembly by file name, so it runs from the program's folder.
+            // Run from the program's folder, as the program does.
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
         }
 
@@ -40,6 +40,21 @@ namespace ALROREN.Tests
                 settings.DeleteItemValue("Parking", "MCardExtensionMaxMonths");
                 Assert.Null(settings.GetItemValue("Parking", "MCardExtensionMaxMonths"));
             }
+        }
+
+        [Fact]
+        public void GetService_CreatesTheServiceWhenTheProcessRunsFromAnotherFolder()
+        {
+            string here = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Path.GetTempPath());
+            try
+            {
+                using (var factory = new PubFactory(fixture.ConnectionString, 0))
+                {
+                    Assert.NotNull(factory.GetService<ISysInfoSetService>());
+                }
+            }
+            finally { Directory.SetCurrentDirectory(here); }
         }
 
         [Fact]
