@@ -35,10 +35,10 @@ namespace ALROREN.Pub.SysTypeList
         {
             string sql = string.Format(@"
                 if not exists (Select ItemValue from Sys_TypeList where SysType='{0}' and ItemID={1} and LangID=1)
-                INSERT INTO sys_infoset(SysType,ItemID,ItemName,ItemValue)
-                     VALUES('{0}',{1},'{2}','{2}');
+                INSERT INTO Sys_TypeList(SysType,ItemID,ItemName,ItemValue,LangID)
+                     VALUES('{0}',{1},'{2}','{2}',1);
                 else
-                UPDATE sys_infoset set ItemName='{2}',ItemValue='{2}' where SysType='{0}' and ItemID={1} and LangID=1;"
+                UPDATE Sys_TypeList set ItemName='{2}',ItemValue='{2}' where SysType='{0}' and ItemID={1} and LangID=1;"
                 , Quote(sysType), itemID, Quote(itemValue));
 
             return Db.Excute(sql);
