@@ -103,10 +103,10 @@ namespace ALROREN.Pub.User
                 }
                 else
                 {
-                    int no = 0;
-                    // A value that is not numeric, or is beyond int range (above 2147483647),
+                    long no = 0;
+                    // A value that is not numeric, or is beyond long range,
                     // fails TryParse. Numbering then starts again from MinUserNo.
-                    if (int.TryParse(maxNo, out no))
+                    if (long.TryParse(maxNo, out no))
                     {
                         no++;
 
