@@ -88,6 +88,7 @@ namespace TordeNia.CardSystem.Server.Com
                 // cmd is set before writing so a fast reply is not discarded. Only one Write can
                 // wait at a time, because cmd and response are shared.
                 cmd = package.Command;
+                autoEvent.Reset();
                 var writer = new PackageStreamWriter(SerailPort.BaseStream);
                 writer.WritePackage(package);
                 // The wait for the reply uses WriteTimeout. Null means a timeout or any failure.
