@@ -424,7 +424,6 @@ namespace TordeNia.CardSystem.Server.Communicate
                 // The data is copied out before the next receive is posted, because that receive
                 // reuses _msgBuffer.
                 Array.Copy(_msgBuffer, 0, receivedData, 0, revcCount);
-                socket.BeginReceive(_msgBuffer, 0, _msgBuffer.Length, SocketFlags.None, ReceiveCallBack, socket);
             }
             catch (Exception e)
             {
@@ -453,8 +452,8 @@ namespace TordeNia.CardSystem.Server.Communicate
             }
 
             List<Package> packages = null;
-            // The reader keeps partial data between calls, so parsing is serialized to keep
-            // fragments from different callbacks in order.
+            // The reader keeps partial data between calls; the next receive is posted only after
+            // this chunk is parsed, so fragments reach the reader in order.
             lock (lockReadPackage)
             {
                 try
@@ -502,6 +501,19 @@ namespace TordeNia.CardSystem.Server.Communicate
                 {
                     Reader.MsgBuffer = null;//清除错误报文
                     Logger.Error(string.Format("解析接收到【{0}】的报文时发生错误。", remoteAddress), e);
+                }
+            }
+
+            try
+            {
+                socket.BeginReceive(_msgBuffer, 0, _msgBuffer.Length, SocketFlags.None, ReceiveCallBack, socket);
+            }
+            catch (Exception ex)
+            {
+                if (Status == (int)ConnectionStatus.Success)
+                {
+                    Logger.Error("接收报文时发生错误：", ex);
+                    if (Received != null) Received(this, new ConnectionReceivedEventArgs(RecievedStatus.ConnectFailed));
                 }
             }
 
