@@ -529,7 +529,7 @@ namespace TordeNia.CardSystem.Server.Communicate
                 }
             }
             catch (Exception) { }
-            // The ZS communicator is not closed here; only Init and InitLocalZS reset it.
+            InitLocalZS();
             if (_localSKComm != null)
             {
                 _localSKComm.Close();
