@@ -257,9 +257,9 @@ namespace TordeNia.CardSystem.Server.Communicate.Couns
             }
             else
             {
-                // Status becomes 1 even while still waiting, so a caller polling Status may read
+                // Status stays 0 while still waiting, so a caller polling Status does not read
                 // ResPackages before the last records arrive.
-                Status = 1;
+                Status = 0;
             }
         }
 
