@@ -86,6 +86,7 @@ namespace TordeNia.CardSystem.Server.Communicate.KS
         public virtual void Logout(string ip)
         {
             var info = _loginInfos[ip] as KSLoginInfo;
+            lock (_loginInfos) { _loginInfos.Remove(ip); }
             this.Logout(info);
         }
 
