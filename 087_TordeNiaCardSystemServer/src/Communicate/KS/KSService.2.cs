@@ -323,7 +323,8 @@ namespace TordeNia.CardSystem.Server.Communicate.KS
                         for (int i = 0; i < queryResult.Data.Count; i++)
                             ids[i] = queryResult.Data[i].ID;
 
-                        DeletePersonBySessionID(ip, sessionID, ids);
+                        if (!DeletePersonBySessionID(ip, sessionID, ids))
+                            throw new Exception("删除人员信息失败");
                     }
                 }
                 while (queryResult != null && queryResult.Paging.Offset < queryResult.Paging.Total);
