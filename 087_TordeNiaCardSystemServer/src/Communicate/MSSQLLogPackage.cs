@@ -24,21 +24,25 @@ namespace TordeNia.CardSystem.Server.Communicate
         private bool _isEnd;
 
         /// <summary>
-        /// Starts the hourly trim worker before the connection is opened. If the worker runs first
-        /// it may find _connection still null.
+        /// Starts the hourly trim worker after the connection has been created and opened.
         /// </summary>
         public MSSQLLogPackage(string args)
             : base(args)
         {
             _pack = new ParkStringPack();
 
-            ThreadPool.QueueUserWorkItem(Work);
-
             try
             {
                 // A "Connection" value from the JSON args takes priority. When it is blank, the
                 // DBConnection app setting is used instead.
-                string connectStr = Args.Connection;
+                string connectStr = null;
+                try
+                {
+                    connectStr = Args.Connection;
+                }
+                catch
+                {
+                }
                 if (string.IsNullOrWhiteSpace(connectStr))
                 {
                     connectStr = ConfigurationManager.AppSettings["DBConnection"];
@@ -51,6 +55,8 @@ namespace TordeNia.CardSystem.Server.Communicate
             catch
             {
             }
+
+            ThreadPool.QueueUserWorkItem(Work);
         }
 
         /// <summary>
