@@ -236,7 +236,7 @@ namespace TordeNia.CardSystem.Server.Communicate
                     {
                         // Hosts are matched by IP alone, so a second host on the same IP with a
                         // different port is never added. The existing connection is returned, and
-                        // the new one stays open without being added to the list.
+                        // the new one is unhooked and closed without being added to the list.
                         IConnection oldConn = Connections.FirstOrDefault(i => (i.ServerIP == ip));
                         if (oldConn == null)
                         {
@@ -246,6 +246,11 @@ namespace TordeNia.CardSystem.Server.Communicate
                         }
                         else
                         {
+                            conn.Received -= ClientConnection_Received;
+                            conn.Sended -= ClientConnection_Sended;
+                            conn.ResponseTimeouted -= ClientConnection_ResponseTimeouted;
+                            conn.HealthCheck -= HealthChecker_Checked;
+                            conn.Close();
                             conn = oldConn;
                         }
                     }
