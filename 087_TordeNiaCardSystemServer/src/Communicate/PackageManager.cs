@@ -152,7 +152,13 @@ namespace TordeNia.CardSystem.Server.Communicate
                     // No exact key match: a request whose key is comma-separated, such as "A,B",
                     // is answered by a response keyed "A" or "B". If several match, the last one
                     // found wins.
-                    foreach (PackageTimerObject po in _reqPackageObjects.Values)
+                    PackageTimerObject[] pending;
+                    lock (_lockReqObject)
+                    {
+                        pending = new PackageTimerObject[_reqPackageObjects.Count];
+                        _reqPackageObjects.Values.CopyTo(pending, 0);
+                    }
+                    foreach (PackageTimerObject po in pending)
                     {
                         var keys = po.ReqPackage.PackageKeyValue.Split(',');
                         if (keys.Length <= 1)
@@ -251,10 +257,13 @@ namespace TordeNia.CardSystem.Server.Communicate
                 Thread.Sleep(200);
 
                 // The thread ends once nothing is pending; the next Add starts a new one.
-                if (_reqPackageObjects.Count == 0 && Status == PackageTimerStatus.Busy)
+                lock (_lockReqObject)
                 {
-                    Status = PackageTimerStatus.Free;
-                    return;
+                    if (_reqPackageObjects.Count == 0 && Status == PackageTimerStatus.Busy)
+                    {
+                        Status = PackageTimerStatus.Free;
+                        return;
+                    }
                 }
 
                 PackageTimerObject[] pos;
