@@ -73,7 +73,7 @@ namespace TordeNia.CardSystem.Server.Communicate
             }
 
             // 处理报文，根据已处理报文的情况，抛弃或保留存储
-            if (end == start)
+            if (end == receiveEnd)
             {
                 // 无未完成报文，清空存储
                 MsgBuffer = null;
