@@ -282,22 +282,37 @@ namespace TordeNia.CardSystem.Server.Communicate
         while (this.Status == CommunicatorStatus.Open)
         {
           Socket socket = this._serverSocket.Accept();
-          Logger.Debug(string.Format("[{0}]成功连接服务器。", (object) socket.RemoteEndPoint.ToString()));
-          ClientConnection client = this.NewClientConnection(this, socket);
-          client.NeedHealthCheck = false;
-          client.RetrySendInterval = ServerConfig.PackageConfig.PackageRetryInterval * 1000;
-          client.PackageTimeout = this.Timeout;
-          client.ReconnectIntervalOnTimeout = ServerConfig.PackageConfig.ReconnectIntervalOnTimeout * 1000;
-          client.Received += new EventHandler<ConnectionReceivedEventArgs>(this.ClientConnection_Received);
-          client.Sended += new EventHandler<ConnectionSendedEventArgs>(this.ClientConnection_Sended);
-          client.ResponseTimeouted += new EventHandler<ConnectionResponseTimeoutedEventArgs>(this.ClientConnection_ResponseTimeouted);
-          client.HealthCheck += new EventHandler<HealthCheckEventArgs>(this.HealthChecker_Checked);
-          client.HasLogin = true;
-          this.ServerManager.AddClient(client.ID, client);
-          client.BeginReceive();
-          EventHandler<CommunicatorConnectingEventArgs> connecting = this.Connecting;
-          if (connecting != null)
-            connecting((object) client, new CommunicatorConnectingEventArgs(CommunicatorConnectingType.ConnectSuccess));
+          bool started = false;
+          try
+          {
+            Logger.Debug(string.Format("[{0}]成功连接服务器。", (object) socket.RemoteEndPoint.ToString()));
+            ClientConnection client = this.NewClientConnection(this, socket);
+            client.NeedHealthCheck = false;
+            client.RetrySendInterval = ServerConfig.PackageConfig.PackageRetryInterval * 1000;
+            client.PackageTimeout = this.Timeout;
+            client.ReconnectIntervalOnTimeout = ServerConfig.PackageConfig.ReconnectIntervalOnTimeout * 1000;
+            client.Received += new EventHandler<ConnectionReceivedEventArgs>(this.ClientConnection_Received);
+            client.Sended += new EventHandler<ConnectionSendedEventArgs>(this.ClientConnection_Sended);
+            client.ResponseTimeouted += new EventHandler<ConnectionResponseTimeoutedEventArgs>(this.ClientConnection_ResponseTimeouted);
+            client.HealthCheck += new EventHandler<HealthCheckEventArgs>(this.HealthChecker_Checked);
+            client.HasLogin = true;
+            this.ServerManager.AddClient(client.ID, client);
+            client.BeginReceive();
+            started = true;
+            EventHandler<CommunicatorConnectingEventArgs> connecting = this.Connecting;
+            if (connecting != null)
+              connecting((object) client, new CommunicatorConnectingEventArgs(CommunicatorConnectingType.ConnectSuccess));
+          }
+          catch (ThreadAbortException)
+          {
+            throw;
+          }
+          catch (Exception ex)
+          {
+            Logger.Error("处理客户端连接时出现错误。", ex);
+            if (!started)
+              socket.Close();
+          }
         }
         Logger.Info("停止接受客户端连接。");
       }
