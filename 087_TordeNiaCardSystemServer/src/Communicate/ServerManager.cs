@@ -108,6 +108,7 @@ namespace TordeNia.CardSystem.Server.Communicate
     public List<Package> TakePackages(string serverIP, ushort command)
     {
       List<Package> packages;
+      lock (this._packages)
       try
       {
         packages = this._packages.FindAll((Predicate<Package>) (a => a.DestAddr2 == serverIP && (a.Command == command || a.Command == (ushort) 36 && command == (ushort) 33 || a.Command == (ushort) 57 && command == (ushort) 56 || a.Command == (ushort) 28 && command == (ushort) 29)));
@@ -133,6 +134,7 @@ namespace TordeNia.CardSystem.Server.Communicate
     public List<Package> TakePackages(string serverIP)
     {
       List<Package> packages;
+      lock (this._packages)
       try
       {
         packages = this._packages.FindAll((Predicate<Package>) (a => a.DestAddr2 == serverIP));
