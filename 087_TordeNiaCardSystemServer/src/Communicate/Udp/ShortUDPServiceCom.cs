@@ -238,6 +238,7 @@ namespace TordeNia.CardSystem.Server.Communicate.Udp
         public List<ShortUDPServiceComResponse> SendSync(String msg)
         {
             _needReply = true;
+            _responses = new List<ShortUDPServiceComResponse>();
             if (!this.Start())
             {
                 throw (new Exception("UDP服务启动失败，无法发送消息"));
@@ -274,8 +275,8 @@ namespace TordeNia.CardSystem.Server.Communicate.Udp
                 // outlive this call.
                 Stop();
             }
-            // Returns the instance's own list, which is not cleared between calls, so a reused
-            // instance keeps earlier replies.
+            // Returns the instance's own list, which is replaced at the start of each call, so a
+            // reused instance does not keep earlier replies.
             return _responses;
         }
 
