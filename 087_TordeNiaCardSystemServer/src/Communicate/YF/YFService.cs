@@ -157,7 +157,7 @@ namespace TordeNia.CardSystem.Server.Communicate.YF
             req.Pass = pass;
             req.PerId = perId;
             YFImgSearchResPackage res = req.SyncSend<YFImgSearchResPackage, YFImgInfo[]>(ip);
-            if (res.Result == 1 && res.Success && res.Data2 != null)
+            if (res != null && res.Result == 1 && res.Success && res.Data2 != null)
             {
                 foreach (YFImgInfo item in res.Data2)
                 {
@@ -177,13 +177,13 @@ namespace TordeNia.CardSystem.Server.Communicate.YF
             if (personInfo.Rule != null && personInfo.Rule.Length > 0 && personInfo.Rule[0].TimezoneRule != null)
             {
                 YFImgSearchResPackage imgsRes = SearchImg(ip, pass, personInfo.PerId);
-                if (imgsRes.Result == 1 && imgsRes.Success && imgsRes.Data2 != null && imgsRes.Data2.Length > 0)
+                if (imgsRes != null && imgsRes.Result == 1 && imgsRes.Success && imgsRes.Data2 != null && imgsRes.Data2.Length > 0)
                 {
                     // Only the first photo is kept, even if the person has several.
                     personInfo.ImgData = imgsRes.Data2[0].ImgData;
                 }
                 YFRuleGetResPackage ruleRes = GetRule(ip, pass, personInfo.Rule[0].TimezoneRule.RuleID);
-                if (ruleRes.Result == 1 && ruleRes.Success)
+                if (ruleRes != null && ruleRes.Result == 1 && ruleRes.Success)
                 {
                     // StartAt and EndAt arrive as millisecond timestamps and are converted to
                     // local time. For example, 1453291876929 becomes a local DateTime in January
@@ -332,7 +332,11 @@ namespace TordeNia.CardSystem.Server.Communicate.YF
             if (personRes.Data2[0].Rule == null || personRes.Data2[0].Rule.Length == 0 || personRes.Data2[0].Rule[0].TimezoneRule == null || string.IsNullOrEmpty(personRes.Data2[0].Rule[0].TimezoneRule.RuleID))
             {   // 规则不存在，新建规则，关联人员
                 // The new rule is named after PerId, so later deletes by name will find it.
-                AddRule(ip, pass, person.PerId, startTime, endTime, ref ruleId);
+                int ruleResult = AddRule(ip, pass, person.PerId, startTime, endTime, ref ruleId);
+                if (ruleResult != 0)
+                {
+                    return ruleResult;
+                }
             }
             else
             {   // 更新规则
@@ -686,6 +690,10 @@ namespace TordeNia.CardSystem.Server.Communicate.YF
                         {
                             foreach (YFRecord item in recs)
                             {   // item.Path: su_verify/20160127/14532918769294999.jpg
+                                if (string.IsNullOrEmpty(item.Path))
+                                {
+                                    continue;
+                                }
                                 item.ImgData = DownloadImg(ip, pass, item.Path);
                             }
                         }
