@@ -91,6 +91,7 @@ namespace TordeNia.CardSystem.Server.HealthCheck
                         var reqPackage = this._communicator.CreateHealthCheckReqPackage();
                         Logger.Debug(string.Format("正在发送心跳检查......[{0}]", this._currentTryNumber));
                         var respPackage = this._communicator.SendReply(reqPackage, this.Timeout*1000);
+                        if (Status == HealthCheckStatus.Closed) { return; }
                         // For JTT808-2013 without heartbeat replies, the heartbeat counts as
                         // answered even when respPackage is null.
                         if(ServerConfig.Protocol == (int)ProtocolType.JTT808_2013 && !ServerConfig.HealthHasResponse)
@@ -116,6 +117,7 @@ namespace TordeNia.CardSystem.Server.HealthCheck
                     }
                     catch (Exception ex)
                     {
+                        if (Status == HealthCheckStatus.Closed) { return; }
                         Logger.Error("心跳检查时出现错误。", ex);
                         // An error sets Fatal but does not stop the loop; the next interval sends
                         // again.
