@@ -19,10 +19,10 @@ namespace TordeNia.CardSystem.Server.Network
         private Socket socket;
 
         /// <summary>
-        /// Never assigned in this class, so SendQueue returns null, and ReadWriteConnection is
-        /// handed null as well.
+        /// Packages waiting to be sent; exposed through SendQueue and handed to
+        /// ReadWriteConnection.
         /// </summary>
-        private BlockingCollection<Package> _sendQueue;
+        private BlockingCollection<Package> _sendQueue = new BlockingCollection<Package>();
          
         private List<IProcess> _ps;
 
