@@ -41,7 +41,7 @@ namespace TordeNia.CardSystem.Server.Network
         }
 
         /// <summary>
-        /// Never returns: the accept loop runs on the calling thread until the listener is stopped,
+        /// Returns only after the listener is stopped: the accept loop runs on the calling thread until then,
         /// so call this from a dedicated thread.
         /// </summary>
         public bool Start(int port)
@@ -62,6 +62,10 @@ namespace TordeNia.CardSystem.Server.Network
                     Thread t = new Thread(CallBack);
                     t.Start(tc);
                 }
+                catch (InvalidOperationException)
+                {
+                    return false;
+                }
                 catch
                 {
                 }
@@ -78,7 +82,7 @@ namespace TordeNia.CardSystem.Server.Network
                 {
                     // Matches by address only, not port, so a terminal that reconnects replaces
                     // its old connection.
-                    var oldConnection = this._connections.FirstOrDefault((i) => i.Remote.Address == remote.Address);
+                    var oldConnection = this._connections.FirstOrDefault((i) => i.Remote.Address.Equals(remote.Address));
                     if (oldConnection != null)
                     {
                         this.OnConnectionDel(oldConnection);
@@ -90,14 +94,14 @@ namespace TordeNia.CardSystem.Server.Network
                 }
                 using (var conn = new NetworkConnection(client))
                 {
-                    this._connections.Add(conn);
+                    lock (this._connections) { this._connections.Add(conn); }
                     this.OnConnectionAdd(conn);
                     conn.Received += conn_Received;
                     conn.Sended += conn_Sended;
                     // Blocks until the connection ends; the connection is then removed and
                     // ConnectionDel is raised.
                     conn.Run();
-                    this._connections.Remove(conn);
+                    lock (this._connections) { this._connections.Remove(conn); }
                     this.OnConnectionDel(conn);
                 }
             }
@@ -156,13 +160,16 @@ namespace TordeNia.CardSystem.Server.Network
         {
             if (this.listen != null)
             {
-                if (this.Connections != null && this.Connections.Count() > 0)
+                lock (this._connections)
                 {
-                    foreach (var conn in this.Connections)
+                    if (this.Connections != null && this.Connections.Count() > 0)
                     {
-                        conn.Dispose();
+                        foreach (var conn in this.Connections.ToList())
+                        {
+                            conn.Dispose();
+                        }
+                        this._connections.Clear();
                     }
-                    this._connections.Clear();
                 }
                 this.listen.Stop();
             }
