@@ -26,9 +26,12 @@ namespace TordeNia.CardSystem.Server
         {
             var packageFooterFlagConfig = new PackageFooterFlagConfig();
             // FlatStr is read only when "package.footer.existStr" is exactly "1"; otherwise it
-            // stays null. IsExist is never set here, so it is always false.
+            // stays null. IsExist is true only in that same case, otherwise false.
             if ("1".Equals(Config.Get("package.footer.existStr")))
+            {
                 packageFooterFlagConfig.FlatStr = Config.Get("package.footer.endFlagStr");
+                packageFooterFlagConfig.IsExist = true;
+            }
             return packageFooterFlagConfig;
 
         }
