@@ -142,12 +142,12 @@ namespace TordeNia.CardSystem.Server.Packages
             // every other header field.
             var buffer1 = new byte[_header.Length - 2];
             Array.Copy(_header.Buffer, 2, buffer1, 0, _header.Buffer.Length - 2);
-            data.Data.CopyTo(buffer1, _header.Buffer.Length - 2);
+            if (data.Data != null) data.Data.CopyTo(buffer1, _header.Buffer.Length - 2);
 
             _header.Verify = GenVerify(buffer1);
             var body = new byte[(int)_header.Length];
             _header.Buffer.CopyTo(body, 0);
-            data.Data.CopyTo(body, _header.Buffer.Length);
+            if (data.Data != null) data.Data.CopyTo(body, _header.Buffer.Length);
             return Pack(body, keepOriginalData);
         }
         public override Package UnPack(byte[] package)
