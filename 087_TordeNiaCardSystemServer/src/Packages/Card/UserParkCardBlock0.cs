@@ -173,12 +173,12 @@ namespace TordeNia.CardSystem.Server.Packages.Card
         {
             get
             {
-                // Bit 3 of Data[7]. The property returns true when this bit is 1.
-                return ((Data[7] >> 3) & 0x01) == 1;
+                // Bit 3 of Data[7]. The property returns true when this bit is 0.
+                return ((Data[7] >> 3) & 0x01) == 0;
             }
             set
             {
-                Data[7] = Data[7].SetBitValue((Byte)(value ? 1 : 0), 3, 1);
+                Data[7] = Data[7].SetBitValue((Byte)(value ? 0 : 1), 3, 1);
             }
         }
 
