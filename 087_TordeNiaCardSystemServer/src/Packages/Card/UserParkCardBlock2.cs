@@ -161,9 +161,8 @@ namespace TordeNia.CardSystem.Server.Packages.Card
         {
             get
             {
-                // This reads bits 5-7, but the setter writes bits 3-5, so a value written here
-                // does not read back the same. AreaFlag1 also shares bit 6 and bit 7.
-                return (Byte)((Data[11] >> 5) & 0x07);
+                // Bits 3-5 of Data[11], the same bits the setter writes.
+                return (Byte)((Data[11] >> 3) & 0x07);
             }
             set
             {
@@ -238,9 +237,8 @@ namespace TordeNia.CardSystem.Server.Packages.Card
         {
             get
             {
-                // The mask 0xFF keeps the whole byte, so this value includes Discount2 in the high
-                // nibble. The setter writes only the low nibble.
-                return (Byte)(Data[14] & 0xFF);
+                // The mask 0x0F keeps the low nibble only; Discount2 sits in the high nibble.
+                return (Byte)(Data[14] & 0x0F);
             }
             set
             {
