@@ -103,7 +103,7 @@ namespace TordeNia.CardSystem.Server.Packages.Couns
             // Inverse of NumToCardNo. Example: "002C01" strips to "2C01", which gives bytes 2C 01,
             // read little-endian as 300.
             int i = 0;
-            if (cardNo.Length > 0)
+            if (cardNo.Length > 0 && cardNo.Length != 4 && cardNo.Length != 8)
             {
                 for (; i < cardNo.Length; i++)
                 {
