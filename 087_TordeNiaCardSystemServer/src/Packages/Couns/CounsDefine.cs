@@ -256,10 +256,10 @@ namespace TordeNia.CardSystem.Server.Packages.Couns
             }
             set
             {
-                // The setter replaces the whole Data array with the encoded time and does not
-                // write at offset 11, so the record type and card number set earlier are dropped;
-                // set RecordTime first if the other fields are needed.
-                Data = DateTimeToBytes(value);
+                // The setter writes the first 10 encoded bytes (yyMMddHHmm) at offset 11, keeping
+                // the record type and card number.
+                byte[] d = DateTimeToBytes(value);
+                Array.Copy(d, 0, this.Data, 11, 10);
             }
         }
 
