@@ -108,7 +108,7 @@ namespace TordeNia.CardSystem.Server.Packages.Couns
                     re = (int)CommunityLocalOpenMode.ForbidenPeriod;
                     break;
                 case 0x3d:
-                    re = (int)CommunityLocalOpenMode.ReachLimitCount;
+                    re = (int)CommunityLocalOpenMode.ForbidenPeriod;
                     break;
                 case 0x3f:
                     re = (int)OpenModeType.IllegalCard;
