@@ -345,14 +345,14 @@ namespace TordeNia.CardSystem.Server.Packages.Couns
         #endregion
 
         /// <summary>
-        /// Each period prints as 可通行 when its property is true. The expiry is a date only, so the
+        /// Each period prints as 可通行 when its property is false. The expiry is a date only, so the
         /// time always shows 00:00:00.
         /// </summary>
         public override string ToDesc()
         {
             return string.Format("卡号={0},姓名={1},通行时段1={2},通行时段2={3},通行时段3={4},通行时段4={5},通行时段5={6},通行时段6={7},通行时段7={8},通行时段8={9},有效期={10}",
-                CardNo, Name, PassRight1 ? "可通行" : "不可通行", PassRight2 ? "可通行" : "不可通行", PassRight3 ? "可通行" : "不可通行", PassRight4 ? "可通行" : "不可通行",
-                PassRight5 ? "可通行" : "不可通行", PassRight6 ? "可通行" : "不可通行", PassRight7 ? "可通行" : "不可通行", PassRight8 ? "可通行" : "不可通行",
+                CardNo, Name, PassRight1 ? "不可通行" : "可通行", PassRight2 ? "不可通行" : "可通行", PassRight3 ? "不可通行" : "可通行", PassRight4 ? "不可通行" : "可通行",
+                PassRight5 ? "不可通行" : "可通行", PassRight6 ? "不可通行" : "可通行", PassRight7 ? "不可通行" : "可通行", PassRight8 ? "不可通行" : "可通行",
                 ExpireDate.ToString("yyyy-MM-dd HH:mm:ss"));
         }
     }
