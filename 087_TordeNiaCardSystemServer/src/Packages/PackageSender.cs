@@ -96,14 +96,16 @@ namespace TordeNia.CardSystem.Server.Packages
                     OnProgressChanged(p, args);
                     cancel = args.Cancel;
 
-                    // Cancel only leaves the current group; the outer loop goes on with the next
-                    // group.
+                    // Cancel leaves the current group, and the outer loop then stops sending
+                    // later groups.
                     if (cancel)
                     {
                         break;
                     }
 
                 }
+                if (cancel)
+                    break;
             }
         }
 
