@@ -98,5 +98,27 @@ namespace CardServer.Tests
 
             Assert.Null(new BytePack().UnPack(truncated));
         }
+
+        [Fact]
+        public void SystemSettings_WithAPosNo_ReadBackFromTheControllerAsTheSamePosNo()
+        {
+            var req = new X2102ReqPackage { PosNo = 0x0102 };
+            byte[] frame = req.GetPackageBytes();
+
+            Package p = new BytePack().UnPack(frame);
+            Assert.Equal(14 + 22, p.Length);
+            var res = p.Create<X21B2ResPackage>();
+            Assert.Equal(0x0102u, res.PosNo);
+        }
+
+        [Fact]
+        public void GroupPackages_WithSeventeenAddressesSharingALowByte_PutsEachInAGroup()
+        {
+            var addrs = Enumerable.Range(1, 17).Select(i => (ushort)((i << 8) | 0x05)).ToList();
+
+            var groups = PackageUtility.CreateGroupPackages(addrs, 0x2082, new byte[0]);
+
+            Assert.Equal(addrs, groups.SelectMany(g => g).Select(p => p.DestAddr).OrderBy(a => a).ToList());
+        }
     }
 }

@@ -108,10 +108,10 @@ namespace TordeNia.CardSystem.Server.Packages
                 appss.Add(seg.ToList());
             }
 
-            // Only 16 rounds are built; packages past the 16th in one low-byte bucket are left out
-            // of every group.
+            // Rounds are built until every low-byte bucket is empty, so each package lands in
+            // exactly one group.
             int level = 0;
-            while (level < 16)
+            while (appss.Any(a => a.Count > 0))
             {
                 var tmp = new List<ReqPackage>();
                 foreach (var apps in appss)
@@ -196,10 +196,10 @@ namespace TordeNia.CardSystem.Server.Packages
             {
                 if (_currentSeqNo == 0xFFFF) { _currentSeqNo = 0; }
                 _currentSeqNo++;
+                // Read inside the lock, so a concurrent call cannot change the value before it is
+                // returned.
+                return _currentSeqNo;
             }
-            // Read outside the lock, so a concurrent call can change the value before it is
-            // returned.
-            return _currentSeqNo;
         }
 
         /// <summary>
@@ -217,8 +217,8 @@ namespace TordeNia.CardSystem.Server.Packages
                 {
                     _currentSeqNo64++;
                 }
+                return _currentSeqNo64;
             }
-            return _currentSeqNo64;
         }
     }
 }
