@@ -18,8 +18,7 @@ namespace TordeNia.CardSystem.Server.Packages.SK
             this.CommandReply = 1;
 
             this.Group = 2001;
-            // EmitDefaultValue is false, so setting MfBig to 0 (reverse order) leaves the key out
-            // of the JSON entirely.
+            // MfBig is always written to the JSON, including 0 (reverse order).
             this.MfBig = 1;
         }
 
@@ -37,7 +36,7 @@ namespace TordeNia.CardSystem.Server.Packages.SK
         /// <summary>
         /// 刷卡号为 MF 卡序号，1 正序、 0 反序
         /// </summary>
-        [DataMember(Name = "mfBig", EmitDefaultValue = false)]
+        [DataMember(Name = "mfBig")]
         public int MfBig { get; set; }
     }
 }
