@@ -9,8 +9,7 @@ namespace TordeNia.CardSystem.Server.Packages
     {
         public X2102ReqPackage()
         {
-            // The array is 22 bytes, but PosNo writes indexes 20 to 23, so setting PosNo throws
-            // IndexOutOfRangeException.
+            // The array is 22 bytes; PosNo sits in the last two, 20 and 21, as X21B2 reads it back.
             Data = new byte[22];
             Command = 0x2102;
 
@@ -118,10 +117,8 @@ namespace TordeNia.CardSystem.Server.Packages
         {
             set
             {
-                Data[20] = (byte)((value & 0xFF000000) >> 24);
-                Data[21] = (byte)((value & 0x00FF0000) >> 16);
-                Data[22] = (byte)((value & 0x0000FF00) >> 8);
-                Data[23] = (byte)((value & 0x000000FF) >> 0);
+                Data[20] = (byte)((value & 0x0000FF00) >> 8);
+                Data[21] = (byte)((value & 0x000000FF) >> 0);
             }
         }
     }
