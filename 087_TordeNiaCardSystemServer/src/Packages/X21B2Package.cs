@@ -272,10 +272,10 @@ namespace TordeNia.CardSystem.Server.Packages
         {
             get
             {
-                // Only bytes 20 and 21 are read, and they fill the top 16 bits; e.g. 0x00,0x01
-                // gives 65536 and the low 16 bits are always zero.
-                int value = Data[20] << 24;
-                value += Data[21] << 16;
+                // Only bytes 20 and 21 are read, big-endian with byte 20 as the high byte;
+                // e.g. 0x00,0x01 gives 1.
+                int value = Data[20] << 8;
+                value += Data[21];
                 return (uint)value;
             }
         }
