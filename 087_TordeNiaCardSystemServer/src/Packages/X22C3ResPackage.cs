@@ -150,11 +150,11 @@ namespace TordeNia.CardSystem.Server.Packages
         {
             get
             {
-                // Hex is written without zero padding, so byte 0x05 gives "5" and the result can
-                // be shorter than 6 digits. It does not invert the BCD written by X2243.
-                string one = Convert.ToString(Data[12], 16);
-                string two = Convert.ToString(Data[13], 16);
-                string three = Convert.ToString(Data[14], 16);
+                // Hex is written with zero padding to two digits per byte, so byte 0x05 gives "05"
+                // and the result is always 6 digits, reading back the BCD written by X2243.
+                string one = Convert.ToString(Data[12], 16).PadLeft(2, '0');
+                string two = Convert.ToString(Data[13], 16).PadLeft(2, '0');
+                string three = Convert.ToString(Data[14], 16).PadLeft(2, '0');
 
                 return one + two + three;
             }
