@@ -169,11 +169,11 @@ namespace TordeNia.CardSystem.Server.Packages
         {
             get
             {
-                // Bytes 21 to 30 are decoded as UTF-16, so the name is at most 5 characters and
-                // may end in null characters.
+                // Bytes 21 to 30 are decoded with the default code page, so the name is at most
+                // 10 bytes and may end in null characters.
                 byte[] bytes = new byte[10];
                 Array.Copy(Data, 21, bytes, 0, 10);
-                return Encoding.Unicode.GetString(bytes);
+                return Encoding.Default.GetString(bytes);
             }
         }
     }
