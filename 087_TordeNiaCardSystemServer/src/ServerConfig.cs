@@ -229,10 +229,10 @@ namespace TordeNia.CardSystem.Server
 
             try { ReconnectIntervalOnClosed = int.Parse(Config.Get("server.reconnect.interval.on.closed")); }
             catch { ReconnectIntervalOnClosed = 180; }
-            // EncodingFlag may be null when the key is missing; the "UTF-8" fallback applies only
-            // if Config.Get throws.
+            // EncodingFlag falls back to "UTF-8" when the key is missing or Config.Get throws.
             try { EncodingFlag = Config.Get("server.Encoding"); }
             catch { EncodingFlag = "UTF-8"; }
+            if (string.IsNullOrEmpty(EncodingFlag)) { EncodingFlag = "UTF-8"; }
             // Package settings are read last, once, as part of the same one-time initialisation.
             PackageConfig = PackageConfig.Read();
         }
