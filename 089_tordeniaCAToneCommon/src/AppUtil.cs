@@ -731,9 +731,9 @@ namespace tordenia.CATone.Common
                 foreach (OrganizationModel model in organizationList)
                 {
                     int num;
-                    // A node with a non-empty AreaList is treated as a leaf for deletion: its
-                    // children are never searched, even when the area is not in its own list. The
-                    // count returned is the number removed from the first node that had a match.
+                    // A node's own AreaList is searched first; when the area is not in it, its
+                    // children are searched next. The count returned is the number removed from
+                    // the first node that had a match.
                     if ((model.AreaList != null) && (model.AreaList.Count > 0))
                     {
                         num = model.AreaList.RemoveAll(a => a.AreaID == areaId);
@@ -741,7 +741,6 @@ namespace tordenia.CATone.Common
                         {
                             return num;
                         }
-                        continue;
                     }
                     num = DeleteAreaFromOrganization(areaId, model.Children);
                     if (num > 0)
@@ -851,6 +850,7 @@ namespace tordenia.CATone.Common
                 }
                 else if (organization != "")
                 {
+                    DeleteAreaFromOrganization(areaParams.AreaID, _organizationListWithArea.ToArray());
                     MappingAreaToOrganization(areaParams, _organizationListWithArea.ToArray());
                 }
                 SavePosB2CConfigCache(areaParams, model);
@@ -1566,11 +1566,14 @@ namespace tordenia.CATone.Common
                             // thread. Monitor is re-entrant, so that nested Enter does not block.
                             // _catSysInfoSet is already set, so the WX managers receive the newly
                             // loaded values.
-                            WXAccessTokenManager.IsGetWxTokenFromSpecifiedService = IsGetWxTokenFromSpecifiedService;
-                            WXAccessTokenManager.WxTokenServerType = WxTokenServerType;
-                            WXAccessTokenManager.Address4GetWxToken = Address4GetWxToken;
-                            WXJSApiTicketManager.Address4GetWxJSApiTicket = Address4GetWxJSApiTicket;
-                            WXMsgUtil.WxTempMsgNoticeMethod = WxTempMsgNoticeMethod;
+                            if ((_catSysInfoSet != null) && (_catSysInfoSet.ConfigList != null))
+                            {
+                                WXAccessTokenManager.IsGetWxTokenFromSpecifiedService = IsGetWxTokenFromSpecifiedService;
+                                WXAccessTokenManager.WxTokenServerType = WxTokenServerType;
+                                WXAccessTokenManager.Address4GetWxToken = Address4GetWxToken;
+                                WXJSApiTicketManager.Address4GetWxJSApiTicket = Address4GetWxJSApiTicket;
+                                WXMsgUtil.WxTempMsgNoticeMethod = WxTempMsgNoticeMethod;
+                            }
                         }
                     }
                     catch (Exception exception)
@@ -1803,6 +1806,10 @@ namespace tordenia.CATone.Common
                     // is not held during that call.
                     PosB2CAccessTokenManager.GetManager().UpdateAccessToken(item.AppKey);
                 }
+                else
+                {
+                    DeletePosB2CConfigCache(oldAreaParams);
+                }
             }
         }
 
@@ -1874,6 +1881,10 @@ namespace tordenia.CATone.Common
                             Monitor.Exit(syncRoot);
                         }
                     }
+                }
+                else
+                {
+                    DeleteUmsMopC2BConfigCache(oldAreaParams);
                 }
             }
         }
