@@ -397,8 +397,7 @@ namespace tordenia.CATone.Common
                 return false;
             }
 
-            if (response.Status == "1"
-                    || response.Status == "4")
+            if (response.Status == "4")
             {
                 return true;
             }
@@ -797,7 +796,11 @@ namespace tordenia.CATone.Common
                 ICBCTradeService service = ObjectFactory.GetService<ICBCTradeService>();
 
                 response = service.Query(config.PayAccount,order.OrderNo,DateTime.Now.ToString("yyyyMMdd"),config.PartnerID,config.PrivateRsaKey);
-                if (response == null || response.ResponseBizContent.ReturnCode != "0")
+                if (response == null)
+                {
+                    return false;
+                }
+                if (response.ResponseBizContent.ReturnCode != "0")
                 {
                     //订单不存在则直接返回成功，不再查询
                     return true;
