@@ -90,12 +90,12 @@ namespace tordenia.CATone.Common
         }
 
         /// <summary>
-        /// Timestamp followed by the sequence right-padded with zeros to four characters. For
-        /// example, sequence 42 yields suffix "4200" and sequence 7 yields "7000".
+        /// Timestamp followed by the sequence left-padded with zeros to four characters. For
+        /// example, sequence 42 yields suffix "0042" and sequence 7 yields "0007".
         /// </summary>
         public static string GetOrderSeqNo(long timestamp)
         {
-            return string.Format("{0}{1}", timestamp, PaySeqNo.ToString().PadRight(4, '0'));
+            return string.Format("{0}{1}", timestamp, PaySeqNo.ToString().PadLeft(4, '0'));
         }
     }
 }
