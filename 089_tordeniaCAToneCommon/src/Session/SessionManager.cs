@@ -47,6 +47,7 @@ namespace tordenia.CATone.Common.Session
             // The value is in minutes, because it is applied with AddMinutes. Each Save or Refresh
             // pushes the expiry this far past now.
             this.Timeout = 20;
+            this.Status = SessionCountStatus.Free;
         }
         #endregion
         #region 静态方法
