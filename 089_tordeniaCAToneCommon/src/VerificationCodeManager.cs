@@ -118,13 +118,17 @@ namespace tordenia.CATone.Common
             }
 
             // 105x36 canvas. The four glyphs start at x = 0, 27, 54 and 81.
-            Bitmap image = new Bitmap(105, 36);
-            Graphics g = Graphics.FromImage(image);
-
+            using (Bitmap image = new Bitmap(105, 36))
+            using (Graphics g = Graphics.FromImage(image))
+            {
             for (i = 0; i < mRandomCharCount; i++)
             {
                 Point p = new Point(i * 27, 0);
-                g.DrawString(validate[i].ToString(), new Font(fonts[rd.Next(0, fonts.Length)], 28, System.Drawing.FontStyle.Bold), new SolidBrush(array[rd.Next(0, array.Length)]), p);
+                using (Font font = new Font(fonts[rd.Next(0, fonts.Length)], 28, System.Drawing.FontStyle.Bold))
+                using (SolidBrush brush = new SolidBrush(array[rd.Next(0, array.Length)]))
+                {
+                    g.DrawString(validate[i].ToString(), font, brush, p);
+                }
             }
 
             // Noise made of 16 random green lines, then 300 black pixels.
@@ -132,7 +136,10 @@ namespace tordenia.CATone.Common
             {
                 Point p = new Point(rd.Next(0, image.Width), rd.Next(0, image.Height));
                 Point p1 = new Point(rd.Next(0, image.Width), rd.Next(0, image.Height));
-                g.DrawLine(new Pen(Brushes.Green), p, p1);
+                using (Pen pen = new Pen(Brushes.Green))
+                {
+                    g.DrawLine(pen, p, p1);
+                }
             }
             for (i = 0; i < 300; i++)
             {
@@ -140,6 +147,7 @@ namespace tordenia.CATone.Common
                 image.SetPixel(p.X, p.Y, Color.Black);
             }
             image.Save(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path));
+            }
 
             // The relative path is stored, and ValidateCode rebuilds the absolute path from it.
             HttpContext.Current.Session["User_VerificationCode"] = new VerificationCodeModel(validate, path);
@@ -172,8 +180,9 @@ namespace tordenia.CATone.Common
                 return false;
             }
 
-            // The comparison ignores case, and a successful check leaves the session entry in
-            // place.
+            // The comparison ignores case, and any check removes the session entry, so each code
+            // is checked once.
+            HttpContext.Current.Session.Remove("User_VerificationCode");
             bool valid = model.Code.Equals(code, StringComparison.OrdinalIgnoreCase);
             return valid;
         }

@@ -167,6 +167,26 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void AdminLogOnCodeOfAPictureIsTakenOnce()
+        {
+            site.Console.Answers["UserService/LoginAdminByComplex"] = new ResResult { ErrCode = 1, ErrMsg = "密码错误" };
+            var jar = new CookieContainer();
+            var form = FormWithCode("Admin/Login.aspx", jar, "ucLogin_imgLoginVerificationCodeImage");
+            form["mobile"] = "13800000501";
+            form["password"] = "Pa55word";
+            // the code passes once: the console is asked and refuses
+            Assert.Contains("alert('密码错误')", Send("Admin/Login.aspx", jar, form).Text);
+
+            // the same code posted again is refused before the console is asked
+            site.Console.Answers["UserService/LoginAdminByComplex"] = new ResResult { Data = Admin() };
+            Reply res = Send("Admin/Login.aspx", jar, form);
+
+            Assert.Equal(HttpStatusCode.OK, res.Status);
+            Assert.Contains("alert('验证码错误')", res.Text);
+            Assert.Contains("/Admin/Login.aspx", Send("Admin/Default.aspx", jar).Location);
+        }
+
+        [Fact]
         public void AdminAreaListShowsTheConsolesAreas()
         {
             Reply res = Send("PropertyManage/AreaList.aspx", AdminLoggedOn());
