@@ -95,9 +95,9 @@ namespace ALROREN.AC.BLL
 
             foreach (Entity.Elev_Holiday h in list)
             {
-                DateTime st = Convert.ToDateTime(string.Format("2013-{0}-{1} {2}", h.StMonth, h.StDay, h.StTime.Hour + ":" + h.StTime.Minute));
+                DateTime st = Convert.ToDateTime(string.Format("2012-{0}-{1} {2}", h.StMonth, h.StDay, h.StTime.Hour + ":" + h.StTime.Minute));
                 h.StTime = st;//开始时间
-                DateTime et = Convert.ToDateTime(string.Format("2013-{0}-{1} {2}", h.EndMonth, h.EndDay, h.EndTime.Hour + ":" + h.EndTime.Minute));
+                DateTime et = Convert.ToDateTime(string.Format("2012-{0}-{1} {2}", h.EndMonth, h.EndDay, h.EndTime.Hour + ":" + h.EndTime.Minute));
                 h.EndTime = et;//结束时间
             }
             hs.Add("data", list);
