@@ -17,20 +17,20 @@ namespace ELVENIX.BLL
             return new BaseClass<T, IT>(ClassName);
         }
         /// <summary>
-        /// Field initializers run before the constructor body. The object is therefore created from
-        /// the class name left by the previous construction, not from the name passed in.
+        /// The object is created in the constructor from the class name passed in.
         /// </summary>
-        private readonly IT dal = (IT)DataAccess.CreateObject(_className);
+        private readonly IT dal;
 
         public BaseClass(string ClassName)
         {
             _className = ClassName;
+            dal = (IT)DataAccess.CreateObject(ClassName);
         }
         public long Add(T model)
         {
             var t = dal.GetType();
-            MethodInfo method = t.GetMethod("Add", BindingFlags.Static | BindingFlags.Public);
-            return (long)method.Invoke(model, null);
+            MethodInfo method = t.GetMethod("Add", BindingFlags.Instance | BindingFlags.Public);
+            return (long)method.Invoke(dal, new object[] { model });
         }
     }
 
