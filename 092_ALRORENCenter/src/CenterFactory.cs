@@ -12,7 +12,9 @@ namespace ALROREN.Center
         public static T GetService<T>()
         {
             //从本程序集内查找对应的实现
-            Type type = System.Reflection.Assembly.GetExecutingAssembly().GetType(typeof(T).ToString().TrimEnd("Service".ToCharArray()) + "Business");
+            string name = typeof(T).ToString();
+            if (name.EndsWith("Service", StringComparison.Ordinal)) name = name.Substring(0, name.Length - "Service".Length);
+            Type type = System.Reflection.Assembly.GetExecutingAssembly().GetType(name + "Business");
             T result = (T)Activator.CreateInstance(type);
             return result;
         }
