@@ -264,7 +264,7 @@ namespace ALROREN.Center.Jobs
             {
                 return false;
             }
-            string pattern = "^[京津沪渝冀豫云辽黑湘皖鲁新苏浙赣鄂桂甘晋蒙陕吉闽赣藏宁青台港澳][A-Z][A-HJ-NP-Z0-9]{5}[挂学]?$";
+            string pattern = "^[京津沪渝冀豫云辽黑湘皖鲁新苏浙赣鄂桂甘晋蒙陕吉闽粤川贵琼藏宁青台港澳][A-Z][A-HJ-NP-Z0-9]{5}[挂学]?$";
             return Regex.IsMatch(plate, pattern);
         }
 
