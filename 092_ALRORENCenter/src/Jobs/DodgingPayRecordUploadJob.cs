@@ -44,10 +44,10 @@ namespace ALROREN.Center.Jobs {
         private Thread _thread = null;
         private string _status;
         /// <summary>
-        /// Multiplied by 1000 again in the loop, so this default of 60000 yields a pause of 60000
-        /// seconds unless interval is supplied in seconds.
+        /// Held in seconds; the loop multiplies it by 1000, so this default yields a pause of 60
+        /// seconds.
         /// </summary>
-        private int _interval = 60 * 1000; //同步间隔时间 
+        private int _interval = 60; //同步间隔时间 
         public int _lastDayd = 10; //获取过去10天
 
         public DodgingPayRecordUploadJob(string args)
