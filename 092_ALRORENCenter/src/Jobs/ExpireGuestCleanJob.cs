@@ -80,6 +80,8 @@ namespace ALROREN.Center.Jobs
         void DoWork()
         {
             var f = new PubFactory();
+            using (f)
+            {
             var gs = f.GetService<IGuestService>();
             var fs = f.GetService<ALROREN.Pub.Face.IFaceService>();
             var Goods = gs.GetExpireGuestOrder();
@@ -114,6 +116,7 @@ namespace ALROREN.Center.Jobs
                 }
 
                 Logger.GetRoot().Info("清理过期访客信息的工作完成");
+            }
             }
         }
 
