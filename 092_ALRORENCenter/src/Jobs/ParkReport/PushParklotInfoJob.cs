@@ -82,32 +82,34 @@ namespace ALROREN.Center.Jobs.ParkReport
         {
             ParkLotNumberModel data = new ParkLotNumberModel();
             data.Area = new System.Collections.Generic.List<AreaParkLotInfo>();
-            ParkFactory factory = new ParkFactory();
-            var carService = factory.GetService<ICarService>();
-            var surplusInfos = carService.GetParkLotSurplusInfos();
-            // When there are no area rows, nothing is sent at all, not even zero totals.
-            if (surplusInfos == null || surplusInfos.Count == 0)
-                return;
-
-            foreach (var info in surplusInfos)
+            using (ParkFactory factory = new ParkFactory())
             {
-                AreaParkLotInfo alotInfo = new AreaParkLotInfo();
-                alotInfo.AreaID = info.AreaId.ToString();
-                alotInfo.AreaName = info.AreaNo;
-                alotInfo.AreaTotal = info.Total;
-                // Remain is filled from UseLotNow. Total and Remain are the sums over all areas,
-                // e.g. areas of 100/20 and 50/5 give Total 150 and Remain 25.
-                alotInfo.AreaRemain = info.UseLotNow;
+                var carService = factory.GetService<ICarService>();
+                var surplusInfos = carService.GetParkLotSurplusInfos();
+                // When there are no area rows, nothing is sent at all, not even zero totals.
+                if (surplusInfos == null || surplusInfos.Count == 0)
+                    return;
 
-                data.Area.Add(alotInfo);
+                foreach (var info in surplusInfos)
+                {
+                    AreaParkLotInfo alotInfo = new AreaParkLotInfo();
+                    alotInfo.AreaID = info.AreaId.ToString();
+                    alotInfo.AreaName = info.AreaNo;
+                    alotInfo.AreaTotal = info.Total;
+                    // Remain is filled from UseLotNow. Total and Remain are the sums over all areas,
+                    // e.g. areas of 100/20 and 50/5 give Total 150 and Remain 25.
+                    alotInfo.AreaRemain = info.UseLotNow;
 
-                data.Total += alotInfo.AreaTotal;
-                data.Remain += alotInfo.AreaRemain;
+                    data.Area.Add(alotInfo);
+
+                    data.Total += alotInfo.AreaTotal;
+                    data.Remain += alotInfo.AreaRemain;
+                }
+
+                Logger.GetRoot().Info("PushParklotInfoJob-----------DATA:" + ObjectFactory.JsonSerialize<ParkLotNumberModel>(data));
+                var reportService = CenterFactory.GetService<ReportDataService>();
+                reportService.PushParklotInfo(data);
             }
-
-            Logger.GetRoot().Info("PushParklotInfoJob-----------DATA:" + ObjectFactory.JsonSerialize<ParkLotNumberModel>(data));
-            var reportService = CenterFactory.GetService<ReportDataService>();
-            reportService.PushParklotInfo(data);
         }
     }
 }
