@@ -176,8 +176,12 @@ namespace ALROREN.Center.Jobs.ParkReport
                 foreach (var data in dataList)
                 {
                     var model = new ParkInOutImageModel();
-                    // CardInOutID is nullable, and .Value throws for a record without one; that
-                    // exception ends the whole exit batch through the catch below.
+                    // CardInOutID is nullable; a record without one is skipped so the rest of the
+                    // exit batch is still uploaded.
+                    if (!data.CardInOutID.HasValue)
+                    {
+                        continue;
+                    }
                     model.cardInId = data.CardInOutID.Value.ToString();
                     model.eventType = "2";
                     model.occurDate = data.OutDate.ToString("yyyy-MM-dd HH:mm:ss");
