@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using tordenia.os.CATone.DodgingToll;
+using tordenia.os.Park.Area;
 using Xunit;
 
 namespace CATone.Tests
@@ -39,6 +40,19 @@ namespace CATone.Tests
             var result = new DodgingTollBusiness().GetDodgingTolls(new DodgingTollModel { AreaID = 7, LicensePlate = "TEST-003" });
 
             Assert.Equal(7, Assert.Single(result.List.Cast<DodgingTollModel>()).AreaID);
+        }
+
+        // the first unpaid-toll notice for a pay order is kept as a message for the plate's owner
+        [Fact]
+        public void FirstNoticeForPayOrderIsStoredAsMessage()
+        {
+            db.Scalar("INSERT INTO Cat_User(UserID,UserName,UserType,Mobile,UserStatus,status,Psw,LoginFailNum) VALUES(7603,'owner3',10,'13800007603',1,1,'x',0)");
+            var area = new AreaParamsModel { AreaID = 7, AreaNo = "P7" };
+            var toll = new DodgingTollModel { AreaID = 7, LicensePlate = "TEST-004", PayOrder = "DT504", InDateTime = new DateTime(2026, 1, 7, 8, 0, 0), OutDateTime = new DateTime(2026, 1, 7, 10, 0, 0), DodgingTollAmount = 20m };
+
+            new DodgingRecordUploadProcessor().SendDodgingRecordToWxOrMsg(area, toll, "7603");
+
+            Assert.Equal(1, Convert.ToInt32(db.Scalar("SELECT COUNT(1) FROM Cat_Messages WHERE SourceKey='DT504' AND AreaID=7")));
         }
 
         // the branch the listing rests on: a plate with no bill gives no list rather than an empty one

@@ -221,8 +221,7 @@ namespace tordenia.os.CATone.DodgingToll
             AreaParamsModel area = null;
             try
             {
-                // An empty list is turned into an error result. The loop treats that as a failure
-                // and retries it without end.
+                // An empty list has nothing to save and is reported as done below.
                 if (orders.Any())
                 {
                     foreach (var order in orders)
@@ -282,9 +281,9 @@ namespace tordenia.os.CATone.DodgingToll
             }
             var msgModel = MsgModel.GetFrom(area, dodgingToll, openId);
 
-            // The message row is added only when ExistMsg returns true for this area, pay order
+            // The message row is added only when ExistMsg returns false for this area, pay order
             // and UnpaidTollMsg type.
-            if (MsgDao.ExistMsg(area.AreaID, dodgingToll.PayOrder, CatMsgType.UnpaidTollMsg))
+            if (!MsgDao.ExistMsg(area.AreaID, dodgingToll.PayOrder, CatMsgType.UnpaidTollMsg))
                 MsgDao.AddMsg(msgModel);
             
             // SMS and chat-app pushes are independent. Each failure is only logged as a warning,
