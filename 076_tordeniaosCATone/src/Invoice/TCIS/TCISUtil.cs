@@ -17,6 +17,7 @@ namespace tordenia.os.CATone.Invoice.TCIS
         /// 应用信息列表
         /// </summary>
         private static Dictionary<string, AppUserInfo> _appList = new Dictionary<string, AppUserInfo>();
+        private static readonly object _appListLock = new object();
         /// <summary>
         /// 应用信息列表缓存更新操作
         /// </summary>
@@ -31,13 +32,17 @@ namespace tordenia.os.CATone.Invoice.TCIS
             get
             {
                 // 如果无缓存，则加载缓存
-                if (_appList.Count == 0 && AppListCacheUpdated != null)
+                lock (_appListLock)
                 {
-                    // The handler receives the same instance held in _appList, so entries it adds
-                    // are visible to the return below.
-                    AppListCacheUpdated(null, new AppListCacheUpdateEventArgs(_appList));
+                    EventHandler<AppListCacheUpdateEventArgs> handler = AppListCacheUpdated;
+                    if (_appList.Count == 0 && handler != null)
+                    {
+                        // The handler receives the same instance held in _appList, so entries it adds
+                        // are visible to the return below.
+                        handler(null, new AppListCacheUpdateEventArgs(_appList));
+                    }
+                    return _appList;
                 }
-                return _appList;
             }
             set
             {
