@@ -8,6 +8,7 @@ namespace tordenia.UmsService.PosB2C
     public class PosB2CUtil
     {
         private static Dictionary<string, AppUserBase> _appList = new Dictionary<string, AppUserBase>();
+        private static readonly object _appListLock = new object();
 
         public static event EventHandler<AppListCacheUpdateEventArgs> AppListCacheUpdated;
 
@@ -15,11 +16,15 @@ namespace tordenia.UmsService.PosB2C
         {
             get
             {
-                if (_appList.Count == 0 && AppListCacheUpdated != null)
+                lock (_appListLock)
                 {
-                    AppListCacheUpdated(null, new AppListCacheUpdateEventArgs(_appList));
+                    EventHandler<AppListCacheUpdateEventArgs> handler = AppListCacheUpdated;
+                    if (_appList.Count == 0 && handler != null)
+                    {
+                        handler(null, new AppListCacheUpdateEventArgs(_appList));
+                    }
+                    return _appList;
                 }
-                return _appList;
             }
             set
             {
