@@ -13,17 +13,22 @@ namespace tordenia.os.Custom.Norvolia
     public class NorvoliaUtil
     {
         static Dictionary<string, NorvoliaGateInfo> _appList = new Dictionary<string, NorvoliaGateInfo>();
+        static readonly object _appListLock = new object();
 
         public static event EventHandler<AppListCacheUpdateEventArgs> AppListCacheUpdated;
         public static Dictionary<string, NorvoliaGateInfo> AppList
         {
             get
             {
-                if (_appList.Count == 0 && AppListCacheUpdated != null)
+                lock (_appListLock)
                 {
-                    AppListCacheUpdated(null, new AppListCacheUpdateEventArgs(_appList));
+                    EventHandler<AppListCacheUpdateEventArgs> handler = AppListCacheUpdated;
+                    if (_appList.Count == 0 && handler != null)
+                    {
+                        handler(null, new AppListCacheUpdateEventArgs(_appList));
+                    }
+                    return _appList;
                 }
-                return _appList;
             }
             set
             {
