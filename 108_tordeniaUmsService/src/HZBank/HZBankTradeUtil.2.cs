@@ -290,10 +290,8 @@ namespace tordenia.UmsService.HZBank
                 sendSocket.Send(arrClientSendMsg);
 
                 byte[] arrClientRecvMsgBuffer = new byte[8192];//接收返回话的数据
-                // A single Receive call takes at most 8192 bytes. A reply that is longer or split
-                // across packets is cut short and then fails JSON parsing.
-                int length = sendSocket.Receive(arrClientRecvMsgBuffer, arrClientRecvMsgBuffer.Length, SocketFlags.None);
-                info = Encoding.GetEncoding("GB2312").GetString(arrClientRecvMsgBuffer, 0, length);
+                // The reply is gathered until it forms a whole JSON object.
+                info = ReceiveJson(sendSocket, arrClientRecvMsgBuffer);
                 Logger.GetRoot().Info("从JAVA代理服务器获取杭州银行主扫支付加密应答: " + info);
 
                 sendSocket.Close();
@@ -398,8 +396,7 @@ namespace tordenia.UmsService.HZBank
                 sendSocket.Send(arrClientSendMsg);
 
                 byte[] arrClientRecvMsgBuffer = new byte[8192];//接收返回话的数据
-                int length = sendSocket.Receive(arrClientRecvMsgBuffer, arrClientRecvMsgBuffer.Length, SocketFlags.None);
-                info = Encoding.GetEncoding("GB2312").GetString(arrClientRecvMsgBuffer, 0, length);
+                info = ReceiveJson(sendSocket, arrClientRecvMsgBuffer);
                 Logger.GetRoot().Info("从JAVA代理服务器获取杭州银行主扫支付验签应答: " + info);
 
                 sendSocket.Close();
@@ -435,5 +432,30 @@ namespace tordenia.UmsService.HZBank
             return HttpHelper.CreatePostHttpResponse(posturl, postData, timeout, null, null, null, "application/x-www-form-urlencoded", null);
         }
         #endregion
+
+        /// <summary>
+        /// Reads the JAVA proxy's reply in chunks until it forms a whole JSON object or the proxy
+        /// closes the connection.
+        /// </summary>
+        private static string ReceiveJson(Socket socket, byte[] buffer)
+        {
+            MemoryStream received = new MemoryStream();
+            string text = "";
+            int length;
+            while ((length = socket.Receive(buffer, buffer.Length, SocketFlags.None)) > 0)
+            {
+                received.Write(buffer, 0, length);
+                text = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
+                try
+                {
+                    JObject.Parse(text);
+                    break;
+                }
+                catch (JsonReaderException)
+                {
+                }
+            }
+            return text;
+        }
     }
 }
