@@ -405,11 +405,9 @@ namespace tordenia.UmsService.Ccb
                 byte[] sendStringBytes = Encoding.GetEncoding("GB2312").GetBytes(sendString);
                 server.Send(sendStringBytes);
 
-                // Only one Receive of up to 4096 bytes is read, so a longer or split reply is cut
-                // short.
+                // The reply is gathered until it forms a whole JSON object.
                 byte[] recvStringBytes = new byte[4096];
-                int receiveCnt = server.Receive(recvStringBytes, recvStringBytes.Length, SocketFlags.None);
-                string recvString = Encoding.GetEncoding("GB2312").GetString(recvStringBytes, 0, receiveCnt);
+                string recvString = ReceiveJson(server, recvStringBytes);
                 Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取中国建设银行无感支付加密应答: {0}", recvString));
                 server.Close();
 
@@ -516,8 +514,7 @@ namespace tordenia.UmsService.Ccb
                 server.Send(sendStringBytes);
 
                 byte[] recvStringBytes = new byte[4096];
-                int receiveCnt = server.Receive(recvStringBytes, recvStringBytes.Length, SocketFlags.None);
-                string recvString = Encoding.GetEncoding("GB2312").GetString(recvStringBytes, 0, receiveCnt);
+                string recvString = ReceiveJson(server, recvStringBytes);
                 Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取中国建设银行无感支付解密应答: {0}", recvString));
                 server.Close();
 
@@ -619,8 +616,7 @@ namespace tordenia.UmsService.Ccb
                     
                     byte[] sendStringBytes = Encoding.GetEncoding("GB2312").GetBytes(sendString);
                     server.Send(sendStringBytes);
-                    receiveCnt = server.Receive(recvStringBytes, recvStringBytes.Length, SocketFlags.None);
-                    string recvString2 = Encoding.GetEncoding("GB2312").GetString(recvStringBytes, 0, receiveCnt);
+                    string recvString2 = ReceiveJson(server, recvStringBytes);
 
                     JObject respResult = (JObject)JsonConvert.DeserializeObject(recvString2);
                     // A false status is only logged; reading xmlData still follows and throws if
@@ -643,5 +639,30 @@ namespace tordenia.UmsService.Ccb
             return recvString;
         }
         #endregion
+
+        /// <summary>
+        /// Reads the JAVA proxy's reply in chunks until it forms a whole JSON object or the proxy
+        /// closes the connection.
+        /// </summary>
+        private static string ReceiveJson(Socket socket, byte[] buffer)
+        {
+            MemoryStream received = new MemoryStream();
+            string text = "";
+            int length;
+            while ((length = socket.Receive(buffer, buffer.Length, SocketFlags.None)) > 0)
+            {
+                received.Write(buffer, 0, length);
+                text = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
+                try
+                {
+                    JObject.Parse(text);
+                    break;
+                }
+                catch (JsonReaderException)
+                {
+                }
+            }
+            return text;
+        }
     }
 }
