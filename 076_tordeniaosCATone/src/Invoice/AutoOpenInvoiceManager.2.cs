@@ -19,8 +19,8 @@ namespace tordenia.os.CATone.Invoice
         private static readonly Object _lockManager = new Object();
 
         /// <summary>
-        /// The queue has no lock: Add, the worker thread and Stop all touch it, and Queue&lt;T&gt;
-        /// is not thread-safe.
+        /// The queue is locked on itself: Add, the worker thread and Stop all touch it, and
+        /// Queue&lt;T&gt; is not thread-safe.
         /// </summary>
         private Queue<OrderModel> NoticeList { get; set; }
 
@@ -41,7 +41,7 @@ namespace tordenia.os.CATone.Invoice
             _isRunning = false;
             // Orders still queued are dropped; they remain pending in the database and are
             // reloaded by the next Start.
-            NoticeList.Clear();
+            lock (NoticeList) { NoticeList.Clear(); }
         }
 
         /// <summary>

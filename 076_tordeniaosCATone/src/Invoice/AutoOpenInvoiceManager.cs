@@ -63,7 +63,7 @@ namespace tordenia.os.CATone.Invoice
 
         public void Add(OrderModel order)
         {
-            NoticeList.Enqueue(order);
+            lock (NoticeList) { NoticeList.Enqueue(order); }
         }
 
         public void Start()
@@ -96,7 +96,7 @@ namespace tordenia.os.CATone.Invoice
 								continue;
 						}
 
-						NoticeList.Enqueue(order);
+						lock (NoticeList) { NoticeList.Enqueue(order); }
 					}
 				}
             }
@@ -135,13 +135,13 @@ namespace tordenia.os.CATone.Invoice
                 OrderModel order = null;
                 try
                 {
-                    order = NoticeList.Dequeue();
+                    lock (NoticeList) { order = NoticeList.Dequeue(); }
 
                     // An order that is not yet due goes to the back of the queue and still counts
                     // toward the current pass.
                     if (order.NextOpenEInvoiceTime != null && order.NextOpenEInvoiceTime.Value > DateTime.Now)
                     {
-                        NoticeList.Enqueue(order);
+                        lock (NoticeList) { NoticeList.Enqueue(order); }
                         continue;
                     }
 
@@ -162,7 +162,7 @@ namespace tordenia.os.CATone.Invoice
                             Logger.GetRoot().Error(string.Format("自动开票失败【{0},{1},{2}】，1小时后到发票平台同步开票结果：{3}", order.AreaID, order.OrderNo, order.EInvoiceID, result.ErrMsg));
                             order.NextOpenEInvoiceTime = DateTime.Now.AddHours(1);
                             OrderDao.UpdateNoticeResult(order.AreaID, order.OrderNo, (int)OpenInvoiceResult.开票异常);
-                            NoticeList.Enqueue(order);
+                            lock (NoticeList) { NoticeList.Enqueue(order); }
                         }
                         else
                         {
