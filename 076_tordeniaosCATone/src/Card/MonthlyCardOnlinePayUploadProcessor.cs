@@ -148,8 +148,8 @@ namespace tordenia.os.CATone.Card
 
         /// <summary>
         /// Drains the save queue forever on one background thread. A batch is never dropped once
-        /// taken: it is retried until a save returns ErrCode 0, so later batches wait behind a
-        /// failing one.
+        /// taken: it is retried until a save returns ErrCode 0; when other batches are waiting it
+        /// goes back to the end of the queue so they are not held behind it.
         /// </summary>
         private void SaveMonthlyCardOnlinePayLoop()
         {
@@ -178,6 +178,7 @@ namespace tordenia.os.CATone.Card
                     }
                     else
                     {
+                        order = new List<MonthlyCardOnlinePayModel>(order);
                         while (true)
                         {
                             try
@@ -211,6 +212,15 @@ namespace tordenia.os.CATone.Card
                             {
                                 fireInterval = MAX_FAILED_INTERVAL;
                             }
+
+                            lock (_lockMonthlyCardOnlinePaySaveQueue)
+                            {
+                                if (this._MonthlyCardOnlinePaySaveQueue.Count > 0)
+                                {
+                                    this._MonthlyCardOnlinePaySaveQueue.Enqueue(order);
+                                    break;
+                                }
+                            }
                         }
                         Thread.Sleep(10);
                     }
@@ -225,11 +235,12 @@ namespace tordenia.os.CATone.Card
             {
                 if (orders.Any())
                 {                   
-                    // Records are added one by one with no transaction. If one fails partway, the
-                    // whole batch is retried and earlier records are added again.
-                    foreach (var order in orders)
+                    // Records are added one by one with no transaction, and each stored record is
+                    // removed from the batch, so a retry adds only the ones not yet stored.
+                    while (orders.Count > 0)
                     {
-                        this.MonthlyCardOnlinePayDao.AddMonthlyCardOnlinePay(order);
+                        this.MonthlyCardOnlinePayDao.AddMonthlyCardOnlinePay(orders[0]);
+                        orders.RemoveAt(0);
                     }
                     result = new ResResult(0, "上传成功");                    
                 }
