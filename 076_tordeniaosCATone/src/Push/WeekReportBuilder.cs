@@ -23,7 +23,7 @@ namespace tordenia.os.CATone.Push
         }
 
         /// <summary>
-        /// Returns the file name even when writing fails; the failure is only logged.
+        /// Returns an empty string when there is no data or writing fails; the failure is logged.
         /// </summary>
         public override string CreateReportFile(ResResult data)
         {
@@ -203,6 +203,7 @@ namespace tordenia.os.CATone.Push
             catch (Exception ex)
             {
                 Logger.GetRoot().ErrorFormat("导出周报表文件失败:{0}", ex);
+                return string.Empty;
             }
             Logger.GetRoot().InfoFormat("生成周报表文件[{0}]", filename);
             return filename;
