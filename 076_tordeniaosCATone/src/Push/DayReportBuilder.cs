@@ -37,8 +37,8 @@ namespace tordenia.os.CATone.Push
 
 		/// <summary>
 		/// Writes yesterday's charge records to an .xls file named like the one ReportHost checks
-		/// for. Returns an empty string when the data is null. On a write error the path is still
-		/// returned and logged, even though the file may not exist.
+		/// for. Returns an empty string when the data is null, and on a write error, which is
+		/// logged.
 		/// </summary>
 		public override string CreateReportFile(ResResult data)
         {
@@ -185,6 +185,7 @@ namespace tordenia.os.CATone.Push
             catch (Exception ex)
             {
                 Logger.GetRoot().ErrorFormat("导出日报表文件失败:{0}", ex);
+                return string.Empty;
             }
             Logger.GetRoot().InfoFormat("生成日报表文件[{0}]", fileName);
             return fileName;
