@@ -39,7 +39,7 @@ namespace tordenia.os.CATone.SubSystemInfo
                          ,Remark=@Remark,LMUserID=@LMUserID,LMDateTime=@LMDateTime
                    WHERE AutoID=@AutoID";
         //要重启的子系统
-        private const string SQL_GETNEDDRESTARTSYSTEM = @"SELECT * FROM Cat_SubSystemInfo WHERE ISNULL(AutoRebootSite,0) = 1 ";
+        private const string SQL_GETNEDDRESTARTSYSTEM = @"SELECT * FROM Cat_SubSystemInfo WHERE COALESCE(AutoRebootSite,0) = 1 ";
         #endregion
 
         #region 实现DBResultSetProcessor接口
@@ -195,7 +195,7 @@ namespace tordenia.os.CATone.SubSystemInfo
                 if (condition.AutoRebootSite.HasValue)
                 {
                     // NULL counts as false here, as in SQL_GETNEDDRESTARTSYSTEM.
-                    sb.Append(string.Format(" AND isnull(AutoRebootSite,0)={0}", GetFieldValueSql(condition.AutoRebootSite.Value)));
+                    sb.Append(string.Format(" AND COALESCE(AutoRebootSite,0)={0}", GetFieldValueSql(condition.AutoRebootSite.Value)));
                 }
             }
             return sb.ToString();
