@@ -660,7 +660,7 @@ namespace tordenia.os.CATone.Area
         /// </summary>
         public List<AreaParamsModel> GetAllArea(string name = null)
         {
-            string sql = string.Format("{0} WHERE isnull(IsBack,0)=0", SQL_GET_AREA);
+            string sql = string.Format("{0} WHERE COALESCE(IsBack,0)=0", SQL_GET_AREA);
             if (!string.IsNullOrEmpty(name))
             {
                 // The opening parenthesis groups the name and ID tests so that they are ANDed as
@@ -695,7 +695,7 @@ namespace tordenia.os.CATone.Area
         /// </summary>
         public List<AreaParamsModel> GetAreaListByUserId(int userId)
         {
-            string sql = string.Format("{0} WHERE userId = {1} and isnull(IsBack,0)=0 ORDER BY AreaName", SQL_GET_AREA, userId);
+            string sql = string.Format("{0} WHERE userId = {1} and COALESCE(IsBack,0)=0 ORDER BY AreaName", SQL_GET_AREA, userId);
             return DBAccessor.Query<AreaParamsModel>(sql, this);
         }
 
