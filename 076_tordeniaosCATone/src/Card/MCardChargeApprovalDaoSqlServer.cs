@@ -147,7 +147,7 @@ namespace tordenia.os.CATone.Card
             // The order of steps matters. The current row is copied into history first, then
             // deleted from the current table. Only history rows whose Status is null or 0 are
             // marked as used, so rows closed earlier keep their status.
-            return DBAccessor.ExecuteNonQuery(String.Format("{0} WHERE CardNo = '{1}' AND AreaID={2};\r\n                DELETE FROM MCardChargeApproval WHERE CardNo = '{1}' AND AreaID={2};\r\n                UPDATE MCardChargeApprovalHistory SET Status={3},UpdateDate={4} WHERE CardNo = '{1}' AND AreaID={2} AND isnull(Status,0)=0;"
+            return DBAccessor.ExecuteNonQuery(String.Format("{0} WHERE CardNo = '{1}' AND AreaID={2};\r\n                DELETE FROM MCardChargeApproval WHERE CardNo = '{1}' AND AreaID={2};\r\n                UPDATE MCardChargeApprovalHistory SET Status={3},UpdateDate={4} WHERE CardNo = '{1}' AND AreaID={2} AND COALESCE(Status,0)=0;"
                     , SQL_INSERT_HISTORY, GetFieldValueSql(cardno), areaid, (int)MCardChargeApprovalStatus.Used,GetFieldValueSql(DateTime.Now)));
         }
 
@@ -158,7 +158,7 @@ namespace tordenia.os.CATone.Card
         {
             // These are the same three steps as UseMCardChargeApproval, ending with the Invalid
             // status instead of Used.
-            return DBAccessor.ExecuteNonQuery(String.Format("{0} WHERE CardNo = '{1}' AND AreaID='{2}';\r\n                 DELETE FROM MCardChargeApproval WHERE CardNo = '{1}' AND AreaID='{2}';\r\n                 UPDATE MCardChargeApprovalHistory SET Status={3},UpdateDate={4} WHERE CardNo = '{1}'AND AreaID={2} AND isnull(Status,0)=0;"
+            return DBAccessor.ExecuteNonQuery(String.Format("{0} WHERE CardNo = '{1}' AND AreaID='{2}';\r\n                 DELETE FROM MCardChargeApproval WHERE CardNo = '{1}' AND AreaID='{2}';\r\n                 UPDATE MCardChargeApprovalHistory SET Status={3},UpdateDate={4} WHERE CardNo = '{1}'AND AreaID={2} AND COALESCE(Status,0)=0;"
                         , SQL_INSERT_HISTORY, GetFieldValueSql(cardno), areaid, (int)MCardChargeApprovalStatus.Invalid,GetFieldValueSql(DateTime.Now)));
         }
 
