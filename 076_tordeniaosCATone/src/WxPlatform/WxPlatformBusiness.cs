@@ -208,9 +208,8 @@ namespace tordenia.os.CATone.WxPlatform
 			{
                 resRes.ErrCode = (int)EnumErrCode.失败;
                 resRes = new ResResult((int)EnumErrCode.失败, ex.Message);
-				// The whole token model is serialized into the log line, so the stored token
-				// values end up in the error log.
-				Logger.GetRoot().Error(string.Format("更新作为第三方的自己的AccessToken时出现错误.appid={0},{1}", accessToken.AppId, ObjectFactory.JsonSerialize<WXComponentAccessTokenModel>(accessToken)), ex);
+				// Only the appid of the token model is written to the error log.
+				Logger.GetRoot().Error(string.Format("更新作为第三方的自己的AccessToken时出现错误.appid={0}", accessToken.AppId), ex);
 			}
 			return resRes;
 		}
