@@ -162,11 +162,11 @@ namespace TordeNia.CardSystem.Server
 
             try
             {
-                // A missing key can leave EncodingFlag null here; "UTF-8" is used only if
-                // Config.Get throws.
+                // "UTF-8" is used when the key is missing or Config.Get throws.
                 packageConfig.EncodingFlag = Config.Get("package.encoding");
             }
             catch { packageConfig.EncodingFlag = "UTF-8"; }
+            if (string.IsNullOrEmpty(packageConfig.EncodingFlag)) { packageConfig.EncodingFlag = "UTF-8"; }
 
             packageConfig.Header = PackageHeaderConfig.Read();
 
