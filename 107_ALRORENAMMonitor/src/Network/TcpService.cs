@@ -42,8 +42,8 @@ namespace ALROREN.AM.Monitor.Network
         }
 
         /// <summary>
-        /// Never returns: it blocks accepting clients and swallows any accept error, so it must run
-        /// on its own thread.
+        /// Returns only after the listener is stopped: it blocks accepting clients and swallows any
+        /// other accept error, so it must run on its own thread.
         /// </summary>
         public bool Start(int port)
         {
@@ -61,6 +61,10 @@ namespace ALROREN.AM.Monitor.Network
                     //处理client
                     Thread clientHandler = new Thread(CallBack);
                     clientHandler.Start(tcpClient);
+                }
+                catch (InvalidOperationException)
+                {
+                    return false;
                 }
                 catch
                 {
