@@ -102,7 +102,7 @@ namespace ALROREN.AM.Monitor.Network
                 using (NetworkConnection conn = new NetworkConnection(client))
                 {
                     //增量事件
-                    _connections.Add(conn);
+                    lock (_connections) { _connections.Add(conn); }
                     OnConnectionAdd(conn);
 
                     conn.Received += new EventHandler<PackageEventArgs>(this.conn_Received);
@@ -110,7 +110,7 @@ namespace ALROREN.AM.Monitor.Network
                     //阻塞读取
                     conn.Run();
 
-                    _connections.Remove(conn);
+                    lock (_connections) { _connections.Remove(conn); }
                     OnConnectionDel(conn);
                 }
             }
