@@ -166,14 +166,17 @@ namespace ALROREN.AM.Monitor.Network
         {
             if (listen != null)
             {
-                if (Connections != null && Connections.Count() > 0)
+                lock (_connections)
                 {
-                    foreach (var item in Connections)
+                    if (Connections != null && Connections.Count() > 0)
                     {
+                        foreach (var item in Connections.ToList())
+                        {
 
-                        item.Dispose();
+                            item.Dispose();
+                        }
+                        _connections.Clear();
                     }
-                    _connections.Clear();
                 }
                 //关闭监听
                 listen.Stop();
