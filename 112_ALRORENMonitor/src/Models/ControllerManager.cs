@@ -189,8 +189,8 @@ namespace ALROREN.Monitor.Models
 
             }
 
-            // Only 16 rounds are produced; a group with more than 16 packets loses the extra ones.
-            for (int i = 0; i < 16; i++)
+            // Rounds are produced until every group is empty, so each packet lands in one round.
+            while (sum.Any(g => g.Count > 0))
             {
                 List<ReqPackage> req1 = new List<ReqPackage>();
                 for (int j = 0; j < sum.Count; j++)
