@@ -110,9 +110,11 @@ namespace tordenia.os.Communicator.Packages
                 }
 
                 _currentSeqNo++;
-            }
 
-            return _currentSeqNo;
+                // Read inside the lock, so a concurrent call cannot change the value before it is
+                // returned.
+                return _currentSeqNo;
+            }
         }
 
         #endregion
