@@ -626,11 +626,9 @@ namespace tordenia.os.Communicator.Communicate
                 {
                     try
                     {
-                        // Removing from RunningProcesses while enumerating it makes the enumerator
-                        // throw on its next step. The catch below then empties the whole set, so
-                        // any task still running is dropped as well. The empty-name task therefore
-                        // only gets removed through the exception path.
-                        foreach (String task in RunningProcesses)
+                        // A copy is enumerated, so removing an empty name does not make the
+                        // enumerator throw, and tasks still running stay in the set.
+                        foreach (String task in new List<String>(RunningProcesses))
                         {
                             if (string.IsNullOrEmpty(task))
                                 RunningProcesses.Remove(task);
