@@ -251,7 +251,7 @@ namespace TordeNia.ParkLotSystem.Server.Services
             // string inside its literal.
             if (value == null) return "null";
             if (value is bool) return ((bool)value) ? "1" : "0";
-            if (value is string) return "'" + value.ToString().Replace("'", "''") + "'";
+            if (value is string) return "N'" + value.ToString().Replace("'", "''") + "'";
             // With millisecond precision a DateTime becomes "2024-05-01 08:30:00.125", which SQL
             // Server reads as a date literal.
             if (value is DateTime) return "'" + ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss.fff") + "'";
