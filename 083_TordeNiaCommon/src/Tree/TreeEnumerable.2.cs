@@ -20,6 +20,17 @@ namespace TordeNia.Common.Tree
                 root = node;
                 node.Level = 0;
             }
+            else if (node.Item.ID.CompareTo(root.Item.PID) == 0)
+            {
+                foreach (var existing in this)
+                    existing.Level++;
+                if (node.Children == null)
+                    node.Children = new List<Node<T>>();
+                node.Children.Add(root);
+                root.Parent = node;
+                node.Level = 0;
+                root = node;
+            }
             else
             {
                 var parent = this.FirstOrDefault(i => i.Item.ID.CompareTo(node.Item.PID) == 0);
