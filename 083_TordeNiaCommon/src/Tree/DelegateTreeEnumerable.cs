@@ -36,6 +36,17 @@ namespace TordeNia.Common.Tree
                 root = node;
                 node.Level = 0;
             }
+            else if (_getID(node.Item).CompareTo(_getPID(root.Item)) == 0)
+            {
+                foreach (var existing in this)
+                    existing.Level++;
+                if (node.Children == null)
+                    node.Children = new List<Node<T>>();
+                node.Children.Add(root);
+                root.Parent = node;
+                node.Level = 0;
+                root = node;
+            }
             else
             {
                 var parent = this.FirstOrDefault(i => _getID(i.Item).CompareTo(_getPID(node.Item)) == 0);
