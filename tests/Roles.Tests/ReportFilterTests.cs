@@ -20,6 +20,14 @@ namespace Roles.Tests
         }
 
         [Fact]
+        public void ALikeOnANumber_BecomesAQuotedPattern()
+        {
+            var f = new Filter("{\"filter\":{\"left\":\"CardNo\",\"operator\":\"like\",\"right\":1234}}");
+
+            Assert.Equal("(CardNo like '%1234%')", f.GetWhere());
+        }
+
+        [Fact]
         public void AConditionWithAnApostropheAndABackslash_SerializesAndReadsBack()
         {
             var f = new Filter("{\"fields\":[\"OperName\"],\"filter\":{\"left\":\"OperName\",\"operator\":\"=\",\"right\":\"O'Neil \\\\ x\"}}");

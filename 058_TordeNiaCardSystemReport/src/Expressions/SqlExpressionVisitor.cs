@@ -31,15 +31,15 @@ namespace TordeNia.CardSystem.Report.Expressions
         }
 
         /// <summary>
-        /// Strings are quoted with single quotes doubled; other values are written as is.
+        /// Strings and LIKE values are quoted with single quotes doubled; other values are written as is.
         /// </summary>
         public override Expression Visit(ConstantExpression node)
         {
             object value = node.Value;
-            if (node.Type == typeof(string))
+            if (node.Type == typeof(string) || node.InLike)
             {
                 sb.Append("'");
-                value = ((string)node.Value).Replace("'", "''");
+                value = Convert.ToString(node.Value).Replace("'", "''");
             }
             // In a LIKE constant, '[', '%' and '_' are bracketed so they match literally, then the
             // value is wrapped in %...%. For example, a_b becomes '%a[_]b%'. '[' is escaped first
@@ -51,7 +51,7 @@ namespace TordeNia.CardSystem.Report.Expressions
             }
             sb.Append(value);
             if (node.InLike) sb.Append("%");
-            if (node.Type == typeof(string)) sb.Append("'");
+            if (node.Type == typeof(string) || node.InLike) sb.Append("'");
 
             return node;
         }
