@@ -18,8 +18,8 @@ namespace tordenia.os.Park.Card
     public class CardModel : CardBase
     {
         /// <summary>
-        /// AutoId is read from JSON key AutoId. TimeGroupID and Password below have no DataMember,
-        /// so they are not serialized by the data contract.
+        /// AutoId is read from JSON key AutoId. Password below has no DataMember, so it is not
+        /// serialized by the data contract.
         /// </summary>
         [DataMemberAttribute]
         public int AutoId { get; set; }
@@ -48,9 +48,7 @@ namespace tordenia.os.Park.Card
         [DataMemberAttribute]
         public int AreaTime { get; set; }
 
-        /// <summary>
-        /// This property has no DataMember attribute, so it is left out of the data contract.
-        /// </summary>
+        [DataMemberAttribute]
         public int TimeGroupID { get; set; }
 
         [DataMemberAttribute]
