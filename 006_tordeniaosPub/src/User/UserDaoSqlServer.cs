@@ -930,8 +930,8 @@ namespace tordenia.os.Pub.User
                 }
                 else
                 {
-                    Int32 number = 0;
-                    if (Int32.TryParse(ret, out number))
+                    Int64 number = 0;
+                    if (Int64.TryParse(ret, out number))
                     {
                         number++;
                         ret = ret.Length >= MinUserNo.Length ? number.ToString() : "1" + number.ToString().PadLeft(MinUserNo.Length - 1, '0');
