@@ -83,6 +83,8 @@ namespace tordenia.CATone.Common
             return Path.Combine(saveDic, picName);
         }
 
+        private static readonly Random _random = new Random();
+
         /// <summary>
         /// 生成文件名
         /// </summary>
@@ -90,8 +92,12 @@ namespace tordenia.CATone.Common
         {
             //生成文件名（时间格式）为当前时间
             string fileName = DateTime.Now.ToString("yyyyMMddHHmmssms");
-            Random r = new Random();
-            fileName += r.Next(10000, 99999).ToString();
+            int n;
+            lock (_random)
+            {
+                n = _random.Next(10000, 99999);
+            }
+            fileName += n.ToString();
             return fileName;
         }
 
