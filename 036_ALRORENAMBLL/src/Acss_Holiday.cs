@@ -87,10 +87,10 @@ namespace ALROREN.AM.BLL
             IList<ALROREN.AM.Entity.Acss_Holiday> list = dal.GetList(PageSize, PageIndex, Where, sortOrder, ref Count);
             foreach (ALROREN.AM.Entity.Acss_Holiday holiday in list)
             {
-                DateTime StartDate = Convert.ToDateTime(string.Format("2013-{0}-{1} {2}", holiday.StMonth, holiday.StDay,
+                DateTime StartDate = Convert.ToDateTime(string.Format("2012-{0}-{1} {2}", holiday.StMonth, holiday.StDay,
                                             holiday.StTime.Hour + ":" + holiday.StTime.Minute));
                 holiday.StTime = StartDate;
-                DateTime EndDate = Convert.ToDateTime(string.Format("2013-{0}-{1} {2}", holiday.EndMonth, holiday.EndDay,
+                DateTime EndDate = Convert.ToDateTime(string.Format("2012-{0}-{1} {2}", holiday.EndMonth, holiday.EndDay,
                                         holiday.EndTime.Hour + ":" + holiday.EndTime.Minute));
                 holiday.EndTime = EndDate;    
             }
