@@ -44,12 +44,13 @@ namespace CATone.Tests
 
         // the first unpaid-toll notice for a pay order is kept as a message for the plate's owner
         [Fact]
-        public void FirstNoticeForPayOrderIsStoredAsMessage()
+        public void NoticeForPayOrderIsStoredAsMessageOnce()
         {
             db.Scalar("INSERT INTO Cat_User(UserID,UserName,UserType,Mobile,UserStatus,status,Psw,LoginFailNum) VALUES(7603,'owner3',10,'13800007603',1,1,'x',0)");
             var area = new AreaParamsModel { AreaID = 7, AreaNo = "P7" };
             var toll = new DodgingTollModel { AreaID = 7, LicensePlate = "TEST-004", PayOrder = "DT504", InDateTime = new DateTime(2026, 1, 7, 8, 0, 0), OutDateTime = new DateTime(2026, 1, 7, 10, 0, 0), DodgingTollAmount = 20m };
 
+            new DodgingRecordUploadProcessor().SendDodgingRecordToWxOrMsg(area, toll, "7603");
             new DodgingRecordUploadProcessor().SendDodgingRecordToWxOrMsg(area, toll, "7603");
 
             Assert.Equal(1, Convert.ToInt32(db.Scalar("SELECT COUNT(1) FROM Cat_Messages WHERE SourceKey='DT504' AND AreaID=7")));

@@ -282,8 +282,8 @@ namespace tordenia.os.CATone.DodgingToll
             var msgModel = MsgModel.GetFrom(area, dodgingToll, openId);
 
             // The message row is added only when ExistMsg returns false for this area, pay order
-            // and UnpaidTollMsg type.
-            if (!MsgDao.ExistMsg(area.AreaID, dodgingToll.PayOrder, CatMsgType.UnpaidTollMsg))
+            // and the message's own type.
+            if (!MsgDao.ExistMsg(area.AreaID, dodgingToll.PayOrder, msgModel.MsgType))
                 MsgDao.AddMsg(msgModel);
             
             // SMS and chat-app pushes are independent. Each failure is only logged as a warning,
