@@ -110,7 +110,10 @@ namespace ALROREN.Center.Jobs
             {
                 try
                 {
-                    var _userService = new PubFactory().GetService<IUserService>();
+                    var f = new PubFactory();
+                    using (f)
+                    {
+                    var _userService = f.GetService<IUserService>();
                     List<UserModel> users = _userService.GetUnloadUser();
                     if (users != null && users.Count != 0)
                     {
@@ -162,6 +165,7 @@ namespace ALROREN.Center.Jobs
                         // users added later are not picked up until Run is called again.
                         break;
                     }
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -183,7 +187,10 @@ namespace ALROREN.Center.Jobs
             {
                 try
                 {
-                    var _userService = new PubFactory().GetService<IUserService>();
+                    var f = new PubFactory();
+                    using (f)
+                    {
+                    var _userService = f.GetService<IUserService>();
                     List<DeptModel> users = _userService.GetdeDeptModels();
                     if (users != null && users.Count != 0)
                     {
@@ -231,6 +238,7 @@ namespace ALROREN.Center.Jobs
                         // As in the user loop, an empty list stops this thread permanently.
                         break;
                     }
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -261,7 +269,10 @@ namespace ALROREN.Center.Jobs
                 while (DateTime.Now.TimeOfDay > start && DateTime.Now.TimeOfDay < end1)
                 {
                     Logger.GetRoot().Info("开始上传考勤");
-                    ICardService _cardService = new PubFactory().GetService<ICardService>();
+                    var f = new PubFactory();
+                    using (f)
+                    {
+                    ICardService _cardService = f.GetService<ICardService>();
                     DateTime dates = DateTime.Now.AddDays(-1);
                     string startDates = dates.ToString("yyyy-MM-dd 00:00:00");
                     string endDates = dates.ToString("yyyy-MM-dd 23:59:59");
@@ -369,6 +380,7 @@ namespace ALROREN.Center.Jobs
                     {
                         string msg = string.Format("{0} 打卡基础信息同步异常.{1}" + Environment.NewLine, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), ex.Message);
                         this.Log(msg);
+                    }
                     }
                     Thread.Sleep(60 * 1000);
                 }
