@@ -103,6 +103,8 @@ namespace ALROREN.Center.Jobs
             try
             {
                 var factory = new PubFactory();
+                using (factory)
+                {
                 var service = factory.GetService<ISysInfoSetService>();
                 string freeLeaveMinute = service.GetItemValue("Parking", "FreeLeaveMinute");
                 if( !string.IsNullOrEmpty(freeLeaveMinute))
@@ -111,6 +113,7 @@ namespace ALROREN.Center.Jobs
                 }
 
                 req.BlueSecret =  service.GetItemValue("Access", "BlueSecret");
+                }
             }
             catch(Exception e)
            {
