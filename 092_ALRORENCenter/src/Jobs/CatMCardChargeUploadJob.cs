@@ -83,6 +83,8 @@ namespace ALROREN.Center.Jobs
         private void DoWork(string parkId, string parkName)
         {
                 var factory = new ParkFactory();
+                using (factory)
+                {
                 var service = factory.GetService<IMonthlyPaymentService>();
                 // Fetches at most 50 unuploaded payments per pass; larger backlogs drain over
                 // several intervals.
@@ -113,6 +115,7 @@ namespace ALROREN.Center.Jobs
                     }
                 }                
  
+                }
         }
     }
 }
