@@ -90,6 +90,8 @@ namespace ALROREN.Center.Jobs
             ResResult res = null;
 
             var factory = new ParkFactory();
+            using (factory)
+            {
             var service = factory.GetService<ICarService>();
 
             var list = service.GetMonthlyCardOnlinePays();
@@ -107,6 +109,7 @@ namespace ALROREN.Center.Jobs
                         service.UpdateMonthlyCardOnlinePayUploadStatus(item.AutoId,1);
                     }
                 }
+            }
             }
         }
     }
