@@ -111,6 +111,8 @@ namespace ALROREN.Center.Jobs
 
             CAToneParkWebService _caToneParkService = WSProxyFactory.GetCAToneParkWebService();
             ParkFactory parkFactory = new ParkFactory();
+            using (parkFactory)
+            {
             ICarService _carService = parkFactory.GetService<ICarService>();
 
             ResResult resResult = null;
@@ -156,6 +158,7 @@ namespace ALROREN.Center.Jobs
                 _status = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + ":" + msg;
 
                 Log(string.Format("{0} CatParkLocationUploadJob:{1}\r\n", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), msg));
+            }
             }
         }
     }
