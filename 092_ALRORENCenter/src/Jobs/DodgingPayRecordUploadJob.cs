@@ -105,6 +105,8 @@ namespace ALROREN.Center.Jobs {
             var models = new List<OrderModel>();
 
             var parkFactory = new ParkFactory();
+            using (parkFactory)
+            {
             var orderService = parkFactory.GetService<IOrderService>();
 
             var list = GetRecharges();
@@ -152,6 +154,7 @@ namespace ALROREN.Center.Jobs {
                         UpdateRecharge(rID);
                     }
                 }
+            }
             }
         }
 
