@@ -113,6 +113,8 @@ namespace ALROREN.Center.Jobs
             var proxy = WSProxyFactory.GetCAToneParkWebService();
             ResResult result = null;
             ParkFactory parkFactory = new ParkFactory();
+            using (parkFactory)
+            {
             IDodgingTollService _dodgingTollService = parkFactory.GetService<IDodgingTollService>();
 
             // Only records from the last _lastDayd days are sent; older unuploaded ones are never
@@ -145,6 +147,7 @@ namespace ALROREN.Center.Jobs
                 {
                     _dodgingTollService.UpdateDodgingTollUploadStatus(item.CardInOutId, 2);
                 }
+            }
             }
         }
 
