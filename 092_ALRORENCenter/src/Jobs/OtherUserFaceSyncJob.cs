@@ -88,6 +88,8 @@ namespace ALROREN.Center.Jobs
         private void DoWork()
         {
             PubFactory pf = new PubFactory();
+            using (pf)
+            {
             IFaceService faceService = pf.GetService<IFaceService>();
             List<VideoCtrlModel> dataList = faceService.GetVideoCtrls();
             if (dataList != null && dataList.Count > 0)
@@ -108,6 +110,7 @@ namespace ALROREN.Center.Jobs
                 // This line is logged after every pass over a non-empty list, including when some
                 // controllers failed.
                 Logger.GetRoot().Info("为所有人脸设备下载人员人脸数据完成"); 
+            }
             }
         }
 
