@@ -94,7 +94,10 @@ namespace ALROREN.Center.Jobs.ParkReport
             {
                 ResResult rt = new ResResult(1, "");
                 //上报记录
-                IFaceService fs = new ParkFactory().GetService<IFaceService>();
+                var f = new ParkFactory();
+                using (f)
+                {
+                IFaceService fs = f.GetService<IFaceService>();
                 // GetVIORecord receives the current time plus the configured day count, so the
                 // cutoff lies in the future: with ForwardSearchDays = 10 on the 1st, it passes the
                 // 11th.
@@ -116,6 +119,7 @@ namespace ALROREN.Center.Jobs.ParkReport
                     }
                 }
 
+                }
             }
 
         }
