@@ -88,6 +88,8 @@ namespace ALROREN.Center.Jobs.ParkReport
         {
             ALROREN.Center.WSModel.ResResult result = new ALROREN.Center.WSModel.ResResult(1,"");
             ParkFactory pFactory = new ParkFactory();
+            using (pFactory)
+            {
             IAbnormalDataService service = pFactory.GetService<IAbnormalDataService>();
             // Each pass takes at most 10 records that are not yet uploaded. A larger backlog
             // drains at 10 per interval, e.g. 35 records take 4 passes.
@@ -114,6 +116,7 @@ namespace ALROREN.Center.Jobs.ParkReport
                 }
             }
             
+            }
         }
 
         private List<ParkAbnormalOpenGateModel> GetPostAbnormalOpenGateModel(List<AbnormalDataModel> abnormalDataModels)
