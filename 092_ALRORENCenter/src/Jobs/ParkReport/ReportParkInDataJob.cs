@@ -86,7 +86,10 @@ namespace ALROREN.Center.Jobs.ParkReport
         {
             ResResult resResult = new ResResult(1, "");
 
-            var carService = new ALROREN.Park.ParkFactory().GetService<ICarService>();
+            var f = new ALROREN.Park.ParkFactory();
+            using (f)
+            {
+            var carService = f.GetService<ICarService>();
             //获取未上传的当前入场记录
             var carInModels = carService.GetCurrCarInListByCondition(new CarInConditionModel() { Uploaded = 0, TopCount = 10, LastDaysIn = this._lastDays, OnlyIncludeBooking = this._onlyBooking });
             if (carInModels == null || carInModels.Count == 0)
@@ -103,6 +106,7 @@ namespace ALROREN.Center.Jobs.ParkReport
             {
                 foreach (var carInModel in carInModels)
                     carService.UpdateCarInUploaded(carInModel.SeqNo, 1);
+            }
             }
         }
 
