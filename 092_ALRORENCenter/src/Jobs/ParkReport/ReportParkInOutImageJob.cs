@@ -104,7 +104,10 @@ namespace ALROREN.Center.Jobs.ParkReport
             ResResult result = new ResResult(1, "");
             try
             {
-                var service = new ParkFactory().GetService<ICarService>();
+                var f = new ParkFactory();
+                using (f)
+                {
+                var service = f.GetService<ICarService>();
                 // At most 10 entries with upload status 0 are taken per pass, so a backlog drains
                 // at up to 10 entries per interval.
                 var dataList = service.GetCurrCarInListByCondition(new CarInConditionModel() { MaxPicUploadStatus = 0, TopCount = 10, LastDaysIn = _lastDays });
@@ -149,6 +152,7 @@ namespace ALROREN.Center.Jobs.ParkReport
                         Log(msg);
                     }
                 }
+                }
             }
             catch (Exception exp)
             {
@@ -165,7 +169,10 @@ namespace ALROREN.Center.Jobs.ParkReport
             ResResult result = new ResResult(1, "");
             try
             {
-                var service = new ParkFactory().GetService<ICarService>();
+                var f = new ParkFactory();
+                using (f)
+                {
+                var service = f.GetService<ICarService>();
                 // Exits are selected the same way as entries: up to 10 with status 0 within
                 // _lastDays.
                 var dataList = service.GetCarOutList(new CarOutConditionModel() { MaxPicUploadStatus = 0, TopCount = 10, LastDaysOut = _lastDays });
@@ -211,6 +218,7 @@ namespace ALROREN.Center.Jobs.ParkReport
                         var msg = string.Format("{0} ReportParkInOutImageJob出场图片不存在.plateNo:{1},outDate:{2}, fileName:{3}\r\n", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), data.LicensePlate, data.OutDate.ToString("yyyy-MM-dd HH:mm:ss.fff"), data.OutPhoto);
                         Log(msg);
                     }
+                }
                 }
             }
             catch (Exception exp)
