@@ -97,7 +97,10 @@ namespace ALROREN.Center.Jobs.ParkReport
         private void DoWork()
         {
             ResResult resResult = new ResResult(1, "");
-            IManualOpenService service = new ParkFactory().GetService<IManualOpenService>();
+            var f = new ParkFactory();
+            using (f)
+            {
+            IManualOpenService service = f.GetService<IManualOpenService>();
             List<ManualOpenModel> listPostAbnormalDatas = service.GetManualOpenList(new ManualOpenConditionModel()
             {
                 UploadStatus = 0,
@@ -118,6 +121,7 @@ namespace ALROREN.Center.Jobs.ParkReport
                 }
             }
 
+            }
         }
 
         private List<ParkManualOpenGateModel> GetPostManualOpenGateModel(List<ManualOpenModel> abnormalDataModels)
