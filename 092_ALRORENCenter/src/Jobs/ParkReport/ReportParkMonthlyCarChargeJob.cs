@@ -77,7 +77,10 @@ namespace ALROREN.Center.Jobs.ParkReport
         {
             ResResult resResult = new ResResult(1, "");
 
-            IMonthlyPaymentService monthlyPaymentService = new ALROREN.Park.ParkFactory().GetService<IMonthlyPaymentService>();
+            var f = new ALROREN.Park.ParkFactory();
+            using (f)
+            {
+            IMonthlyPaymentService monthlyPaymentService = f.GetService<IMonthlyPaymentService>();
             List<MonthlyPaymentModel> modelPayments = monthlyPaymentService.GetMonthlyPaymentList(new MonthlyPaymentConditionModel()
             {
                 UploadStatus = 0,
@@ -99,6 +102,7 @@ namespace ALROREN.Center.Jobs.ParkReport
                 {
                     monthlyPaymentService.UpdateMonthlyChargeUploadStatus((int)modelPayment.SeqNo);
                 }
+            }
             }
         }
 
