@@ -85,7 +85,10 @@ namespace ALROREN.Center.Jobs.ParkReport {
         /// </summary>
         private void DoWork() {
             var resResult = new ALROREN.Center.WSModel.ResResult(1, "");
-            ICarService carService = new ParkFactory().GetService<ICarService>();
+            var f = new ParkFactory();
+            using (f)
+            {
+            ICarService carService = f.GetService<ICarService>();
             // Each pass sends at most 10 not-yet-uploaded exits; a backlog of 35 drains over four
             // passes.
             var outModels = carService.GetCarOutList(new CarOutConditionModel() { Uploaded = 0, TopCount =10,LastDaysOut=_lastDays });   //只推送10条出场记录
@@ -103,6 +106,7 @@ namespace ALROREN.Center.Jobs.ParkReport {
                 foreach (var carOutModel in outModels) {
                     carService.UpdateCarOutDataUploadStatus(Convert.ToInt64(carOutModel.CardInOutID), 1);
                 }
+            }
             }
         }
 
