@@ -114,7 +114,10 @@ namespace ALROREN.Center.Jobs.ParkReport
             ResResult res = new ResResult(1, "");
             try
             {
-                IDealService dealService = new ParkFactory().GetService<IDealService>();
+                var f = new ParkFactory();
+                using (f)
+                {
+                IDealService dealService = f.GetService<IDealService>();
 
                 var chargeRecords = dealService.GetInChargeCenterModelList(new InChargeCenterConditionModel()
                  { Uploaded = 0, TopCount = 10, LastDays = _lastDays });
@@ -135,6 +138,7 @@ namespace ALROREN.Center.Jobs.ParkReport
                         dealService.UpdateInChargeCenterUploaded(record.AutoId, 1);
                     }
                 }
+                }
             }
             catch (Exception ex)
             {
@@ -151,7 +155,10 @@ namespace ALROREN.Center.Jobs.ParkReport
             ResResult res = new ResResult(1, "");
             try
             {
-                ICarService carService = new ParkFactory().GetService<ICarService>();
+                var f = new ParkFactory();
+                using (f)
+                {
+                ICarService carService = f.GetService<ICarService>();
 
                 var chargeRecords = carService.GetCarOutChargeList(new CarOutDetailConditionModel()
                 { LastDays= _lastDays, Uploaded = 0, TopCount = 10 });
@@ -170,6 +177,7 @@ namespace ALROREN.Center.Jobs.ParkReport
                         carService.UpdateCarOutDetailUploadStatus(record.AutoID, 1);
                     }
                 }
+                }
             }
             catch (Exception ex)
             {
@@ -186,7 +194,10 @@ namespace ALROREN.Center.Jobs.ParkReport
             ResResult res = new ResResult(1, "");
             try
             {
-                IDealService dealService = new ParkFactory().GetService<IDealService>();
+                var f = new ParkFactory();
+                using (f)
+                {
+                IDealService dealService = f.GetService<IDealService>();
 
                 var chargeRecords = dealService.GetInOutChargeCenterModelList(new InOutChargeCenterConditionModel()
                  { Uploaded = 0, TopCount = 10, LastDays = _lastDays});
@@ -202,6 +213,7 @@ namespace ALROREN.Center.Jobs.ParkReport
                     {
                         dealService.UpdateInOutChargeCenterUploaded(record.AutoId, 1);
                     }
+                }
                 }
             }
             catch (Exception ex)
