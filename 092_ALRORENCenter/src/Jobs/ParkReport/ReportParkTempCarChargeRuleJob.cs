@@ -82,7 +82,10 @@ namespace ALROREN.Center.Jobs.ParkReport
         private void DoWork()
         {
             ResResult result = new ResResult(1, "");
-            ITariffService tariffServer = new ParkFactory().GetService<ITariffService>();
+            var f = new ParkFactory();
+            using (f)
+            {
+            ITariffService tariffServer = f.GetService<ITariffService>();
 
             List<ParkCarTypeModel> carTypeModels = tariffServer.GetParkCarTypeModelList();
             // With no car types defined, nothing is sent, so the remote side keeps whatever it
@@ -96,6 +99,7 @@ namespace ALROREN.Center.Jobs.ParkReport
             // The returned result is not checked, so a rejected upload is not logged or shown in
             // the status.
             result = reportService.UploadTempCarChargeRule(postModels);
+            }
         }
 
         /// <summary>
