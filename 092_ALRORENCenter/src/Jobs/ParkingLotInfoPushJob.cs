@@ -119,6 +119,8 @@ namespace ALROREN.Center.Jobs
             int total_berth_num = 0;
 
             ParkFactory factory = new ParkFactory();
+            using (factory)
+            {
             var carService = factory.GetService<ICarService>();
             try
             {
@@ -145,6 +147,7 @@ namespace ALROREN.Center.Jobs
             catch (Exception e)
             {
                 throw new Exception("推送停车场静态信息到百度地图时出现错误", e);
+            }
             }
         }
     }
