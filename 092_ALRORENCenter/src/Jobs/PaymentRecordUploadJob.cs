@@ -111,6 +111,8 @@ namespace ALROREN.Center.Jobs
             ResResult result = null;
 
             var parkFactory = new ParkFactory();
+            using (parkFactory)
+            {
             var _orderSvc = parkFactory.GetService<IOrderService>();
 
             // Orders from the last _lastDayd days up to now are fetched each pass, so the window
@@ -140,6 +142,7 @@ namespace ALROREN.Center.Jobs
                 _orderSvc.UpdateWithoutEllazaOrderUploadStatus(item.CardInId,1);
                 }
 
+            }
         }
     }
 }
