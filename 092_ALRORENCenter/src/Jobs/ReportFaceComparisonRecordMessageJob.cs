@@ -118,7 +118,10 @@ namespace ALROREN.Center.Jobs
         {
             ResResult result = new ResResult(1, "");
             //获取待上传的人脸比对记录
-            IFaceService faceService = new ParkFactory().GetService<IFaceService>();
+            var f = new ParkFactory();
+            using (f)
+            {
+            IFaceService faceService = f.GetService<IFaceService>();
 
             Logger.GetRoot().Info(string.Format("推送人脸比对记录，上传间隔：{0}，往前检索天数：{1}", _retrievalInterval, _forwardSearchDays));
 
@@ -150,6 +153,7 @@ namespace ALROREN.Center.Jobs
             }
 
             
+            }
         }
     }
 }
