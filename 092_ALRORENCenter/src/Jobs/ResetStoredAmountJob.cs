@@ -75,6 +75,8 @@ namespace ALROREN.Center.Jobs
         private void DoWork()
         {
             PubFactory pubFactory = new PubFactory();
+            using (pubFactory)
+            {
             ISysInfoSetService _sysInfoSetService = pubFactory.GetService<ISysInfoSetService>();
 
             // A minute lasts 60 seconds and the loop wakes every 32 seconds, so a pass can run
@@ -138,6 +140,7 @@ namespace ALROREN.Center.Jobs
                     }
                 }
           
+            }
             }
         }
 
