@@ -75,6 +75,8 @@ namespace ALROREN.Center.Jobs
         private void DoWork()
         {
             var pubFactory = new PubFactory();
+            using (pubFactory)
+            {
             var service = pubFactory.GetService<IFaceService>();
             var cfgs = service.GetAutoSyncVideoCtrls();
             // A null or empty list skips both the download and the completion log line.
@@ -98,6 +100,7 @@ namespace ALROREN.Center.Jobs
                 }
                 // This is logged even when some controllers failed.
                 Logger.GetRoot().Info("为陌生人下载人员信息完成");
+            }
             }
         }
     }
