@@ -168,8 +168,6 @@ namespace tordenia.os.Custom.SzZhtc {
             } finally {
                 httpWebResponse.Close();
             }
-            fileStream.Close();
-            httpWebResponse.Close();
             webRequest.Abort();
 
             return responseContent;
