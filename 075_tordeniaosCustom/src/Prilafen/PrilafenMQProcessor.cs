@@ -23,12 +23,6 @@ namespace tordenia.os.Custom.Prilafen
         /// value: FaceMQRequest
         /// </summary>
         ConcurrentDictionary<string, PrilafenFaceMQRequest> _FaceDic = new ConcurrentDictionary<string, PrilafenFaceMQRequest>();
-        /// <summary>
-        /// ToClearDic
-        /// key: Action_MsgId
-        /// value: FaceMQRequest
-        /// </summary>
-        readonly ConcurrentDictionary<string, PrilafenFaceMQRequest> _toClearDic = new ConcurrentDictionary<string, PrilafenFaceMQRequest>();
 
         public PrilafenMQProcessor(LogListView logListView)
         {
@@ -66,7 +60,7 @@ namespace tordenia.os.Custom.Prilafen
         {
             if (_emqCommunicate != null)
                 _emqCommunicate.Stop();
-            // Only pending requests are dropped here; _toClearDic keeps its entries.
+            // Pending requests are dropped here.
             _FaceDic.Clear();
             Logger.GetRoot().Info("已停止MQ消息处理器");
         }
@@ -194,9 +188,6 @@ namespace tordenia.os.Custom.Prilafen
                     {
                         if (!RunningFaceInfo) { break; }
                         PrilafenFaceMQRequest Req = item.Value;
-                        // Keys still marked in _toClearDic are skipped; handled entries leave
-                        // _FaceDic after processing.
-                        if (_toClearDic.ContainsKey(item.Key)) { continue; }
                         FaceData data = Req.Data;
 
                         PrilafenService service = ObjectFactory.GetService<PrilafenService>();
