@@ -63,10 +63,7 @@ namespace tordenia.os.Custom.Norvolia
                 if (_manager == null || !_manager._isRunning)
                 {
                     _manager = new NorvoliaAccessTokenManager();
-                    lock (_manager)
-                    {
-                        _manager.Start();
-                    }
+                    _manager.Start();
                 }
             }
             return _manager;
