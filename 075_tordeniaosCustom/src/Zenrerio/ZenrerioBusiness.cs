@@ -565,10 +565,10 @@ namespace tordenia.os.Custom.Zenrerio
                         // a 2 s gap does not. If SrvTime cannot be parsed, the exception falls
                         // into the catch below, and the heartbeat is reported as a "500" result
                         // even though the server answered.
-                        if (Math.Abs((DateTime.Now - DateUtil.FromLong(syncResult.SrvTime)).TotalSeconds) > 2)
+                        DateTime syncTime = DateUtil.FromLong(syncResult.SrvTime);
+                        if (Math.Abs((DateTime.Now - syncTime).TotalSeconds) > 2)
                          {
                              //当系统时间失效超过2S，重设系统时间
-                             DateTime syncTime = DateUtil.FromLong(syncResult.SrvTime);
                              // This changes the machine's system clock, so the process needs the
                              // right to set the time. Any failure here also ends in the catch
                              // below.
