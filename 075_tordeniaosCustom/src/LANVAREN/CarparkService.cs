@@ -439,9 +439,6 @@ public class RespBase
 							}
 						}
 					}
-					// A value of 2 sleeps 120000 ms. After a WebException the loop logs in again and
-					// waits the same interval.
-					Thread.Sleep(60000 * actvivateInterval);
 				}
 				catch (WebException ex)
 				{
@@ -453,13 +450,14 @@ public class RespBase
 					{
 						_token = respAuth.Token;
 					}
-					Thread.Sleep(60000 * actvivateInterval);
 				}
 				catch (JsonException ex)
 				{
 					Logger.GetRoot().Error("心跳异常：", ex);
-					Thread.Sleep(60000 * actvivateInterval);
 				}
+				// A value of 2 sleeps 120000 ms. After a WebException the loop logs in again and
+				// waits the same interval.
+				Thread.Sleep(60000 * actvivateInterval);
 			}
 		}
 
