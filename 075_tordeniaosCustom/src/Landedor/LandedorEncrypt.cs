@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Security.Cryptography;
 using System.IO;
+using tordenia.os.Util;
 
 namespace tordenia.os.Custom.Landedor
 {
@@ -104,10 +105,7 @@ namespace tordenia.os.Custom.Landedor
 
         public DateTime GetTime(string timestamp)
         {
-            DateTime dtStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            long lTime = long.Parse(timestamp) * 10000;
-            TimeSpan toNow = new TimeSpan(lTime);
-            return dtStart.Add(toNow).ToLocalTime();
+            return DateUtil.FromTimestampMsToLocal(long.Parse(timestamp));
         }
 
         public string charToBase64(string str)
