@@ -39,13 +39,9 @@ namespace tordenia.os.CATone.Invoice.Ums
                 // A fresh message id is set on every call, so retrying the same request object
                 // still sends a new id.
                 requestObj.MsgId = Guid.NewGuid().ToString();
-                // Since MsgId changed above, a sign left over from an earlier attempt is cleared
-                // so it is recomputed for the new message id.
-                requestObj.Sign = null;
-                if (String.IsNullOrEmpty(requestObj.Sign))
-                {
-                    requestObj.Sign = UmsEInvoiceUtil.GenerateSign(key, requestObj);
-                }
+                // Since MsgId changed above, the sign is always recomputed for the new message
+                // id; GenerateSign leaves the sign field itself out of the signed text.
+                requestObj.Sign = UmsEInvoiceUtil.GenerateSign(key, requestObj);
                 // The base-typed reference is serialized, but it points to the same object, so the
                 // MsgId and Sign just set are included.
                 String requestParam = ObjectFactory.JsonSerializeWithFormat(request);
