@@ -70,11 +70,7 @@ namespace tordenia.os.CATone.Invoice.PrisaVikJiuFu
                 if (_manager == null || !_manager._isRunning)
                 {
                     _manager = new PrisaVikJiuFuAccessTokenManager();
-                    // Concurrent GetManager calls are serialized by the static lock above.
-                    lock (_manager)
-                    {
-                        _manager.Start();
-                    }
+                    _manager.Start();
                 }
                 return _manager;
             }
