@@ -207,15 +207,8 @@ namespace tordenia.os.CATone.Invoice.TCIS
                 {
                     AccessTokenList = new Dictionary<string, TCISAccessToken>();
                 }
-            }
-            if (result != null && result.ErrCode == "1")
-            {
-                lock (_tokenListLock)
+                if (result != null && result.ErrCode == "1")
                 {
-                    if (AccessTokenList == null)
-                    {
-                        AccessTokenList = new Dictionary<string, TCISAccessToken>();
-                    }
                     if (AccessTokenList.ContainsKey(appuser.AppKey))
                     {
                         AccessTokenList[appuser.AppKey] = result;
