@@ -841,14 +841,9 @@ namespace tordenia.CATone.Common
                 {
                     str2 = "";
                 }
-                // A changed organization moves the area: it is removed from the organization tree
-                // and mapped under the new one.
-                if (str2 != organization)
-                {
-                    DeleteAreaFromOrganization(areaParams.AreaID, _organizationListWithArea.ToArray());
-                    MappingAreaToOrganization(areaParams, _organizationListWithArea.ToArray());
-                }
-                else if (organization != "")
+                // A changed organization moves the area, and an unchanged non-empty one replaces
+                // it: it is removed from the organization tree and mapped under the new one.
+                if (str2 != organization || organization != "")
                 {
                     DeleteAreaFromOrganization(areaParams.AreaID, _organizationListWithArea.ToArray());
                     MappingAreaToOrganization(areaParams, _organizationListWithArea.ToArray());
