@@ -55,7 +55,7 @@ namespace tordenia.os.CATone.YunZong
                         }
                         // The merge rebuilds the monthly file from the source logs, so an earlier
                         // output for this month is removed first.
-                        var monthFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"log\") + DateTime.Now.Year.ToString(System.Globalization.CultureInfo.InvariantCulture) + DateTime.Now.Month.ToString(System.Globalization.CultureInfo.InvariantCulture) + "月云纵.csv";
+                        var monthFile = MonthFilePath();
                         if (File.Exists(monthFile))
                             File.Delete(monthFile);
                         CombineData(fileList);
@@ -75,6 +75,15 @@ namespace tordenia.os.CATone.YunZong
                 }
             }
         }
+        /// <summary>
+        /// The merged file of the current month, which CombineData writes and the merge deletes
+        /// first.
+        /// </summary>
+        private static string MonthFilePath()
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"log\") + DateTime.Now.Year.ToString(System.Globalization.CultureInfo.InvariantCulture) + DateTime.Now.Month.ToString(System.Globalization.CultureInfo.InvariantCulture) + "月云纵.csv";
+        }
+
         /// <summary>
         /// 合并csv文件
         /// </summary>
@@ -101,7 +110,7 @@ namespace tordenia.os.CATone.YunZong
                         // The output goes in the same log folder, and its name starts with the
                         // year, not with 云纵, so the scan above does not pick it up again. The
                         // month is not zero padded, so January 2024 gives "20241月云纵.csv".
-                        WriteCvs(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"log\") + DateTime.Now.Year.ToString(System.Globalization.CultureInfo.InvariantCulture) + DateTime.Now.Month.ToString(System.Globalization.CultureInfo.InvariantCulture) + "月云纵.csv", licensePlate,
+                        WriteCvs(MonthFilePath(), licensePlate,
                             orderNo, amount, tradeTime, tradeResult);
                     }
                 }
