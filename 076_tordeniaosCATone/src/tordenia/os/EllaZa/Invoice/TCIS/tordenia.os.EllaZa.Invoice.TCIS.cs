@@ -128,13 +128,10 @@ namespace tordenia.os.CATone.Invoice.TCIS
                     if (queryResponse != null)
                     {
                         // Result "3" (issued) is mapped back to "1" so the file-fetch step below
-                        // runs. "0", "4" and "6" copy the query code, which skips the file fetch.
+                        // runs. Any other query code ("0", "4", "6" or an unknown one) is copied,
+                        // which skips the file fetch.
                         switch (queryResponse.ErrCode)
                         {
-                            case "0":
-                                openResponse.ErrCode = queryResponse.ErrCode;
-                                openResponse.ErrMsg = queryResponse.ErrMsg;
-                                break;
                             case "3":
                                 openResponse.ErrCode = "1";
                                 openResponse.ErrMsg = queryResponse.ErrMsg;
@@ -149,10 +146,8 @@ namespace tordenia.os.CATone.Invoice.TCIS
                                 openResponse.ErrMsg = "查询开具结果超时了";
                                 openResponse.Status = 2;//超时
                                 break;
+                            case "0":
                             case "6":
-                                openResponse.ErrCode = queryResponse.ErrCode;
-                                openResponse.ErrMsg = queryResponse.ErrMsg;
-                                break;
                             default:
                                 openResponse.ErrCode = queryResponse.ErrCode;
                                 openResponse.ErrMsg = queryResponse.ErrMsg;
