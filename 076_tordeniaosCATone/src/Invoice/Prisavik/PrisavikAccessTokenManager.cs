@@ -214,10 +214,9 @@ namespace tordenia.os.CATone.Invoice.Prisavik
             }
             Logger.GetRoot().Info(String.Format("正在更新指定用户[{0}]的百旺服务平台的access token...", appid));
             AppUserInfo appUser = PrisavikUtil.AppList[appid];
-            PrisavikAccessToken token;
+            PrisavikAccessToken token = GetAccessToken(appUser);
             lock (_lockObject)
             {
-                token = GetAccessToken(appUser);
                 if (AccessTokenList == null)
                 { 
                     AccessTokenList = new Dictionary<string, PrisavikAccessToken>();
