@@ -224,18 +224,7 @@ namespace tordenia.os.CATone.Baidu
                 byte[] buffer = new byte[4096];
                 // Receives in 4096-byte chunks until the accumulated reply is a complete JSON
                 // object or the proxy closes the connection.
-                System.IO.MemoryStream received = new System.IO.MemoryStream();
-                string message = "";
-                int i;
-                while ((i = socketRequest.Receive(buffer, buffer.Length, 0)) > 0)
-                {
-                    received.Write(buffer, 0, i);
-                    message = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
-                    if (IsCompleteJson(message))
-                    {
-                        break;
-                    }
-                }
+                string message = tordenia.UmsService.JavaProxyReply.Receive(socketRequest, buffer);
                 Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取百度平台{0}的应答: {1}", requestDesc, message));
                 socketRequest.Close(); //关闭
                 jobj = JObject.Parse(message);
@@ -245,19 +234,6 @@ namespace tordenia.os.CATone.Baidu
                 Logger.GetRoot().Error(string.Format("向JAVA代理服务器发送百度平台{0}的请求时出现错误。", requestDesc), ex);
             }
             return jobj;
-        }
-
-        private static bool IsCompleteJson(string text)
-        {
-            try
-            {
-                JObject.Parse(text);
-                return true;
-            }
-            catch
-            {
-                return false;
-            }
         }
         
         #endregion

@@ -407,7 +407,7 @@ namespace tordenia.UmsService.Ccb
 
                 // The reply is gathered until it forms a whole JSON object.
                 byte[] recvStringBytes = new byte[4096];
-                string recvString = ReceiveJson(server, recvStringBytes);
+                string recvString = JavaProxyReply.Receive(server, recvStringBytes);
                 Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取中国建设银行无感支付加密应答: {0}", recvString));
                 server.Close();
 
@@ -514,7 +514,7 @@ namespace tordenia.UmsService.Ccb
                 server.Send(sendStringBytes);
 
                 byte[] recvStringBytes = new byte[4096];
-                string recvString = ReceiveJson(server, recvStringBytes);
+                string recvString = JavaProxyReply.Receive(server, recvStringBytes);
                 Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取中国建设银行无感支付解密应答: {0}", recvString));
                 server.Close();
 
@@ -616,7 +616,7 @@ namespace tordenia.UmsService.Ccb
                     
                     byte[] sendStringBytes = Encoding.GetEncoding("GB2312").GetBytes(sendString);
                     server.Send(sendStringBytes);
-                    string recvString2 = ReceiveJson(server, recvStringBytes);
+                    string recvString2 = JavaProxyReply.Receive(server, recvStringBytes);
 
                     JObject respResult = (JObject)JsonConvert.DeserializeObject(recvString2);
                     // A false status is only logged; reading xmlData still follows and throws if
@@ -639,30 +639,5 @@ namespace tordenia.UmsService.Ccb
             return recvString;
         }
         #endregion
-
-        /// <summary>
-        /// Reads the JAVA proxy's reply in chunks until it forms a whole JSON object or the proxy
-        /// closes the connection.
-        /// </summary>
-        private static string ReceiveJson(Socket socket, byte[] buffer)
-        {
-            MemoryStream received = new MemoryStream();
-            string text = "";
-            int length;
-            while ((length = socket.Receive(buffer, buffer.Length, SocketFlags.None)) > 0)
-            {
-                received.Write(buffer, 0, length);
-                text = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
-                try
-                {
-                    JObject.Parse(text);
-                    break;
-                }
-                catch (JsonReaderException)
-                {
-                }
-            }
-            return text;
-        }
     }
 }

@@ -291,7 +291,7 @@ namespace tordenia.UmsService.HZBank
 
                 byte[] arrClientRecvMsgBuffer = new byte[8192];//接收返回话的数据
                 // The reply is gathered until it forms a whole JSON object.
-                info = ReceiveJson(sendSocket, arrClientRecvMsgBuffer);
+                info = JavaProxyReply.Receive(sendSocket, arrClientRecvMsgBuffer);
                 Logger.GetRoot().Info("从JAVA代理服务器获取杭州银行主扫支付加密应答: " + info);
 
                 sendSocket.Close();
@@ -396,7 +396,7 @@ namespace tordenia.UmsService.HZBank
                 sendSocket.Send(arrClientSendMsg);
 
                 byte[] arrClientRecvMsgBuffer = new byte[8192];//接收返回话的数据
-                info = ReceiveJson(sendSocket, arrClientRecvMsgBuffer);
+                info = JavaProxyReply.Receive(sendSocket, arrClientRecvMsgBuffer);
                 Logger.GetRoot().Info("从JAVA代理服务器获取杭州银行主扫支付验签应答: " + info);
 
                 sendSocket.Close();
@@ -432,30 +432,5 @@ namespace tordenia.UmsService.HZBank
             return HttpHelper.CreatePostHttpResponse(posturl, postData, timeout, null, null, null, "application/x-www-form-urlencoded", null);
         }
         #endregion
-
-        /// <summary>
-        /// Reads the JAVA proxy's reply in chunks until it forms a whole JSON object or the proxy
-        /// closes the connection.
-        /// </summary>
-        private static string ReceiveJson(Socket socket, byte[] buffer)
-        {
-            MemoryStream received = new MemoryStream();
-            string text = "";
-            int length;
-            while ((length = socket.Receive(buffer, buffer.Length, SocketFlags.None)) > 0)
-            {
-                received.Write(buffer, 0, length);
-                text = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
-                try
-                {
-                    JObject.Parse(text);
-                    break;
-                }
-                catch (JsonReaderException)
-                {
-                }
-            }
-            return text;
-        }
     }
 }

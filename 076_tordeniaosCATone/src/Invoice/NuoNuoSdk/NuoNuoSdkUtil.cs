@@ -206,16 +206,7 @@ namespace tordenia.os.CATone.Invoice.NuoNuoSdk
                 byte[] buffers = new byte[1024 * 8];
                 // The reply is read in 8 KB chunks and gathered until it forms a whole JSON
                 // object or the relay closes the connection.
-                System.IO.MemoryStream received = new System.IO.MemoryStream();
-                string recMsg = "";
-                int readLength;
-                while ((readLength = udpSocket.Receive(buffers, buffers.Length, SocketFlags.None)) > 0)
-                {
-                    received.Write(buffers, 0, readLength);
-                    recMsg = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
-                    if (IsCompleteJson(recMsg))
-                        break;
-                }
+                string recMsg = tordenia.UmsService.JavaProxyReply.Receive(udpSocket, buffers);
                 Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取诺诺网全电发票开票的应答: {0}", recMsg));
                 udpSocket.Close();
                 JObject jsonResponse = JObject.Parse(recMsg);
@@ -240,19 +231,6 @@ namespace tordenia.os.CATone.Invoice.NuoNuoSdk
             // The socket is closed only on the success path. An exception before Close leaves it
             // to the finaliser.
             return returnvalue;
-        }
-
-        private static bool IsCompleteJson(string text)
-        {
-            try
-            {
-                JObject.Parse(text);
-                return true;
-            }
-            catch (Newtonsoft.Json.JsonReaderException)
-            {
-                return false;
-            }
         }
 
         /// <summary>

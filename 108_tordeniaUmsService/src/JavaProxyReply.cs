@@ -1,0 +1,40 @@
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace tordenia.UmsService
+{
+    /// <summary>
+    /// Reads a reply of the JAVA proxy, which answers each request with one GB2312 JSON object.
+    /// </summary>
+    public static class JavaProxyReply
+    {
+        /// <summary>
+        /// Reads the reply in chunks of the buffer's size until it forms a whole JSON object or the
+        /// proxy closes the connection, so a reply longer than the buffer or split across TCP
+        /// segments is not cut short.
+        /// </summary>
+        public static string Receive(Socket socket, byte[] buffer)
+        {
+            MemoryStream received = new MemoryStream();
+            string text = "";
+            int length;
+            while ((length = socket.Receive(buffer, buffer.Length, SocketFlags.None)) > 0)
+            {
+                received.Write(buffer, 0, length);
+                text = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
+                try
+                {
+                    JObject.Parse(text);
+                    break;
+                }
+                catch (JsonReaderException)
+                {
+                }
+            }
+            return text;
+        }
+    }
+}
