@@ -680,69 +680,61 @@ namespace tordenia.os.CATone.Booking
                 }
                 else if (status == BookingOrderStatus.Valid)
                 {
-                    try
+                    // Inside this branch status is always Valid, so approveStatus is always 1
+                    // here.
+                    int approveStatus = status == BookingOrderStatus.Valid ? 1 : 2;
+                    string photo = null;
+                    if (!string.IsNullOrEmpty(oldbookingOrder.PersonPhoto))
                     {
-                        // Inside this branch status is always Valid, so approveStatus is always 1
-                        // here.
-                        int approveStatus = status == BookingOrderStatus.Valid ? 1 : 2;
-                        string photo = null;
-                        if (!string.IsNullOrEmpty(oldbookingOrder.PersonPhoto))
+                        oldbookingOrder.PersonPhoto = oldbookingOrder.PersonPhoto.Replace("\\", "/");
+                        photo = ImageConvertUtil.ImageToBase64String(GetPersonPhotoPath(oldbookingOrder.PersonPhoto));
+                    }
+                    jsonPacket = CaCenterUtil.AddBookingOrder(centerUrl, areaParams.AppSecret, oldbookingOrder.Credential, oldbookingOrder.StartTime, oldbookingOrder.EndTime, oldbookingOrder.TimeInterval, oldbookingOrder.Validity, oldbookingOrder.ControllerNo,
+                        oldbookingOrder.BookingPerson, oldbookingOrder.BookingPersonTel, oldbookingOrder.CertificateType, oldbookingOrder.CertificateNo, photo,
+                        oldbookingOrder.PersonPhotoType, oldbookingOrder.PersonOpenID, oldbookingOrder.NeedLock, approveStatus, oldbookingOrder.VisitReason, showBookingController, areaParams.Protocol, areaParams.AreaID);
+                    if (jsonPacket.Status)
+                    {
+                        string newOrderNo = string.Empty;
+                        if (jsonPacket.Data["orderno"] != null)
                         {
-                            oldbookingOrder.PersonPhoto = oldbookingOrder.PersonPhoto.Replace("\\", "/");
-                            photo = ImageConvertUtil.ImageToBase64String(GetPersonPhotoPath(oldbookingOrder.PersonPhoto));
+                            newOrderNo = jsonPacket.Data["orderno"].ToString();
                         }
-                        jsonPacket = CaCenterUtil.AddBookingOrder(centerUrl, areaParams.AppSecret, oldbookingOrder.Credential, oldbookingOrder.StartTime, oldbookingOrder.EndTime, oldbookingOrder.TimeInterval, oldbookingOrder.Validity, oldbookingOrder.ControllerNo,
-                            oldbookingOrder.BookingPerson, oldbookingOrder.BookingPersonTel, oldbookingOrder.CertificateType, oldbookingOrder.CertificateNo, photo,
-                            oldbookingOrder.PersonPhotoType, oldbookingOrder.PersonOpenID, oldbookingOrder.NeedLock, approveStatus, oldbookingOrder.VisitReason, showBookingController, areaParams.Protocol, areaParams.AreaID);
-                        if (jsonPacket.Status)
+                        if (jsonPacket.Data["inControllerNames"] != null)
                         {
-                            string newOrderNo = string.Empty;
-                            if (jsonPacket.Data["orderno"] != null)
-                            {
-                                newOrderNo = jsonPacket.Data["orderno"].ToString();
-                            }
-                            if (jsonPacket.Data["inControllerNames"] != null)
-                            {
-                                oldbookingOrder.InControllerNames = jsonPacket.Data["inControllerNames"].ToString();
-                            }
-                            if (jsonPacket.Data["outControllerNames"] != null)
-                            {
-                                oldbookingOrder.OutControllerNames = jsonPacket.Data["outControllerNames"].ToString();
-                            }
-                            // The local status changes only when the central server returns a new
-                            // order number. With no number, a successful packet still commits, but
-                            // the local order stays as it was.
-                            if (!string.IsNullOrEmpty(newOrderNo))
-                            {
-                                int ret = BookingOrderDao.UpdateBookingOrderStatus(areaId, type, orderNo, status);
-                                if (ret == 0)
-                                {
-                                    rr.ErrCode = (int)ResultCode.Exception;
-                                    rr.ErrMsg = "停车预约订单不存在";
-                                }
-                                else
-                                {
-                                    // The local row is renumbered to the order number issued by
-                                    // the central server. Callers read that new number from ErrMsg
-                                    // of a result whose ErrCode is left unset.
-                                    BookingOrderDao.UpdateBookingOrderNo(newOrderNo, orderNo);
-                                    oldbookingOrder.OrderNo = newOrderNo;
-                                    oldbookingOrder.Status = status;
-                                    rr.ErrMsg = newOrderNo;
-                                }                                
-                            }
+                            oldbookingOrder.InControllerNames = jsonPacket.Data["inControllerNames"].ToString();
                         }
-                        else
+                        if (jsonPacket.Data["outControllerNames"] != null)
                         {
-                            // Prefixes the central failure message so the caller sees it as a
-                            // failed approval.
-                            jsonPacket.Message = "审批不通过：" + jsonPacket.Message;
+                            oldbookingOrder.OutControllerNames = jsonPacket.Data["outControllerNames"].ToString();
+                        }
+                        // The local status changes only when the central server returns a new
+                        // order number. With no number, a successful packet still commits, but
+                        // the local order stays as it was.
+                        if (!string.IsNullOrEmpty(newOrderNo))
+                        {
+                            int ret = BookingOrderDao.UpdateBookingOrderStatus(areaId, type, orderNo, status);
+                            if (ret == 0)
+                            {
+                                rr.ErrCode = (int)ResultCode.Exception;
+                                rr.ErrMsg = "停车预约订单不存在";
+                            }
+                            else
+                            {
+                                // The local row is renumbered to the order number issued by
+                                // the central server. Callers read that new number from ErrMsg
+                                // of a result whose ErrCode is left unset.
+                                BookingOrderDao.UpdateBookingOrderNo(newOrderNo, orderNo);
+                                oldbookingOrder.OrderNo = newOrderNo;
+                                oldbookingOrder.Status = status;
+                                rr.ErrMsg = newOrderNo;
+                            }                                
                         }
                     }
-                    catch
+                    else
                     {
-                        throw;
-
+                        // Prefixes the central failure message so the caller sees it as a
+                        // failed approval.
+                        jsonPacket.Message = "审批不通过：" + jsonPacket.Message;
                     }
                 }
                 else if (status == BookingOrderStatus.Refuse)
