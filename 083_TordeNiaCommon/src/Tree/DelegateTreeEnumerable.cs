@@ -38,13 +38,7 @@ namespace TordeNia.Common.Tree
             }
             else if (_getID(node.Item).CompareTo(_getPID(root.Item)) == 0)
             {
-                foreach (var existing in this)
-                    existing.Level++;
-                if (node.Children == null)
-                    node.Children = new List<Node<T>>();
-                node.Children.Add(root);
-                root.Parent = node;
-                node.Level = 0;
+                node.PutAbove(root, this);
                 root = node;
             }
             else

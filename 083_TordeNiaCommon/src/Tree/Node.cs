@@ -41,6 +41,22 @@ namespace TordeNia.Common.Tree
         }
 
         /// <summary>
+        /// Makes this node the parent of <paramref name="root"/>, the root of
+        /// <paramref name="tree"/>: every node of the tree moves one level down and this node
+        /// takes level 0.
+        /// </summary>
+        internal void PutAbove(Node<T> root, IEnumerable<Node<T>> tree)
+        {
+            foreach (var existing in tree)
+                existing.Level++;
+            if (Children == null)
+                Children = new List<Node<T>>();
+            Children.Add(root);
+            root.Parent = this;
+            Level = 0;
+        }
+
+        /// <summary>
         /// 获取节点路径
         /// </summary>
         /// <param name="display">显示节点数据的方法</param>

@@ -22,13 +22,7 @@ namespace TordeNia.Common.Tree
             }
             else if (node.Item.ID.CompareTo(root.Item.PID) == 0)
             {
-                foreach (var existing in this)
-                    existing.Level++;
-                if (node.Children == null)
-                    node.Children = new List<Node<T>>();
-                node.Children.Add(root);
-                root.Parent = node;
-                node.Level = 0;
+                node.PutAbove(root, this);
                 root = node;
             }
             else
