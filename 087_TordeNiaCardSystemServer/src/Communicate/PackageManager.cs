@@ -25,8 +25,8 @@ namespace TordeNia.CardSystem.Server.Communicate
         public IConnection Connection { get; private set; }
 
         /// <summary>
-        /// Pending requests keyed by PackageKeyValue; guarded by _lockReqObject, though Save and
-        /// Count also read it without the lock.
+        /// Pending requests keyed by PackageKeyValue; guarded by _lockReqObject, though Save also
+        /// looks a key up without the lock.
         /// </summary>
         private readonly Hashtable _reqPackageObjects = new Hashtable();
         /// <summary>
@@ -152,13 +152,7 @@ namespace TordeNia.CardSystem.Server.Communicate
                     // No exact key match: a request whose key is comma-separated, such as "A,B",
                     // is answered by a response keyed "A" or "B". If several match, the last one
                     // found wins.
-                    PackageTimerObject[] pending;
-                    lock (_lockReqObject)
-                    {
-                        pending = new PackageTimerObject[_reqPackageObjects.Count];
-                        _reqPackageObjects.Values.CopyTo(pending, 0);
-                    }
-                    foreach (PackageTimerObject po in pending)
+                    foreach (PackageTimerObject po in PendingRequests())
                     {
                         var keys = po.ReqPackage.PackageKeyValue.Split(',');
                         if (keys.Length <= 1)
@@ -238,6 +232,20 @@ namespace TordeNia.CardSystem.Server.Communicate
             return TakeRequest(resPackage.PackageKeyValue);
         }
 
+        /// <summary>
+        /// The pending requests, copied under the request lock so they can be enumerated while
+        /// Add and Remove go on.
+        /// </summary>
+        private PackageTimerObject[] PendingRequests()
+        {
+            lock (_lockReqObject)
+            {
+                var pos = new PackageTimerObject[_reqPackageObjects.Count];
+                _reqPackageObjects.Values.CopyTo(pos, 0);
+                return pos;
+            }
+        }
+
         private void StartCount()
         {
             // Set before the thread starts so a concurrent Add sees Busy and does not start
@@ -266,16 +274,9 @@ namespace TordeNia.CardSystem.Server.Communicate
                     }
                 }
 
-                PackageTimerObject[] pos;
-                lock (_lockReqObject)
-                {
-                    // Snapshot under the lock so the timeout event handlers may call Remove
-                    // without disturbing this loop.
-                    pos = new PackageTimerObject[_reqPackageObjects.Count];
-                    _reqPackageObjects.Values.CopyTo(pos, 0);
-                }
-
-                foreach (PackageTimerObject reqPackageObject in pos)
+                // A snapshot, so the timeout event handlers may call Remove without disturbing
+                // this loop.
+                foreach (PackageTimerObject reqPackageObject in PendingRequests())
                 {
                     if (Status == PackageTimerStatus.Closed) return;
                     try
