@@ -110,7 +110,6 @@ namespace TordeNia.CardSystem.Server.Packages
 
             // Rounds are built until every low-byte bucket is empty, so each package lands in
             // exactly one group.
-            int level = 0;
             while (appss.Any(a => a.Count > 0))
             {
                 var tmp = new List<ReqPackage>();
@@ -125,8 +124,6 @@ namespace TordeNia.CardSystem.Server.Packages
                 }
                 if (tmp.Count > 0)
                     groups.Add(tmp);
-
-                level++;
             }
 
             return groups;
