@@ -6,12 +6,6 @@ namespace ELVENIX.BLL
 {
     public class BaseClass<T, IT> where T : new()
     {
-        /// <summary>
-        /// This field is static, so it is shared by every instance of one closed generic type. Each
-        /// constructor call overwrites it.
-        /// </summary>
-        private static string _className = "";
-
         public static BaseClass<T, IT> Instance(string ClassName)
         {
             return new BaseClass<T, IT>(ClassName);
@@ -23,7 +17,6 @@ namespace ELVENIX.BLL
 
         public BaseClass(string ClassName)
         {
-            _className = ClassName;
             dal = (IT)DataAccess.CreateObject(ClassName);
         }
         public long Add(T model)
