@@ -262,10 +262,6 @@ namespace BELRANOR.Util.Elev
                         data.Add(0x03);
                         //收到完整消息，放入接收队列
                         _receiveQueue.Enqueue(data.ToArray());
-
-
-                        // Clear keeps the list's capacity for the next frame.
-                        data.Clear();
                         break;
                     }
                 }
