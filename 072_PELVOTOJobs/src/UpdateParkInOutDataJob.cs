@@ -64,14 +64,10 @@ namespace PELVOTO.Jobs
         //更新进出场明细统计表
         private void DoWork()
         {
-            // Both checks must hold: the date matches the counter and the clock shows exactly
-            // _time. With a 10000 ms interval, a check falls inside each minute, so the run is not
-            // skipped.
-            if (_lastRunDate.Date < DateTime.Now.Date)
-            {
-                _lastRunDate = DateTime.Now.Date;
-            }
-            if (_lastRunDate.Date == DateTime.Now.Date && DateTime.Now.ToString("HH:mm") == _time)
+            // Both checks must hold: today is on or after the counter's date and the clock shows
+            // exactly _time. With a 10000 ms interval, a check falls inside each minute, so the run
+            // is not skipped.
+            if (_lastRunDate.Date <= DateTime.Now.Date && DateTime.Now.ToString("HH:mm") == _time)
             {
                 using (var db = new DbContext(_conn))
                 {
@@ -79,9 +75,9 @@ namespace PELVOTO.Jobs
                     db.Excute("exec Park_Total_InOutData_Update", 0);
                     PELVOTO.Common.Log.Info("更新进出场明细统计表完成。");
                 }
-                // Moving on by one day, not to today, stops a second run in the same minute. If a
-                // day is missed, the counter is brought up to today on the next check.
-                _lastRunDate = _lastRunDate.AddDays(1);
+                // Moving the counter to tomorrow stops a second run in the same minute. A missed
+                // day leaves the counter behind today, which still lets the next run happen.
+                _lastRunDate = DateTime.Now.Date.AddDays(1);
             }
         }
 
