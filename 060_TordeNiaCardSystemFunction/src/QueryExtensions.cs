@@ -18,11 +18,16 @@ namespace TordeNia.CardSystem.Function
                 return source;
 
             var parameter = Expression.Parameter(source.ElementType, String.Empty);
-            object first = source.ElementType == typeof(object) ? (object)source.FirstOrDefault() : null;
-            // An empty list of objects has no element type to sort by, and nothing to sort.
-            if (source.ElementType == typeof(object) && first == null)
-                return source;
-            Expression target = first != null ? Expression.Convert(parameter, first.GetType()) : (Expression)parameter;
+            Expression target = parameter;
+            if (source.ElementType == typeof(object))
+            {
+                // A list of objects is sorted by the property of its first element's class. An
+                // empty one has no element type to sort by, and nothing to sort.
+                object first = source.FirstOrDefault();
+                if (first == null)
+                    return source;
+                target = Expression.Convert(parameter, first.GetType());
+            }
             var property = Expression.Property(target, propertyName);
             var lambda = Expression.Lambda(property, parameter);
             string sortingMethodName = sort == SortDirectionEnum.Ascending ? "OrderBy" : "OrderByDescending";
