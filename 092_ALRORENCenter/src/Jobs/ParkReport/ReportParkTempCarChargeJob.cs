@@ -247,8 +247,8 @@ namespace ALROREN.Center.Jobs.ParkReport
                     // The prefix keeps sequence numbers from the three sources distinct when
                     // AutoId values overlap, e.g. InChargeCenter_42 versus InOutDataDetail_42.
                     model.chargeSeqNo = string.Format("InChargeCenter_{0}", item.AutoId);
-                    // enterTime is set from ChargeOutDateTime here, not from an entry time.
-                    model.enterTime = item.ChargeOutDateTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                    // enterTime is set from ChargeInDateTime, the record's entry time.
+                    model.enterTime = item.ChargeInDateTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
                     model.orderNo = item.BillSN;
                     model.parkCost = item.Aeceivable.Value.ToString("F2");
                     // A missing discount is sent as "0"; present values use F2, e.g. 5 becomes
@@ -298,7 +298,7 @@ namespace ALROREN.Center.Jobs.ParkReport
                     model.calcStartTime = item.ChargeInDateTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
                     model.cardInId = item.CardInId.ToString();
                     model.chargeSeqNo = string.Format("InOutChargeCenter_{0}", item.AutoId);
-                    model.enterTime = item.ChargeOutDateTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                    model.enterTime = item.ChargeInDateTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
                     model.orderNo = item.BillSN;
                     model.parkCost = item.Aeceivable.Value.ToString("F2");
                     model.discountAmount = item.Discount.HasValue == false ? "0" : item.Discount.Value.ToString("F2");
