@@ -73,6 +73,7 @@ namespace ALROREN.Center.Jobs
                 ISysInfoSetService scSysInfoSet = fac.GetService<ISysInfoSetService>();
 
                 string validTimeStr = scSysInfoSet.GetItemValue("System", "QRCodeMonthExpireDays");
+                _validTime = 0;
                 if (!string.IsNullOrEmpty(validTimeStr))
                 {
                     if (!Int32.TryParse(validTimeStr, out _validTime))
