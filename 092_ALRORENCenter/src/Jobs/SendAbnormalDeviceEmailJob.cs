@@ -194,11 +194,18 @@ FROM Park_AbnormalDeviceNotice WHERE (EmailStatus = 0 OR EmailStatus = 2) AND Oc
             //设置邮件对象 
             var mailMessage = new MailMessage();
             mailMessage.From = from;
-            // An address that MailAddress cannot parse throws outside the try below. That aborts
-            // the whole pass before any status is written back.
+            // An address that MailAddress cannot parse is logged and skipped, so the remaining
+            // recipients still receive the notice.
             foreach (string toAddress in toAddressList)
             {
-                mailMessage.To.Add(new MailAddress(toAddress));
+                try
+                {
+                    mailMessage.To.Add(new MailAddress(toAddress));
+                }
+                catch (FormatException ex)
+                {
+                    Logger.GetRoot().Error(string.Format("[{0}] {1}", subject, toAddress), ex);
+                }
             }
 
             mailMessage.Priority = MailPriority.Normal;
