@@ -478,9 +478,8 @@ namespace ALROREN.Center.Notify
             {
                 rng.GetBytes(buffer);
             }
-            // Takes the remainder mod 99, so the nonce is always between 0 and 98. With so few
-            // values, nonces repeat often across requests.
-            return (int)(BitConverter.ToUInt32(buffer, 0) % 99);
+            // Masks off the sign bit, so the nonce is a random non-negative int.
+            return BitConverter.ToInt32(buffer, 0) & int.MaxValue;
         }
     }
 }
