@@ -50,7 +50,9 @@ namespace TordeNia.CardSystem.Role.BLL
 		/// </summary>
 		public bool Update(Entity.Pub_Role_Resource model)
 		{
-			return dal.Update(model);
+			bool result = dal.Update(model);
+			DataCache.SetCache("Pub_Role_ResourceAll", this.GetList());
+			return result;
 		}
 
 		/// <summary>
@@ -58,7 +60,9 @@ namespace TordeNia.CardSystem.Role.BLL
 		/// </summary>
 		public bool Delete(int AutoID)
 		{
-			return dal.Delete(AutoID);
+			bool result = dal.Delete(AutoID);
+			DataCache.SetCache("Pub_Role_ResourceAll", this.GetList());
+			return result;
 		}
 		/// <summary>
 		/// 得到一个对象实体
@@ -119,7 +123,7 @@ namespace TordeNia.CardSystem.Role.BLL
         /// </summary>
         public IList<Entity.Pub_Role_Resource> GetListByCache()
         {
-            // All instances share this one cache key. Add, Update and Delete here do not clear it.
+            // All instances share this one cache key. Add here does not clear it; Update and Delete reload it.
             string cachekey = "Pub_Role_ResourceAll";
             object objModel = DataCache.GetCache(cachekey);
             // A null from the cache means a miss, so the list is loaded and stored. A null list
