@@ -11,11 +11,12 @@ namespace PELVOTO.Charge.Default
         private ConnectionManager _cm;
         private ConnectionManager CM
         {
-            // Every read builds a fresh manager from the connection string, so a manager passed to
-            // the constructor is replaced on first use.
+            // The first read builds a manager from the connection string unless one was passed to
+            // the constructor; later reads return the same manager.
             get
             {
-                _cm = new ConnectionManager(_conn);
+                if (_cm == null)
+                    _cm = new ConnectionManager(_conn);
                 return _cm;
             }
         }
@@ -52,8 +53,8 @@ namespace PELVOTO.Charge.Default
         public override ICommit CreateCommit()
         {
             DefaultCommitDataService cos = new DefaultCommitDataService(CM);
-            // The calculator gets its own manager through another read of CM, separate from the
-            // one the commit data service holds.
+            // The calculator reads CM as well, and so shares the manager the commit data
+            // service holds.
             ICalculate cal = CreateCalclate();
             DefaultCommit cm = new DefaultCommit(cal,cos); 
             return cm;
