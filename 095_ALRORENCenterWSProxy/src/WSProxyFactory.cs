@@ -10,7 +10,7 @@ namespace ALROREN.Center.WSProxy
 {
     /// <summary>
     /// Builds WCF client proxies from the client endpoints in configuration and caches them in one
-    /// table keyed by contract type name, so each contract has at most one cached proxy at a time.
+    /// table keyed by contract type name (plus the service URL for GetWebService).
     /// </summary>
     public class WSProxyFactory
     {
@@ -89,7 +89,7 @@ namespace ALROREN.Center.WSProxy
             // contract cannot both add it; a second Add with an existing key would throw.
             lock (_webservices)
             {
-                string key = typeof(T).FullName;
+                string key = typeof(T).FullName + "|" + serviceUrl;
                 object webservice = _webservices[key];
                 // When canGetFromCache is false, the old proxy is dropped and not closed, and the
                 // new one replaces it in the cache.
@@ -149,8 +149,8 @@ namespace ALROREN.Center.WSProxy
                 }
                 var value = channelFactory.CreateChannel();
 
-                // The key is the contract's full type name, so a proxy created for one URL is
-                // reused later even when a caller passes a different serviceUrl with caching on.
+                // The key combines the contract's full type name and the serviceUrl, so each URL
+                // gets its own cached proxy.
                 _webservices.Add(key, value);
 
                 return value;
@@ -183,10 +183,10 @@ namespace ALROREN.Center.WSProxy
             {
                 string key = typeof(T).FullName;
                 object webservice = _webservices[key];
-                // A cached proxy is returned whatever URL, key or secret is passed, even when
-                // needNewInstance is true. The arguments only take effect when nothing is cached
-                // yet.
-                if (webservice != null)
+                // A cached proxy is returned whatever URL, key or secret is passed, unless
+                // needNewInstance is true. Otherwise the arguments only take effect when nothing is
+                // cached yet.
+                if (webservice != null && !needNewInstance)
                 {
                     try
                     {
@@ -293,8 +293,7 @@ namespace ALROREN.Center.WSProxy
         /// <returns>webservice对象</returns>
         public static CAToneParkWebService GetCAToneParkWebService(string catServiceUrl, string catAppKey, string catAppSecret)
         { 
-            // With explicit URL, key and secret, the result skips the cache unless a cached proxy
-            // for this contract already exists, which is returned first.
+            // With explicit URL, key and secret, the result always skips the cache.
             return GetCAToneWebService<CAToneParkWebService>(catServiceUrl, catAppKey, catAppSecret, true);
         }
 
