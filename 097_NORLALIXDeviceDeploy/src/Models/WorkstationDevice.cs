@@ -183,9 +183,9 @@ namespace NORLALIX.DeviceDeploy.Models
             }
 
             // A computer may belong to only one workstation. Other workstations are told apart
-            // from this one by number, not by ID. Two workstations with null PCNo also count as a
-            // match.
-            var has = wds.Any(i => i.PCNo == PCNo && i.WorkStationNo != WorkStationNo);
+            // from this one by number, not by ID. Workstations without a computer number are not
+            // checked.
+            var has = !string.IsNullOrEmpty(PCNo) && wds.Any(i => i.PCNo == PCNo && i.WorkStationNo != WorkStationNo);
             if (has)
             {
                 throw new Exception("一台电脑只能对应一个工作站");
