@@ -267,6 +267,7 @@ namespace NORLALIX.DeviceDeploy.Repositories.Linq
 			}
 		}
 		
+		[global::System.Data.Linq.Mapping.ColumnAttribute()]
 		public System.Nullable<short> LMOperID
 		{
 			get
@@ -594,7 +595,7 @@ namespace NORLALIX.DeviceDeploy.Repositories.Linq
 		{
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(IsDbGenerated=true)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(IsPrimaryKey=true, IsDbGenerated=true)]
 		public long AutoID
 		{
 			get
