@@ -101,11 +101,11 @@ namespace NORLALIX.DeviceDeploy.Repositories.Linq
             // PC number, joining in memory after both lists are loaded.
             var cardWork = cardreaders.Join(temp.ToList(), o => o.PCNo, i => i.PcNo, (o, i) => new { CardDeviceID = o.DeviceID, WorkStationID = i.DeviceID }).ToList();
 
-            // Controllers that appear in the card reader map are excluded here; the loop below
+            // Only controllers that appear in the card reader map are kept here; the loop below
             // reparents the controllers that are kept.
             var query = from i in Context.Pub_DeviceInfo
                         where typeids.Contains(i.DeviceTypeID)
-                        where i.DeviceTypeID != (int)BuiltInNodes.进出口控制器 || (i.DeviceTypeID == (int)BuiltInNodes.进出口控制器 && !cardWork.Select(j => j.CardDeviceID).Contains(i.DeviceID))
+                        where i.DeviceTypeID != (int)BuiltInNodes.进出口控制器 || (i.DeviceTypeID == (int)BuiltInNodes.进出口控制器 && cardWork.Select(j => j.CardDeviceID).Contains(i.DeviceID))
                         orderby i.PDeviceID, i.DeviceID
                         select i;
 
