@@ -154,8 +154,10 @@ namespace TordeNia.Center.Client.Park
 
 					writer.WritePackage(package);
 
-					// The response is requested while the request stream is still open, after the
-					// whole package has been written to it.
+					stream.Close();
+
+					// The response is requested after the whole package has been written and the
+					// request stream closed.
 					HttpWebResponse response = request.GetResponse() as HttpWebResponse;
 
 					using (response)
