@@ -204,7 +204,7 @@ namespace TordeNia.Center.Client.Park.UploadImage
                     {
                         using (Graphics graphic = Graphics.FromImage(bitmap))
                         {
-                            graphic.DrawImage(img, 0, 0);
+                            graphic.DrawImage(img, 0, 0, img.Width, img.Height);
                         }
                         Encoder myEncoder = Encoder.Quality;
                         EncoderParameters myEncoderParameters = new EncoderParameters(1);
@@ -228,6 +228,7 @@ namespace TordeNia.Center.Client.Park.UploadImage
             {
                 PackageStreamWriter writer = new PackageStreamWriter(stream);
                 writer.WritePackage(package);
+            }
                 // The package must be written fully before the response is read. GetResponse
                 // throws on error statuses, and the run loop catches that.
                 using (HttpWebResponse rsp = (HttpWebResponse)request.GetResponse())
@@ -270,7 +271,6 @@ namespace TordeNia.Center.Client.Park.UploadImage
                         }
                     }
                 }
-            }
         }
     }
 }
