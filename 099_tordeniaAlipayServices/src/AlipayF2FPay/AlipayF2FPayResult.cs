@@ -31,12 +31,14 @@ namespace tordenia.AlipayServices.AlipayF2FPay
             {
                 if (response != null)
                 {
-                    // Only code "10000" counts as paid. Any other code, including "20000", is
-                    // FAILED here, unlike in the query result.
+                    // Only code "10000" counts as paid. Code "20000" is UNKNOWN, as in the
+                    // query result; any other code is FAILED.
                     if (response.Code == "10000")
                     {
                         return ResultEnum.SUCCESS;
                     }
+                    else if (response.Code == "20000")
+                        return ResultEnum.UNKNOWN;
                     else
                         return ResultEnum.FAILED;
                 }
