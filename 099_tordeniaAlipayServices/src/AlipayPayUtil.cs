@@ -282,7 +282,7 @@ namespace tordenia.AlipayServices
             // Operator 0 is sent as an empty string.
             builder.operator_id = operId == 0 ? "" : operId.ToString();
 
-            if (string.IsNullOrEmpty(yunZongZfbId) && string.IsNullOrEmpty(yunZongParkInd))
+            if (!string.IsNullOrEmpty(yunZongZfbId) || !string.IsNullOrEmpty(yunZongParkInd))
             {
                 ExtendParams extendParams_nomal = new ExtendParams();
                 extendParams_nomal.sys_service_provider_id = yunZongZfbId; // 服务商pID;
