@@ -81,7 +81,7 @@ namespace tordenia.AlipayServices.Msg
             StringBuilder strBuilder2 = new StringBuilder();
 
             strBuilder.Append("{");
-            strBuilder.Append("\"toUserId\": ").Append("\"").Append(ToUserName).Append("\",");
+            strBuilder.Append("\"toUserId\": ").Append("\"").Append(JsonEscape(ToUserName)).Append("\",");
             strBuilder.Append("\"msgType\": \"image-text\",");
             strBuilder.Append("\"createTime\": ").Append("\"").Append(CreateTime).Append("\",");
             strBuilder.Append("\"articles\": [");
@@ -118,13 +118,13 @@ namespace tordenia.AlipayServices.Msg
                                 AlipayConfig.AppID, HttpHelper.UrlEncode(url));
                     }
                     strBuilder2.Append("{");
-                    strBuilder2.Append("\"actionName\": ").Append("\"").Append(article.ActionName).Append("\",");
+                    strBuilder2.Append("\"actionName\": ").Append("\"").Append(JsonEscape(article.ActionName)).Append("\",");
 
-                    strBuilder2.Append("\"desc\": ").Append("\"").Append(article.Description).Append("\",");
-                    strBuilder2.Append("\"imageUrl\": ").Append("\"").Append(picUrl).Append("\",");
+                    strBuilder2.Append("\"desc\": ").Append("\"").Append(JsonEscape(article.Description)).Append("\",");
+                    strBuilder2.Append("\"imageUrl\": ").Append("\"").Append(JsonEscape(picUrl)).Append("\",");
 
-                    strBuilder2.Append("\"title\": ").Append("\"").Append(article.Title).Append("\",");
-                    strBuilder2.Append("\"url\": ").Append("\"").Append(url).Append("\"");
+                    strBuilder2.Append("\"title\": ").Append("\"").Append(JsonEscape(article.Title)).Append("\",");
+                    strBuilder2.Append("\"url\": ").Append("\"").Append(JsonEscape(url)).Append("\"");
                     strBuilder2.Append("}");
                 }
                 strBuilder.Append(strBuilder2);
@@ -143,6 +143,28 @@ namespace tordenia.AlipayServices.Msg
             Logger.GetRoot().Debug(string.Format("准备应答{0}：\r\n{1}", MsgName, ToString()));
 
             return null;
+        }
+
+        private static string JsonEscape(string s)
+        {
+            if (s == null) return s;
+            var sb = new StringBuilder(s.Length);
+            foreach (var c in s)
+            {
+                switch (c)
+                {
+                    case '"': sb.Append("\\\""); break;
+                    case '\\': sb.Append("\\\\"); break;
+                    case '\n': sb.Append("\\n"); break;
+                    case '\r': sb.Append("\\r"); break;
+                    case '\t': sb.Append("\\t"); break;
+                    default:
+                        if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
+                        else sb.Append(c);
+                        break;
+                }
+            }
+            return sb.ToString();
         }
     }
 }
