@@ -42,15 +42,37 @@ namespace tordenia.AlipayServices.Msg
         {
             System.Text.StringBuilder msg = new System.Text.StringBuilder();
             msg.Append("{");
-            msg.Append("\"toUserId\": ").Append("\"").Append(ToUserName).Append("\",");
+            msg.Append("\"toUserId\": ").Append("\"").Append(JsonEscape(ToUserName)).Append("\",");
             msg.Append("\"msgType\": \"text\",");
             msg.Append("\"text\": {");
             // A null Content or null text gives an empty content string. The "text" object is
             // always written, never left out.
-            msg.Append("\"content\": ").Append("\"").Append(Content == null || Content.Content == null ? string.Empty : Content.Content).Append("\"");
+            msg.Append("\"content\": ").Append("\"").Append(JsonEscape(Content == null || Content.Content == null ? string.Empty : Content.Content)).Append("\"");
             msg.Append("}");
             msg.Append("}");
             return msg.ToString();
+        }
+
+        private static string JsonEscape(string value)
+        {
+            if (value == null) return string.Empty;
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(value.Length);
+            foreach (char c in value)
+            {
+                switch (c)
+                {
+                    case '"': sb.Append("\\\""); break;
+                    case '\\': sb.Append("\\\\"); break;
+                    case '\n': sb.Append("\\n"); break;
+                    case '\r': sb.Append("\\r"); break;
+                    case '\t': sb.Append("\\t"); break;
+                    default:
+                        if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
+                        else sb.Append(c);
+                        break;
+                }
+            }
+            return sb.ToString();
         }
 
         /// <summary>
