@@ -266,7 +266,7 @@ namespace tordenia.AlipayServices.User
             {
                 user.AliUserID = userAccessToken.AliOpenId;
             }
-            if (userBaseInfo != null && userBaseInfo.Code != AlipayGlobalCode.Success.ToString("D"))
+            if (userBaseInfo != null && userBaseInfo.Code == AlipayGlobalCode.Success.ToString("D"))
             {
                 if (!string.IsNullOrEmpty(userBaseInfo.NickName))
                 {
