@@ -47,7 +47,7 @@ namespace MELTERIA.Setup.Config
       base.OnAfterInstall(savedState);
 
       string targetDir = Context.Parameters["targetdir"];
-      string user = "everyone";
+      string user = "IIS_IUSRS";
 
       try
       {
@@ -71,7 +71,7 @@ namespace MELTERIA.Setup.Config
       string targetVDir = Context.Parameters["targetvdir"];
       string targetDir = Context.Parameters["targetdir"];
 
-      string user = "everyone";
+      string user = "IIS_IUSRS";
       if (targetSite == null)
       {
         throw new InstallException("IIS Site Name Not Specified!");
