@@ -300,15 +300,17 @@ namespace tordenia.os.Acss.Card
                 // failure in any step rolls all of them back.
                 DBAccessor.BeginTransaction();
 
-                // model.UserNo is matched against IdentityNo, and the UserNo found is what the
-                // update branch stores.
+                // model.UserNo is matched against IdentityNo, and the UserNo found is what both
+                // branches store.
                 string sql = string.Format("select top 1 UserNo from Pub_HR_User where IdentityNo='{0}'", SqlUtil.GetValue4SqlServer(model.UserNo));
 
                 Object userNoObj = DBAccessor.ExecuteScalar(sql);
-                // Returns false without commit or rollback, so the open transaction is left to
-                // DBAccessor.
+                // Returns false after rolling back the open transaction.
                 if (userNoObj == null)
+                {
+                    DBAccessor.RollbackTransaction();
                     return false;
+                }
 
                 sql = string.Format("SELECT 1 FROM Pub_CardInfo WHERE CardNo='{0}'", SqlUtil.GetValue4SqlServer(model.CardNo));
                 Object cardObj = DBAccessor.ExecuteScalar(sql);
@@ -321,7 +323,7 @@ namespace tordenia.os.Acss.Card
                             "VALUES('{0}','{1}', '{0}', '{2}',3,'{3}','{4}', 49,0)";
                     // The dates are formatted with the current culture's DateTime.ToString, so the
                     // server must be able to parse that text.
-                    sql = string.Format(sql, SqlUtil.GetValue4SqlServer(model.CardNo), SqlUtil.GetValue4SqlServer(model.CardID), SqlUtil.GetValue4SqlServer(model.UserNo), model.IssueDate, model.StartDate);
+                    sql = string.Format(sql, SqlUtil.GetValue4SqlServer(model.CardNo), SqlUtil.GetValue4SqlServer(model.CardID), SqlUtil.GetValue4SqlServer(Convert.ToString(userNoObj)), model.IssueDate, model.StartDate);
                     DBAccessor.ExecuteNonQuery(sql);
 
                     sql = "INSERT INTO Acss_CardInfo(CardNo,CardTypeID, CardStatus, IsMasterCard, HolidayLevel, StartDate, LMDateTime, GrantID, ExpiryDate, IssueDateTime, UserGroupID) \r\n" +
@@ -337,8 +339,8 @@ namespace tordenia.os.Acss.Card
                 }
                 else
                 {
-                    // The update branch stores the UserNo found by the IdentityNo lookup, while
-                    // the insert branch stores model.UserNo as given.
+                    // The update branch stores the UserNo found by the IdentityNo lookup, as
+                    // the insert branch does.
                     sql = string.Format("UPDATE Pub_CardInfo SET CardStatus=3, UserNo='{0}' WHERE CardNo='{1}'", SqlUtil.GetValue4SqlServer(Convert.ToString(userNoObj)), SqlUtil.GetValue4SqlServer(model.CardNo));
                     DBAccessor.ExecuteNonQuery(sql);
 
@@ -496,7 +498,7 @@ namespace tordenia.os.Acss.Card
                 // Remark is a contains-match; any % or _ in the input acts as a LIKE wildcard.
                 sqlWhere += string.Format(" AND a.Remark LIKE '%{0}%'", SqlUtil.GetValue4SqlServer(condition.Remark));
             }
-            string sqlStatus = SqlUtil.GetSqlWhere("a.CardStatus", condition.Statuses);
+            string sqlStatus = SqlUtil.GetSqlWhere("b.CardStatus", condition.Statuses);
             if (!string.IsNullOrEmpty(sqlStatus))
             {
                 sqlWhere += string.Format(" AND ({0})", sqlStatus);
