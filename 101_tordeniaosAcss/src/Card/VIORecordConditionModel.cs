@@ -27,9 +27,9 @@ namespace tordenia.os.Acss.Card
         private int? topCount;
 
         /// <summary>
-        /// Not a data member, so it is not sent over the service; the receiver gets the constructor
-        /// default of -1.
+        /// Upload status filter; -1 means unset.
         /// </summary>
+        [DataMember]
         public int UploadStatus
         {
             get { return uploadStatus; }
@@ -37,8 +37,9 @@ namespace tordenia.os.Acss.Card
         }
 
         /// <summary>
-        /// Not a data member either, so it stays at -1 after crossing the service.
+        /// Snapshot upload status filter; -1 means unset.
         /// </summary>
+        [DataMember]
         public int SnapUploadStatus
         {
             get { return snapUploadStatus; }
