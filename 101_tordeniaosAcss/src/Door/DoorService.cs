@@ -27,6 +27,7 @@ namespace tordenia.os.Acss.Door
         /// 根据范围获取设备
         /// </summary>
         /// <returns></returns>
+        [OperationContract]
         System.Collections.Generic.List<DoorModel> GetDevicesByRangeWithOtherID(string range);
 
         /// <summary>
