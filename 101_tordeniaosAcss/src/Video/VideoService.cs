@@ -3,8 +3,7 @@ using System.ServiceModel;
 namespace tordenia.os.Acss.Video
 {
     /// <summary>
-    /// The contract is marked, but its only method has no OperationContract, so WCF exposes no
-    /// operation.
+    /// The contract is marked, and its only method is exposed by WCF as an operation.
     /// </summary>
     [ServiceContract]
     public interface VideoService
@@ -12,6 +11,7 @@ namespace tordenia.os.Acss.Video
         /// <summary>
         /// Returns a DataTable rather than a model list.
         /// </summary>
+        [OperationContract]
         System.Data.DataTable GetPrilafenVIORecord();
     }
 }
