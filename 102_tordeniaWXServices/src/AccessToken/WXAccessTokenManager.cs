@@ -299,6 +299,7 @@ namespace tordenia.WXServices.AccessToken
         }
 
         private static volatile WXAccessTokenManager _wxAccessTokenManager = null;
+        private static readonly object _lockManager = new object();
 
         /// <summary>
         /// 是否从特定服务器获取wx用户token
@@ -358,11 +359,13 @@ namespace tordenia.WXServices.AccessToken
         {
             if (_wxAccessTokenManager == null || !_wxAccessTokenManager._isRunning)
             {
-                _wxAccessTokenManager = new WXAccessTokenManager();
-
-                lock (_wxAccessTokenManager)
+                lock (_lockManager)
                 {
-                    _wxAccessTokenManager.Start();
+                    if (_wxAccessTokenManager == null || !_wxAccessTokenManager._isRunning)
+                    {
+                        _wxAccessTokenManager = new WXAccessTokenManager();
+                        _wxAccessTokenManager.Start();
+                    }
                 }
             }
             
