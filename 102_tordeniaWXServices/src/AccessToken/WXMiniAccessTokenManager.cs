@@ -48,6 +48,8 @@ namespace tordenia.WXServices.AccessToken
         }
 
         private object _lockObject = new object();
+        private readonly object _listLock = new object();
+        private static readonly object _managerLock = new object();
 
         private WXMiniAccessTokenManager()
         {
@@ -59,10 +61,13 @@ namespace tordenia.WXServices.AccessToken
             // only clears the flag, so the old thread ends after its next 500 ms sleep.
             if (_accessTokenManager == null || !_accessTokenManager._isRunning)
             {
-                _accessTokenManager = new WXMiniAccessTokenManager();
-                lock (_accessTokenManager)
+                lock (_managerLock)
                 {
-                    _accessTokenManager.Start();
+                    if (_accessTokenManager == null || !_accessTokenManager._isRunning)
+                    {
+                        _accessTokenManager = new WXMiniAccessTokenManager();
+                        _accessTokenManager.Start();
+                    }
                 }
             }
             return _accessTokenManager;
@@ -113,9 +118,11 @@ namespace tordenia.WXServices.AccessToken
         {
             // A cached token is returned without checking its age. Only an app id that is not in
             // the list triggers a fetch.
-            if (AccessTokenList != null && AccessTokenList.ContainsKey(appid))
+            var list = AccessTokenList;
+            WXAccessToken cached;
+            if (list != null && list.TryGetValue(appid, out cached))
             {
-                return AccessTokenList[appid];
+                return cached;
             }
             else
                 return UpdateAccessToken(appid);
@@ -131,22 +138,17 @@ namespace tordenia.WXServices.AccessToken
             }
             AppUserBase appUser = WXMiniProgramUtil.AppList[appid];
             var accessToken = GetAccessToken(appUser);
-            if (AccessTokenList == null)
+            lock (_listLock)
             {
-                AccessTokenList = new Dictionary<string, WXAccessToken>();
-            }
-            if (accessToken != null && accessToken.ErrCode == 0 && !string.IsNullOrEmpty(accessToken.Token))
-            {
-                lock (AccessTokenList)
+                if (AccessTokenList == null)
                 {
-                    if (AccessTokenList.ContainsKey(appUser.AppKey))
-                    {
-                        AccessTokenList[appUser.AppKey] = accessToken;
-                    }
-                    else
-                    {
-                        AccessTokenList.Add(appUser.AppKey, accessToken);
-                    }
+                    AccessTokenList = new Dictionary<string, WXAccessToken>();
+                }
+                if (accessToken != null && accessToken.ErrCode == 0 && !string.IsNullOrEmpty(accessToken.Token))
+                {
+                    var list = new Dictionary<string, WXAccessToken>(AccessTokenList);
+                    list[appUser.AppKey] = accessToken;
+                    AccessTokenList = list;
                 }
             }
             return accessToken;
@@ -199,6 +201,7 @@ namespace tordenia.WXServices.AccessToken
         {
             // A new dictionary is built and then swapped in whole. An account whose fetch fails
             // drops out of the list until a later refresh succeeds.
+            DateTime buildStart = DateTime.Now;
             Dictionary<string, WXAccessToken> accessTokenList = new Dictionary<string, WXAccessToken>();
             if (WXMiniProgramUtil.AppList.Count > 0)
             {
@@ -221,7 +224,23 @@ namespace tordenia.WXServices.AccessToken
                     }
                 }
             }
-            AccessTokenList = accessTokenList;
+            lock (_listLock)
+            {
+                // Tokens stored by other callers while the list was being built are kept.
+                if (AccessTokenList != null)
+                {
+                    foreach (var pair in AccessTokenList)
+                    {
+                        WXAccessToken fetched;
+                        if (pair.Value != null && pair.Value.CTime >= buildStart
+                            && (!accessTokenList.TryGetValue(pair.Key, out fetched) || fetched.CTime < pair.Value.CTime))
+                        {
+                            accessTokenList[pair.Key] = pair.Value;
+                        }
+                    }
+                }
+                AccessTokenList = accessTokenList;
+            }
         }
 
         private WXAccessToken GetAccessToken(AppUserBase appUser)
@@ -246,13 +265,17 @@ namespace tordenia.WXServices.AccessToken
             }
             catch (Exception ex)
             {
-                // A request error is only logged. The response stays null and parsing below still
-                // runs.
+                // A request error is logged and no token is returned.
                 Logger.GetRoot().Error(string.Format("获取微信小程序{0}的access token时出现错误。", appUser.AppKey), ex);
+                return null;
             }
             string str = Util.HttpHelper.GetResponseString(response);
             // Only whether a body arrived is logged; the token itself is masked.
             Logger.GetRoot().Info(string.Format("获取微信小程序{0}的access token:{1}", appUser.AppKey, string.IsNullOrEmpty(str) ? "" : "***"));
+            if (string.IsNullOrEmpty(str))
+            {
+                return null;
+            }
 
             accessToken = Util.ObjectFactory.JsonDeserialize<WXAccessToken>(str);
             // CTime records the local time at which the token was received.
