@@ -10,6 +10,7 @@ namespace tordenia.WXServices.MiniProgram
     {
         private static Dictionary<string, AppUserBase> _appList = null;
         private static object _appListLock = new object();
+        private static Dictionary<string, AppUserBase> _appListPending = null;
 
         public static event EventHandler<AppListCacheUpdateEventArgs> AppListCacheUpdated;
 
@@ -25,10 +26,22 @@ namespace tordenia.WXServices.MiniProgram
                     {
                         if (_appList == null)
                         {
-                            // Stored before the event is raised, so a handler that reads AppList
-                            // gets this instance and does not recurse.
-                            _appList = new Dictionary<string, AppUserBase>();
-                            AppListCacheUpdated(null, new AppListCacheUpdateEventArgs(_appList));
+                            // Held in a pending field while the event is raised, so a handler that reads AppList
+                            // gets this instance and does not recurse; other threads wait on the lock.
+                            if (_appListPending != null)
+                            {
+                                return _appListPending;
+                            }
+                            _appListPending = new Dictionary<string, AppUserBase>();
+                            try
+                            {
+                                AppListCacheUpdated(null, new AppListCacheUpdateEventArgs(_appListPending));
+                            }
+                            finally
+                            {
+                                _appList = _appListPending;
+                                _appListPending = null;
+                            }
                         }
                     }
                 }
