@@ -1169,7 +1169,7 @@ namespace tordenia.WXServices.Msg
                 // Only these two error codes lead to a resend, and only when this call is not
                 // already the resend. One message therefore costs at most two requests. Any other
                 // failure returns false straight away.
-                if (!retry && ((jResult["errcode"]).ToString() == "40001" || (jResult["errcode"]).ToString() == "42001"))
+                if (!retry && jResult != null && ((jResult["errcode"]).ToString() == "40001" || (jResult["errcode"]).ToString() == "42001"))
                 {
                     // The resend serialises the same arguments again, so templatesMsg and msgData
                     // must be unchanged when it runs.
@@ -1253,7 +1253,7 @@ namespace tordenia.WXServices.Msg
                     content, saveLog));
                 // The mini-program send resends only on 40001, while the public-account send also
                 // resends on 42001.
-                if (!retry && (jResult["errcode"]).ToString() == "40001")
+                if (!retry && jResult != null && (jResult["errcode"]).ToString() == "40001")
                 {
                     return SendUniformMsg(templatesMsg, areaParams, true);
                 }
@@ -1323,7 +1323,7 @@ namespace tordenia.WXServices.Msg
             {
                 Logger.GetRoot().Error(string.Format("{0}发送微信小程序模板消息时出现错误：{1}\r\n{2}", saveLog, content, message));
                 // As in SendUniformMsg, only 40001 triggers the single resend.
-                if (!retry && (jResult["errcode"]).ToString() == "40001")
+                if (!retry && jResult != null && (jResult["errcode"]).ToString() == "40001")
                 {
                     return SendTemplateMsgToWxMini(templatesMsg, templatesData, areaParams, true);
                 }
