@@ -35,7 +35,7 @@ namespace tordenia.WXServices.ThirdParty
         private int? _aheadOfTimeToRefresh = 300; //退时间(单位：秒) 在失效前，提前刷新授权方令牌authorizerAccessToken
         private int _refreshInterval = 5000;
         /// <summary>
-        /// Only reset or increased inside the branch it guards, and it starts at 0.
+        /// Reset inside the branch it guards and increased after each check; it starts at 0.
         /// </summary>
         private int _refreshAuthInfoTime = 0;
 
@@ -317,6 +317,7 @@ namespace tordenia.WXServices.ThirdParty
             if (_isRunning == true) return;
             lock (_startLock)
             {
+                if (_isRunning == true) return;
                 // The flag is set before the thread starts, so Manage's while condition is true on
                 // its first check.
                 _isRunning = true;
@@ -472,8 +473,8 @@ namespace tordenia.WXServices.ThirdParty
 
                                     _refreshAuthInfoTime = 0;
                                 }
-                                _refreshAuthInfoTime += _refreshInterval;
                             }
+                            _refreshAuthInfoTime += _refreshInterval;
                             #endregion
                         }
                         catch (Exception ex)
@@ -549,7 +550,7 @@ namespace tordenia.WXServices.ThirdParty
             };
 
             WXAuthorizationInfo authorizationInfo = null;
-            // Only a cache miss fills result. On a hit, result keeps its initial values.
+            // Only a cache miss asks the backend. On a hit, result takes the cached info.
             if (!AuthorizationInfoDic.TryGetValue(authorizerAppId, out authorizationInfo))
             {
 
@@ -578,9 +579,9 @@ namespace tordenia.WXServices.ThirdParty
                     authorizationInfo.AuthorizationCodeExpiresIn = dataInfo.AuthorizationCodeExpiresIn;
                     authorizationInfo.ErrCode = 0;
                 }
-                result.AuthorizationInfo = authorizationInfo;
-                result.ErrCode = authorizationInfo != null ? authorizationInfo.ErrCode : (int)ErrCode.NotFound;
             }
+            result.AuthorizationInfo = authorizationInfo;
+            result.ErrCode = authorizationInfo != null ? authorizationInfo.ErrCode : (int)ErrCode.NotFound;
             return result;
         } 
 
