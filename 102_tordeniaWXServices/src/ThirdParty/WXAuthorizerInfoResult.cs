@@ -27,7 +27,7 @@ namespace tordenia.WXServices.ThirdParty
                 Alias = this.AuthorizerInfo.Alias,
                 AppId = this.AuthorizationInfo.AuthorizerAppId,
                 HeadImg = this.AuthorizerInfo.HeadImg,
-                NickName = this.AuthorizerInfo.Alias,
+                NickName = this.AuthorizerInfo.NickName,
                 OpenCard = this.AuthorizerInfo.BusinessInfo.OpenCard,
                 OpenPay = this.AuthorizerInfo.BusinessInfo.OpenPay,
                 OpenScan = this.AuthorizerInfo.BusinessInfo.OpenScan,
