@@ -52,7 +52,7 @@ namespace tordenia.WXServices.ThirdParty
             }
             string responseJson = HttpHelper.GetResponseString(httpWebResponse);
 
-            Logger.GetRoot().Info(string.Format("获取第三方平台授权方{0}令牌authorizer_access_token：{1}", authorizerAppId, responseJson));
+            Logger.GetRoot().Info(string.Format("获取第三方平台授权方{0}令牌authorizer_access_token：{1}", authorizerAppId, string.IsNullOrEmpty(responseJson) ? "无返回结果" : "已返回"));
 
             // An empty body leaves the preset failure result in place.
             if (!string.IsNullOrEmpty(responseJson))
