@@ -51,6 +51,9 @@ namespace tordenia.WXServices
                     throw new WxPayException((resp["errmsg"]).ToString());
             }
 
+            if (resp != null && resp["errcode"] != null && resp["errcode"].ToString() != "0")
+                throw new WxPayException((resp["errmsg"]).ToString());
+
             return Convert.ToBase64String(data);
         }
 
