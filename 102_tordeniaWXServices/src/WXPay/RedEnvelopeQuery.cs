@@ -87,7 +87,7 @@ namespace tordenia.WXServices.WXPay
                             {
                                 int status = Convert.ToInt32(result.GetValue("status").ToString());
                                 DateTime sendTime = Convert.ToDateTime(result.GetValue("send_time").ToString());
-                                DateTime rcvTime = Convert.ToDateTime(result.GetValue("rcv_time").ToString());
+                                DateTime rcvTime = result.GetValue("rcv_time") != null ? Convert.ToDateTime(result.GetValue("rcv_time").ToString()) : DateTime.MinValue;
                                 string openId = result.GetValue("openid").ToString();
                                 string mchBillNo = result.GetValue("mch_billno").ToString();
 
