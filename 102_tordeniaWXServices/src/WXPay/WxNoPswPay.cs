@@ -144,7 +144,7 @@ namespace tordenia.WXServices.WXPay
 
                     var reped =  NoPswRefund(appid, mchid, key, sslCertPath, version, null, orderNo, totalFee, totalFee,
                         "REFUND_SOURCE_UNSETTLED_FUNDS", "扣款时无应答");
-                    if (reped == null)
+                    if (!RefundSent(reped))
                     {
                         throw new WxPayException("微信无感支付扣款时无应答后退款失败!");
                     }
@@ -176,6 +176,11 @@ namespace tordenia.WXServices.WXPay
                     Logger.GetRoot().Info(string.Format("微信无感支付扣款成功，正在等待查询订单【{0}】...", orderNo));
                     System.Threading.Thread.Sleep(500);
                     response = LoopQuery(appid, mchid, key, orderNo, WXPayUtil.TradeLoopQueryTimes, 1000, version);
+                    if (response != null)
+                    {
+                        returnCode = response.GetValue("return_code")?.ToString();
+                        resultCode = response.GetValue("result_code")?.ToString();
+                    }
                 }
 
                 if (response == null)
@@ -241,6 +246,14 @@ namespace tordenia.WXServices.WXPay
             }
 
             return response;
+        }
+
+        // NoPswRefund answers a failed or unanswered refund with return_code "Fail"; a V3 refund
+        // still being processed counts as sent.
+        private static bool RefundSent(WxPayData reped)
+        {
+            string code = reped == null ? null : reped.GetValue("return_code")?.ToString();
+            return "SUCCESS".Equals(code) || "ACCEPTED".Equals(code) || "PROCESSING".Equals(code);
         }
 
         private WxPayData LoopQuery(string appid, string mchid, string key, string orderNo, int count, int interval, int version)
