@@ -44,11 +44,12 @@ namespace tordenia.WXServices {
                     // never refilled. Only null triggers a fill.
                     lock (_merchantListLock) {
                         if (_merchantList == null) {
-                            // The dictionary is stored in the field before the handler runs. The
+                            // The dictionary is stored in the field after the handler runs. The
                             // handler gets this same instance and must fill it in place. Assigning
                             // a new dictionary to the event args has no effect on the field.
-                            _merchantList = new Dictionary<string, WXMerchantInfo>();
-                            MerchantListCacheUpdated(null, new WXMerchantListCacheUpdateEventArgs(_merchantList));
+                            var merchantList = new Dictionary<string, WXMerchantInfo>();
+                            MerchantListCacheUpdated(null, new WXMerchantListCacheUpdateEventArgs(merchantList));
+                            _merchantList = merchantList;
                         }
                     }
                 }
@@ -308,7 +309,7 @@ namespace tordenia.WXServices {
         /// </summary>
         /// <param name="appList"></param>
         public WXMerchantListCacheUpdateEventArgs(Dictionary<string, WXMerchantInfo> appList) {
-            // Holds the same dictionary instance that MerchantList has already stored.
+            // Holds the same dictionary instance that MerchantList stores once the handler returns.
             this.AppList = appList;
         }
     }
