@@ -84,10 +84,10 @@ namespace tordenia.WXServices.WXPayV3
             info.parking_id = parkingId;
             info.plate_number = licensePlate;
             info.plate_color = WxPayApiV3.CheckPlateColor(plateColor);
-            // K writes nothing only for DateTimeKind.Unspecified. Local or Utc times would add a
-            // second offset before the fixed +08:00.
-            info.start_time = inDate.ToString("yyyy-MM-ddTHH:mm:ssK") + "+08:00";
-            info.end_time = outDate.ToString("yyyy-MM-ddTHH:mm:ssK") + "+08:00";
+            // The times are written without an offset of their own, whatever their kind, and the
+            // fixed +08:00 is appended.
+            info.start_time = inDate.ToString("yyyy-MM-ddTHH:mm:ss") + "+08:00";
+            info.end_time = outDate.ToString("yyyy-MM-ddTHH:mm:ss") + "+08:00";
             info.parking_name = areaName;
             // Duration in whole seconds, rounded to nearest: 2 h 30 min gives 9000. If outDate
             // precedes inDate, the value is negative.
