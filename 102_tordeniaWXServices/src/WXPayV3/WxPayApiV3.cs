@@ -265,7 +265,7 @@ namespace tordenia.WXServices.WXPayV3
                 {
                     var failRes = ObjectFactory.JsonDeserialize<BaseResponse>(res.Data);
                     result.status = failRes.code.ToString();
-                    result.status = failRes.message;
+                    Logger.GetRoot().Error(string.Format("微信支付退款申请失败: Code: {0}, Message: {1}", failRes.code, failRes.message));
                     Logger.GetRoot().Error(string.Format("微信支付退款申请失败: Code: {0}, Message: {1}", res.code, res.message));
                 }
                 return result;
