@@ -852,6 +852,7 @@ namespace ALROREN.Center.WSModel {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         SwiftpassC2BPay = 46,
         
+        [System.Runtime.Serialization.EnumMemberAttribute()]
         BankTransferAccounts = 47,
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
