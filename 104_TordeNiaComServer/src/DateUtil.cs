@@ -39,12 +39,15 @@ namespace TordeNia.Common {
         [DllImport("Kernel32.dll")]
         public static extern void SetLocalTime(SystemTime st);
 
+        [DllImport("Kernel32.dll", EntryPoint = "SetLocalTime")]
+        private static extern bool SetLocalTimeResult(SystemTime st);
+
         /// <summary>
         /// 修改系统时期
         /// </summary>
         public static bool SetSystemTime(DateTime dateTime) {
-            // DayOfWeek and Milliseconds are left at zero. True only means no exception was
-            // thrown, because the native result is declared void and never read.
+            // DayOfWeek and Milliseconds are left at zero. True means the native call reported
+            // that the clock was changed.
             try {
                 SystemTime sysTime = new SystemTime();
                 sysTime.Year = (ushort) dateTime.Year;
@@ -53,8 +56,7 @@ namespace TordeNia.Common {
                 sysTime.Hour = (ushort) dateTime.Hour;
                 sysTime.Minute = (ushort) dateTime.Minute;
                 sysTime.Second = (ushort) dateTime.Second;
-                SetLocalTime(sysTime);
-                return true;
+                return SetLocalTimeResult(sysTime);
             } catch {
                 return false;
             } finally {
