@@ -75,6 +75,7 @@ namespace tordenia.os.Util
             // Clear drops both columns and rows, so calling Init again does not duplicate the
             // columns.
             this.Clear();
+            _services.Clear();
             this.View = View.Details;
             this.FullRowSelect = true;
             this.HideSelection = true;
