@@ -102,12 +102,11 @@ namespace PELVOTO.BLL
                 var beginIndex = endIndex + PageSize;
                 for (int i = endIndex; i < beginIndex; i++)
                 {
-                    // An index past the end of the list, or a lookup that finds more or fewer
-                    // matches than expected, throws. The catch then ends the page early, so the
-                    // last page may be short.
+                    // An index past the end of the list throws. The catch then ends the page
+                    // early, so the last page may be short.
                     try
                     {
-                        var cardInfo = cardInfos.SingleOrDefault(a => a.CardNo == list[i].CardNo);
+                        var cardInfo = cardInfos.FirstOrDefault(a => a.CardNo == list[i].CardNo);
                         string parkGrantName = "";
                         if (cardInfo != null)
                         {
@@ -115,9 +114,8 @@ namespace PELVOTO.BLL
                             // others look up their grant by GrantID.
                             if (!(cardInfo.AllGrant || cardInfo.CardTypeID == 10))
                             {
-                                // Single throws when no grant matches, so the null check after it
-                                // never sees null. The throw ends the loop instead.
-                                var grant = grants.Single(a => a.AutoID == cardInfo.GrantID);
+                                // When no grant matches, the card keeps an empty grant name.
+                                var grant = grants.FirstOrDefault(a => a.AutoID == cardInfo.GrantID);
                                 if (grant != null)
                                 {
                                     parkGrantName = grant.GrantName;
