@@ -142,6 +142,7 @@ namespace ALROREN.Elev.TimeSect
 			set{ start5 = value;}
 		}			
 		
+		[DataMember]
 		public virtual DateTime End5
 		{
 			get{ return @end5;}			
