@@ -99,9 +99,8 @@ namespace ALROREN.AM.Monitor.Acss
                             }
                         }
                     }
-                    // Called for non-2282 packages too, in which case the cast yields null and the
-                    // device receives null.
-                    var packages = device.Process(package as X2282ResPackage);
+                    // Only 2282 responses are passed on to the device.
+                    var packages = package is X2282ResPackage ? device.Process(package as X2282ResPackage) : null;
                     if(packages != null && packages.Count() > 0)
                     {
                         foreach(var item in packages)
