@@ -106,8 +106,8 @@ namespace ALROREN.AM.Monitor.Acss.Video
         {
             if (0 == _loginId) return;
             SNAP_PARAMS snapParams = new SNAP_PARAMS();
-            // Channel is fixed at 0; the Channel property is not used.
-            snapParams.Channel = 0;
+            // The picture is taken from the configured Channel property.
+            snapParams.Channel = (uint)Channel;
             snapParams.mode = 0;
             // The serial is returned in OnSnap and passed to Update to match the saved file with
             // this request.
