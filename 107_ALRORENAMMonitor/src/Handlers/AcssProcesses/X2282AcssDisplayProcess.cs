@@ -66,24 +66,28 @@ namespace ALROREN.AM.Monitor.Handlers.AcssProcesses
                 }
                 string time = package.UpdateTime.ToString("HH:mm:ss");
 
-                //fifo
-                for (int i = 0; i < cache.Length - 1; i++)
+                lock (_lock)
                 {
-                    cache[i] = cache[i + 1];
-                }
-                cache[cache.Length - 1] = userName + "   " + time;
-                // A refresh still running is aborted so the new one sends the latest cache without
-                // two writers on the same ports.
-                if (_display != null && _display.ThreadState != ThreadState.Aborted)
-                {
-                    try
+                    // A refresh still running is aborted so the new one sends the latest cache without
+                    // two writers on the same ports.
+                    if (_display != null && _display.ThreadState != ThreadState.Aborted)
                     {
-                        _display.Abort();
+                        try
+                        {
+                            _display.Abort();
+                            _display.Join();
+                        }
+                        catch { }
                     }
-                    catch { }
+                    //fifo
+                    for (int i = 0; i < cache.Length - 1; i++)
+                    {
+                        cache[i] = cache[i + 1];
+                    }
+                    cache[cache.Length - 1] = userName + "   " + time;
+                    _display = new Thread(Display);
+                    _display.Start();
                 }
-                _display = new Thread(Display);
-                _display.Start();
             }
         }
 
