@@ -263,7 +263,7 @@ namespace tordenia.UmsService.AllinPay
                 Appid = appid,
                 Trxamt = trxamt,
                 Reqsn = reqsn,
-                Oldreqsn = oldtrxid
+                Oldtrxid = oldtrxid
             };
 
             return Refund(request, privateRsaKey, paySysPublicKey);
