@@ -53,12 +53,17 @@ namespace tordenia.UmsService.AllinPay
 
             try
             {
-                this.DoRequest();
+                if (this.AllinPayCallback == null || !this.DoRequest())
+                {
+                    Response.Write("error");
+                    return;
+                }
             }
             catch (Exception ex)
             {
                 Response.Write("error");
                 Logger.GetRoot().Error("通联支付时通知请求时出现错误。", ex);
+                return;
             }
 
 
