@@ -75,8 +75,8 @@ namespace tordenia.UmsService.BCM
         /// <summary>
         /// 应答码
         /// </summary>
-        [DataMember(Name = "RspCode ")]
-        [XmlElement(ElementName = "RspCode ")]
+        [DataMember(Name = "RspCode")]
+        [XmlElement(ElementName = "RspCode")]
         public string RspCode
         {
             get;
