@@ -32,8 +32,8 @@ namespace tordenia.UmsService.BCM
         /// <summary>
         /// 响应码
         /// </summary>
-        [XmlElement("RspCode ")]
-        [DataMember(Name = "RspCode ")]
+        [XmlElement("RspCode")]
+        [DataMember(Name = "RspCode")]
         public string RspCode
         {
             get { return _RspCode; }
