@@ -43,13 +43,18 @@ namespace tordenia.UmsService.BCM
 
             if (this.BcmBankCallbackRequest != null && this.BcmBankCallbackRequest.Body.TranState == "SUCCESS")
             {
+                bool handled = false;
                 try
                 {
-                    this.DoRequest();
+                    handled = this.DoRequest();
                 }
                 catch (Exception exp)
                 {
                     Logger.GetRoot().Error("交通银行扫码支付时通知请求时出现错误。", exp);
+                }
+                if (!handled)
+                {
+                    this.Response.StatusCode = 500;
                 }
             }
         }
