@@ -28,8 +28,8 @@ namespace tordenia.UmsService.BCM
             get { return this._rspType; }
             set { this._rspType = value; }
         }
-        [XmlElementAttribute("RspCode ")]
-        [DataMemberAttribute(Name = "RspCode ")]
+        [XmlElementAttribute("RspCode")]
+        [DataMemberAttribute(Name = "RspCode")]
         public string RspCode
         {
             get { return this._rspCode; }
