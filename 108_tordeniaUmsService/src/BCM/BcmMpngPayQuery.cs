@@ -43,6 +43,7 @@ namespace tordenia.UmsService.BCM
     /// <summary>
     /// 查询返回包
     /// </summary>
+    [DataContract]
     public class BcmMpngPayQueryResponseData
     {
         /// <summary>
