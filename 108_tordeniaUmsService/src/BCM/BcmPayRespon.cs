@@ -37,11 +37,11 @@ namespace tordenia.UmsService.BCM
         private string rspCode;
 
         /// <summary>
-        /// The element name carries a trailing space, so it only binds to an element spelled
-        /// exactly that way; renaming it changes which replies fill RspCode.
+        /// The element name must match the reply exactly; renaming it changes which replies
+        /// fill RspCode.
         /// </summary>
-        [DataMember(Name = "RspCode ")]
-        [XmlElement("RspCode ")]
+        [DataMember(Name = "RspCode")]
+        [XmlElement("RspCode")]
         public string RspCode { get { return rspCode; } set { rspCode = value; } }
 
         private string rspMsg;
