@@ -53,8 +53,8 @@ namespace tordenia.UmsService.BCM
 		/// <summary>
 		/// 请求时间 格式为：yyyyMMdd HH:mm:ss
 		/// </summary>
-		[DataMember(Name = "ReqTime ")]
-		[XmlElement("ReqTime ")]
+		[DataMember(Name = "ReqTime")]
+		[XmlElement("ReqTime")]
 		public string ReqTime{ get; set; }
 		
 		/// <summary>
@@ -86,8 +86,8 @@ namespace tordenia.UmsService.BCM
 		/// <summary>
 		/// 对所退订单的原交易单号。也就是支付时的MerTranNo
 		/// </summary>
-		[DataMember(Name = "PayMerTranNo ")]
-		[XmlElement("PayMerTranNo ")]
+		[DataMember(Name = "PayMerTranNo")]
+		[XmlElement("PayMerTranNo")]
 		public string PayMerTranNo{ get; set; }
 		
 		/// <summary>
