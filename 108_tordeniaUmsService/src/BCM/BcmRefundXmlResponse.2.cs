@@ -52,7 +52,7 @@ namespace tordenia.UmsService.BCM
             get { return _RspType; }
             set { _RspType = value; }
         }
-        [XmlElement("RspCode ")]
+        [XmlElement("RspCode")]
         [DataMember(Name = "RspCode ")]
         public string RspCode
         {
