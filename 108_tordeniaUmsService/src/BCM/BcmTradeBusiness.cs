@@ -276,10 +276,10 @@ namespace tordenia.UmsService.BCM
                         Logger.GetRoot().Info(string.Format("在交通银行中B扫C（被扫）扣款时需要等待客户付款，正在等待轮询支付结果【{0}】...", bcmB2CPayRequest.Body.PayMerTranNo));
                         System.Threading.Thread.Sleep(5000);
                         result1 = this.Query("PAY", bcmB2CPayRequest.Body.PayMerTranNo, areaId,merctId);
-                        head.RspCode = result1.Head.RspCode;
-                        head.RspType = result1.Head.RspType;
-                        head.RspMsg = result1.Head.RspMsg;
-                        head.RspTime = result1.Head.RspTime;
+                        bcmB2CPayResponse.Head.RspCode = result1.Head.RspCode;
+                        bcmB2CPayResponse.Head.RspType = result1.Head.RspType;
+                        bcmB2CPayResponse.Head.RspMsg = result1.Head.RspMsg;
+                        bcmB2CPayResponse.Head.RspTime = result1.Head.RspTime;
                         bcmB2CPayResponse.Body.TranState = result1.Body.TranState;
                         bcmB2CPayResponse.Body.PayMerTranNo = result1.Body.MerTranNo;
                         bcmB2CPayResponse.Body.TranStateMsg = result1.Body.TranStateMsg;
