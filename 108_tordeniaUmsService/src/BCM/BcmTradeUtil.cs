@@ -350,7 +350,7 @@ namespace tordenia.UmsService.BCM
         public static string Decrypt(string singData, string privateKey, string input_charset)
         {
             string str = "";
-            byte[] bytes = Encoding.GetEncoding(input_charset).GetBytes(singData);
+            byte[] bytes = Convert.FromBase64String(singData);
             RSACryptoServiceProvider provider = DecodePemPrivateKey(privateKey);
             SHA256CryptoServiceProvider sha256 = new SHA256CryptoServiceProvider();
             byte[] buffer2 = provider.Decrypt(bytes, false);
@@ -363,7 +363,6 @@ namespace tordenia.UmsService.BCM
         public static string Sign(string contentForSign, string privateKey)
         {
             RSACryptoServiceProvider provider = new RSACryptoServiceProvider();
-            privateKey = provider.ToXmlString(true);
             provider.FromXmlString(privateKey);
             RSACryptoServiceProvider provider2 = new RSACryptoServiceProvider();
             RSAParameters parameters = provider.ExportParameters(true);
@@ -409,7 +408,6 @@ namespace tordenia.UmsService.BCM
             CspParameters parameters = new CspParameters();
             RSACryptoServiceProvider provider = new RSACryptoServiceProvider(0x800, parameters);
             byte[] bytes = Encoding.UTF8.GetBytes(data);
-            privatekey = provider.ToXmlString(true);
             provider.FromXmlString(privatekey);
             byte[] inArray = provider.SignData(bytes, "SHA256");
             return Convert.ToBase64String(inArray);
