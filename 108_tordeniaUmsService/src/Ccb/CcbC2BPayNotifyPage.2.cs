@@ -55,8 +55,15 @@ namespace tordenia.UmsService.Ccb
                 // Setting the resolver to null stops the parser from fetching external entities or
                 // DTDs named in the posted XML.
                 xmlDoc.XmlResolver = null;
-                xmlDoc.Load(this.Context.Request.InputStream);
-                GetXmlParameters(xmlDoc);
+                try
+                {
+                    xmlDoc.Load(this.Context.Request.InputStream);
+                    GetXmlParameters(xmlDoc);
+                }
+                catch (XmlException ex)
+                {
+                    Util.Logger.GetRoot().Debug("在中国建设银行C扫B（主扫）支付结果通知中请求内容不是XML。", ex);
+                }
             }
 
             bool valid = false;
