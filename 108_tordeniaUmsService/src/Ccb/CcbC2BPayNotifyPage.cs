@@ -42,10 +42,17 @@ namespace tordenia.UmsService.Ccb
             if (Context.Request.InputStream.Length > 0)
             {
                 //读取返回的XML文档
-                XmlDocument xmlDoc = new XmlDocument();
-                xmlDoc.XmlResolver = null;
-                xmlDoc.Load(Context.Request.InputStream);
-                GetXmlParameters(xmlDoc);
+                try
+                {
+                    XmlDocument xmlDoc = new XmlDocument();
+                    xmlDoc.XmlResolver = null;
+                    xmlDoc.Load(Context.Request.InputStream);
+                    GetXmlParameters(xmlDoc);
+                }
+                catch (Exception ex)
+                {
+                    Logger.GetRoot().Warn("在中国建设银行C扫B（主扫）支付结果通知解析XML时出现错误。", ex);
+                }
             }
             bool valid = false;
             string ret = "false";
