@@ -20,6 +20,8 @@ namespace tordenia.UmsService.Ccb
     [XmlInclude(typeof(CcbOutreachConnectResponse))]
     [XmlInclude(typeof(CcbOutreachQueryRequestBody))]
     [XmlInclude(typeof(CcbOutreachConnectRequestBody))]
+    [XmlInclude(typeof(CcbC2BGetQrUrlResponse))]
+    [XmlInclude(typeof(CcbC2BGetPayUrlResponse))]
     [ServiceKnownType(typeof(CcbOutreachRefundRequestBody))]
     [ServiceKnownType(typeof(CcbOutreachQueryResponse))]
     [ServiceKnownType(typeof(CcbC2BGetPayUrlResponse))]
