@@ -443,9 +443,9 @@ namespace tordenia.UmsService.Ccb
         public static bool ValidateSign(string key,string data,string sign)
         {
             // Verification re-signs the data through the proxy; if the proxy fails the result is
-            // an empty string, which matches only an empty sign.
+            // an empty string, which never counts as a match.
             string generateSign = GenerateSign(key, data);
-            return generateSign == sign;
+            return !string.IsNullOrEmpty(generateSign) && generateSign == sign;
         }
 
         /// <summary>
@@ -592,8 +592,18 @@ namespace tordenia.UmsService.Ccb
                     Logger.GetRoot().Info(string.Format("正在向中国建设银行外联平台发送请求: {0}", sendString));
                     byte[] sendStringBytes = Encoding.GetEncoding("GB2312").GetBytes(sendString);
                     server.Send(sendStringBytes);
-                    receiveCnt = server.Receive(recvStringBytes, recvStringBytes.Length, SocketFlags.None);
-                    recvString = Encoding.GetEncoding("GB2312").GetString(recvStringBytes, 0, receiveCnt);
+                    using (MemoryStream recvStream = new MemoryStream())
+                    {
+                        while ((receiveCnt = server.Receive(recvStringBytes, recvStringBytes.Length, SocketFlags.None)) > 0)
+                        {
+                            recvStream.Write(recvStringBytes, 0, receiveCnt);
+                            recvString = Encoding.GetEncoding("GB2312").GetString(recvStream.ToArray());
+                            if (IsCompleteXml(recvString))
+                            {
+                                break;
+                            }
+                        }
+                    }
                 }
                 else
                 {
@@ -637,6 +647,19 @@ namespace tordenia.UmsService.Ccb
 
             // Empty on any error, so callers cannot tell a failure apart from an empty reply.
             return recvString;
+        }
+
+        private static bool IsCompleteXml(string text)
+        {
+            try
+            {
+                new System.Xml.XmlDocument().LoadXml(text);
+                return true;
+            }
+            catch (System.Xml.XmlException)
+            {
+                return false;
+            }
         }
         #endregion
     }
