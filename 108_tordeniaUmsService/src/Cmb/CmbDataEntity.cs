@@ -7,6 +7,7 @@ namespace tordenia.UmsService.Cmb
     /// Pay-order payload. Amounts are strings in fen (1/100 yuan), so "1250" means 12.50 yuan.
     /// </summary>
     [Serializable]
+    [DataContract]
     public class CmbC2BPayRequestData
     {
         private string outNo;
