@@ -463,7 +463,7 @@ namespace tordenia.UmsService.Cmb
                 //商户级操作员口令
                 cmbPayReFundRequestData.ShopPass = "SHOP_PASS_PLACEHOLDER";
                 string cmbPayReFundRequestString = JsonConvert.SerializeObject(cmbPayReFundRequestData);
-                Logger.GetRoot().Info(string.Format("在招商银行支付退款：{0},aes加密之前的data={1}", url, cmbPayReFundRequestString));
+                Logger.GetRoot().Info(string.Format("在招商银行支付退款：{0},aes加密之前的data={1}", url, MaskOpenKey(cmbPayReFundRequestString, cmbPayReFundRequestData.ShopPass)));
                 string cmbPayReFundRequestAES = CmbTradeUti.AesEncrypt(cmbPayReFundRequestString, openKey);
                 Logger.GetRoot().Info(string.Format("在招商银行支付退款aes加密后的data={0}", cmbPayReFundRequestAES));
                 if (string.IsNullOrEmpty(cmbPayReFundRequestAES))
