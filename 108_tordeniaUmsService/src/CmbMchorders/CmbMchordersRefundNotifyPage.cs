@@ -39,6 +39,7 @@ namespace tordenia.UmsService.CmbMchorders
             try
             {
                 ParseRequestInfo();
+                DoRequest();
 
                 var result = new Dictionary<string, string>();
                 result.Add("version", "0.0.1");
@@ -71,6 +72,7 @@ namespace tordenia.UmsService.CmbMchorders
                 throw new Exception("未找到请求数据");
             }
             Logger.GetRoot().Info(string.Format("招商银行聚合支付退款结果通知中的请求参数：{0}", content));
+            CmbPayNotifyRequest = Newtonsoft.Json.JsonConvert.DeserializeObject<CmbMchordersPayNotifyRequest>(_pageParser.GetParameter("biz_content") as string);
         }
     }
 }
