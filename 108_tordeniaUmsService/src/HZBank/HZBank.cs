@@ -211,6 +211,7 @@ namespace tordenia.UmsService.HZBank
     /// One sub-merchant order entry. Id, time, description and amount are all strings, so
     /// formatting them is up to the caller.
     /// </summary>
+    [DataContract]
     public class SecOrderInfoList
     {
         private string secMerId;
