@@ -175,6 +175,15 @@ namespace tordenia.UmsService.HZBank
                     response.RespCode = "9999";
                     response.RespMsg = string.IsNullOrEmpty(result) ? "无返回数据" : result;
                 }
+                else
+                {
+                    response = ObjectFactory.JsonDeserialize<HZBankRefundResponse>(result);
+
+                    if (response.RespCode != "0000")
+                    {
+                        Logger.GetRoot().Error($"在杭州银行支付退款时出现错误：{response.RespMsg}");
+                    }
+                }
 
                 Logger.GetRoot().Error("在杭州银行支付退款的应答结果:" + (string.IsNullOrEmpty(result) ? "无返回数据" : result));
             }
