@@ -209,12 +209,16 @@ namespace tordenia.UmsService.HZBank
                 }
                 string resString = HttpHelper.GetResponseString(resp, System.Text.Encoding.GetEncoding("utf-8"));
 
-                // Only the raw text decides the outcome. RespCode stays "0000" unless the reply is
-                // empty or contains 交易受理失败.
+                // An empty reply, or one containing 交易受理失败, becomes 9999. Otherwise the parsed
+                // reply replaces the preset object, so the code and message are the bank's own.
                 if(string.IsNullOrEmpty(resString)||resString.Contains("交易受理失败"))
                 {
                     response.RespCode = "9999";
                     response.RespMsg = string.IsNullOrEmpty(resString) ? "无返回数据" : resString;
+                }
+                else
+                {
+                    response = ObjectFactory.JsonDeserialize<HZBankRefundResponse>(resString);
                 }
 
                 Logger.GetRoot().Error("在杭州银行支付退款的应答结果:" + (string.IsNullOrEmpty(resString) ? "无返回数据" : resString));
@@ -261,9 +265,18 @@ namespace tordenia.UmsService.HZBank
                     Logger.GetRoot().Error(response.RespMsg);
                     return response;
                 }
-                // The reply is only logged, so the returned RespCode is "0000" whenever any reply
-                // arrives.
+                // The parsed reply replaces the preset object, so the bank's own code and status
+                // reach the caller. An empty reply becomes 9999.
                 string resString = HttpHelper.GetResponseString(resp, System.Text.Encoding.GetEncoding("utf-8"));
+                if (string.IsNullOrEmpty(resString))
+                {
+                    response.RespCode = "9999";
+                    response.RespMsg = "无返回数据";
+                }
+                else
+                {
+                    response = ObjectFactory.JsonDeserialize<HZBankTradeQueryResponse>(resString);
+                }
 
                 Logger.GetRoot().Info("在杭州银行交易状态查询的应答结果：" + (string.IsNullOrEmpty(resString) ? "无返回数据" : resString));
 
