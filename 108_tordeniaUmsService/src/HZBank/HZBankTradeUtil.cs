@@ -143,7 +143,6 @@ namespace tordenia.UmsService.HZBank
 
             string[] keys = dict.Keys.ToArray();
             Array.Sort(keys, string.CompareOrdinal);
-            Array.Reverse(keys);
 
             foreach (string k in keys)
             {
