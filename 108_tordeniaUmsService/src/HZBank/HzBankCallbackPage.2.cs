@@ -49,7 +49,11 @@ namespace tordenia.UmsService.HZBank
             {
                 try
                 {
-                    this.DoRequest();
+                    if (!this.DoRequest())
+                    {
+                        this.HzBankCallbackResponse.RespCode = "9999";
+                        this.HzBankCallbackResponse.RespMsg = "处理请求时出现错误";
+                    }
                 }
                 catch (Exception exp)
                 {
