@@ -65,7 +65,11 @@ namespace tordenia.UmsService.HZBank
                 //开始执行业务程序
                 try
                 {
-                    DoRequest();
+                    if (!DoRequest())
+                    {
+                        HzBankCallbackResponse.RespCode = "9999";
+                        HzBankCallbackResponse.RespMsg = "处理请求时出现错误";
+                    }
                 }
                 catch (Exception ex)
                 {
