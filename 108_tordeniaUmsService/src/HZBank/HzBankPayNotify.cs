@@ -47,6 +47,7 @@ namespace tordenia.UmsService.HZBank
     /// <summary>
     /// 二维码订单信息
     /// </summary>
+    [DataContract]
     public class SecOrderInfoList
     {
         /// <summary>
