@@ -16,23 +16,27 @@ namespace tordenia.UmsService.PosB2C
 
 		/// <summary>
 		/// Builds a new manager whenever none exists or the last one stopped or failed to start, so
-		/// a failed start is retried on the next call; the check and the assignment run without a
-		/// lock.
+		/// a failed start is retried on the next call; the check and the assignment run under a
+		/// shared lock.
 		/// </summary>
 		public static PosB2CAccessTokenManager GetManager()
 		{
-			if (_posB2CAccessTokenManager == null || !_posB2CAccessTokenManager._isRunning)
+			lock (_managerLock)
 			{
-				_posB2CAccessTokenManager = new PosB2CAccessTokenManager();
-				lock (_posB2CAccessTokenManager)
+				if (_posB2CAccessTokenManager == null || !_posB2CAccessTokenManager._isRunning)
 				{
-					_posB2CAccessTokenManager.Start();
+					_posB2CAccessTokenManager = new PosB2CAccessTokenManager();
+					lock (_posB2CAccessTokenManager)
+					{
+						_posB2CAccessTokenManager.Start();
+					}
 				}
+				return _posB2CAccessTokenManager;
 			}
-			return _posB2CAccessTokenManager;
 		}
 
 		private static PosB2CAccessTokenManager _posB2CAccessTokenManager = null;
+		private static readonly object _managerLock = new object();
 
 		private PosB2CAccessTokenManager()
 		{
@@ -97,10 +101,13 @@ namespace tordenia.UmsService.PosB2C
 				{
 					var now = DateTime.Now;
 					GetAllAccessToken();
-					if (AccessTokenList != null && AccessTokenList.Count > 0)
+					lock (_listLock)
 					{
-						// Every token is taken to share the expiry of the first entry in the list.
-						_expireTime = now.AddSeconds(AccessTokenList.First().Value.ExpiresIn);
+						if (AccessTokenList != null && AccessTokenList.Count > 0)
+						{
+							// Every token is taken to share the expiry of the first entry in the list.
+							_expireTime = now.AddSeconds(AccessTokenList.First().Value.ExpiresIn);
+						}
 					}
 				}
 			}
@@ -129,9 +136,12 @@ namespace tordenia.UmsService.PosB2C
 		{
 			// A cached token is returned even when it is expired; only a missing entry makes a new
 			// request.
-			if (AccessTokenList != null && AccessTokenList.ContainsKey(appid))
+			lock (_listLock)
 			{
-				return AccessTokenList[appid];
+				if (AccessTokenList != null && AccessTokenList.ContainsKey(appid))
+				{
+					return AccessTokenList[appid];
+				}
 			}
 			return UpdateAccessToken(appid);
 		}
@@ -150,19 +160,24 @@ namespace tordenia.UmsService.PosB2C
 			}
 			var appUser = PosB2CUtil.AppList[appid];
 			var accessToken = GetAccessToken(appUser);
-			if (AccessTokenList == null)
+			lock (_listLock)
 			{
-				AccessTokenList = new Dictionary<string, PosB2CAccessToken>();
+				if (AccessTokenList == null)
+				{
+					AccessTokenList = new Dictionary<string, PosB2CAccessToken>();
+				}
 			}
 
 			// Only a result with ErrCode "0000" is cached; a failed result is still returned to
 			// the caller.
 			if (accessToken != null && accessToken.ErrCode == "0000")
 			{
-				lock (AccessTokenList)
+				lock (_listLock)
 				{
 					// Entries are keyed by AppKey, and lookups in GetAccessToken use the appid key
 					// from AppList, so these must match for the cache to hit.
+					if (AccessTokenList == null)
+						AccessTokenList = new Dictionary<string, PosB2CAccessToken>();
 					if (AccessTokenList.ContainsKey(appUser.AppKey))
 						AccessTokenList[appUser.AppKey] = accessToken;
 					else
@@ -177,6 +192,7 @@ namespace tordenia.UmsService.PosB2C
 		#region private
 
 		private object _lockObject = new object();
+		private readonly object _listLock = new object();
 
 		private void Start()
 		{
@@ -248,7 +264,10 @@ namespace tordenia.UmsService.PosB2C
 					}
 				}
 			}
-			AccessTokenList = accessTokenDictionary;
+			lock (_listLock)
+			{
+				AccessTokenList = accessTokenDictionary;
+			}
 		}
 
 		/// <summary>
