@@ -72,9 +72,9 @@ namespace tordenia.UmsService.PosC2B
                 using (Stream stream = this.Context.Request.InputStream)
                 {
                     StreamReader request = new StreamReader(stream, Encoding.UTF8);
-                    // The whole body is URL-decoded before it is split on '&' and '='. A decoded
-                    // value that itself contains '&' or '=' is therefore split apart or dropped.
-                    string content = HttpHelper.UrlDecode(request.ReadToEnd(), "UTF-8");
+                    // The body is split on '&' and '=' first, and each name and value is then
+                    // URL-decoded on its own.
+                    string content = request.ReadToEnd();
                     this.ParseContent(content);
                 }
             }
@@ -160,7 +160,7 @@ namespace tordenia.UmsService.PosC2B
                 if (pair.Length == 2)
                 {
                     //放入参数列表
-                    this.SetParameter(pair[0], pair[1]);
+                    this.SetParameter(HttpHelper.UrlDecode(pair[0], "UTF-8"), HttpHelper.UrlDecode(pair[1], "UTF-8"));
                 }
             }
         }
