@@ -236,11 +236,11 @@ namespace tordenia.UmsService.PosC2B
         }
 
         /// <summary>
-        /// Passes null for msgSrc and msgType, so unlike the other constructors this request has no
-        /// "bills.getQRCode" type unless a caller sets MsgType.
+        /// Passes null for msgSrc and the fixed "bills.getQRCode" message type, like the other
+        /// constructors.
         /// </summary>
         public PosC2BGetQrcodeRequest( DateTime requestTimestamp, string mid, string tid, string billNo, DateTime billDate)
-            : base(null,null, requestTimestamp, mid, tid, "QRPAYDEFAULT", billNo, billDate)
+            : base(null,"bills.getQRCode", requestTimestamp, mid, tid, "QRPAYDEFAULT", billNo, billDate)
         {
 
         }
