@@ -136,7 +136,7 @@ namespace tordenia.UmsService.PosC2B
                     c = UmsResCode.Doing;
                     break;
                 case NO_ORDER:
-                    c = UmsResCode.SUCCESS;
+                    c = UmsResCode.Doing;
                     break;
                 case OPERATION_NOT_ALLOWED:
                     c = UmsResCode.Doing;
