@@ -182,7 +182,7 @@ namespace tordenia.UmsService.PosC2B
         /// <param name="signText">待签名文本</param>
         public static string GenerateSign(string signText)
         {
-            Logger.GetRoot().Debug(string.Format("待签名文本：\r\n{0}", signText));
+            Logger.GetRoot().Debug(string.Format("待签名文本长度：{0}", signText == null ? 0 : signText.Length));
             return SecurityUtil.MD5EncryptToString(signText, Encoding.UTF8).ToUpper(); ;
         }
 
@@ -240,6 +240,8 @@ namespace tordenia.UmsService.PosC2B
             return HttpHelper.CreatePostHttpResponse4Json(posturl, postData, timeout, null, null, null);
         }
 
+        private static readonly Random BillNoRandom = new Random();
+
         /// <summary>
         /// 生成交易流水号
         /// </summary>
@@ -247,8 +249,12 @@ namespace tordenia.UmsService.PosC2B
         /// <returns></returns>
         public static string GenerateBillNo(string msgSrcId)
         {
-            Random r = new Random();
-            return string.Format("{0}{1}{2:0000000}", msgSrcId, DateTime.Now.ToString("yyyyMMddHHmmssfff"), r.Next(9999999));
+            int n;
+            lock (BillNoRandom)
+            {
+                n = BillNoRandom.Next(9999999);
+            }
+            return string.Format("{0}{1}{2:0000000}", msgSrcId, DateTime.Now.ToString("yyyyMMddHHmmssfff"), n);
         }
     }
 
