@@ -84,7 +84,7 @@ namespace tordenia.UmsService.SandPay {
         /// 商品描述 
         /// 交易内容说明 
         /// </summary>
-        [DataMember(Name = "sbodyubject")]
+        [DataMember(Name = "subject")]
         public string Body
         {
             get;
