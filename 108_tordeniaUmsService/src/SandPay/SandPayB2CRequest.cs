@@ -53,7 +53,7 @@ namespace tordenia.UmsService.SandPay
         /// 商品标题
         /// 标题长度存在限制，超出预定字符的部分将被截断
         /// </summary>
-        [DataMember(Name = "sbodyubject")]        
+        [DataMember(Name = "subject")]        
         public string Body { get; set; }
 
         /// <summary>
