@@ -68,7 +68,11 @@ namespace tordenia.UmsService.SandPay
                 // 收到通知
                 try
                 {
-                    this.DoRequest();
+                    if (!this.DoRequest())
+                    {
+                        SandPayCallbackResponse.Code = "512";
+                        SandPayCallbackResponse.Msg = "杉德支付结果通知中处理请求失败";
+                    }
                 }
                 catch (Exception ex)
                 {
