@@ -51,7 +51,7 @@ namespace tordenia.UmsService.SandPay
         /// <summary>
         /// 退款结果信息
         /// </summary>
-        [DataMember(Name = "sub_msg ")]
+        [DataMember(Name = "sub_msg")]
         public string SubMsg
         {
             get { return _subMsg; }
