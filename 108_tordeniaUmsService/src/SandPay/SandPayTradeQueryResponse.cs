@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Runtime.Serialization;
 
 namespace tordenia.UmsService.SandPay
@@ -196,12 +197,18 @@ namespace tordenia.UmsService.SandPay
         /// 商户扩展字段。查询时原样返回。
         /// </summary>
         [DataMember(Name = "req_reserved")]
+        private string reqReservedText;
+
         public double ReqReserved
         {
-            // Declared as a double. The value must therefore parse as a number for deserialization
-            // of this response to succeed.
-            get;
-            set;
+            // Declared as a double. The raw text is kept as returned; text that does not parse as a
+            // number reads as 0 here.
+            get
+            {
+                double value;
+                return double.TryParse(reqReservedText, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : 0;
+            }
+            set { reqReservedText = value.ToString("R", CultureInfo.InvariantCulture); }
         }
         #endregion 属性定义
 
