@@ -108,10 +108,8 @@ namespace tordenia.UmsService.Ums
                 {
                     System.IO.StreamReader reader = new System.IO.StreamReader(stream, System.Text.Encoding.UTF8);
                     string content = reader.ReadToEnd();
-                    // The whole body is URL-decoded before it is split on '&' and '=', so an
-                    // encoded '&' or '=' inside a value becomes a separator and changes how that
-                    // pair is split.
-                    content = HttpHelper.UrlDecode(content, "UTF-8");
+                    // The body is split on '&' and '=' first and each name and value is
+                    // URL-decoded afterwards, so an encoded '&' or '=' stays inside its value.
                     Logger.GetRoot().Info(string.Format("在银联总部无感支付车辆场内状态查询请求：{0}", content));
                     ParseContent(content);
                 }
@@ -191,15 +189,15 @@ namespace tordenia.UmsService.Ums
                     continue;
                 }
 
-                // Items without '=' or with more than one '=' are skipped, so a value that itself
-                // contains '=' is dropped, for example "a=b=c".
-                string[] kvs = item.Split('=');
+                // Items without '=' are skipped; only the first '=' separates name and value, so
+                // a value may itself contain '=', for example "a=b=c".
+                string[] kvs = item.Split(new char[] { '=' }, 2);
                 if (kvs.Length != 2)
                 {
                     continue;
                 }
 
-                this.SetParameter(kvs[0], kvs[1]);
+                this.SetParameter(HttpHelper.UrlDecode(kvs[0], "UTF-8"), HttpHelper.UrlDecode(kvs[1], "UTF-8"));
             }
         }
 
