@@ -437,6 +437,7 @@ namespace tordenia.UmsService.Ums
         public static bool ValidateSign(string msgKey, UmsNoPswPayRequestBase request, string sign)
         {
             string mySign = GenerateSign(msgKey, request);
+            mySign = mySign.Substring(mySign.LastIndexOf("&sign=") + "&sign=".Length);
             return FixedTimeEquals(mySign, sign);
         }
 
@@ -541,6 +542,8 @@ namespace tordenia.UmsService.Ums
                 return null;
             }
             string[] aryParm = data.Split(new string[] { "\\n" }, StringSplitOptions.RemoveEmptyEntries);
+            if (aryParm.Length < 9)
+                Array.Resize(ref aryParm, 9);
             return new UmsOnlinePayQueryResponse
             {
                 ShoppingDate = aryParm[0],
