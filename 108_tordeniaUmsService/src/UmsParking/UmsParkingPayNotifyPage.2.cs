@@ -100,7 +100,11 @@ namespace tordenia.UmsService.UmsParking
                 try
                 {
                     //进行具体请求的业务处理
-                    this.DoRequest();
+                    if (!this.DoRequest() && this.UmsParkingResponse.ErrCode == "0000")
+                    {
+                        this.UmsParkingResponse.ErrCode = "999";
+                        this.UmsParkingResponse.ErrMsg = "处理请求时出现错误";
+                    }
                 }
                 catch (Exception ex)
                 {
