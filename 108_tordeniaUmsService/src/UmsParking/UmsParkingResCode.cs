@@ -73,6 +73,9 @@ namespace tordenia.UmsService.UmsParking
                 case 3:
                     msg = "退款中";
                     break;
+                case RefundSuccess:
+                    msg = "退款成功";
+                    break;
                 case 5:
                     msg = "退款失败";
                     break;
