@@ -234,7 +234,7 @@ namespace tordenia.UmsService.UmsParking
                     // The query uses the upstream refund id from the refund reply together with
                     // the platform order number from the request.
                     UmsParkingRefundQueryRequest refundQueryRequest = new UmsParkingRefundQueryRequest(request.AppId, r.Data.OutTradeNo, t.Data.UpRefundId);
-                    // The follow-up query can run up to 150 times at 0.5 s apart, so a successful
+                    // The follow-up query can run up to 150 times at 0.5 s apart, so a pending
                     // refund can block this thread for about 75 s.
                     result = NoPswRefundQuery(key, refundQueryRequest, 150);
                 }
@@ -497,8 +497,9 @@ namespace tordenia.UmsService.UmsParking
             tryNum--;
             if (result.ErrCode == 0)
             {
-                //退款交易状态：1退款支付等待支付，2退款正在支付，3退款支付成功，4退款支付失败
-                if (((UmsParkingRefundQueryResponse)result).Data.PayStatus == 3 && tryNum > 0)
+                //退款交易状态：0退款成功，1退款失败，2退款处理中，3退款待审批
+                int refundStatus = ((UmsParkingRefundQueryResponse)result).Data.PayStatus;
+                if ((refundStatus == 2 || refundStatus == 3) && tryNum > 0)
                 {
                     //停0.5秒继续查询
                     Thread.Sleep(500);
