@@ -66,7 +66,7 @@ namespace tordenia.UmsService.UmsSz
                 using (Stream stream = this.Context.Request.InputStream)
                 {
                     StreamReader request = new StreamReader(stream, Encoding.UTF8);
-                    string content = HttpHelper.UrlDecode(request.ReadToEnd(), "UTF-8");
+                    string content = request.ReadToEnd();
                     Logger.GetRoot().Info(string.Format("在深圳银联无感支付入口获取请求：{0}",content));
                     this.ParseContent(content);
                 }
@@ -138,7 +138,7 @@ namespace tordenia.UmsService.UmsSz
                 if (pair.Length == 2)
                 {
                     //放入参数列表
-                    this.SetParameter(pair[0], pair[1]);
+                    this.SetParameter(HttpHelper.UrlDecode(pair[0], "UTF-8"), HttpHelper.UrlDecode(pair[1], "UTF-8"));
                 }
             }
         }
