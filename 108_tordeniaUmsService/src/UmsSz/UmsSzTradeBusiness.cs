@@ -103,8 +103,8 @@ namespace tordenia.UmsService.UmsSz
                     // The refund result is turned into a pay response, so the caller gets the
                     // refund's outcome in the pay response shape; this relies on NoPswRefund
                     // returning a refund response, and its "999" fallbacks are the base type, so
-                    // the cast gives null here.
-                    return (responseObj as UmsSzNoPswPayRefundResponse).ToPayResponse();
+                    // they are returned as they are.
+                    return responseObj is UmsSzNoPswPayRefundResponse ? ((UmsSzNoPswPayRefundResponse)responseObj).ToPayResponse() : responseObj;
                 }
                 string postResult = HttpHelper.GetResponseString(wr, Encoding.GetEncoding("utf-8"));
                 Logger.GetRoot().Info(string.Format("在深圳银联中无感支付扣款【{0}】的应答结果：{1}", requestObj.OutTradeNo, postResult));
@@ -116,7 +116,7 @@ namespace tordenia.UmsService.UmsSz
                 {
                     Logger.GetRoot().Error(string.Format("在深圳银联中无感支付扣款【{0}】时无法及时完成，准备退款...", requestObj.OutTradeNo));
                     responseObj = NoPswRefund(key, requestObj.MerCode, requestObj.ParkCode, requestObj.ParkName, DateUtil.FromLongText(requestObj.MerDate + "235959"), requestObj.OutTradeNo);
-                    return (responseObj as UmsSzNoPswPayRefundResponse).ToPayResponse();
+                    return responseObj is UmsSzNoPswPayRefundResponse ? ((UmsSzNoPswPayRefundResponse)responseObj).ToPayResponse() : responseObj;
                 }
                 if (responseObj.ErrCode != "00")
                 {
