@@ -200,6 +200,7 @@ namespace tordenia.UmsService.UmsSz
         public static bool ValidateSign(string msgKey, UmsSzNoPswPayRequestBase request, string sign)
         {
             string originalSign = GenerateSign(msgKey, request);
+            originalSign = originalSign.Substring(originalSign.LastIndexOf("&Sign=", StringComparison.Ordinal) + "&Sign=".Length);
             return originalSign == sign;
         }
 
