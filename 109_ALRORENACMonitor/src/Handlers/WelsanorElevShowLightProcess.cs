@@ -62,8 +62,8 @@ namespace ALROREN.AC.Monitor.Handlers
                         throw new Exception(string.Format("无法找到关联IP地址为【{0}】的控制器", address));
                     }
 
-                    // GetRelayNo can return several relay numbers joined by commas; int.Parse on
-                    // line 77 then throws outside the try block.
+                    // GetRelayNo can return several relay numbers joined by commas; the reply
+                    // carries the first of them.
                     relayNo = GetRelayNo(req.Floor.ToString());
                     X2400ReqPackage reqPackage = GetX2400ReqPackage(this.Controller.Address, relayNo);
 
@@ -85,7 +85,7 @@ namespace ALROREN.AC.Monitor.Handlers
                 }
                 // Reply status is 1 on success and 2 on failure; relay number 0 means no relay was
                 // found for the floor.
-                rsp = new WelsanorElevControllResPackage(req.Version, req.CommandID, req.Floor, string.IsNullOrEmpty(relayNo) ? 0 : int.Parse(relayNo), success ? 1 : 2);
+                rsp = new WelsanorElevControllResPackage(req.Version, req.CommandID, req.Floor, string.IsNullOrEmpty(relayNo) ? 0 : int.Parse(relayNo.Split(',')[0]), success ? 1 : 2);
             }
             // The reply goes out before any error is thrown, so the partner always gets an answer.
             _comm.Send(rsp, _remoteIpep);
