@@ -372,6 +372,10 @@ namespace ALROREN.AC.Monitor.Services
                         activeLayerFloorNo = (Convert.ToInt32(floorNoStr) + min - 1).ToString();
                     }
                 }
+                else
+                {
+                    activeLayerFloorNo = floorNoStr;
+                }
 
                 var showLightRelayNo = Convert.ToInt32(GetRelayNo(entity, floorNo, out bool flag)) - 1;
                 var enableRelayNo = GetRelayNo(entity, floorNoStr, out bool flag1);
@@ -605,7 +609,7 @@ namespace ALROREN.AC.Monitor.Services
                 Logger.Error(string.Format("开放楼层权限时出现错误：{0},{1}：", cardId, controllerNo), ex);
             }
 
-            AddIORecord(controllerNo, short.Parse(floorNo), cardId, cardMaterial, DateTime.Now, openMode, isGuest, deviceType, floorSelectorAddr);
+            AddIORecord(controllerNo, string.IsNullOrEmpty(floorNo) ? (short)0 : short.Parse(floorNo), cardId, cardMaterial, DateTime.Now, openMode, isGuest, deviceType, floorSelectorAddr);
 
             return ret;
         }
@@ -973,7 +977,7 @@ namespace ALROREN.AC.Monitor.Services
                 }
             }
 
-            return pack != null;
+            return pack != null && pack.Status == 0;
         }
 
         //根据格式转换
