@@ -110,7 +110,7 @@ namespace PELVOTO.Charge.Web.Services
             if (arg.PayType == -1) throw new Exception("未指定支付方式");
             ret.PayType = (PayType)arg.PayType;
 
-            if (arg.PayType == -1) throw new Exception("未指定操作员编号");
+            if (arg.OperId == -1) throw new Exception("未指定操作员编号");
             ret.OperId = arg.OperId;
 
             ret.PayAmount = arg.PayAmount;
