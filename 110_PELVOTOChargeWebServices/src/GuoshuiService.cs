@@ -174,7 +174,15 @@ namespace PELVOTO.Charge.Web.Services
                 return false;
             }
 
-            return true;
+            int operId;
+            if (!int.TryParse(splited[0], out operId))
+            {
+                return false;
+            }
+            // The operator and password are checked against the store as Login does.
+            DbContext db = _cm.GetDbContext();
+            var results = db.Query(string.Format(SQL_LOGIN_TEMPLATE, operId, splited[1].Replace("'", "''")));
+            return results != null && results.Count() == 1 && (string)results.Single().Psw == splited[1];
         }
 
         public virtual void Logout(string id)
