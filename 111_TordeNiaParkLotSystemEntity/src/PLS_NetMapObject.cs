@@ -70,10 +70,10 @@ namespace TordeNia.ParkLotSystem.Entity
 
         public virtual void ConvertEntity(Hashtable dr)
         {
-            if (dr["AutoID"] != null) { AutoID = Convert.ToInt64(dr["AutoID"].ToString()); }
-            if (dr["NetMapObjectNo"] != null) { NetMapObjectNo = (string)dr["NetMapObjectNo"]; }
-            if (dr["FullName"] != null) { FullName = (string)dr["FullName"]; }
-            if (dr["MapNo"] != null) { MapNo = (string)dr["MapNo"]; }
+            if (dr["AutoID"] != null && dr["AutoID"] != DBNull.Value) { AutoID = Convert.ToInt64(dr["AutoID"].ToString()); }
+            if (dr["NetMapObjectNo"] != null && dr["NetMapObjectNo"] != DBNull.Value) { NetMapObjectNo = (string)dr["NetMapObjectNo"]; }
+            if (dr["FullName"] != null && dr["FullName"] != DBNull.Value) { FullName = (string)dr["FullName"]; }
+            if (dr["MapNo"] != null && dr["MapNo"] != DBNull.Value) { MapNo = (string)dr["MapNo"]; }
             if (dr["X"] != null && dr["X"].ToString() != "") { X = int.Parse(dr["X"].ToString()); }
             if (dr["Y"] != null && dr["Y"].ToString() != "") { Y = int.Parse(dr["Y"].ToString()); }
             if (dr["NetMapObjectType"] != null && dr["NetMapObjectType"].ToString() != "") { NetMapObjectType = int.Parse(dr["NetMapObjectType"].ToString()); }
