@@ -82,10 +82,10 @@ namespace TordeNia.ParkLotSystem.Entity
             if (!(dr["GroupNo"] == null))
                 this.GroupNo = Convert.ToString(dr["GroupNo"]);
             // Unlike the reader constructor there is no try here: a DBNull IsCharged or
-            // IsBookShared makes the string cast throw out of the constructor.
-            if (!(dr["IsCharged"] == null))
+            // IsBookShared is skipped and leaves the field null.
+            if (!(dr["IsCharged"] == null || dr["IsCharged"] == DBNull.Value))
                 this._IsCharged = (string)dr["IsCharged"];
-            if (!(dr["IsBookShared"] == null))
+            if (!(dr["IsBookShared"] == null || dr["IsBookShared"] == DBNull.Value))
                 this._IsBookShared = (string)dr["IsBookShared"];
 
             // A DBNull check is enough here since a DataRow stores DBNull, not null, for an empty
