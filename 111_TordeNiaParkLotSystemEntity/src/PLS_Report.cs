@@ -53,7 +53,11 @@ namespace TordeNia.ParkLotSystem.Entity
 			_parklotno = (string)dr["ParkLotNo"];
 			_status = (int)dr["Status"];
 			_indate = (DateTime)dr["InDate"];
-            _outdate = (DateTime)dr["OutDate"];
+            try
+            {
+                _outdate = (DateTime)dr["OutDate"];
+            }
+            catch { _outdate = Convert.ToDateTime("2000-1-1"); }
 			_carno=(string)dr["CarNo"];
 			try{_areano=(string)dr["AreaNo"];}catch{}
             try { _areaname = (string)dr["AreaName"]; }
