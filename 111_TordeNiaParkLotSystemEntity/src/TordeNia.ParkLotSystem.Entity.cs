@@ -822,21 +822,21 @@ namespace TordeNia.ParkLotSystem.Entity
             // ElevatorNo ends up as NetMapObjectNo.
             base.ConvertEntity(dr);
 
-            // The Hashtable indexer gives null only for a missing key, so only absent columns are
-            // skipped; a present column must hold a string, since these casts are not guarded.
-            if (dr["ElevatorNo"] != null)
+            // The Hashtable indexer gives null for a missing key, so absent columns and database
+            // nulls are skipped; a present column must hold a string, since these casts are not guarded.
+            if (dr["ElevatorNo"] != null && dr["ElevatorNo"] != DBNull.Value)
                 this.NetMapObjectNo = (string)dr["ElevatorNo"];
 
-            if (dr["StartOpenTime"] != null)
+            if (dr["StartOpenTime"] != null && dr["StartOpenTime"] != DBNull.Value)
                 this.StartOpenTime = (string)dr["StartOpenTime"];
 
-            if (dr["EndOpenTime"] != null)
+            if (dr["EndOpenTime"] != null && dr["EndOpenTime"] != DBNull.Value)
                 this.EndOpenTime = (string)dr["EndOpenTime"];
 
-            if (dr["ValidFloors"] != null)
+            if (dr["ValidFloors"] != null && dr["ValidFloors"] != DBNull.Value)
                 this.ValidFloors = (string)dr["ValidFloors"];
 
-            if (dr["FullName"] != null)
+            if (dr["FullName"] != null && dr["FullName"] != DBNull.Value)
                 this.FullName = (string)dr["FullName"];
 
             if (dr["ButtonName"] != null)
