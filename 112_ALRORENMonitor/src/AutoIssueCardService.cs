@@ -50,7 +50,7 @@ namespace ALROREN.Monitor
         {
 
             // IssueAllTime is an hour of the day, so with 3 the daily full-issue window runs from
-            // 03:00 to 04:00 of the day the thread started.
+            // 03:00 to 04:00 of the current day.
             int issueAllTime = Convert.ToInt32(ConfigurationManager.AppSettings["IssueAllTime"]);
             DateTime dtBegin = DateTime.Today.AddHours(issueAllTime);
             DateTime dtEnd = DateTime.Today.AddHours(issueAllTime + 1);
@@ -60,16 +60,25 @@ namespace ALROREN.Monitor
                 while (true)
                 {
                     // Issuing new cards pauses inside the full-issue window so the two issue kinds
-                    // do not run at the same time. The window is never moved forward, so after the
-                    // first day this check never matches again.
+                    // do not run at the same time. The window is taken from the current day on
+                    // every pass.
+                    dtBegin = DateTime.Today.AddHours(issueAllTime);
+                    dtEnd = DateTime.Today.AddHours(issueAllTime + 1);
                     if (DateTime.Now > dtBegin && DateTime.Now < dtEnd)
                     {
                         Thread.Sleep(60000);
                         continue;
                     }
-                    Logger.Info("开始发行新增卡...");
-                    cardSrvClient = new AutoIssueCardsSoapClient();
-                    Logger.Info(cardSrvClient.IssueCards(1) ? "自动发行新增卡进行中..." : "自动发行新增卡失败...");
+                    try
+                    {
+                        Logger.Info("开始发行新增卡...");
+                        cardSrvClient = new AutoIssueCardsSoapClient();
+                        Logger.Info(cardSrvClient.IssueCards(1) ? "自动发行新增卡进行中..." : "自动发行新增卡失败...");
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Info(string.Format("发行新增卡异常：{0}", ex.StackTrace));
+                    }
                     // IssueNewTime is read on every pass, so a changed setting takes effect after
                     // the current sleep. With 5, the thread waits 300000 ms.
                     int sleeptime = Convert.ToInt32(ConfigurationManager.AppSettings["IssueNewTime"]);
@@ -89,7 +98,7 @@ namespace ALROREN.Monitor
         private void IssueAllCards()
         {
             // The window is computed once from the start day and then moved forward by one day
-            // after each run. This means each window fires at most once even though the loop
+            // after each run or once it has passed. This means each window fires at most once even though the loop
             // checks every minute.
             int issueAllTime = Convert.ToInt32(ConfigurationManager.AppSettings["IssueAllTime"]);
             DateTime dtBegin = DateTime.Today.AddHours(issueAllTime);
@@ -100,6 +109,11 @@ namespace ALROREN.Monitor
                 while (true)
                 {
                     Thread.Sleep(60000);
+                    while (DateTime.Now >= dtEnd)
+                    {
+                        dtBegin = dtBegin.AddDays(1);
+                        dtEnd = dtEnd.AddDays(1);
+                    }
                     // IsIssueAll is read on each pass, so full issuing can be switched on or off
                     // without a restart. Only the exact string "1" enables it.
                     if (!string.Equals("1", ConfigurationManager.AppSettings["IsIssueAll"]))
@@ -116,19 +130,26 @@ namespace ALROREN.Monitor
                         // not repeated within the same hour beyond the single retry below.
                         dtEnd = dtEnd.AddDays(1);
 
-                        // 开始发行
-                        Logger.Info("开始发行所有卡...");
-                        cardSrvClient = new AutoIssueCardsSoapClient();
-                        bool issueResult = cardSrvClient.IssueCards(2);
-                        Logger.Info(issueResult ? "自动发行所有卡进行中..." : "自动发行所有卡失败[1]...");
-
-                        // 如果发行失败则重试一次
-                        if (issueResult == false)
+                        try
                         {
-                            // The retry reuses the same client, and an exception here ends the
-                            // thread just as the first call would.
-                            issueResult = cardSrvClient.IssueCards(2);
-                            Logger.Info(issueResult ? "自动发行所有卡进行中..." : "自动发行所有卡失败[2]...");
+                            // 开始发行
+                            Logger.Info("开始发行所有卡...");
+                            cardSrvClient = new AutoIssueCardsSoapClient();
+                            bool issueResult = cardSrvClient.IssueCards(2);
+                            Logger.Info(issueResult ? "自动发行所有卡进行中..." : "自动发行所有卡失败[1]...");
+
+                            // 如果发行失败则重试一次
+                            if (issueResult == false)
+                            {
+                                // The retry reuses the same client, and an exception here is
+                                // logged just as one from the first call would be.
+                                issueResult = cardSrvClient.IssueCards(2);
+                                Logger.Info(issueResult ? "自动发行所有卡进行中..." : "自动发行所有卡失败[2]...");
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.Info(string.Format("发行所有卡异常：{0}", ex.StackTrace));
                         }
                     }
                 }
