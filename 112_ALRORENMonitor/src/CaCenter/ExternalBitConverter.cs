@@ -559,7 +559,7 @@ namespace ALROREN.Monitor.CaCenter
 
         private static int ToByte(char c)
         {
-            byte b = (byte)"0123456789ABCDEF".IndexOf(c);
+            byte b = (byte)"0123456789ABCDEF".IndexOf(char.ToUpperInvariant(c));
             return b;
         }
         /// <summary>
