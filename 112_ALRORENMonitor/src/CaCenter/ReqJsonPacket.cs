@@ -133,7 +133,7 @@ namespace ALROREN.Monitor.CaCenter
             reqPackage.BranchNo = jObject["branchno"].ToString();
             reqPackage.Timestamp = jObject["timestamp"].ToString();
             if (jObject["data"] != null && jObject["data"].HasValues)
-                reqPackage.Data = jObject["data"] as JObject;
+                reqPackage.Data = jObject["data"];
             else
                 reqPackage.Data = null;
             if (jObject["queryFormat"] != null && jObject["queryFormat"].HasValues)
