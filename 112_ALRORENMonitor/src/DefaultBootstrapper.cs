@@ -478,7 +478,14 @@ namespace ALROREN.Monitor
                 }
                 // The cache is filled once synchronously before the timer starts, so the first
                 // events after start-up see loaded data.
-                LoadCacheAllData(null, null);
+                try
+                {
+                    LoadCacheAllData(null, null);
+                }
+                catch (Exception exc)
+                {
+                    Logger.Error("加载缓存数据出错:", exc);
+                }
 
                 var count = 10;
                 try
