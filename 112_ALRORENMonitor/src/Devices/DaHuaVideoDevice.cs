@@ -117,10 +117,11 @@ namespace ALROREN.Monitor.Devices
         {
             int epsilon = 20;
             // Rebuilds the full serial from the low byte near the last requested serial, trying
-            // the current block of 256 and then the next one. For example, with _position 1000, a
+            // the previous, current and next blocks of 256. For example, with _position 1000, a
             // byte of 232 gives 1000, while a byte of 0 gives 1024, which is more than 20 away, so
             // the result is -1 and the image is dropped.
             long p = _position / 256;
+            if (Math.Abs(((p - 1) * 256 + cmdSerial) - _position) < epsilon) return (p - 1) * 256 + cmdSerial;
             if (Math.Abs((p * 256 + cmdSerial) - _position) < epsilon) return p * 256 + cmdSerial;
             else
             {
