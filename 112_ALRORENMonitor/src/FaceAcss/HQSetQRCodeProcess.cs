@@ -71,6 +71,7 @@ namespace ALROREN.Monitor.FaceAcss
         /// </summary>
         private void SetQRCodes()
         {
+            while (_runningSetQRCode)
             try
             {
                 ITalraviaService talraviaService = new TalraviaBusiness();
@@ -205,9 +206,10 @@ namespace ALROREN.Monitor.FaceAcss
             }
             catch (Exception ex)
             {
-                // An exception outside the per-device try ends the thread for good; only the stack
-                // trace is logged.
+                // An exception outside the per-device try restarts the loop after one tick; only the
+                // stack trace is logged.
                 AM.Unity.Logger.Info(string.Format("自动在人脸机上显示访客登记二维码异常：{0}", ex.StackTrace));
+                Thread.Sleep(_checkInterval * 1000);
             }
         }
 
