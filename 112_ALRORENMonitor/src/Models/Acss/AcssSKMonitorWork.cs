@@ -352,6 +352,7 @@ namespace ALROREN.Monitor.Models.Acss
 
             if (isToDo)
             {
+                bool replied = false;
                 foreach (AcssDoorUnit u in us)
                 {
                     // -1 means "not checked" and falls to the default branch, which only logs the
@@ -384,6 +385,9 @@ namespace ALROREN.Monitor.Models.Acss
                         case 1:
                             // State and access log are written only when the remote open actually
                             // succeeded.
+                            if (replyId > 0 && replied)
+                                break;
+                            replied = true;
                             if (RemoteOpenDoor(c.MainCtrlNo, replyId, examineOrder, examineAllowUseCount, isIn))
                             {
                                 u.State = opType;
@@ -392,7 +396,7 @@ namespace ALROREN.Monitor.Models.Acss
                             break;
                         case 100:
                             //远程开门
-                            if (replyId > 0)
+                            if (replyId > 0 && !replied && u == us.Last())
                             {
                                 s = new SKService();
                                 // A result of 100 and any failure answer the pending auth request
@@ -402,7 +406,7 @@ namespace ALROREN.Monitor.Models.Acss
                             break;
                         default:
                             //远程开门
-                            if (replyId > 0)
+                            if (replyId > 0 && !replied && u == us.Last())
                             {
                                 s = new SKService();
                                 s.RemoteOpen(c.MainCtrlNo, replyId, 1);
