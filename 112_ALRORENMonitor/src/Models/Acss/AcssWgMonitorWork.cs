@@ -317,8 +317,7 @@ namespace ALROREN.Monitor.Models.Acss
                             }
                             cardno = xuhuicode.CardNo;
                         }
-
-                        if (DefaultBootstrapper.EnableOther == 2 && cardno.StartsWith("CT"))
+                        else if (DefaultBootstrapper.EnableOther == 2 && cardno.StartsWith("CT"))
                         {
                             originalCardNo = cardno;
                             isRemoteOpenDoor = CcbUtil.ParseOpenCode(cardno);
