@@ -232,7 +232,7 @@ namespace ALROREN.Monitor.Models
                 const string format = "{0}.{1}";
                 if (Addr < 256)
                     return Addr.ToString();
-                var result = string.Format(format, Addr & 0xFFFF, (Addr >> 12).ToString());
+                var result = string.Format(format, Addr & 0xFF, (Addr >> 12).ToString());
                 return result;
             }
         }
