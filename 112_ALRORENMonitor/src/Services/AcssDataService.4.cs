@@ -276,8 +276,8 @@ namespace ALROREN.Monitor.Services
 
                 var now = DateTime.Now;
                 // SingleOrDefault throws if two cached rows share this ControllerNo, and a missing
-                // row makes the AreaNo check throw. Either way the outer catch ends the alarm
-                // silently, with no doors opened.
+                // row makes the AreaNo check throw. Either way the outer catch logs the error and
+                // ends the alarm, with no doors opened.
                 VW_Acss_ControllerAndNode entityControllerAndNode = DefaultBootstrapper.CacheAllData.ListControllerAndNode.SingleOrDefault(d => d.ControllerNo == controllerNo);
                 IList<VW_Acss_ControllerAndNode> controllerAndNodes = new List<VW_Acss_ControllerAndNode>();
 
@@ -327,10 +327,10 @@ namespace ALROREN.Monitor.Services
                 controllerAndNodes.ToList().ForEach(entity =>
                 {
                     var clearDT1 = now.AddMinutes(-1);
-                    // This checks every fireList entry, not just this controller's. If any
-                    // controller was opened in the last minute, this one is skipped, so repeated
-                    // alarms within a minute do not resend open commands.
-                    var entityList = fireList.Where(d => d.FCEndTime > clearDT1).ToList();
+                    // This checks only this controller's fireList entries. If it was opened in the
+                    // last minute, it is skipped, so repeated alarms within a minute do not resend
+                    // open commands.
+                    var entityList = fireList.Where(d => d.FCEndTime > clearDT1 && d.ControllerNo == entity.ControllerNo).ToList();
                     if (entityList != null && entityList.Count > 0)
                     {
                     }
@@ -411,7 +411,10 @@ namespace ALROREN.Monitor.Services
                 }
                 #endregion 释放顽健IP报警信息
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Logger.Error(string.Format("火警开门失败:控制器{0}。", controllerNo), ex);
+            }
             #endregion 火警开门
         }
         #endregion
