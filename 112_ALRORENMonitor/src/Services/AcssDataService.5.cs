@@ -695,9 +695,9 @@ namespace ALROREN.Monitor.Services
                     SsmUrl = talraviaOpenCode.SsmUrl,
                     AppID = TalraviaUtilitiy.TalraviaAppID,
                 });
-                // The service's Ret "0" is treated as refusal; any other value as success. No door
-                // is opened on this path.
-                isPermission = result.Ret == "0" ? 0 : 1;
+                // The service's Ret "0" is treated as refusal; any other value opens the door, and
+                // the permission result is the remote-open result.
+                isPermission = result.Ret == "0" ? 0 : RemoteOpen(c.No, (int)package.ReaderNo);
             }
             else
             {
@@ -777,8 +777,12 @@ AND '{package.Time.ToString("yyyy-MM-dd HH:mm:ss")}'>=UsefulDate AND '{package.T
                         doorType = 1;
                         var fill = string.Empty;
                         k = AddIODataRecord(c, realCardId, 0, doorno, doorType, idCardNo);
-                        // The door number is passed where the other callers pass a room id.
-                        WriteNotices(doorType, c.No, doorno, userName, false, ref fill);
+                        // The room id of the door set bound to this door is passed, as the other callers do.
+                        var doorSet = GetDoorSet(c.No, doorno);
+                        if (doorSet != null)
+                        {
+                            WriteNotices(doorType, c.No, doorSet.RoomID, userName, false, ref fill);
+                        }
                         result = k > 0 ? 1 : 0;
                         Logger.Info(string.Format("身份证访客开门成功.身份证号={0},用户名称={1},控制器编号={2},通道号={3}", idCardNo, userName, c.No, doorno));
                     }
