@@ -270,9 +270,9 @@ namespace ALROREN.Monitor.Services
                 {
                     sqlTemplateSaveIO =
                        @"INSERT INTO Acss_IORecord(ControllerNo,DoorNo,CardID,CardMaterial,IODateTime,OpenMode,CollectDateTime
-                                    ,TemperatureCtrlNo,TemperatureCtrlName,Temperature,MaxTemperature,MinTemperature,TemperatureAlarm,Photo,TemperatureCDateTime,Remark,Photo) 
+                                    ,TemperatureCtrlNo,TemperatureCtrlName,Temperature,MaxTemperature,MinTemperature,TemperatureAlarm,TemperatureCDateTime,Remark,Photo) 
                                 VALUES('{0}',{1},'{2}',{3},GetDate(),{4},GetDate()
-                                    ,'{5}','{6}',{7},{8},{9},{10},'{11}','{12}','{13}',{14})";
+                                    ,'{5}','{6}',{7},{8},{9},{10},'{12}','{13}',COALESCE({14},'{11}'))";
                     sql += string.Format(sqlTemplateSaveIO, u.ControllerNo //控制器id
                         , u.DoorNo
                         , cardNoSql
@@ -298,9 +298,9 @@ namespace ALROREN.Monitor.Services
                 {
                     sqlTemplateSaveIO =
                        @"INSERT INTO Acss_IORecord(ControllerNo,DoorNo,CardID,CardMaterial,IODateTime,OpenMode,CollectDateTime
-                                    ,TemperatureCtrlNo,TemperatureCtrlName,Temperature,MaxTemperature,MinTemperature,TemperatureAlarm,Photo,TemperatureCDateTime,Remark,Photo) 
+                                    ,TemperatureCtrlNo,TemperatureCtrlName,Temperature,MaxTemperature,MinTemperature,TemperatureAlarm,TemperatureCDateTime,Remark,Photo) 
                                 VALUES('{0}',{1},'{2}',{3},GetDate(),{4},GetDate()
-                                    ,'{5}','{6}',{7},{8},{9},{10},'{11}','{12}','{13}',{14})";
+                                    ,'{5}','{6}',{7},{8},{9},{10},'{12}','{13}',COALESCE({14},'{11}'))";
                     sql += string.Format(sqlTemplateSaveIO, u.ControllerNo
                         , sameDoorNo
                         , cardNoSql
