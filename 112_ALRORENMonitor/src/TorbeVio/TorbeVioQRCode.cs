@@ -25,10 +25,9 @@ namespace ALROREN.Monitor.TorbeVio
         }
 
         /// <summary>
-        /// This DataMember uses the same name "CardNo" as the CardNo property, so the contract
-        /// holds two members with one name.
+        /// This DataMember uses the property name "TextExt" as its contract name.
         /// </summary>
-        [DataMember(Name = "CardNo")]
+        [DataMember]
         public string TextExt
         {
             get { return companyNo; }
