@@ -243,9 +243,9 @@ namespace ALROREN.Monitor.TorbeVio
         public static string GZDecompress(string encodedData)
         {
             byte[] bytes = null;
-            if (!encodedData.EndsWith("="))
+            if (encodedData.Length % 4 != 0)
             {
-                bytes = Convert.FromBase64String(encodedData + "==");
+                bytes = Convert.FromBase64String(encodedData.PadRight(encodedData.Length + (4 - encodedData.Length % 4), '='));
             }
             else
             {
