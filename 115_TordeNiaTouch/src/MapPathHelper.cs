@@ -36,6 +36,7 @@ namespace TordeNia.Touch
         /// 2011-12-22</param>
         private void SetData(IEnumerable<Vertex> roadPoints)
         {
+            _roadPoints.Clear();
             if (roadPoints == null || !roadPoints.Any()) return;
             List<Vertex> neighbors;
             int i;
@@ -83,11 +84,12 @@ namespace TordeNia.Touch
                             // Neighbours are appended without a duplicate check, so repeated input
                             // can list one neighbour several times; GetPaths filters repeats with
                             // its ArrayList.
-                            node.Neighbors.Add(neighbors[i]);
+                            if (!ReferenceEquals(node, road)) node.Neighbors.Add(neighbors[i]);
                         }
                         else//邻居在HASH已存在，复制对象引用另外点
                         {
-                            node.Neighbors.Add(_roadPoints[neighbors[i].ID] as Vertex);
+                            if (!ReferenceEquals(node, road)) node.Neighbors.Add(_roadPoints[neighbors[i].ID] as Vertex);
+                            else neighbors[i] = _roadPoints[neighbors[i].ID] as Vertex;
                         }
                     }
                 }
@@ -106,8 +108,8 @@ namespace TordeNia.Touch
         /// <returns>待走线路</returns>
         private List<Vertex> GetRoad(Point source, Point target)
         {
-            // Search state is reset on each call, but _roadPoints keeps points from earlier
-            // SetData calls.
+            // Search state is reset on each call; _roadPoints holds only the points from the
+            // latest SetData call.
             _minRoadInfo = null;
             _currRoadInfo = new RoadInfo();
 
@@ -126,11 +128,11 @@ namespace TordeNia.Touch
             var nearestNodeForEnd = GetNearestPoint(_roadPoints, e);
             if (nearestNodeForEnd == null)//获取不到离e最近的点,路径规划失败
                 return null;
-            // This adds e to a shared road vertex and is never removed, so repeated calls keep
-            // adding end vertices to that node.
+            // This adds e to a shared road vertex for the search only; it is removed afterwards.
             nearestNodeForEnd.Neighbors.Add(e);
 
             GetPaths(s, null, s, e);
+            nearestNodeForEnd.Neighbors.Remove(e);
             FixStartRoad(_minRoadInfo);
             FixEndRoad(_minRoadInfo);
             return _minRoadInfo == null ? null : _minRoadInfo.Points;
