@@ -168,17 +168,16 @@ namespace TordeNia.Touch.Models
                     Log(req1288.ToString());
                     // Order is key setup (1288), sector layout (1207), then 2840. The && chain
                     // stops at the first null reply, so later commands are not sent.
-                    // res.ToString() is then called on that null reply, which throws, and the
-                    // catch below returns false without closing the port.
+                    // A null reply is logged as "null", and the port is then closed below.
                     res = Reader.Write(req1288);
-                    Log(res.ToString());
+                    Log(res != null ? res.ToString() : "null");
                     flag = res != null;
                     Log(req1207.ToString());
                     flag = flag && (res = Reader.Write(req1207)) != null;
-                    Log(res.ToString());
+                    Log(res != null ? res.ToString() : "null");
                     Log(req2840.ToString());
                     flag = flag && (res = Reader.Write(req2840)) != null;
-                    Log(res.ToString());
+                    Log(res != null ? res.ToString() : "null");
                 }
                 else
                     flag = true;
@@ -186,6 +185,11 @@ namespace TordeNia.Touch.Models
             catch
             {
                 Log("初始化读头失败");
+                try
+                {
+                    Reader.Close();
+                }
+                catch { }
                 return false;
             }
             // The card event is attached only after all setup replies arrive; if setup fails, no
