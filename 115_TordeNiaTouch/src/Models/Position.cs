@@ -75,8 +75,8 @@ namespace TordeNia.Touch.Models
             var temp = (float)Math.Sqrt(vector1x * vector1x + vector1y * vector1y) * (float)Math.Sqrt(vector2x * vector2x + vector2y * vector2y);
             if (temp == 0) return -1;
             // Dot product over the product of lengths; float rounding can push the ratio just past
-            // ±1, and Math.Acos then returns NaN.
-            radian = (float)Math.Acos((vector1x * vector2x + vector1y * vector2y) / temp);
+            // ±1, so it is clamped to [-1, 1] before Math.Acos.
+            radian = (float)Math.Acos(Math.Max(-1.0, Math.Min(1.0, (vector1x * vector2x + vector1y * vector2y) / temp)));
             return radian;
         }
 
