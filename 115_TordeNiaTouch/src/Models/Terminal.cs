@@ -250,13 +250,15 @@ namespace TordeNia.Touch.Models
                         if (_roadPoints[neighborVertexs[i].ID] == null)
                         {
                             _roadPoints.Add(neighborVertexs[i].ID, neighborVertexs[i]);
-                            node.Neighbors.Add(neighborVertexs[i]);
+                            if (!node.Neighbors.Contains(neighborVertexs[i]))
+                                node.Neighbors.Add(neighborVertexs[i]);
                         }
                         else
                         {
-                            // Duplicates are not filtered, so a neighbour listed twice is added
-                            // twice and may be explored twice.
-                            node.Neighbors.Add(_roadPoints[neighborVertexs[i].ID] as Vertex);
+                            // A neighbour already present on the stored node is not added again.
+                            Vertex stored = _roadPoints[neighborVertexs[i].ID] as Vertex;
+                            if (!node.Neighbors.Contains(stored))
+                                node.Neighbors.Add(stored);
                         }
                     }
                 }
@@ -292,12 +294,19 @@ namespace TordeNia.Touch.Models
                 {
                     return null;
                 }
-                // This adds an edge to a shared road node, and the same node objects may be reused
-                // by a later search.
+                // This adds an edge to a shared road node, so it is removed again once the paths
+                // have been collected.
                 ePoint.Neighbors.Add(eVertex);
 
                 //获取可行路线 
-                GetPaths(sVertex, null, sVertex, eVertex);
+                try
+                {
+                    GetPaths(sVertex, null, sVertex, eVertex);
+                }
+                finally
+                {
+                    ePoint.Neighbors.Remove(eVertex);
+                }
 
                 //计算最短距离的那条路线
                 RoadInfo roadInfo = null;
