@@ -73,7 +73,9 @@ namespace TordeNia.Touch.Serial
             // Any reply that is not 18 bytes long causes the command to be sent again.
             if (reArr.Length != 18)
             {
-                Mima(by);
+                serial.SendData(cmd);
+                System.Threading.Thread.Sleep(100);
+                reArr = serial.Ret();
             }
             return reArr;
         }
@@ -182,7 +184,7 @@ namespace TordeNia.Touch.Serial
             cmd[3] = 1;
             if (_type == 4)
             {
-                cmd[4] = 85;
+                cmd[4] = 250;
             }
             else
             {
