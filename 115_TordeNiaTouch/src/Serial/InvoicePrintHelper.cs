@@ -88,6 +88,7 @@ namespace TordeNia.Touch.Serial
                             bool flag2 = taxContro.Regist(registCode);
                             if (!flag2) return EnumInvoiceState.RegistFailed;
                             bool flag3 = taxContro.PrintInvoice(identification, arr[0], arr[1], printNumber);
+                            if (!flag3) return EnumInvoiceState.PrintFailed;
                         }
                         else
                         {
