@@ -29,9 +29,8 @@ namespace TordeNia.Touch.Serial
         /// <returns></returns>
         public static bool IcnNoteGive()
         {
-            // Stays false when the port already exists, so a second call reports failure even
-            // though the port is usable.
-            bool _Res=false;
+            // True when the port already exists, so a second call reports the usable port.
+            bool _Res = serial != null;
             if (serial == null)
             {
                 IDataService dataService = new ServiceFactory().CreateDataService();
@@ -46,16 +45,21 @@ namespace TordeNia.Touch.Serial
                 po.StopBits = StopBits.One;
                 serial = new SerialPBase();
                 _Res = serial.SerialPBaseCon(po);
+                if (!_Res)
+                {
+                    serial = null;
+                }
             }
             return _Res;
         }
 
         /// <summary>
-        /// Throws if IcnNoteGive never ran, because serial is still null.
+        /// Does nothing while no port is open, as after a failed IcnNoteGive.
         /// </summary>
         public static void CloseSerial()
         {
-            serial.ClearSelf();
+            if (serial != null)
+                serial.ClearSelf();
         }
 
         /// <summary>
@@ -265,9 +269,8 @@ namespace TordeNia.Touch.Serial
                 data[3] = 0xE5;
                 data[4] = 0x18;
                 serial.SendData(data);
-                // Only 5 ms wait, much shorter than the other commands, so this reply is the most
-                // likely to be incomplete.
-                Thread.Sleep(5);
+                // Same 50 ms wait as the other commands, so the reply has time to arrive.
+                Thread.Sleep(50);
                 byte[] _Ret = serial.Ret();
                 string ret = byteToHexStr(_Ret);
                 Log("识别接收硬币" + ret);
@@ -345,9 +348,9 @@ namespace TordeNia.Touch.Serial
                     CoinsQuency++;
                     if (CoinsQuency < 3)
                     {
-                        // The retry result is discarded and execution continues; a null reply then
+                        // The retry result is returned; once the limit is reached a null reply
                         // reaches .Length, throws, and the catch returns null.
-                        ChangeMima(by);
+                        return ChangeMima(by);
                     }
                 }
 
@@ -358,7 +361,7 @@ namespace TordeNia.Touch.Serial
                     CoinsQuency++;
                     if (CoinsQuency < 3)
                     {
-                        ChangeMima(by);
+                        return ChangeMima(by);
                     }
                 }
                 return _Ret;
@@ -416,17 +419,20 @@ namespace TordeNia.Touch.Serial
                 string ret = byteToHexStr(Ret);
                 Log("找零发币接收" + ret);
 
-                // Here a reply other than 20 bytes polls the hopper, then resends, up to a count
-                // of 4 rather than 3; a null reply throws into the catch instead.
+                // Here a reply other than 20 bytes polls the hopper, then resends if nothing came
+                // back, up to a count of 4 rather than 3; a null reply throws into the catch instead.
                 if (Ret.Length != 20)
                 {
                     CoinsQuency++;
                     if (CoinsQuency < 4)
                     {
                         HOPPER(_Type);
-                        // The resend's result replaces this one, unlike the retries in the sibling
-                        // methods.
-                        Ret = ChangeFaBi(_Number, _Type);
+                        // Resent only when nothing came back, since a partial reply means the
+                        // hopper took the command; the resend's result replaces this one.
+                        if (Ret.Length == 0)
+                        {
+                            Ret = ChangeFaBi(_Number, _Type);
+                        }
                         return Ret;
                     }
 
@@ -474,7 +480,8 @@ namespace TordeNia.Touch.Serial
                     CoinsQuency++;
                     if (CoinsQuency < 3)
                     {
-                        ChangeZhuanTai(_type);
+                        Ret = ChangeZhuanTai(_type);
+                        return Ret;
                     }
                 }
 
@@ -484,7 +491,8 @@ namespace TordeNia.Touch.Serial
                     CoinsQuency++;
                     if (CoinsQuency < 3)
                     {
-                        ChangeZhuanTai(_type);
+                        Ret = ChangeZhuanTai(_type);
+                        return Ret;
                     }
                 }
                 return Ret;
@@ -532,12 +540,12 @@ namespace TordeNia.Touch.Serial
                     CoinsQuency++;
                     if (CoinsQuency < 3)
                     {
-                        ChangePoll(_type);
+                        Ret = ChangePoll(_type);
+                        return Ret;
                     }
                 }
 
-                // A poll reply should be 10 bytes; only this length check returns the retried
-                // result.
+                // A poll reply should be 10 bytes; the retried result is returned.
                 if (Ret.Length != 10)
                 {
                     CoinsQuency++;
@@ -572,7 +580,7 @@ namespace TordeNia.Touch.Serial
                 data[3] = 0x01;
                 if (_type == 0x04)
                 {
-                    data[4] = 0x55;
+                    data[4] = 0xFA;
                 }
                 else
                 {
@@ -643,17 +651,17 @@ namespace TordeNia.Touch.Serial
                     CoinsQuency++;
                     if (CoinsQuency < 3)
                     {
-                        ChangeCloseCoins(Type);
+                        return ChangeCloseCoins(Type);
                     }
                 }
 
-                // A valid stop reply is 11 bytes; the retry results are dropped.
+                // A valid stop reply is 11 bytes; the retry results are returned.
                 if (Ret.Length != 11)
                 {
                     CoinsQuency++;
                     if (CoinsQuency < 3)
                     {
-                        ChangeCloseCoins(Type);
+                        return ChangeCloseCoins(Type);
                     }
                 }
                 return Ret;
@@ -700,17 +708,19 @@ namespace TordeNia.Touch.Serial
                     CoinsQuency++;
                     if (CoinsQuency < 3)
                     {
-                        ChangeEnable(Address);
+                        Ret = ChangeEnable(Address);
+                        return Ret;
                     }
                 }
 
-                // An 11-byte reply is expected; the retry results are dropped.
+                // An 11-byte reply is expected; the retry results are returned.
                 if (Ret.Length != 11)
                 {
                     CoinsQuency++;
                     if (CoinsQuency < 3)
                     {
-                        ChangeEnable(Address);
+                        Ret = ChangeEnable(Address);
+                        return Ret;
                     }
                 }
                 return Ret;
@@ -732,14 +742,14 @@ namespace TordeNia.Touch.Serial
         {
             try
             {
-                // The checksum byte stays fixed whatever the address, so the frame sums to zero
-                // only for one address value.
+                // The checksum byte follows the address, so the frame sums to zero for each
+                // address value.
                 byte[] data = new byte[5];
                 data[0] = (byte)Address;
                 data[1] = 0x00;
                 data[2] = 0x01;
                 data[3] = 0xA3;
-                data[4] = 0x59;
+                data[4] = (byte)(0x5C - Address);
                 serial.SendData(data);
                 // Shorter 20 ms wait, since ChangeFaBi calls this between retries.
                 Thread.Sleep(20);
