@@ -14,7 +14,7 @@ namespace TordeNia.Touch.Serial
         public static bool IcnPrintUPS()
         {
             bool serialcon = false;
-            // The port is opened only on the first call; later calls return false even when the
+            // The port is opened only until a call succeeds; later calls return false even when the
             // port is already open.
             if (serial == null)
             {
@@ -29,6 +29,8 @@ namespace TordeNia.Touch.Serial
                 po.StopBits = StopBits.One;
                 serial = new SerialPBase();
                 serialcon = serial.SerialPBaseCon(po);
+                if (!serialcon)
+                    serial = null;
             }
             return serialcon;
         }
@@ -72,7 +74,7 @@ namespace TordeNia.Touch.Serial
         public static bool IcnAccessPrint()
         {
             bool serialcon = false;
-            // As with the UPS port, only the first call opens the port and reports success.
+            // As with the UPS port, only the first successful call opens the port and reports success.
             if (serial == null)
             {
                 TordeNia.Touch.Services.IDataService dataService = new TordeNia.Touch.Services.ServiceFactory().
@@ -86,6 +88,8 @@ namespace TordeNia.Touch.Serial
                 po.StopBits = System.IO.Ports.StopBits.One;
                 serial = new SerialPBase();
                 serialcon = serial.SerialPBaseCon(po);
+                if (!serialcon)
+                    serial = null;
             }
             return serialcon;
         }
