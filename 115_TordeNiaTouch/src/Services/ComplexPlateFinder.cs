@@ -124,7 +124,7 @@ namespace TordeNia.Touch.Services
 "                  inner join Pls_ParkLotInfo B on A.ParkLotNo=B.ParkLotNo\r\n" +
 "                    inner join PLS_MapRoad C on B.MapNo=C.MapNo\r\n" +
 "                      inner join  Park_InDataDetail  d  on d.InLicensePlate=A.LicensePlateNo\r\n" +
-"                    where A.ParkLotNo in ({1}) and A.Status=1 or  A.Status=4\r\n" +
+"                    where A.ParkLotNo in ({1}) and (A.Status=1 or  A.Status=4)\r\n" +
 "          union all\r\n" +
 "         SELECT   null No\r\n" +
 "                    ,null Name\r\n" +
@@ -583,9 +583,11 @@ UNION ALL SELECT * FROM vehicle WHERE PlateNo IN (SELECT PlateNo FROM vehicle GR
 
                 // Neither bays nor groups matched, so only the entry records from the stored
                 // procedure are queried, in the procedure's order. If the procedure found nothing,
-                // sqlJF stays empty.
+                // an empty result is returned.
                 if (sqlInJF == null)
                 {
+                    if (string.IsNullOrEmpty(planInIds))
+                        return new List<ParkLot>();
                     if (!string.IsNullOrEmpty(planInIds)) {
                         sqlJF += string.Format(SQL_TEMPLATE_QUERY_PARKLOT12, SqlHint, plate, "pkIn.CardInId in(" + planInIds + ")");
                     }
@@ -726,12 +728,13 @@ UNION ALL SELECT * FROM vehicle WHERE PlateNo IN (SELECT PlateNo FROM vehicle GR
         public override bool InsertPrakInDate(string plant)
         {
             var dt = new DataTable();
+            SqlConnection sqlconn = null;
        
             try
             {
                 string sql = ConfigurationManager.AppSettings["DBConnection"];
 
-                SqlConnection sqlconn = new SqlConnection(sql);
+                sqlconn = new SqlConnection(sql);
                 sqlconn.Open();
                 // An existing entry record whose CardNo equals the plate stops the insert, so a
                 // vehicle is never entered twice through this path.
@@ -805,6 +808,11 @@ cmd.Parameters.Add("@PlateNil ", System.Data.SqlDbType.Bit).Value =0;
             {
                 return false;
             }
+            finally
+            {
+                if (sqlconn != null)
+                    sqlconn.Dispose();
+            }
 
         }
 
@@ -857,12 +865,13 @@ cmd.Parameters.Add("@PlateNil ", System.Data.SqlDbType.Bit).Value =0;
          private DataTable getPlan(string plant, string proName)
          {
              DataTable dt = new DataTable();
+             SqlConnection sqlconn = null;
              #region
              try
              {
                  string sql = ConfigurationManager.AppSettings["DBConnection"];
 
-                 SqlConnection sqlconn = new SqlConnection(sql);
+                 sqlconn = new SqlConnection(sql);
                  sqlconn.Open();
                  SqlCommand cmd = new SqlCommand(proName, sqlconn);
                  //指定命令类型为存储过程.
@@ -887,6 +896,11 @@ cmd.Parameters.Add("@PlateNil ", System.Data.SqlDbType.Bit).Value =0;
              catch
              {
 
+             }
+             finally
+             {
+                 if (sqlconn != null)
+                     sqlconn.Dispose();
              }
              #endregion
              // On a failure the method returns the empty or partly filled table rather than null.
@@ -964,8 +978,8 @@ cmd.Parameters.Add("@PlateNil ", System.Data.SqlDbType.Bit).Value =0;
                     rDic.Add(plate.No, tik.ToString());//相似度
                 }
             }
-            // The scores are stored as strings, so this sort compares them as text.
-            var rDicX = rDic.OrderByDescending(o => o.Value).ToDictionary(o => o.Key, p => p.Value);
+            // The scores are stored as strings, so they are parsed back to numbers for the sort.
+            var rDicX = rDic.OrderByDescending(o => int.Parse(o.Value)).ToDictionary(o => o.Key, p => p.Value);
             if (rDicX.Count > 0)
             {
                 int i = 0;
@@ -997,11 +1011,11 @@ cmd.Parameters.Add("@PlateNil ", System.Data.SqlDbType.Bit).Value =0;
                 if (tik > 50)
                 {
                     // Keyed by plate, so two group rows holding the same plate make Add throw. The
-                    // value is the group number, and the sort below orders by it.
-                    rDic.Add(plate.PlateNo, plate.No);
+                    // value is the similarity score, and the sort below orders by it numerically.
+                    rDic.Add(plate.PlateNo, tik.ToString());
                 }
             }
-            var rDicX = rDic.OrderByDescending(o => o.Value).ToDictionary(o => o.Key, p => p.Value);
+            var rDicX = rDic.OrderByDescending(o => int.Parse(o.Value)).ToDictionary(o => o.Key, p => p.Value);
             if (rDicX.Count > 0)
             {
                 int i = 0;
@@ -1035,7 +1049,7 @@ cmd.Parameters.Add("@PlateNil ", System.Data.SqlDbType.Bit).Value =0;
                     rDic.Add(plate.No, tik.ToString());//相似度
                 }
             }
-            var rDicX = rDic.OrderByDescending(o => o.Value).ToDictionary(o => o.Key, p => p.Value);
+            var rDicX = rDic.OrderByDescending(o => int.Parse(o.Value)).ToDictionary(o => o.Key, p => p.Value);
             if (rDicX.Count > 0)
             {
                 int i = 0;
