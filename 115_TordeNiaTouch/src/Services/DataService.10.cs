@@ -50,7 +50,7 @@ namespace TordeNia.Touch.Services
                     }
                 }
                 var dicts =
-                    dict.OrderByDescending(o => o.Value).ToDictionary(o => o.Key, p => p.Value);
+                    dict.OrderByDescending(o => int.Parse(o.Value)).ToDictionary(o => o.Key, p => p.Value);
                 if (dicts.Count > 0)
                 {
                     int xx = 0;
