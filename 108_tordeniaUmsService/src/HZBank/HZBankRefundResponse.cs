@@ -16,7 +16,7 @@ namespace tordenia.UmsService.HZBank
         /// <summary>
         /// 应答交易时间
         /// </summary>
-        [DataMember(Name = "respTxnTime ")]
+        [DataMember(Name = "respTxnTime")]
         public string RespTxnTime { get; set; }
 
         /// <summary>
