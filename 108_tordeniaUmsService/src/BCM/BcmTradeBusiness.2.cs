@@ -205,13 +205,10 @@ namespace tordenia.UmsService.BCM
 
                         ////进行一次查询
                         qryRes = Query("PAY", bcmB2CPayRequest.Body.PayMerTranNo, areaId, merctId);
-                        // Inside the loop, the query results are written to the local head object.
-                        // After deserialization that object is no longer response.Head, so only
-                        // the body fields reach the caller.
-                        head.RspCode = qryRes.Head.RspCode;
-                        head.RspType = qryRes.Head.RspType;
-                        head.RspMsg = qryRes.Head.RspMsg;
-                        head.RspTime = qryRes.Head.RspTime;
+                        response.Head.RspCode = qryRes.Head.RspCode;
+                        response.Head.RspType = qryRes.Head.RspType;
+                        response.Head.RspMsg = qryRes.Head.RspMsg;
+                        response.Head.RspTime = qryRes.Head.RspTime;
                         response.Body.TranState = qryRes.Body.TranState;
                         response.Body.PayMerTranNo = qryRes.Body.MerTranNo;
                         response.Body.TranStateMsg = qryRes.Body.TranStateMsg;
