@@ -520,9 +520,7 @@ namespace tordenia.UmsService.BCM
                 byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(str3);
                 socket.Send(bytes);
                 byte[] buffer2 = new byte[0x2000];
-                // Only one Receive of up to 8192 bytes is read and parsed.
-                int count = socket.Receive(buffer2, buffer2.Length, SocketFlags.None);
-                string msg = Encoding.GetEncoding("GB2312").GetString(buffer2, 0, count);
+                string msg = JavaProxyReply.Receive(socket, buffer2);
                 socket.Close();
                 if (string.IsNullOrEmpty(msg))
                 {
@@ -581,8 +579,7 @@ namespace tordenia.UmsService.BCM
                 byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(str3);
                 socket.Send(bytes);
                 byte[] buffer2 = new byte[0x2000];
-                int count = socket.Receive(buffer2, buffer2.Length, SocketFlags.None);
-                string str4 = Encoding.GetEncoding("GB2312").GetString(buffer2, 0, count);
+                string str4 = JavaProxyReply.Receive(socket, buffer2);
                 Util.Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取交通银行扫码支付验签应答: {0}", str4));
                 socket.Close();
                 if (string.IsNullOrEmpty(str4))
@@ -635,8 +632,7 @@ namespace tordenia.UmsService.BCM
                 byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(str3);
                 socket.Send(bytes);
                 byte[] buffer2 = new byte[0x2000];
-                int count = socket.Receive(buffer2, buffer2.Length, SocketFlags.None);
-                string str4 = Encoding.GetEncoding("GB2312").GetString(buffer2, 0, count);
+                string str4 = JavaProxyReply.Receive(socket, buffer2);
                 Util.Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取交通银行支付通知验签应答: {0}", str4));
                 socket.Close();
                 if (string.IsNullOrEmpty(str4))
