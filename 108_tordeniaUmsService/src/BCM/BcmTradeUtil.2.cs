@@ -111,8 +111,7 @@ namespace tordenia.UmsService.BCM
                 socket.Send(buffer);
 
                 byte[] data = new byte[8192];
-                int mlen = socket.Receive(data, data.Length, SocketFlags.None);
-                string _rTxt = System.Text.Encoding.GetEncoding("GB2312").GetString(data, 0, mlen);
+                string _rTxt = JavaProxyReply.Receive(socket, data);
                 socket.Close();
 
                 if (string.IsNullOrEmpty(_rTxt))
@@ -181,8 +180,7 @@ namespace tordenia.UmsService.BCM
                 socket.Send(buffer);
 
                 byte[] data = new byte[8192];
-                int mlen = socket.Receive(data, data.Length, SocketFlags.None);
-                string _rTxt = System.Text.Encoding.GetEncoding("GB2312").GetString(data, 0, mlen);
+                string _rTxt = JavaProxyReply.Receive(socket, data);
                 Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取交通银行扫码支付验签应答: {0}", _rTxt));
                 socket.Close();
 
@@ -244,8 +242,7 @@ namespace tordenia.UmsService.BCM
                 socket.Send(buffer);
 
                 byte[] data = new byte[8192];
-                int mlen = socket.Receive(data, data.Length, SocketFlags.None);
-                string _rTxt = System.Text.Encoding.GetEncoding("GB2312").GetString(data, 0, mlen);
+                string _rTxt = JavaProxyReply.Receive(socket, data);
                 Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取交通银行支付通知验签应答: {0}", _rTxt));
                 socket.Close();
 
