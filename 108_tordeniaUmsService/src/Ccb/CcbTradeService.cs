@@ -18,6 +18,8 @@ namespace tordenia.UmsService.Ccb
     [XmlInclude(typeof(CcbOutreachRefundResponse))]
     [XmlInclude(typeof(CcbOutreachQueryRequestBody))]
     [XmlInclude(typeof(CcbOutreachQueryResponse))]
+    [XmlInclude(typeof(CcbC2BGetQrUrlResponse))]
+    [XmlInclude(typeof(CcbC2BGetPayUrlResponse))]
     public interface CcbTradeService
     {
         /// <summary>
