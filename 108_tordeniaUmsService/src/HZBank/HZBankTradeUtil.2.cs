@@ -196,10 +196,9 @@ namespace tordenia.UmsService.HZBank
             }
 
             string[] arrSort = dicParams.Keys.ToArray<string>();
-            // Ordinal comparison makes the order independent of culture. Reverse then gives
-            // descending order, for example "b=2&a=1".
+            // Ordinal comparison makes the order independent of culture; the order is
+            // ascending, for example "a=1&b=2".
             Array.Sort(arrSort, string.CompareOrdinal);
-            Array.Reverse(arrSort);
 
             foreach (var param in arrSort)
             {
