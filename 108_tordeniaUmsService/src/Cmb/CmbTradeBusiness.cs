@@ -469,7 +469,7 @@ namespace tordenia.UmsService.Cmb
 
                 //step1.将请求参数data转Json加密
                 String json = Newtonsoft.Json.JsonConvert.SerializeObject(payqueryRequestData);
-                Logger.GetRoot().Info(String.Format("在招商银行支付退款：{0},aes加密之前的data={1}", url, json));
+                Logger.GetRoot().Info(String.Format("在招商银行支付退款：{0},aes加密之前的data={1}", url, json.Replace(payqueryRequestData.ShopPass, "***")));
                 String jsonEncrypt = CmbTradeUti.AesEncrypt(json, openKey);
                 Logger.GetRoot().Info(String.Format("在招商银行支付退款aes加密后的data={0}", jsonEncrypt));
                 if (string.IsNullOrEmpty(jsonEncrypt))
