@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Web;
+using tordenia.UmsService.BCM;
+using tordenia.UmsService.Ccb;
+using tordenia.UmsService.CmbMchorders;
+using tordenia.Util;
+using Xunit;
+
+namespace CATone.Tests
+{
+    /// <summary>
+    /// Bank replies and notices of the payment adapters (tordenia.UmsService), read the way the adapters read them.
+    /// </summary>
+    public class UmsBankReplyTests
+    {
+        // the order updater reads biz_state and rsp_head.response_status of a Bank of Communications query reply
+        [Fact]
+        public void BcmQueryReplyFillsItsSnakeCaseFields()
+        {
+            string reply = "{\"rsp_biz_content\":{\"biz_state\":\"S\",\"rsp_code\":\"0000\",\"rsp_msg\":\"ok\","
+                + "\"rsp_head\":{\"response_code\":\"CIPP0004PY0000\",\"response_status\":\"P\"}},\"sign\":\"x\"}";
+
+            var response = ObjectFactory.JsonDeserialize<BcmMpngPayQueryResponse>(reply);
+
+            Assert.Equal("S", response.RspBizContent.BizState);
+            Assert.Equal("0000", response.RspBizContent.RspCode);
+            Assert.Equal("P", response.RspBizContent.RspHead.ResponseStatus);
+        }
+
+        // a China Construction Bank outreach query reply that reaches the socket in two TCP segments is read whole
+        [Fact]
+        public void CcbOutreachQueryReadsAReplySplitAcrossSegments()
+        {
+            string reply = "<?xml version=\"1.0\" encoding=\"GB2312\"?><TX><REQUEST_SN>1001</REQUEST_SN><CUST_ID>C1</CUST_ID>"
+                + "<TX_CODE>5W1002</TX_CODE><RETURN_CODE>000000</RETURN_CODE><RETURN_MSG>ok</RETURN_MSG></TX>";
+            byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(reply);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var platform = new Thread(() =>
+            {
+                using (Socket s = listener.AcceptSocket())
+                {
+                    s.ReceiveTimeout = 5000;
+                    s.Receive(new byte[8192]);
+                    s.Send(bytes, 0, 60, SocketFlags.None);
+                    Thread.Sleep(300);
+                    s.Send(bytes, 60, bytes.Length - 60, SocketFlags.None);
+                    try { s.Receive(new byte[16]); } catch (SocketException) { }
+                }
+            });
+            platform.Start();
+            try
+            {
+                var response = new CcbTradeBusiness().Query("127.0.0.1", port, "1001", "C1", "U1", "p", false, null, null, "ORDER1");
+
+                Assert.IsType<CcbOutreachQueryResponse>(response);
+                Assert.Equal("000000", response.ErrCode);
+            }
+            finally
+            {
+                platform.Join(10000);
+                listener.Stop();
+            }
+        }
+
+        // a refund notice of China Merchants Bank's aggregate payment hands its biz_content to the page's handler
+        [Fact]
+        public void CmbMchordersRefundNoticeReachesTheHandler()
+        {
+            var page = new RefundNoticePage();
+            HttpContext.Current = new HttpContext(
+                new HttpRequest("", "http://localhost/Ums/CmbMchordersRefundNotify.aspx",
+                    "biz_content=" + Uri.EscapeDataString("{\"cmbOrderId\":\"R1001\",\"txnAmt\":\"500\"}") + "&sign=x"),
+                new HttpResponse(new StringWriter()));
+            try
+            {
+                page.Load();
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+
+            Assert.NotNull(page.Seen);
+            Assert.Equal("R1001", page.Seen.CmbOrderId);
+        }
+
+        class RefundNoticePage : CmbMchordersRefundNotifyPage
+        {
+            public CmbMchordersPayNotifyRequest Seen;
+            protected override string DoRequest() { Seen = CmbPayNotifyRequest; return ""; }
+            public void Load() { Page_Load(this, EventArgs.Empty); }
+        }
+    }
+}
