@@ -122,9 +122,12 @@ namespace tordenia.UmsService.Ums
                 foreach (var item in UmsTradeUtil.AppList.Values)
                 {
                     MopAccessToken accessToken = null;
-                    if (this.AccessTokenList.ContainsKey(item.AppKey))
+                    lock (this.AccessTokenList)
                     {
-                        accessToken = this.AccessTokenList[item.AppKey];
+                        this.AccessTokenList.TryGetValue(item.AppKey, out accessToken);
+                    }
+                    if (accessToken != null)
+                    {
                         // A token that is still fresh is skipped. A failed fetch leaves the old
                         // entry in place, so it is retried on the next 500 ms poll.
                         if (accessToken.RefreshTime > DateTime.Now)
@@ -195,17 +198,19 @@ namespace tordenia.UmsService.Ums
         {
             // A stopped manager is replaced by a new one on the next call, so after Stop,
             // GetManager starts a fresh thread with an empty token map.
-            if (_mopAccessTokenManager == null || !_mopAccessTokenManager._isRunning)
+            lock (_managerLock)
             {
-                _mopAccessTokenManager = new MopAccessTokenManager();
-                lock (_mopAccessTokenManager)
+                if (_mopAccessTokenManager == null || !_mopAccessTokenManager._isRunning)
                 {
+                    _mopAccessTokenManager = new MopAccessTokenManager();
                     _mopAccessTokenManager.Start();
                 }
-            }
 
-            return _mopAccessTokenManager;
+                return _mopAccessTokenManager;
+            }
         }
+
+        private static readonly object _managerLock = new object();
 
         /// <summary>
         /// 获取或更新access token
@@ -217,11 +222,14 @@ namespace tordenia.UmsService.Ums
         {
             if (this.AccessTokenList != null)
             {
-                if (this.AccessTokenList.ContainsKey(appid))
+                lock (this.AccessTokenList)
                 {
-                    // A cached token is returned even if it has passed its RefreshTime; the
-                    // background thread is what renews it.
-                    return this.AccessTokenList[appid];
+                    if (this.AccessTokenList.ContainsKey(appid))
+                    {
+                        // A cached token is returned even if it has passed its RefreshTime; the
+                        // background thread is what renews it.
+                        return this.AccessTokenList[appid];
+                    }
                 }
             }
 
