@@ -90,6 +90,7 @@ namespace tordenia.UmsService.PosB2C
                 TransactionDate = queryResult.OriginalTransactionTime.Substring(0, 8),
                 SettlementDate = queryResult.OriginalTransactionTime.Substring(2,4),
                 Amount = queryResult.originalTransactionAmount,
+                ActualTransactionAmount = queryResult.ActualTransactionAmount,
                 OrderId = queryResult.OrderId,
                 MarketingAllianceDiscountInstruction = queryResult.MarketingAllianceDiscountInstruction,
                 ThirdPartyDiscountInstruction = queryResult.ThirdPartyDiscountInstruction,
