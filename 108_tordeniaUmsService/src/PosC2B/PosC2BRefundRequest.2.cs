@@ -25,10 +25,10 @@ namespace tordenia.UmsService.PosC2B
         }
 
         /// <summary>
-        /// Passes null for msgSrc and message type, so MsgType is unset here unless the caller
-        /// assigns it before sending.
+        /// Passes null for msgSrc and the fixed "bills.refund" message type, like the other
+        /// constructors.
         /// </summary>
-        public PosC2BRefundRequest(DateTime requestTimestamp, string mid, string tid, string billNo, DateTime billDate) : base(null, null, requestTimestamp, mid, tid, "QRPAYDEFAULT", billNo, billDate)
+        public PosC2BRefundRequest(DateTime requestTimestamp, string mid, string tid, string billNo, DateTime billDate) : base(null, "bills.refund", requestTimestamp, mid, tid, "QRPAYDEFAULT", billNo, billDate)
         {
         }
 
