@@ -62,7 +62,7 @@ namespace tordenia.UmsService.PosC2B
         public PosC2BRefundRequest(DateTime requestTimestamp,
             string mid, string tid, string billNo,
             DateTime billDate)
-            : base(null, null, requestTimestamp,
+            : base(null, "bills.refund", requestTimestamp,
                 mid, tid, "QRPAYDEFAULT",
                 billNo, billDate)
         {
