@@ -44,7 +44,7 @@ namespace tordenia.UmsService.PosC2B
         public PosC2BQueryRequest(DateTime requestTimestamp,
             string mid, string tid,
             string billNo, DateTime billDate)
-            : base(null, null,
+            : base(null, "bills.query",
             requestTimestamp, mid, tid, "QRPAYDEFAULT",
             billNo, billDate)
         {
