@@ -169,7 +169,7 @@ namespace tordenia.UmsService.PosC2B
                     sysCode = 1;
                     break;
                 case NO_ORDER:
-                    sysCode = 0;
+                    sysCode = 1;
                     break;
                 case OPERATION_NOT_ALLOWED:
                     sysCode = 1;
