@@ -64,7 +64,11 @@ namespace tordenia.UmsService.SandPay
             {
                 try
                 {
-                    DoRequest();
+                    if (!DoRequest())
+                    {
+                        SandPayCallbackResponse.Code = "512";
+                        SandPayCallbackResponse.Msg = "杉德支付结果通知中处理请求失败";
+                    }
                 }
                 catch (Exception ex)
                 {
