@@ -86,9 +86,13 @@ namespace tordenia.UmsService.UmsParking
             {
                 try
                 {
-                    // The bool returned by DoRequest is not read. A subclass reports failure by
-                    // throwing or by setting ErrCode itself.
-                    DoRequest();
+                    // A false result from DoRequest is answered as a failure unless the subclass
+                    // has already set its own ErrCode.
+                    if (!DoRequest() && UmsParkingResponse.ErrCode == "0000")
+                    {
+                        UmsParkingResponse.ErrCode = "999";
+                        UmsParkingResponse.ErrMsg = "处理请求时出现错误";
+                    }
                 }
                 catch (Exception ex)
                 {
