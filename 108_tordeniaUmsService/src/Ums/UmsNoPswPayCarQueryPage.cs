@@ -72,8 +72,8 @@ namespace tordenia.UmsService.Ums
                 using (Stream stream = Context.Request.InputStream)
                 {
                     StreamReader sr = new StreamReader(stream, Encoding.UTF8);
-                    // The whole body is URL-decoded before ParseContent splits it on & and =.
-                    string resQueryString = HttpHelper.UrlDecode(sr.ReadToEnd(), "UTF-8");
+                    // ParseContent splits the body on & and = and then URL-decodes each name and value.
+                    string resQueryString = sr.ReadToEnd();
                     Logger.GetRoot().Info(string.Format("在银联总部无感支付车辆场内状态查询请求：{0}", resQueryString));
                     ParseContent(resQueryString);
                 }
@@ -152,11 +152,11 @@ namespace tordenia.UmsService.Ums
                 {
                     continue;
                 }
-                string[] kv = parm.Split('=');
-                // A pair with no = or with more than one = is dropped without notice.
+                string[] kv = parm.Split(new char[] { '=' }, 2);
+                // A pair with no = is dropped without notice; only the first = separates name and value.
                 if (kv.Length == 2)
                 {
-                    SetParameter(kv[0], kv[1]);
+                    SetParameter(HttpHelper.UrlDecode(kv[0], "UTF-8"), HttpHelper.UrlDecode(kv[1], "UTF-8"));
                 }
             }
         }
