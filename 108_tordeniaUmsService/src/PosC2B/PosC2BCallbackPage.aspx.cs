@@ -42,14 +42,14 @@ namespace tordenia.UmsService.PosC2B
                 name = (string)key;
                 this.SetParameter(name, this.Context.Request.QueryString[name]);
             }
-            // The whole body is URL-decoded before it is split, so an encoded '&' or '=' inside a
-            // value acts as a separator.
+            // The body is split first and each name and value is URL-decoded afterwards, so an
+            // encoded '&' or '=' stays inside its value.
             if (this.Context.Request.InputStream.Length > 0)
             {
                 var stream = this.Context.Request.InputStream;
                 try {
                     var reader = new StreamReader(stream, System.Text.Encoding.UTF8);
-                    var content = HttpHelper.UrlDecode(reader.ReadToEnd(), "UTF-8");
+                    var content = reader.ReadToEnd();
                     ParseContent(content);
                 }finally {
                     if(stream!=null) ((IDisposable)stream).Dispose();
@@ -128,7 +128,7 @@ namespace tordenia.UmsService.PosC2B
                 if(string.IsNullOrEmpty(kv)) continue;
                 var keyVal = kv.Split(new char[]{'='});
                 if(keyVal.Length==2){
-                    this.SetParameter(keyVal[0], keyVal[1]);
+                    this.SetParameter(HttpHelper.UrlDecode(keyVal[0], "UTF-8"), HttpHelper.UrlDecode(keyVal[1], "UTF-8"));
                 }
             }
         }
