@@ -378,6 +378,8 @@ namespace tordenia.os.CATone.Invoice.PiaoTong
             }
         }
 
+        private static readonly Random SerialNoRandom = new Random();
+
         /// <summary>
         /// 生成请求流水号
         /// </summary>
@@ -390,9 +392,9 @@ namespace tordenia.os.CATone.Invoice.PiaoTong
                 throw new CAException(1, "平台简称的长度为4");
             }
             
-            Random ran = new Random();
             //生成一个8位的随机数
-            int RandKey = ran.Next(10000000, 99999999);
+            int RandKey;
+            lock (SerialNoRandom) RandKey = SerialNoRandom.Next(10000000, 99999999);
             return String.Format("{0}{1}{2}",platformPre, DateTime.Now.ToString("yyyyMMddHHmmss"), RandKey);
         }
 
@@ -403,9 +405,9 @@ namespace tordenia.os.CATone.Invoice.PiaoTong
                 throw new CAException(1, "平台简称的长度为4");
             }
 
-            Random ran = new Random();
             //生成一个2位的随机数
-            int RandKey = ran.Next(10, 99);
+            int RandKey;
+            lock (SerialNoRandom) RandKey = SerialNoRandom.Next(10, 99);
             return String.Format("{0}{1}{2}", platformPre, DateTime.Now.ToString("yyyyMMddHHmmss"), RandKey);
         }
         public static bool ResultCheckFlag = false;
