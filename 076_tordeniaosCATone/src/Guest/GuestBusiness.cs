@@ -17,6 +17,7 @@ namespace tordenia.os.CATone.Guest
 {
     public class GuestBusiness : GuestService
     {
+        private static readonly Random OrderNoRandom = new Random();
         private GuestOrderDao _guestMapDao;
         private MsgDao _msgDao;
         private UserDao _userDao;
@@ -202,8 +203,8 @@ namespace tordenia.os.CATone.Guest
                         throw new CAException(validateGuest.Code, "访客校验失败");
                     }
 
-                    Random ran = new Random();
-                    int RandKey = ran.Next(99999);
+                    int RandKey;
+                    lock (OrderNoRandom) RandKey = OrderNoRandom.Next(99999);
 
                     guestOrder.OrderNo = DateTime.Now.ToString("yyyyMMddHHmmssms" + RandKey);
                     guestOrder.Qrcode = "";
@@ -643,8 +644,8 @@ namespace tordenia.os.CATone.Guest
 
                 model.OrderStatus = orderStatus;
 
-                Random ran = new Random();
-                int RandKey = ran.Next(99999);
+                int RandKey;
+                lock (OrderNoRandom) RandKey = OrderNoRandom.Next(99999);
 
                 string orderNo = DateTime.Now.ToString("yyyyMMddHHmmssms" + RandKey);
 
