@@ -106,6 +106,7 @@ namespace tordenia.WSConsole
                     }
 
                     //2.循环上传车辆月卡数据
+                    Random rm = new Random();
                     foreach (var item in cardInfoList)
                     {
                         //2.1 组织车辆月卡数据
@@ -117,10 +118,8 @@ namespace tordenia.WSConsole
                         };
 
                         //2.2生成XML文件并上传到Ftp服务器
-                        Random rm = new Random();
                         // The name joins config fields, a date string and a random six-digit
-                        // number from 100000 to 999998; a fresh Random per item, created within
-                        // the same tick, can repeat that number.
+                        // number from 100000 to 999998, drawn from one Random for the whole list.
                         var xmlFileName = string.Format("{0}_{1}_{2}_{3}_{4}_{5}", VellerenConfig.Xqmc, VellerenConfig.Cs, "Sycl", VellerenConfig.fjqhdm, VellerenUtil.GetData(DateTime.Now), rm.Next(100000, 999999));
                         // ObjectToXml writes to the SyclUrl folder, and Ftp then sends from that
                         // same folder.
