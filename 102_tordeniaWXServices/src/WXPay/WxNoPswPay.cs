@@ -189,7 +189,7 @@ namespace tordenia.WXServices.WXPay
                     var reped =  NoPswRefund(appid, mchid, key, sslCertPath, version, null, orderNo, totalFee, totalFee,
                         "REFUND_SOURCE_UNSETTLED_FUNDS", "扣款无法确定结果");
                     // 交易没有完成，退款
-                    if (reped == null)
+                    if (!RefundSent(reped))
                     {
                         throw new WxPayException("无法确定微信无感支付扣款是否成功后退款失败!");
                     }
@@ -202,7 +202,7 @@ namespace tordenia.WXServices.WXPay
                     var reped = NoPswRefund(appid, mchid, key, sslCertPath, version, null, orderNo, totalFee, totalFee,
                         "REFUND_SOURCE_UNSETTLED_FUNDS", "扣款无法确定结果");
                     // 交易没有完成，退款
-                    if (reped == null)
+                    if (!RefundSent(reped))
                     {
                         throw new WxPayException("微信无感支付扣款失败后退款失败!");
                     }
@@ -216,7 +216,7 @@ namespace tordenia.WXServices.WXPay
                     // 交易没有完成，退款
                     var reped = NoPswRefund(appid, mchid, key, sslCertPath, version, null, orderNo, totalFee, totalFee,
                         "REFUND_SOURCE_UNSETTLED_FUNDS", "扣款无法确定结果");
-                    if (reped == null)
+                    if (!RefundSent(reped))
                     {
                         Logger.GetRoot().Error("微信无感支付扣款未成功后退款失败!");
                     }
