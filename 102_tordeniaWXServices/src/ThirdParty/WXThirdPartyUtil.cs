@@ -281,7 +281,7 @@ namespace tordenia.WXServices.ThirdParty
             }
             string responseJson = HttpHelper.GetResponseString(httpWebResponse);
 
-            Logger.GetRoot().Info(string.Format("获取第三方平台{0}授权信息AuthorizationInfo：{1}", appId, responseJson));
+            Logger.GetRoot().Info(string.Format("获取第三方平台{0}授权信息AuthorizationInfo：{1}", appId, string.IsNullOrEmpty(responseJson) ? "无返回结果" : "已返回"));
 
             if (!string.IsNullOrEmpty(responseJson))
             {
