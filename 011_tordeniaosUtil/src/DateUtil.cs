@@ -49,7 +49,7 @@ namespace tordenia.os.Util
         public static extern void GetLocalTime(SystemTime st);
 
         [DllImport("Kernel32.dll")]
-        public static extern void SetLocalTime(SystemTime st);
+        public static extern bool SetLocalTime(SystemTime st);
 
         /// <summary>
         /// Field order and 16-bit width mirror the Win32 SYSTEMTIME structure of eight WORDs.
@@ -80,7 +80,7 @@ namespace tordenia.os.Util
             {
                 // Fields are copied as wall-clock values whatever dateTime.Kind is, and
                 // SetLocalTime reads them as local time. DayOfWeek and Milliseconds stay 0.
-                SetLocalTime(new SystemTime
+                return SetLocalTime(new SystemTime
                 {
                     Year = (ushort)dateTime.Year,
                     Month = (ushort)dateTime.Month,
@@ -89,9 +89,6 @@ namespace tordenia.os.Util
                     Minute = (ushort)dateTime.Minute,
                     Second = (ushort)dateTime.Second
                 });
-                // True only means no managed exception was raised. Whether the OS accepted the new
-                // time is not read.
-                return true;
             }
             catch
             {
