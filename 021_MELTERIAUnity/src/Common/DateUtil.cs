@@ -27,7 +27,7 @@ namespace MELTERIA.Unity.Common
         public extern static void GetLocalTime(SystemTime st);
 
         [DllImport("Kernel32.dll")]
-        public extern static void SetLocalTime(SystemTime st);
+        public extern static bool SetLocalTime(SystemTime st);
 
         /// <summary>
         /// 设置系統时间
@@ -45,10 +45,7 @@ namespace MELTERIA.Unity.Common
                 st.Hour = (ushort)dateTime.Hour;
                 st.Minute = (ushort)dateTime.Minute;
                 st.Second = (ushort)dateTime.Second;
-                // The result of SetLocalTime is not checked, so true means no exception was
-                // raised, not that the clock changed.
-                SetLocalTime(st);
-                return true;
+                return SetLocalTime(st);
             }
             catch { return false; }
             finally { }
