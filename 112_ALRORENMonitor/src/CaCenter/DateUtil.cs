@@ -36,11 +36,11 @@ namespace ALROREN.Monitor.CaCenter
         [DllImport("Kernel32.dll")]
         public static extern void GetLocalTime(SystemTime st);
         [DllImport("Kernel32.dll")]
-        public static extern void SetLocalTime(SystemTime st);
+        public static extern bool SetLocalTime(SystemTime st);
 
         /// <summary>
-        /// Milliseconds are dropped and DayOfWeek stays 0. The Win32 call's result is not checked,
-        /// so true means only that no exception was thrown.
+        /// Milliseconds are dropped and DayOfWeek stays 0. True means the Win32 call reported that
+        /// the clock was changed.
         /// </summary>
         public static bool SetSystemTime(DateTime dateTime)
         {
@@ -55,8 +55,7 @@ namespace ALROREN.Monitor.CaCenter
                     Minute = (ushort)dateTime.Minute,
                     Second = (ushort)dateTime.Second
                 };
-                SetLocalTime(d);
-                return true;
+                return SetLocalTime(d);
             }
             catch
             {
