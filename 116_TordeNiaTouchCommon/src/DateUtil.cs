@@ -17,7 +17,7 @@ namespace TordeNia.Touch.Common
         public static extern void GetLocalTime(SystemTime st);
 
         [DllImport("Kernel32.dll")]
-        public static extern void SetLocalTime(SystemTime st);
+        public static extern bool SetLocalTime(SystemTime st);
 
         [StructLayout(LayoutKind.Sequential)]
         public class SystemTime
@@ -36,8 +36,8 @@ namespace TordeNia.Touch.Common
         {
             try
             {
-                // DayOfWeek and Milliseconds are left at zero. The result of SetLocalTime is
-                // ignored, so true only means no exception was thrown.
+                // DayOfWeek and Milliseconds are left at zero. True means SetLocalTime reported
+                // that the clock was changed.
                 SystemTime st = new SystemTime();
                 st.Year = (ushort)dateTime.Year;
                 st.Month = (ushort)dateTime.Month;
@@ -45,8 +45,7 @@ namespace TordeNia.Touch.Common
                 st.Hour = (ushort)dateTime.Hour;
                 st.Minute = (ushort)dateTime.Minute;
                 st.Second = (ushort)dateTime.Second;
-                SetLocalTime(st);
-                return true;
+                return SetLocalTime(st);
             }
             catch (System.Exception)
             {
