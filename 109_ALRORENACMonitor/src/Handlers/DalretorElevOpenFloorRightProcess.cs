@@ -217,11 +217,13 @@ namespace ALROREN.AC.Monitor.Handlers
             }
 
             HttpWebResponse httpWebResponse = (HttpWebResponse)request.GetResponse();
-            // A response that names no charset is read as UTF-8.
-            Encoding encoding = string.IsNullOrEmpty(httpWebResponse.CharacterSet) ? Encoding.UTF8 : Encoding.GetEncoding(httpWebResponse.CharacterSet);
-            writer = httpWebResponse.GetResponseStream();
+            writer = null;
             try
             {
+                // A response that names no charset is read as UTF-8; an unknown one throws, and the
+                // response is still closed.
+                Encoding encoding = string.IsNullOrEmpty(httpWebResponse.CharacterSet) ? Encoding.UTF8 : Encoding.GetEncoding(httpWebResponse.CharacterSet);
+                writer = httpWebResponse.GetResponseStream();
                 StreamReader reader = new StreamReader(writer, encoding);
 
                 string result = reader.ReadToEnd();
@@ -230,6 +232,7 @@ namespace ALROREN.AC.Monitor.Handlers
             finally
             {
                 if (writer != null) writer.Dispose();
+                httpWebResponse.Close();
             }
 
         }
