@@ -128,14 +128,20 @@ namespace tordenia.Util
             requestStream.Close();
 
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            Encoding encoding = string.IsNullOrEmpty(response.CharacterSet) ? Encoding.UTF8 : Encoding.GetEncoding(response.CharacterSet);
+            try
+            {
+                Encoding encoding = string.IsNullOrEmpty(response.CharacterSet) ? Encoding.UTF8 : Encoding.GetEncoding(response.CharacterSet);
 
-            Stream responseStream = response.GetResponseStream();
-            StreamReader reader = new StreamReader(responseStream, encoding);
-            result = reader.ReadToEnd();
-            if (reader != null) reader.Close();
-            if (responseStream != null) responseStream.Close();
-            if (response != null) response.Close();
+                Stream responseStream = response.GetResponseStream();
+                StreamReader reader = new StreamReader(responseStream, encoding);
+                result = reader.ReadToEnd();
+                if (reader != null) reader.Close();
+                if (responseStream != null) responseStream.Close();
+            }
+            finally
+            {
+                if (response != null) response.Close();
+            }
 
             //过滤特殊字符
             return Regex.Replace(result, @"[\x00-\x08\x0b-\x0c\x0e-\x1f]", "");
