@@ -109,6 +109,42 @@ namespace Monitors.Tests
         }
 
         [Fact]
+        public void WelsanorFloorOnTwoRelaysIsStillAnswered()
+        {
+            using (var sql = new SqlServerStandIn("AlrorenMonitor", "060_TordeNiaCardSystemFunction/db/Pageation.sql", "015_MELTERIADAL/db/MELTERIA.sql",
+                "004_ALRORENAMDAL/db/ALROREN_AM.sql", "043_ALRORENACDAL/db", "109_ALRORENACMonitor/db", "112_ALRORENMonitor/db", "107_ALRORENAMMonitor/db"))
+            {
+                TordeNia.CardSystem.Function.DbHelperMSSQL.connectionString = sql.ConnectionString;
+                sql.Scalar("INSERT INTO Elev_Controller (ControllerNo,Address) VALUES (@p0,@p1)", "E02", 9);
+                sql.Scalar("INSERT INTO Elev_Relay (ControllerNo,RelayNo,FloorNo) VALUES (@p0,@p1,@p2)", "E02", 6, "7");   // floor 7 on two relays
+                sql.Scalar("INSERT INTO Elev_Relay (ControllerNo,RelayNo,FloorNo) VALUES (@p0,@p1,@p2)", "E02", 8, "7");
+                sql.Scalar("INSERT INTO Elev_ControllerRelateIP (ControllerNo,RelateIPAddress) VALUES (@p0,@p1)", "E02", "127.0.0.1");
+                int port = SqlServerStandIn.FreePort();
+                using (var server = new WelsanorServerCommunicate(port))
+                using (var partner = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                {
+                    partner.Client.ReceiveTimeout = 5000;
+                    var serving = Task.Run(() => { for (int i = 0; i < 2; i++) try { server.ReceiveAndProcess(); } catch (Exception) { } });
+                    var to = new IPEndPoint(IPAddress.Loopback, port);
+                    var from = new IPEndPoint(IPAddress.Any, 0);
+                    byte[] req = Int(3).Concat(Int(PackageCommand.Token)).Concat(new byte[12]).ToArray();
+                    partner.Send(req, req.Length, to);
+                    byte[] token = partner.Receive(ref from).Skip(8).Take(16).ToArray();
+
+                    req = Int(3).Concat(token).Concat(Int(PackageCommand.ShowLight)).Concat(Int(7)).Concat(Int(0)).ToArray();
+                    partner.Send(req, req.Length, to);
+                    byte[] res = partner.Receive(ref from);
+                    serving.Wait(5000);
+
+                    // the partner gets its answer: version, result 2 (not reached), command, floor, one of its relays
+                    int[] words = Enumerable.Range(0, res.Length / 4).Select(i => BitConverter.ToInt32(res, i * 4)).ToArray();
+                    Assert.Equal(new[] { 3, 2, PackageCommand.ShowLight, 7 }, words.Take(4).ToArray());
+                    Assert.Contains(words[4], new[] { 6, 8 });
+                }
+            }
+        }
+
+        [Fact]
         public void WelsanorServerRefusesAFloorRequestWithAWrongToken()
         {
             int port = SqlServerStandIn.FreePort();
