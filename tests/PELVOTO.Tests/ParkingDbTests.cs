@@ -98,6 +98,18 @@ namespace PELVOTO.Tests
         }
 
         [StubFact]
+        public void ChargeServiceRefusesAnIdentifierOnceItsPasswordChanged()
+        {
+            Exec("delete from Pub_Operator where OperID=71; insert into Pub_Operator (OperID, OperName, Psw) values (71, 'cashier71', 'pw71')");
+            var auth = new AuthenticationProvider(new ConnectionManager(Conn));
+            string identifier = auth.Login("71", "pw71");
+            Assert.True(auth.Valid(identifier));
+
+            Exec("update Pub_Operator set Psw='pw72' where OperID=71");
+            Assert.False(auth.Valid(identifier));
+        }
+
+        [StubFact]
         public void FeeServiceLogsInCalculatesAndCommitsACarsStay()
         {
             SeedTariff();
