@@ -75,6 +75,15 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
+        public void ConverterRefusesACommitWithoutAnOperator()
+        {
+            var arg = new CommitParams { Credential = "A001", VIPCredentialType = -1, PayType = 1, OperId = -1 };
+
+            var ex = Assert.Throws<System.Exception>(() => new DefaultConverter().ConvertToCommitParameters(arg));
+            Assert.Equal("未指定操作员编号", ex.Message);
+        }
+
+        [Fact]
         public void OperatorLoginRefusesANonNumericIdBeforeAskingTheDatabase()
         {
             var auth = new AuthenticationProvider(new PELVOTO.Charge.Default.Services.ConnectionManager("Server=127.0.0.1,1;Connect Timeout=1"));
