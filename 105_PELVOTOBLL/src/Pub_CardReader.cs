@@ -104,9 +104,9 @@ namespace PELVOTO.BLL
             ht.Add("data", list);
             foreach (var entity in list)
             {
-                // SingleOrDefault throws when two PC sets share a PCNo. When none matches, PCNo
-                // stays as it is.
-                var pcSet = pcSets.SingleOrDefault(a => a.PCNo == entity.PCNo);
+                // The first PC set with a matching PCNo supplies the host name; PCNo stays as it
+                // is when none matches.
+                var pcSet = pcSets.FirstOrDefault(a => a.PCNo == entity.PCNo);
                 if (pcSet != null) entity.PCNo = pcSet.HostName;
             }
             if (list != null)
