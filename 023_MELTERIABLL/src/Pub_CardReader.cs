@@ -120,7 +120,7 @@ namespace MELTERIA.BLL
             ht.Add("data", log);
             foreach (var entity in log)
             {
-                var pcset = pcsets.SingleOrDefault(a => a.PCNo ==entity.PCNo);
+                var pcset = pcsets.FirstOrDefault(a => a.PCNo ==entity.PCNo);
                 if (pcset != null) entity.PCNo = pcset.HostName;
             }
             if (log != null)
