@@ -112,6 +112,19 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
+        public void CardReaderList_NamesTheHostWhenTwoPcSetsShareItsPcNo()
+        {
+            string pc = "PC" + (++seq);
+            site.Db.Scalar("insert into Pub_PCSet(PCNo, HostName) values(@p0, 'Host-A')", pc);
+            site.Db.Scalar("insert into Pub_PCSet(PCNo, HostName) values(@p0, 'Host-A')", pc);
+            site.Db.Scalar("insert into Pub_CardReader(DeviceID, CardReaderNo, PCNo) values(@p0, 'R1', @p1)", seq % 30000, pc);
+
+            var page = PELVOTO.BLL.Pub_CardReader.Instance().GetList(20, 1, " where PCNo='" + pc + "'", "AutoID", "asc");
+
+            Assert.Equal("Host-A", ((System.Collections.Generic.IList<PELVOTO.Entity.Pub_CardReader>)page["data"]).Single().PCNo);
+        }
+
+        [Fact]
         public void GrantCopy_MakesANewGrantWithTheLiveEntries()
         {
             var grant = (PELVOTO.Entity.Park_GrantM)NewModel("Park_GrantM");
