@@ -23,8 +23,8 @@ namespace TordeNia.Touch.Serial
         /// <returns></returns>
         public static bool IcnGiveChange()
         {
-            // Only the first call, the one that creates the connection, can return true. Later
-            // calls skip the block and return false even when the port is already open.
+            // Only a call that creates the connection can return true; a failed open is tried
+            // again on the next call. Later calls return false even when the port is already open.
             bool IcnOpen = false;
             if (serial==null)
             {
@@ -39,6 +39,8 @@ namespace TordeNia.Touch.Serial
                 po.StopBits = System.IO.Ports.StopBits.One;
                 serial = new SerialPBase();
                 IcnOpen = serial.SerialPBaseCon(po);
+                if (!IcnOpen)
+                    serial = null;
             }
 
             return IcnOpen;
