@@ -53,6 +53,20 @@ namespace Touch.Tests
             Assert.Equal("京A77777", lot.PlateNo);
         }
 
+        [Fact]
+        public void TheExactPlateComesFirstAmongSimilarOnes()
+        {
+            // four more cars one character off the plate, so five bays score above 50 and only four are kept
+            AddBay("L20", "B2-020", 60, 20, "粤B12346");
+            AddBay("L21", "B2-021", 70, 20, "粤B12347");
+            AddBay("L22", "B2-022", 80, 20, "粤B12348");
+            AddBay("L23", "B2-023", 90, 20, "粤B12349");
+
+            var lots = service.FindPlateFX("粤B12345").ToList();
+
+            Assert.Equal("L18", lots.First().No);
+        }
+
         public void Dispose() => sql.Dispose();
     }
 }

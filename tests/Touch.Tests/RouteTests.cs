@@ -34,5 +34,17 @@ namespace Touch.Tests
 
             Assert.Equal("3,5 5,5 15,5 15,15 17,15", Vertex.ToString(path));
         }
+
+        [Fact]
+        public void FindPath_OnAReusedHelper_RoutesOverTheNewMapOnly()
+        {
+            // one helper for two floors: the road of the first lies nearer the kiosk than the second's own road
+            var helper = new MapPathHelper();
+            helper.FindPath(Roads(new[] { 5, 5, 15, 5 }).ToList(), new Point(4, 5), new Point(16, 5));
+
+            var path = helper.FindPath(Roads(new[] { 5, 10, 15, 10 }).ToList(), new Point(4, 6), new Point(16, 6));
+
+            Assert.Equal("4,6 5,10 15,10 16,6", Vertex.ToString(path));
+        }
     }
 }
