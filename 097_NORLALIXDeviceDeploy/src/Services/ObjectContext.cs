@@ -184,6 +184,7 @@ namespace NORLALIX.DeviceDeploy.Services
                 // 提交or回滚
                 if (TransactionFailed) Transaction.Rollback();
                 else Transaction.Commit();
+                TransactionFailed = false;
             }
 
             // The connection closes only when the outermost scope ends.
