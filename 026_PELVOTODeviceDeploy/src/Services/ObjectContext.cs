@@ -154,7 +154,7 @@ namespace PELVOTO.DeviceDeploy.Services
 
         /// <summary>
         /// Set by any code in the request to make the outermost transactional scope roll back
-        /// instead of commit. It is never reset here, so it stays set for the rest of the request.
+        /// instead of commit. It is reset when that transaction ends.
         /// </summary>
         public bool TransactionFailed
         {
@@ -210,6 +210,7 @@ namespace PELVOTO.DeviceDeploy.Services
                     Transaction.Rollback();
                 else
                     Transaction.Commit();
+                TransactionFailed = false;
             }
             if (Level == 0)
             {
