@@ -159,7 +159,7 @@ namespace tordenia.os.Custom.JiaoGuanSuo.ParkingInOut
                     {
                         using (var canvas = Graphics.FromImage(newBitmap))
                         {
-                            canvas.DrawImage(orignImage, 0, 0);
+                            canvas.DrawImage(orignImage, 0, 0, orignImage.Width, orignImage.Height);
                         }
                         var imageEncoderQuality = System.Drawing.Imaging.Encoder.Quality;
                         var encoderParameter = new EncoderParameter(imageEncoderQuality, _jpegQuality);
