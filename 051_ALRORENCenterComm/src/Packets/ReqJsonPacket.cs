@@ -40,7 +40,7 @@ namespace ALROREN.Center.Comm.Packets
         public ReqJsonPacket()
         {
             Timestamp = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            Nonce = new Random().Next(0, 99).ToString();
+            Nonce = BitConverter.ToUInt32(Guid.NewGuid().ToByteArray(), 0).ToString();
         }
 
         public void Signs(string privateKey)
