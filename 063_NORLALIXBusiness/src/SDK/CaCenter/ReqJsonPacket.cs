@@ -29,7 +29,7 @@ namespace NORLALIX.Business.SDK.CaCenter
             {
                 rng.GetBytes(nonceBytes);
             }
-            this.Nonce = (BitConverter.ToUInt32(nonceBytes, 0) % 99).ToString();
+            this.Nonce = BitConverter.ToUInt32(nonceBytes, 0).ToString();
         }
         /// <summary>
         /// 生成签名
