@@ -200,9 +200,8 @@ namespace NORLALIX.Business.SDK.CaCenter
             {
                 _rng.GetBytes( _nonceBytes );
             }
-            // Random 32-bit value reduced mod 99, so the nonce is always a string between "0" and
-            // "98".
-            _reqPacket.Nonce = ( BitConverter.ToUInt32( _nonceBytes, 0 ) % 99 ).ToString();
+            // Random 32-bit value, so the nonce is a string between "0" and "4294967295".
+            _reqPacket.Nonce = BitConverter.ToUInt32( _nonceBytes, 0 ).ToString();
             JsonPacketWrapper.SetData<TData>(_reqPacket, dataField);
 
             // Signs after data, timestamp and nonce are in place so all of them are covered.
