@@ -79,7 +79,7 @@ namespace tordenia.os.Util.CaCenter
         public ReqJsonPacket()
         {
             Timestamp = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            Nonce = new Random().Next(0, 99).ToString();
+            Nonce = BitConverter.ToUInt32(Guid.NewGuid().ToByteArray(), 0).ToString();
         }
 
         /// <summary>
