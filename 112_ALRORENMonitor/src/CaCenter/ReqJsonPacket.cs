@@ -85,7 +85,7 @@ namespace ALROREN.Monitor.CaCenter
             : base()
         {
             this.Timestamp = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            this.Nonce = new Random().Next(0, 99).ToString();
+            this.Nonce = BitConverter.ToUInt32(Guid.NewGuid().ToByteArray(), 0).ToString();
         }
         /// <summary>
         /// 签名
