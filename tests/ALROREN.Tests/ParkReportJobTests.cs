@@ -429,6 +429,29 @@ namespace ALROREN.Tests
         }
 
         [Fact]
+        public void TempCarChargeJob_SendsTheCentrePaymentsWithTheirEntryTimes()
+        {
+            DateTime inAt = DateTime.Today.AddHours(2), paidAt = DateTime.Now.AddMinutes(-1);
+            db.Scalar(@"INSERT INTO Park_InChargeCenter (CardInID, ChargeDateTime, ChargeInDateTime, ChargeOutDateTime, PayDateTime, BillSN, Aeceivable, Amount, ParkTime, PayType, UpLoaded)
+                        VALUES (82, @p1, @p0, @p1, @p1, 'IC82', 3, 3, 20, 2, 0)", inAt, paidAt);
+            db.Scalar(@"INSERT INTO Park_InOutChargeCenter (CardInId, ChargeDateTime, ChargeInDateTime, ChargeOutDateTime, PayDateTime, BillSN, Aeceivable, Amount, ParkTime, PayType, UpLoaded)
+                        VALUES (83, @p1, @p0, @p1, @p1, 'ICC83', 4, 4, 20, 2, 0)", inAt, paidAt);
+
+            Run(Job<ALROREN.Center.Jobs.ParkReport.ReportParkTempCarChargeJob>(), listener =>
+            {
+                var sent = new System.Collections.Generic.Dictionary<string, JObject>();
+                while (!sent.ContainsKey("IC82") || !sent.ContainsKey("ICC83"))
+                    foreach (JObject charge in (JArray)CenterJobTests.Answer(listener, true, "ok").Item2["data"])
+                        sent[(string)charge["orderNo"]] = charge;
+                Until(() => Convert.ToInt32(db.Scalar("SELECT UpLoaded FROM Park_InChargeCenter WHERE BillSN = 'IC82'")) == 1
+                    && Convert.ToInt32(db.Scalar("SELECT UpLoaded FROM Park_InOutChargeCenter WHERE BillSN = 'ICC83'")) == 1);
+                Assert.Equal(inAt.ToString("yyyy-MM-dd HH:mm:ss"), (string)sent["IC82"]["entertime"]);
+                Assert.Equal(inAt.ToString("yyyy-MM-dd HH:mm:ss"), (string)sent["ICC83"]["entertime"]);
+                return 0;
+            });
+        }
+
+        [Fact]
         public void CatParkLocationUploadJob_SendsEachTakenBerthToTheCloud_AndMarksItSentOnceAccepted()
         {
             DateTime inAt = new DateTime(2026, 12, 13, 8, 30, 0);
