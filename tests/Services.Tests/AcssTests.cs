@@ -65,5 +65,16 @@ namespace Services.Tests
             Assert.Equal(0, acss.UpdateUploadStatus(pass.SeqNo, 1).ErrCode);
             Assert.Null(acss.GetUnuploadIORecordList(100).List);
         }
+
+        [Fact]
+        public void ACardIssuedByIdentityNumberBelongsToTheEmployeeFound()
+        {
+            db.Exec("INSERT INTO Pub_HR_User(UserNo, FstName, IdentityNo) VALUES('A-U8', 'Id Holder', 'ID-0008')");
+            CardService acss = ObjectFactory.GetService<CardService>();
+            var day = new DateTime(2026, 7, 1);
+            var saved = acss.SaveCard(new CardModel { CardNo = "A0008", CardID = "AC0008", UserNo = "ID-0008", GrantID = 1, IssueDate = day, StartDate = day, ExpiryDate = day.AddYears(1) });
+            Assert.True(saved.ErrCode == 0, saved.ErrMsg);
+            Assert.Equal("A-U8", Convert.ToString(db.Scalar("SELECT UserNo FROM Pub_CardInfo WHERE CardNo = 'A0008'")));
+        }
     }
 }
