@@ -587,9 +587,8 @@ namespace ALROREN.Center.ReportData
             {
                 rng.GetBytes(nonceBytes);
             }
-            // Yields a decimal string from 0 to 98. For example, four random bytes that read as
-            // 1000 give 1000 % 99 = 10, so the nonce is "10".
-            requestData.Nonce = (BitConverter.ToUInt32(nonceBytes, 0) % 99).ToString();
+            // Yields the four random bytes as a decimal string, so nonces rarely repeat.
+            requestData.Nonce = BitConverter.ToUInt32(nonceBytes, 0).ToString();
             // The payload must be attached before Signs runs, so the signature is computed over a
             // packet that already carries the data. Swapping these two lines would sign an empty
             // Data field.
