@@ -39,9 +39,8 @@ namespace TordeNia.ParkLotSystem.Server.SDK.CaCenter
             {
                 rng.GetBytes(bytes);
             }
-            // The modulo keeps the nonce in 0 to 98, so it is at most two digits and repeats
-            // often.
-            return (int)(BitConverter.ToUInt32(bytes, 0) % 99);
+            // Masks off the sign bit, so the nonce is a random non-negative int.
+            return BitConverter.ToInt32(bytes, 0) & int.MaxValue;
         }
 
         public void Signs(string privateKey)
