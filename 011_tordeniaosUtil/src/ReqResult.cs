@@ -113,8 +113,7 @@ namespace tordenia.os.Util
         {
             // Local clock, second precision, in the form "yyyy-MM-dd HH:mm:ss".
             this.Timestamp = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            // The upper bound is exclusive, so the nonce is 0 to 98.
-            this.Nonce = new Random().Next(0,99).ToString();
+            this.Nonce = BitConverter.ToUInt32(Guid.NewGuid().ToByteArray(), 0).ToString();
         }
 
         public override JObject ToJObject()
