@@ -467,9 +467,8 @@ namespace ALROREN.Monitor.CaCenter
             {
                 random.GetBytes(nonceBytes);
             }
-            // Four random bytes are read as a uint and reduced mod 0x63 (99), so the nonce is
-            // always a string from "0" to "98". For example, 1000 % 99 gives "10".
-            req.Nonce = (BitConverter.ToUInt32(nonceBytes, 0) % 0x63).ToString();
+            // Four random bytes are read as a uint, so nonces rarely repeat.
+            req.Nonce = BitConverter.ToUInt32(nonceBytes, 0).ToString();
             JsonPacketWrapper.SetData<TData>(req, dataField);
             req.Signs(pk);
             string json = req.ToJObject().ToString(Newtonsoft.Json.Formatting.None, new Newtonsoft.Json.JsonConverter[0]);
