@@ -210,12 +210,6 @@ namespace PELVOTO.Charge.Default.Services
                         : 0.1M;
                     context.FreeLeaveSpan = TimeSpan.FromMinutes(int.Parse(ctx.FreeLeaveMinute));
 
-                    // Reassigns the value set above with the same blank check, so an empty
-                    // MExtendDays gives zero days here too.
-                    context.MCardDelayTimeSpan = TimeSpan.FromDays(
-                            !string.IsNullOrWhiteSpace(ctx.MExtendDays)
-                                ? int.Parse(ctx.MExtendDays)
-                                : 0);
                     context.HCardRepeatPayType = (HCardRepeatPayType)int.Parse(ctx.HourIterationPay);
                     context.SCardRepeatPayType = (SCardRepeatPayType)int.Parse(ctx.IOStorageCardRepeat);
                     context.MCardExpireInvalid = int.Parse(ctx.MOverNoCharge) == 1;
