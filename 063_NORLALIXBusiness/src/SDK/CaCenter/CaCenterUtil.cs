@@ -4,7 +4,6 @@ using System.Text;
 using Newtonsoft.Json.Linq;
 using System.Net.Http;
 using TordeNia.CardSystem.Server.Communicate;
-using System.Security.Cryptography;
 using NORLALIX.Packages;
 
 namespace NORLALIX.Business.SDK.CaCenter
@@ -195,13 +194,8 @@ namespace NORLALIX.Business.SDK.CaCenter
             _reqPacket.BranchNo = branchNo;
             _reqPacket.Timestamp = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             _reqPacket.QueryFormat = queryFormat;
-            byte[] _nonceBytes = new byte[ 4 ];
-            using ( RandomNumberGenerator _rng = RandomNumberGenerator.Create() )
-            {
-                _rng.GetBytes( _nonceBytes );
-            }
-            // Random 32-bit value, so the nonce is a string between "0" and "4294967295".
-            _reqPacket.Nonce = BitConverter.ToUInt32( _nonceBytes, 0 ).ToString();
+            // The constructor has already set the nonce: a random 32-bit value, a string between
+            // "0" and "4294967295".
             JsonPacketWrapper.SetData<TData>(_reqPacket, dataField);
 
             // Signs after data, timestamp and nonce are in place so all of them are covered.
