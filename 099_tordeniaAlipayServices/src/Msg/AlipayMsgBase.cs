@@ -151,6 +151,32 @@ namespace tordenia.AlipayServices.Msg
             HttpContext.Current.Response.Write(result);
             HttpContext.Current.Response.End();
         }
+
+        /// <summary>
+        /// Escapes a value for use inside a quoted JSON string in the hand-built reply bodies; a
+        /// null value gives an empty string.
+        /// </summary>
+        protected static string JsonEscape(string value)
+        {
+            if (value == null) return string.Empty;
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(value.Length);
+            foreach (char c in value)
+            {
+                switch (c)
+                {
+                    case '"': sb.Append("\\\""); break;
+                    case '\\': sb.Append("\\\\"); break;
+                    case '\n': sb.Append("\\n"); break;
+                    case '\r': sb.Append("\\r"); break;
+                    case '\t': sb.Append("\\t"); break;
+                    default:
+                        if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
+                        else sb.Append(c);
+                        break;
+                }
+            }
+            return sb.ToString();
+        }
     }
 
     /// <summary>

@@ -53,28 +53,6 @@ namespace tordenia.AlipayServices.Msg
             return msg.ToString();
         }
 
-        private static string JsonEscape(string value)
-        {
-            if (value == null) return string.Empty;
-            System.Text.StringBuilder sb = new System.Text.StringBuilder(value.Length);
-            foreach (char c in value)
-            {
-                switch (c)
-                {
-                    case '"': sb.Append("\\\""); break;
-                    case '\\': sb.Append("\\\\"); break;
-                    case '\n': sb.Append("\\n"); break;
-                    case '\r': sb.Append("\\r"); break;
-                    case '\t': sb.Append("\\t"); break;
-                    default:
-                        if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
-                        else sb.Append(c);
-                        break;
-                }
-            }
-            return sb.ToString();
-        }
-
         /// <summary>
         /// Only logs the message and returns null, so no reply message is produced.
         /// </summary>
