@@ -37,10 +37,7 @@ namespace TordeNia.Common {
         /// 修改本机时间属性
         /// </summary>
         [DllImport("Kernel32.dll")]
-        public static extern void SetLocalTime(SystemTime st);
-
-        [DllImport("Kernel32.dll", EntryPoint = "SetLocalTime")]
-        private static extern bool SetLocalTimeResult(SystemTime st);
+        public static extern bool SetLocalTime(SystemTime st);
 
         /// <summary>
         /// 修改系统时期
@@ -56,7 +53,7 @@ namespace TordeNia.Common {
                 sysTime.Hour = (ushort) dateTime.Hour;
                 sysTime.Minute = (ushort) dateTime.Minute;
                 sysTime.Second = (ushort) dateTime.Second;
-                return SetLocalTimeResult(sysTime);
+                return SetLocalTime(sysTime);
             } catch {
                 return false;
             } finally {
