@@ -119,15 +119,24 @@ namespace PELVOTO.Charge.Web.Services
             if (string.IsNullOrEmpty(password)) throw new Exception("空密码不受支持");
 
 
-            string sql = string.Format(SQL_LOGIN_TEMPLATE, id, password.Replace("'", "''"));
-            DbContext db = _cm.GetDbContext();
-            var results = db.Query(sql);
-            if (results == null || results.Count() != 1 || results.Single().Psw != password)
+            if (!OperatorMatches(id, password))
             {
                 throw new Exception("密码错误");
             }
 
             return GenIdentifier(id, password);
+        }
+
+        /// <summary>
+        /// True when exactly one operator row has this id and password. Login passes the id text as
+        /// given, Valid the parsed number.
+        /// </summary>
+        private bool OperatorMatches(object id, string password)
+        {
+            string sql = string.Format(SQL_LOGIN_TEMPLATE, id, password.Replace("'", "''"));
+            DbContext db = _cm.GetDbContext();
+            var results = db.Query(sql);
+            return results != null && results.Count() == 1 && (string)results.Single().Psw == password;
         }
 
         private string GenIdentifier(string id, string password)
@@ -180,9 +189,7 @@ namespace PELVOTO.Charge.Web.Services
                 return false;
             }
             // The operator and password are checked against the store as Login does.
-            DbContext db = _cm.GetDbContext();
-            var results = db.Query(string.Format(SQL_LOGIN_TEMPLATE, operId, splited[1].Replace("'", "''")));
-            return results != null && results.Count() == 1 && (string)results.Single().Psw == splited[1];
+            return OperatorMatches(operId, splited[1]);
         }
 
         public virtual void Logout(string id)
