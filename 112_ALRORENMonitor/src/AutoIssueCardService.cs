@@ -52,8 +52,6 @@ namespace ALROREN.Monitor
             // IssueAllTime is an hour of the day, so with 3 the daily full-issue window runs from
             // 03:00 to 04:00 of the current day.
             int issueAllTime = Convert.ToInt32(ConfigurationManager.AppSettings["IssueAllTime"]);
-            DateTime dtBegin = DateTime.Today.AddHours(issueAllTime);
-            DateTime dtEnd = DateTime.Today.AddHours(issueAllTime + 1);
             AutoIssueCardsSoapClient cardSrvClient;
             try
             {
@@ -62,8 +60,8 @@ namespace ALROREN.Monitor
                     // Issuing new cards pauses inside the full-issue window so the two issue kinds
                     // do not run at the same time. The window is taken from the current day on
                     // every pass.
-                    dtBegin = DateTime.Today.AddHours(issueAllTime);
-                    dtEnd = DateTime.Today.AddHours(issueAllTime + 1);
+                    DateTime dtBegin = DateTime.Today.AddHours(issueAllTime);
+                    DateTime dtEnd = DateTime.Today.AddHours(issueAllTime + 1);
                     if (DateTime.Now > dtBegin && DateTime.Now < dtEnd)
                     {
                         Thread.Sleep(60000);
