@@ -588,9 +588,7 @@ UNION ALL SELECT * FROM vehicle WHERE PlateNo IN (SELECT PlateNo FROM vehicle GR
                 {
                     if (string.IsNullOrEmpty(planInIds))
                         return new List<ParkLot>();
-                    if (!string.IsNullOrEmpty(planInIds)) {
-                        sqlJF += string.Format(SQL_TEMPLATE_QUERY_PARKLOT12, SqlHint, plate, "pkIn.CardInId in(" + planInIds + ")");
-                    }
+                    sqlJF += string.Format(SQL_TEMPLATE_QUERY_PARKLOT12, SqlHint, plate, "pkIn.CardInId in(" + planInIds + ")");
                     if (!string.IsNullOrEmpty(sqlPlan)) {
                         sqlJF += sqlPlan;
                     }
