@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Net.Sockets;
 using System.Text;
@@ -18,6 +19,15 @@ namespace tordenia.UmsService
         /// </summary>
         public static string Receive(Socket socket, byte[] buffer)
         {
+            return Receive(socket, buffer, IsWholeJsonObject);
+        }
+
+        /// <summary>
+        /// Reads a GB2312 reply in chunks of the buffer's size until isComplete accepts the text
+        /// received so far or the peer closes the connection.
+        /// </summary>
+        public static string Receive(Socket socket, byte[] buffer, Func<string, bool> isComplete)
+        {
             MemoryStream received = new MemoryStream();
             string text = "";
             int length;
@@ -25,16 +35,25 @@ namespace tordenia.UmsService
             {
                 received.Write(buffer, 0, length);
                 text = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
-                try
+                if (isComplete(text))
                 {
-                    JObject.Parse(text);
                     break;
-                }
-                catch (JsonReaderException)
-                {
                 }
             }
             return text;
+        }
+
+        private static bool IsWholeJsonObject(string text)
+        {
+            try
+            {
+                JObject.Parse(text);
+                return true;
+            }
+            catch (JsonReaderException)
+            {
+                return false;
+            }
         }
     }
 }

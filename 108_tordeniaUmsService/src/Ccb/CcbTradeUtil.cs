@@ -567,7 +567,6 @@ namespace tordenia.UmsService.Ccb
             {
                 Socket server = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 byte[] recvStringBytes = new byte[4096];
-                int receiveCnt = 0;
                 // Direct mode sends GB2312 XML to the outreach client; API mode wraps the XML in
                 // JSON for the Java proxy.
                 if (!enableApiMode)
@@ -592,18 +591,7 @@ namespace tordenia.UmsService.Ccb
                     Logger.GetRoot().Info(string.Format("正在向中国建设银行外联平台发送请求: {0}", sendString));
                     byte[] sendStringBytes = Encoding.GetEncoding("GB2312").GetBytes(sendString);
                     server.Send(sendStringBytes);
-                    using (MemoryStream recvStream = new MemoryStream())
-                    {
-                        while ((receiveCnt = server.Receive(recvStringBytes, recvStringBytes.Length, SocketFlags.None)) > 0)
-                        {
-                            recvStream.Write(recvStringBytes, 0, receiveCnt);
-                            recvString = Encoding.GetEncoding("GB2312").GetString(recvStream.ToArray());
-                            if (IsCompleteXml(recvString))
-                            {
-                                break;
-                            }
-                        }
-                    }
+                    recvString = JavaProxyReply.Receive(server, recvStringBytes, IsCompleteXml);
                 }
                 else
                 {
