@@ -26,10 +26,7 @@ namespace tordenia.UmsService.PosB2C
 				if (_posB2CAccessTokenManager == null || !_posB2CAccessTokenManager._isRunning)
 				{
 					_posB2CAccessTokenManager = new PosB2CAccessTokenManager();
-					lock (_posB2CAccessTokenManager)
-					{
-						_posB2CAccessTokenManager.Start();
-					}
+					_posB2CAccessTokenManager.Start();
 				}
 				return _posB2CAccessTokenManager;
 			}
