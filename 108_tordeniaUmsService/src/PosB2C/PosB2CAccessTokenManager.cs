@@ -173,8 +173,6 @@ namespace tordenia.UmsService.PosB2C
 				{
 					// Entries are keyed by AppKey, and lookups in GetAccessToken use the appid key
 					// from AppList, so these must match for the cache to hit.
-					if (AccessTokenList == null)
-						AccessTokenList = new Dictionary<string, PosB2CAccessToken>();
 					if (AccessTokenList.ContainsKey(appUser.AppKey))
 						AccessTokenList[appUser.AppKey] = accessToken;
 					else
