@@ -141,8 +141,7 @@ namespace tordenia.os.CATone.Invoice
                     foreach (EInvoiceModel item in listNoticeFailed)
                     {
                         var itemToAdd = item;
-                        lock (_listLock)
-                            _list.Enqueue(itemToAdd);
+                        Add(itemToAdd);
                     }
                 }
             } 

@@ -96,7 +96,7 @@ namespace tordenia.os.CATone.Invoice
 								continue;
 						}
 
-						lock (NoticeList) { NoticeList.Enqueue(order); }
+						Add(order);
 					}
 				}
             }
@@ -141,7 +141,7 @@ namespace tordenia.os.CATone.Invoice
                     // toward the current pass.
                     if (order.NextOpenEInvoiceTime != null && order.NextOpenEInvoiceTime.Value > DateTime.Now)
                     {
-                        lock (NoticeList) { NoticeList.Enqueue(order); }
+                        Add(order);
                         continue;
                     }
 
@@ -162,7 +162,7 @@ namespace tordenia.os.CATone.Invoice
                             Logger.GetRoot().Error(string.Format("自动开票失败【{0},{1},{2}】，1小时后到发票平台同步开票结果：{3}", order.AreaID, order.OrderNo, order.EInvoiceID, result.ErrMsg));
                             order.NextOpenEInvoiceTime = DateTime.Now.AddHours(1);
                             OrderDao.UpdateNoticeResult(order.AreaID, order.OrderNo, (int)OpenInvoiceResult.开票异常);
-                            lock (NoticeList) { NoticeList.Enqueue(order); }
+                            Add(order);
                         }
                         else
                         {

@@ -87,7 +87,7 @@ namespace tordenia.os.CATone.Order
                 {
                     foreach (var item in list)
                     {
-                        lock (NoticeList) { NoticeList.Enqueue(item); }
+                        Add(item);
                     }
                 }
             }
@@ -135,7 +135,7 @@ namespace tordenia.os.CATone.Order
                     if (order.AutoRefundTime > DateTime.Now)
                     {
                         ///延迟退款
-                        lock (NoticeList) { NoticeList.Enqueue(order); }
+                        Add(order);
                         continue;
                     }
                     //退款
@@ -153,7 +153,7 @@ namespace tordenia.os.CATone.Order
                     }
                     else
                     {
-                        lock (NoticeList) { NoticeList.Enqueue(order); }
+                        Add(order);
                         order.AutoRefundTimes++;
                     }
                 }

@@ -99,7 +99,7 @@ namespace tordenia.os.CATone.Order
                 {
                     foreach (var order in orders)
                     {
-                        lock (NoticeList) { NoticeList.Enqueue(order); }
+                        Add(order);
                     }
                 }
             }
@@ -159,7 +159,7 @@ namespace tordenia.os.CATone.Order
                         }
                         else
                         {
-                            lock (NoticeList) { NoticeList.Enqueue(order); }
+                            Add(order);
                             // The counter is raised after requeueing; both refer to the same
                             // object, so the next attempt sees the new count.
                             order.NoticeParkTimes++;
@@ -174,7 +174,7 @@ namespace tordenia.os.CATone.Order
                     if (null != order)
                     {
                         order.NoticeParkTimes++;
-                        lock (NoticeList) { NoticeList.Enqueue(order); }
+                        Add(order);
                     }
                 }
 
