@@ -18,6 +18,17 @@ namespace tordenia.os.CATone.Guest
     public class GuestBusiness : GuestService
     {
         private static readonly Random OrderNoRandom = new Random();
+
+        /// <summary>
+        /// A new order number: the current time followed by a random key from the shared Random.
+        /// </summary>
+        private static string NewOrderNo()
+        {
+            int RandKey;
+            lock (OrderNoRandom) RandKey = OrderNoRandom.Next(99999);
+            return DateTime.Now.ToString("yyyyMMddHHmmssms" + RandKey);
+        }
+
         private GuestOrderDao _guestMapDao;
         private MsgDao _msgDao;
         private UserDao _userDao;
@@ -203,10 +214,7 @@ namespace tordenia.os.CATone.Guest
                         throw new CAException(validateGuest.Code, "访客校验失败");
                     }
 
-                    int RandKey;
-                    lock (OrderNoRandom) RandKey = OrderNoRandom.Next(99999);
-
-                    guestOrder.OrderNo = DateTime.Now.ToString("yyyyMMddHHmmssms" + RandKey);
+                    guestOrder.OrderNo = NewOrderNo();
                     guestOrder.Qrcode = "";
 
                     this.GuestOrderDao.AddGuestOrder(guestOrder);
@@ -644,10 +652,7 @@ namespace tordenia.os.CATone.Guest
 
                 model.OrderStatus = orderStatus;
 
-                int RandKey;
-                lock (OrderNoRandom) RandKey = OrderNoRandom.Next(99999);
-
-                string orderNo = DateTime.Now.ToString("yyyyMMddHHmmssms" + RandKey);
+                string orderNo = NewOrderNo();
 
                 if (msgId > 0 && msg == null)
                 {
