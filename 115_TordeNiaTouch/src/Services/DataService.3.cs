@@ -16,15 +16,16 @@ namespace TordeNia.Touch.Services
             string SQL_HEAD = "";
             if (!string.IsNullOrEmpty(name))
             {
-                // A '%' goes before every character, so "AB" becomes "%A%B". This matches names
-                // containing those characters in order with anything between them, but not after
-                // the last one.
+                // A '%' goes before every character and one more is appended, so "AB" becomes
+                // "%A%B%". This matches names containing those characters in order with anything
+                // between or after them.
                 char[] charNameVal = name.ToCharArray();
                 foreach (char charName in charNameVal)
                 {
                     SQL_HEAD += "%" + charName;
                 }
             }
+            SQL_HEAD += "%";
 
             // The outer query replaces a missing name or floor with a placeholder text and missing
             // coordinates with 0. It joins back on the space name, so spaces sharing a name can
@@ -67,8 +68,8 @@ f.ThumbImageData,f.MapNo,( case  when f.X IS NULL  then 0 else f.X end  ) as X,
                 left join PLS_MapRoad R on A.MapNo=R.MapNo ) C on c.MapNo=b.MapNo
                     ) F    on f.ParkLotName=h.Name";
             // Placeholder {0} receives SqlHint after the status table alias, and {1} receives the
-            // escaped pattern. An empty name gives an empty pattern, which matches only empty
-            // names.
+            // escaped pattern. An empty name gives the pattern "%", which matches every non-null
+            // name.
             string strSqlNoFix = string.Format(SQL, SqlHint, EscapeSqlLiteral(SQL_HEAD));
 
             IEnumerable<dynamic> data = null;
@@ -91,6 +92,7 @@ f.ThumbImageData,f.MapNo,( case  when f.X IS NULL  then 0 else f.X end  ) as X,
                     SQL_HEAD += "%" + charName;
                 }
             }
+            SQL_HEAD += "%";
 
             // Only spaces with Status=1 are returned.
             string SQL = String.Format("{0} where B.GroupName like '{1}' and A.Status=1", SQL_GROUPSTATUS, EscapeSqlLiteral(SQL_HEAD));
