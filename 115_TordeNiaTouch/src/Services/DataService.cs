@@ -133,12 +133,14 @@ namespace TordeNia.Touch.Services
                 data = ctx.Query(sql).FirstOrDefault();
             }
 
+            if (data == null)
+                return null;
             return ConvertToGroup(data);
         }
 
         /// <summary>
-        /// Expects a row. GetByGroupNo passes null when no group matches the map and group number,
-        /// and the first member access on a null dynamic throws.
+        /// Expects a row. GetByGroupNo returns null without calling this when no group matches the
+        /// map and group number, since a member access on a null dynamic throws.
         /// </summary>
         CarGroup ConvertToGroup(dynamic dy)
         {
