@@ -167,7 +167,6 @@ namespace TordeNia.Touch
         /// </summary>
         public string GetXmlValue(string xmlContent, string _nodes, string xmlKey)
         {
-            string str = this.sam.ApplyHZNotice("body");
             string innerText = "";
             XmlDocument document = new XmlDocument();
             // A null resolver keeps external DTDs and entities from being fetched.
