@@ -27,10 +27,18 @@ namespace TordeNia.Touch.Common
             {
                 Sy += Empty.PadLeft(8, ' ');
             }
+            else
+            {
+                Sy = Sy + model.POSID;
+            }
             //操作人员号 8
             if (model.STAFFID == null || model.STAFFID == "")
             {
                 Sy += Empty.PadLeft(8, ' ');
+            }
+            else
+            {
+                Sy = Sy + model.STAFFID;
             }
             // PAYTYPE goes in verbatim. A null value adds nothing, because string concatenation
             // treats null as empty.
