@@ -27,7 +27,7 @@ namespace TordeNia.Touch.UI.CarFinding
         /// <summary>
         /// Set once the QR code has been fetched, so later taps on the null-plate payment button
         /// reuse the shown code instead of asking the cloud service again; reset to false on Loaded
-        /// only in mode "1".
+        /// only in mode "1", and when switching back to plate entry.
         /// </summary>
         private bool Codedisplay = false;//防止每次点击直接缴费都调用云接口
 
@@ -46,6 +46,7 @@ namespace TordeNia.Touch.UI.CarFinding
         {
             InitializeComponent();
             Loaded += Navigator_Loaded;
+            Unloaded += (s, e) => PaperSerial.QRCodePoll = false;
             // In payment mode the search toggle images stay hidden from construction, before
             // Loaded runs.
             if (DeviceContext.Current.FindPlate == "1")
@@ -249,6 +250,7 @@ namespace TordeNia.Touch.UI.CarFinding
                         _userKeyBoard.OkButton.IsEnabled = true;
                 }
             });
+            plKeys.Children.Clear();
             plKeys.Children.Add(_userKeyBoard);
         }
 
@@ -264,6 +266,8 @@ namespace TordeNia.Touch.UI.CarFinding
             parkPlate1.Visibility = Visibility.Visible;
             parkPlate.Visibility = Visibility.Visible;
             QrCodeTitle.Visibility = Visibility.Hidden; QrCodeByde.Visibility = Visibility.Hidden;
+            PaperSerial.QRCodePoll = false;
+            Codedisplay = false;
             _userKeyBoard.SetLine2DisableButton(new List<string> { "I", "O" });
         }
 
@@ -346,7 +350,7 @@ namespace TordeNia.Touch.UI.CarFinding
         {
             JObject jo = (JObject)obj;
             string sql = "select NoticeContent  from  Pub_CloudAsyncNotice where NoticeKey='" + jo["DeviceID"].ToString().Replace("'", "''") + "' and NoticeType='1'";
-            while (PaperSerial.QRCodePoll)
+            while (PaperSerial.QRCodePoll && thrOrder == Thread.CurrentThread)
             {
                 Thread.Sleep(1000);
                 string plate = new ServiceFactory().CreateDataService().ExcuteSqlOneValue(sql);
