@@ -195,8 +195,8 @@ namespace TordeNia.Touch.UI.CarFinding
                     {
                         try
                         {
-                            // OK is disabled before searching to block a double tap, and nothing
-                            // in this handler enables it again.
+                            // OK is disabled before searching to block a double tap, and is
+                            // enabled again when the handler ends.
                             this._userKeyBoard.OkButton.IsEnabled = false;
                             if (DeviceContext.Current.FindPlate == "2")
                             {
@@ -248,6 +248,10 @@ namespace TordeNia.Touch.UI.CarFinding
                             MessageBox.Show(ex.Message);
                             Log(ex.StackTrace);
                         }
+                        finally
+                        {
+                            this._userKeyBoard.OkButton.IsEnabled = true;
+                        }
                     }
                     else
                     {
@@ -288,11 +292,10 @@ namespace TordeNia.Touch.UI.CarFinding
             // an empty box.
             this.txtPlate.Text = "";
             this.InitPlate();
+            // The mode is reset to "0" before InitUI's simulated click, which may then select "2".
+            DeviceContext.Current.FindPlate = "0";
             // InitUI needs the keyboard, so InitPlate must run first.
             this.InitUI();
-            // The mode is reset to "0" after InitUI's simulated click, which overrides "2" when
-            // only bay search is enabled.
-            DeviceContext.Current.FindPlate = "0";
         }
 
         /// <summary>
