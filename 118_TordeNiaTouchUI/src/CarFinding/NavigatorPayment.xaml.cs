@@ -81,6 +81,8 @@ namespace TordeNia.Touch.UI.CarFinding
         {
             txtPlate.Text = "";
             btnParkPay.Width = 180;
+            if (_userKeyBoard != null)
+                plKeys.Children.Remove(_userKeyBoard);
             InitPlate();
             _userKeyBoard.SetLine2DisableButton(new List<string> { "I", "O" });
             ParkKeys.Visibility = Visibility.Visible;
