@@ -687,8 +687,8 @@ namespace TordeNia.Touch.UI
                     {
                         // The recorder is created only if none exists.
                         // StopRecordingFromSounddevice_Client nulls it only when it had started. A
-                        // recorder whose Start returned false therefore stays assigned, and later
-                        // calls will not replace it.
+                        // recorder whose Start returned false is released here, so a later call
+                        // creates a new one.
                         if (m_Recorder_Client == null)
                         {
                             m_Recorder_Client = new Recorder();
@@ -707,6 +707,12 @@ namespace TordeNia.Touch.UI
                                 {
                                     m_JitterBufferClientRecording.Start();
                                 }
+                            }
+                            else
+                            {
+                                m_Recorder_Client.DataRecorded -= new Recorder.DelegateDataRecorded(OnDataReceivedFromSoundcard_Client);
+                                m_Recorder_Client.RecordingStopped -= new Recorder.DelegateStopped(OnRecordingStopped_Client);
+                                m_Recorder_Client = null;
                             }
                         }
                     }
@@ -954,6 +960,12 @@ namespace TordeNia.Touch.UI
         private void OnClientDisconnected(TCPClient client, string info)
         {
             StopPlayingToSounddevice_Client();
+            StopRecordingFromSounddevice_Client();
+            btnSpeaker.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                btnSpeaker.Content = "语音呼叫";
+                BtnPay.Visibility = Visibility.Visible;
+            }));
             if (m_Client != null)
             {
                 m_Client.ClientConnected -= new TCPClient.DelegateConnection(OnClientConnected);
