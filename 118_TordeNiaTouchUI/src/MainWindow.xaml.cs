@@ -767,7 +767,7 @@ namespace TordeNia.Touch.UI
 
             this.Dispatcher.Invoke(new Action(() =>
             {
-                if (frame.NavigationService.Source.ToString().EndsWith(";component/Default.xaml") || frame.NavigationService.Source.ToString().EndsWith("Default.xaml") && !PaperSerial.IsPayPage)
+                if ((frame.NavigationService.Source.ToString().EndsWith(";component/Default.xaml") || frame.NavigationService.Source.ToString().EndsWith("Default.xaml")) && !PaperSerial.IsPayPage)
                 {
                     IsHome = true;
                 }
