@@ -264,13 +264,13 @@ namespace TordeNia.Touch.UI.Maintain
                         //三次退币250
                         else if (icount == 2 && n == 2)
                         {
-                            // In the third of three rounds the same rule applies with 500 in place
-                            // of 250.
+                            // In the third of three rounds a hopper gets the amount above 500 only
+                            // if its last reported count is exactly 250; otherwise it gets 0.
                             int yuancons2 = 0;
                             int jiaoconss2 = 0;
-                            if (_yuanCount == 500)
+                            if (_yuanCount == 250)
                                 yuancons2 = yuanCon - 500;
-                            if (_jiaoCount == 500)
+                            if (_jiaoCount == 250)
                                 jiaoconss2 = jiaoCon - 500;
                             Thread.Sleep(4000);
                             if (!CoinsChange(yuancons2, jiaoconss2))
@@ -278,9 +278,17 @@ namespace TordeNia.Touch.UI.Maintain
                         }
                         else
                         {
-                            // The middle round of a three-round payout comes here and asks again
-                            // for up to 250 per hopper.
-                            if (!CoinsChange(yiEnable, Nenable))
+                            // The first round asks for up to 250 per hopper. The middle round of a
+                            // three-round payout asks for the rest up to 250, only from a hopper
+                            // whose last reported count is exactly 250.
+                            int yuancons2 = yiEnable;
+                            int jiaoconss2 = Nenable;
+                            if (n == 1)
+                            {
+                                yuancons2 = _yuanCount == 250 ? Math.Min(yuanCon - 250, 250) : 0;
+                                jiaoconss2 = _jiaoCount == 250 ? Math.Min(jiaoCon - 250, 250) : 0;
+                            }
+                            if (!CoinsChange(yuancons2, jiaoconss2))
                                 return;
                         }
                     }
@@ -456,10 +464,11 @@ namespace TordeNia.Touch.UI.Maintain
             //结束请按结束按钮
             if (btnCaseTuiBi.IsEnabled)
             {
-                // While the payout button is still enabled, no payout or empty has run. Zeroing
-                // the coin withdraw boxes keeps unpaid requests out of the record.
-                txtCoinsYuanQu.Text = "0";
-                txtCoinsJiaoQu.Text = "0";
+                // While the payout button is still enabled, no payout or empty has completed.
+                // Setting the coin withdraw boxes to the counts actually paid keeps unpaid
+                // requests out of the record.
+                txtCoinsYuanQu.Text = _yuanHe.ToString();
+                txtCoinsJiaoQu.Text = _jiaoHe.ToString();
                 txtCoinsQu.Text = "0";
             }
 
