@@ -36,6 +36,7 @@ namespace TordeNia.Touch.UI.Maintain
         /// </summary>
         private bool _isZhi;
         private AsyncEnrolldelegate _aed;
+        private int _kaBRunning;
         public MainTain()
         {
             InitializeComponent();
@@ -116,6 +117,10 @@ namespace TordeNia.Touch.UI.Maintain
         {
             // KaB polls for about five seconds, so it runs on a thread-pool thread through
             // BeginInvoke to keep the UI responsive. AsyncCallbackImpl completes the call.
+            if (Interlocked.CompareExchange(ref _kaBRunning, 1, 0) != 0)
+            {
+                return;
+            }
             _aed = KaB;
             AsyncCallback asyncCallback = new AsyncCallback(AsyncCallbackImpl);
             _aed.BeginInvoke(asyncCallback, null);
@@ -128,12 +133,20 @@ namespace TordeNia.Touch.UI.Maintain
                 AsyncEnrolldelegate fnEnrolldelegate =
                     (AsyncEnrolldelegate)ar.AsyncDelegate;
                 // EndInvoke finishes the BeginInvoke call. Any exception thrown inside KaB is
-                // rethrown here and then discarded by the catch.
+                // rethrown here, shown to the operator, and the countdown is restarted.
                 int result = fnEnrolldelegate.EndInvoke(iar);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                ShowMessageBox(string.Format("开闭钞口失败：{0}", ex.Message));
+                Dispatcher.Invoke(new Action(() =>
+                {
+                    _timer.Start();
+                }));
+            }
+            finally
+            {
+                Interlocked.Exchange(ref _kaBRunning, 0);
             }
         }
         /// <summary>
