@@ -351,22 +351,29 @@ namespace TordeNia.Touch.UI.Maintain
         private void BtnCaseSave_OnClick(object sender, RoutedEventArgs e)
         {
             // The capacity checks come before TryParse, and Convert.ToInt32 throws on text that is
-            // not a number. Any such exception escapes this handler, since the handler has no
-            // try/catch.
-            if (Convert.ToInt32(txt5JiaoCun.Text) + Convert.ToInt32(txt5Jiao.Text) > _modelDevice.Coin_Out_U_05)
+            // not a number. Any such exception is caught here and shown as an input-format error.
+            try
             {
-                ShowMessageBox("已经超过硬币箱存储容量");
+                if (Convert.ToInt32(txt5JiaoCun.Text) + Convert.ToInt32(txt5Jiao.Text) > _modelDevice.Coin_Out_U_05)
+                {
+                    ShowMessageBox("已经超过硬币箱存储容量");
+                    return;
+                }
+
+                if (Convert.ToInt32(txtyuan.Text) + Convert.ToInt32(txtyuanCun.Text) > _modelDevice.Coin_Out_U_1)
+                {
+                    ShowMessageBox("已经超过硬币箱存储容量");
+                    return;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log(ex.StackTrace);
+                ShowMessageBox("输入格式错误！");
                 return;
             }
 
-            if (Convert.ToInt32(txtyuan.Text) + Convert.ToInt32(txtyuanCun.Text) > _modelDevice.Coin_Out_U_1)
-            {
-                ShowMessageBox("已经超过硬币箱存储容量");
-                return;
-            }
-
-            // If either parse fails, the input goes on to the confirmation step unchecked, and
-            // PrintAndSave then reports the format error.
+            // Both deposit boxes hold numbers here, since the checks above refuse any other text.
             int input5Jiao = -1;
             int input1Yuan = 0;
             if (int.TryParse(txt5JiaoCun.Text, out input5Jiao) && int.TryParse(txtyuanCun.Text, out input1Yuan))
