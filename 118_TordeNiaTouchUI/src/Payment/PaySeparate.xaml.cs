@@ -19,6 +19,8 @@ namespace TordeNia.Touch.UI.Payment
         {
             if (e.Content != this) return;
             System.Windows.Application.Current.LoadCompleted -= OnLoadCompleted;
+            // the paid cash page leaves the journal, so going back does not price the car again
+            NavigationService.RemoveBackEntry();
             var reply = e.ExtraData as JObject;
             if (reply != null)
                 lstResult.ItemsSource = reply.Properties().Select(p => p.Name + "：" + p.Value).ToList();

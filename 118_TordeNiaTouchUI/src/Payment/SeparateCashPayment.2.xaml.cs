@@ -227,11 +227,14 @@ namespace TordeNia.Touch.UI.Payment
                             Coins = 0; Paper5 = 0; Paper10 = 0; Paper20 = 0; Yuan = 0; Jiao = 0; JiaoCount = 0; YuanCount = 0;
                             Log("999,返回主页面");
                             PollOff = false;
-                            this.Dispatcher.Invoke(new Action(() =>
+                            if (park_Record.flag != 1)
                             {
-                                string uri = string.Format("\\Default.xaml");
-                                _ns.Navigate(new Uri(uri, UriKind.Relative));
-                            }));
+                                this.Dispatcher.Invoke(new Action(() =>
+                                {
+                                    string uri = string.Format("\\Default.xaml");
+                                    _ns.Navigate(new Uri(uri, UriKind.Relative));
+                                }));
+                            }
                             
                         }
                       
