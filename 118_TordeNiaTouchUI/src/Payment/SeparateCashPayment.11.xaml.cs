@@ -1,5 +1,5 @@
 // Written for the build: the members of the cash page that part 4 uses and no part holds: the e-invoice paths, the
-// coupon text queued for the voice prompt, and the stock-update result the change paths test.
+// coupon text queued for the voice prompt and the state of the voice thread.
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Controls;
@@ -18,9 +18,6 @@ namespace TordeNia.Touch.UI.Payment
         /// <summary>Set when the voice thread has ended; while it runs, soundThreadExitEvent wakes it for new text.</summary>
         private bool _soundThreadIsExit;
         private readonly AutoResetEvent soundThreadExitEvent = new AutoResetEvent(false);
-
-        /// <summary>Whether the device's coin stock was updated after the whole-yuan change.</summary>
-        private bool _up;
     }
 
     /// <summary>Texts waiting for the voice prompt.</summary>

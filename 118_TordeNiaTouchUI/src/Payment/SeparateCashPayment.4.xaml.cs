@@ -707,9 +707,8 @@ namespace TordeNia.Touch.UI.Payment
                             PrintClass print = new PrintClass(park_Record, _payRocord);
                             print.PrintType = 1;
                             print.Contype = 1;
-                            // This tests _up, the field also used in the whole-yuan path, not
-                            // _downs from this branch.
-                            if (_up == false)
+                            // This tests _downs, the stock update result from this branch.
+                            if (_downs == false)
                             {
                                 SmallTicketOrInvoice(_payRocord.parkname, Convert.ToDecimal(park_Record.FeeAmount2),
                                   _payRocord.orderNo, print, null);
@@ -933,11 +932,14 @@ namespace TordeNia.Touch.UI.Payment
             catch (Exception ex)
             {
                 // On an exception, the counters are not reset, and the start screen is opened
-                // straight from this thread.
+                // on the UI thread.
                 Log("找零方法" + ex.Message);
-                this._ns.RemoveBackEntry();
-                string url = string.Format("\\Default.xaml");
-                this._ns.Navigate(new Uri(url, UriKind.Relative));
+                Dispatcher.Invoke(new Action(() =>
+                {
+                    this._ns.RemoveBackEntry();
+                    string url = string.Format("\\Default.xaml");
+                    this._ns.Navigate(new Uri(url, UriKind.Relative));
+                }));
             }
         }
         #endregion
