@@ -380,7 +380,7 @@ namespace TordeNia.Touch.UI.Payment
                        // is nothing returned by coins: the shortfall is recorded, a refund row may
                        // be written and the page goes back to the start. Otherwise CoinsChange
                        // pays it out below.
-                       if (refundAmount > 20 && Convert.ToInt32(this.ShouldFindAmount.Content) > 20)
+                       if (refundAmount > 20 && Convert.ToInt32(this.ShouldFindAmount.Dispatcher.Invoke(new Func<object>(() => this.ShouldFindAmount.Content))) > 20)
                        {
                                //播放非正常交费的语音
                                String MyAppPath2 = "voice/交费失败.wav";
@@ -560,11 +560,14 @@ namespace TordeNia.Touch.UI.Payment
                                _disTimer.Tick -= disTimer_Tick;
                                // Removes the history entry so Back cannot return to this page
                                // after navigating home.
-                               _ns.RemoveBackEntry();
+                               this.Dispatcher.Invoke(new Action(delegate
+                               {
+                                   _ns.RemoveBackEntry();
 
 
-                               string u = string.Format("\\Default.xaml");
-                               this._ns.Navigate(new Uri(u, UriKind.Relative));
+                                   string u = string.Format("\\Default.xaml");
+                                   this._ns.Navigate(new Uri(u, UriKind.Relative));
+                               }));
 
 
 
