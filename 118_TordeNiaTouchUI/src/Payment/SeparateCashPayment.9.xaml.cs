@@ -68,15 +68,17 @@ namespace TordeNia.Touch.UI.Payment
                     palyer.Play();
                     Thread.Sleep(300);
                 }
-                // The reversal call dereferences _payRocord before the null check below, so that
-                // check only chooses the log text; a null order throws here.
-                var backBill = CaCenterUtil.ChargeMember(ChargeUrl, sign, _payRocord.orderNo, _payRocord.credentialtype.ToString(), _payRocord.credential);
-                if (backBill.Status)
+                // The reversal call is made only when a current order is set.
+                if (_payRocord != null)
                 {
-                    if (_payRocord != null)
-                        SeparateCashPayment.Log("车牌号：" + _payRocord.carno + "，订单号：" + _payRocord.orderNo + "缴费失败，会员冲正成功！");
-                    else
-                        SeparateCashPayment.Log("缴费失败，会员冲正成功");
+                    var backBill = CaCenterUtil.ChargeMember(ChargeUrl, sign, _payRocord.orderNo, _payRocord.credentialtype.ToString(), _payRocord.credential);
+                    if (backBill.Status)
+                    {
+                        if (_payRocord != null)
+                            SeparateCashPayment.Log("车牌号：" + _payRocord.carno + "，订单号：" + _payRocord.orderNo + "缴费失败，会员冲正成功！");
+                        else
+                            SeparateCashPayment.Log("缴费失败，会员冲正成功");
+                    }
                 }
                 bool inserted = new ServiceFactory().CreateDataService().insertPark_Record(park_Record);
                 ShowMessageBox("缴费失败，退币成功！");
@@ -183,15 +185,17 @@ namespace TordeNia.Touch.UI.Payment
                 palyer = new System.Media.SoundPlayer(filePath);
                 palyer.Play();
                 Thread.Sleep(300);
-                // As in the member path, _payRocord is dereferenced here before the null check
-                // inside the success branch.
-                var backBill = CaCenterUtil.ChargeMember(ChargeUrl, sign, _payRocord.orderNo, _payRocord.credentialtype.ToString(), _payRocord.credential);
-                if (backBill.Status)
+                // As in the member path, the reversal call is made only when a current order is set.
+                if (_payRocord != null)
                 {
-                    if (_payRocord != null)
-                        SeparateCashPayment.Log("车牌号：" + _payRocord.carno + "，订单号：" + _payRocord.orderNo + "会员冲正成功");
-                    else
-                        SeparateCashPayment.Log("会员冲正成功");
+                    var backBill = CaCenterUtil.ChargeMember(ChargeUrl, sign, _payRocord.orderNo, _payRocord.credentialtype.ToString(), _payRocord.credential);
+                    if (backBill.Status)
+                    {
+                        if (_payRocord != null)
+                            SeparateCashPayment.Log("车牌号：" + _payRocord.carno + "，订单号：" + _payRocord.orderNo + "会员冲正成功");
+                        else
+                            SeparateCashPayment.Log("会员冲正成功");
+                    }
                 }
                 ShowMessageBox("缴费失败，退币成功！");
             }
@@ -289,7 +293,7 @@ namespace TordeNia.Touch.UI.Payment
             // replay side must read that format.
             return "insert into  Park_SelfChargeRecord(CardNo,WorkStationNo,ChargeTime,FeeAmount,ActAmount,DipenseAmount,ActDispenseAmount,PayType,flag,InCash20,InCash10,InCash5,InCoin1,InCoin2,OutCoin1,OutCoin2,Park_InDatadetailAutoID,RecordOrder)values('" + SqlText(park_Record.CardNo)
                 + "','" + SqlText(park_Record.WorkStationNo) + "','" + park_Record.ChargeTime + "','" + park_Record.FeeAmount + "','" + park_Record.ActAmount + "','" + park_Record.DipenseAmount + "','" + park_Record.ActDispenseAmount + "','" + park_Record.PayType + "','" + park_Record.flag + "','"
-                + park_Record.InCash20 + "','" + park_Record.InCash10 + "','" + park_Record.InCash5 + "','" + park_Record.InCoin1 + "','" + park_Record.InCoin2 + "','" + park_Record.OutCoin1 + "','" + park_Record.OutCoin2 + "','" + SqlText(_payRocord.cardInId) + "','" + SqlText(_payRocord.orderNo) + "')";
+                + park_Record.InCash20 + "','" + park_Record.InCash10 + "','" + park_Record.InCash5 + "','" + park_Record.InCoin1 + "','" + park_Record.InCoin2 + "','" + park_Record.OutCoin1 + "','" + park_Record.OutCoin2 + "','" + SqlText(_payRocord != null ? (object)_payRocord.cardInId : null) + "','" + SqlText(_payRocord != null ? (object)_payRocord.orderNo : null) + "')";
         }
 
         /// <summary>
