@@ -311,9 +311,9 @@ namespace TordeNia.Touch.UI.Payment
                         AmountReceived.Content = "0";//已收金额
                         AmountFound.Content = "0";//已付金额
                     }));
-                    // This is an exact string match, so a fee returned as "0" reaches the cash
-                    // flow here; only "0.00" stops it. The earlier check accepts both forms.
-                    if (obj["parkcost"].ToString() == "0.00")
+                    // This is an exact string match on "0.00" and "0", the same two forms the
+                    // earlier check accepts.
+                    if (obj["parkcost"].ToString() == "0.00" || obj["parkcost"].ToString() == "0")
                     {
                         Dispatcher.Invoke(new Action(delegate()
                         {
