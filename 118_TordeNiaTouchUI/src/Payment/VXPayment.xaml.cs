@@ -435,8 +435,8 @@ namespace TordeNia.Touch.UI.Payment
                                         Model_SelfServiceDevice modelDevice = this._modelDevice;
                                         PrintClass print = new PrintClass();
                                         print.CarNumber = _payRocord.numno;
-                                        print.StartTime = _payRocord.entertime.ToString("yyyy-MM-dd hh:mm:ss");
-                                        print.ChargeTime = parkRecord.ChargeTime.ToString("yyyy-MM-dd hh:mm:ss");
+                                        print.StartTime = _payRocord.entertime.ToString("yyyy-MM-dd HH:mm:ss");
+                                        print.ChargeTime = parkRecord.ChargeTime.ToString("yyyy-MM-dd HH:mm:ss");
                                         print.FoldPrice = _payRocord.parkcost.ToString();
                                         print.ReceivablesPrice = Convert.ToDecimal(parkRecord.ActAmount).ToString();
                                         // The discount is the parking cost minus the amount paid.
