@@ -1078,6 +1078,9 @@ namespace TordeNia.Touch.UI.Payment
 
         private void ReloadPage_Click(object sender, RoutedEventArgs e)
         {
+            Release();
+            if (this._paperShao != null) this._paperShao.Abort();
+            this._boErweima = true;
             Init();
         }
     }
