@@ -648,11 +648,11 @@ namespace TordeNia.Touch.UI
                         {
                             #region 更新设备的状态
 
-                            // Because the tests are joined with ||, the state becomes Ready if any
-                            // one of the four labels lacks "失败". Only all four failing keeps the
+                            // Because the tests are joined with &&, the state becomes Ready only if
+                            // none of the four labels contains "失败". Any failure keeps the
                             // stored state. Hidden cash labels keep their initial text, which
-                            // contains no "失败", so on a non-cash kiosk this test always passes.
-                            if (!laZhiBi.Content.ToString().Contains("失败") || !laDaYin.Content.ToString().Contains("失败") || !laYingBiShi.Content.ToString().Contains("失败") || !laYingBiMk2.Content.ToString().Contains("失败"))
+                            // contains no "失败", so on a non-cash kiosk only the printer label decides.
+                            if (!laZhiBi.Content.ToString().Contains("失败") && !laDaYin.Content.ToString().Contains("失败") && !laYingBiShi.Content.ToString().Contains("失败") && !laYingBiMk2.Content.ToString().Contains("失败"))
                             {
                                 string wsCode = ConfigurationManager.AppSettings["wsNo"];
                                 var selfDeviceService = new ServiceFactory().CreateDataService().FindSelfDevice(wsCode);
@@ -683,9 +683,9 @@ namespace TordeNia.Touch.UI
                         Dispatcher.Invoke(new Action(() =>
                         {
                             #region 更新设备的状态
-                            // This has the same || rule as the normal path. Here the record from
+                            // This has the same && rule as the normal path. Here the record from
                             // FindSelfDevice is not null-checked before CurrentState is set.
-                            if (!laZhiBi.Content.ToString().Contains("失败") || !laDaYin.Content.ToString().Contains("失败") || !laYingBiShi.Content.ToString().Contains("失败") || !laYingBiMk2.Content.ToString().Contains("失败"))
+                            if (!laZhiBi.Content.ToString().Contains("失败") && !laDaYin.Content.ToString().Contains("失败") && !laYingBiShi.Content.ToString().Contains("失败") && !laYingBiMk2.Content.ToString().Contains("失败"))
                             {
                                 string wsCode = ConfigurationManager.AppSettings["wsNo"];
                                 var selfDeviceService = new ServiceFactory().CreateDataService().FindSelfDevice(wsCode);
