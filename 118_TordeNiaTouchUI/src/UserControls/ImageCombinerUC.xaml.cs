@@ -166,7 +166,7 @@ namespace TordeNia.Touch.UI.UserControls
             }
             // ColumnNumber is set before LoadImage because the loop reads it to decide where rows
             // break.
-            this.ColumnNumber = combinedImage.ColumnNumber;
+            SetValue(ColumnNumberProperty, combinedImage.ColumnNumber);
             this.ImageList = combinedImage.ImageList;
             this.LoadImage();
         }
