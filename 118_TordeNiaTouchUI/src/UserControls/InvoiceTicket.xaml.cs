@@ -77,6 +77,7 @@ namespace TordeNia.Touch.UI.UserControls
             this.txtBlock.Text = this.SwLaText;
             this.disTimer.Interval = new System.TimeSpan(0, 0, 0, 1);
             this.disTimer.Tick += new System.EventHandler(this.disTimer_Tick);
+            this.Closed += (s, args) => this.disTimer.Stop();
             this.disTimer.Start();
         }
 
