@@ -58,8 +58,8 @@ namespace TordeNia.Touch.UI.UserControls
                 btn.Content = c.ToString();
                 btn.Click += OnClick;
             }
-            // Uses the control's own Style, not ButtonStyle.
-            btn.Style = this.Style;
+            // Uses the subclass-supplied ButtonStyle.
+            btn.Style = ButtonStyle;
             return btn;
         }
 
