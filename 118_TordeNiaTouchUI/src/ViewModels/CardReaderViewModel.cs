@@ -77,11 +77,14 @@ namespace TordeNia.Touch.UI.ViewModels
         private void Init() {
            
             // The card reader is only started in Localizer mode with the reader enabled; the idle
-            // timer below always starts.
+            // timer below starts in every mode, once, on the first load.
             if (DeviceContext.Current.WorkMode==WorkMode.Localizer&&DeviceContext.Current.Terminal.IsEnableCardReader) {
                 ThreadPool.QueueUserWorkItem(InitComWork);
             }
-             ThreadPool.QueueUserWorkItem(AutoNavigate);
+            if (!_autoNavigateStarted) {
+                _autoNavigateStarted = true;
+                ThreadPool.QueueUserWorkItem(AutoNavigate);
+            }
             InitFrame(_frame);
         }
         private void InitFrame(Frame frame) {
@@ -187,6 +190,7 @@ namespace TordeNia.Touch.UI.ViewModels
         private readonly int _originCount = 90;
         private int _count;
         private Uri _originSource;
+        private bool _autoNavigateStarted;
 
         private void ReCount() {
             _count = _originCount;
