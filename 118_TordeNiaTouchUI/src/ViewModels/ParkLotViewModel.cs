@@ -73,7 +73,7 @@ namespace TordeNia.Touch.UI.ViewModels
                 {
                     _defaultImage = new BitmapImage();
                     _defaultImage.BeginInit();
-                    _defaultImage.StreamSource = new FileStream("images\\default.png", FileMode.Open);
+                    _defaultImage.StreamSource = new FileStream("images\\default.png", FileMode.Open, FileAccess.Read);
                     _defaultImage.EndInit();
                     _defaultImage.Freeze();
                 }
