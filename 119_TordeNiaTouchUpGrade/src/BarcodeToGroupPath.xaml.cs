@@ -286,7 +286,17 @@ namespace TordeNia.Touch.UpGrade
             var result = _dataService.ExcuteSqlTxt(sqlStr);
             // Work runs off the UI thread; the shared token lets closing the window stop every
             // running code's loop at the next row.
-            ThreadPool.QueueUserWorkItem(o => ExecPath(_cts.Token,Tuple.Create(barcode,btn, tb, progBar)));
+            ThreadPool.QueueUserWorkItem(o =>
+            {
+                try
+                {
+                    ExecPath(_cts.Token, Tuple.Create(barcode, btn, tb, progBar));
+                }
+                catch (Exception ex)
+                {
+                    LogHelper.Debug(ex.Message);
+                }
+            });
         }
 
         //执行生成路线
