@@ -31,7 +31,16 @@ namespace TordeNia.Touch.UpGrade
                 {
                     // The codes are loaded off the UI thread. The grid is then built through the
                     // dispatcher, because controls can only be touched on the UI thread.
-                    var barcodes = _dataService.GetBarcodes();
+                    List<Barcode> barcodes;
+                    try
+                    {
+                        barcodes = _dataService.GetBarcodes();
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.Debug(ex.Message);
+                        return;
+                    }
                     this.Dispatcher.BeginInvoke(new Action(() =>
                     {
                         Title = string.Format("{0}({1})", Title, barcodes.Count);
@@ -45,7 +54,7 @@ namespace TordeNia.Touch.UpGrade
             catch (Exception ex)
             {
                 // This catch only covers starting the thread. An exception inside the thread body
-                // isn't caught here.
+                // is caught and logged there.
                 LogHelper.Debug(ex.Message);
             }
         }
@@ -285,6 +294,8 @@ namespace TordeNia.Touch.UpGrade
             var prog = args.Item4;
             var n = 0;
 
+            try
+            {
             if (barcode != null)
             {
                 var getLots =
@@ -355,6 +366,11 @@ namespace TordeNia.Touch.UpGrade
                     // There is a 10 ms pause after each spot, so 1000 spots add about 10 seconds.
                     Thread.Sleep(10);
                 }
+            }
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Debug(ex.Message);
             }
         }
 
