@@ -289,7 +289,17 @@ namespace TordeNia.Touch.UpGrade
 
             // Old routes for this elevator are deleted on the UI thread before the work is queued,
             // so the inserts that follow replace them instead of adding duplicates.
-            ThreadPool.QueueUserWorkItem(o => ExecPath(_cts.Token, Tuple.Create(elevator, btn, tb, progBar)));
+            ThreadPool.QueueUserWorkItem(o =>
+            {
+                try
+                {
+                    ExecPath(_cts.Token, Tuple.Create(elevator, btn, tb, progBar));
+                }
+                catch (Exception ex)
+                {
+                    LogHelper.Debug(ex.Message);
+                }
+            });
         }
 
         private void ExecPath(CancellationToken token, Tuple<Elevator, Button, TextBlock, ProgressBar> args)
