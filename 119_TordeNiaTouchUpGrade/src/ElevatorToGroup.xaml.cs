@@ -40,17 +40,23 @@ namespace TordeNia.Touch.UpGrade
             {
                 var t = new Thread(() =>
                 {
+                    try
+                    {
                     var elevators = _dataService.GetElevators();
                     this.Dispatcher.BeginInvoke(new Action(() =>
                     {
-                        Title = string.Format("{0}({1})", Title, elevators.Count);
+                        Title = string.Format("{0}({1})", Title, elevators == null ? 0 : elevators.Count);
                         Init(elevators, Grid2);
 
                         ProgBusy.Visibility = Visibility.Collapsed;
                         SvContent.Visibility = Visibility.Visible;
 
                     }), null);
-
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.Debug(ex.Message);
+                    }
                 });
                 t.IsBackground = true;
                 t.Start();
@@ -283,6 +289,8 @@ namespace TordeNia.Touch.UpGrade
             var prog = args.Item4;
 
             int count = 0;
+            try
+            {
 
             if (elevator != null)
             {
@@ -350,6 +358,11 @@ namespace TordeNia.Touch.UpGrade
                     // This short pause between rows spaces out the database calls and UI updates.
                     Thread.Sleep(10);
                 }
+            }
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Debug(ex.Message);
             }
             
         }
