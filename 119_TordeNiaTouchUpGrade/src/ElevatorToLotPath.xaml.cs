@@ -63,6 +63,7 @@ namespace TordeNia.Touch.UpGrade
         {
             foreach (var btn1 in _btnList)
             {
+                if (!btn1.IsEnabled) continue;
                 btn1.IsEnabled = false;
                 // Each button's Click is raised in turn. Btn_Click deletes that elevator's routes
                 // and queues its own ExecPath, so all elevators run at once on the thread pool.
