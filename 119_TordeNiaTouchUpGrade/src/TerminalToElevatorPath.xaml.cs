@@ -45,12 +45,20 @@ namespace TordeNia.Touch.UpGrade
                 // marshalled back with BeginInvoke because controls belong to the UI thread.
                 new Thread(() =>
                 {
-                    var terminals = _dataService.GetTerminals();
+                    List<Terminal> terminals = null;
+                    try
+                    {
+                        terminals = _dataService.GetTerminals();
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.Debug(ex.Message);
+                    }
 
                     Dispatcher.BeginInvoke((Action)(() =>
                     {
                         // Appends the terminal count to the title, e.g. "终端机到电梯路径(12)".
-                        Title = string.Format("{0}({1})", Title, terminals.Count);
+                        Title = string.Format("{0}({1})", Title, terminals == null ? 0 : terminals.Count);
 
                         Init(terminals, Grid2);
 
@@ -78,6 +86,8 @@ namespace TordeNia.Touch.UpGrade
             // job, so all terminals build routes at the same time.
             foreach (var btn in _btnList)
             {
+                if (!btn.IsEnabled)
+                    continue;
                 btn.IsEnabled = false;
                 Dispatcher.Invoke(new Action(() => btn.RaiseEvent(new RoutedEventArgs(Button.ClickEvent))));
             }
@@ -266,12 +276,11 @@ namespace TordeNia.Touch.UpGrade
 
             var r = Grid.GetRow(btn);
 
-            // Finds the row's status text and progress bar by child index. This relies on Init
-            // adding exactly six children per row in a fixed order.
-            var tb = Grid2.Children[r * 6 + 4] as TextBlock;
+            // Finds the row's status text and progress bar by the row and column Init gave them.
+            var tb = Grid2.Children.OfType<TextBlock>().FirstOrDefault(c => Grid.GetRow(c) == r && Grid.GetColumn(c) == 4);
             if (tb == null) return;
             
-            var progBar = Grid2.Children[r * 6 + 5] as ProgressBar;
+            var progBar = Grid2.Children.OfType<ProgressBar>().FirstOrDefault(c => Grid.GetRow(c) == r && Grid.GetColumn(c) == 5);
             if (progBar == null) return;
 
             var terminal = btn.Tag as Terminal;
