@@ -2,6 +2,7 @@ using TordeNia.Touch.Models;
 using TordeNia.Touch.Services;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
@@ -33,6 +34,8 @@ namespace TordeNia.Touch.UpGrade
                 // thread.
                 new Thread(() =>
                     {
+                        try
+                        {
                         var terminals = _dataService.GetTerminals();                        
                         Dispatcher.BeginInvoke(new Action(
                             () =>
@@ -42,12 +45,17 @@ namespace TordeNia.Touch.UpGrade
                                     ProgBusy.Visibility = Visibility.Collapsed;
                                     SvContent.Visibility = Visibility.Visible;
                                 }));
+                        }
+                        catch (Exception ex)
+                        {
+                            LogHelper.Debug(ex.Message);
+                        }
                     }) { IsBackground = true }.Start();                             
             }
             catch (Exception ex)
             {
-                // This catch covers only starting the thread; exceptions inside the thread are not
-                // caught here.
+                // This catch covers only starting the thread; exceptions inside the thread are
+                // caught and logged there.
                 LogHelper.Debug(ex.Message);
             }            
         }
@@ -236,20 +244,30 @@ namespace TordeNia.Touch.UpGrade
             var terminal = btn.Tag as Terminal;
             if (terminal == null) return;
             var row = Grid.GetRow(btn);
-            // Each terminal row adds exactly six children in column order (label, IP, version,
-            // button, progress text, progress bar), so the text is at index row*6+4 and the bar at
-            // row*6+5. This holds only if every earlier terminal had a Map; a skipped row shifts
-            // the indexes of all later rows.
-            var tb = Grid2.Children[row * 6 + 4] as TextBlock;  //进度显示
+            // Each terminal row adds six children (label, IP, version, button, progress text,
+            // progress bar), but rows without a Map add none, so the text (column 4) and the bar
+            // (column 5) are looked up by this button's row instead of by index.
+            var tb = Grid2.Children.OfType<TextBlock>().FirstOrDefault(c => Grid.GetRow(c) == row && Grid.GetColumn(c) == 4);  //进度显示
             if (tb == null) return;
-            var progBar = Grid2.Children[row * 6 + 5] as System.Windows.Controls.ProgressBar;  //进度条
+            var progBar = Grid2.Children.OfType<System.Windows.Controls.ProgressBar>().FirstOrDefault(c => Grid.GetRow(c) == row && Grid.GetColumn(c) == 5);  //进度条
             if (progBar == null) return;
             string sql = string.Format("delete from PLS_TerminalToGroup where terminalNo='{0}' and mapno='{1}'", EscapeSql(terminal.ID), EscapeSql(terminal.MapNo));
             bool b = _dataService.ExcuteSqlTxt(sql);
             // Previous routes for this terminal and map are deleted first, so a rerun replaces
             // them instead of adding duplicates. All buttons share one token, so cancelling stops
             // every running job.
-            System.Threading.ThreadPool.QueueUserWorkItem((o) => this.ExecPath(_cts.Token, Tuple.Create(terminal, btn, tb, progBar)));              
+            System.Threading.ThreadPool.QueueUserWorkItem((o) =>
+            {
+                try
+                {
+                    this.ExecPath(_cts.Token, Tuple.Create(terminal, btn, tb, progBar));
+                }
+                catch (Exception ex)
+                {
+                    LogHelper.Debug(ex.Message);
+                    Dispatcher.BeginInvoke(new Action(() => btn.IsEnabled = true));
+                }
+            });
         }
        
         private void ExecPath(CancellationToken token, Tuple<Terminal, Button, TextBlock, System.Windows.Controls.ProgressBar> args)
