@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
@@ -44,10 +45,12 @@ namespace TordeNia.Touch.UpGrade
             try
             {
                 // Terminals are fetched on a background thread so the window can show the busy
-                // bar; all control work is marshalled back through the Dispatcher. The catch below
-                // only covers starting the thread, not failures inside it.
+                // bar; all control work is marshalled back through the Dispatcher. Failures inside
+                // the thread are logged there.
                 new Thread(() =>
                 {
+                    try
+                    {
                     var terminals = _dataService.GetTerminals();
                     this.Dispatcher.BeginInvoke(new Action(() =>
                    {
@@ -56,6 +59,11 @@ namespace TordeNia.Touch.UpGrade
                        ProgBusy.Visibility = Visibility.Collapsed;
                        SvContent.Visibility = Visibility.Visible;
                    }));
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.Debug(ex.Message);
+                    }
                 })
                 { IsBackground = true }.Start();
             }
@@ -113,8 +121,7 @@ namespace TordeNia.Touch.UpGrade
         /// <summary>
         /// Builds one row per terminal with six cells, always added in the order label, IP,
         /// version, button, status text, progress bar. Btn_Click finds a row's status text and
-        /// progress bar by the child indexes row*6+4 and row*6+5, so this order and the six-per-row
-        /// count must not change.
+        /// progress bar by their row and column.
         /// </summary>
         private void Init(List<Terminal> terminals, Grid g)
         {
@@ -261,17 +268,26 @@ namespace TordeNia.Touch.UpGrade
             var terminal = btn.Tag as Terminal;
             if (terminal == null) return;
             var row = Grid.GetRow(btn);
-            // Child index arithmetic depends on Init adding exactly six children per row in a
-            // fixed order.
-            var tb = Grid2.Children[row * 6 + 4] as TextBlock;
+            // The status text and progress bar are looked up by the row and column Init gave them.
+            var tb = Grid2.Children.OfType<TextBlock>().FirstOrDefault(c => Grid.GetRow(c) == row && Grid.GetColumn(c) == 4);
             if (tb == null) return;
-            var progBar = Grid2.Children[row * 6 + 5] as ProgressBar;
+            var progBar = Grid2.Children.OfType<ProgressBar>().FirstOrDefault(c => Grid.GetRow(c) == row && Grid.GetColumn(c) == 5);
             if (progBar == null) return;
             var sql = string.Format("delete from park_seifpath where terminalid='{0}' and mapno='{1}'", EscapeSql(terminal.ID), EscapeSql(terminal.MapNo));
             var result = _dataService.ExcuteSqlTxt(sql);
             // The work runs on the thread pool. The button stays disabled until ExecPath reports
             // the last row.
-            ThreadPool.QueueUserWorkItem((o) => ExecPath(_cts.Token, Tuple.Create(terminal, btn, tb, progBar)));
+            ThreadPool.QueueUserWorkItem((o) =>
+            {
+                try
+                {
+                    ExecPath(_cts.Token, Tuple.Create(terminal, btn, tb, progBar));
+                }
+                catch (Exception ex)
+                {
+                    LogHelper.Debug(ex.Message);
+                }
+            });
         }
         //自动生成终端到停车位的路线
         private void ExecPath(CancellationToken token, Tuple<Terminal, Button, TextBlock, ProgressBar> args)
