@@ -157,7 +157,7 @@ public class RSACoder : java.lang.Object{
   }
   
     public static String encryptByPublicKeyForStr(String data, String key) {
-        return bcd2Str(encryptByPublicKey(java.lang.String.instancehelper_getBytes(data), key));
+        return bcd2Str(encryptByPublicKey(java.lang.String.instancehelper_getBytes(data, "UTF-8"), key));
     }
     
     public static String decryptByPrivateKeyByStr(String data, String key) {
