@@ -150,7 +150,7 @@ namespace ParkClient
                 prObj.Add("code", 103);
                 prObj.Add("key", key);
                 prObj.Add("seqno", seqno);
-                prObj.Add("data", data.Replace("\n", " ").Replace('\r', ' ').Replace(" ", ""));
+                prObj.Add("data", data.Replace("\n", " ").Replace('\r', ' '));
 
                 TClient tc = new TClient();
                 result = tc.tcpSendData(prObj.ToString());
