@@ -121,6 +121,8 @@ namespace TordeNia.Touch.Services
                 data = ctx.Query(sql).FirstOrDefault();
             }
 
+            if (data == null)
+                return null;
             return ConvertToElevator(data);
         }
 
