@@ -54,6 +54,14 @@ namespace Touch.Tests
         }
 
         [Fact]
+        public void TheStartOfABayNameFindsTheBaysItBegins()
+        {
+            var lots = service.FindByLotName("B2-01");
+
+            Assert.Equal(new[] { "L18", "L19" }, lots.Select(l => l.No).OrderBy(n => n));
+        }
+
+        [Fact]
         public void TheExactPlateComesFirstAmongSimilarOnes()
         {
             // four more cars one character off the plate, so five bays score above 50 and only four are kept
