@@ -31,7 +31,7 @@ namespace TordeNia.Touch.UI.CarFinding
         private static readonly TordeNia.Common.Log.ILog log = new TordeNia.Touch.Services.ServiceFactory().CreateLog();
         /// <summary>
         /// Set only after a QR code is built, so the code request and the polling thread start once
-        /// per page load; Page_Loaded clears it.
+        /// per page load; Page_Loaded and switching back to plate entry clear it.
         /// </summary>
         bool Codedisplay;//是否生成二维码
         private Thread thrOrder = null;
@@ -41,7 +41,7 @@ namespace TordeNia.Touch.UI.CarFinding
         public NavigatorPayment()
         {
             InitializeComponent();
-
+            Unloaded += (s, e) => PaperSerial.QRCodePoll = false;
         }
         /// <summary>
         /// Switches to plate entry; the wider button marks the active mode.
@@ -52,6 +52,8 @@ namespace TordeNia.Touch.UI.CarFinding
             btnCodePay.Width = 150;
             ParkKeys.Visibility = Visibility.Visible;
             NullCode.Visibility = Visibility.Hidden;
+            PaperSerial.QRCodePoll = false;
+            Codedisplay = false;
             string wavUrl = @"voice/请输入您的车牌号码.wav";
             System.Media.SoundPlayer sound = new System.Media.SoundPlayer(wavUrl);
             sound.Play();
@@ -294,7 +296,7 @@ namespace TordeNia.Touch.UI.CarFinding
         {
             JObject orderInfo = (JObject)obj;
             string sql = "select NoticeContent  from  Pub_CloudAsyncNotice where NoticeKey='" + SqlText((string)orderInfo["DeviceID"]) + "'" + " and NoticeType='1'";
-            while (PaperSerial.QRCodePoll)
+            while (PaperSerial.QRCodePoll && thrOrder == Thread.CurrentThread)
             {
                 Thread.Sleep(1000);
                 var localizer = new TordeNia.Touch.Services.ServiceFactory().CreateDataService().ExcuteSqlOneValue(sql);
