@@ -264,6 +264,7 @@ namespace TordeNia.Touch.UI.CarFinding
                         }
                     }
                 });
+            this.plKeys.Children.Clear();
             this.plKeys.Children.Add(this._userKeyBoard);
         }
 
