@@ -254,10 +254,9 @@ namespace TordeNia.Touch.UI.Payment
                         this.LbReceivable.Content = jo["amount"].ToString();
                     }));
 
-                    // Without IsSubmit "0", only the exact text "0.00" skips payment. Other
-                    // amounts, including other spellings of zero, go on to the QR code and
-                    // polling.
-                    if (jo["parkcost"].ToString() == "0.00")
+                    // Without IsSubmit "0", the exact texts "0.00" and "0" skip payment, as in
+                    // the check above. Other amounts go on to the QR code and polling.
+                    if (jo["parkcost"].ToString() == "0.00" || jo["parkcost"].ToString() == "0")
                     {
                         this.Dispatcher.Invoke((Action)(() =>
                         {
