@@ -302,9 +302,9 @@ namespace TordeNia.Touch.UI.Payment
                         this.LabAmount.Content = jo["amount"].ToString();
                         txtParktime.Content = (int)span.TotalHours + "小时" + span.Minutes + "分钟";  //停车时间赋值
                     }));
-                    // Only the exact text "0.00" counts here. Such a fee is announced and the page
-                    // left without committing anything.
-                    if (jo["parkcost"].ToString() == "0.00")
+                    // Only the exact texts "0.00" and "0" count here, as in the check above. Such a
+                    // fee is announced and the page left without committing anything.
+                    if (jo["parkcost"].ToString() == "0.00" || jo["parkcost"].ToString() == "0")
                     {
                         this.Dispatcher.Invoke(new Action(() =>
                         {
