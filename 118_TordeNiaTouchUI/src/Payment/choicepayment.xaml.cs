@@ -311,9 +311,9 @@ namespace TordeNia.Touch.UI.Payment
                         txtParktime.Content = (int)_time.TotalHours + "小时" + _time.Minutes + "分钟";
                     }
                     ));
-                    // Only the exact text "0.00" is caught here; any other cost unhides the
-                    // overlay and enables payment.
-                    if (jo["parkcost"].ToString() == "0.00")
+                    // Only the exact texts "0.00" and "0" are caught here, as in the check above;
+                    // any other cost unhides the overlay and enables payment.
+                    if (jo["parkcost"].ToString() == "0.00" || jo["parkcost"].ToString() == "0")
                     {
                         this.Dispatcher.Invoke((Action)(() =>
                         {
