@@ -45,6 +45,7 @@ namespace TordeNia.Touch.UI.UserControls
 
             _disTimer.Interval = new TimeSpan(0, 0, 0, 1);
             _disTimer.Tick += new EventHandler(disTimer_Tick);
+            this.Closed += (s, args) => _disTimer.Stop();
             _disTimer.Start();
 
         }
