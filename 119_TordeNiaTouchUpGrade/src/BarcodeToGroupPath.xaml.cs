@@ -36,6 +36,8 @@ namespace TordeNia.Touch.UpGrade
                 // shows until the grid is built on the UI thread.
                 var t = new Thread(() =>
                 {
+                    try
+                    {
                     var barcodes = _dataService.GetBarcodes();
                     this.Dispatcher.BeginInvoke(new Action(() =>
                     {
@@ -45,6 +47,11 @@ namespace TordeNia.Touch.UpGrade
                         ProgBusy.Visibility = Visibility.Collapsed;
                         SvContent.Visibility = Visibility.Visible;
                     }));
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.Debug(ex.Message);
+                    }
                 }) { IsBackground = true };
                 t.Start();
             }
@@ -67,6 +74,7 @@ namespace TordeNia.Touch.UpGrade
             foreach (var btn in _btnList)
             {
                 var btn1 = btn;
+                if (!btn1.IsEnabled) continue;
                 // Disabling here as well as in Btn_Click keeps the user from starting the same
                 // code twice while the queued click is pending.
                 btn.IsEnabled = false;
