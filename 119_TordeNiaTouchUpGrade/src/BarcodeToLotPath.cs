@@ -75,6 +75,7 @@ namespace TordeNia.Touch.UpGrade
             foreach (var btn in _btnList)
             {
                 var btn1 = btn;
+                if (!btn1.IsEnabled) continue;
                 btn.IsEnabled = false;
                 // Each click is queued rather than raised inline, so the handlers run one after
                 // another on the UI thread once this loop ends. Each handler deletes its code's
