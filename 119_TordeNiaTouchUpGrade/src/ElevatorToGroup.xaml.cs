@@ -82,6 +82,7 @@ namespace TordeNia.Touch.UpGrade
             // background job, so all elevators generate at the same time.
             foreach (var btn in _btnList)
             {
+                if (!btn.IsEnabled) continue;
                 btn.IsEnabled = false;
                 // This copies the loop variable into a local, so each queued action captures its
                 // own button.
