@@ -71,6 +71,7 @@ namespace TordeNia.Touch.UpGrade
         {
             foreach (var btn1 in _btnList)
             {
+                if (!btn1.IsEnabled) continue;
                 btn1.IsEnabled = false;
                 // Clicks are queued instead of raised directly, so this handler returns first and
                 // each Btn_Click runs later on the dispatcher. Each click starts its own
