@@ -87,6 +87,7 @@ namespace TordeNia.Touch.UpGrade
             // raised inline, so the loop finishes before any delete-and-generate run starts.
             foreach (var btn in _btnList)
             {
+                if (!btn.IsEnabled) continue;
                 btn.IsEnabled = false;
                 // Copied into a local so each queued lambda captures its own button and not the
                 // loop variable.
