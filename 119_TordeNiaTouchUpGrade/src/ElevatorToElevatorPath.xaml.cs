@@ -42,6 +42,8 @@ namespace TordeNia.Touch.UpGrade
                 // thread through the dispatcher.
                 ThreadStart threadFunc = () =>
                 {
+                    try
+                    {
                     var elevators = _dataService.GetElevators();
                     Dispatcher.BeginInvoke(new Action(() =>
                     {
@@ -52,6 +54,11 @@ namespace TordeNia.Touch.UpGrade
                         ProgBusy.Visibility = Visibility.Collapsed;
                         SvContent.Visibility = Visibility.Visible;
                     }));
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.Debug(ex.Message);
+                    }
                 };
 
                 new Thread(threadFunc) {IsBackground = true}.Start();
@@ -74,6 +81,7 @@ namespace TordeNia.Touch.UpGrade
         {
             foreach (var btn in _btnList)
             {
+                if (!btn.IsEnabled) continue;
                 btn.IsEnabled = false;
                 var btn1 = btn;
 
