@@ -35,6 +35,8 @@ namespace TordeNia.Touch.UpGrade
                 // window. All control changes are marshalled back through the Dispatcher.
                 new Thread(() =>
                 {
+                    try
+                    {
                     var elevators = _dataService.GetElevators();
                     Dispatcher.BeginInvoke(new Action(() =>
                     {
@@ -43,6 +45,11 @@ namespace TordeNia.Touch.UpGrade
                         ProgBusy.Visibility = Visibility.Collapsed;
                         SvContent.Visibility = Visibility.Visible;
                     }));
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.Debug(ex.Message);
+                    }
                 }) { IsBackground = true }.Start();
             }
             catch (Exception ex)
@@ -244,7 +251,17 @@ namespace TordeNia.Touch.UpGrade
             // Old routes for this elevator and map are deleted before the work is queued, so the
             // rows generated next replace them rather than add to them.
             var ret = _dataService.ExcuteSqlTxt(sql);
-            ThreadPool.QueueUserWorkItem(o => ExecPath(_cts.Token, Tuple.Create(elevator, btn, tb, progBar)));
+            ThreadPool.QueueUserWorkItem(o =>
+            {
+                try
+                {
+                    ExecPath(_cts.Token, Tuple.Create(elevator, btn, tb, progBar));
+                }
+                catch (Exception ex)
+                {
+                    LogHelper.Debug(ex.Message);
+                }
+            });
         }
 
         private void ExecPath(CancellationToken token, Tuple<Elevator, Button, TextBlock, ProgressBar> args)
