@@ -293,7 +293,17 @@ namespace TordeNia.Touch.UpGrade
 
             // The Tuple hands the terminal and its row controls to the pool thread. Those controls
             // may only be touched through the Dispatcher.
-            ThreadPool.QueueUserWorkItem(o => ExecPath(_cts.Token, Tuple.Create(terminal, btn, tb, progBar)));
+            ThreadPool.QueueUserWorkItem(o =>
+            {
+                try
+                {
+                    ExecPath(_cts.Token, Tuple.Create(terminal, btn, tb, progBar));
+                }
+                catch (Exception ex)
+                {
+                    LogHelper.Debug(ex.Message);
+                }
+            });
         }
 
         private void ExecPath(CancellationToken token, Tuple<Terminal, Button, TextBlock, ProgressBar> args)
