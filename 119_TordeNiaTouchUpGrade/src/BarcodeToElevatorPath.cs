@@ -29,7 +29,16 @@ namespace TordeNia.Touch.UpGrade
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            var barcodes = _dataService.GetBarcodes();
+            List<Barcode> barcodes;
+            try
+            {
+                barcodes = _dataService.GetBarcodes();
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Debug(ex.Message);
+                return;
+            }
             Title = string.Format("{0}({1})", Title, barcodes.Count);
             foreach (var barcode in barcodes)
             {
@@ -49,6 +58,7 @@ namespace TordeNia.Touch.UpGrade
         {
             foreach (var btn in _btnList)
             {
+                if (!btn.IsEnabled) continue;
                 btn.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
             }
         }
