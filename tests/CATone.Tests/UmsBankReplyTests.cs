@@ -74,10 +74,6 @@ namespace CATone.Tests
         public void CmbMchordersRefundNoticeReachesTheHandler()
         {
             var page = new RefundNoticePage();
-            // on Mono the first HttpContext swaps the process's configuration system for the web one, which has none of
-            // App.config's appSettings (db.type and the rest that the other tests' DAOs read); it is put back afterwards
-            var configSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            object appConfig = configSystem.GetValue(null);
             HttpContext.Current = new HttpContext(
                 new HttpRequest("", "http://localhost/Ums/CmbMchordersRefundNotify.aspx",
                     "biz_content=" + Uri.EscapeDataString("{\"cmbOrderId\":\"R1001\",\"txnAmt\":\"500\"}") + "&sign=x"),
@@ -89,7 +85,6 @@ namespace CATone.Tests
             finally
             {
                 HttpContext.Current = null;
-                configSystem.SetValue(null, appConfig);
             }
 
             Assert.NotNull(page.Seen);
