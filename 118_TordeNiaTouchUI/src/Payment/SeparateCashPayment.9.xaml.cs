@@ -73,12 +73,7 @@ namespace TordeNia.Touch.UI.Payment
                 {
                     var backBill = CaCenterUtil.ChargeMember(ChargeUrl, sign, _payRocord.orderNo, _payRocord.credentialtype.ToString(), _payRocord.credential);
                     if (backBill.Status)
-                    {
-                        if (_payRocord != null)
-                            SeparateCashPayment.Log("车牌号：" + _payRocord.carno + "，订单号：" + _payRocord.orderNo + "缴费失败，会员冲正成功！");
-                        else
-                            SeparateCashPayment.Log("缴费失败，会员冲正成功");
-                    }
+                        SeparateCashPayment.Log("车牌号：" + _payRocord.carno + "，订单号：" + _payRocord.orderNo + "缴费失败，会员冲正成功！");
                 }
                 bool inserted = new ServiceFactory().CreateDataService().insertPark_Record(park_Record);
                 ShowMessageBox("缴费失败，退币成功！");
@@ -190,12 +185,7 @@ namespace TordeNia.Touch.UI.Payment
                 {
                     var backBill = CaCenterUtil.ChargeMember(ChargeUrl, sign, _payRocord.orderNo, _payRocord.credentialtype.ToString(), _payRocord.credential);
                     if (backBill.Status)
-                    {
-                        if (_payRocord != null)
-                            SeparateCashPayment.Log("车牌号：" + _payRocord.carno + "，订单号：" + _payRocord.orderNo + "会员冲正成功");
-                        else
-                            SeparateCashPayment.Log("会员冲正成功");
-                    }
+                        SeparateCashPayment.Log("车牌号：" + _payRocord.carno + "，订单号：" + _payRocord.orderNo + "会员冲正成功");
                 }
                 ShowMessageBox("缴费失败，退币成功！");
             }
