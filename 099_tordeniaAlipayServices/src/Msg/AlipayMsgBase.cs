@@ -153,10 +153,10 @@ namespace tordenia.AlipayServices.Msg
         }
 
         /// <summary>
-        /// Escapes a value for use inside a quoted JSON string in the hand-built reply bodies; a
-        /// null value gives an empty string.
+        /// Escapes a value for use inside a quoted JSON string in the hand-built reply and request
+        /// bodies (also ISVConfig's order payment); a null value gives an empty string.
         /// </summary>
-        protected static string JsonEscape(string value)
+        internal static string JsonEscape(string value)
         {
             if (value == null) return string.Empty;
             System.Text.StringBuilder sb = new System.Text.StringBuilder(value.Length);

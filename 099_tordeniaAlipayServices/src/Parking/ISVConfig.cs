@@ -587,11 +587,6 @@ namespace tordenia.AlipayServices.Parking
             return item;
         }
 
-        private static string JsonEscape(string s)
-        {
-            return s == null ? s : s.Replace("\\", "\\\\").Replace("\"", "\\\"");
-        }
-
         /// <summary>
         /// The payment subject is the parking name followed by a fixed suffix.
         /// </summary>
@@ -617,7 +612,7 @@ namespace tordenia.AlipayServices.Parking
                     // In this verbatim string each "" is one quote. total_fee is left unquoted so
                     // it goes out as a JSON number, with 8 sent as 8.00.
                     string div = @" ""car_number"":""{0}"", ""out_trade_no"":""{1}"", ""subject"":""{2}"", ""total_fee"":{3}, ""seller_logon_id"":""{4}"", ""seller_id"":""{5}"", ""parking_id"":""{6}"", ""out_parking_id"":""{7}""";
-                    div = string.Format(div, JsonEscape(car_number), JsonEscape(out_trade_no), GetSubject(),
+                    div = string.Format(div, Msg.AlipayMsgBase.JsonEscape(car_number), Msg.AlipayMsgBase.JsonEscape(out_trade_no), GetSubject(),
                       total_fee.ToString("f2"), SysConfig.seller_logon_id, SysConfig.seller_id, Parking_ID, SysConfig.out_parking_id);
                     div = "{" + div + "  }";
                     request.BizContent = div;
