@@ -4,7 +4,7 @@ using Xunit;
 namespace MELTERIA.Tests
 {
     /// <summary>
-    /// Issue 51's last procedures of two families the monitor page (059) and the monitors read: a device's state row and a
+    /// The last procedures of two families the monitor page (059) and the monitors read: a device's state row and a
     /// settings row, each saved, read back by its key, changed and deleted through MELTERIA.BLL.
     /// </summary>
     [Collection("SqlServer")]
@@ -25,7 +25,7 @@ namespace MELTERIA.Tests
             Assert.Null(states.GetModel(state.AutoID));
 
             var settings = MELTERIA.BLL.Sys_InfoSet.Instance();
-            var setting = new MELTERIA.Entity.Sys_InfoSet { SysType = "Issue51", ItemName = "Item51", ItemValue = "1" };
+            var setting = new MELTERIA.Entity.Sys_InfoSet { SysType = "TestType", ItemName = "TestItem", ItemValue = "1" };
             setting.AutoID = settings.Add(setting);
             setting.ItemValue = "2";
             Assert.True(settings.Update(setting));

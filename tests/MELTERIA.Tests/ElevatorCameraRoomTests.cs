@@ -4,7 +4,7 @@ using Xunit;
 namespace MELTERIA.Tests
 {
     /// <summary>
-    /// Issue 51's elevator procedures through MELTERIA.BLL, as the elevator monitor (109) reads a floor's active layer and the
+    /// The elevator procedures through MELTERIA.BLL, as the elevator monitor (109) reads a floor's active layer and the
     /// camera server (025) finds a camera by its address and a room by its number: each saved, read back, changed, deleted.
     /// </summary>
     [Collection("SqlServer")]

@@ -5,7 +5,7 @@ using Xunit;
 namespace MELTERIA.Tests
 {
     /// <summary>
-    /// Issue 51's visitor, deposit and workstation procedures through MELTERIA.BLL: the visitor and visitor order the access
+    /// The visitor, deposit and workstation procedures through MELTERIA.BLL: the visitor and visitor order the access
     /// monitor (112) reads, the card deposit 059's deposit page looks up by card, the workstation 097's device deploy finds by
     /// its number; each saved, read back, changed and deleted.
     /// </summary>
