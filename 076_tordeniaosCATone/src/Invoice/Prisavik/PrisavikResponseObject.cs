@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.Invoice.Prisavik
     /// </summary>
     [Serializable]
     [DataContract]
-    public partial class PrisavikResponseObject
+    public class PrisavikResponseObject
     {
     }
 }

@@ -3,10 +3,6 @@ using System.Runtime.Serialization;
 
 namespace tordenia.os.CATone.Invoice.Prisavik
 {
-    public partial class PrisavikResponseObject
-    {
-    }
-
     /// <summary>
     /// 百望响应Map基类
     /// </summary>
