@@ -5,8 +5,9 @@ namespace tordenia.os.CATone
     /// <summary>
     /// Third-party app credentials plus the platform number, endpoint, cached token and product
     /// code used when calling that app.
+    /// 第三方应用信息
     /// </summary>
-    public partial class ThirdAppInfo : AppUserInfo
+    public class ThirdAppInfo : AppUserInfo
     {
         public string PlatformNo { get; set; }
         public string Url { get; set; }

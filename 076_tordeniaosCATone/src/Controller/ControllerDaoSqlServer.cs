@@ -4,7 +4,7 @@ namespace tordenia.os.CATone.Controller
     using System;
     using System.Collections.Generic;
 
-    public partial class ControllerDaoSqlServer : DaoBase, ControllerDao, DBResultSetProcessor
+    public class ControllerDaoSqlServer : DaoBase, ControllerDao, DBResultSetProcessor
     {
         /// <summary>
         /// Shared SELECT. Callers append a WHERE clause on the alias a.

@@ -11,7 +11,7 @@ namespace tordenia.os.CATone.IntercomRecord
     /// is also a data contract, so its members are serialized along with these.
     /// </summary>
     [DataContract]
-    public partial class IntercomRecordModel : IntercomRequestModel
+    public class IntercomRecordModel : IntercomRequestModel
     {
         private long _recordID;
         private int _searchUserID;

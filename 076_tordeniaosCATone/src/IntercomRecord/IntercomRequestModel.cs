@@ -12,7 +12,7 @@ namespace tordenia.os.CATone.IntercomRecord
     /// that type's own contract.
     /// </summary>
     [DataContract]
-    public partial class IntercomRequestModel : ResultData
+    public class IntercomRequestModel : ResultData
     {
         private long _requestID;
         private int _areaID;

@@ -1,7 +1,7 @@
 using System.Reflection;
 
 namespace tordenia.os.CATone.Invoice {
-	public partial class InvoicePlatformFactory {
+	public class InvoicePlatformFactory {
 		public static T CreateInvoicePlatform<T>() where T : InvoicePlatform {
 			// Only types in this assembly are found, looked up by T's full name.
 			var type = Assembly.GetExecutingAssembly().GetType(typeof(T).ToString());

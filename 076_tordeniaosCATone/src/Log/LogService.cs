@@ -11,7 +11,7 @@ namespace tordenia.os.CATone.Log
 	[ServiceKnownType(typeof(OperLogModel))]
 	[ServiceKnownType(typeof(UpgradeLogModel))]
     [ServiceKnownType(typeof(tordenia.os.Park.WorkStation.WorkStationModel))]
-	public partial interface LogService
+	public interface LogService
 	{
 		#region 日志
 

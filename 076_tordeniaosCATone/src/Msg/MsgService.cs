@@ -22,7 +22,7 @@ namespace tordenia.os.CATone.Msg
     [ServiceKnownType(typeof(AppleMsgModel))]
     [ServiceKnownType(typeof(TempMsgConfigModel))]
     [ServiceKnownType(typeof(TempMsgFieldModel))]
-    public partial interface MsgService
+    public interface MsgService
     {
         #region 消息列表
 

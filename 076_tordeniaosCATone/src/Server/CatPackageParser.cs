@@ -3,7 +3,10 @@ using tordenia.os.Communicator.Packages;
 using tordenia.os.Util;
 namespace tordenia.os.CATone.Server
 {
-    public partial class CatPackageParser : PackageParser
+    /// <summary>
+    /// 车机总队TordeNiaOs的报文解析器
+    /// </summary>
+    public class CatPackageParser : PackageParser
     {
         /// <summary>
         /// Returns an empty package for a command ID. Requests are 0x1001–0x1003 and responses

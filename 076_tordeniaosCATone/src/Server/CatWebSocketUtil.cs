@@ -8,8 +8,9 @@ namespace tordenia.os.CATone.Server
 {
 	/// <summary>
 	/// WebSocket工具类
+	/// 车安通websocket服务工具类
 	/// </summary>
-    public partial class CatWebSocketUtil
+    public class CatWebSocketUtil
     {
 		private static ICaWebSocketServer _server = null;
 

@@ -3,7 +3,7 @@ using tordenia.os.Util;
 
 namespace tordenia.os.CATone.Shake
 {
-    public partial class ShakeDaoMySql : ShakeDaoSqlServer
+    public class ShakeDaoMySql : ShakeDaoSqlServer
     {
         public override ShakeModel GetShakeByMobile(string mobile)
         {

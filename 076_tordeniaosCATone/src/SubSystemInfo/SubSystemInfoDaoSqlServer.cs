@@ -9,6 +9,8 @@ namespace tordenia.os.CATone.SubSystemInfo
     /// <summary>
     /// SQL Server access to Cat_SubSystemInfo. The MySQL DAO inherits everything here except list
     /// paging.
+    /// Data access for Cat_SubSystemInfo rows; this class also maps each result row to a
+    /// SubSystemInfoModel through ProcessResultSet.
     /// </summary>
     public partial class SubSystemInfoDaoSqlServer : DaoBase, SubSystemInfoDao, DBResultSetProcessor
     {

@@ -4,7 +4,7 @@ using tordenia.os.Util;
 
 namespace tordenia.os.CATone.SubSystemInfo
 {
-    public partial class SubSystemInfoUtil
+    public class SubSystemInfoUtil
     {
         /// <summary>
         /// 复制粘贴子系统BIN文件夹

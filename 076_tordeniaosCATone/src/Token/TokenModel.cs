@@ -6,7 +6,10 @@ namespace tordenia.os.CATone.Token
 {
     /// <summary>
     /// Inherits ResultData, so a token can be returned directly as a call result.
+    /// Session token, looked up by TokenOwner. Refresh replaces Token and both times but keeps
+    /// TokenType.
     /// </summary>
+    [Serializable()]
     [DataContract]
     public partial class TokenModel:ResultData
     {

@@ -7,8 +7,9 @@ namespace tordenia.os.CATone.Toll
 {
     /// <summary>
     /// 优惠处理的业务实现
+    /// 优惠管理
     /// </summary>
-    public partial class TollBusiness : TollService
+    public class TollBusiness : TollService
     {
         /// <summary>
         /// 获取小票优惠

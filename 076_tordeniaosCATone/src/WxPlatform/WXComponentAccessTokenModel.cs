@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.WxPlatform
     /// </summary>
     [Serializable]
     [System.Runtime.Serialization.DataContract]
-    public partial class WXComponentAccessTokenModel : ResultData
+    public class WXComponentAccessTokenModel : ResultData
     {
         /// <summary>
         /// DataContractSerializer follows the DataContract attribute over [Serializable]. Only

@@ -10,8 +10,11 @@ namespace tordenia.os.CATone.Charging.Telaidian
     /// Keeps the charging-platform access token fresh on a background thread. It also holds the
     /// current and previous stored token used to check incoming tokens. There is one shared
     /// instance, reached through GetManager.
+    /// 为了让访问特来电的Hub（本系统 —> 特来电平台）能以较少的网络负担保持长期连接，
+    /// 访问特来电Hub的access token时开一个新的线程更新Token，并保证任何线程访问该类时能获取有效的Token。
+    /// 单例类
     /// </summary>
-    public partial class TelaidianAccessTokenManager
+    public class TelaidianAccessTokenManager
     {
         public const string CATOKEN_OWNER = "123455555";
         private bool _isRunning = false;

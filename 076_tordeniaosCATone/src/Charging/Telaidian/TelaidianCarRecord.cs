@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.Charging.Telaidian
     /// 特来电车辆订单实体类（根据特来电接口文档自定义）    
     /// </summary>
     [DataContract, Serializable]
-    public partial class TelaidianCarRecord
+    public class TelaidianCarRecord
     {
         private string startChargeSeq;
         private string stationID;

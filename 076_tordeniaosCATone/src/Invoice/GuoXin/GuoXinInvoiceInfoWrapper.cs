@@ -7,7 +7,7 @@ namespace tordenia.os.CATone.Invoice.GuoXin
     /// “发票开具”请求消息报文体的顶层包装（当发送HTTP请求时，发送正文应该是此类的JSON序列化结果）
     /// </summary>
     [DataContract, Serializable]
-    public partial class GuoXinInvoiceInfoWrapper
+    public class GuoXinInvoiceInfoWrapper
     {
         /// <summary>
         /// DataContractSerializer does not run the constructor when it reads a message, so this

@@ -21,7 +21,7 @@ namespace tordenia.os.CATone.Invoice.GuoXin
     [ServiceKnownType(typeof(GuoXinReturnStateInfo))]
     [ServiceKnownType(typeof(GuoXinReturnStateInfo))]
     [ServiceContract]
-    public partial interface GuoXinService
+    public interface GuoXinService
     {
         /// <summary>
         /// 开票  响应结果最终结果以QueryEinvocie查询结果为准

@@ -7,7 +7,7 @@ namespace tordenia.os.CATone.Invoice.NuoNuo
     [ServiceKnownType(typeof(NuoNuoEInvoiceOpenRequest))]
     [ServiceKnownType(typeof(NuoNuoResponse))]
     [ServiceKnownType(typeof(NuoNuoRequest))]
-    public partial interface NuoNuoService
+    public interface NuoNuoService
     {
         NuoNuoEInvoiceOpenResponse OpenEInvoice(NuoNuoEInvoiceOpenRequest request);
 

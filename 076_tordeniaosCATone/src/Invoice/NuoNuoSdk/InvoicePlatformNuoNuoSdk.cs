@@ -6,7 +6,7 @@ using tordenia.os.Park.Invoice;
 using tordenia.os.Park.Area;
 
 namespace tordenia.os.CATone.Invoice.NuoNuoSdk {
-	public partial class InvoicePlatformNuoNuoSdk : InvoicePlatform {
+	public class InvoicePlatformNuoNuoSdk : InvoicePlatform {
 
 		#region IInvoicePlatform 成员
 

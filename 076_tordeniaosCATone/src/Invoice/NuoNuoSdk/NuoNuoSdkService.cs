@@ -6,7 +6,7 @@ namespace tordenia.os.CATone.Invoice.NuoNuoSdk
     [ServiceKnownType(typeof(NuoNuoSdkFastInvoiceRedRequest))]
     [ServiceKnownType(typeof(NuoNuoSdkOpenResponse))]
     [ServiceContract]
-    public partial interface NuoNuoSdkService
+    public interface NuoNuoSdkService
     {
         /// <summary>
         /// Takes taxnum as a separate argument, while FastInvoiceRed takes no tax number.

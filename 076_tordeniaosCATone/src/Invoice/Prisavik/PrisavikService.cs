@@ -19,7 +19,7 @@ namespace tordenia.os.CATone.Invoice.Prisavik
     [ServiceKnownType(typeof(PrisavikEInvoiceFileGetResponse))]
     [ServiceKnownType(typeof(PrisavikEInvoiceFileGetRequest))]
     [ServiceKnownType(typeof(PrisavikAccessToken))]
-    public partial interface PrisavikService
+    public interface PrisavikService
     {
         /// <summary>
         /// 获取accessToken  1：成功  其它为失败

@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.Invoice.TCIS
     /// </summary>
     [Serializable]
     [DataContract]
-    public partial class TCISResponseMap
+    public class TCISResponseMap
     {
     }
 }

@@ -17,7 +17,7 @@ namespace tordenia.os.CATone.Invoice.TCIS
     [ServiceKnownType(typeof(TCISEInvoiceFileGetResponse))]
     [ServiceKnownType(typeof(TCISEInvoiceFileGetRequest))]
     [ServiceKnownType(typeof(TCISAccessToken))]
-    public partial interface TCISService
+    public interface TCISService
     {
         /// <summary>
         /// 获取accessToken  1：成功  其它为失败

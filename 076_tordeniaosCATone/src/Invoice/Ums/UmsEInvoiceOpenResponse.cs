@@ -8,7 +8,7 @@ namespace tordenia.os.CATone.Invoice.Ums
     /// 银联开票平台-开票的响应包装
     /// </summary>
     [DataContractAttribute]
-    public partial class UmsEInvoiceOpenResponse : UmsEInvoiceResponse
+    public class UmsEInvoiceOpenResponse : UmsEInvoiceResponse
     {
         /// <summary>
         /// 开具状态

@@ -18,7 +18,7 @@ namespace tordenia.os.CATone.Invoice.Ums
     [ServiceKnownType(typeof(UmsEInvoiceFileGetResponse))]
     [ServiceKnownType(typeof(UmsEInvoiceFileGetRequest))]
     [ServiceContract]
-    public partial interface UmsEInvoiceService
+    public interface UmsEInvoiceService
     {
 
         /// <summary>

@@ -1,5 +1,0 @@
-using tordenia.os.Util;
-
-namespace tordenia.os.CATone.Controller
-{
-}

@@ -1,3 +1,0 @@
-namespace tordenia.os.CATone.DynamicCode
-{
-}

@@ -1,5 +1,0 @@
-using Newtonsoft.Json;
-
-namespace tordenia.os.CATone.GateInOut
-{
-}

@@ -1,7 +1,0 @@
-using System.Collections.Generic;
-
-using tordenia.os.Util;
-
-namespace tordenia.os.CATone.LicensePlate
-{
-}

@@ -1,8 +1,0 @@
-using tordenia.os.Util;
-using System;
-using System.Runtime.Serialization;
-
-namespace tordenia.os.CATone.LicensePlate
-{
-
-}

@@ -1,8 +1,0 @@
-using System.Collections.Generic;
-using System.ServiceModel;
-
-using tordenia.os.Util;
-
-namespace tordenia.os.CATone.LicensePlate
-{
-}

@@ -1,5 +1,0 @@
-using System;
-
-namespace tordenia.os.CATone.Log
-{
-}

@@ -1,7 +1,0 @@
-using System.Collections.Generic;
-using tordenia.os.Common;
-using tordenia.os.Util;
-
-namespace tordenia.os.CATone.Msg
-{
-}

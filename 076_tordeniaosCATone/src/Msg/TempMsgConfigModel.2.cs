@@ -1,8 +1,0 @@
-using System.Collections.Generic;
-using System.Runtime.Serialization;
-
-using tordenia.os.Util;
-
-namespace tordenia.os.CATone.Msg
-{
-}

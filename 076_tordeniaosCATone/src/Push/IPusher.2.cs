@@ -1,5 +1,0 @@
-using System.Collections.Generic;
-
-namespace tordenia.os.CATone.Push
-{
-}

@@ -1,9 +1,0 @@
-using System.ServiceModel;
-using tordenia.os.Util;
-
-namespace tordenia.os.CATone.SubSystemState
-{
-    public partial interface SubSystemStateService
-    {
-    }
-}
