@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.BlackList
     /// 黑名单基础信息
     /// </summary>
     [DataContract]
-    public partial class BlackListBase
+    public class BlackListBase
     {
         /// <summary>
         /// Every property is a DataMember under its own name, so renaming one changes the

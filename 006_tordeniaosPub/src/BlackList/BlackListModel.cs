@@ -8,7 +8,7 @@ namespace tordenia.os.Pub.BlackList
     /// 黑名单库记录信息
     /// </summary>
     [DataContract]
-    public partial class BlackListModel : BlackListBase
+    public class BlackListModel : BlackListBase
     {   
         /// <summary>
         /// These members extend the BlackListBase contract. SeqNo is a long, while the other

@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Card
     /// whole card crosses a WCF call.
     /// </summary>
     [System.Runtime.Serialization.DataContract]
-    public partial class CardBase : ResultData
+    public class CardBase : ResultData
     {
         /// <summary>
         /// AutoID is a long, while the other ID fields in this class are int.

@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.Device
     /// 设备基本信息
     /// </summary>
     [DataContract]
-    public partial class DeviceBase : ResultData
+    public class DeviceBase : ResultData
     {
         public DeviceBase()
         {

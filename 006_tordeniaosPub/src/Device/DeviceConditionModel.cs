@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.Device
     /// 设备条件信息
     /// </summary>
     [DataContract]
-    public partial class DeviceConditionModel : DeviceBase
+    public class DeviceConditionModel : DeviceBase
     {
         #region 状态
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace tordenia.os.Pub.Device
 {
     [System.Runtime.Serialization.DataContract]
-    public partial class DeviceModel : DeviceBase
+    public class DeviceModel : DeviceBase
     {
         private string _DeviceType;
         [System.Runtime.Serialization.DataMember]

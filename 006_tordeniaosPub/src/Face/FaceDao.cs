@@ -13,6 +13,8 @@ namespace tordenia.os.Pub.Face
     /// without a cast. UpdateDownloadStatus returns void, so the caller cannot learn from it
     /// whether any row changed. UnregisterFace and DeleteFace take the same uuid but are separate
     /// operations.
+    /// Data-access contract for face enrolments and for the grant records that track which
+    /// controllers a face grant has been pushed to.
     /// </summary>
     public partial interface FaceDao
     {

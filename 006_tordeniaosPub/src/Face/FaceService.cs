@@ -10,7 +10,7 @@ namespace tordenia.os.Pub.Face
     /// 人脸接口
     /// </summary>
     [ServiceContract]
-    public partial interface FaceService
+    public interface FaceService
     {
         #region 脸表相关
         /// <summary>

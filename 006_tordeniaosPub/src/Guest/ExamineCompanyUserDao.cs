@@ -2,6 +2,8 @@ namespace tordenia.os.Pub.Guest
 {
     /// <summary>
     /// Users are keyed by a long userID, and the third-party ID is stored as a string.
+    /// Data-access contract for visiting-company records. A lookup returns null when the record is
+    /// missing or the read fails.
     /// </summary>
     public partial interface ExamineCompanyUserDao
     {

@@ -4,6 +4,9 @@ namespace tordenia.os.Pub.Guest
 {
     /// <summary>
     /// 人员信息数据访问接口
+    /// Data-access contract for guest records. Third-party IDs, upload status and person codes are
+    /// updated by the auto ID. SaveGuestData writes the guest record and its registration record in
+    /// one call.
     /// </summary>
     public partial interface GuestInfoDao
     {

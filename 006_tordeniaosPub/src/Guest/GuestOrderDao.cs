@@ -5,6 +5,8 @@ namespace tordenia.os.Pub.Guest
     /// <summary>
     /// GetUnuploadInOut takes no count or time limit, so it returns every pending record in one
     /// list.
+    /// Data-access contract for guest registration orders. GetUnuploadInOut and UpdateUploadStatus
+    /// together drive the upload cycle.
     /// </summary>
     public partial interface GuestOrderDao
     {

@@ -9,7 +9,7 @@ namespace tordenia.os.Pub.Guest
     /// </summary>
     [ServiceContract]
     [ServiceKnownType(typeof(GuestOrderModel))]
-    public partial interface GuestService
+    public interface GuestService
     {
         #region examineCompanyUser的crud
         /// <summary>

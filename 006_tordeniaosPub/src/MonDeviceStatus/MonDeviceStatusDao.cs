@@ -7,6 +7,7 @@ namespace tordenia.os.Pub.MonDeviceStatus
     /// <summary>
     /// Device status is read both as current rows and as history rows. The send state uses the
     /// DataSendStatus enum, but status is a plain int.
+    /// 设备数据对象接口
     /// </summary>
     public partial interface MonDeviceStatusDao
     {

@@ -7,6 +7,7 @@ namespace tordenia.os.Pub.MonDeviceStatus
     /// <summary>
     /// This is not marked [ServiceContract], so it is an in-process interface that mirrors
     /// MonDeviceStatusDao member for member.
+    /// 设备服务接口
     /// </summary>
     public partial interface MonDeviceStatusService
     {

@@ -4,6 +4,7 @@ namespace tordenia.os.Pub.MonDeviceType
 {
     /// <summary>
     /// The only member returns the whole device-type list, with no filter.
+    /// Data-access contract for monitored device types.
     /// </summary>
     public partial interface MonDeviceTypeDao
     {

@@ -2,6 +2,7 @@ namespace tordenia.os.Pub.MonDeviceType
 {
     /// <summary>
     /// 设备类型实体类
+    /// 监控设备类型
     /// </summary>
     public partial class MonDeviceTypeModel
     {

@@ -4,6 +4,8 @@ namespace tordenia.os.Pub.MonDeviceType
 {
     /// <summary>
     /// Not a WCF contract; it returns the full type list with no filter.
+    /// Service for monitored device types. It has no [ServiceContract], so it is not a WCF
+    /// endpoint.
     /// </summary>
     public partial interface MonDeviceTypeService
     {

@@ -2,7 +2,11 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Pub.Operator
 {
-    public partial interface OperatorDao
+    /// <summary>
+    /// Data-access contract for operators. IsExist checks whether a name is already taken before
+    /// AddOperator is called.
+    /// </summary>
+    public interface OperatorDao
     {
         /// <summary>
         /// Checks by name, while the lookups below go by ID, number, user number or card ID.

@@ -4,7 +4,7 @@ using System.ServiceModel;
 namespace tordenia.os.Pub.Operator
 {
     [ServiceContract]
-    public partial interface OperatorService
+    public interface OperatorService
     {
         /// <summary>
         /// IsExist has no [OperationContract], so WCF clients cannot call it, even though they can

@@ -3,7 +3,10 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Pub.PCSet
 {
-    public partial interface PCSetDao
+    /// <summary>
+    /// Data-access contract for workstation settings.
+    /// </summary>
+    public interface PCSetDao
     {
         PCSetModel GetPCSet(string pcNo);
 

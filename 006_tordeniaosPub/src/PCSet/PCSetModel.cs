@@ -6,6 +6,7 @@ namespace tordenia.os.Pub.PCSet
 	/// <summary>
 	/// Settings for one workstation PC. PCNo is a string and HostName, IPAddress and PortNo are
 	/// held side by side. No check here ties them together.
+	/// <para>Description  : 工作站信息(Pub_PCSet)数据实体</para>
 	/// </summary>
 	public partial class PCSetModel
 	{

@@ -8,7 +8,7 @@ namespace tordenia.os.Pub.PCSet
     /// Neither member carries [OperationContract], so WCF exposes no operations from this contract.
     /// </summary>
     [ServiceContract]
-    public partial interface PCSetService
+    public interface PCSetService
     {
         PCSetModel GetPCSet(string pcNo);
 

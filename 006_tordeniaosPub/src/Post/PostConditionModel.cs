@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.Post
     /// PostConditionModel 查询岗位数据条件模型
     /// </summary>
     [DataContract]
-    public partial class PostConditionModel : PostModel
+    public class PostConditionModel : PostModel
     {
 
     }

@@ -2,7 +2,10 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Pub.Post
 {
-    public partial interface PostDao
+    /// <summary>
+    /// Data-access contract for posts. Lookups return null when nothing matches.
+    /// </summary>
+    public interface PostDao
     {
         PostModel GetPost(int postID);
 

@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Post
     /// Every member is an operation, and the contract mirrors PostDao one for one.
     /// </summary>
     [ServiceContract]
-    public partial interface PostService
+    public interface PostService
     {
         [OperationContract]
         PostModel GetPost(int postID);

@@ -2,7 +2,10 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Pub.Role
 {
-    public partial interface RoleDao
+    /// <summary>
+    /// Data-access contract for roles. The role ID is passed as a string.
+    /// </summary>
+    public interface RoleDao
     {
         /// <summary>
         /// The role ID is passed as a string here, not as an int.

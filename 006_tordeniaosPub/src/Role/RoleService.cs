@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Role
     /// Mirrors RoleDao, and both members are exposed as operations.
     /// </summary>
     [ServiceContract]
-    public partial interface RoleService
+    public interface RoleService
     {
         /// <summary>
         /// The ID is a string, even though it is named autoId.

@@ -4,6 +4,7 @@ namespace tordenia.os.Pub.Room
 {
     /// <summary>
     /// Buildings are keyed by an int buildID, and GetFloorNumber returns the floor count as an int.
+    /// Data-access contract for buildings.
     /// </summary>
     public partial interface BuildingDao
     {

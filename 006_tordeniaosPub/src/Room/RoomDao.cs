@@ -4,6 +4,7 @@ namespace tordenia.os.Pub.Room
 {
     /// <summary>
     /// A room can be fetched by its int roomID or by its room-code string.
+    /// Data-access contract for rooms.
     /// </summary>
     public partial interface RoomDao
     {

@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Room
     /// members, and LivingSituationType reuses the base StructType.
     /// </summary>
     [DataContract]
-    public partial class RoomModel : UptownStructModel
+    public class RoomModel : UptownStructModel
     {
         /// <summary>
         /// Alias for the inherited StructType. Both names read and write the same value, so setting

@@ -9,7 +9,7 @@ namespace tordenia.os.Pub.Room
     /// [OperationContract], so only in-process callers can use them.
     /// </summary>
     [ServiceContract]
-    public partial interface RoomService
+    public interface RoomService
     {
         /// <summary>
         /// 获取务信息列表

@@ -3,6 +3,8 @@ namespace tordenia.os.Pub.Room
     /// <summary>
     /// Structure nodes are keyed by autoId and have a parent ID. A code can be a room number or a
     /// parking-space number, so a code lookup with no parent can match either kind.
+    /// Data-access contract for building structure nodes, including floors found by building ID and
+    /// floor number.
     /// </summary>
     public partial interface UptownStructDao
     {

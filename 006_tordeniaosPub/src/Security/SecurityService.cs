@@ -8,7 +8,7 @@ namespace tordenia.os.Pub.Security
     /// SignIn returns a token string, and SignOut takes that token back.
     /// </summary>
     [ServiceContract]
-    public partial interface SecurityService
+    public interface SecurityService
     {
         [OperationContract]
         string SignIn(string operNo, string password);

@@ -2,6 +2,7 @@ namespace tordenia.os.Pub.Sync
 {
     /// <summary>
     /// Declared as an interface, and GetUploadFailedList returns items of this type.
+    /// Common shape for failed upload rows, exposing only the in/out flag.
     /// </summary>
     public partial interface HstUploadFailedModel
     {

@@ -4,6 +4,7 @@ namespace tordenia.os.Pub.SyncTask
 {
     /// <summary>
     /// 同步任务管理器
+    /// Queue-task storage. Tasks are keyed by a long autoId, and temp data is keyed by taskId.
     /// </summary>
     public partial interface SyncTaskDao
     {

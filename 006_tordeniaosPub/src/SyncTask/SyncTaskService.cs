@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.SyncTask
     /// 同步任务服务接口
     /// </summary>
     [ServiceContract]
-    public partial interface SyncTaskService
+    public interface SyncTaskService
     {
         /// <summary>
         /// 获取队列的第一个指令信息

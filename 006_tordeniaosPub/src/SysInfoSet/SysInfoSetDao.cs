@@ -4,6 +4,7 @@ namespace tordenia.os.Pub.SysInfoSet
 {
     /// <summary>
     /// 系统参数管理器接口
+    /// Settings are stored as string values, keyed by sysType plus itemName.
     /// </summary>
     public partial interface SysInfoSetDao
     {

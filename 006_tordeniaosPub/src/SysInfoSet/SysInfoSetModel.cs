@@ -2,7 +2,11 @@ using tordenia.os.Util;
 
 namespace tordenia.os.Pub.SysInfoSet
 {		
-	public partial class SysInfoSetModel : ResultData
+	/// <summary>
+	/// Setting item keyed by SysType and ItemName. The class has no DataContract attribute, so
+	/// DataMember markings here apply only if the base type is a data contract.
+	/// </summary>
+	public class SysInfoSetModel : ResultData
 	{
         private string _SysType;
 		[System.Runtime.Serialization.DataMember]

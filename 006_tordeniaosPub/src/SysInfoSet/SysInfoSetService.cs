@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.SysInfoSet
     /// 系统参数信息服务接口
     /// </summary>
     [ServiceContract]
-    public partial interface SysInfoSetService
+    public interface SysInfoSetService
     {
         /// <summary>
         /// 获取系统参数名称对应的值

@@ -4,6 +4,8 @@ namespace tordenia.os.Pub.SysType
 {
     /// <summary>
     /// 系统数据字典管理器接口
+    /// Dictionary storage. Entries are looked up by seqNo, by itemID or by otherItemID, each within
+    /// a sysType.
     /// </summary>
     public partial interface SysTypeDao
     {

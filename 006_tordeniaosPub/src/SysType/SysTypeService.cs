@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.SysType
     /// 系统数据服务接口
     /// </summary>
     [ServiceContract]
-    public partial interface SysTypeService
+    public interface SysTypeService
     {
         /// <summary>
         /// 获取数据字典信息

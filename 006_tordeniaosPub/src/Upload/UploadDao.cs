@@ -4,6 +4,8 @@ namespace tordenia.os.Pub.Upload
 {
     /// <summary>
     /// 主档同步管理器
+    /// Data-access side of uploads to the central platform. DBType is a settable property, so the
+    /// same instance serves whichever database type is set on it.
     /// </summary>
     public partial interface UploadDao
     {

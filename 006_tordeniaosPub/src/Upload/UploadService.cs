@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Upload
     /// 同步上传文件信息服务接口
     /// </summary>
     [ServiceContract]
-    public partial interface UploadService
+    public interface UploadService
     {
         /// <summary>
         /// 数据库类型

@@ -6,6 +6,8 @@ namespace tordenia.os.Pub.User
 {
     /// <summary>
     /// 用户信息管理器接口
+    /// User storage. A user is identified by the int autoId, by the string userNo, or by a long
+    /// autoID in the status and person-code updates.
     /// </summary>
     public partial interface UserDao
     {

@@ -10,7 +10,7 @@ namespace tordenia.os.Pub.User
     /// 用户信息服务接口
     /// </summary>
     [ServiceContract]
-    public partial interface UserService
+    public interface UserService
     {
         /// <summary>
         /// 判断用户编号是否存在

@@ -4,6 +4,7 @@ namespace tordenia.os.Pub.VideoCtrl
 {
     /// <summary>
     /// 视频控制器信息管理类
+    /// Video controllers are looked up by a door's other id or by a controller number.
     /// </summary>
     public partial interface VideoCtrlDao
     {

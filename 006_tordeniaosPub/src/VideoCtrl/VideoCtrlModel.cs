@@ -9,7 +9,7 @@ namespace tordenia.os.Pub.VideoCtrl
     /// under its property name, so renaming a property changes the wire key.
     /// </summary>
     [DataContract]
-    public partial class VideoCtrlModel:ResultData,ClientSyncCommunicatorRequest
+    public class VideoCtrlModel:ResultData,ClientSyncCommunicatorRequest
     {
         /// <summary>
         /// Without Order values, the serializer writes this class's members in alphabetical order,

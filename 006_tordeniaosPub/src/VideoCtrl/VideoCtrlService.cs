@@ -10,7 +10,7 @@ namespace tordenia.os.Pub.VideoCtrl
     /// 视频控制器信息服务接口
     /// </summary>
     [ServiceContract]
-    public partial interface VideoCtrlService
+    public interface VideoCtrlService
     {
         /// <summary>
         /// 获取视频设备集合

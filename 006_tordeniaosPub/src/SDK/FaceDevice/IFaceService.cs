@@ -7,6 +7,9 @@ namespace tordenia.os.Pub.SDK.FaceDevice
 {
     /// <summary>
     /// 海康人脸设备std业务接口
+    /// Face terminal adapter. It parses requests the terminals post over HTTP and sends commands to
+    /// a terminal addressed by ip, port, password and devid. Several calls return the terminal's
+    /// raw JSON as a JObject.
     /// </summary>
     public partial interface IFaceService
     {

@@ -2,7 +2,11 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Pub.Sync.Car
 {
-    public partial interface CarInOutDetailDao
+    /// <summary>
+    /// Data-access contract for pending car in/out detail uploads. Rows are read, then marked one
+    /// at a time.
+    /// </summary>
+    public interface CarInOutDetailDao
     {
         /// <summary>
         /// 获取待上车辆通行详情表

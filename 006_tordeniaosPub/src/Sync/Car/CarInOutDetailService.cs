@@ -2,7 +2,10 @@ using System.Collections.Generic;
 
 namespace tordenia.os.Pub.Sync.Car
 {
-    public partial interface CarInOutDetailService
+    /// <summary>
+    /// Car detail sync service. The list overload of UpdateUploadFlag marks a batch of rows.
+    /// </summary>
+    public interface CarInOutDetailService
     {
         /// <summary>
         /// 获取待上车辆通行详情表

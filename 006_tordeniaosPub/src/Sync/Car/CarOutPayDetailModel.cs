@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.Sync.Car
     /// 出场付款详细信息
     /// </summary>
     [DataContract]
-    public partial class CarOutPayDetailModel
+    public class CarOutPayDetailModel
     {
         /// <summary>
         /// 支付类型

@@ -4,7 +4,11 @@ using tordenia.os.Util;
 
 namespace tordenia.os.Pub.Sync.HstCharge
 {		
-	public partial class HstChargeBusiness : HstChargeService
+	/// <summary>
+	/// Upload bookkeeping for charge records. Each failure is logged and counted as 0, so callers
+	/// learn about errors only through a lower count.
+	/// </summary>
+	public class HstChargeBusiness : HstChargeService
 	{
 		private HstChargeDao _hstChargeDao;
 		private HstChargeDao HstChargeDao

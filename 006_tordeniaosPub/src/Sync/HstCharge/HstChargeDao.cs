@@ -4,6 +4,8 @@ namespace tordenia.os.Pub.Sync.HstCharge
 {
     /// <summary>
     /// Current and history (His) records have separate save and fetch pairs.
+    /// Data-access contract for charge records. A success call saves the charge row and removes its
+    /// pending entry. The His variants do the same for the history set.
     /// </summary>
     public partial interface HstChargeDao
     {

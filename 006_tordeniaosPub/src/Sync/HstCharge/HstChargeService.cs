@@ -4,7 +4,7 @@ using System.ServiceModel;
 namespace tordenia.os.Pub.Sync.HstCharge
 {
     [ServiceContract]
-    public partial interface HstChargeService
+    public interface HstChargeService
     {
         /// <summary>
         /// Each Update*Success has a single-model and a list overload, for both current and history

@@ -10,7 +10,7 @@ namespace tordenia.os.Pub.Sync.HstParkRecord
     /// <summary>
     /// 完整停车记录业务类
     /// </summary>
-    public partial class HstParkRecordBusiness : HstParkRecordService
+    public class HstParkRecordBusiness : HstParkRecordService
     {
         /// <summary>
         /// The DAO is fetched on first use and then reused by every later call on this object.

@@ -4,6 +4,8 @@ namespace tordenia.os.Pub.Sync.HstParkRecord
 {
     /// <summary>
     /// 停车记录同步管理器
+    /// Data-access side of the park-record service. Its methods save records, while the service
+    /// methods update them.
     /// </summary>
     public partial interface HstParkRecordDao
     {

@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Sync.HstParkRecord
     /// 同步停车记录信息服务接口
     /// </summary>
     [ServiceContract]
-    public partial interface HstParkRecordService
+    public interface HstParkRecordService
     {
         /// <summary>
         /// 修改上传成功的状态

@@ -6,6 +6,7 @@ namespace tordenia.os.Pub.Sync.HstParkingSpot
     /// <summary>
     /// Fetches the DAO from ObjectFactory on first use. That same instance is then reused for the
     /// life of this business object.
+    /// Parking-spot lookup that creates its data-access object on first use.
     /// </summary>
     public partial class HstParkingSpotBusiness : HstParkingSpotService
     {

@@ -4,6 +4,7 @@ namespace tordenia.os.Pub.Sync.HstParkingSpot
 {
     /// <summary>
     /// 停车场车位信息管理接口
+    /// Read-only access to parking spots.
     /// </summary>
     public partial interface HstParkingSpotDao
     {

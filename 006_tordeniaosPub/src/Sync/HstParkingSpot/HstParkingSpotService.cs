@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Sync.HstParkingSpot
     /// 同步停车场车位信息服务接口
     /// </summary>
     [ServiceContract]
-    public partial interface HstParkingSpotService
+    public interface HstParkingSpotService
     {
         /// <summary>
         /// 获取停车场车位信息集合

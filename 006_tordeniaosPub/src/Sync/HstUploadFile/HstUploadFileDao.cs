@@ -4,6 +4,7 @@ namespace tordenia.os.Pub.Sync.HstUploadFile
 {
     /// <summary>
     /// 上传文件同步管理器
+    /// Data-access side of file uploads. Only single-record saves exist here.
     /// </summary>
     public partial interface HstUploadFileDao
     {

@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Sync.HstUploadFile
     /// 同步上传文件信息服务接口
     /// </summary>
     [ServiceContract]
-    public partial interface HstUploadFileService
+    public interface HstUploadFileService
     {
         /// <summary>
         /// 修改上传成功的状态

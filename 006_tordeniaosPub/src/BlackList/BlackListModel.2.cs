@@ -1,9 +1,0 @@
-using System;
-using System.Runtime.Serialization;
-
-namespace tordenia.os.Pub.BlackList
-{
-    public partial class BlackListModel : BlackListBase
-    {
-    }
-}

@@ -1,9 +1,0 @@
-using System.Runtime.Serialization;
-
-namespace tordenia.os.Pub.Post
-{
-    public partial class PostConditionModel : PostModel
-    {
-
-    }
-}

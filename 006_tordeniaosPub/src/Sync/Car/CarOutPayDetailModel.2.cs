@@ -1,8 +1,0 @@
-using System.Runtime.Serialization;
-
-namespace tordenia.os.Pub.Sync.Car
-{
-    public partial class CarOutPayDetailModel
-    {
-    }
-}
