@@ -45,7 +45,7 @@ namespace tordenia.os.Pub.Sync.HstCharge
             HstChargeModel model = new HstChargeModel();
             model.Version = PackageUtil.NewSeqNo();
             model.Status = PackageConfig.SuccessFlag;
-            model.CommandID = 151;
+            model.CommandID = HstChargeModel.PACKAGE_TYPE;
             model.AutoId = Convert.ToInt32(row["AutoID"]);
             model.HstCardId = Convert.ToString(row["HSTCardID"]);
             if (row["HSTCardType"] != DBNull.Value)

@@ -27,7 +27,7 @@ namespace tordenia.os.Pub.Sync.HstParkEnter
 
             model.Version = PackageUtil.NewSeqNo();
             model.Status = PackageConfig.SuccessFlag;
-            model.CommandID = 129;
+            model.CommandID = HstParkEnterModel.PACKAGE_TYPE;
 
             model.PlatformId = Convert.ToString(row["platformId"]);
             model.BatchCode = Convert.ToString(row["batchCode"]);

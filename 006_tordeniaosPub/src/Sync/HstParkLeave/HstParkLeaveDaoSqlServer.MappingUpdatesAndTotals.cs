@@ -53,7 +53,7 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
 
             model.Version = tordenia.os.Communicator.Packages.PackageUtil.NewSeqNo();
             model.Status = tordenia.os.Communicator.ServerConfig.PackageConfig.SuccessFlag;
-            model.CommandID = 130;
+            model.CommandID = HstParkLeaveModel.PACKAGE_TYPE;
 
             model.BatchCode = Convert.ToString(row["batchCode"]);
             if (row["bizSn"] != DBNull.Value)

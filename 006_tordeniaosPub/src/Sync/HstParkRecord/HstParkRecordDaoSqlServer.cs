@@ -66,7 +66,7 @@ namespace tordenia.os.Pub.Sync.HstParkRecord
             HstParkRecordModel model = new HstParkRecordModel();
             model.Version = PackageUtil.NewSeqNo();
             model.Status = PackageConfig.SuccessFlag;
-            model.CommandID = 141;
+            model.CommandID = HstParkRecordModel.PACKAGE_TYPE;
             // A null batch code becomes an empty string, not null.
             model.ParkingBatchCode = Convert.ToString(row["parkingBatchCode"]);
             if (row["parkingBizSn"] != DBNull.Value)

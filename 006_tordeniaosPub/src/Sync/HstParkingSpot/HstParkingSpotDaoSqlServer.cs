@@ -45,7 +45,7 @@ namespace tordenia.os.Pub.Sync.HstParkingSpot
             model.Version = PackageUtil.NewSeqNo();
             model.Status = PackageConfig.SuccessFlag;
 			// 131 is the command number for the live space report, next to 132 for exit records.
-			model.CommandID = 131; 
+			model.CommandID = HstParkingSpotModel.PACKAGE_TYPE; 
             // A null ActTime leaves the field at its default rather than failing the date
             // conversion.
             if (row["ActTime"] != DBNull.Value)
