@@ -130,15 +130,13 @@ namespace tordenia.os.Pub.Duty
             DBAccessor.AddParameters(9, "@ThirdpartyPID", model.ThirdpartyPID);
             DBAccessor.AddParameters(10, "@ThisLeader", model.ThisLeader);
             DBAccessor.AddParameters(11, "@Status", model.Status);
-            DataSet ds = DBAccessor.RunProcedure("Pub_HR_Duty_Update", DBAccessor.Parameters);
+            DBAccessor.RunProcedure("Pub_HR_Duty_Update", DBAccessor.Parameters);
 
             DBAccessor.ClearParameters();
 
             // Always returns 1 whether or not a row was updated; a procedure error surfaces only
             // as an exception from RunProcedure.
-            int result = 1;
-
-            return result;
+            return 1;
         }
 
         /// <summary>

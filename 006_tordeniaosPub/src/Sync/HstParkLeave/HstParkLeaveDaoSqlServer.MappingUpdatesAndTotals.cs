@@ -321,9 +321,7 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
             string strSql = string.Format(SQL_GET_ZENRERIO_UID, date.ToString("yyyy-MM-dd"),
                  date.AddDays(1).ToString("yyyy-MM-dd"));
 
-            string[] ids = DBAccessor.QueryArray<string>(strSql, 0);
-
-            return ids;
+            return DBAccessor.QueryArray<string>(strSql, 0);
         }
 
         public int UpdatePictureId(string hzUid, string pictureId)
