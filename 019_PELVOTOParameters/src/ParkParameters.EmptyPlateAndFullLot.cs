@@ -11,7 +11,7 @@ namespace PELVOTO.Parameters
             {
                 // Only the exact text "1" reads as true. "0", "true", an empty string or a missing
                 // value all read as false.
-                return (bool) (this.Params.IOInNPlateAutoIn == "1");
+                return this.Params.IOInNPlateAutoIn == "1";
             }
             set
             {
@@ -26,7 +26,7 @@ namespace PELVOTO.Parameters
         {
             get
             {
-                return (bool) (this.Params.IOOutNPlateManualOut == "1");
+                return this.Params.IOOutNPlateManualOut == "1";
             }
             set
             {
@@ -39,7 +39,7 @@ namespace PELVOTO.Parameters
         {
             get
             {
-                return (bool) (this.Params.HasLotAutoIn == "1");
+                return this.Params.HasLotAutoIn == "1";
             }
             set
             {
@@ -52,7 +52,7 @@ namespace PELVOTO.Parameters
         {
             get
             {
-                return (bool) (this.Params.FullCheckIn == "1");
+                return this.Params.FullCheckIn == "1";
             }
             set
             {
@@ -65,7 +65,7 @@ namespace PELVOTO.Parameters
         {
             get
             {
-                return (bool) (this.Params.FullMonthCardAllowIn == "1");
+                return this.Params.FullMonthCardAllowIn == "1";
             }
             set
             {
@@ -81,7 +81,7 @@ namespace PELVOTO.Parameters
                 // Unlike the flags, this throws when the stored text is missing, is not a whole
                 // number, or falls outside the int range, so a bad entry in the store fails on
                 // read instead of falling back to a default.
-                return (int) int.Parse(this.Params.AltXConfig);
+                return int.Parse(this.Params.AltXConfig);
             }
             set
             {
