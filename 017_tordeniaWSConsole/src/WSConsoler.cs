@@ -14,7 +14,7 @@ using Newtonsoft.Json.Linq;
 
 namespace tordenia.WSConsole
 {
-    public partial class WSConsoler
+    public class WSConsoler
     {
         #region Property
         /// <summary>
