@@ -1,3 +1,0 @@
-namespace TordeNia.CardSystem.Server.Packages.YF
-{
-}
