@@ -3,7 +3,7 @@ using System;
 namespace ALROREN.Monitor.TalraViaQRCode
 {
     [Serializable]
-    public partial class TalraviaOpenCode
+    public class TalraviaOpenCode
     {
         public bool IsUrl { get; set; }
         public string openId { get; set; }
