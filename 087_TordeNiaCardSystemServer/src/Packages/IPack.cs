@@ -2,6 +2,7 @@ namespace TordeNia.CardSystem.Server.Packages
 {
     /// <summary>
     /// 报文封装或解封接口
+    /// Converts between Package objects and wire bytes or text.
     /// </summary>
     public interface IPack
     {
