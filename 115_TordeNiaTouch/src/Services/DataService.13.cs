@@ -1,8 +1,0 @@
-using TordeNia.Touch.Models;
-
-namespace TordeNia.Touch.Services
-{
-    public partial class DataService : IDataService
-    {
-    }
-}
