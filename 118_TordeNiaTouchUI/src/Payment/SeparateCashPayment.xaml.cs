@@ -21,6 +21,7 @@ namespace TordeNia.Touch.UI.Payment
 {
     /// <summary>
     ///     缴费
+    ///     计时卡缴费模块
     /// </summary>
     public partial class SeparateCashPayment : Page
     {
