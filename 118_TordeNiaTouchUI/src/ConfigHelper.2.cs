@@ -1,4 +1,4 @@
-// Written for the build: the settings the cash page (Payment/SeparateCashPayment.4) reads for the e-invoice and the
+// Written for the build: the settings the cash page (Payment/SeparateCashPayment.TicketsAndCoinChange) reads for the e-invoice and the
 // no-ticket report, from the kiosk's settings table as the other getters read theirs; a failed read gives none.
 using System;
 using Newtonsoft.Json;

@@ -1,4 +1,4 @@
-// Written for the build: the members of the cash page that part 4 uses and no part holds: the e-invoice paths, the
+// Written for the build: the members of the cash page that SeparateCashPayment.TicketsAndCoinChange uses and no other piece holds: the e-invoice paths, the
 // coupon text queued for the voice prompt and the state of the voice thread.
 using System.Collections.Generic;
 using System.Threading;
