@@ -48,7 +48,7 @@ namespace TordeNia.Touch.Models {
         /// record is copied or serialized.
         /// </summary>
         public string cardInId { get; set; }
-        // the order fields the cash page (118 SeparateCashPayment.4) reads for its ticket, e-invoice and exit calls
+        // the order fields the cash page (118 SeparateCashPayment.TicketsAndCoinChange) reads for its ticket, e-invoice and exit calls
         /// <summary>车场名称</summary>
         public string parkname { get; set; }
         /// <summary>车场编号</summary>

@@ -159,7 +159,7 @@ namespace TordeNia.Touch.Models
             set { _IsFoCoins = value; }
         }
 
-        // Written for the build: the cash page (118 SeparateCashPayment.4) makes its ticket from the payment row and the
+        // Written for the build: the cash page (118 SeparateCashPayment.TicketsAndCoinChange) makes its ticket from the payment row and the
         // order, and marks the print kind and the connection.
         public PrintClass() { }
 
