@@ -14,7 +14,7 @@ namespace tordenia.os.Custom.Baidu
     /// unless set.
     /// </summary>
     [DataContract]
-    public partial class BaiduParkLotStatusList
+    public class BaiduParkLotStatusList
     {
         private string parkID;
         private List<BaiduParkLotStatus> infoList;
@@ -51,7 +51,7 @@ namespace tordenia.os.Custom.Baidu
     }
 
     [DataContract]
-    public partial class BaiduParkLotStatus
+    public class BaiduParkLotStatus
     {
         private string carPlotID;
         private string floor;

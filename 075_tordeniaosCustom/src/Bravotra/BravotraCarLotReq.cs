@@ -6,8 +6,9 @@ namespace tordenia.os.Custom.Bravotra
     /// <summary>
     /// Properties serialize under their own names, so each name is a wire field. lotTypeValue and
     /// lotTypeText must agree: 0 goes with InLot, 1 with OutLot.
+    /// 停车场中心向外双方推送车辆进离场数据-请求参数模型
     /// </summary>
-    public partial class BravotraCarLotReq
+    public class BravotraCarLotReq
     {
         /// <summary>
         /// 固定值

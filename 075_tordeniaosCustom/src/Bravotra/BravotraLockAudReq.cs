@@ -4,8 +4,9 @@ namespace tordenia.os.Custom.Bravotra
 {
     /// <summary>
     /// 地锁
+    /// 地锁状态
     /// </summary>
-    public partial class BravotraLockAudReq
+    public class BravotraLockAudReq
     {
         /// <summary>
         /// 地锁唯一标识

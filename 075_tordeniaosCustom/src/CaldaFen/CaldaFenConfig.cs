@@ -4,7 +4,10 @@ using System.Web;
 
 namespace tordenia.os.Custom.CaldaFen
 {
-    public partial class CaldaFenConfig
+    /// <summary>
+    /// The getters return "" when a key is missing and never throw.
+    /// </summary>
+    public class CaldaFenConfig
     {
         //接口响应状态枚举
         public const string SUCESS = "CODE_SUCCESS"; //成功

@@ -5,8 +5,9 @@ namespace tordenia.os.Custom.CaldaFen
     /// <summary>
     /// The wire names come from JsonProperty. Renaming a C# property leaves the JSON field names
     /// unchanged.
+    /// 二维码主要字段定义
     /// </summary>
-    public partial class QRCodeSerial
+    public class QRCodeSerial
     {
         /// <summary>
         /// 时间戳

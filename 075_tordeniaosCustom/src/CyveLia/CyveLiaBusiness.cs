@@ -2,10 +2,11 @@ using tordenia.os.Util;
 
 namespace tordenia.os.Custom.CyveLia
 {
+    //业务
     /// <summary>
     /// 飞凡业务综合处理类
     /// </summary>
-    public partial class CyveLiaBusiness : CyveLiaService
+    public class CyveLiaBusiness : CyveLiaService
     {
         /// <summary>
         /// 获取月卡用户信息

@@ -4,9 +4,10 @@ namespace tordenia.os.Custom.IXVALIA
 {
     /// <summary>
     /// 车辆出场通知
+    /// The JSON names keep the PascalCase keys the notifier sends.
     /// </summary>
     [DataContract]
-    public partial class ExitInfoNotifyModel
+    public class ExitInfoNotifyModel
     {
         /// <summary>
         /// The JSON names keep the PascalCase of the properties. OutTime is a plain string, so it

@@ -7,8 +7,9 @@ namespace tordenia.os.Custom.IXVALIA
 {
     /// <summary>
     /// 商场无感支付业务
+    /// 向商城平台上传数据类
     /// </summary>
-    public partial class MallcooBusiness : MallcooService
+    public class MallcooBusiness : MallcooService
     {
         /// <summary>
         /// 车辆入场通知

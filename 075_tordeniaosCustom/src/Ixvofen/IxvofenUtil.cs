@@ -5,7 +5,7 @@ using tordenia.os.Util;
 
 namespace tordenia.os.Custom.Ixvofen
 {
-	public partial class IxvofenUtil
+	public class IxvofenUtil
 	{
 		/// <summary>
 		/// This is an MD5 digest computed by SecurityUtil.

@@ -10,7 +10,7 @@ using tordenia.os.Pub.Sync.HstParkLeave;
 namespace tordenia.os.Custom.Jalvora
 {
     [DataContract]
-    public partial class JalvoraUtil
+    public class JalvoraUtil
     {
         /// <summary>
         /// Colour words are tested in a fixed order: blue gives 1, yellow 3, white 2. Black, green,

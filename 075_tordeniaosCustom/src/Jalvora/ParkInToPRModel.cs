@@ -13,7 +13,7 @@ namespace tordenia.os.Custom.Jalvora
     /// 车辆驶入信息
     /// </summary>
     [DataContract]
-    public partial class ParkInToPRModel
+    public class ParkInToPRModel
     {
         /// <summary>
         /// The wire names differ from some property names: Color is sent as "colour", InTime as

@@ -10,8 +10,10 @@ namespace tordenia.os.Custom.Lorratia {
     /// <summary>
     /// ProcessResultSet maps the rows for GetCarInAndOutData, which passes this instance as the row
     /// processor.
+    /// Sends heartbeats and entry/exit records to the platform and reads pending records from the
+    /// local database. It also maps each row of that query into a LorratiaCarInAndOutModel.
     /// </summary>
-    public partial class LorratiaBusiness : DaoBase, LorratiaService, DBResultSetProcessor {
+    public class LorratiaBusiness : DaoBase, LorratiaService, DBResultSetProcessor {
         /// <summary>
         /// Send and parse failures are not thrown. Each yields a STATUS_FAILURE response stamped
         /// with the local time.

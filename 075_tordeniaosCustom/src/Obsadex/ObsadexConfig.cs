@@ -5,7 +5,10 @@ using System.Web.Services;
 
 namespace tordenia.os.Custom.Obsadex
 {
-    public partial class ObsadexConfig
+    /// <summary>
+    /// Each property calls Config.Get on every read, so no values are held in this class.
+    /// </summary>
+    public class ObsadexConfig
     {
         public const int SUCCESS = 200;
         public const int FAIL = -1;

@@ -6,8 +6,10 @@ namespace tordenia.os.Custom.Valvotor
     /// <summary>
     /// Every getter reads configuration on each access and caches nothing. SUCCESS and FAIL are
     /// strings, so compare them as strings.
+    /// SUCCESS and FAIL are strings, so they match only string status values, unlike the integer
+    /// codes in ObsadexConfig.
     /// </summary>
-    public partial class ValvotorConfig
+    public class ValvotorConfig
     {
         public const string SUCCESS = "200";
         public const string FAIL = "0";

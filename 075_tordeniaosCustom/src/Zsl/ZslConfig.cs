@@ -5,8 +5,9 @@ namespace tordenia.os.Custom.Zsl
 {
     /// <summary>
     /// Getters fall back to defaults when a value is null or empty. Nothing is cached.
+    /// Each getter reads configuration on every access and substitutes a default for null or empty.
     /// </summary>
-    public partial class ZslConfig
+    public class ZslConfig
     {
         /// <summary>
         /// 是否要发送拍照图片base64

@@ -5,9 +5,10 @@ namespace tordenia.os.Custom.CyveLia.Device
     /// <summary>
     /// Wire names are the camel-case DataMember names, so renaming the properties does not change
     /// the JSON.
+    /// 设备信息类
     /// </summary>
     [DataContract]
-    public partial class DeviceInfo : ResultData
+    public class DeviceInfo : ResultData
     {
         [DataMember(Name = "machineId")]
         public string MachineId { get; set; }

@@ -4,9 +4,11 @@ namespace tordenia.os.Custom.CyveLia.User
 {
     /// <summary>
     /// 会员信息
+    /// The contract member names are the lowercase JSON keys the platform exchanges, not the
+    /// property names.
     /// </summary>
     [DataContract]
-    public partial class MemberInfo
+    public class MemberInfo
     {
         /// <summary>
         /// These are sent as "memberId" and "mobile". Both stay null until set and are serialized

@@ -2,8 +2,9 @@ namespace tordenia.os.Custom.aliyun_api_gateway_sdk.Constant
 {
     /// <summary>
     /// Const strings are compiled into callers, so changing one requires rebuilding the callers.
+    /// Verb strings are upper case, as HTTP method tokens are case sensitive.
     /// </summary>
-    public partial class HttpMethod
+    public class HttpMethod
     {
         public const string GET = "GET";
         public const string POST = "POST";
