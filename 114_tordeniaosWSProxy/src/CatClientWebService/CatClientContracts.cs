@@ -1,6 +1,6 @@
 // Data contracts of the CatClientWebService proxy that the proxy's classes use and no file held, written as svcutil
 // generates them from CatClientService (033): the result every operation returns and the bases and types of its data;
-// and the SendVisitorMsg operation (whose response message stood in Reference.2.cs) that 076's VisitorOrderBusiness calls.
+// and the SendVisitorMsg operation (whose response message stands in MsgModel.cs) that 076's VisitorOrderBusiness calls.
 namespace tordenia.os.WSProxy.CatClientWebService {
     using System;
     using System.Runtime.Serialization;
