@@ -78,21 +78,21 @@ namespace tordenia.WXServices.WXPayV3
 
                 if (request.Headers.Count > 0)
                 {
-                    var t1 = request.Headers.GetValues("Request-ID");
-                    if (t1 != null)
-                        baseResponse.RequestID = t1[0];
-                    var t2 = request.Headers.GetValues("Wechatpay-Nonce");
-                    if (t2 != null)
-                        baseResponse.Nonce = t2[0];
-                    var t3 = request.Headers.GetValues("Wechatpay-Timestamp");
-                    if (t3 != null)
-                        baseResponse.Timestamp = t3[0];
-                    var t4 = request.Headers.GetValues("Wechatpay-Serial");
-                    if (t4 != null)
-                        baseResponse.Serial = t4[0];
-                    var t5 = request.Headers.GetValues("Wechatpay-Signature");
-                    if (t5 != null)
-                        baseResponse.Signature = t5[0];
+                    var requestIds = request.Headers.GetValues("Request-ID");
+                    if (requestIds != null)
+                        baseResponse.RequestID = requestIds[0];
+                    var nonces = request.Headers.GetValues("Wechatpay-Nonce");
+                    if (nonces != null)
+                        baseResponse.Nonce = nonces[0];
+                    var timestamps = request.Headers.GetValues("Wechatpay-Timestamp");
+                    if (timestamps != null)
+                        baseResponse.Timestamp = timestamps[0];
+                    var serials = request.Headers.GetValues("Wechatpay-Serial");
+                    if (serials != null)
+                        baseResponse.Serial = serials[0];
+                    var signatures = request.Headers.GetValues("Wechatpay-Signature");
+                    if (signatures != null)
+                        baseResponse.Signature = signatures[0];
                 }
                 if (string.IsNullOrEmpty(baseResponse.Timestamp) || string.IsNullOrEmpty(baseResponse.Nonce) || string.IsNullOrEmpty(baseResponse.Data) || string.IsNullOrEmpty(baseResponse.Signature))
                 {
