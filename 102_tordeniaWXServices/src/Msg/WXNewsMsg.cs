@@ -43,26 +43,26 @@ namespace tordenia.WXServices.Msg
 
         public override string ToString()
         {
-            string str = string.Empty;
+            string items = string.Empty;
             if (this.Articles != null)
             {
                 foreach (tordenia.Util.ReplyMsgArticle article in this.Articles)
                 {
                     // PicUrl is fixed with no extra query, while Url gets from=<WeChat client
                     // value>. The "D" format writes the enum's numeric value.
-                    string str2 = tordenia.Util.HttpHelper.FixUrl(article.PicUrl, null);
-                    string str3 = tordenia.Util.HttpHelper.FixUrl(article.Url, "from=" + tordenia.Util.ClientSystem.WX.ToString("D"));
+                    string picUrl = tordenia.Util.HttpHelper.FixUrl(article.PicUrl, null);
+                    string url = tordenia.Util.HttpHelper.FixUrl(article.Url, "from=" + tordenia.Util.ClientSystem.WX.ToString("D"));
                     // Only a non-empty link is passed to CreateWXUrl.
-                    if (!string.IsNullOrEmpty(str3))
+                    if (!string.IsNullOrEmpty(url))
                     {
-                        str3 = tordenia.WXServices.Menu.WXMenu.CreateWXUrl(str3);
+                        url = tordenia.WXServices.Menu.WXMenu.CreateWXUrl(url);
                     }
-                    str = str + string.Format("<item>\r\n                        <Title><![CDATA[{0}]]></Title>\r\n                        <Description><![CDATA[{1}]]></Description>\r\n                        <PicUrl><![CDATA[{2}]]></PicUrl>\r\n                        <Url><![CDATA[{3}]]></Url>\r\n                        </item>", new object[] { article.Title, article.Description, str2, str3 });
+                    items = items + string.Format("<item>\r\n                        <Title><![CDATA[{0}]]></Title>\r\n                        <Description><![CDATA[{1}]]></Description>\r\n                        <PicUrl><![CDATA[{2}]]></PicUrl>\r\n                        <Url><![CDATA[{3}]]></Url>\r\n                        </item>", new object[] { article.Title, article.Description, picUrl, url });
                 }
             }
             // ArticleCount comes from the property, not Articles.Count, so the caller must keep
             // the two in step. MsgType is lower-cased, so News becomes "news".
-            return string.Format("<xml>\\r\\n\r\n                <ToUserName><![CDATA[{0}]]></ToUserName>\\r\\n\r\n                <FromUserName><![CDATA[{1}]]></FromUserName>\\r\\n\r\n                <CreateTime>{2}</CreateTime>\\r\\n\r\n                <MsgType><![CDATA[{3}]]></MsgType>\\r\\n\r\n                <ArticleCount>{4}</ArticleCount>\r\n                <Articles>{5}</Articles>\r\n                </xml>", new object[] { base.ToUserName, base.FromUserName, base.CreateTime, base.MsgType.ToString().ToLower(), this.ArticleCount, str });
+            return string.Format("<xml>\\r\\n\r\n                <ToUserName><![CDATA[{0}]]></ToUserName>\\r\\n\r\n                <FromUserName><![CDATA[{1}]]></FromUserName>\\r\\n\r\n                <CreateTime>{2}</CreateTime>\\r\\n\r\n                <MsgType><![CDATA[{3}]]></MsgType>\\r\\n\r\n                <ArticleCount>{4}</ArticleCount>\r\n                <Articles>{5}</Articles>\r\n                </xml>", new object[] { base.ToUserName, base.FromUserName, base.CreateTime, base.MsgType.ToString().ToLower(), this.ArticleCount, items });
         }
     }
 }

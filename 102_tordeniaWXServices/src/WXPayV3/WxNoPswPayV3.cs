@@ -45,10 +45,10 @@ namespace tordenia.WXServices.WXPayV3
         /// </summary>
         public static string NoPswPayOpenUrl(string path, string mchid, string openid, string plateNumber, string plateColor)
         {
-            string str = WxPayApiV3.CheckPlateColor(plateColor);
-            string str2 = string.Format("{0}?mchid={1}&openid={2}&plate_number={3}&plate_color={4}&trade_scene=PARKING", new object[] { path, mchid, openid, plateNumber, str });
-            Logger.GetRoot().Debug("获取开通微信无感支付的H5跳转URL: " + str2);
-            return str2;
+            string plateColorCode = WxPayApiV3.CheckPlateColor(plateColor);
+            string url = string.Format("{0}?mchid={1}&openid={2}&plate_number={3}&plate_color={4}&trade_scene=PARKING", new object[] { path, mchid, openid, plateNumber, plateColorCode });
+            Logger.GetRoot().Debug("获取开通微信无感支付的H5跳转URL: " + url);
+            return url;
         }
 
         /// <summary>
@@ -104,12 +104,12 @@ namespace tordenia.WXServices.WXPayV3
                 // trade_state is copied to return_code, result_code and trade_state, so a check on
                 // any of them sees the same value.
                 data.SetValue("return_code", response.trade_state);
-                string str2 = "";
+                string stateDescription = "";
                 if (!string.IsNullOrEmpty(response.trade_state_description))
                 {
-                    str2 = response.trade_state_description;
+                    stateDescription = response.trade_state_description;
                 }
-                data.SetValue("return_msg", str2);
+                data.SetValue("return_msg", stateDescription);
                 data.SetValue("result_code", response.trade_state);
                 data.SetValue("trade_state", response.trade_state);
                 data.SetValue("transaction_id", response.transaction_id);
@@ -128,7 +128,7 @@ namespace tordenia.WXServices.WXPayV3
                 if ("SUCCESS" != response.trade_state)
                 {
                     data.SetValue("err_code", response.trade_state);
-                    data.SetValue("err_code_des", str2);
+                    data.SetValue("err_code_des", stateDescription);
                 }
                 data.SetValue("out_trade_no", response.out_trade_no);
             }
