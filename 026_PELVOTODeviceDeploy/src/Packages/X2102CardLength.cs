@@ -1,4 +1,4 @@
-// Gap stand-in: ControllerDevice.SetParam sets an IC card length on the 0x2102 system settings frame, but
+// Written for the build: ControllerDevice.SetParam sets an IC card length on the 0x2102 system settings frame, but
 // TordeNia.CardSystem.Server's X2102ReqPackage holds no such field and no code in the tree tells its byte
 // position or values, so this refuses instead of guessing the frame layout.
 using System;
