@@ -9,7 +9,7 @@ namespace tordenia.os.Park
     /// are; changing Name changes the message format.
     /// </summary>
     [DataContract]
-    public partial class CalreRioGateRecordRequestModel
+    public class CalreRioGateRecordRequestModel
     {
         private string _ConsumerNo;
 

@@ -3,7 +3,7 @@ using UtilLib = tordenia.os.Util;
 
 namespace tordenia.os.Park.AbnormalData
 {
-    public partial class AbnormalDataBusiness : AbnormalDataService
+    public class AbnormalDataBusiness : AbnormalDataService
     {
         private AbnormalDataDao _abnormalopengatedao = null;
         private ManualOpenDao _manualOpenDao = null;

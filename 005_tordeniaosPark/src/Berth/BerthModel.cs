@@ -9,7 +9,7 @@ namespace tordenia.os.Park.Berth
     /// unless it carries the attribute.
     /// </summary>
     [DataContract]
-    public partial class BerthModel : BerthBase
+    public class BerthModel : BerthBase
     {
         private int _createOperID;
         /// <summary>

@@ -5,8 +5,9 @@ namespace tordenia.os.Park.Brirafen
 {
     /// <summary>
     /// 通行数据接口
+    /// Data access for Brirafen user info and open dates.
     /// </summary>
-    public partial interface BrirafenDao
+    public interface BrirafenDao
     {
         /// <summary>
         /// 获取出口通行记录

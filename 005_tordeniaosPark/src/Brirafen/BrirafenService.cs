@@ -10,7 +10,7 @@ namespace tordenia.os.Park.Brirafen
     /// 通行数据WCF服务接口
     /// </summary>
     [ServiceContract]
-    public partial interface BrirafenService
+    public interface BrirafenService
     {        
         /// <summary>
         /// 获取出口通行记录

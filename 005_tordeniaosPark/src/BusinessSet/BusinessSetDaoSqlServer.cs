@@ -7,8 +7,9 @@ namespace tordenia.os.Park.BusinessSet
 {
     /// <summary>
     /// 业务设置表的SQLSERVER数据操作类
+    /// 功能描述：商家DAO实现
     /// </summary>
-    public partial class BusinessSetDaoSqlServer : tordenia.os.Util.DaoBase ,BusinessSetDao ,tordenia.os.Util.DBResultSetProcessor
+    public class BusinessSetDaoSqlServer : tordenia.os.Util.DaoBase ,BusinessSetDao ,tordenia.os.Util.DBResultSetProcessor
     {
         #region 变量/属性
 

@@ -8,8 +8,13 @@ namespace tordenia.os.Park.Car
 {
     /// <summary>
     /// 离场数据上传
+    /// 车辆出场数据上传业务逻辑封装类
+    /// 功能逻辑包括：
+    ///（1）车辆出场数据获取
+    ///（2）车辆出场数据上传状态
+    ///（3）车辆出场数据上传状态获取
     /// </summary>
-    public partial class CarOutUploadBusiness : tordenia.os.Pub.Sync.HstParkLeave.HstParkLeaveBusiness
+    public class CarOutUploadBusiness : tordenia.os.Pub.Sync.HstParkLeave.HstParkLeaveBusiness
     {
         public override int GetUploadFailedCount()
         {

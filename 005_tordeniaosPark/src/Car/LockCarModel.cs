@@ -9,7 +9,7 @@ namespace tordenia.os.Park.Car
     /// or 2.
     /// </summary>
     [DataContract]
-    public partial class LockCarModel
+    public class LockCarModel
     {
         /// <summary>
         /// AutoId is Int64, so anything mapping it must use a 64-bit type or large values will

@@ -4,8 +4,9 @@ namespace tordenia.os.Park.DiscountBind
 {
     /// <summary>
     /// 折扣绑定业务类
+    /// Passes saves straight to the DAO with no checks of its own.
     /// </summary>
-    public partial class DiscountBindBusiness : DiscountBindService
+    public class DiscountBindBusiness : DiscountBindService
     {
         #region 变量/属性
 

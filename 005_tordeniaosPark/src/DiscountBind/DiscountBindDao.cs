@@ -4,8 +4,9 @@ namespace tordenia.os.Park.DiscountBind
 {
     /// <summary>
     /// Storage contract that persists one discount binding.
+    /// DAO that saves a discount binding.
     /// </summary>
-    public partial interface DiscountBindDao
+    public interface DiscountBindDao
     {
         /// <summary>
         /// 新增一条折扣信息

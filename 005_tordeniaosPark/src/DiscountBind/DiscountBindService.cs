@@ -8,7 +8,7 @@ namespace tordenia.os.Park.DiscountBind
     /// </summary>
     [ServiceContract]
     [Passport]
-    public partial interface DiscountBindService
+    public interface DiscountBindService
     {
         /// <summary>
         /// 新增一条折扣信息

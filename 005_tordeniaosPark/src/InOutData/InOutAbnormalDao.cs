@@ -10,7 +10,7 @@ namespace tordenia.os.Park.InOutData
     /// 进出异常接口
     /// </summary>
     [ServiceContract]
-    public partial interface InOutAbnormalDao
+    public interface InOutAbnormalDao
     {
         #region Public Methods
         /// <summary>

@@ -7,8 +7,10 @@ namespace tordenia.os.Park.Invoice
 {
     /// <summary>
     /// 电子发票
+    /// DAO for the history of buyer e-invoice applications, keyed by auto ID. Lists can be fetched
+    /// either paged by condition and query format, or unpaged by user.
     /// </summary>
-    public partial interface EInvoiceBuyerHistoryDao
+    public interface EInvoiceBuyerHistoryDao
     {
         #region Public Methods
 

@@ -5,7 +5,7 @@ using tordenia.os.Util;
 namespace tordenia.os.Park.Invoice
 {
     [DataContract]
-    public partial class EInvoiceBuyerHistoryModel : ResultData
+    public class EInvoiceBuyerHistoryModel : ResultData
     {
         private long _autoID;
         [DataMember]

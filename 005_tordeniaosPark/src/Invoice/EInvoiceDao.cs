@@ -7,8 +7,10 @@ namespace tordenia.os.Park.Invoice
 {
     /// <summary>
     /// 电子发票
+    /// DAO for e-invoices, red-letter invoices and their status. Status codes: 0 pending, 1
+    /// sending, 2 success, 3 failed, 4 retried.
     /// </summary>
-    public partial interface EInvoiceDao
+    public interface EInvoiceDao
     {
         #region Public Methods
 

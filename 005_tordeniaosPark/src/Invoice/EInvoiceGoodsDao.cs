@@ -7,8 +7,10 @@ namespace tordenia.os.Park.Invoice
 {
     /// <summary>
     /// 电子发票
+    /// DAO for the goods lines of an e-invoice. DeleteEInvoiceGoods removes every line of the
+    /// invoice, so replacing the lines means deleting and then adding each one again.
     /// </summary>
-    public partial interface EInvoiceGoodsDao
+    public interface EInvoiceGoodsDao
     {
         #region Public Methods
 

@@ -7,8 +7,10 @@ namespace tordenia.os.Park.Invoice
 {
     /// <summary>
     /// 发票信息接口
+    /// DAO for invoice records and e-invoice status flags. autoId is a string in
+    /// UpdateInvoiceInfoStatusByAutoId but the e-invoice IDs are long.
     /// </summary>
-    public partial interface InvoiceDao
+    public interface InvoiceDao
     {
         /// <summary>
         /// 将电子发票设置为红冲状态

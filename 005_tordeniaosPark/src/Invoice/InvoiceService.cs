@@ -12,7 +12,7 @@ namespace tordenia.os.Park.Invoice
     [ServiceKnownType(typeof(EInvoiceModel))]
     [ServiceKnownType(typeof(EInvoiceBuyerHistoryModel))]
     [ServiceContract]
-    public partial interface InvoiceService
+    public interface InvoiceService
     {
         #region 电子发票
 

@@ -4,8 +4,9 @@ namespace tordenia.os.Park.Ledger
 {
     /// <summary>
     /// 台账接口
+    /// 账本DAO接口
     /// </summary>
-    public partial interface LedgerDao
+    public interface LedgerDao
     {
         /// <summary>
         /// 获取台账信息

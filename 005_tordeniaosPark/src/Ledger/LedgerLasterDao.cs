@@ -5,8 +5,9 @@ namespace tordenia.os.Park.Ledger
 {
     /// <summary>
     /// 台账接口
+    /// 账本DAO接口
     /// </summary>
-    public partial interface LedgerLasterDao
+    public interface LedgerLasterDao
     {
         /// <summary>
         /// 获取总台账信息列表

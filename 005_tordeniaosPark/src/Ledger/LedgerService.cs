@@ -8,7 +8,7 @@ namespace tordenia.os.Park.Ledger
     /// 台账操作相关接口
     /// </summary>
     [ServiceContract]
-    public partial interface LedgerService
+    public interface LedgerService
     {
         /// <summary>
         /// 获取总台账信息

@@ -9,7 +9,7 @@ namespace tordenia.os.Park.Log
     /// 日志操作相关接口
     /// </summary>
     [ServiceContract]
-    public partial interface LogService
+    public interface LogService
     {
         /// <summary>
         /// 获取日志信息（通过序号）

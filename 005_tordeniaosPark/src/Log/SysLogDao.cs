@@ -5,8 +5,9 @@ namespace tordenia.os.Park.Log
 {
     /// <summary>
     /// 日志相关接口
+    /// 系统日志DAO接口
     /// </summary>
-    public partial interface SysLogDao
+    public interface SysLogDao
     {
         /// <summary>
         /// 获取系统日志信息（通过序列号）

@@ -5,8 +5,9 @@ namespace tordenia.os.Park.NetMapObject
 {
     /// <summary>
     /// 二维码相关操作接口
+    /// Data access for NetMapObject, keyed by a string number.
     /// </summary>
-    public partial interface NetMapObjectDao
+    public interface NetMapObjectDao
     {
         /// <summary>
         /// 根据二维码编号获取二维码信息

@@ -7,8 +7,9 @@ namespace tordenia.os.Park.Operator
 {
     /// <summary>
     /// 操作员相关操作接口
+    /// 操作员DAO接口
     /// </summary>
-    public partial interface OperatorDao
+    public interface OperatorDao
     {
         /// <summary>
         /// 获得签入信息

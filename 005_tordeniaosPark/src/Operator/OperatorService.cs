@@ -9,7 +9,7 @@ namespace tordenia.os.Park.Operator
     /// 操作员功能操作相关接口
     /// </summary>
     [ServiceContract]
-    public partial interface OperatorService
+    public interface OperatorService
     {
         /// <summary>
         /// 获得签入信息

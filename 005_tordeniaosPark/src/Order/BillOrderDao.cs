@@ -5,8 +5,9 @@ namespace tordenia.os.Park.Order
 {
     /// <summary>
     /// 待生成账单订单数据接口
+    /// 订单DAO接口
     /// </summary>
-    public partial interface BillOrderDao
+    public interface BillOrderDao
     {
         /// <summary>
         /// 将数据插入待生成账单订单数据

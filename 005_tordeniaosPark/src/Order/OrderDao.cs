@@ -8,8 +8,9 @@ namespace tordenia.os.Park.Order
 {
     /// <summary>
     /// 订单相关操作接口
+    /// 订单DAO接口
     /// </summary>
-    public partial interface OrderDao
+    public interface OrderDao
     {
         /// <summary>
         /// 根据已有订单ID计算订单的费用，并不写数据库

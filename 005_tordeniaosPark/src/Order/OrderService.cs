@@ -11,7 +11,7 @@ namespace tordenia.os.Park.Order
     /// 订单操作相关接口
     /// </summary>
     [ServiceContract]
-    public partial interface OrderService
+    public interface OrderService
     {
         /// <summary>
         /// 根据入场车牌计算订单的费用，并不写数据库

@@ -6,8 +6,9 @@ namespace tordenia.os.Park.Order
 {
     /// <summary>
     /// 退款订单接口
+    /// 退款订单DAO接口
     /// </summary> 
-    public partial interface RefundOrderDao
+    public interface RefundOrderDao
     {
         /// <summary>
         /// 根据订单编号查询退款订单信息

@@ -5,8 +5,9 @@ namespace tordenia.os.Park.Order
 {
     /// <summary>
     /// 待生成账单消费订单数据接口
+    /// 订单DAO接口
     /// </summary>
-    public partial interface ShoppingBillOrderDao
+    public interface ShoppingBillOrderDao
     {
         /// <summary>
         /// 将数据插入待生成账单消费订单数据

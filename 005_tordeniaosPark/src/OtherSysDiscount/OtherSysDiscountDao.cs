@@ -4,8 +4,9 @@ namespace tordenia.os.Park.OtherSysDiscount
 {
     /// <summary>
     /// 外秦系统减免接口
+    /// 打折DAO接口
     /// </summary>
-    public partial interface OtherSysDiscountDao
+    public interface OtherSysDiscountDao
     {
         /// <summary>
         /// 保存外秦系统减免

@@ -6,7 +6,7 @@ namespace tordenia.os.Park.OtherSysDiscount
     /// 外秦系统减免相关接口
     /// </summary>
     [ServiceContract]
-    public partial interface OtherSysDiscountService
+    public interface OtherSysDiscountService
     {
         /// <summary>
         /// Saves an external-system discount record.

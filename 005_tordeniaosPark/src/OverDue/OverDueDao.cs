@@ -4,8 +4,9 @@ namespace tordenia.os.Park.OverDue
 {
     /// <summary>
     /// 批量协议超期接口
+    /// 逾期DAO接口
     /// </summary>
-    public partial interface OverDueDao
+    public interface OverDueDao
     {
         /// <summary>
         /// 保存协议超期信息

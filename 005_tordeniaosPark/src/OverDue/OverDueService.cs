@@ -6,7 +6,7 @@ namespace tordenia.os.Park.OverDue
     /// 批量协议超期相关接口
     /// </summary>
     [ServiceContract]
-    public partial interface OverDueService
+    public interface OverDueService
     {
         /// <summary>
         /// Saves batch agreement overdue information.

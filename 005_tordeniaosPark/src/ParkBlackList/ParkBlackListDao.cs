@@ -4,8 +4,9 @@ namespace tordenia.os.Park.ParkBlackList
 {
     /// <summary>
     /// 自主系统违规黑名单接口
+    ///  车场黑名单信息接口。
     /// </summary>
-    public partial interface ParkBlackListDao
+    public interface ParkBlackListDao
     {
         /// <summary>
         /// 添加自主系统黑名单

@@ -7,7 +7,7 @@ namespace tordenia.os.Park.ParkBlackList
     /// 自主系统违规黑名单接口
     /// </summary>
     [ServiceContract]
-    public partial interface ParkBlackListService
+    public interface ParkBlackListService
     {
         /// <summary>
         /// 添加自主系统黑名单

@@ -7,8 +7,9 @@ namespace tordenia.os.Park.Payment
 {
     /// <summary>
     /// 后付费信息接口
+    /// 后付费接口。
     /// </summary>
-    public partial interface AfterPayDao
+    public interface AfterPayDao
     {
         /// <summary>
         /// 更新后付费信息

@@ -5,8 +5,9 @@ namespace tordenia.os.Park.Payment
 {
     /// <summary>
     /// 支付请求信息操作接口
+    /// 运营商应付接口。
     /// </summary>
-    public partial interface ApplyPaymentDao
+    public interface ApplyPaymentDao
     {
         /// <summary>
         /// 保存代扣申请的数据

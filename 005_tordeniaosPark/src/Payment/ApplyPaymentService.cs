@@ -8,7 +8,7 @@ namespace tordenia.os.Park.Payment
     /// 支付请求操作相关接口
     /// </summary>
     [ServiceContract]
-    public partial interface ApplyPaymentService
+    public interface ApplyPaymentService
     {
         /// <summary>
         /// 获取支付请求的数据

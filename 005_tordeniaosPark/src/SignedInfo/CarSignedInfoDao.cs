@@ -6,8 +6,9 @@ namespace tordenia.os.Park.SignedInfo
 {
     /// <summary>
     /// 车辆签到信息操作接口
+    /// 车辆备案信息接口。
     /// </summary>
-    public partial interface CarSignedInfoDao
+    public interface CarSignedInfoDao
     {
         /// <summary>
         /// 指定车牌的签到信息是否存在

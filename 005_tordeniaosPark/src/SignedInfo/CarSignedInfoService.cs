@@ -9,7 +9,7 @@ namespace tordenia.os.Park.SignedInfo
     /// 车辆签到信息相关操作接口
     /// </summary>
     [ServiceContract]
-    public partial interface CarSignedInfoService
+    public interface CarSignedInfoService
     {
         /// <summary>
         /// 保存签到信息

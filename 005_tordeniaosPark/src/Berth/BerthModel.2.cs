@@ -1,9 +1,0 @@
-using System;
-using System.Runtime.Serialization;
-
-namespace tordenia.os.Park.Berth
-{
-    public partial class BerthModel : BerthBase
-    {
-    }
-}

@@ -1,8 +1,0 @@
-using System;
-using System.Collections.Generic;
-using System.ServiceModel;
-
-namespace tordenia.os.Park.Log {
-    public partial interface LogService {
-    }
-}

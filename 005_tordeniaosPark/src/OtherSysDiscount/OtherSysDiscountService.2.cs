@@ -1,8 +1,0 @@
-using System.ServiceModel;
-
-namespace tordenia.os.Park.OtherSysDiscount
-{
-    public partial interface OtherSysDiscountService
-    {
-    }
-}

@@ -1,8 +1,0 @@
-using System.ServiceModel;
-
-namespace tordenia.os.Park.OverDue
-{
-    public partial interface OverDueService
-    {
-    }
-}

@@ -1,9 +1,0 @@
-using System.ServiceModel;
-
-namespace tordenia.os.Park.ParkBlackList
-{
-    public partial interface ParkBlackListService
-    {
-
-    }
-}

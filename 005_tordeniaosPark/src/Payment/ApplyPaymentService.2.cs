@@ -1,9 +1,0 @@
-using System.Collections.Generic;
-using System.ServiceModel;
-
-namespace tordenia.os.Park.Payment
-{
-    public partial interface ApplyPaymentService
-    {
-    }
-}

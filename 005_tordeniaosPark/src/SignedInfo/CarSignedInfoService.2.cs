@@ -1,9 +1,0 @@
-using System.ServiceModel;
-
-namespace tordenia.os.Park.SignedInfo
-{
-    public partial interface CarSignedInfoService
-    {
-
-    }
-}

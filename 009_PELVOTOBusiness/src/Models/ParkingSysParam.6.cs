@@ -1,9 +1,0 @@
-#region
-#endregion
-
-namespace PELVOTO.Business.Models
-{
-    public partial class ParkingSysParam : ParamsBase
-    {
-    }
-}

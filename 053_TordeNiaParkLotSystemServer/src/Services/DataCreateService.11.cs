@@ -1,6 +1,0 @@
-namespace TordeNia.ParkLotSystem.Server.Services
-{
-    public partial class DataCreateService : IDataCreateService
-    {
-    }
-}
