@@ -1,8 +1,0 @@
-using System.Runtime.Serialization;
-
-namespace tordenia.os.Park.Deal
-{
-    public partial class MonthlyPaymentBase
-    {
-    }
-}

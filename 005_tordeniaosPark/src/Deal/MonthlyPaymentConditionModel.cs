@@ -1,9 +1,0 @@
-using System;
-using System.Runtime.Serialization;
-
-namespace tordenia.os.Park.Deal
-{
-    public partial class MonthlyPaymentConditionModel : MonthlyPaymentBase
-    {
-    }
-}
