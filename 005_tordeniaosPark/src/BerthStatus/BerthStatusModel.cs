@@ -1,123 +1,78 @@
+using tordenia.os.Util;
 using System;
 using System.Runtime.Serialization;
 
 namespace tordenia.os.Park.BerthStatus
 {
     /// <summary>
-    /// ID starts at -2, so a fresh condition object applies no status filter.
+    /// Space status record with entry and exit times; also a WCF data contract.
     /// </summary>
     [DataContract]
-    public class BerthStatusBase
+    public class BerthStatusModel : tordenia.os.Park.BerthStatus.BerthStatusBase
     {
-        private long _seqNo;
-        private string _berthNo;
-        private int _id;
+        
 
-        public BerthStatusBase()
-        {
-            ID = -2;
-        }
-
-        [DataMember]
-        public long SeqNo
-        {
-            get
-            {
-                return _seqNo;
-            }
-            set
-            {
-                _seqNo = value;
-            }
-        }
-
-        [DataMember]
-        public string BerthNo
-        {
-            get
-            {
-                return _berthNo;
-            }
-            set
-            {
-                _berthNo = value;
-            }
-        }
-
-        [DataMember]
-        public int ID
-        {
-            get
-            {
-                return _id;
-            }
-            set
-            {
-                _id = value;
-            }
-        }
-    }
-
-    [DataContract]
-    public class BerthStatusConditionModel : BerthStatusBase
-    {
-        private DateTime _syncTime;
-        private string _name;
-        private DateTime _inDateStart;
-        private DateTime _inDateEnd;
-
-        [DataMember]
-        public DateTime SyncTime
-        {
-            get
-            {
-                return _syncTime;
-            }
-            set
-            {
-                _syncTime = value;
-            }
-        }
+        private String _name;
 
         /// <summary>
-        /// Not a DataMember, so Name is not carried when the condition is serialized.
+        /// 车位名称
+        /// s5存入车位时从Berth表中获取
         /// </summary>
-        public string Name
+        [DataMember]
+        public String Name
         {
-            get
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        private DateTime _inDate;
+
+        /// <summary>
+        /// 进入日期
+        /// </summary>
+        [DataMember]
+        public DateTime InDate
+        {
+            // A value type, so an unset entry time is DateTime.MinValue, not null.
+            get { return _inDate; }
+            set { _inDate = value; }
+        }
+
+        private DateTime _outDate;
+
+        /// <summary>
+        /// 离开日期
+        /// </summary>
+        [DataMember]
+        public DateTime OutDate
+        {
+            // An unset exit time is DateTime.MinValue, not null; check for that before treating
+            // the car as gone.
+            get { return _outDate; }
+            set { _outDate = value; }
+        }
+
+        private int _sendStatus;
+
+        /// <summary>
+        /// 状态发送状态,该状态不传输
+        /// 0：未处理
+        /// 1.：已处理已发送=未发送
+        /// 2：IBOX收到请求返回true
+        /// 3：IBOX收到请求返回false
+        /// 4：未收到IBOX返回信息
+        /// </summary>
+        public int SendStatus
+        {
+            get 
             {
-                return _name;
+                return _sendStatus; 
             }
-            set
+            set 
             {
-                _name = value;
+                _sendStatus = value; 
             }
         }
 
-        [DataMember]
-        public DateTime InDateStart
-        {
-            get
-            {
-                return _inDateStart;
-            }
-            set
-            {
-                _inDateStart = value;
-            }
-        }
-
-        [DataMember]
-        public DateTime InDateEnd
-        {
-            get
-            {
-                return _inDateEnd;
-            }
-            set
-            {
-                _inDateEnd = value;
-            }
-        }
     }
 }

@@ -1,170 +1,75 @@
+using tordenia.os.Common;
+using tordenia.os.Pub.SyncTask;
+using tordenia.os.Util;
 using System;
-using System.Runtime.Serialization;
+using System.Collections.Generic;
+using System.Data.SqlClient;
 
 namespace tordenia.os.Park.Deal
 {
     /// <summary>
-    /// 功能描述：月缴基类
+    /// DAO for monthly pass payments. It has the same members as the monthly region of DealService,
+    /// and GetMonthlyPaymentList is overloaded: an int argument means the unuploaded batch, a
+    /// condition model means a query.
     /// </summary>
-    [DataContract]
-    public partial class MonthlyPaymentBase
+    public interface MonthlyPaymentDao
     {
         /// <summary>
-        /// 流水号
+        /// 依据唯一序列号查询包月缴费记录
         /// </summary>
-		[DataMember]
-        public long SeqNo { get; set; }
-
-		/// <summary>
-        /// 终端编号
-        /// </summary>
-		[DataMember]
-        public string WorkStationNo { get; set; }
-
-		/// <summary>
-        /// 操作员ID
-        /// </summary>
-		[DataMember]
-        public int OperID { get; set; }
-
-		/// <summary>
-        /// 操作员编号
-        /// </summary>
-		[DataMember]
-        public string OperNo { get; set; }
-
-		/// <summary>
-        /// 操作员姓名
-        /// </summary>
-		[DataMember]
-        public string OperName { get; set; }
-
-		/// <summary>
-        /// 缴费人ID
-        /// </summary>
-		[DataMember]
-        public int PayerID { get; set; }
-
-		/// <summary>
-        /// 缴费人姓名
-        /// </summary>
-		[DataMember]
-        public string PayerName { get; set; }
-
-		/// <summary>
-        /// 卡号
-        /// </summary>
-		[DataMember]
-        public string CardNo { get; set; }
-
-		/// <summary>
-        /// 车牌
-        /// </summary>
-		[DataMember]
-        public string LicensePlate { get; set; }
-
-		/// <summary>
-        /// 同行车牌
-        /// </summary>
-		[DataMember]
-        public string[] LicensePlates { get; set; }
-
-		/// <summary>
-        /// 月缴类型ID
-        /// </summary>
-		[DataMember]
-        public int ChargeTypeID { get; set; }
-
-		/// <summary>
-        /// 1 自动 2 按区域 3 按车牌 7 按卡
-        /// </summary>
-		[DataMember]
-        public int PayType { get; set; }
-
-		/// <summary>
-        /// 102:收银(现金)；104:收银(微信)；105:收银(支付宝)
-        /// </summary>
-		[DataMember]
-        public int PaymentType { get; set; }
-
-		/// <summary>
-        /// 支付账号
-        /// </summary>
-		[DataMember]
-        public string PayAccount { get; set; }
-    }
-
-    /// <summary>
-    /// 功能描述：月缴费记录查询条件
-    /// </summary>
-    [DataContract]
-    public partial class MonthlyPaymentConditionModel : MonthlyPaymentBase
-    {
-        /// <summary>
-        /// 同步时间
-        /// </summary>
-		[DataMember]
-        public DateTime SyncTime { get; set; }
+        /// <param name="seqNo">唯一序列号</param>
+        MonthlyPaymentModel GetMonthlyPayment(long seqNo);
 
         /// <summary>
-        /// 开始缴费日期
+        /// 依据卡号查询最后的一次包月缴费记录
         /// </summary>
-		[DataMember]
-        public DateTime PayDateStart { get; set; }
-        /// <summary>
-        /// 结束缴费日期
-        /// </summary>
-		[DataMember]
-        public DateTime PayDateEnd { get; set; }
+        /// <param name="cardNo">卡号</param>
+        MonthlyPaymentModel GetLastMonthlyPaymentByCardNo(string cardNo);
 
         /// <summary>
-        /// 开始当前到期日
+        /// 获取未上传的包月缴费记录
         /// </summary>
-		[DataMember]
-        public DateTime CurExpiryStart { get; set; }
-        /// <summary>
-        /// 结束当前到期日
-        /// </summary>
-		[DataMember]
-        public DateTime CurExpiryEnd { get; set; }
+        /// <param name="maxCount">查询总数</param>
+        /// <returns>包月缴费记录列表</returns>
+        List<MonthlyPaymentModel> GetMonthlyPaymentList(int maxCount);
 
         /// <summary>
-        /// 开始之前到期日
+        /// 批量更新包月缴费状态
         /// </summary>
-		[DataMember]
-        public DateTime PreExpiryStart { get; set; }
-        /// <summary>
-        /// 结束之前到期日
-        /// </summary>
-		[DataMember]
-        public DateTime PreExpiryEnd { get; set; }
+        /// <param name="ids">自动ID列表</param>
+        /// <returns>更新结果</returns>
+        bool UpdateMonthlyPaymentStatus(List<long> ids);
 
         /// <summary>
-        /// 缴费车主编号
+        /// 按条件查询包月缴费记录列表
         /// </summary>
-        public string PayerPerNo { get; set; }
+        /// <param name="condition">查询条件</param>
+        List<MonthlyPaymentModel> GetMonthlyPaymentList(MonthlyPaymentConditionModel condition);
 
         /// <summary>
-        /// 卡编号
+        /// 包月缴费
         /// </summary>
-        public string CardCode { get; set; }
+        /// <param name="model">包月缴费记录</param>
+        int AddMonthlyCharge(MonthlyPaymentModel model);
 
         /// <summary>
-        /// 最多返回数量
+        /// 获取未上传的月租缴费记录
         /// </summary>
-		[DataMember]
-        public int? TopCount { get; set; }
+        List<MonthlyPaymentModel> GetUnuploadMonthlyChargeList(int count);
 
         /// <summary>
-        /// 最近天数
+        /// 修改月租缴费记录同步状态
         /// </summary>
-		[DataMember]
-        public int? LastDays { get; set; }
+        int UpdateMonthlyChargeUploadStatus(int chargeId);
 
         /// <summary>
-        /// 上传状态
+        /// 获取特定时间之间的数据
         /// </summary>
-		[DataMember]
-        public int? UploadStatus { get; set; }
+        List<MonthlyPaymentModel> GetMonthlyPaymentListByTask(MQCommandGetTaskModel task, int count, DateTime? startDate, DateTime? endDate);
+
+        /// <summary>
+        /// 获取特定ID月租缴费记录
+        /// </summary>
+        List<MonthlyPaymentModel> GetMonthlyPaymentListByIds(MQCommandGetTaskModel task, List<string> recordIds);
     }
 }
