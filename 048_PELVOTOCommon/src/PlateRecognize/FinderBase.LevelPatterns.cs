@@ -53,51 +53,51 @@ namespace PELVOTO.Common.PlateRecognize
             var stop = new Stopwatch();
             stop.Start();
 
-            List<string> _list = new List<string>();
-            List<string> _level = _container[1];
+            List<string> matches = new List<string>();
+            List<string> patterns = _container[1];
 
-            int _i = 1;
+            int level = 1;
             // Returns at once when exactly one level-1 pattern matches.
-            if (_level.Count(p => Regex.IsMatch(plate, p, RegexOptions.Compiled)) == 1)
+            if (patterns.Count(p => Regex.IsMatch(plate, p, RegexOptions.Compiled)) == 1)
             {
                 return new string[] { plate };
             }
 
-            foreach (var item in _level)
+            foreach (var item in patterns)
             {
-                var cout = Regex.Matches(plate, item, RegexOptions.Compiled).Count;
-                if (cout == 1)
+                var count = Regex.Matches(plate, item, RegexOptions.Compiled).Count;
+                if (count == 1)
                 {
-                    _list.Add(plate);
+                    matches.Add(plate);
                     break;
                 }
             }
 
-            if (_list.Count > 0)
+            if (matches.Count > 0)
             {
                 stop.Stop();
-                Console.WriteLine("match count:{0}", _list.Count);
-                return _list.ToArray();
+                Console.WriteLine("match count:{0}", matches.Count);
+                return matches.ToArray();
             }
 
             // Scans levels from 1 upward and stops at the first pattern that matches.
-            for (; _i <= plate.Length; _i++)
+            for (; level <= plate.Length; level++)
             {
-                _level = _container[_i];
+                patterns = _container[level];
 
-                foreach (var item in _level)
+                foreach (var item in patterns)
                 {
                     if (Regex.IsMatch(plate, item, RegexOptions.Compiled))
                     {
-                        _list.Add(plate);
+                        matches.Add(plate);
                         stop.Stop();
-                        return _list.ToArray();
+                        return matches.ToArray();
                     }
                 }
             }
 
             stop.Stop();
-            return _list.ToArray();
+            return matches.ToArray();
         }
 
         protected abstract IEnumerable<string> BuildRegex(string plate, int level);
