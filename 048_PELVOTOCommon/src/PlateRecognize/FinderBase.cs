@@ -7,11 +7,11 @@ namespace PELVOTO.Common.PlateRecognize
 {
     public abstract partial class FinderBase
     {
-        ISimilitudeCharacterProvider p;
+        ISimilitudeCharacterProvider _similitudeCharacterProvider;
         public ISimilitudeCharacterProvider SimilitudeCharacterProvider
         {
-            get { return p; }
-            set { p = value; }
+            get { return _similitudeCharacterProvider; }
+            set { _similitudeCharacterProvider = value; }
         }
 
         /// <summary>
