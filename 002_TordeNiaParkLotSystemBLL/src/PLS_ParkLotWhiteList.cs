@@ -45,31 +45,31 @@ namespace TordeNia.ParkLotSystem.BLL {
 
             // The result flag is reset for every entry, so one entry's outcome never carries over
             // to the next.
-            bool flag = false;
+            bool saved = false;
             TordeNia.ParkLotSystem.Entity.PLS_ParkLotWhiteList model = null;
             string msg;
             // Each entry runs in its own try block, so one failure is logged and reported, and the
             // rest of the list is still imported.
             foreach (TordeNia.ParkLotSystem.Entity.PLS_ParkLotWhiteList entity in list)
             {
-                flag = false;
+                saved = false;
                 try
                 {
                     model = GetModel(entity.ParkLotNo);
                     if (model == null)
                     {
                         // Counts as inserted only when Add returns a key above 0.
-                        flag = (dal.Add(entity) > 0);
+                        saved = (dal.Add(entity) > 0);
                     }
                     else
                     {
                         // The stored AutoID is copied onto the incoming entity so the update hits
                         // the existing row. This changes the caller's object.
                         entity.AutoID = model.AutoID;
-                        flag = dal.Update(entity);
+                        saved = dal.Update(entity);
                     }
 
-                    if (flag)
+                    if (saved)
                     {
                         msg = string.Format("[车位={0}，车牌={1}]白名单导入成功", entity.ParkLotName, entity.LicensePlateNo);
                         // Status 1 reports success. The handler is optional, and the null check
