@@ -28,7 +28,7 @@ namespace ALROREN.AM.DAL
 
         public bool CheckSameDoor(string ControllerNo,int DoorNo)
         {
-            int flag = 0;
+            int rowsAffected = 0;
             SqlParameter[] parameters ={
                 					 new SqlParameter("@AutoID", SqlDbType.BigInt)
 					,new SqlParameter("@ControllerNo", SqlDbType.VarChar,20)
@@ -38,7 +38,7 @@ namespace ALROREN.AM.DAL
             parameters[1].Value = ControllerNo;
             parameters[2].Value = DoorNo;
 
-            DbHelperMSSQL.RunProcedure("Acss_IORecord_CheckSameDoor", parameters, out flag);
+            DbHelperMSSQL.RunProcedure("Acss_IORecord_CheckSameDoor", parameters, out rowsAffected);
             try
             {
                 if (Convert.ToInt32(parameters[0].Value.ToString()) > 0)
@@ -54,7 +54,7 @@ namespace ALROREN.AM.DAL
 
         public long Add(MELTERIA.Entity.Acss_IORecord model)
         {
-            int flag = 0;
+            int rowsAffected = 0;
             SqlParameter[] parameters ={
                 					 new SqlParameter("@AutoID", SqlDbType.BigInt,8)
 					,new SqlParameter("@ControllerNo", SqlDbType.VarChar,20)
@@ -76,12 +76,12 @@ namespace ALROREN.AM.DAL
             parameters[6].Value = model.OpenMode;
             parameters[7].Value = model.CollectDateTime;
             parameters[8].Value = model.OperID;
-            DbHelperMSSQL.RunProcedure("Acss_IORecord_ADD", parameters, out flag);
+            DbHelperMSSQL.RunProcedure("Acss_IORecord_ADD", parameters, out rowsAffected);
             return Convert.ToInt32(parameters[0].Value.ToString());
         }
         public bool Update(MELTERIA.Entity.Acss_IORecord model)
         {
-            int flag = 0;
+            int rowsAffected = 0;
             SqlParameter[] parameters ={
                 					 new SqlParameter("@AutoID", SqlDbType.BigInt,8)
 					,new SqlParameter("@ControllerNo", SqlDbType.VarChar,20)
@@ -101,8 +101,8 @@ namespace ALROREN.AM.DAL
             parameters[6].Value = model.OpenMode;
             parameters[7].Value = model.CollectDateTime;
             parameters[8].Value = model.OperID;
-            DbHelperMSSQL.RunProcedure("Acss_IORecord_Update", parameters, out flag);
-            if (flag > 0)
+            DbHelperMSSQL.RunProcedure("Acss_IORecord_Update", parameters, out rowsAffected);
+            if (rowsAffected > 0)
             {
                 return true;
             }
@@ -115,13 +115,13 @@ namespace ALROREN.AM.DAL
         public bool Delete(long AutoID)
         {
 
-            int flag = 0;
+            int rowsAffected = 0;
             SqlParameter[] parameters ={
 					new SqlParameter("@AutoID", SqlDbType.BigInt)			};
             parameters[0].Value = AutoID;
 
-            DbHelperMSSQL.RunProcedure("Acss_IORecord_Delete", parameters, out flag);
-            if (flag > 0)
+            DbHelperMSSQL.RunProcedure("Acss_IORecord_Delete", parameters, out rowsAffected);
+            if (rowsAffected > 0)
             {
                 return true;
             }

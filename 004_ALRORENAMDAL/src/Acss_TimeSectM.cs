@@ -228,10 +228,10 @@ namespace ALROREN.AM.DAL
             {
                 if (odr.Read())
                 {
-                    object obj=odr[0];
-                    if (obj != null && obj != DBNull.Value)
+                    object ctrlTimeSection=odr[0];
+                    if (ctrlTimeSection != null && ctrlTimeSection != DBNull.Value)
                     {
-                        return Convert.ToInt16(obj);
+                        return Convert.ToInt16(ctrlTimeSection);
                     }
                 }
             }

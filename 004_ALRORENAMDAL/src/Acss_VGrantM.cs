@@ -42,8 +42,8 @@ namespace ALROREN.AM.DAL
             SqlParameter[] parameters = { 
                                         new SqlParameter("@GrantID", grantId)};
                                         
-            object obj = DbHelperMSSQL.GetSingle(strSql, parameters);
-            return Convert.ToInt32(obj) > 0;
+            object count = DbHelperMSSQL.GetSingle(strSql, parameters);
+            return Convert.ToInt32(count) > 0;
         }
         /// <summary>
         /// 增加一条数据
@@ -70,14 +70,14 @@ namespace ALROREN.AM.DAL
             parameters[4].Value = model.LMOperID;
             parameters[5].Value = model.LMDateTime;
 
-            object obj = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null)
+            object newId = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
         }
         /// <summary>

@@ -77,14 +77,14 @@ namespace ALROREN.AM.DAL
             parameters[12].Value = model.FaceContrast;
             parameters[13].Value = model.CompareDateTime;
 
-            object obj = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null)
+            object newId = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt64(obj);
+                return Convert.ToInt64(newId);
             }
         }
         /// <summary>

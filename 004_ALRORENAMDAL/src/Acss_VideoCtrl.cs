@@ -422,16 +422,16 @@ namespace ALROREN.AM.DAL
             // MAX on a text column compares as strings, not numbers. For example, "9" ranks above
             // "10".
             string strSql = "select max(ControllerNo) FROM Acss_VideoCtrl";
-            object obj = DbHelperMSSQL.GetSingle(strSql);
+            object maxControllerNo = DbHelperMSSQL.GetSingle(strSql);
             // A null result is returned as an empty string, so callers should treat String.Empty
             // as "no value".
-            if (obj == null)
+            if (maxControllerNo == null)
             {
                 return String.Empty;
             }
             else
             {
-                return obj.ToString();
+                return maxControllerNo.ToString();
             }
         }
 
