@@ -96,20 +96,20 @@ namespace tordenia.os.Park.Booking
             // Returns true only when at least one row was inserted. A null model, or any exception
             // such as a duplicate key, yields false, and the exception is logged only as a
             // warning.
-            bool flag = false;
+            bool added = false;
             if (model != null)
             {
                 try
                 {
-                    int num = BookOrderDao.AddBookingOrder(model);
-                    if (num > 0) flag = true;
+                    int rowsAdded = BookOrderDao.AddBookingOrder(model);
+                    if (rowsAdded > 0) added = true;
                 }
                 catch (Exception exception)
                 {
                     Logger.GetRoot().Warn(string.Format("添加预约数据时出错"), exception);
                 }
             }
-            return flag;
+            return added;
         }
 
         /// <summary>

@@ -100,9 +100,9 @@ namespace tordenia.os.Park.Car
         {
             DBAccessor.CreateParameters(1);
             DBAccessor.AddParameters(0, name, value);
-            object obj = DBAccessor.ExecuteScalar("SELECT TOP 1 Photo FROM Park_CarInfo " + where);
+            object photo = DBAccessor.ExecuteScalar("SELECT TOP 1 Photo FROM Park_CarInfo " + where);
             DBAccessor.ClearParameters();
-            return obj as byte[];
+            return photo as byte[];
         }
 
         private static CarModel First(List<CarModel> list)
@@ -218,9 +218,9 @@ namespace tordenia.os.Park.Car
             {
                 DBAccessor.AddParameters(i, (string)nameValues[2 * i], nameValues[2 * i + 1] ?? DBNull.Value);
             }
-            object obj = DBAccessor.ExecuteScalar(sql);
+            object value = DBAccessor.ExecuteScalar(sql);
             DBAccessor.ClearParameters();
-            return obj;
+            return value;
         }
 
         private static string Text(object value)

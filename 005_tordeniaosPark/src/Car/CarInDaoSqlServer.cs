@@ -655,27 +655,27 @@ namespace tordenia.os.Park.Car
                         // The condition is joined onto the template before formatting. That means
                         // it must not contain '{' or '}', or String.Format throws.
                         sql = string.Format(SQL_GET_CAR_IN_CURR + condition, Config.LangID, " ");
-                        var result = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_InData", "CardInId", sql);
+                        var currentResult = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_InData", "CardInId", sql);
                         // Any non-zero code aborts the call before any rows are read.
-                        if (result != 0)
+                        if (currentResult != 0)
                         {
-                            throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, result));
+                            throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, currentResult));
                         }
                         break;
                     case 1: //历史
                         sql = string.Format(SQL_GET_CAR_IN_HISTORY + condition, Config.LangID, " ");
-                        var result2 = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_InOutData", "CardInId", sql);
-                        if (result2 != 0)
+                        var historyResult = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_InOutData", "CardInId", sql);
+                        if (historyResult != 0)
                         {
-                            throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, result2));
+                            throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, historyResult));
                         }
                         break;
                     case 2: //历史2
                         sql = string.Format(SQL_GET_CAR_IN_HISTORY2 + condition, Config.LangID, " ");
-                        var result3 = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_InOutData2", "CardInId", sql);
-                        if (result3 != 0)
+                        var history2Result = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_InOutData2", "CardInId", sql);
+                        if (history2Result != 0)
                         {
-                            throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, result3));
+                            throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, history2Result));
                         }
                         break;
                 }
@@ -757,28 +757,28 @@ namespace tordenia.os.Park.Car
                     case 0: //当前
                         condition.AppendFormat(" where a.CardInId in ({0}) ", string.Join(",", newRecordId));
                         sql = string.Format(SQL_GET_CAR_IN_CURR + condition, Config.LangID, " ");
-                        var result = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_InData", "CardInId", sql);
-                        if (result != 0)
+                        var currentResult = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_InData", "CardInId", sql);
+                        if (currentResult != 0)
                         {
-                            throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, result));
+                            throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, currentResult));
                         }
                         break;
                     case 1: //历史
                         condition.AppendFormat(" where a.CardInOutId in ({0}) ", string.Join(",", newRecordId));
                         sql = string.Format(SQL_GET_CAR_IN_HISTORY + condition, Config.LangID, " ");
-                        var result2 = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_InOutData", "CardInId", sql);
-                        if (result2 != 0)
+                        var historyResult = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_InOutData", "CardInId", sql);
+                        if (historyResult != 0)
                         {
-                            throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, result2));
+                            throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, historyResult));
                         }
                         break;
                     case 2: //历史2
                         condition.AppendFormat(" where a.CardInOutId in ({0}) ", string.Join(",", newRecordId));
                         sql = string.Format(SQL_GET_CAR_IN_HISTORY2 + condition, Config.LangID, " ");
-                        var result3 = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_InOutData2", "CardInId", sql);
-                        if (result3 != 0)
+                        var history2Result = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_InOutData2", "CardInId", sql);
+                        if (history2Result != 0)
                         {
-                            throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, result3));
+                            throw new Exception(string.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, history2Result));
                         }
                         break;
                 }
@@ -1017,8 +1017,8 @@ namespace tordenia.os.Park.Car
 			// ExecuteScalar returns the first row's photo when more than one detail has this
 			// plate. With no row, an empty string is returned.
 			string sql = string.Format("SELECT Photo_In FROM Park_InDataDetail WHERE InLicensePlate = '{0}'", EscapeSqlValue(carNumber));
-			object obj = DBAccessor.ExecuteScalar(sql);
-			return (obj == null || obj == DBNull.Value) ? string.Empty : obj.ToString();
+			object photo = DBAccessor.ExecuteScalar(sql);
+			return (photo == null || photo == DBNull.Value) ? string.Empty : photo.ToString();
 		}
 
 		/// <summary>

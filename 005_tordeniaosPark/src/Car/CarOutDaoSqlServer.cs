@@ -1529,10 +1529,10 @@ namespace tordenia.os.Park.Car
                                        "                           FROM Park_InData\r\n" +
                                        "                          WHERE SendFlag=0) aa", (int)CarInOutUploadStatus.SendFailed);
             int count = 0;
-            object obj = DBAccessor.ExecuteScalar(CommandType.Text, sql);
-            if (obj != null)
+            object countValue = DBAccessor.ExecuteScalar(CommandType.Text, sql);
+            if (countValue != null)
             {
-                int.TryParse(obj.ToString(), out count);
+                int.TryParse(countValue.ToString(), out count);
             }
             return count;
         }
@@ -1541,10 +1541,10 @@ namespace tordenia.os.Park.Car
         {
             string sql = "SELECT count(*) as cnt FROM Park_InOutData WHERE MaxPicUploadStatus=0";
             int count = 0;
-            object obj = DBAccessor.ExecuteScalar(CommandType.Text, sql);
-            if (obj != null)
+            object countValue = DBAccessor.ExecuteScalar(CommandType.Text, sql);
+            if (countValue != null)
             {
-                int.TryParse(obj.ToString(), out count);
+                int.TryParse(countValue.ToString(), out count);
             }
             return count;
         }

@@ -594,9 +594,9 @@ namespace tordenia.os.Park.Card
         /// <returns>卡版本</returns>
         public int GetVersion()
         {
-            object obj = DBAccessor.ExecuteScalar("SELECT MAX(SyncVersion) FROM Park_CardInfo");
+            object version = DBAccessor.ExecuteScalar("SELECT MAX(SyncVersion) FROM Park_CardInfo");
             // MAX over an empty table yields NULL, which maps to 0.
-            return obj == null || DBNull.Value == obj ? 0 : Convert.ToInt32(obj);
+            return version == null || DBNull.Value == version ? 0 : Convert.ToInt32(version);
         }
 
         /// <summary>
@@ -809,8 +809,8 @@ namespace tordenia.os.Park.Card
             {
                 // Any error here is swallowed and reported as 0, the same value as when no tariff
                 // exists.
-                object obj = DBAccessor.ExecuteScalar(@"select top 1 a.TariffID from Park_MonthTariff a, Park_CarType b where a.CarTypeID=b.CarTypeID and b.DefaultCharge=1");
-                return obj == null || obj == DBNull.Value ? 0 : Convert.ToInt32(obj);
+                object tariffId = DBAccessor.ExecuteScalar(@"select top 1 a.TariffID from Park_MonthTariff a, Park_CarType b where a.CarTypeID=b.CarTypeID and b.DefaultCharge=1");
+                return tariffId == null || tariffId == DBNull.Value ? 0 : Convert.ToInt32(tariffId);
             }
             catch (Exception)
             {
@@ -857,8 +857,8 @@ namespace tordenia.os.Park.Card
                 sql = SQL_GET_STATUS + " WHERE a.CardStatus<>6 " + GetWhereByID(id, idType);
             }
             // Only the status of the first row is returned when several cards match.
-            object obj = DBAccessor.ExecuteScalar(sql);
-            return obj == null || DBNull.Value == obj ? string.Empty : obj.ToString();
+            object status = DBAccessor.ExecuteScalar(sql);
+            return status == null || DBNull.Value == status ? string.Empty : status.ToString();
         }
 
         /// <summary>
@@ -1211,10 +1211,10 @@ namespace tordenia.os.Park.Card
                 }
 
                 where = string.Format("SELECT 1 FROM Pub_CardInfo WHERE CardNo='{0}'", EscapeSqlValue(model.CardNo));
-                object obj = DBAccessor.ExecuteScalar(where);
+                object existing = DBAccessor.ExecuteScalar(where);
                 // A new card number gets a Pub_CardInfo row with status 3 and the licence plate in
                 // both CardID and NumNo, plus a Park_CardInfo row with type 26.
-                if (obj == null)
+                if (existing == null)
                 {
                     where = string.Format("INSERT INTO Pub_CardInfo(CardNo, CardID, NumNo,UserNo, CardStatus,IssueDateTime,StartDateTime, CardMaterialStr) \r\n" +
                                                    "VALUES('{0}','{1}', '{1}', '{2}',3,'{3}','{4}', 4)", EscapeSqlValue(model.CardNo), EscapeSqlValue(model.CarInfo.LicensePlate), EscapeSqlValue(Convert.ToString(postNoObj)), model.IssueDate, model.StartDate);

@@ -471,11 +471,11 @@ namespace tordenia.os.Park.Deal
             this.DBAccessor.AddParameters(36, "@ShoppingBillDiscountMoney", model.ShoppingBillDiscountMoney);
             this.DBAccessor.AddParameters(37, "@ShoppingBillDiscount", model.ShoppingBillDiscount);
 
-            int num = this.DBAccessor.ExecuteNonQuery(SQL_INSERT);
+            int rowsAffected = this.DBAccessor.ExecuteNonQuery(SQL_INSERT);
             // Parameters are cleared after execution so they do not carry over to the next command
             // run on the same DBAccessor.
             this.DBAccessor.ClearParameters();
-            return num;
+            return rowsAffected;
         }
 
         /// <summary>
@@ -686,9 +686,9 @@ namespace tordenia.os.Park.Deal
             DBAccessor.AddParameters(0, "@AutoId", strId);
             // Setting UpLoaded to 1 takes the row out of every "UpLoaded is null" query. Each
             // record is therefore offered for upload until this call succeeds, and not after.
-            int num = DBAccessor.ExecuteNonQuery("Update Park_InChargeCenter SET UpLoaded=1 WHERE AutoId=@AutoId");
+            int rowsAffected = DBAccessor.ExecuteNonQuery("Update Park_InChargeCenter SET UpLoaded=1 WHERE AutoId=@AutoId");
             DBAccessor.ClearParameters();
-            return num;
+            return rowsAffected;
         }
         #endregion
 
@@ -783,11 +783,11 @@ namespace tordenia.os.Park.Deal
             // SQL_SELECT_PAYRECORD has two placeholders. {0} is the WHERE clause for the in/out
             // data half, and {1} is the WHERE clause for the charge-centre half.
             var sql = string.Format(SQL_SELECT_PAYRECORD, tempCond, insideCond);
-            DataSet result = this.DBAccessor.ExecuteDataSet(System.Data.CommandType.Text, sql);
+            DataSet dataSet = this.DBAccessor.ExecuteDataSet(System.Data.CommandType.Text, sql);
             List<InOutChargeCenterModel> records = new List<InOutChargeCenterModel>();
-            if (result != null && result.Tables.Count > 0)
+            if (dataSet != null && dataSet.Tables.Count > 0)
             {
-                foreach (DataRow row in result.Tables[0].Rows)
+                foreach (DataRow row in dataSet.Tables[0].Rows)
                 {
                     records.Add(new InOutChargeCenterModel().SetFieldsValue<InOutChargeCenterModel>(row));
                 }

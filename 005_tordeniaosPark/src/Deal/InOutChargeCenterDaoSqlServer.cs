@@ -557,16 +557,16 @@ namespace tordenia.os.Park.Deal
         public bool ExistInOutChargeCenterByAutoId(int autoId)
         {
             string sql = string.Format("SELECT count(1) FROM Park_InOutChargeCenter WHERE AutoId={0}", autoId);
-            object obj = this.DBAccessor.ExecuteScalar(sql);
-            return Convert.ToInt32(obj) > 0;
+            object count = this.DBAccessor.ExecuteScalar(sql);
+            return Convert.ToInt32(count) > 0;
         }
 
         public bool ExistInOutChargeCenter(long autoId, long cardInId)
         {
             // As above, 0 matches a null AutoId or CardInId.
             string sql = string.Format("SELECT count(1) FROM Park_InOutChargeCenter WHERE isnull(AutoId,0)={0} and isnull(CardInId,0)={1}", autoId, cardInId);
-            object obj = this.DBAccessor.ExecuteScalar(sql);
-            return Convert.ToInt32(obj) > 0;
+            object count = this.DBAccessor.ExecuteScalar(sql);
+            return Convert.ToInt32(count) > 0;
         }
 
         public bool SyncInOutChargeCenterRecord(InOutChargeCenterModel model)

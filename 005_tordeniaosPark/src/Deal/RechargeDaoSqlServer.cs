@@ -434,9 +434,9 @@ namespace tordenia.os.Park.Deal
         public int GetRechargeBalanceByCardNo(string cardNo)
         {
             string sql = string.Format(SQL_GET_BALANCE_BY_CARDNO, SqlValue(cardNo));
-            object obj = DBAccessor.ExecuteScalar(sql);
+            object balance = DBAccessor.ExecuteScalar(sql);
             // No balance row and a NULL balance both return 0, the same as a real zero balance.
-            return null == obj || DBNull.Value == obj ? 0 : Convert.ToInt32(Convert.ToDecimal(obj) * 100);
+            return null == balance || DBNull.Value == balance ? 0 : Convert.ToInt32(Convert.ToDecimal(balance) * 100);
         }
 
         /// <summary>
@@ -469,8 +469,8 @@ namespace tordenia.os.Park.Deal
                     break;
             }
 
-            object obj = DBAccessor.ExecuteScalar(sql);
-            return null == obj || DBNull.Value == obj ? 0 : Convert.ToInt32(Convert.ToDecimal(obj) * 100);
+            object balance = DBAccessor.ExecuteScalar(sql);
+            return null == balance || DBNull.Value == balance ? 0 : Convert.ToInt32(Convert.ToDecimal(balance) * 100);
         }
 
         /// <summary>

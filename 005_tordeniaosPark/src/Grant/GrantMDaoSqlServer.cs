@@ -28,9 +28,9 @@ namespace tordenia.os.Park.Grant
             // grantId is an int, so concatenation cannot change the statement. Soft-deleted rows,
             // where IsDeleted is not 0, are excluded.
             sql.Append(" where AutoID=" + grantId + " and isnull(IsDeleted,0)=0 ");
-            object obj = DBAccessor.ExecuteScalar(sql.ToString());
+            object count = DBAccessor.ExecuteScalar(sql.ToString());
             // This is true only when the count is a non-null value greater than zero.
-            return (((obj != null) && (DBNull.Value != obj)) && (Convert.ToInt32(obj) > 0));
+            return (((count != null) && (DBNull.Value != count)) && (Convert.ToInt32(count) > 0));
         }
     }
 }
