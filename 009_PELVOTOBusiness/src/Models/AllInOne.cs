@@ -468,7 +468,7 @@ namespace PELVOTO.Business.Models
         /// <returns></returns>
         public bool Save()
         {
-            bool flag = false;
+            bool saved = false;
             Park_AllInOne entity = null;
             // An ID of 0 marks a record not yet stored, so the insert path is taken. Any other
             // value is treated as an existing key, even a negative one.
@@ -480,7 +480,7 @@ namespace PELVOTO.Business.Models
                 entity = new Park_AllInOne(); ModelToEntity(this, entity);
                 // The flag is set to true after Add returns, without looking at any result from
                 // Add. Only an exception stops this path from reporting success.
-                BLL.Park_AllInOne.Instance().Add(entity); flag = true;
+                BLL.Park_AllInOne.Instance().Add(entity); saved = true;
             }
             else
             {
@@ -495,10 +495,10 @@ namespace PELVOTO.Business.Models
                     ModelToEntity(this, entity);
                     // On the update path the result is whatever Update reports, unlike the insert
                     // path, which always reports true.
-                    flag = BLL.Park_AllInOne.Instance().Update(entity);
+                    saved = BLL.Park_AllInOne.Instance().Update(entity);
                 }
             }
-            return flag;
+            return saved;
         }
         #endregion
 
