@@ -15,7 +15,7 @@ namespace tordenia.os.Util
         {
             StringReader sr = null;
             XmlTextReader xrd = null;
-            object obj = null;
+            object result = null;
 
             try
             {
@@ -25,7 +25,7 @@ namespace tordenia.os.Util
                 // the document.
                 xrd.XmlResolver = null;
                 XmlSerializer xmldes = new XmlSerializer(typeof(T));
-                obj = xmldes.Deserialize(xrd);
+                result = xmldes.Deserialize(xrd);
             }
             catch (Exception ex)
             {
@@ -43,7 +43,7 @@ namespace tordenia.os.Util
                     sr.Close();
                 }
             }
-            return (T)obj;
+            return (T)result;
         }
     }
 }
