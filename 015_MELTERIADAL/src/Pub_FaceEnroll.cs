@@ -510,8 +510,8 @@ namespace MELTERIA.DAL
         public int GetFaceCount()
         {
             string strSql = "select count(*) from Pub_FaceEnroll";
-            object obj = DbHelperMSSQL.GetSingle(strSql);
-            return obj != null ? Convert.ToInt32(obj) : 0;
+            object count = DbHelperMSSQL.GetSingle(strSql);
+            return count != null ? Convert.ToInt32(count) : 0;
 
         }
 
@@ -1137,8 +1137,8 @@ namespace MELTERIA.DAL
             {
                 strSql += " and u.FstName = @FstName ";
             }
-            object obj = DbHelperMSSQL.GetSingle(strSql, new SqlParameter[] { new SqlParameter("@FstName", userName) });
-            return obj != null ? Convert.ToInt32(obj) : 0;
+            object count = DbHelperMSSQL.GetSingle(strSql, new SqlParameter[] { new SqlParameter("@FstName", userName) });
+            return count != null ? Convert.ToInt32(count) : 0;
         }
 
         /// <summary>

@@ -43,8 +43,8 @@ namespace MELTERIA.DAL
             SqlParameter[] parameters = {
 					new SqlParameter("@GrantID", grantId)
 			};
-            object obj = DbHelperMSSQL.GetSingle(strSql, parameters);
-            return Convert.ToInt32(obj) > 0;
+            object count = DbHelperMSSQL.GetSingle(strSql, parameters);
+            return Convert.ToInt32(count) > 0;
         }
         /// <summary>
         /// 增加一条数据
@@ -66,14 +66,14 @@ namespace MELTERIA.DAL
 					new SqlParameter("@LMDateTime", model.LMDateTime),
 					new SqlParameter("@ModuleType", model.ModuleType)};
 
-            object obj = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null)
+            object newId = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
         }
         /// <summary>

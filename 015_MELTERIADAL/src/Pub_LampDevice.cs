@@ -46,11 +46,11 @@ namespace MELTERIA.DAL {
             parameters[5].Value = model.CreateTime;
             parameters[6].Value = model.LightStatus;
             
-            object obj = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null) {
+            object newId = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null) {
                 return 0;
             } else {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
         }
         /// <summary>

@@ -84,12 +84,12 @@ namespace MELTERIA.DAL {
             parameters[15].Value = model.QueryAuthority;
             
             // GetSingle returns the first column of the first row, which here is the new identity.
-            object obj = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null) {
+            object newId = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null) {
                 return 0;
             } else {
                 // @@IDENTITY is numeric, so Convert is needed to turn the boxed value into an int.
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
         }
         /// <summary>
@@ -271,12 +271,12 @@ namespace MELTERIA.DAL {
             // The subquery takes the latest matching log row by OperDateTime; if it finds none,
             // the outer query returns no row.
             strSql.Append("select CompanyIDStr from Pub_Operator where OperID = (select top 1 OperID from Sys_OperLog where LogID1 = 'D0100100' order by OperDateTime desc) ");
-            object obj = DbHelperMSSQL.GetSingle(strSql.ToString());
+            object companyIdStr = DbHelperMSSQL.GetSingle(strSql.ToString());
             // No matching log entry or operator gives an empty string rather than null.
-            if (obj == null) {
+            if (companyIdStr == null) {
                 return "";
             } else {
-                return obj.ToString();
+                return companyIdStr.ToString();
             }
         }
         #endregion

@@ -55,8 +55,8 @@ namespace MELTERIA.DAL
             parameters[10].Value = model.ModuleType;
             parameters[11].Value = model.Remark;
             parameters[12].Value = model.CDateTime;
-            object obj = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
-            return obj == null ? 0 : Convert.ToInt32(obj);
+            object newId = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
+            return newId == null ? 0 : Convert.ToInt32(newId);
         }
         /// <summary>
         /// 删除某日期之前的数据

@@ -89,14 +89,14 @@ namespace MELTERIA.DAL
             parameters[14].Value = model.ModuleType;
             parameters[15].Value = model.BindControllerNo;
 
-            object obj = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null)
+            object newId = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt64(obj);
+                return Convert.ToInt64(newId);
             }
             
         }

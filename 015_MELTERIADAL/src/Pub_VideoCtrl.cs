@@ -581,14 +581,14 @@ namespace MELTERIA.DAL
         public string GetMaxControllerNo(string moduleType)
         {
             string sql = @"select max(ControllerNo) FROM Pub_VideoCtrl where ModuleType=@ModuleType ";
-            object obj =  DbHelperMSSQL.GetSingle(sql, new SqlParameter[]{new SqlParameter("@ModuleType",moduleType)});
-            if (obj == null)
+            object maxControllerNo =  DbHelperMSSQL.GetSingle(sql, new SqlParameter[]{new SqlParameter("@ModuleType",moduleType)});
+            if (maxControllerNo == null)
             {
                 return string.Empty; ;
             }
             else
             {
-                return obj.ToString();
+                return maxControllerNo.ToString();
             }
         }
         /// <summary>
