@@ -10,9 +10,9 @@ namespace TordeNia.ParkLotSystem.DAL
         /// <summary>Runs the statement(s) and hands back the identity the last insert made (0 when none).</summary>
         public static int ExecuteSqlWithIndentity(string SQLString, params SqlParameter[] cmdParms)
         {
-            object obj = GetSingle(SQLString + ";select @@IDENTITY", cmdParms);
+            object newId = GetSingle(SQLString + ";select @@IDENTITY", cmdParms);
             int id;
-            return obj != null && int.TryParse(obj.ToString(), out id) ? id : 0;
+            return newId != null && int.TryParse(newId.ToString(), out id) ? id : 0;
         }
 
         /// <summary>A value written as a T-SQL literal: numbers as they are, anything else quoted with its quotes doubled.</summary>

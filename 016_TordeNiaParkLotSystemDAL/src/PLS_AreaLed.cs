@@ -52,14 +52,14 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters[0].Value = model.AreaNo;
             parameters[1].Value = model.LedNo;
 
-            object obj = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null)
+            object newId = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
         }
         /// <summary>

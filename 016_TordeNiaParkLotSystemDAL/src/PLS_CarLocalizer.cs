@@ -100,14 +100,14 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters[20].Value = model.XPos;
             parameters[21].Value = model.YPos;
 
-            object obj = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null)
+            object newId = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
         }
         /// <summary>

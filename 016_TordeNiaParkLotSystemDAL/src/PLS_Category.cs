@@ -72,14 +72,14 @@ namespace TordeNia.ParkLotSystem.DAL
 			parameters[9].Value = model.CreateTime;
 			parameters[10].Value = model.ImgPath;
 
-			object obj = DbHelperSQL.GetSingle(strSql.ToString(),parameters);
-			if (obj == null)
+			object newId = DbHelperSQL.GetSingle(strSql.ToString(),parameters);
+			if (newId == null)
 			{
 				return 0;
 			}
 			else
 			{
-				return Convert.ToInt64(obj);
+				return Convert.ToInt64(newId);
 			}
 		}
 		/// <summary>

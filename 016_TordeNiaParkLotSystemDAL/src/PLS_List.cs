@@ -49,14 +49,14 @@ namespace TordeNia.ParkLotSystem.DAL
 			parameters[3].Value = model.Alias;
 			parameters[4].Value = model.OperID;
 
-			object obj = DbHelperSQL.GetSingle(strSql.ToString(),parameters);
-			if (obj == null)
+			object newId = DbHelperSQL.GetSingle(strSql.ToString(),parameters);
+			if (newId == null)
 			{
 				return 0;
 			}
 			else
 			{
-				return Convert.ToInt64(obj);
+				return Convert.ToInt64(newId);
 			}
 		}
 		/// <summary>

@@ -78,15 +78,15 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters[6].Value = model.TotalCarNum;
             parameters[7].Value = model.RelationParkLot;
 
-            object obj = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
+            object newId = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
             // A null scalar gives 0, so callers receive 0 when no identity came back.
-            if (obj == null)
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
         }
         /// <summary>

@@ -84,14 +84,14 @@ namespace TordeNia.ParkLotSystem.DAL
 			parameters[6].Value = model.ParkLotNoUpdateTime;
             parameters[7].Value = model.GroupCameraIP;
 			
-			object obj = DbHelperSQL.GetSingle(strSql.ToString(),parameters);
-			if (obj == null)
+			object newId = DbHelperSQL.GetSingle(strSql.ToString(),parameters);
+			if (newId == null)
 			{
 				return 0;
 			}
 			else
 			{
-				return Convert.ToInt32(obj);
+				return Convert.ToInt32(newId);
 			}
 		}
 

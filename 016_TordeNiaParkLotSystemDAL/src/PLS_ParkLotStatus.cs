@@ -40,14 +40,14 @@ namespace TordeNia.ParkLotSystem.DAL
 			strSql.Append(" where ");
 			strSql.Append(" [Status]=0 ");
 			
-			int num = 0;
+			int count = 0;
 			SqlDataReader rdr = DbHelperSQL.ExecuteReader(strSql.ToString());
 			if (rdr.Read())
 			{
-			    num = Convert.ToInt32(rdr["num"].ToString());
+			    count = Convert.ToInt32(rdr["num"].ToString());
 			}
 		    rdr.Close();
-			return num;
+			return count;
 		}
         /// <summary>
 		/// 统计为空车位数
@@ -62,14 +62,14 @@ namespace TordeNia.ParkLotSystem.DAL
 					new SqlParameter("@LedNo", SqlDbType.VarChar)};
             parameters[0].Value = LedNo ?? "";
 			
-			int num = 0;
+			int count = 0;
 			SqlDataReader rdr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
 			if (rdr.Read())
 			{
-			    num = Convert.ToInt32(rdr["num"].ToString());
+			    count = Convert.ToInt32(rdr["num"].ToString());
 			}
 		    rdr.Close();
-			return num;
+			return count;
 		}
         /// <summary>
 		/// 根据数据采集站的IP地址和串口统计停车情况为状态open和close
@@ -82,14 +82,14 @@ namespace TordeNia.ParkLotSystem.DAL
 					new SqlParameter("@NodeIP", SqlDbType.VarChar)};
             parameters[0].Value = NodeIP ?? "";
 			
-			int num = 0;
+			int count = 0;
 			SqlDataReader rdr = DbHelperSQL.ExecuteReader(strSql.ToString(), parameters);
 			if (rdr.Read())
 			{
-			    num = Convert.ToInt32(rdr["num"].ToString());
+			    count = Convert.ToInt32(rdr["num"].ToString());
 			}
 		    rdr.Close();
-			return num;
+			return count;
 		}
 
 		/// <summary>
@@ -505,14 +505,14 @@ namespace TordeNia.ParkLotSystem.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.AppendFormat("Select max(AutoID) from PLS_Report where [Status]=1 AND ParkLotNo='{0}'", parkLotNo == null ? null : parkLotNo.Replace("'", "''"));
-            object obj = DbHelperSQL.GetSingle(strSql.ToString());
-            if(obj==null)
+            object lastInAutoId = DbHelperSQL.GetSingle(strSql.ToString());
+            if(lastInAutoId==null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt64(obj);
+                return Convert.ToInt64(lastInAutoId);
             }
         }
 		/// <summary>

@@ -74,8 +74,8 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters[7].Value = model.DownloadStatus;
             parameters[8].Value = model.Remark;
 
-            object obj = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
-            return obj == null ? 0 : Convert.ToInt32(obj);
+            object newId = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
+            return newId == null ? 0 : Convert.ToInt32(newId);
         }
         /// <summary>
         /// 更新一条数据

@@ -34,14 +34,14 @@ namespace TordeNia.ParkLotSystem.DAL
 			parameters[3].Value = model.OutDate;
 			parameters[4].Value = model.CarNo;
 
-			object obj = DbHelperSQL.GetSingle(strSql.ToString(),parameters);
-			if (obj == null)
+			object newId = DbHelperSQL.GetSingle(strSql.ToString(),parameters);
+			if (newId == null)
 			{
 				return 0;
 			}
 			else
 			{
-				return  Convert.ToInt32(obj);
+				return  Convert.ToInt32(newId);
 			}			
 		}  
 		

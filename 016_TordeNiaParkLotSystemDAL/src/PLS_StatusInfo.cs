@@ -55,15 +55,15 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters[0].Value = model.StatusNo;
             parameters[1].Value = model.StatusPath;
             parameters[2].Value = model.Remark;
-            object obj = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
+            object newId = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
             // A null scalar gives 0 rather than an ID.
-            if (obj == null)
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
         }
         /// <summary>

@@ -92,14 +92,14 @@ namespace TordeNia.ParkLotSystem.DAL
 			parameters[2].Value = model.SwitchName;
 			parameters[3].Value = model.OrderNum;
 
-			object obj = DbHelperSQL.GetSingle(strSql.ToString(),parameters);
-			if (obj == null)
+			object newId = DbHelperSQL.GetSingle(strSql.ToString(),parameters);
+			if (newId == null)
 			{
 				return 0;
 			}
 			else
 			{
-				return Convert.ToInt32(obj);
+				return Convert.ToInt32(newId);
 			}
 		}
 		/// <summary>

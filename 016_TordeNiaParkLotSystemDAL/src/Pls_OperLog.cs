@@ -64,14 +64,14 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters[8].Value = model.Description;
             parameters[9].Value = model.OperResult;
 
-            object obj = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null)
+            object newId = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
         }
         /// <summary>

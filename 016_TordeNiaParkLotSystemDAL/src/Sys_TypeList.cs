@@ -71,16 +71,16 @@ namespace TordeNia.ParkLotSystem.DAL
             parameters[3].Value = model.ItemName;
             parameters[4].Value = model.ItemValue;
 
-            object obj = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
+            object newId = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
             // When GetSingle yields null, the method returns 0, which marks that no identity came
             // back.
-            if (obj == null)
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt64(obj);
+                return Convert.ToInt64(newId);
             }
         }
         /// <summary>
