@@ -78,14 +78,14 @@ namespace NORLALIX.DAL
             parameters[21].Value = model.OperID;
             parameters[22].Value = model.ControllerNo;
 
-            object obj = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null)
+            object newId = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt64(obj);
+                return Convert.ToInt64(newId);
             }
         }
         #endregion  BasicMethod

@@ -78,14 +78,14 @@ namespace NORLALIX.DAL
 			parameters[4].Value = model.LMOperID;
 			parameters[5].Value = model.LMDateTime;
 
-            object obj = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null)
+            object newId = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
 		}
 		/// <summary>

@@ -68,14 +68,14 @@ namespace NORLALIX.DAL
 			parameters[8].Value = model.LMOperID;
 			parameters[9].Value = model.LMDateTime;
 
-			object obj = DbHelperMSSQL.GetSingle(strSql.ToString(),parameters);
-			if (obj == null)
+			object newId = DbHelperMSSQL.GetSingle(strSql.ToString(),parameters);
+			if (newId == null)
 			{
 				return 0;
 			}
 			else
 			{
-				return Convert.ToInt32(obj);
+				return Convert.ToInt32(newId);
 			}
 		}
 

@@ -100,14 +100,14 @@ namespace NORLALIX.DAL
             parameters[16].Value = model.TemperatureCDateTime;
             parameters[17].Value = model.IsGuest;
 
-            object obj = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
-			if (obj == null)
+            object newId = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
+			if (newId == null)
 			{
 				return 0;
 			}
 			else
 			{
-				return Convert.ToInt64(obj);
+				return Convert.ToInt64(newId);
 			}
 		}
 		public bool Update(NORLALIX.Entity.Gat2_IORecord model)
@@ -277,14 +277,14 @@ namespace NORLALIX.DAL
 					new SqlParameter("@IteMID", SqlDbType.Int)			};
 			parameters[0].Value = openModel;
 
-			object obj = DbHelperMSSQL.GetSingle(strSql.ToString(),parameters);
-			if (obj == null)
+			object openModelName = DbHelperMSSQL.GetSingle(strSql.ToString(),parameters);
+			if (openModelName == null)
 			{
 				return null;
 			}
 			else
 			{
-				return obj.ToString();
+				return openModelName.ToString();
 			}
 		}
 

@@ -74,14 +74,14 @@ namespace NORLALIX.DAL
             parameters[2].Value = model.CardNoReverse;
             parameters[3].Value = model.Usage;
 
-            object obj = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null)
+            object newId = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
         }
 
