@@ -120,8 +120,8 @@ namespace tordenia.os.Pub.BlackList
         {
             // Returns the highest history AutoID, or 0 when the table is empty, because MAX then
             // gives DBNull. Passing this value to the "After" methods returns only newer rows.
-            object obj = DBAccessor.ExecuteScalar("SELECT MAX(AutoID) FROM Pub_Blacklist2");
-            return obj != null && DBNull.Value != obj ? Convert.ToInt32(obj) : 0;
+            object version = DBAccessor.ExecuteScalar("SELECT MAX(AutoID) FROM Pub_Blacklist2");
+            return version != null && DBNull.Value != version ? Convert.ToInt32(version) : 0;
         }
 
         public List<BlackListBase> GetBaseBlackList()

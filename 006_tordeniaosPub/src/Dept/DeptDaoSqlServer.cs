@@ -154,8 +154,8 @@ namespace tordenia.os.Pub.Dept
         /// </summary>
         public int GetVersion()
         {
-            object obj = DBAccessor.ExecuteScalar(string.Format("SELECT MAX(SyncVersion) FROM Pub_HR_Dept"));
-            return (obj != null && obj != DBNull.Value) ? Convert.ToInt32(obj) : 0;
+            object version = DBAccessor.ExecuteScalar(string.Format("SELECT MAX(SyncVersion) FROM Pub_HR_Dept"));
+            return (version != null && version != DBNull.Value) ? Convert.ToInt32(version) : 0;
         }
 
         public DeptModel GetDept(int deptID)

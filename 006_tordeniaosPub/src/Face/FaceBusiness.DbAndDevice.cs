@@ -20,8 +20,8 @@ namespace tordenia.os.Pub.Face
             string uuid;
             // The database row is written first, and a failure returns before any device is
             // touched. If a device push fails later, the row stays saved.
-            bool flag = FaceDao.AddFace(model,out uuid);
-            if (!flag) return false;
+            bool succeeded = FaceDao.AddFace(model,out uuid);
+            if (!succeeded) return false;
             //保存到设备
             if(controllerNos != null && controllerNos.Length>0)
             {
@@ -35,11 +35,11 @@ namespace tordenia.os.Pub.Face
 
                     if (result == 0)
                     {
-                        flag = false;
+                        succeeded = false;
                     }
                 }
             }
-            return flag;
+            return succeeded;
         }
         /// <summary>
         /// Returns 2 when no enrolment exists for the user, 1 when every device delete succeeded
@@ -108,8 +108,8 @@ namespace tordenia.os.Pub.Face
             // This follows the same order as AddFaceToDbAndDevice. The database update comes
             // first, then every device is tried, and any 0 from a device makes the method return
             // false.
-            bool flag = FaceDao.UpdateFace(model,out uuid);
-            if (!flag) return false;
+            bool succeeded = FaceDao.UpdateFace(model,out uuid);
+            if (!succeeded) return false;
             //保存到设备
             if(controllerNos != null && controllerNos.Length>0)
             {
@@ -120,11 +120,11 @@ namespace tordenia.os.Pub.Face
 
                     if (result == 0)
                     {
-                        flag = false;
+                        succeeded = false;
                     }
                 }
             }
-            return flag;
+            return succeeded;
         }
 
     }

@@ -572,11 +572,11 @@ namespace tordenia.os.Pub.User
                     result = DBAccessor.ExecuteNonQuery(SQL_Update);
                     DBAccessor.ClearParameters();
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
                     DBAccessor.ClearParameters();
                     Logger.GetRoot().Error(SQL_Update);
-                    throw ex1;
+                    throw ex;
                 }
             }
             else if (_yktType == "2")
@@ -640,11 +640,11 @@ namespace tordenia.os.Pub.User
 
 
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
                     DBAccessor.ClearParameters();
                     Logger.GetRoot().Error(SQL_UPDATE_BS);
-                    throw ex1;
+                    throw ex;
                 }
             }
             return result;
@@ -959,8 +959,8 @@ namespace tordenia.os.Pub.User
 
         public int GetVersion()
         {
-            object obj = DBAccessor.ExecuteScalar("SELECT MAX(SyncVersion) FROM Pub_HR_User");
-            return obj == null || DBNull.Value == obj ? 0 : Convert.ToInt32(obj);
+            object version = DBAccessor.ExecuteScalar("SELECT MAX(SyncVersion) FROM Pub_HR_User");
+            return version == null || DBNull.Value == version ? 0 : Convert.ToInt32(version);
         }
 
         public UserModel GetUser(int autoId)
@@ -1006,8 +1006,8 @@ namespace tordenia.os.Pub.User
         public bool IsExistFromUserno(string userNo)
         {
             string sql = string.Format("select 1 from Pub_HR_User where UserNo='{0}' ", EscapeSqlText(userNo));
-            object obj = DBAccessor.ExecuteScalar(sql);
-            if (obj == null)
+            object found = DBAccessor.ExecuteScalar(sql);
+            if (found == null)
                 return false;
             else
                 return true;
@@ -1016,8 +1016,8 @@ namespace tordenia.os.Pub.User
         public bool IsExistFromIdentityNo(string identityNo)
         {
             string sql = string.Format("select 1 from Pub_HR_User where IdentityNo='{0}' ", EscapeSqlText(identityNo));
-            object obj = DBAccessor.ExecuteScalar(sql);
-            if (obj == null)
+            object found = DBAccessor.ExecuteScalar(sql);
+            if (found == null)
                 return false;
             else
                 return true;
@@ -1026,8 +1026,8 @@ namespace tordenia.os.Pub.User
         public bool IsExistFromName(string userName)
         {
             string sql = string.Format("select 1 from Pub_HR_User where FstName='{0}' ", EscapeSqlText(userName));
-            object obj = DBAccessor.ExecuteScalar(sql);
-            if (obj == null)
+            object found = DBAccessor.ExecuteScalar(sql);
+            if (found == null)
                 return false;
             else
                 return true;
@@ -1266,8 +1266,8 @@ namespace tordenia.os.Pub.User
         /// <returns></returns>
         public int GetUserStatusByID(string id, IDType idType)
         {
-            object obj = DBAccessor.ExecuteScalar(SQL_GET_STATUS + GetWhereByID(id, idType));
-            return obj == null || DBNull.Value == obj ? 0 : Convert.ToInt32(obj);
+            object status = DBAccessor.ExecuteScalar(SQL_GET_STATUS + GetWhereByID(id, idType));
+            return status == null || DBNull.Value == status ? 0 : Convert.ToInt32(status);
         }
 
         public int GetPhotoVersion()
@@ -1311,15 +1311,15 @@ namespace tordenia.os.Pub.User
 
         public string GetBankCardNoByID(string id, IDType idType)
         {
-            object obj = DBAccessor.ExecuteScalar(SQL_GET_BANKCARDNO + GetWhereByID(id, idType));
-            return obj == null || DBNull.Value == obj ? string.Empty : obj.ToString();
+            object bankCardNo = DBAccessor.ExecuteScalar(SQL_GET_BANKCARDNO + GetWhereByID(id, idType));
+            return bankCardNo == null || DBNull.Value == bankCardNo ? string.Empty : bankCardNo.ToString();
         }
 
         public string GetUserNoByCarNumber(string carNumber)
         {
             string sql = string.Format("select userno from pub_cardinfo where cardid = '{0}' or numno = '{0}'", EscapeSqlText(carNumber));
-            object obj = DBAccessor.ExecuteScalar(sql);
-            return obj == null || DBNull.Value == obj ? string.Empty : obj.ToString();
+            object userNo = DBAccessor.ExecuteScalar(sql);
+            return userNo == null || DBNull.Value == userNo ? string.Empty : userNo.ToString();
         }
 
 
@@ -1344,9 +1344,9 @@ namespace tordenia.os.Pub.User
                 throw new Exception("前缀prefix参数应为2个字符");
             }
             string sql = string.Format(" select top 1 UserNo from Pub_HR_User where UserNo like '{0}[0-9][0-9][0-9][0-9][0-9][0-9][0-9][0-9]' order by  AutoID desc ", EscapeSqlText(prefix));
-            object obj = DBAccessor.ExecuteScalar(sql);
+            object lastUserNo = DBAccessor.ExecuteScalar(sql);
             int number = 0;
-            string ret = obj == null || !int.TryParse(obj.ToString().Replace(prefix, ""), out number) ? string.Format("{0}00000000", prefix) : string.Format("{0}{1}", prefix, (number + 1).ToString("00000000"));
+            string ret = lastUserNo == null || !int.TryParse(lastUserNo.ToString().Replace(prefix, ""), out number) ? string.Format("{0}00000000", prefix) : string.Format("{0}{1}", prefix, (number + 1).ToString("00000000"));
             return ret;
         }
 

@@ -229,7 +229,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
         /// <returns></returns>
         public virtual bool OpenDoor(string ip, int port, string pwd, string devid)
         {
-            bool flag = false;
+            bool opened = false;
             try
             {
                 IYFService yfService = new YFService();
@@ -238,7 +238,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 int code = yfService.ControlDevice(ip, pwd);
                 if (code == 0)
                 {
-                    flag = true;
+                    opened = true;
                 }
             }
             catch (PackageException pe)
@@ -250,7 +250,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 Logger.GetRoot().Error(string.Format("开门失败：ip={0}, 序列号={1}", ip, devid), ex);
             }
 
-            return flag;
+            return opened;
         }
 
         //设置人脸验证模式
@@ -791,14 +791,14 @@ namespace tordenia.os.Pub.SDK.FaceDevice
         /// <returns></returns>
         public virtual bool SetTime(string ip, int port, string pwd, string devid, DateTime time)
         {
-            bool flag = false;
+            bool timeSet = false;
             try
             {
                 IYFService yfService = new YFService();
                 int code = yfService.SetTime(ip, pwd, time);
                 if (code == 0)
                 {
-                    flag = true;
+                    timeSet = true;
                 }
             }
             catch (PackageException pe)
@@ -810,7 +810,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
                 Logger.GetRoot().Error(string.Format("校时失败: ip={0}, time={1}", ip, time), ex);
             }
 
-            return flag;
+            return timeSet;
         }
 
         // This terminal keeps no access strategies.

@@ -162,11 +162,11 @@ namespace tordenia.os.Pub.Sync.HstParkLeave
 
             string strSql = string.Format(@"select HZuId from HST_ParkEnterHistory where BizSn='{0}'", EscapeSqlText(bizSn));
 
-            object obj = DBAccessor.ExecuteScalar(CommandType.Text, strSql);
+            object hzuId = DBAccessor.ExecuteScalar(CommandType.Text, strSql);
 
-            if (obj != null && obj != DBNull.Value)
+            if (hzuId != null && hzuId != DBNull.Value)
             {
-                hzId = Convert.ToString(obj.ToString());
+                hzId = Convert.ToString(hzuId.ToString());
             }
 
             return hzId;
