@@ -294,8 +294,8 @@ namespace tordenia.WSConsole
                         areaInfoParam.parkArea = areaList.Count.ToString();
                         areaInfoParam.totalPlaceCount = paramsModel.Total;
 
-                        int num = 0;
-                        int.TryParse(area.AreaNo, out num);
+                        int areaNo = 0;
+                        int.TryParse(area.AreaNo, out areaNo);
 
                         areaInfoParam.areaCode = area.AreaID;
                         areaInfoParam.areaName = area.AreaNo;
@@ -572,8 +572,8 @@ namespace tordenia.WSConsole
             if (!fi.Exists)
                 return " ";
 
-            byte[] array = File.ReadAllBytes(file);
-            return Convert.ToBase64String(array);
+            byte[] fileBytes = File.ReadAllBytes(file);
+            return Convert.ToBase64String(fileBytes);
         }
 
         private void WriteError(string str, Exception ex = null)

@@ -330,7 +330,7 @@ namespace tordenia.WSConsole
                 {
                     // The count and ID text are used only by the limit message. On an error
                     // response, the message takes the place of the ID list.
-                    int num = res.ErrCode == 0 ? res.List.Count : 0;
+                    int serverCount = res.ErrCode == 0 ? res.List.Count : 0;
                     String uidStr = res.ErrCode == 0 ? Newtonsoft.Json.JsonConvert.SerializeObject(res.List) : res.ErrMsg;
 
                     // This check comes before the ErrCode test, so on the fourth pass nothing is
@@ -340,9 +340,9 @@ namespace tordenia.WSConsole
                     if (_checkRecordNum >= 4)
                     {
                         Logger.GetRoot().Error(string.Format("停车记录日对账[{0}]已达到最大次数限制，请联系苏州通停通付停车系统运维人员进行人工校对。[本地入场数:{1},出场数:{2},金额(分):{3}；服务器{4}数:{5}],UID:\r\n{6}",
-                            checkRequest.CheckDate, checkRequest.ArriveNum, checkRequest.LeaveNum, checkRequest.PayTotal, "出场", num, uidStr));
+                            checkRequest.CheckDate, checkRequest.ArriveNum, checkRequest.LeaveNum, checkRequest.PayTotal, "出场", serverCount, uidStr));
                         LogListView.Error(LogType.苏州通停通付停车, string.Format("停车记录日对账[{0}]已达到最大次数限制，请联系苏州通停通付停车系统运维人员进行人工校对。[本地入场数:{1},出场数:{2},金额(分):{3}；服务器{4}数:{5}],UID在日志中查看。",
-                            checkRequest.CheckDate, checkRequest.ArriveNum, checkRequest.LeaveNum, checkRequest.PayTotal, "出场", num));
+                            checkRequest.CheckDate, checkRequest.ArriveNum, checkRequest.LeaveNum, checkRequest.PayTotal, "出场", serverCount));
                     }
                     else if (res.ErrCode == 0)
                     {

@@ -55,16 +55,16 @@ namespace tordenia.WSConsole
 		/// </summary>
 		protected void UpdatePlsMapToCat()
 		{
-			// flag starts true so the first pass runs at once; after that each pass waits up to
+			// firstPass starts true so the first pass runs at once; after that each pass waits up to
 			// waitCount ms (300000 ms, five minutes) before querying again.
-			bool flag = true;
+			bool firstPass = true;
 			int waitCount = 300000;
 			int currCount = 0;
 			while (Status != CommunicatorStatus.CLOSED)
 			{
 				// Sleeping in 200 ms steps and rechecking Status lets a close take effect within
 				// about 200 ms instead of after the full wait.
-				while (!flag && Status != CommunicatorStatus.CLOSED && currCount < waitCount)
+				while (!firstPass && Status != CommunicatorStatus.CLOSED && currCount < waitCount)
 				{
 					Thread.Sleep(200);
 					currCount += 200;
@@ -78,7 +78,7 @@ namespace tordenia.WSConsole
 				// Both values are reset before any work, so a pass that returns early through
 				// continue still waits the full period next time.
 				currCount = 0;
-				flag = false;
+				firstPass = false;
 				List<UploadModel> uploadList = null;
 				UploadService service = ObjectFactory.GetService<UploadService>();
 				service.DBType = DBType.Local;
@@ -196,12 +196,12 @@ namespace tordenia.WSConsole
 		{
 			// Same timing as UpdatePlsMapToCat: the first pass runs at once, and later passes run
 			// at most every 300000 ms.
-			bool flag = true;
+			bool firstPass = true;
 			int waitCount = 300000;
 			int currCount = 0;
 			while (Status != CommunicatorStatus.CLOSED)
 			{
-				while (!flag && Status != CommunicatorStatus.CLOSED && currCount < waitCount)
+				while (!firstPass && Status != CommunicatorStatus.CLOSED && currCount < waitCount)
 				{
 					Thread.Sleep(200);
 					currCount += 200;
@@ -213,7 +213,7 @@ namespace tordenia.WSConsole
 				}
 
 				currCount = 0;
-				flag = false;
+				firstPass = false;
 				List<UploadModel> uploadList = null;
 				UploadService service = ObjectFactory.GetService<UploadService>();
 				service.DBType = DBType.Local;

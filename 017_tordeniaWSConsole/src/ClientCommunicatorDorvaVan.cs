@@ -652,8 +652,8 @@ namespace tordenia.WSConsole
                 // Frame 1 is the method that called WriteError. The line number needs pdb files
                 // and is 0 without them.
                 StackFrame cs1 = (new StackTrace(true)).GetFrame(1);
-                string str1 = string.Format("({0}:{1})", cs1.GetMethod().Name, cs1.GetFileLineNumber());
-                Logger.Log.Error(str1 + str);
+                string pos = string.Format("({0}:{1})", cs1.GetMethod().Name, cs1.GetFileLineNumber());
+                Logger.Log.Error(pos + str);
                 LogListView.Error(LogType.SocketComm, str);
                 return;
             }

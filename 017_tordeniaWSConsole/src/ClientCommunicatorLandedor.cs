@@ -1782,7 +1782,7 @@ namespace tordenia.WSConsole
                             // pass.
                             if (resp != null && resp.Status != 0)
                             {
-                                int num = 0;
+                                int failedRetries = 0;
 
                                 for (int i = 0; i < 3; i++)
                                 {
@@ -1807,7 +1807,7 @@ namespace tordenia.WSConsole
 
                                     if (resp != null && resp.Status != 0)
                                     {
-                                        num = num + 1;
+                                        failedRetries = failedRetries + 1;
                                     }
 
                                     Thread.Sleep(10000);
@@ -1816,7 +1816,7 @@ namespace tordenia.WSConsole
                                 // After three failed retries the source row ids go to the Upload
                                 // table for manual sending; uploadFlg stays 0, so the next pass
                                 // sends and queues them again.
-                                if (num == 3)
+                                if (failedRetries == 3)
                                 {
                                     try
                                     {

@@ -74,12 +74,12 @@ namespace tordenia.WSConsole
         {
             int success = 0;
             int failed = 0;
-            bool flag = true;
+            bool firstPass = true;
             int sleepTotalTime = 0;
             int sleepTime = RENROFENConfig.UploadCarInfoInterval * 1000;
             while (Status != CommunicatorStatus.Close)
             {
-                while (!flag && Status != CommunicatorStatus.Close && sleepTotalTime < sleepTime)
+                while (!firstPass && Status != CommunicatorStatus.Close && sleepTotalTime < sleepTime)
                 {
                     Thread.Sleep(200);
                     sleepTotalTime += 200;
@@ -89,7 +89,7 @@ namespace tordenia.WSConsole
                     break;
 
                 sleepTotalTime = 0;
-                flag = false;
+                firstPass = false;
 
                 List<CheckInReqPack> checkInReqPackList = null;
                 try
@@ -190,12 +190,12 @@ namespace tordenia.WSConsole
         {
             int success = 0;
             int failed = 0;
-            bool flag = true;
+            bool firstPass = true;
             int sleepTotalTime = 0;
             int sleepTime = RENROFENConfig.UploadCarInfoInterval * 1000;
             while (Status != CommunicatorStatus.Close)
             {
-                while (!flag && Status != CommunicatorStatus.Close && sleepTotalTime < sleepTime)
+                while (!firstPass && Status != CommunicatorStatus.Close && sleepTotalTime < sleepTime)
                 {
                     Thread.Sleep(200);
                     sleepTotalTime += 200;
@@ -205,7 +205,7 @@ namespace tordenia.WSConsole
                     break;
 
                 sleepTotalTime = 0;
-                flag = false;
+                firstPass = false;
 
                 List<CheckOutReqPack> checkOutReqPackList = null;
                 try

@@ -983,23 +983,23 @@ namespace tordenia.WSConsole
             //统计成功与不成功的数量
             StringBuilder uids = new StringBuilder();
             // Counts server UIDs that no local record matched. For example, if the server lists A,
-            // B and C and the local records are A and C, num ends as 1 and uids as "B".
-            int num = 0;
+            // B and C and the local records are A and C, missingCount ends as 1 and uids as "B".
+            int missingCount = 0;
             foreach (var serverUid in downUidResult.Data.Result)
             {
                 if (!serverUid.CheckSuccess)
                 {
-                    if (num > 0)
+                    if (missingCount > 0)
                     {
                         uids.Append(",");
                     }
                     uids.Append(serverUid.UID);
-                    num++;
+                    missingCount++;
                 }
             }
 
-            Logger.GetRoot().Info(string.Format("第{1}次停车记录日对账[{0}]完成: {2}", downUidRequest.Data.AccountDate, _checkRecordNum, num == 0 ? "已全部补传" : num + "个UID不存在于本地：" + uids.ToString()));
-            LogListView.Info(LogType.Socket, string.Format("第{1}次停车记录日对账[{0}]完成: {2}", downUidRequest.Data.AccountDate, _checkRecordNum, num == 0 ? "已全部补传" : num + "个UID不存在于本地：" + uids.ToString()));
+            Logger.GetRoot().Info(string.Format("第{1}次停车记录日对账[{0}]完成: {2}", downUidRequest.Data.AccountDate, _checkRecordNum, missingCount == 0 ? "已全部补传" : missingCount + "个UID不存在于本地：" + uids.ToString()));
+            LogListView.Info(LogType.Socket, string.Format("第{1}次停车记录日对账[{0}]完成: {2}", downUidRequest.Data.AccountDate, _checkRecordNum, missingCount == 0 ? "已全部补传" : missingCount + "个UID不存在于本地：" + uids.ToString()));
             // The server has not yet stored what was just re-sent, so the check is repeated as the
             // next round. The recursion is bounded because DownUIDEach stops at round 4.
             System.Threading.Thread.Sleep(1000);

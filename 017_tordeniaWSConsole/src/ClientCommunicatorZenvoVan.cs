@@ -185,9 +185,9 @@ namespace tordenia.WSConsole
                     uploadCompanys = uS.GetUnuploadCompanyList();
                     
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
-                    Logger.GetRoot().Error("获取未上传的公司信息列表时出现错误。", ex1);
+                    Logger.GetRoot().Error("获取未上传的公司信息列表时出现错误。", ex);
                     LogListView.Error(LogType.通讯, "获取未上传的公司信息列表时出现错误。");
                 }
                 // A failed fetch leaves the list null, so that pass is skipped after logging.
@@ -288,10 +288,10 @@ namespace tordenia.WSConsole
                         Logger.GetRoot().Info(string.Format("上传公司信息【{0}】成功。", uc.PKV));
                         LogListView.Info(LogType.通讯, string.Format("上传公司信息【{0}】成功。", uc.PKV));
                     }
-                    catch (Exception ex2)
+                    catch (Exception ex)
                     {
-                        Logger.GetRoot().Error(string.Format("上传公司信息【{0}】失败。", uc.PKV), ex2);
-                        LogListView.Error(LogType.通讯, string.Format("上传公司信息【{0}】失败：{1}。", uc.PKV, ex2.Message));
+                        Logger.GetRoot().Error(string.Format("上传公司信息【{0}】失败。", uc.PKV), ex);
+                        LogListView.Error(LogType.通讯, string.Format("上传公司信息【{0}】失败：{1}。", uc.PKV, ex.Message));
                     }
                 }
             }
@@ -316,9 +316,9 @@ namespace tordenia.WSConsole
                 {
                     upload = uS.GetUnuploadUserList();
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
-                    Logger.GetRoot().Error("获取未上传的人员信息列表时出现错误。", ex1);
+                    Logger.GetRoot().Error("获取未上传的人员信息列表时出现错误。", ex);
                     LogListView.Error(LogType.通讯, "获取未上传的人员信息列表时出现错误。");
                 }
                 if (upload == null || upload.Count == 0)
@@ -390,10 +390,10 @@ namespace tordenia.WSConsole
                         Logger.GetRoot().Info(string.Format("上传人员信息【{0}】成功。", u.PKV));
                         LogListView.Info(LogType.通讯, string.Format("上传人员信息【{0}】成功。", u.PKV));
                     }
-                    catch (Exception ex2)
+                    catch (Exception ex)
                     {
-                        Logger.GetRoot().Error(string.Format("上传人员信息【{0}】失败。", u.PKV), ex2);
-                        LogListView.Error(LogType.通讯, string.Format("上传人员信息【{0}】失败：{1}。", u.PKV, ex2.Message));
+                        Logger.GetRoot().Error(string.Format("上传人员信息【{0}】失败。", u.PKV), ex);
+                        LogListView.Error(LogType.通讯, string.Format("上传人员信息【{0}】失败：{1}。", u.PKV, ex.Message));
                     }
                 }
             }
@@ -417,9 +417,9 @@ namespace tordenia.WSConsole
                 {
                     upload = uS.GetUnuploadGuestList();
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
-                    Logger.GetRoot().Error("获取未上传的访客信息列表时出现错误。", ex1);
+                    Logger.GetRoot().Error("获取未上传的访客信息列表时出现错误。", ex);
                     LogListView.Error(LogType.通讯, "获取未上传的访客信息列表时出现错误。");
                 }
                 if (upload == null || upload.Count == 0)
@@ -490,10 +490,10 @@ namespace tordenia.WSConsole
                         Logger.GetRoot().Info(string.Format("上传访客信息【{0}】成功。", u.PKV));
                         LogListView.Info(LogType.通讯, string.Format("上传访客信息【{0}】成功。", u.PKV));
                     }
-                    catch (Exception ex2)
+                    catch (Exception ex)
                     {
-                        Logger.GetRoot().Error(string.Format("上传访客信息【{0}】失败。", u.PKV), ex2);
-                        LogListView.Error(LogType.通讯, string.Format("上传访客信息【{0}】失败：{1}。", u.PKV, ex2.Message));
+                        Logger.GetRoot().Error(string.Format("上传访客信息【{0}】失败。", u.PKV), ex);
+                        LogListView.Error(LogType.通讯, string.Format("上传访客信息【{0}】失败：{1}。", u.PKV, ex.Message));
                     }
                 }
             }
@@ -558,10 +558,10 @@ namespace tordenia.WSConsole
                         Logger.GetRoot().Info(string.Format("推送人员进出记录【{0}】成功。", ioRecord.SeqNo));
                         LogListView.Info(LogType.通讯, string.Format("推送人员进出记录【{0}】成功。", ioRecord.SeqNo));
                     }
-                    catch (Exception ex2)
+                    catch (Exception ex)
                     {
-                        Logger.GetRoot().Error(string.Format("推送人员进出记录【{0}】失败。", ioRecord.SeqNo), ex2);
-                        LogListView.Error(LogType.通讯, string.Format("推送人员进出记录【{0}】失败：{1}。", ioRecord.SeqNo, ex2.Message));
+                        Logger.GetRoot().Error(string.Format("推送人员进出记录【{0}】失败。", ioRecord.SeqNo), ex);
+                        LogListView.Error(LogType.通讯, string.Format("推送人员进出记录【{0}】失败：{1}。", ioRecord.SeqNo, ex.Message));
                     }
                 }
             }
@@ -613,10 +613,10 @@ namespace tordenia.WSConsole
                         Logger.GetRoot().Info(string.Format("推送访客进出记录【{0}】成功。", rb.OrderNo));
                         LogListView.Info(LogType.通讯, string.Format("推送访客进出记录【{0}】成功。", rb.OrderNo));
                     }
-                    catch (Exception ex2)
+                    catch (Exception ex)
                     {
-                        Logger.GetRoot().Error(string.Format("推送访客进出记录【{0}】失败。", rb.OrderNo), ex2);
-                        LogListView.Error(LogType.通讯, string.Format("推送访客进出记录【{0}】失败：{1}。", rb.OrderNo, ex2.Message));
+                        Logger.GetRoot().Error(string.Format("推送访客进出记录【{0}】失败。", rb.OrderNo), ex);
+                        LogListView.Error(LogType.通讯, string.Format("推送访客进出记录【{0}】失败：{1}。", rb.OrderNo, ex.Message));
                     }
                 }
             }
