@@ -33,14 +33,14 @@ namespace NORLALIX.DAL
             parameters[1].Value = description;
             parameters[2].Value = srcAddr;
 
-            object obj = DbHelperMSSQL.GetSingle(sql.ToString(), parameters);
-            if (obj == null)
+            object newId = DbHelperMSSQL.GetSingle(sql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return System.Convert.ToInt64(obj);
+                return System.Convert.ToInt64(newId);
             }
         }
     }
