@@ -24,16 +24,16 @@ namespace MELTERIA.BLL
 
         public bool Add(MELTERIA.Entity.Pub_HR_Leave model)
         {
-            bool flag = this.dal.Add(model);
+            bool added = this.dal.Add(model);
             this.UpdateAttendance(model);
-            return flag;
+            return added;
         }
 
         public bool Update(MELTERIA.Entity.Pub_HR_Leave model)
         {
-            bool flag = this.dal.Update(model);
+            bool updated = this.dal.Update(model);
             this.UpdateAttendance(model);
-            return flag;
+            return updated;
         }
 
         /// <summary>

@@ -24,8 +24,8 @@ namespace MELTERIA.BLL
             // Returns 0 when the lookup result is null; a NULL database value comes back as
             // DBNull, which Convert.ToInt32 turns into 0 as well.
             string sql = string.Format("select min(objectid) from Pub_UptownStruct where pid = {0}", cellID);
-            object obj = DbHelperMSSQL.GetSingle(sql);
-            return null != obj ? Convert.ToInt32(obj) : 0;
+            object minObjectId = DbHelperMSSQL.GetSingle(sql);
+            return null != minObjectId ? Convert.ToInt32(minObjectId) : 0;
         }
 
         public static MELTERIA.Entity.Pub_UptownStruct GetModel(string fullName)
@@ -269,15 +269,15 @@ namespace MELTERIA.BLL
             GetPIDForEach(allList, t, ref str);
             // The leaf-to-root string is reversed into root-to-leaf order, which puts the node's
             // own id last. If str already held ids before the call, those are reversed too.
-            string[] str1 = str.Split(',');
+            string[] ids = str.Split(',');
             str = "";
-            for (int i = str1.Length - 1; i >= 0; i--)
+            for (int i = ids.Length - 1; i >= 0; i--)
             {
                 if (!string.IsNullOrWhiteSpace(str))
                 {
                     str += ",";
                 }
-                str += str1[i];
+                str += ids[i];
             }
         }
 
