@@ -542,9 +542,9 @@ namespace MELTERIA.Monitor.Camera
 
         private static CameraInfo GetCameraInfo(CameraInfo cameraList)
         {
-            int flag = GetIndex(cameraList);
+            int index = GetIndex(cameraList);
 
-            return flag == -1 ? null : CameraInfoList[flag];
+            return index == -1 ? null : CameraInfoList[index];
         }
 
         /// <summary>

@@ -353,9 +353,9 @@ namespace MELTERIA.Monitor.SDK.HK
                     devEx.SerialHandle = -1;
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                Logger.Error(string.Format("关闭设备[{0}]的串口时出现错误。", devEx.Address), ex2);
+                Logger.Error(string.Format("关闭设备[{0}]的串口时出现错误。", devEx.Address), ex);
             }
             try
             {
@@ -374,9 +374,9 @@ namespace MELTERIA.Monitor.SDK.HK
                     }
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                Logger.Error(string.Format("断开与指定设备[{0}]的连接时出现错误。", devEx.Address), ex2);
+                Logger.Error(string.Format("断开与指定设备[{0}]的连接时出现错误。", devEx.Address), ex);
             }
         }
 
@@ -394,9 +394,9 @@ namespace MELTERIA.Monitor.SDK.HK
                     Logger.Error("无法关闭设备SDK。");
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                Logger.Error("关闭设备SDK时出现错误。", ex2);
+                Logger.Error("关闭设备SDK时出现错误。", ex);
             }
         }
 
