@@ -23,10 +23,10 @@ namespace tordenia.CATone.Web.Controls
         {
             get
             {
-                object obj2 = this.ViewState["Text"];
-                if (obj2 != null)
+                object stored = this.ViewState["Text"];
+                if (stored != null)
                 {
-                    return (string)obj2;
+                    return (string)stored;
                 }
                 return string.Empty;
             }
@@ -92,9 +92,9 @@ namespace tordenia.CATone.Web.Controls
         {
             StringBuilder builder = new StringBuilder();
             StringWriter w = new StringWriter();
-            HtmlTextWriter writer2 = new HtmlTextWriter(w);
-            ctl.RenderControl(writer2);
-            builder.Append(writer2.InnerWriter.ToString());
+            HtmlTextWriter htmlWriter = new HtmlTextWriter(w);
+            ctl.RenderControl(htmlWriter);
+            builder.Append(htmlWriter.InnerWriter.ToString());
             return builder.ToString();
         }
     }

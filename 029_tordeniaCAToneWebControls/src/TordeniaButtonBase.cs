@@ -109,9 +109,9 @@ namespace tordenia.CATone.Web.Controls
             get
             {
                 // An unset value reads as an empty string, so callers never see null here.
-                object obj2 = ViewState["Text"];
-                if (obj2 != null)
-                    return (string)obj2;
+                object stored = ViewState["Text"];
+                if (stored != null)
+                    return (string)stored;
                 return string.Empty;
             }
             set
@@ -130,9 +130,9 @@ namespace tordenia.CATone.Web.Controls
         {
             get
             {
-                object obj2 = ViewState["IconClass"];
-                if (obj2 != null)
-                    return (string)obj2;
+                object stored = ViewState["IconClass"];
+                if (stored != null)
+                    return (string)stored;
                 return string.Empty;
             }
             set
@@ -149,9 +149,9 @@ namespace tordenia.CATone.Web.Controls
         {
             get
             {
-                object obj2 = ViewState["CssClass"];
-                if (obj2 != null)
-                    return (string)obj2;
+                object stored = ViewState["CssClass"];
+                if (stored != null)
+                    return (string)stored;
                 return string.Empty;
             }
             set
@@ -168,9 +168,9 @@ namespace tordenia.CATone.Web.Controls
         {
             get
             {
-                object obj2 = ViewState["Url"];
-                if (obj2 != null)
-                    return (string)obj2;
+                object stored = ViewState["Url"];
+                if (stored != null)
+                    return (string)stored;
                 return string.Empty;
             }
             set
@@ -187,9 +187,9 @@ namespace tordenia.CATone.Web.Controls
         {
             get
             {
-                object obj2 = ViewState["UrlTarget"];
-                if (obj2 != null)
-                    return (UrlTarget)obj2;
+                object stored = ViewState["UrlTarget"];
+                if (stored != null)
+                    return (UrlTarget)stored;
                 // Links open in the same frame unless a target is set.
                 return tordenia.CATone.Web.Controls.UrlTarget.Self;
             }
@@ -207,9 +207,9 @@ namespace tordenia.CATone.Web.Controls
         {
             get
             {
-                object obj2 = ViewState["UrlTargetID"];
-                if (obj2 != null)
-                    return (string)obj2;
+                object stored = ViewState["UrlTargetID"];
+                if (stored != null)
+                    return (string)stored;
                 return string.Empty;
             }
             set
@@ -226,9 +226,9 @@ namespace tordenia.CATone.Web.Controls
         {
             get
             {
-                object obj2 = ViewState["OnClientClick"];
-                if (obj2 != null)
-                    return (string)obj2;
+                object stored = ViewState["OnClientClick"];
+                if (stored != null)
+                    return (string)stored;
                 return string.Empty;
             }
             set
@@ -245,9 +245,9 @@ namespace tordenia.CATone.Web.Controls
         {
             get
             {
-                object obj2 = ViewState["HideOnClient"];
-                if (obj2 != null)
-                    return (bool)obj2;
+                object stored = ViewState["HideOnClient"];
+                if (stored != null)
+                    return (bool)stored;
                 return false;
             }
             set
