@@ -199,8 +199,8 @@ namespace ELVENIX.DAL
                 {
                     try
                     {
-                        object obj = Convert.ChangeType(row[item.Name], item.PropertyType);
-                        item.SetValue(model, obj, null);
+                        object value = Convert.ChangeType(row[item.Name], item.PropertyType);
+                        item.SetValue(model, value, null);
                     }
                     catch { }
                 }
