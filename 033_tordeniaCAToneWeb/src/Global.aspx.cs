@@ -124,8 +124,8 @@ namespace tordenia.CATone.Web
             {
                 if (ServerCommunicator.Instance == null)
                 {
-                    ResJsonPacket result2 = new ResJsonPacket(false, 500, "TCP服务未启动，请联系管理员。");
-                    return result2.ToJObject();
+                    ResJsonPacket errorPacket = new ResJsonPacket(false, 500, "TCP服务未启动，请联系管理员。");
+                    return errorPacket.ToJObject();
                 }
 
                 Package package = CatServerProxyReqPackage.Create(requestUrl, reqData);
@@ -179,8 +179,8 @@ namespace tordenia.CATone.Web
                 // every backup failed, or SendSync returned nothing.
                 if (resPackage == null)
                 {
-                    ResJsonPacket result2 = new ResJsonPacket(false, 500, "客户端应答超时，请重试。");
-                    return result2.ToJObject();
+                    ResJsonPacket errorPacket = new ResJsonPacket(false, 500, "客户端应答超时，请重试。");
+                    return errorPacket.ToJObject();
                 }
                 else
                 {
@@ -366,11 +366,11 @@ namespace tordenia.CATone.Web
             if ((result == 1 || result == 2) && !success)
             {
                 Logger.GetRoot().Warn(string.Format("1分钟后将再次向主系统上报子系统TCP服务的运行状态：{0}", result == 1 ? "启动成功" : "启动失败"));
-                int flag = 60000;
-                while (flag > 0 && !_existing)
+                int remainingMs = 60000;
+                while (remainingMs > 0 && !_existing)
                 {
                     System.Threading.Thread.Sleep(200);
-                    flag -= 200;
+                    remainingMs -= 200;
                 }
                 if (_existing)
                 {

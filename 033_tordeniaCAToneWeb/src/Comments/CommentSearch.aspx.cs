@@ -88,17 +88,17 @@ namespace tordenia.CATone.Web.Comments
             string str = "";
             if ((data != null) && (data.Length > 0))
             {
-                string str2 = string.Empty;
+                string loadingScript = string.Empty;
                 string statusName = string.Empty;
                 string commentTypeName = "";
                 string statusStyle = "";
-                foreach (ResultData data2 in data)
+                foreach (ResultData item in data)
                 {
-                    CommentModel model = (CommentModel) data2;
+                    CommentModel model = (CommentModel) item;
                     statusName = this.GetStatusName(model.Status);
                     statusStyle = this.GetStatusStyle(model.Status);
                     commentTypeName = this.GetCommentTypeName(model.CommentType);
-                    str2 = string.Format("processLoading.open(\"加载中...\");setTimeout(\"{0}\",200);", string.Format("showCommentInfo_click(\\\"{0}\\\")", model.AutoID));
+                    loadingScript = string.Format("processLoading.open(\"加载中...\");setTimeout(\"{0}\",200);", string.Format("showCommentInfo_click(\\\"{0}\\\")", model.AutoID));
                     DateTime time = Convert.ToDateTime(model.CDateTime);
                     str = str + string.Format("<div class='am-list am-list-flat am-list-flat-chip' onclick=\"showCommentInfo_click('{0}')\">", model.AutoID);
                     str = str + string.Format("<a href='javascript:void(0);' onclick=\"showCommentInfo_click('{0}')\" class='am-list-item' >", model.AutoID);

@@ -66,8 +66,8 @@ namespace tordenia.CATone.Web.Data
 
         private void ShowJsonData(string file)
         {
-            string text = File.ReadAllText(file, Encoding.UTF8);
-            if (string.IsNullOrEmpty(text))
+            string content = File.ReadAllText(file, Encoding.UTF8);
+            if (string.IsNullOrEmpty(content))
             {
                 form1.InnerText = "数据为空";
                 return;

@@ -122,9 +122,9 @@ namespace tordenia.CATone.Web.Ums
                     Logger.GetRoot().Warn(string.Format("招商银行聚合支付支付结果通知，已经处理:订单号={0}，状态={1}", _order != null ? (object)_order.OrderNo : CmbMchordersPayNotifyRequest.OrderId, _order != null ? (object)_order.Status : ""));
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                Logger.GetRoot().Error(string.Format("招商银行聚合支付支付结果通知，更新订单[{0}]时出现错误。", _order != null ? (object)_order.OrderNo : CmbMchordersPayNotifyRequest.OrderId), ex1);
+                Logger.GetRoot().Error(string.Format("招商银行聚合支付支付结果通知，更新订单[{0}]时出现错误。", _order != null ? (object)_order.OrderNo : CmbMchordersPayNotifyRequest.OrderId), ex);
             }
 
             return outKey;

@@ -58,7 +58,7 @@ namespace tordenia.CATone.Web.Ums
 
         protected override bool DoRequest()
         {
-            bool b = false;
+            bool handled = false;
 
             if (PayRequest.BillStatus == "PAID")
             {
@@ -86,7 +86,7 @@ namespace tordenia.CATone.Web.Ums
                     ResResult result = pkService.PayOrder2(_order.AreaID, _order);
                     if (result.ErrCode == 0)
                     {
-                        b = true;
+                        handled = true;
                         Logger.GetRoot().Info(string.Format("银联主扫(C扫B)支付结果通知，完成了订单【{0}】的确认缴费。", _order.OrderNo));
                     }
                     else
@@ -96,16 +96,16 @@ namespace tordenia.CATone.Web.Ums
                 }
                 else
                 {
-                    b = true;
+                    handled = true;
                     Logger.GetRoot().Warn(string.Format("银联主扫(C扫B)支付结果通知，已经处理:订单号={0}，状态={1}", _order.OrderNo, _order.Status));
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                Logger.GetRoot().Error(string.Format("银联主扫(C扫B)支付结果通知，更新订单[{0}]时出现错误。", _order.OrderNo), ex1);
+                Logger.GetRoot().Error(string.Format("银联主扫(C扫B)支付结果通知，更新订单[{0}]时出现错误。", _order.OrderNo), ex);
             }
 
-            return b;
+            return handled;
         }
     }
 }
