@@ -287,9 +287,9 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                                 WriteLog("", "10020603", 13, 2, BasePage.T("操作员"), entity.OperName, 0, 0, "");
                                 DataCache.ClearCache();
                             }
-                            catch (Exception ex1)
+                            catch (Exception ex)
                             {
-                                W(ex1.Message);
+                                W(ex.Message);
                             }
                         }
                     }
@@ -308,9 +308,9 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                                 W("success");
                                 WriteLog("", "10020602", 13, 1, BasePage.T("操作员"), entity.OperName, 0, 0, "");
                             }
-                            catch (Exception ex1)
+                            catch (Exception ex)
                             {
-                                W(ex1.Message);
+                                W(ex.Message);
                             }
                         }
                     }
@@ -366,7 +366,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             foreach (Hashtable ht in arr)
             {
                 string psw = DESEncrypt.Encrypt(UBB.SafeCode(ht["Psw"].ToString()));
-                string psw1 = DESEncrypt.Encrypt(UBB.SafeCode(ht["Psw1"].ToString()));
+                string newPsw = DESEncrypt.Encrypt(UBB.SafeCode(ht["Psw1"].ToString()));
                 if (PasswordSettings.Instance().EnableCipherText)
                 {
                     if (string.IsNullOrEmpty(pageMember.SignKey))
@@ -382,14 +382,14 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 {
                     try
                     {
-                        pageMember.Psw = psw1;
+                        pageMember.Psw = newPsw;
                         BLL.Pub_Operator.Instance().Update(pageMember, true);
                         W("sucess");
                     }
-                    catch (Exception ex1)
+                    catch (Exception ex)
                     {
                         pageMember.Psw = psw;
-                        W(ex1.Message);
+                        W(ex.Message);
                     }
                 }
                 else
