@@ -45,8 +45,8 @@ namespace ALROREN.AC.Services.Packages
                 // Short numbers get leading zeros to reach 16 hex characters (8 bytes). For longer
                 // input only the first 8 bytes are copied.
                 value = value.PadLeft(16, '0');
-                byte[] num = HexStringToBytes(value);
-                Array.Copy(num, 0, Data, 1, 8);
+                byte[] cardNoBytes = HexStringToBytes(value);
+                Array.Copy(cardNoBytes, 0, Data, 1, 8);
             }
         }
 

@@ -15,12 +15,12 @@ namespace ALROREN.AC.Services.Packages
         /// </summary>
         public int GrantID()
         {
-            byte[] num = new byte[2];
-            num[0] = Data[0];
-            num[1] = Data[1];
+            byte[] grantIdBytes = new byte[2];
+            grantIdBytes[0] = Data[0];
+            grantIdBytes[1] = Data[1];
             // Uses the same two-byte order as UShortToTwoByte, which the requests use to write
             // grant IDs.
-            return TwoByteToUShort(num);
+            return TwoByteToUShort(grantIdBytes);
         }
 
         /// <summary>
