@@ -42,12 +42,12 @@ namespace PELVOTO.WebUI.Base
             {
                 using (StreamReader reader = new StreamReader(path))
                 {
-                    string text = reader.ReadToEnd();
+                    string script = reader.ReadToEnd();
                     //这里不直接使用JSON的反序列化的原因是geographyWiget中拥有一些{}包围起来的JS代码
-                    int firstbrace = text.IndexOf('{');
-                    int lastbrace = text.LastIndexOf('}');
+                    int firstbrace = script.IndexOf('{');
+                    int lastbrace = script.LastIndexOf('}');
                     JavaScriptSerializer serializer = new JavaScriptSerializer();
-                    dict = serializer.DeserializeObject(text.Substring(firstbrace, lastbrace - firstbrace + 1)) as IDictionary<string, object>;
+                    dict = serializer.DeserializeObject(script.Substring(firstbrace, lastbrace - firstbrace + 1)) as IDictionary<string, object>;
                 }
             }
             return dict;

@@ -119,7 +119,7 @@ namespace PELVOTO.WebUI.Business.ParkChargePeriod
             }
 
             int tariffid = -1;
-            bool flag = true;
+            bool isFirst = true;
             // Every record is parsed before anything is deleted, so a record that fails to
             // parse leaves the tariff's existing periods untouched.
             var periods = new List<Park_ChargePeriod>();
@@ -131,14 +131,14 @@ namespace PELVOTO.WebUI.Business.ParkChargePeriod
             }
             foreach(Park_ChargePeriod c in periods)
             {
-                if (flag)
+                if (isFirst)
                 {
                     // The first record's TariffID decides which tariff's periods are wiped; every
                     // later record is inserted under its own TariffID, so a batch is expected to
                     // hold one tariff only.
                     TordeNia.CardSystem.Function.DbHelperMSSQL.ExecuteSql(string.Format(del, c.TariffID));
                     tariffid = c.TariffID;
-                    flag = false;
+                    isFirst = false;
                 }
                 c.COperID = pageMember.OperID;
                 c.CDateTime = DateTime.Now;
@@ -163,7 +163,7 @@ namespace PELVOTO.WebUI.Business.ParkChargePeriod
 
         public bool Save(dynamic args)
         {
-            bool flag = false;
+            bool saved = false;
             Park_ChargePeriod custom = null;
 
             // An AutoID of zero means insert; any other value updates that record if it still
@@ -177,7 +177,7 @@ namespace PELVOTO.WebUI.Business.ParkChargePeriod
                 custom.CDateTime = DateTime.Now;
                 custom.LMOperID = pageMember.OperID;
                 custom.LMDateTime = DateTime.Now;
-                flag = PELVOTO.BLL.Park_ChargePeriod.Instance().Add(custom) > 0;
+                saved = PELVOTO.BLL.Park_ChargePeriod.Instance().Add(custom) > 0;
             }
             else {
 
@@ -188,7 +188,7 @@ namespace PELVOTO.WebUI.Business.ParkChargePeriod
     
                     custom.LMOperID = pageMember.OperID;
                     custom.LMDateTime = DateTime.Now;
-                    flag = PELVOTO.BLL.Park_ChargePeriod.Instance().Update(custom);
+                    saved = PELVOTO.BLL.Park_ChargePeriod.Instance().Update(custom);
                 }
             }
 
@@ -201,7 +201,7 @@ namespace PELVOTO.WebUI.Business.ParkChargePeriod
                 PELVOTO.BLL.Park_TariffM.Instance().Update(tm);
             }
             
-            return flag;
+            return saved;
         }
 
         public bool Delete(int id)

@@ -39,14 +39,14 @@ namespace PELVOTO.WebUI.Business.ParkCtrlGroup
 
         public ActionResult Get(int id)
         {
-            object obj = null;
+            object groupData = null;
             if (id > 0) {
                 Park_CtrlGroup model = new Park_CtrlGroup();
                 model = GetCtrlGroupById(id);
                 if (model == null) {
                     throw new Exception("控制器分组不存在！");
                 }
-                obj = new {
+                groupData = new {
                     groupID = model.GroupID,
                     groupName = model.GroupName,
                     remark = model.Remark,
@@ -55,7 +55,7 @@ namespace PELVOTO.WebUI.Business.ParkCtrlGroup
                     GroupName = model.GroupName
                 };
             } else {
-                obj = new {
+                groupData = new {
                     groupID = 0,
                     groupName = "",
                     remark = "",
@@ -64,7 +64,7 @@ namespace PELVOTO.WebUI.Business.ParkCtrlGroup
                     GroupName = ""
                 };
             }
-            return new JsonResult { Data = obj };
+            return new JsonResult { Data = groupData };
         }
 
         public ActionResult Save([Bind(Format = Format.Json)]dynamic json)
@@ -109,7 +109,7 @@ namespace PELVOTO.WebUI.Business.ParkCtrlGroup
                 strSQL = @"
                                 update Park_CtrlGroup set GroupID='{5}', GroupName='{1}' , Remark='{2}',LMOperID={3},LMDateTime='{4}' 
                                 where GroupID={0}";
-                int oldGroupID = (int)Convert.ToInt32(json.groupIDOld);
+                int oldGroupID = Convert.ToInt32(json.groupIDOld);
                 strSQL = string.Format(strSQL, oldGroupID, SqlText(model.GroupName), SqlText(model.Remark), model.LMOperID, model.LMDateTime, model.GroupID);
                 try {
                     this.Service.Excute(strSQL);

@@ -95,32 +95,32 @@ namespace PELVOTO.WebUI.Business.ParkDiscount
 
             PELVOTO.Entity.Sys_InfoSet infoSet = PELVOTO.BLL.Sys_InfoSet.Instance().GetModelByItemName("System", "ControllerLanguage");
 
-            var list2 = Service.Query<Park_YC_DisCountList>(strSql).ToList();
-            for (int i = 0; i < list2.Count(); i++)
+            var discounts = Service.Query<Park_YC_DisCountList>(strSql).ToList();
+            for (int i = 0; i < discounts.Count(); i++)
             {
                 if (infoSet.ItemValue == "1")
                 {
-                    switch (list2[i].StatusStr)
+                    switch (discounts[i].StatusStr)
                     {
                         case "已使用":
-                            list2[i].StatusStr = "Used";
+                            discounts[i].StatusStr = "Used";
                             break;
                         case "未使用":
-                            list2[i].StatusStr = "Unused";
+                            discounts[i].StatusStr = "Unused";
                             break;
                         default:
                             break;
                     }
                 }
 
-                if (list2[i].OnlyOne != null)
+                if (discounts[i].OnlyOne != null)
                 {
-                    list2[i].ManyTime = !(list2[i].OnlyOne.Value);
+                    discounts[i].ManyTime = !(discounts[i].OnlyOne.Value);
                 }
             }
             var result = new Hashtable()
             {
-                { "data", list2 },
+                { "data", discounts },
                 { "total", total }
             };
             return new JsonResult() { Data = result };
@@ -294,11 +294,11 @@ namespace PELVOTO.WebUI.Business.ParkDiscount
         /// <returns></returns>
         public ActionResult GetInParkTime(string carNo)
         {
-            object obj = null;
+            object inTimeData = null;
             string inTime = GetParkInTime(carNo);
             if (inTime != null && !string.IsNullOrEmpty(inTime.ToString()))
             {
-                obj = new
+                inTimeData = new
                 {
                     inTime = inTime,
                     convertStr = inTime.Substring(0, 16),
@@ -306,14 +306,14 @@ namespace PELVOTO.WebUI.Business.ParkDiscount
             }
             else
             {
-                obj = new
+                inTimeData = new
                 {
                     inTime = "",
                     convertStr = DateTime.Now.ToString("yyyy-MM-dd HH:mm"),
                 };
             }
             
-            return new JsonResult() { Data = obj };
+            return new JsonResult() { Data = inTimeData };
         }
         /// <summary>
         /// 获取车牌进场时间

@@ -61,7 +61,7 @@ namespace PELVOTO.WebUI.Business.ParkExceptType
         #region 录入
         public ActionResult Get(int id)
         {
-            object obj = null;
+            object typeData = null;
             // Only a positive id loads a stored record. Anything else returns a blank form with
             // Type 0.
             if (id > 0)
@@ -70,15 +70,15 @@ namespace PELVOTO.WebUI.Business.ParkExceptType
                 model = GetExceptTypeById(id);
                 // Type 1 marks an edit. The Old fields carry the stored number and name back to
                 // Save so it can locate the row and skip it in the duplicate checks.
-                obj = new { TypeID = model.TypeID, TypeName = model.TypeName, Remark = model.Remark, Type = 1, TypeIDOld = model.TypeID, TypeNameOld = model.TypeName };
+                typeData = new { TypeID = model.TypeID, TypeName = model.TypeName, Remark = model.Remark, Type = 1, TypeIDOld = model.TypeID, TypeNameOld = model.TypeName };
             }
             else
             {
-                obj = new { TypeID = 0, TypeName = "", Remark = "", Type = 0, TypeIDOld = 0, TypeNameOld = "" };
+                typeData = new { TypeID = 0, TypeName = "", Remark = "", Type = 0, TypeIDOld = 0, TypeNameOld = "" };
             }
             return new JsonResult
             {
-                Data = obj
+                Data = typeData
             };
         }
 

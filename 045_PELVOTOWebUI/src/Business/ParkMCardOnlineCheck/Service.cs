@@ -56,15 +56,15 @@ namespace PELVOTO.WebUI.Business.ParkMCardOnlineCheck
                 where T.audioNo like '{0}%'
                 order by audioNo desc";
             string sql = string.Format(sql2, smonth);
-            var val2 = this.Service.GetSingle<string>(sql);
-            int num = 0;
-            if (!string.IsNullOrWhiteSpace(val2) && val2.Length == 12 && val2.StartsWith(smonth))
+            var lastAudioNo = this.Service.GetSingle<string>(sql);
+            int seqNo = 0;
+            if (!string.IsNullOrWhiteSpace(lastAudioNo) && lastAudioNo.Length == 12 && lastAudioNo.StartsWith(smonth))
             {
-                string numString = val2.Substring(8, 4);
-                int.TryParse(numString, out num);
+                string numString = lastAudioNo.Substring(8, 4);
+                int.TryParse(numString, out seqNo);
             }
-            num++;
-            return smonth + num.ToString("D4");
+            seqNo++;
+            return smonth + seqNo.ToString("D4");
         }
 
         public ActionResult GetCardsByKey(string key)
@@ -213,8 +213,8 @@ namespace PELVOTO.WebUI.Business.ParkMCardOnlineCheck
                   join Pub_AudioCheck B on A.AudioNo=B.AudioNo
                   Where B.HasChecked=1 And A.AudioNo='{0}'";
             string sql4 = string.Format(sql3, data);
-            int num=this.Service.GetSingle<int>(sql4);
-            if(num>0)throw new Exception("已经有审核的单据不能删除");
+            int checkedCount=this.Service.GetSingle<int>(sql4);
+            if(checkedCount>0)throw new Exception("已经有审核的单据不能删除");
             sql3 = @"DELETE FROM Pub_AudioFile WHERE AudioNo='{0}';
                 DELETE FROM Pub_AudioCheck WHERE AudioNo='{0}';
                 DELETE FROM Pub_AudioOrder WHERE AudioNo='{0}';

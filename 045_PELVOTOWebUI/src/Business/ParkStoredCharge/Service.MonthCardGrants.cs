@@ -144,7 +144,7 @@ namespace PELVOTO.WebUI.Business.ParkStoredCharge
                     And (B.CardID like '%{0}%' or B.NumNo like '%{0}%' or C.LicensePlateNo like '%{0}%')                        
                     ";
 
-            string str2 = @" select top {2} A.CardNo
+            string skipSql = @" select top {2} A.CardNo
                 From Park_CardInfo A
                     Inner Join Pub_CardInfo B on A.CardNo=B.CardNo
                     Left Join Park_CarInfo C on B.CardNo=C.CardNo
@@ -178,7 +178,7 @@ namespace PELVOTO.WebUI.Business.ParkStoredCharge
                 if (deptNo != "0")
                 {
                     str += "  and j.DeptID=" + Convert.ToInt32(deptNo);
-                    str2 += "  and j.DeptID=" + Convert.ToInt32(deptNo);
+                    skipSql += "  and j.DeptID=" + Convert.ToInt32(deptNo);
                     strConut += " and j.DeptID=" + Convert.ToInt32(deptNo);
                 }
             }
@@ -189,14 +189,14 @@ namespace PELVOTO.WebUI.Business.ParkStoredCharge
             
             if (String.IsNullOrWhiteSpace(strSort))
             {
-                str2 = " and A.CardNo not in ( " + str2 + " order by A.ExpiryDate desc) ";
-                str += str2;
+                skipSql = " and A.CardNo not in ( " + skipSql + " order by A.ExpiryDate desc) ";
+                str += skipSql;
                 str += " order by A.ExpiryDate desc ";
             }
             else
             {
-                str2 = " and A.CardNo not in ( " + str2 + " " + strSort + ") ";
-                str += str2;
+                skipSql = " and A.CardNo not in ( " + skipSql + " " + strSort + ") ";
+                str += skipSql;
                 str += strSort;
             }
 

@@ -295,8 +295,8 @@ namespace PELVOTO.WebUI.Business.ParkVisitingBookCar
                         , Convert.ToInt32(model.IsLockCar), allowEnterTimes, EscapeSql(model.VisitReason), EscapeSql(model.BerthNo), EscapeSql(model.OutControllerNoGroup));
                     Service.Excute(sql);
 
-                    bool flag = ExsisPlate(model.PlateNo);
-                    if (flag)
+                    bool plateExists = ExsisPlate(model.PlateNo);
+                    if (plateExists)
                     {
                         if (!Update(model.PlateNo, 0))
                         {
@@ -405,8 +405,8 @@ namespace PELVOTO.WebUI.Business.ParkVisitingBookCar
                 string sql = "DELETE Park_BookingOrder WHERE OrderNo='{0}'";
                 sql = string.Format(sql, EscapeSql(orderNo));
                 Service.Excute(sql);
-                bool flag = ExsisPlate(plateNo);
-                if (flag)
+                bool plateExists = ExsisPlate(plateNo);
+                if (plateExists)
                 {
                     if (!Update(plateNo, 1))
                     {

@@ -28,7 +28,7 @@ namespace PELVOTO.WebUI.Deploy.Ajax
         {
             var ctrls = ((string)args.ControllerNo).Split(',');
             // Failures stop the run unless Continue is 1.
-            bool flag = args.Continue == 1;
+            bool continueOnError = args.Continue == 1;
             var OPType = "2";
             // Matches on ControllerNo exactly as split, so values with spaces around the commas
             // match no controller.
@@ -89,7 +89,7 @@ namespace PELVOTO.WebUI.Deploy.Ajax
 
                 // With Continue not 1, the first failed package of any kind, including a failed
                 // clear, cancels the rest of the service run.
-                if (!e.Success && !flag)
+                if (!e.Success && !continueOnError)
                 {
                     e.Cancel = true;
                     throw new Exception("下传失败");

@@ -371,7 +371,7 @@ namespace PELVOTO.WebUI.Deploy.Forms
 
         public Result.ActionResult ReadTime(int id)
         {
-            string text = T.T("读时间失败");
+            string timeText = T.T("读时间失败");
             if (id > 0)
             {
                 ControllerDevice controller = DeviceBase.Get<ControllerDevice>(id);
@@ -380,25 +380,25 @@ namespace PELVOTO.WebUI.Deploy.Forms
                     var time = controller.GetTime();
                     if (time != null)
                     {
-                        text = time.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                        timeText = time.Value.ToString("yyyy-MM-dd HH:mm:ss");
                     }
                 }
             }
-            return new Result.JsonResult { Data = text };
+            return new Result.JsonResult { Data = timeText };
         } 
 
         public Result.ActionResult WriteTime(int id)
         {
-            bool flag =false;
+            bool isSet =false;
             if (id > 0)
             {
                 ControllerDevice controller = DeviceBase.Get<ControllerDevice>(id);
                 if (controller != null)
                 {
-                    flag = controller.SetTime(DateTime.Now);
+                    isSet = controller.SetTime(DateTime.Now);
                 }
             }
-            return new Result.JsonResult { Data = flag };
+            return new Result.JsonResult { Data = isSet };
         }
 
         /// <summary>
@@ -408,7 +408,7 @@ namespace PELVOTO.WebUI.Deploy.Forms
         /// <returns></returns>
         public Result.ActionResult SyncDatetime(int id)
         {
-            bool flag = false;
+            bool isSent = false;
             if (id > 0)
             {
                 ControllerDevice controller = DeviceBase.Get<ControllerDevice>(id);
@@ -421,16 +421,16 @@ namespace PELVOTO.WebUI.Deploy.Forms
                         X5004ReqPackage package = new X5004ReqPackage();
                         package.DestAddr = ushort.Parse(controller.Workstation.Ip.Split('.')[3]);
                         package.Send(controller.Workstation.Ip,"3700","0");
-                        flag = true;
+                        isSent = true;
                     }
                     catch (Exception)
                     {
-                        flag = false;
+                        isSent = false;
                     }
 
                 }
             }
-            return new Result.JsonResult { Data = flag };
+            return new Result.JsonResult { Data = isSent };
         }
 
         /// <summary>
@@ -440,29 +440,29 @@ namespace PELVOTO.WebUI.Deploy.Forms
         public Result.ActionResult DownloadParams(int id)
         {
             string template = T.T("下传公钥{0},\r\n设置控制机参数{1},\r\n设置led显示{2},\r\n设置波特率{3}\r\n设置车场电话号码{4}\r\n");
-            string text = T.T("下传参数失败");
+            string resultText = T.T("下传参数失败");
             if (id > 0)
             {
                 ControllerDevice controller = null;
                 controller = DeviceBase.Get<ControllerDevice>(id);
                 if (controller == null) throw new Exception("控制机不存在");
 
-                bool flag1 = controller.InitKey();
-                bool flag2 = flag1 && controller.SetParam();
-                bool flag3 = flag2 && controller.SetLedInfo();
-                bool flag4 = flag3 && controller.SetBaudRate();
-                bool flag5 = flag4 && controller.SetControllerLanguage();
-                bool flag6 = flag5 && controller.SetParkingTel();
+                bool keyOk = controller.InitKey();
+                bool paramOk = keyOk && controller.SetParam();
+                bool ledOk = paramOk && controller.SetLedInfo();
+                bool baudRateOk = ledOk && controller.SetBaudRate();
+                bool languageOk = baudRateOk && controller.SetControllerLanguage();
+                bool telOk = languageOk && controller.SetParkingTel();
 
                 Func<bool, string> convert = i => i ? T.T("成功") : T.T("失败");
-                if (flag2 && flag3 && flag4 && flag5 && flag6)
+                if (paramOk && ledOk && baudRateOk && languageOk && telOk)
                 {
                     controller.DownloadStatus = 1;
                     controller.Save();
                 }
-                text = string.Format(template, convert(flag1), convert(flag2), convert(flag3), convert(flag4),convert(flag6));
+                resultText = string.Format(template, convert(keyOk), convert(paramOk), convert(ledOk), convert(baudRateOk),convert(telOk));
             }
-            return new Result.JsonResult { Data = text };
+            return new Result.JsonResult { Data = resultText };
         }
 
         /// <summary>
@@ -472,34 +472,34 @@ namespace PELVOTO.WebUI.Deploy.Forms
         public Result.ActionResult DownloadFlagAndArea(int id)
         {
             string template = T.T("设置控制机所属分区{0},\r\n设置进出标志{1}");
-            string text = T.T("设置进出标志失败");
+            string resultText = T.T("设置进出标志失败");
             if (id > 0)
             {
                 ControllerDevice controller = null;
                     controller = DeviceBase.Get<ControllerDevice>(id);
                     if (controller == null) throw new Exception("控制机不存在");
 
-                bool flag1 = controller.SetArea();
-                bool flag2 = flag1 && controller.SetInOutFlag();
+                bool areaOk = controller.SetArea();
+                bool inOutFlagOk = areaOk && controller.SetInOutFlag();
 
                 Func<bool, string> convert = i => i ? T.T("成功") : T.T("失败"); ;
 
-                text = string.Format(template, convert(flag1), convert(flag2));
+                resultText = string.Format(template, convert(areaOk), convert(inOutFlagOk));
             }
-            return new Result.JsonResult { Data = text };
+            return new Result.JsonResult { Data = resultText };
         }
 
         public Result.ActionResult SetServerAddress(int id)
         {
-            bool flag = false;
+            bool isSet = false;
             if (id > 0)
             {
                 ControllerDevice controller = null;
                     controller = DeviceBase.Get<ControllerDevice>(id);
                     if (controller == null) throw new Exception("控制机不存在");
-                flag = controller.SetServerAddress();
+                isSet = controller.SetServerAddress();
             }
-            return new Result.JsonResult { Data = flag };
+            return new Result.JsonResult { Data = isSet };
         }
 
         /// <summary>
@@ -508,16 +508,16 @@ namespace PELVOTO.WebUI.Deploy.Forms
         /// <returns></returns>
         public Result.ActionResult InitController(int id)
         {
-            bool flag = false;
+            bool isInitialized = false;
             if (id > 0)
             {
                 ControllerDevice controller = null;
                     controller = DeviceBase.Get<ControllerDevice>(id);
                     if (controller == null) throw new Exception("控制机不存在");
 
-                flag = controller.InitController();
+                isInitialized = controller.InitController();
             }
-            return new Result.JsonResult { Data = flag };
+            return new Result.JsonResult { Data = isInitialized };
         }
 
         /// <summary>
@@ -541,7 +541,7 @@ namespace PELVOTO.WebUI.Deploy.Forms
 
                 var param = p1.ToExpando();
                 var area = p2.ToExpando();
-                var flag = p3.ToExpando();
+                var inOutFlag = p3.ToExpando();
 
                 #region 解析区域ID
                 if (p2 != null && area != null)
@@ -552,7 +552,7 @@ namespace PELVOTO.WebUI.Deploy.Forms
                     areaDic["To"] = ParseArea((byte)areaDic["To"]);
                 }
                 #endregion
-                var parameters = Combine(param, area, flag);
+                var parameters = Combine(param, area, inOutFlag);
                 var dic = Combine(dic1, dic2, dic3);
                 foreach (var key in dic.Keys.ToList())
                 {

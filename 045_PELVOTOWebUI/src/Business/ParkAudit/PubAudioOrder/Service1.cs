@@ -82,11 +82,11 @@ namespace PELVOTO.WebUI.Business.ParkAudit.PubAudioOrder
         /// <returns></returns>
         public ActionResult Get(int json)
         {
-            var obj = GetByID(json, true);
+            var order = GetByID(json, true);
 
             return new JsonResult()
             {
-                Data = obj
+                Data = order
             };
         }
 
@@ -97,11 +97,11 @@ namespace PELVOTO.WebUI.Business.ParkAudit.PubAudioOrder
         /// <returns></returns>
         public ActionResult GetMyCheck(int json)
         {
-            var obj = GetByID(json, false);
+            var order = GetByID(json, false);
 
             return new JsonResult()
             {
-                Data = obj
+                Data = order
             };
         }
 
@@ -129,30 +129,30 @@ namespace PELVOTO.WebUI.Business.ParkAudit.PubAudioOrder
 
             string s = isMine ? sqlTemplate : sqlTemplate2;
 
-            dynamic obj = null;
+            dynamic order = null;
             if (id > 0)
             {
                 string sql = string.Format(s, OperID, id);
-                var objs = Service.Query(sql);
-                if (objs == null || objs.Count() == 0)
+                var rows = Service.Query(sql);
+                if (rows == null || rows.Count() == 0)
                     throw new NullReferenceException("单据申请未找到");
 
-                obj = objs.First();
+                order = rows.First();
             }
             else
             {
-                obj = new PELVOTO.Entity.Pub_AudioOrder()
+                order = new PELVOTO.Entity.Pub_AudioOrder()
                 {
                     ApplyDate = DateTime.Now,
                     UsefulDate = DateTime.Now,
                     InvaliDate = DateTime.Now.AddDays(1).Date,
                     AudioNo = GenOrderNo()
                 }.ToExpando();
-                obj.NumNo = string.Empty;
-                obj.AudioID = 0;
-                obj.FileName = string.Empty;
+                order.NumNo = string.Empty;
+                order.AudioID = 0;
+                order.FileName = string.Empty;
             }
-            return obj;
+            return order;
         }
 
         private string GenOrderNo()
@@ -417,8 +417,8 @@ namespace PELVOTO.WebUI.Business.ParkAudit.PubAudioOrder
 
         
             string sql = string.Format(sqlTemplate, item);
-            int num = Service.GetSingle<int>(sql);
-            if (num > 0) throw new Exception("已经有审核的单据不能删除");
+            int checkedCount = Service.GetSingle<int>(sql);
+            if (checkedCount > 0) throw new Exception("已经有审核的单据不能删除");
 
             sqlTemplate = @"DELETE FROM Pub_AudioFile WHERE AudioNo='{0}' AND EXISTS(SELECT 1 FROM Pub_AudioOrder WHERE AudioNo='{0}' AND COperID={1});
                 DELETE FROM Pub_AudioCheck WHERE AudioNo='{0}' AND EXISTS(SELECT 1 FROM Pub_AudioOrder WHERE AudioNo='{0}' AND COperID={1});

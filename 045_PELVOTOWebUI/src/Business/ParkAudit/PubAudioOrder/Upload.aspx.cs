@@ -61,10 +61,10 @@ namespace PELVOTO.WebUI.Business.ParkAudit.PubAudioOrder
         {
             //获取是否已存在该文件
             string sql = "SELECT AudoId FROM Pub_AudioFile WHERE AudioNo=@AudioNo";
-            object obj = DbHelperMSSQL.GetSingle(sql,
+            object existingId = DbHelperMSSQL.GetSingle(sql,
                 new SqlParameter[] { new SqlParameter("@AudioNo", audioNo) });
 
-            int id = obj == null ? 0 : (int)obj;
+            int id = existingId == null ? 0 : (int)existingId;
             PELVOTO.Entity.Pub_AudioFile model = null;
             //如果存在
             if (id > 0)

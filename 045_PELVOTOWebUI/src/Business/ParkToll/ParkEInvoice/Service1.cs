@@ -89,8 +89,8 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkEInvoice
             }
             // The result is serialized to a string first, so the client receives a JSON string
             // that holds JSON and has to parse it a second time.
-            string result1 = JsonConvert.SerializeObject(result, Formatting.None);
-            JsonResult jsonResult = new JsonResult { Data = result1 };
+            string resultJson = JsonConvert.SerializeObject(result, Formatting.None);
+            JsonResult jsonResult = new JsonResult { Data = resultJson };
             return jsonResult;
         }
         /// <summary>
@@ -108,12 +108,12 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkEInvoice
             byte[] data = Encoding.UTF8.GetBytes(jsonText);
             byte[] buffer;
             string message;
-            int flag = PostJson(uri, 30000, data.Length, data, out buffer, out message);
-            jobject["status"] = flag;
+            int status = PostJson(uri, 30000, data.Length, data, out buffer, out message);
+            jobject["status"] = status;
             jobject["statusMessage"] = message;
-            // Flag can also be a non-200 HTTP status code from PostJson; such codes match no case
+            // The status can also be a non-200 HTTP status code from PostJson; such codes match no case
             // and leave "data" unset.
-            switch (flag)
+            switch (status)
             {
                 case 0:
                     {
@@ -160,7 +160,7 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkEInvoice
             httpWebRequest.ContentLength = dataLength;
             httpWebRequest.Method = "POST";
             httpWebRequest.Timeout = timeout;
-            int flag;
+            int status;
             Stream requestStream;
             try
             {
@@ -178,33 +178,33 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkEInvoice
                 resultData = new byte[0];
                 message = e.Message;
                 httpWebRequest.Abort();
-                flag = 1;
-                return flag;
+                status = 1;
+                return status;
             }
             List<byte> list = new List<byte>();
             try
             {
                 // The response is read in 1 KB chunks; for example, a 2500-byte body arrives as
                 // reads of 1024, 1024 and 452, then 0 ends the loop.
-                byte[] array = new byte[1024];
+                byte[] buffer = new byte[1024];
                 HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                 if (httpWebResponse.StatusCode == HttpStatusCode.OK)
                 {
                     Stream responseStream = httpWebResponse.GetResponseStream();
-                    int num = 0;
+                    int bytesRead = 0;
                     if (responseStream.CanRead)
                     {
                         do
                         {
-                            num = responseStream.Read(array, 0, array.Length);
-                            if (num > 0)
+                            bytesRead = responseStream.Read(buffer, 0, buffer.Length);
+                            if (bytesRead > 0)
                             {
-                                byte[] array2 = new byte[num];
-                                Array.Copy(array, 0, array2, 0, num);
-                                list.AddRange(array2);
+                                byte[] chunk = new byte[bytesRead];
+                                Array.Copy(buffer, 0, chunk, 0, bytesRead);
+                                list.AddRange(chunk);
                             }
                         }
-                        while (num > 0);
+                        while (bytesRead > 0);
                     }
                     httpWebResponse.Close();
                 }
@@ -212,22 +212,22 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkEInvoice
                 {
                     resultData = new byte[0];
                     message = httpWebResponse.StatusDescription;
-                    flag = (int)httpWebResponse.StatusCode;
-                    return flag;
+                    status = (int)httpWebResponse.StatusCode;
+                    return status;
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                Exception e = ex2;
+                Exception e = ex;
                 resultData = new byte[0];
                 message = e.Message;
-                flag = 2;
-                return flag;
+                status = 2;
+                return status;
             }
             resultData = list.ToArray();
             message = "发送数据成功";
-            flag = 0;
-            return flag;
+            status = 0;
+            return status;
         }
 
         /// <summary>

@@ -79,19 +79,19 @@ namespace PELVOTO.WebUI.Report.Customization.Charge
         private StringBuilder GetContentHtml(IList<Park_StoredCardChargeInfoMain> dataList)
         {
             StringBuilder strHtml = new StringBuilder();
-            int num = 1;
+            int rowNo = 1;
             foreach (Park_StoredCardChargeInfoMain dataModel in dataList)
             {
                 // Text fields are HTML-encoded; Credit and RemainingCredit are written as they
                 // come.
                 strHtml.AppendFormat(@"<tr><td>{0}</td><td style='text-align:center;'>{1}</td><td style='text-align:left;'>{2}</td><td>{3}</td><td>{4}</td><td style='text-align:left;'>{5}</td></tr>"
-                    , num, HttpUtility.HtmlEncode(dataModel.YearMonth), HttpUtility.HtmlEncode(dataModel.LicensePlate), dataModel.Credit, dataModel.RemainingCredit, HttpUtility.HtmlEncode(dataModel.Remarks));
-                num++;
+                    , rowNo, HttpUtility.HtmlEncode(dataModel.YearMonth), HttpUtility.HtmlEncode(dataModel.LicensePlate), dataModel.Credit, dataModel.RemainingCredit, HttpUtility.HtmlEncode(dataModel.Remarks));
+                rowNo++;
             }
             // The totals row carries the next sequence number: after 3 data rows it is numbered 4.
             // With an empty list the sums are 0 and the row is numbered 1.
             strHtml.AppendFormat(@"<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td></tr>"
-                 , num, "", T("合计"), dataList.Sum(l => l.Credit), dataList.Sum(l => l.RemainingCredit), "");
+                 , rowNo, "", T("合计"), dataList.Sum(l => l.Credit), dataList.Sum(l => l.RemainingCredit), "");
             return strHtml;
         }
         /// <summary>

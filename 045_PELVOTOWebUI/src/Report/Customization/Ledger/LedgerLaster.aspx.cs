@@ -55,7 +55,7 @@ namespace PELVOTO.WebUI.Report.Customization.Ledger
         private StringBuilder GetContentHtml(IList<PELVOTO.Entity.VW_TelneVia_Park_Day_Query> dataList)
         {
             StringBuilder strb = new StringBuilder();
-            int num = 1;
+            int rowNo = 1;
             foreach (var item in dataList)
             {
                 // The thirteen placeholders must line up with the thirteen table columns, with the
@@ -63,15 +63,15 @@ namespace PELVOTO.WebUI.Report.Customization.Ledger
                 strb.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td>" +
                     "<td>{5}</td><td>{6}</td><td>{7}</td><td>{8}</td><td>{9}</td><td>{10}</td>\r\n" +
                     "<td>{11}</td><td>{12}</td></tr>",
-                      num, System.Web.HttpUtility.HtmlEncode(Convert.ToString(item.OperName)), item.ChargeDate, item.Aeceivable,item.Discount, item.ScoreDiscount, 
+                      rowNo, System.Web.HttpUtility.HtmlEncode(Convert.ToString(item.OperName)), item.ChargeDate, item.Aeceivable,item.Discount, item.ScoreDiscount, 
                        item.ShoppingBillDiscount, item.Charge, item.FreeCharge, item.DayCharge, item.NightCharge,item.Amount,item.DZPay);
-                num++;
+                rowNo++;
             }
             //合计
             strb.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td>" +
                 "<td>{5}</td><td>{6}</td><td>{7}</td><td>{8}</td><td>{9}</td><td>{10}</td>\r\n" +
                     "<td>{11}</td><td>{12}</td></tr>",
-                      num, "", T("合计"),
+                      rowNo, "", T("合计"),
                       dataList.Sum(l => l.Aeceivable),
                       dataList.Sum(l => l.Discount),
                       dataList.Sum(l => l.ScoreDiscount),
