@@ -63,8 +63,8 @@ namespace PELVOTO.DAL
 			parameters[13].Value = (object)model.LMDateTime ?? DBNull.Value;
 			parameters[14].Value = (object)model.CarDot ?? DBNull.Value;
 
-			object obj = DbHelperMSSQL.GetSingle("insert into Park_CarInfo(CardNo,LicensePlateNo,LicensePlateNo2,CarType,BrandID,ColorID,GroupID,Description,Photo,COperID,CDateTime,LMOperID,LMDateTime,CarDot) values(@CardNo,@LicensePlateNo,@LicensePlateNo2,@CarType,@BrandID,@ColorID,@GroupID,@Description,@Photo,@COperID,@CDateTime,@LMOperID,@LMDateTime,@CarDot);select SCOPE_IDENTITY()", parameters);
-			return obj == null ? 0 : Convert.ToInt32(obj);
+			object newId = DbHelperMSSQL.GetSingle("insert into Park_CarInfo(CardNo,LicensePlateNo,LicensePlateNo2,CarType,BrandID,ColorID,GroupID,Description,Photo,COperID,CDateTime,LMOperID,LMDateTime,CarDot) values(@CardNo,@LicensePlateNo,@LicensePlateNo2,@CarType,@BrandID,@ColorID,@GroupID,@Description,@Photo,@COperID,@CDateTime,@LMOperID,@LMDateTime,@CarDot);select SCOPE_IDENTITY()", parameters);
+			return newId == null ? 0 : Convert.ToInt32(newId);
 		}
 		/// <summary>
 		/// 更新一条数据

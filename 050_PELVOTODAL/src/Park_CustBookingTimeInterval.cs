@@ -60,9 +60,9 @@ namespace PELVOTO.DAL
 		/// </summary>
 		public long Add(Entity.Park_CustBookingTimeInterval model)
 		{
-            object obj = DbHelperMSSQL.GetSingle(@"INSERT INTO Park_CustBookingTimeInterval(TimeInterval,BeginTime,EndTime,CDateTime,COperID,LMDateTime,LMOperID)
+            object newId = DbHelperMSSQL.GetSingle(@"INSERT INTO Park_CustBookingTimeInterval(TimeInterval,BeginTime,EndTime,CDateTime,COperID,LMDateTime,LMOperID)
 VALUES(@TimeInterval,@BeginTime,@EndTime,@CDateTime,@COperID,@LMDateTime,@LMOperID);select SCOPE_IDENTITY()", CreateParam(model));
-            return obj == null ? 0 : Convert.ToInt64(obj);
+            return newId == null ? 0 : Convert.ToInt64(newId);
 		}
 
 		///<summary>

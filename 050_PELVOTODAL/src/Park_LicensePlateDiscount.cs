@@ -40,8 +40,8 @@ namespace PELVOTO.DAL
 			parameters[3].Value = model.EveryDayFreeTime;
 			parameters[4].Value = model.COperID;
 			parameters[5].Value = model.COperDateTime;
-			object obj = DbHelperMSSQL.GetSingle("insert into Park_LicensePlateDiscount(LicensePlate,StartDateTime,EndDateTime,EveryDayFreeTime,COperID,COperDateTime) values(@LicensePlate,@StartDateTime,@EndDateTime,@EveryDayFreeTime,@COperID,@COperDateTime);select SCOPE_IDENTITY()", parameters);
-			return obj == null ? 0 : Convert.ToInt32(obj);
+			object newId = DbHelperMSSQL.GetSingle("insert into Park_LicensePlateDiscount(LicensePlate,StartDateTime,EndDateTime,EveryDayFreeTime,COperID,COperDateTime) values(@LicensePlate,@StartDateTime,@EndDateTime,@EveryDayFreeTime,@COperID,@COperDateTime);select SCOPE_IDENTITY()", parameters);
+			return newId == null ? 0 : Convert.ToInt32(newId);
 		}
 
 		/// <summary>

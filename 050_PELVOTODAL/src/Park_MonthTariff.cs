@@ -157,8 +157,8 @@ namespace PELVOTO.DAL
 		/// </summary>
 		public int GetDefaultMonthTariffId()
 		{
-			object obj = DbHelperMSSQL.GetSingle("select top 1 a.TariffID from Park_MonthTariff a, Park_CarType b where a.CarTypeID=b.CarTypeID and b.DefaultCharge=1");
-			return obj == null ? 0 : Convert.ToInt32(obj);
+			object tariffId = DbHelperMSSQL.GetSingle("select top 1 a.TariffID from Park_MonthTariff a, Park_CarType b where a.CarTypeID=b.CarTypeID and b.DefaultCharge=1");
+			return tariffId == null ? 0 : Convert.ToInt32(tariffId);
 		}
 
 		/// <summary>

@@ -47,8 +47,8 @@ namespace PELVOTO.DAL
 			parameters[0].Value = BusinessId;
 			parameters[1].Value = DiscountId;
 			parameters[2].Value = PrintDate;
-			object obj = DbHelperMSSQL.GetSingle("select max(AutoID) from Park_PrintBarcodeDiscount where BusinessId=@BusinessId and DiscountId=@DiscountId and PrintDate=@PrintDate", parameters);
-			return obj == null ? 0 : Convert.ToInt32(obj);
+			object lastAutoId = DbHelperMSSQL.GetSingle("select max(AutoID) from Park_PrintBarcodeDiscount where BusinessId=@BusinessId and DiscountId=@DiscountId and PrintDate=@PrintDate", parameters);
+			return lastAutoId == null ? 0 : Convert.ToInt32(lastAutoId);
 		}
 	}
 }

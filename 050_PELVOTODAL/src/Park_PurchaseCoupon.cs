@@ -46,14 +46,14 @@ namespace PELVOTO.DAL
             parameters[10].Value = model.CDateTime;
             parameters[11].Value = model.LMOperID;
             parameters[12].Value = model.LMDateTime;
-            object obj= DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null)
+            object newId= DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
 
         }

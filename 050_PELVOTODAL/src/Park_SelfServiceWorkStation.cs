@@ -111,14 +111,14 @@ namespace PELVOTO.DAL
 			parameters[32].Value = model.TollOperID;
 			parameters[33].Value = model.ChargeWorkStationNo;
 
-			object obj = DbHelperMSSQL.GetSingle(strSql.ToString(),parameters);
-			if (obj == null)
+			object newId = DbHelperMSSQL.GetSingle(strSql.ToString(),parameters);
+			if (newId == null)
 			{
 				return 0;
 			}
 			else
 			{
-				return Convert.ToInt32(obj);
+				return Convert.ToInt32(newId);
 			}
 		}
 		/// <summary>

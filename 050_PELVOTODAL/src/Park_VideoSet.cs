@@ -57,14 +57,14 @@ namespace PELVOTO.DAL
             parameters[13].Value = model.NetCamIp;
             parameters[14].Value = model.NetCamPort;
 
-            object obj = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
-            if (obj == null)
+            object newId = DbHelperMSSQL.GetSingle(strSql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
         }
         public bool Update(PELVOTO.Entity.Park_VideoSet model)

@@ -108,7 +108,7 @@ namespace PELVOTO.DAL
 		/// </summary>
 		public bool Update(PELVOTO.Entity.Pub_AudioOrder2 model)
 		{
-            int obj = 0;
+            int rowsAffected = 0;
 			SqlParameter[] parameters = {
 					new SqlParameter("@AudioNo", SqlDbType.VarChar,30),
 					new SqlParameter("@ApplyDate", SqlDbType.SmallDateTime),
@@ -180,8 +180,8 @@ namespace PELVOTO.DAL
 			parameters[32].Value = model.Destination;
 			parameters[33].Value = model.SendHRSms;
 			parameters[34].Value = model.AutoId;
-			DbHelperMSSQL.RunProcedure("Pub_AudioOrder2_Update", parameters, ref obj);
-			if (obj > 0)
+			DbHelperMSSQL.RunProcedure("Pub_AudioOrder2_Update", parameters, ref rowsAffected);
+			if (rowsAffected > 0)
 			{
 				return true;
 			}
@@ -196,12 +196,12 @@ namespace PELVOTO.DAL
 		/// </summary>
 		public bool Delete(int AutoId)
 		{
-            int obj = 0;
+            int rowsAffected = 0;
 			SqlParameter[] parameters = {					
 					new SqlParameter("@AutoId", SqlDbType.Int,4)			};
 			parameters[0].Value = AutoId;
-			DbHelperMSSQL.RunProcedure("Pub_AudioOrder2_Delete", parameters, ref obj);
-			if (obj > 0)
+			DbHelperMSSQL.RunProcedure("Pub_AudioOrder2_Delete", parameters, ref rowsAffected);
+			if (rowsAffected > 0)
 			{
 				return true;
 			}

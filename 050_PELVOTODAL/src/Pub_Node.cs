@@ -68,7 +68,7 @@ namespace PELVOTO.DAL
 		/// </summary>
 		public bool Update(PELVOTO.Entity.Pub_Node model)
 		{
-            int obj = 0;
+            int rowsAffected = 0;
 			SqlParameter[] parameters = {
 					new SqlParameter("@DeviceID", SqlDbType.SmallInt,2),
 					new SqlParameter("@AutoID", SqlDbType.Int,4),
@@ -90,8 +90,8 @@ namespace PELVOTO.DAL
 			parameters[7].Value = model.LMOperID;
 			parameters[8].Value = model.LMDateTime;
 			parameters[9].Value = model.ModuleID;
-            DbHelperMSSQL.RunProcedure("Pub_Node_Update", parameters, ref obj);
-			if (obj > 0)
+            DbHelperMSSQL.RunProcedure("Pub_Node_Update", parameters, ref rowsAffected);
+			if (rowsAffected > 0)
 			{
 				return true;
 			}
@@ -107,12 +107,12 @@ namespace PELVOTO.DAL
         public bool Delete(int AutoID)
 		{
             
-            int obj = 0;
+            int rowsAffected = 0;
 			SqlParameter[] parameters = {					
 					new SqlParameter("@AutoID", SqlDbType.Int,4)			};
             parameters[0].Value = AutoID;
-            DbHelperMSSQL.RunProcedure("Pub_Node_Delete", parameters, ref obj);
-			if (obj > 0)
+            DbHelperMSSQL.RunProcedure("Pub_Node_Delete", parameters, ref rowsAffected);
+			if (rowsAffected > 0)
 			{
 				return true;
 			}

@@ -64,14 +64,14 @@ namespace PELVOTO.DAL
 			parameters[3].Value = model.ItemName;
 			parameters[4].Value = model.ItemValue;
 
-			object obj = DbHelperMSSQL.GetSingle(strSql.ToString(),parameters);
-			if (obj == null)
+			object newId = DbHelperMSSQL.GetSingle(strSql.ToString(),parameters);
+			if (newId == null)
 			{
 				return 0;
 			}
 			else
 			{
-				return Convert.ToInt64(obj);
+				return Convert.ToInt64(newId);
 			}
 		}
 		/// <summary>
