@@ -226,8 +226,8 @@ namespace ALROREN.Center.Comm
             Dictionary<string, string> urlParameters = new Dictionary<string, string>();
             if (string.IsNullOrEmpty(uri.Query)) return urlParameters;
 
-            string[] array = uri.Query.Substring(1).Split('&');
-            foreach (var item in array)
+            string[] pairs = uri.Query.Substring(1).Split('&');
+            foreach (var item in pairs)
             {
                 if (string.IsNullOrEmpty(item))
                     continue;
