@@ -142,7 +142,7 @@ namespace TordeNia.ParkLotSystem.FileServer
         /// </summary>
         private void RebootOnAbnormal()
         {
-            int num = 0;
+            int rebootCount = 0;
             string rebootFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "rebootnum.txt");
             try
             {
@@ -153,7 +153,7 @@ namespace TordeNia.ParkLotSystem.FileServer
                     if (barr.Length == 2)
                     {
                         // A malformed file is ignored and the count starts over from 0.
-                        num = int.Parse(barr[0]);
+                        rebootCount = int.Parse(barr[0]);
                         DateTime dt = DateUtil.FromLongText(barr[1]);
                         if ((DateTime.Now - dt).TotalMinutes < 10)//10分钟以内？
                         {
@@ -167,9 +167,9 @@ namespace TordeNia.ParkLotSystem.FileServer
             }
             try
             {
-                if (num < 10)
+                if (rebootCount < 10)
                 {
-                    File.WriteAllText(rebootFile, string.Format("{0},{1}", num + 1, DateUtil.ToLongText(DateTime.Now)));
+                    File.WriteAllText(rebootFile, string.Format("{0},{1}", rebootCount + 1, DateUtil.ToLongText(DateTime.Now)));
                     Log.Info("准备重新启动......");
                     this.RebootProcess(true);
                 }

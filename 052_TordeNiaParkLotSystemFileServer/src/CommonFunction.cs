@@ -17,10 +17,10 @@ namespace TordeNia.ParkLotSystem.FileServer
             {
                 // FindResource throws when the key is absent; the catch turns that into the
                 // fallback below.
-                object obj = Application.Current.FindResource(msg);
-                if (obj != null)
+                object resource = Application.Current.FindResource(msg);
+                if (resource != null)
                 {
-                    outStr = obj.ToString();
+                    outStr = resource.ToString();
                 }
             }
             catch (Exception ex)

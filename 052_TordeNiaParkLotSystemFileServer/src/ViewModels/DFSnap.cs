@@ -505,7 +505,7 @@ namespace TordeNia.ParkLotSystem.FileServer.ViewModels
                 this.parklotNo = ParklotNo;
                 m_nLoginID = 0;
                 disConnect = new fDisConnect(DisConnectEvent);
-                bool b = DHClient.DHInit(disConnect, IntPtr.Zero);
+                bool initialized = DHClient.DHInit(disConnect, IntPtr.Zero);
                 anaCallback = new fAnalyzerDataCallBack(AnalyzerDataCallBackEvent);
                 CurPLS_ParkLotDetectionDevItem = GetParkLotDetectionDevItem(ParklotNo);
                 // Throws into the catch below when the space has no configured item, because the
@@ -607,7 +607,7 @@ namespace TordeNia.ParkLotSystem.FileServer.ViewModels
             // is passed to the device call, and the result is ignored.
             IntPtr pParam = Marshal.AllocHGlobal(Marshal.SizeOf(msp));
             Marshal.StructureToPtr(msp, pParam, false);
-            bool b = DHClient.DHControlDevice(m_nLoginID, CtrlType.DH_MANUAL_SNAP, pParam, 3000);
+            bool snapped = DHClient.DHControlDevice(m_nLoginID, CtrlType.DH_MANUAL_SNAP, pParam, 3000);
             Marshal.FreeHGlobal(pParam);
         }
 

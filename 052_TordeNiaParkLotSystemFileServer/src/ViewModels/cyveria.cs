@@ -479,15 +479,15 @@ namespace TordeNia.ParkLotSystem.FileServer.ViewModels
                 // The value assigned is an occupied count, not a free count: the stored and shown
                 // number is RF_Total.total minus the value. Assigning 0 in Init therefore shows
                 // the full zone capacity, e.g. total 120 and value 0 give 120.
-                int num = Convert.ToInt32(cyveria.RF_Total.total) - value;
+                int remaining = Convert.ToInt32(cyveria.RF_Total.total) - value;
                 // Signs are driven only when the derived number changes, so assigning the same
                 // occupied count again sends nothing.
-                if (!_RF_RemainNumShow.Equals(num))
+                if (!_RF_RemainNumShow.Equals(remaining))
                 {
-                    _RF_RemainNumShow = num;
+                    _RF_RemainNumShow = remaining;
                     foreach (cyveria_DynamicLED item in RF_RemainNum)
                     {
-                        LEDShow(item.nodeaddr, item.ledport, num.ToString());
+                        LEDShow(item.nodeaddr, item.ledport, remaining.ToString());
                     }
                 }
             }
@@ -597,13 +597,13 @@ namespace TordeNia.ParkLotSystem.FileServer.ViewModels
                 // Same inversion as the civil-defence zone: the setter stores Park_Total.total
                 // minus the value assigned. Init assigns 0 so the garage signs start at full
                 // capacity; assigning 35 with a total of 500 stores and shows 465.
-                int num = Convert.ToInt32(Park_Total.total) - value;
-                if (!_Park_RemainNumShow.Equals(num))
+                int remaining = Convert.ToInt32(Park_Total.total) - value;
+                if (!_Park_RemainNumShow.Equals(remaining))
                 {
-                    _Park_RemainNumShow = num;
+                    _Park_RemainNumShow = remaining;
                     foreach (cyveria_DynamicLED item in Park_RemainNum)
                     {
-                        LEDShow(item.nodeaddr, item.ledport, num.ToString());
+                        LEDShow(item.nodeaddr, item.ledport, remaining.ToString());
                     }
                 }
             }

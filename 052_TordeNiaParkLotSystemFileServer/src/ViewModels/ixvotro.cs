@@ -128,8 +128,8 @@ namespace TordeNia.ParkLotSystem.FileServer.ViewModels
             // with an empty list.
             if (!string.IsNullOrWhiteSpace(str))
             {
-                object obj1 = JSON.Decode(str, typeof(IList<LEDConfigEntity>));
-                IList<LEDConfigEntity> ledList = (IList<LEDConfigEntity>)obj1;
+                object decoded = JSON.Decode(str, typeof(IList<LEDConfigEntity>));
+                IList<LEDConfigEntity> ledList = (IList<LEDConfigEntity>)decoded;
                 if (ledList != null && ledList.Count > 0)
                 {
                     model.List = new List<NodePortModel>();
@@ -165,13 +165,13 @@ namespace TordeNia.ParkLotSystem.FileServer.ViewModels
             IsFinally = false;
             if (TotalLedLst != null && TotalLedLst.List != null)
             {
-                int num1 = PLS_ParkLotStatus.Instance().Count(); //原来的车场数量根据数据库计算
-                int totalcoun = FiveFloorNum + num1;
+                int lotCount = PLS_ParkLotStatus.Instance().Count(); //原来的车场数量根据数据库计算
+                int totalCount = FiveFloorNum + lotCount;
                 // The signs are only sent to when the total changes, so repeated calls with an
                 // unchanged count send nothing.
-                if (TotalFloorNum != totalcoun)
+                if (TotalFloorNum != totalCount)
                 {
-                    TotalFloorNum = totalcoun;
+                    TotalFloorNum = totalCount;
                     for (int i = 0; i < TotalLedLst.List.Count; i++)
                     {
                         for (int j = 0; j < TotalLedLst.List[i].Port.Length; j++)
@@ -185,7 +185,7 @@ namespace TordeNia.ParkLotSystem.FileServer.ViewModels
                                 try
                                 {
                                     // Padded to four digits, e.g. 37 becomes "0037".
-                                    string cardno = totalcoun.ToString().PadLeft(4, '0');
+                                    string cardno = totalCount.ToString().PadLeft(4, '0');
                                     DriverLed(cardno, (ushort)TotalLedLst.List[i].NodeAddr, (ushort)TotalLedLst.List[i].Port[j]);
                                 }
                                 catch
