@@ -129,9 +129,9 @@ namespace TordeNia.ParkLotSystem.Server.Handlers
 
                     
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
-                    Log.Error(string.Format("区域分组定时刷新LED[{0}]失败:Remain:{1}", led.Name, led.Remain), ex1);
+                    Log.Error(string.Format("区域分组定时刷新LED[{0}]失败:Remain:{1}", led.Name, led.Remain), ex);
                 }
 
             }           

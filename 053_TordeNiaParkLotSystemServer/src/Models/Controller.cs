@@ -111,12 +111,12 @@ namespace TordeNia.ParkLotSystem.Server.Models
         {
             // Steps run in order and stop at the first failure, because && skips the rest. If
             // positions fail, fixed spaces and mode minutes are not sent.
-            bool flag = true;
-            flag = flag && this.DownloadLotPosition();
-            flag = flag && this.DownloadLotFix();
-            flag = flag && this.Download5007(Minute);
+            bool success = true;
+            success = success && this.DownloadLotPosition();
+            success = success && this.DownloadLotFix();
+            success = success && this.Download5007(Minute);
 
-            return flag;
+            return success;
         }
 
         /// <summary>

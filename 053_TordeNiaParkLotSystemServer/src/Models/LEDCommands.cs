@@ -124,12 +124,12 @@ namespace TordeNia.ParkLotSystem.Server.Models
         /// </summary>
         public static byte[] Checksum(byte[] data, int startIndex, int length)
         {
-            ushort num = BitConverter.ToUInt16(data, startIndex);
+            ushort checksum = BitConverter.ToUInt16(data, startIndex);
             for (int i = startIndex + 2; i < startIndex + length; i += 2)
             {
                 if (length % 2 != 0 && i == startIndex + length - 1)
                 {
-                    num ^= BitConverter.ToUInt16(new byte[]
+                    checksum ^= BitConverter.ToUInt16(new byte[]
                     {
                         data[i],
                         0
@@ -137,10 +137,10 @@ namespace TordeNia.ParkLotSystem.Server.Models
                 }
                 else
                 {
-                    num ^= BitConverter.ToUInt16(data, i);
+                    checksum ^= BitConverter.ToUInt16(data, i);
                 }
             }
-            return BitConverter.GetBytes(num);
+            return BitConverter.GetBytes(checksum);
         }
         /// <summary>
         /// Frame layout: 0x02, address as two ASCII hex digits, command byte, display and move-out
@@ -179,16 +179,16 @@ namespace TordeNia.ParkLotSystem.Server.Models
             }
             // The checksum covers every byte from the leading 0x02 to the end of the message, and
             // it is computed before the checksum digits and CR LF are added.
-            byte b = LEDCommands.ChecksumByte(list.ToArray(), 0, list.Count);
+            byte checksum = LEDCommands.ChecksumByte(list.ToArray(), 0, list.Count);
             // "{0:X}" drops the leading zero, so 0x0A becomes "A"; padding keeps the checksum at
             // exactly two characters, "0A".
-            string text = string.Format("{0:X}", b);
-            if (text.Length < 2)
+            string checksumHex = string.Format("{0:X}", checksum);
+            if (checksumHex.Length < 2)
             {
-                text = "0" + text;
+                checksumHex = "0" + checksumHex;
             }
-            list.AddRange(Encoding.ASCII.GetBytes(text.Substring(0, 1)));
-            list.AddRange(Encoding.ASCII.GetBytes(text.Substring(1, 1)));
+            list.AddRange(Encoding.ASCII.GetBytes(checksumHex.Substring(0, 1)));
+            list.AddRange(Encoding.ASCII.GetBytes(checksumHex.Substring(1, 1)));
             list.AddRange(new byte[]
             {
                 13,
@@ -227,14 +227,14 @@ namespace TordeNia.ParkLotSystem.Server.Models
                 Encoding encoding = Encoding.GetEncoding("gb2312");
                 list.AddRange(encoding.GetBytes(message));
             }
-            byte b = LEDCommands.ChecksumByte(list.ToArray(), 0, list.Count);
-            string text = string.Format("{0:X}", b);
-            if (text.Length < 2)
+            byte checksum = LEDCommands.ChecksumByte(list.ToArray(), 0, list.Count);
+            string checksumHex = string.Format("{0:X}", checksum);
+            if (checksumHex.Length < 2)
             {
-                text = "0" + text;
+                checksumHex = "0" + checksumHex;
             }
-            list.AddRange(Encoding.ASCII.GetBytes(text.Substring(0, 1)));
-            list.AddRange(Encoding.ASCII.GetBytes(text.Substring(1, 1)));
+            list.AddRange(Encoding.ASCII.GetBytes(checksumHex.Substring(0, 1)));
+            list.AddRange(Encoding.ASCII.GetBytes(checksumHex.Substring(1, 1)));
             list.AddRange(new byte[]
             {
                 13,
@@ -273,14 +273,14 @@ namespace TordeNia.ParkLotSystem.Server.Models
                 Encoding encoding = Encoding.GetEncoding("gb2312");
                 list.AddRange(encoding.GetBytes(message));
             }
-            byte b = LEDCommands.ChecksumByte(list.ToArray(), 0, list.Count);
-            string text = string.Format("{0:X}", b);
-            if (text.Length < 2)
+            byte checksum = LEDCommands.ChecksumByte(list.ToArray(), 0, list.Count);
+            string checksumHex = string.Format("{0:X}", checksum);
+            if (checksumHex.Length < 2)
             {
-                text = "0" + text;
+                checksumHex = "0" + checksumHex;
             }
-            list.AddRange(Encoding.ASCII.GetBytes(text.Substring(0, 1)));
-            list.AddRange(Encoding.ASCII.GetBytes(text.Substring(1, 1)));
+            list.AddRange(Encoding.ASCII.GetBytes(checksumHex.Substring(0, 1)));
+            list.AddRange(Encoding.ASCII.GetBytes(checksumHex.Substring(1, 1)));
             list.AddRange(new byte[]
             {
                 13,
@@ -306,10 +306,10 @@ namespace TordeNia.ParkLotSystem.Server.Models
             })));
             list.Add(99);
             list.AddRange(Encoding.ASCII.GetBytes("UUUUU"));
-            byte b = LEDCommands.ChecksumByte(list.ToArray(), 0, list.Count);
+            byte checksum = LEDCommands.ChecksumByte(list.ToArray(), 0, list.Count);
             list.AddRange(Encoding.ASCII.GetBytes(BitConverter.ToString(new byte[]
             {
-                b
+                checksum
             })));
             list.AddRange(new byte[]
             {
@@ -336,10 +336,10 @@ namespace TordeNia.ParkLotSystem.Server.Models
                 addr
             })));
             list.Add(67);
-            string text = (dtTime.Year % 100).ToString();
+            string yearText = (dtTime.Year % 100).ToString();
             list.AddRange(Encoding.ASCII.GetBytes(BitConverter.ToString(new byte[]
             {
-                Convert.ToByte(text)
+                Convert.ToByte(yearText)
             })));
             list.AddRange(Encoding.ASCII.GetBytes(BitConverter.ToString(new byte[]
             {
@@ -361,10 +361,10 @@ namespace TordeNia.ParkLotSystem.Server.Models
             {
                 Convert.ToByte(dtTime.Second)
             })));
-            byte b = LEDCommands.ChecksumByte(list.ToArray(), 0, list.Count);
+            byte checksum = LEDCommands.ChecksumByte(list.ToArray(), 0, list.Count);
             list.AddRange(Encoding.ASCII.GetBytes(BitConverter.ToString(new byte[]
             {
-                b
+                checksum
             })));
             list.AddRange(new byte[]
             {
@@ -383,12 +383,12 @@ namespace TordeNia.ParkLotSystem.Server.Models
         /// </summary>
         public static byte ChecksumByte(byte[] data, int startIndex, int length)
         {
-            byte b = data[startIndex];
+            byte checksum = data[startIndex];
             for (int i = startIndex + 1; i < startIndex + length; i++)
             {
-                b ^= data[i];
+                checksum ^= data[i];
             }
-            return b;
+            return checksum;
         }
     }
 }

@@ -53,8 +53,8 @@ namespace TordeNia.ParkLotSystem.Server.Packages
             // Floor goes in the high nibble and orientation in the low one, e.g. floor 2,
             // orientation 3 gives 0x23; values above 15 spill into the other nibble or are cut off
             // by the byte cast.
-            int num = FloorNo << 4;
-            int add = num + Orientation;
+            int floorBits = FloorNo << 4;
+            int add = floorBits + Orientation;
             Data[3] = (byte)add;
         }
         /// <summary>
@@ -84,8 +84,8 @@ namespace TordeNia.ParkLotSystem.Server.Packages
         {
             // Sub-area in the high nibble, parking area in the low one, so each must stay within
             // 0-15.
-            int num = LSectorNum << 4;
-            int add = num + ParkSectorNum;
+            int subAreaBits = LSectorNum << 4;
+            int add = subAreaBits + ParkSectorNum;
             Data[8] = (byte)add;
         }
         /// <summary>

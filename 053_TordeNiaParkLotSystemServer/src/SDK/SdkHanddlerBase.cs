@@ -500,7 +500,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK
             }
             _autoConnectThread = new Thread(new ThreadStart(delegate
             {
-                object obj = null;
+                object lockObj = null;
                 while (!this.IsClose)
                 {
                     try
@@ -515,7 +515,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK
                             {
                                 // The same static lock as Dispose is used, so closing waits for
                                 // any Connect in progress and cannot run in the middle of it.
-                                Monitor.Enter(obj = _lockDispose, ref lockTaken);
+                                Monitor.Enter(lockObj = _lockDispose, ref lockTaken);
                                 if (this.IsClose)
                                 {
                                     // continue inside the try still runs the finally, so the lock
@@ -542,7 +542,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK
                             {
                                 if (lockTaken)
                                 {
-                                    Monitor.Exit(obj);
+                                    Monitor.Exit(lockObj);
                                 }
                             }
                         }

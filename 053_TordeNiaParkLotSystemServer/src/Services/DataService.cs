@@ -528,10 +528,10 @@ namespace TordeNia.ParkLotSystem.Server.Services
                 foreach (var t in result)
                 {
                     string groupNo = t.GroupNo;
-                    int num = t.Num;
+                    int count = t.Num;
                     // The SQL groups by number, so keys are unique unless two group numbers differ
                     // only in ways the database collation ignores, in which case Add throws.
-                    r.Add(groupNo, num);
+                    r.Add(groupNo, count);
                 }
             }
             return r;

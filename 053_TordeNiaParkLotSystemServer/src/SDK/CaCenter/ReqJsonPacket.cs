@@ -52,9 +52,9 @@ namespace TordeNia.ParkLotSystem.Server.SDK.CaCenter
         {
             // Recomputes from the current fields; any change to From, Timestamp, Nonce or Data
             // after signing makes this return false.
-            var c = ComputeSign(privateKey);
-            var b = c == Sign;
-            return b;
+            var computed = ComputeSign(privateKey);
+            var isValid = computed == Sign;
+            return isValid;
         }
 
 
@@ -172,7 +172,7 @@ namespace TordeNia.ParkLotSystem.Server.SDK.CaCenter
         private static JObject GetDataFromCloud(JObject jObject)
         {
             var o = new JObject();
-            bool flag = false;
+            bool hasData = false;
             foreach (var kv in jObject)
             {
 
@@ -181,12 +181,12 @@ namespace TordeNia.ParkLotSystem.Server.SDK.CaCenter
                     continue;
 
                 o[kv.Key] = kv.Value;
-                flag = true;
+                hasData = true;
             }
 
             // Returns null rather than an empty object so the signature and output omit data the
             // same way as Create does.
-            return flag ? o : null;
+            return hasData ? o : null;
         }
     }
 }
