@@ -418,7 +418,7 @@ namespace tordenia.CATone.UpGrade.Models
                     File.Delete(UpgradeLogFile);
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             { }
             try
             {
@@ -1319,9 +1319,9 @@ namespace tordenia.CATone.UpGrade.Models
             if (_newBindingItems.Count > 0)
             {
                 bindingsRoot = servicemodelRoot.Descendants("basicHttpBinding").FirstOrDefault();
-                foreach (XElement item0 in _newBindingItems)
+                foreach (XElement bindingItem in _newBindingItems)
                 {
-                    xe = item0;
+                    xe = bindingItem;
                     bindingsRoot.Add(xe);
 
                     WriteUpgradeLog(xe.ToString());
@@ -1705,9 +1705,9 @@ namespace tordenia.CATone.UpGrade.Models
 
                 logSvc.AddUpgradeLog(logModel);
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                Logger.GetRoot().Error("添加系统升级日志（还原中）时出现错误：", ex1);
+                Logger.GetRoot().Error("添加系统升级日志（还原中）时出现错误：", ex);
             }
             ProgressBarLength = 2;
             ProgressBarValue = 0;
@@ -1725,9 +1725,9 @@ namespace tordenia.CATone.UpGrade.Models
                 {
                     logSvc.UpdateUpgradeStatus(logModel.AutoID, 1, "还原成功");
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
-                    Logger.GetRoot().Error("更新系统升级状态（还原成功）时出现错误：", ex2);
+                    Logger.GetRoot().Error("更新系统升级状态（还原成功）时出现错误：", ex);
                 }
 
                 ProgressBarValue = 1;
@@ -1736,15 +1736,15 @@ namespace tordenia.CATone.UpGrade.Models
                 if (Restored != null)
                     Restored(this, new UpgradeEventArgs(UpgradeStatus.Upgrading, 0, "还原成功"));
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                Logger.GetRoot().Error("还原系统时出现错误：", ex2);
+                Logger.GetRoot().Error("还原系统时出现错误：", ex);
 
                 ProgressBarValue = 2;
-                WriteUpgradeLog(string.Format("还原系统时出现错误：{0}", ex2.Message));
+                WriteUpgradeLog(string.Format("还原系统时出现错误：{0}", ex.Message));
 
                 if (Restored != null)
-                    Restored(this, new UpgradeEventArgs(UpgradeStatus.UpgradeFailed, 0, string.Format("还原系统时出现错误：{0}", ex2.Message)));
+                    Restored(this, new UpgradeEventArgs(UpgradeStatus.UpgradeFailed, 0, string.Format("还原系统时出现错误：{0}", ex.Message)));
 
                 return false;
             }
@@ -1760,15 +1760,15 @@ namespace tordenia.CATone.UpGrade.Models
                 if (Restored != null)
                     Restored(this, new UpgradeEventArgs(UpgradeStatus.UpgradeSuccess, 0, "删除备份程序"));
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                Logger.GetRoot().Error(string.Format("删除备份程序时出现错误：{0}", oldUpgradePath), ex3);
+                Logger.GetRoot().Error(string.Format("删除备份程序时出现错误：{0}", oldUpgradePath), ex);
 
                 ProgressBarValue = 2;
-                WriteUpgradeLog(string.Format("删除备份程序时出现错误：{0}", ex3.Message));
+                WriteUpgradeLog(string.Format("删除备份程序时出现错误：{0}", ex.Message));
 
                 if (Restored != null)
-                    Restored(this, new UpgradeEventArgs(UpgradeStatus.UpgradeFailed, 0, string.Format("删除备份程序时出现错误：{0}", ex3.Message)));
+                    Restored(this, new UpgradeEventArgs(UpgradeStatus.UpgradeFailed, 0, string.Format("删除备份程序时出现错误：{0}", ex.Message)));
             }
             OldProgramVersion = logModel.NewVersion;
 
