@@ -379,9 +379,9 @@ namespace ALROREN.Client.UI.Controllers
             if (!string.IsNullOrEmpty(param.OrderNo))
             {
                 var orderService = parkFactory.GetService<IOrderService>();
-                int num = orderService.SubmitOrder(param.PayType, param.OrderNo, (double)payOrder.Receivable, (double)payOrder.Amount,
+                int rowsAffected = orderService.SubmitOrder(param.PayType, param.OrderNo, (double)payOrder.Receivable, (double)payOrder.Amount,
                     null, param.CalcEndTime, payOrder.TradeNo, payOrder.TradeTime, result.PayDateTime);
-                if (num == 0)
+                if (rowsAffected == 0)
                 {
                     Logger.GetRoot().Error("订单不存在");
                     throw new Exception("订单不存在");
