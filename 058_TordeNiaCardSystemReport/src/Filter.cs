@@ -163,32 +163,32 @@ namespace TordeNia.CardSystem.Report
         /// <param name="dic"></param>
         private void ParseDic(IDictionary<string,object> dic)
         {
-            object obj = null;
-            if (dic.TryGetValue("fields", out obj))
+            object value = null;
+            if (dic.TryGetValue("fields", out value))
             {
-                var list = obj as IEnumerable<object>;
+                var list = value as IEnumerable<object>;
                 // Non-string items become null, and null then fails the Fields regex check with
                 // ArgumentException.
                 Fields = list == null ? Enumerable.Empty<string>() : list.Select(i => i as string);
             }
-            if (dic.TryGetValue("filter", out obj))
+            if (dic.TryGetValue("filter", out value))
             {
-                var filter = obj as IDictionary<string, object>;
+                var filter = value as IDictionary<string, object>;
                 // An empty filter object means no condition rather than an empty expression.
                 Condition = (filter == null || filter.Keys.Count == 0) ? null : ConvertToExpression(filter);
             }
-            if (dic.TryGetValue("name", out obj))
+            if (dic.TryGetValue("name", out value))
             {
-                Name = obj as string;
+                Name = value as string;
             }
-            if (dic.TryGetValue("freeze", out obj))
+            if (dic.TryGetValue("freeze", out value))
             {
                 // The cast throws unless freeze was a JSON integer.
-                Freeze = (int)obj;
+                Freeze = (int)value;
             }
-            if (dic.TryGetValue("orderBy", out obj))
+            if (dic.TryGetValue("orderBy", out value))
             {
-                var list = obj as IEnumerable<object>;
+                var list = value as IEnumerable<object>;
                 // The Select is lazy; the OrderBy setter enumerates it to validate, so non-string
                 // items become null and are allowed through.
                 OrderBy = (list == null || !list.Any()) ? Enumerable.Empty<string>() : list.Select(i => i as string);
