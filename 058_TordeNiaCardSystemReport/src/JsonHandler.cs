@@ -159,12 +159,12 @@ namespace TordeNia.CardSystem.Report
 
                 try
                 {
-                    object obj = null;
+                    object returned = null;
                     if (pvalue != null)
-                        obj = mi.Invoke(this, pvalue);
+                        returned = mi.Invoke(this, pvalue);
                     else
-                        obj = mi.Invoke(this, null);
-                    result = obj as ActionResult;
+                        returned = mi.Invoke(this, null);
+                    result = returned as ActionResult;
                 }
                 catch (Exception ex)
                 {

@@ -30,14 +30,14 @@ namespace TordeNia.CardSystem.Report
             // Any '#' string that does not match the pattern also gives today's date.
             DateTime result = DateTime.Now.Date;
 
-            int num = 0;
+            int offset = 0;
             if (!string.IsNullOrEmpty(number) && !string.IsNullOrEmpty(format))
             {
                 // A number too large for int makes int.Parse throw OverflowException.
-                num = int.Parse(number);
+                offset = int.Parse(number);
                 // The comparison is case-sensitive, so an upper-case unit matches the regex but is
                 // not applied and today's date is returned.
-                if (format == "d") result = result.AddDays(num); else if (format == "m") result = result.AddMonths(num); else if (format == "y") result = result.AddYears(num);
+                if (format == "d") result = result.AddDays(offset); else if (format == "m") result = result.AddMonths(offset); else if (format == "y") result = result.AddYears(offset);
             }
 
             return result.ToString("yyyy-MM-dd");
