@@ -30,12 +30,12 @@ namespace TordeNia.CardSystem.Function
         /// The first value of the first row decides: none or DBNull is false, a number is true when not 0,
         /// any other value is true.
         /// </summary>
-        private static bool ToExists(object obj)
+        private static bool ToExists(object firstValue)
         {
-            if (obj == null)
+            if (firstValue == null)
                 return false;
             int count;
-            return !int.TryParse(obj.ToString(), out count) || count != 0;
+            return !int.TryParse(firstValue.ToString(), out count) || count != 0;
         }
 
         public static int ExecuteSql(string SQLString)
@@ -133,11 +133,11 @@ namespace TordeNia.CardSystem.Function
             using (SqlCommand cmd = new SqlCommand())
             {
                 PrepareCommand(cmd, connection, null, SQLString, cmdParms);
-                object obj = cmd.ExecuteScalar();
+                object firstValue = cmd.ExecuteScalar();
                 cmd.Parameters.Clear();
-                if (obj == null || obj == DBNull.Value)
+                if (firstValue == null || firstValue == DBNull.Value)
                     return null;
-                return obj;
+                return firstValue;
             }
         }
 
