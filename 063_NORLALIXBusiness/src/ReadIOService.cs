@@ -111,7 +111,7 @@ namespace NORLALIX.Business
                 msg += "<td style='text-align:center;'>" + T("采集结果") + "</td>";
                 msg += "</tr>";
                 int descReadNumOne = 10;
-                int num = 0;
+                int rowNo = 0;
                 int totalReadNum = (int)result.Total;
                 // Unless readAll is set, the read is capped at specReadNum. A specReadNum of zero
                 // or less gives no batches, so the header row is sent with no closing table tag.
@@ -131,11 +131,11 @@ namespace NORLALIX.Business
                 }
                 for (int i = 1; i <= descReadNum; i++)
                 {
-                    int remainingReadNum = totalReadNum - num;
+                    int remainingReadNum = totalReadNum - rowNo;
                     int curReadNum = remainingReadNum > descReadNumOne ? descReadNumOne : remainingReadNum;
                     // Each call asks for the next curReadNum records.
                     var downloadResults = item.CollectOfflineIORecord(_pageMember.OperID, curReadNum);
-                    msg += DoCollectCardResults(downloadResults, ref num);
+                    msg += DoCollectCardResults(downloadResults, ref rowNo);
                     // The closing tag is appended only to the last fragment, so a consumer must
                     // join all fragments in order.
                     if (i == descReadNum)
@@ -169,7 +169,7 @@ namespace NORLALIX.Business
         /// Builds table rows for one batch and advances the running row number shared across
         /// batches.
         /// </summary>
-        private string DoCollectCardResults(DeviceReadResult downloadResults, ref int num)
+        private string DoCollectCardResults(DeviceReadResult downloadResults, ref int rowNo)
         {
             string msg = null;
             if (!downloadResults.Status)
@@ -184,10 +184,10 @@ namespace NORLALIX.Business
                 msg += "<td colspan='6'>" + AddRed(T("脱机记录已读取完成")) + "</td>";
                 msg += "</tr>";
             }
-            // Every detail increments num, including error rows, so numbering counts attempts.
+            // Every detail increments rowNo, including error rows, so numbering counts attempts.
             foreach (DeviceReadResult detail in downloadResults.Details)
             {
-                num++;
+                rowNo++;
                 if (!detail.Status && detail.Data == null)
                 {
                     msg += "<tr>";
@@ -196,7 +196,7 @@ namespace NORLALIX.Business
                     continue;
                 }
                 msg += "<tr>";
-                msg += "<td width='40px'>" + num + "</td>";
+                msg += "<td width='40px'>" + rowNo + "</td>";
                 // Data that is not an IO record is treated as an event record.
                 if (detail.Data is NORLALIX.Entity.Gat2_IORecord)
                 {
