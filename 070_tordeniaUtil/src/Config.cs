@@ -285,9 +285,9 @@ namespace tordenia.Util
             get
             {
                 string flagString = Get("payNoPsw.preQueryOnParkOut");
-                bool flag = string.IsNullOrEmpty(flagString) || flagString == "1";
+                bool enabled = string.IsNullOrEmpty(flagString) || flagString == "1";
 
-                return flag;
+                return enabled;
             }
         }
 
