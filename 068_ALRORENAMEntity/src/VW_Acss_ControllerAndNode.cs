@@ -123,7 +123,7 @@ namespace ALROREN.AM.Entity
         /// </summary>
         public void ConvertEntity(Hashtable dr)
         {
-            object obj = null;
+            object value = null;
 
             _controllerno = (dr["ControllerNo"] == null) ? string.Empty : dr["ControllerNo"].ToString();
             _workstationno = (dr["WorkStationNo"] == null) ? string.Empty : dr["WorkStationNo"].ToString();
@@ -199,115 +199,115 @@ namespace ALROREN.AM.Entity
             // Otherwise the auto-properties keep their defaults: null for strings, 0 for ints,
             // false for bools. Unlike the fields above, an absent string stays null rather than
             // becoming string.Empty.
-            obj = dr["Psw"];
+            value = dr["Psw"];
             // An empty string is skipped as well as null, so an empty password column leaves Psw
             // null instead of "".
-            if (obj != null && obj.ToString() != "")
+            if (value != null && value.ToString() != "")
             {
-                this.Psw = Convert.ToString(obj);
+                this.Psw = Convert.ToString(value);
             }
 
-            obj = dr["SysPsw"];
-            if (obj != null && obj.ToString() != "")
+            value = dr["SysPsw"];
+            if (value != null && value.ToString() != "")
             {
-                this.SysPsw = Convert.ToString(obj);
+                this.SysPsw = Convert.ToString(value);
             }
 
-            obj = dr["OldSysPsw"];
-            if (obj != null && obj.ToString() != "")
+            value = dr["OldSysPsw"];
+            if (value != null && value.ToString() != "")
             {
-                this.OldSysPsw = Convert.ToString(obj);
+                this.OldSysPsw = Convert.ToString(value);
             }
 
-            obj = dr["AlarmTime"];
-            if (obj != null && obj.ToString() != "")
+            value = dr["AlarmTime"];
+            if (value != null && value.ToString() != "")
             {
                 // The non-empty test keeps "" away from Convert.ToInt32, which would otherwise
                 // throw. Text with other non-digit content still throws.
-                this.AlarmTime = Convert.ToInt32(obj);
+                this.AlarmTime = Convert.ToInt32(value);
             }
 
-            obj = dr["SecurityMode"];
-            if (obj != null && obj.ToString() != "")
+            value = dr["SecurityMode"];
+            if (value != null && value.ToString() != "")
             {
-                this.SecurityMode = Convert.ToInt32(obj);
+                this.SecurityMode = Convert.ToInt32(value);
             }
 
-            obj = dr["EnableMonitorDoor"];
-            if (obj != null && obj.ToString() != "")
+            value = dr["EnableMonitorDoor"];
+            if (value != null && value.ToString() != "")
             {
-                this.EnableMonitorDoor = Convert.ToBoolean(obj);
+                this.EnableMonitorDoor = Convert.ToBoolean(value);
             }
 
-            obj = dr["Language"];
-            if (obj != null && obj.ToString() != "")
+            value = dr["Language"];
+            if (value != null && value.ToString() != "")
             {
-                this.Language = Convert.ToInt32(obj);
+                this.Language = Convert.ToInt32(value);
             }
 
-            obj = dr["Port"];
-            if (obj != null && obj.ToString() != "")
+            value = dr["Port"];
+            if (value != null && value.ToString() != "")
             {
-                this.Port = Convert.ToInt32(obj);
+                this.Port = Convert.ToInt32(value);
             }
 
-            obj = dr["CtrlSerial"];
-            if (obj != null && obj.ToString() != "")
+            value = dr["CtrlSerial"];
+            if (value != null && value.ToString() != "")
             {
-                this.CtrlSerial = Convert.ToInt32(obj);
+                this.CtrlSerial = Convert.ToInt32(value);
             }
 
-            obj = dr["AuthMode"];
-            if (obj != null && obj.ToString() != "")
+            value = dr["AuthMode"];
+            if (value != null && value.ToString() != "")
             {
-                this.AuthMode = Convert.ToInt32(obj);
+                this.AuthMode = Convert.ToInt32(value);
             }
 
-            obj = dr["EnableBlueCom"];
-            if (obj != null && obj.ToString() != "")
+            value = dr["EnableBlueCom"];
+            if (value != null && value.ToString() != "")
             {
-                this.EnableBlueCom = Convert.ToBoolean(obj);
+                this.EnableBlueCom = Convert.ToBoolean(value);
             }
 
             // Here only null is skipped, so an empty string in the column is stored as "". This
             // differs from the password fields, which stay null when empty. Gateway, DnsMain and
             // DnsBakup below follow the same rule.
-            obj = dr["NetMask"];
-            if (obj != null)
+            value = dr["NetMask"];
+            if (value != null)
             {
-                this.NetMask = Convert.ToString(obj);
+                this.NetMask = Convert.ToString(value);
             }
 
-            obj = dr["Gateway"];
-            if (obj != null)
+            value = dr["Gateway"];
+            if (value != null)
             {
-                this.Gateway = Convert.ToString(obj);
+                this.Gateway = Convert.ToString(value);
             }
 
-            obj = dr["DnsMain"];
-            if (obj != null)
+            value = dr["DnsMain"];
+            if (value != null)
             {
-                this.DnsMain = Convert.ToString(obj);
+                this.DnsMain = Convert.ToString(value);
             }
 
-            obj = dr["DnsBakup"];
-            if (obj != null)
+            value = dr["DnsBakup"];
+            if (value != null)
             {
-                this.DnsBakup = Convert.ToString(obj);
+                this.DnsBakup = Convert.ToString(value);
             }
 
             // Both query settings stay at false and 0 when absent, so a caller can read
             // NeedQueryDoorStatus as off by default.
-            obj = dr["NeedQueryDoorStatus"];
-            if (obj != null && obj.ToString() != "")
+            value = dr["NeedQueryDoorStatus"];
+            if (value != null && value.ToString() != "")
             {
-                this.NeedQueryDoorStatus = Convert.ToBoolean(obj);
+                this.NeedQueryDoorStatus = Convert.ToBoolean(value);
             }
 
-            obj = dr["DoorStatusQueryInterval"];
-            if (obj != null && obj.ToString() != "")
+            value = dr["DoorStatusQueryInterval"];
+            if (value != null && value.ToString() != "")
             {
-                this.DoorStatusQueryInterval = Convert.ToInt32(obj);
+                this.DoorStatusQueryInterval = Convert.ToInt32(value);
             }
         }
 
