@@ -190,8 +190,8 @@ namespace tordenia.os.CATone.Card
         public bool IsExistsRecharge(int rechargeAmount, int areaId)
         {
             string sql = string.Format(" select COUNT(1) n FROM Cat_RechargeFixAmount WHERE AreaID = {0} AND ChargeAmount = {1} ", areaId, rechargeAmount);
-            object obj = DBAccessor.ExecuteScalar(sql);
-            return Convert.ToInt32(obj) > 0;
+            object count = DBAccessor.ExecuteScalar(sql);
+            return Convert.ToInt32(count) > 0;
         }
 
         public int AddRecharge(int rechargeAmount, int areaId)

@@ -115,12 +115,12 @@ namespace tordenia.os.CATone.Comments
             DBAccessor.CreateParameters(1);
             DBAccessor.AddParameters(0, "@AutoID", id);
             // The number of affected rows is taken here as the success indicator.
-            long num = DBAccessor.ExecuteNonQuery(SQL_DEL);
+            long rowsAffected = DBAccessor.ExecuteNonQuery(SQL_DEL);
             DBAccessor.ClearParameters();
             // Replies are deleted after the comment, whatever the result of that delete.
             CommentReplyDaoSqlServer dao = new CommentReplyDaoSqlServer();
             dao.DelCommentReplyByCommentId(id);
-            return num > 0;
+            return rowsAffected > 0;
         }
 
         public bool UpdateCommentStatus(CommentModel model)
@@ -132,10 +132,10 @@ namespace tordenia.os.CATone.Comments
             DBAccessor.AddParameters(index++, "@LMUserID", model.LMUserID);
             DBAccessor.AddParameters(index++, "@LMDateTime", model.LMDateTime);
 
-            long num = DBAccessor.ExecuteNonQuery(SQL_UPDATE);
+            long rowsAffected = DBAccessor.ExecuteNonQuery(SQL_UPDATE);
             DBAccessor.ClearParameters();
 
-            return num > 0;
+            return rowsAffected > 0;
         }
 
         public object ProcessResultSet(System.Data.DataRow row)

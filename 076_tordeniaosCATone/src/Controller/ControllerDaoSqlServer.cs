@@ -78,11 +78,11 @@ namespace tordenia.os.CATone.Controller
             base.DBAccessor.AddParameters(5, "@CDateTime", model.CreateDate);
             base.DBAccessor.AddParameters(6, "@LMUserID", model.UpdateOperID);
             base.DBAccessor.AddParameters(7, "@LMDateTime", model.UpdateDate);
-            long num = base.DBAccessor.ExecuteIdentity(SQL_INSERT);
+            long newId = base.DBAccessor.ExecuteIdentity(SQL_INSERT);
             // Parameters live on the shared accessor, and clearing them keeps them out of the next
             // statement.
             base.DBAccessor.ClearParameters();
-            return num;
+            return newId;
         }
 
         public virtual int DeleteController(int areaId)
@@ -90,9 +90,9 @@ namespace tordenia.os.CATone.Controller
             base.DBAccessor.CreateParameters(1);
             base.DBAccessor.AddParameters(0, "@AreaID", areaId);
             // Removes every controller in the area, not just one.
-            int num = base.DBAccessor.ExecuteNonQuery("delete from Cat_Controller where AreaID=@AreaID");
+            int rowsAffected = base.DBAccessor.ExecuteNonQuery("delete from Cat_Controller where AreaID=@AreaID");
             base.DBAccessor.ClearParameters();
-            return num;
+            return rowsAffected;
         }
 
         public ControllerModel GetController(int areaId, int deviceId)
@@ -119,7 +119,7 @@ namespace tordenia.os.CATone.Controller
 
         public int UpdateIntercomStatus(int areaId, string controllerNo, int intercomStatus, int updateUserID)
         {
-            int num;
+            int rowsAffected;
             // A null number is bound as DBNull. Under standard SQL comparison "ControllerNo=NULL"
             // matches no row, so nothing is updated and 0 is returned.
             object controllerNoValue = (controllerNo != null) ? (object) controllerNo : DBNull.Value;
@@ -133,18 +133,18 @@ namespace tordenia.os.CATone.Controller
                 base.DBAccessor.AddParameters(2, "@IntercomStatus", intercomStatus);
                 base.DBAccessor.AddParameters(3, "@LMUserID", updateUserID);
                 base.DBAccessor.AddParameters(4, "@LMDateTime", DateTime.Now);
-                num = base.DBAccessor.ExecuteNonQuery("update Cat_Controller \r\n                set IntercomStatus=@IntercomStatus,LMUserID=@LMUserID,LMDateTime=@LMDateTime \r\n              where AreaID=@AreaID and ControllerNo=@ControllerNo ");
+                rowsAffected = base.DBAccessor.ExecuteNonQuery("update Cat_Controller \r\n                set IntercomStatus=@IntercomStatus,LMUserID=@LMUserID,LMDateTime=@LMDateTime \r\n              where AreaID=@AreaID and ControllerNo=@ControllerNo ");
                 base.DBAccessor.ClearParameters();
-                return num;
+                return rowsAffected;
             }
             base.DBAccessor.CreateParameters(4);
             base.DBAccessor.AddParameters(0, "@AreaID", areaId);
             base.DBAccessor.AddParameters(1, "@ControllerNo", controllerNoValue);
             base.DBAccessor.AddParameters(2, "@IntercomStatus", intercomStatus);
             base.DBAccessor.AddParameters(3, "@LMDateTime", DateTime.Now);
-            num = base.DBAccessor.ExecuteNonQuery("update Cat_Controller \r\n                set IntercomStatus=@IntercomStatus,LMDateTime=@LMDateTime\r\n              where AreaID=@AreaID and ControllerNo=@ControllerNo ");
+            rowsAffected = base.DBAccessor.ExecuteNonQuery("update Cat_Controller \r\n                set IntercomStatus=@IntercomStatus,LMDateTime=@LMDateTime\r\n              where AreaID=@AreaID and ControllerNo=@ControllerNo ");
             base.DBAccessor.ClearParameters();
-            return num;
+            return rowsAffected;
         }
     }
 }

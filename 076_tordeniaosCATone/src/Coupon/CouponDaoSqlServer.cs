@@ -112,8 +112,8 @@ namespace tordenia.os.CATone.Coupon
         /// </summary>
         public int GetEveryDayMaxNo(int parkId, int spaceDay)
         {
-            object obj = DBAccessor.ExecuteScalar(string.Format("Select max(EveryDayMaxNo) as EveryDayMaxNo from Cat_PrintBarcodeDiscount where SpaceDay={0} and ParkMainID={1}", spaceDay, parkId));
-            return (obj == null || System.DBNull.Value == obj ? 0 : Convert.ToInt32(obj));
+            object maxNo = DBAccessor.ExecuteScalar(string.Format("Select max(EveryDayMaxNo) as EveryDayMaxNo from Cat_PrintBarcodeDiscount where SpaceDay={0} and ParkMainID={1}", spaceDay, parkId));
+            return (maxNo == null || System.DBNull.Value == maxNo ? 0 : Convert.ToInt32(maxNo));
         }
 
         /// <summary>

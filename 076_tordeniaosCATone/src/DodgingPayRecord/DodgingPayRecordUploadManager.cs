@@ -63,22 +63,22 @@ namespace tordenia.os.CATone.DodgingPayRecord
             }
             else
             {
-                int num = 0;
-                foreach (DodgingPayRecordUploadProcessor processor2 in Processors)
+                int minCount = 0;
+                foreach (DodgingPayRecordUploadProcessor candidate in Processors)
                 {
-                    // num == 0 seeds the first candidate; afterwards only a strictly smaller count
+                    // minCount == 0 seeds the first candidate; afterwards only a strictly smaller count
                     // replaces it.
-                    if ((num == 0) || (num > processor2.Count))
+                    if ((minCount == 0) || (minCount > candidate.Count))
                     {
-                        num = processor2.Count;
-                        processor = processor2;
+                        minCount = candidate.Count;
+                        processor = candidate;
                     }
-                    if (num == 0)
+                    if (minCount == 0)
                     {
                         break;
                     }
                 }
-                if ((num > MaxRecordCount) && (Processors.Count < MaxProcessorCount))
+                if ((minCount > MaxRecordCount) && (Processors.Count < MaxProcessorCount))
                 {
                     processor = new DodgingPayRecordUploadProcessor();
                     Processors.Add(processor);

@@ -68,11 +68,11 @@ namespace tordenia.os.CATone.DodgingToll
         public bool Exists(string order)
         {
             // 是否有逃费账单
-            object obj = DBAccessor.ExecuteScalar(string.Format("SELECT PayOrder FROM Park_DodgingToll WHERE PayOrder='{0}' AND PayStatus = 0", GetFieldValueSql(order)));
+            object payOrder = DBAccessor.ExecuteScalar(string.Format("SELECT PayOrder FROM Park_DodgingToll WHERE PayOrder='{0}' AND PayStatus = 0", GetFieldValueSql(order)));
             
             // ExecuteScalar gives null when no row matches and DBNull when the first PayOrder is
             // NULL. Only a non-null value counts as an open order with PayStatus 0.
-            return null != obj && DBNull.Value != obj;
+            return null != payOrder && DBNull.Value != payOrder;
         }
         /*
          *   更新逃费账单支付状态
@@ -165,57 +165,57 @@ namespace tordenia.os.CATone.DodgingToll
          */
         protected string GetInsertSql(DodgingTollModel order)
         {
-            StringBuilder text = new StringBuilder();
+            StringBuilder values = new StringBuilder();
             // Values must be appended in exactly the column order below, 19 in all, or the columns
             // shift silently.
-            text.Append("").Append(order.AreaID).Append(",");
-            text.Append("").Append(order.CardInOutId).Append(",");
-            text.Append("'").Append(GetFieldValueSql(order.CardNo)).Append("',");
-            text.Append("'").Append(GetFieldValueSql(order.LicensePlate)).Append("',");
+            values.Append("").Append(order.AreaID).Append(",");
+            values.Append("").Append(order.CardInOutId).Append(",");
+            values.Append("'").Append(GetFieldValueSql(order.CardNo)).Append("',");
+            values.Append("'").Append(GetFieldValueSql(order.LicensePlate)).Append("',");
             // An empty date is written as SQL null, not as the DateTime default, which SQL Server
             // datetime cannot hold.
             if (DateUtil.IsEmpty(order.InDateTime))
             {
-                text.Append("null,");
+                values.Append("null,");
             }
             else
             {
-                text.Append(GetFieldValueSql(order.InDateTime)).Append(",");
+                values.Append(GetFieldValueSql(order.InDateTime)).Append(",");
             }
             if (DateUtil.IsEmpty(order.OutDateTime))
             {
-                text.Append("null,");
+                values.Append("null,");
             }
             else
             {
-                text.Append(GetFieldValueSql(order.OutDateTime)).Append(",");
+                values.Append(GetFieldValueSql(order.OutDateTime)).Append(",");
             }
-            text.Append("'").Append(GetFieldValueSql(order.Photo_In)).Append("',");
-            text.Append("'").Append(GetFieldValueSql(order.Photo_Out)).Append("',");
-            text.Append("'").Append(GetFieldValueSql(order.InControllerNo)).Append("',");
-            text.Append("'").Append(GetFieldValueSql(order.OutControllerNo)).Append("',");
-            text.Append("").Append(order.ParkTime).Append(",");
+            values.Append("'").Append(GetFieldValueSql(order.Photo_In)).Append("',");
+            values.Append("'").Append(GetFieldValueSql(order.Photo_Out)).Append("',");
+            values.Append("'").Append(GetFieldValueSql(order.InControllerNo)).Append("',");
+            values.Append("'").Append(GetFieldValueSql(order.OutControllerNo)).Append("',");
+            values.Append("").Append(order.ParkTime).Append(",");
             // F2 keeps two decimals, for example 12.5 becomes "12.50". The UPDATE path instead
             // passes the raw decimal through string.Format.
-            text.Append("").Append(order.TotalAmount.ToString("F2")).Append(",");
-            text.Append("").Append(order.PaidAmount.ToString("F2")).Append(",");
-            text.Append("").Append(order.DodgingTollAmount.ToString("F2")).Append(",");
-            text.Append("").Append(order.PayStatus).Append(",");
-            text.Append("'").Append(GetFieldValueSql(order.PayOrder)).Append("',");//PayOrder
-            text.Append("").Append(order.PayAmount.ToString("F2")).Append(",");
+            values.Append("").Append(order.TotalAmount.ToString("F2")).Append(",");
+            values.Append("").Append(order.PaidAmount.ToString("F2")).Append(",");
+            values.Append("").Append(order.DodgingTollAmount.ToString("F2")).Append(",");
+            values.Append("").Append(order.PayStatus).Append(",");
+            values.Append("'").Append(GetFieldValueSql(order.PayOrder)).Append("',");//PayOrder
+            values.Append("").Append(order.PayAmount.ToString("F2")).Append(",");
             if (DateUtil.IsEmpty(order.PayDateTime))
             {
-                text.Append("null,");
+                values.Append("null,");
             }
             else
             {
-                text.Append(GetFieldValueSql(order.PayDateTime)).Append(",");
+                values.Append(GetFieldValueSql(order.PayDateTime)).Append(",");
             }
             // "D" writes the enum's numeric value, which ProcessResultSet casts back to PayType.
-            text.Append("").Append(order.PayType.ToString("D")).Append("");
+            values.Append("").Append(order.PayType.ToString("D")).Append("");
             return string.Format(@"
             INSERT INTO Park_DodgingToll(AreaID,CardInOutId, CardNo, LicensePlate, InDateTime, OutDateTime, Photo_In, Photo_Out, InControllerNo, OutControllerNo, ParkTime
-                  ,TotalAmount,PaidAmount,DodgingTollAmount, PayStatus, PayOrder, PayAmount, PayDateTime, PayType) VALUES({0});", text.ToString());
+                  ,TotalAmount,PaidAmount,DodgingTollAmount, PayStatus, PayOrder, PayAmount, PayDateTime, PayType) VALUES({0});", values.ToString());
         }
         /*
          *   获取更新Sql

@@ -240,10 +240,10 @@ namespace tordenia.os.CATone.IntercomRecord
             List<int> values = new List<int>();
             foreach (string item in statuses.Split(','))
             {
-                string text = item.Trim();
-                if (text.Length > 0)
+                string status = item.Trim();
+                if (status.Length > 0)
                 {
-                    values.Add(int.Parse(text));
+                    values.Add(int.Parse(status));
                 }
             }
             return string.Join(",", values);

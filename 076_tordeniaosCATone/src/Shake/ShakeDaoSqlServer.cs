@@ -66,8 +66,8 @@ namespace tordenia.os.CATone.Shake
         public int GetMaxShakeID()
         {
             string script = string.Format("SELECT max(ShakeID) FROM Cat_ShakeInfo");
-            object obj = DBAccessor.ExecuteScalar(script);
-            return null == obj || DBNull.Value == obj ? 0 : Convert.ToInt32(obj);
+            object maxShakeId = DBAccessor.ExecuteScalar(script);
+            return null == maxShakeId || DBNull.Value == maxShakeId ? 0 : Convert.ToInt32(maxShakeId);
         }
 
         public ShakeModel GetShake(int shakeId)
@@ -106,8 +106,8 @@ namespace tordenia.os.CATone.Shake
         {
             string script = string.Format("SELECT COUNT(UserID) FROM Cat_ShakeInfo a LEFT JOIN Cat_ShakeAreaList b " +
                 "ON a.ShakeID=b.ShakeID WHERE a.UserID<>{0} AND b.Mobile='{1}'",userId,GetFieldValueSql(mobile));
-            object obj = DBAccessor.ExecuteScalar(script);
-            return null == obj || DBNull.Value == obj || Convert.ToInt32(obj) == 0;
+            object count = DBAccessor.ExecuteScalar(script);
+            return null == count || DBNull.Value == count || Convert.ToInt32(count) == 0;
         }
 
         #region ShakeAreaProcessResultSet

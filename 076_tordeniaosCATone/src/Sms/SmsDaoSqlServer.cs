@@ -207,11 +207,11 @@ namespace tordenia.os.CATone.Sms
         public DateTime GetLastSmsTime()
         {
             string sql = string.Format("select top 1 SmsTime from Cat_SmsObserve order by SmsTime desc");
-            object obj = DBAccessor.ExecuteScalar(sql);
+            object lastTime = DBAccessor.ExecuteScalar(sql);
             DateTime smsTime = DateTime.MinValue;
-            if (obj != null)
+            if (lastTime != null)
             {
-                smsTime = Convert.ToDateTime(obj);
+                smsTime = Convert.ToDateTime(lastTime);
             }
             return smsTime;
         }
@@ -223,8 +223,8 @@ namespace tordenia.os.CATone.Sms
         public bool CheckLoginIP(string ip)
         {
             string sql = string.Format("select top 1 Status from Cat_SmsObserveTotal where IPAddress ='{0}' ", GetFieldValueSql(ip));
-            object obj = DBAccessor.ExecuteScalar(sql);
-            return obj != null && obj.ToString() == "1";
+            object status = DBAccessor.ExecuteScalar(sql);
+            return status != null && status.ToString() == "1";
         }
 
         /// <summary>
@@ -238,10 +238,10 @@ namespace tordenia.os.CATone.Sms
             bool right = true;
             string sql = string.Format("select top 1 SmsTime from Cat_SmsObserve where IPAddress ='{0}' or SessionID='{1}' or Mobile='{2}' order by SmsTime desc"
                 , GetFieldValueSql(ip), GetFieldValueSql(session), GetFieldValueSql(mobile));
-            object obj = DBAccessor.ExecuteScalar(sql);
-            if (obj != null)
+            object lastTime = DBAccessor.ExecuteScalar(sql);
+            if (lastTime != null)
             {
-                DateTime smsTime = Convert.ToDateTime(obj);
+                DateTime smsTime = Convert.ToDateTime(lastTime);
                 if (smsTime.AddMinutes(intervel) >= DateTime.Now)
                 {
                     right = false;
@@ -287,8 +287,8 @@ namespace tordenia.os.CATone.Sms
                                ,{5},{6});";
             sql = string.Format(sql, GetFieldValueSql(model.IPAddress), GetFieldValueSql(model.SessionID)
                 , GetFieldValueSql(model.Mobile), model.SmsType, GetFieldValueSql(model.SmsContent), GetFieldValueSql(model.SmsTime), model.AreaID);
-            int num = DBAccessor.ExecuteNonQuery(sql);
-            return num > 0;
+            int rowsAffected = DBAccessor.ExecuteNonQuery(sql);
+            return rowsAffected > 0;
         }
 
         /// <summary>
@@ -299,15 +299,15 @@ namespace tordenia.os.CATone.Sms
         public bool DeleteSmsObserve(string ip, int intervel)
         {
             string sql = string.Format("delete from Cat_SmsObserve where IPAddress ='{0}' and SmsTime<{1}", GetFieldValueSql(ip), GetFieldValueSql(DateTime.Now.AddHours(0 - intervel)));
-            int num = DBAccessor.ExecuteNonQuery(sql);
-            return num > 0;
+            int rowsAffected = DBAccessor.ExecuteNonQuery(sql);
+            return rowsAffected > 0;
         }
 
         public bool DeleteSmsObserve(string ip)
         {
             string sql = string.Format("delete from Cat_SmsObserve where IPAddress ='{0}'", GetFieldValueSql(ip));
-            int num = DBAccessor.ExecuteNonQuery(sql);
-            return num > 0;
+            int rowsAffected = DBAccessor.ExecuteNonQuery(sql);
+            return rowsAffected > 0;
         }
 
         /// <summary>
@@ -317,8 +317,8 @@ namespace tordenia.os.CATone.Sms
         public int TotalSmsObserve4Single(string ip)
         {
             string sql = string.Format("select count(*) from Cat_SmsObserve where IPAddress='{0}'", GetFieldValueSql(ip));
-            object obj = DBAccessor.ExecuteScalar(sql);
-            return obj != null ? Convert.ToInt32(obj) : 0;
+            object count = DBAccessor.ExecuteScalar(sql);
+            return count != null ? Convert.ToInt32(count) : 0;
         }
 
         /// <summary>
@@ -371,8 +371,8 @@ namespace tordenia.os.CATone.Sms
         {
             string sql = string.Format("select count(*) from Cat_SmsObserve where SmsTime>={0}",
                 GetFieldValueSql(DateTime.Now.AddHours(0 - intervel)));
-            object obj = DBAccessor.ExecuteScalar(sql);
-            return obj != null ? Convert.ToInt32(obj) : 0;
+            object count = DBAccessor.ExecuteScalar(sql);
+            return count != null ? Convert.ToInt32(count) : 0;
         }
 
         public int AddSmsObserveLock4All(SmsObserveLockAllModel model)

@@ -204,10 +204,10 @@ namespace tordenia.os.CATone.TollInfo
                 {
                     // Each part must parse as an int, so an empty part (from "" or "3,,4") or a
                     // space throws and the whole send rolls back.
-                    string[] array = tollInfo.ReceiveIds.Split(',');
+                    string[] receiveIds = tollInfo.ReceiveIds.Split(',');
                     // Duplicate IDs are not removed, so "5,5" adds two recipient rows and two
                     // messages for user 5.
-                    foreach (var id in array)
+                    foreach (var id in receiveIds)
                     {
                         int userId = Convert.ToInt32(id);
                         TollInfoRecipients rec = new TollInfoRecipients();

@@ -345,8 +345,8 @@ namespace tordenia.os.CATone.User
 
         public int GetMaxId()
         {
-            object obj = DBAccessor.ExecuteScalar("SELECT MAX(userId) FROM Cat_User");
-            return (null == obj || DBNull.Value == obj) ? 0 : Convert.ToInt32(obj);
+            object maxUserId = DBAccessor.ExecuteScalar("SELECT MAX(userId) FROM Cat_User");
+            return (null == maxUserId || DBNull.Value == maxUserId) ? 0 : Convert.ToInt32(maxUserId);
         }
 
         public UserModel GetUser(int userId)
@@ -458,9 +458,9 @@ namespace tordenia.os.CATone.User
 
         public int GetAppUserCount(UserConditionModel condition)
         {
-            object obj = DBAccessor.ExecuteScalar(string.Format("SELECT COUNT(1) FROM Cat_User WHERE UserType<>{0} AND {1}",
+            object count = DBAccessor.ExecuteScalar(string.Format("SELECT COUNT(1) FROM Cat_User WHERE UserType<>{0} AND {1}",
                 ((int)UserType.IPC).ToString("D"), GetWhere(condition)));
-            return (null == obj || DBNull.Value == obj) ? 0 : Convert.ToInt32(obj);
+            return (null == count || DBNull.Value == count) ? 0 : Convert.ToInt32(count);
         }
 
         #endregion
@@ -485,9 +485,9 @@ namespace tordenia.os.CATone.User
 
         public int GetIntercomAdminCount(UserConditionModel condition)
         {
-            object obj = DBAccessor.ExecuteScalar(string.Format("SELECT COUNT(1) FROM Cat_User WHERE UserType={0} AND {1}",
+            object count = DBAccessor.ExecuteScalar(string.Format("SELECT COUNT(1) FROM Cat_User WHERE UserType={0} AND {1}",
                 ((int)UserType.物业管理员社区).ToString("D"), GetWhere(condition)));
-            return (null == obj || DBNull.Value == obj) ? 0 : Convert.ToInt32(obj);
+            return (null == count || DBNull.Value == count) ? 0 : Convert.ToInt32(count);
         }
 
         #endregion
@@ -580,9 +580,9 @@ namespace tordenia.os.CATone.User
 
         public int GetSysUserCount()
         {
-            object obj = DBAccessor.ExecuteScalar(string.Format("SELECT COUNT(1) FROM Cat_User WHERE UserType={0} AND UserStatus<>{1}",
+            object count = DBAccessor.ExecuteScalar(string.Format("SELECT COUNT(1) FROM Cat_User WHERE UserType={0} AND UserStatus<>{1}",
             ((int)UserType.IPC).ToString("D"), ((int)UserStatus.删除).ToString("D")));
-            return (null == obj || DBNull.Value == obj) ? 0 : Convert.ToInt32(obj);
+            return (null == count || DBNull.Value == count) ? 0 : Convert.ToInt32(count);
         }
 
         #region private 方法

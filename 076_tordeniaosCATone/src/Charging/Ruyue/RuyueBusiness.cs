@@ -15,22 +15,22 @@ namespace tordenia.os.CATone.Charging.Ruyue
         public RuyueResponse<RuyueChargingOrderResponseData> PushChargingOrder(RuyueChargingOrderRequest model, string key, string secret)
         {
             RuyueResponse<RuyueChargingOrderResponseData> response = null;
-            string str = null;
+            string responseText = null;
             string address = RuyueConfig.ChargingOrderAddress;
-            string str3 = ObjectFactory.JsonSerializeNoFormat<RuyueChargingOrderRequest>(model);
-            Logger.GetRoot().Info(string.Format("准备从如约推送充电记录（实为请求充电记录）:{0}, \r\n{1}", address, str3));
+            string requestJson = ObjectFactory.JsonSerializeNoFormat<RuyueChargingOrderRequest>(model);
+            Logger.GetRoot().Info(string.Format("准备从如约推送充电记录（实为请求充电记录）:{0}, \r\n{1}", address, requestJson));
             try
             {
-                str = RuyueUtil.CreatePostHttpResponse(address, str3, key, secret, RuyueConfig.ChargingOrderTimeout);
+                responseText = RuyueUtil.CreatePostHttpResponse(address, requestJson, key, secret, RuyueConfig.ChargingOrderTimeout);
             }
             catch (Exception exception)
             {
                 Logger.GetRoot().Error("从如约推送充电记录（实为请求充电记录）时出现错误", exception);
                 response = new RuyueResponse<RuyueChargingOrderResponseData>(1, "从如约推送充电记录（实为请求充电记录）时出现错误");
             }
-            // After a transport exception str is still null, so this branch also runs and its
+            // After a transport exception responseText is still null, so this branch also runs and its
             // message replaces the one set above.
-            if (string.IsNullOrEmpty(str))
+            if (string.IsNullOrEmpty(responseText))
             {
                 Logger.GetRoot().Error("从如约推送充电记录（实为请求充电记录）时出现错误: 服务器无应答");
                 response = new RuyueResponse<RuyueChargingOrderResponseData>(1, "服务器无应答");
@@ -40,12 +40,12 @@ namespace tordenia.os.CATone.Charging.Ruyue
             {
                 try
                 {
-                    Logger.GetRoot().Info(string.Format("从如约推送充电记录（实为请求充电记录）的应答:{0}", str));
-                    response = ObjectFactory.JsonDeserialize<RuyueResponse<RuyueChargingOrderResponseData>>(str);
+                    Logger.GetRoot().Info(string.Format("从如约推送充电记录（实为请求充电记录）的应答:{0}", responseText));
+                    response = ObjectFactory.JsonDeserialize<RuyueResponse<RuyueChargingOrderResponseData>>(responseText);
                 }
-                catch (Exception exception2)
+                catch (Exception parseException)
                 {
-                    Logger.GetRoot().Error("无法解析从如约推送充电记录（实为请求充电记录）的应答", exception2);
+                    Logger.GetRoot().Error("无法解析从如约推送充电记录（实为请求充电记录）的应答", parseException);
                     response = new RuyueResponse<RuyueChargingOrderResponseData>(1, "无法解析从如约推送充电记录（实为请求充电记录）的应答");
                 }
             }
@@ -55,13 +55,13 @@ namespace tordenia.os.CATone.Charging.Ruyue
         public RuyueResponse<RuyuePayOrderResponseData> PayOrder(RuyuePayOrderRequest model, string key, string secret)
         {
             RuyueResponse<RuyuePayOrderResponseData> response = null;
-            string str = null;
+            string responseText = null;
             string address = RuyueConfig.PayOrderAddress;
-            string str3 = ObjectFactory.JsonSerializeNoFormat<RuyuePayOrderRequest>(model);
-            Logger.GetRoot().Info(string.Format("准备从如约进行余额扣减:{0}, \r\n{1}", address, str3));
+            string requestJson = ObjectFactory.JsonSerializeNoFormat<RuyuePayOrderRequest>(model);
+            Logger.GetRoot().Info(string.Format("准备从如约进行余额扣减:{0}, \r\n{1}", address, requestJson));
             try
             {
-                str = RuyueUtil.CreatePostHttpResponse(address, str3, key, secret, RuyueConfig.PayOrderTimeout);
+                responseText = RuyueUtil.CreatePostHttpResponse(address, requestJson, key, secret, RuyueConfig.PayOrderTimeout);
             }
             catch (Exception exception)
             {
@@ -70,7 +70,7 @@ namespace tordenia.os.CATone.Charging.Ruyue
             }
             // As in PushChargingOrder, a transport exception also lands here, and the no-reply
             // message replaces the earlier one.
-            if (string.IsNullOrEmpty(str))
+            if (string.IsNullOrEmpty(responseText))
             {
                 Logger.GetRoot().Error("从如约进行余额扣减时出现错误: 服务器无应答");
                 response = new RuyueResponse<RuyuePayOrderResponseData>(1, "服务器无应答");
@@ -79,12 +79,12 @@ namespace tordenia.os.CATone.Charging.Ruyue
             {
                 try
                 {
-                    Logger.GetRoot().Info(string.Format("从如约进行余额扣减的应答:{0}", str));
-                    response = ObjectFactory.JsonDeserialize<RuyueResponse<RuyuePayOrderResponseData>>(str);
+                    Logger.GetRoot().Info(string.Format("从如约进行余额扣减的应答:{0}", responseText));
+                    response = ObjectFactory.JsonDeserialize<RuyueResponse<RuyuePayOrderResponseData>>(responseText);
                 }
-                catch (Exception exception2)
+                catch (Exception parseException)
                 {
-                    Logger.GetRoot().Error("无法解析从如约进行余额扣减的应答", exception2);
+                    Logger.GetRoot().Error("无法解析从如约进行余额扣减的应答", parseException);
                     response = new RuyueResponse<RuyuePayOrderResponseData>(1, "无法解析从如约进行余额扣减的应答");
                 }
             }
@@ -108,8 +108,8 @@ namespace tordenia.os.CATone.Charging.Ruyue
             try
             {
                 byte[] bytes = Encoding.UTF8.GetBytes(signData);
-                byte[] inArray = SHA256.Create().ComputeHash(bytes);
-                return Convert.ToBase64String(inArray);
+                byte[] hash = SHA256.Create().ComputeHash(bytes);
+                return Convert.ToBase64String(hash);
             }
             catch (Exception exception)
             {

@@ -39,24 +39,24 @@ namespace tordenia.os.CATone.Charging.Telaidian
         /// </summary>
         public static string GetSeq(string timeStamp)
         {
-            string str;
-            Dictionary<string, string> dictionary;
-            Monitor.Enter(dictionary = _timeStamps);
+            string seq;
+            Dictionary<string, string> timeStamps;
+            Monitor.Enter(timeStamps = _timeStamps);
             try
             {
-                str = "0001";
+                seq = "0001";
                 if (_timeStamps.ContainsKey(timeStamp))
                 {
-                    int num = Convert.ToInt32(_timeStamps[timeStamp]) + 1;
-                    str = num.ToString().PadLeft(4, '0');
+                    int nextSeq = Convert.ToInt32(_timeStamps[timeStamp]) + 1;
+                    seq = nextSeq.ToString().PadLeft(4, '0');
                 }
-                _timeStamps[timeStamp] = str;
+                _timeStamps[timeStamp] = seq;
             }
             finally
             {
-                Monitor.Exit(dictionary);
+                Monitor.Exit(timeStamps);
             }
-            return str;
+            return seq;
         }
 
         /// <summary>
@@ -80,9 +80,9 @@ namespace tordenia.os.CATone.Charging.Telaidian
 
         public static bool ValidateSign(TelaidianResquest data, string key)
         {
-            string str = data.OperatorID + data.Data + data.TimeStamp + data.Seq;
-            string str2 = Sign(str, key);
-            return FixedTimeEquals(str2, data.Sig);
+            string signData = data.OperatorID + data.Data + data.TimeStamp + data.Seq;
+            string expectedSign = Sign(signData, key);
+            return FixedTimeEquals(expectedSign, data.Sig);
         }
 
         /// <summary>

@@ -226,7 +226,7 @@ namespace tordenia.os.CATone.Invoice.PrisaVikJiuFu
             // example, "A12,B000034" gives 12 + 34 = 46.
             if (reqSerialNo.Contains(","))
             {
-                int num = 0;
+                int sum = 0;
                 reqSerialNo = System.Text.RegularExpressions.Regex.Replace(reqSerialNo, "[a-z]", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 string[] arrReqSerialNo = reqSerialNo.Split(',');
 
@@ -235,17 +235,17 @@ namespace tordenia.os.CATone.Invoice.PrisaVikJiuFu
                     int tempNo = 0;
                     if (int.TryParse(item, out tempNo))
                     {
-                        num = num + tempNo;
+                        sum = sum + tempNo;
                     }
                     else
                     {
                         // Throws if the part is shorter than six characters or its tail is not
                         // numeric.
-                        num = num + Convert.ToInt32(item.Substring(item.Length - 6, 6));
+                        sum = sum + Convert.ToInt32(item.Substring(item.Length - 6, 6));
                     }
                 }
 
-                string str = Convert.ToString(num);
+                string str = Convert.ToString(sum);
                 return (str.Length > 20) ? str.Substring(str.Length - 20, 20) : str;
             }
             else

@@ -96,9 +96,9 @@ namespace tordenia.os.CATone.Invoice.Ums
             {
                 ParseRequestInfo();
             }
-            catch (Exception ex1)
+            catch (Exception parseError)
             {
-                ex = ex1;
+                ex = parseError;
                 PayResponse = new UmsEInvoiceCallbackResponse("BAD_REQUEST", "把请求内容解析成对象时出现错误");
                 Logger.GetRoot().Error(
                     string.Format("在银联{0}中把请求内容解析成对象时出现错误。", logInfo)
@@ -120,9 +120,9 @@ namespace tordenia.os.CATone.Invoice.Ums
                             string.Format("在银联{0}中签名不一致。", logInfo));
                     }
                 }
-                catch (Exception ex1)
+                catch (Exception signError)
                 {
-                    ex = ex1;
+                    ex = signError;
                     PayResponse.ErrCode = "BAD_SIGN";
                     PayResponse.ErrMsg = "验证签名时出现错误";
                     Logger.GetRoot().Error(
@@ -147,9 +147,9 @@ namespace tordenia.os.CATone.Invoice.Ums
                 {
 
                 }
-                catch (Exception ex1)
+                catch (Exception requestError)
                 {
-                    ex = ex1;
+                    ex = requestError;
                     PayResponse.ErrCode = "INVALID_RESPONSE";
                     PayResponse.ErrMsg = "处理请求时出现错误";
                     Logger.GetRoot().Error(
@@ -181,8 +181,8 @@ namespace tordenia.os.CATone.Invoice.Ums
             // The key is looked up by the bill number in the notice, so the body must already be
             // parsed before this runs.
             string privateKey = GetKey(this.PayRequest.BillNo);
-            bool flag = UmsEInvoiceUtil.ValidateSign(privateKey, PayRequest, PayRequest.Sign);
-            return flag;
+            bool isValid = UmsEInvoiceUtil.ValidateSign(privateKey, PayRequest, PayRequest.Sign);
+            return isValid;
         }
         #endregion
 
