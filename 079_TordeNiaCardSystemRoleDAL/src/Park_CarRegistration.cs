@@ -17,14 +17,14 @@ namespace TordeNia.CardSystem.Role.DAL
             SqlParameter[] parameters = {
 					new SqlParameter("@Plate", SqlDbType.VarChar,20)           };
             parameters[0].Value = plate ?? string.Empty;
-            object obj = DbHelperMSSQL.GetSingle(sql, parameters);
-            if (obj == null)
+            object autoId = DbHelperMSSQL.GetSingle(sql, parameters);
+            if (autoId == null)
             {
                 return 0;
             }
             else
             {
-                return Int32.Parse(obj.ToString());
+                return Int32.Parse(autoId.ToString());
             }
         }
         public bool Exists(string plate)

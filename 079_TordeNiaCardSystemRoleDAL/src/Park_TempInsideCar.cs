@@ -28,14 +28,14 @@ namespace TordeNia.CardSystem.Role.DAL
             SqlParameter[] parameters = {
 					new SqlParameter("@Plate", SqlDbType.VarChar,20)			};
             parameters[0].Value = plate ?? string.Empty;
-            object obj = DbHelperMSSQL.GetSingle(sql, parameters);
-            if (obj == null)
+            object carId = DbHelperMSSQL.GetSingle(sql, parameters);
+            if (carId == null)
             {
                 return 0;
             }
             else
             {
-                return Int32.Parse(obj.ToString());
+                return Int32.Parse(carId.ToString());
             }
         }
         /// <summary>

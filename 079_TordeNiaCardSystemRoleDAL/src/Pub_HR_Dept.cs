@@ -44,14 +44,14 @@ namespace TordeNia.CardSystem.Role.DAL
         }
         public int GetDeptID(string deptName) {
             string strSql = string.Format("select top 1 DeptID from Pub_HR_Dept  where DeptName = '{0}'", (deptName ?? string.Empty).Replace("'", "''"));
-            object obj=DbHelperMSSQL.GetSingle(strSql);
-            if (obj == null)
+            object deptId=DbHelperMSSQL.GetSingle(strSql);
+            if (deptId == null)
             {
                 return 1;
             }
             else
             {
-                return int.Parse(obj.ToString());
+                return int.Parse(deptId.ToString());
             }
         }
         public int Add(Entity.Pub_HR_Dept model)
@@ -225,8 +225,8 @@ namespace TordeNia.CardSystem.Role.DAL
         ///  判断指定的科室名称是否已经被使用
         /// </summary>
         public bool IsOnly(string deptName) {
-            int num = int.Parse(DbHelperMSSQL.GetSingle(string.Format("select COUNT(DeptName) from Pub_HR_Dept where DeptName = '{0}'", (deptName ?? string.Empty).Replace("'", "''"))).ToString());
-            return num > 1 ? true : false;
+            int count = int.Parse(DbHelperMSSQL.GetSingle(string.Format("select COUNT(DeptName) from Pub_HR_Dept where DeptName = '{0}'", (deptName ?? string.Empty).Replace("'", "''"))).ToString());
+            return count > 1 ? true : false;
         }
 
 
