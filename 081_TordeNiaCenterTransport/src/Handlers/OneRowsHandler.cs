@@ -19,7 +19,7 @@ namespace TordeNia.Center.Transport.Handlers
                 var pgs = new List<Package>();
                 var rows = package as RowsReqPackage;
                 var name = rows.DataType;
-                bool flag = true;
+                bool succeeded = true;
                 SimpleResPackage res = new SimpleResPackage();
                 try
                 {
@@ -37,19 +37,19 @@ namespace TordeNia.Center.Transport.Handlers
                         }
                         row["ParkCode"] = rows.Src;
                         Db.Delete(row, new string[] { rows.KeyField, "ParkCode" }, table: name);
-                        if (!Db.Insert(row, table: name)) flag = false;
+                        if (!Db.Insert(row, table: name)) succeeded = false;
                     }
                 }
                 catch (Exception ex)
                 {
-                    flag = false;
+                    succeeded = false;
                     if (_debug && !string.IsNullOrWhiteSpace(_path))
                     {
                         File.AppendAllText(_path, ex.Message + "\r\n");
                     }
                     res.Message = ex.Message;                    
                 }
-                res.Status = flag ? 200 : 500;
+                res.Status = succeeded ? 200 : 500;
                 res.DataType = rows.DataType;
                 pgs.Add(res);
                 packages = pgs;
