@@ -706,11 +706,11 @@ namespace tordenia.os.Communicator.Communicate
         {
             // The check runs for at most 30 seconds, every 100 ms, so about 300 checks. If the
             // connection has not closed with no processes running by then, Closed is never raised.
-            int num = 30 * 1000;
-            while (num > 0) 
+            int remainingMs = 30 * 1000;
+            while (remainingMs > 0) 
             {
                 Thread.Sleep(100);
-                num = num - 100;
+                remainingMs = remainingMs - 100;
                 // Closed is raised only after the connection reports Close and no running
                 // processes remain.
                 if ((this._clientConnection.Status == ConnectionStatus.Close) && (RunningProcesses.Count == 0))
