@@ -272,31 +272,31 @@ namespace ALROREN.Pub.Card
         /// </summary>
         public int AddCardInfo(CardModel cardInfo)
         {
-            int num = 0;
+            int rowsAffected = 0;
             // Any Status the caller set is overwritten, so new cards are always stored with status
             // 3.
             cardInfo.Status = 3;
             // The main card is inserted first; the sub-cards then copy its CardNo, so that value
             // must be set on cardInfo before the sub-cards are added.
-            num += CardDao.AddCardInfo(cardInfo);
+            rowsAffected += CardDao.AddCardInfo(cardInfo);
             if (cardInfo.ParkCardInfo != null)
             {
                 cardInfo.ParkCardInfo.CardNo = cardInfo.CardNo;
-                num += CardDao.AddParkCardInfo(cardInfo.ParkCardInfo);
+                rowsAffected += CardDao.AddParkCardInfo(cardInfo.ParkCardInfo);
             }
             if (cardInfo.AcssCardInfo != null)
             {
                 cardInfo.AcssCardInfo.CardNo = cardInfo.CardNo;
-                num += CardDao.AddAcssCardInfo(cardInfo.AcssCardInfo);
+                rowsAffected += CardDao.AddAcssCardInfo(cardInfo.AcssCardInfo);
             }
             if (cardInfo.ElevCardInfo != null)
             {
                 cardInfo.ElevCardInfo.CardNo = cardInfo.CardNo;
-                num += CardDao.AddElevCardInfo(cardInfo.ElevCardInfo);
+                rowsAffected += CardDao.AddElevCardInfo(cardInfo.ElevCardInfo);
             }
             // There is no transaction here, so a failure partway leaves the earlier inserts in
             // place.
-            return num;
+            return rowsAffected;
         }
 
         public int AddParkCardInfo(ParkCardModel parkCardInfo)
@@ -320,20 +320,20 @@ namespace ALROREN.Pub.Card
         /// </summary>
         public int UpdateCardInfo(CardModel cardInfo)
         {
-            int num = 0;
-            num += CardDao.UpdateCardInfo(cardInfo);
+            int rowsAffected = 0;
+            rowsAffected += CardDao.UpdateCardInfo(cardInfo);
             if (cardInfo.ParkCardInfo != null)
             {
                 cardInfo.ParkCardInfo.CardNo = cardInfo.CardNo;
-                num += CardDao.UpdateParkCardInfo(cardInfo.ParkCardInfo);
+                rowsAffected += CardDao.UpdateParkCardInfo(cardInfo.ParkCardInfo);
             }
             if (cardInfo.AcssCardInfo != null)
             {
                 cardInfo.AcssCardInfo.CardNo = cardInfo.CardNo;
-                num += CardDao.UpdateAcssCardInfo(cardInfo.AcssCardInfo);
+                rowsAffected += CardDao.UpdateAcssCardInfo(cardInfo.AcssCardInfo);
             }
             // The result is the total number of affected rows, not a success flag.
-            return num;
+            return rowsAffected;
         }
 
         public int UpdateParkCardInfo(ParkCardModel parkCardInfo)
@@ -375,14 +375,14 @@ namespace ALROREN.Pub.Card
         /// </summary>
         public int DeleteCard(CardModel cardInfo)
         {
-            int num = 0;
-            num += CardDao.DeleteCard(cardInfo);
+            int rowsAffected = 0;
+            rowsAffected += CardDao.DeleteCard(cardInfo);
             if (cardInfo.ParkCardInfo != null)
             {
                 cardInfo.ParkCardInfo.CardNo = cardInfo.CardNo;
-                num += CardDao.DeleteParkCard(cardInfo.ParkCardInfo.CardNo);
+                rowsAffected += CardDao.DeleteParkCard(cardInfo.ParkCardInfo.CardNo);
             }
-            return num;
+            return rowsAffected;
         }
 
         public int DeleteParkCard(string cardNo)

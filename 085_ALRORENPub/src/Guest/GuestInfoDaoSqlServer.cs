@@ -201,8 +201,8 @@ namespace ALROREN.Pub.Guest
             }
             // tmp is never null here, because the early return above guarantees at least one
             // condition.
-            int num = Db.GetSingle<int>(string.Format("select COUNT(*) from Pub_ExamineUser where IsEnable=0 and ({0})",tmp));
-            return num == 0;
+            int count = Db.GetSingle<int>(string.Format("select COUNT(*) from Pub_ExamineUser where IsEnable=0 and ({0})",tmp));
+            return count == 0;
         }
     }
 }

@@ -69,9 +69,9 @@ namespace ALROREN.Park.Car
             var list = new List<CarInModel>();
             foreach (DataRow row in Query(sql, startDate).Rows)
             {
-                int flag = Get<int>(row, "InOutFlag");
-                var car = new CarInModel { InOutFlag = flag, SeqNo = Get<long>(row, "SeqNo"), LicensePlate = Get<string>(row, "LicensePlate") };
-                if (flag == 1)
+                int inOutFlag = Get<int>(row, "InOutFlag");
+                var car = new CarInModel { InOutFlag = inOutFlag, SeqNo = Get<long>(row, "SeqNo"), LicensePlate = Get<string>(row, "LicensePlate") };
+                if (inOutFlag == 1)
                 {
                     car.InDate = Get<DateTime>(row, "At");
                     car.InPhoto = Get<string>(row, "Photo");
