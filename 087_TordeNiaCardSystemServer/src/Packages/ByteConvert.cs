@@ -143,11 +143,11 @@ namespace TordeNia.CardSystem.Server.Packages
                 throw new Exception("uncorrect hex string");
             }
 
-            int num = data.Length / 2;
+            int byteCount = data.Length / 2;
 
             StringBuilder sb = new StringBuilder();
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < byteCount; i++)
             {
                 sb.Append(data.Substring(data.Length - (i + 1) * 2, 2));
             }

@@ -77,13 +77,13 @@ namespace TordeNia.CardSystem.Server.Packages
         public override void Insert(string message, string logOperator)
         {
             System.DateTime now = System.DateTime.Now;
-            string text = string.Format("{0}，{1}:{2}\r\n", now.ToString("HH:mm:ss"), logOperator, message);
-            string text2 = directoryRoot + now.ToString("yyyyMMdd") + ".txt";
+            string line = string.Format("{0}，{1}:{2}\r\n", now.ToString("HH:mm:ss"), logOperator, message);
+            string filePath = directoryRoot + now.ToString("yyyyMMdd") + ".txt";
             try
             {
-                using (StreamWriter streamWriter = new StreamWriter(text2, true, Encoding.Default))
+                using (StreamWriter streamWriter = new StreamWriter(filePath, true, Encoding.Default))
                 {
-                    streamWriter.Write(text);
+                    streamWriter.Write(line);
                 }
             }
             catch

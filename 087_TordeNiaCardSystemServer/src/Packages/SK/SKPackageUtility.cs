@@ -12,17 +12,17 @@ namespace TordeNia.CardSystem.Server.Packages.SK
         /// </summary>
         public static string GetOpenModeName(int type, int property)
         {
-            string text = "";
+            string label = "";
             switch (type)
             {
                 case 1:
-                    text += "IC卡";
+                    label += "IC卡";
                     break;
                 case 2:
-                    text += "APP ID";
+                    label += "APP ID";
                     break;
                 case 3:
-                    text += "二维码";
+                    label += "二维码";
                     break;
             }
             // The result text follows the type text with no separator, e.g. type 1 and property 2
@@ -30,25 +30,25 @@ namespace TordeNia.CardSystem.Server.Packages.SK
             switch (property)
             {
                 case 0:
-                    text += "正常通过";
+                    label += "正常通过";
                     break;
                 case 1:
-                    text += "不存在白名单";
+                    label += "不存在白名单";
                     break;
                 case 2:
-                    text += "超出截止时间";
+                    label += "超出截止时间";
                     break;
                 case 3:
-                    text += "未到有效时间";
+                    label += "未到有效时间";
                     break;
                 case 4:
-                    text += "超过访问次数";
+                    label += "超过访问次数";
                     break;
                 case 5:
-                    text += "温度异常";
+                    label += "温度异常";
                     break;
             }
-            return text;
+            return label;
         }
 
         /// <summary>
