@@ -289,9 +289,9 @@ namespace tordenia.CATone.Common
                 }
                 if (model.BackList != null)
                 {
-                    foreach (AreaParamsModel model2 in model.BackList)
+                    foreach (AreaParamsModel backArea in model.BackList)
                     {
-                        if (model2.AreaID == areaId)
+                        if (backArea.AreaID == areaId)
                         {
                             return model;
                         }
@@ -730,22 +730,22 @@ namespace tordenia.CATone.Common
             {
                 foreach (OrganizationModel model in organizationList)
                 {
-                    int num;
+                    int removedCount;
                     // A node's own AreaList is searched first; when the area is not in it, its
                     // children are searched next. The count returned is the number removed from
                     // the first node that had a match.
                     if ((model.AreaList != null) && (model.AreaList.Count > 0))
                     {
-                        num = model.AreaList.RemoveAll(a => a.AreaID == areaId);
-                        if (num > 0)
+                        removedCount = model.AreaList.RemoveAll(a => a.AreaID == areaId);
+                        if (removedCount > 0)
                         {
-                            return num;
+                            return removedCount;
                         }
                     }
-                    num = DeleteAreaFromOrganization(areaId, model.Children);
-                    if (num > 0)
+                    removedCount = DeleteAreaFromOrganization(areaId, model.Children);
+                    if (removedCount > 0)
                     {
-                        return num;
+                        return removedCount;
                     }
                 }
             }
@@ -759,7 +759,7 @@ namespace tordenia.CATone.Common
         public static void UpdateAreaListToCache()
         {
             List<AreaParamsModel> list = new List<AreaParamsModel>();
-            bool flag = false;
+            bool organizationsRefreshed = false;
             try
             {
                 CAToneAreaWebService webService = ObjectFactory.GetWebService<CAToneAreaWebService>();
@@ -772,10 +772,10 @@ namespace tordenia.CATone.Common
                         list.Add(item);
                         // Organizations are refreshed once, just before the first area is mapped,
                         // so all areas attach to the freshly loaded organization objects.
-                        if (!flag)
+                        if (!organizationsRefreshed)
                         {
                             UpdateOrganizationListToCache();
-                            flag = true;
+                            organizationsRefreshed = true;
                         }
                         MappingAreaToOrganization(item, _organizationListWithArea.ToArray());
                         AppUserUtil.SaveToCache(new AppUserInfo(item.AreaID, item.AppKey, item.AppSecret));
@@ -818,7 +818,7 @@ namespace tordenia.CATone.Common
                     return;
                 }
                 string organization = areaParams.Organization;
-                string str2 = "";
+                string oldOrganization = "";
                 AreaParamsModel model = null;
                 // An area not found in the cache is not added. The old settings stay null and the
                 // caches below are only updated from the new settings.
@@ -827,7 +827,7 @@ namespace tordenia.CATone.Common
                     if (_areaList[i].AreaID == areaParams.AreaID)
                     {
                         model = _areaList[i];
-                        str2 = model.Organization;
+                        oldOrganization = model.Organization;
                         _areaList[i] = areaParams;
                         break;
                     }
@@ -837,13 +837,13 @@ namespace tordenia.CATone.Common
                 {
                     organization = "";
                 }
-                if (str2 == null)
+                if (oldOrganization == null)
                 {
-                    str2 = "";
+                    oldOrganization = "";
                 }
                 // A changed organization moves the area, and an unchanged non-empty one replaces
                 // it: it is removed from the organization tree and mapped under the new one.
-                if (str2 != organization || organization != "")
+                if (oldOrganization != organization || organization != "")
                 {
                     DeleteAreaFromOrganization(areaParams.AreaID, _organizationListWithArea.ToArray());
                     MappingAreaToOrganization(areaParams, _organizationListWithArea.ToArray());
@@ -1006,8 +1006,8 @@ namespace tordenia.CATone.Common
                 if (organizationList[i].Children != null)
                 {
                     List<OrganizationModel> list = new List<OrganizationModel>(organizationList[i].Children);
-                    int num2 = DeleteOrganizationToCache(list, id);
-                    if (num2 > 0)
+                    int removed = DeleteOrganizationToCache(list, id);
+                    if (removed > 0)
                     {
                         organizationList[i].Children = list.ToArray();
                         return 1;
@@ -1102,19 +1102,19 @@ namespace tordenia.CATone.Common
                 return null;
             }
             OrganizationModel model = null;
-            foreach (OrganizationModel model2 in organizationList)
+            foreach (OrganizationModel organization in organizationList)
             {
-                if ((model2.ManageUserID == userId) || (model2.CreateOperID == userId))
+                if ((organization.ManageUserID == userId) || (organization.CreateOperID == userId))
                 {
-                    model = model2;
+                    model = organization;
                     break;
                 }
-                OrganizationModel model3 = GetOrganizationFromCache(model2.Children, userId);
-                if (model3 != null)
+                OrganizationModel found = GetOrganizationFromCache(organization.Children, userId);
+                if (found != null)
                 {
-                    model = model2.CloneExcludeChild();
+                    model = organization.CloneExcludeChild();
                     model.Children = new OrganizationModel[1];
-                    model.Children[0] = model3;
+                    model.Children[0] = found;
                     model.DisabledEdit = true;
                     break;
                 }
@@ -1146,17 +1146,17 @@ namespace tordenia.CATone.Common
                 return null;
             }
             OrganizationModel model = null;
-            foreach (OrganizationModel model2 in organizationList)
+            foreach (OrganizationModel organization in organizationList)
             {
-                if (model2.ID == id)
+                if (organization.ID == id)
                 {
-                    model = model2;
+                    model = organization;
                     break;
                 }
-                OrganizationModel model3 = GetOrganizationFromCache(model2.Children, id);
-                if (model3 != null)
+                OrganizationModel found = GetOrganizationFromCache(organization.Children, id);
+                if (found != null)
                 {
-                    model = model3;
+                    model = found;
                     break;
                 }
             }
@@ -1180,13 +1180,13 @@ namespace tordenia.CATone.Common
                 return null;
             }
             PaymentConfigModel model = null;
-            foreach (PaymentConfigModel model2 in areaParams.PaymentConfigs)
+            foreach (PaymentConfigModel config in areaParams.PaymentConfigs)
             {
                 // Returns the first config of the type, whether or not it is enabled; callers test
                 // IsEnabled themselves.
-                if (model2.PaySystem == payType)
+                if (config.PaySystem == payType)
                 {
-                    model = model2;
+                    model = config;
                     break;
                 }
             }
@@ -1202,32 +1202,32 @@ namespace tordenia.CATone.Common
             PaymentConfigModel wxConfig = null;
             PaymentConfigModel alipayConfig = null;
             PaymentConfigModel model = null;
-            foreach (PaymentConfigModel model2 in areaParams.PaymentConfigs)
+            foreach (PaymentConfigModel config in areaParams.PaymentConfigs)
             {
                 // Option2 is tested before IsEnabled, so Option2 XmPay and AliPay configs are
                 // picked up even when disabled. When several entries match the same branch, the
                 // last one in the array wins.
-                if (model2.Option2 && (model2.PaySystem == PayType.XmPay))
+                if (config.Option2 && (config.PaySystem == PayType.XmPay))
                 {
-                    wxConfig = model2;
+                    wxConfig = config;
                 }
-                else if (model2.Option2 && (model2.PaySystem == PayType.AliPay))
+                else if (config.Option2 && (config.PaySystem == PayType.AliPay))
                 {
-                    alipayConfig = model2;
+                    alipayConfig = config;
                 }
-                else if (model2.IsEnabled)
+                else if (config.IsEnabled)
                 {
-                    if (model2.PaySystem == PayType.UmsNoPsw)
+                    if (config.PaySystem == PayType.UmsNoPsw)
                     {
-                        model = model2;
+                        model = config;
                     }
-                    else if (model2.PaySystem == PayType.WxNopswPay)
+                    else if (config.PaySystem == PayType.WxNopswPay)
                     {
-                        model = model2;
+                        model = config;
                     }
-                    else if (model2.PaySystem == PayType.CcbPay)
+                    else if (config.PaySystem == PayType.CcbPay)
                     {
-                        model = model2;
+                        model = config;
                     }
                 }
             }
@@ -1538,13 +1538,13 @@ namespace tordenia.CATone.Common
         public static CatSysInfoSetModel GetSysInfoSet()
         {
             bool lockTaken = false;
-            object obj2 = null;
+            object lockObject = null;
             try
             {
                 // Explicit form of a lock statement. lockTaken tells the finally block whether
                 // Exit is owed. The lock is held during the web service call, so concurrent first
                 // callers wait for one fetch instead of each fetching.
-                Monitor.Enter(obj2 = _lockCatSysInfoSetModel, ref lockTaken);
+                Monitor.Enter(lockObject = _lockCatSysInfoSetModel, ref lockTaken);
                 // Refetches on every call while the cache is null or has no ConfigList. After a
                 // failed fetch the previous value, possibly null, is returned and the next call
                 // tries again.
@@ -1582,7 +1582,7 @@ namespace tordenia.CATone.Common
             {
                 if (lockTaken)
                 {
-                    Monitor.Exit(obj2);
+                    Monitor.Exit(lockObject);
                 }
             }
         }
@@ -1676,14 +1676,14 @@ namespace tordenia.CATone.Common
 
         public static bool UpdateCatSysInfoSet(CatSysInfoSetModel catSysInfoSet)
         {
-            bool flag = false;
+            bool updated = false;
             try
             {
                 CAToneSysInfoSetWebService webService = ObjectFactory.GetWebService<CAToneSysInfoSetWebService>();
                 ResResult result = webService.UpdateSysInfoSet(catSysInfoSet);
                 if (result.ErrCode == 0)
                 {
-                    flag = true;
+                    updated = true;
                     _catSysInfoSet = catSysInfoSet;
                     // The cache and the WX token settings change only after the service accepts
                     // the update (ErrCode 0). On failure or exception the old settings stay and
@@ -1699,7 +1699,7 @@ namespace tordenia.CATone.Common
             {
                 Logger.GetRoot().Error("更新车安通系统配置时出现错误", exception);
             }
-            return flag;
+            return updated;
         }
 
         private static void RedirectUrl(bool includeCurrUrl, string newUrl, bool isAdmin, bool appendParkID = false)
@@ -2112,11 +2112,11 @@ namespace tordenia.CATone.Common
             // Joins with "&" when the resolved URL already has a query. Example: a resolved
             // "/x.aspx?id=5" with ClientSystem 2 and parameters "old=%2Fy" becomes
             // "/x.aspx?id=5&from=2&old=%2Fy".
-            string text = relativeUrl.IndexOf("?") < 0 ? "?" : "&";
+            string query = relativeUrl.IndexOf("?") < 0 ? "?" : "&";
             ClientSystem cs = isAdmin ? ClientSystem.Admin : ClientSystem;
             // ToString("D") writes the enum's numeric value, which is the form the ClientSystem
             // getter parses back from "from".
-            text = text + "from=" + cs.ToString("D") + (string.IsNullOrEmpty(parameters) ? string.Empty : "&" + parameters);
+            query = query + "from=" + cs.ToString("D") + (string.IsNullOrEmpty(parameters) ? string.Empty : "&" + parameters);
 
             if (appendParkID)
             {
@@ -2124,7 +2124,7 @@ namespace tordenia.CATone.Common
                 // links keep the park across the redirect.
                 if (!String.IsNullOrEmpty(HttpContext.Current.Request.QueryString["a"]))
                 {
-                    text += string.Format("&a={0}", HttpContext.Current.Request.QueryString["a"]);
+                    query += string.Format("&a={0}", HttpContext.Current.Request.QueryString["a"]);
                 }
             }
 
@@ -2133,12 +2133,12 @@ namespace tordenia.CATone.Common
             // that case.
             if ((cs == ClientSystem.AliPay) && AppUtil.IsEnabledAlipaySession)
             {
-                relativeUrl = url + text;
+                relativeUrl = url + query;
                 relativeUrl = AlipayMenu.CreateUrl(HttpHelper.FixUrl(relativeUrl), null, false);
             }
             else
             {
-                relativeUrl = relativeUrl + text;
+                relativeUrl = relativeUrl + query;
             }
             return relativeUrl;
         }
@@ -2452,10 +2452,10 @@ namespace tordenia.CATone.Common
         public static CatSysInfoSetModel GetSysMonInfo()
         {
             bool lockTaken = false;
-            object obj2 = null;
+            object lockObject = null;
             try
             {
-                Monitor.Enter(obj2 = _lockSysMonInfo, ref lockTaken);
+                Monitor.Enter(lockObject = _lockSysMonInfo, ref lockTaken);
                 // Same retry rule as GetSysInfoSet: a null cache or ConfigList is fetched again on
                 // each call.
                 if ((_sysMonInfo == null) || (_sysMonInfo.ConfigList == null))
@@ -2480,7 +2480,7 @@ namespace tordenia.CATone.Common
             {
                 if (lockTaken)
                 {
-                    Monitor.Exit(obj2);
+                    Monitor.Exit(lockObject);
                 }
             }
         }
@@ -2533,22 +2533,22 @@ namespace tordenia.CATone.Common
 
         public static bool UpdateSysMonInfo(CatSysInfoSetModel sysMonInfo)
         {
-            bool flag = false;
+            bool updated = false;
             try
             {
                 CAToneSysInfoSetWebService webService = ObjectFactory.GetWebService<CAToneSysInfoSetWebService>();
                 ResResult result = webService.UpdateMonInfoSet(sysMonInfo);
                 if (result.ErrCode == 0)
                 {
-                    flag = true;
+                    updated = true;
                     // After the service accepts the update, a copy converted to the local types is
                     // also pushed to the local service's cache.
                     _sysMonInfo = sysMonInfo;
                     tordenia.os.CATone.SysInfoSet.CatSysInfoSetModel logItem = new tordenia.os.CATone.SysInfoSet.CatSysInfoSetModel();
                     logItem.ConfigList = new List<tordenia.os.Pub.SysInfoSet.SysInfoSetModel>();
-                    foreach (SysInfoSetModel model2 in _sysMonInfo.ConfigList)
+                    foreach (SysInfoSetModel setting in _sysMonInfo.ConfigList)
                     {
-                        logItem.ConfigList.Add(new tordenia.os.Pub.SysInfoSet.SysInfoSetModel(model2.SysType, model2.ItemName, model2.ItemValue));
+                        logItem.ConfigList.Add(new tordenia.os.Pub.SysInfoSet.SysInfoSetModel(setting.SysType, setting.ItemName, setting.ItemValue));
                     }
                     SysInfoSetService service = ObjectFactory.GetService<SysInfoSetService>();
                     service.UpdateMonInfoSetCacheOnly(logItem);
@@ -2558,7 +2558,7 @@ namespace tordenia.CATone.Common
             {
                 Logger.GetRoot().Error("更新系统监控配置时出现错误", exception);
             }
-            return flag;
+            return updated;
         }
     }
 }

@@ -113,34 +113,34 @@ namespace tordenia.CATone.Common
                     {
                         continue;
                     }
-                    bool flag = false;
+                    bool updated = false;
                     try
                     {
                         switch (orderCounter.Order.PayType)
                         {
                             case PayType.BCM:
-                                flag = this.UpdateBcmData(orderCounter.Order);
+                                updated = this.UpdateBcmData(orderCounter.Order);
                                 break;
                             case PayType.Cmb:
-                                flag = this.UpdateCmbData(orderCounter.Order);
+                                updated = this.UpdateCmbData(orderCounter.Order);
                                 break;
 
                             case PayType.SandPay:
-                                flag = this.UpdateSandPayData(orderCounter.Order);
+                                updated = this.UpdateSandPayData(orderCounter.Order);
                                 break;
 
                             case PayType.Allinpay:
-                                flag = this.UpdateAllinPayData(orderCounter.Order);
+                                updated = this.UpdateAllinPayData(orderCounter.Order);
                                 break;
                             case PayType.CmbMchorders:
-                                flag = this.UpdateCmbMchordersPayData(orderCounter.Order);
+                                updated = this.UpdateCmbMchordersPayData(orderCounter.Order);
 
                                 break;
                             case PayType.Icbc:
-                                flag = this.UpdateIcbcPayData(orderCounter.Order);
+                                updated = this.UpdateIcbcPayData(orderCounter.Order);
                                 break;
                             default:
-                                flag = this.UpdateData(orderCounter.Order);
+                                updated = this.UpdateData(orderCounter.Order);
                                 break;
                         }
                     }
@@ -149,7 +149,7 @@ namespace tordenia.CATone.Common
                         Logger.GetRoot().Error(string.Format("更新订单信息【AreaID={0},OrderNo={1},Date={2}】时出现错误",
                             orderCounter.Order.AreaID, orderCounter.Order.OrderNo, DateUtil.Format(orderCounter.Order.CDateTime)), ex);
                     }
-                    if (!flag)
+                    if (!updated)
                     {
                         lock (_queue)
                         {
@@ -222,7 +222,7 @@ namespace tordenia.CATone.Common
                 Logger.GetRoot().Error(string.Format("从数据库获取最新的订单信息时出现错误[{0}]:{1}", order.OrderNo, result.ErrMsg));
                 return false;
             }
-            bool flag = false;
+            bool updated = false;
             try
             {
                 if (!string.IsNullOrEmpty(response.Body.OrderTrans[0].PayTime))
@@ -253,7 +253,7 @@ namespace tordenia.CATone.Common
                 if (ret.ErrCode==0)
                 {
                          Logger.GetRoot().Info(string.Format("中国银行支付结果查询，更新订单成功【{0}】。", order.OrderNo));
-                flag = true;
+                updated = true;
                 }
                 else 
                 {
@@ -264,7 +264,7 @@ namespace tordenia.CATone.Common
             {
                 Logger.GetRoot().Error(string.Format("中国银行支付结果查询，更新订单[{0}]时出现异常。", order.OrderNo), ex);
             }
-            return flag;
+            return updated;
 
         }
 
@@ -329,7 +329,7 @@ namespace tordenia.CATone.Common
                 Logger.GetRoot().Error(string.Format("从数据库获取最新的订单信息时出现错误[{0}]:{1}", order.OrderNo, result.ErrMsg));
                 return false;
             }
-            bool flag = false;
+            bool updated = false;
             try
             {
                     order.TradeTime = DateTime.Now;
@@ -351,14 +351,14 @@ namespace tordenia.CATone.Common
                 }
                 if (ret.ErrCode == 0)
                 {
-                    flag = true;
+                    updated = true;
                 }
             }
             catch (Exception ex)
             {
                 Logger.GetRoot().Error(string.Format("交通银行支付结果查询，更新订单[{0}]时出现异常。", order.OrderNo), ex);
             }
-            return flag;
+            return updated;
 
         }
 
@@ -420,7 +420,7 @@ namespace tordenia.CATone.Common
                 Logger.GetRoot().Error(string.Format("从数据库获取最新的订单信息时出现错误[{0}]:{1}", order.OrderNo, result.ErrMsg));
                 return false;
             }
-            bool flag = false;
+            bool updated = false;
             try
             {
                 if (!string.IsNullOrEmpty(response.TradeTime))
@@ -450,7 +450,7 @@ namespace tordenia.CATone.Common
                 }
                 if (ret.ErrCode==0)
                 {
-                    flag = true;
+                    updated = true;
                 }
             }
             catch (Exception ex)
@@ -459,7 +459,7 @@ namespace tordenia.CATone.Common
                     string.Format("招商银行支付结果查询，更新订单[{0}]时出现异常。", order.OrderNo),
                     ex);
             }
-            return flag;
+            return updated;
 
         }
 
@@ -536,7 +536,7 @@ namespace tordenia.CATone.Common
                 Logger.GetRoot().Error(string.Format("从数据库获取最新的订单信息时出现错误[{0}]:{1}", order.OrderNo, result.ErrMsg));
                 return false;
             }
-            bool flag = false;
+            bool updated = false;
             try
             {
                 if (!string.IsNullOrEmpty(response2.SuccessTime))
@@ -567,7 +567,7 @@ namespace tordenia.CATone.Common
 
                 if (ret.ErrCode == 0)
                 {
-                    flag = true;
+                    updated = true;
                 }
             }
             catch (Exception ex)
@@ -576,7 +576,7 @@ namespace tordenia.CATone.Common
                     string.Format("杉德支付结果查询，更新订单[{0}]时出现异常。", order.OrderNo),
                     ex);
             }
-            return flag;
+            return updated;
 
         }
 
@@ -633,7 +633,7 @@ namespace tordenia.CATone.Common
                 Logger.GetRoot().Error(string.Format("从数据库获取最新的订单信息时出现错误[{0}]:{1}", order.OrderNo, result.ErrMsg));
                 return false;
             }
-            bool flag = false;
+            bool updated = false;
             try
             {
                 if (!string.IsNullOrEmpty(response.Fintime))
@@ -657,7 +657,7 @@ namespace tordenia.CATone.Common
 
                 if (ret.ErrCode == 0)
                 {
-                    flag = true;
+                    updated = true;
                 }
             }
             catch (Exception ex)
@@ -666,7 +666,7 @@ namespace tordenia.CATone.Common
                     string.Format("通联支付结果查询，更新订单[{0}]时出现异常。", order.OrderNo),
                     ex);
             }
-            return flag;
+            return updated;
 
         }
 
@@ -735,7 +735,7 @@ namespace tordenia.CATone.Common
                 Logger.GetRoot().Error(string.Format("从数据库获取最新的订单信息时出现错误[{0}]:{1}", order.OrderNo, result.ErrMsg));
                 return false;
             }
-            bool flag = false;
+            bool updated = false;
             try
             {
                 if (!string.IsNullOrEmpty(response.EndDate) && !string.IsNullOrEmpty(response.EndTime))
@@ -758,7 +758,7 @@ namespace tordenia.CATone.Common
 
                 if (ret.ErrCode == 0)
                 {
-                    flag = true;
+                    updated = true;
                 }
             }
             catch (Exception ex)
@@ -767,7 +767,7 @@ namespace tordenia.CATone.Common
                     string.Format("招商银行聚合支付结果查询，更新订单[{0}]时出现异常。", order.OrderNo),
                     ex);
             }
-            return flag;
+            return updated;
         }
 
 
@@ -843,7 +843,7 @@ namespace tordenia.CATone.Common
                 Logger.GetRoot().Error(string.Format("从数据库获取最新的订单信息时出现错误[{0}]:{1}", order.OrderNo, result.ErrMsg));
                 return false;
             }
-            bool flag = false;
+            bool updated = false;
             try
             {
                 if (response != null && !string.IsNullOrEmpty(response.ResponseBizContent.PayTime))
@@ -866,7 +866,7 @@ namespace tordenia.CATone.Common
 
                 if (ret.ErrCode == 0)
                 {
-                    flag = true;
+                    updated = true;
                 }
             }
             catch (Exception ex)
@@ -875,7 +875,7 @@ namespace tordenia.CATone.Common
                     string.Format("工商银行线上POS消费查询，更新订单[{0}]时出现异常。", order.OrderNo),
                     ex);
             }
-            return flag;
+            return updated;
         }
     }
 }
