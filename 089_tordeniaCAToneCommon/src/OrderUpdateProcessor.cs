@@ -470,8 +470,8 @@ namespace tordenia.CATone.Common
                 return true;
             }
             string orderNo = "";
-            SandPayResponse response1 = null;
-            SandPayTradeQueryResponse response2 = null;
+            SandPayResponse queryResponse = null;
+            SandPayTradeQueryResponse tradeQuery = null;
 
             Logger.GetRoot().Debug(string.Format("正在检查订单信息【AreaID={0},OrderNo={1},Date={2},总数={3},剩余数={4}】",
                 order.AreaID, order.OrderNo, DateUtil.Format(order.CDateTime), _orderUpdateManager == null ? 0 : _orderUpdateManager.RecordTotal, Count));
@@ -482,14 +482,14 @@ namespace tordenia.CATone.Common
                 PaymentConfigModel config = AppUtil.GetPaymentConfig(area, PayType.SandPay);
                 Logger.GetRoot().Info("杉德支付更新订单状态中查询的支付配置信息PayAccount=" + config.PayAccount);
                 SandPayService service = ObjectFactory.GetService<SandPayService>();
-                response1 = service.SandQuery(config.PayAccount, config.PartnerID, order.OrderNo, order.CDateTime.ToString("yyyyMMddHHmmss"), config.PrivateRsaKey, config.PaySysPublicKey);
+                queryResponse = service.SandQuery(config.PayAccount, config.PartnerID, order.OrderNo, order.CDateTime.ToString("yyyyMMddHHmmss"), config.PrivateRsaKey, config.PaySysPublicKey);
 
-                if (response1.Code!= "200"||string.IsNullOrEmpty(response1.Data))
+                if (queryResponse.Code!= "200"||string.IsNullOrEmpty(queryResponse.Data))
                 {
                     return false;
                 }
 
-                response2 = ObjectFactory.JsonDeserialize<SandPayTradeQueryResponse>(response1.Data);
+                tradeQuery = ObjectFactory.JsonDeserialize<SandPayTradeQueryResponse>(queryResponse.Data);
             }
             catch (Exception ex)
             {
@@ -498,16 +498,16 @@ namespace tordenia.CATone.Common
                                   order.AreaID, order.OrderNo, DateUtil.Format(order.CDateTime)),
                     ex);
             }
-            if (response2 == null)
+            if (tradeQuery == null)
             {
                 return false;
             }
 
 
             //已撤销、预授权或已退款的订单直接返回成功
-            if (response2.IsCancel=="true"
-                || response2.IsFundAuthPay == "true"
-                || response2.IsRefund == "true")
+            if (tradeQuery.IsCancel=="true"
+                || tradeQuery.IsFundAuthPay == "true"
+                || tradeQuery.IsRefund == "true")
             {
                 return true;
             }
@@ -515,7 +515,7 @@ namespace tordenia.CATone.Common
 
 
             //支付中
-            if (string.IsNullOrEmpty(response2.BankTrxNo) || string.IsNullOrEmpty(response2.SuccessTime))
+            if (string.IsNullOrEmpty(tradeQuery.BankTrxNo) || string.IsNullOrEmpty(tradeQuery.SuccessTime))
             {
 
                 return false;
@@ -539,20 +539,20 @@ namespace tordenia.CATone.Common
             bool updated = false;
             try
             {
-                if (!string.IsNullOrEmpty(response2.SuccessTime))
+                if (!string.IsNullOrEmpty(tradeQuery.SuccessTime))
                 {
                     order.TradeTime =
-                        DateUtil.FromLongText(response2.SuccessTime);
+                        DateUtil.FromLongText(tradeQuery.SuccessTime);
                 }
                 else
                 {
                     order.TradeTime = DateTime.Now;
                 }
-                order.TradeNo = response2.PlatTrxNo;
+                order.TradeNo = tradeQuery.PlatTrxNo;
                 order.PayType = PayType.SandPay;
                 CAToneOrderWebService orderWebService = ObjectFactory.GetWebService<CAToneOrderWebService>();
                 ResResult ret = null;
-                if (!string.IsNullOrEmpty(response2.BankTrxNo) && !string.IsNullOrEmpty(response2.SuccessTime))
+                if (!string.IsNullOrEmpty(tradeQuery.BankTrxNo) && !string.IsNullOrEmpty(tradeQuery.SuccessTime))
                 {
                     order.Status = OrderStatus.Payed;
                     Logger.GetRoot().Info(string.Format("杉德支付结果查询，正在向系统确认缴费成功【{0}】......", order.OrderNo));
