@@ -64,27 +64,27 @@ namespace tordenia.os.Custom
 			try
 			{
 				BookingOrderService service = ObjectFactory.GetService<BookingOrderService>();
-				int num = 0;
+				int savedCount = 0;
 				foreach (BookingOrderModel val in resResult.List)
 				{
 					// Records are matched by license plate. An existing match keeps its original
 					// creation time and is updated; otherwise a new record is added.
 					BookingOrderModel bookingOderByLicensePlate = service.GetBookingOderByLicensePlate(val.Credential);
-					bool flag = false;
+					bool saved = false;
 					try
 					{
 						if (bookingOderByLicensePlate != null)
 						{
 							val.CDateTime = bookingOderByLicensePlate.CDateTime;
-							flag = service.UpdateBookingOrderByLP(val);
+							saved = service.UpdateBookingOrderByLP(val);
 						}
 						else
 						{
-							flag = service.AddBookingOrder(val);
+							saved = service.AddBookingOrder(val);
 						}
-						if (flag)
+						if (saved)
 						{
-							num++;
+							savedCount++;
 							Logger.GetRoot().Info(string.Format("保存停车预约记录【{0},{1}】成功。", val.OrderNo, val.Credential));
 						}
 						else
@@ -100,7 +100,7 @@ namespace tordenia.os.Custom
 
 				// The summary reports successes and failures, and the result is ErrCode 0 even if
 				// every record failed.
-				resResult = new ResResult(0, string.Format("{0}成功，{1}失败。", num, resResult.List.Count - num), null);
+				resResult = new ResResult(0, string.Format("{0}成功，{1}失败。", savedCount, resResult.List.Count - savedCount), null);
 			}
 			catch (Exception exception2)
 			{

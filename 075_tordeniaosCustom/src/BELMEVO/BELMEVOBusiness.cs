@@ -22,31 +22,31 @@ namespace tordenia.os.Custom.BELMEVO
             // The response object is always returned, so callers must check returnState instead of
             // relying on exceptions.
             ResponseAllBaseInfo responseAllBaseInfo = new ResponseAllBaseInfo();
-            // text stays empty if the remote call throws, so the failure log then records an empty
+            // responseJson stays empty if the remote call throws, so the failure log then records an empty
             // received payload.
-            string text = "";
+            string responseJson = "";
             try
             {
-                var request2 = new sysSynchroGetOrgBaseInfoContext
+                var context = new sysSynchroGetOrgBaseInfoContext
                 {
                     returnOrgType = request.returnOrgType,
                     returnType = request.returnType
                 };
                 // A new client is created for each call and not closed or disposed here.
                 SysSynchroGetOrgWebServiceClient sGOWSC = new SysSynchroGetOrgWebServiceClient();
-                sysSynchroOrgResult sysSynchroOrgResult = sGOWSC.getElementsBaseInfo(request2);
+                sysSynchroOrgResult sysSynchroOrgResult = sGOWSC.getElementsBaseInfo(context);
                 responseAllBaseInfo.count = sysSynchroOrgResult.count;
                 responseAllBaseInfo.message = sysSynchroOrgResult.message;
                 responseAllBaseInfo.returnState = sysSynchroOrgResult.returnState;
                 responseAllBaseInfo.timeStamp = sysSynchroOrgResult.timeStamp;
-                text = Newtonsoft.Json.JsonConvert.SerializeObject(sysSynchroOrgResult);
+                responseJson = Newtonsoft.Json.JsonConvert.SerializeObject(sysSynchroOrgResult);
                 // Only a returnState of 2 is treated as success; any other value is logged along
                 // with the full request and response.
                 if (responseAllBaseInfo.returnState != 2)
                 {
                     Logger.GetRoot().Info("获取所有机构基本信息（getElementsBaseInfo）错误.");
                     Logger.GetRoot().Info("请求的数据:" + Newtonsoft.Json.JsonConvert.SerializeObject(request));
-                    Logger.GetRoot().Info("接收到数据:" + text);
+                    Logger.GetRoot().Info("接收到数据:" + responseJson);
                 }
             }
             catch (Exception ex)
@@ -57,7 +57,7 @@ namespace tordenia.os.Custom.BELMEVO
                 responseAllBaseInfo.message = ex.Message;
                 Logger.GetRoot().Info(string.Format("获取所有机构基本信息（getElementsBaseInfo）错误.{0}.", ex.Message));
                 Logger.GetRoot().Error(string.Format("请求的数据:{0} ", Newtonsoft.Json.JsonConvert.SerializeObject(request)));
-                Logger.GetRoot().Error("接收到数据:" + text, ex);
+                Logger.GetRoot().Error("接收到数据:" + responseJson, ex);
             }
             return responseAllBaseInfo;
         }
@@ -69,29 +69,29 @@ namespace tordenia.os.Custom.BELMEVO
         public ResponseUpdatedInfo GetUpdatedElements(RequestUpdatedInfo request)
         {
             ResponseUpdatedInfo responseUpdatedInfo = new ResponseUpdatedInfo();
-            string text = "";
+            string responseJson = "";
             try
             {
-                var request2 = new sysSynchroGetOrgInfoContext
+                var context = new sysSynchroGetOrgInfoContext
                 {
                     returnOrgType = request.returnOrgType,
                     beginTimeStamp = request.beginTimeStamp,
                     count = request.count
                 };
                 SysSynchroGetOrgWebServiceClient _sGOWSC = new SysSynchroGetOrgWebServiceClient();
-                sysSynchroOrgResult sysSynchroOrgResult = _sGOWSC.getUpdatedElements(request2);
+                sysSynchroOrgResult sysSynchroOrgResult = _sGOWSC.getUpdatedElements(context);
                 // Only the count, message, state and timestamp are copied back, so any other
                 // fields in the remote result reach the caller only inside the logged JSON.
                 responseUpdatedInfo.count = sysSynchroOrgResult.count;
                 responseUpdatedInfo.message = sysSynchroOrgResult.message;
                 responseUpdatedInfo.returnState = sysSynchroOrgResult.returnState;
                 responseUpdatedInfo.timeStamp = sysSynchroOrgResult.timeStamp;
-                text = Newtonsoft.Json.JsonConvert.SerializeObject(sysSynchroOrgResult);
+                responseJson = Newtonsoft.Json.JsonConvert.SerializeObject(sysSynchroOrgResult);
                 if (responseUpdatedInfo.returnState != 2)
                 {
                     Logger.GetRoot().Info(" 获取需要更新的组织架构信息（getUpdatedElements）错误.");
                     Logger.GetRoot().Info("请求的数据:" + Newtonsoft.Json.JsonConvert.SerializeObject(request));
-                    Logger.GetRoot().Info("接收到数据:" + text);
+                    Logger.GetRoot().Info("接收到数据:" + responseJson);
                 }
             }
             catch (Exception ex)
@@ -100,7 +100,7 @@ namespace tordenia.os.Custom.BELMEVO
                 responseUpdatedInfo.message = ex.Message;
                 Logger.GetRoot().Info(string.Format(" 获取需要更新的组织架构信息（getUpdatedElements）错误.{0}.", ex.Message));
                 Logger.GetRoot().Error(string.Format("请求的数据:{0} ", Newtonsoft.Json.JsonConvert.SerializeObject(request)));
-                Logger.GetRoot().Error("接收到数据:" + text, ex);
+                Logger.GetRoot().Error("接收到数据:" + responseJson, ex);
             }
             return responseUpdatedInfo;
         }
@@ -112,10 +112,10 @@ namespace tordenia.os.Custom.BELMEVO
         public ResponsePagingUpdatedInfo GetUpdatedElementsByToken(RequestPagingUpdatedInfo request)
         {
             ResponsePagingUpdatedInfo responsePagingUpdatedInfo = new ResponsePagingUpdatedInfo();
-            string text = "";
+            string responseJson = "";
             try
             {
-                var request2 = new sysSynchroGetOrgInfoTokenContext
+                var context = new sysSynchroGetOrgInfoTokenContext
                 {
                     returnOrgType = request.returnOrgType,
                     beginTimeStamp = request.beginTimeStamp,
@@ -124,19 +124,19 @@ namespace tordenia.os.Custom.BELMEVO
                     token = request.token
                 };
                 SysSynchroGetOrgWebServiceClient _sGOWSC = new SysSynchroGetOrgWebServiceClient();
-                sysSynchroOrgTokenResult sysSynchroOrgTokenResult = _sGOWSC.getUpdatedElementsByToken(request2);
+                sysSynchroOrgTokenResult sysSynchroOrgTokenResult = _sGOWSC.getUpdatedElementsByToken(context);
                 responsePagingUpdatedInfo.count = sysSynchroOrgTokenResult.count;
                 responsePagingUpdatedInfo.message = sysSynchroOrgTokenResult.message;
                 responsePagingUpdatedInfo.returnState = sysSynchroOrgTokenResult.returnState;
                 // The paging token returned here is copied back so the caller can request the next
                 // page with it; no timestamp is copied in this method.
                 responsePagingUpdatedInfo.token = sysSynchroOrgTokenResult.token;
-                text = Newtonsoft.Json.JsonConvert.SerializeObject(sysSynchroOrgTokenResult);
+                responseJson = Newtonsoft.Json.JsonConvert.SerializeObject(sysSynchroOrgTokenResult);
                 if (responsePagingUpdatedInfo.returnState != 2)
                 {
                     Logger.GetRoot().Info("分页获取需要更新的组织架构信息（getUpdatedElementsByToken）错误.");
                     Logger.GetRoot().Info("请求的数据:" + Newtonsoft.Json.JsonConvert.SerializeObject(request));
-                    Logger.GetRoot().Info("接收到数据:" + text);
+                    Logger.GetRoot().Info("接收到数据:" + responseJson);
                 }
             }
             catch (Exception ex)
@@ -145,7 +145,7 @@ namespace tordenia.os.Custom.BELMEVO
                 responsePagingUpdatedInfo.message = ex.Message;
                 Logger.GetRoot().Info(string.Format("分页获取需要更新的组织架构信息（getUpdatedElementsByToken）错误.{0}.", ex.Message));
                 Logger.GetRoot().Error(string.Format("请求的数据:{0} ", Newtonsoft.Json.JsonConvert.SerializeObject(request)));
-                Logger.GetRoot().Error("接收到数据:" + text, ex);
+                Logger.GetRoot().Error("接收到数据:" + responseJson, ex);
             }
             return responsePagingUpdatedInfo;
         }
@@ -157,12 +157,12 @@ namespace tordenia.os.Custom.BELMEVO
         public ResponseAttendance AddAttend(RequestAttendance request)
         {
             ResponseAttendance responseGetData = new ResponseAttendance();
-            string text = "";
+            string responseJson = "";
             try
             {
                 // datas and others are passed through unchanged, so their format is whatever the
                 // attendance service expects.
-                var request2 = new sysAttendAddContext
+                var context = new sysAttendAddContext
                 {
                     appName = request.appName,
                     dataType = request.dataType,
@@ -170,15 +170,15 @@ namespace tordenia.os.Custom.BELMEVO
                     others = request.others
                 };
                 SysAttendWebServiceClient _svc = new SysAttendWebServiceClient();
-                sysAttendResult sysAttendResult = _svc.addAttend(request2);
+                sysAttendResult sysAttendResult = _svc.addAttend(context);
                 responseGetData.message = sysAttendResult.message;
                 responseGetData.returnState = sysAttendResult.returnState;
-                text = Newtonsoft.Json.JsonConvert.SerializeObject(sysAttendResult);
+                responseJson = Newtonsoft.Json.JsonConvert.SerializeObject(sysAttendResult);
                 if (responseGetData.returnState != 2)
                 {
                     Logger.GetRoot().Info(" 增加考勤记录（AddAttend）错误.");
                     Logger.GetRoot().Info("请求的数据:" + Newtonsoft.Json.JsonConvert.SerializeObject(request));
-                    Logger.GetRoot().Info("接收到数据:" + text);
+                    Logger.GetRoot().Info("接收到数据:" + responseJson);
                 }
             }
             catch (Exception ex)
@@ -189,7 +189,7 @@ namespace tordenia.os.Custom.BELMEVO
                 // came from AddAttend.
                 Logger.GetRoot().Info(string.Format(" 获取需要更新的组织架构信息（AddAttend）错误.{0}.", ex.Message));
                 Logger.GetRoot().Error(string.Format("请求的数据:{0} ", Newtonsoft.Json.JsonConvert.SerializeObject(request)));
-                Logger.GetRoot().Error("接收到数据:" + text, ex);
+                Logger.GetRoot().Error("接收到数据:" + responseJson, ex);
             }
             return responseGetData;
         }

@@ -32,27 +32,27 @@ namespace tordenia.os.Custom.BRIROTIA
 
 		private string GetPath(string paramTypeName)
 		{
-			string text = "";
+			string action = "";
 			if (paramTypeName != null)
 			{
 				if (paramTypeName == "AreaInfoParam")
 				{
-					text = "PostAreaInfo";
+					action = "PostAreaInfo";
 				}
 				else if (paramTypeName == "ParkingSpaceParam")
 				{
-					text = "PostFreeParkingSpace";
+					action = "PostFreeParkingSpace";
 				}
 				else if (paramTypeName == "CarInParam")
 				{
-					text = "PostCarInInfo";
+					action = "PostCarInInfo";
 				}
 				else if (paramTypeName == "CarOutParam")
 				{
-					text = "PostPayDetail";
+					action = "PostPayDetail";
 				}
 			}
-			return BRIROTIAConfig.Server + text;
+			return BRIROTIAConfig.Server + action;
 		}
 
 		private T GetResultOBJ<T, V>(V parm) where T : BaseResModel, new()
@@ -60,19 +60,19 @@ namespace tordenia.os.Custom.BRIROTIA
 			T val = new T();
 			try
 			{
-				string text = "";
+				string json = "";
 				if (parm != null)
 				{
-					text = ObjectFactory.JsonSerialize<V>(parm);
+					json = ObjectFactory.JsonSerialize<V>(parm);
 				}
 				string path = GetPath(typeof(V).Name);
 				string name = new StackTrace(fNeedFileInfo: true).GetFrame(1).GetMethod().Name;
-				Logger.Log.Info("url:" + path + ", send ->" + name + " : " + text ?? "");
+				Logger.Log.Info("url:" + path + ", send ->" + name + " : " + json ?? "");
 				WebHeaderCollection webHeaderCollection = new WebHeaderCollection();
 				webHeaderCollection.Add("X-HW-ID", BRIROTIAConfig.X_HW_ID);
 				webHeaderCollection.Add("X-HW-APPKEY", BRIROTIAConfig.X_HW_APPKEY);
-				string text2 = SecurityUtil.EncryptBy3Des(text, BRIROTIAConfig.Key, BRIROTIAConfig.IV);
-				string data = $"{{\"data\":\"{text2}\"}}";
+				string encrypted = SecurityUtil.EncryptBy3Des(json, BRIROTIAConfig.Key, BRIROTIAConfig.IV);
+				string data = $"{{\"data\":\"{encrypted}\"}}";
 				HttpWebResponse res = HttpHelper.CreatePostHttpResponse(path, data, 10000, "application/json", null, null, webHeaderCollection);
 				string responseString = HttpHelper.GetResponseString(res);
 				Logger.Log.Info("recieve -> " + name + " : " + responseString);
@@ -226,8 +226,8 @@ namespace tordenia.os.Custom.BRIROTIA
 			BookingOrderModel bookingOderOrderNo = bookingService.GetBookingOderByOrderNo(bookingOrderModel.OrderNo);
 			if (bookingOderOrderNo == null || bookingOderOrderNo.Status >= 2)
 			{
-				bool flag = ((bookingOderOrderNo == null) ? bookingService.AddBookingOrder(bookingOrderModel) : bookingService.UpdateBookingOrder(bookingOrderModel));
-				if (flag)
+				bool saved = ((bookingOderOrderNo == null) ? bookingService.AddBookingOrder(bookingOrderModel) : bookingService.UpdateBookingOrder(bookingOrderModel));
+				if (saved)
 				{
 					bookingAddResModel.bookId = bookingOrderModel.OrderNo;
 					resModel.resCode = "0";
@@ -303,8 +303,8 @@ namespace tordenia.os.Custom.BRIROTIA
 				BookingOrderModel bookingOderOrderNo = bookingService.GetBookingOderByOrderNo(bookingOrderModel.OrderNo);
 				if (bookingOderOrderNo == null || bookingOderOrderNo.Status >= 2)
 				{
-					bool flag = ((bookingOderOrderNo == null) ? bookingService.AddBookingOrder(bookingOrderModel) : bookingService.UpdateBookingOrder(bookingOrderModel));
-					if (flag)
+					bool saved = ((bookingOderOrderNo == null) ? bookingService.AddBookingOrder(bookingOrderModel) : bookingService.UpdateBookingOrder(bookingOrderModel));
+					if (saved)
 					{
 						bookingBatchAddModel.bookId = bookingOrderModel.OrderNo;
 						bookingBatchAddModel.plateNo = bookingOrderModel.Credential;
@@ -385,8 +385,8 @@ namespace tordenia.os.Custom.BRIROTIA
 				{
 					bookingOrderModel.InOutCount = tempBook.InOutCount;
 				}
-				bool flag = bookingService.UpdateBookingOrder(bookingOrderModel);
-				if (flag)
+				bool updated = bookingService.UpdateBookingOrder(bookingOrderModel);
+				if (updated)
 				{
 					bookingUpdateResModel.bookId = bookingOrderModel.OrderNo;
 					resModel.resCode = "0";
@@ -430,8 +430,8 @@ namespace tordenia.os.Custom.BRIROTIA
 			{
 				if (bookingOderOrderNo.Status <= 1)
 				{
-					bool flag = bookingService.ReleasePackBookingOder(bookingOrderModel.OrderNo);
-					if (flag)
+					bool released = bookingService.ReleasePackBookingOder(bookingOrderModel.OrderNo);
+					if (released)
 					{
 						baseResModel.resCode = "0";
 						baseResModel.resMsg = "success";
@@ -491,20 +491,20 @@ namespace tordenia.os.Custom.BRIROTIA
 			T val = new T();
 			try
 			{
-				string text = "";
+				string json = "";
 				if (parm != null)
 				{
-					text = ObjectFactory.JsonSerialize<V>(parm);
+					json = ObjectFactory.JsonSerialize<V>(parm);
 				}
-				string text2 = QLGetPath(typeof(V).Name);
-				string text3 = new StackTrace(fNeedFileInfo: true).GetFrame(1).GetMethod().Name;
-				Logger.GetRoot().Info("url:" + text2 + ", send ->" + text3 + " : " + text ?? "");
+				string path = QLGetPath(typeof(V).Name);
+				string name = new StackTrace(fNeedFileInfo: true).GetFrame(1).GetMethod().Name;
+				Logger.GetRoot().Info("url:" + path + ", send ->" + name + " : " + json ?? "");
 				WebHeaderCollection webHeaderCollection = new WebHeaderCollection();
 				webHeaderCollection.Add("X-HW-ID", HWROMAQLConfig.X_HW_ID);
 				webHeaderCollection.Add("X-HW-APPKEY", HWROMAQLConfig.X_HW_APPKEY);
-				HttpWebResponse res = HttpHelper.CreatePostHttpResponse(text2, text, 10000, "application/json", null, null, webHeaderCollection);
+				HttpWebResponse res = HttpHelper.CreatePostHttpResponse(path, json, 10000, "application/json", null, null, webHeaderCollection);
 				string responseString = HttpHelper.GetResponseString(res);
-				Logger.GetRoot().Info("recieve -> " + text3 + " : " + responseString);
+				Logger.GetRoot().Info("recieve -> " + name + " : " + responseString);
 				if (!string.IsNullOrWhiteSpace(responseString))
 				{
 					val = ObjectFactory.JsonDeserialize<T>(responseString);
@@ -525,12 +525,12 @@ namespace tordenia.os.Custom.BRIROTIA
 
 		private string QLGetPath(string paramTypeName)
 		{
-			string text = "";
+			string action = "";
 			if (paramTypeName != null && paramTypeName == "PassPermissionParam")
 			{
-				text = "io/hezuohuoban__io.chean.visitor/north/person-pass/0.1.0/pass-permission/sync";
+				action = "io/hezuohuoban__io.chean.visitor/north/person-pass/0.1.0/pass-permission/sync";
 			}
-			return HWROMAQLConfig.Server + text;
+			return HWROMAQLConfig.Server + action;
 		}
 
 		public QLResModel<PersonId> PassPermission(PassPermissionParam param)

@@ -196,10 +196,10 @@ namespace tordenia.os.Custom.Baidu
                 byte[] buffer = new byte[4 * 1024];
                 MemoryStream received = new MemoryStream();
                 string result = "";
-                int num;
-                while ((num = socket.Receive(buffer, buffer.Length, SocketFlags.None)) > 0)
+                int bytesRead;
+                while ((bytesRead = socket.Receive(buffer, buffer.Length, SocketFlags.None)) > 0)
                 {
-                    received.Write(buffer, 0, num);
+                    received.Write(buffer, 0, bytesRead);
                     result = Encoding.UTF8.GetString(received.ToArray());
                     if (IsCompleteJson(result))
                         break;

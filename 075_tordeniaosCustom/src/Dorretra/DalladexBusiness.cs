@@ -345,7 +345,7 @@ namespace tordenia.os.Custom.Dorretra
                         string sql = "select AutoID from Park_GrantM where GrantName=@GrantName";
                         DBAccessor.CreateParameters(1);
                         DBAccessor.AddParameters(0, "@GrantName", strGrant ?? "");
-                        object obj = DBAccessor.ExecuteScalar(sql);
+                        object grantId = DBAccessor.ExecuteScalar(sql);
                         DBAccessor.ClearParameters();
                         // The user and card numbers are computed from the latest AutoID rows
                         // before the transaction opens. Two registrations processed at the same
@@ -424,7 +424,7 @@ namespace tordenia.os.Custom.Dorretra
                         DBAccessor.AddParameters(8, "@Psw", "");
                         // Convert.ToInt32 turns a null scalar into 0, so a grant name with no
                         // Park_GrantM row is stored as GrantID 0 and no error is raised.
-                        DBAccessor.AddParameters(9, "@GrantID", Convert.ToInt32(obj));
+                        DBAccessor.AddParameters(9, "@GrantID", Convert.ToInt32(grantId));
                         DBAccessor.AddParameters(10, "@MonthTariff", 1);
                         DBAccessor.AddParameters( 11, "@IfOwe", 0);
                         DBAccessor.AddParameters( 12, "@ExpiryDate", req.param.personinfo.enddate);
@@ -660,14 +660,14 @@ namespace tordenia.os.Custom.Dorretra
         /// </summary>
         T GetResultOBJ<T>(String jsonParm) where T : ResponseResult, new()
         {
-            T obj = new T();
+            T result = new T();
             Logger.GetRoot().Info("send ->" + jsonParm);
 
             string json = GetResponce(jsonParm);
             Logger.GetRoot().Info("recieve -> " + json);
 
-            obj = ObjectFactory.JsonDeserialize<T>(json);
-            return obj == null ? new T() : obj;
+            result = ObjectFactory.JsonDeserialize<T>(json);
+            return result == null ? new T() : result;
         }
 
         /// <summary>

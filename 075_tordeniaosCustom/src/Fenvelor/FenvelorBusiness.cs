@@ -64,10 +64,10 @@ namespace tordenia.os.Custom.Fenvelor
 					response = new ResResult();
 					if (res != null)
 					{
-						string text = HttpHelper.GetResponseString(res);
-						Logger.GetRoot().Info("返回数据：\r\n" + text);
+						string responseText = HttpHelper.GetResponseString(res);
+						Logger.GetRoot().Info("返回数据：\r\n" + responseText);
 
-						JObject jRes = JObject.Parse(text);
+						JObject jRes = JObject.Parse(responseText);
 						// Success means that a "success" member exists, is not empty text and is
 						// not false.
 						if (jRes != null && jRes["success"] != null && jRes["success"].ToString() != "" && !string.Equals(jRes["success"].ToString(), "false", StringComparison.OrdinalIgnoreCase))
@@ -76,7 +76,7 @@ namespace tordenia.os.Custom.Fenvelor
 						}
 						else
 						{
-							response.ErrMsg = string.Format("推送失败：{0}", text);
+							response.ErrMsg = string.Format("推送失败：{0}", responseText);
 							Logger.GetRoot().Error(response.ErrMsg);
 						}
 					}
@@ -141,17 +141,17 @@ namespace tordenia.os.Custom.Fenvelor
 					response = new ResResult();
 					if (res != null)
 					{
-						string text = HttpHelper.GetResponseString(res);
-						Logger.GetRoot().Info("返回数据：\r\n" + text);
+						string responseText = HttpHelper.GetResponseString(res);
+						Logger.GetRoot().Info("返回数据：\r\n" + responseText);
 
-						JObject jRes = JObject.Parse(text);
+						JObject jRes = JObject.Parse(responseText);
 						if (jRes != null && jRes["success"] != null && jRes["success"].ToString() != "" && !string.Equals(jRes["success"].ToString(), "false", StringComparison.OrdinalIgnoreCase))
 						{
 							response.Success = true;
 						}
 						else
 						{
-							response.ErrMsg = string.Format("推送失败：{0}", text);
+							response.ErrMsg = string.Format("推送失败：{0}", responseText);
 							Logger.GetRoot().Error(response.ErrMsg);
 						}
 					}

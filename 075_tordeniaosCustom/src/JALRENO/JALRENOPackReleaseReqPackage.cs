@@ -126,13 +126,13 @@ namespace tordenia.os.Custom.JALRENO
         /// </summary>
         public override string ToXml()
         {
-            string str2 = string.Empty;
-            str2 = str2 + string.Format("{0}: \r\n", this.GetPackageName());
-            str2 = str2 + string.Format("{0} = {1}\r\n", "请求序号:", this.ReqNo);
-            str2 = str2 + string.Format("{0} = {1}\r\n", "预定号:", this.ReqOderNo);
-            str2 = str2 + string.Format("{0} = {1}\r\n", "车场编号:", this.PackNumber);
-            str2 = str2 + string.Format("{0} = {1}\r\n", "请求时间:", this.ReqTime);
-            return str2;
+            string summary = string.Empty;
+            summary = summary + string.Format("{0}: \r\n", this.GetPackageName());
+            summary = summary + string.Format("{0} = {1}\r\n", "请求序号:", this.ReqNo);
+            summary = summary + string.Format("{0} = {1}\r\n", "预定号:", this.ReqOderNo);
+            summary = summary + string.Format("{0} = {1}\r\n", "车场编号:", this.PackNumber);
+            summary = summary + string.Format("{0} = {1}\r\n", "请求时间:", this.ReqTime);
+            return summary;
         }
     }
 }

@@ -20,14 +20,14 @@ namespace tordenia.os.Custom.Lormetro
 		public ResResult SyncDepInfo(string ip, int port, LormetroDeptInfo[] deptInfo)
 		{
 			ResResult resResult = null;
-			HttpWebResponse httpWebResponse1 = null;
+			HttpWebResponse httpWebResponse = null;
 			// Every endpoint sits under "/rms" on the given host and port.
-			string str = string.Format("http://{0}:{1}/rms{2}", ip, port, LormetroConfig.SyncDepInfoAddress);
-			string str1 = ObjectFactory.JsonSerialize<LormetroDeptInfo[]>(deptInfo);
-			Logger.GetRoot().Info(string.Format("发送数据:{0}\r\n{1}", str, str1));
+			string url = string.Format("http://{0}:{1}/rms{2}", ip, port, LormetroConfig.SyncDepInfoAddress);
+			string json = ObjectFactory.JsonSerialize<LormetroDeptInfo[]>(deptInfo);
+			Logger.GetRoot().Info(string.Format("发送数据:{0}\r\n{1}", url, json));
 			try
 			{
-				httpWebResponse1 = LormetroBusiness.CreatePostHttpResponse(str, str1, LormetroConfig.SyncDepInfoTimeout);
+				httpWebResponse = LormetroBusiness.CreatePostHttpResponse(url, json, LormetroConfig.SyncDepInfoTimeout);
 			}
 			catch (WebException webException1)
 			{
@@ -47,9 +47,9 @@ namespace tordenia.os.Custom.Lormetro
 				if (resResult == null)
 				{
 					resResult = new ResResult();
-					if (httpWebResponse1 != null)
+					if (httpWebResponse != null)
 					{
-						string responseString = HttpHelper.GetResponseString(httpWebResponse1);
+						string responseString = HttpHelper.GetResponseString(httpWebResponse);
 						Logger.GetRoot().Info("返回数据：\r\n" + responseString);
 						JObject jObjects = JObject.Parse(responseString);
 						// Success only when "code" is present and its text is exactly "0". Any
@@ -88,13 +88,13 @@ namespace tordenia.os.Custom.Lormetro
 		public ResResult SyncEmployee(string ip, int port, LormetroPersInfoModel[] persInfo)
 		{
 			ResResult resResult = null;
-			HttpWebResponse httpWebResponse1 = null;
-			string str = string.Format("http://{0}:{1}/rms{2}", ip, port, LormetroConfig.SyncEmployeeAddress);
-			string str1 = ObjectFactory.JsonSerialize<LormetroPersInfoModel[]>(persInfo);
-			Logger.GetRoot().Info(string.Format("发送数据:{0}\r\n{1}", str, str1));
+			HttpWebResponse httpWebResponse = null;
+			string url = string.Format("http://{0}:{1}/rms{2}", ip, port, LormetroConfig.SyncEmployeeAddress);
+			string json = ObjectFactory.JsonSerialize<LormetroPersInfoModel[]>(persInfo);
+			Logger.GetRoot().Info(string.Format("发送数据:{0}\r\n{1}", url, json));
 			try
 			{
-				httpWebResponse1 = LormetroBusiness.CreatePostHttpResponse(str, str1, LormetroConfig.SyncEmployeeTimeout);
+				httpWebResponse = LormetroBusiness.CreatePostHttpResponse(url, json, LormetroConfig.SyncEmployeeTimeout);
 			}
 			catch (WebException webException1)
 			{
@@ -113,9 +113,9 @@ namespace tordenia.os.Custom.Lormetro
 				if (resResult == null)
 				{
 					resResult = new ResResult();
-					if (httpWebResponse1 != null)
+					if (httpWebResponse != null)
 					{
-						string responseString = HttpHelper.GetResponseString(httpWebResponse1);
+						string responseString = HttpHelper.GetResponseString(httpWebResponse);
 						Logger.GetRoot().Info("返回数据：\r\n" + responseString);
 						JObject jObjects = JObject.Parse(responseString);
 						// Same rules as department sync: only code "0" counts as success.

@@ -42,17 +42,17 @@ namespace tordenia.os.Custom.PELDEDEX
         public TResult ParseMessage<TResult>(string jsonText) where TResult : class
         {
             TResult data = null;
-            string text = "";
+            string logText = "";
             try
             {
-                text = string.Format("接收到MQ消息:jsonText={0}", jsonText);
-                Logger.GetRoot().Info(text);
+                logText = string.Format("接收到MQ消息:jsonText={0}", jsonText);
+                Logger.GetRoot().Info(logText);
                 data = JsonConvert.DeserializeObject<TResult>(jsonText);
             }
             catch (Exception ex)
             {
-                text = string.Format("解析数据错误.{0},jsonText={1}", ex.Message, jsonText);
-                Logger.GetRoot().Info(text, ex);
+                logText = string.Format("解析数据错误.{0},jsonText={1}", ex.Message, jsonText);
+                Logger.GetRoot().Info(logText, ex);
             }
             return data;
         }

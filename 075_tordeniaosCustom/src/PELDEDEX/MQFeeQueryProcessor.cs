@@ -28,7 +28,7 @@ namespace tordenia.os.Custom.PELDEDEX
         public override int Process(string jsonText)
         {
             int result = 0;
-            string text = "";
+            string logText = "";
             MQRequestFeeQuery model = ParseMessage<MQRequestFeeQuery>(jsonText);
             if (model == null)
             {
@@ -50,25 +50,25 @@ namespace tordenia.os.Custom.PELDEDEX
                 responseText = ObjectFactory.JsonSerialize(response).Replace("http:\\/\\/", "http://").Replace("https:\\/\\/", "https://").Replace("\\/", "/");
 
                 result = MQSeviceClient.Publish(SELSAREXConfig.TopicFeeData, response.request_id, SELSAREXConfig.GetRequestId(), responseText);
-                text = string.Format("查询停车费用:{0}.车牌={1}", response.response_msg, model.license_plate_number);
+                logText = string.Format("查询停车费用:{0}.车牌={1}", response.response_msg, model.license_plate_number);
                 if (result != 0)
                 {
                     Logger.GetRoot().Info(responseText);
-                    LogListView.Error(LogType.机房设备, text);
+                    LogListView.Error(LogType.机房设备, logText);
                 }
 
                 if (response.response_code == "1")
                 {
-                    LogListView.Error(LogType.机房设备, text);
+                    LogListView.Error(LogType.机房设备, logText);
                 }
-                Logger.GetRoot().Info(text);
+                Logger.GetRoot().Info(logText);
             }
             catch (Exception exp)
             {
                 result = 1;
-                text = string.Format("查询停车费用:车场发送停车费用失败.{0},jsonText={1}", exp.Message, jsonText);
-                LogListView.Error(LogType.机房设备, text);
-                Logger.GetRoot().Error(text);
+                logText = string.Format("查询停车费用:车场发送停车费用失败.{0},jsonText={1}", exp.Message, jsonText);
+                LogListView.Error(LogType.机房设备, logText);
+                Logger.GetRoot().Error(logText);
             }
             return result;
         }

@@ -124,7 +124,7 @@ namespace tordenia.os.Custom.PELDEDEX
 
                 ResJsonPacket resp = CaCenterUtil.CommitParkChargeInfo(CaCenterUtil.ServerAddress, CaCenterUtil.PrivateKey,
                                     1, paidResult.license_plate_number, order.OutDate, model.CardNo,
-                                    paidResult.license_plate_number, model.InDate, (decimal)order.Amount,
+                                    paidResult.license_plate_number, model.InDate, order.Amount,
                                     (decimal)paidResult.toll_cost / 100, 10,
                                     paidResult.billId,
                                     0,
@@ -145,11 +145,11 @@ namespace tordenia.os.Custom.PELDEDEX
                         response.response_code = "0";
                         response.response_msg = "场端扣费成功";
                     }
-                    catch (Exception ex3)
+                    catch (Exception updateError)
                     {
                         response.response_time = SELSAREXConfig.GetDateTimeFormat(DateTime.Now);
                         response.response_code = "1";
-                        response.response_msg = "场端扣费成功后，更新订单信息异常." + ex3.Message;
+                        response.response_msg = "场端扣费成功后，更新订单信息异常." + updateError.Message;
                     }
                 }
                 else
@@ -159,11 +159,11 @@ namespace tordenia.os.Custom.PELDEDEX
                     response.response_msg = "场端扣费失败";
                 }
             }
-            catch (Exception ex2)
+            catch (Exception callError)
             {
                 response.response_time = SELSAREXConfig.GetDateTimeFormat(DateTime.Now);
                 response.response_code = "1";
-                response.response_msg = string.Format("调用一卡通APP基础服务的停车缴费接口.{0}", ex2.Message);
+                response.response_msg = string.Format("调用一卡通APP基础服务的停车缴费接口.{0}", callError.Message);
             }
 
             return response;

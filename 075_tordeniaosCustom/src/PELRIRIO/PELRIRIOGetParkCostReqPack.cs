@@ -283,12 +283,12 @@ namespace tordenia.os.Custom.PELRIRIO
         /// </summary>
         public override string ToXml()
         {
-            string text = string.Empty;
-            text += string.Format("{0}: \r\n", GetPackageName());
-            text += string.Format("{0} = {1}\r\n", "请求消息Id:", SendMsgId);
-            text += string.Format("{0} = {1}\r\n", "请求内容:", ServerReqPackText);
-            text += string.Format("{0} = {1}\r\n", "请求时间:", DateTime.Now);
-            return text;
+            string summary = string.Empty;
+            summary += string.Format("{0}: \r\n", GetPackageName());
+            summary += string.Format("{0} = {1}\r\n", "请求消息Id:", SendMsgId);
+            summary += string.Format("{0} = {1}\r\n", "请求内容:", ServerReqPackText);
+            summary += string.Format("{0} = {1}\r\n", "请求时间:", DateTime.Now);
+            return summary;
         }
 
         //请求数据实体类

@@ -99,10 +99,10 @@ namespace tordenia.os.Custom.PELRIRIO
         /// <returns></returns>
         private byte[] PackData(PaymentRecardsResponseData model)
         {
-            string str = JsonConvert.SerializeObject(model);//序列化
-            string str1 = str.TrimStart('[').TrimEnd(']');
-            SendStr = str1;
-            return Encoding.UTF8.GetBytes(BJNetComm.encString_RC4_2(str1));
+            string json = JsonConvert.SerializeObject(model);//序列化
+            string body = json.TrimStart('[').TrimEnd(']');
+            SendStr = body;
+            return Encoding.UTF8.GetBytes(BJNetComm.encString_RC4_2(body));
         }
 
         /// <summary>

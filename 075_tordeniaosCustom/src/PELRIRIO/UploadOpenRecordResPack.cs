@@ -83,8 +83,8 @@ namespace tordenia.os.Custom.PELRIRIO
                 resData = JsonConvert.DeserializeObject<UploadOpenRecordResPack.UploadOpenRecordResData>(jpar.ToString());
                 MsgId = resData.request_key;
                 objectId = this.MsgId;
-                string text = string.Format("[ONS-MQ]接收到报文【文本】：\r\n{0}", RevStr);
-                Logger.GetRoot().Info(text);
+                string logText = string.Format("[ONS-MQ]接收到报文【文本】：\r\n{0}", RevStr);
+                Logger.GetRoot().Info(logText);
 
 
             }

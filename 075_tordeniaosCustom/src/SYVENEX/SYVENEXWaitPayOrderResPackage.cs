@@ -183,8 +183,8 @@ namespace tordenia.os.Custom.SYVENEX
         private byte[] PackData(SYVENEXWaitPayOrderResPackageData model)
         {
             // Strips any enclosing brackets so that a single JSON object is sent, never an array.
-            string text = JsonConvert.SerializeObject(model).TrimStart('[').TrimEnd(']');
-            SendStr = text;
+            string json = JsonConvert.SerializeObject(model).TrimStart('[').TrimEnd(']');
+            SendStr = json;
             return System.Text.Encoding.UTF8.GetBytes(SendStr);
         }
         public override string GetPackageName()
@@ -193,13 +193,13 @@ namespace tordenia.os.Custom.SYVENEX
         }
         public override string ToXml()
         {
-            string text = string.Empty;
-            text += string.Format("{0}: {1}", (object)this.GetPackageName(), Environment.NewLine);
+            string summary = string.Empty;
+            summary += string.Format("{0}: {1}", (object)this.GetPackageName(), Environment.NewLine);
             // Before PackBody has run, or with a blank Code, the message Id is left empty.
-            text += string.Format("{0} = {1}{2}", (object)"应答消息Id:", ResData?.head?.msgId, Environment.NewLine);
-            text += string.Format("{0} = {1}{2}", (object)"应答内容:", SendStr, Environment.NewLine);
-            text += string.Format("{0} = {1}{2}", (object)"应答时间:", DateTime.Now, Environment.NewLine);
-            return text;
+            summary += string.Format("{0} = {1}{2}", (object)"应答消息Id:", ResData?.head?.msgId, Environment.NewLine);
+            summary += string.Format("{0} = {1}{2}", (object)"应答内容:", SendStr, Environment.NewLine);
+            summary += string.Format("{0} = {1}{2}", (object)"应答时间:", DateTime.Now, Environment.NewLine);
+            return summary;
         }
     }
 }

@@ -50,9 +50,9 @@ namespace tordenia.os.Custom.Syvonex
 
         private static int GetTimePart(int index, int defaultValue)
         {
-            string[] array = (Config.Get("Syvonex.Upload.CheckRecord.Time") ?? "").Split(':');
+            string[] parts = (Config.Get("Syvonex.Upload.CheckRecord.Time") ?? "").Split(':');
             int value;
-            return array.Length == 2 && int.TryParse(array[index], out value) ? value : defaultValue;
+            return parts.Length == 2 && int.TryParse(parts[index], out value) ? value : defaultValue;
         }
 
         private static int GetInt(string key, int defaultValue)

@@ -257,8 +257,8 @@ namespace tordenia.os.Custom.SzZhtc {
                 return string.Empty;
             if (no.Length >= parkid.Length)
                 return no;
-            int num = no.Length;
-            string str = no + parkid.Substring(num);
+            int noLength = no.Length;
+            string str = no + parkid.Substring(noLength);
             return str;
         }
     }

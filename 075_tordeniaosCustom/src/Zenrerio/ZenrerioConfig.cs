@@ -262,8 +262,8 @@ namespace tordenia.os.Custom.Zenrerio
             {
                 try
                 {
-                    string[] array = UploadCheckRecordTime.Split(':');
-                    return int.Parse(array[0]);
+                    string[] parts = UploadCheckRecordTime.Split(':');
+                    return int.Parse(parts[0]);
                 }
                 catch
                 {
@@ -278,8 +278,8 @@ namespace tordenia.os.Custom.Zenrerio
             {
                 try
                 {
-                    string[] array = UploadCheckRecordTime.Split(':');
-                    return int.Parse(array[1]);
+                    string[] parts = UploadCheckRecordTime.Split(':');
+                    return int.Parse(parts[1]);
                 }
                 catch
                 {
