@@ -155,9 +155,9 @@ namespace tordenia.CATone.Common
 
                     Logger.GetRoot().Error(string.Format("无法从车安通令牌Cookie中获取当前用户信息: {0}", ex.Message));
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
-                    Logger.GetRoot().Error("从车安通令牌Cookie中获取当前用户信息时出现错误。", ex2);
+                    Logger.GetRoot().Error("从车安通令牌Cookie中获取当前用户信息时出现错误。", ex);
                 }
             }
 
