@@ -99,10 +99,10 @@ namespace ALROREN.Center.Jobs
                     Logger.GetRoot().Info("自助机状态检查工作处理完成。");
                 }
                 //修正自助机状态
-                int num = selfService.FixWorkStationStatus(_validTime);
-                if (num > 0)
+                int fixedCount = selfService.FixWorkStationStatus(_validTime);
+                if (fixedCount > 0)
                 {
-                    Logger.GetRoot().Info(string.Format("修正自助机状态数量为【{0}】",num));
+                    Logger.GetRoot().Info(string.Format("修正自助机状态数量为【{0}】",fixedCount));
                 }
             }
         }
