@@ -95,8 +95,8 @@ namespace TordeNia.CardSystem.Role.BLL
             // The full type list is cached under one fixed key; Add, Update and Delete here do not
             // clear it, so cached data can lag behind edits.
             string key = "Sys_TypeListAll";
-            object obj = DataCache.GetCache(key);
-            if (obj == null)
+            object cached = DataCache.GetCache(key);
+            if (cached == null)
             {
                 var result = GetList();
                 // An empty list is cached as well, so it is not reloaded until the cache entry is
@@ -108,7 +108,7 @@ namespace TordeNia.CardSystem.Role.BLL
             {
                 // Returns null if something other than an IList of this type was stored under the
                 // same key.
-                return obj as IList<Entity.Sys_TypeList>;
+                return cached as IList<Entity.Sys_TypeList>;
             }
         }
 
