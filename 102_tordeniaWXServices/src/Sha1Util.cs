@@ -14,11 +14,11 @@ namespace tordenia.WXServices
         public static string GetSha1PaySign(Hashtable parameters)
         {
             var keys = parameters.Keys.Cast<object>().Select(k => k.ToString()).OrderBy(k => k, StringComparer.Ordinal);
-            string text = string.Join("&", keys.Where(k => parameters[k] != null && parameters[k].ToString() != "")
+            string query = string.Join("&", keys.Where(k => parameters[k] != null && parameters[k].ToString() != "")
                 .Select(k => k + "=" + parameters[k]));
             using (SHA1 sha = SHA1.Create())
             {
-                return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
+                return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(query)).Select(b => b.ToString("x2")));
             }
         }
     }

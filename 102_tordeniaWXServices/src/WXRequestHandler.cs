@@ -90,10 +90,10 @@ namespace tordenia.WXServices
             // Hashtable order here, not sorted.
             foreach (string str in this.Parameters.Keys)
             {
-                string str2 = (string) this.Parameters[str];
+                string value = (string) this.Parameters[str];
                 // The pattern matches a single digit or dot only, so "5" is written bare and "10"
                 // is wrapped in CDATA. A null value throws in Regex.IsMatch.
-                builder.Append(string.Format("<{0}>{1}</{0}>", str, Regex.IsMatch(str2, "^[0-9.]$") ? str2 : ("<![CDATA[" + str2 + "]]>")));
+                builder.Append(string.Format("<{0}>{1}</{0}>", str, Regex.IsMatch(value, "^[0-9.]$") ? value : ("<![CDATA[" + value + "]]>")));
             }
             builder.Append("</xml>");
             return builder.ToString();
