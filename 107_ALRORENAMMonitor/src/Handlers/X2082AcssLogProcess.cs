@@ -29,11 +29,11 @@ namespace ALROREN.AM.Monitor.Handlers
             foreach (var item in devices)
             {
                 // DoorNo is 1-based while the state array is 0-based.
-                int flag = pack.DoorStates[item.DoorNo - 1];
-                flag = flag << 4;
+                int doorType = pack.DoorStates[item.DoorNo - 1];
+                doorType = doorType << 4;
                 // Same encoding as the lite handler: state in the high bits, 14 in the low four.
-                flag += 14;
-                _service.Log2081(item, flag); 
+                doorType += 14;
+                _service.Log2081(item, doorType); 
             }
         }
     }
