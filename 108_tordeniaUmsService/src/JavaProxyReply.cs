@@ -29,18 +29,18 @@ namespace tordenia.UmsService
         public static string Receive(Socket socket, byte[] buffer, Func<string, bool> isComplete)
         {
             MemoryStream received = new MemoryStream();
-            string text = "";
+            string reply = "";
             int length;
             while ((length = socket.Receive(buffer, buffer.Length, SocketFlags.None)) > 0)
             {
                 received.Write(buffer, 0, length);
-                text = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
-                if (isComplete(text))
+                reply = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
+                if (isComplete(reply))
                 {
                     break;
                 }
             }
-            return text;
+            return reply;
         }
 
         private static bool IsWholeJsonObject(string text)

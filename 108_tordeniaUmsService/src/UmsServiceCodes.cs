@@ -58,8 +58,8 @@ namespace tordenia.UmsService
         public static string GetSha2(Hashtable keyValues, Encoding encoding, bool useBitConverter)
         {
             var keys = keyValues.Keys.Cast<object>().Select(k => k.ToString()).OrderBy(k => k, System.StringComparer.Ordinal);
-            string text = string.Join("&", keys.Select(k => k + "=" + keyValues[k]));
-            return GetSha2(text, encoding, useBitConverter);
+            string query = string.Join("&", keys.Select(k => k + "=" + keyValues[k]));
+            return GetSha2(query, encoding, useBitConverter);
         }
     }
 }

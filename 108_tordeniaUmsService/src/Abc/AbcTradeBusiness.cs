@@ -25,23 +25,23 @@ namespace tordenia.UmsService.Abc
             AbcPayQueryResultResponse response = new AbcPayQueryResultResponse();
             response.resultCode = "0001";
             response.resultDes = "failure";
-            string str2 = "";
+            string signedData = "";
             try
             {
                 string o = ObjectFactory.JsonSerialize<AbcPayQueryRequest>(request);
                 Logger.GetRoot().Info(string.Format("在中国农业银行中无感支付预查询：{0},签名前数据={1}", preQueryUrl, o));
                 // The wire format is signature text directly followed by the JSON body, with no
                 // separator.
-                str2 = string.Format("{0}{1}", AbcTradeUtil.SignWhithSha1WithRsa(o, areaID, privateKeyFileName, privateKeyPsw), o);
-                Logger.GetRoot().Info(string.Format("在中国农业银行中无感支付预查询：{0},签名后数据={1}", preQueryUrl, str2));
-                HttpWebResponse response2 = HttpHelper.CreatePostHttpResponse(preQueryUrl, str2, AbcTradeUtil.PreQueryTimeout, null, null, null, "application/json", Encoding.UTF8);
-                if (response2 == null)
+                signedData = string.Format("{0}{1}", AbcTradeUtil.SignWhithSha1WithRsa(o, areaID, privateKeyFileName, privateKeyPsw), o);
+                Logger.GetRoot().Info(string.Format("在中国农业银行中无感支付预查询：{0},签名后数据={1}", preQueryUrl, signedData));
+                HttpWebResponse httpResponse = HttpHelper.CreatePostHttpResponse(preQueryUrl, signedData, AbcTradeUtil.PreQueryTimeout, null, null, null, "application/json", Encoding.UTF8);
+                if (httpResponse == null)
                 {
                     response.resultDes = "在中国农业银行中无感支付预查询时无应答";
                     Logger.GetRoot().Error(response.resultDes);
                     return response;
                 }
-                string responseString = HttpHelper.GetResponseString(response2, Encoding.GetEncoding("utf-8"));
+                string responseString = HttpHelper.GetResponseString(httpResponse, Encoding.GetEncoding("utf-8"));
                 Logger.GetRoot().Info("在中国农业银行中无感支付预查询的应答结果：" + (string.IsNullOrEmpty(responseString) ? "无返回数据" : responseString));
                 // A reply with this literal text means the bank rejected our signature. It is
                 // returned as 0003 with the text as description.
@@ -83,7 +83,7 @@ namespace tordenia.UmsService.Abc
             }
             catch (Exception exception)
             {
-                Logger.GetRoot().Error(string.Format("在中国农业银行中无感支付预查询查询时出现错误。数据={0}", str2), exception);
+                Logger.GetRoot().Error(string.Format("在中国农业银行中无感支付预查询查询时出现错误。数据={0}", signedData), exception);
                 response.resultCode = "0002";
                 // The exception message is returned as the description. The signed payload is only
                 // logged.
@@ -106,45 +106,45 @@ namespace tordenia.UmsService.Abc
                 response = this.DoNoPswPay(request, areaID, privateKeyFileName, privateKeyPsw, publicKeyFileName);
                 if ((response.resultCode == "0003") && (response.resultDes == "无返回数据"))
                 {
-                    AbcPayResponse response2 = new AbcPayResponse();
-                    int num = 0;
+                    AbcPayResponse retryResponse = new AbcPayResponse();
+                    int retries = 0;
                     // Up to three extra attempts, stopping early on 0000 or 9993.
-                    for (num = 0; num < 3; num++)
+                    for (retries = 0; retries < 3; retries++)
                     {
-                        response2 = this.DoNoPswPay(request, areaID, privateKeyFileName, privateKeyPsw, publicKeyFileName);
-                        if ((response2.resultCode == "0000") || (response2.resultCode == "9993"))
+                        retryResponse = this.DoNoPswPay(request, areaID, privateKeyFileName, privateKeyPsw, publicKeyFileName);
+                        if ((retryResponse.resultCode == "0000") || (retryResponse.resultCode == "9993"))
                         {
                             break;
                         }
                     }
                     // 9993 is reported as success and rewritten to 0000 for the caller.
-                    if ((response2.resultCode == "0000") || (response2.resultCode == "9993"))
+                    if ((retryResponse.resultCode == "0000") || (retryResponse.resultCode == "9993"))
                     {
-                        string str = string.Format("【{0},{1}】农业银行无感支付成功.{2}", request.carNo, request.entrySeqNo, string.IsNullOrEmpty(response2.abcSeqNo) ? ("但是农行没有返回流水号." + response2.resultDes) : response2.resultDes);
+                        string message = string.Format("【{0},{1}】农业银行无感支付成功.{2}", request.carNo, request.entrySeqNo, string.IsNullOrEmpty(retryResponse.abcSeqNo) ? ("但是农行没有返回流水号." + retryResponse.resultDes) : retryResponse.resultDes);
                         response.resultCode = "0000";
                         // An empty bank sequence number becomes "" rather than null and is noted
                         // in the description.
-                        response.abcSeqNo = string.IsNullOrEmpty(response2.abcSeqNo) ? "" : response2.abcSeqNo;
-                        response.resultDes = str;
-                        Logger.GetRoot().Info(str);
+                        response.abcSeqNo = string.IsNullOrEmpty(retryResponse.abcSeqNo) ? "" : retryResponse.abcSeqNo;
+                        response.resultDes = message;
+                        Logger.GetRoot().Info(message);
                     }
                     else
                     {
-                        // After a full failed loop num is 3, so the message reports three retries.
+                        // After a full failed loop retries is 3, so the message reports three retries.
                         // The last attempt's code is passed on.
-                        string str2 = string.Format("【{0},{1}】农业银行无感支付重试{2}次后失败,{3}", new object[] { request.carNo, request.entrySeqNo, num, response2.resultDes });
-                        response.resultCode = response2.resultCode;
-                        response.resultDes = str2;
-                        Logger.GetRoot().Error(str2);
+                        string message = string.Format("【{0},{1}】农业银行无感支付重试{2}次后失败,{3}", new object[] { request.carNo, request.entrySeqNo, retries, retryResponse.resultDes });
+                        response.resultCode = retryResponse.resultCode;
+                        response.resultDes = message;
+                        Logger.GetRoot().Error(message);
                     }
                 }
             }
             catch (Exception exception)
             {
-                string str3 = string.Format("在中国农业银行中无感扣款时出现错误,{0}", exception.Message);
-                Logger.GetRoot().Error(str3, exception);
+                string message = string.Format("在中国农业银行中无感扣款时出现错误,{0}", exception.Message);
+                Logger.GetRoot().Error(message, exception);
                 response.resultCode = "0002";
-                response.resultDes = str3;
+                response.resultDes = message;
             }
             return response;
         }
@@ -162,21 +162,21 @@ namespace tordenia.UmsService.Abc
             // Preset so that failure replies still carry the request's sequence number. A verified
             // reply overwrites it.
             response.abcSeqNo = request.seqNo;
-            string str2 = "";
+            string signedData = "";
             try
             {
                 string o = ObjectFactory.JsonSerialize<AbcPayRequest>(request);
                 Logger.GetRoot().Info(string.Format("在中国农业银行中无感支付扣款：{0},签名前数据={1}", payUrl, o));
-                str2 = string.Format("{0}{1}", AbcTradeUtil.SignWhithSha1WithRsa(o, areaID, privateKeyFileName, privateKeyPsw), o);
-                Logger.GetRoot().Info(string.Format("在中国农业银行中无感支付扣款：{0},签名后数据={1}", payUrl, str2));
-                HttpWebResponse response2 = HttpHelper.CreatePostHttpResponse(payUrl, str2, AbcTradeUtil.PayTimeout, null, null, null, "application/json", Encoding.UTF8);
-                if (response2 == null)
+                signedData = string.Format("{0}{1}", AbcTradeUtil.SignWhithSha1WithRsa(o, areaID, privateKeyFileName, privateKeyPsw), o);
+                Logger.GetRoot().Info(string.Format("在中国农业银行中无感支付扣款：{0},签名后数据={1}", payUrl, signedData));
+                HttpWebResponse httpResponse = HttpHelper.CreatePostHttpResponse(payUrl, signedData, AbcTradeUtil.PayTimeout, null, null, null, "application/json", Encoding.UTF8);
+                if (httpResponse == null)
                 {
                     response.resultDes = "在中国农业银行中无感支付扣款时无应答";
                     Logger.GetRoot().Error(response.resultDes);
                     return response;
                 }
-                string responseString = HttpHelper.GetResponseString(response2, Encoding.GetEncoding("utf-8"));
+                string responseString = HttpHelper.GetResponseString(httpResponse, Encoding.GetEncoding("utf-8"));
                 Logger.GetRoot().Info("在中国农业银行中无感支付扣款的应答结果：" + (string.IsNullOrEmpty(responseString) ? "无返回数据" : responseString));
                 if ((responseString == "验签未通过") || string.IsNullOrEmpty(responseString))
                 {
@@ -216,7 +216,7 @@ namespace tordenia.UmsService.Abc
             }
             catch (Exception exception)
             {
-                Logger.GetRoot().Error(string.Format("在中国农业银行中无感扣款时出现错误。数据={0}", str2), exception);
+                Logger.GetRoot().Error(string.Format("在中国农业银行中无感扣款时出现错误。数据={0}", signedData), exception);
                 response.resultCode = "0002";
                 response.resultDes = exception.Message;
             }
@@ -233,21 +233,21 @@ namespace tordenia.UmsService.Abc
             AbcResponse response = new AbcResponse();
             response.resultCode = "0001";
             response.resultDes = "failure";
-            string str2 = "";
+            string signedData = "";
             try
             {
                 string o = ObjectFactory.JsonSerialize<AbcRefundRequest>(request);
                 Logger.GetRoot().Info(string.Format("在中国农业银行中无感支付的退款：{0},签名前数据={1}", refundUrl, o));
-                str2 = string.Format("{0}{1}", AbcTradeUtil.SignWhithSha1WithRsa(o, areaID, privateKeyFileName, privateKeyPsw), o);
-                Logger.GetRoot().Info(string.Format("在中国农业银行中无感支付的退款：{0},签名后数据={1}", refundUrl, str2));
-                HttpWebResponse response2 = HttpHelper.CreatePostHttpResponse(refundUrl, str2, AbcTradeUtil.RefundTimeout, null, null, null, "application/json", Encoding.UTF8);
-                if (response2 == null)
+                signedData = string.Format("{0}{1}", AbcTradeUtil.SignWhithSha1WithRsa(o, areaID, privateKeyFileName, privateKeyPsw), o);
+                Logger.GetRoot().Info(string.Format("在中国农业银行中无感支付的退款：{0},签名后数据={1}", refundUrl, signedData));
+                HttpWebResponse httpResponse = HttpHelper.CreatePostHttpResponse(refundUrl, signedData, AbcTradeUtil.RefundTimeout, null, null, null, "application/json", Encoding.UTF8);
+                if (httpResponse == null)
                 {
                     response.resultDes = "在中国农业银行中无感支付的退款无应答";
                     Logger.GetRoot().Error(response.resultDes);
                     return response;
                 }
-                string responseString = HttpHelper.GetResponseString(response2, Encoding.GetEncoding("utf-8"));
+                string responseString = HttpHelper.GetResponseString(httpResponse, Encoding.GetEncoding("utf-8"));
                 Logger.GetRoot().Info("在中国农业银行中无感支付的退款应答结果：" + (string.IsNullOrEmpty(responseString) ? "无返回数据" : responseString));
                 if ((responseString == "验签未通过") || string.IsNullOrEmpty(responseString))
                 {
@@ -279,7 +279,7 @@ namespace tordenia.UmsService.Abc
             }
             catch (Exception exception)
             {
-                Logger.GetRoot().Error(string.Format("在中国农业银行中无感的退款时出现错误。数据={0}", str2), exception);
+                Logger.GetRoot().Error(string.Format("在中国农业银行中无感的退款时出现错误。数据={0}", signedData), exception);
                 response.resultCode = "0002";
                 response.resultDes = exception.Message;
             }
@@ -307,12 +307,12 @@ namespace tordenia.UmsService.Abc
             {
                 getQrcodeUrl = getQrcodeUrl + "?";
             }
-            string str2 = string.Format("code={0}", proCode);
+            string codeParam = string.Format("code={0}", proCode);
             // Percent-encoded JSON {"input1":"<area>-<order>"}. Area "01" and order "A7" give
             // input1 "01-A7". Both values are inserted without further encoding.
-            string str3 = string.Format("&userInput=%7B%22input1%22%3A%22{0}-{1}%22%7D", areaId, orderNo);
-            string str4 = "&showBill=1";
-            getQrcodeUrl = getQrcodeUrl + str2 + str3 + str4;
+            string userInputParam = string.Format("&userInput=%7B%22input1%22%3A%22{0}-{1}%22%7D", areaId, orderNo);
+            string showBillParam = "&showBill=1";
+            getQrcodeUrl = getQrcodeUrl + codeParam + userInputParam + showBillParam;
             return new AbcC2BResponse("true") { QrUrl = getQrcodeUrl };
         }
     }

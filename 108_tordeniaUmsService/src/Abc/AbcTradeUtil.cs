@@ -174,7 +174,7 @@ namespace tordenia.UmsService.Abc
         /// </summary>
         public static bool VerifySign(string jsonText, string signature, string areaID, string publicKeyFileName)
         {
-            bool flag = false;
+            bool isValid = false;
             try
             {
                 byte[] targetDate = System.Text.Encoding.UTF8.GetBytes(jsonText);
@@ -183,13 +183,13 @@ namespace tordenia.UmsService.Abc
                 // root, so areaID must match a folder name there.
                 string filePublicKeyPath = System.IO.Path.Combine(HttpRuntime.AppDomainAppPath, "AbcCerts", areaID, publicKeyFileName);
                 RSACryptoServiceProvider provider = GetPublicKey(filePublicKeyPath);
-                flag = provider.VerifyData(targetDate, "SHA1", sign);
+                isValid = provider.VerifyData(targetDate, "SHA1", sign);
             }
             catch (Exception ex)
             {
-                flag = false;
+                isValid = false;
             }
-            return flag;
+            return isValid;
         }
 
         public static string SignWhithSha1WithRsa(string content, string areaID, string privateKeyFileName, string privateKeyPsw)
@@ -330,17 +330,17 @@ namespace tordenia.UmsService.Abc
 
         private static string EncodeBase64(Encoding encode, string data)
         {
-            string encode0 = string.Empty;
+            string encoded = string.Empty;
             byte[] bytes = encode.GetBytes(data);
             try
             {
-                encode0 = Convert.ToBase64String(bytes);
+                encoded = Convert.ToBase64String(bytes);
             }
             catch
             {
                 throw;
             }
-            return encode0;
+            return encoded;
         }
         #endregion
 
@@ -419,20 +419,20 @@ namespace tordenia.UmsService.Abc
 
         public static bool VerifySignC2B(string jsonText, string signature, string areaID, string publicKeyFileName, string key)
         {
-            bool flag = false;
+            bool isValid = false;
             try
             {
                 byte[] targetDate = System.Text.Encoding.UTF8.GetBytes(jsonText);
                 byte[] sign = System.Convert.FromBase64String(signature);
                 string filePublicKeyPath = System.IO.Path.Combine(HttpRuntime.AppDomainAppPath, "AbcCerts", areaID, "C2B", publicKeyFileName);
                 RSACryptoServiceProvider provider = GetPublicKey(filePublicKeyPath, key);
-                flag = provider.VerifyData(targetDate, "SHA1", sign);
+                isValid = provider.VerifyData(targetDate, "SHA1", sign);
             }
             catch (Exception ex)
             {
-                flag = false;
+                isValid = false;
             }
-            return flag;
+            return isValid;
         }
         #endregion
     }

@@ -46,18 +46,18 @@ namespace tordenia.UmsService.BCM
         {
             get
             {
-                int num = 9300;
+                int port = 9300;
                 try
                 {
                     if (!string.IsNullOrEmpty(Util.Config.Get("javaproxy.port")))
                     {
-                        num = int.Parse(Util.Config.Get("javaproxy.port"));
+                        port = int.Parse(Util.Config.Get("javaproxy.port"));
                     }
                 }
                 catch (Exception)
                 {
                 }
-                return num;
+                return port;
             }
         }
 
@@ -115,72 +115,72 @@ namespace tordenia.UmsService.BCM
         {
             byte[] buffer;
             BinaryReader reader = new BinaryReader(new MemoryStream(pkcs8));
-            int num = (int) reader.BaseStream.Length;
-            byte[] a = new byte[] { 
+            int streamLength = (int) reader.BaseStream.Length;
+            byte[] expectedAlgorithmId = new byte[] { 
                 0x30, 13, 6, 9, 0x2a, 0x86, 0x48, 0x86, 0xf7, 13, 
                 1, 1, 1, 5, 0
              };
-            byte[] buffer3 = new byte[15];
+            byte[] algorithmId = new byte[15];
             try
             {
-                byte num2;
+                byte nextByte;
                 // ReadUInt16 is little-endian, so 0x8130 is the byte pair 0x30 0x81: a SEQUENCE
                 // with one length byte. 0x8230 means two length bytes follow. Any other form is
                 // rejected.
-                ushort num3 = reader.ReadUInt16();
-                if (num3 == 0x8130)
+                ushort twoBytes = reader.ReadUInt16();
+                if (twoBytes == 0x8130)
                 {
                     reader.ReadByte();
                 }
                 else
                 {
-                    if (num3 != 0x8230)
+                    if (twoBytes != 0x8230)
                     {
                         reader.Close();
                         return null;
                     }
                     reader.ReadInt16();
                 }
-                num2 = reader.ReadByte();
-                if (num2 != 2)
+                nextByte = reader.ReadByte();
+                if (nextByte != 2)
                 {
                     reader.Close();
                     return null;
                 }
                 // After the INTEGER tag, the bytes 0x01 0x00 read as 1: a one-byte version field
                 // of value 0.
-                num3 = reader.ReadUInt16();
-                if (num3 != 1)
+                twoBytes = reader.ReadUInt16();
+                if (twoBytes != 1)
                 {
                     reader.Close();
                     return null;
                 }
-                // The next 15 bytes must equal the fixed header in a exactly, compared byte for
+                // The next 15 bytes must equal the fixed header in expectedAlgorithmId exactly, compared byte for
                 // byte.
-                buffer3 = reader.ReadBytes(15);
-                if (!CompareBytearrays(buffer3, a))
+                algorithmId = reader.ReadBytes(15);
+                if (!CompareBytearrays(algorithmId, expectedAlgorithmId))
                 {
                     reader.Close();
                     return null;
                 }
-                num2 = reader.ReadByte();
-                if (num2 != 4)
+                nextByte = reader.ReadByte();
+                if (nextByte != 4)
                 {
                     reader.Close();
                     return null;
                 }
                 // Skips the OCTET STRING length in short form, or in 0x81 or 0x82 long form.
                 // Everything left in the buffer is taken as the inner key.
-                num2 = reader.ReadByte();
-                if (num2 == 0x81)
+                nextByte = reader.ReadByte();
+                if (nextByte == 0x81)
                 {
                     reader.ReadByte();
                 }
-                else if (num2 == 130)
+                else if (nextByte == 130)
                 {
                     reader.ReadUInt16();
                 }
-                buffer = reader.ReadBytes((int) (num - reader.BaseStream.Position));
+                buffer = reader.ReadBytes((int) (streamLength - reader.BaseStream.Position));
                 RSACryptoServiceProvider provider = DecodeRSAPrivateKey(buffer);
                 return provider;
             }
@@ -202,16 +202,16 @@ namespace tordenia.UmsService.BCM
             }
             int index = 0;
             byte[] buffer = a;
-            int num2 = 0;
-            while (num2 < buffer.Length)
+            int i = 0;
+            while (i < buffer.Length)
             {
-                byte num3 = buffer[num2];
-                if (num3 != b[index])
+                byte current = buffer[i];
+                if (current != b[index])
                 {
                     return false;
                 }
                 index++;
-                num2++;
+                i++;
             }
             return true;
         }
@@ -223,27 +223,27 @@ namespace tordenia.UmsService.BCM
         /// </summary>
         private static RSACryptoServiceProvider DecodeRSAPrivateKey(byte[] privkey)
         {
-            byte[] buffer;
-            byte[] buffer3;
-            byte[] buffer4;
-            byte[] buffer5;
-            byte[] buffer6;
-            byte[] buffer7;
-            byte[] buffer8;
-            byte[] buffer9;
+            byte[] modulus;
+            byte[] exponent;
+            byte[] d;
+            byte[] p;
+            byte[] q;
+            byte[] dp;
+            byte[] dq;
+            byte[] inverseQ;
             BinaryReader reader = new BinaryReader(new MemoryStream(privkey));
             try
             {
-                byte num;
-                int num4;
-                ushort num2 = reader.ReadUInt16();
-                if (num2 == 0x8130)
+                byte version;
+                int size;
+                ushort twoBytes = reader.ReadUInt16();
+                if (twoBytes == 0x8130)
                 {
                     reader.ReadByte();
                 }
                 else
                 {
-                    if (num2 != 0x8230)
+                    if (twoBytes != 0x8230)
                     {
                         reader.Close();
                         return null;
@@ -252,44 +252,44 @@ namespace tordenia.UmsService.BCM
                 }
                 // 0x102 is the bytes 0x02 0x01, an INTEGER of length 1. The following byte must be
                 // the version value 0.
-                num2 = reader.ReadUInt16();
-                if (num2 != 0x102)
+                twoBytes = reader.ReadUInt16();
+                if (twoBytes != 0x102)
                 {
                     reader.Close();
                     return null;
                 }
-                num = reader.ReadByte();
-                if (num != 0)
+                version = reader.ReadByte();
+                if (version != 0)
                 {
                     reader.Close();
                     return null;
                 }
-                num4 = GetIntegerSize(reader);
-                buffer = reader.ReadBytes(num4);
-                num4 = GetIntegerSize(reader);
-                buffer3 = reader.ReadBytes(num4);
-                num4 = GetIntegerSize(reader);
-                buffer4 = reader.ReadBytes(num4);
-                num4 = GetIntegerSize(reader);
-                buffer5 = reader.ReadBytes(num4);
-                num4 = GetIntegerSize(reader);
-                buffer6 = reader.ReadBytes(num4);
-                num4 = GetIntegerSize(reader);
-                buffer7 = reader.ReadBytes(num4);
-                num4 = GetIntegerSize(reader);
-                buffer8 = reader.ReadBytes(num4);
-                num4 = GetIntegerSize(reader);
-                buffer9 = reader.ReadBytes(num4);
+                size = GetIntegerSize(reader);
+                modulus = reader.ReadBytes(size);
+                size = GetIntegerSize(reader);
+                exponent = reader.ReadBytes(size);
+                size = GetIntegerSize(reader);
+                d = reader.ReadBytes(size);
+                size = GetIntegerSize(reader);
+                p = reader.ReadBytes(size);
+                size = GetIntegerSize(reader);
+                q = reader.ReadBytes(size);
+                size = GetIntegerSize(reader);
+                dp = reader.ReadBytes(size);
+                size = GetIntegerSize(reader);
+                dq = reader.ReadBytes(size);
+                size = GetIntegerSize(reader);
+                inverseQ = reader.ReadBytes(size);
                 RSACryptoServiceProvider provider = new RSACryptoServiceProvider();
                 RSAParameters parameters = new RSAParameters {
-                    Modulus = buffer,
-                    Exponent = buffer3,
-                    D = buffer4,
-                    P = buffer5,
-                    Q = buffer6,
-                    DP = buffer7,
-                    DQ = buffer8,
-                    InverseQ = buffer9
+                    Modulus = modulus,
+                    Exponent = exponent,
+                    D = d,
+                    P = p,
+                    Q = q,
+                    DP = dp,
+                    DQ = dq,
+                    InverseQ = inverseQ
                 };
                 provider.ImportParameters(parameters);
                 return provider;
@@ -314,33 +314,33 @@ namespace tordenia.UmsService.BCM
             {
                 return 0;
             }
-            byte num = binr.ReadByte();
-            int num4;
-            if (num == 0x81)
+            byte lengthByte = binr.ReadByte();
+            int count;
+            if (lengthByte == 0x81)
             {
-                num4 = binr.ReadByte();
+                count = binr.ReadByte();
             }
-            else if (num == 130)
+            else if (lengthByte == 130)
             {
                 // The two length bytes are big-endian, so they are swapped for BitConverter. For
                 // example, 0x01 0x00 gives 256.
-                byte num2 = binr.ReadByte();
-                byte num3 = binr.ReadByte();
-                byte[] value = new byte[] { num3, num2, 0, 0 };
-                num4 = BitConverter.ToInt32(value, 0);
+                byte highByte = binr.ReadByte();
+                byte lowByte = binr.ReadByte();
+                byte[] value = new byte[] { lowByte, highByte, 0, 0 };
+                count = BitConverter.ToInt32(value, 0);
             }
             else
             {
-                num4 = num;
+                count = lengthByte;
             }
             // Each leading 0x00 shortens the count by one. The seek then steps back so the first
             // nonzero byte is read again as part of the value.
             while (binr.ReadByte() == 0)
             {
-                num4--;
+                count--;
             }
-            binr.BaseStream.Seek((long) -1L, SeekOrigin.Current);
-            return num4;
+            binr.BaseStream.Seek(-1L, SeekOrigin.Current);
+            return count;
         }
 
         /// <summary>
@@ -353,9 +353,9 @@ namespace tordenia.UmsService.BCM
             byte[] bytes = Convert.FromBase64String(singData);
             RSACryptoServiceProvider provider = DecodePemPrivateKey(privateKey);
             SHA256CryptoServiceProvider sha256 = new SHA256CryptoServiceProvider();
-            byte[] buffer2 = provider.Decrypt(bytes, false);
-            char[] chars = new char[Encoding.GetEncoding(input_charset).GetCharCount(buffer2, 0, buffer2.Length)];
-            Encoding.GetEncoding(input_charset).GetChars(buffer2, 0, buffer2.Length, chars, 0);
+            byte[] plainBytes = provider.Decrypt(bytes, false);
+            char[] chars = new char[Encoding.GetEncoding(input_charset).GetCharCount(plainBytes, 0, plainBytes.Length)];
+            Encoding.GetEncoding(input_charset).GetChars(plainBytes, 0, plainBytes.Length, chars, 0);
             str = new string(chars);
             return str;
         }
@@ -364,12 +364,12 @@ namespace tordenia.UmsService.BCM
         {
             RSACryptoServiceProvider provider = new RSACryptoServiceProvider();
             provider.FromXmlString(privateKey);
-            RSACryptoServiceProvider provider2 = new RSACryptoServiceProvider();
+            RSACryptoServiceProvider keyCopy = new RSACryptoServiceProvider();
             RSAParameters parameters = provider.ExportParameters(true);
-            provider2.ImportParameters(parameters);
-            using (SHA256CryptoServiceProvider provider3 = new SHA256CryptoServiceProvider())
+            keyCopy.ImportParameters(parameters);
+            using (SHA256CryptoServiceProvider sha256 = new SHA256CryptoServiceProvider())
             {
-                byte[] inArray = provider.SignData(Encoding.UTF8.GetBytes(contentForSign), provider3);
+                byte[] inArray = provider.SignData(Encoding.UTF8.GetBytes(contentForSign), sha256);
                 return EncodeBase64("utf-8", BytesToHex(inArray));
             }
         }
@@ -425,27 +425,27 @@ namespace tordenia.UmsService.BCM
             IOrderedEnumerable<KeyValuePair<string, string>> enumerable = from s in source orderby s.Key select s;
             StringBuilder builder = new StringBuilder(path);
             builder.Append("?");
-            bool flag = false;
+            bool hasPair = false;
             foreach (KeyValuePair<string, string> pair in enumerable)
             {
                 string key = pair.Key;
-                string str2 = pair.Value;
-                if (((str2 == null) || (key == null)) || str2.Equals(""))
+                string value = pair.Value;
+                if (((value == null) || (key == null)) || value.Equals(""))
                 {
                     continue;
                 }
-                if (flag)
+                if (hasPair)
                 {
                     builder.Append("&");
                 }
                 else
                 {
-                    flag = true;
+                    hasPair = true;
                 }
-                builder.Append(key).Append("=").Append(str2);
+                builder.Append(key).Append("=").Append(value);
             }
-            string str3 = builder.ToString();
-            return str3;
+            string signStr = builder.ToString();
+            return signStr;
         }
 
         /// <summary>
@@ -459,22 +459,22 @@ namespace tordenia.UmsService.BCM
             if ((uploadData != null) && (uploadData.Count != 0))
             {
                 StringBuilder builder = new StringBuilder();
-                int num = 0;
-                foreach (string str2 in uploadData.Keys)
+                int pairCount = 0;
+                foreach (string key in uploadData.Keys)
                 {
-                    if ((uploadData[str2] == null) || uploadData[str2].Equals(""))
+                    if ((uploadData[key] == null) || uploadData[key].Equals(""))
                     {
                         continue;
                     }
-                    if (num > 0)
+                    if (pairCount > 0)
                     {
-                        builder.AppendFormat("&{0}={1}", str2, uploadData[str2]);
+                        builder.AppendFormat("&{0}={1}", key, uploadData[key]);
                     }
                     else
                     {
-                        builder.AppendFormat("{0}={1}", str2, uploadData[str2]);
+                        builder.AppendFormat("{0}={1}", key, uploadData[key]);
                     }
-                    num++;
+                    pairCount++;
                 }
                 str = builder.ToString();
             }
@@ -502,47 +502,47 @@ namespace tordenia.UmsService.BCM
             {
                 throw new Exception("加密数据为空");
             }
-            string str2 = "";
+            string sign = "";
             try
             {
                 IPAddress address = IPAddress.Parse(JavaProxyIP);
                 IPEndPoint remoteEP = new IPEndPoint(address, JavaProxyPort);
                 Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 socket.Connect(remoteEP);
-                JObject obj2 = new JObject();
-                JObject obj3 = new JObject();
-                obj3["merCertId"] = merCertId;
-                obj3["xmlConfigPath"] = xmlConfigPath;
-                obj3["signData"] = xmlData;
-                obj2["data"] = obj3;
-                string str3 = string.Format("cn.tordenia.javaproxy.bcmbank.BcmBankPayProxy|encrypt:{0}", obj2.ToString(Formatting.None, new JsonConverter[0]));
+                JObject request = new JObject();
+                JObject data = new JObject();
+                data["merCertId"] = merCertId;
+                data["xmlConfigPath"] = xmlConfigPath;
+                data["signData"] = xmlData;
+                request["data"] = data;
+                string command = string.Format("cn.tordenia.javaproxy.bcmbank.BcmBankPayProxy|encrypt:{0}", request.ToString(Formatting.None, new JsonConverter[0]));
                 Util.Logger.GetRoot().Info(string.Format("正在向JAVA代理服务器发送交通银行银行扫码支付加密请求: {0},{1}", merCertId, xmlConfigPath));
-                byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(str3);
+                byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(command);
                 socket.Send(bytes);
-                byte[] buffer2 = new byte[0x2000];
-                string msg = JavaProxyReply.Receive(socket, buffer2);
+                byte[] receiveBuffer = new byte[0x2000];
+                string msg = JavaProxyReply.Receive(socket, receiveBuffer);
                 socket.Close();
                 if (string.IsNullOrEmpty(msg))
                 {
                     throw new Exception("从JAVA代理服务器获取交通银行扫码支付加密应答为空");
                 }
-                JObject obj4 = JObject.Parse(msg);
+                JObject reply = JObject.Parse(msg);
                 // A JSON boolean true renders as "True", which matches true.ToString(). A string
                 // "true" in lowercase would not match.
-                if (obj4["status"].ToString() == true.ToString())
+                if (reply["status"].ToString() == true.ToString())
                 {
-                    str2 = obj4["data"]["sign"].ToString();
-                    Util.Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取交通银行扫码支付加密应答: {0}", str2));
-                    return str2;
+                    sign = reply["data"]["sign"].ToString();
+                    Util.Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取交通银行扫码支付加密应答: {0}", sign));
+                    return sign;
                 }
-                Util.Logger.GetRoot().Error(string.Format("向JAVA代理服务器发送交通银行银行扫码支付加密请求时出现错误:{0}", obj4["message"].ToString()));
-                return str2;
+                Util.Logger.GetRoot().Error(string.Format("向JAVA代理服务器发送交通银行银行扫码支付加密请求时出现错误:{0}", reply["message"].ToString()));
+                return sign;
             }
             catch (Exception exception)
             {
                 Util.Logger.GetRoot().Error("向JAVA代理服务器发送交通银行银行扫码支付加密请求时出现错误。", exception);
             }
-            return str2;
+            return sign;
         }
 
         /// <summary>
@@ -569,30 +569,30 @@ namespace tordenia.UmsService.BCM
                 IPEndPoint remoteEP = new IPEndPoint(address, JavaProxyPort);
                 Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 socket.Connect(remoteEP);
-                JObject obj2 = new JObject();
-                JObject obj3 = new JObject();
-                obj3["verifyData"] = content;
-                obj3["xmlConfigPath"] = xmlConfigPath;
-                obj2["data"] = obj3;
-                string str3 = string.Format("cn.tordenia.javaproxy.bcmbank.BcmBankPayProxy|verify:{0}", obj2.ToString(Formatting.None, new JsonConverter[0]));
-                Util.Logger.GetRoot().Info(string.Format("正在向JAVA代理服务器发送交通银行扫码支付验签请求: {0}", str3));
-                byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(str3);
+                JObject request = new JObject();
+                JObject data = new JObject();
+                data["verifyData"] = content;
+                data["xmlConfigPath"] = xmlConfigPath;
+                request["data"] = data;
+                string command = string.Format("cn.tordenia.javaproxy.bcmbank.BcmBankPayProxy|verify:{0}", request.ToString(Formatting.None, new JsonConverter[0]));
+                Util.Logger.GetRoot().Info(string.Format("正在向JAVA代理服务器发送交通银行扫码支付验签请求: {0}", command));
+                byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(command);
                 socket.Send(bytes);
-                byte[] buffer2 = new byte[0x2000];
-                string str4 = JavaProxyReply.Receive(socket, buffer2);
-                Util.Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取交通银行扫码支付验签应答: {0}", str4));
+                byte[] receiveBuffer = new byte[0x2000];
+                string replyText = JavaProxyReply.Receive(socket, receiveBuffer);
+                Util.Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取交通银行扫码支付验签应答: {0}", replyText));
                 socket.Close();
-                if (string.IsNullOrEmpty(str4))
+                if (string.IsNullOrEmpty(replyText))
                 {
                     throw new Exception("从JAVA代理服务器获取交通银行被扫支付验签的应答为空");
                 }
-                JObject obj4 = JObject.Parse(str4);
-                if (obj4["status"].ToString() == true.ToString())
+                JObject reply = JObject.Parse(replyText);
+                if (reply["status"].ToString() == true.ToString())
                 {
-                    msg = obj4["data"]["verifyResult"].ToString();
+                    msg = reply["data"]["verifyResult"].ToString();
                     return msg;
                 }
-                Util.Logger.GetRoot().Error(string.Format("向JAVA代理服务器发送交通银行扫码支付验签请求时出现错误:{0}", obj4["message"].ToString()));
+                Util.Logger.GetRoot().Error(string.Format("向JAVA代理服务器发送交通银行扫码支付验签请求时出现错误:{0}", reply["message"].ToString()));
                 return msg;
             }
             catch (Exception exception)
@@ -622,30 +622,30 @@ namespace tordenia.UmsService.BCM
                 IPEndPoint remoteEP = new IPEndPoint(address, JavaProxyPort);
                 Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 socket.Connect(remoteEP);
-                JObject obj2 = new JObject();
-                JObject obj3 = new JObject();
-                obj3["verifyData"] = content;
-                obj3["xmlConfigPath"] = xmlConfigPath;
-                obj2["data"] = obj3;
-                string str3 = string.Format("cn.tordenia.javaproxy.bcmbank.BcmBankPayProxy|verify:{0}", obj2.ToString(Formatting.None, new JsonConverter[0]));
-                Util.Logger.GetRoot().Info(string.Format("正在向JAVA代理服务器发送交通银行支付通知验签请求: {0}", str3));
-                byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(str3);
+                JObject request = new JObject();
+                JObject data = new JObject();
+                data["verifyData"] = content;
+                data["xmlConfigPath"] = xmlConfigPath;
+                request["data"] = data;
+                string command = string.Format("cn.tordenia.javaproxy.bcmbank.BcmBankPayProxy|verify:{0}", request.ToString(Formatting.None, new JsonConverter[0]));
+                Util.Logger.GetRoot().Info(string.Format("正在向JAVA代理服务器发送交通银行支付通知验签请求: {0}", command));
+                byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(command);
                 socket.Send(bytes);
-                byte[] buffer2 = new byte[0x2000];
-                string str4 = JavaProxyReply.Receive(socket, buffer2);
-                Util.Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取交通银行支付通知验签应答: {0}", str4));
+                byte[] receiveBuffer = new byte[0x2000];
+                string replyText = JavaProxyReply.Receive(socket, receiveBuffer);
+                Util.Logger.GetRoot().Info(string.Format("从JAVA代理服务器获取交通银行支付通知验签应答: {0}", replyText));
                 socket.Close();
-                if (string.IsNullOrEmpty(str4))
+                if (string.IsNullOrEmpty(replyText))
                 {
                     throw new Exception("从JAVA代理服务器获取交通银行支付通知验签的应答为空");
                 }
-                JObject obj4 = JObject.Parse(str4);
-                if (obj4["status"].ToString() == true.ToString())
+                JObject reply = JObject.Parse(replyText);
+                if (reply["status"].ToString() == true.ToString())
                 {
-                    msg = obj4["data"]["verifyResult"].ToString();
+                    msg = reply["data"]["verifyResult"].ToString();
                     return msg;
                 }
-                Util.Logger.GetRoot().Error(string.Format("向JAVA代理服务器发送交通银行支付通知验签请求时出现错误:{0}", obj4["message"].ToString()));
+                Util.Logger.GetRoot().Error(string.Format("向JAVA代理服务器发送交通银行支付通知验签请求时出现错误:{0}", reply["message"].ToString()));
                 return msg;
             }
             catch (Exception exception)
@@ -693,10 +693,10 @@ namespace tordenia.UmsService.BCM
                 Stream responseStream = response.GetResponseStream();
                 StreamReader reader = new StreamReader(responseStream, encoding);
                 StringBuilder builder = new StringBuilder();
-                string str2 = null;
-                while ((str2 = reader.ReadLine()) != null)
+                string line = null;
+                while ((line = reader.ReadLine()) != null)
                 {
-                    builder.Append(str2);
+                    builder.Append(line);
                 }
                 responseStream.Close();
                 str = builder.ToString();

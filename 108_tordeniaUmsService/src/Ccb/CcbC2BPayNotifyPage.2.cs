@@ -220,13 +220,13 @@ namespace tordenia.UmsService.Ccb
                 return;
             }
             string key = GetKey(GetParameter("POSID"));
-            string[] array = usrInfoStr.Split(new char[] { '|' });
+            string[] parts = usrInfoStr.Split(new char[] { '|' });
             // USRINFO is "cipher|cipher"; the first part decrypts to the authentication number and
             // the optional second part to the mobile number.
-            SetParameter("USRINFO.AuthenticationNo", CcbTradeUtil.DesDecode(key, array[0]));
-            if (array.Length > 1)
+            SetParameter("USRINFO.AuthenticationNo", CcbTradeUtil.DesDecode(key, parts[0]));
+            if (parts.Length > 1)
             {
-                SetParameter("USRINFO.Mobile", CcbTradeUtil.DesDecode(key, array[1]));
+                SetParameter("USRINFO.Mobile", CcbTradeUtil.DesDecode(key, parts[1]));
             }
         }
 
@@ -242,11 +242,11 @@ namespace tordenia.UmsService.Ccb
             }
             string key = GetKey(GetParameter("POSID"));
             // USRMSG is decrypted as one string and then split into user name and account.
-            string[] array = CcbTradeUtil.DesDecode(key, usrMsg).Split(new char[] { '|' });
-            SetParameter("USRMSG.UserName", array[0]);
-            if (array.Length > 1)
+            string[] parts = CcbTradeUtil.DesDecode(key, usrMsg).Split(new char[] { '|' });
+            SetParameter("USRMSG.UserName", parts[0]);
+            if (parts.Length > 1)
             {
-                SetParameter("USRMSG.Account", array[1]);
+                SetParameter("USRMSG.Account", parts[1]);
             }
         }
     }

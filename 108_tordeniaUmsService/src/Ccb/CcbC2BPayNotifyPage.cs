@@ -155,11 +155,11 @@ namespace tordenia.UmsService.Ccb
             }
 
             string pubKey = GetKey(GetParameter("POSID"));
-            string text = sb.ToString();
+            string signText = sb.ToString();
 
-            Logger.GetRoot().Info(String.Format("在中国建设银行C扫B（主扫）支付结果通知中获取待签名文本：{0}", text));
+            Logger.GetRoot().Info(String.Format("在中国建设银行C扫B（主扫）支付结果通知中获取待签名文本：{0}", signText));
 
-            bool ret = CcbTradeUtil.ValidateRsaSign(pubKey, text, GetParameter("SIGN"));
+            bool ret = CcbTradeUtil.ValidateRsaSign(pubKey, signText, GetParameter("SIGN"));
 
             Logger.GetRoot().Info(String.Format("在中国建设银行C扫B（主扫）支付结果通知中签名是否正确：{0}", ret));
 

@@ -48,15 +48,15 @@ namespace tordenia.UmsService.Cmb
 
             var cTransform = rm.CreateEncryptor();
             var resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
-            var str64 = "";
+            var hex = "";
             if (resultArray != null)
             {
                 for (int i = 0; i < resultArray.Length; i++)
                 {
-                    str64 += resultArray[i].ToString("X2");//X大写
+                    hex += resultArray[i].ToString("X2");//X大写
                 }
             }
-            return str64;
+            return hex;
         }
 
         /// <summary>   

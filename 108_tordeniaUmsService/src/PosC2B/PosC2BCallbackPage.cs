@@ -197,8 +197,8 @@ namespace tordenia.UmsService.PosC2B
             // The signing key is looked up by the bill number from the parsed request, so
             // ParseRequestInfo must have succeeded before this runs.
             string key = this.GetKey(this.PayRequest.BillNo);
-            bool flag = PosC2BUtil.ValidateSign(key, this.PayRequest, this.PayRequest.Sign);
-            return flag;
+            bool isValid = PosC2BUtil.ValidateSign(key, this.PayRequest, this.PayRequest.Sign);
+            return isValid;
         }
         private void GetXmlParameters(XmlDocument xmlDoc)
         {

@@ -11,12 +11,12 @@ namespace tordenia.UmsService.UmsParking
     {
         public static string encode(this BASE64Encoder encoder, byte[] data)
         {
-            string text = Convert.ToBase64String(data);
+            string base64 = Convert.ToBase64String(data);
             var sb = new StringBuilder();
-            for (int i = 0; i < text.Length; i += 76)
+            for (int i = 0; i < base64.Length; i += 76)
             {
                 if (i > 0) sb.Append(Environment.NewLine);
-                sb.Append(text, i, Math.Min(76, text.Length - i));
+                sb.Append(base64, i, Math.Min(76, base64.Length - i));
             }
             return sb.ToString();
         }

@@ -175,8 +175,8 @@ namespace tordenia.UmsService.UmsSz
             // The key is chosen by the merchant code in the parsed request, so NoPswPayRequest
             // must already be set.
             string key = this.GetKey(this.NoPswPayRequest.MerCode);
-            bool flag = UmsSzTradeUtil.ValidateSign(key, this.NoPswPayRequest, this.NoPswPayRequest.Sign);
-            return flag;
+            bool isValid = UmsSzTradeUtil.ValidateSign(key, this.NoPswPayRequest, this.NoPswPayRequest.Sign);
+            return isValid;
         }
         private void GetXmlParameters(XmlDocument xmlDoc)
         {
