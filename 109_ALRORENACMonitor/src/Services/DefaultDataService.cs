@@ -271,8 +271,8 @@ namespace ALROREN.AC.Monitor.Services
             {
                 if (EnableDalretorQrcode)
                 {
-                    var flag = OpenFloorRight4DalretorQrcode(device.ControllerNo, cardId, cardMaterial, ref openMode);
-                    if (flag != 2)//返回2表示不是冠林二维码，要按照普通二维码继续处理
+                    var qrcodeResult = OpenFloorRight4DalretorQrcode(device.ControllerNo, cardId, cardMaterial, ref openMode);
+                    if (qrcodeResult != 2)//返回2表示不是冠林二维码，要按照普通二维码继续处理
                     {
                         AddIORecord(device.ControllerNo, device.RelayNo, string.Empty, cardMaterial, DateTime.Now, openMode, false, 0, 0);
                         return;
@@ -377,8 +377,8 @@ namespace ALROREN.AC.Monitor.Services
                     activeLayerFloorNo = floorNoStr;
                 }
 
-                var showLightRelayNo = Convert.ToInt32(GetRelayNo(entity, floorNo, out bool flag)) - 1;
-                var enableRelayNo = GetRelayNo(entity, floorNoStr, out bool flag1);
+                var showLightRelayNo = Convert.ToInt32(GetRelayNo(entity, floorNo, out bool showMultiFloors)) - 1;
+                var enableRelayNo = GetRelayNo(entity, floorNoStr, out bool enableMultiFloors);
                 Logger.Info(string.Format("showLightRelayNo:{0},enableRelayNo:{1}", showLightRelayNo, enableRelayNo));
 
                 var reqPack = new X2403ReqPackage();
@@ -850,14 +850,14 @@ namespace ALROREN.AC.Monitor.Services
                 elev.NodeAddress, elev.Address, ctrlType == 1 ? "点亮楼层" : "开放楼层权限", ctrlType, floorNo, grantId));
 
             //判断是否启用“节点控制互锁气灯级联”
-            bool flag = false;
+            bool enableHxjl = false;
             var item = Sys_InfoSet.Instance().GetModelByItemName("Elev", "ElevEnableHxjl");
             if (item != null && !string.IsNullOrWhiteSpace(item.ItemValue))
             {
-                flag = item.ItemValue == "true";
+                enableHxjl = item.ItemValue == "true";
             }
 
-            if (flag)
+            if (enableHxjl)
             {
                 int min = Pub_UptownStruct.GetMinObject(elev.CellID); //小区楼栋地下编号时的最小楼层
                 string floorData = "";
