@@ -141,8 +141,8 @@ namespace PELVOTO.Charge.Web.Services
 
         private string GenIdentifier(string id, string password)
         {
-            string text = id + new string(SPLIT) + password;
-            byte[] buf = System.Text.Encoding.Default.GetBytes(text);
+            string plainText = id + new string(SPLIT) + password;
+            byte[] buf = System.Text.Encoding.Default.GetBytes(plainText);
             byte[] encData = Encrypt(buf);
             return Convert.ToBase64String(encData);
         }
@@ -175,9 +175,9 @@ namespace PELVOTO.Charge.Web.Services
         {
             byte[] encbuf = Convert.FromBase64String(identifier);
             byte[] decbuf = Decrypt(encbuf);
-            string text = System.Text.Encoding.Default.GetString(decbuf);
+            string plainText = System.Text.Encoding.Default.GetString(decbuf);
 
-            string[] splited = text.Split(SPLIT);
+            string[] splited = plainText.Split(SPLIT);
             if (splited[0].Length == 0 || splited[1].Length == 0)
             {
                 return false;
