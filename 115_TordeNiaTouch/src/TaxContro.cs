@@ -36,14 +36,14 @@ namespace TordeNia.Touch
             try
             {
                 string xmlContent = File.ReadAllText(path, Encoding.Default);
-                string str3 = this.sam.IssueInvoice(xmlContent);
-                string str4 = this.GetXmlValue(str3, "/business/body", "returncode");
-                if (str4 == "0")
+                string reply = this.sam.IssueInvoice(xmlContent);
+                string returnCode = this.GetXmlValue(reply, "/business/body", "returncode");
+                if (returnCode == "0")
                 {
-                    string str5 = this.GetXmlValue(str3, "/business/body/returndata", "fpdm");
-                    string str6 = this.GetXmlValue(str3, "/business/body/returndata", "fphm");
-                    Log("发票开具成功，发票代码" + str5 + "," + str6);
-                    getXmlValue = str5 + "," + str6;
+                    string invoiceCode = this.GetXmlValue(reply, "/business/body/returndata", "fpdm");
+                    string invoiceNumber = this.GetXmlValue(reply, "/business/body/returndata", "fphm");
+                    Log("发票开具成功，发票代码" + invoiceCode + "," + invoiceNumber);
+                    getXmlValue = invoiceCode + "," + invoiceNumber;
                 }
                 return getXmlValue;
             }
@@ -62,8 +62,8 @@ namespace TordeNia.Touch
             try
             {
                 string xmlContent = this.sam.PrintInvoice(identification, "025", invoiceCode, invoiceNumber, 0, 1, printName);
-                string str2 = this.GetXmlValue(xmlContent, "/business/body", "returncode");
-                if (str2 == "0")
+                string returnCode = this.GetXmlValue(xmlContent, "/business/body", "returncode");
+                if (returnCode == "0")
                 {
                     return true;
                 }
@@ -107,9 +107,9 @@ namespace TordeNia.Touch
         {
             try
             {
-                string str = this.sam.SetParameter(IP, Port, Pwd, _type);
-                string str2 = this.GetXmlValue(str, "/business/body", "returncode");
-                if (str2 == "0")
+                string reply = this.sam.SetParameter(IP, Port, Pwd, _type);
+                string returnCode = this.GetXmlValue(reply, "/business/body", "returncode");
+                if (returnCode == "0")
                 {
                     return true;
                 }
@@ -145,8 +145,8 @@ namespace TordeNia.Touch
             try
             {
                 string xmlContent = this.sam.GetCurrentFPInfo("09", "007");
-                string str3 = this.GetXmlValue(xmlContent, "/business/body", "returncode");
-                if (str3 == "0")
+                string returnCode = this.GetXmlValue(xmlContent, "/business/body", "returncode");
+                if (returnCode == "0")
                 {
                     str = this.GetXmlValue(xmlContent, "/business/body/returndata", "dqfphm");
                     return str;

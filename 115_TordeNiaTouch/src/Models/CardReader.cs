@@ -157,7 +157,7 @@ namespace TordeNia.Touch.Models
                 throw new Exception(msg);
             }
 
-            bool flag;
+            bool isReady;
             try
             {
                 // In debug mode no setup commands are sent and Init reports success once the port
@@ -171,16 +171,16 @@ namespace TordeNia.Touch.Models
                     // A null reply is logged as "null", and the port is then closed below.
                     res = Reader.Write(req1288);
                     Log(res != null ? res.ToString() : "null");
-                    flag = res != null;
+                    isReady = res != null;
                     Log(req1207.ToString());
-                    flag = flag && (res = Reader.Write(req1207)) != null;
+                    isReady = isReady && (res = Reader.Write(req1207)) != null;
                     Log(res != null ? res.ToString() : "null");
                     Log(req2840.ToString());
-                    flag = flag && (res = Reader.Write(req2840)) != null;
+                    isReady = isReady && (res = Reader.Write(req2840)) != null;
                     Log(res != null ? res.ToString() : "null");
                 }
                 else
-                    flag = true;
+                    isReady = true;
             }
             catch
             {
@@ -194,7 +194,7 @@ namespace TordeNia.Touch.Models
             }
             // The card event is attached only after all setup replies arrive; if setup fails, no
             // card numbers ever reach the Accept callback.
-            if (flag)
+            if (isReady)
             {
                 /// 安装卡事件
                 Reader.Received += Reader_Received;

@@ -65,11 +65,11 @@ namespace TordeNia.Touch.Models
         /// </summary>
         public static Vertex GetVerticalPoint(Position cen, Position first, Position second)
         {
-            float num = Position.AngleCos(cen, first, second);
-            float num2 = (float) cen.GetDistance(second);
-            float num3 = ((float) first.GetDistance(cen)) * num;
-            int width = (int) ((((second.X - cen.X) * num3) / num2) + cen.X);
-            int height = (int) ((((second.Y - cen.Y) * num3) / num2) + cen.Y);
+            float cos = Position.AngleCos(cen, first, second);
+            float secondDistance = (float) cen.GetDistance(second);
+            float projectedLength = ((float) first.GetDistance(cen)) * cos;
+            int width = (int) ((((second.X - cen.X) * projectedLength) / secondDistance) + cen.X);
+            int height = (int) ((((second.Y - cen.Y) * projectedLength) / secondDistance) + cen.Y);
             return new Vertex(width, height);
         }
 

@@ -87,8 +87,8 @@ namespace TordeNia.Touch.Serial
                             // Registration is repeated before printing, after the record is saved.
                             bool flag2 = taxContro.Regist(registCode);
                             if (!flag2) return EnumInvoiceState.RegistFailed;
-                            bool flag3 = taxContro.PrintInvoice(identification, arr[0], arr[1], printNumber);
-                            if (!flag3) return EnumInvoiceState.PrintFailed;
+                            bool isPrinted = taxContro.PrintInvoice(identification, arr[0], arr[1], printNumber);
+                            if (!isPrinted) return EnumInvoiceState.PrintFailed;
                         }
                         else
                         {

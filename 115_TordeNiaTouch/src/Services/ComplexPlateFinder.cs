@@ -750,14 +750,14 @@ UNION ALL SELECT * FROM vehicle WHERE PlateNo IN (SELECT PlateNo FROM vehicle GR
               string ControllerNo = con.GetTouchAppSetting("ControllerNo");
 
               string strSql = "select  TOP 1 * from park_controller where ControllerNo='" + EscapeSql(ControllerNo) + "'";
-              DataTable dt1 = this.Db.QueryTable(strSql);
+              DataTable controllerData = this.Db.QueryTable(strSql);
 
               // The newest occupied bay record for the plate supplies the entry time and photo.
               // Without an occupied bay nothing is inserted.
               string plateSql = "SELECT top 1 * FROM  PLS_ParkLotStatus_Fix  A where  A.Status='1'  and A.LicensePlateNo='" + EscapeSql(plant) + "'  order by indate  desc";
-              DataTable dt2 = this.Db.QueryTable(plateSql);
+              DataTable plateData = this.Db.QueryTable(plateSql);
 
-              if (dt1.Rows.Count <= 0 || dt2.Rows.Count<= 0)
+              if (controllerData.Rows.Count <= 0 || plateData.Rows.Count<= 0)
                   return false;
 
                 SqlCommand cmd = new SqlCommand("Update_InData", sqlconn);
@@ -767,16 +767,16 @@ cmd.Parameters.Add("@CardID", System.Data.SqlDbType.VarChar, 20).Value = plant;
 cmd.Parameters.Add("@CardMaterial", System.Data.SqlDbType.SmallInt).Value =4;
 cmd.Parameters.Add("@CardFuncType", System.Data.SqlDbType.SmallInt).Value =6;
 cmd.Parameters.Add("@BCInDateTime", System.Data.SqlDbType.VarChar,50).Value ="";
-cmd.Parameters.Add("@InCtrlAddr", System.Data.SqlDbType.SmallInt).Value =dt1.Rows[0]["Address"].ToString();
+cmd.Parameters.Add("@InCtrlAddr", System.Data.SqlDbType.SmallInt).Value =controllerData.Rows[0]["Address"].ToString();
 // The time the car entered the bay is recorded as its entry time, as the InCaution text states.
-cmd.Parameters.Add("@InDate", System.Data.SqlDbType.VarChar,50).Value =dt2.Rows[0]["InDate"].ToString();
+cmd.Parameters.Add("@InDate", System.Data.SqlDbType.VarChar,50).Value =plateData.Rows[0]["InDate"].ToString();
 
 cmd.Parameters.Add("@IsOffLineRecord", System.Data.SqlDbType.Bit).Value =1;
 cmd.Parameters.Add("@FromAreaID", System.Data.SqlDbType.SmallInt).Value =0;
-cmd.Parameters.Add("@ToAreaID", System.Data.SqlDbType.SmallInt).Value =dt1.Rows[0]["ToAreaId"].ToString();
-cmd.Parameters.Add("@OwnerAreaID", System.Data.SqlDbType.SmallInt).Value =dt1.Rows[0]["BelongAreaId"].ToString();
+cmd.Parameters.Add("@ToAreaID", System.Data.SqlDbType.SmallInt).Value =controllerData.Rows[0]["ToAreaId"].ToString();
+cmd.Parameters.Add("@OwnerAreaID", System.Data.SqlDbType.SmallInt).Value =controllerData.Rows[0]["BelongAreaId"].ToString();
 cmd.Parameters.Add("@CarPlate", System.Data.SqlDbType.VarChar, 50).Value = plant;
-cmd.Parameters.Add("@InPhoto", System.Data.SqlDbType.VarChar,100).Value =dt2.Rows[0]["ImgDataPath"].ToString(); ;
+cmd.Parameters.Add("@InPhoto", System.Data.SqlDbType.VarChar,100).Value =plateData.Rows[0]["ImgDataPath"].ToString(); ;
 cmd.Parameters.Add("@InCanvas", System.Data.SqlDbType.VarChar,100).Value ="";
 cmd.Parameters.Add("@OperateID", System.Data.SqlDbType.SmallInt).Value =0;
 cmd.Parameters.Add("@InCaution", System.Data.SqlDbType.VarChar,100).Value ="自助机取车位引导的入车位时间为入场时间";
@@ -784,7 +784,7 @@ cmd.Parameters.Add("@HandOper", System.Data.SqlDbType.Bit).Value =1;
 cmd.Parameters.Add("@IsOffLine", System.Data.SqlDbType.Bit).Value =0;
 cmd.Parameters.Add("@IsRecgPlateIn", System.Data.SqlDbType.Bit).Value =0;
 cmd.Parameters.Add("@PhotoIsSaveLocal", System.Data.SqlDbType.Bit).Value =0;
-cmd.Parameters.Add("@InControllerNo", System.Data.SqlDbType.VarChar,20).Value =dt1.Rows[0]["ControllerNo"].ToString();
+cmd.Parameters.Add("@InControllerNo", System.Data.SqlDbType.VarChar,20).Value =controllerData.Rows[0]["ControllerNo"].ToString();
 cmd.Parameters.Add("@IsHandsetIn", System.Data.SqlDbType.Bit).Value =0;
 cmd.Parameters.Add("@HandsetInOperId", System.Data.SqlDbType.Bit).Value =0;
 cmd.Parameters.Add("@InBusinessNumber", System.Data.SqlDbType.VarChar,20).Value ="";
@@ -796,7 +796,7 @@ cmd.Parameters.Add("@PlateNil ", System.Data.SqlDbType.Bit).Value =0;
 
                 SqlDataAdapter sap = new SqlDataAdapter(cmd);
     
-                int obj = sap.Fill(dt);
+                int rowCount = sap.Fill(dt);
                 Db.Connection.Close();
                 // True means the procedure ran without throwing. It says nothing about what the
                 // procedure changed.

@@ -22,7 +22,7 @@ namespace TordeNia.Touch.Services
 
         public override bool insertPark_Refund(Park_SelfRefund model)
         {
-            int num = 0;
+            int rowsAffected = 0;
             try
             {
                 // Escape doubles single quotes so each value stays inside its literal; a null
@@ -30,11 +30,11 @@ namespace TordeNia.Touch.Services
                 string sqlStr = "insert into Park_SelfRefund (CardNo,RefundState , RefundOrder ,RefundMoney) values ('" + Escape(model.CardNo) + "','" + Escape(model.RefundState) + "','" + Escape(model.RefundOrder) + "','" + Escape(model.RefundMoney) + "')";
                 using (DbContext context = base.CreateDbContext())
                 {
-                    num = context.Excute(sqlStr);
+                    rowsAffected = context.Excute(sqlStr);
                 }
                 // True only when a row was inserted; any exception also gives false, with nothing
                 // logged.
-                if (num > 0)
+                if (rowsAffected > 0)
                 {
                     return true;
                 }

@@ -25,16 +25,16 @@ namespace TordeNia.Touch.Services
         {
             try
             {
-                int num = 0;
+                int rowsAffected = 0;
                 // The time is DateTime.Now in the machine's current culture format, so the stored
                 // text follows regional settings. A missing wsNo setting is stored as an empty
                 // string.
                 string sqlStr = "insert into Park_Door (WorkStationNo,CDateTime,DoorState) values ('" + Escape(ConfigurationManager.AppSettings["wsNo"]) + "','" + DateTime.Now.ToString() + "','" + Escape(DoorState) + "')";
                 using (DbContext context = base.CreateDbContext())
                 {
-                    num = context.Excute(sqlStr);
+                    rowsAffected = context.Excute(sqlStr);
                 }
-                if (num > 0)
+                if (rowsAffected > 0)
                 {
                     return true;
                 }
@@ -50,14 +50,14 @@ namespace TordeNia.Touch.Services
         {
             try
             {
-                int num = 0;
+                int rowsAffected = 0;
                 // A null model throws inside the try and so returns false.
                 string sqlStr = "insert into Park_SelfServiceEvent (Source,WorkStationNo,Type1,Type2,Description,CDateTime) values ('" + Escape(model.Source.ToString()) + "','" + Escape(model.WorkStationNo.ToString()) + "','" + Escape(model.Type1) + "','" + Escape(model.Type2) + "','" + Escape(model.Description) + "','" + DateTime.Now.ToString() + "')";
                 using (DbContext context = base.CreateDbContext())
                 {
-                    num = context.Excute(sqlStr);
+                    rowsAffected = context.Excute(sqlStr);
                 }
-                if (num > 0)
+                if (rowsAffected > 0)
                 {
                     return true;
                 }

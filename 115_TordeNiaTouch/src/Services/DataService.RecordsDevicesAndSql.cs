@@ -80,12 +80,12 @@ namespace TordeNia.Touch.Services
         {
             try
             {
-                bool flag = false;
+                bool inserted = false;
                 using (var dbContext = CreateDbContext())
                 {
-                    flag = dbContext.Insert(SelfRecord);
+                    inserted = dbContext.Insert(SelfRecord);
                 }
-                return flag;
+                return inserted;
             }
             catch
             {
