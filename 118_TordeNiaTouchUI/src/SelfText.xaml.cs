@@ -763,8 +763,8 @@ namespace TordeNia.Touch.UI
 
             try
             {
-                var aa = loaddll.bankall(data, r);
-                string str1 = System.Text.Encoding.Default.GetString(r);
+                var bankResult = loaddll.bankall(data, r);
+                string replyText = System.Text.Encoding.Default.GetString(r);
                 var res = SeriaHelper.GetResponse(r);
                 // PAYTYPE is fixed at "05" above, so this branch is always taken.
                 if (model.PAYTYPE != "07")

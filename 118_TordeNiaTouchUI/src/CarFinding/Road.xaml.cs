@@ -199,17 +199,17 @@ namespace TordeNia.Touch.UI.CarFinding
         {
             // Returns the first capture group of the regex matched against str. It returns an
             // empty string when nothing is captured or matching throws.
-            string text;
+            string capture;
             try
             {
                 Newtonsoft.Json.Linq.JArray jArray = TordeNia.Touch.UI.CarFinding.Road.ZZhqSy(str, regex, "");
-                text = (jArray.Count > 0) ? jArray[0].ToString() : "";
+                capture = (jArray.Count > 0) ? jArray[0].ToString() : "";
             }
             catch (Exception)
             {
-                text = "";
+                capture = "";
             }
-            return text;
+            return capture;
         }
 
         /// <summary>

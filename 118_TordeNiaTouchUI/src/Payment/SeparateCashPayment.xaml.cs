@@ -228,21 +228,21 @@ namespace TordeNia.Touch.UI.Payment
                 if (resPacket.Status)
                 {
                     IDataService localData = new ServiceFactory().CreateDataService();
-                    JObject obj = (JObject)resPacket.Data;
+                    JObject chargeInfo = (JObject)resPacket.Data;
                     String isSubmit = localData.GetTouchAppSetting("IsSubmit");
                     if (isSubmit == "0")
                     {
                         // Zero-fee stays are committed here only when the IsSubmit setting is "0";
                         // with any other value the flow falls through to the second "0.00" check
                         // below, which shows a message but commits nothing.
-                        if (obj["parkcost"].ToString() == "0.00" || obj["parkcost"].ToString() == "0")
+                        if (chargeInfo["parkcost"].ToString() == "0.00" || chargeInfo["parkcost"].ToString() == "0")
                         {
                             if (_payRocord != null)
                             {
                                 // Uses "entertime" from the response, while the normal path below
                                 // fills the record's entertime from "calcstarttime". The commit
                                 // sends pay type 2 and "0" as the paid amount.
-                                ResJsonPacket resPac = CaCenterUtil.CommitParkChargeInfo(ChargeUrl, sign, _payRocord.credentialtype, _payRocord.credential, Convert.ToDateTime(obj["calcendtime"].ToString()), obj["numno"].ToString(), obj["carno"].ToString(), Convert.ToDateTime(obj["entertime"].ToString()), Convert.ToDecimal(obj["parkcost"].ToString()), Convert.ToDecimal(obj["amount"].ToString()), 2, "", "", DateTime.Now, "0", obj["calcId"].ToString());
+                                ResJsonPacket resPac = CaCenterUtil.CommitParkChargeInfo(ChargeUrl, sign, _payRocord.credentialtype, _payRocord.credential, Convert.ToDateTime(chargeInfo["calcendtime"].ToString()), chargeInfo["numno"].ToString(), chargeInfo["carno"].ToString(), Convert.ToDateTime(chargeInfo["entertime"].ToString()), Convert.ToDecimal(chargeInfo["parkcost"].ToString()), Convert.ToDecimal(chargeInfo["amount"].ToString()), 2, "", "", DateTime.Now, "0", chargeInfo["calcId"].ToString());
 
                                 if (resPac != null)
                                 {
@@ -294,27 +294,27 @@ namespace TordeNia.Touch.UI.Payment
                     // Only a positive fee reaches here, and each key must exist: a missing key
                     // makes the indexer return null and ToString throw, which lands in the catch
                     // and sends the driver home.
-                    _payRocord.calcendtime = Convert.ToDateTime(obj["calcendtime"].ToString());
-                    _payRocord.numno = obj["numno"].ToString();
-                    _payRocord.carno = obj["carno"].ToString();
-                    _payRocord.entertime = Convert.ToDateTime(obj["calcstarttime"].ToString());
-                    _payRocord.parkcost = Convert.ToDecimal(obj["parkcost"].ToString());
+                    _payRocord.calcendtime = Convert.ToDateTime(chargeInfo["calcendtime"].ToString());
+                    _payRocord.numno = chargeInfo["numno"].ToString();
+                    _payRocord.carno = chargeInfo["carno"].ToString();
+                    _payRocord.entertime = Convert.ToDateTime(chargeInfo["calcstarttime"].ToString());
+                    _payRocord.parkcost = Convert.ToDecimal(chargeInfo["parkcost"].ToString());
                     _payRocord.payType = 2;
-                    _payRocord.cardInId =obj["cardInId"].ToString();
+                    _payRocord.cardInId =chargeInfo["cardInId"].ToString();
 
                     Dispatcher.BeginInvoke(new Action(delegate()
                     {
                         
-                        txtQianMoney.Content = obj["beforepaid"];//余额
-                        txtParktime.Content = obj["parktime"];//时长
-                        ReceivableAmount.Content = obj["parkcost"];//应收金额
-                        ShouldFindAmount.Content = obj["amount"];//应找金额
+                        txtQianMoney.Content = chargeInfo["beforepaid"];//余额
+                        txtParktime.Content = chargeInfo["parktime"];//时长
+                        ReceivableAmount.Content = chargeInfo["parkcost"];//应收金额
+                        ShouldFindAmount.Content = chargeInfo["amount"];//应找金额
                         AmountReceived.Content = "0";//已收金额
                         AmountFound.Content = "0";//已付金额
                     }));
                     // This is an exact string match on "0.00" and "0", the same two forms the
                     // earlier check accepts.
-                    if (obj["parkcost"].ToString() == "0.00" || obj["parkcost"].ToString() == "0")
+                    if (chargeInfo["parkcost"].ToString() == "0.00" || chargeInfo["parkcost"].ToString() == "0")
                     {
                         Dispatcher.Invoke(new Action(delegate()
                         {
@@ -327,15 +327,15 @@ namespace TordeNia.Touch.UI.Payment
                     }
                     // orderNo is read only once the fee is known to be nonzero; the polling thread
                     // later needs it.
-                    _payRocord.orderNo = obj["orderNo"].ToString();
+                    _payRocord.orderNo = chargeInfo["orderNo"].ToString();
                     _loading.Dispatcher.Invoke(new Action(delegate()
                     {
                         _loading.Visibility = Visibility.Hidden;
                     }));
                     // The printer state is only recorded here. A faulty printer does not block
                     // cash payment; it just sets IsNormal to false.
-                    TordeNia.Touch.Serial.CeShiCommControl.StateCode s3 = TordeNia.Touch.Serial.CeShiCommControl.CheckPrinterState();
-                    if (s3 == TordeNia.Touch.Serial.CeShiCommControl.StateCode.Normal)
+                    TordeNia.Touch.Serial.CeShiCommControl.StateCode printerState = TordeNia.Touch.Serial.CeShiCommControl.CheckPrinterState();
+                    if (printerState == TordeNia.Touch.Serial.CeShiCommControl.StateCode.Normal)
                     {
                         IsNormal = true;
                     }
@@ -400,11 +400,11 @@ namespace TordeNia.Touch.UI.Payment
                 eventa.Description = "纸币识别器故障";
                 eventa.CDateTime = DateTime.Now;
                 //在数据库中储存事件
-                bool flag = new ServiceFactory().CreateDataService().insertPark_Event(eventa);
+                bool eventSaved = new ServiceFactory().CreateDataService().insertPark_Event(eventa);
 
                 model.CurrentState = 2;
                 string sql = "Insert Into Pub_MonNotice(DevNo, Type, Description, Flag, CDateTime)values('13_" + SqlText(model.DeviceID) + "','1','编号：" + SqlText(model.WorkStationNo) + "，名称：" + SqlText(model.WorkName) + "自助机，纸币识别器故障','0','" + DateTime.Now.ToString() + "')";
-                bool fl = new ServiceFactory().CreateDataService().ExcuteSqlTxt(sql);
+                bool noticeSaved = new ServiceFactory().CreateDataService().ExcuteSqlTxt(sql);
                 ShowMessageBox("纸币器异常，请选择其他缴费方式！");
                 Dispatcher.Invoke(new Action(delegate()
                 {
@@ -429,11 +429,11 @@ namespace TordeNia.Touch.UI.Payment
                 eventa.Type2 = 18;
                 eventa.Description = "硬币识别器故障";
                 eventa.CDateTime = DateTime.Now;
-                bool flag = new ServiceFactory().CreateDataService().insertPark_Event(eventa);
+                bool eventSaved = new ServiceFactory().CreateDataService().insertPark_Event(eventa);
 
                 model.CurrentState = 4;//硬币器故障
                 string sql = "Insert Into Pub_MonNotice(DevNo, Type, Description, Flag, CDateTime)values('13_" + SqlText(model.DeviceID) + "','1','编号：" + SqlText(model.WorkStationNo) + "，名称：" + SqlText(model.WorkName) + "自助机，硬币识别器故障','0','" + DateTime.Now.ToString() + "')";
-                bool fl = new ServiceFactory().CreateDataService().ExcuteSqlTxt(sql);
+                bool noticeSaved = new ServiceFactory().CreateDataService().ExcuteSqlTxt(sql);
                 ShowMessageBox("硬币识别器异常，请选择其他缴费方式！");
                 Dispatcher.Invoke(new Action(delegate()
                 {
@@ -453,10 +453,10 @@ namespace TordeNia.Touch.UI.Payment
                 eventa.Type2 = 19;
                 eventa.Description = "硬币找零器故障";
                 eventa.CDateTime = DateTime.Now;
-                bool flag = new ServiceFactory().CreateDataService().insertPark_Event(eventa);
+                bool eventSaved = new ServiceFactory().CreateDataService().insertPark_Event(eventa);
                 model.CurrentState = 4;//硬币器故障
                 string sql = "Insert Into Pub_MonNotice(DevNo, Type, Description, Flag, CDateTime)values('13_" + SqlText(model.DeviceID) + "','1','编号：" + SqlText(model.WorkStationNo) + "，名称：" + SqlText(model.WorkName) + "自助机，硬币找零器故障','0','" + DateTime.Now.ToString() + "')";
-                bool fl = new ServiceFactory().CreateDataService().ExcuteSqlTxt(sql);
+                bool noticeSaved = new ServiceFactory().CreateDataService().ExcuteSqlTxt(sql);
                 ShowMessageBox("硬币找零器异常，请选择其他缴费方式！");
                 Dispatcher.Invoke(new Action(delegate()
                 {
@@ -494,7 +494,7 @@ namespace TordeNia.Touch.UI.Payment
                         model.CurrentState = 6;
                     }
                     //在数据库中储存事件
-                    bool flag = new ServiceFactory().CreateDataService().insertPark_Event(eventmodel);
+                    bool eventSaved = new ServiceFactory().CreateDataService().insertPark_Event(eventmodel);
                     switch (falzhi)
                     {
                         case 0:
@@ -527,7 +527,7 @@ namespace TordeNia.Touch.UI.Payment
                     Answer asr = TordeNia.Touch.Serial.PaperSerial.Icnet.RunCommand(CCNET.CCNETCommand.POLL, CCNET.CCNET_Sub_Command.SETUP_REQUEST);//读取纸币器状态
                     if (asr.Message == "DISABLED" || asr.Message == "INITIALIZE")
                     {
-                        bool flag = new ServiceFactory().CreateDataService().UpdateDevice(model);
+                        bool deviceUpdated = new ServiceFactory().CreateDataService().UpdateDevice(model);
                         string wsno1 = System.Configuration.ConfigurationManager.AppSettings["wsNo"];
                         Model_DD = new ServiceFactory().CreateDataService().FindSelfDevice(wsno1);
                         if (null == Model_DD)
@@ -594,7 +594,7 @@ namespace TordeNia.Touch.UI.Payment
                             ButRen.Visibility = Visibility.Visible;
                         }));
                         model.CurrentState = 2;//故障
-                        bool flag = new ServiceFactory().CreateDataService().UpdateDevice(model);
+                        bool deviceUpdated = new ServiceFactory().CreateDataService().UpdateDevice(model);
                         ShowMessageBox("纸币器初始化失败");
 
 
