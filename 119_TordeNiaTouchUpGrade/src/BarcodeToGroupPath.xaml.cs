@@ -185,9 +185,9 @@ namespace TordeNia.Touch.UpGrade
                     var path = GetTotalPath(barcodes[i].MapNo);
                     // With zero groups on the map this divides by zero in float, giving NaN or
                     // infinity rather than an exception.
-                    var str = Math.Floor((createPath / (float)path) * 100);
+                    var percent = Math.Floor((createPath / (float)path) * 100);
                     textBlock.Text = string.Format("已生成{0}条路线，总共{1}条...{2}%",
-                        createPath, path, str);
+                        createPath, path, percent);
                     g.Children.Add(textBlock);
                     Grid.SetColumn(textBlock, 4);
                     Grid.SetRow(textBlock, i);
@@ -336,21 +336,21 @@ namespace TordeNia.Touch.UpGrade
                 this.Dispatcher.BeginInvoke(new Action(() =>
                 {
                     // Percent is floored, e.g. 333 of 1000 shows 33%.
-                    var str = Math.Floor((current / (float)rowsCount) * 100);
-                    tb.Text = string.Format("共{0}条路线，正在生成第{1}条...{2}%", rowsCount,current,str);
+                    var percent = Math.Floor((current / (float)rowsCount) * 100);
+                    tb.Text = string.Format("共{0}条路线，正在生成第{1}条...{2}%", rowsCount,current,percent);
                     prog.Maximum = rowsCount;
                     prog.Value = current;
                 }));
-                var str1 = CreatePath(barcode,dt.Rows[i]["GroupNo"].ToString());
-                if (!string.IsNullOrEmpty(str1))
+                var rowValues = CreatePath(barcode,dt.Rows[i]["GroupNo"].ToString());
+                if (!string.IsNullOrEmpty(rowValues))
                 {
                     if (string.IsNullOrEmpty(sql))
                     {
-                        sql = sql + "(" + str1 + ")";
+                        sql = sql + "(" + rowValues + ")";
                     }
                     else
                     {
-                        sql = sql + ",(" + str1 + ")";
+                        sql = sql + ",(" + rowValues + ")";
                     }
                 }
                 // Rows are flushed every 1000 groups and at the last group, so one statement
