@@ -71,8 +71,8 @@ namespace welrovex.tools.algorithmic
 			string transformation = algor + "/" + mode + "/" + padding;
 			global::javax.crypto.Cipher cipher = global::javax.crypto.Cipher.getInstance(transformation);
 			cipher.init(global::javax.crypto.Cipher.ENCRYPT_MODE, (global::java.security.Key)rsaPublicKey);
-			byte[] array = cipher.doFinal(plainText);
-			return array;
+			byte[] cipherBytes = cipher.doFinal(plainText);
+			return cipherBytes;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -93,8 +93,8 @@ namespace welrovex.tools.algorithmic
 			string transformation = algor + "/" + mode + "/" + padding;
 			global::javax.crypto.Cipher cipher = global::javax.crypto.Cipher.getInstance(transformation);
 			cipher.init(global::javax.crypto.Cipher.DECRYPT_MODE, (global::java.security.Key)rsaPrivateKey);
-			byte[] array = cipher.doFinal(cipherText);
-			return array;
+			byte[] plainBytes = cipher.doFinal(cipherText);
+			return plainBytes;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -115,8 +115,8 @@ namespace welrovex.tools.algorithmic
 			string transformation = algor + "/" + mode + "/" + padding;
 			global::javax.crypto.Cipher cipher = global::javax.crypto.Cipher.getInstance(transformation);
 			cipher.init(global::javax.crypto.Cipher.ENCRYPT_MODE, (global::java.security.Key)rsaPrivateKey);
-			byte[] array = cipher.doFinal(cipherText);
-			return array;
+			byte[] cipherBytes = cipher.doFinal(cipherText);
+			return cipherBytes;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -137,8 +137,8 @@ namespace welrovex.tools.algorithmic
 			string transformation = algor + "/" + mode + "/" + padding;
 			global::javax.crypto.Cipher cipher = global::javax.crypto.Cipher.getInstance(transformation);
 			cipher.init(global::javax.crypto.Cipher.DECRYPT_MODE, (global::java.security.Key)rsaPublicKey);
-			byte[] array = cipher.doFinal(cipherText);
-			return array;
+			byte[] plainBytes = cipher.doFinal(cipherText);
+			return plainBytes;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -147,8 +147,8 @@ namespace welrovex.tools.algorithmic
 			global::java.security.Signature signature = global::java.security.Signature.getInstance(SIGNATURE_ALGORITHM);
 			signature.initSign((global::java.security.PrivateKey)rsaPrivateKey);
 			signature.update(data);
-			byte[] array = signature.sign();
-			return encryptBASE64(array);
+			byte[] signed = signature.sign();
+			return encryptBASE64(signed);
 		}
 
 		static RSAUtil()

@@ -158,12 +158,12 @@ namespace welrovex.tools.algorithmic
 			}
 			catch (global::System.Exception ex)
 			{
-				global::java.lang.Exception ex2 = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-				if (ex2 == null)
+				global::java.lang.Exception mappedEx = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+				if (mappedEx == null)
 				{
 					throw;
 				}
-				ex2.printStackTrace();
+				mappedEx.printStackTrace();
 			}
 		}
 	}

@@ -85,59 +85,59 @@ namespace welrovex.tools.algorithmic
 				RSAPrivateKey privk = RSAUtil.loadPrivateKey(mod, exp, 16);
 				Console.WriteLine(pk);
 				Console.WriteLine(privk);
-				long num = global::java.lang.System.currentTimeMillis();
+				long startMillis = global::java.lang.System.currentTimeMillis();
 				Gson gson = new Gson();
 				HashMap hashMap = new HashMap();
-				string text = "2017-04-12 12:12:12";
-				string text2 = "201704121212000001";
+				string requestTime = "2017-04-12 12:12:12";
+				string serialNo = "201704121212000001";
 				hashMap.put("CSID", "10000001");
-				hashMap.put("CSPTLS", text2);
+				hashMap.put("CSPTLS", serialNo);
 				hashMap.put("JYLX", "caroutupload");
-				hashMap.put("QQSJ", text);
+				hashMap.put("QQSJ", requestTime);
 				hashMap.put("TCCID", "123456");
 				hashMap.put("TCCMC", "车场123456");
 				hashMap.put("JCKBH", "0001");
 				hashMap.put("JCKMC", "1号口");
-				hashMap.put("TGSJ", text);
+				hashMap.put("TGSJ", requestTime);
 				hashMap.put("CPHM", "粤B514HH");
 				hashMap.put("CPLX", "0");
 				hashMap.put("GKJIP", "");
-				string[] array = new string[]
+				string[] pictureIds = new string[]
 				{
 					"111_222_333_444.jpg",
 					""
 				};
-				hashMap.put("TPIDS", gson.toJson(array));
+				hashMap.put("TPIDS", gson.toJson(pictureIds));
 				hashMap.put("CB", "本田");
 				hashMap.put("SFWC", "1");
 				hashMap.put("BCBZ", "1");
 				hashMap.put("ZCCLS", "189");
-				hashMap.put("RCSJ", text);
+				hashMap.put("RCSJ", requestTime);
 				hashMap.put("TCSC", "600000");
 				hashMap.put("SYDK", "Y");
 				hashMap.put("DKJE", "1");
-				hashMap.put("DKCSLS", new StringBuilder().append(text).append("0000").toString());
+				hashMap.put("DKCSLS", new StringBuilder().append(requestTime).append("0000").toString());
 				hashMap.put("ZHIFUBAO", "11100kdlkjs");
 				hashMap.put("ZXD", "");
 				Console.WriteLine(new StringBuilder().append("gson.toJson(map):").append(gson.toJson(hashMap)).toString());
-				string text3 = gson.toJson(hashMap);
-				byte[] bytes = SignatureUtil.signature(text3, "UTF-8", privk, "");
+				string mapJson = gson.toJson(hashMap);
+				byte[] bytes = SignatureUtil.signature(mapJson, "UTF-8", privk, "");
 				Console.WriteLine(new StringBuilder().append("签名数据=[").append(global::java.lang.String.instancehelper_toUpperCase(StringUtil.bytesToHexString(bytes))).append("]").toString());
-				long num2 = global::java.lang.System.currentTimeMillis();
-				Console.WriteLine(new StringBuilder().append(num2 - num).append("ms").toString());
-				bool flag = SignatureUtil.signVerified(text3, "UTF-8", bytes, pk, "");
-				Console.WriteLine(new StringBuilder().append("验签结果=[").append(flag).append("]").toString());
-				long num3 = global::java.lang.System.currentTimeMillis();
-				Console.WriteLine(new StringBuilder().append(num3 - num2).append("ms").toString());
+				long signedMillis = global::java.lang.System.currentTimeMillis();
+				Console.WriteLine(new StringBuilder().append(signedMillis - startMillis).append("ms").toString());
+				bool verified = SignatureUtil.signVerified(mapJson, "UTF-8", bytes, pk, "");
+				Console.WriteLine(new StringBuilder().append("验签结果=[").append(verified).append("]").toString());
+				long verifiedMillis = global::java.lang.System.currentTimeMillis();
+				Console.WriteLine(new StringBuilder().append(verifiedMillis - signedMillis).append("ms").toString());
 			}
 			catch (global::System.Exception ex)
 			{
-				global::java.lang.Exception ex2 = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-				if (ex2 == null)
+				global::java.lang.Exception mappedEx = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+				if (mappedEx == null)
 				{
 					throw;
 				}
-				global::java.lang.Exception ex3 = ex2;
+				global::java.lang.Exception ex3 = mappedEx;
 				ex3.printStackTrace();
 			}
 		}

@@ -12,14 +12,14 @@ namespace welrovex.tools.util
         {
             // Each byte comes from two hex characters, so a trailing odd character is ignored. The
             // loop works on the raw bytes of src and assumes single-byte hex text.
-            var array = new byte[global::java.lang.String.instancehelper_length(src) / 2];
+            var decoded = new byte[global::java.lang.String.instancehelper_length(src) / 2];
             var bytes = global::java.lang.String.instancehelper_getBytes(src);
             for (var i = 0; i < global::java.lang.String.instancehelper_length(src) / 2; i++)
             {
-                array[i] = (byte) (sbyte) uniteBytes((byte) (sbyte) bytes[i * 2], (byte) (sbyte) bytes[(i * 2) + 1]);
+                decoded[i] = (byte) (sbyte) uniteBytes((byte) (sbyte) bytes[i * 2], (byte) (sbyte) bytes[(i * 2) + 1]);
             }
 
-            return array;
+            return decoded;
         }
 
         [LineNumberTable(new byte[] { 159, 160, 107, 104, 134, 100, 100, 103, 105, 136, 232, 58, 233, 72 })]
@@ -35,17 +35,17 @@ namespace welrovex.tools.util
 
             for (var i = 0; i < src.Length; i++)
             {
-                var num = src[i];
-                var text = global::java.lang.Integer.toHexString(num);
+                var value = src[i];
+                var hex = global::java.lang.Integer.toHexString(value);
                 // toHexString gives one digit for values below 16, so a '0' is prepended to keep
                 // two characters per byte. For example, 0x05 becomes "05" and 0xAB becomes "ab"
                 // (lower case).
-                if (global::java.lang.String.instancehelper_length(text) < 2)
+                if (global::java.lang.String.instancehelper_length(hex) < 2)
                 {
                     stringBuilder.append(0);
                 }
 
-                stringBuilder.append(text);
+                stringBuilder.append(hex);
             }
 
             return stringBuilder.toString();
@@ -60,11 +60,11 @@ namespace welrovex.tools.util
                 str = "";
             }
 
-            var num = global::java.lang.String.instancehelper_length(str);
+            var originalLength = global::java.lang.String.instancehelper_length(str);
             // The length is captured once before the loop, so the padding count stays fixed. A
             // string already at or over length is returned unchanged and never truncated. Null is
             // treated as "".
-            for (var i = 0; i < length - num; i++)
+            for (var i = 0; i < length - originalLength; i++)
             {
                 str = new global::java.lang.StringBuilder().append('0').append(str).toString();
             }
@@ -96,8 +96,8 @@ namespace welrovex.tools.util
                 str = "";
             }
 
-            var num = global::java.lang.String.instancehelper_length(str);
-            for (var i = 0; i < length - num; i++)
+            var originalLength = global::java.lang.String.instancehelper_length(str);
+            for (var i = 0; i < length - originalLength; i++)
             {
                 str = new global::java.lang.StringBuilder().append(str).append('0').toString();
             }
@@ -152,31 +152,31 @@ namespace welrovex.tools.util
             { 159, 103, 66, 102, 139, 104, 105, 103, 106, 125, 98, 127, 2, 253, 57, 235, 74 })]
         public static string getRandomStringAccordingSystemtime(int len, bool isJustNum)
         {
-            var num = isJustNum ? 1 : 0;
+            var justNum = isJustNum ? 1 : 0;
             var random = new global::java.util.Random();
-            var text = DateUtil.getSystemDateTime("yyyyMMddHHmmss");
+            var randomString = DateUtil.getSystemDateTime("yyyyMMddHHmmss");
             // The first 14 characters are the yyyyMMddHHmmss timestamp, so a len of 14 or less
             // returns the timestamp alone. Each extra character is a digit only when isJustNum is
             // set and a coin flip comes up 0, otherwise a letter.
             for (var i = 14; i < len; i++)
             {
-                var num2 = random.nextInt(2);
-                if (num != 0 && num2 == 0)
+                var coin = random.nextInt(2);
+                if (justNum != 0 && coin == 0)
                 {
                     // nextInt(9) yields 0 to 8, so the digit 9 never appears.
-                    var num3 = random.nextInt(9);
-                    text = new global::java.lang.StringBuilder(text).append(global::java.lang.Integer.toString(num3))
+                    var digit = random.nextInt(9);
+                    randomString = new global::java.lang.StringBuilder(randomString).append(global::java.lang.Integer.toString(digit))
                         .toString();
                 }
                 else
                 {
                     // Math.random() * 26 truncates to 0..25, giving 'A' to 'Z'.
-                    var b = (char) (int) (65 + (global::java.lang.Math.random() * 26));
-                    text = new global::java.lang.StringBuilder(text).append(b).toString();
+                    var letter = (char) (int) (65 + (global::java.lang.Math.random() * 26));
+                    randomString = new global::java.lang.StringBuilder(randomString).append(letter).toString();
                 }
             }
 
-            return text;
+            return randomString;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -186,26 +186,26 @@ namespace welrovex.tools.util
         public static string getRandomStringAccordingSystemtimeForNumberFlag(int len, int numberflag)
         {
             var random = new global::java.util.Random();
-            var text = DateUtil.getSystemDateTime("yyyyMMddHHmmssSSS");
+            var randomString = DateUtil.getSystemDateTime("yyyyMMddHHmmssSSS");
             // The prefix is the 17-character yyyyMMddHHmmssSSS timestamp. numberflag 0 gives only
             // digits, 1 gives a random mix, and any other value gives only letters.
             for (var i = 17; i < len; i++)
             {
-                var num = random.nextInt(2);
-                if (numberflag == 0 || (numberflag == 1 && num == 0))
+                var coin = random.nextInt(2);
+                if (numberflag == 0 || (numberflag == 1 && coin == 0))
                 {
-                    var num2 = random.nextInt(9);
-                    text = new global::java.lang.StringBuilder(text).append(global::java.lang.Integer.toString(num2))
+                    var digit = random.nextInt(9);
+                    randomString = new global::java.lang.StringBuilder(randomString).append(global::java.lang.Integer.toString(digit))
                         .toString();
                 }
                 else
                 {
-                    var b = (char) (int) (65 + global::java.lang.Math.random() * 26);
-                    text = new global::java.lang.StringBuilder(text).append(b).toString();
+                    var letter = (char) (int) (65 + global::java.lang.Math.random() * 26);
+                    randomString = new global::java.lang.StringBuilder(randomString).append(letter).toString();
                 }
             }
 
-            return text;
+            return randomString;
         }
 
         [LineNumberTable(new byte[] { 160, 94, 99, 135, 104, 99, 100, 57, 170 })]
@@ -221,8 +221,8 @@ namespace welrovex.tools.util
             // Padding is computed from the encoded byte count in charset, not from the char count,
             // so multi-byte characters use up more of length. Each appended space adds one char.
             var bytes = global::java.lang.String.instancehelper_getBytes(str, charset);
-            var num = bytes.Length;
-            for (var i = 0; i < length - num; i++)
+            var byteCount = bytes.Length;
+            for (var i = 0; i < length - byteCount; i++)
             {
                 str = new global::java.lang.StringBuilder().append(str).append(' ').toString();
             }
@@ -238,26 +238,26 @@ namespace welrovex.tools.util
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string reverseString(string str)
         {
-            var text = "";
-            var num = global::java.lang.String.instancehelper_length(str);
+            var reversed = "";
+            var length = global::java.lang.String.instancehelper_length(str);
             // Odd-length input is left-padded with '0' so every pair is whole. For example,
             // "12345" becomes "012345", then "452301".
-            if (num % 2 == 1)
+            if (length % 2 == 1)
             {
                 str = new global::java.lang.StringBuilder("0").append(str).toString();
-                num++;
+                length++;
             }
 
-            for (var i = 0; i < num / 2; i++)
+            for (var i = 0; i < length / 2; i++)
             {
                 // Pairs are taken from the end backwards, which reverses byte order, not character
                 // order. For example, "123456" becomes "563412".
-                text = new global::java.lang.StringBuilder(text)
-                    .append(global::java.lang.String.instancehelper_substring(str, num - 2 - (i * 2), num - (i * 2)))
+                reversed = new global::java.lang.StringBuilder(reversed)
+                    .append(global::java.lang.String.instancehelper_substring(str, length - 2 - (i * 2), length - (i * 2)))
                     .toString();
             }
 
-            return text;
+            return reversed;
         }
 
         [Throws(new[] { "java.lang.Exception" })]
@@ -271,10 +271,10 @@ namespace welrovex.tools.util
             var decimalFormat = new global::java.text.DecimalFormat("###.00");
             // Input is hex cents, so "1F4" is 500 cents and formats as "5.00". Integer.parseInt
             // limits it to the int range and throws on non-hex text.
-            var num = global::java.lang.Integer.parseInt(hexCentStr, 16);
-            var d = num / 100d;
-            var text = decimalFormat.format(d);
-            return text;
+            var cents = global::java.lang.Integer.parseInt(hexCentStr, 16);
+            var yuan = cents / 100d;
+            var formatted = decimalFormat.format(yuan);
+            return formatted;
         }
 
         [Throws(new[] { "java.lang.Exception" })]
@@ -285,9 +285,9 @@ namespace welrovex.tools.util
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isValueIn(string value, string[] strs)
         {
-            foreach (var text in strs)
+            foreach (var candidate in strs)
             {
-                if (global::java.lang.String.instancehelper_equals(value, text))
+                if (global::java.lang.String.instancehelper_equals(value, candidate))
                 {
                     return true;
                 }
@@ -313,21 +313,21 @@ namespace welrovex.tools.util
             while (stringTokenizer.hasMoreTokens())
             {
                 var token = stringTokenizer.nextToken();
-                var stringTokenizer2 = new global::java.util.StringTokenizer(token, "=");
+                var pairTokenizer = new global::java.util.StringTokenizer(token, "=");
                 // Only the first '=' part after the key is kept, so "x=a=b" maps x to "a". A bare
                 // "b" maps to "".
-                var obj = stringTokenizer2.nextToken();
-                string obj2;
-                if (stringTokenizer2.hasMoreTokens())
+                var key = pairTokenizer.nextToken();
+                string value;
+                if (pairTokenizer.hasMoreTokens())
                 {
-                    obj2 = stringTokenizer2.nextToken();
+                    value = pairTokenizer.nextToken();
                 }
                 else
                 {
-                    obj2 = "";
+                    value = "";
                 }
 
-                hashMap.put(obj, obj2);
+                hashMap.put(key, value);
             }
 
             return hashMap;
@@ -353,18 +353,18 @@ namespace welrovex.tools.util
                 return "ERR2";
             }
 
-            var array = hexStringToBytes(s1);
-            var array2 = hexStringToBytes(s2);
-            var array3 = new byte[array.Length];
-            for (var i = 0; i < array.Length; i++)
+            var first = hexStringToBytes(s1);
+            var second = hexStringToBytes(s2);
+            var xored = new byte[first.Length];
+            for (var i = 0; i < first.Length; i++)
             {
                 // XOR is taken byte by byte over the two decoded arrays. For example, "0F" and
                 // "FF" give "F0", upper-cased on return.
-                array3[i] = (byte) ((sbyte) array[i] ^ (sbyte) array2[i]);
+                xored[i] = (byte) ((sbyte) first[i] ^ (sbyte) second[i]);
             }
 
-            var text = bytesToHexString(array3);
-            return global::java.lang.String.instancehelper_toUpperCase(text);
+            var hex = bytesToHexString(xored);
+            return global::java.lang.String.instancehelper_toUpperCase(hex);
         }
 
         [LineNumberTable(new byte[] { 160, 230, 99, 130, 122, 130 })]
