@@ -22,34 +22,34 @@ namespace tordenia.os.Park.Car
         /// </summary>
         public HstParkEnterModel ToHstParkEnterModel()
         {
-            HstParkEnterModel model1 = new HstParkEnterModel();
-            model1.InOutFlag = 1;
-            model1.AutoId = (int)this.InSeqNo;
+            HstParkEnterModel enterModel = new HstParkEnterModel();
+            enterModel.InOutFlag = 1;
+            enterModel.AutoId = (int)this.InSeqNo;
             // When no operator matches InWatcher, Uid is left unset. HZoperatorCode below still
             // always carries the numeric id.
-            OperatorModel model2 = ObjectFactory.GetService<OperatorService>().GetOperatorByID(this.InWatcher);
-            if (model2 != null)
+            OperatorModel operatorModel = ObjectFactory.GetService<OperatorService>().GetOperatorByID(this.InWatcher);
+            if (operatorModel != null)
             {
-                model1.Uid = model2.OperName;
+                enterModel.Uid = operatorModel.OperName;
             }
-            model1.ParkingSpotId = Config.ParkID;
-            model1.BerthId = null;
-            model1.BusinessType = "1";
-            model1.ActType = "1";
-            model1.ActTime = DateUtil.ToLongText(this.InDate);
-            model1.CarNumber = this.InLicensePlate;
-            model1.PlateColor = this.PlateColor;
-            model1.MonthlyCertNumber = this.NumNo;
-            model1.CarType = "1";
+            enterModel.ParkingSpotId = Config.ParkID;
+            enterModel.BerthId = null;
+            enterModel.BusinessType = "1";
+            enterModel.ActType = "1";
+            enterModel.ActTime = DateUtil.ToLongText(this.InDate);
+            enterModel.CarNumber = this.InLicensePlate;
+            enterModel.PlateColor = this.PlateColor;
+            enterModel.MonthlyCertNumber = this.NumNo;
+            enterModel.CarType = "1";
             // The car type is looked up only when NumNo is set, but the lookup is by CardNo. If no
             // car matches, the default type "1" set above stays.
             if (!string.IsNullOrEmpty(this.NumNo))
             {
                 CarService service = ObjectFactory.GetService<CarService>();
-                CarModel model3 = service.GetCarByCardNo(this.CardNo);
-                if (model3 != null)
+                CarModel carModel = service.GetCarByCardNo(this.CardNo);
+                if (carModel != null)
                 {
-                    model1.CarType = model3.CarTypeID.ToString();
+                    enterModel.CarType = carModel.CarTypeID.ToString();
                 }
             }
             // A non-empty NumNo is what marks a monthly parker here. It selects voucher type "21"
@@ -57,48 +57,48 @@ namespace tordenia.os.Park.Car
             // ones at the car type and parking type steps.
             if (!string.IsNullOrEmpty(this.NumNo))
             {
-                model1.VoucherType = "21";
+                enterModel.VoucherType = "21";
             }
             else
             {
-                model1.VoucherType = "101";
+                enterModel.VoucherType = "101";
             }
             // VoucherNo is null or empty for temporary parkers, matching NumNo.
-            model1.VoucherNo = this.NumNo;
-            model1.ControllerNo = this.InControllerNo;
-            Controller.ControllerService service2 = ObjectFactory.GetService<Controller.ControllerService>();
+            enterModel.VoucherNo = this.NumNo;
+            enterModel.ControllerNo = this.InControllerNo;
+            Controller.ControllerService controllerService = ObjectFactory.GetService<Controller.ControllerService>();
             // When no controller matches, ControllerName, HZgateNo and HZentryNum are all left
             // unset, while ControllerNo is still copied.
-            Controller.ControllerModel model4 = service2.GetControllerByNo(this.InControllerNo);
-            if (model4 != null)
+            Controller.ControllerModel controllerModel = controllerService.GetControllerByNo(this.InControllerNo);
+            if (controllerModel != null)
             {
-                model1.ControllerName = model4.FullName;
+                enterModel.ControllerName = controllerModel.FullName;
             }
             // InSeqNo is reused as AutoId, BizSn, BatchCode and HZuId. For example, an InSeqNo of
             // 1052 yields "1052" for both string fields.
-            model1.BatchCode = this.InSeqNo.ToString();
-            model1.BizSn = (int)this.InSeqNo;
-            model1.PlatformId = Config.SystemID;
-            model1.HZuId = this.InSeqNo.ToString();
-            if (model4 != null)
+            enterModel.BatchCode = this.InSeqNo.ToString();
+            enterModel.BizSn = (int)this.InSeqNo;
+            enterModel.PlatformId = Config.SystemID;
+            enterModel.HZuId = this.InSeqNo.ToString();
+            if (controllerModel != null)
             {
-                model1.HZgateNo = model4.WorkStationNo;
+                enterModel.HZgateNo = controllerModel.WorkStationNo;
             }
-            if (model4 != null)
+            if (controllerModel != null)
             {
-                model1.HZentryNum = model4.Address;
+                enterModel.HZentryNum = controllerModel.Address;
             }
             if (!string.IsNullOrEmpty(this.NumNo))
             {
-                model1.HZparkingType = "2";
+                enterModel.HZparkingType = "2";
             }
             else
             {
-                model1.HZparkingType = "1";
+                enterModel.HZparkingType = "1";
             }
-            model1.HZfile = this.InPhoto;
-            model1.HZoperatorCode = this.InWatcher.ToString();
-            return model1;
+            enterModel.HZfile = this.InPhoto;
+            enterModel.HZoperatorCode = this.InWatcher.ToString();
+            return enterModel;
         }
 
         [DataMember]
@@ -178,15 +178,15 @@ namespace tordenia.os.Park.Car
             {
                 try
                 {
-                    FileInfo info1 = new FileInfo(this.InPhoto);
-                    if (info1.Exists)
+                    FileInfo photoFile = new FileInfo(this.InPhoto);
+                    if (photoFile.Exists)
                     {
-                        return (int) info1.Length;
+                        return (int) photoFile.Length;
                     }
                 }
-                catch (Exception exception1)
+                catch (Exception ex)
                 {
-                    Logger.GetRoot().Error("停车场入场图片大小获取失败。", exception1);
+                    Logger.GetRoot().Error("停车场入场图片大小获取失败。", ex);
                 }
                 return 0;
             }

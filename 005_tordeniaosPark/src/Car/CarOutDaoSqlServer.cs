@@ -564,8 +564,8 @@ namespace tordenia.os.Park.Car
             carOut.PlateColor = Convert.ToString(row["PlateColor"]);
             if (string.IsNullOrEmpty(carOut.PlateColor))
             {
-                string plateColor0 = CarUtil.GetPlateColor(carOut.LicensePlate);
-                carOut.PlateColor = plateColor0;
+                string plateColor = CarUtil.GetPlateColor(carOut.LicensePlate);
+                carOut.PlateColor = plateColor;
             }
             if (DBNull.Value != row["InDateTime"])
             {
@@ -779,21 +779,21 @@ namespace tordenia.os.Park.Car
                 }
             }
 
-            StringBuilder strSql1 = new StringBuilder();
-            strSql1.AppendFormat(" and EXISTS(SELECT TOP 1 1 FROM Pub_MQCommandGetTask WHERE AutoId = {0}) ", task.AutoID);
-            strSql1.Append(" and a.ChargeDateTime is not null and isnull(a.Charge,0)>0 ");
+            StringBuilder filterSql = new StringBuilder();
+            filterSql.AppendFormat(" and EXISTS(SELECT TOP 1 1 FROM Pub_MQCommandGetTask WHERE AutoId = {0}) ", task.AutoID);
+            filterSql.Append(" and a.ChargeDateTime is not null and isnull(a.Charge,0)>0 ");
             if (startDate != null)
             {
-                strSql1.AppendFormat(" and a.ChargeDateTime >= '{0}' ", ((DateTime)startDate).ToString(("yyyy-MM-dd HH:mm:ss.fff")));
+                filterSql.AppendFormat(" and a.ChargeDateTime >= '{0}' ", ((DateTime)startDate).ToString(("yyyy-MM-dd HH:mm:ss.fff")));
             }
             if (endDate != null)
             {
-                strSql1.AppendFormat(" and a.ChargeDateTime < '{0}' ", ((DateTime)endDate).ToString(("yyyy-MM-dd HH:mm:ss.fff")));
+                filterSql.AppendFormat(" and a.ChargeDateTime < '{0}' ", ((DateTime)endDate).ToString(("yyyy-MM-dd HH:mm:ss.fff")));
             }
-            strSql1.AppendFormat(" and EXISTS(SELECT TOP 1 1 FROM Pub_MQTaskTempData WHERE TaskId = {0} and tableName = 'Park_InOutDataDetail2' and recordId = cast(a.AutoId as varchar(50)) ) ", task.AutoID);
-            strSql1.Append(" and a.AutoID is not null ");
+            filterSql.AppendFormat(" and EXISTS(SELECT TOP 1 1 FROM Pub_MQTaskTempData WHERE TaskId = {0} and tableName = 'Park_InOutDataDetail2' and recordId = cast(a.AutoId as varchar(50)) ) ", task.AutoID);
+            filterSql.Append(" and a.AutoID is not null ");
             StringBuilder strSqlAhAndStand = new StringBuilder();
-            strSqlAhAndStand.AppendFormat(SQL_GET_CAR_OUT_DETAIL_HISTORY, Config.LangID, "TOP " + count, strSql1);
+            strSqlAhAndStand.AppendFormat(SQL_GET_CAR_OUT_DETAIL_HISTORY, Config.LangID, "TOP " + count, filterSql);
             return DBAccessor.Query<CarOutDetailModel>(strSqlAhAndStand.ToString(), new DetailDBResultSetProcessor());
         }
 
@@ -830,12 +830,12 @@ namespace tordenia.os.Park.Car
                 }
             }
 
-            StringBuilder strSql1 = new StringBuilder();
-            strSql1.AppendFormat(" and a.AutoID in ({0}) ", string.Join(",", ids));
-            strSql1.AppendFormat(" and EXISTS(SELECT TOP 1 1 FROM Pub_MQTaskTempData WHERE TaskId = {0} and tableName = 'Park_InOutDataDetail2' and recordId = cast(a.AutoId as varchar(50)) ) ", task.AutoID);
-            strSql1.Append(" and a.AutoID is not null ");
+            StringBuilder filterSql = new StringBuilder();
+            filterSql.AppendFormat(" and a.AutoID in ({0}) ", string.Join(",", ids));
+            filterSql.AppendFormat(" and EXISTS(SELECT TOP 1 1 FROM Pub_MQTaskTempData WHERE TaskId = {0} and tableName = 'Park_InOutDataDetail2' and recordId = cast(a.AutoId as varchar(50)) ) ", task.AutoID);
+            filterSql.Append(" and a.AutoID is not null ");
             StringBuilder strSqlAhAndStand = new StringBuilder();
-            strSqlAhAndStand.AppendFormat(SQL_GET_CAR_OUT_DETAIL_HISTORY, Config.LangID, " ", strSql1);
+            strSqlAhAndStand.AppendFormat(SQL_GET_CAR_OUT_DETAIL_HISTORY, Config.LangID, " ", filterSql);
             return DBAccessor.Query<CarOutDetailModel>(strSqlAhAndStand.ToString(), new DetailDBResultSetProcessor());
         }
 
@@ -2306,8 +2306,8 @@ namespace tordenia.os.Park.Car
                     model.PlateColor = Convert.ToString(row["PlateColor"]);
                 if (string.IsNullOrEmpty(model.PlateColor))
                 {
-                    string plateColor0 = CarUtil.GetPlateColor(model.LicensePlate);
-                    model.PlateColor = plateColor0;
+                    string plateColor = CarUtil.GetPlateColor(model.LicensePlate);
+                    model.PlateColor = plateColor;
                 }
                 if (DBNull.Value != row["VehicleColor"])
                     model.VehicleColor = Convert.ToString(row["VehicleColor"]);

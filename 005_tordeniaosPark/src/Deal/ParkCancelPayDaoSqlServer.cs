@@ -211,12 +211,12 @@ namespace tordenia.os.Park.Deal
                     strSql.AppendFormat(" and c.ChargeDateTime < '{0}' ", endDate.Value.ToString("yyyy-MM-dd HH:mm:ss.fff"));
                 strSql.Append(" and AutoID is not null ");
                 var syncTaskBusiness = new SyncTaskBusiness();
-                var errCode1 = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_CancelPay", "AutoID", strSql.ToString());
+                var errCode = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_CancelPay", "AutoID", strSql.ToString());
                 // A non-zero code from building the task aborts the whole call, so no batch is
                 // returned for a task that was not set up.
-                if (errCode1 != 0)
+                if (errCode != 0)
                 {
-                    throw new Exception(String.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, errCode1));
+                    throw new Exception(String.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, errCode));
                 }
                 #endregion
             }
@@ -284,10 +284,10 @@ namespace tordenia.os.Park.Deal
                 FROM Park_CancelPay c  WHERE c.AutoID in ({0}) ", String.Join(",", list));
                 strSql.Append(" and AutoID is not null ");
                 var syncTaskBusiness = new SyncTaskBusiness();
-                var errCode1 = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_CancelPay", "AutoID", strSql.ToString());
-                if (errCode1 != 0)
+                var errCode = syncTaskBusiness.AddBatchMQTaskTempData(task.AutoID, "Park_CancelPay", "AutoID", strSql.ToString());
+                if (errCode != 0)
                 {
-                    throw new Exception(String.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, errCode1));
+                    throw new Exception(String.Format("初始化任务失败taskId:{0},errorCode:{1}", task.AutoID, errCode));
                 }
                 #endregion
             }
@@ -300,8 +300,8 @@ namespace tordenia.os.Park.Deal
             // Ids that were not stored for this task are left out even when they are in recordIds.
             tsql.AppendFormat(" and EXISTS(SELECT TOP 1 1 FROM Pub_MQTaskTempData WHERE TaskId = {0} and tableName = 'Park_CancelPay' and recordId = cast(c.AutoId as varchar(50)) ) ", task.AutoID);
             tsql.Append(" and AutoID is not null ");
-            List<ParkCancelPayModel> list2 = DBAccessor.Query<ParkCancelPayModel>(tsql.ToString(), this);
-            return list2;
+            List<ParkCancelPayModel> cancelPays = DBAccessor.Query<ParkCancelPayModel>(tsql.ToString(), this);
+            return cancelPays;
             #endregion
         }
 
