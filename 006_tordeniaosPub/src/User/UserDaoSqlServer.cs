@@ -1204,11 +1204,11 @@ namespace tordenia.os.Pub.User
                 }
             }
 
-            var builder2 = new StringBuilder();
-            builder2.AppendFormat(" where a.AutoID in ({0}) ", string.Join(",", list));
-            builder2.AppendFormat(" and EXISTS(SELECT TOP 1 1 FROM Pub_MQTaskTempData WHERE TaskId = {0} and tableName = 'Pub_HR_User' and recordId = cast(a.AutoId as varchar(50)) ) ", task.AutoID);
+            var whereBuilder = new StringBuilder();
+            whereBuilder.AppendFormat(" where a.AutoID in ({0}) ", string.Join(",", list));
+            whereBuilder.AppendFormat(" and EXISTS(SELECT TOP 1 1 FROM Pub_MQTaskTempData WHERE TaskId = {0} and tableName = 'Pub_HR_User' and recordId = cast(a.AutoId as varchar(50)) ) ", task.AutoID);
             StringBuilder sbSql = new StringBuilder();
-            sbSql.AppendFormat(SQL_GET_COUNT, "", builder2);
+            sbSql.AppendFormat(SQL_GET_COUNT, "", whereBuilder);
             return DBAccessor.Query<UserModel>(sbSql.ToString(), this);
         }
         #endregion
