@@ -112,13 +112,13 @@ namespace tordenia.os.Util
                     var dataRow = sheet.CreateRow(1);
                     for (int j = 0; j < cols.Length; j++)
                     {
-                        var tmpHeaderCell1 = titleRow.CreateCell(j, CellType.String);
-                        tmpHeaderCell1.SetCellValue("");
-                        tmpHeaderCell1.CellStyle = cellStyleFname;
-                        var tmpHeaderCell2 = dataRow.CreateCell(j, CellType.String);
+                        var titleCell = titleRow.CreateCell(j, CellType.String);
+                        titleCell.SetCellValue("");
+                        titleCell.CellStyle = cellStyleFname;
+                        var columnHeaderCell = dataRow.CreateCell(j, CellType.String);
                         // An empty HeaderTitle falls back to the property name.
-                        tmpHeaderCell2.SetCellValue(string.IsNullOrEmpty(cols[j].HeaderTitle) ? cols[j].FieldName : cols[j].HeaderTitle);
-                        tmpHeaderCell2.CellStyle = topStyle;
+                        columnHeaderCell.SetCellValue(string.IsNullOrEmpty(cols[j].HeaderTitle) ? cols[j].FieldName : cols[j].HeaderTitle);
+                        columnHeaderCell.CellStyle = topStyle;
                     }
                     //合并单元格
                     sheet.AddMergedRegion(new CellRangeAddress(0, 0, 0, cols.Length - 1));
@@ -133,7 +133,7 @@ namespace tordenia.os.Util
                     break;
 
                 //填充内容
-                var dataRow2 = sheet.CreateRow(rowIndex);
+                var itemRow = sheet.CreateRow(rowIndex);
                 for (int j = 0; j < cols.Length; j++)
                 {
                     string cellValue = null;
@@ -168,7 +168,7 @@ namespace tordenia.os.Util
                         cols[j].TotalValue += System.Convert.ToDecimal(cellValue);
                         bTotal = true;
                     }
-                    CreateCell(dataRow2, j, cellValue, cellStyle);
+                    CreateCell(itemRow, j, cellValue, cellStyle);
                 }
 
                 rowIndex++;
@@ -189,10 +189,10 @@ namespace tordenia.os.Util
                 // sheetIndex equals the number of sheets created, so every sheet is autosized.
                 // Passing true includes merged cells in the measurement.
                 var tmpSheet = workbook.GetSheetAt(tmp);
-                for (int tmp2 = 0; tmp2 < cols.Length; tmp2++)
+                for (int col = 0; col < cols.Length; col++)
                 {
-                    tmpSheet.AutoSizeColumn(tmp2, true);
-                    tmpSheet.AutoSizeColumn(tmp2, true);
+                    tmpSheet.AutoSizeColumn(col, true);
+                    tmpSheet.AutoSizeColumn(col, true);
                 }
             }
 
@@ -293,16 +293,16 @@ namespace tordenia.os.Util
             // Set after cellStyleTop was cloned, so only row 0 takes the red fill.
             cellStylFName.FillBackgroundColor = (short)NPOI.HSSF.Util.HSSFColor.Red.Index;
             var sheet = workbook.CreateSheet(reportName);//创建sheet
-            var row0 = sheet.CreateRow(0);
-            var row1 = sheet.CreateRow(1);
+            var titleRow = sheet.CreateRow(0);
+            var headerRow = sheet.CreateRow(1);
             for (int i = 0; i < headerTitle.Length; i++)
             {
-                var cell = row0.CreateCell(i, CellType.String);
+                var cell = titleRow.CreateCell(i, CellType.String);
                 cell.SetCellValue("");
                 cell.CellStyle = cellStylFName;
-                var cell2 = row1.CreateCell(i, CellType.String);
-                cell2.SetCellValue(headerTitle[i]);
-                cell2.CellStyle = cellStyleTop;
+                var columnHeaderCell = headerRow.CreateCell(i, CellType.String);
+                columnHeaderCell.SetCellValue(headerTitle[i]);
+                columnHeaderCell.CellStyle = cellStyleTop;
             }
             //合并单元格
             sheet.AddMergedRegion(new CellRangeAddress(0, 0, 0, headerTitle.Length - 1));
