@@ -256,17 +256,17 @@ namespace tordenia.WSConsole
                         List<UploadCarType> uploadmodellist = ModelConvertHelper<UploadCarType>.ConvertToModel(dt).ToList();
                         foreach (var model in uploadmodellist)
                         {
-                            UploadCarType model1 = new UploadCarType();
-                            model1 = model;
+                            UploadCarType carType = new UploadCarType();
+                            carType = model;
                             // A fresh model is filled field by field, so only service, parkid,
                             // car_type, car_typedesc and operate_type are sent, whatever else the
                             // row held.
                             UploadCarType uploadmodel = new UploadCarType();
                             uploadmodel.service = "uploadcartype";
                             uploadmodel.parkid = CaltavioConfig.ParkID;
-                            uploadmodel.car_type = model1.car_type;
-                            uploadmodel.car_typedesc = model1.car_typedesc;
-                            uploadmodel.operate_type = model1.operate_type;
+                            uploadmodel.car_type = carType.car_type;
+                            uploadmodel.car_typedesc = carType.car_typedesc;
+                            uploadmodel.operate_type = carType.operate_type;
                             ResultModel result = service.UploadCarType(uploadmodel);
                             if (result.result_code == 0)
                             {
@@ -285,20 +285,20 @@ namespace tordenia.WSConsole
                     }
                     // This deletion pass runs even if the pass above sent nothing. Each pass is a
                     // single query per cycle, not a drain loop.
-                    DataTable dt1 = carservice.GetCaltavioDelCarType();
-                    if (dt1 != null && dt1.Rows.Count > 0)
+                    DataTable deletedTable = carservice.GetCaltavioDelCarType();
+                    if (deletedTable != null && deletedTable.Rows.Count > 0)
                     {
-                        List<UploadCarType> uploadmodellist = ModelConvertHelper<UploadCarType>.ConvertToModel(dt1).ToList();
+                        List<UploadCarType> uploadmodellist = ModelConvertHelper<UploadCarType>.ConvertToModel(deletedTable).ToList();
                         foreach (var model in uploadmodellist)
                         {
-                            UploadCarType model1 = new UploadCarType();
-                            model1 = model;
+                            UploadCarType carType = new UploadCarType();
+                            carType = model;
                             UploadCarType uploadmodel = new UploadCarType();
                             uploadmodel.service = "uploadcartype";
                             uploadmodel.parkid = CaltavioConfig.ParkID;
-                            uploadmodel.car_type = model1.car_type;
-                            uploadmodel.car_typedesc = model1.car_typedesc;
-                            uploadmodel.operate_type = model1.operate_type;
+                            uploadmodel.car_type = carType.car_type;
+                            uploadmodel.car_typedesc = carType.car_typedesc;
+                            uploadmodel.operate_type = carType.operate_type;
                             ResultModel result = service.UploadCarType(uploadmodel);
                             if (result.result_code == 0)
                             {
@@ -327,7 +327,7 @@ namespace tordenia.WSConsole
         {
             int itemp = CaltavioConfig.GetCardTypeInterval * 1000;
             int i = 0;
-            SysTypeService service1 = ObjectFactory.GetService<SysTypeService>();
+            SysTypeService sysTypeService = ObjectFactory.GetService<SysTypeService>();
             CaltavioService service = ObjectFactory.GetService<CaltavioService>();
             while (Status != CommunicatorStatus.CLOSED)
             {
@@ -347,26 +347,26 @@ namespace tordenia.WSConsole
                     model.SysType = "FuncCardType";
                     model.LangID = 1;
                     model.UploadStatus = 0;
-                    List<SysTypeModel> list = service1.GetSysTypeList(model);
+                    List<SysTypeModel> list = sysTypeService.GetSysTypeList(model);
                     if (list != null && list.Count > 0)
                     {
-                        foreach (var model1 in list)
+                        foreach (var cardType in list)
                         {
                             UploadCardType uploadmodel = new UploadCardType();
                             uploadmodel.service = "uploadcardtype";
                             uploadmodel.parkid = CaltavioConfig.ParkID;
-                            uploadmodel.card_type = model1.ItemID;
-                            uploadmodel.card_typedesc = model1.ItemName;
+                            uploadmodel.card_type = cardType.ItemID;
+                            uploadmodel.card_typedesc = cardType.ItemName;
                             // Card types are always sent with operate_type 1. No separate deletion
                             // pass exists for them.
                             uploadmodel.operate_type = 1;
-                            ResultModel result4 = service.UploadCardType(uploadmodel);
-                            if (result4.result_code == 0)
+                            ResultModel result = service.UploadCardType(uploadmodel);
+                            if (result.result_code == 0)
                             {
                                 WriteInfo("车牌类型上传成功：" + uploadmodel.card_type + "   " + uploadmodel.card_typedesc);
                                 // The item is marked by its ItemID, which is the card_type value
                                 // just sent.
-                                service1.UpdateSysTypeStatus(uploadmodel.card_type);
+                                sysTypeService.UpdateSysTypeStatus(uploadmodel.card_type);
                             }
                             else
                             {
@@ -414,18 +414,18 @@ namespace tordenia.WSConsole
                         List<UploadBlackList> uploadmodellist = ModelConvertHelper<UploadBlackList>.ConvertToModel(dt).ToList();
                         foreach (var model in uploadmodellist)
                         {
-                            UploadBlackList model1 = new UploadBlackList();
-                            model1 = model;
+                            UploadBlackList blackItem = new UploadBlackList();
+                            blackItem = model;
                             UploadBlackList uploadmodel = new UploadBlackList();
                             uploadmodel.service = "uploadblacklist";
                             uploadmodel.parkid = CaltavioConfig.ParkID;
-                            uploadmodel.recordid = model1.recordid;
-                            uploadmodel.car_number = model1.car_number;
-                            uploadmodel.operater = model1.operater;
-                            uploadmodel.create_time = model1.create_time;
-                            uploadmodel.modify_time = model1.modify_time;
-                            uploadmodel.remark = model1.remark;
-                            uploadmodel.operate_type = model1.operate_type;
+                            uploadmodel.recordid = blackItem.recordid;
+                            uploadmodel.car_number = blackItem.car_number;
+                            uploadmodel.operater = blackItem.operater;
+                            uploadmodel.create_time = blackItem.create_time;
+                            uploadmodel.modify_time = blackItem.modify_time;
+                            uploadmodel.remark = blackItem.remark;
+                            uploadmodel.operate_type = blackItem.operate_type;
                             ResultBlackStrobeModel result = service.UploadBlackList(uploadmodel);
                             if (result.result_code == 0)
                             {
@@ -441,24 +441,24 @@ namespace tordenia.WSConsole
                             Thread.Sleep(10);
                         }
                     }
-                    DataTable dt1 = carservice.GetCaltavioDelBlackList();
-                    if (dt1 != null && dt1.Rows.Count > 0)
+                    DataTable deletedTable = carservice.GetCaltavioDelBlackList();
+                    if (deletedTable != null && deletedTable.Rows.Count > 0)
                     {
-                        List<UploadBlackList> uploadmodellist = ModelConvertHelper<UploadBlackList>.ConvertToModel(dt1).ToList();
+                        List<UploadBlackList> uploadmodellist = ModelConvertHelper<UploadBlackList>.ConvertToModel(deletedTable).ToList();
                         foreach (var model in uploadmodellist)
                         {
-                            UploadBlackList model1 = new UploadBlackList();
-                            model1 = model;
+                            UploadBlackList blackItem = new UploadBlackList();
+                            blackItem = model;
                             UploadBlackList uploadmodel = new UploadBlackList();
                             uploadmodel.service = "uploadblacklist";
                             uploadmodel.parkid = CaltavioConfig.ParkID;
-                            uploadmodel.recordid = model1.recordid;
-                            uploadmodel.car_number = model1.car_number;
-                            uploadmodel.operater = model1.operater;
-                            uploadmodel.create_time = model1.create_time;
-                            uploadmodel.modify_time = model1.modify_time;
-                            uploadmodel.remark = model1.remark;
-                            uploadmodel.operate_type = model1.operate_type;                            
+                            uploadmodel.recordid = blackItem.recordid;
+                            uploadmodel.car_number = blackItem.car_number;
+                            uploadmodel.operater = blackItem.operater;
+                            uploadmodel.create_time = blackItem.create_time;
+                            uploadmodel.modify_time = blackItem.modify_time;
+                            uploadmodel.remark = blackItem.remark;
+                            uploadmodel.operate_type = blackItem.operate_type;                            
                             ResultBlackStrobeModel result = service.UploadBlackList(uploadmodel);
                             if (result.result_code == 0)
                             {

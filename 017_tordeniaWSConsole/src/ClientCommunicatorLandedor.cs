@@ -2061,15 +2061,15 @@ namespace tordenia.WSConsole
         /// </summary>
         private static void OnCreated(object source, FileSystemEventArgs e)
         {
-            LandedorEncrypt encrypt1 = new LandedorEncrypt();
+            LandedorEncrypt encrypt = new LandedorEncrypt();
             Console.WriteLine("文件新建事件处理逻辑 {0}  {1}  {2}", e.ChangeType, e.FullPath, e.Name);
-            string dir1 = e.FullPath;
+            string watchedPath = e.FullPath;
             // The copy in the backup folder keeps the original file name; only the first two
             // characters of that name choose the message handler below, so "1_x.json" is handled
             // as a booking notice.
-            string dir2 = LandedorConfig.FileDirectoryBackup + Path.GetFileNameWithoutExtension(e.Name) + Path.GetExtension(e.Name);
-            ClientCommunicatorLandedor.MoveFile(dir1, dir2);
-            string filename = Path.GetFileName(dir2);
+            string backupPath = LandedorConfig.FileDirectoryBackup + Path.GetFileNameWithoutExtension(e.Name) + Path.GetExtension(e.Name);
+            ClientCommunicatorLandedor.MoveFile(watchedPath, backupPath);
+            string filename = Path.GetFileName(backupPath);
             string tempfilename = filename;
             // Substring(0, 2) throws for a file name shorter than two characters; that happens
             // before the try block, so such a file ends this handler with an unhandled exception.
@@ -2077,22 +2077,22 @@ namespace tordenia.WSConsole
             string str = string.Empty;
             // The content is read from the watched path, not from the backup copy; the copy only
             // serves as a record and is deleted again when the decrypted text is empty.
-            if (File.Exists(dir1))
+            if (File.Exists(watchedPath))
             {
-                using (StreamReader reader = new StreamReader(dir1, Encoding.UTF8))
+                using (StreamReader reader = new StreamReader(watchedPath, Encoding.UTF8))
                 {
                     str = reader.ReadToEnd();
                 }
             }
             // When the file could not be read, str is still empty here and goes to Decrypt as an
             // empty string.
-            str = encrypt1.Decrypt(str, LandedorConfig.sKey);//转译json字符串
+            str = encrypt.Decrypt(str, LandedorConfig.sKey);//转译json字符串
             if (string.IsNullOrEmpty(str))
             {
-                if (File.Exists(dir2))
+                if (File.Exists(backupPath))
                 {
-                    File.Delete(dir2);
-                    Logger.GetRoot().Info(string.Format(dir2 + "报文为空或不存在!"));
+                    File.Delete(backupPath);
+                    Logger.GetRoot().Info(string.Format(backupPath + "报文为空或不存在!"));
                 }
             }
             else
@@ -2131,7 +2131,7 @@ namespace tordenia.WSConsole
                                             bom.CDateTime = DateTime.Now;
                                             bom.ApplyPerson = item.visitor;
                                             bom.ApplyCausation = item.visitTypeId + "";
-                                            bom.EndTime = encrypt1.GetTime(item.endTime.ToString());
+                                            bom.EndTime = encrypt.GetTime(item.endTime.ToString());
                                             BookingOrderDao booking = ObjectFactory.GetDao<BookingOrderDao>();
                                             long n = booking.AddBookingOrder(bom);
                                             // n.ToString() is never null or empty for a long, so
@@ -2264,7 +2264,7 @@ namespace tordenia.WSConsole
                         case "3_":
                             {//车辆锁定状态通知
                                 carLockStatus model = JsonConvert.DeserializeObject<carLockStatus>(str);
-                                LockCarModel lock1 = new LockCarModel();
+                                LockCarModel lockCar = new LockCarModel();
                                 LockCarDao lc = ObjectFactory.GetDao<LockCarDao>();
                                 if (model != null)
                                 {
@@ -2274,8 +2274,8 @@ namespace tordenia.WSConsole
                                         Logger.GetRoot().Info("读取到车辆锁定状态通知报文数据内容:......{0}" + str);
                                         foreach (var item in model.lockList)
                                         {
-                                            lock1.LicensePlate = item.carNo;
-                                            lock1.Status = item.lockStatus;
+                                            lockCar.LicensePlate = item.carNo;
+                                            lockCar.Status = item.lockStatus;
 
                                             // For lock status 0 or 1 the change is applied only
                                             // when a card record is found for the plate and its
@@ -2285,23 +2285,23 @@ namespace tordenia.WSConsole
                                             {
                                                 //查询卡片表中没有卡号(月卡,储值卡),才允许执行锁定和解锁
                                                 var card = ObjectFactory.GetService<CardService>();
-                                                var cardInfo = card.GetCardByID(lock1.LicensePlate, IDType.LicensePlate);
+                                                var cardInfo = card.GetCardByID(lockCar.LicensePlate, IDType.LicensePlate);
 
                                                 if (cardInfo != null && string.IsNullOrEmpty(cardInfo.CardNo))
                                                 {
-                                                    lc.UpdateLockCarStatus(lock1.LicensePlate, lock1.Status);
+                                                    lc.UpdateLockCarStatus(lockCar.LicensePlate, lockCar.Status);
                                                     Logger.GetRoot().Info("车辆锁定/解锁状态通知成功!");
                                                 }
                                                 else
                                                 {
-                                                    Logger.GetRoot().Info("使用传入车牌:[" + lock1.LicensePlate + "]查询到对应卡号信息不存在，不执行任何操作!");
+                                                    Logger.GetRoot().Info("使用传入车牌:[" + lockCar.LicensePlate + "]查询到对应卡号信息不存在，不执行任何操作!");
                                                 }
                                             }
                                             else
                                             {
                                                 // Any other lock status value is written without
                                                 // checking the card table.
-                                                lc.UpdateLockCarStatus(lock1.LicensePlate, lock1.Status);
+                                                lc.UpdateLockCarStatus(lockCar.LicensePlate, lockCar.Status);
                                                 Logger.GetRoot().Info("车辆锁定/解锁状态通知成功!");
                                             }
                                         }
@@ -2339,9 +2339,9 @@ namespace tordenia.WSConsole
                                             bo.PaymentType = item.payType;
                                             bo.PayMonth = (decimal)item.monthCount;
                                             bo.ChargeType = "10";
-                                            bo.PayDateTime = encrypt1.GetTime(item.payTime.ToString());
-                                            bo.PreExpiry = Convert.ToDateTime(encrypt1.GetTime(item.startTime.ToString()));
-                                            bo.CurExpiry = Convert.ToDateTime(encrypt1.GetTime(item.endTime.ToString()));
+                                            bo.PayDateTime = encrypt.GetTime(item.payTime.ToString());
+                                            bo.PreExpiry = Convert.ToDateTime(encrypt.GetTime(item.startTime.ToString()));
+                                            bo.CurExpiry = Convert.ToDateTime(encrypt.GetTime(item.endTime.ToString()));
                                             // Int32.Parse throws when invoice is empty or not a
                                             // number; the exception stops this message and all
                                             // entries after it.
@@ -2350,7 +2350,7 @@ namespace tordenia.WSConsole
                                             // The charge is written before the card expiry is
                                             // updated, so a failed update still leaves the charge
                                             // record in place.
-                                            var isA = card.UpdateParkCardInfo(Convert.ToDateTime(encrypt1.GetTime(item.endTime.ToString())), monGetNo.CardNo);
+                                            var isA = card.UpdateParkCardInfo(Convert.ToDateTime(encrypt.GetTime(item.endTime.ToString())), monGetNo.CardNo);
                                             if (isA)
                                             {
                                                 Logger.GetRoot().Info("更新停车场月卡续费日期成功!");
@@ -2385,7 +2385,7 @@ namespace tordenia.WSConsole
                                                 recharge.CardNo = chGetNo.CardNo + "";
                                                 recharge.BuildMoney = Convert.ToDecimal(item.payFee) / 100;
                                                 recharge.PaymentType = item.payType;
-                                                recharge.BuildDateTime = encrypt1.GetTime(item.payTime.ToString());
+                                                recharge.BuildDateTime = encrypt.GetTime(item.payTime.ToString());
                                                 // preBlance and blance are used without dividing by
                                                 // 100, unlike payFee.
                                                 recharge.BeforeMoney = (decimal)item.preBlance;
@@ -2398,7 +2398,7 @@ namespace tordenia.WSConsole
                                                 recharge.CardNo = chGetNo.CardNo + "";
                                                 recharge.BuildMoney = Convert.ToDecimal(item.payFee) / 100;
                                                 recharge.PaymentType = item.payType;
-                                                recharge.BuildDateTime = encrypt1.GetTime(item.payTime.ToString());
+                                                recharge.BuildDateTime = encrypt.GetTime(item.payTime.ToString());
                                                 recharge.BeforeMoney = (decimal)item.preBlance;
                                                 recharge.AfterMoney = (decimal)item.blance;
                                                 deal.Recharge(recharge);
@@ -2435,8 +2435,8 @@ namespace tordenia.WSConsole
                                             // The id, name and code fields read here are not
                                             // passed to IssueCard; only the plate, card type,
                                             // validity and pass settings are.
-                                            DateTime startTime = encrypt1.GetTime(item.startTime.ToString());
-                                            DateTime endTime = encrypt1.GetTime(item.endTime.ToString());
+                                            DateTime startTime = encrypt.GetTime(item.startTime.ToString());
+                                            DateTime endTime = encrypt.GetTime(item.endTime.ToString());
                                             var cataOneAddress = LandedorConfig.CataOneAddress;
                                             var cataOnePK = LandedorConfig.sKeyCATone;
                                             string passHex = string.Empty;
@@ -2463,8 +2463,8 @@ namespace tordenia.WSConsole
                                             string propertyName = item.propertyName;
                                             string monthTypeId = item.monthTypeId;
                                             string monthTypeName = item.monthTypeName;
-                                            DateTime startTime = encrypt1.GetTime(item.startTime.ToString());
-                                            DateTime endTime = encrypt1.GetTime(item.endTime.ToString());
+                                            DateTime startTime = encrypt.GetTime(item.startTime.ToString());
+                                            DateTime endTime = encrypt.GetTime(item.endTime.ToString());
                                             var cataOneAddress = LandedorConfig.CataOneAddress;
                                             var cataOnePK = LandedorConfig.sKeyCATone;
                                             //取消发卡原因:1=后台取消本次发卡,2=卡机取消本次发卡
@@ -2552,7 +2552,7 @@ namespace tordenia.WSConsole
                                 {
                                     foreach (var item in model.countList)
                                     {
-                                        DateTime noteTime = encrypt1.GetTime(item.noteTime);
+                                        DateTime noteTime = encrypt.GetTime(item.noteTime);
                                         DealService deal = ObjectFactory.GetService<DealService>();
                                         LandedorService landedor = ObjectFactory.GetService<LandedorService>();
                                         var card = ObjectFactory.GetService<CardService>();
@@ -2582,7 +2582,7 @@ namespace tordenia.WSConsole
                                                 // Only the first fee entry is sent, in cents: amount
                                                 // "12.5" becomes 1250. An empty result list throws
                                                 // here.
-                                                resp = landedor.UploadCarTempPark(LandedorConfig.mchId, Convert.ToInt64(encrypt1.TimeStamp()), LandedorConfig.parkingId, item.carNo, Convert.ToInt32(Convert.ToDouble(resultJson[0].amount) * 100));
+                                                resp = landedor.UploadCarTempPark(LandedorConfig.mchId, Convert.ToInt64(encrypt.TimeStamp()), LandedorConfig.parkingId, item.carNo, Convert.ToInt32(Convert.ToDouble(resultJson[0].amount) * 100));
 
                                                 if (resp != null && resp.Status == 0)
                                                 {
@@ -2614,18 +2614,18 @@ namespace tordenia.WSConsole
                                         DateTime releaseTime = DateTime.Now;
                                         decimal fullFee = Convert.ToDecimal(item.fullFee) / 100;
                                         decimal payFee = Convert.ToDecimal(item.payFee) / 100;
-                                        DateTime payTime = encrypt1.GetTime(item.payTime.ToString());
+                                        DateTime payTime = encrypt.GetTime(item.payTime.ToString());
                                         int payType = item.payType;
                                         OrderService order = ObjectFactory.GetService<OrderService>();
-                                        var model1 = order.GetCurrOrderByLicensePlate(cardNo);
+                                        var currentOrder = order.GetCurrOrderByLicensePlate(cardNo);
                                         // The payment is committed only when the current order has
                                         // an out time, bar code, in time, order number and trade
                                         // number.
-                                        if (model1 != null && !string.IsNullOrWhiteSpace(model1.OutDate.ToString()) && !string.IsNullOrWhiteSpace(model1.BarCode) && !string.IsNullOrWhiteSpace(model1.InDate.ToString()) && !string.IsNullOrWhiteSpace(model1.OrderNo) && !string.IsNullOrWhiteSpace(model1.TradeNo))
+                                        if (currentOrder != null && !string.IsNullOrWhiteSpace(currentOrder.OutDate.ToString()) && !string.IsNullOrWhiteSpace(currentOrder.BarCode) && !string.IsNullOrWhiteSpace(currentOrder.InDate.ToString()) && !string.IsNullOrWhiteSpace(currentOrder.OrderNo) && !string.IsNullOrWhiteSpace(currentOrder.TradeNo))
                                         {
                                             // The plate is given as both the card number and the
                                             // plate to the charge commit.
-                                            var statusPacket = CaCenterUtil.CommitParkChargeInfo(Config.Get("garrelix.CATone.Address"), Config.Get("center.pk"), (int)ChannelType.FromEntrance, cardNo, model1.OutDate, model1.BarCode, cardNo, model1.InDate, fullFee, payFee, payType, model1.OrderNo, (int)PassType.NormalPass, model1.TradeNo, payTime, (int)MagneticPassType.MagneticPass, (int)PassPrivilege.SupportGarageLift);
+                                            var statusPacket = CaCenterUtil.CommitParkChargeInfo(Config.Get("garrelix.CATone.Address"), Config.Get("center.pk"), (int)ChannelType.FromEntrance, cardNo, currentOrder.OutDate, currentOrder.BarCode, cardNo, currentOrder.InDate, fullFee, payFee, payType, currentOrder.OrderNo, (int)PassType.NormalPass, currentOrder.TradeNo, payTime, (int)MagneticPassType.MagneticPass, (int)PassPrivilege.SupportGarageLift);
                                             if (statusPacket != null && statusPacket.Status)
                                             {
                                                 Logger.GetRoot().Info("缴费结果通知成功!");

@@ -2484,8 +2484,8 @@ namespace tordenia.WSConsole
             }
 
             string responseText = ObjectFactory.JsonSerialize(smResponse).Replace("http:\\/\\/", "http://").Replace("https:\\/\\/", "https://").Replace("\\/", "/");
-            int result1 = SendExt(_normalConfig.TopicFeeData, smResponse.request_id, carIn == null ? "" : carIn.CardInOutID.ToString(), responseText);
-            if (result1 != (int)SendProcessResult.Succeed)
+            int sendResult = SendExt(_normalConfig.TopicFeeData, smResponse.request_id, carIn == null ? "" : carIn.CardInOutID.ToString(), responseText);
+            if (sendResult != (int)SendProcessResult.Succeed)
             {//发送出错
                 string errMsg = string.Format("查询停车费用:车场发送停车费用失败.jsonText={0}", jsonText);
                 LogListView.Error(LogType.LogError, errMsg);
@@ -2788,9 +2788,9 @@ namespace tordenia.WSConsole
                                 }
                             }
                         }
-                        catch (Exception e3)
+                        catch (Exception ex)
                         {
-                            string msg = string.Format("补传{0}的车辆进场图片记录失败。{1}", an.statusMessage, e3.Message);
+                            string msg = string.Format("补传{0}的车辆进场图片记录失败。{1}", an.statusMessage, ex.Message);
                             Logger.GetRoot().Error(msg);
                             LogListView.Error(LogType.SyncTable, msg);
                         }
@@ -2892,9 +2892,9 @@ namespace tordenia.WSConsole
                                 }
                             }
                         }
-                        catch (Exception e3)
+                        catch (Exception ex)
                         {
-                            string msg = string.Format("补传{0}的车辆出场图片记录失败。{1}", an.statusMessage, e3.Message);
+                            string msg = string.Format("补传{0}的车辆出场图片记录失败。{1}", an.statusMessage, ex.Message);
                             Logger.GetRoot().Error(msg);
                             LogListView.Error(LogType.SyncTable, msg);
                         }

@@ -1694,11 +1694,11 @@ namespace tordenia.WSConsole
                                     updateData = new RalraVia.Entrance.EntranceUpdateHeartData();
                                     updateData.deviceId = string.Format("5_{0}_{1}", controllerInfo.ControllerNo, 2);
                                     updateData.gis = null;
-                                    var response2 = ralraviaService.UpdateHeart_Entrance(updateData);
-                                    if (response2.Result != "success")
+                                    var exitResponse = ralraviaService.UpdateHeart_Entrance(updateData);
+                                    if (exitResponse.Result != "success")
                                     {
                                         WriteError(string.Format("出入口控制通道出口设备心跳信息失败.code:{0},message:{1},deviceId:{2}",
-                                            response2.Error.code, response2.Error.message, updateData.deviceId), null);
+                                            exitResponse.Error.code, exitResponse.Error.message, updateData.deviceId), null);
                                     }
                                 }
                                 catch (Exception ex)

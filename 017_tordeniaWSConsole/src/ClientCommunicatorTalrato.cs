@@ -225,8 +225,8 @@ namespace tordenia.WSConsole
                             operModel.UserNo = $"{item.deptId}-{item.id}";
                             if (!operSvc.IsExist(item.loginName))
                             {
-                                var result1 = operSvc.AddOperator(operModel);
-                                strMsg = $"新增操作员{(result1 ? "成功" : "失败")}[{operModel.OperName}]";
+                                var added = operSvc.AddOperator(operModel);
+                                strMsg = $"新增操作员{(added ? "成功" : "失败")}[{operModel.OperName}]";
                                 PrintLog(true, strMsg, strMsg);
                             }
                         }
@@ -773,18 +773,18 @@ namespace tordenia.WSConsole
                     }
                     Thread.Sleep(10000); // 防止没卡时刷屏
                     Logger.GetRoot().Info("上传人员数0");
-                    var result1 = cardSvc.GetUnuploadIORecord(10);
-                    if (result1.ErrCode != 0)
+                    var unuploaded = cardSvc.GetUnuploadIORecord(10);
+                    if (unuploaded.ErrCode != 0)
                     {
                         continue;
                     }
-                    var list = result1.List;
+                    var list = unuploaded.List;
                     if (list == null || list.Count == 0)
                     {
                         continue;
                     }
                     var items = new List<UserInOutModel>();
-                    foreach (var p in result1.List)
+                    foreach (var p in unuploaded.List)
                     {
                         var model = p as GateIORecordModel;
                         var item = new UserInOutModel
@@ -821,7 +821,7 @@ namespace tordenia.WSConsole
                     var result = JsonConvert.DeserializeObject<DataResp>(response.Content);
                     if (result != null && result.code == 200)
                     {
-                        foreach (var p in result1.List)
+                        foreach (var p in unuploaded.List)
                         {
                             var model = p as GateIORecordModel;
                             cardSvc.UpdateGat2IORecordUploaded(model.AutoID);

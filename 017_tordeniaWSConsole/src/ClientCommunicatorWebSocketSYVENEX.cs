@@ -492,21 +492,21 @@ namespace tordenia.WSConsole
                                     {
                                         for (int i = 0; i < 3; i++)
                                         {
-                                            var result1 = (SYVENEXUploadResultPackage)this.SendSync(upCard, 5000);
+                                            var retryResult = (SYVENEXUploadResultPackage)this.SendSync(upCard, 5000);
                                             Logger.GetRoot().Error(string.Format("上传月卡信息记录失败，重试中...第{0}次,执行结果:{1},消息:{2}......",
                                                 i + 1,
-                                                result1 == null ? "无返回" : result1.RevUploadData.head.code,
-                                                result1 == null ? "" : result1.RevUploadData.head.describle));
+                                                retryResult == null ? "无返回" : retryResult.RevUploadData.head.code,
+                                                retryResult == null ? "" : retryResult.RevUploadData.head.describle));
                                             LogListView.Error(LogType.WS, string.Format("上传月卡信息记录失败，重试中...第{0}次,执行结果:{1},消息:{2}......",
                                                 i + 1,
-                                                result1 == null ? "无返回" : result1.RevUploadData.head.code,
-                                                result1 == null ? "" : result1.RevUploadData.head.describle));
-                                            if (result1 != null && result1.RevUploadData.head.code.Equals(SYVENEXServerResCode.Success))
+                                                retryResult == null ? "无返回" : retryResult.RevUploadData.head.code,
+                                                retryResult == null ? "" : retryResult.RevUploadData.head.describle));
+                                            if (retryResult != null && retryResult.RevUploadData.head.code.Equals(SYVENEXServerResCode.Success))
                                             {
                                                 Logger.GetRoot().Info(string.Format("重试上传月卡信息记录[{0}]条...执行结果:{1},消息:{2}......",
                                                 cardList.Count,
-                                                result1 == null ? "无返回" : result1.RevUploadData.head.code,
-                                                result1 == null ? "" : result1.RevUploadData.head.describle));
+                                                retryResult == null ? "无返回" : retryResult.RevUploadData.head.code,
+                                                retryResult == null ? "" : retryResult.RevUploadData.head.describle));
                                                 break;
                                             }
                                             // Monthly card retries wait 4 seconds between
@@ -662,21 +662,21 @@ namespace tordenia.WSConsole
                                     // 3 attempts.
                                     for (int i = 0; i < 3; i++)
                                     {
-                                        var result1 = (SYVENEXUploadResultPackage)this.SendSync(upInvoice, 5000);
+                                        var retryResult = (SYVENEXUploadResultPackage)this.SendSync(upInvoice, 5000);
                                         Logger.GetRoot().Error(string.Format("上传发票领取记录成功失败，重试中...第{0}次,执行结果:{1},消息:{2}......",
                                             i + 1,
-                                            result1 == null ? "无返回" : result1.RevUploadData.head.code,
-                                            result1 == null ? "" : result1.RevUploadData.head.describle));
+                                            retryResult == null ? "无返回" : retryResult.RevUploadData.head.code,
+                                            retryResult == null ? "" : retryResult.RevUploadData.head.describle));
                                         LogListView.Error(LogType.WS, string.Format("上传发票领取记录成功失败，重试中...第{0}次,执行结果:{1},消息:{2}......",
                                             i + 1,
-                                            result1 == null ? "无返回" : result1.RevUploadData.head.code,
-                                            result1 == null ? "" : result1.RevUploadData.head.describle));
-                                        if (result1 != null && result1.RevUploadData.head.code.Equals(SYVENEXServerResCode.Success))
+                                            retryResult == null ? "无返回" : retryResult.RevUploadData.head.code,
+                                            retryResult == null ? "" : retryResult.RevUploadData.head.describle));
+                                        if (retryResult != null && retryResult.RevUploadData.head.code.Equals(SYVENEXServerResCode.Success))
                                         {
                                             Logger.GetRoot().Info(string.Format("重试上传发票领取记录[{0}]条...执行结果:{1},消息:{2}......",
                                             invoiceList.Count,
-                                            result1 == null ? "无返回" : result1.RevUploadData.head.code,
-                                            result1 == null ? "" : result1.RevUploadData.head.describle));
+                                            retryResult == null ? "无返回" : retryResult.RevUploadData.head.code,
+                                            retryResult == null ? "" : retryResult.RevUploadData.head.describle));
                                             break;
                                         }
                                     }

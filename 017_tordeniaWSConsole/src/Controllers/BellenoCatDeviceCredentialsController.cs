@@ -112,11 +112,11 @@ namespace tordenia.WSConsole.Controllers
                 {
                     Thread.Sleep(500);
                     timeOut -= 500;
-                    var data2 = PushDataUtil.GetBellenoReceiveData(commandId);
+                    var receiveData = PushDataUtil.GetBellenoReceiveData(commandId);
 
-                    if (data2 != null)
+                    if (receiveData != null)
                     {
-                        respData = ConvertTo(data2);
+                        respData = ConvertTo(receiveData);
                         firsTime = false;
                         break;
                     }
