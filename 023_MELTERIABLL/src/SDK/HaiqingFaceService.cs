@@ -406,16 +406,16 @@ namespace MELTERIA.BLL.SDK
             {
                 string opt = "OpenDoor";
                 string hostUrl = string.Format("http://{0}:{1}/action/{2}", ip, port, opt);
-                JObject jobj1 = new JObject();
+                JObject requestJObj = new JObject();
                 JObject jobj = new JObject();
                 // devid must be a decimal integer string, otherwise int.Parse throws. Here that is
                 // caught and reported as failure, but in the enrolment methods it propagates to
                 // the caller.
                 jobj["DeviceID"] = int.Parse(devid);
                 jobj["Chn"] = 0;
-                jobj1["operator"] = opt;
-                jobj1["info"] = jobj;
-                string sendData = JsonConvert.SerializeObject(jobj1);
+                requestJObj["operator"] = opt;
+                requestJObj["info"] = jobj;
+                string sendData = JsonConvert.SerializeObject(requestJObj);
                 string reqData = sendData;
                 string resData = HttpHelper.PostHttp(hostUrl, reqData, "application/x-www-form-urlencoded", pwd);
                 Logger.Info("开门返回数据：\r\n" + resData);
@@ -456,7 +456,7 @@ namespace MELTERIA.BLL.SDK
         {
             string opt = "AddPerson";
             string hostUrl = string.Format("http://{0}:{1}/action/{2}", ip, port, opt);
-            JObject resultJObj = new JObject(), jobj1 = new JObject(), jobj = new JObject();
+            JObject resultJObj = new JObject(), requestJObj = new JObject(), jobj = new JObject();
             jobj["DeviceID"] = int.Parse(devid);
             jobj["IdType"] = 2;
             jobj["PersonUUID"] = uuid;
@@ -522,10 +522,10 @@ namespace MELTERIA.BLL.SDK
             jobj["Tempvalid"] = tempvalid;
             jobj["ValidBegin"] = starttime.ToString("yyyy-MM-ddTHH:mm:ss");
             jobj["ValidEnd"] = expriytime.ToString("yyyy-MM-ddTHH:mm:ss");
-            jobj1["operator"] = opt;
-            jobj1["info"] = jobj;
-            jobj1["picinfo"] = "data:image/jpeg;base64," + imgdata;
-            string sendData = JsonConvert.SerializeObject(jobj1);
+            requestJObj["operator"] = opt;
+            requestJObj["info"] = jobj;
+            requestJObj["picinfo"] = "data:image/jpeg;base64," + imgdata;
+            string sendData = JsonConvert.SerializeObject(requestJObj);
             string reqData = sendData;
             Logger.Debug("新增人脸发送数据：\r\n" + reqData);
             string resData = HttpHelper.PostHttp(hostUrl, reqData, "application/x-www-form-urlencoded", pwd);
@@ -579,7 +579,7 @@ namespace MELTERIA.BLL.SDK
         {
             string opt = "EditPerson";
             string hostUrl = string.Format("http://{0}:{1}/action/{2}", ip, port, opt);
-            JObject resultJObj = new JObject(), jobj1 = new JObject(), jobj = new JObject();
+            JObject resultJObj = new JObject(), requestJObj = new JObject(), jobj = new JObject();
             jobj["DeviceID"] = int.Parse(devid);
             jobj["IdType"] = 2;
             jobj["PersonUUID"] = uuid;
@@ -637,10 +637,10 @@ namespace MELTERIA.BLL.SDK
             jobj["ChannelAuthority2"] = "1";
             jobj["ChannelAuthority3"] = "1";
 
-            jobj1["operator"] = opt;
-            jobj1["info"] = jobj;
-            jobj1["picinfo"] = "data:image/jpeg;base64," + imgdata;
-            string sendData = JsonConvert.SerializeObject(jobj1);
+            requestJObj["operator"] = opt;
+            requestJObj["info"] = jobj;
+            requestJObj["picinfo"] = "data:image/jpeg;base64," + imgdata;
+            string sendData = JsonConvert.SerializeObject(requestJObj);
             string reqData = sendData;
             Logger.Debug("修改人脸发送数据：\r\n" + reqData);
             string resData = HttpHelper.PostHttp(hostUrl, reqData, "application/x-www-form-urlencoded", pwd);
@@ -692,21 +692,21 @@ namespace MELTERIA.BLL.SDK
         {
             string opt = "DeletePerson";
             string hostUrl = string.Format("http://{0}:{1}/action/{2}", ip, port, opt);
-            JObject resultJObj = new JObject(), jobj1 = new JObject(), jobj = new JObject();
+            JObject resultJObj = new JObject(), requestJObj = new JObject(), jobj = new JObject();
             List<string> ids = new List<string>();
             ids.Add(uuid);
             // The single UUID goes through the same JSON array shape as DeletePersonList, with
             // TotalNum fixed at 1. An empty response yields an empty JObject, and there is no
             // retry.
-            string json1 = JsonConvert.SerializeObject(ids);
-            JArray personsJArr = JsonConvert.DeserializeObject<JArray>(json1);
+            string idsJson = JsonConvert.SerializeObject(ids);
+            JArray personsJArr = JsonConvert.DeserializeObject<JArray>(idsJson);
             jobj["DeviceID"] = int.Parse(devid);
             jobj["TotalNum"] = 1;
             jobj["IdType"] = 2;
             jobj["PersonUUID"] = personsJArr;
-            jobj1["operator"] = opt;
-            jobj1["info"] = jobj;
-            string sendData = JsonConvert.SerializeObject(jobj1);
+            requestJObj["operator"] = opt;
+            requestJObj["info"] = jobj;
+            string sendData = JsonConvert.SerializeObject(requestJObj);
             string reqData = sendData;
             string resData = HttpHelper.PostHttp(hostUrl, reqData, "application/x-www-form-urlencoded", pwd);
             if (resData != "")
@@ -720,20 +720,20 @@ namespace MELTERIA.BLL.SDK
         {
             string opt = "DeletePerson";
             string hostUrl = string.Format("http://{0}:{1}/action/{2}", ip, port, opt);
-            JObject resultJObj = new JObject(), jobj1 = new JObject(), jobj = new JObject();
+            JObject resultJObj = new JObject(), requestJObj = new JObject(), jobj = new JObject();
             // A null or empty list sends nothing and returns an empty JObject. totalNum is passed
             // through as given and is not checked against the list length.
             if (uuidList != null && uuidList.Count > 0)
             {
-                string json1 = JsonConvert.SerializeObject(uuidList);
-                JArray personsJArr = JsonConvert.DeserializeObject<JArray>(json1);
+                string idsJson = JsonConvert.SerializeObject(uuidList);
+                JArray personsJArr = JsonConvert.DeserializeObject<JArray>(idsJson);
                 jobj["DeviceID"] = int.Parse(devid);
                 jobj["TotalNum"] = totalNum;
                 jobj["IdType"] = 2;
                 jobj["PersonUUID"] = personsJArr;
-                jobj1["operator"] = opt;
-                jobj1["info"] = jobj;
-                string sendData = JsonConvert.SerializeObject(jobj1);
+                requestJObj["operator"] = opt;
+                requestJObj["info"] = jobj;
+                string sendData = JsonConvert.SerializeObject(requestJObj);
                 string reqData = sendData;
                 string resData = HttpHelper.PostHttp(hostUrl, reqData, "application/x-www-form-urlencoded", pwd);
                 if (resData != "")
@@ -756,14 +756,14 @@ namespace MELTERIA.BLL.SDK
             {
                 string opt = "FrontalFaceSnap";
                 string hostUrl = string.Format("http://{0}:{1}/action/{2}", request.IP, request.Port, opt);
-                JObject jobj1 = new JObject();
+                JObject requestJObj = new JObject();
                 JObject resultJObj = new JObject();
                 JObject jobj = new JObject();
                 jobj["DeviceID"] = request.DeviceID;
                 jobj["Overall"] = request.Overall;
-                jobj1["operator"] = opt;
-                jobj1["info"] = jobj;
-                string sendData = JsonConvert.SerializeObject(jobj1);
+                requestJObj["operator"] = opt;
+                requestJObj["info"] = jobj;
+                string sendData = JsonConvert.SerializeObject(requestJObj);
                 string reqData = sendData;
                 string resData = HttpHelper.PostHttp(hostUrl, reqData, "application/x-www-form-urlencoded",
                     request.Password);
