@@ -401,30 +401,30 @@ namespace tordenia.CATone.Web.Park
 
                         NPOI.SS.UserModel.ICellStyle headerStyle = wk.CreateCellStyle();
                         headerStyle.CloneStyleFrom(titleStyle);
-                        NPOI.HSSF.UserModel.HSSFFont font1 = (NPOI.HSSF.UserModel.HSSFFont)wk.CreateFont();
-                        font1.Color = 8;
-                        font1.FontName = "宋体";
-                        font1.FontHeight = 289;
-                        headerStyle.SetFont(font1);
+                        NPOI.HSSF.UserModel.HSSFFont headerFont = (NPOI.HSSF.UserModel.HSSFFont)wk.CreateFont();
+                        headerFont.Color = 8;
+                        headerFont.FontName = "宋体";
+                        headerFont.FontHeight = 289;
+                        headerStyle.SetFont(headerFont);
                         // This is set after headerStyle was cloned from titleStyle, so only the
                         // title style gets this fill.
                         titleStyle.FillBackgroundColor = NPOI.HSSF.Util.HSSFColor.Red.Index;
 
                         sheet = wk.CreateSheet("sheet" + sheetNum);
-                        NPOI.SS.UserModel.IRow row1 = sheet.CreateRow(0);
-                        NPOI.SS.UserModel.IRow row2 = sheet.CreateRow(1);
+                        NPOI.SS.UserModel.IRow titleRow = sheet.CreateRow(0);
+                        NPOI.SS.UserModel.IRow headerRow = sheet.CreateRow(1);
 
                         // Every title cell is created and styled before the merge so that the
                         // merged area keeps its borders. Only the first cell gets text.
                         for (int j = 0; j < strArry.Length; j++)
                         {
-                            NPOI.SS.UserModel.ICell cell = row1.CreateCell(j, NPOI.SS.UserModel.CellType.String);
+                            NPOI.SS.UserModel.ICell cell = titleRow.CreateCell(j, NPOI.SS.UserModel.CellType.String);
                             cell.SetCellValue("");
                             cell.CellStyle = titleStyle;
 
-                            NPOI.SS.UserModel.ICell cell2 = row2.CreateCell(j, NPOI.SS.UserModel.CellType.String);
-                            cell2.SetCellValue(strArry[j]);
-                            cell2.CellStyle = headerStyle;
+                            NPOI.SS.UserModel.ICell headerCell = headerRow.CreateCell(j, NPOI.SS.UserModel.CellType.String);
+                            headerCell.SetCellValue(strArry[j]);
+                            headerCell.CellStyle = headerStyle;
                         }
 
                         sheet.AddMergedRegion(new NPOI.SS.Util.CellRangeAddress(0, 0, 0, strArry.Length - 1));
@@ -433,31 +433,31 @@ namespace tordenia.CATone.Web.Park
 
                     }
                     NPOI.SS.UserModel.IRow row = sheet.CreateRow(rowIndex++);
-                    TransferOrderModel model2 = orderList[i];
+                    TransferOrderModel transferOrder = orderList[i];
                     int cellIndex = 0;
 
-                    String areaName = tordenia.CATone.Common.AppUtil.GetAreaName(model2.AreaID);
-                    String amount = model2.Amount.ToString("F2");
-                    String settlementRate = model2.SettlementRate.ToString("F2");
-                    String settlementFee = model2.SettlementFee.ToString("F2");
+                    String areaName = tordenia.CATone.Common.AppUtil.GetAreaName(transferOrder.AreaID);
+                    String amount = transferOrder.Amount.ToString("F2");
+                    String settlementRate = transferOrder.SettlementRate.ToString("F2");
+                    String settlementFee = transferOrder.SettlementFee.ToString("F2");
                     // The row's settlement amount uses the same rule as the totals, for example
                     // 20.00 - 0.12 = 19.88.
-                    String settlementAmount = (model2.Amount - model2.SettlementFee).ToString("F2");
-                    String transferStatus = model2.HasTransfered ? "已结" : "未结";
+                    String settlementAmount = (transferOrder.Amount - transferOrder.SettlementFee).ToString("F2");
+                    String transferStatus = transferOrder.HasTransfered ? "已结" : "未结";
                     String transferTime = "";
 
                     // An order that has not been settled has no TransferTime and gets a blank
                     // cell.
-                    if (model2.TransferTime != null)
+                    if (transferOrder.TransferTime != null)
                     {
-                        transferTime = Convert.ToDateTime(model2.TransferTime).ToString("yyyy-MM-dd HH:mm:ss");
+                        transferTime = Convert.ToDateTime(transferOrder.TransferTime).ToString("yyyy-MM-dd HH:mm:ss");
                     }
 
-                    NPOIUtil.CreateCell(row, cellIndex++, model2.OrderNo, style);
+                    NPOIUtil.CreateCell(row, cellIndex++, transferOrder.OrderNo, style);
                     NPOIUtil.CreateCell(row, cellIndex++, areaName, style);
-                    NPOIUtil.CreateCell(row, cellIndex++, model2.BarCode, style);
+                    NPOIUtil.CreateCell(row, cellIndex++, transferOrder.BarCode, style);
                     NPOIUtil.CreateCell(row, cellIndex++, amount, style);
-                    NPOIUtil.CreateCell(row, cellIndex++, model2.TradeTimeStr2 == null ? "" : model2.TradeTimeStr2, style);
+                    NPOIUtil.CreateCell(row, cellIndex++, transferOrder.TradeTimeStr2 == null ? "" : transferOrder.TradeTimeStr2, style);
                     NPOIUtil.CreateCell(row, cellIndex++, settlementRate, style);
                     NPOIUtil.CreateCell(row, cellIndex++, settlementFee, style);
                     NPOIUtil.CreateCell(row, cellIndex++, settlementAmount, style);

@@ -195,31 +195,31 @@ namespace tordenia.CATone.Web.Park
                             cell.SetCellValue("");
                             cell.CellStyle = headStyle;
 
-                            var cell1 = row.CreateCell(i, CellType.String);
-                            cell1.SetCellValue(titles[i]);
-                            cell1.CellStyle = titleStyle;
+                            var headerCell = row.CreateCell(i, CellType.String);
+                            headerCell.SetCellValue(titles[i]);
+                            headerCell.CellStyle = titleStyle;
                         }
                         sheet.AddMergedRegion(new CellRangeAddress(0, 0, 0, titles.Length - 1));
-                        var rows0 = sheet.GetRow(0).GetCell(0);
-                        rows0.SetCellValue("停车缴费记录表"); //设置标题层的文字
+                        var titleCell = sheet.GetRow(0).GetCell(0);
+                        titleCell.SetCellValue("停车缴费记录表"); //设置标题层的文字
                     } 
-                    IRow row1 = sheet.CreateRow(rowIndex);
+                    IRow orderRow = sheet.CreateRow(rowIndex);
                     RefundOrderConditionModel order = (RefundOrderConditionModel)result.List[itemIndex];
                     var index = 0;
                     string areaName = AppUtil.GetAreaName(order.AreaID); ;
                     string inDate = DateUtil.Format(order.InDate);
                     string status = GetOrderStatusName(order.Status);
                     decimal amount =Convert.ToDecimal(order.RefundFee);
-                    NPOIUtil.CreateCell(row1, index++, order.OrderNo, DetailStyle);
-                    NPOIUtil.CreateCell(row1, index++, areaName, DetailStyle);
-                    NPOIUtil.CreateCell(row1, index++, order.BarCode, DetailStyle);                   
-                    NPOIUtil.CreateCell(row1, index++, inDate, DetailStyle);
-                    NPOIUtil.CreateCell(row1, index++, order.Amount+"", DetailStyle);
-                    NPOIUtil.CreateCell(row1, index++, amount+"", DetailStyle);
-                    NPOIUtil.CreateCell(row1, index++, order.Remark, DetailStyle);
-                    NPOIUtil.CreateCell(row1, index++, order.SUserID+"", DetailStyle);
-                    NPOIUtil.CreateCell(row1, index++, order.SDateTimeStr, DetailStyle);
-                    NPOIUtil.CreateCell(row1, index++, status, DetailStyle);
+                    NPOIUtil.CreateCell(orderRow, index++, order.OrderNo, DetailStyle);
+                    NPOIUtil.CreateCell(orderRow, index++, areaName, DetailStyle);
+                    NPOIUtil.CreateCell(orderRow, index++, order.BarCode, DetailStyle);                   
+                    NPOIUtil.CreateCell(orderRow, index++, inDate, DetailStyle);
+                    NPOIUtil.CreateCell(orderRow, index++, order.Amount+"", DetailStyle);
+                    NPOIUtil.CreateCell(orderRow, index++, amount+"", DetailStyle);
+                    NPOIUtil.CreateCell(orderRow, index++, order.Remark, DetailStyle);
+                    NPOIUtil.CreateCell(orderRow, index++, order.SUserID+"", DetailStyle);
+                    NPOIUtil.CreateCell(orderRow, index++, order.SDateTimeStr, DetailStyle);
+                    NPOIUtil.CreateCell(orderRow, index++, status, DetailStyle);
                     if (order.Status == OrderStatus.RefundSuccess)
                     {
                         // Only successful refunds count toward the total, even when the filter
@@ -237,19 +237,19 @@ namespace tordenia.CATone.Web.Park
                 headSumStyle.Alignment = HorizontalAlignment.Center;
                 headSumStyle.VerticalAlignment = VerticalAlignment.Center;
                 headSumStyle.WrapText = false;
-                HSSFFont headfont1 = (HSSFFont) wb.CreateFont();//表头字样式               
-                headfont1.Color = 0x0A;
-                headfont1.FontName = "宋体";
-                headfont1.FontHeight = 289;
-                headSumStyle.SetFont(headfont1);
+                HSSFFont sumFont = (HSSFFont) wb.CreateFont();//表头字样式               
+                sumFont.Color = 0x0A;
+                sumFont.FontName = "宋体";
+                sumFont.FontHeight = 289;
+                headSumStyle.SetFont(sumFont);
                 for (int m = 0; m < 5; m++)
                     {
                         var cell = firstSheet.GetRow(1).CreateCell(titles.Length + m, CellType.String); //Excel从零开始         
                         cell.CellStyle = headSumStyle;
                     }
                 sheet.AddMergedRegion(new CellRangeAddress(1,1,titles.Length,titles.Length+4));
-                var row0 = firstSheet.GetRow(1).GetCell(titles.Length); //Excel从零开始
-                row0.SetCellValue("退款总金额：" + totalAmount);
+                var sumCell = firstSheet.GetRow(1).GetCell(titles.Length); //Excel从零开始
+                sumCell.SetCellValue("退款总金额：" + totalAmount);
                 for (int s = 0; s < pagecount; s++)
                 {
                     ISheet shit = wb.GetSheetAt(s);

@@ -109,15 +109,15 @@ namespace tordenia.CATone.Web.Ums
 
                 chargeNoticeRetInfo.RefundFlag = "true";
 
-                KeyValuePair<int, string> result1 = ChargeOff(areaId, orderId);
+                KeyValuePair<int, string> chargeOffResult = ChargeOff(areaId, orderId);
 
-                if (result1.Key != 0)
+                if (chargeOffResult.Key != 0)
                 {
                     chargeNoticeRetHead.ReturnCode = "JH12";
-                    chargeNoticeRetHead.ReturnMessage = "销账失败" + result1.Value;
+                    chargeNoticeRetHead.ReturnMessage = "销账失败" + chargeOffResult.Value;
                     chargeNoticeRetInfo.RefundFlag = "true";
 
-                    Logger.GetRoot().Error("农业银行扫码支付付款通知销账错误:" + result1.Value);
+                    Logger.GetRoot().Error("农业银行扫码支付付款通知销账错误:" + chargeOffResult.Value);
                 }
                 else
                 {
@@ -126,12 +126,12 @@ namespace tordenia.CATone.Web.Ums
                     Logger.GetRoot().Info("农业银行扫码支付付款通知销账成功");
                 }
 
-                string result2 = Newtonsoft.Json.JsonConvert.SerializeObject(chargeNoticeRetObj);
-                result2 = AbcC2BQuery.AbcC2BSign(result2, txCode);
+                string replyText = Newtonsoft.Json.JsonConvert.SerializeObject(chargeNoticeRetObj);
+                replyText = AbcC2BQuery.AbcC2BSign(replyText, txCode);
 
                 Response.Charset = "utf-8";
                 Response.ContentType = "text/plain";
-                Response.Write(result2);
+                Response.Write(replyText);
                 Logger.GetRoot().Info("农业银行扫码支付付款通知返回服务器完毕");
 
                 #endregion

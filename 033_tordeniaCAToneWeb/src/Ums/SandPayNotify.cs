@@ -74,15 +74,15 @@ namespace tordenia.CATone.Web.Ums
                     Logger.GetRoot().Info(string.Format("杉德支付结果通知，正在向系统确认缴费【{0}】......", _order.OrderNo));
                     //确认缴费
                     var orderSvc2 = ObjectFactory.GetWebService<CAToneOrderWebService>();
-                    var result2 = orderSvc2.PayOrder2(_order.AreaID, _order);
-                    if (result2.ErrCode == 0)
+                    var payResult = orderSvc2.PayOrder2(_order.AreaID, _order);
+                    if (payResult.ErrCode == 0)
                     {
                         isSuccess = true;
                         Logger.GetRoot().Info(string.Format("杉德支付结果通知，完成了订单【{0}】的确认缴费。", _order.OrderNo));
                     }
                     else
                     {
-                        Logger.GetRoot().Error(string.Format("杉德支付结果通知，确认缴费【{0}】时出现错误：{1}。", _order.OrderNo, result2.ErrMsg));
+                        Logger.GetRoot().Error(string.Format("杉德支付结果通知，确认缴费【{0}】时出现错误：{1}。", _order.OrderNo, payResult.ErrMsg));
                     }
                 }
                 else
