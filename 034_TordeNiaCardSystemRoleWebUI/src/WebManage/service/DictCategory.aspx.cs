@@ -442,9 +442,9 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         {
             string id = Request["id"];
             string code = Request["code"];
-            TordeNia.CardSystem.Role.Entity.Pub_Dict_Category model1 = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(code);
+            TordeNia.CardSystem.Role.Entity.Pub_Dict_Category codeCategory = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModelByCache(code);
             TordeNia.CardSystem.Role.Entity.Pub_Dict_Category model = TordeNia.CardSystem.Role.BLL.Pub_Dict_Category.Instance().GetModel(Convert.ToInt32(id));
-            string pid = (model.PIDS + ",").Replace(model1.PIDS + "," + model1.AutoID.ToString() + ",", "");
+            string pid = (model.PIDS + ",").Replace(codeCategory.PIDS + "," + codeCategory.AutoID.ToString() + ",", "");
             if (pid.Length > 0)
             {
                 if (pid[pid.Length - 1].ToString() == ",")

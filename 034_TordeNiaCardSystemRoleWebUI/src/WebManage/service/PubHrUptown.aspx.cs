@@ -29,12 +29,12 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         {
             string method = Request["method"];
             Type type = this.GetType();
-            System.Reflection.MethodInfo method1 = type.GetMethod(method);
-            if (method1 == null) throw new Exception("method is null");
+            System.Reflection.MethodInfo methodInfo = type.GetMethod(method);
+            if (methodInfo == null) throw new Exception("method is null");
                 
             try
             {
-                method1.Invoke(this, null);
+                methodInfo.Invoke(this, null);
             }
             catch (Exception NullException)
             {
@@ -113,9 +113,9 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 }
                 else
                 {
-                    Entity.Pub_Hr_Uptown model1 = BLL.Pub_Hr_Uptown.Instance().GetModel(id);
-                    model.CDateTime = model1.CDateTime;
-                    model.COperID = model1.COperID;
+                    Entity.Pub_Hr_Uptown stored = BLL.Pub_Hr_Uptown.Instance().GetModel(id);
+                    model.CDateTime = stored.CDateTime;
+                    model.COperID = stored.COperID;
                     model.LMDateTime = DateTime.Now;
                     model.LMOperID = pageMember.OperID;
                 }

@@ -314,8 +314,8 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         public static string GetTreeData()
         {
             IList<Tree> mylist = new List<Tree>();
-            IList<Pub_UptownStruct> list2 = Common.Instance().GetList(new Pub_UptownStruct()) as List<Pub_UptownStruct>;
-            IList<Pub_UptownStruct> parentlist = list2.Where(a => a.PID == 0 && a.CID == 1).ToList<Pub_UptownStruct>();
+            IList<Pub_UptownStruct> allStructs = Common.Instance().GetList(new Pub_UptownStruct()) as List<Pub_UptownStruct>;
+            IList<Pub_UptownStruct> parentlist = allStructs.Where(a => a.PID == 0 && a.CID == 1).ToList<Pub_UptownStruct>();
             foreach (Pub_UptownStruct _parent in parentlist)
             {
                 Tree first = new Tree();
@@ -332,8 +332,8 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                 first.Data = _parent;
                 mylist.Add(first);
 
-                first.children = LoadBuilding(first, list2);
-                JoinRoom(first, ref first.children, list2);
+                first.children = LoadBuilding(first, allStructs);
+                JoinRoom(first, ref first.children, allStructs);
             }
 
             string JSONStr = JSON.Encode(mylist);

@@ -127,25 +127,25 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             var CurrentModel = list.SingleOrDefault(a => a.AutoID == AutoID);
             var RootModel = list.SingleOrDefault(a => a.Code == "10000000");
 
-            IList<Pub_Role_Resource> list2 = new List<Pub_Role_Resource>();
+            IList<Pub_Role_Resource> candidates = new List<Pub_Role_Resource>();
 
             if (ModelID > 0)
             {
                 //不单单选已选定模块的功能
-                list2 = list.Where(a => (a.PID == ModelID || a.IsCommon) && a.IsShowInMenu && (CurrentModel == null || a.AutoID != CurrentModel.PID) && string.IsNullOrWhiteSpace(a.URL)).OrderBy(b => b.OrderNum).ToList();
+                candidates = list.Where(a => (a.PID == ModelID || a.IsCommon) && a.IsShowInMenu && (CurrentModel == null || a.AutoID != CurrentModel.PID) && string.IsNullOrWhiteSpace(a.URL)).OrderBy(b => b.OrderNum).ToList();
             }
             else
             {
-                list2 = list.Where(a => a.PID == RootModel.AutoID && !a.IsModule && a.IsShowInMenu && (CurrentModel == null || a.AutoID != CurrentModel.PID) && string.IsNullOrWhiteSpace(a.URL)).OrderBy(b => b.OrderNum).ToList();
+                candidates = list.Where(a => a.PID == RootModel.AutoID && !a.IsModule && a.IsShowInMenu && (CurrentModel == null || a.AutoID != CurrentModel.PID) && string.IsNullOrWhiteSpace(a.URL)).OrderBy(b => b.OrderNum).ToList();
             }
 
             Hashtable hs = new Hashtable();
 
-            hs.Add("data", list2);
+            hs.Add("data", candidates);
 
-            if (list2 != null)
+            if (candidates != null)
             {
-                hs.Add("total", list2.Count);
+                hs.Add("total", candidates.Count);
             }
 
             this.WJSON(hs);
@@ -416,50 +416,50 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 
                                 //有子节点增加，为其增加，新增，修改，删除权限
 
-                                int Code1 = Convert.ToInt32(model.Code);
+                                int parentCode = Convert.ToInt32(model.Code);
 
-                                Pub_Role_Resource model2 = new Pub_Role_Resource();
+                                Pub_Role_Resource childResource = new Pub_Role_Resource();
 
-                                model2.Code = (Code1 + 1).ToString();
-                                model2.CreateTime = DateTime.Now;
-                                model2.FullName = model.FullName + "列表";
-                                model2.Icon16 = "";
-                                model2.Icon32 = "";
-                                model2.Icon48 = "";
-                                model2.IsEnable = true;
-                                model2.IsLeaf = true;
-                                model2.IsShowInMenu = false;
-                                model2.OperID = model.OperID;
-                                model2.OrderNum = Code1 + 1;
-                                model2.PID = model.AutoID;
-                                model2.PIDS = model.PIDS + "," + model.AutoID.ToString();
-                                model2.URL = "";
+                                childResource.Code = (parentCode + 1).ToString();
+                                childResource.CreateTime = DateTime.Now;
+                                childResource.FullName = model.FullName + "列表";
+                                childResource.Icon16 = "";
+                                childResource.Icon32 = "";
+                                childResource.Icon48 = "";
+                                childResource.IsEnable = true;
+                                childResource.IsLeaf = true;
+                                childResource.IsShowInMenu = false;
+                                childResource.OperID = model.OperID;
+                                childResource.OrderNum = parentCode + 1;
+                                childResource.PID = model.AutoID;
+                                childResource.PIDS = model.PIDS + "," + model.AutoID.ToString();
+                                childResource.URL = "";
 
-                                TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().Add(model2);
-
-
-                                model2.Code = (Code1 + 2).ToString();
-                                model2.CreateTime = DateTime.Now;
-                                model2.FullName = model.FullName + "新增";
-                                model2.OrderNum = Code1 + 2;
-
-                                TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().Add(model2);
+                                TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().Add(childResource);
 
 
-                                model2.Code = (Code1 + 3).ToString();
-                                model2.CreateTime = DateTime.Now;
-                                model2.FullName = model.FullName + "修改";
-                                model2.OrderNum = Code1 + 3;
+                                childResource.Code = (parentCode + 2).ToString();
+                                childResource.CreateTime = DateTime.Now;
+                                childResource.FullName = model.FullName + "新增";
+                                childResource.OrderNum = parentCode + 2;
 
-                                TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().Add(model2);
+                                TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().Add(childResource);
 
 
-                                model2.Code = (Code1 + 4).ToString();
-                                model2.CreateTime = DateTime.Now;
-                                model2.FullName = model.FullName + "删除";
-                                model2.OrderNum = Code1 + 4;
+                                childResource.Code = (parentCode + 3).ToString();
+                                childResource.CreateTime = DateTime.Now;
+                                childResource.FullName = model.FullName + "修改";
+                                childResource.OrderNum = parentCode + 3;
 
-                                TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().Add(model2);
+                                TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().Add(childResource);
+
+
+                                childResource.Code = (parentCode + 4).ToString();
+                                childResource.CreateTime = DateTime.Now;
+                                childResource.FullName = model.FullName + "删除";
+                                childResource.OrderNum = parentCode + 4;
+
+                                TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().Add(childResource);
 
                             }
                             catch
@@ -561,11 +561,11 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
         {
             var list = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().GetListByCache().Where(a => a.IsEnable).OrderBy(a => a.OrderNum).ToList();
 
-            IList<RoleResourceTree> list2 = new List<RoleResourceTree>();
+            IList<RoleResourceTree> treeNodes = new List<RoleResourceTree>();
 
             foreach (Pub_Role_Resource m in list)
             {
-                list2.Add(
+                treeNodes.Add(
                     new RoleResourceTree()
                     {
                         AutoID = m.AutoID,
@@ -575,7 +575,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     });
             }
 
-            Response.Write(TordeNia.CardSystem.Function.Utils.JSON.Encode(list2));
+            Response.Write(TordeNia.CardSystem.Function.Utils.JSON.Encode(treeNodes));
         }
         public void GetRoleResourceInfo()
         {
@@ -646,8 +646,8 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             model.PID = Convert.ToInt32(idarr[idarr.Length - 1]);
             TordeNia.CardSystem.Role.BLL.Pub_Role_Resource.Instance().Update(model);
 
-            var list2 = listall.Where(a => a.PID == id).ToList();
-            foreach (var tempnode in list2)
+            var children = listall.Where(a => a.PID == id).ToList();
+            foreach (var tempnode in children)
             {
                 ChangePIDChildNode(listall, tempnode.AutoID, PIDS + "," + id.ToString());
             }

@@ -88,9 +88,9 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
 
                 string where = " where RoleID=" + RoleID.ToString();
                 int count = 0;
-                var list3 = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource_Relation.Instance().GetList(100000, 1, where, "", ref count);
+                var oldRelations = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource_Relation.Instance().GetList(100000, 1, where, "", ref count);
 
-                foreach (Pub_Role_Resource_Relation m in list3)
+                foreach (Pub_Role_Resource_Relation m in oldRelations)
                 {
                     if (ResourceID.IndexOf("," + m.ResourceID.ToString() + ",") < 0)
                     {
@@ -108,12 +108,12 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                     {
 
 
-                        string[] id2 = ResourceID.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] addedIds = ResourceID.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
-                        for (int i = 0; i < id2.Length; i++)
+                        for (int i = 0; i < addedIds.Length; i++)
                         {
-                            int ResourceID2 = Convert.ToInt32(id2[i]);
-                            TordeNia.CardSystem.Role.BLL.Pub_Role_Resource_Relation.Instance().Add(new Pub_Role_Resource_Relation() { ResourceID = ResourceID2, RoleID = RoleID });
+                            int addedId = Convert.ToInt32(addedIds[i]);
+                            TordeNia.CardSystem.Role.BLL.Pub_Role_Resource_Relation.Instance().Add(new Pub_Role_Resource_Relation() { ResourceID = addedId, RoleID = RoleID });
                         }
 
                     }
@@ -126,11 +126,11 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
                //然后判断新增的权限中，如果新增的权限中，存在上级权限节点（原来没有），也要增加上级权限，这样才符合规则。
 
                 count = 0;
-                var list4 = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource_Relation.Instance().GetList(100000, 1, "where RoleID=" + RoleID.ToString(), "", ref count);
+                var newRelations = TordeNia.CardSystem.Role.BLL.Pub_Role_Resource_Relation.Instance().GetList(100000, 1, "where RoleID=" + RoleID.ToString(), "", ref count);
 
                 if (count > 0)
                 {
-                    foreach (var tempRelation in list4)
+                    foreach (var tempRelation in newRelations)
                     { 
                         //查询其随后的上级是否是新增的权限的上级
                         Pub_Role_Resource newModel=new Pub_Role_Resource();
