@@ -175,21 +175,21 @@ namespace ALROREN.AM.BLL {
                 newController.CompanyName = "";//控制器名称可以设置
                 newController.Remark = "";
                 //新控制器地址为  最大控制器地址的同节点记录 加1             
-                List<ALROREN.AM.Entity.Acss_Controller> list2 = list.Where(a => a.NodeNo == NodeNo).OrderByDescending(a => a.Address).ToList<ALROREN.AM.Entity.Acss_Controller>();
-                if (list2 != null && list2.Count > 0)
+                List<ALROREN.AM.Entity.Acss_Controller> nodeControllers = list.Where(a => a.NodeNo == NodeNo).OrderByDescending(a => a.Address).ToList<ALROREN.AM.Entity.Acss_Controller>();
+                if (nodeControllers != null && nodeControllers.Count > 0)
                 {
                     // With no node the address is simply one past the highest; with a node the
                     // first free slot is searched.
                     if (string.IsNullOrWhiteSpace(NodeNo))
                     {
-                        newController.Address = (int)list2[0].Address + 1;
+                        newController.Address = nodeControllers[0].Address + 1;
                     }
                     else//新增
                     {
-                        newController.Address = GetHasNodeAddress(list2);
+                        newController.Address = GetHasNodeAddress(nodeControllers);
                     }
                     // DeviceID keeps -1 when no controller shares the node.
-                    MaxDevID = list2[0].DeviceID;
+                    MaxDevID = nodeControllers[0].DeviceID;
                 }
                 else
                 {
