@@ -49,18 +49,18 @@ namespace PELVOTO.WebUI.Business.ParkStoredCharge
             DateTime curdate = DateTime.Parse(date);
             DateTime tmp = curdate.AddMonths(months);
 
-            var tmp0 = System.Convert.ToDateTime(curdate.ToString("yyyy-MM-01 00:00:00"));
-            tmp0 = tmp0.AddMonths(1);
-            tmp0 = tmp0.AddDays(-1);
-            int t0 = tmp0.Day;
-            int t1 = curdate.Day;
+            var monthEnd = System.Convert.ToDateTime(curdate.ToString("yyyy-MM-01 00:00:00"));
+            monthEnd = monthEnd.AddMonths(1);
+            monthEnd = monthEnd.AddDays(-1);
+            int lastDay = monthEnd.Day;
+            int startDay = curdate.Day;
 
-            if (t0 == t1)
+            if (lastDay == startDay)
             {
 
-                tmp0 = System.Convert.ToDateTime(tmp.ToString("yyyy-MM-01 00:00:00"));
-                tmp0 = tmp0.AddMonths(1);
-                tmp = tmp0.AddDays(-1);
+                monthEnd = System.Convert.ToDateTime(tmp.ToString("yyyy-MM-01 00:00:00"));
+                monthEnd = monthEnd.AddMonths(1);
+                tmp = monthEnd.AddDays(-1);
             }
 
             var ndate = new DateTime(tmp.Year, tmp.Month, 1);
@@ -68,8 +68,8 @@ namespace PELVOTO.WebUI.Business.ParkStoredCharge
             ndate = ndate.AddDays(-1);
             int astodays = ndate.Day;
 
-            var t2 = tmp.AddDays(days);
-            string end = t2.ToString("yyyy-MM-dd");
+            var endDate = tmp.AddDays(days);
+            string end = endDate.ToString("yyyy-MM-dd");
 
            
 
@@ -109,7 +109,7 @@ namespace PELVOTO.WebUI.Business.ParkStoredCharge
             }
 
             string sortString = "";
-            string sortField2 = "";
+            string sortColumn = "";
             if (!string.IsNullOrWhiteSpace(sortField))
             {
                 if (string.IsNullOrWhiteSpace(sortOrder))
@@ -122,107 +122,107 @@ namespace PELVOTO.WebUI.Business.ParkStoredCharge
                 }
                 if (sortField == "CardNo")
                 {
-                    sortField2 = "A.CardNo";
+                    sortColumn = "A.CardNo";
                 }
                 else if (sortField == "CardID")
                 {
-                    sortField2 = "B.CardID";
+                    sortColumn = "B.CardID";
                 }
                 else if (sortField == "NumNo")
                 {
-                    sortField2 = "B.NumNo";
+                    sortColumn = "B.NumNo";
                 }
                 else if (sortField == "ParkCardTypeID")
                 {
-                    sortField2 = "A.ParkCardTypeID";
+                    sortColumn = "A.ParkCardTypeID";
                 }
                 else if (sortField == "ParkCardTypeName")
                 {
-                    sortField2 = "L.ItemValue,A.CardNo";
+                    sortColumn = "L.ItemValue,A.CardNo";
                 }
                 else if (sortField == "CardGroupTypeName")
                 {
-                    sortField2 = "H.ItemValue";
+                    sortColumn = "H.ItemValue";
                 }
                 else if (sortField == "CardGroupType")
                 {
-                    sortField2 = "A.CardGroupType";
+                    sortColumn = "A.CardGroupType";
                 }
                 else if (sortField == "Reserved")
                 {
-                    sortField2 = "A.Reserved";
+                    sortColumn = "A.Reserved";
                 }
                 else if (sortField == "MonthTariff")
                 {
-                    sortField2 = "A.MonthTariff";
+                    sortColumn = "A.MonthTariff";
                 }
                 else if (sortField == "MonthTariffName")
                 {
-                    sortField2 = "I.TariffName";
+                    sortColumn = "I.TariffName";
                 }
                 else if (sortField == "FeePerMonth")
                 {
-                    sortField2 = "I.Charge";
+                    sortColumn = "I.Charge";
                 }
                 else if (sortField == "HasBasement")
                 {
-                    sortField2 = "A.HasBasement";
+                    sortColumn = "A.HasBasement";
                 }
                 else if (sortField == "BasementExpiry")
                 {
-                    sortField2 = "A.BasementExpiry";
+                    sortColumn = "A.BasementExpiry";
                 }
                 else if (sortField == "LicensePlateNo")
                 {
-                    sortField2 = "C.LicensePlateNo";
+                    sortColumn = "C.LicensePlateNo";
                 }
                 else if (sortField == "CarTypeName")
                 {
-                    sortField2 = "D.CarTypeName";
+                    sortColumn = "D.CarTypeName";
                 }
                 else if (sortField == "BrandName")
                 {
-                    sortField2 = "G.BrandName";
+                    sortColumn = "G.BrandName";
                 }
                 else if (sortField == "GroupName")
                 {
-                    sortField2 = "E.GroupName";
+                    sortColumn = "E.GroupName";
                 }
                 else if (sortField == "GroupBerth")
                 {
-                    sortField2 = "E.GroupBerth";
+                    sortColumn = "E.GroupBerth";
                 }
                 else if (sortField == "GrantName")
                 {
-                    sortField2 = "F.GrantName";
+                    sortColumn = "F.GrantName";
                 }
                 else if (sortField == "ExpiryDate")
                 {
-                    sortField2 = "ExpiryDate";
+                    sortColumn = "ExpiryDate";
                 }
                 else if (sortField == "BeforeMoney")
                 {
-                    sortField2 = "K.Balance";
+                    sortColumn = "K.Balance";
                 }
                 else if (sortField == "BalanceDatetime")
                 {
-                    sortField2 = "K.BalanceDatetime";
+                    sortColumn = "K.BalanceDatetime";
                 }
                 else if (sortField == "StoredCarTypeID")
                 {
-                    sortField2 = "K.CarTypeId";
+                    sortColumn = "K.CarTypeId";
                 }
                 else if (sortField == "UserName")
                 {
-                    sortField2 = "J.FstName";
+                    sortColumn = "J.FstName";
                 }
                 else
                 {
-                    sortField2 = "A.CardNo";
+                    sortColumn = "A.CardNo";
                 }
 
                 sortString = " order by ";
-                sortString += sortField2;
+                sortString += sortColumn;
                 sortString += " ";
                 sortString += sortOrder;
             }
@@ -327,10 +327,10 @@ namespace PELVOTO.WebUI.Business.ParkStoredCharge
             IEnumerable<object> res = Service.Query(sql);
 
             int total = 0;
-            DataTable result1 = Service.QueryTable(totalSql);
-            if (result1 != null && result1.Rows != null && result1.Rows.Count > 0)
+            DataTable totalTable = Service.QueryTable(totalSql);
+            if (totalTable != null && totalTable.Rows != null && totalTable.Rows.Count > 0)
             {
-                total = Convert.ToInt32(result1.Rows[0][0] == DBNull.Value ? "0" : result1.Rows[0][0]);
+                total = Convert.ToInt32(totalTable.Rows[0][0] == DBNull.Value ? "0" : totalTable.Rows[0][0]);
             }
 
             foreach (dynamic item in res)

@@ -32,24 +32,24 @@ namespace PELVOTO.WebUI.Business.ParkVisitingBookCar
             NPOI.SS.UserModel.ISheet sheet = workbook.CreateSheet(title);
 
             #region 第一行
-            NPOI.SS.UserModel.IRow row1 = sheet.CreateRow(0);
-            row1.CreateCell(0).SetCellValue(title);
+            NPOI.SS.UserModel.IRow titleRow = sheet.CreateRow(0);
+            titleRow.CreateCell(0).SetCellValue(title);
             sheet.AddMergedRegion(new NPOI.SS.Util.CellRangeAddress(0, 0, 0, dt.Columns.Count - 1));
-            row1.Height = 500;
-            NPOI.SS.UserModel.ICellStyle style1 = workbook.CreateCellStyle();
-            NPOI.SS.UserModel.IFont font1 = workbook.CreateFont();
-            font1.FontName = "微软雅黑";
-            font1.FontHeightInPoints = 17;
-            style1.SetFont(font1);
-            style1.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
-            style1.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
-            row1.Cells[0].CellStyle = style1;
+            titleRow.Height = 500;
+            NPOI.SS.UserModel.ICellStyle titleStyle = workbook.CreateCellStyle();
+            NPOI.SS.UserModel.IFont titleFont = workbook.CreateFont();
+            titleFont.FontName = "微软雅黑";
+            titleFont.FontHeightInPoints = 17;
+            titleStyle.SetFont(titleFont);
+            titleStyle.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
+            titleStyle.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
+            titleRow.Cells[0].CellStyle = titleStyle;
             #endregion
             #region 第二行
-            NPOI.SS.UserModel.IRow rowTitle2 = sheet.CreateRow(1);
+            NPOI.SS.UserModel.IRow headerRow = sheet.CreateRow(1);
             for (int i = 0; i < dt.Columns.Count; i++)
             {
-                rowTitle2.CreateCell(i).SetCellValue(dt.Columns[i].ColumnName);
+                headerRow.CreateCell(i).SetCellValue(dt.Columns[i].ColumnName);
             }
             #endregion
             for (int i = 0; i < dt.Rows.Count; i++)

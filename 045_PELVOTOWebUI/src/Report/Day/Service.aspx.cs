@@ -28,12 +28,12 @@ namespace PELVOTO.WebUI.Report.Day
             {
                 method.Invoke(this, null); //通常调用invoke來启动
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
                 Hashtable result = new Hashtable();
                 result["error"] = -1;
-                result["message"] = e2.Message;
-                result["stackTrace"] = e2.StackTrace;
+                result["message"] = ex.Message;
+                result["stackTrace"] = ex.StackTrace;
                 Response.Write(JSON.Encode(result));
             }
             finally
@@ -51,8 +51,8 @@ namespace PELVOTO.WebUI.Report.Day
 
 
             string customercode;
-            DataSet ds2 = PELVOTO.BLL.Sys_InfoSet.Instance().GetCustomerCode();
-            customercode = ds2.Tables[0].Rows[0]["ItemValue"].ToString();
+            DataSet ds = PELVOTO.BLL.Sys_InfoSet.Instance().GetCustomerCode();
+            customercode = ds.Tables[0].Rows[0]["ItemValue"].ToString();
 
             foreach (Hashtable cond in arr)
             {

@@ -32,9 +32,9 @@ namespace PELVOTO.WebUI.Reports.ParkExchange
         }
         protected  void Page_Load(object sender, EventArgs e)
         {
-            DataSet ds1 = Sys_InfoSet.Instance().GetCustomerCode();
+            DataSet ds = Sys_InfoSet.Instance().GetCustomerCode();
 
-            Customercode= ds1.Tables[0].Rows[0]["ItemValue"].ToString();
+            Customercode= ds.Tables[0].Rows[0]["ItemValue"].ToString();
         }
       
     }

@@ -84,8 +84,8 @@ namespace PELVOTO.WebUI.Business.ParkAudit.PubAudioOrder
                 model.FileInfo = StreamToBytes(file.InputStream, file.ContentLength);
                 int modelid = PELVOTO.BLL.Pub_AudioFile.Instance().Add(model);
                 //刷新数据
-                var model2 = PELVOTO.BLL.Pub_AudioFile.Instance().GetModel(modelid);
-                return model2;
+                var saved = PELVOTO.BLL.Pub_AudioFile.Instance().GetModel(modelid);
+                return saved;
             }            
         }
 

@@ -208,21 +208,21 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkBusinessSet
 
             if (json["DiscountPeriodEnd"] != null && json["DiscountPeriodBegin"] != null)
             {
-                string l;
-                string m;
+                string beginText;
+                string endText;
 
-                l = json["DiscountPeriodBegin"].ToString().Replace("T", " ");
-                m = json["DiscountPeriodEnd"].ToString().Replace("T", " ");
+                beginText = json["DiscountPeriodBegin"].ToString().Replace("T", " ");
+                endText = json["DiscountPeriodEnd"].ToString().Replace("T", " ");
 
-                DateTime dt1;
-                DateTime dt2;
+                DateTime periodBegin;
+                DateTime periodEnd;
 
-                dt1 = System.Convert.ToDateTime(l);
-                dt2 = System.Convert.ToDateTime(m);
+                periodBegin = System.Convert.ToDateTime(beginText);
+                periodEnd = System.Convert.ToDateTime(endText);
 
-                int kb = System.DateTime.Compare(dt1, dt2);
+                int comparison = System.DateTime.Compare(periodBegin, periodEnd);
 
-                if (kb > 0)
+                if (comparison > 0)
                 {
                     return new JsonResult { Data = new { success = false, msg = BasePage.T("折扣操作开始时段不能大于结束时段") } };
                 }
@@ -286,9 +286,9 @@ namespace PELVOTO.WebUI.Business.ParkToll.ParkBusinessSet
         /// <returns></returns>
         public ActionResult Delete(int id)
         {
-            string sql1 = "Delete Park_BusinessSet WHERE BusinessID={0}";
-            sql1 = string.Format(sql1, id);
-            Service.Excute(sql1);
+            string sql = "Delete Park_BusinessSet WHERE BusinessID={0}";
+            sql = string.Format(sql, id);
+            Service.Excute(sql);
 
             return new JsonResult { Data = true };
         }
