@@ -309,9 +309,9 @@ namespace PELVOTO.DAL
         public System.Data.DataSet GetCustomerCode()
         {
             string strSql = "select * from sys_infoset where systype='System'and ItemName='CustomerCode'";
-            DataSet ds1 = DbHelperMSSQL.Query(strSql);
+            DataSet ds = DbHelperMSSQL.Query(strSql);
 
-            return ds1;
+            return ds;
         }
         /// <summary>
         /// 获取货币单位
@@ -320,9 +320,9 @@ namespace PELVOTO.DAL
         public System.Data.DataSet GetCurrencyUnit()
         {
             string strSql = "select * from sys_infoset where systype='System'and ItemName='CurrencyUnit'";
-            DataSet ds1 = DbHelperMSSQL.Query(strSql);
+            DataSet ds = DbHelperMSSQL.Query(strSql);
 
-            return ds1;
+            return ds;
         }
         /// <summary>
         /// 获取系统显示语言
@@ -331,9 +331,9 @@ namespace PELVOTO.DAL
         public System.Data.DataSet GetSystemLanguage()
         {
             string strSql = "select * from sys_infoset where systype='System'and ItemName='ControllerLanguage'";
-            DataSet ds1 = DbHelperMSSQL.Query(strSql);
+            DataSet ds = DbHelperMSSQL.Query(strSql);
 
-            return ds1;
+            return ds;
         }
 
         /// <summary>
