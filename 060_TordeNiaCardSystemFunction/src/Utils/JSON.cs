@@ -19,41 +19,41 @@ namespace TordeNia.CardSystem.Function.Utils
         /// <summary>
         /// 转换中间处理方法
         /// </summary>
-        /// <param name="obj1"></param>
+        /// <param name="value"></param>
         /// <returns></returns>
-        private static object ParseToObject(Object obj1)
+        private static object ParseToObject(Object value)
         {
-            if (obj1 == null)
+            if (value == null)
                 return null;
 
-            switch (obj1.GetType().ToString())
+            switch (value.GetType().ToString())
             {
                 case "System.String":              
                 {
-                    var objStr = obj1.ToString();
+                    var objStr = value.ToString();
                     //补充特殊时间处理
                     if (objStr.Length == 19 && objStr[10] == 'T' && objStr[4] == '-' && objStr[13] == ':')
                     {
-                        obj1 = Convert.ToDateTime(obj1);
+                        value = Convert.ToDateTime(value);
                     }
-                    return obj1;
+                    return value;
                 }
                 case "Newtonsoft.Json.Linq.JObject":
                 {
-                    var jo = obj1 as JObject;
+                    var jo = value as JObject;
                     var ht = new Hashtable();
                     if (jo != null)
                         foreach (var item in jo)
                         {
                             ht[item.Key] = ParseToObject(item.Value);
                         }
-                    obj1 = ht;
-                    return obj1;
+                    value = ht;
+                    return value;
                 }
             }
-            if (obj1 is IList)
+            if (value is IList)
             {
-                var ja = obj1 as IList;
+                var ja = value as IList;
                 var at = new ArrayList();
                 at.AddRange(ja);
                 var i = 0;
@@ -63,15 +63,15 @@ namespace TordeNia.CardSystem.Function.Utils
                     at[i] = ParseToObject(at[i]);
                     i++;
                 }
-                obj1 = at;
-                return obj1;
+                value = at;
+                return value;
             }
-            if (typeof(JValue) == obj1.GetType())
+            if (typeof(JValue) == value.GetType())
             {
-                var jv = (JValue)obj1;
-                obj1 = ParseToObject(jv.Value);
+                var jv = (JValue)value;
+                value = ParseToObject(jv.Value);
             }
-            return obj1;
+            return value;
         }
 
         /// <summary>
