@@ -184,7 +184,7 @@ namespace ALROREN.AM.Entity
 		public static IList<Acss_TimeSect> GetList(DataTable dt)
 		{
             // The result is never null. An empty table gives an empty list.
-            IList<Acss_TimeSect> list1 = new List<Acss_TimeSect>();
+            IList<Acss_TimeSect> list = new List<Acss_TimeSect>();
 			// Rows are taken in the table's current Rows order, so the list keeps that order. Rows
 			// marked Deleted but not yet accepted are still in Rows, and reading them throws
 			// DeletedRowInaccessibleException, which is not caught here.
@@ -192,21 +192,21 @@ namespace ALROREN.AM.Entity
 			{
                 // Each row gets a fresh Hashtable, so no values carry over from the previous row
                 // into the next entity.
-                Hashtable b = new Hashtable();
+                Hashtable rowValues = new Hashtable();
                 foreach (DataColumn column in dt.Columns)
                 {
                    // DataTable column names are unique regardless of case, so Add cannot hit a
                    // duplicate key here, unlike in the IDataReader path. NULL cells come through
                    // as DBNull.Value and are handled by ConvertEntity.
-                   b.Add(column.ColumnName, dt.Rows[i][column.ColumnName]);
+                   rowValues.Add(column.ColumnName, dt.Rows[i][column.ColumnName]);
                 }
 
                 // One entity is built per row, so for N rows the list has N items even if some
                 // rows fail to convert completely. Such rows show up as items with default field
                 // values, not as missing items.
-                list1.Add(new Acss_TimeSect(b));
+                list.Add(new Acss_TimeSect(rowValues));
 			}
-			return list1;
+			return list;
 		}
 		
 		#endregion
