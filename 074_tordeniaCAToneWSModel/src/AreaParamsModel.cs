@@ -469,51 +469,51 @@ namespace tordenia.CATone.WSModel {
 
         public PaymentConfigModel GetNoPswPayConfig()
         {
-            PaymentConfigModel model = null;
-            PaymentConfigModel model2 = null;
-            PaymentConfigModel model3 = null;
+            PaymentConfigModel wxConfig = null;
+            PaymentConfigModel aliConfig = null;
+            PaymentConfigModel noPswConfig = null;
             if ((this.PaymentConfigs != null) && (this.PaymentConfigs.Length > 0))
             {
-                foreach (PaymentConfigModel model4 in this.PaymentConfigs)
+                foreach (PaymentConfigModel config in this.PaymentConfigs)
                 {
-                    if (model4.Option2 && (model4.PaySystem == PayType.WXPay))
+                    if (config.Option2 && (config.PaySystem == PayType.WXPay))
                     {
-                        model = model4;
+                        wxConfig = config;
                         continue;
                     }
-                    if (model4.Option2 && (model4.PaySystem == PayType.AliPay))
+                    if (config.Option2 && (config.PaySystem == PayType.AliPay))
                     {
-                        model2 = model4;
+                        aliConfig = config;
                         continue;
                     }
-                    if (model4.IsEnabled)
+                    if (config.IsEnabled)
                     {
-                        if (model4.PaySystem == PayType.UmsPayNoPsw)
+                        if (config.PaySystem == PayType.UmsPayNoPsw)
                         {
-                            model3 = model4;
+                            noPswConfig = config;
                             continue;
                         }
-                        if (model4.PaySystem == PayType.AbcPayNoPsw)
+                        if (config.PaySystem == PayType.AbcPayNoPsw)
                         {
-                            model3 = model4;
+                            noPswConfig = config;
                             continue;
                         }
-                        if (model4.PaySystem == PayType.CcbPayNoPsw)
+                        if (config.PaySystem == PayType.CcbPayNoPsw)
                         {
-                            model3 = model4;
+                            noPswConfig = config;
                         }
                     }
                 }
-                if ((model != null) && ((model3 == null) || !model3.Option1))
+                if ((wxConfig != null) && ((noPswConfig == null) || !noPswConfig.Option1))
                 {
-                    model3 = model;
+                    noPswConfig = wxConfig;
                 }
-                if ((model2 != null) && ((model3 == null) || !model3.Option2))
+                if ((aliConfig != null) && ((noPswConfig == null) || !noPswConfig.Option2))
                 {
-                    model3 = model2;
+                    noPswConfig = aliConfig;
                 }
             }
-            return model3;
+            return noPswConfig;
         }
 
         public bool RedirectUrlBeforeCalcParkInfo
