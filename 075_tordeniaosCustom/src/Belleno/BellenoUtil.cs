@@ -531,24 +531,24 @@ namespace tordenia.os.Custom.Belleno
                 throw new HttpResponseException("客户端无应答");
             }
 
-            ResResult data1 = null;
-            Util.CaCenter.ResJsonPacket data2 = null;
+            ResResult resResult = null;
+            Util.CaCenter.ResJsonPacket jsonPacket = null;
             var json = JObject.Parse(forwardResult.Result);
             if (json["status"] == null)
             {
-                data1 = ResResult.Create(json);
+                resResult = ResResult.Create(json);
             }
             else
             {
-                data2 = Util.CaCenter.ResJsonPacket.Create(json);
+                jsonPacket = Util.CaCenter.ResJsonPacket.Create(json);
             }
-            if (data1 != null && data1.ErrCode != 0)
+            if (resResult != null && resResult.ErrCode != 0)
             {
-                throw new HttpResponseException(data1.ErrMsg);
+                throw new HttpResponseException(resResult.ErrMsg);
             }
-            if (data2 != null && !data2.Status)
+            if (jsonPacket != null && !jsonPacket.Status)
             {
-                throw new HttpResponseException(data2.Message);
+                throw new HttpResponseException(jsonPacket.Message);
             }
         }
 

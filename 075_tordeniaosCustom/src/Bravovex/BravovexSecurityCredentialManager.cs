@@ -187,7 +187,7 @@ namespace tordenia.os.Custom.Bravovex
 		/// </summary>
 		private void GetAllSecurityCredential()
 		{
-			Dictionary<string, BravovexSecurityCredential> strs = new Dictionary<string, BravovexSecurityCredential>();
+			Dictionary<string, BravovexSecurityCredential> credentials = new Dictionary<string, BravovexSecurityCredential>();
 			BravovexService service = ObjectFactory.GetService<BravovexService>();
 			// Holds the app list lock for all logins, so edits to the list wait until every login
 			// finishes.
@@ -198,7 +198,7 @@ namespace tordenia.os.Custom.Bravovex
 					DateTime now = DateTime.Now;
 					foreach (BravovexAppInfo value in BravovexUtil.AppList.Values)
 					{
-						if (strs.ContainsKey(value.AppID))
+						if (credentials.ContainsKey(value.AppID))
 						{
 							continue;
 						}
@@ -209,14 +209,14 @@ namespace tordenia.os.Custom.Bravovex
 							// credential list stays in place.
 							throw new Exception(resResult.ErrMsg);
 						}
-						BravovexSecurityCredential data2 = resResult.Data2 as BravovexSecurityCredential;
-						if (data2 == null || string.IsNullOrEmpty(data2.Token))
+						BravovexSecurityCredential credential = resResult.Data2 as BravovexSecurityCredential;
+						if (credential == null || string.IsNullOrEmpty(credential.Token))
 						{
 							continue;
 						}
-						strs.Add(value.AppID, data2);
+						credentials.Add(value.AppID, credential);
 					}
-					if (strs.Count > 0)
+					if (credentials.Count > 0)
 					{
 						// Expiry is counted from before the logins started, so slow logins shorten
 						// the effective lifetime.
@@ -226,7 +226,7 @@ namespace tordenia.os.Custom.Bravovex
 			}
 			// Swaps in a new dictionary as a whole instead of editing the shared one, so readers
 			// never see it half-filled.
-			this.SecurityCredentialList = strs;
+			this.SecurityCredentialList = credentials;
 		}
 
 		/// <summary>

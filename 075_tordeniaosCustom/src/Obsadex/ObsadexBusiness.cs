@@ -288,46 +288,46 @@ namespace tordenia.os.Custom.Obsadex
             Logger.GetRoot().Info(string.Format("上报北京大兴区停车平台过车图片数据，图片path={2}：待加密数据：{0}，加密的结果：{1}", dataStr, signature, path));
 
             var postData = new List<HttpPostData>();
-            var data1 = new HttpPostData();
-            var data2 = new HttpPostData();
-            var data3 = new HttpPostData();
-            var data4 = new HttpPostData();
-            var data5 = new HttpPostData();
+            var appKeyField = new HttpPostData();
+            var appUuidField = new HttpPostData();
+            var reqUuidField = new HttpPostData();
+            var signatureField = new HttpPostData();
+            var fileField = new HttpPostData();
 
             //post字符串
-            data1.Type = 0;
-            data1.Prop = "app_key";
-            data1.Value = ObsadexConfig.AppKey;
+            appKeyField.Type = 0;
+            appKeyField.Prop = "app_key";
+            appKeyField.Value = ObsadexConfig.AppKey;
 
-            postData.Add(data1);
-
-            //post字符串
-            data2.Type = 0;
-            data2.Prop = "app_uuid";
-            data2.Value = ObsadexConfig.AppUuid;
-
-            postData.Add(data2);
+            postData.Add(appKeyField);
 
             //post字符串
-            data3.Type = 0;
-            data3.Prop = "req_uuid";
-            data3.Value = reqUuid;
+            appUuidField.Type = 0;
+            appUuidField.Prop = "app_uuid";
+            appUuidField.Value = ObsadexConfig.AppUuid;
 
-            postData.Add(data3);
+            postData.Add(appUuidField);
 
             //post字符串
-            data4.Type = 0;
-            data4.Prop = "signature";
-            data4.Value = signature;
+            reqUuidField.Type = 0;
+            reqUuidField.Prop = "req_uuid";
+            reqUuidField.Value = reqUuid;
 
-            postData.Add(data4);
+            postData.Add(reqUuidField);
+
+            //post字符串
+            signatureField.Type = 0;
+            signatureField.Prop = "signature";
+            signatureField.Value = signature;
+
+            postData.Add(signatureField);
 
             //post文件
-            data5.Type = 1;
-            data5.Prop = "file";
-            data5.Value = path;
+            fileField.Type = 1;
+            fileField.Prop = "file";
+            fileField.Value = path;
 
-            postData.Add(data5);
+            postData.Add(fileField);
 
             try
             {

@@ -63,16 +63,16 @@ namespace tordenia.os.Custom.RalraVia
             #region 传入根节点key和数据
             // Every post carries two text fields: "key", the configured API key, and "json", the
             // serialized JSON-RPC request. Picture fields, if any, are added after these two.
-            HttpPostData d = new HttpPostData();
-            d.Type = HttpPostDataType.text;
-            d.Prop = "key";
-            d.Value = _key;
-            list.Add(d);
-            HttpPostData d2 = new HttpPostData();
-            d2.Type = HttpPostDataType.text;
-            d2.Prop = "json";
-            d2.Value = requestData;
-            list.Add(d2);
+            HttpPostData keyField = new HttpPostData();
+            keyField.Type = HttpPostDataType.text;
+            keyField.Prop = "key";
+            keyField.Value = _key;
+            list.Add(keyField);
+            HttpPostData jsonField = new HttpPostData();
+            jsonField.Type = HttpPostDataType.text;
+            jsonField.Prop = "json";
+            jsonField.Value = requestData;
+            list.Add(jsonField);
             if (postKeyValue != null)
             {
                 // Each dictionary entry becomes one file field named by its key. The value format
@@ -80,11 +80,11 @@ namespace tordenia.os.Custom.RalraVia
                 // isBase64Data set to true.
                 foreach(var k in postKeyValue.Keys)
                 {
-                    HttpPostData d3 = new HttpPostData();
-                    d3.Type = isBase64Data ? HttpPostDataType.base64File : HttpPostDataType.file;
-                    d3.Prop = k;
-                    d3.Value = postKeyValue[k];
-                    list.Add(d3);
+                    HttpPostData fileField = new HttpPostData();
+                    fileField.Type = isBase64Data ? HttpPostDataType.base64File : HttpPostDataType.file;
+                    fileField.Prop = k;
+                    fileField.Value = postKeyValue[k];
+                    list.Add(fileField);
                 }
             }
             #endregion
@@ -690,14 +690,14 @@ namespace tordenia.os.Custom.RalraVia
             }
             else
             {
-                JsonRpcResponse<BaseHeartEventResult> result1 = GetResultOBJ<BaseHeartEventResult, EntranceUpdateHeartData>(entranceUrl, request);
+                JsonRpcResponse<BaseHeartEventResult> platformResponse = GetResultOBJ<BaseHeartEventResult, EntranceUpdateHeartData>(entranceUrl, request);
                 response = new JsonRpcResponse<string>();
                 // A missing or empty Datetime is reported as "failed", passing on whatever Error
                 // the call produced. That Error may be null if the platform replied without one.
-                if (result1.Result==null || string.IsNullOrEmpty(result1.Result.Datetime))
+                if (platformResponse.Result==null || string.IsNullOrEmpty(platformResponse.Result.Datetime))
                 {
                     response.Result = "failed";
-                    response.Error = result1.Error;
+                    response.Error = platformResponse.Error;
                 }
                 else
                 {
@@ -857,12 +857,12 @@ namespace tordenia.os.Custom.RalraVia
             }
             else
             {
-                JsonRpcResponse<BaseHeartEventResult> result1 = GetResultOBJ<BaseHeartEventResult, ParkingUpdateHeartData>(parkingUrl, request);
+                JsonRpcResponse<BaseHeartEventResult> platformResponse = GetResultOBJ<BaseHeartEventResult, ParkingUpdateHeartData>(parkingUrl, request);
                 response = new JsonRpcResponse<string>();
-                if (result1.Result == null || string.IsNullOrEmpty(result1.Result.Datetime))
+                if (platformResponse.Result == null || string.IsNullOrEmpty(platformResponse.Result.Datetime))
                 {
                     response.Result = "failed";
-                    response.Error = result1.Error;
+                    response.Error = platformResponse.Error;
                 }
                 else
                 {
@@ -952,12 +952,12 @@ namespace tordenia.os.Custom.RalraVia
             }
             else
             {
-                JsonRpcResponse<ParkingAddEventDataResult> result1 = GetResultOBJ<ParkingAddEventDataResult, ParkingAddEventData>(parkingUrl, request, postKeyValue, true);
+                JsonRpcResponse<ParkingAddEventDataResult> platformResponse = GetResultOBJ<ParkingAddEventDataResult, ParkingAddEventData>(parkingUrl, request, postKeyValue, true);
                 response = new JsonRpcResponse<string>();
-                if (result1.Result == null || string.IsNullOrEmpty(result1.Result.EventId))
+                if (platformResponse.Result == null || string.IsNullOrEmpty(platformResponse.Result.EventId))
                 {
                     response.Result = "failed";
-                    response.Error = result1.Error;
+                    response.Error = platformResponse.Error;
                 }
                 else
                 {
@@ -1060,12 +1060,12 @@ namespace tordenia.os.Custom.RalraVia
             }
             else
             {
-                JsonRpcResponse<BaseHeartEventResult> result1 = GetResultOBJ<BaseHeartEventResult, SnapUpdateHeartData>(snapUrl, request);
+                JsonRpcResponse<BaseHeartEventResult> platformResponse = GetResultOBJ<BaseHeartEventResult, SnapUpdateHeartData>(snapUrl, request);
                 response = new JsonRpcResponse<string>();
-                if (result1.Result == null || string.IsNullOrEmpty(result1.Result.Datetime))
+                if (platformResponse.Result == null || string.IsNullOrEmpty(platformResponse.Result.Datetime))
                 {
                     response.Result = "failed";
-                    response.Error = result1.Error;
+                    response.Error = platformResponse.Error;
                 }
                 else
                 {
@@ -1148,12 +1148,12 @@ namespace tordenia.os.Custom.RalraVia
                 }
                 else
                 {
-                    JsonRpcResponse<BaseHeartEventResult> result1 = GetResultOBJ<BaseHeartEventResult, AlarmUpdateHeartData>(alarmUrl, request);
+                    JsonRpcResponse<BaseHeartEventResult> platformResponse = GetResultOBJ<BaseHeartEventResult, AlarmUpdateHeartData>(alarmUrl, request);
                     response = new JsonRpcResponse<string>();
-                    if (result1.Result == null || string.IsNullOrEmpty(result1.Result.Datetime))
+                    if (platformResponse.Result == null || string.IsNullOrEmpty(platformResponse.Result.Datetime))
                     {
                         response.Result = "failed";
-                        response.Error = result1.Error;
+                        response.Error = platformResponse.Error;
                     }
                     else
                     {
@@ -1214,15 +1214,15 @@ namespace tordenia.os.Custom.RalraVia
                 }
                 else
                 {
-                    // AddEvent_Alarm2 returns null on an exception. Reading result1.Result then
-                    // throws, and the outer catch makes this method also return null.
-                    JsonRpcResponse<AlarmAddEventDataResult> result1 = AddEvent_Alarm2(val);
+                    // AddEvent_Alarm2 returns null on an exception. Reading platformResponse.Result
+                    // then throws, and the outer catch makes this method also return null.
+                    JsonRpcResponse<AlarmAddEventDataResult> platformResponse = AddEvent_Alarm2(val);
                     response = new JsonRpcResponse<string>();
-                    if (result1.Result == null || (string.IsNullOrEmpty(result1.Result.EventCode)
-                        && string.IsNullOrEmpty(result1.Result.EventId)))
+                    if (platformResponse.Result == null || (string.IsNullOrEmpty(platformResponse.Result.EventCode)
+                        && string.IsNullOrEmpty(platformResponse.Result.EventId)))
                     {
                         response.Result = "failed";
-                        response.Error = result1.Error;
+                        response.Error = platformResponse.Error;
                     }
                     else
                     {
