@@ -114,12 +114,12 @@ namespace BELRANOR.Entity
             // An empty table yields an empty list, not null.
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                Hashtable dt1 = new Hashtable();
+                Hashtable rowValues = new Hashtable();
                 foreach (DataColumn dc in dt.Columns)
                 {
-                    dt1.Add(dc.ColumnName, dt.Rows[i][dc.ColumnName]);
+                    rowValues.Add(dc.ColumnName, dt.Rows[i][dc.ColumnName]);
                 }
-                list.Add(new ElevCar_ControllerReadDev(dt1));
+                list.Add(new ElevCar_ControllerReadDev(rowValues));
             }
             return list;
         }
