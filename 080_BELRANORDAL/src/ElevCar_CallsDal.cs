@@ -136,16 +136,16 @@ namespace BELRANOR.DAL
 
             StringBuilder strtSql = new StringBuilder();
             strtSql.AppendFormat(" select top 1 * from ElevCar_Calls where LicensePlate = '{0}' and BuildId = '{1}' and VillageId = '{2}' ", model.LicensePlate == null ? null : model.LicensePlate.Replace("'", "''"), model.BuildId, model.VillageId);
-            DataSet ds2 = DbHelperMSSQL.Query(strtSql.ToString());
-            ElevCar_Calls model2 = null;
-            if (ds2.Tables.Count > 0 && ds2.Tables[0].Rows.Count > 0)
+            DataSet savedDs = DbHelperMSSQL.Query(strtSql.ToString());
+            ElevCar_Calls savedCall = null;
+            if (savedDs.Tables.Count > 0 && savedDs.Tables[0].Rows.Count > 0)
             {
-                model2 = new ElevCar_Calls();
-                model2.SetFieldsValue(ds2.Tables[0].Rows[0]);
+                savedCall = new ElevCar_Calls();
+                savedCall.SetFieldsValue(savedDs.Tables[0].Rows[0]);
             }
             else
-                return model2;
-            return model2;
+                return savedCall;
+            return savedCall;
         }
 
         public bool Delete(int id)
@@ -275,13 +275,13 @@ namespace BELRANOR.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.AppendFormat(" select top 1 * from ElevCar_Calls where LicensePlate = '{0}' and BuildId = '{1}' and VillageId = '{2}' order by callsDateTime desc ", model.LicensePlate == null ? null : model.LicensePlate.Replace("'", "''"), model.BuildId, model.VillageId);
             DataSet ds = DbHelperMSSQL.Query(strSql.ToString());
-            ElevCar_Calls model2 = null;
+            ElevCar_Calls lastCall = null;
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
-                model2 = new ElevCar_Calls();
-                model2.SetFieldsValue(ds.Tables[0].Rows[0]);
+                lastCall = new ElevCar_Calls();
+                lastCall.SetFieldsValue(ds.Tables[0].Rows[0]);
             }
-            return model2;
+            return lastCall;
         }
 
         public IEnumerable<ElevCar_Calls> GetAll()
