@@ -80,9 +80,9 @@ namespace tordenia.os.Communicator.Packages
                 {
                     resPackage.SetBody(bodyBuffer);//添加了报文体
                 }
-                catch (PackageException ex1)
+                catch (PackageException packageEx)
                 {
-                    throw ex1;
+                    throw packageEx;
                 }
                 catch (Exception ex)
                 {
@@ -158,9 +158,9 @@ namespace tordenia.os.Communicator.Packages
                         // The tag filled in by SetBody becomes the package ObjectID.
                         resPackage.ObjectID = tag;
                     }
-                    catch (PackageException ex1)
+                    catch (PackageException packageEx)
                     {
-                        throw ex1;
+                        throw packageEx;
                     }
                     catch (Exception ex)
                     {
