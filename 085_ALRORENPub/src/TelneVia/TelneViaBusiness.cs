@@ -86,9 +86,9 @@ namespace ALROREN.Pub.TelneVia
                 Logger.GetRoot().Debug("停车时间缴费冲正请求数据：\r\n" + parms);
                 // A reversal gets the same treatment as a payment: the raw reply on success and a
                 // code "2" BaseRes on any exception.
-                string result0 = client.CancelParkingFee(parms);
-                Logger.GetRoot().Debug("停车时间缴费冲正返回数据：\r\n" + result0);
-                result = result0;
+                string reply = client.CancelParkingFee(parms);
+                Logger.GetRoot().Debug("停车时间缴费冲正返回数据：\r\n" + reply);
+                result = reply;
             }
             catch (Exception err)
             {
