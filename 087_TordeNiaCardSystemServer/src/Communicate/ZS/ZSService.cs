@@ -428,10 +428,10 @@ namespace TordeNia.CardSystem.Server.Communicate.ZS
                         // GetNetwork throws both on no reply and on a non-zero code, so each
                         // exception uses up one attempt. The first successful read ends the loop,
                         // whether or not the IP matches.
-                        ZSNetworkPackageBody result1 = GetNetwork(sn, mqttHostName, mqttPort, mqttUserName, mqttPassword, mqttClientId);
+                        ZSNetworkPackageBody network = GetNetwork(sn, mqttHostName, mqttPort, mqttUserName, mqttPassword, mqttClientId);
                         // Only the IP is compared; the netmask and gateway are not verified. A
                         // match returns 0 and a mismatch returns 1.
-                        if (result1.IP == ip)
+                        if (network.IP == ip)
                         {
                             result = 0;
                             Logger.Info(string.Format("[{0}]设备设置网络成功。", sn));
@@ -440,7 +440,7 @@ namespace TordeNia.CardSystem.Server.Communicate.ZS
                         else
                         {
                             result = 1;
-                            Logger.Error(string.Format("[{0}]设备设置网络失败：现IP={1}, 新IP={2}", sn, result1.IP, ip));
+                            Logger.Error(string.Format("[{0}]设备设置网络失败：现IP={1}, 新IP={2}", sn, network.IP, ip));
                         }
 
                         retryCount = 0;
@@ -1558,7 +1558,7 @@ namespace TordeNia.CardSystem.Server.Communicate.ZS
                         // The release runs on every path that obtained a positive handle,
                         // including the early return and the exception path. Its return value is
                         // not checked.
-                        int ret1 = FaceSDK.FaceSDK_Release(instance);
+                        int releaseResult = FaceSDK.FaceSDK_Release(instance);
                     }
                 }
 
