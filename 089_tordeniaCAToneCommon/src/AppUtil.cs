@@ -1263,11 +1263,11 @@ namespace tordenia.CATone.Common
                 {
                     continue;
                 }
-                foreach (PaymentConfigModel model2 in model.PaymentConfigs)
+                foreach (PaymentConfigModel config in model.PaymentConfigs)
                 {
-                    if (model2.PartnerID == merchantId)
+                    if (config.PartnerID == merchantId)
                     {
-                        return model2;
+                        return config;
                     }
                 }
             }
@@ -1292,11 +1292,11 @@ namespace tordenia.CATone.Common
                 {
                     continue;
                 }
-                foreach (PaymentConfigModel model2 in area.PaymentConfigs)
+                foreach (PaymentConfigModel config in area.PaymentConfigs)
                 {
-                    if ((model2.IsEnabled && (model2.PaySystem == PayType.CcbPay)) && (model2.PartnerID == posId))
+                    if ((config.IsEnabled && (config.PaySystem == PayType.CcbPay)) && (config.PartnerID == posId))
                     {
-                        model = model2;
+                        model = config;
                         break;
                     }
                 }
@@ -1322,13 +1322,13 @@ namespace tordenia.CATone.Common
                 {
                     continue;
                 }
-                foreach (PaymentConfigModel model2 in area.PaymentConfigs)
+                foreach (PaymentConfigModel config in area.PaymentConfigs)
                 {
                     // Compares the config's own AreaID, not the ID of the area that holds the
                     // config.
-                    if ((model2.IsEnabled && (model2.PaySystem == PayType.AllinPay)) && (model2.AreaID == areaId))
+                    if ((config.IsEnabled && (config.PaySystem == PayType.AllinPay)) && (config.AreaID == areaId))
                     {
-                        model = model2;
+                        model = config;
                         break;
                     }
                 }
@@ -1397,12 +1397,12 @@ namespace tordenia.CATone.Common
                 {
                     continue;
                 }
-                foreach (PaymentConfigModel model2 in area.PaymentConfigs)
+                foreach (PaymentConfigModel config in area.PaymentConfigs)
                 {
                     // Keyed by PayAccount; the first enabled UmsNoPsw match across areas wins.
-                    if ((model2.IsEnabled && (model2.PaySystem == PayType.UmsNoPsw)) && (model2.PayAccount == merCode))
+                    if ((config.IsEnabled && (config.PaySystem == PayType.UmsNoPsw)) && (config.PayAccount == merCode))
                     {
-                        model = model2;
+                        model = config;
                         break;
                     }
                 }
@@ -1432,13 +1432,13 @@ namespace tordenia.CATone.Common
                 {
                     continue;
                 }
-                foreach (PaymentConfigModel model2 in area.PaymentConfigs)
+                foreach (PaymentConfigModel config in area.PaymentConfigs)
                 {
                     // Only enabled UmsNoPsw configs paid at the park match, keyed by PartnerID;
                     // the first area with a match wins.
-                    if (((model2.IsEnabled && (model2.PaySystem == PayType.UmsNoPsw)) && (model2.PayAt == PayAtType.Park)) && (model2.PartnerID == parkCode))
+                    if (((config.IsEnabled && (config.PaySystem == PayType.UmsNoPsw)) && (config.PayAt == PayAtType.Park)) && (config.PartnerID == parkCode))
                     {
-                        model = model2;
+                        model = config;
                         break;
                     }
                 }
@@ -1602,9 +1602,9 @@ namespace tordenia.CATone.Common
                     {
                         _catSysInfoSet = new CatSysInfoSetModel();
                         _catSysInfoSet.ConfigList = new List<SysInfoSetModel>();
-                        foreach (tordenia.os.Pub.SysInfoSet.SysInfoSetModel model2 in model.ConfigList)
+                        foreach (tordenia.os.Pub.SysInfoSet.SysInfoSetModel setting in model.ConfigList)
                         {
-                            _catSysInfoSet.ConfigList.Add(new SysInfoSetModel(model2.SysType, model2.ItemName, model2.ItemValue));
+                            _catSysInfoSet.ConfigList.Add(new SysInfoSetModel(setting.SysType, setting.ItemName, setting.ItemValue));
                         }
                         // Runs after _catSysInfoSet is replaced so the getters read the values
                         // just loaded. A non-null ConfigList lets the nested GetSysInfoSet calls
@@ -1643,11 +1643,11 @@ namespace tordenia.CATone.Common
             {
                 return str;
             }
-            foreach (SysInfoSetModel model2 in sysInfoSet.ConfigList)
+            foreach (SysInfoSetModel setting in sysInfoSet.ConfigList)
             {
-                if (model2.ItemName == itemName)
+                if (setting.ItemName == itemName)
                 {
-                    str = model2.ItemValue;
+                    str = setting.ItemValue;
                     break;
                 }
             }
@@ -1663,11 +1663,11 @@ namespace tordenia.CATone.Common
             CatSysInfoSetModel sysInfoSet = GetSysInfoSet();
             if ((sysInfoSet != null) && (sysInfoSet.ConfigList != null))
             {
-                foreach (SysInfoSetModel model2 in sysInfoSet.ConfigList)
+                foreach (SysInfoSetModel setting in sysInfoSet.ConfigList)
                 {
-                    if (model2.ItemName == itemName)
+                    if (setting.ItemName == itemName)
                     {
-                        model2.ItemValue = itemValue;
+                        setting.ItemValue = itemValue;
                         break;
                     }
                 }
@@ -1765,11 +1765,11 @@ namespace tordenia.CATone.Common
                 PaymentConfigModel paymentConfig = GetPaymentConfig(areaParams, PayType.PosB2C);
                 if ((paymentConfig != null) && paymentConfig.IsEnabled)
                 {
-                    PaymentConfigModel model2 = GetPaymentConfig(oldAreaParams, PayType.PosB2C);
+                    PaymentConfigModel oldConfig = GetPaymentConfig(oldAreaParams, PayType.PosB2C);
                     // When the PosB2C partner of this area changed, the old partner's entry is
                     // removed first, so the dictionary does not keep a key for a partner the area
                     // no longer uses.
-                    if (((model2 != null) && model2.IsEnabled) && !paymentConfig.PartnerID.Equals(model2.PartnerID))
+                    if (((oldConfig != null) && oldConfig.IsEnabled) && !paymentConfig.PartnerID.Equals(oldConfig.PartnerID))
                     {
                         DeletePosB2CConfigCache(oldAreaParams);
                     }
@@ -1847,10 +1847,10 @@ namespace tordenia.CATone.Common
                 PaymentConfigModel paymentConfig = GetPaymentConfig(areaParams, PayType.UmsMopC2B);
                 if ((paymentConfig != null) && paymentConfig.IsEnabled)
                 {
-                    PaymentConfigModel model2 = GetPaymentConfig(oldAreaParams, PayType.UmsMopC2B);
+                    PaymentConfigModel oldConfig = GetPaymentConfig(oldAreaParams, PayType.UmsMopC2B);
                     // Same rule as for PosB2C: a changed UmsMopC2B partner removes the old key
                     // before the new one is stored.
-                    if (((model2 != null) && model2.IsEnabled) && !paymentConfig.PartnerID.Equals(model2.PartnerID))
+                    if (((oldConfig != null) && oldConfig.IsEnabled) && !paymentConfig.PartnerID.Equals(oldConfig.PartnerID))
                     {
                         DeleteUmsMopC2BConfigCache(oldAreaParams);
                     }
@@ -2498,9 +2498,9 @@ namespace tordenia.CATone.Common
                     {
                         _sysMonInfo = new CatSysInfoSetModel();
                         _sysMonInfo.ConfigList = new List<SysInfoSetModel>();
-                        foreach (tordenia.os.Pub.SysInfoSet.SysInfoSetModel model2 in model.ConfigList)
+                        foreach (tordenia.os.Pub.SysInfoSet.SysInfoSetModel setting in model.ConfigList)
                         {
-                            _sysMonInfo.ConfigList.Add(new SysInfoSetModel(model2.SysType, model2.ItemName, model2.ItemValue));
+                            _sysMonInfo.ConfigList.Add(new SysInfoSetModel(setting.SysType, setting.ItemName, setting.ItemValue));
                         }
                     }
                 }
@@ -2520,11 +2520,11 @@ namespace tordenia.CATone.Common
             {
                 return str;
             }
-            foreach (SysInfoSetModel model2 in sysMonInfo.ConfigList)
+            foreach (SysInfoSetModel setting in sysMonInfo.ConfigList)
             {
-                if (model2.ItemName == itemName)
+                if (setting.ItemName == itemName)
                 {
-                    str = model2.ItemValue;
+                    str = setting.ItemValue;
                     break;
                 }
             }
