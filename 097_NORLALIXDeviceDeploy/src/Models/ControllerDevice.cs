@@ -967,15 +967,15 @@ namespace NORLALIX.DeviceDeploy.Models
             pkg.DestAddr = this.Addr;
             pkg.IP = serverIPAddress;
             // Each send counts as a success when at least one reply arrives within 1000 ms.
-            var result1 = pkg.UdpSend(1000, null).Count() > 0;
+            var sent = pkg.UdpSend(1000, null).Count() > 0;
 
             X1001ReqPackage pkgInit = new X1001ReqPackage();
             pkgInit.DestAddr = this.Addr;
             // The second package is sent only after the first succeeds, because of the && short
             // circuit.
-            result1 = result1 && pkgInit.UdpSend(1000, null).Count() > 0;
+            sent = sent && pkgInit.UdpSend(1000, null).Count() > 0;
 
-            return result1;
+            return sent;
         }
         /// <summary>
         /// 18进制:遥控开闸   D8CD10DB
@@ -1542,19 +1542,19 @@ namespace NORLALIX.DeviceDeploy.Models
             p.MinAlarmTemperature = decimal.Parse(result.ItemValue);
 
             MELTERIA.BLL.Pub_TemperatureCtrl bll = new MELTERIA.BLL.Pub_TemperatureCtrl();
-            var model1 = bll.GetModelByPControllerNo(ControllerNo, 1);
-            var model2 = bll.GetModelByPControllerNo(ControllerNo, 2);
+            var reader1Ctrl = bll.GetModelByPControllerNo(ControllerNo, 1);
+            var reader2Ctrl = bll.GetModelByPControllerNo(ControllerNo, 2);
             // CtrlType is 1, 2 or 3 for reader 1 only, reader 2 only, or both; with neither, the
             // value the caller set is sent unchanged.
-            if (model1 != null && model2 == null)
+            if (reader1Ctrl != null && reader2Ctrl == null)
             {
                 p.CtrlType = 0x1;
             }
-            else if (model1 == null && model2 != null)
+            else if (reader1Ctrl == null && reader2Ctrl != null)
             {
                 p.CtrlType = 0x2;
             }
-            else if (model1 != null && model2 != null)
+            else if (reader1Ctrl != null && reader2Ctrl != null)
             {
                 p.CtrlType = 0x3;
             }
