@@ -120,18 +120,18 @@ namespace tordenia.AlipayServices
             string request_token = token_value["request_token"];
 
             // The second call needs only the token from the first call and sends no req_id.
-            string send_value1 = "<auth_and_execute_req><request_token>" + request_token + "</request_token></auth_and_execute_req>";
-            Dictionary<string, string> sParaTemp1 = new Dictionary<string, string>();
-            sParaTemp1.Add("partner", aliConfig.PartnerID);
-            sParaTemp1.Add("_input_charset", @"utf-8");
-            sParaTemp1.Add("sec_id", @"MD5");
-            sParaTemp1.Add("service", @"alipay.wap.auth.authAndExecute");
-            sParaTemp1.Add("format", format);
-            sParaTemp1.Add("v", v);
-            sParaTemp1.Add("req_data", send_value1);
+            string authReqData = "<auth_and_execute_req><request_token>" + request_token + "</request_token></auth_and_execute_req>";
+            Dictionary<string, string> authParams = new Dictionary<string, string>();
+            authParams.Add("partner", aliConfig.PartnerID);
+            authParams.Add("_input_charset", @"utf-8");
+            authParams.Add("sec_id", @"MD5");
+            authParams.Add("service", @"alipay.wap.auth.authAndExecute");
+            authParams.Add("format", format);
+            authParams.Add("v", v);
+            authParams.Add("req_data", authReqData);
 
             // A GET URL for the authAndExecute step. It is handed back to the caller to open.
-            string url = aliSubmit.BuildRequest(gateway, sParaTemp1, @"get", @"确认");
+            string url = aliSubmit.BuildRequest(gateway, authParams, @"get", @"确认");
             var setmachinforchargeinfo = new ResResult();
 
             setmachinforchargeinfo.ErrCode = 0;
@@ -170,19 +170,19 @@ namespace tordenia.AlipayServices
             //商品名称
             string orderName = string.Format("{0}-{1}-{2}{3}", areaParams.AreaID, areaParams.AreaNo, model.BarCode,
                 GetChargeDesc(chargeType));
-            AlipayTradeWapPayModel model1 = new AlipayTradeWapPayModel();
-            model1.Body = orderName;
-            model1.Subject = orderName;
-            model1.TotalAmount = model.Amount.ToString("F2");
-            model1.OutTradeNo = orderNo;
-            model1.ProductCode = "QUICK_WAP_WAY";
+            AlipayTradeWapPayModel wapPayModel = new AlipayTradeWapPayModel();
+            wapPayModel.Body = orderName;
+            wapPayModel.Subject = orderName;
+            wapPayModel.TotalAmount = model.Amount.ToString("F2");
+            wapPayModel.OutTradeNo = orderNo;
+            wapPayModel.ProductCode = "QUICK_WAP_WAY";
             // The quit URL is always CatPayBackUrl, whatever the pay source.
-            model1.QuitUrl = ConfigurationManager.AppSettings["CatPayBackUrl"];
+            wapPayModel.QuitUrl = ConfigurationManager.AppSettings["CatPayBackUrl"];
 
             AlipayTradeWapPayRequest request = new AlipayTradeWapPayRequest();
             request.SetReturnUrl(callbackUrl);
             request.SetNotifyUrl(notifyUrl);
-            request.SetBizModel(model1);
+            request.SetBizModel(wapPayModel);
             AlipayTradeWapPayResponse response = null;
             ResResult setmachinforchargeinfo = new ResResult();
             // Only client creation and page building are caught. Order lookup and update failures

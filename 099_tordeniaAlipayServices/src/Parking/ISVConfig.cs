@@ -305,13 +305,13 @@ namespace tordenia.AlipayServices.Parking
                     // Only the token call's code and message are logged, not the token itself.
                     Logger.GetRoot().Debug("取令牌:" + oauthTokenResponse.Code + " " + oauthTokenResponse.Msg);
 
-                    AlipayEcoMycarParkingVehicleQueryRequest request1 = new AlipayEcoMycarParkingVehicleQueryRequest();
-                    string div = "\"car_id\":\"{0}\"";
-                    div = string.Format(div, car_id);
-                    div = "{" + div + "  }";
-                    request1.BizContent = div;
+                    AlipayEcoMycarParkingVehicleQueryRequest vehicleQueryRequest = new AlipayEcoMycarParkingVehicleQueryRequest();
+                    string bizContent = "\"car_id\":\"{0}\"";
+                    bizContent = string.Format(bizContent, car_id);
+                    bizContent = "{" + bizContent + "  }";
+                    vehicleQueryRequest.BizContent = bizContent;
                     // The query is sent with the user's access token instead of as the app alone.
-                    AlipayEcoMycarParkingVehicleQueryResponse response = client.Execute(request1, accessToken);
+                    AlipayEcoMycarParkingVehicleQueryResponse response = client.Execute(vehicleQueryRequest, accessToken);
 
                     //解析
                     Hashtable result = ObjectFactory.JsonDeserialize<Hashtable>(response.Body);
