@@ -258,20 +258,20 @@ namespace tordenia.WXServices.ThirdParty
                     }
                     break;
                 case "unauthorized":
-                    WxAuthorizerInfoModel wxAuthorizerInfoModel2 = new WxAuthorizerInfoModel();
-                    wxAuthorizerInfoModel2.AppId = appId;
-                    wxAuthorizerInfoModel2.AuthCreateTime = DateTime.Now;
-                    wxAuthorizerInfoModel2.AuthorizerAppId = xd.SelectSingleNode("xml/AuthorizerAppid").InnerText;
-                    wxAuthorizerInfoModel2.AuthCreateTimetamp = Convert.ToInt32(xd.SelectSingleNode("xml/CreateTime").InnerText);//创建时间（时间戳）
-                    wxAuthorizerInfoModel2.AuthStatus = AuthStatusUnauthorized;//授权状态（是否有效）
-                    var result2 = wxPlatformService.ExistsAuthorizerInfo(appId, wxAuthorizerInfoModel2.AuthorizerAppId);
-                    if (result2.ErrCode == ErrCodeExists)
+                    WxAuthorizerInfoModel unauthorizedInfo = new WxAuthorizerInfoModel();
+                    unauthorizedInfo.AppId = appId;
+                    unauthorizedInfo.AuthCreateTime = DateTime.Now;
+                    unauthorizedInfo.AuthorizerAppId = xd.SelectSingleNode("xml/AuthorizerAppid").InnerText;
+                    unauthorizedInfo.AuthCreateTimetamp = Convert.ToInt32(xd.SelectSingleNode("xml/CreateTime").InnerText);//创建时间（时间戳）
+                    unauthorizedInfo.AuthStatus = AuthStatusUnauthorized;//授权状态（是否有效）
+                    var existsResult = wxPlatformService.ExistsAuthorizerInfo(appId, unauthorizedInfo.AuthorizerAppId);
+                    if (existsResult.ErrCode == ErrCodeExists)
                     {
-                        wxPlatformService.UpdateAuthorizerInfo(wxAuthorizerInfoModel2);
+                        wxPlatformService.UpdateAuthorizerInfo(unauthorizedInfo);
                     }
                     else
                     {
-                        wxPlatformService.AddAuthorizerInfo(wxAuthorizerInfoModel2);
+                        wxPlatformService.AddAuthorizerInfo(unauthorizedInfo);
                     }
                     break;
                 default:

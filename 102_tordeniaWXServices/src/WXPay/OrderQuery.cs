@@ -21,9 +21,9 @@ namespace tordenia.WXServices.WXPay
             {
                 inputObj.SetValue("out_trade_no", out_trade_no);
             }
-            WxPayData data2 = WxPayApi.OrderQuery(merchantInfo, inputObj, 6);
-            Logger.GetRoot().Info("OrderQuery process complete, result : " + data2.ToXml());
-            return data2.ToPrintStr();
+            WxPayData queryResult = WxPayApi.OrderQuery(merchantInfo, inputObj, 6);
+            Logger.GetRoot().Info("OrderQuery process complete, result : " + queryResult.ToXml());
+            return queryResult.ToPrintStr();
         }
     }
 }

@@ -66,13 +66,13 @@ namespace tordenia.WXServices.WXPayV3
             ParkOutPayRequest request = new ParkOutPayRequest();
             request.appid = appid;
             request.description = "无感支付";
-            JsonData data2 = new JsonData();
+            JsonData attach = new JsonData();
             // The attach JSON looks like {"AreaID":"12","NoPswPay":"true","Version":"1"}, with
             // every value written as a string.
-            data2["AreaID"] = areaId.ToString();
-            data2["NoPswPay"] = "true";
-            data2["Version"] = "1";
-            request.attach = JsonMapper.ToJson(data2);
+            attach["AreaID"] = areaId.ToString();
+            attach["NoPswPay"] = "true";
+            attach["Version"] = "1";
+            request.attach = JsonMapper.ToJson(attach);
             request.out_trade_no = orderNo;
             request.trade_scene = "PARKING";
             request.notify_url = WXPayUtil.PayNotifyUrlV3;
@@ -140,13 +140,13 @@ namespace tordenia.WXServices.WXPayV3
                 data.SetValue("result_code", "Fail");
                 data.SetValue("return_msg", exception.Message);
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                Logger.GetRoot().Error("微信无感支付扣款时出现错误。", exception2);
+                Logger.GetRoot().Error("微信无感支付扣款时出现错误。", exception);
                 data = new WxPayData();
                 data.SetValue("return_code", "Fail");
                 data.SetValue("result_code", "Fail");
-                data.SetValue("return_msg", exception2.Message);
+                data.SetValue("return_msg", exception.Message);
             }
             return data;
         }
