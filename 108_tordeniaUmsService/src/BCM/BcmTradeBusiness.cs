@@ -199,7 +199,7 @@ namespace tordenia.UmsService.BCM
             string strRet = "";
             // The head starts out as a success. Failure paths overwrite RspType and RspMsg but
             // keep RspCode "MAPIPY0000", so callers must read RspType, not RspCode.
-            BcmPayQueryResponse result1 = new BcmPayQueryResponse();
+            BcmPayQueryResponse queryResult = new BcmPayQueryResponse();
             BcmB2CPayResponse bcmB2CPayResponse = new BcmB2CPayResponse();
             BcmB2CPayResponHead head = new BcmB2CPayResponHead();
             head.RspType = "NORMAL";
@@ -235,17 +235,17 @@ namespace tordenia.UmsService.BCM
                     Logger.GetRoot().Info(string.Format("在中国交通银行中B扫C（被扫）扣款时无应答，正在等待查询订单【{0}】...", bcmB2CPayRequest.Body.PayMerTranNo));
                     
                     System.Threading.Thread.Sleep(5000);
-                    result1 = this.Query("PAY", bcmB2CPayRequest.Body.PayMerTranNo, areaId,merctId);
-                    head.RspCode = result1.Head.RspCode;
-                    head.RspType = result1.Head.RspType;
-                    head.RspMsg = result1.Head.RspMsg;
-                    head.RspTime = result1.Head.RspTime;
+                    queryResult = this.Query("PAY", bcmB2CPayRequest.Body.PayMerTranNo, areaId,merctId);
+                    head.RspCode = queryResult.Head.RspCode;
+                    head.RspType = queryResult.Head.RspType;
+                    head.RspMsg = queryResult.Head.RspMsg;
+                    head.RspTime = queryResult.Head.RspTime;
                     // The query reports the number as MerTranNo; it is copied back as
                     // PayMerTranNo.
-                    bcmB2CPayResponse.Body.TranState = result1.Body.TranState;
-                    bcmB2CPayResponse.Body.PayMerTranNo = result1.Body.MerTranNo;
-                    bcmB2CPayResponse.Body.TranStateMsg = result1.Body.TranStateMsg;
-                    bcmB2CPayResponse.Body.TranStateCode = result1.Body.TranStateCode;
+                    bcmB2CPayResponse.Body.TranState = queryResult.Body.TranState;
+                    bcmB2CPayResponse.Body.PayMerTranNo = queryResult.Body.MerTranNo;
+                    bcmB2CPayResponse.Body.TranStateMsg = queryResult.Body.TranStateMsg;
+                    bcmB2CPayResponse.Body.TranStateCode = queryResult.Body.TranStateCode;
                     return bcmB2CPayResponse;
                 }
                 strRet = HttpHelper.GetResponseString(response, System.Text.Encoding.GetEncoding("utf-8"));
@@ -275,15 +275,15 @@ namespace tordenia.UmsService.BCM
                     {
                         Logger.GetRoot().Info(string.Format("在交通银行中B扫C（被扫）扣款时需要等待客户付款，正在等待轮询支付结果【{0}】...", bcmB2CPayRequest.Body.PayMerTranNo));
                         System.Threading.Thread.Sleep(5000);
-                        result1 = this.Query("PAY", bcmB2CPayRequest.Body.PayMerTranNo, areaId,merctId);
-                        bcmB2CPayResponse.Head.RspCode = result1.Head.RspCode;
-                        bcmB2CPayResponse.Head.RspType = result1.Head.RspType;
-                        bcmB2CPayResponse.Head.RspMsg = result1.Head.RspMsg;
-                        bcmB2CPayResponse.Head.RspTime = result1.Head.RspTime;
-                        bcmB2CPayResponse.Body.TranState = result1.Body.TranState;
-                        bcmB2CPayResponse.Body.PayMerTranNo = result1.Body.MerTranNo;
-                        bcmB2CPayResponse.Body.TranStateMsg = result1.Body.TranStateMsg;
-                        bcmB2CPayResponse.Body.TranStateCode = result1.Body.TranStateCode;
+                        queryResult = this.Query("PAY", bcmB2CPayRequest.Body.PayMerTranNo, areaId,merctId);
+                        bcmB2CPayResponse.Head.RspCode = queryResult.Head.RspCode;
+                        bcmB2CPayResponse.Head.RspType = queryResult.Head.RspType;
+                        bcmB2CPayResponse.Head.RspMsg = queryResult.Head.RspMsg;
+                        bcmB2CPayResponse.Head.RspTime = queryResult.Head.RspTime;
+                        bcmB2CPayResponse.Body.TranState = queryResult.Body.TranState;
+                        bcmB2CPayResponse.Body.PayMerTranNo = queryResult.Body.MerTranNo;
+                        bcmB2CPayResponse.Body.TranStateMsg = queryResult.Body.TranStateMsg;
+                        bcmB2CPayResponse.Body.TranStateCode = queryResult.Body.TranStateCode;
                     }
                     return bcmB2CPayResponse;
                 }

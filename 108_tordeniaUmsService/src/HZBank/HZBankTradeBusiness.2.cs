@@ -31,8 +31,8 @@ namespace tordenia.UmsService.HZBank
             try
             {
                 Logger.GetRoot().Info($"在杭州银行中获取（二码_订单码）二维码：{url},签名前数据={reqPost}");
-                string data0 = ObjectFactory.JsonSerializeWithFormat(request);
-                string data = HZBankTradeUtil.SignWhithSha1WithRsa(data0, areaId, privateKeyFileName, privateKeyPsw);
+                string unsignedJson = ObjectFactory.JsonSerializeWithFormat(request);
+                string data = HZBankTradeUtil.SignWhithSha1WithRsa(unsignedJson, areaId, privateKeyFileName, privateKeyPsw);
                 Logger.GetRoot().Info($"在杭州银行中获取(二码_订单码)：{url},签名后数据={data}");
 
                 request.SignAture = data;
@@ -151,8 +151,8 @@ namespace tordenia.UmsService.HZBank
             try
             {
                 Logger.GetRoot().Info($"在杭州银行中支付退款：{url},签名前数据={reqPost}");
-                string data0 = ObjectFactory.JsonSerializeWithFormat(request);
-                string data = HZBankTradeUtil.SignWhithSha1WithRsa(data0, areaId, privateKeyFileName, privateKeyPsw);
+                string unsignedJson = ObjectFactory.JsonSerializeWithFormat(request);
+                string data = HZBankTradeUtil.SignWhithSha1WithRsa(unsignedJson, areaId, privateKeyFileName, privateKeyPsw);
                 Logger.GetRoot().Info($"在杭州银行中支付退款：{url},签名后数据={data}");
 
                 request.SignAture = data;
@@ -215,8 +215,8 @@ namespace tordenia.UmsService.HZBank
             try
             {
                 Logger.GetRoot().Info($"在杭州银行中交易状态查询：{url},签名前数据={reqPost}");
-                string data0 = ObjectFactory.JsonSerializeWithFormat(request);
-                string data = HZBankTradeUtil.SignWhithSha1WithRsa(data0, areaId, privateKeyFileName, privateKeyPsw);
+                string unsignedJson = ObjectFactory.JsonSerializeWithFormat(request);
+                string data = HZBankTradeUtil.SignWhithSha1WithRsa(unsignedJson, areaId, privateKeyFileName, privateKeyPsw);
                 Logger.GetRoot().Info($"在杭州银行中交易状态查询：{url},签名后数据={data}");
 
                 request.SignAture = data;

@@ -38,20 +38,20 @@ namespace tordenia.UmsService.PosC2B
             PosC2BResponse response = null;
             // Throws InvalidCastException before the try block if the caller passes another
             // request subtype, so that case is not turned into a NET_ERROR response.
-            PosC2BGetQrcodeRequest request2 = (PosC2BGetQrcodeRequest)request;
-            if (string.IsNullOrEmpty(request2.WalletOption))
+            PosC2BGetQrcodeRequest qrcodeRequest = (PosC2BGetQrcodeRequest)request;
+            if (string.IsNullOrEmpty(qrcodeRequest.WalletOption))
             {
-                request2.WalletOption = "MULTIPLE";
+                qrcodeRequest.WalletOption = "MULTIPLE";
             }
-            if (string.IsNullOrEmpty(request2.BillDesc))
+            if (string.IsNullOrEmpty(qrcodeRequest.BillDesc))
             {
-                request2.BillDesc = "缴停车费";
+                qrcodeRequest.BillDesc = "缴停车费";
             }
             // The sign is generated only after the defaults above are filled in, so WalletOption
             // and BillDesc are covered by it; a caller-supplied Sign is sent unchanged.
-            if (string.IsNullOrEmpty(request2.Sign))
+            if (string.IsNullOrEmpty(qrcodeRequest.Sign))
             {
-                request2.Sign = PosC2BUtil.GenerateSign(key, request2);
+                qrcodeRequest.Sign = PosC2BUtil.GenerateSign(key, qrcodeRequest);
             }
             try
             {
@@ -104,10 +104,10 @@ namespace tordenia.UmsService.PosC2B
             // tells the operations apart.
             string refundUrl = PosC2BUtil.GetQrcodeUrl;
             PosC2BResponse response = null;
-            PosC2BRefundRequest request2 = (PosC2BRefundRequest)request;
-            if (string.IsNullOrEmpty(request2.Sign))
+            PosC2BRefundRequest refundRequest = (PosC2BRefundRequest)request;
+            if (string.IsNullOrEmpty(refundRequest.Sign))
             {
-                request2.Sign = PosC2BUtil.GenerateSign(key, request2);
+                refundRequest.Sign = PosC2BUtil.GenerateSign(key, refundRequest);
             }
             try
             {
@@ -145,10 +145,10 @@ namespace tordenia.UmsService.PosC2B
         {
             string queryUrl = PosC2BUtil.GetQrcodeUrl;
             PosC2BResponse response = null;
-            PosC2BQueryRequest request2 = (PosC2BQueryRequest)request;
-            if (string.IsNullOrEmpty(request2.Sign))
+            PosC2BQueryRequest queryRequest = (PosC2BQueryRequest)request;
+            if (string.IsNullOrEmpty(queryRequest.Sign))
             {
-                request2.Sign = PosC2BUtil.GenerateSign(key, request2);
+                queryRequest.Sign = PosC2BUtil.GenerateSign(key, queryRequest);
             }
             try
             {
