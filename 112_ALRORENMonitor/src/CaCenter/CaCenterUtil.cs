@@ -474,9 +474,9 @@ namespace ALROREN.Monitor.CaCenter
             string json = req.ToJObject().ToString(Newtonsoft.Json.Formatting.None, new Newtonsoft.Json.JsonConverter[0]);
             // The full signed JSON and URL are logged at debug level.
             Logger.Debug($"发送数据:{json},requestUrl:{requestUrl}");
-            JObject obj2 = null;
-            obj2 = new DefaultHttpCommunicate(requestUrl).Send(json, 0x2710);
-            return ResJsonPacket.Create(obj2);
+            JObject reply = null;
+            reply = new DefaultHttpCommunicate(requestUrl).Send(json, 0x2710);
+            return ResJsonPacket.Create(reply);
         }
 
         /// <summary>
@@ -637,21 +637,21 @@ namespace ALROREN.Monitor.CaCenter
             // go out unsigned.
             packet.Signs(pk);
             string json = packet.ToJObject().ToString(Newtonsoft.Json.Formatting.None, new Newtonsoft.Json.JsonConverter[0]);
-            JObject obj2 = null;
+            JObject reply = null;
             // Protocol 1 routes through the registered ServerCommunicatorReqeust callback, which
             // receives parkId, the URL and the JSON. If protocol is 1 but no callback is
             // registered, or protocol is any other value, the request falls back to direct HTTP.
             if (protocol == 1 && ServerCommunicatorReqeust != null)
             {
-                obj2 = ServerCommunicatorReqeust(parkId, requestUrl, json);
+                reply = ServerCommunicatorReqeust(parkId, requestUrl, json);
             }
             else
             {
                 // 0x2710 is 10000, the same timeout argument every direct send in this class
                 // passes.
-                obj2 = new DefaultHttpCommunicate(requestUrl).Send(json, 0x2710);
+                reply = new DefaultHttpCommunicate(requestUrl).Send(json, 0x2710);
             }
-            return ResJsonPacket.Create(obj2);
+            return ResJsonPacket.Create(reply);
         }
 
         public static ResJsonPacket ResetBerthStatus(string serverUrl, string pk, string licensePlate, DateTime updateDate, int protocol = 0, int parkId = 0)
@@ -691,9 +691,9 @@ namespace ALROREN.Monitor.CaCenter
             };
             packet.Signs(pk);
             string json = packet.ToJObject().ToString(Newtonsoft.Json.Formatting.None, new Newtonsoft.Json.JsonConverter[0]);
-            JObject obj2 = null;
-            obj2 = new DefaultHttpCommunicate(requestUrl).Send(json, 0x2710);
-            return ResJsonPacket.Create(obj2);
+            JObject reply = null;
+            reply = new DefaultHttpCommunicate(requestUrl).Send(json, 0x2710);
+            return ResJsonPacket.Create(reply);
         }
 
         /// <summary>
@@ -720,9 +720,9 @@ namespace ALROREN.Monitor.CaCenter
             };
             packet.Signs(pk);
             string json = packet.ToJObject().ToString(Newtonsoft.Json.Formatting.None, new Newtonsoft.Json.JsonConverter[0]);
-            JObject obj2 = null;
-            obj2 = new DefaultHttpCommunicate(requestUrl).Send(json, 0x2710);
-            return ResJsonPacket.Create(obj2);
+            JObject reply = null;
+            reply = new DefaultHttpCommunicate(requestUrl).Send(json, 0x2710);
+            return ResJsonPacket.Create(reply);
         }
 
         public static ResJsonPacket UpdateBerthStatus(string serverUrl, string pk, string parkLotNo, int status, string licensePlate, DateTime updateDate, int protocol = 0, int parkId = 0)

@@ -161,7 +161,7 @@ namespace ALROREN.Monitor.Models
 
             // Default grouping is by the low byte of the address, e.g. 0x0105 and 0x0205 both fall
             // in group 5.
-            var result1 = list.GroupBy(i => i.DestAddr & 0xff);
+            var groups = list.GroupBy(i => i.DestAddr & 0xff);
 
 
             IEnumerable<string> _Channel = cs.Select(i => i.Channel).Distinct();
@@ -179,35 +179,35 @@ namespace ALROREN.Monitor.Models
                     req.DestAddr = GetDestAddr(req.DestAddr, dest);
                     list.Add(req);
                 }
-                result1 = list.GroupBy(i => i.DestAddr & 0xffff);
+                groups = list.GroupBy(i => i.DestAddr & 0xffff);
 
             }
-            List<List<ReqPackage>> sum = new List<List<ReqPackage>>();
-            foreach (var item in result1)
+            List<List<ReqPackage>> groupLists = new List<List<ReqPackage>>();
+            foreach (var item in groups)
             {
-                sum.Add(item.ToList());
+                groupLists.Add(item.ToList());
 
             }
 
             // Rounds are produced until every group is empty, so each packet lands in one round.
-            while (sum.Any(g => g.Count > 0))
+            while (groupLists.Any(g => g.Count > 0))
             {
-                List<ReqPackage> req1 = new List<ReqPackage>();
-                for (int j = 0; j < sum.Count; j++)
+                List<ReqPackage> round = new List<ReqPackage>();
+                for (int j = 0; j < groupLists.Count; j++)
                 {
-                    List<ReqPackage> rt = sum[j];
-                    if (rt.Count == 0)
+                    List<ReqPackage> packets = groupLists[j];
+                    if (packets.Count == 0)
                     {
                         continue;
                     }
-                    ReqPackage rt1 = rt.First();
-                    req1.Add(rt1);
+                    ReqPackage packet = packets.First();
+                    round.Add(packet);
                     // Removing from the grouped lists consumes them, so each packet appears in
                     // exactly one round.
-                    rt.Remove(rt1);
+                    packets.Remove(packet);
                 }
-                if (req1.Count > 0)
-                    result.Add(req1);
+                if (round.Count > 0)
+                    result.Add(round);
             }
             return result;         
 
