@@ -311,7 +311,7 @@ namespace TordeNia.Touch.UI.Payment
                         model_Event.Description = "纸币器未启动";
                         model_Event.CDateTime = DateTime.Now;
 
-                        bool result5 = new ServiceFactory().CreateDataService().insertPark_Event(model_Event);
+                        bool eventSaved = new ServiceFactory().CreateDataService().insertPark_Event(model_Event);
                      	ShowMessageBox("纸币器未启动！");
                     }));
                     

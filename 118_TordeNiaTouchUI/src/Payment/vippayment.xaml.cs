@@ -53,18 +53,18 @@ namespace TordeNia.Touch.UI.Payment
                     // This pattern stops at the next '&', so strTime may sit anywhere before
                     // plateNo.
                     string strTime = HttpHelper.ZZhq(myUri.ToString(), "strTime=(.*?[^&]+)");
-                    string screenType1 = HttpHelper.UrlDecode(_strUrl, "GB2312"); //车牌号
-                    string value1 = HttpHelper.UrlDecode(strTime, "GB2312");
-                    _plateNo = screenType1;
-                    _calcendtime = value1;
+                    string plateNo = HttpHelper.UrlDecode(_strUrl, "GB2312"); //车牌号
+                    string calcEndTime = HttpHelper.UrlDecode(strTime, "GB2312");
+                    _plateNo = plateNo;
+                    _calcendtime = calcEndTime;
                 }
                 // An empty plate, whether from a missing query value or no navigator, means there
                 // is nothing to look up, so the page returns home.
                 if (string.IsNullOrEmpty(_plateNo))
                 {
                     ShowMessageBox("获取缴费信息失败");
-                    var uri1 = string.Format("\\Default.xaml");
-                    if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(uri1, UriKind.Relative));
+                    var homeUri = string.Format("\\Default.xaml");
+                    if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(homeUri, UriKind.Relative));
                     return;
                 }
                 OneLoaded();
@@ -225,12 +225,12 @@ namespace TordeNia.Touch.UI.Payment
                             {
                                 // The free-fee commit uses the reply's own amount, entertime and
                                 // calcId, with payType 2.
-                                var res2 = TordeNia.Touch.Common.CaCenterUtil.CommitParkChargeInfo(chargeUrl, sign,
+                                var commitResult = TordeNia.Touch.Common.CaCenterUtil.CommitParkChargeInfo(chargeUrl, sign,
                                 _payRocord.credentialtype, _payRocord.credential,
                                 Convert.ToDateTime(jo["calcendtime"].ToString()), jo["numno"].ToString(), jo["carno"].ToString(), Convert.ToDateTime(jo["entertime"].ToString()), Convert.ToDecimal(jo["parkcost"].ToString()), Convert.ToDecimal(jo["amount"].ToString()), 2, "", "", DateTime.Now, "0", jo["calcId"].ToString());
-                                if (res2 != null)
+                                if (commitResult != null)
                                 {
-                                    if (res2.Status)
+                                    if (commitResult.Status)
                                     {
                                         Log("车牌号：" + _payRocord.carno + "，订单号：" + _payRocord.orderNo + "订单缴费提交成功");
                                     }
@@ -256,8 +256,8 @@ namespace TordeNia.Touch.UI.Payment
                                 this.Dispatcher.Invoke(new Action(() =>
                                 {
                                     ShowMessageBox("免费停车时长内");
-                                    var uri1 = string.Format("\\Default.xaml");
-                                    if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(uri1, UriKind.Relative));
+                                    var homeUri = string.Format("\\Default.xaml");
+                                    if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(homeUri, UriKind.Relative));
                                 }));
                             }
                             else
@@ -266,8 +266,8 @@ namespace TordeNia.Touch.UI.Payment
                                 this.Dispatcher.Invoke(new Action(() =>
                                 {
                                     ShowMessageBox(aa.Message);
-                                    var uri1 = string.Format("\\Default.xaml");
-                                    if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(uri1, UriKind.Relative));
+                                    var homeUri = string.Format("\\Default.xaml");
+                                    if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(homeUri, UriKind.Relative));
                                 }));
                             }
                             //界面不计费时直接关闭
@@ -309,8 +309,8 @@ namespace TordeNia.Touch.UI.Payment
                         this.Dispatcher.Invoke(new Action(() =>
                         {
                             ShowMessageBox("缴费金额为0，不需要缴费！");
-                            var uri1 = string.Format("\\Default.xaml");
-                            if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(uri1, UriKind.Relative));
+                            var homeUri = string.Format("\\Default.xaml");
+                            if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(homeUri, UriKind.Relative));
                         }));
                     }
                     else
@@ -344,8 +344,8 @@ namespace TordeNia.Touch.UI.Payment
                     this.Dispatcher.Invoke(new Action(() =>
                     {
                         ShowMessageBox(aa.Message);
-                        var uri1 = string.Format("\\Default.xaml");
-                        if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(uri1, UriKind.Relative));
+                        var homeUri = string.Format("\\Default.xaml");
+                        if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(homeUri, UriKind.Relative));
                     }));
                     return 1;
                 }
@@ -356,8 +356,8 @@ namespace TordeNia.Touch.UI.Payment
                 this.Dispatcher.Invoke(new Action(() =>
                 {
                     ShowMessageBox("获取缴费信息异常");
-                    var uri1 = string.Format("\\Default.xaml");
-                    if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(uri1, UriKind.Relative));
+                    var homeUri = string.Format("\\Default.xaml");
+                    if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(homeUri, UriKind.Relative));
                 }));
                 return 1;
             }
@@ -498,16 +498,16 @@ namespace TordeNia.Touch.UI.Payment
                                     player.Play();
                                     if (_payRocord != null)
                                     {
-                                        var resOrder1 = TordeNia.Touch.Common.CaCenterUtil.CommitParkChargeInfo(_chargeUrl, _sign,
+                                        var commitResult = TordeNia.Touch.Common.CaCenterUtil.CommitParkChargeInfo(_chargeUrl, _sign,
                                         _payRocord.credentialtype, _payRocord.credential,
                                         _payRocord.calcendtime, _payRocord.numno, _payRocord.carno,
                                         _payRocord.entertime, _payRocord.parkcost,
                                         Convert.ToDecimal(park_Record.FeeAmount2),
                                         _payRocord.payType, _payRocord.orderNo, _payRocord.thirdPayId, DateTime.Now,
                                         "0", "0");
-                                        if (resOrder1 != null)
+                                        if (commitResult != null)
                                         {
-                                            if (resOrder1.Status)
+                                            if (commitResult.Status)
                                             {
                                                 park_Record.flag = 1;
                                                 Log("车牌号：" + _payRocord.carno + "，订单号：" + _payRocord.orderNo +
@@ -578,8 +578,8 @@ namespace TordeNia.Touch.UI.Payment
                                     this.Dispatcher.Invoke(new Action(() =>
                                     {
                                         ShowMessageBox("停车费用抵扣成功！");
-                                        var uri1 = string.Format("\\Default.xaml");
-                                        if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(uri1, UriKind.Relative));
+                                        var homeUri = string.Format("\\Default.xaml");
+                                        if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(homeUri, UriKind.Relative));
                                     }));
                                 }
                                 else
@@ -706,7 +706,7 @@ namespace TordeNia.Touch.UI.Payment
                                     _boErweima = false; //关闭扫码线程
                                     if (_payRocord != null)
                                     {
-                                        var resOrder1 = TordeNia.Touch.Common.CaCenterUtil.CommitParkChargeInfo(_chargeUrl, _sign,
+                                        var commitResult = TordeNia.Touch.Common.CaCenterUtil.CommitParkChargeInfo(_chargeUrl, _sign,
                                         _payRocord.credentialtype, _payRocord.credential,
                                         _payRocord.calcendtime, _payRocord.numno, _payRocord.carno,
                                         _payRocord.entertime, _payRocord.parkcost,
@@ -714,9 +714,9 @@ namespace TordeNia.Touch.UI.Payment
                                         _payRocord.payType, _payRocord.orderNo, _payRocord.thirdPayId, DateTime.Now,
                                         "0", "0");
 
-                                        if (resOrder1 != null)
+                                        if (commitResult != null)
                                         {
-                                            if (resOrder1.Status)
+                                            if (commitResult.Status)
                                             {
                                                 parkRecord.flag = 1;
                                                 Log("车牌号：" + _payRocord.carno + "，订单号：" + _payRocord.orderNo +
@@ -773,8 +773,8 @@ namespace TordeNia.Touch.UI.Payment
                                     this.Dispatcher.Invoke(new Action(() =>
                                     {
                                         ShowMessageBox("停车费用抵扣成功！");
-                                        var uri1 = string.Format("\\Default.xaml");
-                                        if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(uri1, UriKind.Relative));
+                                        var homeUri = string.Format("\\Default.xaml");
+                                        if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(homeUri, UriKind.Relative));
                                     }));
                                     return;
                                 }
@@ -817,8 +817,8 @@ namespace TordeNia.Touch.UI.Payment
                     this.Dispatcher.Invoke(new Action(() =>
                         {
                             ShowMessageBox("获取会员信息失败" + ex.Message);
-                            var uri1 = string.Format("\\Default.xaml");
-                            if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(uri1, UriKind.Relative));
+                            var homeUri = string.Format("\\Default.xaml");
+                            if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(homeUri, UriKind.Relative));
                         }));
                 }
             }
@@ -942,14 +942,14 @@ namespace TordeNia.Touch.UI.Payment
                     }));
                     // Commits with a paid amount of 0 and "1" as the second-to-last argument. The
                     // full-deduction path passes the real amount and "0" instead.
-                    var res2 = TordeNia.Touch.Common.CaCenterUtil.CommitParkChargeInfo(_chargeUrl, _sign,
+                    var commitResult = TordeNia.Touch.Common.CaCenterUtil.CommitParkChargeInfo(_chargeUrl, _sign,
                                     _payRocord.credentialtype, _payRocord.credential,
                                     _payRocord.calcendtime, _payRocord.numno, _payRocord.carno,
                                     _payRocord.entertime, _payRocord.parkcost,
                                     0,
                                     _payRocord.payType, _payRocord.orderNo, _payRocord.thirdPayId, DateTime.Now,
                                     "1", "0");
-                    if (res2 != null)
+                    if (commitResult != null)
                     {
                         Log("停车费会员抵扣金额成功：车牌号：" + _payRocord.carno + "，会员抵扣金额：" + member +
                             "，订单号：" + _payRocord.orderNo);
@@ -994,14 +994,14 @@ namespace TordeNia.Touch.UI.Payment
                             {
                                 member = txtMember.Content.ToString();//实收金额赋值  
                             }));
-                            var res2 = TordeNia.Touch.Common.CaCenterUtil.CommitParkChargeInfo(_chargeUrl, _sign,
+                            var commitResult = TordeNia.Touch.Common.CaCenterUtil.CommitParkChargeInfo(_chargeUrl, _sign,
                                                     _payRocord.credentialtype, _payRocord.credential,
                                                     _payRocord.calcendtime, _payRocord.numno, _payRocord.carno,
                                                     _payRocord.entertime, _payRocord.parkcost,
                                                     0,
                                                     _payRocord.payType, _payRocord.orderNo, _payRocord.thirdPayId, DateTime.Now,
                                                     "1", "0");
-                            if (res2 != null)
+                            if (commitResult != null)
                             {
                                 Log("停车费会员抵扣金额成功：车牌号：" + _payRocord.carno + "，会员抵扣金额：" + member +
                                     "，订单号：" + _payRocord.orderNo);
@@ -1023,8 +1023,8 @@ namespace TordeNia.Touch.UI.Payment
                     {
                         this._player.Stop();                     //关闭声音播报
                     }
-                    var uri1 = string.Format("\\Default.xaml");
-                    if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(uri1, UriKind.Relative));
+                    var homeUri = string.Format("\\Default.xaml");
+                    if (this.NavigationService != null) this.NavigationService.Navigate(new Uri(homeUri, UriKind.Relative));
                 }
                 else                              //不为0的时候每一秒执行一次
                 {
