@@ -137,8 +137,7 @@ namespace welrovex.tools.algorithmic
 				{
 					throw;
 				}
-				global::java.lang.Exception ex3 = mappedEx;
-				ex3.printStackTrace();
+				mappedEx.printStackTrace();
 			}
 		}
 	}
