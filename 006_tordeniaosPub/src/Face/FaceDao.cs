@@ -16,7 +16,7 @@ namespace tordenia.os.Pub.Face
     /// Data-access contract for face enrolments and for the grant records that track which
     /// controllers a face grant has been pushed to.
     /// </summary>
-    public partial interface FaceDao
+    public interface FaceDao
     {
         /// <summary>
         /// 获取所有人脸信息

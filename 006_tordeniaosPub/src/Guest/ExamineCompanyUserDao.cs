@@ -5,7 +5,7 @@ namespace tordenia.os.Pub.Guest
     /// Data-access contract for visiting-company records. A lookup returns null when the record is
     /// missing or the read fails.
     /// </summary>
-    public partial interface ExamineCompanyUserDao
+    public interface ExamineCompanyUserDao
     {
         /// <summary>
         /// 获取单条对象信息

@@ -8,7 +8,7 @@ namespace tordenia.os.Pub.Guest
     /// updated by the auto ID. SaveGuestData writes the guest record and its registration record in
     /// one call.
     /// </summary>
-    public partial interface GuestInfoDao
+    public interface GuestInfoDao
     {
         /// <summary>
         /// 获取符合条件的来访人员信息实体对象

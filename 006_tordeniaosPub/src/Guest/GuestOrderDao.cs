@@ -8,7 +8,7 @@ namespace tordenia.os.Pub.Guest
     /// Data-access contract for guest registration orders. GetUnuploadInOut and UpdateUploadStatus
     /// together drive the upload cycle.
     /// </summary>
-    public partial interface GuestOrderDao
+    public interface GuestOrderDao
     {
         /// <summary>
         /// 获取单条对象信息

@@ -9,7 +9,7 @@ namespace tordenia.os.Pub.MonDeviceStatus
     /// DataSendStatus enum, but status is a plain int.
     /// 设备数据对象接口
     /// </summary>
-    public partial interface MonDeviceStatusDao
+    public interface MonDeviceStatusDao
     {
         int FixMonDeviceStatus(string devNo, string devName, int status, DateTime checkDate);
         int UpdateSendStatus(long seqNo, DataSendStatus sendStatus);

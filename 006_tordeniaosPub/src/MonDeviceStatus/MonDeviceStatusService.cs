@@ -9,7 +9,7 @@ namespace tordenia.os.Pub.MonDeviceStatus
     /// MonDeviceStatusDao member for member.
     /// 设备服务接口
     /// </summary>
-    public partial interface MonDeviceStatusService
+    public interface MonDeviceStatusService
     {
         int FixMonDeviceStatus(string devNo, string devName, int status, DateTime checkDate);
         int UpdateSendStatus(long seqNo, DataSendStatus sendStatus);

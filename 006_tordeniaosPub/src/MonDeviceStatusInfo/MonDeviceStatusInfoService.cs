@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.MonDeviceStatusInfo
     /// Service side of the device status definitions. It has no [ServiceContract], so it is not
     /// exposed through WCF.
     /// </summary>
-    public partial interface MonDeviceStatusInfoService
+    public interface MonDeviceStatusInfoService
     {
         List<MonDeviceStatusInfoModel> GetMonDeviceStatusInfoList();
     }

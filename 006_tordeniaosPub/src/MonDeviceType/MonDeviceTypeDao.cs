@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.MonDeviceType
     /// The only member returns the whole device-type list, with no filter.
     /// Data-access contract for monitored device types.
     /// </summary>
-    public partial interface MonDeviceTypeDao
+    public interface MonDeviceTypeDao
     {
         List<MonDeviceTypeModel> GetMonDeviceTypeList();
     }

@@ -4,7 +4,7 @@ namespace tordenia.os.Pub.MonDeviceType
     /// 设备类型实体类
     /// 监控设备类型
     /// </summary>
-    public partial class MonDeviceTypeModel
+    public class MonDeviceTypeModel
     {
         /// <summary>
         /// 自动ID

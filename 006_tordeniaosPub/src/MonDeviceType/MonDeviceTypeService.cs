@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.MonDeviceType
     /// Service for monitored device types. It has no [ServiceContract], so it is not a WCF
     /// endpoint.
     /// </summary>
-    public partial interface MonDeviceTypeService
+    public interface MonDeviceTypeService
     {
         List<MonDeviceTypeModel> GetMonDeviceTypeList();
     }

@@ -8,7 +8,7 @@ namespace tordenia.os.Pub.PCSet
 	/// held side by side. No check here ties them together.
 	/// <para>Description  : 工作站信息(Pub_PCSet)数据实体</para>
 	/// </summary>
-	public partial class PCSetModel
+	public class PCSetModel
 	{
 		private string _PCNo;
 		[System.Runtime.Serialization.DataMember]

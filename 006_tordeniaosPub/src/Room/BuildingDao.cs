@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.Room
     /// Buildings are keyed by an int buildID, and GetFloorNumber returns the floor count as an int.
     /// Data-access contract for buildings.
     /// </summary>
-    public partial interface BuildingDao
+    public interface BuildingDao
     {
         /// <summary>
         /// 获取楼栋信息列表

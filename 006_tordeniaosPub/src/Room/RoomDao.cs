@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.Room
     /// A room can be fetched by its int roomID or by its room-code string.
     /// Data-access contract for rooms.
     /// </summary>
-    public partial interface RoomDao
+    public interface RoomDao
     {
         /// <summary>
         /// 获取房间信息列表

@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.Room
     /// Data-access contract for building structure nodes, including floors found by building ID and
     /// floor number.
     /// </summary>
-    public partial interface UptownStructDao
+    public interface UptownStructDao
     {
         /// <summary>
         /// 获取建筑结构信息

@@ -4,7 +4,7 @@ namespace tordenia.os.Pub.Sync
     /// Declared as an interface, and GetUploadFailedList returns items of this type.
     /// Common shape for failed upload rows, exposing only the in/out flag.
     /// </summary>
-    public partial interface HstUploadFailedModel
+    public interface HstUploadFailedModel
     {
         /// <summary>
         /// 1 来 2 去

@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.SyncTask
     /// 同步任务管理器
     /// Queue-task storage. Tasks are keyed by a long autoId, and temp data is keyed by taskId.
     /// </summary>
-    public partial interface SyncTaskDao
+    public interface SyncTaskDao
     {
         /// <summary>
         /// 获取队列的第一个指令信息

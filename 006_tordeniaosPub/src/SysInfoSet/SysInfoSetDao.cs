@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.SysInfoSet
     /// 系统参数管理器接口
     /// Settings are stored as string values, keyed by sysType plus itemName.
     /// </summary>
-    public partial interface SysInfoSetDao
+    public interface SysInfoSetDao
     {
         /// <summary>
         /// 获取系统消息内容

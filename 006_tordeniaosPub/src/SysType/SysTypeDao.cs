@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.SysType
     /// Dictionary storage. Entries are looked up by seqNo, by itemID or by otherItemID, each within
     /// a sysType.
     /// </summary>
-    public partial interface SysTypeDao
+    public interface SysTypeDao
     {
         /// <summary>
         /// 获取数据字典信息

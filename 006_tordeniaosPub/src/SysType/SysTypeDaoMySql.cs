@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.SysType
     /// Takes every query from the SqlServer version unchanged and adds nothing of its own.
     /// Reuses the SQL Server queries unchanged for MySQL.
     /// </summary>
-    public partial class SysTypeDaoMySql : SysTypeDaoSqlServer
+    public class SysTypeDaoMySql : SysTypeDaoSqlServer
     {
     }
 }

@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Upload
     /// Data-access side of uploads to the central platform. DBType is a settable property, so the
     /// same instance serves whichever database type is set on it.
     /// </summary>
-    public partial interface UploadDao
+    public interface UploadDao
     {
         /// <summary>
         /// 数据库类型

@@ -9,7 +9,7 @@ namespace tordenia.os.Pub.User
     /// User storage. A user is identified by the int autoId, by the string userNo, or by a long
     /// autoID in the status and person-code updates.
     /// </summary>
-    public partial interface UserDao
+    public interface UserDao
     {
         /// <summary>
         /// 判断用户编号是否存在

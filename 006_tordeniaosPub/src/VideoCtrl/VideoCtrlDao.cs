@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.VideoCtrl
     /// 视频控制器信息管理类
     /// Video controllers are looked up by a door's other id or by a controller number.
     /// </summary>
-    public partial interface VideoCtrlDao
+    public interface VideoCtrlDao
     {
         /// <summary>
         /// 获取视频设备集合

@@ -11,7 +11,7 @@ namespace tordenia.os.Pub.SDK.FaceDevice
     /// a terminal addressed by ip, port, password and devid. Several calls return the terminal's
     /// raw JSON as a JObject.
     /// </summary>
-    public partial interface IFaceService
+    public interface IFaceService
     {
         #region 设备注册上传车辆信息
         /// <summary>

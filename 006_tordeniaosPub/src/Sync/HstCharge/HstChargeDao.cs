@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Sync.HstCharge
     /// Data-access contract for charge records. A success call saves the charge row and removes its
     /// pending entry. The His variants do the same for the history set.
     /// </summary>
-    public partial interface HstChargeDao
+    public interface HstChargeDao
     {
         int SaveHstChargeSuccess(HstChargeModel uploadModel);
         List<HstChargeModel> GetUnuploadList();

@@ -7,7 +7,7 @@ namespace tordenia.os.Pub.Sync.HstParkRecord
     /// Data-access side of the park-record service. Its methods save records, while the service
     /// methods update them.
     /// </summary>
-    public partial interface HstParkRecordDao
+    public interface HstParkRecordDao
     {
         /// <summary>
         /// 保存停车记录

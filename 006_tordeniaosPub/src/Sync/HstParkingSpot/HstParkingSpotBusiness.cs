@@ -8,7 +8,7 @@ namespace tordenia.os.Pub.Sync.HstParkingSpot
     /// life of this business object.
     /// Parking-spot lookup that creates its data-access object on first use.
     /// </summary>
-    public partial class HstParkingSpotBusiness : HstParkingSpotService
+    public class HstParkingSpotBusiness : HstParkingSpotService
     {
         private HstParkingSpotDao _hstParkingSpotDao;
         private HstParkingSpotDao HstParkingSpotDao

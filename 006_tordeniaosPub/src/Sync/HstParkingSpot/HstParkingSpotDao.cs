@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.Sync.HstParkingSpot
     /// 停车场车位信息管理接口
     /// Read-only access to parking spots.
     /// </summary>
-    public partial interface HstParkingSpotDao
+    public interface HstParkingSpotDao
     {
         /// <summary>
         /// 获取停车场车位集合

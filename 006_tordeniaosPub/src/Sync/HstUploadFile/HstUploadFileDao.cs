@@ -6,7 +6,7 @@ namespace tordenia.os.Pub.Sync.HstUploadFile
     /// 上传文件同步管理器
     /// Data-access side of file uploads. Only single-record saves exist here.
     /// </summary>
-    public partial interface HstUploadFileDao
+    public interface HstUploadFileDao
     {
         /// <summary>
         /// 保存上传文件
