@@ -8,7 +8,7 @@ using Xunit;
 namespace Custom.Tests
 {
     /// <summary>
-    /// The SHHQV2 fee query the console hosts (api/custom/shhqv2/charge/calc), called as the self-host calls it.
+    /// The SHHQV2 fee query and paid notice the console hosts (api/custom/shhqv2/charge/calc, charge/pay), called as the self-host calls them.
     /// </summary>
     public class Shhqv2Tests
     {
@@ -21,6 +21,25 @@ namespace Custom.Tests
             string json = "{\"parkingId\":\"P1\",\"plateId\":\"A12345\",\"vehicleType\":\"1\"}";
             var controller = new SHHQV2ChargeCalcController();
             controller.Request = new HttpRequestMessage(HttpMethod.Post, "http://127.0.0.1/api/custom/shhqv2/charge/calc")
+            {
+                Content = new StringContent(json, Encoding.UTF8, "application/json")
+            };
+            controller.Request.Headers.Add("sign", "0123456789ABCDEF0123456789ABCDEF");
+
+            var rsp = (JObject)controller.Post(JObject.Parse(json));
+
+            Assert.Equal(500, (int)rsp["ErrCode"]);
+            Assert.Equal("请求包签名错误", (string)rsp["ErrMsg"]);
+        }
+
+        // paid notice: one whose sign is not the MD5 of "password|body" is refused before any charge is committed
+        [Fact]
+        public void PaidNoticeWithWrongSignIsRefused()
+        {
+            AppSettings.Set("system.parkID", "P1");
+            string json = "{\"parkingId\":\"P1\",\"orderId\":\"O1\",\"plateId\":\"A12345\",\"payMoney\":\"100\",\"payStatus\":\"1\",\"payType\":\"1\",\"payTime\":\"1700000000000\"}";
+            var controller = new SHHQV2ChargePayController();
+            controller.Request = new HttpRequestMessage(HttpMethod.Post, "http://127.0.0.1/api/custom/shhqv2/charge/pay")
             {
                 Content = new StringContent(json, Encoding.UTF8, "application/json")
             };

@@ -4,6 +4,8 @@ using tordenia.os.Util;
 using tordenia.os.Util.CaCenter;
 using Newtonsoft.Json.Linq;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using System.Web.Http;
 using HttpResponseException = tordenia.os.Util.HttpResponseException;
@@ -82,6 +84,13 @@ namespace tordenia.WSConsole.Controllers
                 throw new HttpResponseException("支付时间为空");
             if (!long.TryParse(req["payTime"].ToString(), out pt))
                 throw new HttpResponseException("支付时间无效");
+
+            IEnumerable<string> sign;
+            Request.Headers.TryGetValues("sign", out sign);
+            if (sign == null || string.IsNullOrEmpty(sign.FirstOrDefault()))
+                throw new HttpResponseException("签名为空");
+            if (!LORRADORUtil.ValidateSign(SHHQV2Config.Password, HttpHelper.GetHttpContent(Request), sign.FirstOrDefault()))
+                throw new HttpResponseException("请求包签名错误");
         }
 
         private ResResult CommitFee(JObject req)
