@@ -230,6 +230,9 @@ namespace Roles.Tests
             Assert.Equal("success", Call<ParkTempInsideCar>("SavePubHRUser", "data", "[" + user.Replace("NAME", "Ann").Replace("ID}", "}") + "]"));
             Assert.Contains("\"FstName\":\"Ann\"", Call<ParkTempInsideCar>("SearchPubHRUser", "key", "U" + tag, "pageIndex", "0", "pageSize", "10"));
             long id = Count("select AutoID from Pub_HR_User where UserNo=@p0", "U" + tag);
+            // a name with an apostrophe is found by that name
+            Assert.Equal("success", Call<ParkTempInsideCar>("SavePubHRUser", "data", "[" + user.Replace("NAME", "O'Neil" + tag).Replace("ID}", ",\"AutoID\":\"" + id + "\"}") + "]"));
+            Assert.Contains("O'Neil" + tag, Call<ParkTempInsideCar>("SearchPubHRUser", "key", "O'Neil" + tag, "pageIndex", "0", "pageSize", "10"));
             Assert.Equal("success", Call<ParkTempInsideCar>("SavePubHRUser", "data", "[" + user.Replace("NAME", "Bea").Replace("ID}", ",\"AutoID\":\"" + id + "\"}") + "]"));
             Assert.Contains("\"FstName\":\"Bea\"", Call<ParkTempInsideCar>("GetPubHRUserInfo", "id", id.ToString()));
             // 045's month-charge service finds the driver by the user number

@@ -570,7 +570,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             string strWhere = " where 2>1 ";
             if (!string.IsNullOrWhiteSpace(key))
             {
-                strWhere += " and (CompanyName='" + key + "' ) ";
+                strWhere += " and (CompanyName='" + key.Replace("'", "''") + "' ) ";
             }
             try
             {
@@ -642,6 +642,7 @@ namespace TordeNia.CardSystem.Role.WebUI.WebManage.service
             }
             if (!string.IsNullOrWhiteSpace(key))
             {
+                key = key.Replace("'", "''");
                 strWhere += " and (UserNo like '%" + key + "%' or FstName like '%" + key + "%' or SndName like '%" + key + "%') ";
             }
             try
