@@ -56,5 +56,39 @@ namespace ALROREN.Tests
                 Assert.Equal(3L, result.Count);
             }
         }
+
+        [Fact]
+        public void AReportWithAQueryParameter_ListsTheRowsOfAValueWithAnApostrophe()
+        {
+            string tag = "O'" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DbHelperMSSQL.ExecuteSql("insert into Sys_OperLog(WorkStationNo,Description,LogID3) values('" + tag.Replace("'", "''") + "','op1',1)");
+            string xml = @"<configuration type='sql' page='false'>
+  <name>Operation log</name>
+  <fields>
+    <column name='What' field='Description'/>
+  </fields>
+  <filter>
+  </filter>
+  <query>
+    <cte></cte>
+    <body>select Description, LogID3 from Sys_OperLog where WorkStationNo='{ws}'</body>
+    <orders><order field='LogID3'/></orders>
+  </query>
+  <total>
+  </total>
+</configuration>";
+            var t = new Identity();
+            using (var db = new DbContext(fixture.ConnectionString))
+            {
+                var config = new DefaultConfigProvider(db, t);
+                config.CreateConfig(XmlReader.Create(new StringReader(xml)));
+                var filter = new Filter("{\"filter\":{\"left\":\"ws\",\"operator\":\"=\",\"right\":\"" + tag + "\"}}", true);
+
+                ReportResult result = new ParameterSqlReportProvider(db, config.Config, t).Handle(filter);
+
+                Assert.Equal("op1", result.Table.Rows[0]["Description"]);
+                Assert.Equal(1L, result.Count);
+            }
+        }
     }
 }

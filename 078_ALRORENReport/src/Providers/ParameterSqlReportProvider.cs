@@ -149,7 +149,7 @@ namespace ALROREN.Report.Providers
 			{
 				var v = string.Empty;
 
-				v = Parameters[i.Value];
+				v = Parameters[i.Value]?.Replace("'", "''");
 
 				return v;
 			});
