@@ -1282,9 +1282,13 @@ namespace tordenia.CATone.Web
         }
 
         [WebMethod]
-        public ResResult WxPayParkIn(int areaId,
+        public ResResult WxPayParkIn(string appKey, string appSecret, int areaId,
              long inParkNo, string parkName, string licensePlate, string plateColor, DateTime dtStart, int freeTime = 0)
         {
+            if (String.IsNullOrEmpty(appKey) || String.IsNullOrEmpty(appSecret))
+                return new ResResult(ErrorMessages.ERR_NORMAL, "身份信息为空");
+            if (!appKey.Equals(Config.Get("cat.AppID")) || !appSecret.Equals(Config.Get("cat.AppSecret")))
+                return new ResResult(ErrorMessages.ERR_NORMAL, "身份信息无效");
             var areaParams = AppUtil.GetAreaFromCache(areaId);
             return WxPayParkIn(inParkNo, areaParams.AreaNo, licensePlate, plateColor, dtStart, freeTime);
         }

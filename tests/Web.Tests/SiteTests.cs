@@ -212,6 +212,28 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void ParkClientServiceRefusesAParkInWithoutTheKeyPair()
+        {
+            var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + "CatClientService.asmx");
+            req.Method = "POST";
+            req.ContentType = "text/xml; charset=utf-8";
+            req.Headers["SOAPAction"] = "\"http://app.tordenia.cn/WxPayParkIn\"";
+            req.Timeout = 120000;
+            byte[] data = System.Text.Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
+                + "<WxPayParkIn xmlns=\"http://app.tordenia.cn/\"><areaId>7</areaId><inParkNo>11</inParkNo><parkName>P7</parkName><licensePlate>P1</licensePlate><plateColor>BLUE</plateColor><dtStart>2026-01-01T08:00:00</dtStart><freeTime>0</freeTime></WxPayParkIn>"
+                + "</soap:Body></soap:Envelope>");
+            using (var st = req.GetRequestStream())
+                st.Write(data, 0, data.Length);
+            using (var resp = (HttpWebResponse)req.GetResponse())
+            using (var reader = new StreamReader(resp.GetResponseStream()))
+            {
+                string res = reader.ReadToEnd();
+                Assert.Contains("<ErrCode>1</ErrCode>", res);
+                Assert.Contains("身份信息为空", res);
+            }
+        }
+
+        [Fact]
         public void WeChatPayNoticeWithoutItsTransactionIsRefused()
         {
             string res = Post("Park/WXPayNotify.aspx", "<xml><return_code>SUCCESS</return_code><out_trade_no>A1</out_trade_no><total_fee>100</total_fee></xml>");
