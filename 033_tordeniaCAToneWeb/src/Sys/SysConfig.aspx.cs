@@ -527,18 +527,18 @@ namespace tordenia.CATone.Web.Sys
         // Event Handler
         protected void Page_Load(object sender, EventArgs e)
         {
+            // Only ADMIN_SYSTEM users may use this page, on every request. Anyone else is logged by
+            // user ID and sent to the default page.
+            if (UserInfo.UserType != UserType.ADMIN_SYSTEM)
+            {
+                Logger.GetRoot().Error(string.Format("无权使用系统配置：{0}", UserInfo.UserID));
+                AppUtil.GotoDefaultPage();
+            }
+
             // List items are added only on the first request, so postbacks rely on view state to
             // keep them.
             if (!IsPostBack)
             {
-                // Only ADMIN_SYSTEM users may use this page. Anyone else is logged by user ID and
-                // sent to the default page.
-                if (UserInfo.UserType != UserType.ADMIN_SYSTEM)
-                {
-                    Logger.GetRoot().Error(string.Format("无权使用系统配置：{0}", UserInfo.UserID));
-                    AppUtil.GotoDefaultPage();
-                }
-
                 LoadWxTokenServerTypeList();
                 LoadWxTempMsgNoticeMethodList();
                 LoadWebSocketSecurityList();
