@@ -77,6 +77,23 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
+        public void AuditReceipt_IsRefusedToAnOperatorWithoutItsRight()
+        {
+            // an operator of a role that holds no rights, logged on as the site logs operators on
+            site.Db.Scalar("insert into Pub_Role_Info(FullName, IsEnable, CreateTime) values('Cashier', 1, @p0)", DateTime.Now);
+            site.Db.Scalar("insert into Pub_Operator(UserNo, OperNo, OperName, Psw, Remark, CardID, LastLoginIP, LoginRoleID) " +
+                           "select '', 'cashier1', 'cashier1', @p0, '', '', '', max(AutoID) from Pub_Role_Info where FullName='Cashier'", TordeNia.CardSystem.Role.WebUI.DESEncrypt.Encrypt("s3cret"));
+            var cashier = new CookieContainer();
+            web.Get("/LogonService.ashx?action=Logon&uid=cashier1&psw=" + Uri.EscapeDataString(TordeNia.CardSystem.Role.WebUI.DESEncrypt.Encrypt("s3cret")) + "&callback=cb", cashier);
+
+            var req = (HttpWebRequest)WebRequest.Create(site.Site.BaseUrl + "Business/ParkAudit/Reports/Service.ashx?action=GetOrder&audioNo=AO-9");
+            req.CookieContainer = cashier;
+            var refused = Assert.Throws<WebException>(() => req.GetResponse().Dispose());
+
+            Assert.Equal(508, (int)((HttpWebResponse)refused.Response).StatusCode);
+        }
+
+        [Fact]
         public void InOutParameters_ListTheirChoices()
         {
             site.Db.Scalar("insert into Park_Similitude(Character, Numbers) values(@p0, 'B')", "8");

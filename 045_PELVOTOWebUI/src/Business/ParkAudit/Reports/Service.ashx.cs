@@ -2,13 +2,15 @@ using System;
 using System.Linq;
 using TordeNia.Web.Handlers;
 using TordeNia.Web.Result;
+using PELVOTO.WebUI.Base;
 
 namespace PELVOTO.WebUI.Business.ParkAudit.Reports
 {
     /// <summary>
     /// 审核打印回单——Service
     /// </summary>
-    public class Service1 : DefaultHandler
+    [Authorize("11020905")]
+    public class Service1 : DefaultService
     {
         public ActionResult GetOrder(string audioNo)
         {
