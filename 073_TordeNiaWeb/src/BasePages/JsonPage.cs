@@ -10,6 +10,7 @@ using TordeNia.CardSystem.Report;
 using TordeNia.Common.Log;
 using System.Web;
 using System.Web.UI;
+using TordeNia.CardSystem.Role.Entity;
 namespace TordeNia.Web.BasePages
 {
     [Obsolete("废弃的类型,请用DefaultHandler",true)]
@@ -168,11 +169,14 @@ namespace TordeNia.Web.BasePages
         }
         private bool IsAccess(string p)
         {
-            return true;
+            //登陆的操作员的角色有此权限: Admin 有全部权限
+            Pub_Operator oper = Session["TordeNia.RoleSystemSeession"] as Pub_Operator;
+            return oper != null && oper.role.IsEnable && (string.Equals(oper.role.FullName, "Admin", StringComparison.OrdinalIgnoreCase)
+                || oper.role.purview != null && oper.role.purview.Any(r => r.Role_Resource != null && (r.Role_Resource.Code ?? "").Trim() == p));
         }
         private bool CanAccess(string p)
         {
-            return true;
+            return IsAccess(p);
         }
     }
 
