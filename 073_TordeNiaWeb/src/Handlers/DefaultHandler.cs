@@ -14,6 +14,12 @@ namespace TordeNia.Web.Handlers
 		private DbContext _service=null;
 		private ITranslate _t=null ;
         private static readonly string SQL_USER_TEMPLATE = "select * from pub_operator where operno='{0}' or opername='{0}'";
+        private static readonly string SQL_ACCESS_TEMPLATE = @"select 1 as ret
+                  from Pub_Operator A
+                  inner join Pub_Role_Info C on C.AutoID=A.LoginRoleID
+                  left join Pub_Role_Resource_Relation B on B.RoleID=C.AutoID
+                  left join Pub_Role_Resource D on B.ResourceID= D.AutoID
+                  where A.OperID=@OperID and C.IsEnable=1 and (C.FullName='Admin' or D.Code=@Code)";
 		protected ITranslate T {
 			get {
 				if (_t == null) {
@@ -48,6 +54,17 @@ namespace TordeNia.Web.Handlers
                 }
             }
             return false;
+        }
+
+        //登陆的操作员的角色有此权限: Admin 有全部权限
+        protected override bool CanAccess(string id)
+        {
+            using (var cmd = new System.Data.SqlClient.SqlCommand(SQL_ACCESS_TEMPLATE, (System.Data.SqlClient.SqlConnection)Service.Connection))
+            {
+                cmd.Parameters.AddWithValue("@OperID", OperID);
+                cmd.Parameters.AddWithValue("@Code", id);
+                return cmd.ExecuteScalar() != null;
+            }
         }
 
         public short OperID
