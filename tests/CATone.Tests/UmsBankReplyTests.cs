@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Web;
+using System.Web.Hosting;
 using tordenia.UmsService.BCM;
 using tordenia.UmsService.Ccb;
 using tordenia.UmsService.CmbMchorders;
@@ -89,6 +90,57 @@ namespace CATone.Tests
 
             Assert.NotNull(page.Seen);
             Assert.Equal("R1001", page.Seen.CmbOrderId);
+        }
+
+        // a pay notice of China Merchants Bank's aggregate payment reaches the page's handler only under the bank's signature
+        [Fact]
+        public void CmbMchordersPayNoticeIsHandledOnlyWhenTheBankSigned()
+        {
+            string bankKey = "3945208f7b2144b13f36e38ac6d39f95889393692860b51a42fb81ef4df7c5b8";
+            string bankPublicKey = "0409f9df311e5421a150dd7d161e4bc5c672179fad1833fc076bb08ff356f35020ccea490ce26775a52dc6ea718cc1aa600aed05fbf35e084a6632f6072da9ad13";
+            string biz = "{\"orderId\":\"12A1001\",\"txnAmt\":\"500\"}";
+            var signed = new PayNoticePage { PublicKey = bankPublicKey };
+            var forged = new PayNoticePage { PublicKey = bankPublicKey };
+
+            Post(signed, "biz_content=" + Uri.EscapeDataString(biz) + "&sign=" + Uri.EscapeDataString(GmUtil.generateSmSign("biz_content=" + biz, bankKey)));
+            Record.Exception(() => Post(forged, "biz_content=" + Uri.EscapeDataString(biz) + "&sign=x")); // its FAIL answer has no merchant key to sign with
+
+            Assert.Equal("12A1001", signed.Seen.OrderId);
+            Assert.Null(forged.Seen);
+        }
+
+        static void Post(PayNoticePage page, string form)
+        {
+            HttpContext.Current = new HttpContext(new FormPost(form));
+            try
+            {
+                page.Load();
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+        }
+
+        /// <summary>The bank's POST of URL-encoded pairs, which the page reads from the body itself (sent as text, so that Mono's form reader leaves the body alone).</summary>
+        class FormPost : SimpleWorkerRequest
+        {
+            readonly byte[] body;
+            public FormPost(string form) : base("/", Path.GetTempPath(), "CmbMchordersPayNotify.aspx", "", new StringWriter()) { body = Encoding.UTF8.GetBytes(form); }
+            public override string GetHttpVerbName() => "POST";
+            public override string GetKnownRequestHeader(int index) =>
+                index == HeaderContentLength ? body.Length.ToString() : index == HeaderContentType ? "text/plain" : base.GetKnownRequestHeader(index);
+            public override byte[] GetPreloadedEntityBody() => body;
+            public override bool IsEntireEntityBodyIsPreloaded() => true;
+        }
+
+        class PayNoticePage : CmbMchordersNotifyPage
+        {
+            public string PublicKey;
+            public CmbMchordersPayNotifyRequest Seen;
+            protected override string GetPublicKey(CmbMchordersPayNotifyRequest request) { return PublicKey; }
+            protected override string DoRequest() { Seen = CmbMchordersPayNotifyRequest; return "1f2e3d4c5b6a79881f2e3d4c5b6a79881f2e3d4c5b6a79881f2e3d4c5b6a7988"; }
+            public void Load() { Page_Load(this, EventArgs.Empty); }
         }
 
         class RefundNoticePage : CmbMchordersRefundNotifyPage

@@ -13,8 +13,14 @@ namespace tordenia.UmsService.CmbMchorders
     {
         private PageParser _pageParser = null;
         private CmbMchordersPayNotifyRequest _cmbMchordersPayNotifyRequest;
+        private Dictionary<string, string> _notifyParams;
 
         protected abstract string DoRequest();
+
+        /// <summary>
+        /// 招商银行的国密公钥（验证通知的签名）
+        /// </summary>
+        protected abstract string GetPublicKey(CmbMchordersPayNotifyRequest request);
 
         protected virtual string Charset    //编码方式，可扩充为配置到配置文件中
         {
@@ -63,6 +69,10 @@ namespace tordenia.UmsService.CmbMchorders
                 param.Add("signMethod", "02");
                 try
                 {
+                    if (!CmbMchordersUtil.VerifySign(_notifyParams, GetPublicKey(this.CmbMchordersPayNotifyRequest)))
+                    {
+                        throw new Exception("招商银行聚合支付结果通知验签失败");
+                    }
                     key = DoRequest();
 
                     //检查返回的商户秘钥是否有效
@@ -113,7 +123,7 @@ namespace tordenia.UmsService.CmbMchorders
                 param.Add(decode(kvp.Key), decode(kvp.Value));
             }
             if (param.Count == 0) throw new Exception("解析数据失败");
-            
+            _notifyParams = _pageParser.JObjectParameters.ToObject<Dictionary<string, string>>();
             this.CmbMchordersPayNotifyRequest = JsonConvert.DeserializeObject<CmbMchordersPayNotifyRequest>(param["biz_content"]);
         }
 
