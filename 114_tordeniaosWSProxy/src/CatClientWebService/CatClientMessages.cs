@@ -205,13 +205,15 @@ namespace tordenia.os.WSModel {
     public partial class WxPayParkInRequest { [MessageBodyMember(Name = "WxPayParkIn", Namespace = "http://app.tordenia.cn/", Order = 0)] public WxPayParkInRequestBody Body; }
     [DataContract(Namespace = "http://app.tordenia.cn/")]
     public partial class WxPayParkInRequestBody {
-        [DataMember(Order = 0)] public int areaId;
-        [DataMember(EmitDefaultValue = false, Order = 1)] public string inParkNo;
-        [DataMember(EmitDefaultValue = false, Order = 2)] public string parkName;
-        [DataMember(EmitDefaultValue = false, Order = 3)] public string licensePlate;
-        [DataMember(EmitDefaultValue = false, Order = 4)] public string plateColor;
-        [DataMember(Order = 5)] public DateTime dtStart;
-        [DataMember(Order = 6)] public int freeTime;
+        [DataMember(EmitDefaultValue = false, Order = 0)] public string appKey;
+        [DataMember(EmitDefaultValue = false, Order = 1)] public string appSecret;
+        [DataMember(Order = 2)] public int areaId;
+        [DataMember(EmitDefaultValue = false, Order = 3)] public string inParkNo;
+        [DataMember(EmitDefaultValue = false, Order = 4)] public string parkName;
+        [DataMember(EmitDefaultValue = false, Order = 5)] public string licensePlate;
+        [DataMember(EmitDefaultValue = false, Order = 6)] public string plateColor;
+        [DataMember(Order = 7)] public DateTime dtStart;
+        [DataMember(Order = 8)] public int freeTime;
     }
     [MessageContract(IsWrapped = false)]
     public partial class WxPayParkInResponse { [MessageBodyMember(Name = "WxPayParkInResponse", Namespace = "http://app.tordenia.cn/", Order = 0)] public WxPayParkInResponseBody Body; }
