@@ -187,16 +187,19 @@ namespace Web.Tests
         }
 
         [Fact]
-        public void SystemSettingsPageSendsAnAdminOtherThanTheSystemAdminAwayOnAPostBackToo()
+        public void SystemAdminPagesSendAnAdminOtherThanTheSystemAdminAwayOnAPostBackToo()
         {
             CookieContainer jar = LoggedOn("Admin/Login.aspx", "LoginAdminByComplex",
                 new UserModel { UserID = SiteFixture.AdminID, UserName = "manager", UserType = UserType.PropertyManager, Status = 1, Mobile = "13800000501" });
 
-            Reply res = Send("Sys/SysConfig.aspx", jar, new Dictionary<string, string> { ["__EVENTTARGET"] = "", ["__EVENTARGUMENT"] = "" });
+            foreach (string page in new[] { "Sys/SysConfig.aspx", "Users/SysUserManage.aspx" })
+            {
+                Reply res = Send(page, jar, new Dictionary<string, string> { ["__EVENTTARGET"] = "", ["__EVENTARGUMENT"] = "" });
 
-            Assert.Equal(HttpStatusCode.Found, res.Status);
-            // sent to the default page, as on the first request
-            Assert.Contains("/Default.aspx?from=", res.Location);
+                Assert.Equal(HttpStatusCode.Found, res.Status);
+                // sent to the default page, as on the first request
+                Assert.Contains("/Default.aspx?from=", res.Location);
+            }
         }
 
         [Fact]

@@ -96,18 +96,18 @@ namespace tordenia.CATone.Web.Sys
         // Event Handler
         protected void Page_Load(object sender, EventArgs e)
         {
-            // The first request does the admin check and fills the filter list. The subsystem list
-            // loads only when MonSystemType is "1".
+            // Every request does the admin check; the first one fills the filter list. The subsystem
+            // list loads only when MonSystemType is "1".
+            if (UserInfo.UserType != UserType.ADMIN_SYSTEM)
+            {
+                Logger.GetRoot().Error(string.Format("无权使用系统监控配置：{0}", UserInfo.UserID));
+                AppUtil.GotoDefaultPage();
+                // Leave here so nothing is loaded for a non-admin.
+                return;
+            }
+
             if (!IsPostBack)
             {
-                if (UserInfo.UserType != UserType.ADMIN_SYSTEM)
-                {
-                    Logger.GetRoot().Error(string.Format("无权使用系统监控配置：{0}", UserInfo.UserID));
-                    AppUtil.GotoDefaultPage();
-                    // Leave here so nothing is loaded for a non-admin.
-                    return;
-                }
-
                 LoadAutoRebootSiteList();
 
                 if (MonSystemType == "1")

@@ -17,16 +17,13 @@ namespace tordenia.CATone.Web.TollInfo
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            if (UserInfo.UserType != WSModel.UserType.Admin)
             {
-                if (UserInfo.UserType != WSModel.UserType.Admin)
-                {
-                    AppUtil.GotoDefaultPage();
-                }
-                else
-                {
-                    LoadSysUserList();
-                } 
+                AppUtil.GotoDefaultPage();
+            }
+            else if (!IsPostBack)
+            {
+                LoadSysUserList();
             }
             else if (Request.Form.Count > 0)
             {

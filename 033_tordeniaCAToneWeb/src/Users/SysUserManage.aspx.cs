@@ -20,14 +20,14 @@ namespace tordenia.CATone.Web.Users
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (UserInfo.UserType != UserType.系统管理员)
+            {
+                AppUtil.GotoDefaultPage();
+                return;
+            }
+
             if (!IsPostBack)
             {
-                if (UserInfo.UserType != UserType.系统管理员)
-                {
-                    AppUtil.GotoDefaultPage();
-                    return;
-                }
-
                 LoadSysUserList();
             }
             else
