@@ -1290,6 +1290,8 @@ namespace tordenia.CATone.Web
             if (!appKey.Equals(Config.Get("cat.AppID")) || !appSecret.Equals(Config.Get("cat.AppSecret")))
                 return new ResResult(ErrorMessages.ERR_NORMAL, "身份信息无效");
             var areaParams = AppUtil.GetAreaFromCache(areaId);
+            if (areaParams == null)
+                return new ResResult(ErrorMessages.ERR_NORMAL, "无效的分区");
             return WxPayParkIn(inParkNo, areaParams.AreaNo, licensePlate, plateColor, dtStart, freeTime);
         }
 
