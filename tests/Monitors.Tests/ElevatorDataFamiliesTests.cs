@@ -20,6 +20,7 @@ namespace Monitors.Tests
 
         public ElevatorDataFamiliesTests()
         {
+            AppSettings.Set("CA.AC.DAL", "ALROREN.AC.DAL");   // its factory reads it once, even after another class has touched System.Web
             RuntimeHelpers.RunClassConstructor(typeof(ALROREN.AC.Factory.DataAccess).TypeHandle);
             sql = new SqlServerStandIn("AlrorenMonitor", "060_TordeNiaCardSystemFunction/db/Pageation.sql", "043_ALRORENACDAL/db",
                 "109_ALRORENACMonitor/db", "107_ALRORENAMMonitor/db", "079_TordeNiaCardSystemRoleDAL/db");

@@ -21,6 +21,9 @@ namespace Monitors.Tests
         public QRCodeValidationTests()
         {
             // the factories read their appSettings key once, before anything touches System.Web (see ALROREN.Tests)
+            // (set here as well, so that they hold even when another class has touched System.Web first)
+            AppSettings.Set("DAL", "MELTERIA.DAL");
+            AppSettings.Set("CA.AM.DAL", "ALROREN.AM.DAL");
             RuntimeHelpers.RunClassConstructor(typeof(MELTERIA.Factory.DataAccess).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(ALROREN.AM.Factory.DataAccess).TypeHandle);
             sql = new SqlServerStandIn("AlrorenMonitor",
