@@ -141,6 +141,8 @@ namespace ALROREN.Tests
         [Fact]
         public void ParkInDataJob_SendsTheUnsentEntries_AndMarksThemOnlyOnceThePlatformTakesThem()
         {
+            // the job sends the ten oldest unsent entries: the cars the other tests of the collection left are taken as sent
+            db.Scalar("UPDATE Park_InData SET HasSend = 1");
             db.Scalar("INSERT INTO Park_Controller (ControllerNo, ControllerName) VALUES ('IN1', 'East entry')");
             db.Scalar("INSERT INTO Park_InData (AutoID, CardInID, CardNo, InDateTime, LicensePlate, PlateColor, HasSend) VALUES (1, 501, 'C501', @p0, 'A12345', 'blue', 0)", DateTime.Now.AddMinutes(-5));
             db.Scalar("INSERT INTO Park_InDataDetail (CardInID, CardNo, InDateTime, InControllerNo, InLicensePlate) VALUES (501, 'C501', @p0, 'IN1', 'A12345')", DateTime.Now.AddMinutes(-5));
@@ -192,6 +194,7 @@ namespace ALROREN.Tests
             string photo = Path.GetTempFileName();
             File.WriteAllBytes(photo, new byte[] { 1, 2, 3 });
             DateTime at = DateTime.Now.AddMinutes(-3);
+            db.Scalar("UPDATE Park_InDataDetail SET Uploaded = 1");   // as above: only this test's pictures are unsent
             db.Scalar("INSERT INTO Park_InData (AutoID, CardInID, InDateTime, LicensePlate) VALUES (7, 701, @p0, 'C70101'), (8, 702, @p0, 'C70202')", at);
             db.Scalar("INSERT INTO Park_InDataDetail (CardInID, InDateTime, Photo_In, Uploaded) VALUES (701, @p0, @p1, 0), (702, @p0, @p2, 0)", at, photo, photo + ".missing");
             try
