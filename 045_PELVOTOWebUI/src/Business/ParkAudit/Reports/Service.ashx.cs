@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using TordeNia.Web.Handlers;
 using TordeNia.Web.Result;
-using PELVOTO.WebUI.Base;
 
 namespace PELVOTO.WebUI.Business.ParkAudit.Reports
 {
@@ -10,7 +9,7 @@ namespace PELVOTO.WebUI.Business.ParkAudit.Reports
     /// 审核打印回单——Service
     /// </summary>
     [Authorize("11020905")]
-    public class Service1 : DefaultService
+    public class Service1 : DefaultHandler
     {
         public ActionResult GetOrder(string audioNo)
         {
