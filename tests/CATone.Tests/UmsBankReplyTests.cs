@@ -9,7 +9,9 @@ using System.Web.Hosting;
 using tordenia.UmsService.BCM;
 using tordenia.UmsService.Ccb;
 using tordenia.UmsService.CmbMchorders;
+using tordenia.UmsService.HZBank;
 using tordenia.Util;
+using Tests.Shared;
 using Xunit;
 
 namespace CATone.Tests
@@ -68,6 +70,83 @@ namespace CATone.Tests
                 platform.Join(10000);
                 listener.Stop();
             }
+        }
+
+        // a Bank of Hangzhou refund reply is taken as the refund's outcome only when the bank's key verifies its signature
+        // (the JAVA proxy on 127.0.0.1 signs the request and verifies the reply, the bank answers on 127.0.0.1)
+        [Fact]
+        public void HZBankRefundReplyCountsOnlyWhenTheBanksKeyVerifiesIt()
+        {
+            var proxy = new TcpListener(IPAddress.Loopback, 0);
+            proxy.Start();
+            var proxyThread = new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                        using (Socket s = proxy.AcceptSocket())
+                        {
+                            byte[] buffer = new byte[8192];
+                            string asked = Encoding.GetEncoding("GB2312").GetString(buffer, 0, s.Receive(buffer));
+                            string answer = asked.Contains("|encrypt:") ? "{\"status\":true,\"data\":{\"sign\":\"5A5A\"}}"
+                                : asked.Contains("BANKSIGNED") ? "{\"status\":true}" : "{\"status\":false,\"message\":\"验签失败\"}";
+                            s.Send(Encoding.GetEncoding("GB2312").GetBytes(answer));
+                        }
+                }
+                catch (Exception) { } // the listener stopped
+            });
+            proxyThread.Start();
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int bankPort = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            var bank = new HttpListener();
+            bank.Prefixes.Add("http://127.0.0.1:" + bankPort + "/");
+            bank.Start();
+            string[] replies =
+            {
+                "{\"respCode\":\"0000\",\"respMsg\":\"退款成功\",\"txnOrderId\":\"R1001\",\"signAture\":\"BANKSIGNED\"}",
+                "{\"respCode\":\"0000\",\"respMsg\":\"退款成功\",\"txnOrderId\":\"R1002\",\"signAture\":\"OTHER\"}",
+            };
+            var bankThread = new Thread(() =>
+            {
+                try
+                {
+                    foreach (string reply in replies)
+                    {
+                        HttpListenerContext ctx = bank.GetContext();
+                        new StreamReader(ctx.Request.InputStream).ReadToEnd();
+                        byte[] body = Encoding.UTF8.GetBytes(reply);
+                        ctx.Response.OutputStream.Write(body, 0, body.Length);
+                        ctx.Response.Close();
+                    }
+                }
+                catch (Exception) { } // the listener closed
+            });
+            bankThread.Start();
+            AppSettings.Set("javaproxy.ip", "127.0.0.1");
+            AppSettings.Set("javaproxy.port", ((IPEndPoint)proxy.LocalEndpoint).Port.ToString());
+            AppSettings.Set("hzbank.server.url", "http://127.0.0.1:" + bankPort + "/");
+            AppDomain.CurrentDomain.SetData(".appPath", Path.GetTempPath()); // the site folder, under which the adapter names its key files
+            HZBankRefundResponse signed, notVerified;
+            try
+            {
+                var business = new HZBankTradeBusiness();
+                signed = business.Refund("ECB", "M1", "R1001", "20261217120000", "P1001", "S1001", "20261217110000", "500", "12", "0001", "mer.pfx", "pw", "bank.cer");
+                notVerified = business.Refund("ECB", "M1", "R1002", "20261217120000", "P1002", "S1002", "20261217110000", "500", "12", "0001", "mer.pfx", "pw", "bank.cer");
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.SetData(".appPath", null);
+                bankThread.Join(10000);
+                bank.Close();
+                proxy.Stop();
+                proxyThread.Join(10000);
+            }
+
+            Assert.Equal("0000", signed.RespCode);
+            Assert.Equal("R1001", signed.TxnOrderId);
+            Assert.Equal("1020", notVerified.RespCode);
         }
 
         // a refund notice of China Merchants Bank's aggregate payment hands its biz_content to the page's handler

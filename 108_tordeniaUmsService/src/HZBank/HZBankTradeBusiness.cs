@@ -170,7 +170,7 @@ namespace tordenia.UmsService.HZBank
             request.SecMerId = "";
             // Refunds send an empty notify address.
             request.BackEndUrl ="";
-            return Refund(request, areaId, privateKeyFileName, privateKeyPsw, publicKeyFileName);
+            return Refund(request, areaId, privateKeyFileName, privateKeyPsw, publicKeyFileName, certFilePsw);
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace tordenia.UmsService.HZBank
         /// </summary>
         /// <param name="request"></param>
         /// <returns></returns>
-        public HZBankRefundResponse Refund(HZBankRefundRequest request, string areaId, string privateKeyFileName, string privateKeyPsw, string publicKeyFileName)
+        public HZBankRefundResponse Refund(HZBankRefundRequest request, string areaId, string privateKeyFileName, string privateKeyPsw, string publicKeyFileName, string certFilePsw)
         {
             string posttUrl = HZBankTradeUtil.HZBankPrePayUrl;//要发送的请求URL地址
             HZBankRefundResponse response = new HZBankRefundResponse();
@@ -209,16 +209,22 @@ namespace tordenia.UmsService.HZBank
                 }
                 string resString = HttpHelper.GetResponseString(resp, System.Text.Encoding.GetEncoding("utf-8"));
 
-                // An empty reply, or one containing 交易受理失败, becomes 9999. Otherwise the parsed
+                // An empty reply, or one containing 交易受理失败, becomes 9999, and one whose signature
+                // the bank's key does not verify becomes 1020, as in GetQrcode. Otherwise the parsed
                 // reply replaces the preset object, so the code and message are the bank's own.
                 if(string.IsNullOrEmpty(resString)||resString.Contains("交易受理失败"))
                 {
                     response.RespCode = "9999";
                     response.RespMsg = string.IsNullOrEmpty(resString) ? "无返回数据" : resString;
                 }
-                else
+                else if (HZBankTradeUtil.Verify(resString, areaId, publicKeyFileName, certFilePsw) == true.ToString())
                 {
                     response = ObjectFactory.JsonDeserialize<HZBankRefundResponse>(resString);
+                }
+                else
+                {
+                    response.RespCode = "1020";
+                    response.RespMsg = "验证杭州银行支付退款时返回的数据签名未通过";
                 }
 
                 Logger.GetRoot().Error("在杭州银行支付退款的应答结果:" + (string.IsNullOrEmpty(resString) ? "无返回数据" : resString));

@@ -7,10 +7,9 @@ namespace tordenia.UmsService.HZBank
     /// <summary>
     /// Model overloads are exposed as ...ByModel and flat overloads under the method name.
     /// Parameter order differs between the pairs. The flat GetQrcode puts certFilePsw before the
-    /// key file names, while the model GetQrcode puts it last. The flat Refund takes certFilePsw,
-    /// but the model Refund does not. All of these are strings, so a misplaced argument compiles
-    /// and fails only at run time. txnAmt is a string in fen, so 1 yuan is passed as "100". Time
-    /// fields are strings in YYYYMMDDhhmmss form.
+    /// key file names, while the model GetQrcode and the model Refund put it last. All of these
+    /// are strings, so a misplaced argument compiles and fails only at run time. txnAmt is a
+    /// string in fen, so 1 yuan is passed as "100". Time fields are strings in YYYYMMDDhhmmss form.
     /// </summary>
     [ServiceContract]
     [ServiceKnownType(typeof (HZBankPayRequest))]
@@ -61,7 +60,7 @@ namespace tordenia.UmsService.HZBank
         /// <returns></returns>
         [OperationContract(Name = "RefundByModel")]
         HZBankRefundResponse Refund(HZBankRefundRequest request, string areaId, string privateKeyFileName,
-            string privateKeyPsw, string publicKeyFileName);
+            string privateKeyPsw, string publicKeyFileName, string certFilePsw);
 
         /// <summary>
         /// 退款
