@@ -149,14 +149,31 @@ namespace CATone.Tests
             Assert.Equal("1020", notVerified.RespCode);
         }
 
-        // a refund notice of China Merchants Bank's aggregate payment hands its biz_content to the page's handler
+        // China Merchants Bank's SM2 key pair that signs its notices
+        const string BankKey = "3945208f7b2144b13f36e38ac6d39f95889393692860b51a42fb81ef4df7c5b8";
+        const string BankPublicKey = "0409f9df311e5421a150dd7d161e4bc5c672179fad1833fc076bb08ff356f35020ccea490ce26775a52dc6ea718cc1aa600aed05fbf35e084a6632f6072da9ad13";
+
+        // a refund notice of China Merchants Bank's aggregate payment hands its biz_content to the page's handler only under
+        // the bank's signature
         [Fact]
-        public void CmbMchordersRefundNoticeReachesTheHandler()
+        public void CmbMchordersRefundNoticeReachesTheHandlerOnlyWhenTheBankSigned()
         {
-            var page = new RefundNoticePage();
+            string biz = "{\"orderId\":\"12R1001\",\"cmbOrderId\":\"R1001\",\"txnAmt\":\"500\"}";
+            var signed = new RefundNoticePage();
+            var forged = new RefundNoticePage();
+
+            Get(signed, "biz_content=" + Uri.EscapeDataString(biz) + "&sign=" + Uri.EscapeDataString(GmUtil.generateSmSign("biz_content=" + biz, BankKey)));
+            Get(forged, "biz_content=" + Uri.EscapeDataString(biz) + "&sign=x");
+
+            Assert.NotNull(signed.Seen);
+            Assert.Equal("R1001", signed.Seen.CmbOrderId);
+            Assert.Null(forged.Seen);
+        }
+
+        static void Get(RefundNoticePage page, string query)
+        {
             HttpContext.Current = new HttpContext(
-                new HttpRequest("", "http://localhost/Ums/CmbMchordersRefundNotify.aspx",
-                    "biz_content=" + Uri.EscapeDataString("{\"cmbOrderId\":\"R1001\",\"txnAmt\":\"500\"}") + "&sign=x"),
+                new HttpRequest("", "http://localhost/Ums/CmbMchordersRefundNotify.aspx", query),
                 new HttpResponse(new StringWriter()));
             try
             {
@@ -166,22 +183,17 @@ namespace CATone.Tests
             {
                 HttpContext.Current = null;
             }
-
-            Assert.NotNull(page.Seen);
-            Assert.Equal("R1001", page.Seen.CmbOrderId);
         }
 
         // a pay notice of China Merchants Bank's aggregate payment reaches the page's handler only under the bank's signature
         [Fact]
         public void CmbMchordersPayNoticeIsHandledOnlyWhenTheBankSigned()
         {
-            string bankKey = "3945208f7b2144b13f36e38ac6d39f95889393692860b51a42fb81ef4df7c5b8";
-            string bankPublicKey = "0409f9df311e5421a150dd7d161e4bc5c672179fad1833fc076bb08ff356f35020ccea490ce26775a52dc6ea718cc1aa600aed05fbf35e084a6632f6072da9ad13";
             string biz = "{\"orderId\":\"12A1001\",\"txnAmt\":\"500\"}";
-            var signed = new PayNoticePage { PublicKey = bankPublicKey };
-            var forged = new PayNoticePage { PublicKey = bankPublicKey };
+            var signed = new PayNoticePage { PublicKey = BankPublicKey };
+            var forged = new PayNoticePage { PublicKey = BankPublicKey };
 
-            Post(signed, "biz_content=" + Uri.EscapeDataString(biz) + "&sign=" + Uri.EscapeDataString(GmUtil.generateSmSign("biz_content=" + biz, bankKey)));
+            Post(signed, "biz_content=" + Uri.EscapeDataString(biz) + "&sign=" + Uri.EscapeDataString(GmUtil.generateSmSign("biz_content=" + biz, BankKey)));
             Record.Exception(() => Post(forged, "biz_content=" + Uri.EscapeDataString(biz) + "&sign=x")); // its FAIL answer has no merchant key to sign with
 
             Assert.Equal("12A1001", signed.Seen.OrderId);
@@ -225,6 +237,7 @@ namespace CATone.Tests
         class RefundNoticePage : CmbMchordersRefundNotifyPage
         {
             public CmbMchordersPayNotifyRequest Seen;
+            protected override string GetPublicKey(CmbMchordersPayNotifyRequest request) { return BankPublicKey; }
             protected override string DoRequest() { Seen = CmbPayNotifyRequest; return ""; }
             public void Load() { Page_Load(this, EventArgs.Empty); }
         }

@@ -13,12 +13,18 @@ namespace tordenia.UmsService.CmbMchorders
     public abstract class CmbMchordersRefundNotifyPage : System.Web.UI.Page
     {
         private CmbMchordersPayNotifyRequest _payNotifyRequest;
+        private Dictionary<string, string> _notifyParams;
 
         /// <summary>
         /// 执行退款业务操作，子类重载操作逻辑
         /// </summary>
         /// <returns></returns>
         protected abstract string DoRequest();
+
+        /// <summary>
+        /// 招商银行的国密公钥（验证通知的签名）
+        /// </summary>
+        protected abstract string GetPublicKey(CmbMchordersPayNotifyRequest request);
 
         /// <summary>
         /// 字符编码，默认UTF-8
@@ -39,6 +45,10 @@ namespace tordenia.UmsService.CmbMchorders
             try
             {
                 ParseRequestInfo();
+                if (!CmbMchordersUtil.VerifySign(_notifyParams, GetPublicKey(CmbPayNotifyRequest)))
+                {
+                    throw new Exception("招商银行聚合支付退款结果通知验签失败");
+                }
                 DoRequest();
 
                 var result = new Dictionary<string, string>();
@@ -72,6 +82,7 @@ namespace tordenia.UmsService.CmbMchorders
                 throw new Exception("未找到请求数据");
             }
             Logger.GetRoot().Info(string.Format("招商银行聚合支付退款结果通知中的请求参数：{0}", content));
+            _notifyParams = _pageParser.JObjectParameters.ToObject<Dictionary<string, string>>();
             CmbPayNotifyRequest = Newtonsoft.Json.JsonConvert.DeserializeObject<CmbMchordersPayNotifyRequest>(_pageParser.GetParameter("biz_content") as string);
         }
     }
