@@ -1,6 +1,12 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
 using NPOI.HSSF.UserModel;
 using Xunit;
 
@@ -146,6 +152,45 @@ namespace PELVOTO.Tests
                 "ParkPurchaseCoupon/Service1.ashx?action=GetBusinesses", "ParkTariff/Download.ashx?action=ReportProgress", "ParkTariff/service/FreePayService1.asmx?method=SearchFreeTimeList",
                 "ParkToll/ParkBusinessSet/Service.ashx?action=Gets", "ParkToll/ParkTollDevice/Service1.ashx?action=Gets" })
                 Assert.Equal("<script language='javascript'>alert('加密狗出错!');top.location.href='/WebManage/Logon.aspx'</script>", Get(path));
+        }
+
+        /// <summary>Runs a page behind its dongle check (which refuses here) on the query, for the operator, as the site's host runs it
+        /// (Response.End ends it by aborting its thread); answers what it wrote.</summary>
+        static string Behind<T>(string query, TordeNia.CardSystem.Role.Entity.Pub_Operator oper, Action<T> run) where T : TordeNia.CardSystem.Role.WebUI.BasePage
+        {
+            var writer = new StringWriter();
+            var context = new HttpContext(new HttpRequest("", "http://localhost/Business/service.ashx", query), new HttpResponse(writer));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            context.Session["TordeNia.RoleSystemSeession"] = oper;
+            typeof(HttpContext).GetMethod("BeginTimeoutPossible", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(context, null);
+            var page = (T)FormatterServices.GetUninitializedObject(typeof(T));
+            for (var type = typeof(Page); type != null; type = type.BaseType)
+                foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+                    if (f.FieldType == typeof(HttpContext)) f.SetValue(page, context);
+                    else if (f.FieldType == typeof(HttpRequest)) f.SetValue(page, context.Request);
+                    else if (f.FieldType == typeof(HttpResponse)) f.SetValue(page, context.Response);
+            page.pageMember = oper;
+            HttpContext.Current = context;
+            try { run(page); }
+            catch (ThreadAbortException) { Thread.ResetAbort(); }
+            finally { HttpContext.Current = null; }
+            return writer.ToString();
+        }
+
+        [Fact]
+        public void ServicesBehindTheDongleCheck_RefuseAChangeToAnOperatorWithoutTheRightOfTheirList()
+        {
+            // an operator whose role holds the park-area right (11020200) alone, as the log-on loads it
+            var clerk = new TordeNia.CardSystem.Role.Entity.Pub_Operator { OperName = "areaclerk" };
+            clerk.role.FullName = "AreaClerk";
+            clerk.role.purview.Add(new TordeNia.CardSystem.Role.Entity.Pub_Role_Resource_Relation { Role_Resource = { Code = "11020200" } });
+            TordeNia.CardSystem.Function.DbHelperMSSQL.connectionString = site.Db.ConnectionString;
+
+            // the all-in-one terminals, whose list asks for right 11021605
+            object terminal = site.Db.Scalar("insert into Park_AllInOne(ControllerNo, LedAddress) values('CT000041', 1); select SCOPE_IDENTITY()");
+            Assert.Equal("没有权限", Behind<PELVOTO.WebUI.Business.ParkAllInOne.Service>("action=Delete&json=" + terminal, clerk, page => page.Handle()));
+            Assert.Equal(1L, Convert.ToInt64(site.Db.Scalar("select count(*) from Park_AllInOne where ID=@p0", Convert.ToInt32(terminal))));
         }
     }
 }

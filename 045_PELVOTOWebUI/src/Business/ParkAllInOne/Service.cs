@@ -5,7 +5,7 @@ using TordeNia.CardSystem.Role.WebUI;
 
 namespace PELVOTO.WebUI.Business.ParkAllInOne
 {
-    [TordeNia.Web.Handlers.AuthorizeAttribute("11020200")]
+    [TordeNia.Web.Handlers.AuthorizeAttribute("11021605")]
     public partial class Service : WebUI.Base.JsonPage
     {
         public object Gets()
