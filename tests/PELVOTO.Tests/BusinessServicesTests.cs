@@ -191,6 +191,11 @@ namespace PELVOTO.Tests
             object terminal = site.Db.Scalar("insert into Park_AllInOne(ControllerNo, LedAddress) values('CT000041', 1); select SCOPE_IDENTITY()");
             Assert.Equal("没有权限", Behind<PELVOTO.WebUI.Business.ParkAllInOne.Service>("action=Delete&json=" + terminal, clerk, page => page.Handle()));
             Assert.Equal(1L, Convert.ToInt64(site.Db.Scalar("select count(*) from Park_AllInOne where ID=@p0", Convert.ToInt32(terminal))));
+
+            // the free-time list, kept under the tariffs' right 11020300
+            object free = site.Db.Scalar("insert into Park_LicensePlateDiscount(LicensePlate, EveryDayFreeTime) values('粤B-FRE01', 60); select SCOPE_IDENTITY()");
+            Assert.Equal("你没有权限", Behind<PELVOTO.WebUI.Business.ParkTariff.service.FreePayService1>("method=Remove&id=" + free, clerk, page => page.Remove()));
+            Assert.Equal(1L, Convert.ToInt64(site.Db.Scalar("select count(*) from Park_LicensePlateDiscount where AutoId=@p0", Convert.ToInt32(free))));
         }
     }
 }

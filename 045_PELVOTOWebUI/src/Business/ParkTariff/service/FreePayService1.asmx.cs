@@ -125,6 +125,7 @@ namespace PELVOTO.WebUI.Business.ParkTariff.service
         /// </summary>
         public void SaveFreeTimeData()
         {
+            base.CheckAccess("11020300");
             string data = Request["data"];
             ArrayList list = (ArrayList)JSON.Decode(data);
             foreach (Hashtable ht in list)
@@ -209,6 +210,7 @@ namespace PELVOTO.WebUI.Business.ParkTariff.service
         /// </summary>
         public void Remove()
         {
+            base.CheckAccess("11020300");
             string id = Request["id"];
             bool isDelSuccess = BLL.Park_LicensePlateDiscount.Instance().Delete(Convert.ToInt32(id));
             if (isDelSuccess)
