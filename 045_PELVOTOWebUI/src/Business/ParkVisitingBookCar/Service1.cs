@@ -261,6 +261,13 @@ namespace PELVOTO.WebUI.Business.ParkVisitingBookCar
                 if (json.PersonPhotoPath != null && json.PersonPhotoPath != "")
                 {
                     model.PersonPhotoPath = Context.Server.MapPath(json.PersonPhotoPath);
+                    // Only a photo uploaded under the site's /Upload folder is read, and later deleted;
+                    // another file of the site is refused.
+                    string uploadRoot = Path.GetFullPath(Context.Server.MapPath("/Upload")).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                    if (!Path.GetFullPath(model.PersonPhotoPath).StartsWith(uploadRoot, StringComparison.OrdinalIgnoreCase))
+                    {
+                        throw new Exception("上传路径无效");
+                    }
                     model.PersonPhoto = ImageUtil.ReadBase64(model.PersonPhotoPath);
                 }
             }
