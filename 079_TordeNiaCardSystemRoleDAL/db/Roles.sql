@@ -201,7 +201,8 @@ CREATE TABLE [dbo].[Pub_Role_Resource](
 	[CommonPIDS] [nvarchar](1024) NULL,
 	[IsModule] [bit] NULL,
 	[OpenWidth] [int] NULL,
-	[OpenHeight] [int] NULL
+	[OpenHeight] [int] NULL,
+	[Remark] [varchar](200) NULL
 )
 GO
 CREATE PROCEDURE [dbo].[Pub_Role_Resource_GetList]

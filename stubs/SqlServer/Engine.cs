@@ -337,7 +337,7 @@ namespace SqlServerStandIn
                         case "SELECT":
                             cont = (k == "INSERT" && !sawValues) || prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT") || (k == "WITH" && !cteDone);
                             if (k == "WITH") cteDone = true; break;
-                        case "INSERT": case "UPDATE": case "DELETE": cont = (k == "WITH" && !cteDone) || prev.Is("ON"); cteDone = true; break;
+                        case "INSERT": case "UPDATE": case "DELETE": cont = (k == "WITH" && !cteDone) || (prev.Is("ON") && k != "SET"); cteDone = true; break;
                         case "SET": cont = (k == "UPDATE" && !sawSet) || prev.Is("DELETE") || prev.Is("UPDATE"); sawSet = true; break;
                         case "EXEC": case "EXECUTE": cont = k == "INSERT" && !sawValues; break;
                         case "WITH": cont = p + 1 < t.Count && (t[p + 1].Kind == K.LP || t[p + 1].Is("TIES")); break;
