@@ -451,7 +451,7 @@ where t1.UploadStatus is null or t1.UploadStatus=0";
                             SqlUtil.GetValue4SqlServer(Convert.ToString(row["OperNo"])),
                             Convert.ToInt32(row["OperID"]),
                             SqlUtil.GetValue4SqlServer(Convert.ToString(row["OperName"])),
-                            "password",
+                            SqlUtil.GetValue4SqlServer(Convert.ToString(row["Psw"])),
                             SqlUtil.GetValue4SqlServer(Convert.ToString(row["Status"])),
                             SqlUtil.GetValue4SqlServer(Convert.ToString(row["LoginRoleID"])),
                             SqlUtil.GetValue4SqlServer(Convert.ToString(row["OperDateTime"])),
