@@ -3,6 +3,8 @@ using System.IO;
 using System.Net;
 using System.Threading;
 using System.Web;
+using tordenia.CATone.WSModel;
+using tordenia.CATone.WSProxy;
 using tordenia.Util;
 
 namespace tordenia.CATone.Web
@@ -72,6 +74,13 @@ namespace tordenia.CATone.Web
 
             if (path.IndexOf("http:", StringComparison.OrdinalIgnoreCase) == 0 || path.IndexOf("https:", StringComparison.OrdinalIgnoreCase) == 0)
             {
+                // Only the stored file address of the e-invoice named by id is fetched (EInvoiceFile links it so).
+                ResResult result = ObjectFactory.GetWebService<CAToneInvoiceWebService>().GetEInvoice(long.Parse(context.Request["id"]));
+                EInvoiceModel einvoice = result.ErrCode == 0 ? result.Data as EInvoiceModel : null;
+                if (einvoice == null || einvoice.URL != path)
+                {
+                    throw new Exception("路径不允许");
+                }
                 WebRequest req = WebRequest.Create(path);//允许https
                 WebResponse rep = req.GetResponse();
                 using (Stream stream = rep.GetResponseStream())

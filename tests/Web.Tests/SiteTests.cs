@@ -324,6 +324,45 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void EInvoiceViewLinksItsFileThroughTheDownloadPage_WhichFetchesNoOtherAddress()
+        {
+            var free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            string files = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            using (var platform = new HttpListener())
+            {
+                // the invoice platform's file server: each file's body is its own path
+                platform.Prefixes.Add(files);
+                platform.Start();
+                System.Threading.Tasks.Task.Run(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            HttpListenerContext ctx = platform.GetContext();
+                            byte[] body = System.Text.Encoding.ASCII.GetBytes(ctx.Request.Url.AbsolutePath);
+                            ctx.Response.OutputStream.Write(body, 0, body.Length);
+                            ctx.Response.Close();
+                        }
+                    }
+                    catch (Exception) { }
+                });
+                site.Console.Answers["InvoiceService/GetEInvoice"] = new tordenia.CATone.WSModel.ResResult { Data = new tordenia.CATone.WSModel.EInvoiceModel { EInvoiceID = 9, URL = files + "9.pdf" } };
+
+                string page = BrowserGet("Invoice/EInvoiceFile.aspx?from=100&id=9");
+                Match link = Regex.Match(page, "viewer\\.html\\?file=([^\"'&]+)");
+                Assert.True(link.Success, page);
+                string download = WebUtility.UrlDecode(link.Groups[1].Value);
+
+                Assert.Equal("/9.pdf", BrowserGet(download.Substring(download.IndexOf("FileDownload.aspx"))));
+                // another address on the same server: the page answers with its own markup, not that file
+                Assert.StartsWith("<!DOCTYPE html>", BrowserGet("FileDownload.aspx?id=9&path=" + WebUtility.UrlEncode(files + "8.pdf")));
+            }
+        }
+
+        [Fact]
         public void VisitorOrderPageOffersTheParkSelector()
         {
             string page = BrowserGet("Guest/VisitorOrderAdd.aspx?from=100&c=1");

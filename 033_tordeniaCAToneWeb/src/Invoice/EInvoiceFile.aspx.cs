@@ -111,10 +111,11 @@ namespace tordenia.CATone.Web.Invoice
                 else
                 {
                     EInvoice = result.Data as EInvoiceModel;
-                    // The path is encoded into the FileDownload URL, and that whole URL is encoded
+                    // The path and the invoice's id are encoded into the FileDownload URL (it fetches only
+                    // the file address stored with that invoice), and that whole URL is encoded
                     // again as the viewer's file parameter. The viewer decodes one layer to get
                     // the download link.
-                    var url = AppUtil.ResolveUrl("~/FileDownload.aspx", string.Format("path={0}", HttpHelper.UrlEncode(EInvoice.URL)), false, false);
+                    var url = AppUtil.ResolveUrl("~/FileDownload.aspx", string.Format("path={0}&id={1}", HttpHelper.UrlEncode(EInvoice.URL), EInvoice.EInvoiceID), false, false);
                     var viewUrl = string.Format("{0}?file={1}", Page.ResolveUrl("~/scripts/pdf/web/viewer.html"), HttpHelper.UrlEncode(url));
                     btnViewFileFirst.Url = viewUrl;
                 }
