@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using ALROREN.Monitor;
+using ALROREN.Monitor.Models.Acss;
 using ALROREN.Monitor.Services;
 using TordeNia.CardSystem.Function;
 using Tests.Shared;
@@ -69,6 +72,23 @@ namespace Monitors.Tests
 
             string unknown = "000000001F0001C8";
             Assert.Equal(103, Validate(ref unknown, out order));
+        }
+
+        // a controller's QR reader (ValidateQRCardId with the controller, as its X2282 swipe calls it): a visitor whose grant
+        // names door 1 of C01 gets that door tried (no controller answers here: 0), and another controller's is refused (7)
+        [Fact]
+        public void VisitorCodeAtAControllerOpensOnlyTheDoorItsGrantNames()
+        {
+            AddOrder(DateTime.Now.AddHours(-1), DateTime.Now.AddHours(2));
+            var grants = DefaultBootstrapper.CacheAllData.ListAcss_GrantD;
+            DefaultBootstrapper.CacheAllData.ListAcss_GrantD = new List<MELTERIA.Entity.Acss_GrantD> { new MELTERIA.Entity.Acss_GrantD { ControllerNo = "C01", DoorNo = 1 } };
+            try
+            {
+                string granted = "000000001F00007B", other = "000000001F00007B";
+                Assert.Equal(0, service.ValidateQRCardId(ref granted, new AcssController { No = "C01" }, 0, 1, 0, true, DateTime.Now));
+                Assert.Equal(7, service.ValidateQRCardId(ref other, new AcssController { No = "C02" }, 0, 1, 0, true, DateTime.Now));
+            }
+            finally { DefaultBootstrapper.CacheAllData.ListAcss_GrantD = grants; }
         }
 
         public void Dispose() => sql.Dispose();

@@ -28,9 +28,10 @@ namespace ALROREN.Monitor.Services
             }
             else
             {
-                // Without an all-doors grant, the guest needs at least one cached grant row whose
-                // CodeID matches its CustomerID. The door and controller are not checked here.
-                var acssGrants = DefaultBootstrapper.CacheAllData.ListAcss_GrantD.Where(p => p.CodeID == cardInfoAll.CustomerID).ToList();
+                // Without an all-doors grant, the guest needs a cached grant row whose CodeID
+                // matches its CustomerID, for this controller and the door this channel opens
+                // (grant doors count from 1, channels from 0).
+                var acssGrants = DefaultBootstrapper.CacheAllData.ListAcss_GrantD.Where(p => p.CodeID == cardInfoAll.CustomerID && p.ControllerNo == controllerNo && p.DoorNo == channelNo + 1).ToList();
                 if (acssGrants.Count > 0)
                 {
                     isAuthed = true;
