@@ -42,5 +42,16 @@ namespace CATone.Tests
             Assert.Equal(0L, Convert.ToInt64(db.Scalar("SELECT COUNT(1) FROM Cat_ManageUser WHERE UserID=7612")));
             Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(1) FROM Cat_ManageUser WHERE UserID=7611")));
         }
+
+        // job: a password reset (UserService.ResetPassword, ResetPasswordByMobile, which text the new password to the user)
+        // with complex passwords off and no user.password.default set: each reset gets six digits of its own
+        [Fact]
+        public void ResetPasswordWithoutAConfiguredDefaultIsNotTheSameForEveryUser()
+        {
+            string first = UserBusiness.DefaultPassword, second = UserBusiness.DefaultPassword;
+
+            Assert.Matches("^[0-9]{6}$", first);
+            Assert.NotEqual(first, second);
+        }
     }
 }

@@ -58,7 +58,10 @@ namespace tordenia.os.CATone.User
                     password = Config.Get("user.password.default");
                     if (String.IsNullOrEmpty(password))
                     {
-                        password = "111111";
+                        using (RandomNumberGenerator r = RandomNumberGenerator.Create())
+                        {
+                            password = (NextRandom(r, 100000, 999999)).ToString();//6位数字
+                        }
                     }
                 }
 
