@@ -420,6 +420,15 @@ namespace Web.Tests
             Assert.False(site.Console.Requests.ContainsKey("UserService/AddUser"));
         }
 
+        // a car owner first met through Alipay or WeChat is added as a visitor (AlipayUserUtil and WXUserUtil.NewAnonymousUser,
+        // handed to UserService.AddUser): with no user.password.default set, no two get the same password
+        [Fact]
+        public void CarOwnersFirstMetThroughAlipayOrWeChatAreNotAllGivenOnePassword()
+        {
+            Assert.NotEqual(tordenia.AlipayServices.User.AlipayUserUtil.NewAnonymousUser().Psw, tordenia.AlipayServices.User.AlipayUserUtil.NewAnonymousUser().Psw);
+            Assert.NotEqual(tordenia.WXServices.User.WXUserUtil.NewAnonymousUser().Psw, tordenia.WXServices.User.WXUserUtil.NewAnonymousUser().Psw);
+        }
+
         [Fact]
         public void CarOwnersParkingFeePayTakesThePlateTheyBound()
         {

@@ -19,14 +19,19 @@ namespace tordenia.WXServices.User
         /// </summary>
         public static string DefaultPassword
         {
-            // Read from config on every access; a missing or empty value falls back to the
-            // built-in default.
+            // Read from config on every access; a missing or empty value falls back to six
+            // random digits.
             get
             {
                 string password = Config.Get("user.password.default");
                 if (string.IsNullOrEmpty(password))
                 {
-                    password = "111111";
+                    using (var rng = System.Security.Cryptography.RandomNumberGenerator.Create())
+                    {
+                        var bytes = new byte[4];
+                        rng.GetBytes(bytes);
+                        password = (100000 + BitConverter.ToUInt32(bytes, 0) % 900000).ToString();
+                    }
                 }
 
                 return password;
