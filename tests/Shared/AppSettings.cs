@@ -2,6 +2,7 @@ using System.Collections.Specialized;
 using System.Configuration;
 using System.Configuration.Internal;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace Tests.Shared
 {
@@ -14,6 +15,9 @@ namespace Tests.Shared
     {
         public static void Set(string key, string value)
         {
+            // Mono may still be running the test assembly's module initializer (ClientConfig) on another thread, which
+            // puts the web configuration system in for a moment and then its own back: a key set meanwhile was lost
+            RuntimeHelpers.RunModuleConstructor(typeof(AppSettings).Module.ModuleHandle);
             var field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
             var over = field.GetValue(null) as OverridingConfigSystem;
             if (over == null)
