@@ -36,18 +36,25 @@ namespace tordenia.CATone.Web.Ums
             }
         }
 
-        protected override string GetPublicKey(CmbMchordersPayNotifyRequest request)
+        /// <summary>
+        /// 订单号前的分区id，读法同DoRequest（退款通知页也用它）
+        /// </summary>
+        internal static int GetAreaId(string orderId)
         {
-            //订单号前的分区id，读法同DoRequest
             int orderIndex = 0;
-            for (int i = 1; i < request.OrderId.Length; i++)
+            for (int i = 1; i < orderId.Length; i++)
             {
-                if (!CmbMchordersUtil.IsExistsLetter(request.OrderId.Substring(0, i)))
+                if (!CmbMchordersUtil.IsExistsLetter(orderId.Substring(0, i)))
                 {
                     orderIndex = i;
                 }
             }
-            GetAreaParams(Convert.ToInt32(request.OrderId.Substring(0, orderIndex)));
+            return Convert.ToInt32(orderId.Substring(0, orderIndex));
+        }
+
+        protected override string GetPublicKey(CmbMchordersPayNotifyRequest request)
+        {
+            GetAreaParams(GetAreaId(request.OrderId));
             return _paymentConfig.PaySysPublicKey;
         }
 

@@ -33,16 +33,7 @@ namespace tordenia.CATone.Web.Ums
 
         protected override string GetPublicKey(CmbMchordersPayNotifyRequest request)
         {
-            //订单号前的分区id，读法同CmbMchordersPayNotify
-            int orderIndex = 0;
-            for (int i = 1; i < request.OrderId.Length; i++)
-            {
-                if (!CmbMchordersUtil.IsExistsLetter(request.OrderId.Substring(0, i)))
-                {
-                    orderIndex = i;
-                }
-            }
-            GetAreaParams(Convert.ToInt32(request.OrderId.Substring(0, orderIndex)));
+            GetAreaParams(CmbMchordersPayNotify.GetAreaId(request.OrderId));
             return _paymentConfig.PaySysPublicKey;
         }
 
