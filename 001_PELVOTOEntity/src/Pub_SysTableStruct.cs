@@ -35,9 +35,9 @@ namespace PELVOTO.Entity
         /// <summary>
         /// 将行记录集转为实体列表
         /// </summary>
-        public static IList<Park_AreaParams> GetList(System.Data.DataTable dt)
+        public static IList<Pub_SysTableStruct> GetList(System.Data.DataTable dt)
         {
-            IList<Park_AreaParams> tempList = new List<Park_AreaParams>();
+            IList<Pub_SysTableStruct> tempList = new List<Pub_SysTableStruct>();
 
             for (int iRecord = 0; iRecord < dt.Rows.Count; iRecord++)
             {
@@ -46,7 +46,7 @@ namespace PELVOTO.Entity
                 {
                     _ht.Add(_dc.ColumnName, dt.Rows[iRecord][_dc.ColumnName]);
                 }
-                tempList.Add((Park_AreaParams)new Park_AreaParams(_ht));
+                tempList.Add((Pub_SysTableStruct)new Pub_SysTableStruct(_ht));
             }
             return tempList;
         }

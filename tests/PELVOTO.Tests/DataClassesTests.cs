@@ -186,6 +186,16 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
+        public void TableStructRows_BecomeTableStructEntries()
+        {
+            var dt = new System.Data.DataTable();
+            dt.Columns.Add("Name"); dt.Columns.Add("Remark"); dt.Columns.Add("XType");
+            dt.Rows.Add("CardNo", "Card number", "varchar");
+            var entry = Assert.IsType<PELVOTO.Entity.Pub_SysTableStruct>(PELVOTO.Entity.Pub_SysTableStruct.GetList(dt).Single());
+            Assert.Equal("CardNo", entry.Name);
+        }
+
+        [Fact]
         public void Settings_TheCouponListAndTheChargeReportRead_AreThere()
         {
             // the coupon list names its kinds in the controllers' language (0: Chinese)
