@@ -162,6 +162,19 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void ApiProxyLogsTheRequestWithoutItsAppKey()
+        {
+            var log = new log4net.Appender.MemoryAppender();
+            log4net.Config.BasicConfigurator.Configure(log);
+
+            new tordenia.CATone.Web.Api.ProxyController().Post(JObject.Parse("{\"ID\":501,\"key\":\"pk-secret-52\",\"parkId\":7}"), "park.space.get");
+
+            string[] lines = log.GetEvents().Select(e => e.RenderedMessage).ToArray();
+            Assert.Contains(lines, l => l.Contains("Proxy--req:{\"ID\":501,\"parkId\":7}"));
+            Assert.DoesNotContain(lines, l => l.Contains("pk-secret-52"));
+        }
+
+        [Fact]
         public void CarOwnersEInvoiceRequestOffersTheBuyerTitlesTheyUsedBefore()
         {
             var owner = new UserModel { UserID = 602, UserName = "car owner 602", UserType = UserType.NormalUser, Status = 1, Mobile = "13800000602" };

@@ -14,7 +14,9 @@ namespace tordenia.CATone.Web.Api
             ResJsonPacket resPacket = new ResJsonPacket();
             try
             {
-                string reqStr = value.ToString(Newtonsoft.Json.Formatting.None);
+                JObject logValue = (JObject)value.DeepClone();
+                logValue.Remove("key");
+                string reqStr = logValue.ToString(Newtonsoft.Json.Formatting.None);
                 //日志记录请求信息
                 Logger.GetRoot().Info(string.Format("{0} Proxy--req:{1}", url, reqStr.Length > 1000 ? reqStr.Substring(0, 1000) : reqStr));
 
