@@ -20,7 +20,7 @@ namespace MELTERIA.DAL {
             // Counts matching rows; the helper turns the count into the Boolean result.
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Pub_ProtocolTransferD");
-            strSql.Append(" where ");
+            strSql.Append(" where 1=1 ");
             SqlParameter[] parameters = { };
             return DbHelperMSSQL.Exists(strSql.ToString(), parameters);
         }

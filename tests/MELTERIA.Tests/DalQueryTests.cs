@@ -20,6 +20,17 @@ namespace MELTERIA.Tests
         }
 
         [Fact]
+        public void ProtocolTransferExists_FindsASavedPort()
+        {
+            // the Melteria scripts hold no Pub_ProtocolTransferD (026's device tree script does), so it is made here as there
+            DbHelperMSSQL.ExecuteSql("create table Pub_ProtocolTransferD(AutoID bigint identity(1,1) primary key, TransferNo nvarchar(100), PortNo smallint not null, DeviceID smallint not null)");
+            var bll = MELTERIA.BLL.Pub_ProtocolTransferD.Instance();
+            bll.Add(new MELTERIA.Entity.Pub_ProtocolTransferD { TransferNo = "T-01", PortNo = 1, DeviceID = 2 });
+
+            Assert.True(bll.Exists());
+        }
+
+        [Fact]
         public void CarRegistrations_OfOneOwner_AreEachOnTheirOwnPage()
         {
             foreach (var (plate, name) in new[] { ("粤A10001", "Page Owner"), ("粤A10002", "Page Owner"), ("粤A10003", "Page Other") })
