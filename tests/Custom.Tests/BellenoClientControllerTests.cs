@@ -126,6 +126,19 @@ namespace Custom.Tests
             }
         }
 
+        // a configuration query for a device the park does not have is answered with an error, not a success
+        [Fact]
+        public void DeviceConfigOfAnUnknownDeviceIsRefused()
+        {
+            using (Database())
+            {
+                var rsp = Post("BellenoClientDeviceConfig", "{\"deviceCode\":\"12_C404\",\"currentTime\":\"2024-01-01 08:00:00\"}");
+
+                Assert.Equal(500, (int)rsp["code"]);
+                Assert.Equal("不存在该设备:C404", (string)rsp["msg"]);
+            }
+        }
+
         // tenant changes wait for the third-party platform settings the Belleno communicator fetches from CATone at its start
         [Fact]
         public void TenantDeleteBeforeThePlatformSettingsIsRefused()

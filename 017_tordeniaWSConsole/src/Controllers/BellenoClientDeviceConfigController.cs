@@ -65,8 +65,8 @@ namespace tordenia.WSConsole.Controllers
                     }
                     else
                     {
-                        res.ErrCode = 500;
-                        res.ErrMsg = $"不存在该设备:{controllerNo}";
+                        hzRes.ErrCode = 500;
+                        hzRes.ErrMsg = $"不存在该设备:{controllerNo}";
                     }
                 }
                 
@@ -77,13 +77,13 @@ namespace tordenia.WSConsole.Controllers
             }
             catch (HttpResponseException ex)
             {
-                res.ErrCode = 500;
-                res.ErrMsg = ex.Message;
+                hzRes.ErrCode = 500;
+                hzRes.ErrMsg = ex.Message;
             }
             catch (Exception ex)
             {
-                res.ErrCode = 500;
-                res.ErrMsg = ex.Message;
+                hzRes.ErrCode = 500;
+                hzRes.ErrMsg = ex.Message;
                 Logger.GetRoot().Error("杭州公租房的设备参数配置查询请求失败", ex);
             }
 
