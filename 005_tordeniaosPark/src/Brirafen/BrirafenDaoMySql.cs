@@ -4,11 +4,12 @@ namespace tordenia.os.Park.Brirafen
 {
     public class BrirafenDaoMySql : BrirafenDaoSqlServer
     {
-        public List<BrirafenUserinfo> GetBrirafenUserinfos(string day)
+        public override List<BrirafenUserinfo> GetBrirafenUserinfos(string day)
         {
-            // The day is embedded as a quoted literal after Quote escapes it; the match is exact
-            // string equality on opendate.
-            var sql = string.Format("select * from v_tordeniainfo where opendate = '{0}'", Quote(day));
+            // The day goes as a parameter; the match is exact string equality on opendate, and a
+            // null day becomes an empty match value.
+            DBAccessor.AddCondition("@day", day ?? string.Empty);
+            var sql = "select * from v_tordeniainfo where opendate = @day";
             return DBAccessor.Query<BrirafenUserinfo>(sql, this);
         }
 

@@ -56,7 +56,7 @@ namespace tordenia.os.Park.Brirafen
         }
 
 
-        public List<BrirafenUserinfo> GetBrirafenUserinfos(string day)
+        public virtual List<BrirafenUserinfo> GetBrirafenUserinfos(string day)
         {
             // Single quotes in day are doubled before the value goes into the string literal. A
             // null day is formatted as an empty string, which gives opendate = ''.
