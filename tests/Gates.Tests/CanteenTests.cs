@@ -63,6 +63,15 @@ namespace Gates.Tests
         }
 
         [Fact]
+        public void Pos_FindCard_GivesTheBalanceWithItsCents()
+        {
+            db.Exec("insert into OCSXF_Terminal(TerMac, TerName) values (9, 'POS9')");
+            NewEmp("C1005", "AA1005", 10.75m);
+
+            Assert.Equal(10.75m, ELVENIX.BLL.OCSDemo_Emp.Instance().ConsumeFindCard("AA1005", 9).Remain);
+        }
+
+        [Fact]
         public void Pos_FindCard_RefusesAnUnknownTerminalOrCard()
         {
             NewEmp("C1004", "AA1004", 5m);
