@@ -84,6 +84,15 @@ namespace Services.Tests
         }
 
         [Fact]
+        public void ABlackListedPlateWithNoVehicleDetailsIsFoundWithThemLeftEmpty()
+        {
+            db.Exec("INSERT INTO Park_BlackList(CarNo, BlackDescription, IsAllowEnter) VALUES('B00NUL', 'unpaid', 0)");
+            var entry = Assert.Single(ObjectFactory.GetDao<BlackListDao>().GetBlackModelByLicensePlate("B00NUL"));
+            Assert.Null(entry.carType);
+            Assert.Null(entry.carMaker);
+        }
+
+        [Fact]
         public void AWhiteListedPlateWithNoVehicleDetailsIsFoundWithThemLeftEmpty()
         {
             WhiteListDao white = ObjectFactory.GetDao<WhiteListDao>();

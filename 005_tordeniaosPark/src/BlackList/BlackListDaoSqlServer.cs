@@ -64,10 +64,10 @@ namespace tordenia.os.Park.BlackList
                 propertyCode=Convert.ToString(row["propertyCode"]), 
                 blackDescription=Convert.ToString(row["blackDescription"]),  
                 isAllowEnter=Convert.ToInt32(row["isAllowEnter"]),
-                carType=Convert.ToInt32(row["carType"]) , 
-                carNoColor=Convert.ToInt32(row["carNoColor"]),  
-                carColor=Convert.ToInt32(row["carColor"]), 
-                carMaker=Convert.ToInt32(row["carMaker"]),  
+                carType=row["carType"] == DBNull.Value ? (int?)null : Convert.ToInt32(row["carType"]) , 
+                carNoColor=row["carNoColor"] == DBNull.Value ? (int?)null : Convert.ToInt32(row["carNoColor"]),  
+                carColor=row["carColor"] == DBNull.Value ? (int?)null : Convert.ToInt32(row["carColor"]), 
+                carMaker=row["carMaker"] == DBNull.Value ? (int?)null : Convert.ToInt32(row["carMaker"]),  
                 carMakerType=Convert.ToString(row["carMakerType"]),  
                 certificateId=Convert.ToString(row["certificateId"])
             };
