@@ -328,7 +328,8 @@ AS
 	WHERE ISNULL(IsDelete, 0) = 0
 GO
 -- shift hand-overs (OperatorDaoSqlServer.GetHandOver / UpdateHandOverStatus; the other columns are those the
--- PELVOTO shift manager (048 ShiftMaster) writes)
+-- PELVOTO shift manager (048 ShiftMaster) writes, and the operator, card and car counts OperatorDaoSqlServer's
+-- settlement reader reads)
 CREATE TABLE [dbo].[Park_ExchangeWorkMaster](
 	[ExchangeWorkID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[ExchangeDate] [datetime] NULL,
@@ -349,7 +350,25 @@ CREATE TABLE [dbo].[Park_ExchangeWorkMaster](
 	[PTFYXAmount] [decimal](18, 2) NULL,
 	[PTFAlipayAmount] [decimal](18, 2) NULL,
 	[ScoreCardDiscountReality] [decimal](18, 2) NULL,
-	[ExchangeID] [varchar](50) NULL
+	[ExchangeID] [varchar](50) NULL,
+	[OperName] [nvarchar](50) NULL,
+	[CardNo] [varchar](20) NULL,
+	[PayAmount] [decimal](18, 2) NULL,
+	[ArrearsAmount] [decimal](18, 2) NULL,
+	[CarCount] [int] NULL,
+	[MonthlyCarCount] [int] NULL,
+	[TempCarCount] [int] NULL,
+	[PayCarCount] [int] NULL,
+	[ArrearsCarCount] [int] NULL,
+	[FreeCarCount] [int] NULL
+)
+GO
+-- the cards in and out of each hand-over (048 ShiftDetail), which OperatorDaoSqlServer sums for a settlement
+CREATE TABLE [dbo].[Park_ExchangeWorkDetail](
+	[AutoID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[ExchangeWorkID] [int] NULL,
+	[InCardCount] [int] NULL,
+	[OutCardCount] [int] NULL
 )
 GO
 

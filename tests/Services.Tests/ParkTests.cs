@@ -237,6 +237,23 @@ namespace Services.Tests
                 Assert.False(svc.Client.UpdateHandOverStatus(999));
             }
         }
+
+        [Fact]
+        public void AShiftSettlementIsReadWithItsLaneItsStartAndItsEntries()
+        {
+            db.Exec("INSERT INTO Park_Controller(ControllerNo, WorkStationNo) VALUES('L61', 'WS61')");
+            db.Exec("INSERT INTO Park_ExchangeWorkMaster(ExchangeDate, WorkDate, OperID, WorkstationNo, UploadStatus) VALUES('2026-06-02 20:00', '2026-06-02 08:00', 61, 'WS61', 1)");
+            long id = Convert.ToInt64(db.Scalar("SELECT ExchangeWorkID FROM Park_ExchangeWorkMaster WHERE WorkstationNo='WS61'"));
+            db.Exec("INSERT INTO Park_ExchangeWorkDetail(ExchangeWorkID, InCardCount, OutCardCount) VALUES(" + id + ", 3, 2)");
+            using (var svc = db.Host<OperatorService, OperatorBusiness>())
+            {
+                var work = svc.Client.GetWorkOut(id);
+                Assert.Equal(new DateTime(2026, 6, 2, 8, 0, 0), work.WorkDate);
+                Assert.Equal("L61", work.ControllerNo);
+                Assert.Equal(3, work.InCardCount);
+                Assert.Equal(id, svc.Client.GetLastWorkOutByOperNo("61").SeqNo);
+            }
+        }
             [Fact]
         public void APlateBlackListedForTheLanesIsShownUntilCancelled()
         {

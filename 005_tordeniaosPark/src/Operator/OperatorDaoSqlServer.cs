@@ -57,7 +57,9 @@ namespace tordenia.os.Park.Operator
         private const string SQL_GET_WORKOUT = @"
             SELECT {0} ExchangeWorkID,ExchangeID,OperID,OperName,CardNo,WorkStationNo,TotalReceivable,TotalRealable,TotalFreeCharge,TotalConsume
                   ,PayAmount,ArrearsAmount,DiscountReality,DiscountParktime,DiscountCharge,DiscountCount,CardPayCharge,CardPayAmount,CarCount,MonthlyCarCount
-                  ,TempCarCount,PayCarCount,ArrearsCarCount,FreeCarCount,ExchangeDate
+                  ,TempCarCount,PayCarCount,ArrearsCarCount,FreeCarCount,ExchangeDate,WorkDate
+                  ,(select top 1 ControllerNo from Park_Controller c where c.WorkStationNo=Park_ExchangeWorkMaster.WorkStationNo) as ControllerNo
+                  ,(select sum(InCardCount) from Park_ExchangeWorkDetail d where d.ExchangeWorkID=Park_ExchangeWorkMaster.ExchangeWorkID) as InCardCount
               FROM Park_ExchangeWorkMaster
         ";
         private string SqlGetWorkOut
