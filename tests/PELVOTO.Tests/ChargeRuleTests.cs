@@ -88,6 +88,29 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
+        public void GroupCardChargeIsRecordedAndUndoGoesBackToTheEarlierCharge()
+        {
+            using (var db = fx.Open())
+            {
+                db.Excute("delete from Park_CardInfo where CardNo='G100'; delete from Park_MonthlyCharge where CardNo='G100'; delete from Park_MonthlyChargeAbnormal where CardNo='G100';" +
+                          "insert into Park_CardInfo (CardNo, ParkCardTypeID, CardGroupType, UserGroupID, ExpiryDate) values ('G100', 26, 1, 74, '2026-01-31 23:59:59')");
+                var card = new GMCard { CardNo = "G100", GroupId = 74, ExpireDate = new DateTime(2026, 1, 31, 23, 59, 59) };
+                var context = new ChargeContext { OperId = 7 };
+
+                var first = new GMCharger(card, context, db).Charge(1, card.ExpireDate, 0, 1, 100m, 80m, 0m);
+                Assert.Equal(80m, db.GetSingle<decimal>("select Paicl from Park_MonthlyCharge where MonthlyChargeID=" + first.FlowId));
+                card.ExpireDate = first.PostExpire;
+                new GMCharger(card, context, db).Charge(1, card.ExpireDate, 0, 1, 100m, 100m, 0m);
+
+                var back = new GMCharger(card, context, db).ResetCharge();
+
+                Assert.Equal(first.FlowId, back.FlowId);
+                Assert.Equal(80m, back.PayAmount);
+                Assert.Equal(first.PostExpire, db.GetSingle<DateTime>("select ExpiryDate from Park_CardInfo where CardNo='G100'"));
+            }
+        }
+
+        [Fact]
         public void StoredCardUndoTakesBackTheNewestRechargeOnlyWhenTheBalanceCoversIt()
         {
             using (var db = fx.Open())
