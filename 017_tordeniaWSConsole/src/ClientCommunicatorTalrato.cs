@@ -219,7 +219,12 @@ namespace tordenia.WSConsole
                             operModel.OperID = item.id;
                             operModel.OperNo = $"talrato{item.id}";
                             operModel.OperName = item.loginName;
-                            operModel.Password = "111111";
+                            using (var rng = System.Security.Cryptography.RandomNumberGenerator.Create())
+                            {
+                                var bytes = new byte[4];
+                                rng.GetBytes(bytes);
+                                operModel.Password = (100000 + BitConverter.ToUInt32(bytes, 0) % 900000).ToString();
+                            }
                             operModel.LoginRoleID = 1; //直接设置默认权限1
                             operModel.CreateOperID = 1;
                             operModel.UserNo = $"{item.deptId}-{item.id}";

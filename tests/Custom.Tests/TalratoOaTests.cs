@@ -62,5 +62,35 @@ namespace Custom.Tests
                 }
             }
         }
+
+        // the OA's users become web operators (GetAllUsers): no two are given the same password
+        [Fact]
+        public void OaUsersBecomeOperatorsEachWithAPasswordOfItsOwn()
+        {
+            using (var oa = new PlatformStandIn("{\"code\":200,\"data\":{\"userList\":[{\"id\":51,\"loginName\":\"zhang\",\"deptId\":\"7\"},{\"id\":52,\"loginName\":\"li\",\"deptId\":\"7\"}]}}"))
+            using (var db = new SqlServerStandIn("Park", "--schemas-under \"" + SqlServerStandIn.Root + "\""))
+            {
+                AppSettings.Set("db.type", "1");
+                AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
+                AppSettings.Set("talrato.url.allusers", oa.Url);
+                AppSettings.Set("config.server.flag", "Talrato");
+                ClientCommunicator c;
+                try { c = CommunicatorUtil.CreateCommunicator("127.0.0.1", PlatformStandIn.FreePort(), ConsoleJoinTests.HeadlessLog()); }
+                finally { AppSettings.Set("config.server.flag", ""); }
+                c.GetType().GetField("_authToken", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(c, "T1");
+                var status = typeof(ClientCommunicator).GetProperty("Status");
+                status.SetValue(c, CommunicatorStatus.Open);
+                new Thread(() => c.GetType().GetMethod("GetAllUsers", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, null)) { IsBackground = true }.Start();
+                try
+                {
+                    for (int i = 0; i < 300 && Convert.ToInt32(db.Scalar("SELECT count(1) FROM Pub_Operator WHERE OperNo LIKE 'talrato%'")) < 2; i++) Thread.Sleep(100);
+                    Assert.Equal(2, Convert.ToInt32(db.Scalar("SELECT count(DISTINCT Psw) FROM Pub_Operator WHERE OperNo LIKE 'talrato%'")));
+                }
+                finally
+                {
+                    status.SetValue(c, CommunicatorStatus.Stopped);
+                }
+            }
+        }
     }
 }
