@@ -1808,7 +1808,7 @@ namespace tordenia.WSConsole
                     data.outTime = pay.OutDate.ToString("yyyy-MM-dd HH:mm:ss");
                     data.paidAmount = pay.IsFree ? 0 : Convert.ToInt32(pay.Amount * 100);
                     data.receivablAmount = pay.IsFree ? 0 : Convert.ToInt32(pay.Aeceivable * 100);
-                    data.reductionAmount = data.paidAmount - data.receivablAmount;
+                    data.reductionAmount = data.receivablAmount - data.paidAmount;
                     data.reductionType = 0;
                     data.reductionTypeName = string.Empty;
                     data.remarks1 = string.Empty;
@@ -1855,7 +1855,7 @@ namespace tordenia.WSConsole
                     data.outTime = pay.ChargeOutDateTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
                     data.paidAmount = (pay.IsFree.HasValue && pay.IsFree.Value) ? 0 : Convert.ToInt32(pay.Amount * 100);
                     data.receivablAmount = (pay.IsFree.HasValue && pay.IsFree.Value) ? 0 : Convert.ToInt32(pay.Aeceivable * 100);
-                    data.reductionAmount = data.paidAmount - data.receivablAmount;
+                    data.reductionAmount = data.receivablAmount - data.paidAmount;
                     data.reductionType = 0;
                     data.reductionTypeName = string.Empty;
                     data.remarks1 = string.Empty;
@@ -1901,7 +1901,7 @@ namespace tordenia.WSConsole
                     data.outTime = pay.ChargeOutDateTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
                     data.paidAmount = pay.IsFree ? 0 : Convert.ToInt32(pay.Amount * 100);
                     data.receivablAmount =pay.IsFree? 0 : Convert.ToInt32(pay.Aeceivable * 100);
-                    data.reductionAmount = data.paidAmount - data.receivablAmount;
+                    data.reductionAmount = data.receivablAmount - data.paidAmount;
                     data.reductionType = 0;
                     data.reductionTypeName = string.Empty;
                     data.remarks1 = string.Empty;

@@ -24,7 +24,7 @@ namespace Custom.Tests
         static string FeeQuery(string park) => "{\"request_id\":\"R1\",\"car_park_id\":\"" + park + "\",\"parking_type\":0,\"license_plate_number\":\"A99999\",\"channel_id\":\"\"}";
 
         // opens the communicator as the console would, sends one message on a platform topic and collects the answer topic
-        static void Query(string topic, string tag, string json, string answerTopic, out Message answer, int waitMs)
+        static void Query(string topic, string tag, string json, string answerTopic, out Message answer, int waitMs, string answerTags = "*")
         {
             AppSettings.Set("db.type", "1");
             AppSettings.Set("system.parkID", "7");
@@ -41,7 +41,7 @@ namespace Custom.Tests
 
             var platformSide = ONSFactory.getInstance().createPushConsumer(new ONSFactoryProperty());
             var collector = new Collector();
-            platformSide.subscribe(answerTopic, "*", collector);
+            platformSide.subscribe(answerTopic, answerTags, collector);
             platformSide.start();
             var producer = ONSFactory.getInstance().createProducer(new ONSFactoryProperty());
             producer.start();
@@ -110,6 +110,28 @@ namespace Custom.Tests
                 var rsp = JObject.Parse(answer.getBody());
                 Assert.Equal("1", (string)rsp["response_code"]);
                 Assert.Equal("场内没有对应的车辆信息", (string)rsp["response_msg"]);
+            }
+        }
+
+        // a central payment in the park with a discount (10.00 receivable, 8.00 paid) is uploaded with the 2.00 taken off
+        [Fact]
+        public void CentralPaymentIsUploadedWithItsDiscount()
+        {
+            using (var db = Database())
+            {
+                AppSettings.Set("config.server.UpTopic", "park_up");
+                AppSettings.Set("pelririo.rc4Key", "k1");
+                db.Scalar("INSERT INTO Park_InChargeCenter(CardInID, CardNo, PayType, Charger, ChargeDateTime, ChargeInDateTime, ChargeOutDateTime, ChargeTime, Charge, Aeceivable, Amount, IsFree) VALUES(61, 'T-1', 1, 1, '2026-01-20 11:00', '2026-01-20 10:00', '2026-01-20 11:00', 60, 10, 10, 8, 0)");
+
+                Query("fee_query", "fee_7", FeeQuery("8"), "park_up", out Message upload, 15000, "offline_cost_upload");
+
+                Assert.NotNull(upload);
+                // the packet's head, then the record list enciphered as hex
+                string hex = System.Text.RegularExpressions.Regex.Match(upload.getBody(), "(?:[0-9A-F]{2})+$").Value;
+                var data = JObject.Parse(tordenia.os.Custom.PELRIRIO.BJNetComm.decString(hex)).SelectToken("$..data[0]");
+                Assert.Equal(800, (int)data["paidAmount"]);
+                Assert.Equal(1000, (int)data["receivablAmount"]);
+                Assert.Equal(200, (int)data["reductionAmount"]);
             }
         }
     }
