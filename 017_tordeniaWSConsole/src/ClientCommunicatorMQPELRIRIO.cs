@@ -1601,7 +1601,7 @@ namespace tordenia.WSConsole
                     {
                         foreach (InChargeCenterModel model in list)
                         {
-                            ObjectFactory.GetService<DealService>().UpdateUploadInOutChargeCenterRecord(model.AutoId.ToString());
+                            ObjectFactory.GetService<DealService>().UpdateUploadInChargeCenterRecord(model.AutoId.ToString());
                             Logger.GetRoot().Info(string.Format("上传场内中央缴费记录成功.卡号={0},缴费时间={1}.", model.CardNo, model.ChargeDateTime.ToString("yyyy-MM-dd HH:mm:ss")));
                         }
                         Logger.GetRoot().Info(string.Format("上传场内中央缴费记录成功.总计{0}条数据.", list.Count));

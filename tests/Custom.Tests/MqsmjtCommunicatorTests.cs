@@ -113,9 +113,10 @@ namespace Custom.Tests
             }
         }
 
-        // a central payment in the park with a discount (10.00 receivable, 8.00 paid) is uploaded with the 2.00 taken off
+        // a central payment in the park with a discount (10.00 receivable, 8.00 paid) is uploaded with the 2.00 taken off,
+        // and the payment is then marked uploaded
         [Fact]
-        public void CentralPaymentIsUploadedWithItsDiscount()
+        public void CentralPaymentIsUploadedWithItsDiscountAndMarked()
         {
             using (var db = Database())
             {
@@ -132,6 +133,8 @@ namespace Custom.Tests
                 Assert.Equal(800, (int)data["paidAmount"]);
                 Assert.Equal(1000, (int)data["receivablAmount"]);
                 Assert.Equal(200, (int)data["reductionAmount"]);
+                for (int i = 0; i < 50 && db.Scalar("SELECT UpLoaded FROM Park_InChargeCenter") is System.DBNull; i++) System.Threading.Thread.Sleep(100);
+                Assert.Equal("1", db.Scalar("SELECT UpLoaded FROM Park_InChargeCenter").ToString());
             }
         }
     }
