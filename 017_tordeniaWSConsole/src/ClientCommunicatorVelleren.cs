@@ -232,7 +232,7 @@ namespace tordenia.WSConsole
                                 Cph = item.CarNumber,                                                                 //车牌号
                                 Sj = DateUtil.FromLongText(item.ActTime).ToString("yyyy/MM/dd HH:mm:ss"),       //时间
                                 ZpxpUrl = item.HZfile,                                                               //照片（图片绝对路径，图片上传到FTP服务器上）
-                                Xw = "out",                                                                             //行为（读卡开闸：读卡进，读卡出。识别进行识别进，识别出）
+                                Xw = "in",                                                                              //行为（读卡开闸：读卡进，读卡出。识别进行识别进，识别出）
                                 Sbbh = VellerenConfig.SBBH,                                                                //设备编号（道闸编号）
 
                             };
@@ -280,7 +280,7 @@ namespace tordenia.WSConsole
                                 Cph = item.CarNumber,                                                                 //车牌号
                                 Sj = DateUtil.FromLongText(item.ActTime).ToString("yyyy/MM/dd HH:mm:ss"),       //时间
                                 ZpxpUrl = item.HZfile,                                                               //照片（图片绝对路径，图片上传到FTP服务器上）
-                                Xw = "in",                                                                             //行为（读卡开闸：读卡进，读卡出。识别进行识别进，识别出）
+                                Xw = "out",                                                                            //行为（读卡开闸：读卡进，读卡出。识别进行识别进，识别出）
                                 Sbbh = VellerenConfig.SBBH,                                                                //设备编号（道闸编号）
 
                             };
