@@ -1393,10 +1393,10 @@ namespace tordenia.WSConsole
                         LogListView.Info(LogType.Tornevex, string.Format("上传异常开闸记录{0}条,执行结果:{1},消息:{2}......",
                           abnormalDataList.Count, resp.Status, resp.Msg));
 
-                        // This retries every 3 seconds with no limit until the service returns 0,
-                        // which holds this thread and ignores shutdown. An exception ends the
-                        // thread, since there is no catch.
-                        while (resp.Status != 0)
+                        // This retries every 3 seconds with no limit until the service returns 0
+                        // or shutdown is flagged. An exception ends the thread, since there is no
+                        // catch.
+                        while (resp.Status != 0 && Status != CommunicatorStatus.FlaggedShutdown)
                         {
                             resp = svc.UploadAnomalySwitchingOff(LandedorConfig.mchId, encrypt.CovertDatetimeToUnixTimeStamp(DateTime.Now),
                                    LandedorConfig.parkingId, list);

@@ -45,6 +45,33 @@ namespace Custom.Tests
             }
         }
 
+        // abnormal gate opening: while the platform refuses it (status 1) the upload is retried, but only until shutdown is
+        // flagged, which then ends the thread
+        [Fact]
+        public void RefusedAbnormalOpeningIsRetriedOnlyUntilShutdown()
+        {
+            AppSettings.Set("db.type", "1");
+            using (var db = new SqlServerStandIn("Park", "005_tordeniaosPark/db", "006_tordeniaosPub/db", "046_tordeniaosGate/db"))
+            using (var platform = new PlatformStandIn("{\"status\":1,\"msg\":\"busy\"}"))
+            {
+                AppSettings.Set("db.connection.string.sqlserver", db.ConnectionString + ";Enlist=false");
+                AppSettings.Set("landedor.upload.UploadAnomalySwitchingOff.address", platform.Url + "abnormal?sign");
+                db.Scalar("INSERT INTO Sys_TypeList(LangID, SysType, ItemID, ItemName) VALUES(1, 'AbnormalType', 5, '手工开闸')");
+                db.Scalar("INSERT INTO Park_Controller(ControllerNo, DeviceID, Address) VALUES('C1', '1', 3)");
+                db.Scalar("INSERT INTO Park_AbnormalData(WorkStationNo, ControlAddr, OccurDateTime, AbnormalType, Remark) VALUES('1', 3, @p0, 5, '出口')", DateTime.Now);
+                var c = DorvirelCommunicatorTests.Create("Landedor");
+                var status = typeof(ClientCommunicator).GetProperty("Status");
+                status.SetValue(c, CommunicatorStatus.Open);
+                var loop = new Thread(() => c.GetType().GetMethod("UploadAnomalySwitchingOff", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, null)) { IsBackground = true };
+                loop.Start();
+                for (int i = 0; i < 100 && platform.Requests.Count < 2; i++) Thread.Sleep(100);
+                Assert.True(platform.Requests.Count >= 2);
+                status.SetValue(c, CommunicatorStatus.FlaggedShutdown);
+
+                Assert.True(loop.Join(20000));
+            }
+        }
+
         static string Encrypt(string text)
         {
             using (var des = new DESCryptoServiceProvider { Key = Encoding.UTF8.GetBytes(FileKey), IV = Encoding.UTF8.GetBytes(FileKey), Mode = CipherMode.ECB, Padding = PaddingMode.PKCS7 })
