@@ -50,7 +50,7 @@ namespace tordenia.WSConsole
             thread.IsBackground = true;
             this.threadList.Add(thread);
 
-            thread = new Thread(UploadParkLot);
+            thread = new Thread(ParkDevicesSync);
             thread.Start();
             thread.IsBackground = true;
             this.threadList.Add(thread);
