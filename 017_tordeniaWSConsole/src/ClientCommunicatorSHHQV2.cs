@@ -1170,24 +1170,24 @@ namespace tordenia.WSConsole
                     Logger.GetRoot().Info(string.Format("正在更新配置参数......[{0}]", list.Count()));
                     LogListView.Info(LogType.Booking, string.Format("正在更新配置参数......[{0}]", list.Count()));
 
+                    //预约信息下载的间隔时间（单位：毫秒）
+                    this.DownloadParkingInterval = 600000;
+
+                    // With no positive local setting, the stagger interval returns to three
+                    // hours unless a stagger.download.interval item in this list sets it.
+                    if (SHHQV2Config.DownloadStaggerInterval <= 0)
+                    {
+                        //停车错峰信息间隔时间（单位：毫秒）
+                        this.DownloadStaggerInterval = 10800000;
+                    }
+
                     foreach (var item in list)
                     {
-                        //预约信息下载的间隔时间（单位：毫秒）
-                        this.DownloadParkingInterval = 600000;
-
                         string name = item["name"].ToString();
                         // The value must parse as an int. int.Parse throws on anything else, and
                         // the catch below then abandons the rest of the list for this pass.
                         int value = int.Parse(item["value"].ToString());
                         string desc = item["desc"].ToString();
-
-                        // With no positive local setting, the stagger interval returns to three
-                        // hours unless a stagger.download.interval item in this list sets it.
-                        if (SHHQV2Config.DownloadStaggerInterval <= 0)
-                        {
-                            //停车错峰信息间隔时间（单位：毫秒）
-                            this.DownloadStaggerInterval = 10800000;
-                        }
 
                         switch (name)
                         {

@@ -1,6 +1,9 @@
 using System.Net.Http;
+using System.Reflection;
 using System.Text;
+using System.Threading;
 using Newtonsoft.Json.Linq;
+using tordenia.os.Communicator.Communicate;
 using tordenia.WSConsole.Controllers;
 using Tests.Shared;
 using Xunit;
@@ -49,6 +52,29 @@ namespace Custom.Tests
 
             Assert.Equal(500, (int)rsp["ErrCode"]);
             Assert.Equal("请求包签名错误", (string)rsp["ErrMsg"]);
+        }
+
+        // the platform's parameters (QueryParams): its booking download interval (seconds) is taken, whatever parameter
+        // follows it in the list
+        [Fact]
+        public void PlatformsBookingIntervalIsTakenWhenAnotherParameterFollows()
+        {
+            using (var platform = new PlatformStandIn("{\"code\":\"0\",\"data\":[{\"name\":\"reserve.download.interval\",\"value\":\"30\",\"desc\":\"booking\"},{\"name\":\"other\",\"value\":\"1\",\"desc\":\"other\"}]}"))
+            {
+                AppSettings.Set("system.parkID", "P1");
+                AppSettings.Set("config.server.address", platform.Url);
+                var c = DorvirelCommunicatorTests.Create("SHHQV2");
+                var status = typeof(ClientCommunicator).GetProperty("Status");
+                status.SetValue(c, CommunicatorStatus.Open);
+                var loop = new Thread(() => c.GetType().GetMethod("QueryParams", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, null)) { IsBackground = true };
+                loop.Start();
+                for (int i = 0; i < 100 && platform.Requests.Count == 0; i++) Thread.Sleep(100);
+                // the list is applied before the loop looks at the status again
+                status.SetValue(c, CommunicatorStatus.Closed);
+                Assert.True(loop.Join(15000));
+
+                Assert.Equal(30000, c.GetType().GetProperty("DownloadParkingInterval", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c));
+            }
         }
     }
 }
