@@ -96,7 +96,7 @@ namespace tordenia.os.Util
             if (index < _idbParameters.Length)
             {
                 _idbParameters[index].ParameterName = paramName;
-                _idbParameters[index].Value = objValue;
+                _idbParameters[index].Value = objValue ?? DBNull.Value;
             }
         }
 
