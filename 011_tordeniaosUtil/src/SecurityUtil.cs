@@ -277,5 +277,18 @@ namespace tordenia.os.Util
                 }
             }
         }
+
+        /// <summary>
+        /// 六位随机数字（未配置默认密码时新用户、新操作员的密码）
+        /// </summary>
+        public static string RandomSixDigits()
+        {
+            using (var rng = RandomNumberGenerator.Create())
+            {
+                var bytes = new byte[4];
+                rng.GetBytes(bytes);
+                return (100000 + BitConverter.ToUInt32(bytes, 0) % 900000).ToString();
+            }
+        }
     }
 }

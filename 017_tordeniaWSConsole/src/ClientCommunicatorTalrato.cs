@@ -219,12 +219,7 @@ namespace tordenia.WSConsole
                             operModel.OperID = item.id;
                             operModel.OperNo = $"talrato{item.id}";
                             operModel.OperName = item.loginName;
-                            using (var rng = System.Security.Cryptography.RandomNumberGenerator.Create())
-                            {
-                                var bytes = new byte[4];
-                                rng.GetBytes(bytes);
-                                operModel.Password = (100000 + BitConverter.ToUInt32(bytes, 0) % 900000).ToString();
-                            }
+                            operModel.Password = SecurityUtil.RandomSixDigits();
                             operModel.LoginRoleID = 1; //直接设置默认权限1
                             operModel.CreateOperID = 1;
                             operModel.UserNo = $"{item.deptId}-{item.id}";

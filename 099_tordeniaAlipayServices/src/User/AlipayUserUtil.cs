@@ -20,12 +20,7 @@ namespace tordenia.AlipayServices.User
                 string defPsw = Config.Get("user.password.default");
                 if (string.IsNullOrEmpty(defPsw))
                 {
-                    using (var rng = System.Security.Cryptography.RandomNumberGenerator.Create())
-                    {
-                        var bytes = new byte[4];
-                        rng.GetBytes(bytes);
-                        defPsw = (100000 + System.BitConverter.ToUInt32(bytes, 0) % 900000).ToString();
-                    }
+                    defPsw = tordenia.os.Util.SecurityUtil.RandomSixDigits();
                 }
                 return defPsw;
             }

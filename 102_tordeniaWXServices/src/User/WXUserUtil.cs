@@ -26,12 +26,7 @@ namespace tordenia.WXServices.User
                 string password = Config.Get("user.password.default");
                 if (string.IsNullOrEmpty(password))
                 {
-                    using (var rng = System.Security.Cryptography.RandomNumberGenerator.Create())
-                    {
-                        var bytes = new byte[4];
-                        rng.GetBytes(bytes);
-                        password = (100000 + BitConverter.ToUInt32(bytes, 0) % 900000).ToString();
-                    }
+                    password = tordenia.os.Util.SecurityUtil.RandomSixDigits();
                 }
 
                 return password;
