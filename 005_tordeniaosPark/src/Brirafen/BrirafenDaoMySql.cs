@@ -12,12 +12,5 @@ namespace tordenia.os.Park.Brirafen
             var sql = "select * from v_tordeniainfo where opendate = @day";
             return DBAccessor.Query<BrirafenUserinfo>(sql, this);
         }
-
-        private static string Quote(string value)
-        {
-            // Backslashes are doubled as well as quotes, since MySQL treats a backslash inside a
-            // string literal as an escape; null becomes an empty match value.
-            return (value ?? string.Empty).Replace("\\", "\\\\").Replace("'", "''");
-        }
     }
 }
