@@ -150,6 +150,15 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void AdminEntryPageSendsAUserOfATypeTheAdminMainPageAllowsThere()
+        {
+            CookieContainer jar = LoggedOn("Admin/Login.aspx", "LoginAdminByComplex",
+                new UserModel { UserID = SiteFixture.AdminID, UserName = "owner", UserType = UserType.AreaOwner, Status = 1, Mobile = "13800000501" });
+
+            Assert.Contains("/AdminMain.aspx", Send("Admin/Default.aspx", jar).Location);
+        }
+
+        [Fact]
         public void AdminLogOnTheConsoleRefusesAnswersItsMessageOnTheLoginPage()
         {
             site.Console.Answers["UserService/LoginAdminByComplex"] = new ResResult { ErrCode = 1, ErrMsg = "权限不足，无法登录管理端" };

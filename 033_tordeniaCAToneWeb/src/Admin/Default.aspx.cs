@@ -15,10 +15,10 @@ namespace tordenia.CATone.Web.Admin
         protected void Page_Load(object sender, EventArgs e)
         {
             UserModel user = UserUtil.GetUserInfo();
-            // Only an active user (Status 1) of type Admin or SysUser goes to the admin main page.
+            // Only an active user (Status 1) of a type the admin main page (AdminMain) allows goes there.
             // Everyone else goes to admin login, including when there is no user.
             if (user != null && user.Status == 1 &&
-                (user.UserType == UserType.Admin || user.UserType == UserType.SysUser))
+                UserUtil.CheckAccessRights(user, new UserType[] { UserType.SuperAdmin, UserType.AreaOwner, UserType.OperationManager, UserType.AreaBackstageOperator, UserType.OperationUser, UserType.Merchants }))
             {
                 Response.Redirect(AppUtil.ResolveUrl("~/AdminMain.aspx"));
             }
