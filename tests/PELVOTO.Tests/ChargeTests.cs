@@ -116,5 +116,41 @@ namespace PELVOTO.Tests
             Assert.Equal(new DateTime(2026, 3, 2, 6, 0, 0), result.CalcBeginTime);
             Assert.Equal(25m, result.TotalAmount);
         }
+
+        // Each calendar type has an LT24 and a GT24 table, priced per started hour.
+        class WeekendTariffService : IComputeDataService
+        {
+            static TariffTable Table(CalendarType calendar, TariffType type, int perHour)
+            {
+                var table = new TariffTable { Type = type, CalendarType = calendar };
+                table.AddPeroid(new TariffPeriod { Start = new DateTime(1970, 1, 1), SectTime = TimeSpan.FromMinutes(15) });
+                for (int slot = 0; slot < 96; slot++)
+                {
+                    var row = table.NewRow();
+                    row.Start = new DateTime(1970, 1, 1).AddMinutes(15 * slot);
+                    for (int i = 0; i < 96; i++) row[i] = perHour * ((i + 4) / 4);
+                    table.Add(row);
+                }
+                return table;
+            }
+
+            public IEnumerable<TariffTable> Search(string areaNo, int carType)
+            {
+                return new[] { Table(CalendarType.Normal, TariffType.LT24, 1), Table(CalendarType.Normal, TariffType.GT24, 2),
+                    Table(CalendarType.Weekend, TariffType.LT24, 10), Table(CalendarType.Weekend, TariffType.GT24, 20) };
+            }
+
+            public Calendar BuildCalendar() { return new Calendar(true, false); }
+
+            public CalculateContext BuildCalculateContext() { return new CalculateContext(); }
+        }
+
+        [Fact]
+        public void StayOverTwentyFourHoursPricesItsStartWithTheLT24TableAndTheRestWithGT24()
+        {
+            // Friday 20:00 to Saturday 22:00: 4 weekday hours on LT24 (1), 22 weekend hours on GT24 (20).
+            var computer = new DefaultComputer(new WeekendTariffService());
+            Assert.Equal(4 + 22 * 20, computer.Compute(new DateTime(2026, 3, 6, 20, 0, 0), new DateTime(2026, 3, 7, 22, 0, 0), "01", 1));
+        }
     }
 }

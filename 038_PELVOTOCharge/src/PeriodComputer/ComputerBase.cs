@@ -42,8 +42,8 @@ namespace PELVOTO.Charge.PeriodComputer
 
         /// <summary>
         /// Repeatedly splits the range at the first day whose calendar type differs from its
-        /// segment's start, until the top segment has one type. Segments come back top of stack
-        /// first.
+        /// segment's start, until the top segment has one type. Segments come back in time order,
+        /// the first of the stay first.
         /// </summary>
         protected virtual IEnumerable<Tuple<CalendarType, DateTime, DateTime>> DoSplit(DateTime start, DateTime end)
         {
@@ -79,7 +79,7 @@ namespace PELVOTO.Charge.PeriodComputer
                     stack.Push(item);
             }
 
-            return stack.ToList();
+            return stack.Reverse().ToList();
         }
 
         public int Compute(DateTime start, DateTime end, String areaNo, int carType)
