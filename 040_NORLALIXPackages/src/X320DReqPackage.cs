@@ -205,9 +205,9 @@ namespace NORLALIX.Packages
             get { return Encoding.Default.GetString(this.Data, 23, 10).Trim(); }
             set
             {
-                // The field width is the encoded length of the name, not 10, so longer names can
-                // run past Data[32].
-                SetStringAndPad(value, 23, Encoding.Default.GetBytes(value).Length);
+                // The name fills its 10-byte field, cut at 10 bytes and space-padded over an
+                // earlier name.
+                SetStringAndPad(value.PadRight(10), 23, 10);
             }
         }
 

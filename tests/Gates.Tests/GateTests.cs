@@ -94,6 +94,21 @@ namespace Gates.Tests
         }
 
         [Fact]
+        public void CardParameterPackage_SendsTheUserNameInItsTenByteField_SpacePadded()
+        {
+            // the name is the frame's last 10 bytes
+            Func<X320DReqPackage, string> sent = p =>
+            {
+                byte[] frame = new TordeNia.CardSystem.Server.Packages.BytePack().Pack(p);
+                return System.Text.Encoding.ASCII.GetString(frame, frame.Length - 10, 10);
+            };
+            var req = new X320DReqPackage { UserName = "ABCDEFGHIJKL" };
+            Assert.Equal("ABCDEFGHIJ", sent(req));
+            req.UserName = "Li";
+            Assert.Equal("Li        ", sent(req));
+        }
+
+        [Fact]
         public void MainBoardUpgrade_SwitchesToUpgradeMode_SendsTheSectorsAndEnds()
         {
             string file = Path.GetTempFileName();
