@@ -39,6 +39,19 @@ namespace PELVOTO.Tests
         }
 
         [Fact]
+        public void ChargePeriods_ASaveThatStopsAtALaterPeriodKeepsTheStoredOnes()
+        {
+            site.Db.Scalar("insert into Park_ChargePeriod(TariffID, PeriodName, StTime, EndTime) values(@p0, 'day', '1970-01-01 08:00', '1970-01-01 20:00')", 74);
+            // the second period's charge, 2.5, is no whole number: the save stops there
+            string periods = "[{\"TariffID\":74,\"PeriodName\":\"new\",\"SectCharge\":\"2\"},{\"TariffID\":74,\"PeriodName\":\"bad\",\"SectCharge\":\"2.5\"}]";
+            Assert.NotNull(Record.Exception(() => Get("ParkChargePeriod/Service.ashx?action=SaveList&json=" + Uri.EscapeDataString(periods))));
+
+            string json = Get("ParkChargePeriod/Service.ashx?action=GetsByID&id=74");
+            Assert.Contains("\"PeriodName\":\"day\"", json);
+            Assert.DoesNotContain("\"PeriodName\":\"new\"", json);
+        }
+
+        [Fact]
         public void TollDevices_ListWithTheirMerchantAndSite()
         {
             site.Db.Scalar("insert into Park_BusinessSet(BusinessName, Status) values(@p0, 0)", "Mall-POS");

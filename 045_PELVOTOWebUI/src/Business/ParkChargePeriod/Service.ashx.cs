@@ -187,32 +187,43 @@ namespace PELVOTO.WebUI.Business.ParkChargePeriod
             var tariffID = -1;
             var first = true;
             var binder = new TordeNia.Common.Ajax.ModelBinder();
-            foreach (var item in items)
+            // One transaction, so an item that fails leaves the stored periods as they were.
+            Service.BeginTransaction();
+            try
             {
-                var model = new Model();
-                var p = item as IDictionary<string, object>;
-                p.Remove("CDateTime");
-                p.Remove("LMDateTime");
-                binder.BindModel(item, model);
-
-
-
-                //保存ID的时候。清空记录重新插入
-                if (first)
+                foreach (var item in items)
                 {
-                    // The delete runs only once per request, keyed by the first item's tariff.
-                    Service.Excute(string.Format(sqlDel, model.TariffID));
-                    tariffID = model.TariffID;
-                    first = false;
-                }
+                    var model = new Model();
+                    var p = item as IDictionary<string, object>;
+                    p.Remove("CDateTime");
+                    p.Remove("LMDateTime");
+                    binder.BindModel(item, model);
 
-                //保存数据
-                model.COperID = base.OperID;
-                model.LMOperID = base.OperID;
-                model.CDateTime = DateTime.Now;
-                model.LMDateTime = DateTime.Now;
-                Service.Insert(model, new[] { "AutoID" }, true,
-                                      "Park_ChargePeriod");
+
+
+                    //保存ID的时候。清空记录重新插入
+                    if (first)
+                    {
+                        // The delete runs only once per request, keyed by the first item's tariff.
+                        Service.Excute(string.Format(sqlDel, model.TariffID));
+                        tariffID = model.TariffID;
+                        first = false;
+                    }
+
+                    //保存数据
+                    model.COperID = base.OperID;
+                    model.LMOperID = base.OperID;
+                    model.CDateTime = DateTime.Now;
+                    model.LMDateTime = DateTime.Now;
+                    Service.Insert(model, new[] { "AutoID" }, true,
+                                          "Park_ChargePeriod");
+                }
+                Service.Commit();
+            }
+            catch
+            {
+                Service.Rollback();
+                throw;
             }
 
             // Changing the periods marks the tariff as not generated, so that its detail table is
