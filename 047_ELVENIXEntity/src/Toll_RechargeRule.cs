@@ -53,9 +53,9 @@ namespace ELVENIX.Entity
             this.AutoID = Convert.ToInt64(row["AutoID"]);
             this.AvailableCount = Convert.ToInt32(row["AvailableCount"]);
             this.DailyLimit = Convert.ToInt32(row["DailyLimit"]);
-            // Only the exact lowercase text "true" gives 1; "True", "1" or a missing value all
-            // give 0.
-            this.EnableReset = Convert.ToString(row["EnableReset"]) == "true" ? 1 : 0;
+            // A true of any case or a 1 gives 1; anything else or a missing value gives 0.
+            var enableReset = Convert.ToString(row["EnableReset"]).ToLower();
+            this.EnableReset = enableReset == "true" || enableReset == "1" ? 1 : 0;
             this.Name = Convert.ToString(row["Name"]);
             this.PeriodUnitCode = Convert.ToInt32(row["PeriodUnitCode"]);
             this.RechargeMode = Convert.ToInt32(row["RechargeMode"]);
