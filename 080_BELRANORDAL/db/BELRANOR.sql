@@ -60,6 +60,16 @@ CREATE TABLE ElevCar_Elev (
     IsBackDoor INT NULL
 );
 GO
+-- The log a workstation writes (ElevCarLog: Add, GetLogs by workstation).
+CREATE TABLE ElevCar_Log (
+    AutoId INT IDENTITY(1,1) PRIMARY KEY,
+    WorkstationNo VARCHAR(20) NULL,
+    LogTime DATETIME NULL,
+    message NVARCHAR(500) NULL,
+    LogType INT NULL,
+    LEDDisplay INT NULL
+);
+GO
 -- Registered cards and vehicles with their home building and floor (what elevcar_p_view_registerinfo returns).
 CREATE TABLE ElevCar_RegisterInfo (
     AutoId INT IDENTITY(1,1) PRIMARY KEY,

@@ -91,5 +91,15 @@ namespace Gates.Tests
             Assert.Null(bll.Get(old.AutoId));
             Assert.NotNull(bll.Get(fresh.AutoId));
         }
+
+        [Fact]
+        public void WorkstationLog_IsStored_AndReadBackByItsWorkstation()
+        {
+            var log = new ElevCarLog();
+            log.Add(new ElevCar_Log { WorkstationNo = "WS21", LogTime = DateTime.Now, message = "call sent", LogType = 1 });
+
+            Assert.Equal("call sent", Assert.Single(log.GetLogs("WS21")).message);
+            Assert.Empty(log.GetLogs("WS22"));
+        }
     }
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using BELRANOR.Entity;
 
-namespace BELRANOR.DAL
+namespace BELRANOR.BLL
 {
     /// <summary>
     /// 轿厢呼梯操作日志
@@ -9,10 +9,9 @@ namespace BELRANOR.DAL
     public class ElevCarLog
     {
         /// <summary>
-        /// Both static fields hold an instance of this same class. Calls are forwarded to the _log
-        /// instance.
+        /// Calls are forwarded to the _log instance, the DAL's ElevCarLog.
         /// </summary>
-        private static ElevCarLog _log = new ElevCarLog();
+        private static BELRANOR.DAL.ElevCarLog _log = new BELRANOR.DAL.ElevCarLog();
         private static readonly ElevCarLog CarCallsBll = new ElevCarLog();
 
         /// <summary>
