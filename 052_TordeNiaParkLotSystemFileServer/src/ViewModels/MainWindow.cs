@@ -197,6 +197,7 @@ namespace TordeNia.ParkLotSystem.FileServer.ViewModels
         private void DoWork()
         {
             _IsStopped = false;
+            StartWebServiceTryInterval = 2000;
             this.LogMsgForNormalLst = new ObservableCollection<LogMsg>();
             this.LogMsgForErrorLst = new ObservableCollection<LogMsg>();
             SystemUtil.InitData();
