@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json.Linq;
 using tordenia.os.Communicator.Communicate;
+using tordenia.os.Custom.Bravotra;
+using tordenia.os.Util;
 using CommunicatorUtil = tordenia.WSConsole.CommunicatorUtil;
 using Tests.Shared;
 using Xunit;
@@ -78,6 +81,23 @@ namespace Custom.Tests
                 Assert.Equal(2, platform.Requests.Count);
                 Assert.Equal(0, (int)JArray.Parse(platform.Requests[1].Body).Single()["operatiorType"]);
                 Assert.Equal("1", Convert.ToString(db.Scalar("SELECT ItemValue FROM Sys_InfoSet WHERE SysType = 'Parking' AND ItemName = 'BravotraParking'")));
+            }
+        }
+
+        // shift changes: the batch goes to the shift-change address, not the car-lock one
+        [Fact]
+        public void ShiftChangesGoToTheShiftChangeAddress()
+        {
+            using (var platform = new PlatformStandIn("{\"code\":0,\"msg\":\"ok\"}"))
+            {
+                AppSettings.Set("bravotra.upload.carlock.addr", platform.Url + "lock");
+                AppSettings.Set("bravotra.upload.shiftchange.addr", platform.Url + "shift");
+
+                var res = ObjectFactory.GetService<BravotraService>().UploadShiftChangeList("换班信息上报", new List<BravotraShiftChangeReq> { new BravotraShiftChangeReq { shiftUuid = "S1" } });
+
+                Assert.Equal(0, res.code);
+                Assert.Equal("/shift", platform.Requests.Single().PathAndQuery);
+                Assert.Equal("S1", (string)JArray.Parse(platform.Requests[0].Body).Single()["shiftUuid"]);
             }
         }
 

@@ -92,7 +92,7 @@ namespace tordenia.os.Custom.Bravotra
 
         public BravotraResult UploadShiftChangeList(string name, List<BravotraShiftChangeReq> req)
         {
-            var url = BravotraConfig.UploadCarLockAddr;
+            var url = BravotraConfig.UploadShiftChangeAddr;
             var json = JsonConvert.SerializeObject(req);
             var res = BravotraUtil.UploadData(name, url, json);
             return res;
