@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Web;
 using Newtonsoft.Json.Linq;
 using tordenia.os.Custom.Eltelix;
 using ZenrerioWSResult = tordenia.os.Custom.Zenrerio.ZenrerioWSResult;
@@ -36,13 +37,10 @@ namespace Custom.Tests
                 Assert.Equal(ZenrerioWSResult.STATUS_SUCCESS, res.Status);
                 var sent = platform.Requests.Single();
                 Assert.Equal("/in", sent.PathAndQuery);
-                // the form values go unencoded: cut each pair at its first '='
-                var form = sent.Body.Split('&').ToDictionary(p => p.Substring(0, p.IndexOf('=')), p => p.Substring(p.IndexOf('=') + 1));
+                // read as the platform's form decoding reads it ('+' in the Base64 would become a space)
+                var form = HttpUtility.ParseQueryString(sent.Body);
                 Assert.Equal("ACC1", form["accessID"]);
-                var verifier = java.security.Signature.getInstance("MD5withRSA");
-                verifier.initVerify(pair.getPublic());
-                verifier.update(Encoding.UTF8.GetBytes(form["cipher"]));
-                Assert.True(verifier.verify(Convert.FromBase64String(form["sign"])));
+                AssertSigned(pair, form);
                 var cipher = javax.crypto.Cipher.getInstance("RSA/ECB/PKCS1Padding");
                 cipher.init(javax.crypto.Cipher.DECRYPT_MODE, pair.getPublic());
                 byte[] bytes = Convert.FromBase64String(form["cipher"]);
@@ -51,6 +49,41 @@ namespace Custom.Tests
                 var json = JObject.Parse(Encoding.UTF8.GetString(plain.ToArray()));
                 Assert.Equal("A12345", (string)json["data"]["plateNo"]);
             }
+        }
+
+        // photo: the picture file goes beside the signed cipher of its record, each value form-encoded
+        [Fact]
+        public void PhotoIsPostedWithItsSignedRecord()
+        {
+            var gen = java.security.KeyPairGenerator.getInstance("RSA");
+            gen.initialize(1024);
+            var pair = gen.generateKeyPair();
+            string photo = Path.GetTempFileName();
+            // a 1x1 PNG
+            File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg=="));
+            using (var platform = new PlatformStandIn("{\"resultCode\":\"200\",\"msg\":\"ok\"}"))
+            {
+                AppSettings.Set("eltelix.upload.photo.address", platform.Url + "photo");
+                AppSettings.Set("eltelix.emq.privateKey", Convert.ToBase64String(pair.getPrivate().getEncoded()));
+                AppSettings.Set("eltelix.emq.serverPort", "1883");
+
+                var request = new EltelixUploadPhoto { Data = new UploadPhotoModel { Uid = "U1", Name = "in.png", ParkingCode = "P1" } };
+                ZenrerioWSResult res = ObjectFactory.GetService<EltelixService>().UploadPhoto(request, photo);
+
+                Assert.Equal(ZenrerioWSResult.STATUS_SUCCESS, res.Status);
+                var form = HttpUtility.ParseQueryString(platform.Requests.Single().Body);
+                Assert.NotEmpty(Convert.FromBase64String(form["file"]));
+                AssertSigned(pair, form);
+            }
+            File.Delete(photo);
+        }
+
+        static void AssertSigned(java.security.KeyPair pair, System.Collections.Specialized.NameValueCollection form)
+        {
+            var verifier = java.security.Signature.getInstance("MD5withRSA");
+            verifier.initVerify(pair.getPublic());
+            verifier.update(Encoding.UTF8.GetBytes(form["cipher"]));
+            Assert.True(verifier.verify(Convert.FromBase64String(form["sign"])));
         }
 
         // a reply that is no JSON result becomes a local "500"

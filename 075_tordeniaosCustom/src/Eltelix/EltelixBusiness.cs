@@ -230,7 +230,7 @@ namespace tordenia.os.Custom.Eltelix
                 // survive inside the form body.
                 file = System.Web.HttpUtility.UrlEncode(file, System.Text.Encoding.UTF8);
 
-                var content = $"file={file}&cipher={cipher}&accessID={EltelixConfig.GetEMQConfig.AccessID}&sign={sign}";
+                var content = $"file={file}&cipher={System.Web.HttpUtility.UrlEncode(cipher, System.Text.Encoding.UTF8)}&accessID={EltelixConfig.GetEMQConfig.AccessID}&sign={System.Web.HttpUtility.UrlEncode(sign, System.Text.Encoding.UTF8)}";
                 // Only the plain JSON is logged, not the image data.
                 Logger.GetRoot().Info($"params: {dataJson}");
                 httpResponse = EltelixUtil.HttpPost(hlhtUrl, content);

@@ -160,9 +160,9 @@ namespace tordenia.os.Custom.Eltelix
             // Base64 cipher text, not over the plain JSON.
             var cipher = EncryptByRsa(data, EltelixConfig.GetEMQConfig.PrivateKey);
             var sign =SignEncryptByRsa(cipher, EltelixConfig.GetEMQConfig.PrivateKey);
-            // The values are put into the form body without URL encoding, so any '+', '/' or '='
-            // in the Base64 text reaches the server as is.
-            string param = $@"cipher={cipher}&accessID={EltelixConfig.GetEMQConfig.AccessID}&sign={sign}";
+            // The Base64 values are URL-encoded, so a '+', '/' or '=' in them survives the server's
+            // form decoding.
+            string param = $@"cipher={System.Web.HttpUtility.UrlEncode(cipher, Encoding.UTF8)}&accessID={EltelixConfig.GetEMQConfig.AccessID}&sign={System.Web.HttpUtility.UrlEncode(sign, Encoding.UTF8)}";
             Logger.GetRoot().Info($"address: {url}?{param}\r\nparams: {data}");
 
             return HttpPost(url, param);
