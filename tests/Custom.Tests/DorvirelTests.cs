@@ -1,6 +1,8 @@
+using System.Data;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using tordenia.os.Custom.DORVIREL;
+using tordenia.os.Custom.Landedor;
 using tordenia.os.Util;
 using Tests.Shared;
 using Xunit;
@@ -36,6 +38,23 @@ namespace Custom.Tests
                 Assert.Equal("C1", (string)body["cno"]);
                 Assert.Equal(165, (int)body["p"]["dataItems"][0]["inSpace"]);
             }
+        }
+
+        // shift records: a row read for the upload keeps the take-over operator's name and the remark as text
+        [Fact]
+        public void ShiftRecordKeepsTakeOverNameAndRemark()
+        {
+            var table = new DataTable();
+            table.Columns.Add("ExchangeWorkID", typeof(int));
+            table.Columns.Add("carryOnOperateName", typeof(string));
+            table.Columns.Add("reMark", typeof(string));
+            table.Rows.Add(7, "Li Lei", "late");
+
+            var item = ModelConvertHelper<DORVIRELComShiftRecordItemSrc>.ConvertToModel(table).Single();
+
+            Assert.Equal(7, item.ExchangeWorkID);
+            Assert.Equal("Li Lei", item.carryOnOperateName);
+            Assert.Equal("late", item.reMark);
         }
     }
 }

@@ -78,11 +78,11 @@ namespace tordenia.os.Custom.DORVIREL
         /// <summary>
         /// 接班岗亭操作员姓名
         /// </summary>
-        private int m_carryOnOperateName;
+        private String m_carryOnOperateName;
         /// <summary>
         /// 备注
         /// </summary>
-        private int m_reMark;
+        private String m_reMark;
         /// <summary>
         /// 数据时间戳(数据换班时间)
         /// </summary>
@@ -203,17 +203,13 @@ namespace tordenia.os.Custom.DORVIREL
             get { return m_carryOnOperateNo; }
         }
 
-        /// <summary>
-        /// On this source type, carryOnOperateName and reMark are ints, while the outgoing item
-        /// holds strings. Copying them needs an explicit conversion to text.
-        /// </summary>
-        public int carryOnOperateName
+        public string carryOnOperateName
         {
             set { m_carryOnOperateName = value; }
             get { return m_carryOnOperateName; }
         }
 
-        public int reMark
+        public string reMark
         {
             set { m_reMark = value; }
             get { return m_reMark; }
