@@ -1,6 +1,11 @@
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Web;
+using Newtonsoft.Json.Linq;
+using tordenia.os.Custom.CyveLia.InOut;
+using tordenia.os.Custom.CyveLia.Upload;
+using tordenia.os.Util;
 using tordenia.os.Communicator.Communicate;
 using CommunicatorUtil = tordenia.WSConsole.CommunicatorUtil;
 using Tests.Shared;
@@ -60,6 +65,23 @@ namespace Custom.Tests
                 Assert.Equal("GET", sent.Method);
                 Assert.StartsWith("/hb/11/22?app_key=", sent.PathAndQuery);
                 Assert.Contains("&method=GET&sign=", sent.PathAndQuery);
+            }
+        }
+
+        // entry: the message's time in epoch milliseconds is read and passed on to the platform whole
+        [Fact]
+        public void EntryTimeInMillisecondsReachesThePlatform()
+        {
+            using (var platform = new PlatformStandIn("{\"status\":200,\"msg\":\"ok\"}"))
+            {
+                AppSettings.Set("cyvelia.upload.inParkingData.address", platform.Url + "in");
+                var data = ObjectFactory.JsonDeserialize<InOutParkingData>("{\"carLicense\":\"A12345\",\"inOutTime\":1700000000000,\"dataType\":1}");
+
+                var res = ObjectFactory.GetService<UploadService>().UploadInParkingData(data);
+
+                Assert.Equal(200, res.Status);
+                var sent = HttpUtility.ParseQueryString(platform.Requests.Single().Body);
+                Assert.Equal(1700000000000L, (long)JObject.Parse(sent["data"])["inOutTime"]);
             }
         }
     }

@@ -31,7 +31,7 @@ namespace tordenia.os.Custom.CyveLia.InOut
         /// 出入场时间，毫秒数LONG
         /// </summary>
         [DataMember(Name = "inOutTime")]
-        public int InOutTime { get; set; }
+        public long InOutTime { get; set; }
 
         /// <summary>
         /// 车品牌

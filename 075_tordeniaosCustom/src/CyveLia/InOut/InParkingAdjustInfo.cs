@@ -16,11 +16,8 @@ namespace tordenia.os.Custom.CyveLia.InOut
         public string RecognizeCarLicense { get; set; }
         [DataMember(Name = "carLicense")]
         public string CarLicense { get; set; }
-        /// <summary>
-        /// inTime is an int, so any time value sent here must fit in 32 bits.
-        /// </summary>
         [DataMember(Name = "inTime")]
-        public int InTime { get; set; }
+        public long InTime { get; set; }
         [DataMember(Name = "carBrand")]
         public string CarBrand { get; set; }
         [DataMember(Name = "carColor")]
