@@ -137,5 +137,31 @@ namespace Custom.Tests
                 Assert.Equal("1", db.Scalar("SELECT UpLoaded FROM Park_InChargeCenter").ToString());
             }
         }
+
+        // a white-list command of two plates, the first already listed, the second new: the new one is added, and the
+        // answer reports the first one's failure rather than the last one's success
+        [Fact]
+        public void WhiteListCommandAnswersAnEarlierItemsFailure()
+        {
+            using (var db = Database())
+            {
+                AppSettings.Set("config.server.UpTopic", "park_up");
+                AppSettings.Set("config.server.DownTopic", "park_down");
+                AppSettings.Set("config.server.Tag", "wl_7");
+                AppSettings.Set("pelririo.rc4Key", "k1");
+                db.Scalar("INSERT INTO Park_WhiteList(CarNo) VALUES('A11111')");
+
+                Query("park_down", "wl_7", "{\"biz_type\":\"white_list_saas\",\"request_time\":\"2026-01-20 10:00:00\",\"request_key\":\"K1\",\"request_data\":{\"data\":["
+                    + "{\"plate_no\":\"A11111\",\"type\":\"0\",\"action\":\"1\",\"source_id\":\"S1\"},{\"plate_no\":\"A22222\",\"type\":\"0\",\"action\":\"1\",\"source_id\":\"S2\"}]}}",
+                    "park_up", out Message answer, 10000, "white_list_saas");
+
+                Assert.NotNull(answer);
+                string hex = System.Text.RegularExpressions.Regex.Match(answer.getBody(), "(?:[0-9A-F]{2})+$").Value;
+                var rsp = JObject.Parse(tordenia.os.Custom.PELRIRIO.BJNetComm.decString(hex));
+                Assert.Equal("1", (string)rsp["response_code"]);
+                Assert.Equal("S1", (string)rsp["response_data"]["recordId"]);
+                Assert.Equal(1L, System.Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Park_WhiteList WHERE CarNo='A22222'")));
+            }
+        }
     }
 }

@@ -88,9 +88,9 @@ namespace tordenia.os.Custom.PELRIRIO
                     {
                         BlackListDao DaoBlackLlist = ObjectFactory.GetDao<BlackListDao>();
                         WhiteListDao DaoWhiteList = ObjectFactory.GetDao<WhiteListDao>(); 
-                        // The items share one result object, so only the last item's result and
-                        // code are sent back. For example, with two items where the first is added
-                        // and the second already exists, the reply says the plate already exists.
+                        // Every item is applied. The reply carries the first item that failed, or
+                        // else the last item's success.
+                        PELRIRIOWhiteListSaasResPack.ExecResultData failed = null;
                         foreach (Datas item in DownLongUserInfoResPack.request_data.data)
                         {
                             // type "0" is the allow list; every other value, not only "1", is
@@ -202,6 +202,16 @@ namespace tordenia.os.Custom.PELRIRIO
                                     ExResultData.msg = "执行黑名单[删除]操作成功!";
                                 }
                             }
+                            if (Code == "1" && failed == null)
+                            {
+                                failed = ExResultData;
+                                ExResultData = new PELRIRIOWhiteListSaasResPack.ExecResultData();
+                            }
+                        }
+                        if (failed != null)
+                        {
+                            Code = "1";
+                            ExResultData = failed;
                         }
                     }
                 }
