@@ -39,5 +39,29 @@ namespace Custom.Tests
                 Assert.True(verifier.verify(Convert.FromBase64String((string)body["sign"])));
             }
         }
+
+        // car in: the cipher, read back with the public key, carries the public total lot the config file sets
+        [Fact]
+        public void CarInIsPostedWithTheConfiguredPublicTotalLot()
+        {
+            var gen = java.security.KeyPairGenerator.getInstance("RSA");
+            gen.initialize(1024);
+            var pair = gen.generateKeyPair();
+            using (var platform = new PlatformStandIn("{\"code\":1,\"errMsg\":\"ok\"}"))
+            {
+                AppSettings.Set("Pelsarex.Server.Url", platform.Url + "park");
+                AppSettings.Set("Pelsarex.Rsa.Key", Convert.ToBase64String(pair.getPrivate().getEncoded()));
+                AppSettings.Set("Pelsarex.PublicTotalLot", "30");
+
+                ObjectFactory.GetService<PelsarexService>().UpLoadCarIn(new PelsarexCarInData { OrderNo = "H1" });
+
+                byte[] cipher = Convert.FromBase64String((string)JObject.Parse(platform.Requests.Single().Body)["cipher"]);
+                var rsa = javax.crypto.Cipher.getInstance("RSA");
+                rsa.init(javax.crypto.Cipher.DECRYPT_MODE, pair.getPublic());
+                byte[] plain = new byte[0];
+                for (int i = 0; i < cipher.Length; i += 128) plain = plain.Concat(rsa.doFinal(cipher, i, 128)).ToArray();
+                Assert.Equal(30, (int?)JObject.Parse(Encoding.UTF8.GetString(plain))["public_total_lot"]);
+            }
+        }
     }
 }

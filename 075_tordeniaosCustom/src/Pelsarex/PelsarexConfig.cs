@@ -103,9 +103,7 @@ namespace tordenia.os.Custom.Pelsarex
             {
                 try
                 {
-                    // This reads the key "Pelsarex.ToPublicTotalLottalLot" exactly as written, so
-                    // the config file must use that same spelling.
-                    return Convert.ToInt32(Config.Get("Pelsarex.ToPublicTotalLottalLot"));
+                    return Convert.ToInt32(Config.Get("Pelsarex.PublicTotalLot"));
                 }
                 catch
                 {
