@@ -13,7 +13,7 @@ namespace tordenia.os.Custom.RalraVia.Person
     public class PersonHouseRelationData
     {
         private int credentialType;
-        private int credentialNo;
+        private String credentialNo;
         private List<PersonHouseRelationship> house;
 
         [DataMember(Name = "credentialType", IsRequired = true, EmitDefaultValue = true)]
@@ -24,10 +24,10 @@ namespace tordenia.os.Custom.RalraVia.Person
         }
 
         /// <summary>
-        /// Required and always written, so an unset value goes out as zero.
+        /// Required and always written, so an unset value goes out as null.
         /// </summary>
         [DataMember(Name = "credentialNo", IsRequired = true, EmitDefaultValue = true)]
-        public int CredentialNo
+        public String CredentialNo
         {
             get { return this.credentialNo; }
             set { this.credentialNo = value; }
