@@ -16,7 +16,7 @@ namespace tordenia.CATone.Web
         /// User types allowed on the admin home page. They are assigned in the constructor, so
         /// AdminPageBase has them before any page event runs.
         /// </summary>
-        private UserType[] CurrentAdminAccessRights = new UserType[] { UserType.SuperAdmin, UserType.AreaOwner, UserType.OperationManager, UserType.AreaBackstageOperator, UserType.OperationUser, UserType.Merchants };
+        internal static readonly UserType[] CurrentAdminAccessRights = new UserType[] { UserType.SuperAdmin, UserType.AreaOwner, UserType.OperationManager, UserType.AreaBackstageOperator, UserType.OperationUser, UserType.Merchants };
         public AdminMain()
         {
             this.AdminAccessRights = CurrentAdminAccessRights;

@@ -18,7 +18,7 @@ namespace tordenia.CATone.Web.Admin
             // Only an active user (Status 1) of a type the admin main page (AdminMain) allows goes there.
             // Everyone else goes to admin login, including when there is no user.
             if (user != null && user.Status == 1 &&
-                UserUtil.CheckAccessRights(user, new UserType[] { UserType.SuperAdmin, UserType.AreaOwner, UserType.OperationManager, UserType.AreaBackstageOperator, UserType.OperationUser, UserType.Merchants }))
+                UserUtil.CheckAccessRights(user, AdminMain.CurrentAdminAccessRights))
             {
                 Response.Redirect(AppUtil.ResolveUrl("~/AdminMain.aspx"));
             }
